@@ -1,0 +1,117 @@
+using RT = clojure.lang.RT;
+
+/// <summary>
+/// Give-up effect class. It caches the same game-type set as trump calling (:sdh, :eqw, :prisavio,
+/// :edh) together with contains?, and the event keys for an :action-type/give-up event with a
+/// :seat-id.
+/// </summary>
+public class GiveUpValidator : clojure.lang.AFunction
+{
+	/// <summary>
+	/// Cache the value of reading the keyword :eqw
+	/// </summary>
+	internal static clojure.lang.Keyword EqwKey;
+	/// <summary>
+	/// Cache the value of reading the keyword :event-id
+	/// </summary>
+	internal static clojure.lang.Keyword EventIdKey;
+	/// <summary>
+	/// Cache the value of reading :action-type/give-up
+	/// </summary>
+	internal static clojure.lang.Keyword GiveUpActionTypeKey;
+	/// <summary>
+	/// Cache the value of reading the keyword :syncing-legacy-game
+	/// </summary>
+	internal static clojure.lang.Keyword SyncingLegacyGameKey;
+	/// <summary>
+	/// Cache the value of reading the keyword :events
+	/// </summary>
+	internal static clojure.lang.Keyword EventsKey;
+	/// <summary>
+	/// Cache the value of reading the keyword :game-action-type
+	/// </summary>
+	internal static clojure.lang.Keyword GameActionTypeKey;
+	/// <summary>
+	/// Cache the value of reading the keyword :sdh
+	/// </summary>
+	internal static clojure.lang.Keyword SdhKey;
+	/// <summary>
+	/// Cache the value of reading the keyword :game-type
+	/// </summary>
+	internal static clojure.lang.Keyword GameTypeKey;
+	/// <summary>
+	/// Cache the value of reading the keyword :event-id/legacy-game-action
+	/// </summary>
+	internal static clojure.lang.Keyword LegacyGameActionEventIdKey;
+	/// <summary>
+	/// Cache the value of reading the keyword :seat-id
+	/// </summary>
+	internal static clojure.lang.Keyword SeatIdKey;
+	/// <summary>
+	/// Cache the value of reading the keyword :prisavio
+	/// </summary>
+	internal static clojure.lang.Keyword PrisavioKey;
+	/// <summary>
+	/// Cache the value of reading the keyword :edh
+	/// </summary>
+	internal static clojure.lang.Keyword EdhKey;
+	/// <summary>
+	/// Cache the value of #&apos;clojure.core/contains?
+	/// </summary>
+	internal static clojure.lang.Var ContainsVar;
+	/// <summary>
+	/// Cache the value of #&apos;clojure.core/nth
+	/// </summary>
+	internal static clojure.lang.Var NthVar;
+	/// <summary>
+	/// Cache the value of #&apos;clojure.core/seq?
+	/// </summary>
+	internal static clojure.lang.Var IsSeqVar;
+	/// <summary>
+	/// Cache the value of #&apos;nornerio.integrated-client.utils/safe-parse-long
+	/// </summary>
+	internal static clojure.lang.Var SafeParseLongVar;
+	/// <summary>
+	/// Cache the value of #&apos;clojure.core/seq
+	/// </summary>
+	internal static clojure.lang.Var SeqVar;
+
+	/// <summary>
+	/// Resolved once per type. Var roots are read at each call.
+	/// </summary>
+	static GiveUpValidator()
+	{
+		EqwKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "eqw");
+		EventIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "event-id");
+		GiveUpActionTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern("action-type", "give-up");
+		SyncingLegacyGameKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "syncing-legacy-game");
+		EventsKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "events");
+		GameActionTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "game-action-type");
+		SdhKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "sdh");
+		GameTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "game-type");
+		LegacyGameActionEventIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern("event-id", "legacy-game-action");
+		SeatIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "seat-id");
+		PrisavioKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "prisavio");
+		EdhKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "edh");
+		ContainsVar = (clojure.lang.Var)RT.var("clojure.core", "contains?");
+		NthVar = (clojure.lang.Var)RT.var("clojure.core", "nth");
+		IsSeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq?");
+		SafeParseLongVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.utils", "safe-parse-long");
+		SeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq");
+	}
+
+	/// <summary>
+	/// Arity 2 only: state and message.
+	/// </summary>
+	public override bool HasArity(int arity)
+	{
+		if (arity != 2)
+		{
+			return false;
+		}
+		else
+		{
+			return true;
+		}
+	}
+}

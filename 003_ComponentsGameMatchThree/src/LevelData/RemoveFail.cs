@@ -1,0 +1,10 @@
+namespace Components.Game.MatchThree.LevelData
+{
+    /// <summary>
+    /// Marker message with no data.
+    /// </summary>
+    public class RemoveFail
+    {
+        
+    }
+}

@@ -1,0 +1,40 @@
+using Components.Game.MatchThree.LevelData;
+using Components.Game.MatchThree.View.Config;
+using UnityEngine;
+
+namespace Components.Game.MatchThree.View
+{
+    /// <summary>
+    /// Shows one tile and swaps its piece prefab when the piece type changes.
+    /// </summary>
+    public class BlockView : MonoBehaviour
+    {
+        public Block Block { get; private set; }
+
+        public void UpdateData(Block block)
+        {
+            Block = block;
+            
+            // _pieceType is never assigned here, so this check compares against its default value
+            // only.
+            if (_pieceType == block.PieceType) return;
+
+            if (_pieceView)
+            {
+                Destroy(_pieceView.gameObject);
+            }
+            
+            // The old piece is destroyed before the new one is made under PieceRoot.
+            var prefab = Config.GetPrefab(block.PieceType);
+            _pieceView = Instantiate(prefab, PieceRoot, false);
+        }
+
+        [SerializeField] private Transform PieceRoot = default;
+
+        public PiecePrefabConfig Config;
+
+        private PieceType _pieceType;
+
+        private PieceView _pieceView;
+    }
+}

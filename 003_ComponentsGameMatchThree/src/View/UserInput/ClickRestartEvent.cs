@@ -1,0 +1,10 @@
+namespace Components.Game.MatchThree.View.UserInput
+{
+    /// <summary>
+    /// Message published when the restart button is clicked; it carries no data.
+    /// </summary>
+    public class ClickRestartEvent
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+using clojure.lang;
+
+public static class Bootstrap
+{
+    public static void Initialize()
+    {
+        // The namespace must exist and be current before the ruleset expressions below evaluate
+        // their definitions in it.
+        a.big_two_expr_1.EvaluateNamespace();
+        a.big_two.ruleset_expr_0.eval();
+        a.big_two.ruleset_expr_1.eval();
+        a.big_two.ruleset_expr_2.eval();
+    }
+}

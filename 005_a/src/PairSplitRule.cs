@@ -1,0 +1,19 @@
+/// <summary>
+/// Method for :pair. It shares the lookup of hand counts and the same-number split helper with the
+/// triple and bomb rules.
+/// </summary>
+public class PairSplitRule : clojure.lang.AFunction
+{
+internal static clojure.lang.Keyword CardNumCountKey;internal static clojure.lang.Var IsSeqFn;internal static clojure.lang.Var SplitSameNumVar;internal static clojure.lang.Var SeqFn;
+static PairSplitRule(){
+CardNumCountKey = clojure.lang.Keyword.intern((string)null, "card-num-cnt");
+IsSeqFn = clojure.lang.RT.var("clojure.core", "seq?");
+SplitSameNumVar = clojure.lang.RT.var("nornerio.gd.robot", "match-split-same-num-cards?");
+SeqFn = clojure.lang.RT.var("clojure.core", "seq");
+}
+public PairSplitRule(){}
+
+/// <summary>
+/// Accepts only the three-argument multimethod call.
+/// </summary>
+public override bool HasArity(int arg1) {if (arg1 != 3) return false;return true;}}

@@ -1,0 +1,143 @@
+public static class EventsBootstrap
+{
+    public static void Initialize()
+    {
+        // Order matters: the namespace must exist and be current before the hyperlink method is
+        // registered into it.
+        a.integrated_client_expr_19.Evaluate();
+        a.hyperlink.events_expr_0.Evaluate();
+    }
+}
+public class RequireLoader : clojure.lang.AFunction
+{
+    internal static clojure.lang.Var ReferVar;
+    internal static clojure.lang.Var RequireVar;
+
+    static RequireLoader()
+    {
+        RequireLoader.ReferVar = clojure.lang.RT.var("clojure.core", "refer");
+        RequireLoader.RequireVar = clojure.lang.RT.var("clojure.core", "require");
+    }
+    
+    public override bool HasArity(int m)
+    {
+        bool result;
+        // Takes no arguments; only the zero-argument call is supported.
+        if (m != 0)
+        {
+            result = false;
+        }
+        else
+        {
+            result = true;
+        }
+        return result;
+    }
+    
+    public RequireLoader()
+    {
+    }
+}
+public class LoadedLibsRegistrar : clojure.lang.AFunction
+{
+    internal static clojure.lang.Var CommuteVar;
+    internal static clojure.lang.Var ConjVar;
+    internal static clojure.lang.Var DerefVar;
+
+    static LoadedLibsRegistrar()
+    {
+        LoadedLibsRegistrar.CommuteVar = clojure.lang.RT.var("clojure.core", "commute");
+        LoadedLibsRegistrar.ConjVar = clojure.lang.RT.var("clojure.core", "conj");
+        LoadedLibsRegistrar.DerefVar = clojure.lang.RT.var("clojure.core", "deref");
+    }
+    
+    public override object invoke()
+    {
+        // Adds the namespace symbol to the *loaded-libs* ref so a later require of it is treated
+        // as already loaded and not reloaded.
+        return ((clojure.lang.IFn)LoadedLibsRegistrar.CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)LoadedLibsRegistrar.DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), LoadedLibsRegistrar.ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "nornerio.hyperlink.events"));
+    }
+    
+    public override bool HasArity(int m)
+    {
+        bool result;
+        if (m != 0)
+        {
+            result = false;
+        }
+        else
+        {
+            result = true;
+        }
+        return result;
+    }
+    
+    public LoadedLibsRegistrar()
+    {
+    }
+}
+namespace a
+{
+    public static class integrated_client_expr_19
+    {
+        public static void Evaluate()
+        {
+            ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.hyperlink.events"));
+            ((clojure.lang.IFn)new RequireLoader()).invoke();
+            object result;
+            // The namespace being loaded is never clojure.core, so this branch always runs; conj
+            // onto *loaded-libs* happens inside a transaction because commute on a ref is only
+            // allowed there.
+            if (!clojure.lang.Symbol.intern(null, "nornerio.hyperlink.events").Equals(clojure.lang.Symbol.intern(null, "clojure.core")))
+            {
+                clojure.lang.LockingTransaction.runInTransaction((clojure.lang.IFn)new LoadedLibsRegistrar());
+                result = null;
+            }
+            else
+            {
+                result = null;
+            }
+        }
+    }
+}
+
+public class OpenHyperlinkMethod : clojure.lang.AFunction
+{
+    internal static clojure.lang.Keyword EventsKeyword;
+    internal static clojure.lang.Keyword HyperlinkKeyword;
+
+    static OpenHyperlinkMethod()
+    {
+        OpenHyperlinkMethod.EventsKeyword = clojure.lang.Keyword.intern(null, "events");
+        OpenHyperlinkMethod.HyperlinkKeyword = clojure.lang.Keyword.intern(null, "hyperlink");
+    }
+    
+    public override bool HasArity(int m)
+    {
+        bool result;
+        // The multimethod calls this with exactly two arguments; any other count is refused.
+        if (m != 2)
+        {
+            result = false;
+        }
+        else
+        {
+            result = true;
+        }
+        return result;
+    }
+    
+    public OpenHyperlinkMethod()
+    {
+    }
+}
+namespace a.hyperlink
+{
+    public static class events_expr_0
+    {
+        public static void Evaluate()
+        {
+            ((clojure.lang.MultiFn)clojure.lang.RT.var("nornerio.hyperlink", "open-hyperlink").getRawRoot()).addMethod(clojure.lang.Keyword.intern("hyperlink.type", "events"), (clojure.lang.IFn)new OpenHyperlinkMethod());
+        }
+    }
+}

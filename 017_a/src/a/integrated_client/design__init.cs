@@ -1,0 +1,59 @@
+using System;
+using clojure.lang;
+
+/// <summary>
+/// Zero-argument function that looks up refer and require; it answers HasArity only for zero
+/// arguments.
+/// </summary>
+public class NamespaceLoader : AFunction {
+	internal static Var ReferFn = ((Var)RT.var("clojure.core", "refer"));
+	internal static Var RequireFn = ((Var)RT.var("clojure.core", "require"));
+	public override bool HasArity(int n) {
+		switch (n) {
+		case 0:
+			return true;
+		}
+		return false;
+	}
+}
+
+public class LibraryRegistrar : AFunction {
+	internal static Var DerefFn = ((Var)RT.var("clojure.core", "deref"));
+	internal static Var CommuteFn = ((Var)RT.var("clojure.core", "commute"));
+	internal static Var ConjFn = ((Var)RT.var("clojure.core", "conj"));
+	public override object invoke() {
+		// commute must run inside a transaction, which is why this is invoked through
+		// LockingTransaction.runInTransaction.
+		return ((IFn)CommuteFn.getRawRoot()).invoke(((IFn)DerefFn.getRawRoot()).invoke(RT.var("clojure.core",
+		"*loaded-libs*")), ConjFn.getRawRoot(), Symbol.intern(null,
+		"nornerio.integrated-client.design.sync-event-after-auth"));
+	}
+	public override bool HasArity(int n) {
+		switch (n) {
+		case 0:
+			return true;
+		}
+		return false;
+	}
+}
+
+namespace a.integrated_client
+{
+	/// <summary>
+	/// Switches the current namespace, runs the loader, then records the library as loaded.
+	/// </summary>
+	public static class design_expr_15 {
+		public static void Evaluate() {
+		((IFn)( RT.var("clojure.core", "in-ns").getRawRoot()))
+		.invoke(Symbol.intern(null, "nornerio.integrated-client.design.sync-event-after-auth"));
+		((IFn)(new NamespaceLoader()))
+		.invoke();
+		// clojure.core is never added to *loaded-libs*; the check compares the two symbols, so
+		// here the registration always runs.
+		if (!Symbol.intern(null,
+		"nornerio.integrated-client.design.sync-event-after-auth").Equals(Symbol.intern(null, "clojure.core"))) {
+		LockingTransaction.runInTransaction((IFn)(new LibraryRegistrar()));
+		}
+		}
+	}
+}

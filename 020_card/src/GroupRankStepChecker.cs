@@ -1,0 +1,52 @@
+/// <summary>
+/// Matches a [line card] pair only when GroupRankStep times line is negative, meaning the two have
+/// opposite signs, and the card's group differs from ExpectedGroup.
+/// </summary>
+public class GroupRankStepChecker : global::clojure.lang.AFunction {
+	internal static global::clojure.lang.Var NthVar;
+	internal static global::clojure.lang.Var NotEqualsVar;
+	internal static global::clojure.lang.Var MultiplyVar;
+	internal static global::clojure.lang.Var LessVar;
+	internal long GroupRankStep;
+	internal object ExpectedGroup;
+	internal global::clojure.lang.Keyword GroupAccessor;
+	static GroupRankStepChecker() {
+		NthVar = global::clojure.lang.RT.var("clojure.core", "nth");
+		NotEqualsVar = global::clojure.lang.RT.var("clojure.core", "not=");
+		MultiplyVar = global::clojure.lang.RT.var("clojure.core", "*");
+		LessVar = global::clojure.lang.RT.var("clojure.core", "<");
+	}
+	
+	public GroupRankStepChecker() {
+	}
+	
+	public override object invoke(object p__11686) {
+		object pair = p__11686;
+		object src_line = ((global::clojure.lang.IFn)NthVar.getRawRoot()).invoke(pair, 0L, null);
+		object card = ((global::clojure.lang.IFn)NthVar.getRawRoot()).invoke(pair, 1L, null);
+		// A zero step or zero line always fails this check. Example: step 1 and line -2 gives -2,
+		// which passes.
+		object check1 = ((global::clojure.lang.IFn)LessVar.getRawRoot()).invoke(((global::clojure.lang.IFn)MultiplyVar.getRawRoot()).invoke(GroupRankStep, src_line), 0L);
+		object step_check = check1;
+		object result;
+		
+		if (!(check1 is bool ? (bool)step_check : step_check != null)) {
+			// check1 is false or nil here, and that falsy value is returned unchanged instead of
+			// being converted to False.
+			result = check1;
+		}
+		else {
+			object check2 = ((global::clojure.lang.IFn)NotEqualsVar.getRawRoot()).invoke(ExpectedGroup, ((global::clojure.lang.IFn)GroupAccessor).invoke(card));
+			result = (check2 is bool ? (bool)check2 : check2 != null) ? Magic.Constants.True : Magic.Constants.False;
+		}
+		return result;
+	}
+	
+	public override bool HasArity(int arity) {
+		if (arity != 1) {
+			return false;
+		}
+		
+		return true;
+	}
+}

@@ -1,0 +1,13 @@
+using clojure.lang;
+
+using Magic.Runtime;
+public static class SyncBootstrap
+{
+    public static void Initialize()
+    {
+        // The namespace setup must run before the method is registered, so the handler is added
+        // while the module's namespace is current.
+        a.integrated_client_expr_6.eval();
+        a.data_sync.effect.protocol.sse_expr_0.eval();
+    }
+}

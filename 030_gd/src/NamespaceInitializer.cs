@@ -1,0 +1,30 @@
+using clojure.lang;
+using Symbol = clojure.lang.Symbol;
+using RT = clojure.lang.RT;
+
+
+	/// <summary>
+	/// Zero-argument function invoked once while the namespace is entered; it only holds the refer
+	/// and require vars.
+	/// </summary>
+	public class NamespaceInitializer : AFunction {
+	static	internal	Var	ReferVar;
+	static	internal	Var	RequireVar;
+	
+	static NamespaceInitializer(){
+	ReferVar = RT.var("clojure.core", "refer");
+	RequireVar = RT.var("clojure.core", "require");
+	}
+	
+	public	NamespaceInitializer(){
+	}
+	
+	/// <summary>
+	/// Accepts only the zero-argument call.
+	/// </summary>
+	public	override	bool	HasArity(int n){
+	if((n != 0))	return	false;
+	
+	return	true;
+	}
+	}

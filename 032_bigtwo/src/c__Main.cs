@@ -1,0 +1,41 @@
+/// <summary>
+/// combination_expr_0 switches the namespace and registers it as loaded, so it runs before the
+/// other expression.
+/// </summary>
+public static class BigTwoBootstrap
+{
+    public static void Initialize()
+    {
+        a.big_two.combination_expr_0.Evaluate();
+        a.big_two.utils_expr_0.eval();
+    }
+}
+
+public class RequireFunction : clojure.lang.AFunction
+{
+    internal static clojure.lang.Var ReferVar;
+
+    internal static clojure.lang.Var RequireVar;
+
+    static RequireFunction()
+    {
+        ReferVar = clojure.lang.RT.var("clojure.core", "refer");
+        RequireVar = clojure.lang.RT.var("clojure.core", "require");
+    }
+
+    public RequireFunction()
+    {
+    }
+
+    /// <summary>
+    /// Only the zero-argument arity is reported.
+    /// </summary>
+    public override bool HasArity(int t)
+    {
+        if (t != 0)
+        {
+            return false;
+        }
+        return true;
+    }
+}

@@ -1,0 +1,11 @@
+namespace Components.Prop
+{
+    /// <summary>
+    /// 道具陈列馆的陈列种类
+    /// </summary>
+    public enum SeedShowcaseType
+    {
+        PropStore,
+        SeedSelector,
+    }
+}

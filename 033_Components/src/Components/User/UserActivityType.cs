@@ -1,0 +1,12 @@
+namespace Components.User
+{
+    /// <summary>
+    /// Kinds of activity that can be recorded as a user's latest activity.
+    /// </summary>
+    public enum UserActivityType
+    {
+        EnterServer,
+        LeaveServer,
+        BigWin
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Prop.SeedShowcase
+{
+    public class TabView : MonoBehaviour
+    {
+        [SerializeField] private Toggle toggle;
+        [SerializeField] private Text textName;
+        [SerializeField] private GameObject fxPrefab;
+        [SerializeField] private GameObject fxParent;
+
+        private Action _onClick;
+        private ToggleGroup _toggleGroup;
+
+        /// <summary>
+        /// Each call instantiates another effect and adds another listener, so it is meant to run
+        /// once per tab.
+        /// </summary>
+        public Task UpdateView(string tabName, Action onClick, bool isToggleOn, ToggleGroup toggleGroup)
+        {
+            _toggleGroup = toggleGroup;
+            Instantiate(fxPrefab, fxParent.transform);
+            // Runs the handler directly so the initial state shows its effect, and triggers the
+            // click action when it starts on.
+            OnToggleValueChanged(isToggleOn);
+            toggle.onValueChanged.AddListener(OnToggleValueChanged);
+            textName.text = tabName;
+            _onClick = onClick;
+            return Task.CompletedTask;
+        }
+
+        public void SetToggle(bool isOn, bool forceExcuteCallback = false)
+        {
+            // The handler runs when the value does not change or when forced, because assigning an
+            // unchanged isOn raises no Toggle event; a real change runs it through the listener.
+            if (toggle.isOn == isOn | forceExcuteCallback)
+            {
+                OnToggleValueChanged(isOn);
+            }
+           
+            toggle.isOn = isOn;
+        }
+
+        public void SetToggleInteractable(bool interactable)
+        {
+            toggle.interactable = interactable;
+        }
+
+        private void OnToggleValueChanged(bool isOn)
+        {
+            // The group is attached lazily, on the first state change, rather than at creation.
+            if (toggle.group == null)
+            {
+                toggle.group = _toggleGroup;
+            }
+
+            fxParent.SetActive(isOn);
+            if (isOn)
+            {
+                _onClick?.Invoke();
+            }
+        }
+
+        public void Dispose()
+        {
+            _onClick = null;
+            toggle.group = null;
+            toggle.onValueChanged.RemoveListener(OnToggleValueChanged);
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using clojure.lang;
+
+/// <summary>
+/// Reducing step that groups money changes by their score type.
+/// </summary>
+public class NewMoneyChangesFn : AFunction
+{
+  internal static Keyword ScoreTypeKey;
+  internal static Var IsSeqVar;
+  internal static Var UpdateVar;
+  internal static Var ConjVar;
+  internal static Var SeqVar;
+
+  static NewMoneyChangesFn()
+  {
+    NewMoneyChangesFn.ScoreTypeKey = Keyword.intern((string) null, "score-type");
+    NewMoneyChangesFn.IsSeqVar = RT.var("clojure.core", "seq?");
+    NewMoneyChangesFn.UpdateVar = RT.var("clojure.core", "update");
+    NewMoneyChangesFn.ConjVar = RT.var("clojure.core", "conj");
+    NewMoneyChangesFn.SeqVar = RT.var("clojure.core", "seq");
+  }
+
+  public NewMoneyChangesFn()
+  {
+  }
+
+  /// <summary>
+  /// A seq of alternating keys and values is turned into a map before its score-type is read.
+  /// </summary>
+  public override Object invoke(Object changes, Object changeArg)
+  {
+    Object isSeq = (Object) ((IFn) NewMoneyChangesFn.IsSeqVar.getRawRoot()).invoke(changeArg);
+    Object change = (isSeq is bool ? (bool) isSeq : isSeq != null) ? PersistentHashMap.create((ISeq) ((IFn) NewMoneyChangesFn.SeqVar.getRawRoot()).invoke((Object) (ISeq) changeArg)) : changeArg;
+    Object scoreType = RT.get(change, (Object) NewMoneyChangesFn.ScoreTypeKey);
+    // Using conj on a missing group makes a list, so the newest change comes first. For example,
+    // nil plus {:score-type 1} gives {1 ({:score-type 1})}.
+    return ((IFn) NewMoneyChangesFn.UpdateVar.getRawRoot()).invoke(changes, scoreType, (Object) NewMoneyChangesFn.ConjVar.getRawRoot(), change);
+  }
+
+  public override bool HasArity(int n)
+  {
+    return n == 2;
+  }
+}

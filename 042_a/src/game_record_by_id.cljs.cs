@@ -1,0 +1,34 @@
+using clojure.lang;
+
+/// <summary>
+/// Effects handler for game-record-by-id responses, taking two arguments; its keywords include
+/// game-id, sync-data, sync-result, db/assoc-in, db-tx and the namespaced game-records key that
+/// GameRecordsLookup reads.
+/// </summary>
+public class GameRecordByIdSyncEffects : AFunction
+{
+    static Keyword GameIdKeyword;
+    static Keyword SyncDataKeyword;
+    static Keyword GameRecordByIdKeyword;
+    static Keyword AssocInKeyword;
+    static Keyword SyncResultKeyword;
+    static Keyword GameRecordsNamespacedKeyword;
+    static Keyword DbTxKeyword;
+    static Var IsSeqVar;
+    static Var GetInVar;
+    static Var SeqVar;
+    static GameRecordByIdSyncEffects()
+    {
+        GameIdKeyword = Keyword.intern(null, "game-id");
+        SyncDataKeyword = Keyword.intern(null, "sync-data");
+        GameRecordByIdKeyword = Keyword.intern(null, "game-record-by-id");
+        AssocInKeyword = Keyword.intern("db", "assoc-in");
+        SyncResultKeyword = Keyword.intern(null, "sync-result");
+        GameRecordsNamespacedKeyword = Keyword.intern("nornerio.data-sync.sync-source.game-record", "game-records");
+        DbTxKeyword = Keyword.intern(null, "db-tx");
+        IsSeqVar = RT.var("clojure.core", "seq?");
+        GetInVar = RT.var("clojure.core", "get-in");
+        SeqVar = RT.var("clojure.core", "seq");
+    }
+    public override bool HasArity(int arity){switch(arity){ case 2:{return true;}}return false;}
+}

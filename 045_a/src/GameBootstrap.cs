@@ -1,0 +1,140 @@
+/// <summary>
+/// Loads the namespace by evaluating its top-level forms in source order.
+/// </summary>
+public static class GameBootstrap
+{
+    static public void Initialize()
+    {
+        // Must run first: it switches to nornerio.eqw and requires the dependencies that later
+        // forms resolve vars from.
+        a.eqw_api_expr_1.eval();
+        // Forms 8 to 11 create the four phase multimethods before game-state (12) is defined,
+        // since game-state calls init-phase.
+        a.eqw_expr_8.eval();
+        a.eqw_expr_9.eval();
+        a.eqw_expr_10.eval();
+        a.eqw_expr_11.eval();
+        a.eqw_expr_12.eval();
+        a.eqw_expr_13.eval();
+        a.eqw_expr_14.eval();
+        a.eqw_expr_15.eval();
+        a.eqw_expr_16.eval();
+        a.eqw_expr_17.eval();
+        a.eqw_expr_18.eval();
+        a.eqw_expr_19.eval();
+        a.eqw_expr_20.eval();
+        a.eqw_expr_21.eval();
+        a.eqw_expr_22.eval();
+        a.eqw_expr_23.eval();
+        a.eqw_expr_24.eval();
+        a.eqw_expr_25.eval();
+        a.eqw_expr_26.eval();
+        a.eqw_expr_27.eval();
+        a.eqw_expr_28.eval();
+        a.eqw_expr_29.eval();
+        a.eqw_expr_30.eval();
+        a.eqw_expr_31.eval();
+        a.eqw_expr_32.eval();
+        a.eqw_expr_33.eval();
+        a.eqw_expr_34.eval();
+        a.eqw_expr_35.eval();
+        a.eqw_expr_36.eval();
+        a.eqw_expr_37.eval();
+        a.eqw_expr_38.eval();
+        a.eqw_expr_39.eval();
+        a.eqw_expr_40.eval();
+        a.eqw_expr_41.eval();
+        a.eqw_expr_42.eval();
+        a.eqw_expr_43.eval();
+        a.eqw_expr_44.eval();
+        a.eqw_expr_45.eval();
+        a.eqw_expr_46.eval();
+        a.eqw_expr_47.eval();
+        a.eqw_expr_48.eval();
+        a.eqw_expr_49.eval();
+        a.eqw_expr_50.eval();
+        a.eqw_expr_51.eval();
+        a.eqw_expr_52.eval();
+        a.eqw_expr_53.eval();
+        a.eqw_expr_54.eval();
+        a.eqw_expr_55.eval();
+        a.eqw_expr_56.eval();
+        a.eqw_expr_57.eval();
+        a.eqw_expr_58.eval();
+        a.eqw_expr_59.eval();
+        a.eqw_expr_60.eval();
+        a.eqw_expr_61.eval();
+        a.eqw_expr_62.eval();
+        a.eqw_expr_63.eval();
+        a.eqw_expr_64.eval();
+        a.eqw_expr_65.eval();
+        a.eqw_expr_66.eval();
+        a.eqw_expr_67.eval();
+        a.eqw_expr_68.eval();
+        a.eqw_expr_69.eval();
+        a.eqw_expr_70.eval();
+        a.eqw_expr_71.eval();
+        a.eqw_expr_72.eval();
+        a.eqw_expr_73.eval();
+        a.eqw_expr_74.eval();
+        a.eqw_expr_75.eval();
+        a.eqw_expr_76.eval();
+        a.eqw_expr_77.eval();
+        a.eqw_expr_78.eval();
+        a.eqw_expr_79.eval();
+        a.eqw_expr_80.eval();
+        a.eqw_expr_81.eval();
+        a.eqw_expr_82.eval();
+        a.eqw_expr_83.eval();
+        a.eqw_expr_84.eval();
+        a.eqw_expr_85.eval();
+        a.eqw_expr_86.eval();
+        // These forms register instead of evaluating; they sit between the eval forms, so moving
+        // them changes what is already defined when each runs.
+        a.eqw_expr_87.Register();
+        a.eqw_expr_88.Register();
+        a.eqw_expr_89.Register();
+        a.eqw_expr_90.Register();
+        a.eqw_expr_91.Register();
+        a.eqw_expr_92.Register();
+        a.eqw_expr_93.Register();
+        a.eqw_expr_94.Register();
+        a.eqw_expr_95.Register();
+        a.eqw_expr_96.Register();
+        a.eqw_expr_97.Register();
+        a.eqw_expr_98.Register();
+        // The remaining forms run after all registrations; keep the relative order when adding
+        // forms.
+        a.eqw_expr_99.eval();
+        a.eqw_expr_100.eval();
+        a.eqw_expr_101.eval();
+        a.eqw_expr_102.eval();
+        a.eqw_expr_103.eval();
+        a.eqw_expr_104.eval();
+        a.eqw_expr_105.eval();
+        a.eqw_expr_106.eval();
+        a.eqw_expr_107.eval();
+        a.eqw_expr_108.eval();
+        a.eqw_expr_109.eval();
+        a.eqw_expr_110.eval();
+        a.eqw_expr_111.eval();
+        a.eqw_expr_112.eval();
+        a.eqw_expr_113.eval();
+        a.eqw_expr_114.eval();
+        a.eqw_expr_115.eval();
+        a.eqw_expr_116.eval();
+        a.eqw_expr_117.eval();
+        a.eqw_expr_118.eval();
+        a.eqw_expr_119.eval();
+        a.eqw_expr_120.eval();
+        a.eqw_expr_121.eval();
+        a.eqw_expr_122.eval();
+        a.eqw_expr_123.eval();
+        a.eqw_expr_124.eval();
+        a.eqw_expr_125.eval();
+        a.eqw_expr_126.eval();
+        a.eqw_expr_127.eval();
+        a.eqw_expr_128.eval();
+        a.eqw_expr_129.eval();
+    }
+}

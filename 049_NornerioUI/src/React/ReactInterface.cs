@@ -1,0 +1,13 @@
+namespace Nornerio.UI.React {
+    public interface IReactSource {
+        object DerefInWatcher();
+    }
+
+    public interface IReactWatchable {
+        bool AddWatcher(IReactWatcher reactWatcher);
+    }
+
+    public interface IReactWatcher {
+        void SetDirty();
+    }
+}

@@ -1,0 +1,31 @@
+using clojure.lang;
+
+/// <summary>
+/// Predicate closed over one value. It is used with remove to drop cards equal to ExpectedValue.
+/// </summary>
+public class EqualsSecondValue : AFunction
+{
+
+	public override object invoke(object i)
+	{
+		return ((IFn)EqualVar.getRawRoot()).invoke(i, ExpectedValue);
+	}
+
+	public override bool HasArity(int i)
+	{
+		if (i != 1)
+		{
+			return false;
+		}
+		return true;
+	}
+
+	static EqualsSecondValue()
+	{
+		EqualVar = RT.var("clojure.core", "=");
+	}
+
+	internal static Var EqualVar;
+
+	internal object ExpectedValue;
+}

@@ -1,0 +1,13 @@
+using clojure.lang;
+
+public static class Bootstrap {
+    /// <summary>
+    /// Order matters: the namespace and its requires must load before the websocket method is added
+    /// to the multimethod.
+    /// </summary>
+    public static void Initialize() {
+        a.integrated_client_expr_7.Evaluate();
+        a.data_sync.effect.protocol.ws_expr_0.eval();
+        a.data_sync.effect.protocol.ws_expr_1.Evaluate();
+    }
+}

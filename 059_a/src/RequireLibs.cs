@@ -1,0 +1,18 @@
+using clojure.lang;
+
+/// <summary>
+/// Zero-arity function run right after in-ns to refer and require the namespace's dependencies.
+/// </summary>
+public class RequireLibs : clojure.lang.AFunction {
+    static RequireLibs() { }
+    public RequireLibs() {
+    }
+    public override bool HasArity(int @as) {
+        if ((@as != 0))
+            return false;
+        return true;
+
+    }
+    internal static readonly Var ReferVar = RT.var("clojure.core", "refer");
+    internal static readonly Var RequireVar = RT.var("clojure.core", "require");
+}

@@ -1,0 +1,19 @@
+using Magic;
+using clojure.lang;
+
+/// <summary>
+/// One-argument step like PlayerMoveStep, but takes the play from robot-play instead of
+/// player-move.
+/// </summary>
+public class RobotMoveStep: AFunction {
+internal static Keyword PosKey = Keyword.intern(null, "pos");
+internal static Keyword CardsKey = Keyword.intern(null, "cards");
+internal static Keyword NextPosKey = Keyword.intern(null, "next-pos");
+internal static Keyword StateKey = Keyword.intern(null, "state");
+internal static Var AdvanceVar = RT.var("norsavel.big-two", "advance");
+internal static Var RobotPlayVar = RT.var("norsavel.big-two", "robot-play");
+
+public override bool HasArity(int arity) {
+return arity == 1;
+}
+}

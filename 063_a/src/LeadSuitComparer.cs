@@ -1,0 +1,27 @@
+using clojure.lang;
+/// <summary>
+/// Predicate that is true when SuitMapper maps a card to the suit stored in LeadCard; used with
+/// every? over the played cards.
+/// </summary>
+public class LeadSuitComparer : AFunction {
+	internal static Var EqualsFunc;
+	internal object LeadCard;
+	internal object SuitMapper;
+	static LeadSuitComparer()
+	{
+		EqualsFunc = RT.var("clojure.core", "=");
+	}
+	public LeadSuitComparer() : base()
+	{
+	}
+	public override object invoke(object i)
+	{
+		return ((IFn)EqualsFunc.getRawRoot()).invoke(LeadCard, ((IFn)SuitMapper).invoke(i));
+	}
+	public override bool HasArity(int i)
+	{
+		if (i != 1)
+			return false;
+		return true;
+	}
+}

@@ -1,0 +1,34 @@
+using Magic;
+using clojure.lang;
+/// <summary>
+/// Counts how many of the given cards belong to the suit held in LeadCard, using suit-cards with
+/// the captured state.
+/// </summary>
+public class SuitCardCounter2 : AFunction, Function<int, object> {
+	internal static Var SuitCardsFunc;
+	internal static Var CountFunc;
+	internal object state;
+	internal object LeadCard;
+	static SuitCardCounter2()
+	{
+		SuitCardsFunc = RT.var("nornerio.eqw.core", "suit-cards");
+		CountFunc = RT.var("clojure.core", "count");
+	}
+	public SuitCardCounter2() : base()
+	{
+	}
+	public int invokeTyped(object i)
+	{
+		return RT.count(((IFn)SuitCardsFunc.getRawRoot()).invoke(state, i, LeadCard));
+	}
+	public override object invoke(object i)
+	{
+		return invokeTyped(i);
+	}
+	public override bool HasArity(int i)
+	{
+		if (i != 1)
+			return false;
+		return true;
+	}
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using Common;
+using Components;
+using Components.Topic;
+using Nornerio.Bamboo.PubSub;
+using Nornerio.ClojureTool;
+using Nornerio.CoreData.Pattern.Extends;
+using LitJSON;
+using clojure.lang;
+
+namespace AppIntegrated
+{
+    public class CljDataBaseUpdater : IDisposable
+    {
+        private static Keyword keyOauth = Clj.Keyword("oauth");
+        private static Keyword keyUsername = Clj.Keyword("username");
+        private CljSystem _system;
+
+        public static object BuildContext()
+        {
+            // The functions read the current user scene at call time, so scripts always see live
+            // values rather than a snapshot.
+            return Clj.Map(Clj.Keyword("f-user-scene-game-type"),
+                Clj.Fn(() => { return Clj.Keyword(App.database.NowUserScene.GameType.ToString()); }),
+                Clj.Keyword("f-user-scene-server-name"),
+                Clj.Fn(() => { return App.database.NowUserScene.ServerGameName; }));
+        }
+
+        private readonly List<IDisposable> _disposables = new List<IDisposable>();
+
+        public CljDataBaseUpdater(CljSystem system, PubSub topic)
+        {
+            _system = system;
+            // Every subscription is kept so Dispose can detach all of them. Without this, the
+            // handlers would keep firing after disposal.
+            _disposables.Add(topic.Subscribe<SceneViewLoadFinishTopic>(OnSceneLoadFinish));
+            _disposables.Add(topic.Subscribe<SceneViewUnloadTopic>(OnSceneUnload));
+            _disposables.Add(topic.Subscribe<LoginSuccessTopic>(HandleLoginSuccessTopic));
+            // Both ending a server game and reconnecting trigger the same in-games data sync, so
+            // script state matches the server afterwards.
+            _disposables.Add(topic.Subscribe<EndServerGameTopic>(SyncInGame));
+            _disposables.Add(topic.Subscribe<ReconnectServerSuccessEvent>(SyncInGame));
+        }
+
+        private void OnSceneUnload(SceneViewUnloadTopic topic)
+        {
+            // The event id and scene name are namespaced keywords, e.g. scene-name/RoomScene,
+            // built from the enum name.
+            _system.Dispatch(Clj.Map(Clj.Keyword("event-id"), Clj.Keyword("event-id", "scene-unloaded"),
+                Clj.Keyword("scene-name"), Clj.Keyword("scene-name", topic.SceneType.ToString())));
+        }
+
+        private void OnSceneLoadFinish(SceneViewLoadFinishTopic topic)
+        {
+            _system.Dispatch(Clj.Map(Clj.Keyword("event-id"), Clj.Keyword("event-id", "scene-loaded"),
+                Clj.Keyword("scene-name"), Clj.Keyword("scene-name", topic.SceneType.ToString()),
+                Clj.Keyword("game-type"),
+                GameSigns.ParseServerGameType(AppController.GameSign).ToKeyword()));
+        }
+
+        private static void SyncInGame()
+        {
+            HyperlinkContext.OpenHyperlinks(Clj.Map(
+                Clj.Keyword("hyperlink", "type"),
+                Clj.Keyword("hyperlink.type", "data-sync"),
+                Clj.Keyword("data-sync"),
+                Clj.Vector(Clj.Map(
+                    Clj.Keyword("op-id"), 
+                    Clj.Keyword("op-id", "in-games")))));
+        }
+
+        private void HandleLoginSuccessTopic(LoginSuccessTopic t)
+        {
+            _system.Dispatch(Clj.Map(Clj.Keyword("event-id"), Clj.Keyword("event-id", "login-success"),
+                Clj.Keyword("old-username"), t.OldUsername, Clj.Keyword("username"), t.NewUsername));
+        }
+
+
+        public void Dispose()
+        {
+            // Clearing afterwards makes a second Dispose call a no-op.
+            _disposables.ForEach(d => { d.Dispose(); });
+            _disposables.Clear();
+        }
+    }
+}

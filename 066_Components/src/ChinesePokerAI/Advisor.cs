@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SDH;
+
+namespace ChinesePokerAI
+{
+    public struct AdvisorResult
+    {
+        public static readonly AdvisorResult Empty;
+        public TCardNo[] needAdd;
+        public TCardNo[] needRemove;
+
+        public AdvisorResult(TCardNo[] add)
+        {
+            needAdd = add;
+            needRemove = null;
+            needAddObj = null;
+            needRemoveObj = null;
+        }
+
+        public AdvisorResult(TCardNo[] add, TCardNo[] rm)
+        {
+            needAdd = add;
+            needRemove = rm;
+            needAddObj = null;
+            needRemoveObj = null;
+        }
+
+        public IList<object> needAddObj;
+
+        public IList<object> needRemoveObj;
+    }
+
+    public partial class CardsAI
+    {
+        public static Advisor GetTimidAdvisor(CardsBundle[] legalCards)
+        {
+            // The returned advisor sorts the caller's selected cards in place before filtering, so
+            // the caller's array order changes.
+            return delegate(TCardNo[] cards, TCardNo movedCard)
+            {
+                // With no legal plays known, nothing is suggested.
+                if (legalCards != null && legalCards.Length != 0)
+                {
+                    CardsBundle[] array = legalCards;
+                    if (cards.Length != 0)
+                    {
+                        Array.Sort<TCardNo>(cards);
+                        // Keeps only the legal plays that contain every selected card; an empty
+                        // selection keeps them all.
+                        array = Array.FindAll<CardsBundle>(legalCards, delegate(CardsBundle cb)
+                        {
+                            return CardsAI.SortedContains<TCardNo>(cb.cards, cards);
+                        });
+                    }
+                    if (array.Length == 0)
+                    {
+                        return AdvisorResult.Empty;
+                    }
+                    // Folds the surviving plays into their multiset intersection: the cards every
+                    // remaining legal play needs.
+                    TCardNo[] array2 = array[0].cards;
+                    for (int i = 1; i < array.Length; i++)
+                    {
+                        array2 = CardsAI.UnsetIntersect<TCardNo>(array[i].cards, array2);
+                    }
+                    if (cards.Length != 0)
+                    {
+                        // Drops cards already selected, so the result lists only what still has to
+                        // be added.
+                        array2 = CardsAI.UnsetExcept<TCardNo>(array2, cards);
+                    }
+                    return new AdvisorResult(array2);
+                }
+                else
+                {
+                    return AdvisorResult.Empty;
+                }
+            };
+        }
+
+
+        public static bool IsEmpty(Array cards)
+        {
+            return cards == null || cards.Length == 0;
+        }
+
+        public static bool IsSingle(TCardNo[] cards)
+        {
+            return cards.Length == 1;
+        }
+
+        public static bool IsSamePoint(TCardNo[] cards, int length)
+        {
+            return cards.Length == length && CardsAI.IsSamePoint(cards);
+        }
+
+        public static bool IsPair(TCardNo[] cards)
+        {
+            return CardsAI.IsSamePoint(cards, 2);
+        }
+
+        public static bool IsBoomb(TCardNo[] cards)
+        {
+            return CardsAI.IsSamePoint(cards, 4);
+        }
+
+        /// <summary>
+        /// An empty or one-card array counts as same point, since there is nothing to compare.
+        /// </summary>
+        public static bool IsSamePoint(TCardNo[] cards)
+        {
+            for (int i = 1; i < cards.Length; i++)
+            {
+                if (CardsCommon.no2uno(cards[0]) != CardsCommon.no2uno(cards[i]))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        public static void CountJoker(TCardNo[] cards, out int redJokerCount, out int blackJokerCount)
+        {
+            int num = 0, num2 = 0;
+            foreach (TCardNo tCardNo in cards)
+            {
+                if (tCardNo == TCardNo.crBlackJoker)
+                {
+                    num2++;
+                }
+                else if (tCardNo == TCardNo.crRedJoker)
+                {
+                    num++;
+                }
+            }
+            redJokerCount = num;
+            blackJokerCount = num2;
+        }
+
+        public static int CountJoker(TCardNo[] cards)
+        {
+            int num;
+            int num2;
+            CardsAI.CountJoker(cards, out num, out num2);
+            return num + num2;
+        }
+
+        protected static T[] SetToArray<T>(HashSet<T> s)
+        {
+            T[] array = new T[s.Count];
+            int num = 0;
+            foreach (T t in s)
+            {
+                array[num] = t;
+                num++;
+            }
+            return array;
+        }
+
+        /// <summary>
+        /// Multiset intersection: a value shared twice in both inputs stays twice, and order
+        /// follows dataA.
+        /// </summary>
+        protected static T[] UnsetIntersect<T>(T[] dataA, T[] dataB)
+        {
+            List<T> list = new List<T>(dataA);
+            List<T> list2 = new List<T>(dataB);
+            foreach (T t in dataA)
+            {
+                if (list2.Contains(t))
+                {
+                    list2.Remove(t);
+                }
+                else
+                {
+                    list.Remove(t);
+                }
+            }
+            return list.ToArray();
+        }
+
+        /// <summary>
+        /// Removes one occurrence per entry of needRemove; entries absent from original are
+        /// ignored.
+        /// </summary>
+        public static T[] UnsetExcept<T>(T[] original, T[] needRemove)
+        {
+            List<T> list = new List<T>(original);
+            foreach (T t in needRemove)
+            {
+                list.Remove(t);
+            }
+            return list.ToArray();
+        }
+    }
+}

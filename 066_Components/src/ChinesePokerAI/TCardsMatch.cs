@@ -1,0 +1,540 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ChinesePokerAI
+{
+    public class TCardsMatch
+    {
+        /// <summary>
+        /// Ranks 1 to 15 are concrete card values; higher values are wildcard slots such as
+        /// ucSingle or ucButt.
+        /// </summary>
+        public static bool isRealUCardNo(TPDKUCardNo uCardNo)
+        {
+            return (int)uCardNo >= 1 && (int)uCardNo <= 15;
+        }
+
+        /// <summary>
+        /// Number of cards a pattern slot stands for; concrete ranks and unknown values count 0
+        /// here, so only wildcard slots are counted.
+        /// </summary>
+        public static int getCardCount(TPDKUCardNo uc)
+        {
+            switch (uc)
+            {
+                case TPDKUCardNo.ucButt:
+                    return 2;
+                case TPDKUCardNo.ucButt3:
+                    return 3;
+                case TPDKUCardNo.ucButt4:
+                    return 4;
+                case TPDKUCardNo.ucSingle:
+                    return 1;
+                default:
+                    return 0;
+            }
+        }
+
+        static int getCardCount(List<TPDKUCardNo> ucList)
+        {
+            int count = 0;
+            for (int i = 0; i < (int)ucList.Count; i++)
+            {
+                count += getCardCount(ucList[i]);
+            }
+            return count;
+        }
+
+        static void delUCardNo(List<TPDKUCardNo> uCardNos, int delIndex, int delCount=1)
+        {
+            uCardNos.RemoveRange(delIndex,delCount);
+        }
+
+        static List<TPDKUCardNo> getRealUCardNos(List<TPDKUCardNo> srcUCards)
+        {
+            List<TPDKUCardNo> list = new List<TPDKUCardNo>();
+            // Walks backwards, so the concrete ranks come out in reverse of the pattern's order.
+            for (int i = srcUCards.Count - 1; i >= 0; i--)
+            {
+                if (isRealUCardNo(srcUCards[i]))
+                {
+                    list.Add(srcUCards[i]);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// First removes exact card matches, then for the leftovers removes any card of the same
+        /// rank, so a selected card still cancels a hand card of the same rank with a different
+        /// suit.
+        /// </summary>
+        static void delCardNos(ref List<TCardNo> srcCardNos, ref List<TCardNo> deleteCardNos)
+        {
+            for (int i = deleteCardNos.Count - 1; i >= 0; i--)
+            {
+                int num = srcCardNos.IndexOf(deleteCardNos[i]);
+                if (num >= 0)
+                {
+                    deleteCardNos.RemoveAt(i);
+                    srcCardNos.RemoveAt(num);
+                }
+            }
+            if (deleteCardNos.Count > 0)
+            {
+                for (int i = deleteCardNos.Count - 1; i >= 0; i--)
+                {
+                    for (int j = 0; j < srcCardNos.Count; j++)
+                    {
+                        if (AiCommon.cardNoToUCardNo[(int)deleteCardNos[i]] == AiCommon.cardNoToUCardNo[(int)srcCardNos[j]])
+                        {
+                            deleteCardNos.RemoveAt(i);
+                            srcCardNos.RemoveAt(j);
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public static List<TPDKUCardNo> cardNosToUCardNos(IEnumerable<TCardNo> cardNos)
+        {
+            List<TPDKUCardNo> list = new List<TPDKUCardNo>();
+            foreach (TCardNo no in cardNos)
+            {
+                list.Add(AiCommon.cardNoToUCardNo[(int)no]);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Consumes the matched ranks from srcUCardNos; the caller's list is changed, leaving only
+        /// the cards that must fill wildcard slots.
+        /// </summary>
+        static bool isMatchingRealCards(List<TPDKUCardNo> srcUCardNos, List<TPDKUCardNo> matchingRealUCardNos)
+        {
+            for (int i = matchingRealUCardNos.Count - 1; i >= 0; i--)
+            {
+                int num = srcUCardNos.IndexOf(matchingRealUCardNos[i]);
+                if (num >= 0)
+                {
+                    delUCardNo(srcUCardNos,num);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// selectedCardNos is changed: after this call it holds only the cards left over for
+        /// wildcards.
+        /// </summary>
+        public static bool isMatching(List<TPDKUCardNo> selectedCardNos, List<TPDKUCardNo> matchingUCardNos)
+        {
+            List<TPDKUCardNo> realUCardNos = getRealUCardNos(matchingUCardNos);
+            if (!isMatchingRealCards(selectedCardNos, realUCardNos))
+            {
+                return false;
+            }
+            // The leftover count must equal the total size of the wildcard slots, e.g. pattern
+            // [5,5,ucSingle] with selection [5,5,9] leaves 1 card for a 1-card slot.
+            if (getCardCount(matchingUCardNos)!= selectedCardNos.Count)
+            {
+                return false;
+            }
+            if (Common.AppController.GameSign == "3DPDK")
+            {
+                return true;
+            }
+            if (Common.AppController.GameSign == "3DDDZ")
+            {
+                // Here each ucButt slot must be filled by a real pair: the sorted leftovers are
+                // taken two at a time from the lowest end and must be equal.
+                var list=PickWildUCardNos(matchingUCardNos);
+                var wildButt = list.Where(w => w == TPDKUCardNo.ucButt);
+                int num = wildButt.Count();
+                List<TPDKUCardNo> list4 = selectedCardNos.OrderBy(a => a).ToList();
+                for (int i = 0; i < num; i++)
+                {
+                    // Assumes at least two leftovers remain; the count check above ensures that
+                    // when ucButt slots exist.
+                    if (list4[0] == list4[1])
+                    {
+                        list4.RemoveRange(0, 2);
+                    }
+                    else
+                    {
+                        return false;
+                    }
+                }
+                // Whatever remains after the pairs must exactly fill the other wildcard slots.
+                return getCardCount(list.Where(w => w != TPDKUCardNo.ucButt).ToList()) == list4.Count;
+            }
+            return true;
+        }
+        
+        static List<TPDKUCardNo> PickWildUCardNos(List<TPDKUCardNo> ucardNos)
+        {
+            List<TPDKUCardNo> list = new List<TPDKUCardNo>();
+            foreach (var ucardNo in ucardNos)
+            {
+                // Values of 16 and above are the wildcard slots.
+                if ((int)ucardNo >= 16)
+                {
+                    list.Add(ucardNo);
+                }
+            }
+            list.Sort();
+            return list;
+        }
+        
+        
+        public static bool getIsCardsCanHit(IEnumerable<TCardNo> selectedCards ,List<List<TPDKUCardNo>> justHitSet)
+        {
+            return getIsCardsCanHit(cardNosToUCardNos(selectedCards), justHitSet);
+        }
+        
+        public static bool getIsCardsCanHit(List<TPDKUCardNo> selectedUCards ,List<List<TPDKUCardNo>> justHitSet)
+        {
+            for (int i = 0; i < justHitSet.Count; i++)
+            {
+                // Copies both lists because isMatching consumes them; a selection smaller than the
+                // pattern is rejected early.
+                if (selectedUCards.Count >= justHitSet[i].Count && isMatching(new List<TPDKUCardNo>(selectedUCards), new List<TPDKUCardNo>(justHitSet[i])))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+        
+        /// <summary>
+        /// Removes matched entries from both lists as it goes, so duplicates are paired one to one.
+        /// </summary>
+        static List<TPDKUCardNo> intersectCards(List<TPDKUCardNo> srcUCards, List<TPDKUCardNo> desTPDKUCardNos)
+        {
+            List<TPDKUCardNo> list = new List<TPDKUCardNo>();
+            for (int i = desTPDKUCardNos.Count - 1; i >= 0; i--)
+            {
+                if (isRealUCardNo(desTPDKUCardNos[i]))
+                {
+                    int num = srcUCards.IndexOf(desTPDKUCardNos[i]);
+                    if (num >= 0)
+                    {
+                        list.Add(desTPDKUCardNos[i]);
+                        delUCardNo(srcUCards, num);
+                        delUCardNo(desTPDKUCardNos, i);
+                    }
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Concrete ranks common to every pattern; any empty step yields an empty result rather
+        /// than a partial intersection.
+        /// </summary>
+        public static List<TPDKUCardNo> getIntersectCardNos(List<List<TPDKUCardNo>> justHitSet)
+        {
+            int count = justHitSet.Count;
+            if (count == 0)
+            {
+                return new List<TPDKUCardNo>();
+            }
+            List<TPDKUCardNo> realUCardNos = getRealUCardNos(justHitSet[0]);
+            List<TPDKUCardNo> list = null;
+            bool flag = true;
+            for (int i = 1; i < count; i++)
+            {
+                list = intersectCards(realUCardNos, new List<TPDKUCardNo>(justHitSet[i]));
+                if (list.Count == 0)
+                {
+                    flag = false;
+                    break;
+                }
+                realUCardNos = list;
+            }
+            if (flag)
+            {
+                return realUCardNos;
+            }
+            return new List<TPDKUCardNo>();
+        }
+
+        public static List<TPDKUCardNo> getAutoRiseUCardNos(List<List<TPDKUCardNo>> justHitSet)
+        {
+            return getIntersectCardNos(justHitSet);
+        }
+
+        public static TCardNo[] getAutoRiseCards(List<List<TPDKUCardNo>> justHitSet, TCardNo[] remainCards)
+        {
+            List<TPDKUCardNo> intersectCardNos = getIntersectCardNos(justHitSet);
+            if (intersectCardNos.Count > 0)
+            {
+                return AiCommon.toCardNos(intersectCardNos.ToArray(), remainCards);
+            }
+            return new TCardNo[0];
+        }
+
+        /// <summary>
+        /// Picks the pattern that can be filled with the most cards from the hand; ties go to the
+        /// lowest summed rank value. Returns null for no patterns.
+        /// </summary>
+        public static TCardNo[] getSuggestCards(List<List<TPDKUCardNo>> justHitSet, TCardNo[] remainCards)
+        {
+            if (justHitSet == null || justHitSet.Count == 0)
+            {
+                return null;
+            }
+            int num = 0;
+            int num2 = 0;
+            TCardNo[] array = null;
+            for (int i = 0; i < justHitSet.Count; i++)
+            {
+                TCardNo[] minCardsWithType = getMinCardsWithType(justHitSet[i], remainCards);
+                int num3 = minCardsWithType.Length;
+                if (num3 > num)
+                {
+                    array = minCardsWithType;
+                    num = num3;
+                    num2 = getCardValue(minCardsWithType);
+                }
+                else if (num3 == num)
+                {
+                    int cardValue = getCardValue(minCardsWithType);
+                    if (cardValue < num2)
+                    {
+                        array = minCardsWithType;
+                        num = num3;
+                        num2 = cardValue;
+                    }
+                }
+            }
+            return array;
+        }
+
+        /// <summary>
+        /// Concrete ranks are taken first so that wildcard slots only draw from cards still unused.
+        /// </summary>
+        static TCardNo[] getMinCardsWithType(List<TPDKUCardNo> cardList, TCardNo[] remainCards)
+        {
+            List<TPDKUCardNo> m_cardList =cardList.ToList();
+            List<TCardNo> list2 = remainCards.ToList();
+            List<TCardNo> list3 = new List<TCardNo>();
+            for (int i = 0; i < m_cardList.Count; i++)
+            {
+                if ((int)m_cardList[i] < 16)
+                {
+                    int num = list2.FindIndex((TCardNo cardNo) => AiCommon.cardNoToUCardNo[(int)cardNo] == m_cardList[i]);
+                    if (num > -1)
+                    {
+                        list3.Add(list2[num]);
+                        list2.RemoveAt(num);
+                        m_cardList.RemoveAt(i);
+                        // Steps back because RemoveAt shifted the next slot into index i.
+                        i--;
+                    }
+                }
+            }
+            using (List<TPDKUCardNo>.Enumerator enumerator = m_cardList.GetEnumerator())
+            {
+                while (enumerator.MoveNext())
+                {
+                    int num2 = 0;
+                    switch (enumerator.Current)
+                    {
+                        case TPDKUCardNo.ucSingle:
+                            num2 = 1;
+                            break;
+                        case TPDKUCardNo.ucButt:
+                            num2 = 2;
+                            break;
+                        case TPDKUCardNo.ucButt3:
+                            num2 = 3;
+                            break;
+                        case TPDKUCardNo.ucButt4:
+                            num2 = 4;
+                            break;
+                    }
+                    // A slot that the hand cannot fill is skipped, so the result can be shorter
+                    // than the pattern.
+                    int num3 = findCountType(list2, num2);
+                    if (num3 > -1)
+                    {
+                        for (int j = num3; j < num3 + num2; j++)
+                        {
+                            list3.Add(list2[j]);
+                        }
+                        for (int k = 0; k < num2; k++)
+                        {
+                            list2.RemoveAt(num3);
+                        }
+                    }
+                }
+            }
+            return list3.ToArray();
+        }
+
+        /// <summary>
+        /// Returns the position of the first card in the lowest rank holding at least count copies,
+        /// or -1.
+        /// </summary>
+        static int findCountType(List<TCardNo> cards, int count)
+        {
+            byte[] array = AiCommon.counTPDKUCardNos(AiCommon.toUCardNos(cards.ToArray()));
+            for (int i = 0; i < array.Length; i++)
+            {
+                if (array[i] >= count)
+                {
+                    // The loop variable is captured by the lambda, but FindIndex runs at once, so
+                    // it sees the current i.
+                    return cards.FindIndex((TCardNo cardNo) => (int)AiCommon.cardNoToUCardNo[(int)cardNo] == i);
+                }
+            }
+            return -1;
+        }
+
+        static int getCardValue(IEnumerable<TCardNo> cardList)
+        {
+            int num = 0;
+            foreach (TCardNo no in cardList)
+            {
+                num += (int)CardsCommon.cardNoToUCardNo[(int)no];
+            }
+            return num;
+        }
+
+        /// <summary>
+        /// Selected ranks not in the pattern count as wildcard fillers; a rank both matched and
+        /// left over is rejected, and fillers may not exceed the wildcard card total.
+        /// </summary>
+        public static bool isSuitableHitCardNos(List<TPDKUCardNo> matchingUCardNos, List<TPDKUCardNo> selectedUCards)
+        {
+            List<TPDKUCardNo> list = new List<TPDKUCardNo>(matchingUCardNos);
+            int num = 0;
+            List<TPDKUCardNo> list2 = new List<TPDKUCardNo>();
+            for (int i = selectedUCards.Count - 1; i >= 0; i--)
+            {
+                int num2 = list.IndexOf(selectedUCards[i]);
+                if (num2 >= 0)
+                {
+                    list2.Add(selectedUCards[i]);
+                    delUCardNo(list, num2);
+                }
+                else
+                {
+                    if (list2.IndexOf(selectedUCards[i]) != -1)
+                    {
+                        return false;
+                    }
+                    num++;
+                }
+            }
+            // Example: pattern [7,7,ucSingle] and selection [7,7,3] gives one filler, and 1 <= 1.
+            return num <= getCardCount(matchingUCardNos);
+        }
+
+        public static List<TPDKUCardNo> getSuitableHitCardNos(List<List<TPDKUCardNo>> justHitSet, List<TPDKUCardNo> selectedUCards)
+        {
+            List<List<TPDKUCardNo>> list = new List<List<TPDKUCardNo>>();
+            for (int i = 0; i < justHitSet.Count; i++)
+            {
+                List<TPDKUCardNo> matchingUCardNos = new List<TPDKUCardNo>(justHitSet[i]);
+                if (isSuitableHitCardNos(matchingUCardNos, selectedUCards))
+                {
+                    list.Add(matchingUCardNos);
+                }
+            }
+            int count = list.Count;
+            if (count == 1)
+            {
+                return getRealUCardNos(list[0]);
+            }
+            if (count >= 2)
+            {
+                return getIntersectCardNos(list);
+            }
+            return new List<TPDKUCardNo>();
+        }
+        
+        
+        /// <summary>
+        /// Returns hand cards the player should still add: ranks every suitable pattern needs,
+        /// minus those already selected.
+        /// </summary>
+        public static TCardNo[] getAutoChoseCards(List<List<TPDKUCardNo>> justHitSetArray, TCardNo[] selectedCards, TCardNo[] remainCards)
+        {
+            List<TPDKUCardNo> selectedUCards =AiCommon.toUCardNos(selectedCards).ToList();
+            List<TPDKUCardNo> suitableHitCardNos = getSuitableHitCardNos(justHitSetArray, selectedUCards);
+            if (suitableHitCardNos.Count > 0)
+            {
+                var result= AiCommon.toCardNos(suitableHitCardNos.ToArray(), remainCards);
+                if (result == null)
+                {
+                    DebugWrapper.LogError("error occur!");
+                    DebugWrapper.LogError("hand cards:" +AiCommon.arrayToString(remainCards));
+                    DebugWrapper.LogError("suitable:" + AiCommon.arrayToString(suitableHitCardNos));
+                    DebugWrapper.LogError("select:" + AiCommon.arrayToString(selectedCards));
+                }
+                
+                List<TCardNo> srcCardNos = result.ToList();
+                List<TCardNo> deleteCardNos =selectedCards.ToList();
+                delCardNos(ref srcCardNos, ref deleteCardNos);
+                return srcCardNos.ToArray();
+            }
+            return new TCardNo[0];
+        }
+
+        public static List<List<TPDKUCardNo>> getMatchingJustHitSets(TCardNo[] baseCardNos, List<List<TPDKUCardNo>> justHitSets)
+        {
+            // A pattern qualifies only if it contains every concrete rank of the base cards, with
+            // multiplicity.
+            List<TPDKUCardNo> realUCardNos = getRealUCardNos(AiCommon.toUCardNos(baseCardNos).ToList());
+            List<List<TPDKUCardNo>> list = new List<List<TPDKUCardNo>>();
+            foreach (List<TPDKUCardNo> current in justHitSets)
+            {
+                List<TPDKUCardNo> dUCards = new List<TPDKUCardNo>(current);
+                bool flag = true;
+                for (int i = realUCardNos.Count - 1; i >= 0; i--)
+                {
+                    int num = dUCards.IndexOf(realUCardNos[i]);
+                    if (num >= 0)
+                    {
+                        dUCards.RemoveAt(num);
+                    }
+                    else
+                    {
+                        flag = false;
+                        break;
+                    }
+                }
+                if (flag)
+                {
+                    list.Add(current);
+                }
+            }
+            return list;
+        }
+            
+        /// <summary>
+        /// A card fits a concrete rank only if the ranks are equal; it fits ucSingle always, and
+        /// never any multi-card wildcard.
+        /// </summary>
+        public static bool noMatchUno(TCardNo no, TPDKUCardNo uno)
+        {
+            if (isRealUCardNo(uno))
+            {
+                return AiCommon.cardNoToUCardNo[(int)no] == uno;
+            }
+            if (uno == TPDKUCardNo.ucSingle)
+            {
+                return true;
+            }
+            return false;
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Threading.Tasks;
+using Components.UI;
+using Nornerio.Bamboo.MVC;
+using UnityEngine;
+using UnityEngine.UI;
+
+using Components;
+using Components.DataCenter;
+using Components.Topic;
+
+namespace Common.GameModel.View
+{
+    /// <summary>
+    /// Shows or hides the close button. Clicking it publishes a return-button click topic and then
+    /// calls OnClose.
+    /// </summary>
+    public class FinalGameScoreReturnView : ModelingView<FinalGameScoreReturnView.Model>
+    {
+        public struct Model
+        {
+            public bool IsShow;
+            public Action OnClose;
+        }
+
+        [SerializeField] private FlagView vClose;
+
+        public override Task UpdateView(Model model)
+        {
+            vClose.Show(model.IsShow).SetSingleListener(() =>
+            {
+                App.Topics.Publish(App.database.BuildActionClickTopic(
+                                        ActionTopic.ClickId.ReturnButton, "FinalGameScoreReturn"));
+                model.OnClose?.Invoke();
+            });
+
+            return Task.CompletedTask;
+        }
+    }
+}

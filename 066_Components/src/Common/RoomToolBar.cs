@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Components.DelayExecutions;
+using UnityEngine.Events;
+using Components.SceneSwitch;
+using Components.Input;
+using GameBase;
+
+namespace Common
+{
+    /// <summary>
+    /// Holds the exit button that RoomToolBarView rebinds on each update.
+    /// </summary>
+    public class RoomToolBar : MonoBehaviour
+    {
+        public Button m_BtnReturn;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Common
+{
+    /// <summary>
+    /// Declares no members, so it adds no behaviour to its GameObject.
+    /// </summary>
+    public class SortingLayerExposer : MonoBehaviour
+    {
+    }
+}

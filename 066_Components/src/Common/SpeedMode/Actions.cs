@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using GameBase;
+
+namespace Common.SpeedMode
+{
+    public class Actions
+    {
+        [EventQueueMessage(Channel = "game.speedmode")]
+        public struct Queue
+        {
+            public RoomType roomType;
+            public string id;
+            public bool isJoin;
+        }
+    }
+}

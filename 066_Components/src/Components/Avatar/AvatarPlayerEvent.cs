@@ -1,0 +1,11 @@
+using UnityEngine.Events;
+
+namespace Components.Avatar
+{
+    //自定义UnityEvent类
+    [System.Serializable]
+    public class AvatarPlayerEvent : UnityEvent<AvatarPlayer, UnityEngine.GameObject, AvatarCharacter>
+    {
+
+    }
+}

@@ -1,0 +1,26 @@
+using System.Threading.Tasks;
+using Components.ServerEvent.View.EventMaxView;
+using Nornerio.CoreData.Events;
+
+namespace Components.ServerEvent.Scripts.Handler
+{
+    public class ServerEventMaxHandler : AServerEventHandler
+    {
+        /// <summary>
+        /// Events without a message produce no view; note this returns a null Task, not a completed
+        /// one.
+        /// </summary>
+        protected override Task<QueueTask> HandleServerEventDataAndGetQueueTask(ServerEventData eventData)
+        {
+            if (string.IsNullOrEmpty(eventData.Message)) return null;
+            
+            ServerEventHandlerComm.HandleEventOperation(eventData, EventOperation.Show);
+            
+            Model model = ServerEventHandlerComm.BuildViewModel<Model>(eventData);
+            model.tag = eventData.Tag;
+            QueueTask qt = new QueueTask(model);
+            
+            return Task.FromResult(qt);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Components
+{
+    public enum ThemeType
+    {
+        /// <summary>
+        /// Default is 0, the value when no theme is set.
+        /// </summary>
+        Default,
+        PropStore,
+        PropPackage,
+    }
+}

@@ -1,0 +1,14 @@
+using Components.Avatar;
+using Nornerio.CoreData.Timeline.Extend;
+using UnityEngine;
+
+namespace Components.Timeline.Avatar
+{
+    public interface IAvatarPlayableBehaviour
+    {
+        /// <summary>
+        /// Read and written by the playable so the track can drive this avatar.
+        /// </summary>
+        AvatarPlayer Avatar { get; set; }
+    }
+}

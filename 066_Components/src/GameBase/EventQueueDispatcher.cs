@@ -1,0 +1,14 @@
+using System;
+using System.Reflection;
+using Nornerio.GameFrame.Log;
+using UniRx;
+using UnityEngine;
+using Object = System.Object;
+
+namespace GameBase
+{
+    /// <summary>
+    /// Decides whether a method handles messages and gives the channel it listens on.
+    /// </summary>
+    internal delegate bool MethodFilterDelegate(MethodInfo method, out string channel);
+}

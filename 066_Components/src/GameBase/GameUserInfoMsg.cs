@@ -1,0 +1,7 @@
+using GameBase.Rule;
+using Nornerio.CoreData.Pattern;
+using UnityEngine;
+
+namespace GameBase
+{
+}

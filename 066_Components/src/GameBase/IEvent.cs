@@ -1,0 +1,6 @@
+using System;
+using Object = System.Object;
+
+namespace GameBase
+{
+}

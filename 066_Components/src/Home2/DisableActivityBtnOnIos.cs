@@ -1,0 +1,17 @@
+using UnityEngine;
+using Components;
+using Common;
+using GameBase;
+using NornerioFruitMachineGameRoot;
+using Debug = UnityEngine.Debug;
+
+namespace Home2
+{
+    public class DisableActivityBtnOnIos : MonoBehaviour
+    {
+        private void Awake()
+        {
+            this.gameObject.SetActive(true);
+        }
+    }
+}

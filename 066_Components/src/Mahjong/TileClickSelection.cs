@@ -1,0 +1,7 @@
+using Mahjong.Model.View;
+
+using UnityEngine;
+
+namespace Mahjong
+{
+}

@@ -1,0 +1,6 @@
+using NDataConnect;
+using UnityEngine;
+
+namespace NCGZ
+{
+}

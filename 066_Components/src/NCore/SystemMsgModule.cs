@@ -1,0 +1,9 @@
+using DG.Tweening;
+using GameBase;
+using GameBase.Rule;
+using GameBase.Rule.Mahjong;
+using UniRx;
+
+namespace NCore
+{
+}

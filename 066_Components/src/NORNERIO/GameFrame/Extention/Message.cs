@@ -1,0 +1,6 @@
+using UnityEngine;
+using UniRx;
+
+namespace Nornerio.GameFrame.Extention
+{
+}

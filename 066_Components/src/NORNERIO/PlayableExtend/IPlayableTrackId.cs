@@ -1,0 +1,11 @@
+using UnityEngine.Playables;
+
+namespace Nornerio.PlayableExtend
+{
+    public interface IPlayableTrackId {
+        /// <summary>
+        /// Read-only identifier for a playable track.
+        /// </summary>
+        string TrackId { get;}
+    }
+}

@@ -1,0 +1,64 @@
+using Common;
+using Common.Account;
+using GameBase;
+using GameBase.Balance;
+using GameBase.EngineImport;
+using PB;
+using Protocol.Game;
+using UnityEngine;
+using Zu.WebSocket;
+
+namespace PHZ
+{
+    using Common.Agency;
+    using Components;
+    using Components.Alert;
+    using Components.Cam;
+    using Components.Sound;
+    using Components.UI;
+    using GameBase.UI;
+    using Protocol;
+    using Unisharp.Component.SafeSocketIO;
+    using UnityAssets;
+    using UnityEngine.SceneManagement;
+
+    /// <summary>
+    /// Payload of the "game.balance" message. When PlayerInfoList is null, the scene only updates
+    /// the tax text.
+    /// </summary>
+    [EventQueueMessage("","game.balance")]
+    public struct TBalanceInfo
+    {
+        public TBalancePlayerInfo[] PlayerInfoList;
+        public int Tax;
+        public string ServerID;
+
+        public void reset()
+        {
+            Tax = 0;
+            ServerID = "";
+            PlayerInfoList = null;
+        }
+    }
+    
+    /// <summary>
+    /// One seat's result. winCount fills the cards-won count, and isBigWin starts the win effect
+    /// for that seat.
+    /// </summary>
+    public struct TBalancePlayerInfo
+    {
+        public TGameRoomCharacter Character;
+        public bool isWon;
+        public int winCount;
+        public bool isBigWin;
+        public void reset()
+        {
+            Character = null;
+            isWon = false;
+            winCount = 0;
+            isBigWin = false;
+        }
+    }
+
+   
+}

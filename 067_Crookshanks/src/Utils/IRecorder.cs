@@ -1,0 +1,7 @@
+namespace Crookshanks.Utils
+{
+    public interface IRecorder
+    {
+        void Record();
+    }
+}

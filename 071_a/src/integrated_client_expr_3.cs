@@ -1,0 +1,87 @@
+using clojure.lang;
+using Magic;
+
+public static class ExpressionLoader
+{
+    public static void Initialize()
+    {
+        // The order is significant. Each eval registers Vars or multimethod methods that later
+        // loaded code looks up by name, so run these once at startup before any game is set up.
+        a.integrated_client_expr_34.eval();
+        a.eqw_api_expr_2.eval();
+        a.eqw_api_expr_3.eval();
+        a.eqw_api_expr_4.eval();
+        a.eqw_api_expr_5.eval();
+        a.eqw_api_expr_6.eval();
+        a.eqw_api_expr_7.eval();
+        a.eqw_api_expr_8.eval();
+        a.eqw_api_expr_9.eval();
+        a.eqw_api_expr_10.eval();
+        a.eqw_api_expr_11.eval();
+    }
+}
+
+/// <summary>
+/// This holds the refer and require Vars. It has no invoke body, so only its zero arity is
+/// advertised.
+/// </summary>
+public class RequireReferFunction : AFunction
+{
+    static RequireReferFunction()
+    {
+        ReferVar = RT.var("clojure.core", "refer");
+        RequireVar = RT.var("clojure.core", "require");
+    }
+
+    public RequireReferFunction()
+    {
+    }
+
+    public override bool HasArity(int arity)
+    {
+        if (arity != 0)
+        {
+            return false;
+        }
+
+        return true;
+    }
+
+    internal static Var ReferVar;
+
+    internal static Var RequireVar;
+}
+
+/// <summary>
+/// This caches the deref, commute and conj Vars for an update of shared state made through a ref
+/// transaction. Only the zero arity is accepted.
+/// </summary>
+public class StateUpdateFunction : AFunction
+{
+    static StateUpdateFunction()
+    {
+        DerefVar = RT.var("clojure.core", "deref");
+        CommuteVar = RT.var("clojure.core", "commute");
+        ConjVar = RT.var("clojure.core", "conj");
+    }
+
+    public StateUpdateFunction()
+    {
+    }
+
+    public override bool HasArity(int arity)
+    {
+        if (arity != 0)
+        {
+            return false;
+        }
+
+        return true;
+    }
+
+    internal static Var DerefVar;
+
+    internal static Var CommuteVar;
+
+    internal static Var ConjVar;
+}

@@ -1,0 +1,31 @@
+using clojure.lang;
+
+/// <summary>
+/// One-argument closure that adds a fixed major grouping to each minor one.
+/// </summary>
+public class AddToMajor : clojure.lang.AFunction
+{
+    internal static Var PlusVar;
+    
+    internal object major;
+
+    static AddToMajor()
+    {
+        PlusVar = RT.var("norsavel.poker-utils.combination.onmap", "plus");
+    }
+    public AddToMajor()
+    {
+    }
+    public override object invoke(object minor)
+    {
+        return ((IFn)(object)PlusVar.getRawRoot()).invoke(major,minor);
+    }
+    public override bool HasArity(int arity)
+    {
+        if (arity != 1)
+        {
+            return false;
+        }
+        return true;
+    }
+}

@@ -1,0 +1,52 @@
+using Keyword = clojure.lang.Keyword;
+using clojure.lang;
+
+/// <summary>
+/// Holds the Vars for chaining any-n choices with split-on splits; only the three-argument arity is
+/// accepted.
+/// </summary>
+public class SplitAnyNCombos : clojure.lang.AFunction
+{
+    internal static Keyword KwStartLine;
+    internal static Keyword KwSourceSpan;
+    internal static Keyword KwEndColumn;
+    internal static Keyword KwColumn;
+    internal static Keyword KwLine;
+    internal static Keyword KwEndLine;
+    internal static Keyword KwStartColumn;
+    
+    internal static Var NthVar;
+    internal static Var AnyNVar;
+    internal static Var SplitOnVar;
+    internal static Var MapVar;
+    internal static Var PlusVar;
+    internal static Var MapcatVar;
+    
+    static SplitAnyNCombos()
+    {
+        KwStartLine = Keyword.intern((string)null, "start-line");
+        KwSourceSpan = Keyword.intern((string)null, "source-span");
+        KwEndColumn = Keyword.intern((string)null, "end-column");
+        KwColumn = Keyword.intern((string)null, "column");
+        KwLine = Keyword.intern((string)null, "line");
+        KwEndLine = Keyword.intern((string)null, "end-line");
+        KwStartColumn = Keyword.intern((string)null, "start-column");
+        NthVar = RT.var("clojure.core", "nth");
+        AnyNVar = RT.var("norsavel.poker-utils.combination.onmap", "any-n");
+        SplitOnVar = RT.var("norsavel.poker-utils.combination.onmap", "split-on");
+        MapVar = RT.var("clojure.core", "map");
+        PlusVar = RT.var("norsavel.poker-utils.combination.onmap", "plus");
+        MapcatVar = RT.var("clojure.core", "mapcat");
+    }
+    public SplitAnyNCombos()
+    {
+    }
+    public override bool HasArity(int arity)
+    {
+        if (arity != 3)
+        {
+            return false;
+        }
+        return true;
+    }
+}

@@ -1,0 +1,14 @@
+using clojure.lang;
+
+/// <summary>Generated entry-point class with initialization function.</summary>
+public static class Startup {
+    /// <summary>Calls initialization function for all compiled namespaces.</summary>
+    public static void Initialize() {
+        // The namespace must be entered and core referred before the namespace's own expressions
+        // run, so this call stays first.
+        a.integrated_client_expr_10.Evaluate();
+        a.data_sync.sync_source.game_server_expr_0.eval();
+        a.data_sync.sync_source.game_server_expr_1.eval();
+        a.data_sync.sync_source.game_server_expr_2.eval();
+    }
+}

@@ -1,0 +1,14 @@
+public static class DesignExpressionLoader {
+    
+    /// <summary>
+    /// Evaluates each expression class once, in a fixed order; later expressions may depend on
+    /// definitions made by earlier ones.
+    /// </summary>
+    public static void Initialize() {
+        a.integrated_client.design_expr_9.eval();
+        a.integrated_client.design.game.queue_length_expr_0.eval();
+        a.integrated_client.design.game.queue_length_expr_1.eval();
+        a.integrated_client.design.game.queue_length_expr_2.eval();
+        a.integrated_client.design.game.queue_length_expr_3.eval();
+    }
+}

@@ -1,0 +1,37 @@
+using clojure.lang;
+namespace a.integrated_client.design.game;
+/// <summary>
+/// <para>Source: /Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_replay.clj</para></summary>
+public static class game_replay_expr_2 {
+    public static void eval(){
+        // Binds LogPerformFunction as the private var log->perform. The arglists metadata
+        // documents the [perform state start-ts] accumulator and the destructured log keys.
+        IObj function = ((IObj)new LogPerformFunction()).withMeta((IPersistentMap)RT.mapUniqueKeys(new object[]{Keyword.intern(null, "rettag"), null}));
+        Var logPerformVar = RT.var("nornerio.integrated-client.design.game.game-replay", "log->perform");
+        logPerformVar.bindRoot((object)function);
+        logPerformVar.setMeta((IPersistentMap)RT.mapUniqueKeys(new object[]{Keyword.intern(null, "private"), global::Magic.Constants.True, Keyword.intern(null, "arglists"), PersistentList.create((global::System.Collections.IList)(object)new object[]{(APersistentVector)(object)RT.vector(new object[]{Symbol.intern(null, "game-now"), Symbol.intern(null, "advance-state"), Symbol.intern(null, "perform-effect"), Symbol.intern(null, "update-perform"), (APersistentVector)(object)RT.vector(new object[]{Symbol.intern(null, "perform"), Symbol.intern(null, "state"), Symbol.intern(null, "start-ts")}), (APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern(null, "keys"), (APersistentVector)(object)RT.vector(new object[]{Symbol.intern("event", "type"), Symbol.intern(null, "game-id"), Symbol.intern(null, "timestamp")}), Keyword.intern(null, "as"), Symbol.intern(null, "log")})})}), Keyword.intern(null, "source-span"), (APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern(null, "start-line"), (global::System.Object)57, Keyword.intern(null, "start-column"), (global::System.Object)2, Keyword.intern(null, "end-line"), (global::System.Object)86, Keyword.intern(null, "end-column"), (global::System.Object)52}), Keyword.intern(null, "column"), (global::System.Object)2, Keyword.intern(null, "line"), (global::System.Object)57, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_replay.clj"}));
+    }
+}
+/// <summary>
+/// <para>Source: /Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_replay.clj</para></summary>
+public static class game_replay_expr_3 {
+    public static void eval(){
+        Var replayErrorPerformVar = RT.var("nornerio.integrated-client.design.game.game-replay", "replay-error-perform");
+        // Fallback perform with one zero-duration timeline. Its single trigger shows a text
+        // hyperlink. play-record uses it in place of the whole replay when folding the log throws.
+        replayErrorPerformVar.bindRoot((object)(APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "perform"), Keyword.intern(null, "timelines"), (APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern("timeline-id", "replay-error"), (APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern(null, "timeline-id"), Keyword.intern("timeline-id", "replay-error"), Keyword.intern(null, "sort-index"), 0L, Keyword.intern(null, "duration"), 0L, Keyword.intern(null, "triggers"), (APersistentVector)(object)RT.vector(new object[]{(APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern(null, "hyperlinks"), (APersistentVector)(object)RT.vector(new object[]{(APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "text"), Keyword.intern("hyperlink", "text"), "牌局计算异常"})})})})})})}));
+        replayErrorPerformVar.setMeta((IPersistentMap)RT.mapUniqueKeys(new object[]{Keyword.intern(null, "doc"), "advance 失败时的兜底 perform：仅展示一条文本超链接提示。", Keyword.intern(null, "source-span"), (APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern(null, "start-line"), (global::System.Object)88, Keyword.intern(null, "start-column"), (global::System.Object)2, Keyword.intern(null, "end-line"), (global::System.Object)96, Keyword.intern(null, "end-column"), (global::System.Object)78}), Keyword.intern(null, "column"), (global::System.Object)2, Keyword.intern(null, "line"), (global::System.Object)88, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_replay.clj"}));
+    }
+}
+/// <summary>
+/// <para>Source: /Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_replay.clj</para></summary>
+public static class game_replay_expr_4 {
+    public static void eval(){
+        Var playerViewVar = RT.var("nornerio.integrated-client.design.game.game-replay", "player-view");
+        // Bridge view for the replay player. Pause, continue, restart and exit each map to a
+        // replay-player hyperlink action. play-record attaches the running replay under :replay
+        // before it is returned.
+        playerViewVar.bindRoot((object)(APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "bridge-view"), Keyword.intern(null, "bridge-view-id"), Keyword.intern("bridge-view-id", "replay-player-view"), Keyword.intern(null, "on-pause"), (APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "replay-player"), Keyword.intern(null, "replay-player"), Keyword.intern("replay-player", "pause")}), Keyword.intern(null, "on-continue"), (APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "replay-player"), Keyword.intern(null, "replay-player"), Keyword.intern("replay-player", "continue")}), Keyword.intern(null, "on-restart"), (APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "replay-player"), Keyword.intern(null, "replay-player"), Keyword.intern("replay-player", "restart")}), Keyword.intern(null, "on-exit"), (APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "replay-player"), Keyword.intern(null, "replay-player"), Keyword.intern("replay-player", "exit")})}));
+        playerViewVar.setMeta((IPersistentMap)RT.mapUniqueKeys(new object[]{Keyword.intern(null, "source-span"), (APersistentMap)(object)RT.mapUniqueKeys(new object[]{Keyword.intern(null, "start-line"), (global::System.Object)98, Keyword.intern(null, "start-column"), (global::System.Object)2, Keyword.intern(null, "end-line"), (global::System.Object)107, Keyword.intern(null, "end-column"), (global::System.Object)74}), Keyword.intern(null, "column"), (global::System.Object)2, Keyword.intern(null, "line"), (global::System.Object)98, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_replay.clj"}));
+    }
+}

@@ -1,0 +1,223 @@
+using clojure.lang;
+
+public static class Bootstrap
+{
+  public static void Initialize()
+  {
+    // Order matters: the namespace must be entered and its requires loaded before the later steps
+    // add to it.
+    a.integrated_client_expr_13.eval();
+    a.data_sync.sync_source.game_expr_0.eval();
+    a.data_sync.sync_source.game_expr_1.eval();
+  }
+}
+
+public class EventNamespaceLoader : AFunction
+{
+  internal static Var ReferVar;
+  internal static Var RequireVar;
+
+  static EventNamespaceLoader()
+  {
+    ReferVar = RT.var("clojure.core", "refer");
+    RequireVar = RT.var("clojure.core", "require");
+  }
+
+  public EventNamespaceLoader()
+  {
+  }
+
+  public override object invoke()
+  {
+    // An empty binding frame is pushed and always popped, so bindings set while loading do not
+    // leak to the caller.
+    Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+    try
+    {
+      ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+      // Loads the event namespace under alias e and refers only fnk from fun-map.
+      return ((IFn)RequireVar.getRawRoot()).invoke(
+        RT.vector(Symbol.intern(null, "nornerio.data-sync.event"), Keyword.intern(null, "as"), Symbol.intern(null, "e")),
+        RT.vector(Symbol.intern(null, "zalnotia.fun-map"), Keyword.intern(null, "refer"), RT.vector(Symbol.intern(null, "fnk"))));
+    }
+    finally
+    {
+      Var.popThreadBindings();
+    }
+  }
+
+  public override bool HasArity(int arity)
+  {
+    if (!(arity == 0))
+      return false;
+    return true;
+  }
+}
+
+public class LoadedLibsRegistrar : AFunction
+{
+  internal static Var DerefVar;
+  internal static Var CommuteVar;
+  internal static Var ConjVar;
+
+  static LoadedLibsRegistrar()
+  {
+    DerefVar = RT.var("clojure.core", "deref");
+    CommuteVar = RT.var("clojure.core", "commute");
+    ConjVar = RT.var("clojure.core", "conj");
+  }
+
+  public LoadedLibsRegistrar()
+  {
+  }
+
+  public override object invoke()
+  {
+    // commute conjoins the namespace symbol into *loaded-libs* inside the transaction; a duplicate
+    // has no effect because the set holds it once.
+    return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "nornerio.data-sync.sync-source.game"));
+  }
+
+  public override bool HasArity(int arity)
+  {
+    if (!(arity == 0))
+      return false;
+    return true;
+  }
+}
+
+/// <summary>
+/// Reads the current user's game status from the key-value store, using :in-games as the default
+/// when nothing is stored.
+/// </summary>
+public class GameStatusLookup : AFunction
+{
+  internal static Keyword DbKvKeyword;
+  internal static Keyword InGamesKeyword;
+  internal static Keyword GameStatusKeyword;
+  internal static Keyword FTokenKeyword;
+  internal static Keyword UsernameKeyword;
+
+  static GameStatusLookup()
+  {
+    DbKvKeyword = Keyword.intern(null, "db-kv");
+    InGamesKeyword = Keyword.intern(null, "in-games");
+    GameStatusKeyword = Keyword.intern(null, "game-status");
+    FTokenKeyword = Keyword.intern(null, "f-token");
+    UsernameKeyword = Keyword.intern(null, "username");
+  }
+
+  public GameStatusLookup()
+  {
+  }
+
+  /// <summary>
+  /// fmk must be a map with :db-kv and :f-token bound to functions; a missing entry yields null and
+  /// the cast call fails.
+  /// </summary>
+  public override object invoke(object fmk, object evt)
+  {
+    object dbKv = RT.get(fmk, DbKvKeyword);
+    object fToken = RT.get(fmk, FTokenKeyword);
+    // The key is the pair of :game-status and the username the token function returns.
+    return ((IFn)dbKv).invoke(GameStatusKeyword, ((IFn)fToken).invoke(UsernameKeyword), InGamesKeyword);
+  }
+
+  public override bool HasArity(int arity)
+  {
+    if (!(arity == 2))
+      return false;
+    return true;
+  }
+}
+
+public class TokenKeyPairExtractor : AFunction
+{
+  internal static Keyword DbKvKey;
+  internal static Keyword FTokenKey;
+  internal static Var SeqVar;
+  internal static Var SeqPredVar;
+
+  static TokenKeyPairExtractor()
+  {
+    DbKvKey = Keyword.intern(null, "db-kv");
+    FTokenKey = Keyword.intern(null, "f-token");
+    SeqVar = RT.var("clojure.core", "seq");
+    SeqPredVar = RT.var("clojure.core", "seq?");
+  }
+
+  public TokenKeyPairExtractor()
+  {
+  }
+
+  /// <summary>
+  /// A seq of alternating keys and values, as from keyword arguments, is turned into a map first;
+  /// any other argument is read as a map directly.
+  /// </summary>
+  public APersistentVector invokeTyped(object arg)
+  {
+    object map = RT.booleanCast(((IFn)SeqPredVar.getRawRoot()).invoke(arg))
+      ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(arg))
+      : arg;
+    object dbKv = RT.get(map, DbKvKey);
+    object fToken = RT.get(map, FTokenKey);
+    // Returns [db-kv f-token]; absent keys give null in their slot.
+    return (APersistentVector)RT.vector(dbKv, fToken);
+  }
+
+  public override object invoke(object arg)
+  {
+    return invokeTyped(arg);
+  }
+
+  public override bool HasArity(int arity)
+  {
+    if (!(arity == 1))
+      return false;
+    return true;
+  }
+}
+
+/// <summary>
+/// Only two-argument calls are accepted.
+/// </summary>
+public class SyncResponseHandler : AFunction
+{
+  internal static Keyword GameStatusKey;
+  internal static Keyword FNowKey;
+  internal static Keyword SyncDataKey;
+  internal static Keyword FromUserKey;
+  internal static Keyword TimeKey;
+  internal static Keyword DbAssocInKeyword;
+  internal static Keyword SyncResultKey;
+  internal static Keyword DbTxKey;
+  internal static Var AssocVar;
+  internal static Var SeqVar;
+  internal static Var SeqPredVar;
+
+  static SyncResponseHandler()
+  {
+    GameStatusKey = Keyword.intern(null, "game-status");
+    FNowKey = Keyword.intern(null, "f-now");
+    SyncDataKey = Keyword.intern(null, "sync-data");
+    FromUserKey = Keyword.intern(null, "from-user");
+    TimeKey = Keyword.intern(null, "time");
+    DbAssocInKeyword = Keyword.intern("db", "assoc-in");
+    SyncResultKey = Keyword.intern(null, "sync-result");
+    DbTxKey = Keyword.intern(null, "db-tx");
+    AssocVar = RT.var("clojure.core", "assoc");
+    SeqVar = RT.var("clojure.core", "seq");
+    SeqPredVar = RT.var("clojure.core", "seq?");
+  }
+
+  public SyncResponseHandler()
+  {
+  }
+
+  public override bool HasArity(int arity)
+  {
+    if (!(arity == 2))
+      return false;
+    return true;
+  }
+}

@@ -1,0 +1,14 @@
+using clojure.lang;
+
+namespace a.eqw
+{
+    public static class rules_expr_31
+    {
+        /// <summary>
+        /// Has an empty body, so calling it has no effect.
+        /// </summary>
+        public static void eval()
+        {
+        }
+    }
+}

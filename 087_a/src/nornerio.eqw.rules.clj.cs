@@ -1,0 +1,42 @@
+/// <summary>
+/// Runs the namespace setup first, then each top-level form in order; later forms read vars bound
+/// by earlier ones, so the order must stay.
+/// </summary>
+public static class RulesBootstrap {
+    public static void Initialize() {
+        // Switches to the rules namespace and registers it as loaded before any var is defined.
+        global::a.eqw_expr_7.eval();
+        global::a.eqw.rules_expr_0.eval();
+        global::a.eqw.rules_expr_1.eval();
+        global::a.eqw.rules_expr_2.eval();
+        global::a.eqw.rules_expr_3.eval();
+        global::a.eqw.rules_expr_4.eval();
+        global::a.eqw.rules_expr_5.eval();
+        global::a.eqw.rules_expr_6.eval();
+        global::a.eqw.rules_expr_7.eval();
+        global::a.eqw.rules_expr_8.eval();
+        global::a.eqw.rules_expr_9.eval();
+        global::a.eqw.rules_expr_10.eval();
+        global::a.eqw.rules_expr_11.eval();
+        global::a.eqw.rules_expr_12.eval();
+        global::a.eqw.rules_expr_13.eval();
+        global::a.eqw.rules_expr_14.eval();
+        global::a.eqw.rules_expr_15.eval();
+        global::a.eqw.rules_expr_16.eval();
+        global::a.eqw.rules_expr_17.eval();
+        global::a.eqw.rules_expr_18.eval();
+        global::a.eqw.rules_expr_19.eval();
+        global::a.eqw.rules_expr_20.eval();
+        global::a.eqw.rules_expr_21.eval();
+        global::a.eqw.rules_expr_22.eval();
+        global::a.eqw.rules_expr_23.eval();
+        global::a.eqw.rules_expr_24.eval();
+        global::a.eqw.rules_expr_25.eval();
+        global::a.eqw.rules_expr_26.eval();
+        global::a.eqw.rules_expr_27.eval();
+        global::a.eqw.rules_expr_28.eval();
+        global::a.eqw.rules_expr_29.eval();
+        global::a.eqw.rules_expr_30.eval();
+        global::a.eqw.rules_expr_31.eval();
+    }
+}

@@ -1,0 +1,20 @@
+/// <summary>
+/// Initialize runs each expression's eval in a fixed order; keep it, since later expressions may
+/// depend on vars set earlier.
+/// </summary>
+public static class EqwStartup {
+  public static void Initialize()
+  {
+  a.eqw_expr_5.eval();
+  a.eqw.starting_expr_0.eval();
+  a.eqw.starting_expr_1.eval();
+  a.eqw.starting_expr_2.eval();
+  a.eqw.starting_expr_3.eval();
+  a.eqw.starting_expr_4.eval();
+  a.eqw.starting_expr_5.eval();
+  a.eqw.starting_expr_6.eval();
+  a.eqw.starting_expr_7.eval();
+  a.eqw.starting_expr_8.eval();
+  a.eqw.starting_expr_9.eval();
+  }
+}

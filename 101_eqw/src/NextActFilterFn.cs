@@ -1,0 +1,18 @@
+using System;
+using clojure.lang;
+/// <summary>
+/// Accepts exactly two arguments and reads the next-act key from state.
+/// </summary>
+public class NextActFilterFn : AFunction {
+  public override bool HasArity(int n) {
+    if (n != 2) {
+      return false;
+    }
+    return true;
+  }
+	internal static Keyword NextActKeyword;
+	static NextActFilterFn() {
+		NextActKeyword = Keyword.intern((String)null, "next-act");
+	}
+  public NextActFilterFn() {}
+}

@@ -1,0 +1,8 @@
+using clojure.lang;
+namespace a.eqw { public static class starting_expr_9 {
+  /// <summary>
+  /// This expression evaluates to nothing; Initialize still calls it to keep the order.
+  /// </summary>
+  public static void eval() {
+  }
+}}

@@ -1,0 +1,24 @@
+using clojure.lang;
+
+/// <summary>
+/// Handles prop-accept-transfer replies by passing the :prop/accept-transfer part of the event to
+/// update-prop.
+/// </summary>
+public class AcceptTransferPropEffect : AFunction {
+    internal static Keyword AcceptTransferKey = Keyword.intern("prop", "accept-transfer");
+    internal static Var FetchRespFn = RT.var("nornerio.data-sync.sync-source.prop", "fetch-resp");
+    internal static Var UpdatePropFn = RT.var("nornerio.data-sync.sync-source.prop", "update-prop");
+
+    public override object invoke(object ctx, object ev) {
+        object resp = ((IFn)FetchRespFn.getRawRoot()).invoke(ev, AcceptTransferKey);
+        // Clojure truthiness: null or false from fetch-resp produces no effects for this event.
+        if (resp is bool ? (bool)resp : resp != null) {
+            return ((IFn)UpdatePropFn.getRawRoot()).invoke(resp, ctx, ev);
+        }
+        return null;
+    }
+
+    public override bool HasArity(int arity) {
+        return arity == 2;
+    }
+}

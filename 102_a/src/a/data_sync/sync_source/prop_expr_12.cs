@@ -1,0 +1,12 @@
+namespace a.data_sync.sync_source {
+    using clojure.lang;
+
+    /// <summary>
+    /// Registers BuyPropEffect as the handler for :op-id/prop-buy sync replies.
+    /// </summary>
+    public static class prop_expr_12 {
+
+        public static void eval()
+        {((MultiFn)clojure.lang.RT.var("nornerio.data-sync.event", "sync-resp-event->effects").getRawRoot()).addMethod(clojure.lang.Keyword.intern("op-id", "prop-buy"), new BuyPropEffect());}
+    }
+}

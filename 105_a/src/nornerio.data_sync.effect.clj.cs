@@ -1,0 +1,879 @@
+#pragma warning disable 1591
+
+/// <summary>
+/// Evaluates the namespace forms in order. The namespace setup has to run before the effect
+/// definitions, which resolve vars in the required namespaces.
+/// </summary>
+public static class DataSyncStartup {
+    public static void Initialize() {
+        global::a.data_sync_expr_0.eval();
+        global::a.data_sync.effect_expr_3.eval();
+        global::a.data_sync.effect_expr_4.eval();
+        global::a.data_sync.effect_expr_5.eval();
+        global::a.data_sync.effect_expr_6.eval();
+        global::a.data_sync.effect_expr_7.eval();
+        global::a.data_sync.effect_expr_8.eval();
+        global::a.data_sync.effect_expr_9.eval();
+        global::a.data_sync.effect_expr_10.eval();
+        global::a.data_sync.effect_expr_11.eval();
+    }
+}
+
+namespace a {
+    /// <summary>
+    /// Moves into the nornerio.data-sync.effect namespace and loads its requirements before any of
+    /// the later definitions are evaluated.
+    /// </summary>
+    public static class data_sync_expr_0 {
+        public static void eval() {
+            // in-ns has to run first so that the refer and require in NamespaceLoader take effect
+            // in this namespace rather than in the caller's.
+            global::clojure.lang.RT.@var("clojure.core", "in-ns").invoke((object)global::clojure.lang.Symbol.intern((string)null, "nornerio.data-sync.effect"));
+            ((global::clojure.lang.IFn)(object)new global::NamespaceLoader()).invoke();
+            // clojure.core is never added to *loaded-libs* through this path; for any other
+            // namespace the name is registered so that require does not load it again.
+            if (!object.Equals((object)global::clojure.lang.Symbol.intern((string)null, "nornerio.data-sync.effect"), (object)global::clojure.lang.Symbol.intern((string)null, "clojure.core"))) {
+                // commute must run inside a transaction, because *loaded-libs* is a ref.
+                global::clojure.lang.LockingTransaction.runInTransaction((global::clojure.lang.IFn)new global::LoadedLibsRegistrar());
+            }
+        }
+    }
+}
+
+/// <summary>
+/// Refers clojure.core, then requires the protocol, request, clojure.edn and sync-game namespaces
+/// under the aliases p, r, edn and syncer.
+/// </summary>
+public class NamespaceLoader : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Var ReferVar;
+
+    internal static global::clojure.lang.Var RequireVar;
+
+    static NamespaceLoader() {
+        global::NamespaceLoader.ReferVar = global::clojure.lang.RT.@var("clojure.core", "refer");
+        global::NamespaceLoader.RequireVar = global::clojure.lang.RT.@var("clojure.core", "require");
+    }
+
+    public NamespaceLoader() {
+    }
+
+    public override object invoke() {
+        // An empty binding frame lets require's own thread bindings be pushed and popped without
+        // affecting the caller.
+        global::clojure.lang.Var.pushThreadBindings((global::clojure.lang.Associative)(object)global::clojure.lang.PersistentArrayMap.EMPTY);
+        try {
+            ((global::clojure.lang.IFn)(object)global::NamespaceLoader.ReferVar.getRawRoot()).invoke((object)global::clojure.lang.Symbol.intern((string)null, "clojure.core"));
+            return ((global::clojure.lang.IFn)(object)global::NamespaceLoader.RequireVar.getRawRoot()).invoke((object)(global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{global::clojure.lang.Symbol.intern((string)null, "nornerio.data-sync.effect.protocol"), global::clojure.lang.Keyword.intern((string)null, "as"), global::clojure.lang.Symbol.intern((string)null, "p")}), (object)(global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{global::clojure.lang.Symbol.intern((string)null, "nornerio.data-sync.effect.request"), global::clojure.lang.Keyword.intern((string)null, "as"), global::clojure.lang.Symbol.intern((string)null, "r")}), (object)(global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{global::clojure.lang.Symbol.intern((string)null, "clojure.edn"), global::clojure.lang.Keyword.intern((string)null, "as"), global::clojure.lang.Symbol.intern((string)null, "edn")}), (object)(global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{global::clojure.lang.Symbol.intern((string)null, "nornerio.sync-game"), global::clojure.lang.Keyword.intern((string)null, "as"), global::clojure.lang.Symbol.intern((string)null, "syncer")}));
+        } finally {
+            // Pops the frame even when require throws, so the thread's binding stack stays
+            // balanced.
+            global::clojure.lang.Var.popThreadBindings();
+        }
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 0) {
+            return false;
+        }
+        return true;
+    }
+}
+
+public class LoadedLibsRegistrar : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Var DerefVar;
+
+    internal static global::clojure.lang.Var CommuteVar;
+
+    internal static global::clojure.lang.Var ConjVar;
+
+    static LoadedLibsRegistrar() {
+        global::LoadedLibsRegistrar.DerefVar = global::clojure.lang.RT.@var("clojure.core", "deref");
+        global::LoadedLibsRegistrar.CommuteVar = global::clojure.lang.RT.@var("clojure.core", "commute");
+        global::LoadedLibsRegistrar.ConjVar = global::clojure.lang.RT.@var("clojure.core", "conj");
+    }
+
+    public LoadedLibsRegistrar() {
+    }
+
+    public override object invoke() {
+        // conj onto a set, so repeated loads leave one entry; commute does not retry on conflict
+        // because adding to a set commutes.
+        return ((global::clojure.lang.IFn)(object)global::LoadedLibsRegistrar.CommuteVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::LoadedLibsRegistrar.DerefVar.getRawRoot()).invoke((object)global::clojure.lang.RT.@var("clojure.core", "*loaded-libs*")), (object)global::LoadedLibsRegistrar.ConjVar.getRawRoot(), (object)global::clojure.lang.Symbol.intern((string)null, "nornerio.data-sync.effect"));
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 0) {
+            return false;
+        }
+        return true;
+    }
+}
+
+/// <summary>
+/// Resolves the server for one sync effect from a source map: a fixed :server first, otherwise a
+/// :get-server function applied to :servers. Takes exactly two arguments, source then effect.
+/// </summary>
+public class ServerLookup : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Keyword GetServerKey;
+
+    internal static global::clojure.lang.Keyword ServerKey;
+
+    internal static global::clojure.lang.Keyword ServersKey;
+
+    static ServerLookup() {
+        global::ServerLookup.GetServerKey = global::clojure.lang.Keyword.intern((string)null, "get-server");
+        global::ServerLookup.ServerKey = global::clojure.lang.Keyword.intern((string)null, "server");
+        global::ServerLookup.ServersKey = global::clojure.lang.Keyword.intern((string)null, "servers");
+    }
+
+    public ServerLookup() {
+    }
+
+    public override object invoke(object source, object effect) {
+        // An explicit :server on the source wins outright; the :get-server function is consulted
+        // only when no server is set.
+        object obj = ((global::clojure.lang.IFn)(object)global::ServerLookup.ServerKey).invoke(source);
+        object result;
+        // Clojure truthiness: only nil and false count as absent, so a :server value of false
+        // falls through to the lookup exactly like nil.
+        if (!(obj is bool ? (bool)obj : obj != null)) {
+            object obj2 = ((global::clojure.lang.IFn)(object)global::ServerLookup.GetServerKey).invoke(effect);
+            // The effect's own :get-server takes precedence over the source's, so one effect can
+            // override how a server is chosen without changing the source.
+            object obj4 = (obj2 is bool ? (bool)obj2 : obj2 != null) ? obj2 : (object)((global::clojure.lang.IFn)(object)global::ServerLookup.GetServerKey).invoke(source);
+            // With neither a :server nor a :get-server present the result is nil rather than an
+            // error; callers must handle a missing server.
+            if (!(obj4 is bool ? (bool)obj4 : obj4 != null)) {
+                result = (object)null;
+            } else {
+                object f = obj4;
+                // The chosen function receives the source's :servers collection and the whole
+                // effect, in that order, and whatever it returns is used as the server.
+                result = ((global::clojure.lang.IFn)f).invoke((object)((global::clojure.lang.IFn)(object)global::ServerLookup.ServersKey).invoke(source), effect);
+            }
+        } else {
+            result = obj;
+        }
+        return result;
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 2) {
+            return false;
+        }
+        return true;
+    }
+}
+
+/// <summary>
+/// Returns the first non-nil result of calling the first argument element-wise over the second, or
+/// nil when the first argument is nil or false.
+/// </summary>
+public class FirstAvailableServer : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Var FirstVar;
+
+    internal static global::clojure.lang.Var IsSomeVar;
+
+    internal static global::clojure.lang.Var MapVar;
+
+    internal static global::clojure.lang.Var FilterVar;
+
+    internal static global::clojure.lang.Var TakeVar;
+
+    static FirstAvailableServer() {
+        global::FirstAvailableServer.FirstVar = global::clojure.lang.RT.@var("clojure.core", "first");
+        global::FirstAvailableServer.IsSomeVar = global::clojure.lang.RT.@var("clojure.core", "some?");
+        global::FirstAvailableServer.MapVar = global::clojure.lang.RT.@var("clojure.core", "map");
+        global::FirstAvailableServer.FilterVar = global::clojure.lang.RT.@var("clojure.core", "filter");
+        global::FirstAvailableServer.TakeVar = global::clojure.lang.RT.@var("clojure.core", "take");
+    }
+
+    public FirstAvailableServer() {
+    }
+
+    public override object invoke(object server, object v) {
+        object obj = server;
+        // map calls server on each element of v; filter some? drops nil results, so an entry that
+        // yields false still counts as found. take 1 stops the lazy sequence after the first hit,
+        // so later elements are never evaluated. An empty or all-nil v gives nil.
+        return (obj is bool ? (bool)obj : obj != null) ? (object)((global::clojure.lang.IFn)(object)global::FirstAvailableServer.FirstVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::FirstAvailableServer.TakeVar.getRawRoot()).invoke((object)1L, (object)((global::clojure.lang.IFn)(object)global::FirstAvailableServer.FilterVar.getRawRoot()).invoke((object)global::FirstAvailableServer.IsSomeVar.getRawRoot(), (object)((global::clojure.lang.IFn)(object)global::FirstAvailableServer.MapVar.getRawRoot()).invoke(server, v)))) : (object)null;
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 2) {
+            return false;
+        }
+        return true;
+    }
+}
+
+/// <summary>
+/// Maps an encoder keyword to a function that turns a request body into a string. A nil or false
+/// encoder defaults to :string.
+/// </summary>
+public class BodyEncoderResolver : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Keyword StringKey;
+
+    internal static global::clojure.lang.Keyword RecordCompressedKey;
+
+    internal static global::clojure.lang.Var StrVar;
+
+    internal static global::clojure.lang.Var ExInfoVar;
+
+    internal static global::clojure.lang.Var CompVar;
+
+    internal static global::clojure.lang.Var RecordInFormToStringVar;
+
+    static BodyEncoderResolver() {
+        global::BodyEncoderResolver.StringKey = global::clojure.lang.Keyword.intern((string)null, "string");
+        global::BodyEncoderResolver.RecordCompressedKey = global::clojure.lang.Keyword.intern((string)null, "record-compressed-clojure");
+        global::BodyEncoderResolver.StrVar = global::clojure.lang.RT.@var("clojure.core", "str");
+        global::BodyEncoderResolver.ExInfoVar = global::clojure.lang.RT.@var("clojure.core", "ex-info");
+        global::BodyEncoderResolver.CompVar = global::clojure.lang.RT.@var("clojure.core", "comp");
+        global::BodyEncoderResolver.RecordInFormToStringVar = global::clojure.lang.RT.@var("nornerio.sync-game", "record-in-form->string");
+    }
+
+    public BodyEncoderResolver() {
+    }
+
+    public override object invoke(object encoder) {
+        object obj = encoder;
+        object encoderType = (obj is bool ? (bool)obj : obj != null) ? encoder : (object)global::BodyEncoderResolver.StringKey;
+        // Keywords are interned, so reference equality is a valid comparison here; a string or
+        // symbol with the same name will not match and ends up in the exception branch.
+        if (encoderType == (object)global::BodyEncoderResolver.StringKey) {
+            return (object)global::BodyEncoderResolver.StrVar.getRawRoot();
+        }
+        if (encoderType == (object)global::BodyEncoderResolver.RecordCompressedKey) {
+            // comp applies right to left: the body is first converted by record-in-form->string,
+            // then passed to str.
+            return ((global::clojure.lang.IFn)(object)global::BodyEncoderResolver.CompVar.getRawRoot()).invoke((object)global::BodyEncoderResolver.StrVar.getRawRoot(), (object)global::BodyEncoderResolver.RecordInFormToStringVar.getRawRoot());
+        }
+        // Any other encoder value throws ex-info with empty data; the message holds the original
+        // argument, not the defaulted one.
+        throw (global::System.Exception)(object)((global::clojure.lang.IFn)(object)global::BodyEncoderResolver.ExInfoVar.getRawRoot()).invoke((object)((string)(object)((global::clojure.lang.IFn)(object)global::BodyEncoderResolver.StrVar.getRawRoot()).invoke((object)"not support encoder type ", encoder)), (object)global::clojure.lang.PersistentArrayMap.EMPTY);
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 1) {
+            return false;
+        }
+        return true;
+    }
+}
+
+/// <summary>
+/// Maps a decoder keyword to a function that turns a response body back into data. A nil or false
+/// decoder defaults to :clojure, which reads the body as EDN.
+/// </summary>
+public class BodyDecoderResolver : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Keyword ClojureKey;
+
+    internal static global::clojure.lang.Keyword StringDecoderKey;
+
+    internal static global::clojure.lang.Keyword RecordCompressedDecoderKey;
+
+    internal static global::clojure.lang.Var StrVar;
+
+    internal static global::clojure.lang.Var StringInFormToRecordVar;
+
+    internal static global::clojure.lang.Var IdentityVar;
+
+    internal static global::clojure.lang.Var StrToEdnVar;
+
+    internal static global::clojure.lang.Var ExInfoVar;
+
+    internal static global::clojure.lang.Var ReadStringVar;
+
+    internal static global::clojure.lang.Var CompVar;
+
+    static BodyDecoderResolver() {
+        global::BodyDecoderResolver.ClojureKey = global::clojure.lang.Keyword.intern((string)null, "clojure");
+        global::BodyDecoderResolver.StringDecoderKey = global::clojure.lang.Keyword.intern((string)null, "string");
+        global::BodyDecoderResolver.RecordCompressedDecoderKey = global::clojure.lang.Keyword.intern((string)null, "record-compressed-clojure");
+        global::BodyDecoderResolver.StrVar = global::clojure.lang.RT.@var("clojure.core", "str");
+        global::BodyDecoderResolver.StringInFormToRecordVar = global::clojure.lang.RT.@var("nornerio.sync-game", "string-in-form->record");
+        global::BodyDecoderResolver.IdentityVar = global::clojure.lang.RT.@var("clojure.core", "identity");
+        global::BodyDecoderResolver.StrToEdnVar = global::clojure.lang.RT.@var("nornerio.sync-game", "str->edn");
+        global::BodyDecoderResolver.ExInfoVar = global::clojure.lang.RT.@var("clojure.core", "ex-info");
+        global::BodyDecoderResolver.ReadStringVar = global::clojure.lang.RT.@var("clojure.edn", "read-string");
+        global::BodyDecoderResolver.CompVar = global::clojure.lang.RT.@var("clojure.core", "comp");
+    }
+
+    public BodyDecoderResolver() {
+    }
+
+    public override object invoke(object decoder) {
+        object obj = decoder;
+        object decoderType = (obj is bool ? (bool)obj : obj != null) ? decoder : (object)global::BodyDecoderResolver.ClojureKey;
+        if (decoderType == (object)global::BodyDecoderResolver.ClojureKey) {
+            return (object)global::BodyDecoderResolver.ReadStringVar.getRawRoot();
+        }
+        if (decoderType == (object)global::BodyDecoderResolver.StringDecoderKey) {
+            // :string leaves the body unchanged, so the caller gets the raw text back.
+            return (object)global::BodyDecoderResolver.IdentityVar.getRawRoot();
+        }
+        if (decoderType == (object)global::BodyDecoderResolver.RecordCompressedDecoderKey) {
+            // Right to left: the body is parsed by str->edn first, then rebuilt by
+            // string-in-form->record. This is the reverse of the record-compressed encoder.
+            return ((global::clojure.lang.IFn)(object)global::BodyDecoderResolver.CompVar.getRawRoot()).invoke((object)global::BodyDecoderResolver.StringInFormToRecordVar.getRawRoot(), (object)global::BodyDecoderResolver.StrToEdnVar.getRawRoot());
+        }
+        // Unknown decoder types throw ex-info with empty data, just as the encoder resolver does.
+        throw (global::System.Exception)(object)((global::clojure.lang.IFn)(object)global::BodyDecoderResolver.ExInfoVar.getRawRoot()).invoke((object)((string)(object)((global::clojure.lang.IFn)(object)global::BodyDecoderResolver.StrVar.getRawRoot()).invoke((object)"not support decoder type ", decoder)), (object)global::clojure.lang.PersistentArrayMap.EMPTY);
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 1) {
+            return false;
+        }
+        return true;
+    }
+}
+
+/// <summary>
+/// Wraps one database write as a list of effects: [[:db/assoc-in path v]]. The value comes first
+/// and the path second, so callers must pass them in that order.
+/// </summary>
+public class AssocInDbEffect : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Keyword AssocInPathKey;
+
+    static AssocInDbEffect() {
+        global::AssocInDbEffect.AssocInPathKey = global::clojure.lang.Keyword.intern("db", "assoc-in");
+    }
+
+    public AssocInDbEffect() {
+    }
+
+    public override global::clojure.lang.APersistentVector invokeTyped(object v, object path) {
+        // The outer vector makes the single effect a one-element collection, letting it be
+        // combined with other effect lists.
+        return (global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{(global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{global::AssocInDbEffect.AssocInPathKey, path, v})});
+    }
+
+    public override object invoke(object v, object path) {
+        return this.invokeTyped(v, path);
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 2) {
+            return false;
+        }
+        return true;
+    }
+}
+
+/// <summary>
+/// Holds the context, payload, effect and request captured for a data-sync response event whose
+/// event id is :raw-op-id/data-sync-resp. Takes one argument.
+/// </summary>
+public class DataSyncEventBuilder : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Keyword EventIdKey;
+
+    internal static global::clojure.lang.Keyword DataSyncRespKey;
+
+    internal static global::clojure.lang.Keyword FromReqKey;
+
+    internal static global::clojure.lang.Keyword FromUserKey;
+
+    internal static global::clojure.lang.Keyword UsernameKey;
+
+    internal static global::clojure.lang.Keyword FromEffectKey;
+
+    internal static global::clojure.lang.Keyword DispatchEventKey;
+
+    internal static global::clojure.lang.Var MergeVar;
+
+    internal static global::clojure.lang.Var AssocVar;
+
+    internal object context;
+
+    internal object Payload;
+
+    internal object effect;
+
+    internal object req;
+
+    static DataSyncEventBuilder() {
+        global::DataSyncEventBuilder.EventIdKey = global::clojure.lang.Keyword.intern((string)null, "event-id");
+        global::DataSyncEventBuilder.DataSyncRespKey = global::clojure.lang.Keyword.intern("raw-op-id", "data-sync-resp");
+        global::DataSyncEventBuilder.FromReqKey = global::clojure.lang.Keyword.intern((string)null, "from-req");
+        global::DataSyncEventBuilder.FromUserKey = global::clojure.lang.Keyword.intern((string)null, "from-user");
+        global::DataSyncEventBuilder.UsernameKey = global::clojure.lang.Keyword.intern((string)null, "username");
+        global::DataSyncEventBuilder.FromEffectKey = global::clojure.lang.Keyword.intern((string)null, "from-effect");
+        global::DataSyncEventBuilder.DispatchEventKey = global::clojure.lang.Keyword.intern((string)null, "dispatch-event");
+        global::DataSyncEventBuilder.MergeVar = global::clojure.lang.RT.@var("clojure.core", "merge");
+        global::DataSyncEventBuilder.AssocVar = global::clojure.lang.RT.@var("clojure.core", "assoc");
+    }
+
+    public DataSyncEventBuilder() {
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 1) {
+            return false;
+        }
+        return true;
+    }
+}
+
+/// <summary>
+/// Holds the keys and vars used to assemble a sync request from an effect: server lookup, URL,
+/// OAuth token, body encoder and decoders, and the db-tx effect. Takes two arguments.
+/// </summary>
+public class SyncRequestBuilder : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Keyword ResultDecoderKey;
+
+    internal static global::clojure.lang.Keyword EventIdKey;
+
+    internal static global::clojure.lang.Keyword DataSyncRespKey;
+
+    internal static global::clojure.lang.Keyword FReqTemplateKey;
+
+    internal static global::clojure.lang.Keyword StartLineKey;
+
+    internal static global::clojure.lang.Keyword SourceSpanKey;
+
+    internal static global::clojure.lang.Keyword FromReqKey;
+
+    internal static global::clojure.lang.Keyword FTokenKey;
+
+    internal static global::clojure.lang.Keyword ServerKey;
+
+    internal static global::clojure.lang.Keyword FromUserKey;
+
+    internal static global::clojure.lang.Keyword UsernameKey;
+
+    internal static global::clojure.lang.Keyword EndColumnKey;
+
+    internal static global::clojure.lang.Keyword BodyEncoderKey;
+
+    internal static global::clojure.lang.Keyword FromEffectKey;
+
+    internal static global::clojure.lang.Keyword OpKey;
+
+    internal static global::clojure.lang.Keyword SourceKey;
+
+    internal static global::clojure.lang.Keyword ServerUrlKey;
+
+    internal static global::clojure.lang.Keyword ColumnKey;
+
+    internal static global::clojure.lang.Keyword ErrorDecoderKey;
+
+    internal static global::clojure.lang.Keyword LineKey;
+
+    internal static global::clojure.lang.Keyword SupportOpKey;
+
+    internal static global::clojure.lang.Keyword UrlKey;
+
+    internal static global::clojure.lang.Keyword EndLineKey;
+
+    internal static global::clojure.lang.Keyword StartColumnKey;
+
+    internal static global::clojure.lang.Keyword ContextKey;
+
+    internal static global::clojure.lang.Keyword FReqToDbConnPathKey;
+
+    internal static global::clojure.lang.Keyword DispatchEventKey;
+
+    internal static global::clojure.lang.Keyword EffectKey;
+
+    internal static global::clojure.lang.Keyword NetworkKey;
+
+    internal static global::clojure.lang.Keyword OpIdKey;
+
+    internal static global::clojure.lang.Keyword FSyncSourceKey;
+
+    internal static global::clojure.lang.Var GetDecoderVar;
+
+    internal static global::clojure.lang.Var AddPullableToBodyVar;
+
+    internal static global::clojure.lang.Var AddUrlQueryArgsVar;
+
+    internal static global::clojure.lang.Var MergeVar;
+
+    internal static global::clojure.lang.Var UpdateBodyByEncoderVar;
+
+    internal static global::clojure.lang.Var AddOpPullToBodyVar;
+
+    internal static global::clojure.lang.Var AddPullableMultiToBodyVar;
+
+    internal static global::clojure.lang.Var AddResultDecoderVar;
+
+    internal static global::clojure.lang.Var ReqTemplateVar;
+
+    internal static global::clojure.lang.Var AddNetworkOpVar;
+
+    internal static global::clojure.lang.Var ServerUrlVar;
+
+    internal static global::clojure.lang.Var GetEncoderVar;
+
+    internal static global::clojure.lang.Var AddOpArgsToBodyVar;
+
+    internal static global::clojure.lang.Var AddOpNameToBodyVar;
+
+    internal static global::clojure.lang.Var AddErrorDecoderVar;
+
+    internal static global::clojure.lang.Var ExInfoVar;
+
+    internal static global::clojure.lang.Var ExecuteSyncReqVar;
+
+    internal static global::clojure.lang.Var SomeVar;
+
+    internal static global::clojure.lang.Var AssocVar;
+
+    internal static global::clojure.lang.Var SeqVar;
+
+    internal static global::clojure.lang.Var IsNilVar;
+
+    internal static global::clojure.lang.Var UrlKeysVar;
+
+    internal static global::clojure.lang.Var FindServerVar;
+
+    internal static global::clojure.lang.Var GetInVar;
+
+    internal static global::clojure.lang.Var IsSeqVar;
+
+    internal static global::clojure.lang.Var BuildDbTxEffectVar;
+
+    internal static global::clojure.lang.Var AddOauthTokenVar;
+
+    internal static global::clojure.lang.Var AddServerUrlVar;
+
+    internal static global::clojure.lang.Var AppendUrlPathArgsVar;
+
+    static SyncRequestBuilder() {
+        global::SyncRequestBuilder.ResultDecoderKey = global::clojure.lang.Keyword.intern((string)null, "result-decoder");
+        global::SyncRequestBuilder.EventIdKey = global::clojure.lang.Keyword.intern((string)null, "event-id");
+        global::SyncRequestBuilder.DataSyncRespKey = global::clojure.lang.Keyword.intern("raw-op-id", "data-sync-resp");
+        global::SyncRequestBuilder.FReqTemplateKey = global::clojure.lang.Keyword.intern((string)null, "f-req-template");
+        global::SyncRequestBuilder.StartLineKey = global::clojure.lang.Keyword.intern((string)null, "start-line");
+        global::SyncRequestBuilder.SourceSpanKey = global::clojure.lang.Keyword.intern((string)null, "source-span");
+        global::SyncRequestBuilder.FromReqKey = global::clojure.lang.Keyword.intern((string)null, "from-req");
+        global::SyncRequestBuilder.FTokenKey = global::clojure.lang.Keyword.intern((string)null, "f-token");
+        global::SyncRequestBuilder.ServerKey = global::clojure.lang.Keyword.intern((string)null, "server");
+        global::SyncRequestBuilder.FromUserKey = global::clojure.lang.Keyword.intern((string)null, "from-user");
+        global::SyncRequestBuilder.UsernameKey = global::clojure.lang.Keyword.intern((string)null, "username");
+        global::SyncRequestBuilder.EndColumnKey = global::clojure.lang.Keyword.intern((string)null, "end-column");
+        global::SyncRequestBuilder.BodyEncoderKey = global::clojure.lang.Keyword.intern((string)null, "body-encoder");
+        global::SyncRequestBuilder.FromEffectKey = global::clojure.lang.Keyword.intern((string)null, "from-effect");
+        global::SyncRequestBuilder.OpKey = global::clojure.lang.Keyword.intern((string)null, "op");
+        global::SyncRequestBuilder.SourceKey = global::clojure.lang.Keyword.intern((string)null, "source");
+        global::SyncRequestBuilder.ServerUrlKey = global::clojure.lang.Keyword.intern((string)null, "server-url");
+        global::SyncRequestBuilder.ColumnKey = global::clojure.lang.Keyword.intern((string)null, "column");
+        global::SyncRequestBuilder.ErrorDecoderKey = global::clojure.lang.Keyword.intern((string)null, "error-decoder");
+        global::SyncRequestBuilder.LineKey = global::clojure.lang.Keyword.intern((string)null, "line");
+        global::SyncRequestBuilder.SupportOpKey = global::clojure.lang.Keyword.intern((string)null, "support-op");
+        global::SyncRequestBuilder.UrlKey = global::clojure.lang.Keyword.intern((string)null, "url");
+        global::SyncRequestBuilder.EndLineKey = global::clojure.lang.Keyword.intern((string)null, "end-line");
+        global::SyncRequestBuilder.StartColumnKey = global::clojure.lang.Keyword.intern((string)null, "start-column");
+        global::SyncRequestBuilder.ContextKey = global::clojure.lang.Keyword.intern((string)null, "context");
+        global::SyncRequestBuilder.FReqToDbConnPathKey = global::clojure.lang.Keyword.intern((string)null, "f-req->db-conn-path");
+        global::SyncRequestBuilder.DispatchEventKey = global::clojure.lang.Keyword.intern((string)null, "dispatch-event");
+        global::SyncRequestBuilder.EffectKey = global::clojure.lang.Keyword.intern((string)null, "effect");
+        global::SyncRequestBuilder.NetworkKey = global::clojure.lang.Keyword.intern((string)null, "network");
+        global::SyncRequestBuilder.OpIdKey = global::clojure.lang.Keyword.intern((string)null, "op-id");
+        global::SyncRequestBuilder.FSyncSourceKey = global::clojure.lang.Keyword.intern((string)null, "f-sync-source");
+        global::SyncRequestBuilder.GetDecoderVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "get-decoder");
+        global::SyncRequestBuilder.AddPullableToBodyVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "add-pullable-to-body");
+        global::SyncRequestBuilder.AddUrlQueryArgsVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "add-url-query-args");
+        global::SyncRequestBuilder.MergeVar = global::clojure.lang.RT.@var("clojure.core", "merge");
+        global::SyncRequestBuilder.UpdateBodyByEncoderVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "update-body-by-encoder");
+        global::SyncRequestBuilder.AddOpPullToBodyVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "add-op-pull-to-body");
+        global::SyncRequestBuilder.AddPullableMultiToBodyVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "add-pullable-multi-to-body");
+        global::SyncRequestBuilder.AddResultDecoderVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "add-result-decoder");
+        global::SyncRequestBuilder.ReqTemplateVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "req-template");
+        global::SyncRequestBuilder.AddNetworkOpVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "add-network-op");
+        global::SyncRequestBuilder.ServerUrlVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "server-url");
+        global::SyncRequestBuilder.GetEncoderVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "get-encoder");
+        global::SyncRequestBuilder.AddOpArgsToBodyVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "add-op-args-to-body");
+        global::SyncRequestBuilder.AddOpNameToBodyVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "add-op-name-to-body");
+        global::SyncRequestBuilder.AddErrorDecoderVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "add-error-decoder");
+        global::SyncRequestBuilder.ExInfoVar = global::clojure.lang.RT.@var("clojure.core", "ex-info");
+        global::SyncRequestBuilder.ExecuteSyncReqVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.protocol", "execute-sync-req");
+        global::SyncRequestBuilder.SomeVar = global::clojure.lang.RT.@var("clojure.core", "some");
+        global::SyncRequestBuilder.AssocVar = global::clojure.lang.RT.@var("clojure.core", "assoc");
+        global::SyncRequestBuilder.SeqVar = global::clojure.lang.RT.@var("clojure.core", "seq");
+        global::SyncRequestBuilder.IsNilVar = global::clojure.lang.RT.@var("clojure.core", "nil?");
+        global::SyncRequestBuilder.UrlKeysVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "url-keys");
+        global::SyncRequestBuilder.FindServerVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "find-server");
+        global::SyncRequestBuilder.GetInVar = global::clojure.lang.RT.@var("clojure.core", "get-in");
+        global::SyncRequestBuilder.IsSeqVar = global::clojure.lang.RT.@var("clojure.core", "seq?");
+        global::SyncRequestBuilder.BuildDbTxEffectVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "build-db-tx-effect");
+        global::SyncRequestBuilder.AddOauthTokenVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "add-oauth-token");
+        global::SyncRequestBuilder.AddServerUrlVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "add-server-url");
+        global::SyncRequestBuilder.AppendUrlPathArgsVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "append-url-path-args");
+    }
+
+    public SyncRequestBuilder() {
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 2) {
+            return false;
+        }
+        return true;
+    }
+}
+
+public class SyncEffectEventMapper : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Keyword DbTxKey;
+
+    internal static global::clojure.lang.Var DoallVar;
+
+    internal static global::clojure.lang.Var DerefVar;
+
+    internal static global::clojure.lang.Var SyncEffectToSyncEventVar;
+
+    internal static global::clojure.lang.Var PartialVar;
+
+    internal static global::clojure.lang.Var SeqVar;
+
+    internal static global::clojure.lang.Var MapVar;
+
+    internal static global::clojure.lang.Var IsSeqVar;
+
+    static SyncEffectEventMapper() {
+        global::SyncEffectEventMapper.DbTxKey = global::clojure.lang.Keyword.intern((string)null, "db-tx");
+        global::SyncEffectEventMapper.DoallVar = global::clojure.lang.RT.@var("clojure.core", "doall");
+        global::SyncEffectEventMapper.DerefVar = global::clojure.lang.RT.@var("clojure.core", "deref");
+        global::SyncEffectEventMapper.SyncEffectToSyncEventVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "sync-effect->sync-event");
+        global::SyncEffectEventMapper.PartialVar = global::clojure.lang.RT.@var("clojure.core", "partial");
+        global::SyncEffectEventMapper.SeqVar = global::clojure.lang.RT.@var("clojure.core", "seq");
+        global::SyncEffectEventMapper.MapVar = global::clojure.lang.RT.@var("clojure.core", "map");
+        global::SyncEffectEventMapper.IsSeqVar = global::clojure.lang.RT.@var("clojure.core", "seq?");
+    }
+
+    public SyncEffectEventMapper() {
+    }
+
+    /// <summary>
+    /// Turns every sync effect into a sync event and runs the system's :db-tx function on each,
+    /// eagerly.
+    /// </summary>
+    public override object invoke(object system, object effects) {
+        // system is dereferenced to read its configuration, but the undereferenced reference
+        // itself is what the :db-tx function receives.
+        object obj = ((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.DerefVar.getRawRoot()).invoke(system);
+        object obj1 = ((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.IsSeqVar.getRawRoot()).invoke(obj);
+        // A seq holding key/value pairs, as produced by keyword-argument destructuring, is
+        // converted to a hash map so that the :db-tx lookup works; a map passes through unchanged.
+        object obj2 = (obj1 is bool ? (bool)obj1 : obj1 != null) ? global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)(object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.SeqVar.getRawRoot()).invoke((object)(global::clojure.lang.ISeq)obj)) : obj;
+        object obj3 = obj2;
+        // If the state has no :db-tx this is nil, and the map over effects will throw once the
+        // first effect is invoked. An empty effects collection never calls it.
+        object obj4 = global::clojure.lang.RT.@get(obj2, (object)global::SyncEffectEventMapper.DbTxKey);
+        // The inner map converts each effect with the state map bound as its first argument; the
+        // outer map calls db-tx with the system reference, then the event. doall forces the lazy
+        // sequence so every transaction runs now, not when the result is read.
+        return ((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.DoallVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.MapVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.PartialVar.getRawRoot()).invoke(obj4, system), (object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.MapVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.PartialVar.getRawRoot()).invoke((object)global::SyncEffectEventMapper.SyncEffectToSyncEventVar.getRawRoot(), obj3), effects)));
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 2) {
+            return false;
+        }
+        return true;
+    }
+}
+
+/// <summary>
+/// Holds the context for a :raw-op-id/stop-data-sync event that is dispatched from a request and
+/// effect. Takes one argument.
+/// </summary>
+public class StopSyncEventHandler : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Keyword StopDataSyncKey;
+
+    internal static global::clojure.lang.Keyword EventIdKey;
+
+    internal static global::clojure.lang.Keyword FromReqKey;
+
+    internal static global::clojure.lang.Keyword FromEffectKey;
+
+    internal static global::clojure.lang.Keyword DispatchEventKey;
+
+    internal object context;
+
+    static StopSyncEventHandler() {
+        global::StopSyncEventHandler.StopDataSyncKey = global::clojure.lang.Keyword.intern("raw-op-id", "stop-data-sync");
+        global::StopSyncEventHandler.EventIdKey = global::clojure.lang.Keyword.intern((string)null, "event-id");
+        global::StopSyncEventHandler.FromReqKey = global::clojure.lang.Keyword.intern((string)null, "from-req");
+        global::StopSyncEventHandler.FromEffectKey = global::clojure.lang.Keyword.intern((string)null, "from-effect");
+        global::StopSyncEventHandler.DispatchEventKey = global::clojure.lang.Keyword.intern((string)null, "dispatch-event");
+    }
+
+    public StopSyncEventHandler() {
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 1) {
+            return false;
+        }
+        return true;
+    }
+}
+
+public class SupportOpTemplateBuilder : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Keyword SupportOpKey;
+
+    internal static global::clojure.lang.Keyword OpIdKey;
+
+    internal static global::clojure.lang.Var MergeVar;
+
+    internal static global::clojure.lang.Var ReqTemplateVar;
+
+    internal static global::clojure.lang.Var GetInVar;
+
+    internal object SupportOpLookup;
+
+    static SupportOpTemplateBuilder() {
+        global::SupportOpTemplateBuilder.SupportOpKey = global::clojure.lang.Keyword.intern((string)null, "support-op");
+        global::SupportOpTemplateBuilder.OpIdKey = global::clojure.lang.Keyword.intern((string)null, "op-id");
+        global::SupportOpTemplateBuilder.MergeVar = global::clojure.lang.RT.@var("clojure.core", "merge");
+        global::SupportOpTemplateBuilder.ReqTemplateVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "req-template");
+        global::SupportOpTemplateBuilder.GetInVar = global::clojure.lang.RT.@var("clojure.core", "get-in");
+    }
+
+    public SupportOpTemplateBuilder() {
+    }
+
+    /// <summary>
+    /// Builds a request template for an effect using the support-op entry keyed by the effect's own
+    /// :op-id.
+    /// </summary>
+    public override object invoke(object effect) {
+        object obj = ((global::clojure.lang.IFn)(object)global::SupportOpTemplateBuilder.OpIdKey).invoke(effect);
+        object f = this.SupportOpLookup;
+        // SupportOpLookup must be set to a function before invoke is called; its result is called
+        // with the op id and is expected to hold a :support-op map.
+        object result1 = ((global::clojure.lang.IFn)f).invoke((object)obj);
+        // get-in returns nil when the op id has no entry, and req-template then gets nil for the
+        // op definition.
+        object result2 = ((global::clojure.lang.IFn)(object)global::SupportOpTemplateBuilder.GetInVar.getRawRoot()).invoke(result1, (object)(global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{global::SupportOpTemplateBuilder.SupportOpKey, obj}));
+        // merge puts the template last, so its keys overwrite matching keys already in the effect.
+        return ((global::clojure.lang.IFn)(object)global::SupportOpTemplateBuilder.MergeVar.getRawRoot()).invoke(effect, (object)((global::clojure.lang.IFn)(object)global::SupportOpTemplateBuilder.ReqTemplateVar.getRawRoot()).invoke(result1, result2));
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 1) {
+            return false;
+        }
+        return true;
+    }
+}
+
+/// <summary>
+/// Holds the keys and vars used to stop syncing: it obtains the sync connection through
+/// :f-get-sync-conn and closes it through :dispose-delegate, then builds db-tx effects. Takes two
+/// arguments.
+/// </summary>
+public class SyncConnectionDisposer : global::clojure.lang.AFunction {
+    internal static global::clojure.lang.Keyword StopDataSyncKey;
+
+    internal static global::clojure.lang.Keyword EventIdKey;
+
+    internal static global::clojure.lang.Keyword StartLineKey;
+
+    internal static global::clojure.lang.Keyword SourceSpanKey;
+
+    internal static global::clojure.lang.Keyword FromReqKey;
+
+    internal static global::clojure.lang.Keyword DisposeDelegateKey;
+
+    internal static global::clojure.lang.Keyword EndColumnKey;
+
+    internal static global::clojure.lang.Keyword FromEffectKey;
+
+    internal static global::clojure.lang.Keyword ColumnKey;
+
+    internal static global::clojure.lang.Keyword LineKey;
+
+    internal static global::clojure.lang.Keyword FGetSyncConnKey;
+
+    internal static global::clojure.lang.Keyword SupportOpKey;
+
+    internal static global::clojure.lang.Keyword EndLineKey;
+
+    internal static global::clojure.lang.Keyword StartColumnKey;
+
+    internal static global::clojure.lang.Keyword ContextKey;
+
+    internal static global::clojure.lang.Keyword FReqToDbConnPathKey;
+
+    internal static global::clojure.lang.Keyword DispatchEventKey;
+
+    internal static global::clojure.lang.Keyword DbTxKey;
+
+    internal static global::clojure.lang.Keyword OpIdKey;
+
+    internal static global::clojure.lang.Keyword FSyncSourceKey;
+
+    internal static global::clojure.lang.Var MergeVar;
+
+    internal static global::clojure.lang.Var JuxtVar;
+
+    internal static global::clojure.lang.Var ReqTemplateVar;
+
+    internal static global::clojure.lang.Var DoallVar;
+
+    internal static global::clojure.lang.Var DerefVar;
+
+    internal static global::clojure.lang.Var PartialVar;
+
+    internal static global::clojure.lang.Var CompVar;
+
+    internal static global::clojure.lang.Var SeqVar;
+
+    internal static global::clojure.lang.Var MapVar;
+
+    internal static global::clojure.lang.Var GetInVar;
+
+    internal static global::clojure.lang.Var IsSeqVar;
+
+    internal static global::clojure.lang.Var BuildDbTxEffectVar;
+
+    static SyncConnectionDisposer() {
+        global::SyncConnectionDisposer.StopDataSyncKey = global::clojure.lang.Keyword.intern("raw-op-id", "stop-data-sync");
+        global::SyncConnectionDisposer.EventIdKey = global::clojure.lang.Keyword.intern((string)null, "event-id");
+        global::SyncConnectionDisposer.StartLineKey = global::clojure.lang.Keyword.intern((string)null, "start-line");
+        global::SyncConnectionDisposer.SourceSpanKey = global::clojure.lang.Keyword.intern((string)null, "source-span");
+        global::SyncConnectionDisposer.FromReqKey = global::clojure.lang.Keyword.intern((string)null, "from-req");
+        global::SyncConnectionDisposer.DisposeDelegateKey = global::clojure.lang.Keyword.intern((string)null, "dispose-delegate");
+        global::SyncConnectionDisposer.EndColumnKey = global::clojure.lang.Keyword.intern((string)null, "end-column");
+        global::SyncConnectionDisposer.FromEffectKey = global::clojure.lang.Keyword.intern((string)null, "from-effect");
+        global::SyncConnectionDisposer.ColumnKey = global::clojure.lang.Keyword.intern((string)null, "column");
+        global::SyncConnectionDisposer.LineKey = global::clojure.lang.Keyword.intern((string)null, "line");
+        global::SyncConnectionDisposer.FGetSyncConnKey = global::clojure.lang.Keyword.intern((string)null, "f-get-sync-conn");
+        global::SyncConnectionDisposer.SupportOpKey = global::clojure.lang.Keyword.intern((string)null, "support-op");
+        global::SyncConnectionDisposer.EndLineKey = global::clojure.lang.Keyword.intern((string)null, "end-line");
+        global::SyncConnectionDisposer.StartColumnKey = global::clojure.lang.Keyword.intern((string)null, "start-column");
+        global::SyncConnectionDisposer.ContextKey = global::clojure.lang.Keyword.intern((string)null, "context");
+        global::SyncConnectionDisposer.FReqToDbConnPathKey = global::clojure.lang.Keyword.intern((string)null, "f-req->db-conn-path");
+        global::SyncConnectionDisposer.DispatchEventKey = global::clojure.lang.Keyword.intern((string)null, "dispatch-event");
+        global::SyncConnectionDisposer.DbTxKey = global::clojure.lang.Keyword.intern((string)null, "db-tx");
+        global::SyncConnectionDisposer.OpIdKey = global::clojure.lang.Keyword.intern((string)null, "op-id");
+        global::SyncConnectionDisposer.FSyncSourceKey = global::clojure.lang.Keyword.intern((string)null, "f-sync-source");
+        global::SyncConnectionDisposer.MergeVar = global::clojure.lang.RT.@var("clojure.core", "merge");
+        global::SyncConnectionDisposer.JuxtVar = global::clojure.lang.RT.@var("clojure.core", "juxt");
+        global::SyncConnectionDisposer.ReqTemplateVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect.request", "req-template");
+        global::SyncConnectionDisposer.DoallVar = global::clojure.lang.RT.@var("clojure.core", "doall");
+        global::SyncConnectionDisposer.DerefVar = global::clojure.lang.RT.@var("clojure.core", "deref");
+        global::SyncConnectionDisposer.PartialVar = global::clojure.lang.RT.@var("clojure.core", "partial");
+        global::SyncConnectionDisposer.CompVar = global::clojure.lang.RT.@var("clojure.core", "comp");
+        global::SyncConnectionDisposer.SeqVar = global::clojure.lang.RT.@var("clojure.core", "seq");
+        global::SyncConnectionDisposer.MapVar = global::clojure.lang.RT.@var("clojure.core", "map");
+        global::SyncConnectionDisposer.GetInVar = global::clojure.lang.RT.@var("clojure.core", "get-in");
+        global::SyncConnectionDisposer.IsSeqVar = global::clojure.lang.RT.@var("clojure.core", "seq?");
+        global::SyncConnectionDisposer.BuildDbTxEffectVar = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "build-db-tx-effect");
+    }
+
+    public SyncConnectionDisposer() {
+    }
+
+    public override bool HasArity(int v) {
+        if (v != 2) {
+            return false;
+        }
+        return true;
+    }
+}
+#pragma warning restore 1591

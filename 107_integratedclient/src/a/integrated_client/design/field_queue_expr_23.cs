@@ -1,0 +1,16 @@
+using clojure.lang;
+#pragma warning disable 109,1591
+
+namespace a.integrated_client.design
+{
+	public static class field_queue_expr_23
+	{
+		/// <summary>
+		/// Registers the game-server-action dispatch value on open-hyperlink.
+		/// </summary>
+		public static void eval()
+		{
+			((MultiFn)RT.var("nornerio.hyperlink", "open-hyperlink").getRawRoot()).addMethod(Keyword.intern("hyperlink.type", "game-server-action"), new GameServerActionHyperlinkHandler());
+		}
+	}
+}

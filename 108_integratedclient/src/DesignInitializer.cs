@@ -1,0 +1,18 @@
+public static class DesignInitializer {
+    
+    /// <summary>
+    /// Order matters: the first call switches namespace and loads libraries that the later
+    /// definitions rely on.
+    /// </summary>
+    public static void Initialize() {
+        a.integrated_client.design_expr_0.Evaluate();
+        a.integrated_client.design.game_context_expr_1.eval();
+        a.integrated_client.design.game_context_expr_2.eval();
+        a.integrated_client.design.game_context_expr_3.eval();
+        a.integrated_client.design.game_context_expr_4.eval();
+        a.integrated_client.design.game_context_expr_5.eval();
+        a.integrated_client.design.game_context_expr_6.eval();
+        a.integrated_client.design.game_context_expr_7.eval();
+        a.integrated_client.design.game_context_expr_8.eval();
+    }
+}

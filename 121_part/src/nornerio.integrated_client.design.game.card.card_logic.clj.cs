@@ -1,0 +1,852 @@
+using Magic;
+using clojure.lang;
+
+/// <summary>
+/// Two-argument check; resolves move-card-conditions and cards-submatch-conditions? once in the
+/// static constructor and reads them by root value.
+/// </summary>
+public class SubmatchConditionCheck : AFunction {
+    internal static Keyword PoolKey;
+    internal static Keyword SubmatchRemainKey;
+    internal static Keyword CardsCondKey;
+    internal static global::clojure.lang.Var NthVar;
+    internal static global::clojure.lang.Var MoveCardConditionsVar;
+    internal static global::clojure.lang.Var AssocVar;
+    internal static global::clojure.lang.Var CardsSubmatchConditionsVar;
+    internal static global::clojure.lang.Var EveryVar;
+    internal static global::clojure.lang.Var GetInVar;
+
+    static SubmatchConditionCheck() {
+        PoolKey = Keyword.intern(null, "pool");
+        SubmatchRemainKey = Keyword.intern(null, "submatch-remain");
+        CardsCondKey = Keyword.intern(null, "cards-cond");
+        NthVar = ((global::clojure.lang.Var)RT.var("clojure.core", "nth"));
+        MoveCardConditionsVar = ((global::clojure.lang.Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-card-conditions"));
+        AssocVar = ((global::clojure.lang.Var)RT.var("clojure.core", "assoc"));
+        CardsSubmatchConditionsVar = ((global::clojure.lang.Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "cards-submatch-conditions?"));
+        EveryVar = ((global::clojure.lang.Var)RT.var("clojure.core", "every?"));
+        GetInVar = ((global::clojure.lang.Var)RT.var("clojure.core", "get-in"));
+    }
+
+    public SubmatchConditionCheck() {
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 2) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+public class CardOfFunction : AFunction {
+    internal static Keyword CardKey;
+    internal object InnerFunction;
+
+    static CardOfFunction() {
+        CardKey = Keyword.intern(null, "card");
+    }
+
+    public CardOfFunction() {
+    }
+
+    /// <summary>
+    /// Adapts a card-level function to entries of the form {:card ...}.
+    /// </summary>
+    public override object invoke(object c) {
+        // The :card value is taken out first, so InnerFunction receives the card itself and not
+        // the wrapping entry.
+        return ((clojure.lang.IFn)InnerFunction)
+            .invoke(((clojure.lang.IFn)(object)CardKey).invoke(c));
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+public class NegatedCardMatchFilter : AFunction, Magic.Function<bool, object> {
+    internal static Keyword CardKey;
+    internal static global::clojure.lang.Var CardMatchFilterCondVar;
+    internal static global::clojure.lang.Var NotVar;
+    internal static global::clojure.lang.Var SeqVar;
+    internal static global::clojure.lang.Var SeqPredicateVar;
+    internal object cond;
+
+    static NegatedCardMatchFilter() {
+        CardKey = Keyword.intern(null, "card");
+        CardMatchFilterCondVar = ((global::clojure.lang.Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-filter-cond?"));
+        NotVar = ((global::clojure.lang.Var)RT.var("clojure.core", "not"));
+        SeqVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq"));
+        SeqPredicateVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq?"));
+    }
+
+    public NegatedCardMatchFilter() {
+    }
+
+    /// <summary>
+    /// Keeps entries whose :card fails the captured condition; meant for filter/remove over pool
+    /// entries of the form {:card ...}.
+    /// </summary>
+    public override bool invokeTyped(object entry) {
+        object c = entry;
+        object isSeq = ((clojure.lang.IFn)(object)SeqPredicateVar.getRawRoot()).invoke(c);
+        // A seq argument is rebuilt into a hash map from its alternating key/value items, so a map
+        // or a keyword-argument seq destructure the same way; any other value is read as is.
+        object map = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)c)) : c;
+        object card = RT.get(map, (object)CardKey);
+        object matches = ((clojure.lang.IFn)(object)CardMatchFilterCondVar.getRawRoot()).invoke(cond, card);
+        // Any non-nil, non-false result counts as a match, so this returns true only when
+        // card-match-filter-cond? yields nil or false for the entry's card.
+        return !(matches is bool ? (bool)matches : matches != null);
+    }
+
+    public override object invoke(object entry) {
+        return invokeTyped(entry)
+            ? (object)Constants.True
+            : (object)Constants.False;
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+/// <summary>
+/// Two-argument matcher that splits a card sequence with split-with around card-match-filter-cond?.
+/// </summary>
+public class CardSplitMatcher : AFunction {
+    internal static Keyword StartLineKey;
+    internal static Keyword SourceSpanKey;
+    internal static Keyword EndColumnKey;
+    internal static Keyword ColumnKey;
+    internal static Keyword CardKey;
+    internal static Keyword LineKey;
+    internal static Keyword EndLineKey;
+    internal static Keyword StartColumnKey;
+    internal static global::clojure.lang.Var NthVar;
+    internal static global::clojure.lang.Var CardMatchFilterCondVar;
+    internal static global::clojure.lang.Var FirstVar;
+    internal static global::clojure.lang.Var NextVar;
+    internal static global::clojure.lang.Var SplitWithVar;
+    internal static global::clojure.lang.Var NotVar;
+    internal static global::clojure.lang.Var ConcatVar;
+    internal static global::clojure.lang.Var SeqVar;
+    internal static global::clojure.lang.Var SeqPredicateVar;
+    internal static global::clojure.lang.Var ConjVar;
+
+    static CardSplitMatcher() {
+        StartLineKey = Keyword.intern(null, "start-line");
+        SourceSpanKey = Keyword.intern(null, "source-span");
+        EndColumnKey = Keyword.intern(null, "end-column");
+        ColumnKey = Keyword.intern(null, "column");
+        CardKey = Keyword.intern(null, "card");
+        LineKey = Keyword.intern(null, "line");
+        EndLineKey = Keyword.intern(null, "end-line");
+        StartColumnKey = Keyword.intern(null, "start-column");
+        NthVar = ((global::clojure.lang.Var)RT.var("clojure.core", "nth"));
+        CardMatchFilterCondVar = ((global::clojure.lang.Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-filter-cond?"));
+        FirstVar = ((global::clojure.lang.Var)RT.var("clojure.core", "first"));
+        NextVar = ((global::clojure.lang.Var)RT.var("clojure.core", "next"));
+        SplitWithVar = ((global::clojure.lang.Var)RT.var("clojure.core", "split-with"));
+        NotVar = ((global::clojure.lang.Var)RT.var("clojure.core", "not"));
+        ConcatVar = ((global::clojure.lang.Var)RT.var("clojure.core", "concat"));
+        SeqVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq"));
+        SeqPredicateVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq?"));
+        ConjVar = ((global::clojure.lang.Var)RT.var("clojure.core", "conj"));
+    }
+
+    public CardSplitMatcher() {
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 2) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+/// <summary>
+/// Two-argument reduce over pool entries; it can stop early through reduced and reads :pool,
+/// :submatch-remain and :cards-cond.
+/// </summary>
+public class CardReduceFilter : AFunction {
+    internal static Keyword StartLineKey;
+    internal static Keyword SourceSpanKey;
+    internal static Keyword PoolKey;
+    internal static Keyword EndColumnKey;
+    internal static Keyword ColumnKey;
+    internal static Keyword CardKey;
+    internal static Keyword LineKey;
+    internal static Keyword SubmatchRemainKey;
+    internal static Keyword EndLineKey;
+    internal static Keyword StartColumnKey;
+    internal static Keyword CardsCondKey;
+    internal static global::clojure.lang.Var NthVar;
+    internal static global::clojure.lang.Var CardMatchFilterCondVar;
+    internal static global::clojure.lang.Var FirstVar;
+    internal static global::clojure.lang.Var NextVar;
+    internal static global::clojure.lang.Var SplitWithVar;
+    internal static global::clojure.lang.Var NotVar;
+    internal static global::clojure.lang.Var ReduceVar;
+    internal static global::clojure.lang.Var ConcatVar;
+    internal static global::clojure.lang.Var RemoveVar;
+    internal static global::clojure.lang.Var SeqVar;
+    internal static global::clojure.lang.Var FilterVar;
+    internal static global::clojure.lang.Var GetInVar;
+    internal static global::clojure.lang.Var SeqPredicateVar;
+    internal static global::clojure.lang.Var ConjVar;
+    internal static global::clojure.lang.Var ReducedVar;
+    internal static global::clojure.lang.Var EmptyPredicateVar;
+
+    static CardReduceFilter() {
+        StartLineKey = Keyword.intern(null, "start-line");
+        SourceSpanKey = Keyword.intern(null, "source-span");
+        PoolKey = Keyword.intern(null, "pool");
+        EndColumnKey = Keyword.intern(null, "end-column");
+        ColumnKey = Keyword.intern(null, "column");
+        CardKey = Keyword.intern(null, "card");
+        LineKey = Keyword.intern(null, "line");
+        SubmatchRemainKey = Keyword.intern(null, "submatch-remain");
+        EndLineKey = Keyword.intern(null, "end-line");
+        StartColumnKey = Keyword.intern(null, "start-column");
+        CardsCondKey = Keyword.intern(null, "cards-cond");
+        NthVar = ((global::clojure.lang.Var)RT.var("clojure.core", "nth"));
+        CardMatchFilterCondVar = ((global::clojure.lang.Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-filter-cond?"));
+        FirstVar = ((global::clojure.lang.Var)RT.var("clojure.core", "first"));
+        NextVar = ((global::clojure.lang.Var)RT.var("clojure.core", "next"));
+        SplitWithVar = ((global::clojure.lang.Var)RT.var("clojure.core", "split-with"));
+        NotVar = ((global::clojure.lang.Var)RT.var("clojure.core", "not"));
+        ReduceVar = ((global::clojure.lang.Var)RT.var("clojure.core", "reduce"));
+        ConcatVar = ((global::clojure.lang.Var)RT.var("clojure.core", "concat"));
+        RemoveVar = ((global::clojure.lang.Var)RT.var("clojure.core", "remove"));
+        SeqVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq"));
+        FilterVar = ((global::clojure.lang.Var)RT.var("clojure.core", "filter"));
+        GetInVar = ((global::clojure.lang.Var)RT.var("clojure.core", "get-in"));
+        SeqPredicateVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq?"));
+        ConjVar = ((global::clojure.lang.Var)RT.var("clojure.core", "conj"));
+        ReducedVar = ((global::clojure.lang.Var)RT.var("clojure.core", "reduced"));
+        EmptyPredicateVar = ((global::clojure.lang.Var)RT.var("clojure.core", "empty?"));
+    }
+
+    public CardReduceFilter() {
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 2) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+public class PositionSecond : AFunction {
+    internal static Keyword PositionKey;
+    internal static global::clojure.lang.Var NthVar;
+
+    static PositionSecond() {
+        PositionKey = Keyword.intern(null, "position");
+        NthVar = ((global::clojure.lang.Var)RT.var("clojure.core", "nth"));
+    }
+
+    public PositionSecond() {
+    }
+
+    /// <summary>
+    /// Sort key taken from the third slot of an item's :position.
+    /// </summary>
+    public override object invoke(object c) {
+        // Reads index 2 of :position, not the second element; nth with no default throws when the
+        // position has fewer than three items, and nil :position gives nil.
+        return ((clojure.lang.IFn)(object)NthVar.getRawRoot())
+            .invoke(((clojure.lang.IFn)(object)PositionKey).invoke(c), 2L);
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+/// <summary>
+/// Two-argument matcher that sorts candidates by a juxt key built from :rare-card?, :id and
+/// :position before reducing.
+/// </summary>
+public class SortedCardMatcher : AFunction {
+    internal static Keyword StartLineKey;
+    internal static Keyword SourceSpanKey;
+    internal static Keyword PoolKey;
+    internal static Keyword EndColumnKey;
+    internal static Keyword ColumnKey;
+    internal static Keyword RareCardKey;
+    internal static Keyword CardKey;
+    internal static Keyword LineKey;
+    internal static Keyword IdKey;
+    internal static Keyword SubmatchRemainKey;
+    internal static Keyword EndLineKey;
+    internal static Keyword StartColumnKey;
+    internal static Keyword PositionKey;
+    internal static Keyword CardsCondKey;
+    internal static global::clojure.lang.Var NthVar;
+    internal static global::clojure.lang.Var SortByVar;
+    internal static global::clojure.lang.Var CardMatchFilterCondVar;
+    internal static global::clojure.lang.Var FirstVar;
+    internal static global::clojure.lang.Var JuxtVar;
+    internal static global::clojure.lang.Var NextVar;
+    internal static global::clojure.lang.Var SplitWithVar;
+    internal static global::clojure.lang.Var NotVar;
+    internal static global::clojure.lang.Var ReduceVar;
+    internal static global::clojure.lang.Var ConcatVar;
+    internal static global::clojure.lang.Var RemoveVar;
+    internal static global::clojure.lang.Var CompVar;
+    internal static global::clojure.lang.Var SeqVar;
+    internal static global::clojure.lang.Var FilterVar;
+    internal static global::clojure.lang.Var GetInVar;
+    internal static global::clojure.lang.Var SeqPredicateVar;
+    internal static global::clojure.lang.Var ConjVar;
+    internal static global::clojure.lang.Var ReducedVar;
+    internal static global::clojure.lang.Var EmptyPredicateVar;
+
+    static SortedCardMatcher() {
+        StartLineKey = Keyword.intern(null, "start-line");
+        SourceSpanKey = Keyword.intern(null, "source-span");
+        PoolKey = Keyword.intern(null, "pool");
+        EndColumnKey = Keyword.intern(null, "end-column");
+        ColumnKey = Keyword.intern(null, "column");
+        RareCardKey = Keyword.intern(null, "rare-card?");
+        CardKey = Keyword.intern(null, "card");
+        LineKey = Keyword.intern(null, "line");
+        IdKey = Keyword.intern(null, "id");
+        SubmatchRemainKey = Keyword.intern(null, "submatch-remain");
+        EndLineKey = Keyword.intern(null, "end-line");
+        StartColumnKey = Keyword.intern(null, "start-column");
+        PositionKey = Keyword.intern(null, "position");
+        CardsCondKey = Keyword.intern(null, "cards-cond");
+        NthVar = ((global::clojure.lang.Var)RT.var("clojure.core", "nth"));
+        SortByVar = ((global::clojure.lang.Var)RT.var("clojure.core", "sort-by"));
+        CardMatchFilterCondVar = ((global::clojure.lang.Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-filter-cond?"));
+        FirstVar = ((global::clojure.lang.Var)RT.var("clojure.core", "first"));
+        JuxtVar = ((global::clojure.lang.Var)RT.var("clojure.core", "juxt"));
+        NextVar = ((global::clojure.lang.Var)RT.var("clojure.core", "next"));
+        SplitWithVar = ((global::clojure.lang.Var)RT.var("clojure.core", "split-with"));
+        NotVar = ((global::clojure.lang.Var)RT.var("clojure.core", "not"));
+        ReduceVar = ((global::clojure.lang.Var)RT.var("clojure.core", "reduce"));
+        ConcatVar = ((global::clojure.lang.Var)RT.var("clojure.core", "concat"));
+        RemoveVar = ((global::clojure.lang.Var)RT.var("clojure.core", "remove"));
+        CompVar = ((global::clojure.lang.Var)RT.var("clojure.core", "comp"));
+        SeqVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq"));
+        FilterVar = ((global::clojure.lang.Var)RT.var("clojure.core", "filter"));
+        GetInVar = ((global::clojure.lang.Var)RT.var("clojure.core", "get-in"));
+        SeqPredicateVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq?"));
+        ConjVar = ((global::clojure.lang.Var)RT.var("clojure.core", "conj"));
+        ReducedVar = ((global::clojure.lang.Var)RT.var("clojure.core", "reduced"));
+        EmptyPredicateVar = ((global::clojure.lang.Var)RT.var("clojure.core", "empty?"));
+    }
+
+    public SortedCardMatcher() {
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 2) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+public class SuitNumMatch : AFunction {
+    internal static Keyword SuitKey;
+    internal static Keyword NumKey;
+    internal static global::clojure.lang.Var SeqVar;
+    internal static global::clojure.lang.Var EqualsVar;
+    internal static global::clojure.lang.Var SeqPredicateVar;
+    internal object card;
+
+    static SuitNumMatch() {
+        SuitKey = Keyword.intern(null, "suit");
+        NumKey = Keyword.intern(null, "num");
+        SeqVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq"));
+        EqualsVar = ((global::clojure.lang.Var)RT.var("clojure.core", "="));
+        SeqPredicateVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq?"));
+    }
+
+    public SuitNumMatch() {
+    }
+
+    /// <summary>
+    /// True when the condition's :suit and :num both equal those of the captured card.
+    /// </summary>
+    public override object invoke(object condition) {
+        object c = condition;
+        object isSeq = ((clojure.lang.IFn)(object)SeqPredicateVar.getRawRoot()).invoke(c);
+        // Same seq-to-map step as in NegatedCardMatchFilter, so a condition given as a seq of
+        // key/value pairs destructures into :suit and :num like a map does.
+        object map = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)c)) : c;
+        object suit = RT.get(map, (object)SuitKey);
+        object num = RT.get(map, (object)NumKey);
+        // Compares the condition's :suit with the captured card's :suit using Clojure =, so nil on
+        // both sides counts as equal.
+        object suitEquals = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(suit, (object)((clojure.lang.IFn)(object)SuitKey).invoke(card));
+        object suitResult = suitEquals;
+        // Short-circuits like Clojure's and: when the suits differ, the suit comparison result
+        // (false) is returned and :num is never compared; otherwise the result is the :num
+        // equality.
+        return (suitEquals is bool ? (bool)suitResult : suitResult != null) ? (object)((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(num, (object)((clojure.lang.IFn)(object)NumKey).invoke(card)) : suitEquals;
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+public class TargetFunctionCall : AFunction {
+    internal object TargetFunction;
+    internal object card;
+
+    public TargetFunctionCall() {
+    }
+
+    /// <summary>
+    /// Calls TargetFunction with the captured card fixed as its second argument.
+    /// </summary>
+    public override object invoke(object c) {
+        // Argument order matters: the incoming value goes first and the captured card second.
+        return ((clojure.lang.IFn)TargetFunction)
+            .invoke(c, card);
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+/// <summary>
+/// One-argument test that uses some to find a condition whose :suit and :num match, looked up under
+/// :match.
+/// </summary>
+public class AnySuitNumMatch : AFunction {
+    internal static Keyword SuitKey;
+    internal static Keyword NumKey;
+    internal static Keyword StartLineKey;
+    internal static Keyword SourceSpanKey;
+    internal static Keyword EndColumnKey;
+    internal static Keyword ColumnKey;
+    internal static Keyword LineKey;
+    internal static Keyword EndLineKey;
+    internal static Keyword StartColumnKey;
+    internal static Keyword MatchKey;
+    internal static global::clojure.lang.Var SomeVar;
+    internal static global::clojure.lang.Var SeqVar;
+    internal static global::clojure.lang.Var EqualsVar;
+    internal static global::clojure.lang.Var SeqPredicateVar;
+    internal object Operand;
+    internal object OtherOperand;
+    internal object conds;
+
+    static AnySuitNumMatch() {
+        SuitKey = Keyword.intern(null, "suit");
+        NumKey = Keyword.intern(null, "num");
+        StartLineKey = Keyword.intern(null, "start-line");
+        SourceSpanKey = Keyword.intern(null, "source-span");
+        EndColumnKey = Keyword.intern(null, "end-column");
+        ColumnKey = Keyword.intern(null, "column");
+        LineKey = Keyword.intern(null, "line");
+        EndLineKey = Keyword.intern(null, "end-line");
+        StartColumnKey = Keyword.intern(null, "start-column");
+        MatchKey = Keyword.intern(null, "match");
+        SomeVar = ((global::clojure.lang.Var)RT.var("clojure.core", "some"));
+        SeqVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq"));
+        EqualsVar = ((global::clojure.lang.Var)RT.var("clojure.core", "="));
+        SeqPredicateVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq?"));
+    }
+
+    public AnySuitNumMatch() {
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+/// <summary>
+/// Two-argument test of a move against move-card-conditions, reading :cards-type, :match and
+/// :submatch-remain.
+/// </summary>
+public class MoveConditionMatch : AFunction {
+    internal static Keyword SuitKey;
+    internal static Keyword NumKey;
+    internal static Keyword StartLineKey;
+    internal static Keyword SourceSpanKey;
+    internal static Keyword EndColumnKey;
+    internal static Keyword ColumnKey;
+    internal static Keyword CardsTypeKey;
+    internal static Keyword LineKey;
+    internal static Keyword SubmatchRemainKey;
+    internal static Keyword EndLineKey;
+    internal static Keyword StartColumnKey;
+    internal static Keyword MatchKey;
+    internal static global::clojure.lang.Var NthVar;
+    internal static global::clojure.lang.Var MoveCardConditionsVar;
+    internal static global::clojure.lang.Var SomeVar;
+    internal static global::clojure.lang.Var SeqVar;
+    internal static global::clojure.lang.Var EqualsVar;
+    internal static global::clojure.lang.Var SeqPredicateVar;
+
+    static MoveConditionMatch() {
+        SuitKey = Keyword.intern(null, "suit");
+        NumKey = Keyword.intern(null, "num");
+        StartLineKey = Keyword.intern(null, "start-line");
+        SourceSpanKey = Keyword.intern(null, "source-span");
+        EndColumnKey = Keyword.intern(null, "end-column");
+        ColumnKey = Keyword.intern(null, "column");
+        CardsTypeKey = Keyword.intern(null, "cards-type");
+        LineKey = Keyword.intern(null, "line");
+        SubmatchRemainKey = Keyword.intern(null, "submatch-remain");
+        EndLineKey = Keyword.intern(null, "end-line");
+        StartColumnKey = Keyword.intern(null, "start-column");
+        MatchKey = Keyword.intern(null, "match");
+        NthVar = ((global::clojure.lang.Var)RT.var("clojure.core", "nth"));
+        MoveCardConditionsVar = ((global::clojure.lang.Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-card-conditions"));
+        SomeVar = ((global::clojure.lang.Var)RT.var("clojure.core", "some"));
+        SeqVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq"));
+        EqualsVar = ((global::clojure.lang.Var)RT.var("clojure.core", "="));
+        SeqPredicateVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq?"));
+    }
+
+    public MoveConditionMatch() {
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 2) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+public class SubmatchRemainEmpty : AFunction, Magic.Function<bool, object> {
+    internal static Keyword SubmatchRemainKey;
+    internal static global::clojure.lang.Var EveryVar;
+    internal static global::clojure.lang.Var EmptyPredicateVar;
+
+    static SubmatchRemainEmpty() {
+        SubmatchRemainKey = Keyword.intern(null, "submatch-remain");
+        EveryVar = ((global::clojure.lang.Var)RT.var("clojure.core", "every?"));
+        EmptyPredicateVar = ((global::clojure.lang.Var)RT.var("clojure.core", "empty?"));
+    }
+
+    public SubmatchRemainEmpty() {
+    }
+
+    /// <summary>
+    /// True when every group in :submatch-remain is empty, meaning no sub-condition is still left
+    /// over.
+    /// </summary>
+    public override bool invokeTyped(object c) {
+        // every? over an empty or nil :submatch-remain is true, so an item without remaining
+        // sub-conditions counts as fully matched.
+        object allEmpty = ((clojure.lang.IFn)(object)EveryVar.getRawRoot()).invoke((object)EmptyPredicateVar.getRawRoot(), (object)((clojure.lang.IFn)(object)SubmatchRemainKey).invoke(c));
+        return allEmpty is bool ? (bool)allEmpty : allEmpty != null;
+    }
+
+    public override object invoke(object c) {
+        return invokeTyped(c)
+            ? (object)Constants.True
+            : (object)Constants.False;
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+public class MoveSubmatchInfo : AFunction {
+    internal static global::clojure.lang.Var MoveWithSubmatchInfoVar;
+    internal object SubmatchInfo;
+
+    static MoveSubmatchInfo() {
+        MoveWithSubmatchInfoVar = ((global::clojure.lang.Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-with-submatch-info"));
+    }
+
+    public MoveSubmatchInfo() {
+    }
+
+    /// <summary>
+    /// Applies move-with-submatch-info to each move with the same captured SubmatchInfo.
+    /// </summary>
+    public override object invoke(object move) {
+        return ((clojure.lang.IFn)(object)MoveWithSubmatchInfoVar.getRawRoot())
+            .invoke(move, SubmatchInfo);
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+public class PairSecond : AFunction {
+    internal static global::clojure.lang.Var NthVar;
+
+    static PairSecond() {
+        NthVar = ((global::clojure.lang.Var)RT.var("clojure.core", "nth"));
+    }
+
+    public PairSecond() {
+    }
+
+    /// <summary>
+    /// Returns the second element of a pair, such as the value of a group-by map entry.
+    /// </summary>
+    public override object invoke(object pair) {
+        object c = pair;
+        // The first element is read but unused; both reads pass nil as default, so a short or nil
+        // pair gives nil instead of throwing.
+        object first = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(c, 0L, (object)null);
+        object second = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(c, 1L, (object)null);
+        return second;
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+public class KeyGreaterThan : AFunction {
+    internal static global::clojure.lang.Var KeyVar;
+    internal static global::clojure.lang.Var GreaterThanVar;
+    internal int Threshold;
+
+    static KeyGreaterThan() {
+        KeyVar = ((global::clojure.lang.Var)RT.var("clojure.core", "key"));
+        GreaterThanVar = ((global::clojure.lang.Var)RT.var("clojure.core", ">"));
+    }
+
+    public KeyGreaterThan() {
+    }
+
+    /// <summary>
+    /// True for map entries whose key exceeds Threshold; with Threshold 2, an entry keyed 3 passes
+    /// and one keyed 2 does not.
+    /// </summary>
+    public override object invoke(object c) {
+        return ((clojure.lang.IFn)(object)GreaterThanVar.getRawRoot())
+            .invoke(((clojure.lang.IFn)(object)KeyVar.getRawRoot()).invoke(c), Threshold);
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+public class CollectIds : AFunction {
+    internal static Keyword IdKey;
+    internal static Keyword SubmatchRemainKey;
+    internal static global::clojure.lang.Var ApplyVar;
+    internal static global::clojure.lang.Var MapVar;
+    internal static global::clojure.lang.Var HashSetVar;
+
+    static CollectIds() {
+        IdKey = Keyword.intern(null, "id");
+        SubmatchRemainKey = Keyword.intern(null, "submatch-remain");
+        ApplyVar = ((global::clojure.lang.Var)RT.var("clojure.core", "apply"));
+        MapVar = ((global::clojure.lang.Var)RT.var("clojure.core", "map"));
+        HashSetVar = ((global::clojure.lang.Var)RT.var("clojure.core", "hash-set"));
+    }
+
+    public CollectIds() {
+    }
+
+    /// <summary>
+    /// Set of the :id values from the items in :submatch-remain.
+    /// </summary>
+    public override object invoke(object c) {
+        // Duplicate ids collapse in the set; with a nil or empty :submatch-remain, apply hash-set
+        // gets no arguments and yields an empty set.
+        return ((clojure.lang.IFn)(object)ApplyVar.getRawRoot())
+            .invoke((object)HashSetVar.getRawRoot(), (object)((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)IdKey, (object)((clojure.lang.IFn)(object)SubmatchRemainKey).invoke(c)));
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+public class CardIdContained : AFunction {
+    internal static Keyword CardKey;
+    internal static Keyword IdKey;
+    internal static global::clojure.lang.Var ContainsVar;
+    internal object Collection;
+
+    static CardIdContained() {
+        CardKey = Keyword.intern(null, "card");
+        IdKey = Keyword.intern(null, "id");
+        ContainsVar = ((global::clojure.lang.Var)RT.var("clojure.core", "contains?"));
+    }
+
+    public CardIdContained() {
+    }
+
+    /// <summary>
+    /// True when the entry's card id is in the captured Collection; a missing :card or :id looks up
+    /// nil.
+    /// </summary>
+    public override object invoke(object c) {
+        // contains? tests keys, so Collection should be a set or map of ids; on a vector it would
+        // test indexes instead.
+        return ((clojure.lang.IFn)(object)ContainsVar.getRawRoot())
+            .invoke(Collection, ((clojure.lang.IFn)(object)IdKey).invoke(((clojure.lang.IFn)(object)CardKey).invoke(c)));
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+/// <summary>
+/// Four-argument pipeline that groups, filters and sorts candidate moves, using clojure.set
+/// intersection on id sets and must-add-in-match-moves.
+/// </summary>
+public class MoveGroupingPipeline : AFunction {
+    internal static Keyword StartLineKey;
+    internal static Keyword SourceSpanKey;
+    internal static Keyword EndColumnKey;
+    internal static Keyword ColumnKey;
+    internal static Keyword CardsTypeKey;
+    internal static Keyword RareCardKey;
+    internal static Keyword CardKey;
+    internal static Keyword LineKey;
+    internal static Keyword IdKey;
+    internal static Keyword SubmatchRemainKey;
+    internal static Keyword EndLineKey;
+    internal static Keyword StartColumnKey;
+    internal static Keyword MatchKey;
+    internal static global::clojure.lang.Var KeyVar;
+    internal static global::clojure.lang.Var GroupByVar;
+    internal static global::clojure.lang.Var NthVar;
+    internal static global::clojure.lang.Var SortByVar;
+    internal static global::clojure.lang.Var IntersectionVar;
+    internal static global::clojure.lang.Var ContainsVar;
+    internal static global::clojure.lang.Var MustAddVar;
+    internal static global::clojure.lang.Var NotEmptyVar;
+    internal static global::clojure.lang.Var MoveContainsRareVar;
+    internal static global::clojure.lang.Var ApplyVar;
+    internal static global::clojure.lang.Var GreaterThanVar;
+    internal static global::clojure.lang.Var PartialVar;
+    internal static global::clojure.lang.Var MoveWithSubmatchVar;
+    internal static global::clojure.lang.Var SomeNotNullVar;
+    internal static global::clojure.lang.Var RemoveVar;
+    internal static global::clojure.lang.Var CompVar;
+    internal static global::clojure.lang.Var SeqVar;
+    internal static global::clojure.lang.Var MapVar;
+    internal static global::clojure.lang.Var FilterVar;
+    internal static global::clojure.lang.Var CountVar;
+    internal static global::clojure.lang.Var EveryVar;
+    internal static global::clojure.lang.Var EmptyVar;
+    internal static global::clojure.lang.Var MapcatVar;
+    internal static global::clojure.lang.Var HashSetVar;
+
+    static MoveGroupingPipeline() {
+        StartLineKey = Keyword.intern(null, "start-line");
+        SourceSpanKey = Keyword.intern(null, "source-span");
+        EndColumnKey = Keyword.intern(null, "end-column");
+        ColumnKey = Keyword.intern(null, "column");
+        CardsTypeKey = Keyword.intern(null, "cards-type");
+        RareCardKey = Keyword.intern(null, "rare-card?");
+        CardKey = Keyword.intern(null, "card");
+        LineKey = Keyword.intern(null, "line");
+        IdKey = Keyword.intern(null, "id");
+        SubmatchRemainKey = Keyword.intern(null, "submatch-remain");
+        EndLineKey = Keyword.intern(null, "end-line");
+        StartColumnKey = Keyword.intern(null, "start-column");
+        MatchKey = Keyword.intern(null, "match");
+        KeyVar = ((global::clojure.lang.Var)RT.var("clojure.core", "key"));
+        GroupByVar = ((global::clojure.lang.Var)RT.var("clojure.core", "group-by"));
+        NthVar = ((global::clojure.lang.Var)RT.var("clojure.core", "nth"));
+        SortByVar = ((global::clojure.lang.Var)RT.var("clojure.core", "sort-by"));
+        IntersectionVar = ((global::clojure.lang.Var)RT.var("clojure.set", "intersection"));
+        ContainsVar = ((global::clojure.lang.Var)RT.var("clojure.core", "contains?"));
+        MustAddVar = ((global::clojure.lang.Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "must-add-in-match-moves"));
+        NotEmptyVar = ((global::clojure.lang.Var)RT.var("clojure.core", "not-empty"));
+        MoveContainsRareVar = ((global::clojure.lang.Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-contains-rare-card?"));
+        ApplyVar = ((global::clojure.lang.Var)RT.var("clojure.core", "apply"));
+        GreaterThanVar = ((global::clojure.lang.Var)RT.var("clojure.core", ">"));
+        PartialVar = ((global::clojure.lang.Var)RT.var("clojure.core", "partial"));
+        MoveWithSubmatchVar = ((global::clojure.lang.Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-with-submatch-info"));
+        SomeNotNullVar = ((global::clojure.lang.Var)RT.var("clojure.core", "some?"));
+        RemoveVar = ((global::clojure.lang.Var)RT.var("clojure.core", "remove"));
+        CompVar = ((global::clojure.lang.Var)RT.var("clojure.core", "comp"));
+        SeqVar = ((global::clojure.lang.Var)RT.var("clojure.core", "seq"));
+        MapVar = ((global::clojure.lang.Var)RT.var("clojure.core", "map"));
+        FilterVar = ((global::clojure.lang.Var)RT.var("clojure.core", "filter"));
+        CountVar = ((global::clojure.lang.Var)RT.var("clojure.core", "count"));
+        EveryVar = ((global::clojure.lang.Var)RT.var("clojure.core", "every?"));
+        EmptyVar = ((global::clojure.lang.Var)RT.var("clojure.core", "empty?"));
+        MapcatVar = ((global::clojure.lang.Var)RT.var("clojure.core", "mapcat"));
+        HashSetVar = ((global::clojure.lang.Var)RT.var("clojure.core", "hash-set"));
+    }
+
+    public MoveGroupingPipeline() {
+    }
+
+    public override bool HasArity(int c) {
+        // Only the four-argument form is declared, so callers must pass exactly four values.
+        if (c != 4) {
+            return false;
+        }
+
+        return true;
+    }
+}

@@ -1,0 +1,65 @@
+using clojure.lang;
+
+/// <summary>
+/// Builds a fresh score record for PlayerCount players: :total, :rounds and :records start from
+/// repeat of zeros turned into vectors with vec. For 4 players that gives four zeros.
+/// </summary>
+public class ZeroedRecordsBuilder : AFunction
+{
+    internal static Keyword StartLineKeyword;
+    internal static Keyword SourceSpanKeyword;
+    internal static Keyword EndColumnKeyword;
+    internal static Keyword ColumnKeyword;
+    internal static Keyword RecordsKeyword;
+    internal static Keyword LastRoundDetailKeyword;
+    internal static Keyword TotalKeyword;
+    internal static Keyword LineKeyword;
+    internal static Keyword EndLineKeyword;
+    internal static Keyword StartColumnKeyword;
+    internal static Keyword PlayersKeyword;
+    internal static Keyword RoundsKeyword;
+    internal static Var RepeatVar;
+    internal static Var CountVar;
+    internal static Var VecVar;
+    internal static Var ReduceVar;
+    internal static Var ConjVar;
+    internal static Var AssocVar;
+    internal static Var UpdateInVar;
+    /// <summary>
+    /// Sets the length of each zeroed vector; a count of zero gives empty vectors.
+    /// </summary>
+    internal object PlayerCount;
+
+    static ZeroedRecordsBuilder() {
+        StartLineKeyword = RT.keyword(null, "start-line");
+        SourceSpanKeyword = RT.keyword(null, "source-span");
+        EndColumnKeyword = RT.keyword(null, "end-column");
+        ColumnKeyword = RT.keyword(null, "column");
+        RecordsKeyword = RT.keyword(null, "records");
+        LastRoundDetailKeyword = RT.keyword(null, "last-round-detail");
+        TotalKeyword = RT.keyword(null, "total");
+        LineKeyword = RT.keyword(null, "line");
+        EndLineKeyword = RT.keyword(null, "end-line");
+        StartColumnKeyword = RT.keyword(null, "start-column");
+        PlayersKeyword = RT.keyword(null, "players");
+        RoundsKeyword = RT.keyword(null, "rounds");
+        RepeatVar = RT.var("clojure.core", "repeat");
+        CountVar = RT.var("clojure.core", "count");
+        VecVar = RT.var("clojure.core", "vec");
+        ReduceVar = RT.var("clojure.core", "reduce");
+        ConjVar = RT.var("clojure.core", "conj");
+        AssocVar = RT.var("clojure.core", "assoc");
+        UpdateInVar = RT.var("clojure.core", "update-in");
+    }
+
+    public ZeroedRecordsBuilder()
+    {
+    }
+
+    public override bool HasArity(int arity){
+        if ((arity != 2)) {
+            return false;
+        }
+        return true;
+    }
+}

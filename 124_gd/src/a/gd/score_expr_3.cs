@@ -1,0 +1,14 @@
+using clojure.lang;
+
+namespace a.gd
+{
+    public static class score_expr_3
+    {
+        /// <summary>
+        /// Adds the rounds-total method to final-rule-points, which must already be defined.
+        /// </summary>
+        public static void Register() {
+            ((MultiFn)((Var)RT.var("nornerio.gd.score", "final-rule-points")).getRawRoot()).addMethod(((Keyword)RT.keyword(null, "rounds-total")), new RoundsTotalRule());
+        }
+    }
+}

@@ -1,0 +1,400 @@
+using clojure.lang;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace clojure.test.check.generators
+{
+	public partial class Generator : Associative, ILookup, IPersistentMap, IPersistentCollection, System.Collections.IDictionary, IObj, IRecord, IHashEq, IKeywordLookup, Counted
+	{
+		/// <summary>
+		/// The static constructor resolves the :gen keyword and the clojure.core vars once, so
+		/// every method reads var roots through these fields at call time.
+		/// </summary>
+		static  Generator()
+		{
+			gs = Keyword.intern((string) null, "gen");
+			gt = RT.@var("clojure.core", "contains?");
+			gu = RT.@var("clojure.core", "=");
+			gv = RT.@var("clojure.core", "set");
+			gw = RT.@var("clojure.core", "str");
+			gx = RT.@var("clojure.core", "count");
+			gy = RT.@var("clojure.core", "not");
+			gz = RT.@var("clojure.core", "vals");
+			ha = RT.@var("clojure.core", "keys");
+			hb = RT.@var("clojure.core", "dissoc");
+			hc = RT.@var("clojure.core", "concat");
+			hd = RT.@var("clojure.core", "not-empty");
+			he = RT.@var("clojure.core", "with-meta");
+			hf = RT.@var("clojure.core", "identical?");
+			hg = RT.@var("clojure.core", "+");
+			hh = RT.@var("clojure.core", "int");
+			hi = RT.@var("clojure.core", "into");
+			hj = RT.@var("clojure.core", "assoc");
+			hk = RT.@var("clojure.core", "seq");
+			hl = RT.@var("clojure.core", "class");
+		}
+
+		/// <summary>
+		/// The full constructor lets withMeta carry over cached hashes; zero in either hash slot
+		/// means not yet computed.
+		/// </summary>
+		public Generator(object c, object d, object f, int g, int h)
+		{
+			this.gen = c;
+			__meta = d;
+			__extmap = f;
+			__hash = g;
+			__hasheq = h;
+		}
+
+		public Generator(object c, object d, object f) : this(c, d, f, 0, 0) {}
+
+		public Generator(object c) : this(c, (object) null, (object) null, 0, 0) {}
+
+		public static IPersistentVector getBasis()
+		{
+			return (APersistentVector) RT.vector(new object[]
+			                                     {
+			                                         Symbol.intern((string) null, "gen")
+			                                     });
+		}
+
+		/// <summary>
+		/// The :gen entry is moved into its own field and removed from the map; the rest becomes
+		/// the extension map, or null when nothing else remains, via seqOrElse.
+		/// </summary>
+		public static Generator create(IPersistentMap c)
+		{
+			Keyword keyword = Keyword.intern((string) null, "gen");
+			object d = ((ILookup) c).valAt((object) keyword, (object) null);
+			c = c.without((object) keyword);
+			Generator generator = new Generator(d, (object) null, RT.seqOrElse((object) c));
+			return generator;
+		}
+
+		public virtual bool containsKey(object c)
+		{
+			// The instance itself is the lookup default, so a key mapped to null still counts as
+			// present.
+			return !Util.identical((object) this, ((ILookup) this).valAt((object) c, (object) this));
+		}
+
+		public override bool Equals(object c)
+		{
+			return APersistentMap.mapEquals((IPersistentMap) this, c);
+		}
+
+		IPersistentMap IPersistentMap.assoc(object c, object d) {
+			object obj0 = hf.getRawRoot();
+			object fn = (object) c;
+			// Only an identical :gen key replaces the generation function; any other key goes into
+			// the extension map, leaving gen unchanged.
+			bool obj1 = !RT.booleanCast(((IFn) obj0).invoke((object) gs, fn)) ?
+			true : false;
+			return (IPersistentMap)(object)(!obj1 ? (object) new clojure.test.check.generators.Generator(d, this.__meta, this.__extmap) : (object) new clojure.test.check.generators.Generator(this.gen, this.__meta, ((IFn) hj.getRawRoot()).invoke(this.__extmap, (object) c, (object) d)));
+		}
+
+		public virtual int hasheq()
+		{
+			int hasheq = this.__hasheq;
+			// The result is cached in __hasheq; a map hash that XORs to zero is recomputed on
+			// every call, which is harmless because the value is the same.
+			return (int)(!Numbers.isZero((long) hasheq) ? (long) hasheq : (this.__hasheq = (int) (Numbers.xor(432833833L, (long) APersistentMap.mapHasheq((IPersistentMap) this)))));
+		}
+
+		public bool get_IsFixedSize()
+		{
+			return true;
+		}
+
+		public bool get_IsSynchronized()
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// Records are equal only to records of the same class with equal gen and equal extension
+		/// maps, so a plain map with the same entries is not equiv.
+		/// </summary>
+		public virtual bool equiv(object c)
+		{
+			bool obj0 = Util.identical((object) this, (object) c);
+			object obj1;
+			if (!obj0)
+			{
+				object obj2 = ((IFn) hl.getRawRoot()).invoke((object) this);
+				object fn = (object) c;
+				object obj3 = ((IFn) hl.getRawRoot()).invoke(fn);
+				object obj4;
+				if (!Util.identical(obj2, obj3))
+				{
+					obj4 = null;
+				}
+				else
+				{
+					clojure.test.check.generators.Generator obj5 = (clojure.test.check.generators.Generator) (object) c;
+					object obj6 = ((IFn) gu.getRawRoot()).invoke(this.gen, (object) obj5.gen);
+					object obj7 = obj6;
+					// Clojure truthiness: only false and null count as false, so the extension
+					// maps are compared only when gen matched.
+					bool obj8 = obj7 is bool ? (bool) obj7 : obj7 != null;
+					obj4 = (object) (!obj8 ? obj6 : ((IFn) gu.getRawRoot()).invoke((object) this.__extmap, (object) obj5.__extmap));
+				}
+				object obj9 = obj4;
+				obj1 = obj9;
+			}
+			else
+			{
+				bool obj10 = obj0;
+				obj1 = obj10 ? (object) true : (object) false;
+			}
+			return RT.booleanCast(obj1);
+		}
+
+		public void Add(object obj0, object obj1)
+		{
+			throw new System.NotSupportedException();
+		}
+
+		public IPersistentMap assocEx(object c, object d)
+		{
+			object obj0;
+			// assocEx refuses to overwrite: an existing key, including :gen, throws instead of
+			// replacing.
+			if (!((Associative) this).containsKey(c))
+			{
+				if (this.hm == null)
+				{
+					// The call site is built lazily on the first insert and then reused.
+					this.hm = new Magic.CallsiteInstanceMethod02("assoc");
+				}
+				obj0 = this.hm.Invoke((object) this, (object) c, (object) d);
+			}
+			else
+			{
+				throw new System.Exception("Key already present");
+			}
+			return (IPersistentMap) obj0;
+		}
+
+		public System.Collections.ICollection get_Keys()
+		{
+			return (System.Collections.ICollection) (object)((IFn) gv.getRawRoot()).invoke((object)((IFn)ha.getRawRoot()).invoke((object) this));
+		}
+
+		public void CopyTo(System.Array array, int index)
+		{
+			throw new System.InvalidOperationException();
+		}
+
+		int IPersistentCollection.count()
+		{
+			// Count is always at least 1 because :gen is always an entry, even when its value is
+			// null.
+			return 1 + RT.count(this.__extmap);
+		}
+
+		public ISeq seq()
+		{
+			// :gen always comes first in the sequence, followed by the extension entries in their
+			// own order.
+			return (ISeq) (object) ((IFn) hk.getRawRoot()).invoke((object) ((IFn) hc.getRawRoot()).invoke((object) (APersistentVector) (object) RT.vector(new object[]
+			                                                                                                                                                       {
+			                                                                                                                                                           MapEntry.create((object) gs, this.gen)
+			                                                                                                                                                       }), (object) this.__extmap));
+		}
+
+		public object valAt(object key, object defaultValue)
+		{
+			object obj0 = key;
+			object obj1;
+			// The hash switch is a fast path; the identity check still guards against another key
+			// sharing the hash of :gen.
+			switch (Util.hasheq(obj0))
+			{
+				case 142575302:
+					if (obj0 == (object) gs)
+					{
+						obj1 = this.gen;
+						break;
+					}
+					else
+					{
+						obj1 = RT.get(this.__extmap, key, defaultValue);
+						break;
+					}
+				default:
+					obj1 = RT.get(this.__extmap, key, defaultValue);
+					break;
+			}
+			return obj1;
+		}
+
+		public IMapEntry entryAt(object key)
+		{
+			// Using this as the sentinel distinguishes a missing key, which yields null, from a
+			// key whose value is null.
+			object obj0 = ((ILookup) this).valAt(key, (object) this);
+			object obj1;
+			if (Util.identical((object) this, obj0))
+			{
+				obj1 = (object) null;
+			}
+			else
+			{
+				MapEntry mapEntry = MapEntry.create(key, obj0);
+				obj1 = (object) mapEntry;
+			}
+			return (IMapEntry) obj1;
+		}
+
+		public ILookupThunk getLookupThunk(Keyword k)
+		{
+			object obj0 = ((IFn) hl.getRawRoot()).invoke((object) this);
+			object obj1 = k;
+			object obj2;
+			switch (Util.hasheq(obj1))
+			{
+				// Only :gen gets a thunk that reads the field directly; other keywords return null
+				// so the caller takes the normal lookup route.
+				case 142575302:
+					if (obj1 == (object) gs)
+					{
+						obj2 = (object) new KeywordLookupThunk(obj0);
+						break;
+					}
+					else
+					{
+						obj2 = null;
+						break;
+					}
+				default:
+				{
+					obj2 = null;
+					break;
+				}
+			}
+			return (ILookupThunk) obj2;
+		}
+
+		public override int GetHashCode()
+		{
+			int hasheq = this.__hash;
+			// Same lazy caching as hasheq, kept in a separate slot because the .NET hash and the
+			// Clojure hash differ.
+			return (int)(!Numbers.isZero((long) hasheq) ? (long) hasheq : (this.__hash = APersistentMap.mapHash((IPersistentMap) this)));
+		}
+
+		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+		{
+			return (System.Collections.IEnumerator) (object) new RecordEnumerable((ILookup) (object) this, (IPersistentVector) (APersistentVector) (object) RT.vector(new object[] { gs }), RT.iter(this.__extmap)).GetEnumerator();
+		}
+
+		public void Remove(object key)
+		{
+			throw new System.NotSupportedException();
+		}
+
+		public bool get_IsReadOnly()
+		{
+			return true;
+		}
+
+		public object get_SyncRoot()
+		{
+			return (object) this;
+		}
+
+		/// <summary>
+		/// A record has no empty form, since it would lose its required :gen field, so this returns
+		/// null.
+		/// </summary>
+		public IPersistentCollection empty()
+		{
+			return (IPersistentCollection) null;
+		}
+
+		public bool Contains(object key)
+		{
+			return ((Associative) this).containsKey(key);
+		}
+
+		public void set_Item(object key, object value)
+		{
+			throw new System.NotSupportedException();
+		}
+
+		int IPersistentMap.count()
+		{
+			return 1 + RT.count(this.__extmap);
+		}
+
+		public object valAt(object key)
+		{
+			return ((ILookup) this).valAt(key, (object) null);
+		}
+
+		IPersistentMap IPersistentMap.cons(object entry)
+		{
+			return (IPersistentMap) (object) ((IFn) RT.@var("clojure.core", "imap-cons")).invoke((object) this, entry);
+		}
+
+		int Counted.count()
+		{
+			return 1 + RT.count(this.__extmap);
+		}
+
+		System.Collections.IDictionaryEnumerator System.Collections.IDictionary.
+			GetEnumerator()
+		{
+			return (System.Collections.IDictionaryEnumerator) (object) new clojure.lang.Runtime.ImmutableDictionaryEnumerator((System.Collections.IDictionary) (object) this);
+		}
+
+		public void Clear()
+		{
+			throw new System.NotSupportedException();
+		}
+
+		IPersistentCollection IPersistentCollection.cons(object entry)
+		{
+			return (IPersistentCollection) (object) ((IFn) RT.@var("clojure.core", "imap-cons")).invoke((object) this, entry);
+		}
+
+		public System.Collections.ICollection get_Values()
+		{
+			return (System.Collections.ICollection) (object) ((IFn) gv.getRawRoot()).invoke((object)((IFn) gz.getRawRoot()).invoke((object) this));
+		}
+
+		public IPersistentMap meta()
+		{
+			return (IPersistentMap) this.__meta;
+		}
+
+		public int get_Count()
+		{
+			return ((IPersistentCollection) this).count();
+		}
+
+		public object get_Item(object key)
+		{
+			return ((ILookup) this).valAt(key);
+		}
+
+		Associative Associative.assoc(object c, object d)
+		{
+			object obj0 = hf.getRawRoot();
+			object fn = (object) c;
+			bool obj1 = !RT.booleanCast(((IFn) obj0).invoke((object) gs, fn)) ?
+			true : false;
+			return (Associative) (object) (!obj1 ? (object) new clojure.test.check.generators.Generator(d, this.__meta, this.__extmap) : (object) new clojure.test.check.generators.Generator(this.gen, this.__meta, ((IFn) hj.getRawRoot()).invoke(this.__extmap, (object) c, (object) d)));
+		}
+
+		public IObj withMeta(IPersistentMap meta)
+		{
+			// Metadata does not affect equality or hashing, so both cached hashes are carried over
+			// unchanged.
+			return (IObj) (object) new clojure.test.check.generators.Generator(this.gen, (object) meta, (object) this.__extmap, this.__hash, this.__hasheq);
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using Keyword = clojure.lang.Keyword;
+using Var = clojure.lang.Var;
+
+public partial class BalanceTransform : global::clojure.lang.AFunction
+{
+    internal static readonly Keyword DbKey;
+    internal static readonly Keyword BalanceKey;
+    internal static readonly Keyword NameKey;
+    internal static readonly Keyword UpdateStoreKey;
+    internal static readonly Var SeqVar;
+    internal static readonly Var IsSeqVar;
+
+    static BalanceTransform() {
+        DbKey = global::clojure.lang.Keyword.intern((string)null, "db");
+        BalanceKey = global::clojure.lang.Keyword.intern("user", "balance");
+        NameKey = global::clojure.lang.Keyword.intern("user", "name");
+        UpdateStoreKey = global::clojure.lang.Keyword.intern("user.fn", "update-accumulated-store");
+        SeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq");
+        IsSeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq?");
+    }
+
+    public BalanceTransform() {}
+
+    /// <summary>
+    /// The four arguments are forwarded in order to invokeTyped.
+    /// </summary>
+    public override object invoke(object key, object value, object l, object map) {
+        return invokeTyped(key, value, l, map);
+    }
+
+    /// <summary>
+    /// Accepts exactly four arguments, the common transform signature.
+    /// </summary>
+    public override bool HasArity(int k) {
+        if(k != 4)
+            return false;
+
+        return true;
+    }
+}

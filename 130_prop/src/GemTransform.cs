@@ -1,0 +1,41 @@
+using Keyword = clojure.lang.Keyword;
+using Var = clojure.lang.Var;
+
+public partial class GemTransform : global::clojure.lang.AFunction
+{
+    internal static readonly Keyword GemKey;
+    internal static readonly Keyword DbKey;
+    internal static readonly Keyword NameKey;
+    internal static readonly Keyword UpdateStoreKey;
+    internal static readonly Var SeqVar;
+    internal static readonly Var IsSeqVar;
+
+    static GemTransform() {
+        GemKey = global::clojure.lang.Keyword.intern("user", "gem");
+        DbKey = global::clojure.lang.Keyword.intern((string)null, "db");
+        NameKey = global::clojure.lang.Keyword.intern("user", "name");
+        UpdateStoreKey = global::clojure.lang.Keyword.intern("user.fn", "update-accumulated-store");
+        SeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq");
+        IsSeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq?");
+    }
+
+    public GemTransform() {}
+
+    /// <summary>
+    /// Arguments are the key, the incoming value, and two further values passed straight to
+    /// invokeTyped.
+    /// </summary>
+    public override object invoke(object key, object value, object l, object map) {
+        return invokeTyped(key, value, l, map);
+    }
+
+    /// <summary>
+    /// Only four-argument calls are accepted, matching how transform is invoked.
+    /// </summary>
+    public override bool HasArity(int k) {
+        if(k != 4)
+            return false;
+
+        return true;
+    }
+}

@@ -1,0 +1,41 @@
+using Keyword = clojure.lang.Keyword;
+using Var = clojure.lang.Var;
+
+public partial class HonorExperienceTransform : global::clojure.lang.AFunction
+{
+    internal static readonly Keyword HonorExperienceKey;
+    internal static readonly Keyword DbKey;
+    internal static readonly Keyword NameKey;
+    internal static readonly Keyword UpdateStoreKey;
+    internal static readonly Var SeqVar;
+    internal static readonly Var IsSeqVar;
+
+    static HonorExperienceTransform() {
+        HonorExperienceKey = global::clojure.lang.Keyword.intern("user", "honor-experience");
+        DbKey = global::clojure.lang.Keyword.intern((string)null, "db");
+        NameKey = global::clojure.lang.Keyword.intern("user", "name");
+        UpdateStoreKey = global::clojure.lang.Keyword.intern("user.fn", "update-accumulated-store");
+        SeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq");
+        IsSeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq?");
+    }
+
+    public HonorExperienceTransform() {}
+
+    /// <summary>
+    /// Takes the key, the value, and two extra arguments, all forwarded to invokeTyped in that
+    /// order.
+    /// </summary>
+    public override object invoke(object key, object value, object l, object map) {
+        return invokeTyped(key, value, l, map);
+    }
+
+    /// <summary>
+    /// Only four arguments match, which is the shape every transform method shares.
+    /// </summary>
+    public override bool HasArity(int k) {
+        if(k != 4)
+            return false;
+
+        return true;
+    }
+}

@@ -1,0 +1,22 @@
+namespace a.prop.effect {
+	using System.Reflection.Emit;
+
+	using RT = clojure.lang.RT;
+	using Var = clojure.lang.Var;
+	using Namespace = clojure.lang.Namespace;
+	using Symbol = clojure.lang.Symbol;
+	using Keyword = clojure.lang.Keyword;
+	using APersistentMap = clojure.lang.APersistentMap;
+	using PersistentArrayMap = clojure.lang.PersistentArrayMap;
+	using LispReader = clojure.lang.LispReader;
+
+    public static class impl_expr_6 {
+        public static void eval(){
+            object multiFn = global::clojure.lang.RT.var("nornerio.prop.effect.impl", "aggregate-store").getRawRoot();
+            object dispatchValue = clojure.lang.Keyword.intern((string)null, "default");
+            object method = new global::DefaultAggregate();
+
+            ((global::clojure.lang.MultiFn)multiFn).addMethod(dispatchValue, (clojure.lang.IFn)method);
+        }
+    }
+}

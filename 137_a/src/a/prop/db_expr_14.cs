@@ -1,0 +1,15 @@
+using clojure.lang;
+
+
+namespace a.prop
+{
+    
+    public static class db_expr_14
+    {
+        public static void eval()
+        {
+            
+            ((MultiFn) ((Var) RT.var("nornerio.prop.db", "transact")).getRawRoot()).addMethod((object) Keyword.intern((System.String) null, "prop"), (IFn) new PropTransact());
+        }
+    }
+}

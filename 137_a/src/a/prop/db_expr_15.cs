@@ -1,0 +1,15 @@
+using clojure.lang;
+
+
+namespace a.prop
+{
+    
+    public static class db_expr_15
+    {
+        public static void eval()
+        {
+            
+            ((MultiFn) ((Var) RT.var("nornerio.prop.db", "transact")).getRawRoot()).addMethod((object) Keyword.intern((System.String) null, "user"), (IFn) new UserTransact());
+        }
+    }
+}

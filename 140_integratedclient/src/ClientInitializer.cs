@@ -1,0 +1,16 @@
+/// <summary>
+/// Runs the namespace setup first, then binds the three functions and the pull pattern that later
+/// code looks up by var name.
+/// </summary>
+public static class ClientInitializer
+{
+    public static void Initialize()
+    {
+        // Must run before the other evals, which bind vars inside the namespace this step creates.
+        a.integrated_client.design_expr_15.eval();
+        a.integrated_client.design.sync_basic_data_after_auth_expr_0.eval();
+        a.integrated_client.design.sync_basic_data_after_auth_expr_1.eval();
+        a.integrated_client.design.sync_basic_data_after_auth_expr_2.eval();
+        a.integrated_client.design.sync_basic_data_after_auth_expr_3.eval();
+    }
+}

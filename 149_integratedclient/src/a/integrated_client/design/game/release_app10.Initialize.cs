@@ -1,0 +1,12 @@
+namespace a.integrated_client.design.game
+{
+	public static class game_audio_expr_10
+	{
+			
+		public static void Define()
+		{
+		}
+
+	}
+
+}
