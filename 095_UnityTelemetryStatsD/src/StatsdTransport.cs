@@ -55,7 +55,7 @@ namespace UnityTelemetry.StatsD
         public async Task<SendResult> SendAsync(IReadOnlyList<StatsdMetric> batch, IReadOnlyDictionary<string, string> globalLabels, CancellationToken cancellationToken)
         {
             // An empty batch returns Ok without calling the sender at all.
-            if (batch.Count == 0) return SendResult.Ok;
+            if (batch.Count == 0) return SendResult.Success;
             cancellationToken.ThrowIfCancellationRequested();
 
             var aggregated = _aggregator.Aggregate(batch);
@@ -117,11 +117,11 @@ namespace UnityTelemetry.StatsD
                         var s = await sender.SendAsync(packet, 0, offset, ct).ConfigureAwait(false);
                         // The first failed send stops the loop; lines already sent are not rolled
                         // back.
-                        if (s != SendResult.Ok) return s;
+                        if (s != SendResult.Success) return s;
                         offset = 0;
                     }
                     var lr = await sender.SendAsync(line, 0, line.Length, ct).ConfigureAwait(false);
-                    if (lr != SendResult.Ok) return lr;
+                    if (lr != SendResult.Success) return lr;
                     continue;
                 }
 
@@ -132,7 +132,7 @@ namespace UnityTelemetry.StatsD
                 if (offset + extra > maxSize)
                 {
                     var s = await sender.SendAsync(packet, 0, offset, ct).ConfigureAwait(false);
-                    if (s != SendResult.Ok) return s;
+                    if (s != SendResult.Success) return s;
                     offset = 0;
                     extra = line.Length;
                 }
@@ -147,7 +147,7 @@ namespace UnityTelemetry.StatsD
             if (offset > 0)
                 return await sender.SendAsync(packet, 0, offset, ct).ConfigureAwait(false);
 
-            return SendResult.Ok;
+            return SendResult.Success;
         }
     }
 }
