@@ -19,7 +19,7 @@ namespace Nornerio.CoreData.Prop
         public bool InRightGame(ServerGameType game)
         {
 			// 月度霸王榜也得允许 hall 的奖品在特定 game 才有效。所以这边改成了 hall 会被转换为 game 来处理。
-			if (game == ServerGameType.None)
+			if (game == ServerGameType.Unknown)
 			{
 				game = ServerGameType.Hall;
 			}

@@ -12,55 +12,55 @@ namespace Nornerio.CoreData.SystemContext
         /// <summary> 无错误 </summary>
         noError,
         /// <summary> 无此用户 </summary>
-        [CommField(code:"no-user")] noUser,
+        [CommField(key:"no-user")] noUser,
         /// <summary> 用户被锁 </summary>
-        [CommField(code:"user-locked")] userLocked,
+        [CommField(key:"user-locked")] userLocked,
         /// <summary> 密码错误 </summary>
-        [CommField(code:"cas-failed")] CASFailed,
+        [CommField(key:"cas-failed")] CASFailed,
         /// <summary> 权限不足 </summary>
-        [CommField(code:"not-allow")] NotAllow,
+        [CommField(key:"not-allow")] NotAllow,
         /// <summary> 不是拥有者 </summary>
-        [CommField(code:"not-owner")] notOwner,
+        [CommField(key:"not-owner")] notOwner,
         /// <summary> 状态错误 </summary>
-        [CommField(code:"status-not-ok")] statusNotOk,
+        [CommField(key:"status-not-ok")] statusNotOk,
         /// <summary> 不是自己的地址 </summary>
-        [CommField(code:"not-your-address")] notYourAddress,
+        [CommField(key:"not-your-address")] notYourAddress,
         /// <summary> 包含敏感词 </summary>
-        [CommField(code:"contain-sensitive-words")] containSensitiveWords,
+        [CommField(key:"contain-sensitive-words")] containSensitiveWords,
         /// <summary> 不可转让 </summary>
-        [CommField(code:"not-transferable")] notTransferable,
+        [CommField(key:"not-transferable")] notTransferable,
         /// <summary> 验证通过未补充昵称 </summary>
-        [CommField(code:"pass-no-nickname")] PassNoNickname,
+        [CommField(key:"pass-no-nickname")] PassNoNickname,
         /// <summary> 没有地址 </summary>
-        [CommField(code:"no-address")] NoAddress,
+        [CommField(key:"no-address")] NoAddress,
         /// <summary> 选项错误 </summary>
-        [CommField(code:"error-option")] ErrorOption,
+        [CommField(key:"error-option")] ErrorOption,
         /// <summary> 不可回收 </summary>
-        [CommField(code:"can-not-recycle")] CanNotRecycle,
+        [CommField(key:"can-not-recycle")] CanNotRecycle,
         /// <summary> 没有找到 </summary>
-        [CommField(code:"not-found")] notFound,
+        [CommField(key:"not-found")] notFound,
         /// <summary> 不销售？ </summary>
-        [CommField(code:"not-sale?")] notSale,
+        [CommField(key:"not-sale?")] notSale,
         /// <summary> 不支持此币种 </summary>
-        [CommField(code:"not-support-money")] notSupportMoney,
+        [CommField(key:"not-support-money")] notSupportMoney,
         /// <summary> 余额不够支付 </summary>
-        [CommField(code:"balance-not-enough")] balanceNotEnough,
+        [CommField(key:"balance-not-enough")] balanceNotEnough,
         /// <summary> 钻石不够支付 </summary>
         // ReSharper disable once InconsistentNaming
-        [CommField(code:"gem-not-enough")] gemNotEnough,
+        [CommField(key:"gem-not-enough")] gemNotEnough,
         /// <summary> 达到拥有上限 </summary>
-        [CommField(code:"own-upper-limit")] ownUpperLimit,
+        [CommField(key:"own-upper-limit")] ownUpperLimit,
         /// <summary> 条件不满足 </summary>
-        [CommField(code:"cond-not-satisfy")] CandNotSatisfy,
+        [CommField(key:"cond-not-satisfy")] CandNotSatisfy,
         /// <summary> 没有找到交易记录 </summary>
-        [CommField(code:"trade-not-found")] tradeNotFound,
+        [CommField(key:"trade-not-found")] tradeNotFound,
         /// <summary> 交易错误 </summary>
-        [CommField(code:"trade-error")] tradeError,
+        [CommField(key:"trade-error")] tradeError,
         /// <summary> 未结交易 </summary>
-        [CommField(code:"trade-unpaid")] tradeUnpaid,
+        [CommField(key:"trade-unpaid")] tradeUnpaid,
         /// <summary> 验证失败 </summary>
-        [CommField(code:"verify-fail")] verifyFail,
+        [CommField(key:"verify-fail")] verifyFail,
         /// <summary> 已销售完毕 </summary>
-        [CommField(code:"sale-out")] SaleOut
+        [CommField(key:"sale-out")] SaleOut
     }
 }

@@ -1,6 +1,5 @@
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Hyperlink;
-using Nornerio.CoreData.Hyperlink.Extends.Impls;
 using Nornerio.CoreData.Pattern;
 using Nornerio.CoreData.Prop;
 

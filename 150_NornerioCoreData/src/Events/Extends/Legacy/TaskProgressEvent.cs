@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Nornerio.CoreData.Pattern;
-using Nornerio.CoreData.Util;
 
 namespace Nornerio.CoreData.Events.Extends.Legacy
 {

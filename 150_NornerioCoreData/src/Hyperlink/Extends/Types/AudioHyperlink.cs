@@ -51,7 +51,7 @@ namespace Nornerio.CoreData.Hyperlink.Extends.Types
                 sb.Append('-');
                 sb.Append(regionId);
             }
-            if (StoredAvatarGenderType.Unknown != gender)
+            if (StoredAvatarGenderType.Null != gender)
             {
                 sb.Append('-');
                 sb.Append(gender.ToString());

@@ -10,6 +10,6 @@ namespace Nornerio.CoreData.StoredItem.Extends.StoryboardRight
         /// <summary> 未定义 </summary>
         [UnknownField] None = 0,
         /// <summary> 问牌名片权限 </summary>
-        [CommField(code:"storyboard-right.type/mj-ask-card")] MjAskCard = 1,
+        [CommField(key:"storyboard-right.type/mj-ask-card")] MjAskCard = 1,
     }
 }

@@ -1,0 +1,48 @@
+using Nornerio.CoreData.Hyperlink.Extends;
+using Nornerio.CoreData.Hyperlink.Extends.Types;
+using Nornerio.CoreData.Pattern;
+
+namespace Nornerio.CoreData.Hyperlink
+{
+    /// <summary>
+    /// 超链接。具体的类由 hyperlink/type 决定，每个类在构造时设好自己的 Type。
+    /// </summary>
+    [IdMapper
+    (
+        "hyperlink/type",
+        new object[]
+        {
+            HyperlinkType.Audio,               typeof(AudioHyperlink),
+            HyperlinkType.Text,                typeof(TextHyperlink),
+            HyperlinkType.Game,                typeof(GameHyperlink),
+            HyperlinkType.User,                typeof(UserHyperlink),
+            HyperlinkType.Store,               typeof(StoreHyperlink),
+            HyperlinkType.GameSkill,           typeof(GameSkillHyperlink),
+            HyperlinkType.Url,                 typeof(UrlHyperlink),
+            HyperlinkType.InteractiveSender,   typeof(InteractiveSenderHyperlink),
+            HyperlinkType.EffectShow,          typeof(EffectShowHyperlink),
+            HyperlinkType.Guide,               typeof(GuideHyperlink),
+            HyperlinkType.CustomerService,     typeof(CustomerServiceHyperlink),
+            HyperlinkType.Transportation,      typeof(TransportationHyperlink),
+            HyperlinkType.Authentication,      typeof(AuthenticationHyperlink),
+            HyperlinkType.Share,               typeof(ShareHyperlink),
+            HyperlinkType.Position,            typeof(PositionHyperlink),
+            HyperlinkType.EmotionAtmosphere,   typeof(EmotionAtmosphereHyperlink),
+            HyperlinkType.AvatarAnim,          typeof(AvatarAnimHyperlink),
+            HyperlinkType.Combine,             typeof(CombineHyperlink),
+            HyperlinkType.Submit,              typeof(SubmitHyperlink),
+            HyperlinkType.InteractiveResponse, typeof(InteractiveResponseHyperlink),
+            HyperlinkType.UIRewardEffect,      typeof(UIRewardEffectHyperlink),
+            HyperlinkType.VersionUpdate,       typeof(VersionUpdateHyperlink),
+            HyperlinkType.ExitApp,             typeof(ExitAppHyperlink),
+            HyperlinkType.Clipboard,           typeof(ClipboardHyperlink),
+            HyperlinkType.TrashTalk,           typeof(TrashTalkHyperlink),
+            HyperlinkType.DailySign,           typeof(DailySignHyperlink),
+            HyperlinkType.TaskList,            typeof(TaskListHyperlink),
+        },
+        typeof(UnknownHyperlink)
+    )]
+    public interface IHyperlink
+    {
+    }
+}
