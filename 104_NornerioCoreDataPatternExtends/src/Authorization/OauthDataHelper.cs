@@ -20,7 +20,7 @@ namespace Nornerio.CoreData.Pattern.Extends.Authorization
             }
             switch (channel)
             {
-                case ThirdOauthType.Wechat:
+                case ThirdOauthType.WeChat:
                     return (IOauthData) parser.Parse<WechatOauthData>(data);
                 case ThirdOauthType.QQ:
                     return (IOauthData) parser.Parse<QQOauthData>(data);
@@ -28,7 +28,7 @@ namespace Nornerio.CoreData.Pattern.Extends.Authorization
                 // type must be set on the result to tell them apart.
                 case ThirdOauthType.Facebook:
                     return parser.Parse<OAuth2IdTokenData>(data).SetChannelAndApp(channel, appType);
-                case ThirdOauthType.AppleId:
+                case ThirdOauthType.Apple:
                     return parser.Parse<OAuth2IdTokenData>(data).SetChannelAndApp(channel, appType);
                 case ThirdOauthType.Google:
                     return parser.Parse<OAuth2IdTokenData>(data).SetChannelAndApp(channel, appType);

@@ -30,16 +30,16 @@ namespace Nornerio.CoreData.Pattern.Extends.Prop
             return (Edn.EVector) EdnHelper.Vector(EdnHelper.UnpackVec(
                 EdnHelper.GeneratePullStrForSimpleFields<Property>(),
                 EdnHelper.KwMap("prop/seed", EdnHelper.KwVector("seed/id")),
-                EdnHelper.KwMap("prop/after-use", EdnHelper.GeneratePullStr<IHyperlink>()),
+                EdnHelper.KwMap("prop/after-use", EdnHelper.GeneratePullStr<IHyperlink>(false)),
                 EdnHelper.KwMap("prop/category", PropertyCategoryAllKeysToPull()),
                 EdnHelper.KwMap("prop/types", PropTypeAllKeysToPull()),
                 EdnHelper.KwMap("prop/owner", pullOwnerInfo ? UserPullPattern.UserPropInfoAllKeysToPull() : UserPullPattern.UserPropInfoAllKeysToPullAsSimpleOwner()),
                 EdnHelper.KwMap("prop/rewards", PropertyRewardAllKeysToPull(hasRewardSelect: true)),
                 EdnHelper.KwMap("prop/recycle", PropertyRecycleAllKeysToPull()),
-                EdnHelper.KwMap("prop/task", EdnHelper.GeneratePullStr<PropertyTask>()),
-                EdnHelper.KwMap("prop/appearance", EdnHelper.GeneratePullStr<PropertyAppearance>()),
-                EdnHelper.KwMap("prop/limit", EdnHelper.GeneratePullStr<PropertyLimit>()),
-                EdnHelper.KwMap("prop/interactions", EdnHelper.GeneratePullStr<PropertyInteraction>())
+                EdnHelper.KwMap("prop/task", EdnHelper.GeneratePullStr<PropertyTask>(false)),
+                EdnHelper.KwMap("prop/appearance", EdnHelper.GeneratePullStr<PropertyAppearance>(false)),
+                EdnHelper.KwMap("prop/limit", EdnHelper.GeneratePullStr<PropertyLimit>(false)),
+                EdnHelper.KwMap("prop/interactions", EdnHelper.GeneratePullStr<PropertyInteraction>(false))
             ));
         }
 
@@ -49,16 +49,16 @@ namespace Nornerio.CoreData.Pattern.Extends.Prop
         /// </summary>
         public static Edn PropertyNewInfoKeysToPullWhenUse(Property prop)
         {
-            var hasLottery = prop.rewards.Any(r => r.type == PropertyRewardType.LOTTERY);
+            var hasLottery = prop.rewards.Any(r => r.type == PropertyRewardType.lottery);
 
             // HasSeedReward also looks at lottery prizes, so a seed that sits only inside a
             // lottery still counts.
-            var hasSeed = prop.rewards.Any(r => r.type == PropertyRewardType.SEED) ||
+            var hasSeed = prop.rewards.Any(r => r.type == PropertyRewardType.seed) ||
                           HasSeedReward(prop.rewards);
 
             // A red packet counts if it is a direct reward or one level down inside a lottery
             // prize.
-            var hasRedPacket = prop.rewards.Any(r => r.type == PropertyRewardType.RED_PACKET || (r.type == PropertyRewardType.LOTTERY && r.lotteryPrizes.Any(p => p.rewards.Any(pr => pr.type == PropertyRewardType.RED_PACKET))));
+            var hasRedPacket = prop.rewards.Any(r => r.type == PropertyRewardType.redPacket || (r.type == PropertyRewardType.lottery && r.lotteryPrizes.Any(p => p.rewards.Any(pr => pr.type == PropertyRewardType.redPacket))));
             
             return PropertyNewInfoKeysToPull(hasSeed,hasLottery,hasRedPacket);
         }
@@ -93,9 +93,9 @@ namespace Nornerio.CoreData.Pattern.Extends.Prop
         /// </summary>
         public static Edn PropertyNewInfoKeysToPullWhenRecycle(Property prop)
         {
-            var hasSeed = prop.propRecycle.rewards.Any(r => r.type == PropertyRewardType.SEED) ||
+            var hasSeed = prop.propRecycle.rewards.Any(r => r.type == PropertyRewardType.seed) ||
                           HasSeedReward(prop.propRecycle.rewards);
-            var hasLottery = prop.propRecycle.rewards.Any(r => r.type == PropertyRewardType.LOTTERY);
+            var hasLottery = prop.propRecycle.rewards.Any(r => r.type == PropertyRewardType.lottery);
             
             return PropertyNewInfoKeysToPull(hasSeed,hasLottery,false,false);
         }
@@ -106,9 +106,9 @@ namespace Nornerio.CoreData.Pattern.Extends.Prop
         /// </summary>
         public static bool HasSeedReward(PropertyReward[] rewards)
         {
-            return rewards.Any(r => r.type == PropertyRewardType.SEED ||
-                                    (r.type == PropertyRewardType.LOTTERY && r.lotteryPrizes.Any(p =>
-                                        p.rewards.Any(pr => pr.type == PropertyRewardType.SEED))));
+            return rewards.Any(r => r.type == PropertyRewardType.seed ||
+                                    (r.type == PropertyRewardType.lottery && r.lotteryPrizes.Any(p =>
+                                        p.rewards.Any(pr => pr.type == PropertyRewardType.seed))));
         }
 
         [ExcludeFromCodeCoverage]
@@ -128,7 +128,7 @@ namespace Nornerio.CoreData.Pattern.Extends.Prop
         [ExcludeFromCodeCoverage]
         public static Edn RedPacketReceiverAllKeysToPull()
         {
-            return EdnHelper.GeneratePullStr<RedPacketReceiver>();
+            return EdnHelper.GeneratePullStr<RedPacketReceiver>(false);
         }
 
         public static Edn PropTypeAllKeysToPull()
@@ -146,7 +146,7 @@ namespace Nornerio.CoreData.Pattern.Extends.Prop
             if (seedNestedLevel <= 0)
             {
                 return (Edn.EVector) EdnHelper.Vector(EdnHelper.UnpackVec(EdnHelper.GeneratePullStrForSimpleFields<PropertySeed>(),
-                    EdnHelper.KwMap("prop/appearance", EdnHelper.GeneratePullStr<PropertyAppearance>()),
+                    EdnHelper.KwMap("prop/appearance", EdnHelper.GeneratePullStr<PropertyAppearance>(false)),
                     EdnHelper.KwVector("prop/appr", "prop/color", "prop/appearance-level", "prop/name")));
             }
 
@@ -156,13 +156,13 @@ namespace Nornerio.CoreData.Pattern.Extends.Prop
                 EdnHelper.KwMap("prop/category", PropertyCategoryAllKeysToPull()),
                 EdnHelper.KwMap("prop/types", PropTypeAllKeysToPull()),
                 EdnHelper.KwMap("prop/rewards", PropertyRewardAllKeysToPull(seedNestedLevel, hasLotteryPrize: true, hasRewardSelect: true)),
-                EdnHelper.KwMap("prop/task", EdnHelper.GeneratePullStr<PropertyTask>()),
-                EdnHelper.KwMap("prop/appearance", EdnHelper.GeneratePullStr<PropertyAppearance>()),
-                EdnHelper.KwMap("prop/after-use", EdnHelper.GeneratePullStr<IHyperlink>()),
-                EdnHelper.KwMap("prop/limit", EdnHelper.GeneratePullStr<PropertyLimit>()),
-                EdnHelper.KwMap("seed/buy-appearance", EdnHelper.GeneratePullStr<BuyAppearance>()),
-                EdnHelper.KwMap("seed/price-appearance", EdnHelper.GeneratePullStr<PropertyAppearance>()),
-                EdnHelper.KwMap("prop/interactions",EdnHelper.GeneratePullStr<PropertyInteraction>())
+                EdnHelper.KwMap("prop/task", EdnHelper.GeneratePullStr<PropertyTask>(false)),
+                EdnHelper.KwMap("prop/appearance", EdnHelper.GeneratePullStr<PropertyAppearance>(false)),
+                EdnHelper.KwMap("prop/after-use", EdnHelper.GeneratePullStr<IHyperlink>(false)),
+                EdnHelper.KwMap("prop/limit", EdnHelper.GeneratePullStr<PropertyLimit>(false)),
+                EdnHelper.KwMap("seed/buy-appearance", EdnHelper.GeneratePullStr<BuyAppearance>(false)),
+                EdnHelper.KwMap("seed/price-appearance", EdnHelper.GeneratePullStr<PropertyAppearance>(false)),
+                EdnHelper.KwMap("prop/interactions",EdnHelper.GeneratePullStr<PropertyInteraction>(false))
             ));
         }
 
@@ -175,7 +175,7 @@ namespace Nornerio.CoreData.Pattern.Extends.Prop
             return EdnHelper.Vector(EdnHelper.UnpackVec(EdnHelper.GeneratePullStrForSimpleFields<PropertyReward>(),
                 StoredItemPattern.StoredItemSeedHubAllKeysToPull(),
                 EdnHelper.KwMap("reward/seed", PropertySeedAllKeysToPull(rewardSeedNestedLevel - 1)),
-                EdnHelper.KwMap("reward/appearance", EdnHelper.GeneratePullStr<PropertyAppearance>()),
+                EdnHelper.KwMap("reward/appearance", EdnHelper.GeneratePullStr<PropertyAppearance>(false)),
                 hasLotteryPrize ? EdnHelper.KwMap("lottery/prizes", EdnHelper.KwVector(new[] { "prize/weight" },
                     EdnHelper.KwMap("prize/rewards", PropertyRewardAllKeysToPull(rewardSeedNestedLevel, false, false)))) : null,
                 hasRewardSelect ? EdnHelper.KwMap("select/options", EdnHelper.KwVector(new[] { "option/name" },

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Text;
-using Nornerio.CoreData.Events.Serialize;
 using Zalnotia;
 
 namespace Nornerio.CoreData.Pattern.Extends.Prop
@@ -26,12 +25,11 @@ namespace Nornerio.CoreData.Pattern.Extends.Prop
         }
 
         /// <summary>
-        /// These keywords are built once at type load and shared. Some use ParseKw and some use
-        /// ToKw.
+        /// These keywords are built once at type load and shared.
         /// </summary>
-        public static readonly Edn KwUserAddresses = "user/addresses".ParseKw();
+        public static readonly Edn KwUserAddresses = "user/addresses".ToKw();
 
-        public static readonly Edn KwUserNickName = "user/nick-name".ParseKw();
+        public static readonly Edn KwUserNickName = "user/nick-name".ToKw();
 
         public static readonly Edn KwPhoneRedeemPhoneNumber = "phone-redeem/phone-number".ToKw();
         public static readonly Edn KwAddressId = "address/id".ToKw();

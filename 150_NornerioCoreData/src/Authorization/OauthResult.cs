@@ -47,6 +47,8 @@ namespace Nornerio.CoreData.Authorization
 
         [CommField("nornerio-oppo")]
         NornerioOppo = 7,
+        /// <summary>游戏内登录（104 OauthDataHelper 的默认值）；服务器名未知，故无 CommField。</summary>
+        Game = 8,
     }
 
     /// <summary>OAuth登录方式的种类</summary>
@@ -86,6 +88,9 @@ namespace Nornerio.CoreData.Authorization
 
         [CommField("oppo")]
         Oppo = 8,
+        /// <summary>ID-token 登录（104 OauthDataHelper）；provider 名未知，故无 CommField。</summary>
+        Facebook = 9,
+        Google = 10,
     }
 
     /// <summary>
