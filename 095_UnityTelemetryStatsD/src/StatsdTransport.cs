@@ -54,7 +54,7 @@ namespace UnityTelemetry.StatsD
 
         public async Task<SendResult> SendAsync(IReadOnlyList<StatsdMetric> batch, IReadOnlyDictionary<string, string> globalLabels, CancellationToken cancellationToken)
         {
-            // An empty batch returns Ok without calling the sender at all.
+            // An empty batch returns Success without calling the sender at all.
             if (batch.Count == 0) return SendResult.Success;
             cancellationToken.ThrowIfCancellationRequested();
 
