@@ -299,7 +299,7 @@ public class RefuseTributePredicate : AFunction, Function<bool, Object, Object> 
 	/// Refusal is allowed only when that count is exactly 2, so three or more such cards also give
 	/// false. An empty payersPoss gives a count of 0 and so false.
 	/// </summary>
-	public override bool invokeTyped(Object players, Object payersPoss) {
+	public bool invokeTyped(Object players, Object payersPoss) {
 		long redJokerCount = 2L;
 		IFn filter = (IFn)(Object)FilterVar.getRawRoot();
 		IFn mapcat = (IFn)(Object)MapcatVar.getRawRoot();
@@ -471,7 +471,7 @@ public class SubMapPredicate : AFunction, Function<bool, Object, Object> {
 	/// map1 is a sub-map of map2 when every key of map1 is in map2 with an equal value. An empty or
 	/// nil map1 has no keys, so every? returns true for any map2.
 	/// </summary>
-	public override bool invokeTyped(Object map1, Object map2) {
+	public bool invokeTyped(Object map1, Object map2) {
 		Object every = ((IFn)(Object)EveryVar.getRawRoot()).invoke(new SubMapEntryMatcher() { Map2 = map2, Map1 = map1 }, ((IFn)(Object)KeysVar.getRawRoot()).invoke(map1));
 		// every? may return a non-bool value, so Clojure truthiness is applied: only nil and false
 		// count as false.

@@ -26,7 +26,7 @@ public class OnHandCheck : clojure.lang.AFunction, Magic.Function<bool,object,ob
 
     }
 
-    public override bool invokeTyped(object cards, object handCards)
+    public bool invokeTyped(object cards, object handCards)
     {
         // Ids are collected into a set, which drops any repeated id.
         object cardIds = ((IFn ) (SetFn.getRawRoot())).invoke( ((IFn ) (MapFn.getRawRoot())).invoke( IdKeyword, cards ) );

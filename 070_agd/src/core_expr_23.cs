@@ -55,7 +55,7 @@ public class HasUnknownCard : clojure.lang.AFunction, Magic.Function<bool,object
 
     }
 
-    public override bool invokeTyped(object cards)
+    public bool invokeTyped(object cards)
     {
         // some returns nil for an empty or all-visible collection; booleanCast turns that into
         // false. A new predicate instance is made per call, but it holds no state.

@@ -480,7 +480,7 @@ public class PartnerFinishFn : clojure.lang.AFunction, global::Magic.Function<bo
 	public PartnerFinishFn() {
 	}
 	
-	public override bool invokeTyped(object players, object pos) {
+	public bool invokeTyped(object players, object pos) {
 		// The partner seat uses the current player count, so players must be indexed by seat. A
 		// seat past the end reads as nil, which gives false.
 		var npPos = ((clojure.lang.IFn)(object)PartnerPosVar.getRawRoot()).invoke((object)clojure.lang.RT.count(players), pos);
@@ -560,7 +560,7 @@ public class CampFinishedFn : clojure.lang.AFunction, global::Magic.Function<boo
 	/// camp is a collection of seat indexes. It is true only if every one of those players has
 	/// finished. An empty or nil camp gives true, because every? holds on an empty collection.
 	/// </summary>
-	public override bool invokeTyped(object players, object camp) {
+	public bool invokeTyped(object players, object camp) {
 		// A fresh predicate is made on each call to capture this call's players, so calls that run
 		// at the same time do not share state.
 		var wpred = new PlayerFinishedFn();
