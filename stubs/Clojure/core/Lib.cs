@@ -23,9 +23,13 @@ namespace clojure.core
 
         public Fn(string name, int min, int max, Func<object[], object> body) { this.name = name; this.min = min; this.max = max; this.body = body; }
         public override bool HasArity(int n) { return n >= min && (max < 0 || n <= max); }
-        public override object doInvoke(object args)
+        public override object doInvoke(object args) { return Run(RT.toArray(args)); }
+        public override object invoke() { return Run(new object[0]); }
+        public override object invoke(object arg1) { return Run(new[] { arg1 }); }
+        public override object invoke(object arg1, object arg2) { return Run(new[] { arg1, arg2 }); }
+        public override object invoke(object arg1, object arg2, object arg3) { return Run(new[] { arg1, arg2, arg3 }); }
+        object Run(object[] a)
         {
-            object[] a = RT.toArray(args);
             if (!HasArity(a.Length)) throw new ArityException(a.Length, name);
             return body(a);
         }

@@ -99,6 +99,8 @@ namespace clojure.core
                 return;
             }
             string open = x is IPersistentVector ? "[" : x is IPersistentSet ? "#{" : x is ISeq || x is IPersistentList ? "(" : null;
+            if (x is Guid g) { w.Write("#uuid \"" + g + "\""); return; }
+            if (x is DateTime d) { w.Write("#inst \"" + d.ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mm:ss.fff", CultureInfo.InvariantCulture) + "-00:00\""); return; }
             if (open == null) { w.Write(RT.printString(x)); return; }
             w.Write(open);
             bool f = true;
@@ -138,19 +140,25 @@ namespace clojure.core
 
         static void Json()
         {
-            Def("write-str", 1, -1, a => { StringBuilder sb = new StringBuilder(); WriteJson(a[0], sb); return sb.ToString(); });
+            Def("write-str", 1, -1, a =>
+            {
+                IPersistentMap opts = PersistentHashMap.create(Rest(a, 1));
+                StringBuilder sb = new StringBuilder();
+                WriteJson(a[0], sb, T(RT.get(opts, Keyword.intern(null, "escape-unicode"), RT.T)), T(RT.get(opts, Keyword.intern(null, "escape-slash"), RT.T)));
+                return sb.ToString();
+            });
         }
 
-        /// <summary>JSON text: maps as objects (named keys by name), other collections as arrays, names and chars as strings; '/' and non-ASCII escaped.</summary>
-        static void WriteJson(object x, StringBuilder sb)
+        /// <summary>JSON text: maps as objects (named keys by name), other collections as arrays, names and chars as strings; '/' and non-ASCII escaped unless told not to.</summary>
+        static void WriteJson(object x, StringBuilder sb, bool uni, bool slash)
         {
             switch (x)
             {
                 case null: sb.Append("null"); return;
                 case bool b: sb.Append(b ? "true" : "false"); return;
-                case string s: JsonString(s, sb); return;
-                case Named n: JsonString(n.getName(), sb); return;
-                case char c: JsonString(c.ToString(), sb); return;
+                case string s: JsonString(s, sb, uni, slash); return;
+                case Named n: JsonString(n.getName(), sb, uni, slash); return;
+                case char c: JsonString(c.ToString(), sb, uni, slash); return;
                 case double d: sb.Append(d.ToString("R", CultureInfo.InvariantCulture)); return;
                 case float f: sb.Append(((double)f).ToString("R", CultureInfo.InvariantCulture)); return;
                 case IPersistentMap m:
@@ -160,9 +168,9 @@ namespace clojure.core
                     {
                         if (!first) sb.Append(',');
                         first = false;
-                        JsonString(e.key() is Named kn ? kn.getName() : Str(e.key()), sb);
+                        JsonString(e.key() is Named kn ? kn.getName() : Str(e.key()), sb, uni, slash);
                         sb.Append(':');
-                        WriteJson(e.val(), sb);
+                        WriteJson(e.val(), sb, uni, slash);
                     }
                     sb.Append('}');
                     return;
@@ -173,18 +181,18 @@ namespace clojure.core
                     {
                         if (!f1) sb.Append(',');
                         f1 = false;
-                        WriteJson(o, sb);
+                        WriteJson(o, sb, uni, slash);
                     }
                     sb.Append(']');
                     return;
                 default:
                     if (Util.IsNumeric(x)) sb.Append(((IFormattable)x).ToString(null, CultureInfo.InvariantCulture));
-                    else JsonString(x.ToString(), sb);
+                    else JsonString(x.ToString(), sb, uni, slash);
                     return;
             }
         }
 
-        static void JsonString(string s, StringBuilder sb)
+        static void JsonString(string s, StringBuilder sb, bool uni, bool slash)
         {
             sb.Append('"');
             foreach (char c in s)
@@ -193,14 +201,14 @@ namespace clojure.core
                 {
                     case '"': sb.Append("\\\""); break;
                     case '\\': sb.Append("\\\\"); break;
-                    case '/': sb.Append("\\/"); break;
+                    case '/': sb.Append(slash ? "\\/" : "/"); break;
                     case '\n': sb.Append("\\n"); break;
                     case '\r': sb.Append("\\r"); break;
                     case '\t': sb.Append("\\t"); break;
                     case '\b': sb.Append("\\b"); break;
                     case '\f': sb.Append("\\f"); break;
                     default:
-                        if (c < 0x20 || c > 0x7e) sb.Append("\\u").Append(((int)c).ToString("x4")); else sb.Append(c);
+                        if (c < 0x20 || uni && c > 0x7e) sb.Append("\\u").Append(((int)c).ToString("x4")); else sb.Append(c);
                         break;
                 }
             }

@@ -90,17 +90,18 @@ namespace clojure.core
             return s is SpecObj so ? so.Conform(x) : Lib.T(((IFn)s).invoke(x)) ? x : Invalid;
         }
 
-        internal static IEnumerable<IPersistentMap> Explain(object spec, object x, IPersistentVector path, IPersistentVector via, IPersistentVector inPath)
+        /// <summary>The problems of x against spec; a plain predicate's problem names it by form.</summary>
+        internal static IEnumerable<IPersistentMap> Explain(object spec, object form, object x, IPersistentVector path, IPersistentVector via, IPersistentVector inPath)
         {
             if (spec is Keyword) via = via.cons(spec);
             object s = Resolve(spec);
             if (s is SpecObj so) return so.Explain(x, path, via, inPath);
-            return Conform(s, x) == Invalid ? new[] { Problem(spec is Keyword ? spec : s, x, path, via, inPath) } : new IPersistentMap[0];
+            return Conform(s, x) == Invalid ? new[] { Problem(spec is Keyword ? spec : form, x, path, via, inPath) } : new IPersistentMap[0];
         }
 
         internal static object ExplainData(object spec, object x)
         {
-            List<IPersistentMap> ps = Explain(spec, x, PersistentVector.EMPTY, PersistentVector.EMPTY, PersistentVector.EMPTY).ToList();
+            List<IPersistentMap> ps = Explain(spec, spec, x, PersistentVector.EMPTY, PersistentVector.EMPTY, PersistentVector.EMPTY).ToList();
             if (ps.Count == 0) return null;
             return RT.map(Problems, Lib.Vec(ps.Cast<object>().ToList()), Keyword.intern("clojure.spec.alpha", "spec"), spec, Keyword.intern("clojure.spec.alpha", "value"), x);
         }
@@ -124,8 +125,8 @@ namespace clojure.core
 
     sealed class AndSpec : SpecObj
     {
-        readonly List<object> preds;
-        public AndSpec(object forms, List<object> preds) : base(RT.cons(Symbol.intern("clojure.spec.alpha", "and"), forms)) { this.preds = preds; }
+        readonly List<object> forms, preds;
+        public AndSpec(object forms, List<object> preds) : base(RT.cons(Symbol.intern("clojure.spec.alpha", "and"), forms)) { this.forms = Lib.ToList(forms); this.preds = preds; }
         public override object Conform(object x)
         {
             foreach (object p in preds) if ((x = Conform(p, x)) == Invalid) return Invalid;
@@ -133,10 +134,10 @@ namespace clojure.core
         }
         public override IEnumerable<IPersistentMap> Explain(object x, IPersistentVector path, IPersistentVector via, IPersistentVector inPath)
         {
-            foreach (object p in preds)
+            for (int i = 0; i < preds.Count; i++)
             {
-                object c = Conform(p, x);
-                if (c == Invalid) return Explain(p, x, path, via, inPath);
+                object c = Conform(preds[i], x);
+                if (c == Invalid) return Explain(preds[i], forms[i], x, path, via, inPath);
                 x = c;
             }
             return new IPersistentMap[0];
@@ -150,7 +151,7 @@ namespace clojure.core
         public override object Conform(object x) { return x == null ? null : Conform(pred, x); }
         public override IEnumerable<IPersistentMap> Explain(object x, IPersistentVector path, IPersistentVector via, IPersistentVector inPath)
         {
-            return x == null ? new IPersistentMap[0] : Explain(pred, x, path, via, inPath);
+            return x == null ? new IPersistentMap[0] : Explain(pred, RT.second(Form), x, path, via, inPath);
         }
     }
 
@@ -180,7 +181,7 @@ namespace clojure.core
         public override IEnumerable<IPersistentMap> Explain(object x, IPersistentVector path, IPersistentVector via, IPersistentVector inPath)
         {
             if (!ShapeOk(x)) return new[] { Problem(Form, x, path, via, inPath) };
-            return Lib.Each(x).SelectMany((e, i) => Explain(pred, e, path, via, inPath.cons((long)i)));
+            return Lib.Each(x).SelectMany((e, i) => Explain(pred, Form, e, path, via, inPath.cons((long)i)));
         }
     }
 
