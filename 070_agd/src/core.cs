@@ -541,9 +541,28 @@ public class PossibleCombiTypesFunction : AFunction {
 	public PossibleCombiTypesFunction() {}
 	
 	/// <summary>
-	/// Takes a card count and the legal combination types; no invoke body is defined in this class,
-	/// so calls go to the AFunction default.
+	/// Takes a card count and the legal combination types, and keeps the legal types a hand of
+	/// that many cards can form: 0 pass, 1 single, 2 pair, 3 triple, 4 bomb or king-bomb, 5
+	/// full-house, straight, straight-flush or bomb, 6 connected-pairs, connected-triples or bomb,
+	/// 7 and 8 bomb; any other count forms none.
 	/// </summary>
+	public override Object invoke(Object cardsCnt, Object legalCombiTypes) {
+		long n = Util.IsNumeric(cardsCnt) ? Util.ConvertToLong(cardsCnt) : -1L;
+		Object possible;
+		switch (n) {
+			case 0L: possible = RT.set(PassKey); break;
+			case 1L: possible = RT.set(SingleKey); break;
+			case 2L: possible = RT.set(PairKey); break;
+			case 3L: possible = RT.set(TripleKey); break;
+			case 4L: possible = RT.set(BombKey, KingBombKey); break;
+			case 5L: possible = RT.set(FullHouseKey, StraightKey, StraightFlushKey, BombKey); break;
+			case 6L: possible = RT.set(ConnectedPairsKey, ConnectedTriplesKey, BombKey); break;
+			case 7L: case 8L: possible = RT.set(BombKey); break;
+			default: possible = PersistentHashSet.EMPTY; break;
+		}
+		return ((IFn)(Object)IntersectionVar.getRawRoot()).invoke(((IFn)(Object)SetVar.getRawRoot()).invoke(legalCombiTypes), possible);
+	}
+	
 	public override bool HasArity(int arity) {
 		if (arity != 2) {
 			return false;

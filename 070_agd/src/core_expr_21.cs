@@ -54,6 +54,15 @@ public class DoubleDownCheck : clojure.lang.AFunction
 
     }
 
+    public override object invoke(object finishOrders, object winCamp )
+    {
+        // The win camp took a double down when its seats finished first and second, whatever the
+        // order between them.
+        TargetNthAccessor orderOf = new TargetNthAccessor();
+        orderOf.Target = finishOrders;
+        return ((IFn ) (EqualsFn.getRawRoot())).invoke( (object) RT.set(0L, 1L), ((IFn ) (SetFn.getRawRoot())).invoke( ((IFn ) (MapFn.getRawRoot())).invoke( orderOf, winCamp ) ) );
+    }
+
     public override bool HasArity( int arity )
     {
         if (arity != 2)
