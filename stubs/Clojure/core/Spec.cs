@@ -109,8 +109,7 @@ namespace clojure.core
         internal static object WithGen(object spec, object gen)
         {
             if (gen == null) return spec;
-            SpecObj s = (SpecObj)Resolve(spec);
-            s = (SpecObj)s.MemberwiseClone();
+            SpecObj s = spec is SpecObj so ? (SpecObj)so.MemberwiseClone() : new RefSpec(spec);
             s.Gen = (IFn)gen;
             return s;
         }
@@ -229,6 +228,14 @@ namespace clojure.core
             foreach (KeyValuePair<object, int> m in Match(xs, 0)) if (m.Value == xs.Count) return m.Key;
             return Invalid;
         }
+    }
+
+    /// <summary>A registered name with a generator of its own; the name is looked up when conforming.</summary>
+    sealed class RefSpec : SpecObj
+    {
+        public RefSpec(object name) : base(name) { }
+        public override object Conform(object x) { return Conform(Form, x); }
+        public override IEnumerable<IPersistentMap> Explain(object x, IPersistentVector path, IPersistentVector via, IPersistentVector inPath) { return Explain(Form, Form, x, path, via, inPath); }
     }
 
     /// <summary>s/fspec: a fn value conforms; its args, ret and fn specs are kept for the registry only.</summary>
