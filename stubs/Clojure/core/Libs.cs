@@ -33,7 +33,11 @@ namespace clojure.core
 
         static void Sets()
         {
-            Def("union", 0, -1, a => a.Length == 0 ? PersistentHashSet.EMPTY : a.Skip(1).Aggregate(a[0], (s, t) => Each(t).Aggregate(s, (r, x) => RT.conj((IPersistentCollection)r, x))));
+            Def("union", 0, -1, a => a.Length == 0 ? PersistentHashSet.EMPTY : a.Aggregate((s, t) =>
+            {
+                object big = RT.count(s) < RT.count(t) ? t : s;
+                return Each(big == s ? t : s).Aggregate(big, (r, x) => RT.conj((IPersistentCollection)r, x));
+            }));
             Def("intersection", 1, -1, a => a.Skip(1).Aggregate(a[0], (s, t) => Each(s).Where(x => !((IPersistentSet)t).contains(x)).Aggregate(s, (r, x) => ((IPersistentSet)r).disjoin(x))));
             Def("difference", 1, -1, a => a.Skip(1).Aggregate(a[0], (s, t) => Each(t).Aggregate(s, (r, x) => ((IPersistentSet)r).disjoin(x))));
             Def("subset?", 2, 2, a => B(RT.count(a[0]) <= RT.count(a[1]) && Each(a[0]).All(x => ((IPersistentSet)a[1]).contains(x))));
