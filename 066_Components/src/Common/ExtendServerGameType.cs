@@ -34,8 +34,8 @@ namespace Common
             (ServerGameType.NCGZ, GameType.NCGZ),
             (ServerGameType.WELBENO, GameType.WELBENO),
             (ServerGameType.DDZ, GameType.DDZ),
-            (ServerGameType.XIAOXIAOLE, GameType.XIAOXIAOLE),
-            (ServerGameType.JIBUQI, GameType.JIBUQI),
+            (ServerGameType.XiaoXiaoLe, GameType.XIAOXIAOLE),
+            (ServerGameType.JiBuQi, GameType.JIBUQI),
             (ServerGameType.CDD, GameType.CDD),
             (ServerGameType.GD, GameType.GD),
         };

@@ -35,7 +35,7 @@ namespace Components {
             /// with the returned URL.
             /// </summary>
             public static IObservable<string> GetWechatAuthUrl() {
-                return ThirdServiceComm.GetThirdOauthRequestUrl(ThirdOauthType.Wechat)
+                return ThirdServiceComm.GetThirdOauthRequestUrl(ThirdOauthType.WeChat)
                     .ToObservable()
                     .ObserveOnMainThread()
                     .Select(r => r.Url);
@@ -46,7 +46,7 @@ namespace Components {
             /// App code.
             /// </summary>
             public static IObservable<WechatOauthData> GetWechatWebAppOauthData(string code) {
-                return ThirdServiceComm.GetOauthData(ThirdOauthType.Wechat, code, ThirdOauthAppType.WebApp)
+                return ThirdServiceComm.GetOauthData(ThirdOauthType.WeChat, code, ThirdOauthAppType.WebApp)
                     .ToObservable()
                     .ObserveOnMainThread()
                     .Select(data => (WechatOauthData) data);
@@ -103,7 +103,7 @@ namespace Components {
                                     // The SDK code is exchanged as an App type code; the
                                     // continuation runs on the Unity context before the observer
                                     // is touched.
-                                    ThirdServiceComm.GetOauthData(ThirdOauthType.Wechat, code, ThirdOauthAppType.App)
+                                    ThirdServiceComm.GetOauthData(ThirdOauthType.WeChat, code, ThirdOauthAppType.App)
                                         .ContinueWithUnityContext(t => {
                                             if (t.IsFaulted) {
                                                 obs.OnError(new AuthException(AuthException.Type.Fail, "获取登录认证数据失败！",

@@ -1103,7 +1103,7 @@ namespace SDH
         {
             if (TCardsMacth.isTractor(cards, RoomData.HostInfo))
             {
-                return StoredGameActionScene.Card_Plane;
+                return StoredGameActionScene.CardPlane;
             }
             return StoredGameActionScene.None;
         }

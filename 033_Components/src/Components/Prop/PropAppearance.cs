@@ -85,7 +85,7 @@ namespace Components.Prop
         {
             switch (reward.type)
             {
-                case PropertyRewardType.Goods:
+                case PropertyRewardType.goods:
                     return "goods";
                 case PropertyRewardType.PhoneBill:
                     return "telephoneCharge";
@@ -97,12 +97,12 @@ namespace Components.Prop
                     return "sign";
                 case PropertyRewardType.WealthGem:
                     return "gem1";
-                case PropertyRewardType.RedPacket:
+                case PropertyRewardType.redPacket:
                     return "redPacket";
                 case PropertyRewardType.StoredItemHub:
                 case PropertyRewardType.Box:
                     return GetStoreAppr(reward);
-                case PropertyRewardType.NickName:
+                case PropertyRewardType.nickName:
                     return "nickName";
                 case PropertyRewardType.GamePrestige:
                     return "JingYanDaoJu";
@@ -163,18 +163,18 @@ namespace Components.Prop
                     return (seed as UserSimpleItemSeed)?.Id;
                 case StoredItemType.Photoframe:
                     return "themePhotoFrame";
-                case StoredItemType.Avatarface:
+                case StoredItemType.avatarFace:
                     return "avatarFace";
                 case StoredItemType.Avatarbox:
                 case StoredItemType.ActiveAvatarBoxVip:
                 case StoredItemType.BuiltInAvatarBox:
                 case StoredItemType.AvatarBoxNoPopupDisplayAlone:
                     return "avatarBox";
-                case StoredItemType.Halo:
+                case StoredItemType.halo:
                     return GetHaloAppearance(seed as UserHaloItemSeed);
-                case StoredItemType.GameAction:
+                case StoredItemType.gameAction:
                     return GetGameActionAppearance(seed as UserGameActionItemSeed);
-                case StoredItemType.Honor:
+                case StoredItemType.honor:
                     return GetHonorAppearance(seed as UserHonorItemSeed);
                 case StoredItemType.GameKey:
                     return "gameKey";

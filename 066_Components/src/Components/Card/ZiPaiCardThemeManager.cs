@@ -23,7 +23,7 @@ namespace Components.Card
         /// </summary>
         public override Task UpdateView(RoomStoredItems.HostRoomViewModel model)
         {
-            var maybeData = model.itemDatas.FirstOrDefault(i => i.Seed.Type == StoredItemType.ZiPaiCardTheme);
+            var maybeData = model.itemDatas.FirstOrDefault(i => i.Seed.Type == StoredItemType.ziPaiCardTheme);
             if(maybeData != null)
             {
                 // The item type and the seed class are configured separately, so the cast is

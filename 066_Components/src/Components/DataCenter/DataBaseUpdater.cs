@@ -477,8 +477,8 @@ namespace Components.DataCenter {
             long byteCount = 0, gemCount = 0;
             foreach (var r in realRewards) {
                 switch (r.type) {
-                    case PropertyRewardType.Wuxing: byteCount += r.wuxingAmount; break;
-                    case PropertyRewardType.Gem: gemCount += r.gemAmount; break;
+                    case PropertyRewardType.wuxing: byteCount += r.wuxingAmount; break;
+                    case PropertyRewardType.gem: gemCount += r.gemAmount; break;
                 }
             }
 
@@ -500,7 +500,7 @@ namespace Components.DataCenter {
                 PropCreated = prop.propChildren,
                 OldUserPropInfo = oldUserPropInfo,
                 NewUserPropInfo = userPropInfo,
-                Tasks = realRewards.Where(r => r.type == PropertyRewardType.Task),
+                Tasks = realRewards.Where(r => r.type == PropertyRewardType.task),
                 optionName = optionName
             };
             return ret;
@@ -600,7 +600,7 @@ namespace Components.DataCenter {
         }
         
         public IObservable<PropertyReward> FillSeedReward(PropertyReward reward) {
-            if(reward.type != PropertyRewardType.Seed)
+            if(reward.type != PropertyRewardType.seed)
                 return Observable.Return(reward);
             
             return Observable.Create<PropertyReward>(observer => {
@@ -620,7 +620,7 @@ namespace Components.DataCenter {
         public IObservable<T> FillSeedReward<T>(T prop, bool propRewards = true, bool nestedRewardsInLottery = false)
             where T : Property {
             return (prop as Property)?.GetRewards(propRewards, nestedRewardsInLottery)
-                .Where(reward => reward.type == PropertyRewardType.Seed)
+                .Where(reward => reward.type == PropertyRewardType.seed)
                 .Select(FillSeedReward)
                 .DefaultIfEmpty(Observable.Return<PropertyReward>(null))
                 .Merge()

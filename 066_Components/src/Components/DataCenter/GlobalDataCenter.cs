@@ -466,11 +466,11 @@ namespace Components.DataCenter {
         /// </summary>
         private static PropSource Transfer(PropOpType opType) =>
             opType switch {
-                PropOpType.Buy => PropSource.Buy,
-                PropOpType.Reward => PropSource.Reward,
-                PropOpType.Generate => PropSource.Generate,
-                PropOpType.Use => PropSource.Use,
-                PropOpType.Show => PropSource.Show,
+                PropOpType.buy => PropSource.Buy,
+                PropOpType.reward => PropSource.Reward,
+                PropOpType.generate => PropSource.Generate,
+                PropOpType.use => PropSource.Use,
+                PropOpType.show => PropSource.Show,
                 _ => PropSource.UnknownServerSource
             };
 

@@ -663,13 +663,13 @@ namespace Components.GlobalScene
             if (!prop.Appearance.ShowTags.Contains(PropertyShowTag.BoxPresenter) //可以用盲盒/宝箱动画表现
                 || !prop.CanUsed(App.database.NowMsInPropSvr) //可以被用的
                 || !PropUseCtrler.IsValidToUse(prop) //当前状态可以使用
-                || !prop.rewards.Any(r => r.type == PropertyRewardType.Lottery || r.type == PropertyRewardType.CostumeEdit))//包含 Lottery 或 CostumeEdit 类型的奖励
+                || !prop.rewards.Any(r => r.type == PropertyRewardType.lottery || r.type == PropertyRewardType.CostumeEdit))//包含 Lottery 或 CostumeEdit 类型的奖励
             {
                 return false;
             }
 
             // 找到第一个与显示相关的奖励
-            var reward = prop.rewards.FirstOrDefault(r => r.type == PropertyRewardType.Lottery || r.type == PropertyRewardType.CostumeEdit);
+            var reward = prop.rewards.FirstOrDefault(r => r.type == PropertyRewardType.lottery || r.type == PropertyRewardType.CostumeEdit);
             if (reward == null)
             {
                 return false;
@@ -680,7 +680,7 @@ namespace Components.GlobalScene
                 activeInWindow = true,
                 description = prop.name
             };
-            if (reward.type == PropertyRewardType.Lottery)
+            if (reward.type == PropertyRewardType.lottery)
             {
                 model.type = TreasureBoxView.Type.BlindBox;
                 var modelB = new BlindBoxView.Model()

@@ -433,7 +433,7 @@ namespace Components.GlobalScene
 
                 if (p is PropertySeed productSeed)
                 {
-                    if ((productSeed.seedPriceType == SeedPriceType.WuxingSeed && needResource == PropertyRewardType.Wuxing)
+                    if ((productSeed.seedPriceType == SeedPriceType.WuxingSeed && needResource == PropertyRewardType.wuxing)
                         || (productSeed.seedPriceType == SeedPriceType.DiamondSeed && needResource == PropertyRewardType.Diamond))
                     {
                         // A seed paid in the same resource must also refund its own price, e.g.
@@ -448,9 +448,9 @@ namespace Components.GlobalScene
                     {
                     switch (needResource)
                     {
-                        case PropertyRewardType.Wuxing:
+                        case PropertyRewardType.wuxing:
                             // Equal to the required amount counts as enough.
-                            return r.type == PropertyRewardType.Wuxing && !(r.wuxingAmount < fixedNeedAmount);
+                            return r.type == PropertyRewardType.wuxing && !(r.wuxingAmount < fixedNeedAmount);
                         case PropertyRewardType.Diamond:
                             return r.type == PropertyRewardType.Diamond && !(r.gemAmount < fixedNeedAmount);
                         // Only Wuxing and Diamond shortages can be covered; any other type yields

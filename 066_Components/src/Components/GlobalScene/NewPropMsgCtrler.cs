@@ -314,7 +314,7 @@ namespace Components.GlobalScene {
                 // retryTimes 0.
                 if (prop.status == PropertyStatus.Owned) {
                     App.dataUpdater.SyncUserInfo().Subscribe(_ => userCtrler.RefreshUserInfo());
-                } else if (prop.status != PropertyStatus.Used) {
+                } else if (prop.status != PropertyStatus.used) {
                     CheckToReAutoUse(prop, 0, haloStoreId);
                 }
                 
@@ -358,7 +358,7 @@ namespace Components.GlobalScene {
                 // pushed again, so a retry chain only notifies once.
                 if (prop.status == PropertyStatus.Owned) {
                     App.dataUpdater.SyncUserInfo().Subscribe(_ => userCtrler.RefreshUserInfo());
-                } else if (prop.status != PropertyStatus.Used) {
+                } else if (prop.status != PropertyStatus.used) {
                     CheckToReAutoUse(prop, retryTimes, haloStoreId);
                 }
             });

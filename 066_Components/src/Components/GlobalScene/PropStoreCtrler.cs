@@ -539,13 +539,13 @@ namespace Components.GlobalScene
         {
             // The amount still needed is price minus the current balance. For example, a price of
             // 50 with 30 gems held asks for 20.
-            ShowGuide(_guideCtrler.GuideProp(PropertyRewardType.Gem, seed.seedPrice - _database.Gem));
+            ShowGuide(_guideCtrler.GuideProp(PropertyRewardType.gem, seed.seedPrice - _database.Gem));
         }
 
         // 金钱不足
         void OnNotEnoughMoney(PropertySeed seed)
         {
-            ShowGuide(_guideCtrler.GuideProp(PropertyRewardType.Wuxing, seed.seedPrice - _database.Wuxing));
+            ShowGuide(_guideCtrler.GuideProp(PropertyRewardType.wuxing, seed.seedPrice - _database.Wuxing));
         }
 
         void ShowGuide(GuidePropResult guideProp)

@@ -816,7 +816,7 @@ namespace Components.GlobalScene
 
             return seeds.Select(x => new PropertyReward()
             {
-                type = PropertyRewardType.Seed,
+                type = PropertyRewardType.seed,
                 seed = x
             }).ToArray();
         }
@@ -826,7 +826,7 @@ namespace Components.GlobalScene
             // Reads seeds from the local database only, without a network sync.
             return rewardSeeds?.Select(seed => App.database.GetSeed(seed)).Select(x => new PropertyReward()
             {
-                type = PropertyRewardType.Seed,
+                type = PropertyRewardType.seed,
                 seed = x
             }).ToArray() ?? Array.Empty<PropertyReward>();
         }

@@ -276,7 +276,7 @@ namespace Components.HomeScene
 
                                             if (resp != null)
                                             {
-                                                if (resp.status == Nornerio.CoreData.Prop.PropertyStatus.Expired)
+                                                if (resp.status == Nornerio.CoreData.Prop.PropertyStatus.expired)
                                                 {
                                                     Components.Prop.GAImportProp.AcceptPropFinish(propId, false);
                                                     ConfirmationBox.ShowMessage(string.Format(

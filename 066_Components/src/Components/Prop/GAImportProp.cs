@@ -50,7 +50,7 @@ namespace Components.Prop
             Resource.ResourceCurrency currency;
             switch (seedPriceType) {
                 case SeedPriceType.wx: currency = Resource.ResourceCurrency.wx; break;
-                case SeedPriceType.gem: currency = Resource.ResourceCurrency.gem; break;
+                case SeedPriceType.Gem: currency = Resource.ResourceCurrency.gem; break;
                 default: return;
             }
             Report(GAResourceFlowType.Sink, "buy-prop", seedId, price, currency);

@@ -25,7 +25,7 @@ namespace Components.Prop
         public static PropertyReward[] CreateDemoRewards() {
             return new PropertyReward[] {
                 new PropertyReward {
-                    type = PropertyRewardType.WuXing,
+                    type = PropertyRewardType.wuxing,
                     wuxingAmount = 50,
                 },
 

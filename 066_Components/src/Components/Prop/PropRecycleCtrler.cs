@@ -197,7 +197,7 @@ namespace Components.Prop
         {
             return Observable.Create<PropPreProcessData>(obs =>
             {
-                if (PropertyReward.FilterRewards(data.rewards, true, true, true).Any(r => r.type == PropertyRewardType.Nickname) is false)
+                if (PropertyReward.FilterRewards(data.rewards, true, true, true).Any(r => r.type == PropertyRewardType.nickName) is false)
                 {
                     obs.OnNext(data);
                     return UniRx.Disposable.Empty;

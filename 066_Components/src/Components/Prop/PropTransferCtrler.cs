@@ -217,7 +217,7 @@ namespace Components.Prop
                             var respProp = resp;
                             if (respProp != null)
                             {
-                                if (respProp.status == PropertyStatus.Expired)
+                                if (respProp.status == PropertyStatus.expired)
                                 {
                                     GAImportProp.AcceptPropFinish(propId,false);
                                     var errMsg = $"噢！非常遗憾！<color=yellow>“{prop.owner.userName}”</color>转赠的<color=yellow>{respProp.name}</color>已经过期.";

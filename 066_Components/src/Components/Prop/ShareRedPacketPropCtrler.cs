@@ -127,7 +127,7 @@ namespace Components.Prop
                 return;
             }
 
-            var reward = redPacketProp.rewards.First(x => x.type == PropertyRewardType.REDPACKET);
+            var reward = redPacketProp.rewards.First(x => x.type == PropertyRewardType.redPacket);
             var shareContent = ShareSDKWrapper.buildRedPacketPropShareContent(reward.redPacketActName, Username,
                 reward.redPacketAmount, redPacketUrl);
 

@@ -24,7 +24,7 @@ namespace Components.PropSystem
         public static bool IsUseable(this Property p, GlobalDataCenter db)
         {
             return p.status != PropertyStatus.Deleted &&
-                   p.status != PropertyStatus.Expired &&
+                   p.status != PropertyStatus.expired &&
                    db.NowMsInPropSvr < p.validTo && //Check local Prop DB timestamp in case some prop was used offline
                    db.IsOwnedByCurrentUser(p);
         }

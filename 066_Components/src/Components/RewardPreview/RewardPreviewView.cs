@@ -175,7 +175,7 @@ namespace Components.RewardPreview
         {
             var rewards = model.reward.GetSafeItemSeeds();
             if (rewards != null &&
-                rewards.FirstOrDefault().Type == StoredItemType.AudioRight)
+                rewards.FirstOrDefault().Type == StoredItemType.audioRight)
             {
                 audioPreviewView.gameObject.SetActive(true);
             }

@@ -78,7 +78,7 @@ namespace Components.RoomStoredItems
 
             if (countdownTimer != null)
             {
-                var seed = seeds.WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.COUNT_DOWN_TIMER)
+                var seed = seeds.WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.countdownTimer)
                     .FirstOrDefault();
                 countdownTimer.UpdateViews(seed);
             }

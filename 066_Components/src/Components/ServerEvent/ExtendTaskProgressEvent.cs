@@ -94,7 +94,7 @@ namespace Components.ServerEvent
 					var appearance = new PropertyAppearance() { Body = gameName.ToString() };
 					if (serverNames != null)
 					{
-						if (gameName != ServerGameType.UNKNOWN)
+						if (gameName != ServerGameType.Unknown)
 						{
 							foreach (string hallName in serverNames)
 							{

@@ -79,7 +79,7 @@ namespace Components.UserStoreInfo {
         /// </summary>
         public static UserSimpleItemSeed GetValidHostEffectItem(this StoredItemHub info, GlobalDataCenter db) {
             return info.GetSafeItems()
-                .Where(item => item.Seed?.Type == StoredItemType.HostEffect
+                .Where(item => item.Seed?.Type == StoredItemType.hostEffect
                                && item.IsValidOfLiminationCheck(db))
                 .Select(i => i.Seed as UserSimpleItemSeed)
                 .OrderByDescending(i => i.Appearance?.Level ?? 0)
@@ -166,7 +166,7 @@ namespace Components.UserStoreInfo {
             }
 
             return info.GetSafeItems()
-                .Where(i => i.IsValidOfLiminationCheck(db) && i.Seed.Type == StoredItemType.AudioRight &&
+                .Where(i => i.IsValidOfLiminationCheck(db) && i.Seed.Type == StoredItemType.audioRight &&
                             ((hasRegion && (i.Seed as UserAudioRightItemSeed)?.RegionId != null)
                              || (!hasRegion && (i.Seed as UserAudioRightItemSeed)?.RegionId == null)));
         }
@@ -191,7 +191,7 @@ namespace Components.UserStoreInfo {
         public static StoredGameAction GetValidGameAction(this StoredItemHub info, GlobalDataCenter database,
             StoredGameActionScene scene) {
             return info?.GetSafeItems()
-                .WhereSeedTypeOf<UserGameActionItemSeed>(StoredItemType.GameAction,
+                .WhereSeedTypeOf<UserGameActionItemSeed>(StoredItemType.gameAction,
                     seed => seed.GameActionSceneId == scene)
                 .Where(item => item.IsValidOfLiminationCheck(database))
                 .FindNewestItemSeed<UserGameActionItemSeed>()?.GameActionActionId ?? default;
@@ -217,16 +217,16 @@ namespace Components.UserStoreInfo {
                 return null;
             }
 
-            return info.GetSafeItems().WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.ChatRight).
+            return info.GetSafeItems().WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.chatRight).
                 FirstOrDefault(item => item.IsValidOfLiminationCheck(db));
         }
 
         public static IEnumerable<UserSimpleItemSeed> GetChatRightSeeds(this StoredItemSeedHub reward) {
-            return reward.GetSafeItemSeeds().WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.ChatRight);
+            return reward.GetSafeItemSeeds().WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.chatRight);
         }
 
         public static IEnumerable<UserSimpleItemSeed> GetAudioRightSeeds(this StoredItemSeedHub reward) {
-            return reward.GetSafeItemSeeds().WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.AudioRight);
+            return reward.GetSafeItemSeeds().WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.audioRight);
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace Components.UserStoreInfo {
             }
 
             return info.GetSafeItems()
-                .SelectSeedTypeOf<UserGameAssistantItemSeed>(StoredItemType.GameAssistant,
+                .SelectSeedTypeOf<UserGameAssistantItemSeed>(StoredItemType.gameAssistant,
                     item => item.IsValidOfLiminationCheck(db));
         }
 
@@ -250,7 +250,7 @@ namespace Components.UserStoreInfo {
         public static UserItem GetValidStoryboardRight(this StoredItemHub info,
             GlobalDataCenter db, StoryboardRightType type) {
             return info?.GetSafeItems()
-                .WhereSeedTypeOf<UserStoryboardRightItemSeed>(StoredItemType.StoryboardRight,
+                .WhereSeedTypeOf<UserStoryboardRightItemSeed>(StoredItemType.storyboardRight,
                     seed => seed.StoryboardRightType == type)
                 .FirstOrDefault(item => item.IsValidOfLiminationCheck(db));
         }

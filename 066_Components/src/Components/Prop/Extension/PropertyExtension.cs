@@ -41,7 +41,7 @@ namespace Components.Prop.Extension
         {
             switch (type)
             {
-                case PropertyRewardType.Gem:
+                case PropertyRewardType.gem:
                     return "宝石";
                 case PropertyRewardType.Insight:
                     return "悟性";
@@ -49,13 +49,13 @@ namespace Components.Prop.Extension
                     return "实物";
                 case PropertyRewardType.PhoneRedeem:
                     return "话费";
-                case PropertyRewardType.Task:
+                case PropertyRewardType.task:
                     return "任务";
-                case PropertyRewardType.RedPacket:
+                case PropertyRewardType.redPacket:
                     return "红包";
                 case PropertyRewardType.Title:
                     return "别名";
-                case PropertyRewardType.Experience:
+                case PropertyRewardType.experience:
                     return "经验";
                 case PropertyRewardType.Random:
                     return "随机奖励";
@@ -86,7 +86,7 @@ namespace Components.Prop.Extension
                     return "游戏动作";
                 case StoredItemType.CameraView:
                     return "新镜头";
-                case StoredItemType.Halo:
+                case StoredItemType.halo:
                     return "光环";
                 case StoredItemType.AchievementName:
                     return "荣誉称号";
@@ -134,7 +134,7 @@ namespace Components.Prop.Extension
                     return "新消消乐元素主题";
                 case StoredItemType.NewLobbyTitle:
                     return "新主场标题";
-                case StoredItemType.GameAssistant:
+                case StoredItemType.gameAssistant:
                     return "游戏助手";
                 case StoredItemType.FocusEffects:
                     return "特写效果";
@@ -161,7 +161,7 @@ namespace Components.Prop.Extension
             {
                 case PropertyRewardType.Insight:
                     return string.Format("{0}悟性", propReward.wuxingAmount);
-                case PropertyRewardType.Gem:
+                case PropertyRewardType.gem:
                     return string.Format("{0}宝石", (object) propReward.gemAmount);
                 case PropertyRewardType.UserItemSeed:
                 case PropertyRewardType.Honor:
@@ -186,18 +186,18 @@ namespace Components.Prop.Extension
                     // The amount is stored in hundredths; 1050 gives 10.5 and the "0.##" format
                     // drops trailing zeros, so 1000 gives "10元话费卡".
                     return string.Format("{0:0.##}元话费卡",  (propReward.phoneRedeemAmout/ 100.0));
-                case PropertyRewardType.Task:
+                case PropertyRewardType.task:
                     return "任务";
                 case PropertyRewardType.Random:
                     return "随机奖励";
                 case PropertyRewardType.Prop:
                     return propReward.seed?.name ?? "未知道具";
-                case PropertyRewardType.RedPacket:
+                case PropertyRewardType.redPacket:
                     // Same hundredths scaling as the phone card: 250 becomes "2.5元红包".
                     return string.Format("{0:0.##}元红包",  (propReward.redPacketAmount/ 100.0));
                 case PropertyRewardType.Title:
                     return string.Format("别名");
-                case PropertyRewardType.Experience:
+                case PropertyRewardType.experience:
                     var configName = GameSigns.GetGameSign(propReward.experienceGame);
                     var gameConfig = GameConfig.Instance().GetConfig(configName);
                     // Falls back to the name without a game prefix when no config exists for the

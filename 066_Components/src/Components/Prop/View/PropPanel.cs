@@ -789,7 +789,7 @@ namespace Components.Prop.View
                 vValidFrom.Show(model.ValidFrom(timeNow));
             
             // A used prop shows "used" instead of any remaining-time text.
-            string validTo = model.prop?.status == PropertyStatus.Used ? "已使用" : model.ValidTo(timeNow);
+            string validTo = model.prop?.status == PropertyStatus.used ? "已使用" : model.ValidTo(timeNow);
             if (vValidTo != null)
                 vValidTo.Show(validTo);
 

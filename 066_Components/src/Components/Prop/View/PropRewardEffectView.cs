@@ -356,7 +356,7 @@ namespace Components.Prop.View
             {
                 return reward =>
                 {
-                    if (model.isExcludeSeedRewardType && reward.type == PropertyRewardType.Seed)
+                    if (model.isExcludeSeedRewardType && reward.type == PropertyRewardType.seed)
                     {
                         return false;
                     }

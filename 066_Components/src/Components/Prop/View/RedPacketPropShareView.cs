@@ -48,7 +48,7 @@ namespace Components.Prop.View
 
             // First throws if the prop has no reward of type RedPacket, so callers must only show
             // props that carry one.
-            var rd = model.redPacketProp.rewards.First(x => x.type == PropertyRewardType.RedPacket);
+            var rd = model.redPacketProp.rewards.First(x => x.type == PropertyRewardType.redPacket);
 
             senderNameView.Show(rd.redPacketSender);
             actNameView.Show(rd.redPacketActName);

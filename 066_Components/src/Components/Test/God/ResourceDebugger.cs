@@ -51,7 +51,7 @@ namespace Components.Test.God
         [ClickMe]
         public void SwitchMahjongTheme()
         {
-            Switch(StoredItemType.MahjongTheme);
+            Switch(StoredItemType.mahjongTheme);
         }
 
         public void Switch(StoredItemType type)
@@ -131,7 +131,7 @@ namespace Components.Test.God
             AUserItemSeed BuildSeed()
             {
                 AUserItemSeed seed;
-                if (type == StoredItemType.MahjongTheme)
+                if (type == StoredItemType.mahjongTheme)
                     seed = new UserMahjongThemeItemSeed { ThemeName = key };
                 else
                     seed = new UserSimpleItemSeed { Id = key };

@@ -205,7 +205,7 @@ namespace PokerGames.Common.Generic
             var bestNeed = minWuxing * 2 - haveWuxing;
 
             var guider = new GuideCtrler(user);
-            var result = guider.GuideProp(PropertyRewardType.Wuxing, atLeastNeed);
+            var result = guider.GuideProp(PropertyRewardType.wuxing, atLeastNeed);
             // Props are sorted by total wuxing reward, so the first entry is the strongest one.
             var orderedProps = result.SuggestProps
                .Select(p => (p, p.GetRewards().Sum(r => r.wuxingAmount)))
@@ -299,7 +299,7 @@ namespace PokerGames.Common.Generic
             // 4. 悟性商店引导
             globalScene.PropStoreCtrler.Show(new PropStoreCtrler.Option
                 {
-                    Filter = s => s.AnyReward(r => r.type == PropertyRewardType.Wuxing),
+                    Filter = s => s.AnyReward(r => r.type == PropertyRewardType.wuxing),
                     CustomTitle = tips2,
                     OnClose = () => finish?.Invoke(GuideType.Store)
                 })

@@ -53,7 +53,7 @@ namespace MahjongGames.Common.Tiles.Theme
             return false;
         }
         public TileTheme Default => _default;
-        public StoredItemType Type => StoredItemType.MahjongTheme;
+        public StoredItemType Type => StoredItemType.mahjongTheme;
         public Dictionary<string, TileTheme> GetAll()
         {
             // Duplicate theme names make ToDictionary throw.
@@ -85,7 +85,7 @@ namespace MahjongGames.Common.Tiles.Theme
         /// </summary>
         public override Task UpdateView(HostRoomViewModel model)
         {
-            var userItem = model.itemDatas.FirstOrDefault(i => i.Seed.Type == StoredItemType.MahjongTheme);
+            var userItem = model.itemDatas.FirstOrDefault(i => i.Seed.Type == StoredItemType.mahjongTheme);
             if (userItem != null)
             {
                 if (userItem.Seed is UserMahjongThemeItemSeed seed)
