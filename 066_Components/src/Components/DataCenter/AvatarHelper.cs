@@ -25,7 +25,7 @@ namespace Components.DataCenter
         public static bool IsGenderRewardMatchGender(PropertyReward reward, StoredAvatarGenderType genderType)
         {
             // An Unknown gender on the reward places no limit on who can receive it.
-            if (!reward.IsDirectStore() || reward.avatarGender == StoredAvatarGenderType.Unknown) return true;
+            if (!reward.IsDirectStore() || reward.avatarGender == StoredAvatarGenderType.Null) return true;
             return reward.avatarGender == genderType;
         }
 
@@ -147,12 +147,12 @@ namespace Components.DataCenter
                 if (kv.Value == avatarCategory) return kv.Key;
             }
 
-            return StoredItemType.None;
+            return StoredItemType.Null;
         }
         
         private static readonly Dictionary<StoredAvatarGenderType, string> genderToCharacterMap = new Dictionary<StoredAvatarGenderType, string>(4)
         {
-            { StoredAvatarGenderType.Unknown, AvatarCharacter.Unknown.ToString() },
+            { StoredAvatarGenderType.Null, AvatarCharacter.Unknown.ToString() },
             { StoredAvatarGenderType.Female, AvatarCharacter.femaleGeneric.ToString() },
             { StoredAvatarGenderType.Male, AvatarCharacter.maleGeneric.ToString() }
         };
@@ -179,7 +179,7 @@ namespace Components.DataCenter
             {
                 case AvatarCharacter.femaleGeneric: return StoredAvatarGenderType.Female;
                 case AvatarCharacter.maleGeneric: return StoredAvatarGenderType.Male;
-                default: return StoredAvatarGenderType.Unknown;
+                default: return StoredAvatarGenderType.Null;
             }
         }
     }

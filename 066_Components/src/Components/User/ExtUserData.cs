@@ -20,14 +20,14 @@ namespace Components.User
         /// </summary>
         public static StoredAvatarGenderType SafeGender(this UserPropInfo userPropInfo) 
         {
-            if (userPropInfo == null || userPropInfo.avatarGender == StoredAvatarGenderType.Unknown)
+            if (userPropInfo == null || userPropInfo.avatarGender == StoredAvatarGenderType.Null)
                 return StoredAvatarGenderType.BoyStandard;
             return userPropInfo.avatarGender;
         }
         
         public static bool HasGender(this UserPropInfo userPropInfo) 
         {
-            return userPropInfo != null && userPropInfo.avatarGender != StoredAvatarGenderType.Unknown;
+            return userPropInfo != null && userPropInfo.avatarGender != StoredAvatarGenderType.Null;
         }
 
         /// <summary>

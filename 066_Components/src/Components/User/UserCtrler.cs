@@ -325,7 +325,7 @@ namespace Components.User
         /// </summary>
         public void ClickOpenStoreAndLoadingView(LoadingViewType loadingViewType,
             PropertyRewardType propertyRewardType,
-            Nornerio.CoreData.StoredItem.StoredItemType storedItemType = Nornerio.CoreData.StoredItem.StoredItemType.UnknownType)
+            Nornerio.CoreData.StoredItem.StoredItemType storedItemType = Nornerio.CoreData.StoredItem.StoredItemType.Null)
         {
             Prop.GAImportProp.PropStore.RequireShow(Enum.GetName(typeof(LoadingViewType), loadingViewType));
             PushToViewNoBlocking(new LoadingViewModel(loadingViewType, true, false));

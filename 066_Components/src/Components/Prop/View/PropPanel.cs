@@ -252,7 +252,7 @@ namespace Components.Prop.View
                     var gender = App.database.UserInfo.SafeGender();
                     if (Rewards.All((reward) => !reward.IsAvatarRewardMatchGender(gender)))
                     {
-                        if (gender != StoredAvatarGenderType.Man)
+                        if (gender != StoredAvatarGenderType.Male)
                             return "男性角色专用";
                         return "女性角色专用";
                     }
@@ -1244,7 +1244,7 @@ namespace Components.Prop.View
                     return rewardItem.reward.GetStoredItemType();
                 }
             }
-            return StoredItemType.None;
+            return StoredItemType.Null;
         }
 
         private string PreviewReginId()
