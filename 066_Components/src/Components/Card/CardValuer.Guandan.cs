@@ -113,7 +113,7 @@ namespace Components.Card
             }
 
             // 清除高亮，更新层级 //
-            var sfAssistant = _model?.GetStraightFlushAssistant?.Invoke() ?? GameAssistantFeatures.GuandanStraightFlush_None;
+            var sfAssistant = _model?.GetStraightFlushAssistant?.Invoke() ?? GameAssistantFeatures.StraightFlushNone;
             UpdateStraightFlushContext(sfAssistant, sfPossiblePool, sfGroupedPool);
         }
         

@@ -433,7 +433,7 @@ namespace Components.GlobalScene
 
                 if (p is PropertySeed productSeed)
                 {
-                    if ((productSeed.seedPriceType == SeedPriceType.WuxingSeed && needResource == PropertyRewardType.wuxing)
+                    if ((productSeed.seedPriceType == SeedPriceType.Wuxing && needResource == PropertyRewardType.wuxing)
                         || (productSeed.seedPriceType == SeedPriceType.DiamondSeed && needResource == PropertyRewardType.Diamond))
                     {
                         // A seed paid in the same resource must also refund its own price, e.g.
@@ -465,7 +465,7 @@ namespace Components.GlobalScene
         {
             switch (seed.seedPriceType)
             {
-                case SeedPriceType.WuxingSeed:
+                case SeedPriceType.Wuxing:
                     return _database.Wuxing >= seed.seedPrice;
                 case SeedPriceType.DiamondSeed:
                     return _database.Gem >= seed.seedPrice;

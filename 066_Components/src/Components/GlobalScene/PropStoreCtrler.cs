@@ -201,7 +201,7 @@ namespace Components.GlobalScene
             // Only real-money seeds get a channel callback and channel filtering. The sync is
             // started so that the channel list is ready next time, while this panel uses whatever
             // is already cached.
-            if (seed?.seedPriceType == SeedPriceType.SeedPriceMoney)
+            if (seed?.seedPriceType == SeedPriceType.Money)
             {
                 model.onBuyWithMoney = (propertySeed, channel, _) =>
                 {

@@ -100,13 +100,13 @@ namespace Components.H5MiniGame
 
             switch (seed.seedPriceType)
             {
-                case SeedPriceType.PRICE_MONEY:
+                case SeedPriceType.Money:
                     // Money prices are in hundredths; 1250 formats as "12.5元" and 1200 as "12元".
                     // Invariant culture keeps a dot as the separator on every device locale.
                     return (seed.seedPrice / 100d).ToString("0.##", CultureInfo.InvariantCulture) + "元";
                 case SeedPriceType.PRICE_WISDOM:
                     return seed.seedPrice + "悟性";
-                case SeedPriceType.PRICE_GEM:
+                case SeedPriceType.Gem:
                     return seed.seedPrice + "钻石";
                 default:
                     return seed.seedPrice.ToString();
@@ -128,7 +128,7 @@ namespace Components.H5MiniGame
                 return "免费";
             }
 
-            if (seed.seedPriceType == SeedPriceType.PRICE_MONEY)
+            if (seed.seedPriceType == SeedPriceType.Money)
             {
                 return (seed.seedPrice / 100d).ToString("0.##", CultureInfo.InvariantCulture);
             }

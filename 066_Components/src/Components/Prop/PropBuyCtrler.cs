@@ -200,7 +200,7 @@ namespace Components.Prop
                 {
                     switch (resp.errorReason)
                     {
-                        case Nornerio.CoreData.SystemContext.ErrorReason.ERROR_GEM_NOT_ENOUGH:
+                        case Nornerio.CoreData.SystemContext.ErrorReason.gemNotEnough:
                             // These handlers are invoked without a null check, so both must be
                             // assigned before a purchase.
                             OnGemNotEnough(seed);

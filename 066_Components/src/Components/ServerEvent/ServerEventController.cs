@@ -77,25 +77,25 @@ namespace Components.ServerEvent
         {
             var defaultHandler = new ServerEventDefaultHandler();
             _serverEventHandlerHub = new ServerEventHandlerHub(defaultHandler);
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeNone,
+            _serverEventHandlerHub.Register(ServerEventEffectType.None,
                 new ServerEventNoneHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeHighlightStore,
+            _serverEventHandlerHub.Register(ServerEventEffectType.HighlightStore,
                 new ServerEventHighlightStoreHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeTrashTalk,
+            _serverEventHandlerHub.Register(ServerEventEffectType.TrashTalk,
                 new ServerEventTrashTalkHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeFriendHome,
+            _serverEventHandlerHub.Register(ServerEventEffectType.FriendHome,
                 new ServerEventFriendHomeHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeDrops,
+            _serverEventHandlerHub.Register(ServerEventEffectType.Drops,
                 new ServerDropsHandler());
             _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeInputLiveText,
                 new ServerEventInputHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeTableTop,
+            _serverEventHandlerHub.Register(ServerEventEffectType.TableTop,
                 new ServerEventTableTopHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeBroadcast,
+            _serverEventHandlerHub.Register(ServerEventEffectType.Broadcast,
                 new ServerEventBroadcastHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeTaskExpired,
+            _serverEventHandlerHub.Register(ServerEventEffectType.TaskExpired,
                 new ServerEventTaskExpiredHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeReward,
+            _serverEventHandlerHub.Register(ServerEventEffectType.Reward,
                 new ServerEventRewardHandler());
             _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeSimpleEvent,
                 new ServerEventSimpleHandler());
@@ -105,27 +105,27 @@ namespace Components.ServerEvent
                 new ServerEventPodiumHandler());
             _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeTaskReward,
                 new ServerEventGiftsHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeRankBoard,
+            _serverEventHandlerHub.Register(ServerEventEffectType.RankBoard,
                 new ServerEventRankBoardHandler());
 
             // One desk character handler instance is shared: the user activity, prop use and
             // interactive handlers receive its methods as callbacks, so all of these effects go
             // through the same object.
             var deskCharacterHandler = new ServerEventDeskCharacterHandler();
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeDeskCharacter,
+            _serverEventHandlerHub.Register(ServerEventEffectType.DeskCharacter,
                 deskCharacterHandler);
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeUserActivity,
+            _serverEventHandlerHub.Register(ServerEventEffectType.UserActivity,
                 new ServerEventUserActivityHandler(deskCharacterHandler.HandleWithLazyLoad));
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypePropUse,
+            _serverEventHandlerHub.Register(ServerEventEffectType.PropUse,
                 new ServerEventPropUseHandler(deskCharacterHandler.HandleWithLazyLoad));
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeInteractiveRequest,
+            _serverEventHandlerHub.Register(ServerEventEffectType.InteractiveRequest,
                 new ServerEventInteractiveRequestHandler(deskCharacterHandler.HandleEventData));
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeInteractiveRespond,
+            _serverEventHandlerHub.Register(ServerEventEffectType.InteractiveRespond,
                 new ServerEventInteractiveRespondHandler(deskCharacterHandler.HandleEventData));
 
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeProp,
+            _serverEventHandlerHub.Register(ServerEventEffectType.Prop,
                 new ServerEventPropHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeTask,
+            _serverEventHandlerHub.Register(ServerEventEffectType.Task,
                 new ServerEventTaskHandler());
         }
 
@@ -176,23 +176,23 @@ namespace Components.ServerEvent
                 case ServerEventType.ServerEventTypeSleep:
                 case ServerEventType.ServerEventTypeStudy:
                 case ServerEventType.ServerEventTypeWork:
-                    effect = ServerEventEffectType.ServerEventEffectTypeUserActivity;
+                    effect = ServerEventEffectType.UserActivity;
                     break;
                 case ServerEventType.ServerEventTypePropGift:
                 case ServerEventType.ServerEventTypePropForgroundGift:
-                    effect = ServerEventEffectType.ServerEventEffectTypePropUse;
+                    effect = ServerEventEffectType.PropUse;
                     break;
                 case ServerEventType.ServerEventTypeStage:
-                    effect = ServerEventEffectType.ServerEventEffectTypeBroadcast;
+                    effect = ServerEventEffectType.Broadcast;
                     break;
                 case ServerEventType.ServerEventTypeTaskReward:
-                    effect = ServerEventEffectType.ServerEventEffectTypeTask;
+                    effect = ServerEventEffectType.Task;
                     break;
                 case ServerEventType.ServerEventTypePropSync:
-                    effect = ServerEventEffectType.ServerEventEffectTypeProp;
+                    effect = ServerEventEffectType.Prop;
                     break;
                 case ServerEventType.ServerEventTypeMaxFriends:
-                    effect = ServerEventEffectType.ServerEventEffectTypeHighlightStore;
+                    effect = ServerEventEffectType.HighlightStore;
                     break;
                 case ServerEventType.ServerEventTypeBadge:
                 case ServerEventType.ServerEventTypeUserLevel:
@@ -201,29 +201,29 @@ namespace Components.ServerEvent
                 case ServerEventType.ServerEventTypeActivityFinishRank:
                 case ServerEventType.ServerEventTypeFamilyCountRank:
                 case ServerEventType.ServerEventTypeFamilyMemberRank:
-                    effect = ServerEventEffectType.ServerEventEffectTypeRankBoard;
+                    effect = ServerEventEffectType.RankBoard;
                     break;
-                case ServerEventType.ServerEventTypeInteractiveRequest:
-                    effect = ServerEventEffectType.ServerEventEffectTypeInteractiveRequest;
+                case ServerEventType.InteractiveRequest:
+                    effect = ServerEventEffectType.InteractiveRequest;
                     break;
-                case ServerEventType.ServerEventTypeInteractiveRespond:
-                    effect = ServerEventEffectType.ServerEventEffectTypeInteractiveRespond;
+                case ServerEventType.InteractiveRespond:
+                    effect = ServerEventEffectType.InteractiveRespond;
                     break;
-                case ServerEventType.ServerEventTypeTaskExpired:
-                    effect = ServerEventEffectType.ServerEventEffectTypeTaskExpired;
+                case ServerEventType.TaskExpired:
+                    effect = ServerEventEffectType.TaskExpired;
                     break;
                 case ServerEventType.ServerEventTypeAchievementComplete:
-                    effect = ServerEventEffectType.ServerEventEffectTypeDeskCharacter;
+                    effect = ServerEventEffectType.DeskCharacter;
                     break;
                 case ServerEventType.ServerEventTypePlayLogRankTop3:
                 case ServerEventType.ServerEventTypePlayLogRankFirst:
-                    effect = ServerEventEffectType.ServerEventEffectTypeReward;
+                    effect = ServerEventEffectType.Reward;
                     break;
                 case ServerEventType.ServerEventTypeExtraTasebaako:
-                    effect = ServerEventEffectType.ServerEventEffectTypeDrops;
+                    effect = ServerEventEffectType.Drops;
                     break;
                 case ServerEventType.ServerEventTypeGameTaskInput:
-                    effect = ServerEventEffectType.ServerEventEffectTypeTrashTalk;
+                    effect = ServerEventEffectType.TrashTalk;
                     break;
                 default:
                     effect = ServerEventEffectType.ServerEventEffectTypeUnknown;
@@ -238,41 +238,41 @@ namespace Components.ServerEvent
             string pipeId;
             switch (type)
             {
-                case ServerEventEffectType.ServerEventEffectTypeNone:
-                case ServerEventEffectType.ServerEventEffectTypeHighlightStore:
-                case ServerEventEffectType.ServerEventEffectTypeDrops:
-                case ServerEventEffectType.ServerEventEffectTypeTrashTalk:
+                case ServerEventEffectType.None:
+                case ServerEventEffectType.HighlightStore:
+                case ServerEventEffectType.Drops:
+                case ServerEventEffectType.TrashTalk:
                 case ServerEventEffectType.ServerEventEffectTypeInputLiveText:
-                case ServerEventEffectType.ServerEventEffectTypeFriendHome:
+                case ServerEventEffectType.FriendHome:
                     pipeId = "non-blocking";
                     break;
-                case ServerEventEffectType.ServerEventEffectTypeBroadcast:
-                case ServerEventEffectType.ServerEventEffectTypeReward:
-                case ServerEventEffectType.ServerEventEffectTypeTableTop:
+                case ServerEventEffectType.Broadcast:
+                case ServerEventEffectType.Reward:
+                case ServerEventEffectType.TableTop:
                     // These effects each get a pipe of their own, named by the enum name, so each
                     // one queues only behind events of the same effect.
                     pipeId = type.ToString();
                     break;
-                case ServerEventEffectType.ServerEventEffectTypeUserActivity:
-                case ServerEventEffectType.ServerEventEffectTypePropUse:
-                case ServerEventEffectType.ServerEventEffectTypeDeskCharacter:
-                case ServerEventEffectType.ServerEventEffectTypeInteractiveRequest:
-                case ServerEventEffectType.ServerEventEffectTypeInteractiveRespond:
+                case ServerEventEffectType.UserActivity:
+                case ServerEventEffectType.PropUse:
+                case ServerEventEffectType.DeskCharacter:
+                case ServerEventEffectType.InteractiveRequest:
+                case ServerEventEffectType.InteractiveRespond:
                     // All desk character related effects share one pipe so their animations on the
                     // desk character play one after another.
-                    pipeId = ServerEventEffectType.ServerEventEffectTypeDeskCharacter.ToString();
+                    pipeId = ServerEventEffectType.DeskCharacter.ToString();
                     break;
-                case ServerEventEffectType.ServerEventEffectTypeProp:
-                case ServerEventEffectType.ServerEventEffectTypeTask:
+                case ServerEventEffectType.Prop:
+                case ServerEventEffectType.Task:
                     pipeId = "task-and-task-reward";
                     break;
-                case ServerEventEffectType.ServerEventEffectTypeTaskExpired:
+                case ServerEventEffectType.TaskExpired:
                 case ServerEventEffectType.ServerEventEffectTypeImperialStone:
                 case ServerEventEffectType.ServerEventEffectTypeTaskReward:
                     pipeId = "center";
                     break;
                 case ServerEventEffectType.ServerEventEffectTypeMaxEvent:
-                case ServerEventEffectType.ServerEventEffectTypeRankBoard:
+                case ServerEventEffectType.RankBoard:
                     pipeId = "full-screen";
                     break;
                 default:
@@ -288,7 +288,7 @@ namespace Components.ServerEvent
 
         internal static string GetDefaultPipeId()
         {
-            return GetDefaultPipeId(ServerEventEffectType.ServerEventEffectTypeDefault);
+            return GetDefaultPipeId(ServerEventEffectType.Default);
         }
 
         internal static string GetDefaultPipeId(ServerEventData data)

@@ -93,10 +93,10 @@ namespace Components.ServerEvent
             switch (cameraStatus.Preset.type)
             {
                 case CameraPresetType.Home3D:
-                    SetShowCondition(ServerEventShowCondition.ServerEventShowConditionHome);
+                    SetShowCondition(ServerEventShowCondition.Home);
                     break;
                 case CameraPresetType.FriendHome:
-                    SetShowCondition(ServerEventShowCondition.ServerEventShowConditionFriendHome);
+                    SetShowCondition(ServerEventShowCondition.FriendHome);
                     break;
                 case CameraPresetType.HomeEnterRoom:
                     SetShowCondition(ServerEventShowCondition.ServerEventShowConditionRoom);

@@ -180,10 +180,10 @@ namespace Components.User
         {
             switch (reward.type)
             {
-                case PropertyRewardType.USER_WUXING:
+                case PropertyRewardType.wuxing:
                     wuxing += reward.wuxingAmount;
                     break;
-                case PropertyRewardType.USER_GEM:
+                case PropertyRewardType.gem:
                     gem += reward.gemAmount;
                     break;
                 default:
@@ -267,7 +267,7 @@ namespace Components.User
                     App.Topics.Publish(ExtendGlobalDataCenter.BuildActionClickTopic(App.database,
                         ActionTopic.ClickId.ClickWuxingPropStore));
                     ClickOpenStoreAndLoadingView(LoadingViewType.StoreEntryToAddWuxing,
-                        PropertyRewardType.USER_WUXING);
+                        PropertyRewardType.wuxing);
                     // Opening the currency store hides the "usermoney" feature tip.
                     PushToView(new HighlightEffect.Scripts.FeatureTip.Model
                     {
@@ -284,7 +284,7 @@ namespace Components.User
                     App.Topics.Publish(ExtendGlobalDataCenter.BuildActionClickTopic(App.database,
                         ActionTopic.ClickId.ClickGemPropStore));
                     ClickOpenStoreAndLoadingView(LoadingViewType.StoreEntryToAddGem,
-                        PropertyRewardType.USER_GEM);
+                        PropertyRewardType.gem);
                 },
             });
         }
@@ -300,7 +300,7 @@ namespace Components.User
                 onClick = () =>
                 {
                     ClickOpenStoreAndLoadingView(LoadingViewType.StoreEntryInGameWuxing,
-                        PropertyRewardType.USER_WUXING);
+                        PropertyRewardType.wuxing);
                     PushToView(new HighlightEffect.Scripts.FeatureTip.Model
                     {
                         ID = "usermoney",
@@ -314,7 +314,7 @@ namespace Components.User
                 onClick = () =>
                 {
                     ClickOpenStoreAndLoadingView(LoadingViewType.StoreEntryInGameGem,
-                        PropertyRewardType.USER_GEM);
+                        PropertyRewardType.gem);
                 },
             });
         }
