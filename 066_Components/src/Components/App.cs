@@ -191,7 +191,7 @@ namespace Components
         {
             switch (type)
             {
-                case Audio.AudioGroupType.sound:
+                case Audio.AudioGroupType.Sound:
                     gameArchive.isSoundOpened = isOn;
                     _globalAudioMixer.SetVolume(type, gameArchive.soundVolume, !isOn);
                     break;
@@ -199,7 +199,7 @@ namespace Components
                     gameArchive.isMusicOpened = isOn;
                     _globalAudioMixer.SetVolume(type, gameArchive.musicVolume, !isOn);
                     break;
-                case Audio.AudioGroupType.rtc:
+                case Audio.AudioGroupType.Rtc:
                     gameArchive.isRtcOpened = isOn;
                     RtcCommon.AudioIsMute = !isOn;
                     break;
@@ -215,7 +215,7 @@ namespace Components
         {
             switch (type)
             {
-                case Audio.AudioGroupType.sound:
+                case Audio.AudioGroupType.Sound:
                     gameArchive.soundVolume = volume;
                     _globalAudioMixer.SetVolume(type, volume, !gameArchive.isSoundOpened);
                     break;
@@ -223,7 +223,7 @@ namespace Components
                     gameArchive.musicVolume = volume;
                     _globalAudioMixer.SetVolume(type, volume, !gameArchive.isMusicOpened);
                     break;
-                case Audio.AudioGroupType.rtc:
+                case Audio.AudioGroupType.Rtc:
                     gameArchive.rtcVolume = volume;
                     RtcCommon.AudioVol = volume;
                     break;

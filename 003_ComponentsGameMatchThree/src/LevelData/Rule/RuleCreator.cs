@@ -34,7 +34,7 @@ namespace Components.Game.MatchThree.LevelData.Rule
         {
             switch (type)
             {
-                case MapRegenerateRuleType.BlockDownToUpDrop:
+                case MapRegenerateRuleType.RandomBlockDownToUpDrop:
                     return new RandomBlockDownToUpDropRule();
                 default:
                     throw new ArgumentOutOfRangeException(nameof(type), type, null);
@@ -104,7 +104,7 @@ namespace Components.Game.MatchThree.LevelData.Rule
         {
             switch (type)
             {
-                case MapLayoutRuleType.HorizonAndVerticle:
+                case MapLayoutRuleType.HorizonAndVertical:
                     return new HorizonAndVerticleMapLayoutRule();
                 default:
                     throw new NotImplementedException($"Rule not implemented: {type}");

@@ -64,10 +64,10 @@ namespace Components.GlobalScene
             {
                 isShow = true,
                 version = Configs.AppVersion,
-                isMusicOn = App.audioPlayer.IsAudioGroupOn(AudioGroupType.BgMusic),
+                isMusicOn = App.audioPlayer.IsAudioGroupOn(AudioGroupType.BGM),
                 isSoundOn = App.audioPlayer.IsAudioGroupOn(AudioGroupType.Sound),
                 isRtcOn = App.audioPlayer.IsAudioGroupOn(AudioGroupType.Rtc),
-                musicVol = App.audioPlayer.GetAudioVolume(AudioGroupType.BgMusic),
+                musicVol = App.audioPlayer.GetAudioVolume(AudioGroupType.BGM),
                 soundVol = App.audioPlayer.GetAudioVolume(AudioGroupType.Sound),
                 rtcVol = App.audioPlayer.GetAudioVolume(AudioGroupType.Rtc),
                 isVibrationOn = MMVibrationManager.isVibrationOn,

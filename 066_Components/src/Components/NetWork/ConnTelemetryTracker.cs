@@ -182,7 +182,7 @@ namespace Components.NetWork
                     // status_code 非 0 时一并附在日志标签中
                     if (statusCode > 0)
                     {
-                        telemetry?.Log(UnityTelemetry.Log.LogLevel.WARN, ex, _baseLabels.With(
+                        telemetry?.Log(UnityTelemetry.Log.LogLevel.Warning, ex, _baseLabels.With(
                             ("url", _url),
                             ("error_type", type),
                             ("status_code", statusCode.ToString())
@@ -190,7 +190,7 @@ namespace Components.NetWork
                     }
                     else
                     {
-                        telemetry?.Log(UnityTelemetry.Log.LogLevel.WARN, ex, _baseLabels.With(
+                        telemetry?.Log(UnityTelemetry.Log.LogLevel.Warning, ex, _baseLabels.With(
                             ("url", _url),
                             ("error_type", type)
                         ));

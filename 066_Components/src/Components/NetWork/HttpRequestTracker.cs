@@ -67,13 +67,13 @@ namespace Components.NetWork
                     );
                     if (exception != null)
                     {
-                        telemetry.Log(UnityTelemetry.Log.LogLevel.WARN, exception, errorLabels);
+                        telemetry.Log(UnityTelemetry.Log.LogLevel.Warning, exception, errorLabels);
                     }
                     else
                     {
                         // When there is no exception object, the result string becomes the log
                         // message.
-                        telemetry.Log(UnityTelemetry.Log.LogLevel.WARN, "HTTP ERROR: " + result, errorLabels);
+                        telemetry.Log(UnityTelemetry.Log.LogLevel.Warning, "HTTP ERROR: " + result, errorLabels);
                     }
                 }
             }

@@ -54,7 +54,7 @@ namespace Components.UniReport.Reporter
                         return SendResult.Cancelled;
 
                     if (t.IsFaulted)
-                        return SendResult.RetriableFailure;
+                        return SendResult.RetryableFailure;
 
                     var response = t.Result;
                     if (response != null && response.StatusCode is >= 200 and < 300)
@@ -68,7 +68,7 @@ namespace Components.UniReport.Reporter
                     if (statusCode is >= 400 and < 500)
                         return SendResult.Cancelled;
                     
-                    return SendResult.RetriableFailure;
+                    return SendResult.RetryableFailure;
                 });
         }
 

@@ -73,7 +73,7 @@ namespace Components.UniReport.Reporter
 				return SendResult.Cancelled;
 			}
 
-			SendResult result = SendResult.RetriableFailure;
+			SendResult result = SendResult.RetryableFailure;
 			foreach (var sender in senders)
 			{
 				if (cancellationToken.IsCancellationRequested)
@@ -87,7 +87,7 @@ namespace Components.UniReport.Reporter
 				{
 					// An exception from one sender moves on to the next, the same as a retriable
 					// failure.
-					result = SendResult.RetriableFailure;
+					result = SendResult.RetryableFailure;
 					continue;
 				}
 
