@@ -188,7 +188,7 @@ namespace Home
 
             var pull = Payload.CreateBatch(action, Edn.ENull, ids.Select(id => new Pair[]
             {
-                new Pair("label".Kw("type"), label.ParseKw()),
+                new Pair("label".Kw("type"), label.ToKw()),
                 new Pair("record".Kw("id"), id.NewEString())
             }).ToArray());
 
@@ -256,7 +256,7 @@ namespace Home
             var styles = record.Header.Styles;
             if (styles != null && styles.Length > 0)
                 pull.Add(Tuple.Create("game".Kw("styles") as Edn,
-                    Edn.VecOf(styles.Select(s => s.Style.ParseKw()).ToArray())));
+                    Edn.VecOf(styles.Select(s => s.Style.ToKw()).ToArray())));
 
             return pull.ToArray().MapOf();
         }

@@ -36,10 +36,10 @@ namespace Components.DataCenter
             {
                 new Tuple<Edn, Edn>(Edn.Kw("third", "keys"), ((PullKeys.KwRedPacketUrl).WrapVec())),
                 new Tuple<Edn, Edn>(Edn.Kw("prop", "id"), Edn.NewEUuid(Guid.Parse(propId))),
-                new Tuple<Edn, Edn>(Edn.Kw("app", "type"), ExtendCommField.GetBindName(appType).ParseKw()),
-                new Tuple<Edn, Edn>(Edn.Kw("delivery", "channel"), ExtendCommField.GetBindName(targetChannel).ParseKw()),
+                new Tuple<Edn, Edn>(Edn.Kw("app", "type"), ExtendCommField.GetBindName(appType).ToKw()),
+                new Tuple<Edn, Edn>(Edn.Kw("delivery", "channel"), ExtendCommField.GetBindName(targetChannel).ToKw()),
                 new Tuple<Edn, Edn>(Edn.Kw("delivery", "source-channel"),
-                    ExtendCommField.GetBindName(currentChannel).ParseKw()),
+                    ExtendCommField.GetBindName(currentChannel).ToKw()),
             }) as Edn.EMap,
             pull, token, acceptType)
         {
