@@ -21,6 +21,7 @@ using Components.PopView;
 using Components.Prop.View.PropPanel;
 using Components.Room.Scripts;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 using Components.Share;
 using Components.Table.Controllers.TableRoom.Views;
 using Components.Table.Scripts;

@@ -6,6 +6,7 @@ using BestHTTP.Cookies;
 using Components.DataCenter;
 using Components.GamePropsStore.Scripts.View;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 using Components.ServerEvent.Scripts.Handler;
 using Components.ServerEvent.Scripts.View;
 using Components.Share;

@@ -5,6 +5,7 @@ using Components.GlobalScene;
 using Components.Prop.View;
 using Components.ScreenShot;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 using Components.Share;
 using Components.Topic;
 using Components.UI.LightModals;

@@ -8,6 +8,7 @@ using Components.Attributes;
 using Components.Player;
 using Common.PropView;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 using GameBase.Http;
 using Zalnotia;
 using Common.UI;

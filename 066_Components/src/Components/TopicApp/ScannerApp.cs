@@ -14,6 +14,7 @@ namespace Components.TopicApp
     using System.Collections.Generic;
     using Components.Browser;
     using Components.ServerEvent;
+    using Keyword = Components.ServerEvent.Keyword;
     using Nornerio.CoreData.Pattern.Extends;
 
     /// <summary>

@@ -8,6 +8,7 @@ using Components.EntityHub;
 using Components.EntityHub.ExtendUnity;
 using Components.Extend;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 using DG.Tweening;
 using Nornerio.CoreData.Events.Extends;
 using Zalnotia;

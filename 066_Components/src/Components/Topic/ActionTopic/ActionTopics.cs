@@ -1,6 +1,7 @@
 using Components.DataCenter;
 using Components.Extend;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Pattern;
 using Nornerio.CoreData.Pattern.Extends;

@@ -1,5 +1,6 @@
 using Components.Extend;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 using Nornerio.CoreData.Pattern.Extends;
 using Zalnotia;
 using System;
