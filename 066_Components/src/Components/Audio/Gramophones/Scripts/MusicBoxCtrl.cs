@@ -374,7 +374,7 @@ namespace Components.Audio.Gramophones.Scripts
 		void ChangeBGM(UserAudioRightItemSeed seed, bool immediately) {
 			_currentBgmId = seed.Id;
 			var audioItem = AudioDatabase.Instance.GetAudioClip(seed.Id);
-			App.audioPlayer.PlayLoop(audioItem, AudioSourceType.BGMusic);
+			App.audioPlayer.PlayLoop(audioItem, AudioSourceType.BGM);
 			PlayerArchiveHelper.instance().SetGlobalValue<string>(Username, _key, seed.Id, immediately);
 		}
 	}
