@@ -46,22 +46,22 @@ namespace Components.PerformanceAnalytics
             // Each recorder keeps at most 300 samples, and the background manager writes them out
             // every 1000 ms.
             cpuRecorder = new Recorder<CPU>(Profiler,
-                queueSize: 300,
+                capacity: 300,
                 cpu => cpu.CostMs,
                 CpuCostMark);
 
             memoryRecorder = new Recorder<Memory>(Profiler,
-                queueSize: 300,
+                capacity: 300,
                 memory => memory.UsageMB,
                 MakeMemoryMark(DeviceInfo.GetSystemMemoryMb(), MemoryInfoHelper.EnsureLimitByDeviceInfo()));
 
             fpsRecorder = new Recorder<FrameRate>(Profiler,
-                queueSize: 300,
+                capacity: 300,
                 frame => frame.FPS,
                 FpsMark);
 
             _recordManager = new BackgroundRecordManager(
-                recordInterval: 1000,
+                durationMs: 1000,
                 cpuRecorder,
                 memoryRecorder,
                 fpsRecorder
