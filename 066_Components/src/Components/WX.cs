@@ -46,7 +46,7 @@ namespace Components {
             /// App code.
             /// </summary>
             public static IObservable<WechatOauthData> GetWechatWebAppOauthData(string code) {
-                return ThirdServiceComm.GetOauthData(ThirdOauthType.WeChat, code, ThirdOauthAppType.WebApp)
+                return ThirdServiceComm.GetOauthData(ThirdOauthType.WeChat, code, ThirdOauthAppType.Web)
                     .ToObservable()
                     .ObserveOnMainThread()
                     .Select(data => (WechatOauthData) data);

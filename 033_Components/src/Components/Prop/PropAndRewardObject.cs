@@ -30,7 +30,7 @@ namespace Components.Prop
         /// <summary>
         /// A stored-item reward with a seed shows as a prop; otherwise only a set prop counts.
         /// </summary>
-        public bool ShowAsProp => prop == null && reward?.type == PropertyRewardType.StoredItem ? reward?.seed != null : prop != null;
+        public bool ShowAsProp => prop == null && reward?.type == PropertyRewardType.store ? reward?.seed != null : prop != null;
 
         /// <summary>
         /// Falls back to the reward's seed when no prop is set, and is null if neither exists.

@@ -65,7 +65,7 @@ namespace Components.Prop
             if (string.IsNullOrEmpty(appr.Body))
             {
                 // 当 prop 类型是道具时，展示内部道具。
-                if (reward.type == PropertyRewardType.StoredItem && reward.seed != null)
+                if (reward.type == PropertyRewardType.store && reward.seed != null)
                 {
                     var content = reward.seed.GetOrBuildAppearance();
 
@@ -87,7 +87,7 @@ namespace Components.Prop
             {
                 case PropertyRewardType.goods:
                     return "goods";
-                case PropertyRewardType.PhoneBill:
+                case PropertyRewardType.telephoneCharge:
                     return "telephoneCharge";
                 case PropertyRewardType.TaskInstance:
                     return "task";

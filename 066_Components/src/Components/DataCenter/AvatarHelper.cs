@@ -121,11 +121,11 @@ namespace Components.DataCenter
         private static readonly Dictionary<StoredItemType, AvatarCategory> storedTypeAvatarCategoryMap = 
             new Dictionary<StoredItemType, AvatarCategory>
         {
-            { StoredItemType.hair, AvatarCategory.Hair },
-            { StoredItemType.face, AvatarCategory.Head },
-            { StoredItemType.upper, AvatarCategory.Cloth },
-            { StoredItemType.down, AvatarCategory.Pants },
-            { StoredItemType.shoes, AvatarCategory.Shoes },
+            { StoredItemType.avatarHair, AvatarCategory.Hair },
+            { StoredItemType.avatarFace, AvatarCategory.Head },
+            { StoredItemType.clothesUpper, AvatarCategory.Cloth },
+            { StoredItemType.clothesLower, AvatarCategory.Pants },
+            { StoredItemType.clothesShoes, AvatarCategory.Shoes },
             { StoredItemType.avatarDecoration, AvatarCategory.Decorations },
             { StoredItemType.avatarBodyUpper, AvatarCategory.BodyUpper },
             { StoredItemType.avatarBodyLower, AvatarCategory.BodyLower },

@@ -22,7 +22,7 @@ namespace Components.Enter
                         var result = await WX.Auth();
                         return result;
                     }
-                case ThirdOauthType.Phone:
+                case ThirdOauthType.PhoneNumber:
                     {
                         var result = await Phone.Auth();
                         return result;
@@ -42,7 +42,7 @@ namespace Components.Enter
         /// </summary>
         public static async Task<BindInfo> GetBindAccountAsync(ThirdOauthType type)
         {
-            if (type != ThirdOauthType.Phone)
+            if (type != ThirdOauthType.PhoneNumber)
             {
                 Waiting.CreateInstance("正在请求第三方授权，请稍候...");
             }

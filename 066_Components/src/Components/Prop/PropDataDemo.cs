@@ -49,7 +49,7 @@ namespace Components.Prop
                 },
 
                 new PropertyReward {
-                    type = PropertyRewardType.PhoneRedeemReward,
+                    type = PropertyRewardType.telephoneCharge,
                     phoneRedeemAmout = 100,
                 },
                 

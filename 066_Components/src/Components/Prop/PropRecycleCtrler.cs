@@ -122,7 +122,7 @@ namespace Components.Prop
         {
             return Observable.Create<PropPreProcessData>(obs =>
             {
-                if (PropertyReward.FilterRewards(data.rewards, true, true, true).Any(r => r.type == PropertyRewardType.PhoneRedeem) is false)
+                if (PropertyReward.FilterRewards(data.rewards, true, true, true).Any(r => r.type == PropertyRewardType.telephoneCharge) is false)
                 {
                     obs.OnNext(data);
                     return UniRx.Disposable.Empty;

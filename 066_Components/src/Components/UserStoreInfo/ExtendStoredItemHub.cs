@@ -18,7 +18,7 @@ using Nornerio.CoreData.StoredItem.UserItemSeed;
 namespace Components.UserStoreInfo {
     public static class ExtendStoredItemHub {
         public static bool IsDirectStore(this PropertyReward reward) {
-            return reward.type == PropertyRewardType.STORED_ITEM || reward.type == PropertyRewardType.AVATAR_PART_PIECE;
+            return reward.type == PropertyRewardType.store || reward.type == PropertyRewardType.AVATAR_PART_PIECE;
         }
 
         /// <summary>
@@ -88,19 +88,19 @@ namespace Components.UserStoreInfo {
 
         public static IEnumerable<UserItem> GetValidHaloItems(this StoredItemHub info, GlobalDataCenter database) {
             return info.GetSafeItems()
-                .WhereSeedTypeOf<UserHaloItemSeed>(StoredItemType.AvatarHalo)
+                .WhereSeedTypeOf<UserHaloItemSeed>(StoredItemType.halo)
                 .Where(i => i.IsValidOfLiminationCheck(database))
                 .FindNewestItemForEachId(item => (item.Seed as UserHaloItemSeed)?.Id);
         }
 
         public static IEnumerable<UserHaloItemSeed> GetHaloSeeds(this StoredItemSeedHub reward) {
             return reward.GetSafeItemSeeds()
-                .WhereSeedTypeOf<UserHaloItemSeed>(StoredItemType.AvatarHalo);
+                .WhereSeedTypeOf<UserHaloItemSeed>(StoredItemType.halo);
         }
 
         public static IEnumerable<UserItem> GetValidHonorItems(this StoredItemHub info, GlobalDataCenter database) {
             return info.GetSafeItems()
-                .WhereSeedTypeOf<UserHonorItemSeed>(StoredItemType.AvatarHonor)
+                .WhereSeedTypeOf<UserHonorItemSeed>(StoredItemType.honor)
                 .Where(i => i.IsValidOfLiminationCheck(database))
                 .FindNewestItemForEachId(i => (i.Seed as UserHonorItemSeed)?.Id);
         }
@@ -114,7 +114,7 @@ namespace Components.UserStoreInfo {
 
         public static IEnumerable<UserHonorItemSeed> GetHonorSeeds(this StoredItemSeedHub reward) {
             return reward.GetSafeItemSeeds()
-                .WhereSeedTypeOf<UserHonorItemSeed>(StoredItemType.AvatarHonor);
+                .WhereSeedTypeOf<UserHonorItemSeed>(StoredItemType.honor);
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace Components.UserStoreInfo {
         /// </summary>
         public static CameraType GetValidCameraType(this StoredItemHub info, GlobalDataCenter db, CameraId id) {
             return info?.GetSafeItems()
-                .WhereSeedTypeOf<UserCameraItemSeed>(StoredItemType.GameCamera,
+                .WhereSeedTypeOf<UserCameraItemSeed>(StoredItemType.camera,
                     seed => seed.CameraId == id)
                 .Where(c => c.IsValidOfLiminationCheck(db))
                 .FindNewestItemSeed<UserCameraItemSeed>()?.CameraType ?? default;

@@ -47,7 +47,7 @@ namespace Components.Prop.Extension
                     return "悟性";
                 case PropertyRewardType.Object:
                     return "实物";
-                case PropertyRewardType.PhoneRedeem:
+                case PropertyRewardType.telephoneCharge:
                     return "话费";
                 case PropertyRewardType.task:
                     return "任务";
@@ -182,7 +182,7 @@ namespace Components.Prop.Extension
                     return infos.Count <= 0 ? "未知物品" : itemDescs;
                 case PropertyRewardType.Object:
                     return "实物奖励";
-                case PropertyRewardType.PhoneRedeem:
+                case PropertyRewardType.telephoneCharge:
                     // The amount is stored in hundredths; 1050 gives 10.5 and the "0.##" format
                     // drops trailing zeros, so 1000 gives "10元话费卡".
                     return string.Format("{0:0.##}元话费卡",  (propReward.phoneRedeemAmout/ 100.0));

@@ -45,7 +45,7 @@ namespace Components.Test.God
         [ClickMe]
         public void SwitchPlayerFace()
         {
-            Switch(StoredItemType.AvaterFace);
+            Switch(StoredItemType.avatarFace);
         }
 
         [ClickMe]
