@@ -39,7 +39,7 @@ namespace SingleGames.ZalnoRa
         {
             _hub.Publish(new MatchThreeEffectData
             {
-                Type = MatchThreeEffectType.AllOneColor
+                Type = MatchThreeEffectType.ExplosionAll
             });
         }
         
@@ -48,7 +48,7 @@ namespace SingleGames.ZalnoRa
         {
             _hub.Publish(new MatchThreeEffectData
             {
-                Type = MatchThreeEffectType.DecreaseTotalTime,
+                Type = MatchThreeEffectType.ReduceTime,
                 ReduceTime = 4000
             });
         }
