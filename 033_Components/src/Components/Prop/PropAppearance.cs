@@ -65,7 +65,7 @@ namespace Components.Prop
             if (string.IsNullOrEmpty(appr.Body))
             {
                 // 当 prop 类型是道具时，展示内部道具。
-                if (reward.type == PropertyRewardType.StoredItem && reward.seed != null)
+                if (reward.type == PropertyRewardType.store && reward.seed != null)
                 {
                     var content = reward.seed.GetOrBuildAppearance();
 
@@ -85,9 +85,9 @@ namespace Components.Prop
         {
             switch (reward.type)
             {
-                case PropertyRewardType.Goods:
+                case PropertyRewardType.goods:
                     return "goods";
-                case PropertyRewardType.PhoneBill:
+                case PropertyRewardType.telephoneCharge:
                     return "telephoneCharge";
                 case PropertyRewardType.TaskInstance:
                     return "task";
@@ -97,12 +97,12 @@ namespace Components.Prop
                     return "sign";
                 case PropertyRewardType.WealthGem:
                     return "gem1";
-                case PropertyRewardType.RedPacket:
+                case PropertyRewardType.redPacket:
                     return "redPacket";
                 case PropertyRewardType.StoredItemHub:
                 case PropertyRewardType.Box:
                     return GetStoreAppr(reward);
-                case PropertyRewardType.NickName:
+                case PropertyRewardType.nickName:
                     return "nickName";
                 case PropertyRewardType.GamePrestige:
                     return "JingYanDaoJu";
@@ -163,18 +163,18 @@ namespace Components.Prop
                     return (seed as UserSimpleItemSeed)?.Id;
                 case StoredItemType.Photoframe:
                     return "themePhotoFrame";
-                case StoredItemType.Avatarface:
+                case StoredItemType.avatarFace:
                     return "avatarFace";
                 case StoredItemType.Avatarbox:
                 case StoredItemType.ActiveAvatarBoxVip:
                 case StoredItemType.BuiltInAvatarBox:
                 case StoredItemType.AvatarBoxNoPopupDisplayAlone:
                     return "avatarBox";
-                case StoredItemType.Halo:
+                case StoredItemType.halo:
                     return GetHaloAppearance(seed as UserHaloItemSeed);
-                case StoredItemType.GameAction:
+                case StoredItemType.gameAction:
                     return GetGameActionAppearance(seed as UserGameActionItemSeed);
-                case StoredItemType.Honor:
+                case StoredItemType.honor:
                     return GetHonorAppearance(seed as UserHonorItemSeed);
                 case StoredItemType.GameKey:
                     return "gameKey";

@@ -125,7 +125,7 @@ namespace Components.GlobalScene
         /// <param name="type">打开的道具界面类型</param>
         /// <param name="HighlightSeedIds">高亮的道具</param>
         public IObservable<bool> Show(PropertyRewardType type, IEnumerable<string> HighlightSeedIds = null,
-            Action OnClose = null,StoredItemType storedItemType=StoredItemType.Unknown)
+            Action OnClose = null,StoredItemType storedItemType=StoredItemType.Null)
         {
             return Show(new Option
             {
@@ -201,7 +201,7 @@ namespace Components.GlobalScene
             // Only real-money seeds get a channel callback and channel filtering. The sync is
             // started so that the channel list is ready next time, while this panel uses whatever
             // is already cached.
-            if (seed?.seedPriceType == SeedPriceType.SeedPriceMoney)
+            if (seed?.seedPriceType == SeedPriceType.Money)
             {
                 model.onBuyWithMoney = (propertySeed, channel, _) =>
                 {
@@ -539,13 +539,13 @@ namespace Components.GlobalScene
         {
             // The amount still needed is price minus the current balance. For example, a price of
             // 50 with 30 gems held asks for 20.
-            ShowGuide(_guideCtrler.GuideProp(PropertyRewardType.Gem, seed.seedPrice - _database.Gem));
+            ShowGuide(_guideCtrler.GuideProp(PropertyRewardType.gem, seed.seedPrice - _database.Gem));
         }
 
         // 金钱不足
         void OnNotEnoughMoney(PropertySeed seed)
         {
-            ShowGuide(_guideCtrler.GuideProp(PropertyRewardType.Wuxing, seed.seedPrice - _database.Wuxing));
+            ShowGuide(_guideCtrler.GuideProp(PropertyRewardType.wuxing, seed.seedPrice - _database.Wuxing));
         }
 
         void ShowGuide(GuidePropResult guideProp)

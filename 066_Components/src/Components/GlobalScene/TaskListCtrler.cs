@@ -6,6 +6,7 @@ using BestHTTP.Cookies;
 using Components.DataCenter;
 using Components.GamePropsStore.Scripts.View;
 using Components.ServerEvent;
+using Keyword = Components.ServerEvent.Keyword;
 using Components.ServerEvent.Scripts.Handler;
 using Components.ServerEvent.Scripts.View;
 using Components.Share;
@@ -651,7 +652,7 @@ namespace Components.GlobalScene
         private bool FilterGame(PropertySeed seed)
         {
             var gameType = App.database.ServerGameType;
-            if (gameType == ServerGameType.None)
+            if (gameType == ServerGameType.Unknown)
             {
                 // When no server game type is set, seeds are matched against KitBash.
                 gameType = ServerGameType.KitBash;
@@ -816,7 +817,7 @@ namespace Components.GlobalScene
 
             return seeds.Select(x => new PropertyReward()
             {
-                type = PropertyRewardType.Seed,
+                type = PropertyRewardType.seed,
                 seed = x
             }).ToArray();
         }
@@ -826,7 +827,7 @@ namespace Components.GlobalScene
             // Reads seeds from the local database only, without a network sync.
             return rewardSeeds?.Select(seed => App.database.GetSeed(seed)).Select(x => new PropertyReward()
             {
-                type = PropertyRewardType.Seed,
+                type = PropertyRewardType.seed,
                 seed = x
             }).ToArray() ?? Array.Empty<PropertyReward>();
         }

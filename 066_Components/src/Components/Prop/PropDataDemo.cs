@@ -25,7 +25,7 @@ namespace Components.Prop
         public static PropertyReward[] CreateDemoRewards() {
             return new PropertyReward[] {
                 new PropertyReward {
-                    type = PropertyRewardType.WuXing,
+                    type = PropertyRewardType.wuxing,
                     wuxingAmount = 50,
                 },
 
@@ -49,7 +49,7 @@ namespace Components.Prop
                 },
 
                 new PropertyReward {
-                    type = PropertyRewardType.PhoneRedeemReward,
+                    type = PropertyRewardType.telephoneCharge,
                     phoneRedeemAmout = 100,
                 },
                 

@@ -18,7 +18,7 @@ using Nornerio.CoreData.StoredItem.UserItemSeed;
 namespace Components.UserStoreInfo {
     public static class ExtendStoredItemHub {
         public static bool IsDirectStore(this PropertyReward reward) {
-            return reward.type == PropertyRewardType.STORED_ITEM || reward.type == PropertyRewardType.AVATAR_PART_PIECE;
+            return reward.type == PropertyRewardType.store || reward.type == PropertyRewardType.AVATAR_PART_PIECE;
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace Components.UserStoreInfo {
         /// </summary>
         public static UserSimpleItemSeed GetValidHostEffectItem(this StoredItemHub info, GlobalDataCenter db) {
             return info.GetSafeItems()
-                .Where(item => item.Seed?.Type == StoredItemType.HostEffect
+                .Where(item => item.Seed?.Type == StoredItemType.hostEffect
                                && item.IsValidOfLiminationCheck(db))
                 .Select(i => i.Seed as UserSimpleItemSeed)
                 .OrderByDescending(i => i.Appearance?.Level ?? 0)
@@ -88,19 +88,19 @@ namespace Components.UserStoreInfo {
 
         public static IEnumerable<UserItem> GetValidHaloItems(this StoredItemHub info, GlobalDataCenter database) {
             return info.GetSafeItems()
-                .WhereSeedTypeOf<UserHaloItemSeed>(StoredItemType.AvatarHalo)
+                .WhereSeedTypeOf<UserHaloItemSeed>(StoredItemType.halo)
                 .Where(i => i.IsValidOfLiminationCheck(database))
                 .FindNewestItemForEachId(item => (item.Seed as UserHaloItemSeed)?.Id);
         }
 
         public static IEnumerable<UserHaloItemSeed> GetHaloSeeds(this StoredItemSeedHub reward) {
             return reward.GetSafeItemSeeds()
-                .WhereSeedTypeOf<UserHaloItemSeed>(StoredItemType.AvatarHalo);
+                .WhereSeedTypeOf<UserHaloItemSeed>(StoredItemType.halo);
         }
 
         public static IEnumerable<UserItem> GetValidHonorItems(this StoredItemHub info, GlobalDataCenter database) {
             return info.GetSafeItems()
-                .WhereSeedTypeOf<UserHonorItemSeed>(StoredItemType.AvatarHonor)
+                .WhereSeedTypeOf<UserHonorItemSeed>(StoredItemType.honor)
                 .Where(i => i.IsValidOfLiminationCheck(database))
                 .FindNewestItemForEachId(i => (i.Seed as UserHonorItemSeed)?.Id);
         }
@@ -114,7 +114,7 @@ namespace Components.UserStoreInfo {
 
         public static IEnumerable<UserHonorItemSeed> GetHonorSeeds(this StoredItemSeedHub reward) {
             return reward.GetSafeItemSeeds()
-                .WhereSeedTypeOf<UserHonorItemSeed>(StoredItemType.AvatarHonor);
+                .WhereSeedTypeOf<UserHonorItemSeed>(StoredItemType.honor);
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace Components.UserStoreInfo {
             }
 
             return info.GetSafeItems()
-                .Where(i => i.IsValidOfLiminationCheck(db) && i.Seed.Type == StoredItemType.AudioRight &&
+                .Where(i => i.IsValidOfLiminationCheck(db) && i.Seed.Type == StoredItemType.audioRight &&
                             ((hasRegion && (i.Seed as UserAudioRightItemSeed)?.RegionId != null)
                              || (!hasRegion && (i.Seed as UserAudioRightItemSeed)?.RegionId == null)));
         }
@@ -191,7 +191,7 @@ namespace Components.UserStoreInfo {
         public static StoredGameAction GetValidGameAction(this StoredItemHub info, GlobalDataCenter database,
             StoredGameActionScene scene) {
             return info?.GetSafeItems()
-                .WhereSeedTypeOf<UserGameActionItemSeed>(StoredItemType.GameAction,
+                .WhereSeedTypeOf<UserGameActionItemSeed>(StoredItemType.gameAction,
                     seed => seed.GameActionSceneId == scene)
                 .Where(item => item.IsValidOfLiminationCheck(database))
                 .FindNewestItemSeed<UserGameActionItemSeed>()?.GameActionActionId ?? default;
@@ -203,7 +203,7 @@ namespace Components.UserStoreInfo {
         /// </summary>
         public static CameraType GetValidCameraType(this StoredItemHub info, GlobalDataCenter db, CameraId id) {
             return info?.GetSafeItems()
-                .WhereSeedTypeOf<UserCameraItemSeed>(StoredItemType.GameCamera,
+                .WhereSeedTypeOf<UserCameraItemSeed>(StoredItemType.camera,
                     seed => seed.CameraId == id)
                 .Where(c => c.IsValidOfLiminationCheck(db))
                 .FindNewestItemSeed<UserCameraItemSeed>()?.CameraType ?? default;
@@ -217,16 +217,16 @@ namespace Components.UserStoreInfo {
                 return null;
             }
 
-            return info.GetSafeItems().WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.ChatRight).
+            return info.GetSafeItems().WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.chatRight).
                 FirstOrDefault(item => item.IsValidOfLiminationCheck(db));
         }
 
         public static IEnumerable<UserSimpleItemSeed> GetChatRightSeeds(this StoredItemSeedHub reward) {
-            return reward.GetSafeItemSeeds().WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.ChatRight);
+            return reward.GetSafeItemSeeds().WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.chatRight);
         }
 
         public static IEnumerable<UserSimpleItemSeed> GetAudioRightSeeds(this StoredItemSeedHub reward) {
-            return reward.GetSafeItemSeeds().WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.AudioRight);
+            return reward.GetSafeItemSeeds().WhereSeedTypeOf<UserSimpleItemSeed>(StoredItemType.audioRight);
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace Components.UserStoreInfo {
             }
 
             return info.GetSafeItems()
-                .SelectSeedTypeOf<UserGameAssistantItemSeed>(StoredItemType.GameAssistant,
+                .SelectSeedTypeOf<UserGameAssistantItemSeed>(StoredItemType.gameAssistant,
                     item => item.IsValidOfLiminationCheck(db));
         }
 
@@ -250,7 +250,7 @@ namespace Components.UserStoreInfo {
         public static UserItem GetValidStoryboardRight(this StoredItemHub info,
             GlobalDataCenter db, StoryboardRightType type) {
             return info?.GetSafeItems()
-                .WhereSeedTypeOf<UserStoryboardRightItemSeed>(StoredItemType.StoryboardRight,
+                .WhereSeedTypeOf<UserStoryboardRightItemSeed>(StoredItemType.storyboardRight,
                     seed => seed.StoryboardRightType == type)
                 .FirstOrDefault(item => item.IsValidOfLiminationCheck(db));
         }

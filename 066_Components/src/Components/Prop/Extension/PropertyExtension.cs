@@ -37,25 +37,25 @@ namespace Components.Prop.Extension
         /// stored-item type falls back to "未知", the same as unlisted reward types.
         /// </summary>
         public static string GetRewardName(this PropertyRewardType type,
-            StoredItemType storedItemType = StoredItemType.Unknown)
+            StoredItemType storedItemType = StoredItemType.Null)
         {
             switch (type)
             {
-                case PropertyRewardType.Gem:
+                case PropertyRewardType.gem:
                     return "宝石";
                 case PropertyRewardType.Insight:
                     return "悟性";
                 case PropertyRewardType.Object:
                     return "实物";
-                case PropertyRewardType.PhoneRedeem:
+                case PropertyRewardType.telephoneCharge:
                     return "话费";
-                case PropertyRewardType.Task:
+                case PropertyRewardType.task:
                     return "任务";
-                case PropertyRewardType.RedPacket:
+                case PropertyRewardType.redPacket:
                     return "红包";
                 case PropertyRewardType.Title:
                     return "别名";
-                case PropertyRewardType.Experience:
+                case PropertyRewardType.experience:
                     return "经验";
                 case PropertyRewardType.Random:
                     return "随机奖励";
@@ -86,7 +86,7 @@ namespace Components.Prop.Extension
                     return "游戏动作";
                 case StoredItemType.CameraView:
                     return "新镜头";
-                case StoredItemType.Halo:
+                case StoredItemType.halo:
                     return "光环";
                 case StoredItemType.AchievementName:
                     return "荣誉称号";
@@ -134,7 +134,7 @@ namespace Components.Prop.Extension
                     return "新消消乐元素主题";
                 case StoredItemType.NewLobbyTitle:
                     return "新主场标题";
-                case StoredItemType.GameAssistant:
+                case StoredItemType.gameAssistant:
                     return "游戏助手";
                 case StoredItemType.FocusEffects:
                     return "特写效果";
@@ -146,7 +146,7 @@ namespace Components.Prop.Extension
                     return "主场特效";
                 case StoredItemType.MahjongTileStyle:
                     return "牌面样式";
-                case StoredItemType.Unknown:
+                case StoredItemType.Null:
                 default:
                     return "未知物品";
             }
@@ -161,7 +161,7 @@ namespace Components.Prop.Extension
             {
                 case PropertyRewardType.Insight:
                     return string.Format("{0}悟性", propReward.wuxingAmount);
-                case PropertyRewardType.Gem:
+                case PropertyRewardType.gem:
                     return string.Format("{0}宝石", (object) propReward.gemAmount);
                 case PropertyRewardType.UserItemSeed:
                 case PropertyRewardType.Honor:
@@ -182,22 +182,22 @@ namespace Components.Prop.Extension
                     return infos.Count <= 0 ? "未知物品" : itemDescs;
                 case PropertyRewardType.Object:
                     return "实物奖励";
-                case PropertyRewardType.PhoneRedeem:
+                case PropertyRewardType.telephoneCharge:
                     // The amount is stored in hundredths; 1050 gives 10.5 and the "0.##" format
                     // drops trailing zeros, so 1000 gives "10元话费卡".
                     return string.Format("{0:0.##}元话费卡",  (propReward.phoneRedeemAmout/ 100.0));
-                case PropertyRewardType.Task:
+                case PropertyRewardType.task:
                     return "任务";
                 case PropertyRewardType.Random:
                     return "随机奖励";
                 case PropertyRewardType.Prop:
                     return propReward.seed?.name ?? "未知道具";
-                case PropertyRewardType.RedPacket:
+                case PropertyRewardType.redPacket:
                     // Same hundredths scaling as the phone card: 250 becomes "2.5元红包".
                     return string.Format("{0:0.##}元红包",  (propReward.redPacketAmount/ 100.0));
                 case PropertyRewardType.Title:
                     return string.Format("别名");
-                case PropertyRewardType.Experience:
+                case PropertyRewardType.experience:
                     var configName = GameSigns.GetGameSign(propReward.experienceGame);
                     var gameConfig = GameConfig.Instance().GetConfig(configName);
                     // Falls back to the name without a game prefix when no config exists for the
@@ -213,7 +213,7 @@ namespace Components.Prop.Extension
         public static StoredItemType GetStoredItemType(this PropertyReward reward)
         {
             // Only the first seed decides the type; a reward with no seeds reports Unknown.
-            return reward.GetSafeItemSeeds().FirstOrDefault()?.Type ?? StoredItemType.Unknown;
+            return reward.GetSafeItemSeeds().FirstOrDefault()?.Type ?? StoredItemType.Null;
         }
         public static bool IsPreviewable(this PropertyReward reward)
         {

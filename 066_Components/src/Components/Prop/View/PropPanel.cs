@@ -252,7 +252,7 @@ namespace Components.Prop.View
                     var gender = App.database.UserInfo.SafeGender();
                     if (Rewards.All((reward) => !reward.IsAvatarRewardMatchGender(gender)))
                     {
-                        if (gender != StoredAvatarGenderType.Man)
+                        if (gender != StoredAvatarGenderType.Male)
                             return "男性角色专用";
                         return "女性角色专用";
                     }
@@ -789,7 +789,7 @@ namespace Components.Prop.View
                 vValidFrom.Show(model.ValidFrom(timeNow));
             
             // A used prop shows "used" instead of any remaining-time text.
-            string validTo = model.prop?.status == PropertyStatus.Used ? "已使用" : model.ValidTo(timeNow);
+            string validTo = model.prop?.status == PropertyStatus.used ? "已使用" : model.ValidTo(timeNow);
             if (vValidTo != null)
                 vValidTo.Show(validTo);
 
@@ -1244,7 +1244,7 @@ namespace Components.Prop.View
                     return rewardItem.reward.GetStoredItemType();
                 }
             }
-            return StoredItemType.None;
+            return StoredItemType.Null;
         }
 
         private string PreviewReginId()

@@ -45,13 +45,13 @@ namespace Components.Test.God
         [ClickMe]
         public void SwitchPlayerFace()
         {
-            Switch(StoredItemType.AvaterFace);
+            Switch(StoredItemType.avatarFace);
         }
 
         [ClickMe]
         public void SwitchMahjongTheme()
         {
-            Switch(StoredItemType.MahjongTheme);
+            Switch(StoredItemType.mahjongTheme);
         }
 
         public void Switch(StoredItemType type)
@@ -131,7 +131,7 @@ namespace Components.Test.God
             AUserItemSeed BuildSeed()
             {
                 AUserItemSeed seed;
-                if (type == StoredItemType.MahjongTheme)
+                if (type == StoredItemType.mahjongTheme)
                     seed = new UserMahjongThemeItemSeed { ThemeName = key };
                 else
                     seed = new UserSimpleItemSeed { Id = key };
