@@ -1,4 +1,6 @@
 using clojure.lang;
+using Nornerio.CoreData.Pattern.Extends;
+using Nornerio.CoreData.Pattern.Extends.Prop;
 using Xunit;
 using static Clojure.Tests.Clj;
 
@@ -35,6 +37,20 @@ namespace Clojure.Tests
             Assert.True(Util.equiv(Read("[0 1 2]"), Core("vec", seq)));
             Core("doall", seq);
             Assert.Equal(3, calls);
+        }
+
+        [Fact]
+        public void EdnBuiltByZalnotiaIsReadByTheClojureReader()
+        {
+            var message = Zalnotia.Edn.MapOf(
+                EdnHelper.KwStrPair("event/message", "say \"hi\"\n"),
+                EdnHelper.Pair(EdnHelper.ParseKw("name"), EdnHelper.Vector(Zalnotia.Edn.NewEInteger(2), Zalnotia.Edn.NewEFloat(1), Zalnotia.Edn.NewEBool(true), Zalnotia.Edn.ENull)));
+            object data = Read(message.ToString());
+            Assert.Equal("say \"hi\"\n", RT.get(data, Keyword.intern("event", "message")));
+            Assert.True(Util.equiv(Read("[2 1.0 true nil]"), RT.get(data, K("name"))));
+
+            object pattern = Read(PropPullPattern.PropertyAllKeysToPull().ToString());
+            Assert.Equal(true, Core("contains?", Core("set", pattern), Read("{:prop/seed [:seed/id]}")));
         }
 
         sealed class Counter : AFn
