@@ -11,7 +11,7 @@ public class NotEqualsPredicate : clojure.lang.AFunction, Magic.Function<bool, o
     public NotEqualsPredicate()
     {
     }
-    public override bool invokeTyped(object value)
+    public bool invokeTyped(object value)
     {
         object result = ((clojure.lang.IFn)(object)NotEqualsVar.getRawRoot()).invoke(expected, value);
         // A non-boolean result counts as true unless it is null, following Clojure truthiness.

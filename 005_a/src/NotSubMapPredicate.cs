@@ -14,7 +14,7 @@ public class NotSubMapPredicate : clojure.lang.AFunction, Magic.Function<bool, o
     public NotSubMapPredicate()
     {
     }
-    public override bool invokeTyped(object condition)
+    public bool invokeTyped(object condition)
     {
         object result = ((clojure.lang.IFn)(object)SubMapVar.getRawRoot()).invoke((object)pattern, condition);
         // A null result counts as not matching, so the predicate returns true.

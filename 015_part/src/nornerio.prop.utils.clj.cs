@@ -61,7 +61,7 @@ public class DayOfWeekIndex : clojure.lang.AFunction, Magic.Function<object, Sys
     /// the end as 6. A value outside the seven named days matches no branch and yields null rather
     /// than throwing.
     /// </summary>
-    public override object invokeTyped(System.DayOfWeek d) {
+    public object invokeTyped(System.DayOfWeek d) {
         object isSunday = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Sunday);
         object index;
         // Each test uses Clojure truthiness: only false and null count as false, so any other
@@ -150,7 +150,7 @@ public class HeadNotEqualPredicate : clojure.lang.AFunction, Magic.Function<bool
     /// Returns true when the first element of d differs from Expected. Expected must be assigned
     /// before use. With Expected null, an empty or null d counts as equal, so the result is false.
     /// </summary>
-    public override bool invokeTyped(object d) {
+    public bool invokeTyped(object d) {
         object result = ((clojure.lang.IFn)(object)NotEqualsVar.getRawRoot()).invoke(Expected, (object)((clojure.lang.IFn)(object)FirstVar.getRawRoot()).invoke(d));
         return result is bool ? (bool)result : result != null;
     }

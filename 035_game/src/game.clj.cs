@@ -65,7 +65,7 @@ public class CardsFn : clojure.lang.AFunction, Magic.Function<object, global::no
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8266, object gf__selected__8267)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8266, object gf__selected__8267)
     {
         return gf__game__8266._cards(gf__selected__8267);
     }
@@ -194,7 +194,7 @@ public class NextPosFn : clojure.lang.AFunction, Magic.Function<object, global::
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8273)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8273)
     {
         return gf__game__8273._next_pos();
     }
@@ -305,7 +305,7 @@ public class PossiblePlaysFn : clojure.lang.AFunction, Magic.Function<object, gl
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8278, object gf__pos__8279)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8278, object gf__pos__8279)
     {
         return gf__game__8278._possible_plays(gf__pos__8279);
     }
@@ -415,7 +415,7 @@ public class CombiTypeFn : clojure.lang.AFunction, Magic.Function<object, global
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8285, object gf__cards__8286)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8285, object gf__cards__8286)
     {
         return gf__game__8285._combi_type(gf__cards__8286);
     }
@@ -526,7 +526,7 @@ public class OnTurnMovesFn : clojure.lang.AFunction, Magic.Function<object, glob
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8292)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8292)
     {
         return gf__game__8292._on_turn_moves();
     }
@@ -634,7 +634,7 @@ public class ScoreFn : clojure.lang.AFunction, Magic.Function<object, global::no
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8297)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8297)
     {
         return gf__game__8297._score();
     }
@@ -743,7 +743,7 @@ public class WinnerFn : clojure.lang.AFunction, Magic.Function<object, global::n
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8302)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8302)
     {
         return gf__game__8302._winner();
     }
@@ -851,7 +851,7 @@ public class SubGameEndFn : clojure.lang.AFunction, Magic.Function<object, globa
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8307)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8307)
     {
         return gf__game__8307._sub_game_end_QMARK_();
     }
@@ -958,7 +958,7 @@ public class PlaysFromFn : clojure.lang.AFunction, Magic.Function<object, global
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8312, object gf__cards__8313)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8312, object gf__cards__8313)
     {
         return gf__game__8312._plays_from(gf__cards__8313);
     }
@@ -1065,7 +1065,7 @@ public class HideOthersHandCardsFn : clojure.lang.AFunction, Magic.Function<obje
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8319, object gf__pos__8320)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8319, object gf__pos__8320)
     {
         return gf__game__8319._hide_others_hand_cards(gf__pos__8320);
     }
@@ -1173,7 +1173,7 @@ public class RobotMoveFn : clojure.lang.AFunction, Magic.Function<object, global
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8326, object gf__pos__8327, object gs)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8326, object gf__pos__8327, object gs)
     {
         return gf__game__8326._robot_move(gf__pos__8327, gs);
     }
@@ -1284,7 +1284,7 @@ public class CombiTypesFn : clojure.lang.AFunction, Magic.Function<object, globa
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8335, object gf__cards__8336)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8335, object gf__cards__8336)
     {
         return gf__game__8335._combi_types(gf__cards__8336);
     }
@@ -1297,7 +1297,7 @@ public class CombiTypesFn : clojure.lang.AFunction, Magic.Function<object, globa
     /// <summary>
     /// The three-argument form passes opts to the game's own overload.
     /// </summary>
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8337, object gf__cards__8338, object gf__opts__8339)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8337, object gf__cards__8338, object gf__opts__8339)
     {
         return gf__game__8337._combi_types(gf__cards__8338, gf__opts__8339);
     }
@@ -1422,7 +1422,7 @@ public class SummaryFn : clojure.lang.AFunction, Magic.Function<object, global::
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8350)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8350)
     {
         return gf__game__8350._summary();
     }

@@ -88,7 +88,7 @@ public class NetworkKeyExtractor : RestFn
     internal static Var SeqPredVar = RT.var("clojure.core", "seq?");
     internal static Var SeqVar = RT.var("clojure.core", "seq");
 
-    public override object invokeTyped(object options, ISeq rest)
+    public object invokeTyped(object options, ISeq rest)
     {
         object args = options;
         object isSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(args);

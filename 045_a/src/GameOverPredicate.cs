@@ -11,7 +11,7 @@ public class GameOverPredicate : clojure.lang.AFunction, Magic.Function<bool, ob
 SeqVar = clojure.lang.RT.var("clojure.core", "seq");
 SeqPredicateVar = clojure.lang.RT.var("clojure.core", "seq?");}
 public GameOverPredicate(){}
-public override bool invokeTyped(object args){Object options = args;
+public bool invokeTyped(object args){Object options = args;
 Object isSeq;
       isSeq = ((clojure.lang.IFn)(SeqPredicateVar.getRawRoot())).invoke(options);
 // Accepts keyword args as a seq, like map destructuring.

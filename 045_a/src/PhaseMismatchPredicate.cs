@@ -19,7 +19,7 @@ public class PhaseMismatchPredicate : AFunction, Magic.Function<bool, object>
 
     static internal global::clojure.lang.Var NotEqualsVar;
 
-    public override bool invokeTyped(object candidate)
+    public bool invokeTyped(object candidate)
     {
         object ret = ((IFn)(NotEqualsVar.getRawRoot())).invoke(candidate, phase);
         // Clojure truthiness: only nil and false count as false.

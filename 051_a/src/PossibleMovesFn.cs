@@ -17,7 +17,7 @@ internal static clojure.lang.Var MapcatVar=clojure.lang.RT.var("clojure.core", "
 /// <summary>
 /// nth with a nil default makes both optional flags nil when absent or when options is nil.
 /// </summary>
-public override Object invokeTyped(Object state, Object pos, clojure.lang.ISeq options){Object robot=((clojure.lang.IFn)NthVar.getRawRoot()).invoke(options,(Object)0L,null);
+public Object invokeTyped(Object state, Object pos, clojure.lang.ISeq options){Object robot=((clojure.lang.IFn)NthVar.getRawRoot()).invoke(options,(Object)0L,null);
 Object matchCards=((clojure.lang.IFn)NthVar.getRawRoot()).invoke(options,(Object)1L,null);
 // Only acts that allow-acts returns for this seat are expanded.
 Object acts=((clojure.lang.IFn)AllowActsFn.getRawRoot()).invoke(state,pos);

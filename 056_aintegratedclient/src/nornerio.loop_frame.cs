@@ -176,7 +176,7 @@ public class MakeSystemFn : RestFn
         return ((IFn)MakeSystemVar.getRawRoot()).invoke(args, DispatchVar.getRawRoot());
     }
 
-    public override object invokeTyped(object args, ISeq moreArgs)
+    public object invokeTyped(object args, ISeq moreArgs)
     {
         // Extra arguments are folded into one system map with merge-system-map before the
         // single-argument path runs, so every call ends in exactly one mk-system call.

@@ -17,7 +17,7 @@ public class SnThresholdPredicate : clojure.lang.AFunction, Function<bool, objec
 	public SnThresholdPredicate() {
 	}
 
-	public override bool invokeTyped(object x) {
+	public bool invokeTyped(object x) {
 		// Comparison is inclusive, so an sn equal to Threshold is kept; a missing sn is nil and
 		// Numbers.gte cannot compare it.
 		return clojure.lang.Numbers.gte(((clojure.lang.IFn)(object)SnKeyword).invoke(x), Threshold);

@@ -6,7 +6,7 @@ public class LastCardPredicate:clojure.lang.AFunction , Magic.Function<bool,obje
   {
       public LastCardPredicate(){
       }
-      public override bool invokeTyped(object arg){
+      public bool invokeTyped(object arg){
           object input=arg;
           // A seq argument is turned into a hash map from its key/value pairs, as Clojure map
           // destructuring does. Any other argument, including a map or record, is used unchanged.
@@ -335,7 +335,7 @@ public class TypeDefContainsCheck:clojure.lang.AFunction , Magic.Function<bool,o
   {
       public TypeDefContainsCheck(){
       }
-      public override bool invokeTyped(object self,object p,object combiName,object table){
+      public bool invokeTyped(object self,object p,object combiName,object table){
           object played=p;
           object result;
           // The -contains? lookup against the bt-combination of :type-defs and combiName runs only

@@ -125,7 +125,7 @@ public class MinPercentileFn : AFunction, Magic.Function<double, object> {
 	public MinPercentileFn() {
 	}
 
-	public override double invokeTyped(object t) {
+	public double invokeTyped(object t) {
 		// Looks up t in percentile-name-range and returns its :min as a double. RT.doubleCast
 		// fails if the entry or its :min is nil, so every kind passed in needs a bounded entry.
 		return (double)(RT.doubleCast(((IFn)(object)MinKeyword).invoke(((IFn)t).invoke(PercentileNameRangeVar.getRawRoot()))));}
@@ -155,7 +155,7 @@ public class MaxPercentileFn : AFunction, Magic.Function<double, object> {
 	public MaxPercentileFn() {
 	}
 
-	public override double invokeTyped(object t) {
+	public double invokeTyped(object t) {
 		// Same lookup as the minimum, but returns :max. A hand's score for this kind should stay
 		// at or below this value.
 		return (double)(RT.doubleCast(((IFn)(object)MaxKeyword).invoke(((IFn)t).invoke(PercentileNameRangeVar.getRawRoot()))));}
@@ -237,7 +237,7 @@ public class WeightedCardScoreFn : AFunction, Magic.Function<double, object, obj
 	/// strengths and carries an :s entry, and __r is the key passed to perc-range to get the slice
 	/// width. The result is a double.
 	/// </summary>
-	public override double invokeTyped(object t, object ss, object __r, object card) {
+	public double invokeTyped(object t, object ss, object __r, object card) {
 		object numStrength = ((IFn)t).invoke((object)NumKeyword.invoke(card));
 		object suitStrength = ((IFn)ss).invoke((object)SuitKeyword.invoke(card));
 		// Width of the slice for __r, used as the numerator of the scaling factor.

@@ -11,7 +11,7 @@ public class AtLeastPredicate : AFunction, Function<bool, object>
     public AtLeastPredicate()
     {
     }
-    public override bool invokeTyped(object count)
+    public bool invokeTyped(object count)
     {
         // Numbers.lte(n, count) means count >= n, so a count equal to n passes.
         return Numbers.lte(n,count);

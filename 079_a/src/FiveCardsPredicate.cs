@@ -15,7 +15,7 @@ public class FiveCardsPredicate : Clojure.AFunction, Magic.Function<bool, object
     /// <summary>
     /// The typed entry avoids boxing when called directly; invoke wraps it for Clojure callers.
     /// </summary>
-    public override bool invokeTyped(object i) {
+    public bool invokeTyped(object i) {
         return 5L == Clojure.RT.count(CardsKeyword.invoke(i));
     }
 

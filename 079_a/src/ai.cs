@@ -11,7 +11,7 @@ public class PairPredicate : Clojure.AFunction, Magic.Function<bool, object> {
 
     internal static Clojure.Var CountVar = Clojure.RT.var("clojure.core", "count");
 
-    public override bool invokeTyped(object i) {
+    public bool invokeTyped(object i) {
         return 2L == Clojure.RT.count(CardsKeyword.invoke(i));
     }
 

@@ -256,7 +256,7 @@ public class CountAtLeast : AFunction, Magic.Function<bool, object>
     {
     }
 
-    public override bool invokeTyped(object coll)
+    public bool invokeTyped(object coll)
     {
         // Compares a long count against MinCount with Clojure numeric rules, so MinCount may be
         // any Clojure number. A MinCount left unset would hand null to Numbers.gte.

@@ -19,7 +19,7 @@ public class IsTurnOverFn : AFunction, Magic.Function<bool,Object> {
 		NotVar = RT.var("clojure.core", "not");
 	}
   public IsTurnOverFn() {}
-  public override bool invokeTyped(Object state) {
+  public bool invokeTyped(Object state) {
     // A missing or nil bottom-cards value is false here, so the result is false straight away.
     bool hasBottomCards = RT.booleanCast(((IFn)((Object)BottomCardsKeyword)).invoke(state));
     bool result;

@@ -65,7 +65,7 @@ public class MatchValidator : clojure.lang.AFunction, Magic.Function<bool, objec
   /// The first check needs one filter condition per card, so hands of the wrong size are rejected
   /// before any matching is done.
   /// </summary>
-  public override bool invokeTyped(object cards, object match, object universalCards) {
+  public bool invokeTyped(object cards, object match, object universalCards) {
     object filterConds = ( (clojure.lang.IFn) (object) GetInVar .getRawRoot()) .invoke(match, (clojure.lang.APersistentVector) (object) clojure.lang.RT.vector(new object[] {CardsCondKey, FilterKey}));
     object replaceConds = ( (clojure.lang.IFn) (object) GetInVar .getRawRoot()) .invoke(match, (clojure.lang.APersistentVector) (object) clojure.lang.RT.vector(new object[] {CardsCondKey, ReplaceKey}));
     bool sameCount = clojure.lang.RT.count(filterConds) == clojure.lang.RT.count(cards);

@@ -14,7 +14,7 @@ public class NotSubMatcher : clojure.lang.AFunction, Magic.Function<bool, object
 
   public NotSubMatcher() {}
 
-  public override bool invokeTyped(object card) {
+  public bool invokeTyped(object card) {
     object isSubMap = ( (clojure.lang.IFn) (object) SubMapVar .getRawRoot()) .invoke(Target, card);
     // A nil result from sub-map? counts as false, so the card counts as unmatched and the
     // predicate returns true.

@@ -4,7 +4,7 @@
 public class StrengthFunction : clojure.lang.AFunction, Magic.Function<object, nornerio.gd.combination.Combination> {
     public StrengthFunction() {
     }
-    public override object invokeTyped(nornerio.gd.combination.Combination combination) {
+    public object invokeTyped(nornerio.gd.combination.Combination combination) {
         return combination._strength();
     }
     public override object invoke(object combination) {

@@ -4,7 +4,7 @@
 public class ReplaceFunction : clojure.lang.AFunction, Magic.Function<object, nornerio.gd.combination.Combination> {
     public ReplaceFunction() {
     }
-    public override object invokeTyped(nornerio.gd.combination.Combination combination) {
+    public object invokeTyped(nornerio.gd.combination.Combination combination) {
         return combination._replace();
     }
     public override object invoke(object combination) {

@@ -4,7 +4,7 @@
 public class CardsFunction : clojure.lang.AFunction, Magic.Function<object, nornerio.gd.combination.Combination> {
     public CardsFunction() {
     }
-    public override object invokeTyped(nornerio.gd.combination.Combination combination) {
+    public object invokeTyped(nornerio.gd.combination.Combination combination) {
         return combination._cards();
     }
     public override object invoke(object combination) {

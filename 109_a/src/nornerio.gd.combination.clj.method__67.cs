@@ -5,7 +5,7 @@
 public class HigherThanFunction : clojure.lang.AFunction, Magic.Function<object, nornerio.gd.combination.Combination, object> {
     public HigherThanFunction() {
     }
-    public override object invokeTyped(nornerio.gd.combination.Combination combination, object other) {
+    public object invokeTyped(nornerio.gd.combination.Combination combination, object other) {
         return combination._higher_QMARK_(other);
     }
     public override object invoke(object combination, object other) {

@@ -4,7 +4,7 @@
 public class AsCardsFunction : clojure.lang.AFunction, Magic.Function<object, nornerio.gd.combination.Combination> {
     public AsCardsFunction() {
     }
-    public override object invokeTyped(nornerio.gd.combination.Combination combination) {
+    public object invokeTyped(nornerio.gd.combination.Combination combination) {
         return combination._as_cards();
     }
     public override object invoke(object combination) {

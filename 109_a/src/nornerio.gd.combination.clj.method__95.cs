@@ -4,7 +4,7 @@
 public class TypeFunction : clojure.lang.AFunction, Magic.Function<object, nornerio.gd.combination.Combination> {
     public TypeFunction() {
     }
-    public override object invokeTyped(nornerio.gd.combination.Combination combination) {
+    public object invokeTyped(nornerio.gd.combination.Combination combination) {
         return combination.CombiType();
     }
     public override object invoke(object combination) {

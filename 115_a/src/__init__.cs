@@ -343,7 +343,7 @@ public class EndPhaseCheck : AFunction, Magic.Function<bool, object>
         BuriedKey = Keyword.intern(null, "buried?");
     }
 
-    public override bool invokeTyped(Object state)
+    public bool invokeTyped(Object state)
     {
         return RT.booleanCast(((IFn)(BuriedKey)).invoke(state));
     }

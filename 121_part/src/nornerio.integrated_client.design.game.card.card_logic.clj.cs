@@ -93,7 +93,7 @@ public class NegatedCardMatchFilter : AFunction, Magic.Function<bool, object> {
     /// Keeps entries whose :card fails the captured condition; meant for filter/remove over pool
     /// entries of the form {:card ...}.
     /// </summary>
-    public override bool invokeTyped(object entry) {
+    public bool invokeTyped(object entry) {
         object c = entry;
         object isSeq = ((clojure.lang.IFn)(object)SeqPredicateVar.getRawRoot()).invoke(c);
         // A seq argument is rebuilt into a hash map from its alternating key/value items, so a map
@@ -571,7 +571,7 @@ public class SubmatchRemainEmpty : AFunction, Magic.Function<bool, object> {
     /// True when every group in :submatch-remain is empty, meaning no sub-condition is still left
     /// over.
     /// </summary>
-    public override bool invokeTyped(object c) {
+    public bool invokeTyped(object c) {
         // every? over an empty or nil :submatch-remain is true, so an item without remaining
         // sub-conditions counts as fully matched.
         object allEmpty = ((clojure.lang.IFn)(object)EveryVar.getRawRoot()).invoke((object)EmptyPredicateVar.getRawRoot(), (object)((clojure.lang.IFn)(object)SubmatchRemainKey).invoke(c));

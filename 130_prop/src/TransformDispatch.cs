@@ -5,7 +5,7 @@ public class TransformDispatch : global::clojure.lang.RestFn
 {
     public TransformDispatch() {}
 
-    public override object invokeTyped(object dispatchValue, clojure.lang.ISeq rest) { return dispatchValue; }
+    public object invokeTyped(object dispatchValue, clojure.lang.ISeq rest) { return dispatchValue; }
 
     public override object doInvoke(object dispatchValue, object rest) { return invokeTyped(dispatchValue, (clojure.lang.ISeq)rest); }
 

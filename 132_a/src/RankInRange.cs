@@ -16,7 +16,7 @@ public class RankInRange : clojure.lang.AFunction, Function<bool, object>
     /// <summary>
     /// Example: MinRank 5 and MaxRank null accept 5, 14 and 16 but reject 4.
     /// </summary>
-    public override bool invokeTyped(object rank)
+    public bool invokeTyped(object rank)
     {
         bool noMin = object.ReferenceEquals(this.MinRank, (object) null);
         bool aboveMin = noMin ? noMin : clojure.lang.Numbers.lte(this.MinRank, rank);

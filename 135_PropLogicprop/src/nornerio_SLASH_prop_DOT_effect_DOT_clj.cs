@@ -78,7 +78,7 @@ public RewardTypeDispatch() {
 /// so every handler receives all four. A reward without the key dispatches on nil, which falls to
 /// the :default method if one is registered.
 /// </summary>
-public override Object invokeTyped(Object reward,ISeq more) {
+public Object invokeTyped(Object reward,ISeq more) {
 return ((IFn)RewardTypeKey).invoke(reward);
 }
 public override Object doInvoke(Object reward, Object more) {

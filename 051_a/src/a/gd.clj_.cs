@@ -70,7 +70,7 @@ public class HintCardsActRule : clojure.lang.RestFn
     /// Builds the automatic hint move for the acting seat. The hint is computed from the cards of
     /// the last turn, the seat's hand and the :hint-count rule.
     /// </summary>
-    public override object invokeTyped(object state, object pos, object act, clojure.lang.ISeq rest)
+    public object invokeTyped(object state, object pos, object act, clojure.lang.ISeq rest)
     {
         {
             object source = state;
@@ -196,7 +196,7 @@ public class HintFinishOrderActRule : clojure.lang.RestFn
     /// <summary>
     /// Builds the automatic finish-order hint. The target seat depends on the act of the last turn.
     /// </summary>
-    public override clojure.lang.APersistentVector invokeTyped(object state, object pos, object act, clojure.lang.ISeq rest)
+    public clojure.lang.APersistentVector invokeTyped(object state, object pos, object act, clojure.lang.ISeq rest)
     {
         {
             object source = state;
@@ -334,7 +334,7 @@ public class LookPartnerCardsActRule : clojure.lang.RestFn
     /// Builds the automatic move that reveals the partner's hand for the seat targeted in the last
     /// turn.
     /// </summary>
-    public override object invokeTyped(object state, object pos, object act, clojure.lang.ISeq rest)
+    public object invokeTyped(object state, object pos, object act, clojure.lang.ISeq rest)
     {
         {
             object source = state;
@@ -431,7 +431,7 @@ public class ShowHandCardsActRule : clojure.lang.RestFn
     /// <summary>
     /// Builds the automatic move that reveals the acting seat's own hand.
     /// </summary>
-    public override object invokeTyped(object state, object pos, object act, clojure.lang.ISeq rest)
+    public object invokeTyped(object state, object pos, object act, clojure.lang.ISeq rest)
     {
         {
             // This handler reads :rules and :players straight from the state argument without the
@@ -529,7 +529,7 @@ public class DeclareEndActRule : clojure.lang.RestFn
     /// Builds the end-of-round move with the finish order, the winning camp and the double-down
     /// flag.
     /// </summary>
-    public override clojure.lang.APersistentVector invokeTyped(object state, object pos, object act, clojure.lang.ISeq rest)
+    public clojure.lang.APersistentVector invokeTyped(object state, object pos, object act, clojure.lang.ISeq rest)
     {
         {
             object source = state;
@@ -620,7 +620,7 @@ public class DefaultActRule : clojure.lang.RestFn
     /// <summary>
     /// Fallback handler for acts that have no method of their own in act-available-moves.
     /// </summary>
-    public override clojure.lang.APersistentVector invokeTyped(object state, object pos, object act, clojure.lang.ISeq rest)
+    public clojure.lang.APersistentVector invokeTyped(object state, object pos, object act, clojure.lang.ISeq rest)
     {
         {
             object source = state;

@@ -237,7 +237,7 @@ public class SummaryFn : clojure.lang.AFunction, Magic.Function<object, nornerio
         public SummaryFn() {
         }
 
-        public override object invokeTyped(nornerio.gd.GameState game) {
+        public object invokeTyped(nornerio.gd.GameState game) {
             return game._summary();
         }
 
@@ -330,7 +330,7 @@ public class PossibleMovesFn2 : clojure.lang.AFunction, Magic.Function<object, n
         public PossibleMovesFn2() {
         }
 
-        public override object invokeTyped(nornerio.gd.GameState game, object pos) {
+        public object invokeTyped(nornerio.gd.GameState game, object pos) {
             return game._possible_moves(pos);
         }
 
@@ -419,7 +419,7 @@ public class OrderByStrengthFn : clojure.lang.AFunction, Magic.Function<object, 
         public OrderByStrengthFn() {
         }
 
-        public override object invokeTyped(nornerio.gd.GameState game, object arg) {
+        public object invokeTyped(nornerio.gd.GameState game, object arg) {
             return game._order_by_strength(arg);
         }
 
@@ -504,7 +504,7 @@ public class AdvanceFn : clojure.lang.AFunction, Magic.Function<object, nornerio
         public AdvanceFn() {
         }
 
-        public override object invokeTyped(nornerio.gd.GameState game, object move) {
+        public object invokeTyped(nornerio.gd.GameState game, object move) {
             return game._advance(move);
         }
 
@@ -588,7 +588,7 @@ public class OnTurnMovesFn : clojure.lang.AFunction, Magic.Function<object, norn
         public OnTurnMovesFn() {
         }
 
-        public override object invokeTyped(nornerio.gd.GameState game) {
+        public object invokeTyped(nornerio.gd.GameState game) {
             return game._on_turn_moves();
         }
 
@@ -671,7 +671,7 @@ public class RobotMoveFn : clojure.lang.AFunction, Magic.Function<object, norner
         public RobotMoveFn() {
         }
 
-        public override object invokeTyped(nornerio.gd.GameState game, object pos) {
+        public object invokeTyped(nornerio.gd.GameState game, object pos) {
             return game._robot_move(pos);
         }
 
@@ -756,7 +756,7 @@ public class MovesFromFn2 : clojure.lang.AFunction, Magic.Function<object, norne
         public MovesFromFn2() {
         }
 
-        public override object invokeTyped(nornerio.gd.GameState game, object cards) {
+        public object invokeTyped(nornerio.gd.GameState game, object cards) {
             return game._moves_from(cards);
         }
 
@@ -840,7 +840,7 @@ public class HideMoveFn : clojure.lang.AFunction, Magic.Function<object, norneri
         public HideMoveFn() {
         }
 
-        public override object invokeTyped(nornerio.gd.GameState game, object pos, object move) {
+        public object invokeTyped(nornerio.gd.GameState game, object pos, object move) {
             return game._hide_move_should_not_know(pos, move);
         }
 
@@ -923,7 +923,7 @@ public class PlayersFn : clojure.lang.AFunction, Magic.Function<object, nornerio
         public PlayersFn() {
         }
 
-        public override object invokeTyped(nornerio.gd.GameState game) {
+        public object invokeTyped(nornerio.gd.GameState game) {
             return game._players();
         }
 
@@ -1007,7 +1007,7 @@ public class PlayerCountFn : clojure.lang.AFunction, Magic.Function<object, norn
         public PlayerCountFn() {
         }
 
-        public override object invokeTyped(nornerio.gd.GameState game) {
+        public object invokeTyped(nornerio.gd.GameState game) {
             return game._player_count();
         }
 

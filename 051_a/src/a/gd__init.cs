@@ -46,7 +46,7 @@ public class DealMoveFn : clojure.lang.RestFn
 	/// pairs, which is turned into a map first, following keyword-argument destructuring; rules is
 	/// unpacked the same way.
 	/// </summary>
-	public override APersistentVector invokeTyped(object p__48125, object pos, object i, ISeq @as)
+	public APersistentVector invokeTyped(object p__48125, object pos, object i, ISeq @as)
 	{
 		object state = p__48125;
 		object stateIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(state);
@@ -176,7 +176,7 @@ public class PayTributeMovesFn : RestFn
 	/// pay only one of its largest cards. The result is a lazy seq, which is empty when no card
 	/// qualifies.
 	/// </summary>
-	public override object invokeTyped(object p__48163, object pos, object i, ISeq @as)
+	public object invokeTyped(object p__48163, object pos, object i, ISeq @as)
 	{
 		object state = p__48163;
 		object stateIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(state);
@@ -550,7 +550,7 @@ public class DeclarePayTributeMovesFn : RestFn
 	/// A single auto move that declares every tribute direction at once. The directions come from
 	/// the on-turn entry of the state, not from the seat that is asked.
 	/// </summary>
-	public override object invokeTyped(object p__48245, object pos, object i, ISeq @as)
+	public object invokeTyped(object p__48245, object pos, object i, ISeq @as)
 	{
 		object state = p__48245;
 		object stateIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(state);

@@ -38,7 +38,7 @@ public class CardPointAtMostPredicate : AFunction, Function<bool,Object> {
     /// Threshold has to be set before the first call, because Numbers.lte cannot compare against
     /// null.
     /// </summary>
-    override public bool invokeTyped(Object card) {
+    public bool invokeTyped(Object card) {
         return Numbers.lte(((IFn)NumToPointVar.getRawRoot()).invoke(((IFn)NumKey).invoke(card)), Threshold);
     }
 
@@ -69,7 +69,7 @@ public class CardNumNotEqualPredicate : AFunction, Function<bool,Object> {
     public CardNumNotEqualPredicate() {
     }
 
-    override public bool invokeTyped(Object card) {
+    public bool invokeTyped(Object card) {
         Object notEqual;
         notEqual = ((IFn)NotEqualVar.getRawRoot()).invoke(LevelCardNum, ((IFn)NumKey).invoke(card));
         return notEqual is bool ? (bool)notEqual : notEqual != null;

@@ -52,7 +52,7 @@ public class RocketMovePredicate : AFunction, Function<bool,Object,Object> {
     public RocketMovePredicate() {
     }
 
-    override public bool invokeTyped(Object rules, Object moveArg) {
+    public bool invokeTyped(Object rules, Object moveArg) {
         Object moveInput;
         moveInput = moveArg;
         Object isSeq;

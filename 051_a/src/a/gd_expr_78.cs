@@ -20,7 +20,7 @@ public class ExcludedIdFilter : clojure.lang.AFunction, global::Magic.Function<b
     public ExcludedIdFilter() {
     }
     
-    public override bool invokeTyped(object i) {
+    public bool invokeTyped(object i) {
       // The set, called as a function, returns the id or nil. An id stored as false or nil would
       // therefore count as not excluded.
       object excluded = ((global::clojure.lang.IFn)ExcludedIdSet).invoke(((global::clojure.lang.IFn)IdKey).invoke(i));

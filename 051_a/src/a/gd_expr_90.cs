@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Dynamic;
 using clojure.lang;
-using Array = clojure.lang.Array;
+using Array = System.Array;
 
 namespace a
 {

@@ -43,7 +43,7 @@ public class GameOverFunction : clojure.lang.AFunction, Magic.Function<bool, obj
     /// The game is over exactly when -winner returns a truthy value; a nil winner means play
     /// continues.
     /// </summary>
-    public override bool invokeTyped(object state) {
+    public bool invokeTyped(object state) {
         return clojure.lang.RT.booleanCast((WinnerVar.getRawRoot() as clojure.lang.IFn).invoke(state));
     }
 
@@ -165,7 +165,7 @@ public class NotBreakingRulesPredicate : clojure.lang.AFunction, Magic.Function<
     /// Keeps a play only when -break-rules? returns nil or false for it against the captured state;
     /// any other value, not just true, rejects the play.
     /// </summary>
-    public override bool invokeTyped(object i) {
+    public bool invokeTyped(object i) {
         object @as = (BreakRulesVar.getRawRoot() as clojure.lang.IFn).invoke(state, i);
         return !(((@as is bool) ? ((bool)@as) : (@as != null)) ? true : false);
     }

@@ -257,7 +257,7 @@ public class StopAtFilter : AFunction, Magic.Function<bool,object>
     {
     }
 
-    public override bool invokeTyped(object entry)
+    public bool invokeTyped(object entry)
     {
         // True when the run has no stop-at for this entry's timeline id, including when the run
         // lacks the id entirely.
@@ -289,7 +289,7 @@ public class StartAtFilter : AFunction, Magic.Function<bool,object>
     {
     }
 
-    public override bool invokeTyped(object entry)
+    public bool invokeTyped(object entry)
     {
         // True only when a start-at is present and non-nil for this timeline id.
         var returnValue = ((IFn)SomeNotNilVar.getRawRoot()).invoke(((IFn)StartAtKeyword).invoke(RT.get(run, ((IFn)KeyVar.getRawRoot()).invoke(entry))));

@@ -125,7 +125,7 @@ public SafeApply()
 {
 }
 internal static Var ApplyVar;
-public override clojure.lang.APersistentVector invokeTyped(object f, clojure.lang.ISeq args){
+public clojure.lang.APersistentVector invokeTyped(object f, clojure.lang.ISeq args){
 // On success the error slot is nil. On failure the result slot is nil and the error slot holds the
 // caught exception. A function that legitimately returns nil also produces [nil nil], so callers
 // must test the error slot, not the result slot, to tell the two cases apart.
@@ -502,7 +502,7 @@ internal static Var EveryVar;
 internal static Var IncVar;
 internal static Var NthVar;
 internal static Var PartitionVar;
-public override bool invokeTyped(object ints){
+public bool invokeTyped(object ints){
 // partition with size 2 and step 1 yields overlapping adjacent pairs, for example (3 4 5) gives
 // ((3 4) (4 5)). It drops a trailing element that has no partner, so a sequence of zero or one
 // element gives no pairs, and every? on no pairs is true. The input order is checked as given, so

@@ -270,7 +270,7 @@ namespace clojure.lang
         public static bool booleanCast(object x) { return x is bool b ? b : x != null; }
         public static bool booleanCast(bool x) { return x; }
         public static bool isTrue(object x) { return booleanCast(x); }
-        public static object boolCast(object x) { return booleanCast(x) ? T : F; }
+        public static bool boolCast(object x) { return booleanCast(x); }
         public static int intCast(object x) { return x is char c ? c : Util.ConvertToInt(x); }
         public static int intCast(long x) { return checked((int)x); }
         public static int intCast(double x) { return checked((int)x); }

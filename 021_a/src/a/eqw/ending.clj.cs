@@ -579,7 +579,7 @@ public class IsNotNilFn : AFunction, Magic.Function<bool, object> {
 	/// Keeps entries whose second element is not nil. A false value is kept, since some? is true
 	/// for false.
 	/// </summary>
-	public override bool invokeTyped(object var_value) {
+	public bool invokeTyped(object var_value) {
 		object is_some = ((IFn) IsSomeVar.getRawRoot()).invoke(((IFn) SecondVar.getRawRoot()).invoke(var_value));
 		return RT.booleanCast(is_some);
 	}

@@ -514,7 +514,7 @@ public class SecondIsPresent : clojure.lang.AFunction, Magic.Function<bool, obje
              "clojure.core", "some?");
     }
     public SecondIsPresent() { }
-    public override bool invokeTyped(object p1)
+    public bool invokeTyped(object p1)
     { 
         object G__54265 = ((clojure.lang.IFn)SomeFn.getRawRoot()).invoke(((clojure.lang.IFn)SecondFn.getRawRoot()).invoke(p1));
         return G__54265 is bool ? (bool)G__54265 : G__54265 != null;
@@ -907,7 +907,7 @@ public class EndPhasePredicate : clojure.lang.AFunction, Magic.Function<bool, ob
              "clojure.core", "not");
     }
     public EndPhasePredicate() { }
-    public override bool invokeTyped(object state)
+    public bool invokeTyped(object state)
     { 
         bool has_boss = clojure.lang.RT.booleanCast(((clojure.lang.IFn)Boss).invoke(state));
         bool G__54291;

@@ -124,7 +124,7 @@ public class PassBidCheck : AFunction, Function<bool, object>
     {
     }
 
-    public override bool invokeTyped(object moveArg)
+    public bool invokeTyped(object moveArg)
     {
         object moveIsSeq = ((IFn) SeqPredVar.getRawRoot()).invoke(moveArg);
         
@@ -528,7 +528,7 @@ public class NotEqualPredicate : AFunction, Function<bool, object>
     {
     }
 
-    public override bool invokeTyped(object value)
+    public bool invokeTyped(object value)
     {
         object differs = ((IFn) NotEqualVar.getRawRoot()).invoke(Expected, value);
         // Any non-boolean result is truthy unless null, matching Clojure truthiness.

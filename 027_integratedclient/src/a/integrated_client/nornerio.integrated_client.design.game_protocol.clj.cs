@@ -307,7 +307,7 @@ public class EmptyGameSupplier : clojure.lang.AFunction
 /// </summary>
 public class NextActsAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game)
+    public object invokeTyped(clojure.lang.IPersistentMap game)
     {
         return NextActsKey.invoke(game);
     }
@@ -333,7 +333,7 @@ public class NextActsAccessor : clojure.lang.AFunction, Magic.Function<object, c
 }
 public class AdvanceAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap, object>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game, object move)
+    public object invokeTyped(clojure.lang.IPersistentMap game, object move)
     {
         // get-in on [:advance move] yields null when either the :advance map or this move is
         // absent, so a missing move reads the same as an unknown one.
@@ -361,7 +361,7 @@ public class AdvanceAccessor : clojure.lang.AFunction, Magic.Function<object, cl
 }
 public class SelectedCardsAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap, object>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game, object selected)
+    public object invokeTyped(clojure.lang.IPersistentMap game, object selected)
     {
         // Reads through the same :cards key as CardsAccessor, so both return the same value for
         // the same key.
@@ -389,7 +389,7 @@ public class SelectedCardsAccessor : clojure.lang.AFunction, Magic.Function<obje
 }
 public class PropertiesAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game)
+    public object invokeTyped(clojure.lang.IPersistentMap game)
     {
         return PropertiesKey.invoke(game);
     }
@@ -413,7 +413,7 @@ public class PropertiesAccessor : clojure.lang.AFunction, Magic.Function<object,
 }
 public class MovesFromAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap, object>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game, object cards)
+    public object invokeTyped(clojure.lang.IPersistentMap game, object cards)
     {
         return ((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(game, (clojure.lang.APersistentVector)clojure.lang.RT.vector(new object[]{MovesFromKey, cards}));
     }
@@ -443,7 +443,7 @@ public class MovesFromAccessor : clojure.lang.AFunction, Magic.Function<object, 
 /// </summary>
 public class SubGameEndAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game)
+    public object invokeTyped(clojure.lang.IPersistentMap game)
     {
         return SubGameEndKey.invoke(game);
     }
@@ -467,7 +467,7 @@ public class SubGameEndAccessor : clojure.lang.AFunction, Magic.Function<object,
 }
 public class EndAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game)
+    public object invokeTyped(clojure.lang.IPersistentMap game)
     {
         return EndKey.invoke(game);
     }
@@ -491,7 +491,7 @@ public class EndAccessor : clojure.lang.AFunction, Magic.Function<object, clojur
 }
 public class CardsAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap, object>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game, object cards)
+    public object invokeTyped(clojure.lang.IPersistentMap game, object cards)
     {
         return ((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(game, (clojure.lang.APersistentVector)clojure.lang.RT.vector(new object[]{CardsKey, cards}));
     }
@@ -520,7 +520,7 @@ public class CardsAccessor : clojure.lang.AFunction, Magic.Function<object, cloj
 /// </summary>
 public class PlayerCountAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game)
+    public object invokeTyped(clojure.lang.IPersistentMap game)
     {
         return PlayerCountKey.invoke(game);
     }
@@ -544,7 +544,7 @@ public class PlayerCountAccessor : clojure.lang.AFunction, Magic.Function<object
 }
 public class SummaryAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game)
+    public object invokeTyped(clojure.lang.IPersistentMap game)
     {
         return SummaryKey.invoke(game);
     }
@@ -568,7 +568,7 @@ public class SummaryAccessor : clojure.lang.AFunction, Magic.Function<object, cl
 }
 public class InstantiateMovesAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap, object, object>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game, object f, object cards)
+    public object invokeTyped(clojure.lang.IPersistentMap game, object f, object cards)
     {
         // Only the cards argument is used in the lookup path; f is accepted to match the
         // three-argument operation but is ignored.
@@ -596,7 +596,7 @@ public class InstantiateMovesAccessor : clojure.lang.AFunction, Magic.Function<o
 }
 public class PossibleMovesAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap, object>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game, object pos)
+    public object invokeTyped(clojure.lang.IPersistentMap game, object pos)
     {
         // Looks up moves by position under :possible-moves; a position with no entry gives null,
         // not an empty collection.
@@ -624,7 +624,7 @@ public class PossibleMovesAccessor : clojure.lang.AFunction, Magic.Function<obje
 }
 public class OnTurnMovesAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap>
 {
-    public override object invokeTyped(clojure.lang.IPersistentMap game)
+    public object invokeTyped(clojure.lang.IPersistentMap game)
     {
         return OnTurnMovesKey.invoke(game);
     }

@@ -1,7 +1,7 @@
 using System;
 using System.Dynamic;
 using clojure.lang;
-using Array = clojure.lang.Array;
+using Array = System.Array;
 
 namespace nornerio.gd
 {

@@ -319,7 +319,7 @@ public class CombinationPrinter
         StrVar = RT.var("clojure.core", "str");
     }
     public CombinationPrinter() { }
-    public override void invokeTyped(
+    public void invokeTyped(
       norsavel.big_two.combination.BTCombination x,
       TextWriter wtr) {
         // Writes the tag and then the str form of the cards, for example "#BTCombination [..]";
@@ -515,7 +515,7 @@ public class LastCardComparer
         LastVar = RT.var("clojure.core", "last");
     }
     public LastCardComparer() { }
-    public override int invokeTyped(object x, object y) {
+    public int invokeTyped(object x, object y) {
         // The arguments are swapped, so sorting with this gives descending order by each item's
         // last element; for example [a 5] comes before [b 2].
         return Util.compare(((IFn)LastVar.getRawRoot()).invoke(y), ((IFn)LastVar.getRawRoot()).invoke(x));

@@ -40,7 +40,7 @@ NotEqualVar = RT.var("clojure.core", "not=");
 }
 public NotEqualPredicate() {
 }
-public override bool invokeTyped(object value) {
+public bool invokeTyped(object value) {
 object result = ((IFn)(object)NotEqualVar.getRawRoot()).invoke(Expected,value);
 return result is bool ? (bool)result : result != null;
 }

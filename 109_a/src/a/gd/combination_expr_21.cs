@@ -52,7 +52,7 @@ KeysVar = RT.var("clojure.core", "keys");
 }
 public SubMapPredicate() {
 }
-public override bool invokeTyped(object map1, object map2) {
+public bool invokeTyped(object map1, object map2) {
 // Keys are walked from map1 only, so extra keys in map2 never affect the result.
 object result = ((IFn)(object)EveryVar.getRawRoot()).invoke(new SubMapKeyCheck { SecondMap = map2, FirstMap = map1 },((IFn)(object)KeysVar.getRawRoot()).invoke(map1));
 return result is bool ? (bool)result : result != null;

@@ -33,7 +33,7 @@ public class AdminEndPhasePredicate : clojure.lang.AFunction, Magic.Function<boo
     /// This always returns true, whatever the state, even nil. The admin phase ends after a single
     /// move.
     /// </summary>
-    public override bool invokeTyped(object __state){
+    public bool invokeTyped(object __state){
         bool _ =  true;
     return _;
     }
@@ -590,7 +590,7 @@ public class AnySpanMatches : clojure.lang.RestFn {
     /// dropped by partition. With no truthy key, or a truthy key whose value is nil or false, some
     /// moves on, and no args gives nil.
     /// </summary>
-    public override object invokeTyped(clojure.lang.ISeq pairs){
+    public object invokeTyped(clojure.lang.ISeq pairs){
         object judge = ((clojure.lang.IObj)(new PairSecondIfFirst())).withMeta((clojure.lang.IPersistentMap)(clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{AnySpanMatches.LineKey,(object)224,AnySpanMatches.ColumnKey,(object)19,AnySpanMatches.SourceSpanKey,(clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{AnySpanMatches.StartLineKey,(object)224,AnySpanMatches.StartColumnKey,(object)19,AnySpanMatches.EndLineKey,(object)224,AnySpanMatches.EndColumnKey,(object)41})}));
         return (((clojure.lang.IFn)(AnySpanMatches.SomeVar.getRawRoot())).invoke(judge,((clojure.lang.IFn)(AnySpanMatches.PartitionVar.getRawRoot())).invoke((object)2L,pairs)));
     }

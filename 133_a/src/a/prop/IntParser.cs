@@ -10,7 +10,7 @@ namespace a.prop
 		{
 		}
 
-		override public int invokeTyped(object str)
+		public int invokeTyped(object str)
 		{
 			return int.Parse((string) str);
 		}

@@ -11,7 +11,7 @@ namespace a.prop
 		{
 		}
 
-		override public bool invokeTyped(object type, object range, object value)
+		public bool invokeTyped(object type, object range, object value)
 		{
 			// A missing element reads as nil instead of throwing, because nth is given a default.
 			object lower = ((clojure.lang.IFn) NthVar.getRawRoot()).invoke(range, ((object) 0L), null);

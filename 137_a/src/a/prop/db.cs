@@ -172,7 +172,7 @@ public UnknownEntityHandler() {
 /// throws, and the ex-info data holds the offending transaction under :entity, so an unrecognized
 /// entry aborts the whole reduce in new-db.
 /// </summary>
-public override  void invokeTyped (object db, object d, object context) {
+public void invokeTyped (object db, object d, object context) {
 throw (Exception)((clojure.lang.IFn)(object)(ExInfoFn.getRawRoot())).invoke((object)("Unknown entity type."), (object)((clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(EntityKey, d)));
 }
 

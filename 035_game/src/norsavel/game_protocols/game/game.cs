@@ -82,7 +82,7 @@ public class InstantiateMovesFn : AFunction, Magic.Function<object, global::nors
     /// This is the fallback path. It calls the Game method directly, so it only works for objects
     /// that implement Game.
     /// </summary>
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game game, object moves, object cards) {
+    public object invokeTyped(global::norsavel.game_protocols.game.Game game, object moves, object cards) {
         return game._instantiate_moves(moves, cards);
     }
 
@@ -173,7 +173,7 @@ public class TernaryGameDispatcherFactory : AFunction {
 }
 public class RobotPlayFn : AFunction, Magic.Function<object, global::norsavel.game_protocols.game.Game, object, object> {
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game game, object pos, object moves) {
+    public object invokeTyped(global::norsavel.game_protocols.game.Game game, object pos, object moves) {
         return game._robot_play(pos, moves);
     }
 

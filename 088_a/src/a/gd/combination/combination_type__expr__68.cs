@@ -37,7 +37,7 @@ public class UniversalCountCheck : clojure.lang.AFunction, Magic.Function<bool, 
         NotEqualVar = clojure.lang.RT.@var("clojure.core", "not=");
     }
 
-    public override bool invokeTyped(object typeExprArg)
+    public bool invokeTyped(object typeExprArg)
     {
         object typeExpr = typeExprArg;
 

@@ -680,7 +680,7 @@ public class FiveCardsPredicate : clojure.lang.AFunction, Magic.Function<bool, o
     }
     public FiveCardsPredicate() {
     }
-    public override bool invokeTyped(object cards) {
+    public bool invokeTyped(object cards) {
         return clojure.lang.RT.count(cards) == 5L;
     }
     public override object invoke(object cards) {

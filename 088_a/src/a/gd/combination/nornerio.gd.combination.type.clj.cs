@@ -782,7 +782,7 @@ public class NotJokerCardPredicate : clojure.lang.AFunction, Magic.Function<bool
     /// <summary>
     /// Keeps every card whose :suit is not :j. A card with no :suit is kept.
     /// </summary>
-    public override bool invokeTyped(object card)
+    public bool invokeTyped(object card)
     {
         object notJoker = ((clojure.lang.IFn) (object) NotEqualsVar.getRawRoot()).invoke((object) JKey, (object) ((clojure.lang.IFn) (
             object) SuitKey).invoke(card));
@@ -1169,7 +1169,7 @@ public class CountAtLeastPredicate : clojure.lang.AFunction, Magic.Function<bool
     {
     }
 
-    public override bool invokeTyped(object entry)
+    public bool invokeTyped(object entry)
     {
         object pair = entry;
         object num = ((clojure.lang.IFn) (object) NthVar.getRawRoot()).invoke(pair, (object) 0L, (object) null);

@@ -330,7 +330,7 @@ public class HasAtMostTwoCards : CF, Function<bool, object>
         SecondVar = RT.var("clojure.core", "second");
     }
 
-    public override bool invokeTyped(object entry)
+    public bool invokeTyped(object entry)
     {
         // Each entry is a [num cards] pair from group-by. The check fails as soon as any rank
         // appears three or more times, because such a hand cannot be read as pairs.
@@ -567,7 +567,7 @@ public class HasAtMostThreeCards : CF, Function<bool, object>
         SecondVar = RT.var("clojure.core", "second");
     }
 
-    public override bool invokeTyped(object entry)
+    public bool invokeTyped(object entry)
     {
         // Same as the two-card check, but it allows up to three copies of one rank.
         return Numbers.lte((long)RT.count(((IFn)SecondVar.getRawRoot()).invoke(entry)), 3L);

@@ -214,7 +214,7 @@ public class ShortGroupPredicate : AFunction, Function<bool, Object>
 
     #region Invoke methods
 
-    public override Boolean invokeTyped(Object normal)
+    public Boolean invokeTyped(Object normal)
     {
         return Numbers.lte((long)RT.count(((IFn)(SecondFn.getRawRoot())).invoke(normal)), 3L);
     }
@@ -267,7 +267,7 @@ public class MixedNumsPredicate : AFunction, Function<bool, Object>
 
     #region Invoke methods
 
-    public override Boolean invokeTyped(Object group)
+    public Boolean invokeTyped(Object group)
     {
         return !(1L == RT.count(((IFn)(SetFn.getRawRoot())).invoke(((IFn)(MapFn.getRawRoot())).invoke(NumKey, ((IFn)AsCardsKey).invoke(group)))));
     }
@@ -313,7 +313,7 @@ public class CardCounter : AFunction, Function<int, Object>
 
     #region Invoke methods
 
-    public override int invokeTyped(Object j)
+    public int invokeTyped(Object j)
     {
         return RT.count(j);
     }

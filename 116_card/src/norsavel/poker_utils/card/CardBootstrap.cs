@@ -696,7 +696,7 @@ public class PokerCardPrintMethod : AFunction
 	public PokerCardPrintMethod() : base()
 	{
 	}
-	public override void invokeTyped(Object card, System.IO.TextWriter writer)
+	public void invokeTyped(Object card, System.IO.TextWriter writer)
 	{
 		Object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(card);
 		// A seq is read as alternating keys and values and turned into a hash map first. A card or
