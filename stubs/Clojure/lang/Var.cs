@@ -124,7 +124,7 @@ namespace clojure.lang
         public Var setDynamic() { dynamic = true; return this; }
         public Var setDynamic(bool b) { dynamic = b; return this; }
         public bool isDynamic() { return dynamic; }
-        public void setMeta(IPersistentMap m) { resetMeta(m.assoc(RT.NsKey, ns).assoc(RT.NameKey, sym)); }
+        public void setMeta(IPersistentMap m) { resetMeta((m ?? PersistentArrayMap.EMPTY).assoc(RT.NsKey, ns).assoc(RT.NameKey, sym)); }
         public bool isMacro() { return RT.booleanCast(RT.get(meta(), Keyword.intern(null, "macro"))); }
 
         object[] lookup()

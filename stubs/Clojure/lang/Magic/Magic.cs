@@ -18,7 +18,7 @@ namespace Magic
         public override string ToString() { return Value == null ? "" : Value.ToString(); }
     }
 
-    /// <summary>Finds a member by name on the receiver's type at run time and caches it per type.</summary>
+    /// <summary>Finds a member by name on the receiver's type at run time.</summary>
     public abstract class CallSite
     {
         protected readonly string name;
@@ -30,11 +30,13 @@ namespace Magic
             if (target == null) throw new NullReferenceException("Cannot call " + name + " on nil");
             Type t = target.GetType();
             MemberInfo m;
-            lock (cache)
-                if (cache.TryGetValue(t, out m)) return m;
+            // Overloads are chosen by the arguments' types, so only argument-free lookups are cached.
+            if (args.Length == 0)
+                lock (cache)
+                    if (cache.TryGetValue(t, out m)) return m;
             m = Lookup(t, args);
             if (m == null) throw new MissingMemberException(t.FullName, name);
-            lock (cache) cache[t] = m;
+            if (args.Length == 0) lock (cache) cache[t] = m;
             return m;
         }
 
