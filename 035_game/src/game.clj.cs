@@ -122,7 +122,7 @@ public class CardsDispatch : clojure.lang.AFunction
         // called with the same arguments. A hit skips the lookup and calls the cached function
         // straight away.
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8269, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8269, gf__selected__8270)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8269, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8269, gf__selected__8270)
              : (temp__23813__auto__).invoke(gf__game__8269, gf__selected__8270);
     }
 
@@ -240,7 +240,7 @@ public class NextPosDispatch : clojure.lang.AFunction
         // On a miss, the function returned by -cache-protocol-fn is called with the same single
         // argument.
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8275, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8275)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8275, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8275)
              : (temp__23813__auto__).invoke(gf__game__8275);
     }
 
@@ -350,7 +350,7 @@ public class PossiblePlaysDispatch : clojure.lang.AFunction
         // A miss resolves the implementation through -cache-protocol-fn and calls the result at
         // once. A hit calls the cached function.
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8281, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8281, gf__pos__8282)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8281, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8281, gf__pos__8282)
              : (temp__23813__auto__).invoke(gf__game__8281, gf__pos__8282);
     }
 
@@ -460,7 +460,7 @@ public class CombiTypeDispatch : clojure.lang.AFunction
         // The miss path and the hit path both call the chosen function with the same two
         // arguments.
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8288, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8288, gf__cards__8289)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8288, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8288, gf__cards__8289)
              : (temp__23813__auto__).invoke(gf__game__8288, gf__cards__8289);
     }
 
@@ -569,7 +569,7 @@ public class OnTurnMovesDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8294));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8294, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8294)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8294, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8294)
              : (temp__23813__auto__).invoke(gf__game__8294);
     }
 
@@ -678,7 +678,7 @@ public class ScoreDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8299));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8299, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8299)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8299, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8299)
              : (temp__23813__auto__).invoke(gf__game__8299);
     }
 
@@ -787,7 +787,7 @@ public class WinnerDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8304));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8304, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8304)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8304, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8304)
              : (temp__23813__auto__).invoke(gf__game__8304);
     }
 
@@ -894,7 +894,7 @@ public class SubGameEndDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8309));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8309, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8309)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8309, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8309)
              : (temp__23813__auto__).invoke(gf__game__8309);
     }
 
@@ -1001,7 +1001,7 @@ public class PlaysFromDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8315));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8315, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8315, gf__cards__8316)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8315, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8315, gf__cards__8316)
              : (temp__23813__auto__).invoke(gf__game__8315, gf__cards__8316);
     }
 
@@ -1108,7 +1108,7 @@ public class HideOthersHandCardsDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8322));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8322, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8322, gf__pos__8323)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8322, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8322, gf__pos__8323)
              : (temp__23813__auto__).invoke(gf__game__8322, gf__pos__8323);
     }
 
@@ -1217,7 +1217,7 @@ public class RobotMoveDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8330));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8330, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8330, gf__pos__8331, gs)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8330, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8330, gf__pos__8331, gs)
              : (temp__23813__auto__).invoke(gf__game__8330, gf__pos__8331, gs);
     }
 
@@ -1341,7 +1341,7 @@ public class CombiTypesDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8342));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8342, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8342, gf__cards__8343)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8342, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8342, gf__cards__8343)
              : (temp__23813__auto__).invoke(gf__game__8342, gf__cards__8343);
     }
 
@@ -1356,7 +1356,7 @@ public class CombiTypesDispatch : clojure.lang.AFunction
         // On a miss, the lookup is the same as in the two-argument path. Only the arguments passed
         // to the resolved function differ.
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8344, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8344, gf__cards__8345, gf__opts__8346)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8344, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8344, gf__cards__8345, gf__opts__8346)
              : (temp__23813__auto__).invoke(gf__game__8344, gf__cards__8345, gf__opts__8346);
     }
 
