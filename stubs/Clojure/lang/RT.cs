@@ -45,7 +45,7 @@ namespace clojure.lang
             return ((IPersistentSet)((IDeref)LoadedLibsVar.deref()).deref()).contains(lib);
         }
 
-        /// <summary>Runs the registered bootstrap of lib once; a lib already in *loaded-libs* or a clojure.* library needs nothing.</summary>
+        /// <summary>Runs the registered bootstrap of lib once (again only if it threw); a lib already in *loaded-libs* or a clojure.* library needs nothing.</summary>
         public static void loadLib(Symbol lib)
         {
             string ns = lib.Name;
@@ -60,8 +60,18 @@ namespace clojure.lang
                 }
                 started.Add(ns);
             }
-            Type t = Assembly.Load(entry[0]).GetType(entry[1], true);
-            t.GetMethod("Initialize", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            try
+            {
+                Type t = Assembly.Load(entry[0]).GetType(entry[1], true);
+                t.GetMethod("Initialize", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            }
+            catch (Exception e)
+            {
+                lock (libs) started.Remove(ns);
+                if (e is TargetInvocationException && e.InnerException != null)
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
         }
 
         // ---- constructors ----
