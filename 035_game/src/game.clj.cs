@@ -65,7 +65,7 @@ public class CardsFn : clojure.lang.AFunction, Magic.Function<object, global::no
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8266, object gf__selected__8267)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8266, object gf__selected__8267)
     {
         return gf__game__8266._cards(gf__selected__8267);
     }
@@ -122,7 +122,7 @@ public class CardsDispatch : clojure.lang.AFunction
         // called with the same arguments. A hit skips the lookup and calls the cached function
         // straight away.
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8269, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8269, gf__selected__8270)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8269, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8269, gf__selected__8270)
              : (temp__23813__auto__).invoke(gf__game__8269, gf__selected__8270);
     }
 
@@ -194,7 +194,7 @@ public class NextPosFn : clojure.lang.AFunction, Magic.Function<object, global::
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8273)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8273)
     {
         return gf__game__8273._next_pos();
     }
@@ -240,7 +240,7 @@ public class NextPosDispatch : clojure.lang.AFunction
         // On a miss, the function returned by -cache-protocol-fn is called with the same single
         // argument.
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8275, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8275)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8275, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8275)
              : (temp__23813__auto__).invoke(gf__game__8275);
     }
 
@@ -305,7 +305,7 @@ public class PossiblePlaysFn : clojure.lang.AFunction, Magic.Function<object, gl
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8278, object gf__pos__8279)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8278, object gf__pos__8279)
     {
         return gf__game__8278._possible_plays(gf__pos__8279);
     }
@@ -350,7 +350,7 @@ public class PossiblePlaysDispatch : clojure.lang.AFunction
         // A miss resolves the implementation through -cache-protocol-fn and calls the result at
         // once. A hit calls the cached function.
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8281, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8281, gf__pos__8282)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8281, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8281, gf__pos__8282)
              : (temp__23813__auto__).invoke(gf__game__8281, gf__pos__8282);
     }
 
@@ -415,7 +415,7 @@ public class CombiTypeFn : clojure.lang.AFunction, Magic.Function<object, global
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8285, object gf__cards__8286)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8285, object gf__cards__8286)
     {
         return gf__game__8285._combi_type(gf__cards__8286);
     }
@@ -460,7 +460,7 @@ public class CombiTypeDispatch : clojure.lang.AFunction
         // The miss path and the hit path both call the chosen function with the same two
         // arguments.
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8288, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8288, gf__cards__8289)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8288, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8288, gf__cards__8289)
              : (temp__23813__auto__).invoke(gf__game__8288, gf__cards__8289);
     }
 
@@ -526,7 +526,7 @@ public class OnTurnMovesFn : clojure.lang.AFunction, Magic.Function<object, glob
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8292)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8292)
     {
         return gf__game__8292._on_turn_moves();
     }
@@ -569,7 +569,7 @@ public class OnTurnMovesDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8294));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8294, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8294)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8294, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8294)
              : (temp__23813__auto__).invoke(gf__game__8294);
     }
 
@@ -634,7 +634,7 @@ public class ScoreFn : clojure.lang.AFunction, Magic.Function<object, global::no
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8297)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8297)
     {
         return gf__game__8297._score();
     }
@@ -678,7 +678,7 @@ public class ScoreDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8299));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8299, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8299)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8299, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8299)
              : (temp__23813__auto__).invoke(gf__game__8299);
     }
 
@@ -743,7 +743,7 @@ public class WinnerFn : clojure.lang.AFunction, Magic.Function<object, global::n
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8302)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8302)
     {
         return gf__game__8302._winner();
     }
@@ -787,7 +787,7 @@ public class WinnerDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8304));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8304, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8304)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8304, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8304)
              : (temp__23813__auto__).invoke(gf__game__8304);
     }
 
@@ -851,7 +851,7 @@ public class SubGameEndFn : clojure.lang.AFunction, Magic.Function<object, globa
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8307)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8307)
     {
         return gf__game__8307._sub_game_end_QMARK_();
     }
@@ -894,7 +894,7 @@ public class SubGameEndDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8309));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8309, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8309)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8309, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8309)
              : (temp__23813__auto__).invoke(gf__game__8309);
     }
 
@@ -958,7 +958,7 @@ public class PlaysFromFn : clojure.lang.AFunction, Magic.Function<object, global
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8312, object gf__cards__8313)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8312, object gf__cards__8313)
     {
         return gf__game__8312._plays_from(gf__cards__8313);
     }
@@ -1001,7 +1001,7 @@ public class PlaysFromDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8315));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8315, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8315, gf__cards__8316)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8315, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8315, gf__cards__8316)
              : (temp__23813__auto__).invoke(gf__game__8315, gf__cards__8316);
     }
 
@@ -1065,7 +1065,7 @@ public class HideOthersHandCardsFn : clojure.lang.AFunction, Magic.Function<obje
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8319, object gf__pos__8320)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8319, object gf__pos__8320)
     {
         return gf__game__8319._hide_others_hand_cards(gf__pos__8320);
     }
@@ -1108,7 +1108,7 @@ public class HideOthersHandCardsDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8322));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8322, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8322, gf__pos__8323)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8322, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8322, gf__pos__8323)
              : (temp__23813__auto__).invoke(gf__game__8322, gf__pos__8323);
     }
 
@@ -1173,7 +1173,7 @@ public class RobotMoveFn : clojure.lang.AFunction, Magic.Function<object, global
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8326, object gf__pos__8327, object gs)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8326, object gf__pos__8327, object gs)
     {
         return gf__game__8326._robot_move(gf__pos__8327, gs);
     }
@@ -1217,7 +1217,7 @@ public class RobotMoveDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8330));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8330, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8330, gf__pos__8331, gs)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8330, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8330, gf__pos__8331, gs)
              : (temp__23813__auto__).invoke(gf__game__8330, gf__pos__8331, gs);
     }
 
@@ -1284,7 +1284,7 @@ public class CombiTypesFn : clojure.lang.AFunction, Magic.Function<object, globa
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8335, object gf__cards__8336)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8335, object gf__cards__8336)
     {
         return gf__game__8335._combi_types(gf__cards__8336);
     }
@@ -1297,7 +1297,7 @@ public class CombiTypesFn : clojure.lang.AFunction, Magic.Function<object, globa
     /// <summary>
     /// The three-argument form passes opts to the game's own overload.
     /// </summary>
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8337, object gf__cards__8338, object gf__opts__8339)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8337, object gf__cards__8338, object gf__opts__8339)
     {
         return gf__game__8337._combi_types(gf__cards__8338, gf__opts__8339);
     }
@@ -1341,7 +1341,7 @@ public class CombiTypesDispatch : clojure.lang.AFunction
         clojure.lang.MethodImplCache cache__23812__auto__ = this.__methodImplCache;
         clojure.lang.IFn temp__23813__auto__ = cache__23812__auto__.fnFor(clojure.lang.Util.classOf(gf__game__8342));
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8342, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8342, gf__cards__8343)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8342, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8342, gf__cards__8343)
              : (temp__23813__auto__).invoke(gf__game__8342, gf__cards__8343);
     }
 
@@ -1356,7 +1356,7 @@ public class CombiTypesDispatch : clojure.lang.AFunction
         // On a miss, the lookup is the same as in the two-argument path. Only the arguments passed
         // to the resolved function differ.
         return (temp__23813__auto__ == null)
-             ? ((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot().invoke(this, gf__game__8344, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8344, gf__cards__8345, gf__opts__8346)
+             ? ((clojure.lang.IFn)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke(this, gf__game__8344, typeof(global::norsavel.game_protocols.game.Game), this.InnerFn)).invoke(gf__game__8344, gf__cards__8345, gf__opts__8346)
              : (temp__23813__auto__).invoke(gf__game__8344, gf__cards__8345, gf__opts__8346);
     }
 
@@ -1422,7 +1422,7 @@ public class SummaryFn : clojure.lang.AFunction, Magic.Function<object, global::
     {
     }
 
-    public override object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8350)
+    public object invokeTyped(global::norsavel.game_protocols.game.Game gf__game__8350)
     {
         return gf__game__8350._summary();
     }
