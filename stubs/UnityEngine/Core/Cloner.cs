@@ -95,7 +95,7 @@ namespace UnityEngine
         static bool HasAttribute(FieldInfo f, string name)
         {
             foreach (CustomAttributeData a in f.CustomAttributes)
-                if (a.AttributeType.Name == name + "Attribute") return true;
+                if (a.AttributeType.Name == name || a.AttributeType.Name == name + "Attribute") return true;
             return false;
         }
 

@@ -6,8 +6,23 @@ namespace UnityEngine
 {
     public enum LogType { Error, Assert, Warning, Log, Exception }
 
+    public interface ILogger
+    {
+        bool logEnabled { get; set; }
+    }
+
     public static class Debug
     {
+        class ConsoleLogger : ILogger { public bool logEnabled { get; set; } = true; }
+
+        public static ILogger unityLogger { get; } = new ConsoleLogger();
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
+
         public static bool isDebugBuild { get { return true; } }
 
         public static void Log(object message) { Write(LogType.Log, message, null); }
@@ -27,6 +42,7 @@ namespace UnityEngine
 
         static void Write(LogType type, object message, string stackTrace)
         {
+            if (!unityLogger.logEnabled) return;
             string text = message == null ? "Null" : message.ToString();
             if (type == LogType.Log) Console.Out.WriteLine(text);
             else Console.Error.WriteLine(type + ": " + text + (stackTrace != null ? Environment.NewLine + stackTrace : ""));

@@ -84,6 +84,7 @@ namespace UnityEngine
             if (!started) Start();
             if (Quitting) return;
             Time.Advance();
+            Input.NextFrame();
             SceneManager.Update();
             while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
             {

@@ -6,6 +6,8 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
+    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
@@ -67,6 +69,9 @@ namespace UnityEngine
                 if (componentType == typeof(RectTransform) && !(tr is RectTransform)) tr.ReplaceWith(new RectTransform());
                 return tr;
             }
+            foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (Type needed in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+                    if (needed != null && GetComponent(needed) == null) AddComponent(needed);
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.go = this;
             components.Add(c);
@@ -165,6 +170,8 @@ namespace UnityEngine
                 if (!go.destroyed && go.activeInHierarchy && go.name == name) return go;
             return null;
         }
+
+        public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString()); }
 
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag)

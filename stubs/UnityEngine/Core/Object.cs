@@ -6,6 +6,8 @@ using System.Threading;
 
 namespace UnityEngine
 {
+    public enum FindObjectsSortMode { None, InstanceID }
+
     public class Object
     {
         static int lastId;
@@ -36,6 +38,16 @@ namespace UnityEngine
         public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false); }
         public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, false); }
         public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Clone(original, parent, instantiateInWorldSpace); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, position, rotation, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
+        {
+            Object copy = Cloner.Clone(original, parent, false);
+            Transform t = copy is GameObject ? ((GameObject)copy).transform : copy is Component ? ((Component)copy).transform : null;
+            if (t != null) t.SetPositionAndRotation(position, rotation);
+            return copy;
+        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate(original, position, rotation, null); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, false); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent, false); }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Cloner.Clone(original, parent, worldPositionStays); }
@@ -69,6 +81,7 @@ namespace UnityEngine
             foreach (Object o in Engine.Live(typeof(T), includeInactive)) found.Add((T)o);
             return found.ToArray();
         }
+        public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode) where T : Object { return FindObjectsOfType<T>(false); }
         public static Object[] FindObjectsOfType(Type type)
         {
             return new List<Object>(Engine.Live(type, false)).ToArray();

@@ -99,7 +99,7 @@ namespace UnityEngine.SceneManagement
         public static bool SetActiveScene(Scene scene)
         {
             if (!scene.isLoaded || scene == ddol) return false;
-            active = scene;
+            SetActive(scene);
             return true;
         }
 
@@ -174,7 +174,7 @@ namespace UnityEngine.SceneManagement
             catch (Exception e) { Debug.LogException(e); }
             finally { building = default(Scene); Engine.deferAwake--; }
             scenes[scene.id].loaded = true;
-            if (mode == LoadSceneMode.Single || !active.isLoaded) active = scene;
+            if (mode == LoadSceneMode.Single || !active.isLoaded) SetActive(scene);
             if (mode == LoadSceneMode.Single) Time.LevelLoaded();
             foreach (GameObject go in scene.GetRootGameObjects()) Engine.Activate(go);
             Loaded(scene, mode);
@@ -188,6 +188,14 @@ namespace UnityEngine.SceneManagement
             Unloaded(scene);
         }
 
+        static void SetActive(Scene scene)
+        {
+            Scene previous = active;
+            active = scene;
+            if (previous != scene) ActiveChanged(previous, scene);
+        }
+
+        static partial void ActiveChanged(Scene previous, Scene next);
         static partial void Loaded(Scene scene, LoadSceneMode mode);
         static partial void Unloaded(Scene scene);
     }
