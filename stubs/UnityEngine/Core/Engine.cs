@@ -22,6 +22,9 @@ namespace UnityEngine
         internal static int deferAwake;
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> messages = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
         static bool started;
+        static readonly System.Diagnostics.Stopwatch frameClock = new System.Diagnostics.Stopwatch();
+        internal static long frameIntervalNs, stepNs;
+        static long frameStart;
 
         /// <summary>True once Application.Quit was called; Step and Run then do nothing.</summary>
         public static bool Quitting { get; private set; }
@@ -83,6 +86,10 @@ namespace UnityEngine
         {
             if (!started) Start();
             if (Quitting) return;
+            long begin = frameClock.Elapsed.Ticks;
+            if (frameClock.IsRunning) frameIntervalNs = (begin - frameStart) * 100;
+            frameClock.Start();
+            frameStart = begin;
             Time.Advance();
             Input.NextFrame();
             SceneManager.Update();
@@ -108,6 +115,7 @@ namespace UnityEngine
             DestroyPending();
             Coroutine.Resume(Coroutine.Wait.EndOfFrame);
             DestroyPending();
+            stepNs = (frameClock.Elapsed.Ticks - begin) * 100;
         }
 
         /// <summary>Steps the given number of frames, or fewer when the program quits.</summary>

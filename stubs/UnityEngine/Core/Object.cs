@@ -8,6 +8,9 @@ namespace UnityEngine
 {
     public enum FindObjectsSortMode { None, InstanceID }
 
+    [Flags]
+    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+
     public class Object
     {
         static int lastId;
@@ -25,6 +28,7 @@ namespace UnityEngine
         internal virtual string GetName() { return objName; }
         internal virtual void SetName(string value) { objName = value ?? ""; }
 
+        public HideFlags hideFlags { get; set; }
         public int GetInstanceID() { return id; }
         public override int GetHashCode() { return id; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && !this; }
