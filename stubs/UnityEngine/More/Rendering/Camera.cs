@@ -1,0 +1,188 @@
+// Stands in for UnityEngine.Camera, Light, Skybox, RenderSettings, QualitySettings, Graphics and
+// UnityEngine.Rendering.GraphicsSettings: nothing is drawn. A camera keeps its settings, converts between world,
+// viewport and screen points with its projection, and "renders" its background colour into its target texture.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum CameraType { Game = 1, SceneView = 2, Preview = 4, VR = 8, Reflection = 16 }
+
+    public class Camera : Behaviour
+    {
+        public static Camera current { get; internal set; }
+
+        // The first enabled camera tagged "MainCamera", as the engine finds it.
+        public static Camera main
+        {
+            get
+            {
+                foreach (Camera c in allCameras) if (c.CompareTag("MainCamera")) return c;
+                return null;
+            }
+        }
+        public static Camera[] allCameras => Array.FindAll(FindObjectsOfType<Camera>(), c => c.isActiveAndEnabled);
+        public static int allCamerasCount => allCameras.Length;
+
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 5f;
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public float depth { get; set; }
+        public int cullingMask { get; set; } = -1;
+        public int eventMask { get; set; } = -1;
+        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+        public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
+        public RenderTexture targetTexture { get; set; }
+        public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+        public CameraType cameraType { get; set; } = CameraType.Game;
+        public bool allowMSAA { get; set; } = true;
+        public bool allowHDR { get; set; } = true;
+        public bool useOcclusionCulling { get; set; } = true;
+        public int targetDisplay { get; set; }
+
+        float TargetWidth => targetTexture ? targetTexture.width : Screen.width;
+        float TargetHeight => targetTexture ? targetTexture.height : Screen.height;
+        public Rect pixelRect
+        {
+            get => new Rect(rect.x * TargetWidth, rect.y * TargetHeight, rect.width * TargetWidth, rect.height * TargetHeight);
+            set => rect = new Rect(value.x / TargetWidth, value.y / TargetHeight, value.width / TargetWidth, value.height / TargetHeight);
+        }
+        public int pixelWidth => (int)pixelRect.width;
+        public int pixelHeight => (int)pixelRect.height;
+        public float aspect
+        {
+            get => aspectSet ?? (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f);
+            set => aspectSet = value;
+        }
+        float? aspectSet;
+        public void ResetAspect() => aspectSet = null;
+
+        // Half extents of the view at distance z along the camera's forward axis.
+        Vector2 HalfView(float z)
+        {
+            float hh = orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            return new Vector2(hh * aspect, hh);
+        }
+
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            Vector2 half = HalfView(p.z);
+            if (half.y == 0f) return new Vector3(0.5f, 0.5f, p.z);
+            return new Vector3(0.5f + 0.5f * p.x / half.x, 0.5f + 0.5f * p.y / half.y, p.z);
+        }
+        public Vector3 ViewportToWorldPoint(Vector3 position)
+        {
+            Vector2 half = HalfView(position.z);
+            var p = new Vector3((position.x - 0.5f) * 2f * half.x, (position.y - 0.5f) * 2f * half.y, position.z);
+            return transform.position + transform.rotation * p;
+        }
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 v = WorldToViewportPoint(position);
+            Rect r = pixelRect;
+            return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
+        }
+        public Vector3 ScreenToWorldPoint(Vector3 position) => ViewportToWorldPoint(ScreenToViewportPoint(position));
+        public Vector3 ScreenToViewportPoint(Vector3 position)
+        {
+            Rect r = pixelRect;
+            return new Vector3((position.x - r.x) / r.width, (position.y - r.y) / r.height, position.z);
+        }
+        public Vector3 ViewportToScreenPoint(Vector3 position)
+        {
+            Rect r = pixelRect;
+            return new Vector3(r.x + position.x * r.width, r.y + position.y * r.height, position.z);
+        }
+        public Ray ViewportPointToRay(Vector3 pos)
+        {
+            Vector3 near = ViewportToWorldPoint(new Vector3(pos.x, pos.y, nearClipPlane));
+            Vector3 far = ViewportToWorldPoint(new Vector3(pos.x, pos.y, nearClipPlane + 1f));
+            return new Ray(near, far - near);
+        }
+        public Ray ScreenPointToRay(Vector3 pos) => ViewportPointToRay(ScreenToViewportPoint(pos));
+
+        public void Render()
+        {
+            if (targetTexture && (clearFlags == CameraClearFlags.SolidColor || clearFlags == CameraClearFlags.Skybox)) targetTexture.Fill(backgroundColor);
+        }
+        public void CopyFrom(Camera other)
+        {
+            orthographic = other.orthographic; orthographicSize = other.orthographicSize; fieldOfView = other.fieldOfView;
+            nearClipPlane = other.nearClipPlane; farClipPlane = other.farClipPlane; depth = other.depth; cullingMask = other.cullingMask;
+            clearFlags = other.clearFlags; backgroundColor = other.backgroundColor; targetTexture = other.targetTexture; rect = other.rect;
+            transform.position = other.transform.position; transform.rotation = other.transform.rotation;
+        }
+    }
+
+    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
+    public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
+
+    public sealed class Light : Behaviour
+    {
+        public LightType type { get; set; } = LightType.Point;
+        public Color color { get; set; } = Color.white;
+        public float intensity { get; set; } = 1f;
+        public float range { get; set; } = 10f;
+        public float spotAngle { get; set; } = 30f;
+        public LightShadows shadows { get; set; }
+        public float shadowStrength { get; set; } = 1f;
+        public int cullingMask { get; set; } = -1;
+    }
+
+    public sealed class Skybox : Behaviour
+    {
+        public Material material { get; set; }
+    }
+
+    public sealed class RenderSettings : Object
+    {
+        public static Material skybox { get; set; }
+        public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f, 1f);
+        public static bool fog { get; set; }
+        public static Color fogColor { get; set; } = Color.gray;
+    }
+
+    public sealed class QualitySettings : Object
+    {
+        static int level;
+
+        public static string[] names { get; } = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
+        public static int vSyncCount { get; set; } = 1;
+        public static int antiAliasing { get; set; }
+        public static int pixelLightCount { get; set; } = 4;
+        public static int GetQualityLevel() => level;
+        public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = Mathf.Clamp(index, 0, names.Length - 1);
+    }
+
+    public sealed class Graphics
+    {
+        // Copies the source texture's pixels into the destination (scaled to fit); a material's shader is not run.
+        public static void Blit(Texture source, RenderTexture dest) => Blit(source, dest, (Material)null);
+        public static void Blit(Texture source, RenderTexture dest, Material mat)
+        {
+            Texture to = dest ?? RenderTexture.active;
+            if (!source || !to || source.w == 0 || source.h == 0) return;
+            for (int y = 0; y < to.h; y++)
+                for (int x = 0; x < to.w; x++) to.pixels[y * to.w + x] = source.pixels[y * source.h / to.h * source.w + x * source.w / to.w];
+        }
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum GraphicsDeviceType { OpenGLES2 = 8, OpenGLES3 = 11, Metal = 16, OpenGLCore = 17, Direct3D11 = 2, Direct3D12 = 18, Vulkan = 21, Null = 4 }
+
+    public abstract class RenderPipelineAsset : ScriptableObject { }
+
+    public sealed class GraphicsSettings : Object
+    {
+        public static RenderPipelineAsset renderPipelineAsset { get; set; }
+        public static RenderPipelineAsset defaultRenderPipeline { get => renderPipelineAsset; set => renderPipelineAsset = value; }
+        public static RenderPipelineAsset currentRenderPipeline => renderPipelineAsset;
+    }
+}

@@ -1,0 +1,148 @@
+// Stands in for UnityEngine.Renderer and its kinds (MeshRenderer, SkinnedMeshRenderer, SpriteRenderer, LineRenderer,
+// TrailRenderer) with UnityEngine.Rendering's LightProbeUsage/ShadowCastingMode: nothing is drawn; each keeps what is
+// set on it. Reading .material gives the renderer its own copy of the shared material, as the engine does.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Rendering;
+
+namespace UnityEngine.Rendering
+{
+    public enum LightProbeUsage { Off = 0, BlendProbes = 1, UseProxyVolume = 2, CustomProvided = 4 }
+    public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }
+}
+
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        Material[] shared = new Material[0];
+        bool[] owned = new bool[0];
+        MaterialPropertyBlock block;
+
+        public bool enabled { get; set; } = true;
+        public bool isVisible => enabled && gameObject.activeInHierarchy;
+        public int sortingOrder { get; set; }
+        public int sortingLayerID { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
+        public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
+        public bool receiveShadows { get; set; } = true;
+        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
+
+        public Material sharedMaterial
+        {
+            get => shared.Length > 0 ? shared[0] : null;
+            set { if (shared.Length == 0) sharedMaterials = new[] { value }; else { shared[0] = value; owned[0] = false; } }
+        }
+        public Material[] sharedMaterials
+        {
+            get => (Material[])shared.Clone();
+            set { shared = value == null ? new Material[0] : (Material[])value.Clone(); owned = new bool[shared.Length]; }
+        }
+        public Material material
+        {
+            get => shared.Length > 0 ? Own(0) : null;
+            set => sharedMaterial = value;
+        }
+        public Material[] materials
+        {
+            get { for (int i = 0; i < shared.Length; i++) Own(i); return (Material[])shared.Clone(); }
+            set => sharedMaterials = value;
+        }
+
+        Material Own(int i)
+        {
+            if (!owned[i] && shared[i])
+            {
+                shared[i] = new Material(shared[i]) { name = shared[i].name + " (Instance)" };
+                owned[i] = true;
+            }
+            return shared[i];
+        }
+
+        public bool HasPropertyBlock() => block != null && !block.isEmpty;
+        public void SetPropertyBlock(MaterialPropertyBlock properties)
+        {
+            block = properties == null ? null : new MaterialPropertyBlock();
+            if (properties != null) foreach (var kv in properties.values) block.values[kv.Key] = kv.Value;
+        }
+        public void GetPropertyBlock(MaterialPropertyBlock dest)
+        {
+            dest.Clear();
+            if (block != null) foreach (var kv in block.values) dest.values[kv.Key] = kv.Value;
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+        public override Bounds bounds
+        {
+            get
+            {
+                MeshFilter f = GetComponent<MeshFilter>();
+                if (!f || !f.sharedMesh) return base.bounds;
+                Bounds b = f.sharedMesh.bounds;
+                return new Bounds(transform.TransformPoint(b.center), Vector3.Scale(b.size, transform.lossyScale));
+            }
+        }
+    }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+        readonly Dictionary<int, float> weights = new Dictionary<int, float>();
+
+        public Mesh sharedMesh { get; set; }
+        public Transform rootBone { get; set; }
+        public Transform[] bones { get; set; } = new Transform[0];
+        public bool updateWhenOffscreen { get; set; }
+        public void SetBlendShapeWeight(int index, float value) => weights[index] = value;
+        public float GetBlendShapeWeight(int index) => weights.TryGetValue(index, out float w) ? w : 0f;
+    }
+
+    public enum SpriteDrawMode { Simple = 0, Sliced = 1, Tiled = 2 }
+
+    public sealed class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+        public bool flipX { get; set; }
+        public bool flipY { get; set; }
+        public SpriteDrawMode drawMode { get; set; }
+        public Vector2 size { get; set; }
+    }
+
+    public sealed class LineRenderer : Renderer
+    {
+        Vector3[] points = new Vector3[0];
+
+        public bool useWorldSpace { get; set; } = true;
+        public bool loop { get; set; }
+        public float startWidth { get; set; } = 1f;
+        public float endWidth { get; set; } = 1f;
+        public float widthMultiplier { get; set; } = 1f;
+        public Color startColor { get; set; } = Color.white;
+        public Color endColor { get; set; } = Color.white;
+        public int positionCount { get => points.Length; set => Array.Resize(ref points, value); }
+        public void SetPosition(int index, Vector3 position) => points[index] = position;
+        public Vector3 GetPosition(int index) => points[index];
+        public void SetPositions(Vector3[] positions)
+        {
+            for (int i = 0; i < positions.Length && i < points.Length; i++) points[i] = positions[i];
+        }
+        public int GetPositions(Vector3[] positions)
+        {
+            int n = Math.Min(positions.Length, points.Length);
+            Array.Copy(points, positions, n);
+            return n;
+        }
+    }
+
+    public sealed class TrailRenderer : Renderer
+    {
+        public float time { get; set; } = 5f;
+        public bool emitting { get; set; } = true;
+        public float startWidth { get; set; } = 1f;
+        public float endWidth { get; set; } = 1f;
+        public void Clear() { }
+    }
+}
