@@ -175,8 +175,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Rendering
 {
-    public enum GraphicsDeviceType { OpenGLES2 = 8, OpenGLES3 = 11, Metal = 16, OpenGLCore = 17, Direct3D11 = 2, Direct3D12 = 18, Vulkan = 21, Null = 4 }
-
     public abstract class RenderPipelineAsset : ScriptableObject { }
 
     public sealed class GraphicsSettings : Object
