@@ -22,9 +22,6 @@ namespace UnityEngine
         internal static int deferAwake;
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> messages = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
         static bool started;
-        static readonly System.Diagnostics.Stopwatch frameClock = new System.Diagnostics.Stopwatch();
-        internal static long frameIntervalNs, stepNs;
-        static long frameStart;
 
         /// <summary>True once Application.Quit was called; Step and Run then do nothing.</summary>
         public static bool Quitting { get; private set; }
@@ -86,10 +83,6 @@ namespace UnityEngine
         {
             if (!started) Start();
             if (Quitting) return;
-            long begin = frameClock.Elapsed.Ticks;
-            if (frameClock.IsRunning) frameIntervalNs = (begin - frameStart) * 100;
-            frameClock.Start();
-            frameStart = begin;
             Time.Advance();
             Input.NextFrame();
             SceneManager.Update();
@@ -115,7 +108,6 @@ namespace UnityEngine
             DestroyPending();
             Coroutine.Resume(Coroutine.Wait.EndOfFrame);
             DestroyPending();
-            stepNs = (frameClock.Elapsed.Ticks - begin) * 100;
         }
 
         /// <summary>Steps the given number of frames, or fewer when the program quits.</summary>
