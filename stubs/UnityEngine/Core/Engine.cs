@@ -22,11 +22,13 @@ namespace UnityEngine
         internal static int deferAwake;
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> messages = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
         static bool started;
+        static MainThreadContext context;
 
         /// <summary>True once Application.Quit was called; Step and Run then do nothing.</summary>
         public static bool Quitting { get; private set; }
 
-        /// <summary>Runs the [RuntimeInitializeOnLoadMethod] methods of the loaded assemblies (and those they
+        /// <summary>Makes the calling thread the main thread (its SynchronizationContext runs posted work each
+        /// frame), then runs the [RuntimeInitializeOnLoadMethod] methods of the loaded assemblies (and those they
         /// reference) by load type, loading the scene of build index 0 between BeforeSceneLoad and AfterSceneLoad
         /// when a builder for it is registered.</summary>
         public static void Start()
@@ -34,6 +36,8 @@ namespace UnityEngine
             if (started) return;
             started = true;
             Time.Begin();
+            context = new MainThreadContext();
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             List<KeyValuePair<RuntimeInitializeLoadType, MethodInfo>> inits = FindInitializers();
             foreach (RuntimeInitializeLoadType when in new[] { RuntimeInitializeLoadType.SubsystemRegistration, RuntimeInitializeLoadType.AfterAssembliesLoaded, RuntimeInitializeLoadType.BeforeSplashScreen, RuntimeInitializeLoadType.BeforeSceneLoad })
                 RunInitializers(inits, when);
@@ -101,6 +105,7 @@ namespace UnityEngine
                     if (!b.started && b.Live) { b.started = true; Send(b, "Start"); }
             }
             SendAll("Update");
+            context.Run();
             RunInvokes();
             Coroutine.Resume(Coroutine.Wait.Frame);
             DestroyPending();
