@@ -36,6 +36,8 @@ namespace UnityEngine
         internal readonly Dictionary<int, object> values = new Dictionary<int, object>();
 
         public bool isEmpty => values.Count == 0;
+        public bool HasColor(string name) => HasColor(Shader.PropertyToID(name));
+        public bool HasColor(int nameID) => values.TryGetValue(nameID, out object v) && v is Color;
         public void Clear() => values.Clear();
         public void SetColor(string name, Color value) => values[Shader.PropertyToID(name)] = value;
         public void SetColor(int nameID, Color value) => values[nameID] = value;
@@ -90,6 +92,14 @@ namespace UnityEngine
             keywords = new HashSet<string>(mat.keywords);
             queue = mat.queue;
             enableInstancing = mat.enableInstancing;
+        }
+
+        // The shaders hold no property lists here, so the properties that match are those this material already has
+        // (all of them when both use one shader).
+        public void CopyMatchingPropertiesFromMaterial(Material mat)
+        {
+            foreach (var kv in mat.values)
+                if (shader == mat.shader || values.ContainsKey(kv.Key)) values[kv.Key] = kv.Value;
         }
 
         public void EnableKeyword(string keyword) => keywords.Add(keyword);

@@ -9,6 +9,8 @@ namespace UnityEngine
     {
         Vector3[] verts = new Vector3[0];
         readonly List<string> shapes = new List<string>();
+        readonly List<List<Frame>> frames = new List<List<Frame>>();
+        class Frame { public float weight; public Vector3[] dv, dn, dt; }
 
         public Vector3[] vertices { get => (Vector3[])verts.Clone(); set { verts = value == null ? new Vector3[0] : (Vector3[])value.Clone(); RecalculateBounds(); } }
         public Vector3[] normals { get; set; } = new Vector3[0];
@@ -36,7 +38,22 @@ namespace UnityEngine
         public void SetTriangles(List<int> triangles, int submesh) => this.triangles = triangles.ToArray();
         public void SetColors(List<Color> inColors) => colors = inColors.ToArray();
         public int[] GetTriangles(int submesh) => triangles;
-        public void AddBlendShapeFrame(string shapeName, float frameWeight, Vector3[] deltaVertices, Vector3[] deltaNormals, Vector3[] deltaTangents) { if (!shapes.Contains(shapeName)) shapes.Add(shapeName); }
+        public void AddBlendShapeFrame(string shapeName, float frameWeight, Vector3[] deltaVertices, Vector3[] deltaNormals, Vector3[] deltaTangents)
+        {
+            int i = shapes.IndexOf(shapeName);
+            if (i < 0) { shapes.Add(shapeName); frames.Add(new List<Frame>()); i = shapes.Count - 1; }
+            frames[i].Add(new Frame { weight = frameWeight, dv = (Vector3[])deltaVertices?.Clone(), dn = (Vector3[])deltaNormals?.Clone(), dt = (Vector3[])deltaTangents?.Clone() });
+        }
+        public int GetBlendShapeFrameCount(int shapeIndex) => frames[shapeIndex].Count;
+        public float GetBlendShapeFrameWeight(int shapeIndex, int frameIndex) => frames[shapeIndex][frameIndex].weight;
+        public void GetBlendShapeFrameVertices(int shapeIndex, int frameIndex, Vector3[] deltaVertices, Vector3[] deltaNormals, Vector3[] deltaTangents)
+        {
+            Frame f = frames[shapeIndex][frameIndex];
+            if (deltaVertices != null && f.dv != null) Array.Copy(f.dv, deltaVertices, Math.Min(f.dv.Length, deltaVertices.Length));
+            if (deltaNormals != null && f.dn != null) Array.Copy(f.dn, deltaNormals, Math.Min(f.dn.Length, deltaNormals.Length));
+            if (deltaTangents != null && f.dt != null) Array.Copy(f.dt, deltaTangents, Math.Min(f.dt.Length, deltaTangents.Length));
+        }
+        public void ClearBlendShapes() { shapes.Clear(); frames.Clear(); }
         public string GetBlendShapeName(int shapeIndex) => shapes[shapeIndex];
         public int GetBlendShapeIndex(string blendShapeName) => shapes.IndexOf(blendShapeName);
         public void MarkDynamic() { }

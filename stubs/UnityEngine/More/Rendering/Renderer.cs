@@ -17,7 +17,7 @@ namespace UnityEngine
     {
         Material[] shared = new Material[0];
         bool[] owned = new bool[0];
-        MaterialPropertyBlock block;
+        readonly Dictionary<int, MaterialPropertyBlock> blocks = new Dictionary<int, MaterialPropertyBlock>();
 
         public bool enabled { get; set; } = true;
         public bool isVisible => enabled && gameObject.activeInHierarchy;
@@ -60,16 +60,21 @@ namespace UnityEngine
             return shared[i];
         }
 
-        public bool HasPropertyBlock() => block != null && !block.isEmpty;
-        public void SetPropertyBlock(MaterialPropertyBlock properties)
+        // Blocks are kept for the whole renderer (index -1) or for one material slot.
+        public bool HasPropertyBlock() => blocks.Count > 0;
+        public void SetPropertyBlock(MaterialPropertyBlock properties) => SetPropertyBlock(properties, -1);
+        public void SetPropertyBlock(MaterialPropertyBlock properties, int materialIndex)
         {
-            block = properties == null ? null : new MaterialPropertyBlock();
-            if (properties != null) foreach (var kv in properties.values) block.values[kv.Key] = kv.Value;
+            if (properties == null || properties.isEmpty) { blocks.Remove(materialIndex); return; }
+            var copy = new MaterialPropertyBlock();
+            foreach (var kv in properties.values) copy.values[kv.Key] = kv.Value;
+            blocks[materialIndex] = copy;
         }
-        public void GetPropertyBlock(MaterialPropertyBlock dest)
+        public void GetPropertyBlock(MaterialPropertyBlock dest) => GetPropertyBlock(dest, -1);
+        public void GetPropertyBlock(MaterialPropertyBlock dest, int materialIndex)
         {
             dest.Clear();
-            if (block != null) foreach (var kv in block.values) dest.values[kv.Key] = kv.Value;
+            if (blocks.TryGetValue(materialIndex, out MaterialPropertyBlock b)) foreach (var kv in b.values) dest.values[kv.Key] = kv.Value;
         }
     }
 
