@@ -10,7 +10,10 @@ namespace UnityEngine
     public enum ParticleSystemGradientMode { Color = 0, Gradient = 1, TwoColors = 2, TwoGradients = 3, RandomColor = 4 }
     public enum ParticleSystemShapeType { Sphere = 0, Hemisphere = 2, Cone = 4, Box = 5, Mesh = 6, Circle = 10, Edge = 12 }
 
-    public sealed class ParticleSystemRenderer : Renderer { }
+    public sealed class ParticleSystemRenderer : Renderer
+    {
+        public SpriteMaskInteraction maskInteraction { get; set; }
+    }
 
     public sealed class ParticleSystem : Component
     {

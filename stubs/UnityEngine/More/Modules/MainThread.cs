@@ -19,7 +19,7 @@ namespace UnityEngine
         internal static void Ensure()
         {
             if (pump) return;
-            var go = new GameObject("[MainThread]");
+            var go = new GameObject("[MainThread]") { hideFlags = HideFlags.HideAndDontSave };
             DontDestroyOnLoad(go);
             pump = go.AddComponent<MainThread>();
         }

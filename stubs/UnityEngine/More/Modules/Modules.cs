@@ -1,6 +1,6 @@
 // Stands in for small engine modules the code names: UnityEngine.Profiling.Profiler and Unity.Profiling's ProfilerRecorder
 // (figures of this process and of the frame loop), UnityEngine.CrashReportHandler, UnityEngine.AI.NavMeshAgent (no
-// NavMesh is baked, so no path is found), UnityEngine.Video.VideoClip, and the types by which the namespaces
+// NavMesh is baked, so no path is found), UnityEngine.Video.VideoClip, UnityEngine.Assertions.Assert, and the types by which the namespaces
 // UnityEngine.Assertions(.Must), UnityEngine.Analytics, UnityEngine.Experimental.AI and UnityEngine.PlayerLoop exist.
 using System;
 using System.Collections.Generic;
@@ -127,6 +127,11 @@ namespace UnityEngine.Video
 
 namespace UnityEngine.Assertions
 {
+    public static class Assert
+    {
+        public static bool raiseExceptions = true;
+    }
+
     public class AssertionException : Exception
     {
         public AssertionException(string message, string userMessage) : base(userMessage == null ? message : userMessage + "\n" + message) { }
