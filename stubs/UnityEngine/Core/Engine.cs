@@ -97,6 +97,9 @@ namespace UnityEngine
                 Coroutine.Resume(Coroutine.Wait.Fixed);
                 DestroyPending();
             }
+            if (Time.frameCount == 1)
+                foreach (MonoBehaviour b in behaviours.ToArray())
+                    if (b.awoken && b.Live) { Send(b, "OnApplicationFocus", true); Send(b, "OnApplicationPause", false); }
             for (int round = 0; round < 100; round++)
             {
                 List<MonoBehaviour> toStart = behaviours.FindAll(b => b.awoken && !b.started && b.Live);
@@ -152,30 +155,46 @@ namespace UnityEngine
             invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, rate = rate });
         }
 
-        internal static void Send(object target, string message)
+        internal static void Send(object target, string message) { Send(target, message, null); }
+
+        static void Send(object target, string message, object arg)
         {
-            MethodInfo m = Message(target.GetType(), message);
-            if (m != null) Call(m, target, target as MonoBehaviour);
+            MethodInfo m = Message(target.GetType(), message, arg == null ? Type.EmptyTypes : new[] { arg.GetType() });
+            if (m != null) Call(m, target, target as MonoBehaviour, arg == null ? null : new[] { arg });
         }
 
-        static MethodInfo Message(Type type, string name)
+        static void SendTo(GameObject go, string message, object arg)
+        {
+            foreach (Component c in go.components.ToArray())
+            {
+                MonoBehaviour b = c as MonoBehaviour;
+                if (b != null && b.awoken && b.Live) Send(b, message, arg);
+            }
+        }
+
+        static MethodInfo Message(Type type, string name, Type[] parameters)
         {
             KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
             MethodInfo m;
             if (messages.TryGetValue(key, out m)) return m;
             for (Type t = type; t != null && m == null; t = t.BaseType)
-                m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, parameters, null);
             return messages[key] = m;
         }
 
-        static void Call(MethodInfo m, object target, MonoBehaviour owner)
+        static void Call(MethodInfo m, object target, MonoBehaviour owner, object[] args = null)
         {
             try
             {
-                object result = m.Invoke(target, null);
+                object result = m.Invoke(target, args);
                 if (owner != null && result is IEnumerator) owner.StartCoroutine((IEnumerator)result);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+        }
+
+        internal static void ChildrenChanged(Transform parent)
+        {
+            if (parent != null && !parent.destroyed && parent.go.activeInHierarchy) SendTo(parent.go, "OnTransformChildrenChanged", null);
         }
 
         internal static void Added(Component c)
@@ -270,9 +289,11 @@ namespace UnityEngine
                 List<MonoBehaviour> scripts = Tree(go);
                 foreach (MonoBehaviour b in scripts) if (b.enableSent) Disable(b);
                 foreach (MonoBehaviour b in scripts) if (b.awoken) Send(b, "OnDestroy");
-                if (go.tr.parentTr != null) go.tr.parentTr.children.Remove(go.tr);
+                Transform parent = go.tr.parentTr;
+                if (parent != null) parent.children.Remove(go.tr);
                 go.tr.parentTr = null;
                 Forget(go);
+                ChildrenChanged(parent);
                 return;
             }
             if (obj is Transform) { Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead."); return; }

@@ -139,6 +139,7 @@ namespace UnityEngine
             for (Transform t = p; t != null; t = t.parentTr)
                 if (t == this) { Debug.LogError("A transform can't be its own parent."); return; }
             bool was = go.activeInHierarchy;
+            Transform old = parentTr;
             Vector3 worldPos = position, worldScale = lossyScale;
             Quaternion worldRot = rotation;
             if (parentTr != null) parentTr.children.Remove(this);
@@ -156,6 +157,8 @@ namespace UnityEngine
             }
             if (was && !go.activeInHierarchy) Engine.Deactivate(go);
             else if (!was && go.activeInHierarchy) Engine.Activate(go);
+            Engine.ChildrenChanged(old);
+            Engine.ChildrenChanged(p);
         }
 
         public Transform Find(string n)
