@@ -42,7 +42,31 @@ namespace UnityEngine
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
         {
-            get { return active && !destroyed && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); }
+            get { return active && !destroyed && !isAsset && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); }
+        }
+
+        internal bool isAsset;
+
+        /// <summary>Resources.Register: the tree leaves its scene and the frame loop, as a prefab asset; its root
+        /// counts as active, so its copies start active.</summary>
+        internal void MakeAsset()
+        {
+            if (isAsset || tr.parentTr != null) return;
+            List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+            GetComponentsInChildren(true, scripts);
+            foreach (MonoBehaviour b in scripts)
+            {
+                b.StopAllCoroutines();
+                b.CancelInvoke();
+                Engine.behaviours.Remove(b);
+            }
+            foreach (Transform t in GetComponentsInChildren<Transform>(true))
+            {
+                Engine.gameObjects.Remove(t.go);
+                t.go.isAsset = true;
+                t.go.sceneIn = default(Scene);
+            }
+            active = true;
         }
 
         public void SetActive(bool value)

@@ -17,9 +17,12 @@ namespace UnityEngine
         static readonly string[] placeholderTypes = { "Texture", "Sprite", "AudioClip", "Material", "Font", "Mesh" };
 
         /// <summary>Registers an asset under a resource path ("Folder/Name", no extension), as a file under a
-        /// Resources folder would be.</summary>
+        /// Resources folder would be. A GameObject becomes a prefab asset: it leaves the scene and the frame loop
+        /// (build it inactive, so that no Awake runs on it; its copies start active).</summary>
         public static void Register(string path, Object asset)
         {
+            GameObject go = asset as GameObject ?? (asset as Component)?.gameObject;
+            if (go != null) go.MakeAsset();
             List<Object> list;
             if (!assets.TryGetValue(path, out list)) assets[path] = list = new List<Object>();
             list.Add(asset);
@@ -54,8 +57,14 @@ namespace UnityEngine
                 blank = t.Namespace == "UnityEngine" && Array.IndexOf(placeholderTypes, t.Name) >= 0;
             if (!blank || type.IsAbstract) return null;
             Object o;
-            try { o = (Object)Activator.CreateInstance(type, true); }
-            catch (MissingMethodException) { return null; }
+            if (type == typeof(Texture2D) || type == typeof(Texture)) o = new Texture2D(2, 2);
+            else if (type == typeof(Sprite)) o = Sprite.Create(new Texture2D(2, 2), new Rect(0f, 0f, 2f, 2f), new Vector2(0.5f, 0.5f));
+            else if (type == typeof(Material)) o = new Material(Shader.Find("Standard"));
+            else
+            {
+                try { o = (Object)Activator.CreateInstance(type, true); }
+                catch (MissingMethodException) { return null; }
+            }
             o.name = path.Substring(path.LastIndexOf('/') + 1);
             Register(path, o);
             return o;
