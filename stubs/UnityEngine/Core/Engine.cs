@@ -131,6 +131,8 @@ namespace UnityEngine
                 if (b.Live) Send(b, "OnApplicationQuit");
             Application.RaiseQuitting();
             Quitting = true;
+            foreach (GameObject go in gameObjects.ToArray())
+                if (!go.destroyed && go.tr.parentTr == null) DestroyNow(go);
         }
 
         static void SendAll(string message)
