@@ -52,7 +52,8 @@ namespace UnityEngine
             if (t.IsPrimitive || t == typeof(string) || t.IsEnum || typeof(Object).IsAssignableFrom(t)) return true;
             if (t.IsArray) return t.GetArrayRank() == 1 && Serializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
-            return !t.IsAbstract && !t.IsGenericTypeDefinition && (t.IsSerializable || t.Namespace == "UnityEngine" && t.IsValueType) && !typeof(Delegate).IsAssignableFrom(t);
+            if (t.IsGenericType || t.IsAbstract || typeof(Delegate).IsAssignableFrom(t) || t.Namespace != null && t.Namespace.StartsWith("System")) return false;
+            return t.IsSerializable || t.Namespace == "UnityEngine" && t.IsValueType;
         }
 
         static void WriteObject(Utf8JsonWriter w, object obj, int depth)

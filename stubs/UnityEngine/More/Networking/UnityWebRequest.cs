@@ -296,6 +296,7 @@ namespace UnityEngine.Networking
 
         public void Dispose()
         {
+            Abort();
             if (disposeDownloadHandlerOnDispose) downloadHandler?.Dispose();
             if (disposeUploadHandlerOnDispose) uploadHandler?.Dispose();
             if (disposeCertificateHandlerOnDispose) certificateHandler?.Dispose();

@@ -159,14 +159,20 @@ namespace UnityEngine
 
     public sealed class Graphics
     {
-        // Copies the source texture's pixels into the destination (scaled to fit); a material's shader is not run.
-        public static void Blit(Texture source, RenderTexture dest) => Blit(source, dest, (Material)null);
-        public static void Blit(Texture source, RenderTexture dest, Material mat)
+        // Copies the source texture's pixels into the destination, sampled at uv * scale + offset (wrapped), nearest
+        // texel; a material's shader is not run.
+        public static void Blit(Texture source, RenderTexture dest) => Blit(source, dest, Vector2.one, Vector2.zero);
+        public static void Blit(Texture source, RenderTexture dest, Material mat) => Blit(source, dest, Vector2.one, Vector2.zero);
+        public static void Blit(Texture source, RenderTexture dest, Vector2 scale, Vector2 offset)
         {
             Texture to = dest ?? RenderTexture.active;
             if (!source || !to || source.w == 0 || source.h == 0) return;
             for (int y = 0; y < to.h; y++)
-                for (int x = 0; x < to.w; x++) to.pixels[y * to.w + x] = source.pixels[y * source.h / to.h * source.w + x * source.w / to.w];
+                for (int x = 0; x < to.w; x++)
+                {
+                    float u = Mathf.Repeat((x + 0.5f) / to.w * scale.x + offset.x, 1f), v = Mathf.Repeat((y + 0.5f) / to.h * scale.y + offset.y, 1f);
+                    to.pixels[y * to.w + x] = source.pixels[Math.Min((int)(v * source.h), source.h - 1) * source.w + Math.Min((int)(u * source.w), source.w - 1)];
+                }
         }
     }
 }
