@@ -30,6 +30,8 @@ namespace UnityEngine
         public Vector2 normalized { get { float m = magnitude; return m > kEpsilon ? this / m : zero; } }
 
         public void Set(float newX, float newY) { x = newX; y = newY; }
+        public float SqrMagnitude() => sqrMagnitude;
+        public static float SqrMagnitude(Vector2 a) => a.sqrMagnitude;
         public void Normalize() { this = normalized; }
         public void Scale(Vector2 scale) { x *= scale.x; y *= scale.y; }
 
