@@ -11,6 +11,7 @@ namespace UnityEngine
         public virtual bool isLooping => false;
     }
 
+    [Serializable]
     public sealed class AnimationEvent
     {
         public float time { get; set; }
@@ -44,10 +45,11 @@ namespace UnityEngine
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
     public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
+    [Serializable]
     public sealed class AnimationState
     {
-        internal float startedAt;
-        internal bool playing;
+        [NonSerialized] internal float startedAt;
+        [NonSerialized] internal bool playing;
 
         public string name { get; set; }
         public AnimationClip clip { get; internal set; }

@@ -50,7 +50,7 @@ namespace UnityEngine
 
     public class AnimatorOverrideController : RuntimeAnimatorController
     {
-        readonly Dictionary<AnimationClip, AnimationClip> overrides = new Dictionary<AnimationClip, AnimationClip>();
+        readonly Map<AnimationClip, AnimationClip> overrides = new Map<AnimationClip, AnimationClip>();
 
         public AnimatorOverrideController() { }
         public AnimatorOverrideController(RuntimeAnimatorController controller) { runtimeAnimatorController = controller; }
@@ -111,9 +111,10 @@ namespace UnityEngine
     {
         class State { public int hash; public float start; public string name; public AnimationClip clip; }
 
-        readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
-        readonly Dictionary<int, State> states = new Dictionary<int, State>();
-        readonly Dictionary<int, float> layerWeights = new Dictionary<int, float>();
+        // Parameters and states are run-time data: a copy made by Instantiate starts without them.
+        [NonSerialized] readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
+        [NonSerialized] readonly Dictionary<int, State> states = new Dictionary<int, State>();
+        readonly Map<int, float> layerWeights = new Map<int, float>();
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;

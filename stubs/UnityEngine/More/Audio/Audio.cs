@@ -58,9 +58,9 @@ namespace UnityEngine
 
     public sealed class AudioSource : AudioBehaviour
     {
-        float startedAt;
-        float pausedAt = -1f;
-        bool playing;
+        [NonSerialized] float startedAt;
+        [NonSerialized] float pausedAt = -1f;
+        [NonSerialized] bool playing;
 
         public AudioClip clip { get; set; }
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
@@ -110,7 +110,7 @@ namespace UnityEngine.Audio
 {
     public class AudioMixer : Object
     {
-        readonly Dictionary<string, float> exposed = new Dictionary<string, float>();
+        readonly Map<string, float> exposed = new Map<string, float>();
         readonly List<AudioMixerGroup> groups = new List<AudioMixerGroup>();
 
         public AudioMixerGroup outputAudioMixerGroup { get; set; }

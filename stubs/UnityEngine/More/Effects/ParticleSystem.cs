@@ -93,7 +93,7 @@ namespace UnityEngine
         ParticleSystemShapeType m_ShapeType = ParticleSystemShapeType.Cone;
         Vector3 m_ShapeScale = Vector3.one;
         Mesh m_Mesh;
-        float startedAt = -1f, pausedAt = -1f, stoppedAt = -1f;
+        [NonSerialized] float startedAt = -1f, pausedAt = -1f, stoppedAt = -1f;
 
         public MainModule main => new MainModule(this);
         public EmissionModule emission => new EmissionModule(this);

@@ -17,6 +17,7 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEventBase
     {
+        [Serializable]
         class PersistentCall
         {
             public Object target;
@@ -25,7 +26,8 @@ namespace UnityEngine.Events
         }
 
         readonly List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
-        readonly List<Delegate> m_Calls = new List<Delegate>();
+        // Listeners added at run time are not copied by Instantiate, as in the engine.
+        [NonSerialized] readonly List<Delegate> m_Calls = new List<Delegate>();
 
         protected void AddCall(Delegate call) { if (call != null) m_Calls.Add(call); }
         protected void RemoveCall(Delegate call) { m_Calls.Remove(call); }

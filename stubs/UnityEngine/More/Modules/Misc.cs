@@ -76,7 +76,7 @@ namespace UnityEngine.U2D
     // named "<name>(Clone)" as the engine names its copies.
     public class SpriteAtlas : Object
     {
-        readonly Dictionary<string, Sprite> made = new Dictionary<string, Sprite>();
+        readonly Map<string, Sprite> made = new Map<string, Sprite>();
 
         public bool isVariant => false;
         public string tag => name;

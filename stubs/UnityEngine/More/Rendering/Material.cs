@@ -31,9 +31,10 @@ namespace UnityEngine
         }
     }
 
+    [Serializable]
     public class MaterialPropertyBlock
     {
-        internal readonly Dictionary<int, object> values = new Dictionary<int, object>();
+        internal readonly Map<int, object> values = new Map<int, object>();
 
         public bool isEmpty => values.Count == 0;
         public bool HasColor(string name) => HasColor(Shader.PropertyToID(name));
@@ -64,10 +65,11 @@ namespace UnityEngine
         static readonly int MainColor = Shader.PropertyToID("_Color");
         static readonly int MainTex = Shader.PropertyToID("_MainTex");
 
-        Dictionary<int, object> values = new Dictionary<int, object>();
-        HashSet<string> keywords = new HashSet<string>();
+        Map<int, object> values = new Map<int, object>();
+        List<string> keywords = new List<string>();
         int? queue;
 
+        Material() { }
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
@@ -83,13 +85,13 @@ namespace UnityEngine
         public Vector2 mainTextureScale { get => GetTextureScale(MainTex); set => SetTextureScale(MainTex, value); }
         public int renderQueue { get => queue ?? (shader ? shader.renderQueue : 2000); set => queue = value; }
         public bool enableInstancing { get; set; }
-        public string[] shaderKeywords { get => new List<string>(keywords).ToArray(); set => keywords = new HashSet<string>(value ?? new string[0]); }
+        public string[] shaderKeywords { get => keywords.ToArray(); set => keywords = new List<string>(value ?? new string[0]); }
         public int passCount => 1;
 
         public void CopyPropertiesFromMaterial(Material mat)
         {
-            values = new Dictionary<int, object>(mat.values);
-            keywords = new HashSet<string>(mat.keywords);
+            values = new Map<int, object>(mat.values);
+            keywords = new List<string>(mat.keywords);
             queue = mat.queue;
             enableInstancing = mat.enableInstancing;
         }
@@ -102,7 +104,7 @@ namespace UnityEngine
                 if (shader == mat.shader || values.ContainsKey(kv.Key)) values[kv.Key] = kv.Value;
         }
 
-        public void EnableKeyword(string keyword) => keywords.Add(keyword);
+        public void EnableKeyword(string keyword) { if (!keywords.Contains(keyword)) keywords.Add(keyword); }
         public void DisableKeyword(string keyword) => keywords.Remove(keyword);
         public bool IsKeywordEnabled(string keyword) => keywords.Contains(keyword);
         public bool HasProperty(string name) => values.ContainsKey(Shader.PropertyToID(name));

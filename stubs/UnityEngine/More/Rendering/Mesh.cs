@@ -10,7 +10,7 @@ namespace UnityEngine
         Vector3[] verts = new Vector3[0];
         readonly List<string> shapes = new List<string>();
         readonly List<List<Frame>> frames = new List<List<Frame>>();
-        class Frame { public float weight; public Vector3[] dv, dn, dt; }
+        [Serializable] class Frame { public float weight; public Vector3[] dv, dn, dt; }
 
         public Vector3[] vertices { get => (Vector3[])verts.Clone(); set { verts = value == null ? new Vector3[0] : (Vector3[])value.Clone(); RecalculateBounds(); } }
         public Vector3[] normals { get; set; } = new Vector3[0];
@@ -110,7 +110,7 @@ namespace UnityEngine
     public sealed class MeshFilter : Component
     {
         Mesh shared;
-        bool owned;
+        [NonSerialized] bool owned;
 
         public Mesh sharedMesh { get => shared; set { shared = value; owned = false; } }
         public Mesh mesh

@@ -16,8 +16,9 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material[] shared = new Material[0];
-        bool[] owned = new bool[0];
-        readonly Dictionary<int, MaterialPropertyBlock> blocks = new Dictionary<int, MaterialPropertyBlock>();
+        // Which slots hold this renderer's own copy; a copy made by Instantiate shares the materials and owns none.
+        [NonSerialized] bool[] owned = new bool[0];
+        readonly Map<int, MaterialPropertyBlock> blocks = new Map<int, MaterialPropertyBlock>();
 
         public bool enabled { get; set; } = true;
         public bool isVisible => enabled && gameObject.activeInHierarchy;
@@ -32,7 +33,7 @@ namespace UnityEngine
         public Material sharedMaterial
         {
             get => shared.Length > 0 ? shared[0] : null;
-            set { if (shared.Length == 0) sharedMaterials = new[] { value }; else { shared[0] = value; owned[0] = false; } }
+            set { if (shared.Length == 0) sharedMaterials = new[] { value }; else { shared[0] = value; if (owned.Length > 0) owned[0] = false; } }
         }
         public Material[] sharedMaterials
         {
@@ -52,6 +53,7 @@ namespace UnityEngine
 
         Material Own(int i)
         {
+            if (owned.Length != shared.Length) Array.Resize(ref owned, shared.Length);
             if (!owned[i] && shared[i])
             {
                 shared[i] = new Material(shared[i]) { name = shared[i].name + " (Instance)" };
@@ -94,7 +96,7 @@ namespace UnityEngine
 
     public class SkinnedMeshRenderer : Renderer
     {
-        readonly Dictionary<int, float> weights = new Dictionary<int, float>();
+        readonly Map<int, float> weights = new Map<int, float>();
 
         public Mesh sharedMesh { get; set; }
         public Transform rootBone { get; set; }
