@@ -1,36 +1,20 @@
-// Part of the engine stand-in: hands work finished on other threads (web requests, read-backs) to the frame loop, where
-// the engine delivers such results. A hidden object kept across scene loads runs the queued calls in its Update.
+// Part of the engine stand-in: hands work finished on other threads (web requests, read-backs) to the main thread's
+// SynchronizationContext (the frame loop's), where the engine delivers such results. Without one (the frame loop not
+// started) the work runs where it finished.
 using System;
-using System.Collections.Concurrent;
+using System.Threading;
 
 namespace UnityEngine
 {
-    internal sealed class MainThread : MonoBehaviour
+    internal static class MainThread
     {
-        static readonly ConcurrentQueue<Action> queue = new ConcurrentQueue<Action>();
-        static MainThread pump;
+        // Called on the main thread when the work starts.
+        internal static SynchronizationContext Capture() => SynchronizationContext.Current;
 
-        internal static void Post(Action action)
+        internal static void Post(SynchronizationContext main, Action action)
         {
-            queue.Enqueue(action);
-        }
-
-        // Called from the main thread before work is started, so that the pump exists when results come in.
-        internal static void Ensure()
-        {
-            if (pump) return;
-            var go = new GameObject("[MainThread]") { hideFlags = HideFlags.HideAndDontSave };
-            DontDestroyOnLoad(go);
-            pump = go.AddComponent<MainThread>();
-        }
-
-        void Update()
-        {
-            while (queue.TryDequeue(out Action action))
-            {
-                try { action(); }
-                catch (Exception e) { Debug.LogException(e); }
-            }
+            if (main != null) main.Post(_ => action(), null);
+            else action();
         }
     }
 }

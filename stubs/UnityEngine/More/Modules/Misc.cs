@@ -159,7 +159,7 @@ namespace UnityEngine.Rendering
                 if (step == 4) bytes[i * step + 3] = c.a;
             }
             var request = new AsyncGPUReadbackRequest { bytes = bytes, width = src.w, height = src.h };
-            if (callback != null) { MainThread.Ensure(); MainThread.Post(() => callback(request)); }
+            if (callback != null) MainThread.Post(MainThread.Capture(), () => callback(request));
             return request;
         }
         public static AsyncGPUReadbackRequest Request(Texture src, int mipIndex = 0, Action<AsyncGPUReadbackRequest> callback = null) => Request(src, mipIndex, TextureFormat.RGBA32, callback);

@@ -124,6 +124,7 @@ namespace UnityEngine.Networking
         Dictionary<string, string> responseHeaders;
         CancellationTokenSource cancel;
         UnityWebRequestAsyncOperation operation;
+        SynchronizationContext main;
         long received, expected = -1;
         volatile bool finished, abortRequested;
 
@@ -211,7 +212,7 @@ namespace UnityEngine.Networking
         {
             if (operation != null) throw new InvalidOperationException("UnityWebRequest has already been sent; cannot begin sending the request again");
             operation = new UnityWebRequestAsyncOperation { webRequest = this };
-            MainThread.Ensure();
+            main = MainThread.Capture();
             cancel = timeout > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeout)) : new CancellationTokenSource();
             Task.Run(() => Run(cancel.Token));
             return operation;
@@ -284,7 +285,7 @@ namespace UnityEngine.Networking
                 err = e is HttpRequestException h && h.InnerException != null ? h.InnerException.Message : e.Message;
             }
             finished = true;
-            MainThread.Post(() =>
+            MainThread.Post(main, () =>
             {
                 try { downloadHandler?.Done(); }
                 catch (Exception e) { res = Result.DataProcessingError; err = e.Message; }
