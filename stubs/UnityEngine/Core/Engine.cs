@@ -52,6 +52,7 @@ namespace UnityEngine
             List<KeyValuePair<RuntimeInitializeLoadType, MethodInfo>> found = new List<KeyValuePair<RuntimeInitializeLoadType, MethodInfo>>();
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
+                if (!Array.Exists(a.GetReferencedAssemblies(), n => n.Name == "UnityEngine")) continue;
                 Type[] types;
                 try { types = a.GetTypes(); }
                 catch (ReflectionTypeLoadException e) { types = Array.FindAll(e.Types, t => t != null); }
