@@ -82,7 +82,7 @@ namespace UnityEngine
                 if (i.Key == when) Call(i.Value, null, null);
         }
 
-        /// <summary>One frame: scene loads, FixedUpdate, Start, Update, coroutines and Invoke timers, LateUpdate,
+        /// <summary>One frame: scene loads, Start, FixedUpdate, Update, coroutines and Invoke timers, LateUpdate,
         /// end-of-frame coroutines; objects destroyed after each phase.</summary>
         public static void Step()
         {
@@ -91,13 +91,6 @@ namespace UnityEngine
             Time.Advance();
             Input.NextFrame();
             SceneManager.Update();
-            while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
-            {
-                Time.fixedTime += Time.fixedDeltaTime;
-                SendAll("FixedUpdate");
-                Coroutine.Resume(Coroutine.Wait.Fixed);
-                DestroyPending();
-            }
             if (Time.frameCount == 1)
                 foreach (MonoBehaviour b in behaviours.ToArray())
                     if (b.awoken && b.Live) { Send(b, "OnApplicationFocus", true); Send(b, "OnApplicationPause", false); }
@@ -107,6 +100,13 @@ namespace UnityEngine
                 if (toStart.Count == 0) break;
                 foreach (MonoBehaviour b in toStart)
                     if (!b.started && b.Live) { b.started = true; Send(b, "Start"); }
+            }
+            while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
+            {
+                Time.fixedTime += Time.fixedDeltaTime;
+                SendAll("FixedUpdate");
+                Coroutine.Resume(Coroutine.Wait.Fixed);
+                DestroyPending();
             }
             SendAll("Update");
             context.Run();
