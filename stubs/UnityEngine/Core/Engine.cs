@@ -166,7 +166,7 @@ namespace UnityEngine
             if (m != null) Call(m, target, target as MonoBehaviour, arg == null ? null : new[] { arg });
         }
 
-        static void SendTo(GameObject go, string message, object arg)
+        internal static void SendTo(GameObject go, string message, object arg)
         {
             foreach (Component c in go.components.ToArray())
             {

@@ -53,9 +53,9 @@ namespace UnityEngine
             get { return new Vector3(anchored.x, anchored.y, z); }
             set { anchored = value; z = value.z; hasChanged = true; }
         }
-        public Vector2 anchorMin { get { return min; } set { min = value; hasChanged = true; } }
-        public Vector2 anchorMax { get { return max; } set { max = value; hasChanged = true; } }
-        public Vector2 sizeDelta { get { return size; } set { size = value; hasChanged = true; } }
+        public Vector2 anchorMin { get { return min; } set { Rect before = rect; min = value; Changed(before); } }
+        public Vector2 anchorMax { get { return max; } set { Rect before = rect; max = value; Changed(before); } }
+        public Vector2 sizeDelta { get { return size; } set { Rect before = rect; size = value; Changed(before); } }
         public Vector2 pivot { get { return pivotPoint; } set { pivotPoint = value; hasChanged = true; } }
 
         public Vector2 offsetMin
@@ -64,8 +64,10 @@ namespace UnityEngine
             set
             {
                 Vector2 offset = value - offsetMin;
+                Rect before = rect;
                 size -= offset;
                 anchored += Vector2.Scale(offset, Vector2.one - pivotPoint);
+                Changed(before);
             }
         }
 
@@ -75,8 +77,10 @@ namespace UnityEngine
             set
             {
                 Vector2 offset = value - offsetMax;
+                Rect before = rect;
                 size += offset;
                 anchored += Vector2.Scale(offset, pivotPoint);
+                Changed(before);
             }
         }
 
@@ -90,12 +94,30 @@ namespace UnityEngine
 
         public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
         {
+            Rect before = rect;
             int i = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
             bool end = edge == Edge.Top || edge == Edge.Right;
             min[i] = max[i] = end ? 1f : 0f;
             this.size[i] = size;
             anchored[i] = end ? -inset - size * (1f - pivotPoint[i]) : inset + size * pivotPoint[i];
+            Changed(before);
+        }
+
+        void Changed(Rect before)
+        {
             hasChanged = true;
+            if (rect != before) Resized();
+        }
+
+        /// <summary>OnRectTransformDimensionsChange to this object and to the children stretched with it.</summary>
+        void Resized()
+        {
+            Engine.SendTo(go, "OnRectTransformDimensionsChange", null);
+            foreach (Transform child in children.ToArray())
+            {
+                RectTransform r = child as RectTransform;
+                if (r != null && r.min != r.max) r.Resized();
+            }
         }
 
         public void GetLocalCorners(Vector3[] fourCornersArray)
