@@ -8,30 +8,21 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
-    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
-
     public struct AnimatorStateInfo
     {
-        internal int m_FullPath, m_Name, m_Tag;
+        internal int m_FullPath, m_Name;
         internal float m_NormalizedTime, m_Length, m_Speed;
-        internal bool m_Loop;
 
-        public int fullPathHash => m_FullPath;
         public int shortNameHash => m_Name;
         public int nameHash => m_FullPath;
-        public int tagHash => m_Tag;
         public float normalizedTime => m_NormalizedTime;
         public float length => m_Length;
         public float speed => m_Speed;
-        public float speedMultiplier => 1f;
-        public bool loop => m_Loop;
         public bool IsName(string name)
         {
             int h = Animator.StringToHash(name);
             return h == m_FullPath || h == m_Name;
         }
-        public bool IsTag(string tag) => Animator.StringToHash(tag) == m_Tag;
     }
 
     public struct AnimatorClipInfo
@@ -103,8 +94,6 @@ namespace UnityEngine
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateMachineEnter(Animator animator, int stateMachinePathHash) { }
-        public virtual void OnStateMachineExit(Animator animator, int stateMachinePathHash) { }
     }
 
     public class Animator : Behaviour
@@ -114,16 +103,10 @@ namespace UnityEngine
         // Parameters and states are run-time data: a copy made by Instantiate starts without them.
         [NonSerialized] readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
         [NonSerialized] readonly Dictionary<int, State> states = new Dictionary<int, State>();
-        readonly Map<int, float> layerWeights = new Map<int, float>();
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
-        public AnimatorCullingMode cullingMode { get; set; }
-        public AnimatorUpdateMode updateMode { get; set; }
-        public bool keepAnimatorControllerStateOnDisable { get; set; }
-        public bool isInitialized => runtimeAnimatorController;
-        public int layerCount => 1;
 
         // The engine's hash of a state or parameter name (CRC-32 of its UTF-8 bytes).
         public static int StringToHash(string name)
@@ -162,9 +145,6 @@ namespace UnityEngine
         public void Play(int stateNameHash) => Play(stateNameHash, -1, float.NegativeInfinity, null);
         public void Play(int stateNameHash, int layer) => Play(stateNameHash, layer, float.NegativeInfinity, null);
         public void Play(int stateNameHash, int layer, float normalizedTime) => Play(stateNameHash, layer, normalizedTime, null);
-        public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = 0f) => Play(stateName, layer, 0f);
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = 0f) => Play(stateName, layer, normalizedTimeOffset);
-        public void CrossFade(int stateHashName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = 0f) => Play(stateHashName, layer, normalizedTimeOffset);
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f) => Play(stateName, layer, 0f);
         public void CrossFadeInFixedTime(int stateHashName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f) => Play(stateHashName, layer, 0f);
 
@@ -191,27 +171,20 @@ namespace UnityEngine
             return new AnimatorStateInfo
             {
                 m_Name = s.hash, m_FullPath = s.name != null ? StringToHash(GetLayerName(layerIndex) + "." + s.name) : s.hash, m_Length = len, m_Speed = speed,
-                m_Loop = s.clip && s.clip.isLooping, m_NormalizedTime = (Time.time - s.start) * speed / len
+                m_NormalizedTime = (Time.time - s.start) * speed / len
             };
         }
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => default;
         public bool IsInTransition(int layerIndex) => false;
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
             => states.TryGetValue(layerIndex, out State s) && s.clip ? new[] { new AnimatorClipInfo { m_Clip = s.clip, m_Weight = 1f } } : new AnimatorClipInfo[0];
-        public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
-        public bool HasState(int layerIndex, int stateID) => runtimeAnimatorController && Array.Exists(runtimeAnimatorController.animationClips, c => c && StringToHash(c.name) == stateID);
 
-        public string GetLayerName(int layerIndex) => layerIndex == 0 ? "Base Layer" : "Layer " + layerIndex;
-        public int GetLayerIndex(string layerName) => layerName == "Base Layer" ? 0 : -1;
-        public float GetLayerWeight(int layerIndex) => layerWeights.TryGetValue(layerIndex, out float w) ? w : layerIndex == 0 ? 1f : 0f;
-        public void SetLayerWeight(int layerIndex, float weight) => layerWeights[layerIndex] = weight;
+        static string GetLayerName(int layerIndex) => layerIndex == 0 ? "Base Layer" : "Layer " + layerIndex;
 
         // State machine behaviours come from an authored controller; none is authored here.
-        public T GetBehaviour<T>() where T : StateMachineBehaviour => null;
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour => new T[0];
 
         public void Rebind() { parameters.Clear(); states.Clear(); }
         public void Update(float deltaTime) { foreach (State s in states.Values) s.start -= deltaTime; }
-        public void StopPlayback() { }
     }
 }

@@ -19,8 +19,6 @@ namespace UnityEngine
         public FieldType Get<FieldType>(string fieldName) => throw NoJava(fieldName);
         public void Set<FieldType>(string fieldName, FieldType val) => throw NoJava(fieldName);
         public FieldType GetStatic<FieldType>(string fieldName) => throw NoJava(fieldName);
-        public void SetStatic<FieldType>(string fieldName, FieldType val) => throw NoJava(fieldName);
-        public IntPtr GetRawObject() => IntPtr.Zero;
         public void Dispose() { }
     }
 
@@ -43,8 +41,6 @@ namespace UnityEngine
             m.Invoke(this, args);
             return null;
         }
-        public virtual bool equals(AndroidJavaObject obj) => false;
-        public virtual int hashCode() => GetHashCode();
         public virtual string toString() => ToString() + " <c# proxy java object>";
     }
 

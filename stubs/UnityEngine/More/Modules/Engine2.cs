@@ -13,12 +13,9 @@ namespace UnityEngine
         public Font font { get; set; }
         public int fontSize { get; set; }
         public FontStyle fontStyle { get; set; }
-        public float offsetZ { get; set; }
         public TextAlignment alignment { get; set; }
         public TextAnchor anchor { get; set; }
-        public float characterSize { get; set; } = 1f;
         public float lineSpacing { get; set; } = 1f;
-        public float tabSize { get; set; } = 4f;
         public bool richText { get; set; } = true;
         public Color color { get; set; } = Color.white;
     }
@@ -40,7 +37,6 @@ namespace UnityEngine
     public static class StackTraceUtility
     {
         public static string ExtractStackTrace() => new System.Diagnostics.StackTrace(1, true).ToString();
-        public static string ExtractStringFromException(object exception) => exception is Exception e ? e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace : "";
     }
 
     public enum LightmapsMode { NonDirectional = 0, CombinedDirectional = 1 }
@@ -49,7 +45,6 @@ namespace UnityEngine
     {
         public Texture2D lightmapColor { get; set; }
         public Texture2D lightmapDir { get; set; }
-        public Texture2D shadowMask { get; set; }
     }
 
     public sealed class LightmapSettings : Object
@@ -60,7 +55,6 @@ namespace UnityEngine
 
     public sealed class DynamicGI
     {
-        public static float indirectScale { get; set; } = 1f;
         public static void UpdateEnvironment() { }
     }
 

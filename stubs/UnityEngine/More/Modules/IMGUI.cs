@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public class GUIContent
     {
-        public static GUIContent none => new GUIContent("");
         public GUIContent() : this("") { }
         public GUIContent(string text) { this.text = text; }
         public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
@@ -34,7 +33,6 @@ namespace UnityEngine
             padding = new RectOffset(other.padding.left, other.padding.right, other.padding.top, other.padding.bottom);
             margin = new RectOffset(other.margin.left, other.margin.right, other.margin.top, other.margin.bottom);
         }
-        public static GUIStyle none => new GUIStyle();
         public string name { get; set; } = "";
         public Font font { get; set; }
         public int fontSize { get; set; }
@@ -63,7 +61,6 @@ namespace UnityEngine
             float size = fontSize > 0 ? fontSize : 13;
             return new Vector2(longest * size * 0.6f + padding.horizontal, lines.Length * lineHeight + padding.vertical);
         }
-        public float CalcHeight(GUIContent content, float width) => CalcSize(content).y;
     }
 
     public enum TextClipping { Overflow = 0, Clip = 1 }
@@ -90,7 +87,6 @@ namespace UnityEngine
         public GUIStyle box { get; set; } = new GUIStyle { name = "box", alignment = TextAnchor.UpperCenter };
         public GUIStyle label { get; set; } = new GUIStyle { name = "label", wordWrap = true };
         public GUIStyle button { get; set; } = new GUIStyle { name = "button", alignment = TextAnchor.MiddleCenter };
-        public GUIStyle textField { get; set; } = new GUIStyle { name = "textfield" };
         public GUIStyle window { get; set; } = new GUIStyle { name = "window" };
     }
 
@@ -101,10 +97,8 @@ namespace UnityEngine
         public static GUISkin skin { get => defaultSkin ? defaultSkin : defaultSkin = ScriptableObject.CreateInstance<GUISkin>(); set => defaultSkin = value; }
         public static Color color { get; set; } = Color.white;
         public static Color backgroundColor { get; set; } = Color.white;
-        public static Color contentColor { get; set; } = Color.white;
         public static bool enabled { get; set; } = true;
         public static int depth { get; set; }
-        public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
@@ -112,18 +106,14 @@ namespace UnityEngine
         public static void Box(Rect position, string text) { }
         public static void Box(Rect position, string text, GUIStyle style) { }
         public static void Box(Rect position, GUIContent content, GUIStyle style) { }
-        public static void DrawTexture(Rect position, Texture image) { }
         // No input reaches an immediate-mode GUI here, so a button is never clicked and a field keeps its text.
         public static bool Button(Rect position, string text) => false;
         public static bool Button(Rect position, string text, GUIStyle style) => false;
-        public static string TextField(Rect position, string text) => text;
         public static bool Toggle(Rect position, bool value, string text) => value;
     }
 
     public class GUIUtility
     {
         public static string systemCopyBuffer { get; set; } = "";
-        public static int hotControl { get; set; }
-        public static int keyboardControl { get; set; }
     }
 }

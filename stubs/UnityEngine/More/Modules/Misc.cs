@@ -18,7 +18,6 @@ namespace UnityEngine
 
         public string text => Encoding.UTF8.GetString(data);
         public byte[] bytes => (byte[])data.Clone();
-        public long dataSize => data.Length;
         public override string ToString() => text;
     }
 
@@ -32,29 +31,21 @@ namespace UnityEngine
         public Font() { }
         public Font(string name) { this.name = name; }
         public int fontSize { get; set; }
-        public bool dynamic => true;
         public Material material { get; set; }
-        public string[] fontNames { get; set; } = new string[0];
-        public static Font CreateDynamicFontFromOSFont(string fontname, int size) => new Font(fontname) { fontSize = size };
-        public static string[] GetOSInstalledFontNames() => new string[0];
     }
 
     public sealed class Gizmos
     {
         public static Color color { get; set; } = Color.white;
-        public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
         public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawRay(Vector3 from, Vector3 direction) { }
         public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawCube(Vector3 center, Vector3 size) { }
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }
 
     // Nothing is drawn, so a capture is the screen's size in black.
     public static class ScreenCapture
     {
-        public static Texture2D CaptureScreenshotAsTexture() => CaptureScreenshotAsTexture(1);
         public static Texture2D CaptureScreenshotAsTexture(int superSize)
         {
             var t = new Texture2D(Screen.width * superSize, Screen.height * superSize, TextureFormat.RGBA32, false);
@@ -64,7 +55,6 @@ namespace UnityEngine
             return t;
         }
         public static void CaptureScreenshotIntoRenderTexture(RenderTexture renderTexture) => renderTexture.Fill(Color.black);
-        public static void CaptureScreenshot(string filename) => CaptureScreenshot(filename, 1);
         public static void CaptureScreenshot(string filename, int superSize)
             => System.IO.File.WriteAllBytes(System.IO.Path.IsPathRooted(filename) ? filename : System.IO.Path.Combine(Application.persistentDataPath, filename), CaptureScreenshotAsTexture(superSize).EncodeToPNG());
     }
@@ -78,10 +68,7 @@ namespace UnityEngine.U2D
     {
         readonly Map<string, Sprite> made = new Map<string, Sprite>();
 
-        public bool isVariant => false;
         public string tag => name;
-        public int spriteCount => made.Count;
-        public bool CanBindTo(Sprite sprite) => made.ContainsValue(sprite);
         public Sprite GetSprite(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
@@ -115,7 +102,6 @@ namespace Unity.Collections
         internal NativeArray(T[] array) { items = array; }
 
         public int Length => items?.Length ?? 0;
-        public bool IsCreated => items != null;
         public T this[int index] { get => items[index]; set => items[index] = value; }
         public T[] ToArray() => (T[])items.Clone();
         public void CopyFrom(T[] array) => Array.Copy(array, items, items.Length);

@@ -16,11 +16,7 @@ namespace UnityEngine.Profiling
         public static long GetTotalReservedMemoryLong() => Math.Max(GC.GetGCMemoryInfo().HeapSizeBytes, GetTotalAllocatedMemoryLong());
         public static long GetTotalUnusedReservedMemoryLong() => GetTotalReservedMemoryLong() - GetTotalAllocatedMemoryLong();
         public static long GetMonoHeapSizeLong() => GC.GetGCMemoryInfo().HeapSizeBytes;
-        public static long GetMonoUsedSizeLong() => GC.GetTotalMemory(false);
         public static uint GetTempAllocatorSize() => tempAllocatorSize;
-        public static bool SetTempAllocatorRequestedSize(uint size) { tempAllocatorSize = size; return true; }
-        public static void BeginSample(string name) { }
-        public static void EndSample() { }
     }
 }
 
@@ -37,9 +33,6 @@ namespace Unity.Profiling
         public override string ToString() => Name;
     }
 
-    [Flags]
-    public enum ProfilerRecorderOptions { None = 0, StartImmediately = 1 << 1, Default = 152 }
-
     // Memory counters read the process's working set; timing counters ("Main Thread", "PlayerLoop"...) read the
     // length of the last frame of the frame loop, in nanoseconds.
     public struct ProfilerRecorder : IDisposable
@@ -48,17 +41,14 @@ namespace Unity.Profiling
         readonly bool memory;
         bool running;
 
-        public ProfilerRecorder(ProfilerCategory category, string statName, int capacity = 1, ProfilerRecorderOptions options = ProfilerRecorderOptions.Default)
+        public ProfilerRecorder(ProfilerCategory category, string statName, int capacity = 1)
         {
             stat = statName;
             memory = category.Name == "Memory";
-            running = (options & ProfilerRecorderOptions.StartImmediately) != 0;
+            running = false;
         }
-        public ProfilerRecorder(string categoryName, string statName, int capacity = 1, ProfilerRecorderOptions options = ProfilerRecorderOptions.Default)
-            : this(new ProfilerCategory(categoryName), statName, capacity, options) { }
 
         public bool Valid => stat != null;
-        public bool IsRunning => running;
         public long CurrentValue => Sample();
         public long LastValue => Sample();
         public void Start() => running = true;
@@ -81,10 +71,7 @@ namespace UnityEngine.CrashReportHandler
     {
         static readonly Dictionary<string, string> metadata = new Dictionary<string, string>();
 
-        public static bool enableCaptureExceptions { get; set; } = true;
-        public static uint logBufferSize { get; set; } = 10;
         public static void SetUserMetadata(string key, string value) { if (value == null) metadata.Remove(key); else metadata[key] = value; }
-        public static string GetUserMetadata(string key) => metadata.TryGetValue(key, out string v) ? v : null;
     }
 }
 
@@ -97,17 +84,11 @@ namespace UnityEngine.AI
         public float speed { get; set; } = 3.5f;
         public float angularSpeed { get; set; } = 120f;
         public float acceleration { get; set; } = 8f;
-        public float stoppingDistance { get; set; }
         public bool updatePosition { get; set; } = true;
-        public bool updateRotation { get; set; } = true;
         public bool pathPending => false;
-        public bool hasPath => false;
-        public bool isOnNavMesh => false;
         public float remainingDistance => 0f;
         public Vector3 velocity { get; set; }
         public bool SetDestination(Vector3 target) => false;
-        public void ResetPath() { }
-        public bool Warp(Vector3 newPosition) { transform.position = newPosition; return true; }
     }
 }
 
@@ -120,7 +101,6 @@ namespace UnityEngine.Video
 {
     public sealed class VideoClip : Object
     {
-        public string originalPath => name;
         public double length => 0.0;
     }
 }
@@ -132,10 +112,6 @@ namespace UnityEngine.Assertions
         public static bool raiseExceptions = true;
     }
 
-    public class AssertionException : Exception
-    {
-        public AssertionException(string message, string userMessage) : base(userMessage == null ? message : userMessage + "\n" + message) { }
-    }
 }
 
 namespace UnityEngine.Assertions.Must

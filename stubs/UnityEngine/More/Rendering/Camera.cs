@@ -22,7 +22,6 @@ namespace UnityEngine
             }
         }
         public static Camera[] allCameras => Array.FindAll(FindObjectsOfType<Camera>(), c => c.isActiveAndEnabled);
-        public static int allCamerasCount => allCameras.Length;
 
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
@@ -31,15 +30,11 @@ namespace UnityEngine
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public int eventMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
         public RenderTexture targetTexture { get; set; }
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
         public bool allowMSAA { get; set; } = true;
-        public bool allowHDR { get; set; } = true;
-        public bool useOcclusionCulling { get; set; } = true;
-        public int targetDisplay { get; set; }
 
         float TargetWidth => targetTexture ? targetTexture.width : Screen.width;
         float TargetHeight => targetTexture ? targetTexture.height : Screen.height;
@@ -56,7 +51,6 @@ namespace UnityEngine
             set => aspectSet = value;
         }
         float? aspectSet;
-        public void ResetAspect() => aspectSet = null;
 
         // Half extents of the view at distance z along the camera's forward axis.
         Vector2 HalfView(float z)
@@ -116,18 +110,12 @@ namespace UnityEngine
         }
     }
 
-    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
-    public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
 
     public sealed class Light : Behaviour
     {
-        public LightType type { get; set; } = LightType.Point;
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1f;
         public float range { get; set; } = 10f;
-        public float spotAngle { get; set; } = 30f;
-        public LightShadows shadows { get; set; }
-        public float shadowStrength { get; set; } = 1f;
         public int cullingMask { get; set; } = -1;
     }
 
@@ -139,9 +127,6 @@ namespace UnityEngine
     public sealed class RenderSettings : Object
     {
         public static Material skybox { get; set; }
-        public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f, 1f);
-        public static bool fog { get; set; }
-        public static Color fogColor { get; set; } = Color.gray;
     }
 
     public sealed class QualitySettings : Object
@@ -150,8 +135,6 @@ namespace UnityEngine
 
         public static string[] names { get; } = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
         public static int vSyncCount { get; set; } = 1;
-        public static int antiAliasing { get; set; }
-        public static int pixelLightCount { get; set; } = 4;
         public static int GetQualityLevel() => level;
         public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = Mathf.Clamp(index, 0, names.Length - 1);
@@ -184,7 +167,6 @@ namespace UnityEngine.Rendering
     public sealed class GraphicsSettings : Object
     {
         public static RenderPipelineAsset renderPipelineAsset { get; set; }
-        public static RenderPipelineAsset defaultRenderPipeline { get => renderPipelineAsset; set => renderPipelineAsset = value; }
         public static RenderPipelineAsset currentRenderPipeline => renderPipelineAsset;
     }
 }

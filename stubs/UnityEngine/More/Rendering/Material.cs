@@ -11,7 +11,6 @@ namespace UnityEngine
         static readonly Dictionary<string, Shader> loaded = new Dictionary<string, Shader>();
 
         public bool isSupported => true;
-        public int renderQueue { get; set; } = 2000;
 
         public static int PropertyToID(string name)
         {
@@ -48,12 +47,8 @@ namespace UnityEngine
         public void SetFloat(int nameID, float value) => values[nameID] = value;
         public float GetFloat(string name) => GetFloat(Shader.PropertyToID(name));
         public float GetFloat(int nameID) => values.TryGetValue(nameID, out object v) && v is float f ? f : 0f;
-        public void SetInt(string name, int value) => SetFloat(name, value);
-        public void SetInt(int nameID, int value) => SetFloat(nameID, value);
         public void SetVector(string name, Vector4 value) => values[Shader.PropertyToID(name)] = value;
         public void SetVector(int nameID, Vector4 value) => values[nameID] = value;
-        public Vector4 GetVector(string name) => GetVector(Shader.PropertyToID(name));
-        public Vector4 GetVector(int nameID) => values.TryGetValue(nameID, out object v) && v is Vector4 f ? f : default;
         public void SetTexture(string name, Texture value) => values[Shader.PropertyToID(name)] = value;
         public void SetTexture(int nameID, Texture value) => values[nameID] = value;
         public Texture GetTexture(string name) => GetTexture(Shader.PropertyToID(name));
@@ -81,12 +76,7 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Color color { get => GetColor(MainColor); set => SetColor(MainColor, value); }
         public Texture mainTexture { get => GetTexture(MainTex); set => SetTexture(MainTex, value); }
-        public Vector2 mainTextureOffset { get => GetTextureOffset(MainTex); set => SetTextureOffset(MainTex, value); }
-        public Vector2 mainTextureScale { get => GetTextureScale(MainTex); set => SetTextureScale(MainTex, value); }
-        public int renderQueue { get => queue ?? (shader ? shader.renderQueue : 2000); set => queue = value; }
         public bool enableInstancing { get; set; }
-        public string[] shaderKeywords { get => keywords.ToArray(); set => keywords = new List<string>(value ?? new string[0]); }
-        public int passCount => 1;
 
         public void CopyPropertiesFromMaterial(Material mat)
         {
@@ -104,11 +94,6 @@ namespace UnityEngine
                 if (shader == mat.shader || values.ContainsKey(kv.Key)) values[kv.Key] = kv.Value;
         }
 
-        public void EnableKeyword(string keyword) { if (!keywords.Contains(keyword)) keywords.Add(keyword); }
-        public void DisableKeyword(string keyword) => keywords.Remove(keyword);
-        public bool IsKeywordEnabled(string keyword) => keywords.Contains(keyword);
-        public bool HasProperty(string name) => values.ContainsKey(Shader.PropertyToID(name));
-        public bool HasProperty(int nameID) => values.ContainsKey(nameID);
 
         T Get<T>(int id, T fallback) => values.TryGetValue(id, out object v) && v is T t ? t : fallback;
 
@@ -122,14 +107,8 @@ namespace UnityEngine
         public void SetFloat(int nameID, float value) => values[nameID] = value;
         public float GetFloat(string name) => GetFloat(Shader.PropertyToID(name));
         public float GetFloat(int nameID) => Get(nameID, 0f);
-        public void SetInt(string name, int value) => SetFloat(name, value);
-        public void SetInt(int nameID, int value) => SetFloat(nameID, value);
-        public int GetInt(string name) => (int)GetFloat(name);
-        public int GetInt(int nameID) => (int)GetFloat(nameID);
         public void SetVector(string name, Vector4 value) => values[Shader.PropertyToID(name)] = value;
         public void SetVector(int nameID, Vector4 value) => values[nameID] = value;
-        public Vector4 GetVector(string name) => GetVector(Shader.PropertyToID(name));
-        public Vector4 GetVector(int nameID) => Get(nameID, Vector4.zero);
         public void SetTexture(string name, Texture value) => values[Shader.PropertyToID(name)] = value;
         public void SetTexture(int nameID, Texture value) => values[nameID] = value;
         public Texture GetTexture(string name) => GetTexture(Shader.PropertyToID(name));
@@ -141,9 +120,5 @@ namespace UnityEngine
         public void SetTextureOffset(int nameID, Vector2 value) { Vector4 st = ST(nameID); st.z = value.x; st.w = value.y; values[-nameID] = st; }
         public Vector2 GetTextureOffset(string name) => GetTextureOffset(Shader.PropertyToID(name));
         public Vector2 GetTextureOffset(int nameID) { Vector4 st = ST(nameID); return new Vector2(st.z, st.w); }
-        public void SetTextureScale(string name, Vector2 value) => SetTextureScale(Shader.PropertyToID(name), value);
-        public void SetTextureScale(int nameID, Vector2 value) { Vector4 st = ST(nameID); st.x = value.x; st.y = value.y; values[-nameID] = st; }
-        public Vector2 GetTextureScale(string name) => GetTextureScale(Shader.PropertyToID(name));
-        public Vector2 GetTextureScale(int nameID) { Vector4 st = ST(nameID); return new Vector2(st.x, st.y); }
     }
 }

@@ -22,9 +22,7 @@ namespace UnityEngine
         public int[] triangles { get; set; } = new int[0];
         public Bounds bounds { get; set; }
         public int vertexCount => verts.Length;
-        public int subMeshCount { get; set; } = 1;
         public int blendShapeCount => shapes.Count;
-        public bool isReadable => true;
 
         public void Clear()
         {
@@ -32,12 +30,7 @@ namespace UnityEngine
             colors = new Color[0]; colors32 = new Color32[0]; triangles = new int[0]; bounds = default;
         }
         public void Clear(bool keepVertexLayout) => Clear();
-        public void SetVertices(List<Vector3> inVertices) => vertices = inVertices.ToArray();
-        public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) uv = uvs.ToArray(); else uv2 = uvs.ToArray(); }
-        public void SetTriangles(int[] triangles, int submesh) => this.triangles = triangles;
-        public void SetTriangles(List<int> triangles, int submesh) => this.triangles = triangles.ToArray();
         public void SetColors(List<Color> inColors) => colors = inColors.ToArray();
-        public int[] GetTriangles(int submesh) => triangles;
         public void AddBlendShapeFrame(string shapeName, float frameWeight, Vector3[] deltaVertices, Vector3[] deltaNormals, Vector3[] deltaTangents)
         {
             int i = shapes.IndexOf(shapeName);
@@ -53,12 +46,7 @@ namespace UnityEngine
             if (deltaNormals != null && f.dn != null) Array.Copy(f.dn, deltaNormals, Math.Min(f.dn.Length, deltaNormals.Length));
             if (deltaTangents != null && f.dt != null) Array.Copy(f.dt, deltaTangents, Math.Min(f.dt.Length, deltaTangents.Length));
         }
-        public void ClearBlendShapes() { shapes.Clear(); frames.Clear(); }
         public string GetBlendShapeName(int shapeIndex) => shapes[shapeIndex];
-        public int GetBlendShapeIndex(string blendShapeName) => shapes.IndexOf(blendShapeName);
-        public void MarkDynamic() { }
-        public void UploadMeshData(bool markNoLongerReadable) { }
-        public void RecalculateTangents() { }
 
         public void RecalculateBounds()
         {

@@ -26,7 +26,6 @@ namespace UnityEngine.Rendering
     public class CommandBuffer : IDisposable
     {
         public string name { get; set; } = "";
-        public int sizeInBytes => 0;
         public void Clear() { }
         public void Release() { }
         public void Dispose() { }
@@ -58,8 +57,6 @@ namespace UnityEngine.Rendering
         public static event Action<ScriptableRenderContext, Camera[]> endFrameRendering;
         public static event Action<ScriptableRenderContext, Camera> beginCameraRendering;
         public static event Action<ScriptableRenderContext, Camera> endCameraRendering;
-        public static RenderPipeline currentPipeline => null;
     }
 
-    public abstract class RenderPipeline { }
 }

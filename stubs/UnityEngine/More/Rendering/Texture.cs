@@ -18,10 +18,6 @@ namespace UnityEngine
 
         public virtual int width { get => w; set => Resize(value, h); }
         public virtual int height { get => h; set => Resize(w, value); }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; } = 1;
-        public Vector2 texelSize => new Vector2(1f / w, 1f / h);
 
         internal void Resize(int width, int height)
         {
@@ -44,8 +40,6 @@ namespace UnityEngine
         }
 
         public TextureFormat format { get; private set; }
-        public bool isReadable => true;
-        public int mipmapCount => 1;
 
         public static Texture2D whiteTexture => white ?? (white = Filled(Color.white));
         public static Texture2D blackTexture => black ?? (black = Filled(Color.black));
@@ -147,12 +141,8 @@ namespace UnityEngine
         public static RenderTexture active { get => current; set => current = value; }
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        public int antiAliasing { get; set; } = 1;
-        public bool useMipMap { get; set; }
-        public bool IsCreated() => true;
         public bool Create() => true;
         public void Release() { }
-        public void DiscardContents() => Array.Clear(pixels, 0, pixels.Length);
 
         public static RenderTexture GetTemporary(int width, int height) => new RenderTexture(width, height, 0);
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer) => new RenderTexture(width, height, depthBuffer);
