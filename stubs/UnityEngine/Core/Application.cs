@@ -10,7 +10,7 @@ namespace UnityEngine
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
-    public enum UserAuthorization { WebCam = 1, Microphone = 2 }
+    public enum UserAuthorization { WebCam = 1 }
 
     public static class Application
     {
@@ -25,7 +25,6 @@ namespace UnityEngine
 
         public static bool isPlaying { get { return !Engine.Quitting; } }
         public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static RuntimePlatform platform
         {
             get
@@ -36,10 +35,7 @@ namespace UnityEngine
         }
         public static string version { get; set; } = "1.0";
         public static string identifier { get; set; } = "com.example.standin";
-        public static string productName { get; set; } = "Program";
-        public static string companyName { get; set; } = "DefaultCompany";
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static string dataPath { get { return Folder("Data"); } }
@@ -55,7 +51,6 @@ namespace UnityEngine
         }
 
         public static void Quit() { Engine.Quit(); }
-        public static void Quit(int exitCode) { Engine.Quit(); }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 
         public static bool HasUserAuthorization(UserAuthorization mode) { return false; }

@@ -93,7 +93,6 @@ namespace UnityEngine
 
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string methodName;
         internal Wait wait;
         internal bool done;
         object current;
@@ -101,9 +100,9 @@ namespace UnityEngine
         float resumeAt;
         readonly List<Coroutine> waiters = new List<Coroutine>();
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+            Coroutine c = new Coroutine { owner = owner, routine = routine };
             running.Add(c);
             c.Advance();
             return c;
@@ -123,7 +122,7 @@ namespace UnityEngine
                 if (current is WaitForSeconds) { wait = Wait.Seconds; resumeAt = Time.time + ((WaitForSeconds)current).seconds; }
                 else if (current is WaitForEndOfFrame) wait = Wait.EndOfFrame;
                 else if (current is WaitForFixedUpdate) wait = Wait.Fixed;
-                else if (current is IEnumerator) current = Start(owner, (IEnumerator)current, null);
+                else if (current is IEnumerator) current = Start(owner, (IEnumerator)current);
                 else if (!(current is Coroutine) && !(current is AsyncOperation)) wait = Wait.Frame;
                 Coroutine child = current as Coroutine;
                 if (child == null) return;

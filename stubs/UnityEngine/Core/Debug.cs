@@ -16,11 +16,7 @@ namespace UnityEngine
         class ConsoleLogger : ILogger { public bool logEnabled { get; set; } = true; }
 
         public static ILogger unityLogger { get; } = new ConsoleLogger();
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 
         public static bool isDebugBuild { get { return true; } }

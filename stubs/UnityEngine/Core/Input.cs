@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Return = 13, Escape = 27, KeypadEnter = 271, UpArrow = 273, DownArrow = 274 }
+    public enum KeyCode { Return = 13, Escape = 27, KeypadEnter = 271, UpArrow = 273, DownArrow = 274 }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -17,7 +17,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input

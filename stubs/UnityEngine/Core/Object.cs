@@ -6,10 +6,10 @@ using System.Threading;
 
 namespace UnityEngine
 {
-    public enum FindObjectsSortMode { None, InstanceID }
+    public enum FindObjectsSortMode { None }
 
     [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { None = 0, HideInInspector = 2, NotEditable = 8, HideAndDontSave = 61 }
 
     public class Object
     {
@@ -88,9 +88,5 @@ namespace UnityEngine
             return found.ToArray();
         }
         public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode) where T : Object { return FindObjectsOfType<T>(false); }
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return new List<Object>(Engine.Live(type, false)).ToArray();
-        }
     }
 }

@@ -135,8 +135,6 @@ namespace UnityEngine
             for (int i = 0; i < 4; i++) fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
         }
 
-        public void ForceUpdateRectTransforms() { }
-
         internal override void CopyPlacement(Transform from)
         {
             base.CopyPlacement(from);

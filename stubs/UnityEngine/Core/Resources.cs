@@ -97,8 +97,6 @@ namespace UnityEngine
 
         public static T GetBuiltinResource<T>(string path) where T : Object { return Load<T>(path); }
 
-        public static void UnloadAsset(Object assetToUnload) { }
-
         public static AsyncOperation UnloadUnusedAssets()
         {
             AsyncOperation op = new AsyncOperation();

@@ -2,7 +2,7 @@
 // landscape screen, 1920x1080 unless SetResolution changes it.
 namespace UnityEngine
 {
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4, AutoRotation = 5 }
+    public enum ScreenOrientation { LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4 }
 
     public struct Resolution
     {

@@ -13,21 +13,14 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
         public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledTime { get { return fixedTime; } }
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
         public static float captureDeltaTime { get; set; }
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
-        public static double realtimeSinceStartupAsDouble { get { return clock.Elapsed.TotalSeconds; } }
-        public static double timeAsDouble { get { return time; } }
-        static float levelLoadTime;
 
         internal static void Begin() { clock.Restart(); }
-        internal static void LevelLoaded() { levelLoadTime = time; }
 
         internal static void Advance()
         {
@@ -35,7 +28,7 @@ namespace UnityEngine
             frameCount++;
             unscaledDeltaTime = frame;
             unscaledTime += frame;
-            deltaTime = System.Math.Min(frame, maximumDeltaTime) * timeScale;
+            deltaTime = frame * timeScale;
             time += deltaTime;
         }
     }

@@ -1,5 +1,4 @@
-// Stands in for the events of UnityEngine.SceneManagement.SceneManager (Unity engine): sceneLoaded, sceneUnloaded,
-// activeSceneChanged.
+// Stands in for the events of UnityEngine.SceneManagement.SceneManager (Unity engine): sceneLoaded, sceneUnloaded.
 using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
@@ -8,10 +7,8 @@ namespace UnityEngine.SceneManagement
     {
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityAction<Scene> sceneUnloaded;
-        public static event UnityAction<Scene, Scene> activeSceneChanged;
 
         static partial void Loaded(Scene scene, LoadSceneMode mode) { sceneLoaded?.Invoke(scene, mode); }
         static partial void Unloaded(Scene scene) { sceneUnloaded?.Invoke(scene); }
-        static partial void ActiveChanged(Scene previous, Scene next) { activeSceneChanged?.Invoke(previous, next); }
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine.SceneManagement
 
         public int handle { get { return id; } }
         public string name { get { return Info != null ? Info.name : null; } }
-        public string path { get { return Info != null ? "Assets/Scenes/" + Info.name + ".unity" : null; } }
         public int buildIndex { get { return Info != null ? Info.buildIndex : -1; } }
         public bool isLoaded { get { return Info != null && Info.loaded; } }
         public int rootCount { get { return GetRootGameObjects().Length; } }
@@ -90,7 +89,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static int sceneCount { get { return loaded.Count; } }
-        public static int sceneCountInBuildSettings { get { return builders.Count; } }
         public static Scene GetActiveScene() { return active; }
         public static Scene GetSceneAt(int index) { return loaded[index]; }
         public static Scene GetSceneByName(string name) { return loaded.Find(s => s.name == name); }
@@ -175,7 +173,6 @@ namespace UnityEngine.SceneManagement
             finally { building = default(Scene); Engine.deferAwake--; }
             scenes[scene.id].loaded = true;
             if (mode == LoadSceneMode.Single || !active.isLoaded) SetActive(scene);
-            if (mode == LoadSceneMode.Single) Time.LevelLoaded();
             foreach (GameObject go in scene.GetRootGameObjects()) Engine.Activate(go);
             Loaded(scene, mode);
         }
@@ -188,14 +185,8 @@ namespace UnityEngine.SceneManagement
             Unloaded(scene);
         }
 
-        static void SetActive(Scene scene)
-        {
-            Scene previous = active;
-            active = scene;
-            if (previous != scene) ActiveChanged(previous, scene);
-        }
+        static void SetActive(Scene scene) { active = scene; }
 
-        static partial void ActiveChanged(Scene previous, Scene next);
         static partial void Loaded(Scene scene, LoadSceneMode mode);
         static partial void Unloaded(Scene scene);
     }
