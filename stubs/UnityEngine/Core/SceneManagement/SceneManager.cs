@@ -62,11 +62,13 @@ namespace UnityEngine.SceneManagement
         static Scene ddol;
 
         /// <summary>Registers the builder of a scene: LoadScene by this name or build index calls it with the new,
-        /// still empty scene; the objects it creates belong to that scene.</summary>
+        /// still empty scene; the objects it creates belong to that scene. Where names repeat, loading by name takes
+        /// the lowest build index, as the build settings' first match.</summary>
         public static void RegisterBuilder(string sceneName, int buildIndex, Action<Scene> build)
         {
-            builders.RemoveAll(b => b.name == sceneName || b.buildIndex == buildIndex);
+            builders.RemoveAll(b => b.buildIndex == buildIndex);
             builders.Add(new Builder { name = sceneName, buildIndex = buildIndex, build = build });
+            builders.Sort((a, b) => a.buildIndex.CompareTo(b.buildIndex));
         }
 
         internal static Scene sceneForNewObjects { get { return building.id != 0 ? building : active; } }
@@ -173,7 +175,8 @@ namespace UnityEngine.SceneManagement
             finally { building = default(Scene); Engine.deferAwake--; }
             scenes[scene.id].loaded = true;
             if (mode == LoadSceneMode.Single || !active.isLoaded) SetActive(scene);
-            foreach (GameObject go in scene.GetRootGameObjects()) Engine.Activate(go);
+            foreach (GameObject go in Engine.gameObjects.ToArray())
+                if (!go.destroyed && go.tr.parentTr == null) Engine.Activate(go);
             Loaded(scene, mode);
         }
 
