@@ -1,6 +1,7 @@
 // Stands in for more engine types the code names: TextMesh (3D text: keeps its text and settings) and TextAlignment,
 // ISerializationCallbackReceiver, UnityException, StackTraceUtility, lightmap settings (LightmapSettings, LightmapData,
-// LightmapsMode; no lighting is baked or computed), DynamicGI, SpriteMaskInteraction and AndroidJavaRunnable.
+// LightmapsMode; no lighting is baked or computed), DynamicGI, SpriteMaskInteraction, AndroidJavaRunnable,
+// UnityEngine.Rendering's stencil enums and UnityEngine.Android's permissions.
 using System;
 
 namespace UnityEngine

@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public TextAsset() : this("") { }
         public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
-        internal TextAsset(byte[] bytes) { data = bytes ?? new byte[0]; }
 
         public string text => Encoding.UTF8.GetString(data);
         public byte[] bytes => (byte[])data.Clone();
@@ -43,20 +42,10 @@ namespace UnityEngine
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }
 
-    // Nothing is drawn, so a capture is the screen's size in black.
+    // Nothing is drawn, so a capture of the screen is black.
     public static class ScreenCapture
     {
-        public static Texture2D CaptureScreenshotAsTexture(int superSize)
-        {
-            var t = new Texture2D(Screen.width * superSize, Screen.height * superSize, TextureFormat.RGBA32, false);
-            var black = new Color32[t.width * t.height];
-            for (int i = 0; i < black.Length; i++) black[i] = new Color32(0, 0, 0, 255);
-            t.SetPixels32(black);
-            return t;
-        }
         public static void CaptureScreenshotIntoRenderTexture(RenderTexture renderTexture) => renderTexture.Fill(Color.black);
-        public static void CaptureScreenshot(string filename, int superSize)
-            => System.IO.File.WriteAllBytes(System.IO.Path.IsPathRooted(filename) ? filename : System.IO.Path.Combine(Application.persistentDataPath, filename), CaptureScreenshotAsTexture(superSize).EncodeToPNG());
     }
 }
 
