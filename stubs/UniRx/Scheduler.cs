@@ -1,7 +1,6 @@
 // Stand-in for UniRx schedulers: immediate, thread pool and the main thread (run by the frame loop).
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -63,12 +62,12 @@ namespace UniRx
         static readonly object gate = new object();
         static readonly List<Item> timed = new List<Item>();
         static readonly List<Item> running = new List<Item>();
-        static readonly Stopwatch clock = Stopwatch.StartNew();
 
         internal static event Action Update;
         internal static event Action LateUpdate;
 
-        internal static double Seconds => clock.Elapsed.TotalSeconds;
+        // Main-thread time follows the engine's scaled game time, as the real scheduler's WaitForSeconds does.
+        internal static double Seconds => UnityEngine.Time.time;
 
         public static IDisposable Schedule(TimeSpan dueTime, Action action)
         {

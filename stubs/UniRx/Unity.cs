@@ -1,0 +1,201 @@
+// Stand-in for UniRx's Unity side: MainThreadDispatcher (the hidden frame-loop updater), frame observables, AddTo for components, triggers and uGUI events.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace UniRx
+{
+    public sealed class MainThreadDispatcher : MonoBehaviour
+    {
+        static MainThreadDispatcher instance;
+        static readonly Queue<(Action<object> action, object state)> queue = new Queue<(Action<object>, object)>();
+
+        [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
+        internal static void Ensure()
+        {
+            if (instance != null) return;
+            var go = new GameObject("MainThreadDispatcher");
+            DontDestroyOnLoad(go);
+            instance = go.AddComponent<MainThreadDispatcher>();
+        }
+
+        // Runs the action on the next frame of the main loop.
+        public static void Post(Action<object> action, object state)
+        {
+            lock (queue) queue.Enqueue((action, state));
+            Ensure();
+        }
+
+        public static void Send(Action<object> action, object state)
+        {
+            if (Thread.CurrentThread.ManagedThreadId == mainThreadId) action(state); else Post(action, state);
+        }
+
+        public static Coroutine StartUpdateMicroCoroutine(IEnumerator routine) { Ensure(); return instance.StartCoroutine(routine); }
+        public static Coroutine StartCoroutine_(IEnumerator routine) { Ensure(); return instance.StartCoroutine(routine); }
+
+        static int mainThreadId = -1;
+
+        void Update()
+        {
+            mainThreadId = Thread.CurrentThread.ManagedThreadId;
+            while (true)
+            {
+                (Action<object> action, object state) item;
+                lock (queue) { if (queue.Count == 0) break; item = queue.Dequeue(); }
+                try { item.action(item.state); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
+            FrameLoop.RunUpdate();
+        }
+
+        void LateUpdate() => FrameLoop.RunLateUpdate();
+    }
+
+    internal static class Updater
+    {
+        public static void Ensure() => MainThreadDispatcher.Ensure();
+    }
+
+    public static partial class Observable
+    {
+        static IObservable<long> Frames(bool late) => Create<long>(o =>
+        {
+            MainThreadDispatcher.Ensure();
+            long count = 0;
+            Action tick = () => o.OnNext(count++);
+            if (late) FrameLoop.LateUpdate += tick; else FrameLoop.Update += tick;
+            return Disposable.Create(() => { if (late) FrameLoop.LateUpdate -= tick; else FrameLoop.Update -= tick; });
+        });
+
+        public static IObservable<long> EveryUpdate() => Frames(false);
+        public static IObservable<long> EveryLateUpdate() => Frames(true);
+
+        public static IObservable<long> TimerFrame(int dueTimeFrameCount) => Frames(false).Skip(Math.Max(0, dueTimeFrameCount - 1)).Take(1).Select(_ => 0L);
+
+        public static IObservable<T> DelayFrame<T>(this IObservable<T> source, int frameCount) => Create<T>(o =>
+        {
+            var group = new CompositeDisposable();
+            group.Add(source.Subscribe(
+                x => group.Add(TimerFrame(frameCount).Subscribe(_ => o.OnNext(x))),
+                o.OnError,
+                () => group.Add(TimerFrame(frameCount).Subscribe(_ => o.OnCompleted()))));
+            return group;
+        });
+
+        public static IObservable<Unit> FromCoroutine(Func<IEnumerator> coroutine) => Create<Unit>(o =>
+        {
+            MainThreadDispatcher.Ensure();
+            var cancel = new BooleanDisposable();
+            MainThreadDispatcher.StartCoroutine_(Run(coroutine(), o, cancel));
+            return cancel;
+        });
+
+        static IEnumerator Run(IEnumerator routine, IObserver<Unit> o, BooleanDisposable cancel)
+        {
+            while (!cancel.IsDisposed)
+            {
+                bool next;
+                try { next = routine.MoveNext(); }
+                catch (Exception ex) { o.OnError(ex); yield break; }
+                if (!next) break;
+                yield return routine.Current;
+            }
+            if (cancel.IsDisposed) yield break;
+            o.OnNext(Unit.Default);
+            o.OnCompleted();
+        }
+    }
+
+    public static partial class DisposableExtensions
+    {
+        // Disposed when the game object is destroyed.
+        public static T AddTo<T>(this T disposable, GameObject gameObject) where T : IDisposable
+        {
+            if (gameObject == null) { disposable.Dispose(); return disposable; }
+            var trigger = gameObject.GetComponent<Triggers.ObservableDestroyTrigger>() ?? gameObject.AddComponent<Triggers.ObservableDestroyTrigger>();
+            trigger.AddDisposableOnDestroy(disposable);
+            return disposable;
+        }
+
+        public static T AddTo<T>(this T disposable, Component gameObjectComponent) where T : IDisposable
+        {
+            if (gameObjectComponent == null) { disposable.Dispose(); return disposable; }
+            return AddTo(disposable, gameObjectComponent.gameObject);
+        }
+    }
+
+    public static class UnityUIComponentExtensions
+    {
+        public static IObservable<Unit> OnClickAsObservable(this Button button) =>
+            Observable.Create<Unit>(o =>
+            {
+                UnityEngine.Events.UnityAction a = () => o.OnNext(Unit.Default);
+                button.onClick.AddListener(a);
+                return Disposable.Create(() => button.onClick.RemoveListener(a));
+            });
+
+        // Sends the current value first, then each change.
+        public static IObservable<bool> OnValueChangedAsObservable(this Toggle toggle) =>
+            Observable.Create<bool>(o =>
+            {
+                o.OnNext(toggle.isOn);
+                UnityEngine.Events.UnityAction<bool> a = o.OnNext;
+                toggle.onValueChanged.AddListener(a);
+                return Disposable.Create(() => toggle.onValueChanged.RemoveListener(a));
+            });
+    }
+}
+
+namespace UniRx.Triggers
+{
+    [DisallowMultipleComponent]
+    public class ObservableDestroyTrigger : MonoBehaviour
+    {
+        bool calledDestroy;
+        Subject<Unit> onDestroy;
+        CompositeDisposable disposablesOnDestroy;
+
+        public bool IsCalledOnDestroy => calledDestroy;
+
+        void OnDestroy()
+        {
+            if (calledDestroy) return;
+            calledDestroy = true;
+            disposablesOnDestroy?.Dispose();
+            onDestroy?.OnNext(Unit.Default);
+            onDestroy?.OnCompleted();
+        }
+
+        public IObservable<Unit> OnDestroyAsObservable()
+        {
+            if (this == null || calledDestroy) return Observable.Return(Unit.Default);
+            return onDestroy ??= new Subject<Unit>();
+        }
+
+        public void AddDisposableOnDestroy(IDisposable disposable)
+        {
+            if (calledDestroy) { disposable.Dispose(); return; }
+            (disposablesOnDestroy ??= new CompositeDisposable()).Add(disposable);
+        }
+    }
+
+    public static class ObservableTriggerExtensions
+    {
+        public static IObservable<Unit> OnDestroyAsObservable(this Component component)
+        {
+            if (component == null || component.gameObject == null) return Observable.Return(Unit.Default);
+            return OnDestroyAsObservable(component.gameObject);
+        }
+
+        public static IObservable<Unit> OnDestroyAsObservable(this GameObject gameObject)
+        {
+            if (gameObject == null) return Observable.Return(Unit.Default);
+            var trigger = gameObject.GetComponent<ObservableDestroyTrigger>() ?? gameObject.AddComponent<ObservableDestroyTrigger>();
+            return trigger.OnDestroyAsObservable();
+        }
+    }
+}
