@@ -37,7 +37,7 @@ namespace DG.Tweening
         internal static readonly ValuePlugin<Vector3> Vector3Plugin = new ValuePlugin<Vector3>
             { Lerp = Vector3.LerpUnclamped, Add = (a, b) => a + b, Sub = (a, b) => a - b, Distance = Vector3.Distance };
         internal static readonly ValuePlugin<Vector4> Vector4Plugin = new ValuePlugin<Vector4>
-            { Lerp = Vector4.LerpUnclamped, Add = (a, b) => a + b, Sub = (a, b) => a - b, Distance = Vector4.Distance };
+            { Lerp = (a, b, t) => a + (b - a) * t, Add = (a, b) => a + b, Sub = (a, b) => a - b, Distance = (a, b) => (b - a).magnitude };
         internal static readonly ValuePlugin<Color> ColorPlugin = new ValuePlugin<Color>
             { Lerp = Color.LerpUnclamped, Add = (a, b) => a + b, Sub = (a, b) => a - b };
         internal static readonly ValuePlugin<Quaternion> QuaternionPlugin = new ValuePlugin<Quaternion>

@@ -39,7 +39,7 @@ namespace DG.Tweening
 
         internal override void Apply(float loopPosition, int loopIndex, bool fromUpdate)
         {
-            float p = duration <= 0 ? 0 : Ease(loopPosition) * duration;
+            float p = duration <= 0 ? 0 : EaseAt(loopPosition) * duration;
             int loop = completedLoops - (isComplete ? 1 : 0);
             if (loop != lastLoop) { lastLoop = loop; lastPosition = -1; }
             foreach (var (time, tween) in items.ToArray())

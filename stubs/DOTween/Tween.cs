@@ -45,7 +45,7 @@ namespace DG.Tweening
         // Sets the target to "loopPosition" (0..duration) inside loop number "loopIndex".
         internal abstract void Apply(float loopPosition, int loopIndex, bool fromUpdate);
 
-        internal float Ease(float time) =>
+        internal float EaseAt(float time) =>
             EaseManager.Evaluate(easeType, customEase, time, duration, easeOvershootOrAmplitude, easePeriod);
 
         internal void Goto(float fullPos, bool fromUpdate)
@@ -168,7 +168,7 @@ namespace DG.Tweening.Core
 
         internal override void Apply(float loopPosition, int loopIndex, bool fromUpdate)
         {
-            float t = duration <= 0 ? 1 : Ease(loopPosition);
+            float t = duration <= 0 ? 1 : EaseAt(loopPosition);
             var from = startValue;
             var to = endValue;
             if (loopIndex > 0)
