@@ -1,28 +1,8 @@
-// Stand-in for Unity's text rendering module types (namespace UnityEngine) that uGUI's Text uses: Font, FontStyle, TextAnchor, wrap modes, TextGenerator.
+// Stand-in for Unity's text rendering module types (namespace UnityEngine) that uGUI's Text uses: TextGenerator and TextGenerationSettings.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
-
-    public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
-
-    public enum HorizontalWrapMode { Wrap = 0, Overflow = 1 }
-    public enum VerticalWrapMode { Truncate = 0, Overflow = 1 }
-
-    public sealed class Font : Object
-    {
-        public Font() { }
-        public Font(string name) { this.name = name; }
-        public int fontSize { get; set; }
-        public bool dynamic => true;
-        public Material material { get; set; }
-        public string[] fontNames { get; set; } = new string[0];
-        public bool HasCharacter(char c) => true;
-        public static Font CreateDynamicFontFromOSFont(string fontname, int size) => new Font(fontname) { fontSize = size };
-        public static string[] GetOSInstalledFontNames() => new string[0];
-    }
-
     public struct TextGenerationSettings
     {
         public Font font;
