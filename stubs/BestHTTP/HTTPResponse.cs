@@ -20,6 +20,18 @@ namespace BestHTTP
         public string DataAsText => Data == null ? null : Encoding.UTF8.GetString(Data);
         public bool IsStreamingFinished { get; internal set; }
 
+        // The body decoded as an image.
+        public UnityEngine.Texture2D DataAsTexture2D
+        {
+            get
+            {
+                if (Data == null) return null;
+                var texture = new UnityEngine.Texture2D(0, 0);
+                UnityEngine.ImageConversion.LoadImage(texture, Data);
+                return texture;
+            }
+        }
+
         readonly List<byte[]> fragments = new List<byte[]>();
 
         internal HTTPResponse(HTTPRequest request, HttpResponseMessage msg)

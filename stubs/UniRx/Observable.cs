@@ -67,32 +67,6 @@ namespace UniRx
             return Disposable.Empty;
         });
 
-        public static IObservable<T> ToObservable<T>(this Task<T> task) => Create<T>(o =>
-        {
-            var cancel = new BooleanDisposable();
-            task.ContinueWith(t =>
-            {
-                if (cancel.IsDisposed) return;
-                if (t.IsFaulted) o.OnError(t.Exception.InnerExceptions.Count == 1 ? t.Exception.InnerException : t.Exception);
-                else if (t.IsCanceled) o.OnError(new TaskCanceledException(t));
-                else { o.OnNext(t.Result); o.OnCompleted(); }
-            }, TaskContinuationOptions.ExecuteSynchronously);
-            return cancel;
-        });
-
-        public static IObservable<Unit> ToObservable(this Task task) => Create<Unit>(o =>
-        {
-            var cancel = new BooleanDisposable();
-            task.ContinueWith(t =>
-            {
-                if (cancel.IsDisposed) return;
-                if (t.IsFaulted) o.OnError(t.Exception.InnerExceptions.Count == 1 ? t.Exception.InnerException : t.Exception);
-                else if (t.IsCanceled) o.OnError(new TaskCanceledException(t));
-                else { o.OnNext(Unit.Default); o.OnCompleted(); }
-            }, TaskContinuationOptions.ExecuteSynchronously);
-            return cancel;
-        });
-
         // ---- time
         public static IObservable<long> Timer(TimeSpan dueTime) => Timer(dueTime, Scheduler.MainThread);
         public static IObservable<long> Timer(TimeSpan dueTime, IScheduler scheduler) =>
@@ -515,8 +489,38 @@ namespace UniRx
             var schedule = scheduler.Schedule(() => s.Disposable = source.Subscribe(o));
             return new CompositeDisposable(schedule, s);
         });
+    }
 
-        // ---- awaiting
+    public static class TaskObservableExtensions
+    {
+        static IObservable<T> Create<T>(Func<IObserver<T>, IDisposable> subscribe) => Observable.Create(subscribe);
+
+        public static IObservable<T> ToObservable<T>(this Task<T> task) => Create<T>(o =>
+        {
+            var cancel = new BooleanDisposable();
+            task.ContinueWith(t =>
+            {
+                if (cancel.IsDisposed) return;
+                if (t.IsFaulted) o.OnError(t.Exception.InnerExceptions.Count == 1 ? t.Exception.InnerException : t.Exception);
+                else if (t.IsCanceled) o.OnError(new TaskCanceledException(t));
+                else { o.OnNext(t.Result); o.OnCompleted(); }
+            }, TaskContinuationOptions.ExecuteSynchronously);
+            return cancel;
+        });
+
+        public static IObservable<Unit> ToObservable(this Task task) => Create<Unit>(o =>
+        {
+            var cancel = new BooleanDisposable();
+            task.ContinueWith(t =>
+            {
+                if (cancel.IsDisposed) return;
+                if (t.IsFaulted) o.OnError(t.Exception.InnerExceptions.Count == 1 ? t.Exception.InnerException : t.Exception);
+                else if (t.IsCanceled) o.OnError(new TaskCanceledException(t));
+                else { o.OnNext(Unit.Default); o.OnCompleted(); }
+            }, TaskContinuationOptions.ExecuteSynchronously);
+            return cancel;
+        });
+
         public static Task<T> ToTask<T>(this IObservable<T> source) => ToTask(source, CancellationToken.None);
         public static Task<T> ToTask<T>(this IObservable<T> source, CancellationToken cancellationToken)
         {

@@ -1,5 +1,29 @@
-// Stand-in for an engine type uGUI needs that the engine stand-in does not hold yet: TouchScreenKeyboardType (move to stubs/UnityEngine when it gets them).
+// Stand-in for engine types uGUI needs that the engine stand-in does not hold yet (move to stubs/UnityEngine when it gets them): TouchScreenKeyboardType, DrivenRectTransformTracker, DrivenTransformProperties, the stencil enums of UnityEngine.Rendering.
+using System;
+
 namespace UnityEngine
 {
     public enum TouchScreenKeyboardType { Default = 0, ASCIICapable = 1, NumbersAndPunctuation = 2, URL = 3, NumberPad = 4, PhonePad = 5, NamePhonePad = 6, EmailAddress = 7, NintendoNetworkAccount = 8, Social = 9, Search = 10, DecimalPad = 11, OneTimeCode = 12 }
+
+    [Flags]
+    public enum DrivenTransformProperties
+    {
+        None = 0, All = -1, AnchoredPositionX = 2, AnchoredPositionY = 4, AnchoredPositionZ = 8, Rotation = 16, ScaleX = 32, ScaleY = 64, ScaleZ = 128,
+        AnchorMinX = 256, AnchorMinY = 512, AnchorMaxX = 1024, AnchorMaxY = 2048, SizeDeltaX = 4096, SizeDeltaY = 8192, PivotX = 16384, PivotY = 32768,
+        AnchoredPosition = 6, AnchoredPosition3D = 14, Scale = 224, AnchorMin = 768, AnchorMax = 3072, Anchors = 3840, SizeDelta = 12288, Pivot = 49152
+    }
+
+    // Records which properties a layout drives (editor bookkeeping; nothing is locked at run time).
+    public struct DrivenRectTransformTracker
+    {
+        public void Add(Object driver, RectTransform rectTransform, DrivenTransformProperties drivenProperties) { }
+        public void Clear() { }
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum StencilOp { Keep = 0, Zero = 1, Replace = 2, IncrementSaturate = 3, DecrementSaturate = 4, Invert = 5, IncrementWrap = 6, DecrementWrap = 7 }
+    public enum CompareFunction { Disabled = 0, Never = 1, Less = 2, Equal = 3, LessEqual = 4, Greater = 5, NotEqual = 6, GreaterEqual = 7, Always = 8 }
+    [Flags] public enum ColorWriteMask { Alpha = 1, Blue = 2, Green = 4, Red = 8, All = 15 }
 }

@@ -24,32 +24,85 @@ namespace UnityEngine
         public bool generateOutOfBounds;
     }
 
-    // No glyphs are laid out: sizes are estimated from the character count and font size.
+    public struct UILineInfo
+    {
+        public int startCharIdx;
+        public int height;
+        public float topY;
+        public float leading;
+    }
+
+    public struct UICharInfo
+    {
+        public Vector2 cursorPos;
+        public float charWidth;
+    }
+
+    // No glyphs are rasterised: characters advance by a fixed fraction of the font size, lines break at '\n' (and at the width when wrapping).
     public sealed class TextGenerator
     {
-        public int characterCount { get; private set; }
-        public int lineCount { get; private set; }
+        readonly List<UILineInfo> m_Lines = new List<UILineInfo>();
+        readonly List<UICharInfo> m_Chars = new List<UICharInfo>();
+        readonly List<UIVertex> m_Verts = new List<UIVertex>();
+
+        public int characterCount => m_Chars.Count;
+        public int characterCountVisible => m_Chars.Count;
+        public int lineCount => m_Lines.Count;
+        public int vertexCount => m_Verts.Count;
         public int fontSizeUsedForBestFit { get; private set; }
-        public IList<UIVertex> verts => new List<UIVertex>();
+        public IList<UILineInfo> lines => m_Lines;
+        public IList<UICharInfo> characters => m_Chars;
+        public IList<UIVertex> verts => m_Verts;
+
+        static float Advance(TextGenerationSettings s) => s.fontSize * 0.6f;
+        static float LineHeight(TextGenerationSettings s) => s.fontSize * (s.lineSpacing == 0 ? 1 : s.lineSpacing) * 1.15f;
 
         public bool Populate(string str, TextGenerationSettings settings)
         {
-            characterCount = str?.Length ?? 0;
-            lineCount = str == null ? 0 : str.Split('\n').Length;
+            m_Lines.Clear(); m_Chars.Clear(); m_Verts.Clear();
+            str ??= "";
             fontSizeUsedForBestFit = settings.fontSize;
+            float adv = Advance(settings), lh = LineHeight(settings), x = 0, y = 0;
+            bool wrap = settings.horizontalOverflow == HorizontalWrapMode.Wrap && settings.generationExtents.x > 0;
+            m_Lines.Add(new UILineInfo { startCharIdx = 0, height = (int)lh, topY = 0 });
+            var color = (Color32)settings.color;
+            for (int i = 0; i < str.Length; i++)
+            {
+                char c = str[i];
+                if (wrap && c != '\n' && x + adv > settings.generationExtents.x && x > 0)
+                {
+                    x = 0; y -= lh;
+                    m_Lines.Add(new UILineInfo { startCharIdx = i, height = (int)lh, topY = y });
+                }
+                m_Chars.Add(new UICharInfo { cursorPos = new Vector2(x, y), charWidth = c == '\n' ? 0 : adv });
+                float w = c == '\n' ? 0 : adv;
+                m_Verts.Add(new UIVertex { position = new Vector3(x, y - lh, 0), color = color, uv0 = new Vector4(0, 0, 0, 0) });
+                m_Verts.Add(new UIVertex { position = new Vector3(x, y, 0), color = color, uv0 = new Vector4(0, 1, 0, 0) });
+                m_Verts.Add(new UIVertex { position = new Vector3(x + w, y, 0), color = color, uv0 = new Vector4(1, 1, 0, 0) });
+                m_Verts.Add(new UIVertex { position = new Vector3(x + w, y - lh, 0), color = color, uv0 = new Vector4(1, 0, 0, 0) });
+                if (c == '\n')
+                {
+                    x = 0; y -= lh;
+                    m_Lines.Add(new UILineInfo { startCharIdx = i + 1, height = (int)lh, topY = y });
+                }
+                else x += adv;
+            }
             return true;
         }
 
         public float GetPreferredWidth(string str, TextGenerationSettings settings)
         {
             float max = 0;
-            foreach (var line in (str ?? "").Split('\n')) max = Mathf.Max(max, line.Length * settings.fontSize * 0.6f);
+            foreach (var line in (str ?? "").Split('\n')) max = Mathf.Max(max, line.Length * Advance(settings));
             return max;
         }
 
-        public float GetPreferredHeight(string str, TextGenerationSettings settings) =>
-            (str ?? "").Split('\n').Length * settings.fontSize * (settings.lineSpacing == 0 ? 1 : settings.lineSpacing) * 1.15f;
+        public float GetPreferredHeight(string str, TextGenerationSettings settings)
+        {
+            Populate(str, settings);
+            return m_Lines.Count * LineHeight(settings);
+        }
 
-        public void Invalidate() { }
+        public void Invalidate() { m_Lines.Clear(); m_Chars.Clear(); m_Verts.Clear(); }
     }
 }

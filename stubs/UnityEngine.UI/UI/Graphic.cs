@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
 
 namespace UnityEngine.UI
 {
@@ -109,6 +110,7 @@ namespace UnityEngine.UI
 
         [SerializeField] bool m_Maskable = true;
         protected bool m_ShouldRecalculateStencil = true;
+        [NonSerialized] protected Material m_MaskMaterial;
         public CullStateChangedEvent onCullStateChanged = new CullStateChangedEvent();
         public bool maskable { get => m_Maskable; set { m_Maskable = value; SetMaterialDirty(); } }
         public bool isMaskingGraphic { get; set; }
@@ -216,30 +218,59 @@ namespace UnityEngine.UI
         public float pixelsPerUnit => 1;
         public override Texture mainTexture => null;
 
-        // No font rendering: sizes are estimated from the character count and font size.
-        string Plain => supportRichText ? System.Text.RegularExpressions.Regex.Replace(m_Text, "<[^>]+>", "") : m_Text;
+        protected bool m_DisableFontTextureRebuiltCallback;
+        TextGenerator m_TextCache, m_TextCacheForLayout;
+        public TextGenerator cachedTextGenerator => m_TextCache ??= new TextGenerator();
+        public TextGenerator cachedTextGeneratorForLayout => m_TextCacheForLayout ??= new TextGenerator();
+
+        public TextGenerationSettings GetGenerationSettings(Vector2 extents) => new TextGenerationSettings
+        {
+            font = font, fontSize = fontSize, fontStyle = fontStyle, textAnchor = alignment, lineSpacing = lineSpacing, richText = supportRichText,
+            generationExtents = extents, color = color, pivot = rectTransform != null ? rectTransform.pivot : new Vector2(0.5f, 0.5f),
+            horizontalOverflow = horizontalOverflow, verticalOverflow = verticalOverflow, scaleFactor = 1
+        };
+
+        // One quad per character from the generator's fixed-advance layout (no font is rasterised).
+        protected override void OnPopulateMesh(VertexHelper toFill)
+        {
+            toFill.Clear();
+            var r = GetPixelAdjustedRect();
+            var gen = cachedTextGenerator;
+            gen.Populate(text, GetGenerationSettings(r.size));
+            var verts = gen.verts;
+            for (int i = 0; i + 3 < verts.Count; i += 4)
+            {
+                int start = toFill.currentVertCount;
+                for (int k = 0; k < 4; k++)
+                {
+                    var v = verts[i + k];
+                    v.position += new Vector3(r.xMin, r.yMax, 0);
+                    toFill.AddVert(v);
+                }
+                toFill.AddTriangle(start, start + 1, start + 2);
+                toFill.AddTriangle(start + 2, start + 3, start);
+            }
+        }
+
         public virtual void CalculateLayoutInputHorizontal() { }
         public virtual void CalculateLayoutInputVertical() { }
         public virtual float minWidth => 0;
-        public virtual float preferredWidth
-        {
-            get
-            {
-                float max = 0;
-                foreach (var line in Plain.Split('\n')) max = Mathf.Max(max, line.Length * fontSize * 0.6f);
-                return max;
-            }
-        }
+        public virtual float preferredWidth => cachedTextGeneratorForLayout.GetPreferredWidth(m_Text, GetGenerationSettings(Vector2.zero));
         public virtual float flexibleWidth => -1;
         public virtual float minHeight => 0;
-        public virtual float preferredHeight => Plain.Split('\n').Length * fontSize * lineSpacing * 1.15f;
+        public virtual float preferredHeight => cachedTextGeneratorForLayout.GetPreferredHeight(m_Text, GetGenerationSettings(new Vector2(GetPixelAdjustedRect().size.x, 0)));
         public virtual float flexibleHeight => -1;
         public virtual int layoutPriority => 0;
-        public TextGenerator cachedTextGenerator => new TextGenerator();
-        public TextGenerator cachedTextGeneratorForLayout => new TextGenerator();
-        public TextGenerationSettings GetGenerationSettings(Vector2 extents) => new TextGenerationSettings
-            { font = font, fontSize = fontSize, fontStyle = fontStyle, textAnchor = alignment, lineSpacing = lineSpacing, richText = supportRichText, generationExtents = extents, color = color };
         public void FontTextureChanged() => SetAllDirty();
+    }
+
+    public static class StencilMaterial
+    {
+        // Stencil variants are not rendered: the base material stands for each.
+        public static Material Add(Material baseMat, int stencilID, StencilOp operation, CompareFunction compareFunction, ColorWriteMask colorWriteMask) => baseMat;
+        public static Material Add(Material baseMat, int stencilID, StencilOp operation, CompareFunction compareFunction, ColorWriteMask colorWriteMask, int readMask, int writeMask) => baseMat;
+        public static void Remove(Material customMat) { }
+        public static void ClearAll() { }
     }
 
     public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier

@@ -87,6 +87,7 @@ namespace UnityEngine.UI
         [SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
         public RectOffset padding { get => m_Padding; set => SetProperty(ref m_Padding, value); }
         public TextAnchor childAlignment { get => m_ChildAlignment; set => SetProperty(ref m_ChildAlignment, value); }
+        protected DrivenRectTransformTracker m_Tracker;
         protected RectTransform rectTransform => transform as RectTransform;
         readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
         protected List<RectTransform> rectChildren => m_RectChildren;
