@@ -1,4 +1,4 @@
-// Stand-in for engine types uGUI needs that the engine stand-in does not hold yet (move to stubs/UnityEngine when it gets them): TouchScreenKeyboardType, DrivenRectTransformTracker, DrivenTransformProperties, the stencil enums of UnityEngine.Rendering.
+// Stand-in for engine types uGUI needs that the engine stand-in does not hold yet (move to stubs/UnityEngine when it gets them): TouchScreenKeyboardType, DrivenRectTransformTracker, DrivenTransformProperties.
 using System;
 
 namespace UnityEngine
@@ -19,11 +19,4 @@ namespace UnityEngine
         public void Add(Object driver, RectTransform rectTransform, DrivenTransformProperties drivenProperties) { }
         public void Clear() { }
     }
-}
-
-namespace UnityEngine.Rendering
-{
-    public enum StencilOp { Keep = 0, Zero = 1, Replace = 2, IncrementSaturate = 3, DecrementSaturate = 4, Invert = 5, IncrementWrap = 6, DecrementWrap = 7 }
-    public enum CompareFunction { Disabled = 0, Never = 1, Less = 2, Equal = 3, LessEqual = 4, Greater = 5, NotEqual = 6, GreaterEqual = 7, Always = 8 }
-    [Flags] public enum ColorWriteMask { Alpha = 1, Blue = 2, Green = 4, Red = 8, All = 15 }
 }
