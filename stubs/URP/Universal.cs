@@ -1,4 +1,4 @@
-// Stand-in for the Universal Render Pipeline (UnityEngine.Rendering.Universal): the pipeline asset's settings, per-camera data, render pass events and the renderer's pass queue; nothing is drawn.
+// Stand-in for the Universal Render Pipeline (UnityEngine.Rendering.Universal, with the SRP core CommandBufferPool): the pipeline asset's settings, per-camera data, render passes and the renderer's pass queue; nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine.Rendering.Universal
@@ -24,14 +24,30 @@ namespace UnityEngine.Rendering.Universal
         public bool supportsHDR { get; set; }
     }
 
+    public struct CameraData
+    {
+        public Camera camera;
+        public ScriptableRenderer renderer;
+        public RenderTextureDescriptor cameraTargetDescriptor;
+        public CameraRenderType renderType;
+    }
+
+    public struct RenderingData
+    {
+        public CameraData cameraData;
+    }
+
     public abstract class ScriptableRenderPass
     {
         public RenderPassEvent renderPassEvent { get; set; } = RenderPassEvent.AfterRenderingOpaques;
+        public abstract void Execute(ScriptableRenderContext context, ref RenderingData renderingData);
     }
 
     public abstract class ScriptableRenderer
     {
         readonly List<ScriptableRenderPass> queue = new List<ScriptableRenderPass>();
+        public RenderTargetIdentifier cameraColorTarget { get; protected set; }
+        public RenderTargetIdentifier cameraDepthTarget { get; protected set; }
         public void EnqueuePass(ScriptableRenderPass pass) => queue.Add(pass);
     }
 
@@ -52,5 +68,22 @@ namespace UnityEngine.Rendering.Universal
     {
         public static UniversalAdditionalCameraData GetUniversalAdditionalCameraData(this Camera camera) =>
             camera.GetComponent<UniversalAdditionalCameraData>() ?? camera.gameObject.AddComponent<UniversalAdditionalCameraData>();
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    // Stand-in for the SRP core package's CommandBufferPool: named command buffers handed out and taken back.
+    public static class CommandBufferPool
+    {
+        static readonly Stack<CommandBuffer> pool = new Stack<CommandBuffer>();
+        public static CommandBuffer Get() => Get("");
+        public static CommandBuffer Get(string name)
+        {
+            var cmd = pool.Count > 0 ? pool.Pop() : new CommandBuffer();
+            cmd.name = name;
+            return cmd;
+        }
+        public static void Release(CommandBuffer buffer) { buffer.Clear(); pool.Push(buffer); }
     }
 }
