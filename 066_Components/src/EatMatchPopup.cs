@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Components;
 using Components.Audio;
-using Components.App;
+using static Components.App;
 using Components.ResourceDatabase;
 using UnityEngine;
 using UnityEngine.Events;

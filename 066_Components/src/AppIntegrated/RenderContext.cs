@@ -5,7 +5,7 @@ using Common;
 using Components;
 using Components.Avatar;
 using clojure.lang;
-using Components.App;
+using static Components.App;
 using Components.Cam;
 using Components.WorldInput;
 using Nornerio.ClojureTool;

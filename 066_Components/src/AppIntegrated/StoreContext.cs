@@ -2,7 +2,7 @@ using System;
 using clojure.lang;
 using Common;
 using Components;
-using Components.App;
+using static Components.App;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Games;
 using static Nornerio.ClojureTool.Clj;

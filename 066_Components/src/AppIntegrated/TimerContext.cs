@@ -1,6 +1,6 @@
 using clojure.lang;
 using Components;
-using Components.App;
+using static Components.App;
 using Nornerio.ClojureTool;
 using UnityEngine;
 using static Nornerio.ClojureTool.Clj;

@@ -4,7 +4,7 @@ using System.Linq;
 using ChinesePokerAI;
 using UnityEngine;
 using GameBase;
-using Components.App;
+using static Components.App;
 using Components.Avatar;
 using Components.Card;
 using Components.Cinematics;

@@ -1,7 +1,7 @@
 using ChinesePokerAI;
 using Common;
 using Common.GameModel;
-using Common.GameModel.Flag.View.FlagDDZDealerView;
+using static Common.GameModel.Flag.View.FlagDDZDealerView;
 using Components;
 using Components.Card;
 using Components.Card.Updater;
@@ -10,7 +10,7 @@ using Components.GameAction;
 using Components.PerspectiveBalance;
 using Components.PlayerInfo;
 using DDZ.Comm;
-using DDZ.Comm.Resp;
+using static DDZ.Comm.Resp;
 using DDZ.Enums;
 using DDZ.Model;
 using DDZ.View;

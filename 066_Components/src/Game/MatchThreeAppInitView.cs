@@ -18,7 +18,7 @@ using Components.Game.MatchThree.View.UserInput;
 using Components.GlobalScene;
 using Components.MatchThreeHome.View;
 using Components.PopView;
-using Components.Prop.View.PropPanel;
+using static Components.Prop.View.PropPanel;
 using Components.Room.Scripts;
 using Components.ServerEvent;
 using Components.Share;

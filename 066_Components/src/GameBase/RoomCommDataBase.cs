@@ -20,7 +20,7 @@ namespace GameBase
     using Components.UI.Component;
     using Components.UI.PlayerInfo;
     using Components.User;
-    using Console;
+    using static Console;
     using ExceptionUtils;
     using Nornerio.Bamboo;
     using Nornerio.Protocol;

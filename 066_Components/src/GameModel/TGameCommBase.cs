@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ModelBase;
-using GameBase.DispatchMessage;
+using static GameBase.DispatchMessage;
 
 namespace GameModel
 {

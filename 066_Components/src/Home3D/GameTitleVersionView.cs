@@ -1,6 +1,6 @@
 using System;
 using Components;
-using Common.GameConfig;
+using static Common.GameConfig;
 using UnityEngine;
 using UnityEngine.UI;
 

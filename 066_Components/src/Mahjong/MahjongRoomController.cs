@@ -2,14 +2,14 @@ using Common;
 using Common.GameRoomMsg;
 
 using Components;
-using Components.Chat.Responses;
+using static Components.Chat.Responses;
 using Components.Countdown;
 using Components.PlayerInfo;
 using Components.CommVer;
 using Components.CommVer.Common;
 using Components.Structual;
 using Components.TinyBlackjack;
-using Components.Waiting;
+using static Components.Waiting;
 
 using Components.TimerUtils.Timers;
 

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using GameBase;
 using Mahjong.Messages;
-using Mahjong.Messages.Resp;
+using static Mahjong.Messages.Resp;
 using Common;
 using Common.GameModel;
 using Components;

@@ -1,5 +1,5 @@
 using DG.Tweening;
-using PrettyLog;
+using static PrettyLog;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Cheers;
 using Components;
-using Components.App;
+using static Components.App;
 using Components.Attributes;
 using Components.Cam;
 using DG.Tweening;

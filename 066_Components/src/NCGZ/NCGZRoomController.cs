@@ -11,7 +11,7 @@ using Components.PlayerInfo;
 using Components.Balance;
 using Components.Cinematics;
 using Components.PerspectiveBalance;
-using NCGZ.Comm.Resp;
+using static NCGZ.Comm.Resp;
 using Common.GameModel.Flag;
 using Circle = Common.GameModel.Circle;
 

@@ -17,7 +17,7 @@ using Common;
 using Components;
 using Components.PerspectiveBalance;
 using Common.CenterNotice;
-using NCMJ.Comm.NCMJResp;
+using static NCMJ.Comm.NCMJResp;
 using Components.Model;
 using MahjongGames.Common.Balance;
 using Mahjong.Balance;

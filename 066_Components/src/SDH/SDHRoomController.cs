@@ -22,7 +22,7 @@ using Nornerio.CoreData.StoredItem.Extends.Camera;
 using Nornerio.CoreData.StoredItem.Extends.GameAction;
 using Nornerio.CoreData.User;
 using PDK;
-using SDH.Comm.Resp;
+using static SDH.Comm.Resp;
 using SDH.View;
 using PRISAVIO.View;
 using System;

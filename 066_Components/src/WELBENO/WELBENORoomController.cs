@@ -5,7 +5,7 @@ namespace WELBENO
     using ChinesePokerAI;
     using Components;
     using Components.Activity.Share;
-    using Components.App;
+    using static Components.App;
     using Components.Balance;
     using Components.Card;
     using Components.Card.Updater;
@@ -25,8 +25,8 @@ namespace WELBENO
     using Components.UI.Money;
     using CoroutineAnim;
     using WELBENO.Comm;
-    using WELBENO.Comm.Req;
-    using WELBENO.Comm.Resp;
+    using static WELBENO.Comm.Req;
+    using static WELBENO.Comm.Resp;
     using WELBENO.View;
     using WELBENO.View.Balance;
     using NCGZ;

@@ -1,6 +1,6 @@
 using System;
 using Common;
-using Components.App;
+using static Components.App;
 using Components.Avatar;
 using GameBase;
 using Nornerio.ClojureTool;

@@ -1,7 +1,7 @@
 using GameBase;
 using CSMJ.Messages;
 using Mahjong;
-using Mahjong.Messages.Resp;
+using static Mahjong.Messages.Resp;
 using System.Collections.Generic;
 
 namespace CSMJ.Logic

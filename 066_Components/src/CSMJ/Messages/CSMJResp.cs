@@ -3,7 +3,7 @@ using CSMJ.Logic;
 using GameBase;
 using Mahjong;
 using Mahjong.Messages;
-using Mahjong.Messages.Resp;
+using static Mahjong.Messages.Resp;
 
 namespace CSMJ.Messages
 {

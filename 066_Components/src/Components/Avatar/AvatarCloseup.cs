@@ -7,7 +7,7 @@ using Components.Attributes;
 using Components.Audio;
 using Components.Cam;
 using Components.DataCenter;
-using Components.LongPress.Scripts.AnimationProgressView;
+using static Components.LongPress.Scripts.AnimationProgressView;
 using Components.PlayerInfo;
 using Components.Topic;
 using Components.Topic.ActionTopic;

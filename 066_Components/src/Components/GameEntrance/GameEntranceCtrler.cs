@@ -7,7 +7,7 @@ using Components.Cam;
 using Components.DataCenter;
 using Components.Extend;
 using Components.Topic;
-using Components.View.StartOrQueueView;
+using static Components.View.StartOrQueueView;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Games;

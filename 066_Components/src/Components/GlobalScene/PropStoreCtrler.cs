@@ -5,7 +5,7 @@ using Components.DataCenter;
 using Components.GamePropsStore.Scripts.View;
 using Components.Prop;
 using Components.Prop.Extension;
-using Components.Prop.View.PropPanel;
+using static Components.Prop.View.PropPanel;
 using Components.Topic;
 using Components.UI.Showcase;
 using GameBase.Http;

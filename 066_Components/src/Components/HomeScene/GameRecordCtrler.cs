@@ -21,7 +21,7 @@ using Nornerio.Protocol.ResponseProtocol;
 using Zalnotia;
 using UniRx;
 using UnityEngine;
-using Home.GameRecordManageView;
+using static Home.GameRecordManageView;
 using Home;
 using Home2;
 using Components.Parsers.Json;

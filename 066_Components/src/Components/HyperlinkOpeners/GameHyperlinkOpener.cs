@@ -7,7 +7,7 @@ using Components.Avatar.Props;
 using Components.DataCenter;
 using Components.GameEntrance;
 using Components.Guide.Scripts;
-using Components.Prop.TextHyperlinkView;
+using static Components.Prop.TextHyperlinkView;
 using Components.ServerEvent.Scripts.Handler;
 using Common;
 using AppIntegrated;

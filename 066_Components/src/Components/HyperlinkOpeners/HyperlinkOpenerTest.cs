@@ -1,6 +1,6 @@
 using System;
 using Cheers;
-using Components.ServerEvent.Keyword;
+using static Components.ServerEvent.Keyword;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData;
 using Nornerio.CoreData.Games;

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
-using Components.InteractiveProp.Scripts.InteractiveSendView;
-using Components.ServerEvent.Keyword;
+using static Components.InteractiveProp.Scripts.InteractiveSendView;
+using static Components.ServerEvent.Keyword;
 using Components.ServerEvent.Scripts.Clie;
 using Components.ServerEvent.Scripts.Handler;
 using Components.ServerEvent.Scripts.Sender;

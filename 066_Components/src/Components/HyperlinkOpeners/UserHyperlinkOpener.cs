@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Components.Friends;
 using Components.GlobalScene;
-using Components.Prop.TextHyperlinkView;
+using static Components.Prop.TextHyperlinkView;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.User;

@@ -6,7 +6,7 @@ using Components.ExceptionTrack;
 using Components.Network;
 using Components.ServerEvent;
 using Components.ServerEvent.WebSocket;
-using DebugWrapper;
+using static DebugWrapper;
 using GameBase.Http;
 using Nornerio.Bamboo.Debug;
 using Nornerio.ClojureTool;

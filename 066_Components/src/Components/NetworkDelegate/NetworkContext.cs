@@ -1,7 +1,7 @@
 using clojure.lang;
 using Components.ServerEvent;
 using Components.ServerEvent.WebSocket;
-using DebugWrapper;
+using static DebugWrapper;
 using Nornerio.ClojureTool;
 
 namespace Components.NetworkDelegate

@@ -7,7 +7,7 @@ using Components.Network.Http;
 using Components.ServerEvent;
 using Components.ServerEvent.WebSocket;
 using Components.Topic.ActionTopic;
-using DebugWrapper;
+using static DebugWrapper;
 using Nornerio.Bamboo.Debug;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Pattern.Clojure;

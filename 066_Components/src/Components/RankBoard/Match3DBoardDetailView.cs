@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using System.ArrayExt;
+using static System.ArrayExt;
 using System.Linq;
 using System.Threading.Tasks;
 using Components.GamePropsStore.Scripts.View;

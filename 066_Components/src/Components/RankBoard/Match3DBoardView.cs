@@ -1,5 +1,5 @@
 using System;
-using System.ArrayExt;
+using static System.ArrayExt;
 using Cinemachine;
 using Components.UI;
 using System.Linq;

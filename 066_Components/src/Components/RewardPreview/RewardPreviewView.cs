@@ -1,4 +1,4 @@
-using ComponentExtensions;
+using static ComponentExtensions;
 using Components.Attributes;
 using Components.NewModeling.Datas;
 using Components.Prop;

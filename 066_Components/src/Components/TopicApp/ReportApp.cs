@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Common.GameConfig;
+using static Common.GameConfig;
 using ClientEvent;
 using Components.Extend;
 using Components.QRCodeScan;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using ChinesePokerAI;
 using GameBase;
-using PrettyLog;
+using static PrettyLog;
 
 namespace DDZ.Model
 {

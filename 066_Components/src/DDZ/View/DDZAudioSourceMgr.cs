@@ -3,7 +3,7 @@ using Common;
 using Components.Card;
 using DG.Tweening;
 using GameBase;
-using PrettyLog;
+using static PrettyLog;
 using UnityEngine;
 
 namespace DDZ.View

@@ -10,7 +10,7 @@ using Components;
 using Components.Avatar;
 using Components.Attributes;
 using Components.WinBalance3D;
-using PrettyLog;
+using static PrettyLog;
 
 namespace DDZ.View
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using GameBase;
-using GameBase.EventQueue;
+using static GameBase.EventQueue;
 using LitJson;
 using Nornerio.ClojureTool;
 using static GameBase.SysImport;

@@ -1,5 +1,5 @@
 using System.Linq;
-using GameBase.EventQueue;
+using static GameBase.EventQueue;
 
 namespace Mahjong.Messages
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using GameBase;
 using Components;
-using Components.App;
+using static Components.App;
 using Components.Effects;
 using Components.ResourceDatabase;
 using Components.Audio;

@@ -2,7 +2,7 @@ using System;
 using DG.Tweening;
 using Common;
 using Components;
-using Components.App;
+using static Components.App;
 using Components.Effects;
 using Components.Audio;
 using Components.ResourceDatabase;

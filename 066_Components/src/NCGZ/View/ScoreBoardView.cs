@@ -1,6 +1,6 @@
 using UnityEngine;
 using Components;
-using Components.App;
+using static Components.App;
 using Components.ResourceDatabase;
 using Components.Audio;
 using UnityEngine.UI;

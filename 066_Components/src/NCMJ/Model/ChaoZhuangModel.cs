@@ -2,7 +2,7 @@ using System;
 using Common;
 using Components;
 using GameBase;
-using PrettyLog;
+using static PrettyLog;
 
 namespace NCMJ.Model
 {

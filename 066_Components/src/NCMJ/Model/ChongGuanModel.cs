@@ -3,7 +3,7 @@ using Components;
 using GameBase;
 using Common;
 using UnityEngine;
-using PrettyLog;
+using static PrettyLog;
 
 namespace NCMJ.Model
 {

@@ -8,7 +8,7 @@ using Components.Attributes;
 using PokerGames.SDH.Room.View;
 using Components.Poker;
 using Components.Audio;
-using Components.App;
+using static Components.App;
 
 namespace SDH.View {
     /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using Components;
-using Components.App;
+using static Components.App;
 using Components.Avatar;
 using Components.Cam;
 using DG.Tweening;

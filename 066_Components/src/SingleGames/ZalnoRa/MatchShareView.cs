@@ -5,7 +5,7 @@ using Components.Config;
 using Components.EventHubSystem;
 using Components.Game.MatchThree.LevelData;
 using Components.GlobalScene;
-using Components.Prop.View.PropPanel;
+using static Components.Prop.View.PropPanel;
 using Components.UI;
 using Components.Utility;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using Components;
-using Components.App;
+using static Components.App;
 using Components.Card;
 using Components.WorldInput;
 using UnityEngine;

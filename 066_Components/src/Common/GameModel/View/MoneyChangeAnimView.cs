@@ -10,7 +10,7 @@ using Components.Avatar;
 using UnityEngine.UI;
 using Components.Card;
 using GameModel;
-using Components.App;
+using static Components.App;
 
 namespace Common.GameModel.View
 {

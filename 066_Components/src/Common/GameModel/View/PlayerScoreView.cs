@@ -4,7 +4,7 @@ using Components;
 using Components.PlayerInfo;
 using Components.UI;
 using Components.Avatar;
-using Components.App;
+using static Components.App;
 using Components.Card;
 
 namespace Common.GameModel.View

@@ -5,7 +5,7 @@ using Components;
 using Components.PlayerInfo;
 using Components.UI;
 using GameModel;
-using Components.App;
+using static Components.App;
 using UnityEngine.UI;
 
 namespace Common.GameModel.View {

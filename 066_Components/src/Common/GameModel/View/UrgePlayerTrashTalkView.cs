@@ -6,7 +6,7 @@ using Components.Portrait;
 using Components.ServerEvent;
 using System;
 using Components.Avatar;
-using Components.App;
+using static Components.App;
 using Components.ScriptDialog;
 using Components.User;
 using Components.Card;

@@ -1,6 +1,6 @@
 using GameModel;
 using Lib.Util;
-using Components.App;
+using static Components.App;
 using Components.Avatar;
 using Components.Card;
 using Components.PlayerInfo;

@@ -1,6 +1,6 @@
 using ChinesePokerAI;
 using Components.Attributes;
-using SDH.View.HostView;
+using static SDH.View.HostView;
 
 namespace Components.Card.Updater
 {

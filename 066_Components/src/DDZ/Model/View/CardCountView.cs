@@ -2,7 +2,7 @@ using Components;
 using DDZ.View;
 using GameBase;
 using JetBrains.Annotations;
-using PrettyLog;
+using static PrettyLog;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -32,7 +32,7 @@ namespace Mahjong.Model.View
 	using System.Collections.Generic;
 
 	using GameBase;
-	using GameBase.EventQueue;
+	using static GameBase.EventQueue;
 
 	using Components;
   using Components.CountDown;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using PrettyLog;
+using static PrettyLog;
 using Components;
 using UnityEngine.UI;
 using System;

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using Components.ServerEvent.View.GiftsView;
+using static Components.ServerEvent.View.GiftsView;
 using Nornerio.CoreData.Events;
 using UniRx;
 

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using Components.ServerEvent.View.TextInputView;
+using static Components.ServerEvent.View.TextInputView;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends;
 

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using Components.ServerEvent.View.EventMaxView;
+using static Components.ServerEvent.View.EventMaxView;
 using Nornerio.CoreData.Events;
 
 namespace Components.ServerEvent.Scripts.Handler

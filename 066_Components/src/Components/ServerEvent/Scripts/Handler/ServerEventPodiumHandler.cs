@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using Components.ServerEvent.View.PodiumView;
+using static Components.ServerEvent.View.PodiumView;
 using Nornerio.CoreData.Events;
 using UniRx;
 

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Components.PropSystem;
 using Components.Prop;
 using Components.Prop.Extension;
-using Components.Prop.View.PropRewardEffectView;
+using static Components.Prop.View.PropRewardEffectView;
 using Components.ServerEvent.Scripts.Exception;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends;

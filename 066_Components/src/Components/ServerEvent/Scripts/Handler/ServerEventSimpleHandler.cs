@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using Components.ServerEvent.View.EventSimpleView;
+using static Components.ServerEvent.View.EventSimpleView;
 using Nornerio.CoreData.Events;
 
 namespace Components.ServerEvent.Scripts.Handler

@@ -1,0 +1,27 @@
+using System;
+using LitJson;
+using MoreMountains.NiceVibrations;
+
+namespace Cheers
+{
+    /// <summary>
+    /// A haptic pattern: durations in milliseconds and the haptic type of each step.
+    /// </summary>
+    [Serializable]
+    public class VibrationData
+    {
+        public long[] Patterns;
+        public HapticTypes[] HapticTypeses;
+    }
+
+    public static class VibrationDebugTool
+    {
+        /// <summary>
+        /// Reads a VibrationData from its JSON text; null or empty text gives null.
+        /// </summary>
+        public static VibrationData Deserialization(string data)
+        {
+            return string.IsNullOrEmpty(data) ? null : JsonMapper.ToObject<VibrationData>(data);
+        }
+    }
+}
