@@ -9,7 +9,7 @@ public static class ExtSubscriber {
     /// Subscribes itself in every constructor, so building one of these is enough to register it.
     /// Dispose is the only way to unsubscribe.
     /// </summary>
-    class Subscriber<T> : ISubscriber<T> {
+    class Subscriber<T> : ISubscriber<T>, IDisposable {
         /// <summary>
         /// Holds the caller's original delegate only so that ToString can name the handler method.
         /// </summary>

@@ -5,6 +5,7 @@ using Components.ServerEvent;
 
 namespace Components
 {
+    using Path = System.IO.Path;
     public static class LocalEventMessenger
     {
         private const string EventEdnFileName = "direct-event.edn";

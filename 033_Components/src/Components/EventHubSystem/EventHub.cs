@@ -19,8 +19,7 @@ namespace Components.EventHubSystem
         private readonly PubSub _pubSub;
         private readonly ILogger _logger;
         private readonly List<IDisposable> _disposables = new List<IDisposable>();
-        private readonly Dictionary<Scene, DisposableEventHub> _sceneHubs = new Dictionary<Scene, DisposableEventHub>();
-        private bool _sceneEventRegistered;
+        private readonly List<DisposableEventHub> _sceneHubs = new List<DisposableEventHub>();
 
         public EventHub(PubSub pubSub, ILogger logger = null)
         {
@@ -44,55 +43,29 @@ namespace Components.EventHubSystem
         }
 
         /// <summary>
-        /// Hands a scene hub to every IEventListenerInScene in the loaded scenes, and to those of
-        /// each scene loaded later; a scene's subscriptions end when it unloads.
+        /// Hands one scene hub to every IEventListenerInScene in the loaded scenes, inactive ones
+        /// included; their subscriptions end when this hub is disposed.
         /// </summary>
         public void RegisterUnitySceneEvent()
         {
-            if (_sceneEventRegistered) return;
-            _sceneEventRegistered = true;
-            for (var i = 0; i < SceneManager.sceneCount; i++)
-                RegisterScene(SceneManager.GetSceneAt(i));
-            SceneManager.sceneLoaded += OnSceneLoaded;
-            SceneManager.sceneUnloaded += OnSceneUnloaded;
-        }
-
-        private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
-        {
-            RegisterScene(scene);
-        }
-
-        private void OnSceneUnloaded(Scene scene)
-        {
-            if (_sceneHubs.TryGetValue(scene, out var hub))
-            {
-                _sceneHubs.Remove(scene);
-                hub.Dispose();
-            }
-        }
-
-        private void RegisterScene(Scene scene)
-        {
-            if (!scene.isLoaded || _sceneHubs.ContainsKey(scene)) return;
             var hub = new DisposableEventHub(this);
-            _sceneHubs.Add(scene, hub);
-            foreach (var listener in scene.GetRootGameObjects()
-                         .SelectMany(root => root.GetComponentsInChildren<IEventListenerInScene>(true)))
+            _sceneHubs.Add(hub);
+            for (var i = 0; i < SceneManager.sceneCount; i++)
             {
-                _logger?.Log($"EventHub, register {listener}");
-                listener.RegisterEventHub(hub);
+                var scene = SceneManager.GetSceneAt(i);
+                if (!scene.isLoaded) continue;
+                foreach (var listener in scene.GetRootGameObjects()
+                             .SelectMany(root => root.GetComponentsInChildren<IEventListenerInScene>(true)))
+                {
+                    _logger?.Log($"EventHub, register {listener}");
+                    listener.RegisterEventHub(hub);
+                }
             }
         }
 
         public void Dispose()
         {
-            if (_sceneEventRegistered)
-            {
-                SceneManager.sceneLoaded -= OnSceneLoaded;
-                SceneManager.sceneUnloaded -= OnSceneUnloaded;
-                _sceneEventRegistered = false;
-            }
-            foreach (var hub in _sceneHubs.Values) hub.Dispose();
+            _sceneHubs.ForEach(hub => hub.Dispose());
             _sceneHubs.Clear();
             List<IDisposable> disposables;
             lock (_disposables)

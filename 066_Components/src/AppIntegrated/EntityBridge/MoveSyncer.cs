@@ -6,7 +6,7 @@ using Clojure.DataBridge;
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Core.Easing;
-using Nornerio.Bamboo.EDN;
+using Nornerio.Bamboo;
 using Nornerio.ClojureTool;
 using Nornerio.ModelExtends.Extension;
 using Nornerio.UI.Unity;

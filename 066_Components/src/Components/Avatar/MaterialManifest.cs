@@ -9,6 +9,7 @@ using UnityEngine;
 
 namespace Components.Avatar
 {
+    using Path = System.IO.Path;
     [Obfuscation(Exclude = true, Feature = "all", ApplyToMembers = true)]
     public class MaterialManifest
     {

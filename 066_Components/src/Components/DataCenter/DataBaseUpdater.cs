@@ -60,6 +60,7 @@ using ViewComponents.Async;
 using static Zalnotia.Edn;
 
 namespace Components.DataCenter {
+    using Path = System.IO.Path;
     public partial class DataBaseUpdater {
         public UniRx.ISubject<PropertySeed[]> SyncSeedsEvent = new UniRx.Subject<PropertySeed[]>();
         public UniRx.ISubject<IEnumerable<Property>> PropPackageSyncedEvent = new UniRx.Subject<IEnumerable<Property>>();

@@ -5,6 +5,7 @@ using Home;
 using System.IO;
 
 namespace Components.GameRecord {
+    using Path = System.IO.Path;
     public class GameRecordData {
         public RecordType Type;
         public RecordData Upload;

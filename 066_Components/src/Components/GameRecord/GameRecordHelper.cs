@@ -8,6 +8,7 @@ using GameBase;
 
 namespace Components.GameRecord
 {
+    using Path = System.IO.Path;
     public class GameRecordHelper
     {
         public const string UploadedRecordExt = ".srec";

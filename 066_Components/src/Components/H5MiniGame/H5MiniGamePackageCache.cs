@@ -12,6 +12,7 @@ using UnityEngine.Networking;
 
 namespace Components.H5MiniGame
 {
+    using Path = System.IO.Path;
     /// <summary>
     /// H5 小游戏包缓存：
     /// 启动时先向服务器确认最新包信息，按 manifest 校验本地包和 WebView 离线映射目录。

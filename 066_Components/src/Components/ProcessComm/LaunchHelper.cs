@@ -2,6 +2,7 @@ using System;
 
 namespace Components.ProcessComm
 {
+    using Path = System.IO.Path;
     public static class LaunchHelper
     {
         public static ProcessHandle LaunchApplication(string appPathFile, string paramater)

@@ -9,6 +9,7 @@ using UnityEngine;
 
 namespace Components.PropSystem
 {
+    using Path = System.IO.Path;
     public class PropDatabase
     {
         public PropTable Props = new PropTable();

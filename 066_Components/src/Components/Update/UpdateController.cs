@@ -15,6 +15,7 @@ using UnityEngine;
 
 namespace Components.Update
 {
+    using Path = System.IO.Path;
     public class UpdateController
     {
         public enum StatusType

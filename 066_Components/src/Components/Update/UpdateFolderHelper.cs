@@ -9,6 +9,7 @@ using DebugWrapper = global::DebugWrapper;
 
 namespace Components.Update
 {
+    using Path = System.IO.Path;
     public static class UpdateFolderHelper
     {
         private const string pcPatchFileName = "update.pat";
