@@ -191,15 +191,15 @@ namespace Components
         {
             switch (type)
             {
-                case Audio.AudioGroupType.sound:
+                case Audio.AudioGroupType.Sound:
                     gameArchive.isSoundOpened = isOn;
                     _globalAudioMixer.SetVolume(type, gameArchive.soundVolume, !isOn);
                     break;
-                case Audio.AudioGroupType.music:
+                case Audio.AudioGroupType.BGM:
                     gameArchive.isMusicOpened = isOn;
                     _globalAudioMixer.SetVolume(type, gameArchive.musicVolume, !isOn);
                     break;
-                case Audio.AudioGroupType.rtc:
+                case Audio.AudioGroupType.Rtc:
                     gameArchive.isRtcOpened = isOn;
                     RtcCommon.AudioIsMute = !isOn;
                     break;
@@ -215,15 +215,15 @@ namespace Components
         {
             switch (type)
             {
-                case Audio.AudioGroupType.sound:
+                case Audio.AudioGroupType.Sound:
                     gameArchive.soundVolume = volume;
                     _globalAudioMixer.SetVolume(type, volume, !gameArchive.isSoundOpened);
                     break;
-                case Audio.AudioGroupType.music:
+                case Audio.AudioGroupType.BGM:
                     gameArchive.musicVolume = volume;
                     _globalAudioMixer.SetVolume(type, volume, !gameArchive.isMusicOpened);
                     break;
-                case Audio.AudioGroupType.rtc:
+                case Audio.AudioGroupType.Rtc:
                     gameArchive.rtcVolume = volume;
                     RtcCommon.AudioVol = volume;
                     break;
