@@ -56,7 +56,7 @@ namespace Nornerio.ClojureTool
         public static IFn Fn(FFunc<object, object, object, object, object> f) => new Fn4(f);
 
         /// <summary>
-        /// Keys and values in turn; a later repeat of a key wins.
+        /// Keys and values in turn; a repeated key throws, as in RT.map.
         /// </summary>
         public static IPersistentMap Map(params object[] keyvals) => (IPersistentMap)RT.map(keyvals);
 
