@@ -2,7 +2,6 @@ using UnityEngine;
 using Components;
 using GameBase;
 using ChinesePokerAI;
-using GameCommon.TOC;
 
 /// <summary>
 /// Queues chat models and shows each one as a bubble over the speaker's seat; consortia and group

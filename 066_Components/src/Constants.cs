@@ -1,7 +1,6 @@
 using UnityEngine;
 using GameBase;
 using ChinesePokerAI;
-using GameCommon;
 
 /// <summary>
 /// 各系统Constants类，存放各种预设常量参数，供游戏内外调用，避免参数硬编码

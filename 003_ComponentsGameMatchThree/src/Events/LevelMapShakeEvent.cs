@@ -1,4 +1,3 @@
-using Components.Game.MatchThree.PropLogic;
 
 namespace Components.Game.MatchThree.Events
 {

@@ -5,7 +5,6 @@ using System.Collections;
 using AppIntegrated;
 using Components;
 using System.Threading.Tasks;
-using PokerGames.Util;
 using Cheers;
 
 namespace Common

@@ -4,7 +4,6 @@ using Components.UI.VersusScreen;
 using Components.Avatar;
 using GameBase;
 using Nornerio.UI;
-using Components.SkillTask;
 using Components.PlayerInfo;
 using UnityEngine;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Components.DelayExecutions;
 using UnityEngine.Events;
 using Components.SceneSwitch;
-using Components.Input;
 using GameBase;
 
 namespace Common

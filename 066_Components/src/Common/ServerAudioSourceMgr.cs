@@ -1,5 +1,4 @@
 using Components.Attributes;
-using Nornerio.Bamboo.Pattern;
 using UnityEngine;
 
 namespace Common

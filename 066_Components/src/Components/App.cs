@@ -39,7 +39,7 @@ namespace Components
         public static readonly PubSub Topics = new PubSub();
         public static readonly GameLoader GameLoader = new GameLoader();
         public static readonly HyperlinkOpenerHub openerHub = new HyperlinkOpenerHub();
-        public static readonly AudioPlayerHub audioPlayer = new AudioPlayerHub(new EventHub(viewModelPubsub), (value) => { logger.Info(value); });
+        public static readonly AudioPlayerHub audioPlayer = new AudioPlayerHub(new EventHub(viewModelPubsub), logger.Info);
         public static readonly UpdateController VersionUpdate = new UpdateController();
         public static readonly PhysicsFeature.AccelerationController AccelerationController = new PhysicsFeature.AccelerationController();
         public static readonly TopicApp.GraphicRaycasterHub graphicRaycasterHub = TopicApp.GraphicRaycasterHub.Instant();

@@ -1,13 +1,9 @@
 using Components.Layout;
-using Nornerio.Bamboo.IoC;
 using Nornerio.CoreData.Pattern;
-using Nornerio.Protocol.API.Modeling;
-using Nornerio.Protocol.API.Store;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Assertions;
 using System.Threading.Tasks;
-using Components.CustomProps;
 using LitJson;
 using Editor;
 

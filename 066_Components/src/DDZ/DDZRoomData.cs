@@ -1,7 +1,6 @@
 using System;
 using ChinesePokerAI;
 using Common;
-using Cheers.Logic;
 using GameBase;
 using Cheers;
 using Common.GameModel;

@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using Nornerio.GameFrame.Log;
 using UniRx;
 using UnityEngine;
 using Object = System.Object;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Components;
 using Nornerio.Bamboo;
-using Nornerio.Bamboo.ValueObject;
 using System.Collections.Generic;
 using System;
 using System.Linq;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Nornerio.Bamboo.Interaction.GameSession;
 using Nornerio.ClojureTool;
 
 namespace GameBase

@@ -1,4 +1,3 @@
-using GameBase.Rule;
 using Nornerio.CoreData.Pattern;
 using UnityEngine;
 

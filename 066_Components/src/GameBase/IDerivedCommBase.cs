@@ -1,4 +1,3 @@
-using Bamboo.InteractionPattern.Tasks;
 using GameBase.EngineImport;
 using UniRx;
 

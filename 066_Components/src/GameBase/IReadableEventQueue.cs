@@ -1,6 +1,4 @@
 using System;
-using Nornerio.GameFrame.Extention;
-using Nornerio.GameFrame.Log;
 
 namespace GameBase
 {

@@ -1,6 +1,5 @@
 using System;
 using Components.Notification;
-using Components.Parsers.Json;
 using GameBase.Http;
 using UniRx;
 using UnityEngine;

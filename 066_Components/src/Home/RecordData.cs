@@ -1,5 +1,4 @@
 using Nornerio.CoreData.Pattern;
-using Nornerio.Protocol;
 using System;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.User;
 using UnityEngine;
 using GameBase;
-using Highlights.Viewer;
 using Common;
 using Screen = GameBase.Screen;
 

@@ -4,8 +4,6 @@ using Mahjong;
 using NCMJ.Audio;
 using NCMJ.Model;
 using NCMJ.View;
-using UI.MJ;
-using UI.RoomInfo.Rule;
 using UnityEngine;
 
 namespace NCMJ

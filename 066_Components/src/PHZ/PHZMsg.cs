@@ -1,23 +1,15 @@
 using Common;
-using Common.Account;
 using GameBase;
-using GameBase.Balance;
 using GameBase.EngineImport;
 using PB;
-using Protocol.Game;
 using UnityEngine;
 using Zu.WebSocket;
 
 namespace PHZ
 {
-    using Common.Agency;
     using Components;
-    using Components.Alert;
     using Components.Cam;
-    using Components.Sound;
     using Components.UI;
-    using GameBase.UI;
-    using Protocol;
     using Unisharp.Component.SafeSocketIO;
     using UnityAssets;
     using UnityEngine.SceneManagement;

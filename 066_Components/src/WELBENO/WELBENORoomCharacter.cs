@@ -1,8 +1,5 @@
 using ChinesePokerAI;
 using Common;
-using GameBaseData;
-using Nornerio.CoreData.MiniGame.Extends.Types;
-using Nornerio.Protocol;
 
 namespace WELBENO
 {

@@ -1,11 +1,7 @@
-using GameBaseData;
-using Nornerio.Protocol;
 using StatusTable;
 using Cheers;
-using Nornerio.CoreData.MiniGame.Extends.Types;
 using ChinesePokerAI;
 using Common.GameModel;
-using Common.GameModel.GameAction;
 using Common.GameModel.GameResult;
 
 namespace WELBENO

@@ -5,7 +5,6 @@ using Components.Avatar;
 using GameBase;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Prop;
-using Nornerio.Protocol.V2;
 using Nornerio.UI.Unity;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using System.Linq;
 using Common;
 using DynamicBatch;
 using Nornerio.ClojureTool;
-using RenderContext;
 using UnityEngine;
 
 namespace AppIntegrated.EntityBridge

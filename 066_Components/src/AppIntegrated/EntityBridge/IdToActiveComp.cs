@@ -1,7 +1,6 @@
 using Common;
 using DynamicBatch;
 using Nornerio.ClojureTool;
-using RenderContext;
 using UnityEngine;
 
 namespace AppIntegrated.EntityBridge

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using GameChannel;
 
 namespace AppIntegrated.GameObjectBridge
 {

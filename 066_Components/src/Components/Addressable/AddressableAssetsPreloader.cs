@@ -6,7 +6,6 @@ using System;
 
 namespace Components.Addressable
 {
-    using Extend;
 
     public class AddressableAssetsPreloader : MonoBehaviour
     {

@@ -1,6 +1,5 @@
 using Components.UI.VersusScreen;
 using DG.Tweening;
-using Nornerio.CoreData.Hyperlink.Extends.EdnSchema.Types;
 using Nornerio.CoreData.User;
 using System.Threading.Tasks;
 using UnityEngine;

@@ -2,8 +2,6 @@ using System;
 using ChinesePokerAI;
 using Components.Attributes;
 using UnityEngine;
-using Script;
-using Script.Devices;
 using Action = System.Action;
 
 namespace Components.Card

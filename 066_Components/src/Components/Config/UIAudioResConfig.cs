@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Components.EditorExtension;
-using Nornerio.CoreData.Log.Extends;
 using UnityEngine;
 
 namespace Components.Config

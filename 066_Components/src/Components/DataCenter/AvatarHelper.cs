@@ -8,7 +8,6 @@ using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.StoredItem.Basic;
 using Nornerio.CoreData.StoredItem.Extends.Avatar;
 using Nornerio.CoreData.StoredItem.Hub;
-using Scripts.Components.StoreInfo;
 
 namespace Components.DataCenter
 {

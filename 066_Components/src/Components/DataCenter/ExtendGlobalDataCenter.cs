@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Components.Topic.ActionTopic;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.Prop;
-using Nornerio.Protocol.PullAPI;
-using Nornerio.Protocol.ResponseProtocol;
 using Zalnotia;
 using Debug = UnityEngine.Debug;
 

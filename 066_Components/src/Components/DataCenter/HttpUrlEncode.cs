@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using Nornerio.Unishare;
 using UnityEngine;
 
 namespace Components.DataCenter

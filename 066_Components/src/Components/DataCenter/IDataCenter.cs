@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Nornerio.CoreData.Template;
 using UniRx;
 
 namespace Components.DataCenter

@@ -1,4 +1,3 @@
-using Nornerio.Bamboo.IoC;
 using Nornerio.CoreData.Pattern;
 using UniRx;
 

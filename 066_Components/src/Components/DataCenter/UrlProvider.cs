@@ -4,11 +4,7 @@ using System.Linq;
 using System.Text;
 using Cheers;
 using Common;
-using Components.Framework.FrameworkExtension;
-using Components.FunctionBoxService;
 using Nornerio.CoreData.Pattern;
-using Nornerio.CoreData.Pattern.Bases;
-using Nornerio.Unishare.Sdk;
 
 namespace Components.DataCenter
 {

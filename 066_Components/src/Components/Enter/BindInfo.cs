@@ -1,6 +1,5 @@
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Authorization;
-using Nornerio.Protocol.API.OAuth;
 
 namespace Components.Enter
 {

@@ -7,7 +7,6 @@ namespace Components.EntityHub
     using System.Collections.Generic;
     using System.Linq;
     using Nornerio.CoreData.Hyperlink;
-    using Nornerio.CoreData.Hyperlink.Data;
 
     #endregion
 

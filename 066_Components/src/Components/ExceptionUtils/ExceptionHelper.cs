@@ -1,8 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Components.UI._Core;
-using Components.UI.UGUI.Builder;
-using Components.UI.UGUI.Builder.Impl.Mediator;
 using UnityEngine.Events;
 
 namespace Components.ExceptionUtils

@@ -12,7 +12,6 @@ using Components.NetworkDiagnosis;
 using Components.Topic.OrderView;
 using Components.Topic.PageView;
 using Components.UI.Setting;
-using Nornerio.Bamboo.Function;
 using Nornerio.ClojureTool;
 using Home;
 using Home2;

@@ -4,7 +4,6 @@ using DG.Tweening;
 using Nornerio.Bamboo.Utils;
 using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.User;
-using Nornerio.Protocol.Payload;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Rendering;

@@ -2,14 +2,11 @@ using System.Threading.Tasks;
 using System;
 using Common;
 using Components.Avatar;
-using Components.Avatar.Props;
 using Components.EmotionAtmosphere;
-using Components.Scripts;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
-using Modules.Avatar.Scripts.Props;
 using UnityEngine;
 
 namespace Components.HyperlinkOpeners

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Components.Guide.Scripts;
-using Components.Guide.Scripts.Types;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;

@@ -1,13 +1,9 @@
 using System.Threading.Tasks;
 using static Components.InteractiveProp.Scripts.InteractiveSendView;
 using static Components.ServerEvent.Keyword;
-using Components.ServerEvent.Scripts.Clie;
 using Components.ServerEvent.Scripts.Handler;
-using Components.ServerEvent.Scripts.Sender;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.CoreData;
-using Nornerio.CoreData.Car;
-using Nornerio.CoreData.General;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Pattern.Extends;

@@ -1,10 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Components.ServerEvent;
-using Components.ServerEvent.Handler;
-using Components.ServerEvent.Scripts.Clie;
 using Components.ServerEvent.Scripts.Handler;
-using Components.ServerEvent.Scripts.Sender;
 using Nornerio.CoreData;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;

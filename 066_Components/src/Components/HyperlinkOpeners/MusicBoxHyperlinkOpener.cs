@@ -1,10 +1,8 @@
 using System.Threading.Tasks;
 using Components.Audio.Gramophones.Scripts;
 using Components.GlobalScene;
-using Nornerio.Bamboo.Controller.Hub;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
-using Nornerio.Unishare.scene.trasition.SceneEntranceLoadPolicy;
 
 namespace Components.HyperlinkOpeners {
 	public class MusicBoxHyperlinkOpener : AHyperlinkOpener<MusicBoxHyperlink> {

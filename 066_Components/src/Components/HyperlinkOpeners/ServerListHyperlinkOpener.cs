@@ -1,8 +1,4 @@
-using Components.GlobalScene.KeyboardComponent;
-using Components.HelpView;
-using Components.Projection;
 using Components.Topic;
-using GameCoreData;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Hyperlink;
@@ -11,8 +7,6 @@ using Nornerio.CoreData.Pattern;
 using UnityEngine;
 using System.Threading.Tasks;
 using System;
-using Components.EditPersonalInfoView;
-using Components.Prop.ValueFilter.Unity;
 using Nornerio.Bamboo.Utils;
 using UniRx;
 

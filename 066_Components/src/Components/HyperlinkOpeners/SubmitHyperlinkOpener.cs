@@ -1,5 +1,4 @@
 using Nornerio.Bamboo.PubSub;
-using GameCoreData;
 using Components.ServerEvent.View;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;

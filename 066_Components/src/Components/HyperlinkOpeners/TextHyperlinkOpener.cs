@@ -1,6 +1,5 @@
 using Components.Prop;
 using Nornerio.Bamboo.PubSub;
-using GameCoreData;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using System.Threading.Tasks;

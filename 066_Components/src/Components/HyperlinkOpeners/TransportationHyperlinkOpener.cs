@@ -19,7 +19,6 @@ using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
 using static Components.EntityHub.ExtendEntity;
 using static Components.EntityHub.ExtendUnity.ExtendEntityComponent;
-using ArrayExtension = Nornerio.Bamboo.Utils.ArrayExtension;
 using Components.GlobalScene.Timeline;
 using Components.Transportation.Timelines;
 

@@ -14,7 +14,6 @@ using Common;
 using Components.Register;
 using Components.ResetPassword;
 using GameBase;
-using Nornerio.Bamboo.Coroutine;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.Bamboo.UniReport;
 using Nornerio.CoreData.Authorization;

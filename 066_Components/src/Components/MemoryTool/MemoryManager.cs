@@ -1,7 +1,6 @@
 using System;
 using Nornerio.Bamboo.PubSub;
 using Components.Topic;
-using Nornerio.Protocol.HTTP;
 using UniRx;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,3 @@
-using Nornerio.UnityNetUtilities.NetUtility;
 using UnityEngine;
 
 namespace Components.NetworkDiagnosis

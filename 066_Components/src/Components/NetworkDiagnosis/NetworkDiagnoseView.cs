@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Components.UI;
 using DG.Tweening;
-using Nornerio.Bamboo.GameFramework.Core;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Bamboo.BaseComponent.UI;
-using Nornerio.Bamboo.Application.Topics;
 using UnityEngine;
 
 namespace Components.NetworkDiagnosis

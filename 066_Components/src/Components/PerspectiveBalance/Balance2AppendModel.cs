@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GameBase;
-using GameBaseUI;
 
 namespace Components.PerspectiveBalance {
     /// <summary>

@@ -7,7 +7,6 @@ using Components.PlayerInfo;
 using Components.UI;
 using DG.Tweening;
 using GameBase;
-using GameBaseUI;
 using Nornerio.ClojureTool;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,9 +2,7 @@ using Components.Avatar;
 using Components.User;
 using DG.Tweening;
 using Nornerio.CoreData.Prop;
-using Nornerio.CoreData.Pattern.Extends.AdnotationExt;
 using Nornerio.CoreData.User;
-using Nornerio.Protocol.API.Meta;
 using UnityEngine;
 
 namespace Components.PlayerList

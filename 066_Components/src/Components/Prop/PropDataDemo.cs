@@ -1,4 +1,3 @@
-using Bamboo.Extension;
 using Components;
 using Common;
 using Nornerio.CoreData;

@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Linq;
 using BestHTTP;
-using Nornerio.Protocol.HTTP;
 using UnityEngine;
 
 namespace Components.PropSystem

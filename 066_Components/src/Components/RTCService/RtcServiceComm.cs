@@ -1,9 +1,7 @@
 using System;
 using clojure.lang;
-using Nornerio.Bamboo.Parsers.EdnParser;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Pattern;
-using Nornerio.Protocol.HTTP;
 using UniRx;
 
 namespace Components.RTCService

@@ -1,8 +1,6 @@
 using System;
 using Cheers;
-using Components.Parsers;
 using Components.ServerEvent;
-using Components.Parsers.Json;
 
 namespace Components.RankBoard
 {

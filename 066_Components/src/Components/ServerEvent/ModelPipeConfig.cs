@@ -2,12 +2,10 @@ using UnityEngine;
 using UniRx;
 using NornerioClientInterface.Models;
 using Components.DataCenter;
-using Components.RewardSeed;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends;
 using Components.ServerEvent.View;
 using Components.Prop.View;
-using Nornerio.Utility.Data;
 
 namespace Components.ServerEvent
 {

@@ -10,7 +10,6 @@ using MaterialConfig;
 using Components.DataCenter;
 using Components.Extend;
 using UniRx;
-using Common.PlayerData;
 using Components.GamePropsStore.Scripts.View.Halo;
 
 namespace Components.ServerEvent

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Components.Parsers.EDN.Pull;
-using Components.Parsers.Json;
 using Components.Pay;
 using GameBase.Http;
 using Nornerio.CoreData.Pattern;

@@ -1,4 +1,3 @@
-using Services.ImageKit;
 using UnityEngine;
 
 namespace Components.UI

@@ -1,5 +1,4 @@
 using System;
-using Nornerio.UnityNetUtilities;
 
 namespace Components.UniReport
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AppIntegrated.Pattern;
 
 namespace Components.WorldInput
 {

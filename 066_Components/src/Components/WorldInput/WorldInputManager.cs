@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AppIntegrated;
-using AppIntegrated.Pattern;
 using RenderContext = AppIntegrated.RenderContext;
 
 namespace Components.WorldInput

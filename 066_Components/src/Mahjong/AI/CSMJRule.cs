@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Core.Mahjong;
 
 namespace Mahjong.AI
 {

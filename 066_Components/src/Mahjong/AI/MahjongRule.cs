@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
-using Core.Mahjong;
 using GameBase;
-using Nornerio.CoreData.Unity;
 using UnityEngine.Assertions;
 
 namespace Mahjong.AI

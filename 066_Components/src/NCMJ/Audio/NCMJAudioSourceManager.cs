@@ -1,9 +1,7 @@
 using BCCommon;
 using UnityEngine;
-using Mahjong.CP;
 using DG.Tweening;
 using CSMJ.Logic;
-using Mahjong.Audio;
 using Mahjong;
 
 namespace NCMJ.Audio

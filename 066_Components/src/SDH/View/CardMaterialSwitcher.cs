@@ -1,6 +1,5 @@
 using Components;
 using Components.Card;
-using Poker;
 using UnityEngine;
 
 namespace SDH.View {

@@ -7,7 +7,6 @@ using Components.Game.MatchThree.LevelData;
 using Components.GlobalScene;
 using static Components.Prop.View.PropPanel;
 using Components.UI;
-using Components.Utility;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

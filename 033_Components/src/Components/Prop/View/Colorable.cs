@@ -1,6 +1,5 @@
 using Nornerio.CoreData.Prop;
 using ViewComponents.Data;
-using ViewComponents.Runtime.Script.Ext.ColorProject;
 using UnityEngine;
 
 namespace Components.Prop.View

@@ -1,5 +1,4 @@
 using System.Linq;
-using Ext.Extends;
 using Nornerio.CoreData.Prop;
 using UnityEngine;
 using PropAndRewardObject = Components.Prop.View.PropAndRewardObject;

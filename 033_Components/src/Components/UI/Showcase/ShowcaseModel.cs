@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Nornerio.CoreData.Banner.Extends;
 using UnityEngine;
 
 namespace Components.UI.Showcase

@@ -1,6 +1,5 @@
 using Components;
 using Components.Attributes;
-using Nornerio.Bamboo.MVC;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Components.UI;
 using System.Threading.Tasks;
-using Nornerio.Bamboo.MVC;
+using Components;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

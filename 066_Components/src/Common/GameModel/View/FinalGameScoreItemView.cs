@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using System;
 using Nornerio.Bamboo.Utils;
-using Nornerio.Bamboo.MVC;
+using Components;
 using UnityEngine;
 using UnityEngine.UI;
 namespace Common.GameModel.View

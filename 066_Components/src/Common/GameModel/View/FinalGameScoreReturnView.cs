@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Components.UI;
-using Nornerio.Bamboo.MVC;
 using UnityEngine;
 using UnityEngine.UI;
 

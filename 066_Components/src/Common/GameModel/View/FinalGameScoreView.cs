@@ -4,7 +4,6 @@ using Components.Avatar;
 using Components.Cam;
 using Components.Prop.View;
 using Components.UserStoreInfo;
-using Nornerio.Bamboo.MVC;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.User;

@@ -1,4 +1,3 @@
-using Common.Global;
 using Components;
 using Components.UI;
 using GameBase.EngineImport;

@@ -1,5 +1,5 @@
 using Components.UI;
-using Nornerio.Bamboo.MVC;
+using Components;
 using UnityEngine;
 
 namespace Common.GameModel.View

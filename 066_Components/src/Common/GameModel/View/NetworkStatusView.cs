@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Components;
 using Components.UI;
-using Nornerio.Bamboo.MVC;
 using DG.Tweening;
 using GameBase;
 using UnityEngine;

@@ -7,7 +7,6 @@ using Components.ServerEvent;
 using System;
 using Components.Avatar;
 using static Components.App;
-using Components.ScriptDialog;
 using Components.User;
 using Components.Card;
 using GameModel;

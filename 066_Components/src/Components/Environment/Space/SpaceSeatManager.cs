@@ -1,5 +1,4 @@
 using UnityEngine;
-using Components.Data.ConfigObject;
 
 namespace Components.Environment.Space
 {

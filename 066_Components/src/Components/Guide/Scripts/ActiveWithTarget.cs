@@ -1,5 +1,4 @@
 using Components.Attributes;
-using Components.Utils.Tool;
 using Home3D;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using Cysharp.Threading.Tasks;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
-using Nornerio.Protocol.Client.Extends.Types;
 using UnityEngine;
 namespace Components.Guide.Scripts
 {

@@ -1,12 +1,6 @@
-using Components.Common.Helper.StartUtil.Command;
-using Components.Common.Helper.WebView;
-using Components.Data;
-using Components.Monetization;
 using Components.UI;
-using Components.Weekly;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.StoredItem.Extends;
-using ViewComponents.Extensions;
 using UnityEngine;
 using UnityEngine.Events;
 using Nornerio.CoreData.StoredItem;

@@ -1,24 +1,16 @@
 using Common;
-using Common.Firstpass;
-using Components.FishingProps;
 using Components.PropSystem;
-using Components.Setting_And_Customer_Service;
-using Components.SpecialEffects;
 using GameBase;
 using Nornerio.CoreData;
 using Nornerio.CoreData.Events.Extends;
-using Nornerio.CoreData.Pattern.Bases;
 using Nornerio.CoreData.Pattern.Extends;
 using Components.Audio;
 using Nornerio.CoreData.Prop;
-using Nornerio.CoreData.Protocol.Core.Services.PropProvider;
 using Nornerio.CoreData.StoredItem;
-using Nornerio.ResourceManager;
 using LitJson;
 using UniRx;
 using UnityEngine;
 using Nornerio.CoreData.StoredItem.Basic;
-using Nornerio.Unishare.Sdk;
 using SideMenu;
 
 namespace Components.Prop.Comm

@@ -6,8 +6,6 @@ using Components.PropSystem;
 using Components.Update;
 using FMODUnity;
 using Nornerio.Bamboo;
-using Nornerio.Bamboo.Extension;
-using Nornerio.Bamboo.Extension.String;
 using Nornerio.CoreData.Events.Extends.Legacy;
 using Nornerio.CoreData.Pattern;
 using Nornerio.CoreData.Prop;

@@ -1,5 +1,4 @@
 using System;
-using Components.EasyCache;
 using Components.WorldInput;
 using UnityEngine;
 

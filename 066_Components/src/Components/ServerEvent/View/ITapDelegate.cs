@@ -1,5 +1,4 @@
 using System;
-using Nornerio.Bamboo.Label;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -7,7 +7,6 @@ using Components.Prop.Fonts._3DText;
 using Components.UI;
 using Components.Prop;
 using Nornerio.CoreData.Prop;
-using ViewComponents.View.UpdateModel;
 using System.Linq;
 using Components.EditorExtension;
 

@@ -6,7 +6,6 @@ using Components.UI;
 using Nornerio.CoreData.Events;
 using UnityEngine;
 using ViewComponents.Async;
-using Range = Cheers.Range;
 
 namespace Components.ServerEvent.View
 {

@@ -1,5 +1,4 @@
 using Components.Avatar;
-using Nornerio.CoreData.Timeline.Extend;
 using UnityEngine;
 
 namespace Components.Timeline.Avatar

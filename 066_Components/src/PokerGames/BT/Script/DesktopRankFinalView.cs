@@ -1,5 +1,4 @@
 using PokerGames.Common;
-using PokerGames.Common.AnimationData;
 using PokerGames.Common.Room;
 using System;
 using System.Threading.Tasks;

@@ -1,7 +1,6 @@
 using Common;
 using Components.UI;
 using PokerGames.Common;
-using PokerGames.Common.AnimationData;
 using PokerGames.Common.Room;
 using System.Threading.Tasks;
 using UnityEngine;

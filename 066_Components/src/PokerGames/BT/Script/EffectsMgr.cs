@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameBase;
 using ZalnoRa;
-using Nornerio.Unishare.Handlers.Events.Matchthree;
 using static ChinesePokerAI.CardsCommon;
 using Cinemachine;
 using DG.Tweening;
 using Components;
 using PokerGames;
 using Common;
-using Components.NetworkResource;
 namespace PokerGames.BT.Script
 {
     /// <summary>

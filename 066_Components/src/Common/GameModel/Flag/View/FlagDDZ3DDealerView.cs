@@ -4,7 +4,6 @@ using Components.UI;
 using DG.Tweening;
 using GameBase;
 using GameBase.EngineImport;
-using Nornerio.Unishare;
 using UnityEngine;
 
 namespace Common.GameModel.Flag.View {

@@ -1,5 +1,4 @@
 using Components;
-using Components.OtherGameUI;
 using Components.UI;
 using GameBase.EngineImport;
 using NORNERIO.AssetManagement;

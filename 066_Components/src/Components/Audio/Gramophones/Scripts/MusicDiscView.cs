@@ -1,6 +1,5 @@
 using Cysharp.Threading.Tasks;
 using DG.Tweening;
-using Nornerio.Bamboo.Utility;
 using Nornerio.CoreData;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.Prop;

@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
 using Common.GameModel;
-using Components.Halo;
 using Components.Prop.View;
-using Components.PropStore;
 using Components.ServerEvent;
 using Components.UI.PlayerInfo.Common;
 using GameBase;
