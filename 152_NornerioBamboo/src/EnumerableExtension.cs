@@ -11,4 +11,14 @@ public static class EnumerableExtension
         foreach (var item in items)
             action(item);
     }
+
+    /// <summary>
+    /// The action also gets each item's position, counting from 0.
+    /// </summary>
+    public static void ForEach<T>(this IEnumerable<T> items, Action<T, int> action)
+    {
+        var index = 0;
+        foreach (var item in items)
+            action(item, index++);
+    }
 }

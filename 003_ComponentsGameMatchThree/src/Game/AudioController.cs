@@ -22,7 +22,7 @@ namespace Game
             // When no configuration is passed, both the Bgm and Au groups start switched on.
             datas = datas ?? new[]
             {
-                new AudioGroupOnData(AudioGroupType.Bgm, true),
+                new AudioGroupOnData(AudioGroupType.BGM, true),
                 new AudioGroupOnData(AudioGroupType.Au, true)
             };
 

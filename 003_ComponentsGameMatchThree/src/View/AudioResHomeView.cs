@@ -30,7 +30,7 @@ namespace Components.Game.MatchThree.View
         {
             // Both channels are stopped first, so a click or the music never overlaps with what
             // was playing before.
-            _hub.Publish(new AudioSourceStopEvent(AudioSourceType.BackGround));
+            _hub.Publish(new AudioSourceStopEvent(AudioSourceType.BGM));
             _hub.Publish(new AudioSourceStopEvent(AudioSourceType.BackMusic));
             
             if (model.Show) 
@@ -47,7 +47,7 @@ namespace Components.Game.MatchThree.View
         
         private void PlayEffect(AudioClip clip)
         {
-            _hub.Publish(new AudioPlayEvent(clip, AudioSourceType.BackGround, false));
+            _hub.Publish(new AudioPlayEvent(clip, AudioSourceType.BGM, false));
         }
     }
 }

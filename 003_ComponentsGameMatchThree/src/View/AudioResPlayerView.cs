@@ -44,7 +44,7 @@ namespace Components.Game.MatchThree.View
                 AudioResConfig.phases[countDownPhase.phase] != null)
             {
                 _hub.Publish(new AudioPlayEvent(AudioResConfig.phases[countDownPhase.phase],
-                    AudioSourceType.Effect, true));
+                    AudioSourceType.Sound, true));
             }
         }
 
@@ -144,7 +144,7 @@ namespace Components.Game.MatchThree.View
         private void PlayEffect(AudioClip clip)
         {
             if (!clip) return;
-            _hub.Publish(new AudioPlayEvent(clip, AudioSourceType.Effect, false));
+            _hub.Publish(new AudioPlayEvent(clip, AudioSourceType.Sound, false));
         }
 
         private void PlayBGM(AudioClip clip)
@@ -158,7 +158,7 @@ namespace Components.Game.MatchThree.View
         /// </summary>
         private void StopAudioSource()
         {
-            _hub.Publish(new AudioSourceStopEvent(AudioSourceType.Effect));
+            _hub.Publish(new AudioSourceStopEvent(AudioSourceType.Sound));
             _hub.Publish(new AudioSourceStopEvent(AudioSourceType.Music));
         }
 

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.Assertions;
 using System.Threading.Tasks;
 using LitJson;
-using Editor;
 
 namespace Components
 {

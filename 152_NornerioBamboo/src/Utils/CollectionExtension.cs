@@ -30,12 +30,12 @@ namespace Nornerio.Bamboo.Utils
         /// <summary>
         /// defaultValue when index is out of range or the element there is null.
         /// </summary>
-        public static T SafeGetWithDefault<T>(this T[] array, int index, T defaultValue)
+        public static T SafeGetWithDefault<T>(this T[] array, int index, T defaultValue = default)
         {
             return SafeGetWithDefault((IList<T>) array, index, defaultValue);
         }
 
-        public static T SafeGetWithDefault<T>(this IList<T> list, int index, T defaultValue)
+        public static T SafeGetWithDefault<T>(this IList<T> list, int index, T defaultValue = default)
         {
             if (list == null || index < 0 || index >= list.Count)
                 return defaultValue;

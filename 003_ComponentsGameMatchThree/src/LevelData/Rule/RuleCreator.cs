@@ -34,7 +34,7 @@ namespace Components.Game.MatchThree.LevelData.Rule
         {
             switch (type)
             {
-                case MapRegenerateRuleType.BlockDownToUpDrop:
+                case MapRegenerateRuleType.RandomBlockDownToUpDrop:
                     return new RandomBlockDownToUpDropRule();
                 default:
                     throw new ArgumentOutOfRangeException(nameof(type), type, null);

@@ -97,7 +97,7 @@ namespace Components.Prop
                     return "sign";
                 case PropertyRewardType.WealthGem:
                     return "gem1";
-                case PropertyRewardType.RedPacket:
+                case PropertyRewardType.redPacket:
                     return "redPacket";
                 case PropertyRewardType.StoredItemHub:
                 case PropertyRewardType.Box:

@@ -51,7 +51,7 @@ namespace Components.Share
             // side.
             _whiteBorder.sizeDelta = new Vector2(size.x + model.whiteBorderPixels, size.y + model.whiteBorderPixels);
         }
-        [ClickMe("运行")]
+        [Cheers.ClickMe("运行")]
         private void Run()
         {
             _testModel.onCancel = () => { Debug.Log("关闭"); };

@@ -69,7 +69,7 @@ namespace Components.Prop.View
         {
             // Only seeds of the multi-theme type that are UserMahjongThemeItemSeed instances
             // count.
-            return reward.GetSafeItemSeeds().FirstOrDefault(s => s.Type == StoredItemType.多款麻将牌主题) as UserMahjongThemeItemSeed;
+            return reward.GetSafeItemSeeds().FirstOrDefault(s => s.Type == StoredItemType.mahjongTheme) as UserMahjongThemeItemSeed;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Components.Prop.View
         protected override void UpdatePropAppr(Property prop)
         {
             base.UpdatePropAppr(prop);
-            var reward = prop.rewards.FirstOrDefault(i => i.type == PropertyRewardType.话费);
+            var reward = prop.rewards.FirstOrDefault(i => i.type == PropertyRewardType.telephoneCharge);
             if (reward != null)
             {
                 UpdateRewardAppr(reward);

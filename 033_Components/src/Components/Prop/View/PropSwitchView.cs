@@ -92,7 +92,7 @@ namespace Components.Prop.View
             List<ShowTarget> rewardsToShow = new List<ShowTarget>();
             rewards.Where(r => r.type == _supportType).ForEach(r =>
             {
-                if (r.type == PropertyRewardType.LotteryReward)
+                if (r.type == PropertyRewardType.lottery)
                 {
                     //这里传入的r应该都是Lottery类型的，所以直接用r.lotteryPrizes
                     rewardsToShow.AddRange(BuildByLotteryRewards(r));

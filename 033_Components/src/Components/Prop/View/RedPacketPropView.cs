@@ -60,7 +60,7 @@ namespace Components.Prop.View
 
             ResetMoneyText();
             // Only the first RedPacket reward is shown; with none the text stays empty.
-            var firstRedPacketReward = prop.rewards.FirstOrDefault(r => r.type == PropertyRewardType.RedPacket);
+            var firstRedPacketReward = prop.rewards.FirstOrDefault(r => r.type == PropertyRewardType.redPacket);
             if (firstRedPacketReward != null)
             {
                 SetRedPacketAmount(firstRedPacketReward);

@@ -94,7 +94,7 @@ namespace Components.Prop.View
             {
                 // Real money is in hundredths: 1999 becomes "19.99元"; other types show the raw
                 // number.
-                priceValue = seedPriceType == SeedPriceType.RealMoney
+                priceValue = seedPriceType == SeedPriceType.Money
                     ? $"{seedPrice / 100.0:0.##}元"
                     : seedPrice.ToString();
                 // The icon enum is cast directly, so its values must line up with SeedPriceType.

@@ -71,7 +71,7 @@ namespace Components.Prop.View
         /// null.
         /// </summary>
         private UserZiPaiCardThemeItemSeed GetThemeFromReward(PropertyReward reward) =>
-            reward.GetSafeItemSeeds().FirstOrDefault(s => s.Type == StoredItemType.ZiPaiCardTheme) as
+            reward.GetSafeItemSeeds().FirstOrDefault(s => s.Type == StoredItemType.ziPaiCardTheme) as
                 UserZiPaiCardThemeItemSeed;
     }
 }

@@ -210,7 +210,7 @@ namespace Components.UI.PlayerList
 							{
 								userName = $"test_user_{i}",
 								nickName = $"test_nick_{i}",
-								avatarGender = i % 2 == 0 ? StoredAvatarGenderType.Woman : StoredAvatarGenderType.Man
+								avatarGender = i % 2 == 0 ? StoredAvatarGenderType.Female : StoredAvatarGenderType.Male
 							},
 						
 							LatestActivity = new UserActivity()

@@ -1,8 +1,7 @@
 using System;
 using LitJson;
-using MoreMountains.NiceVibrations;
 
-namespace Cheers
+namespace MoreMountains.NiceVibrations
 {
     /// <summary>
     /// A haptic pattern: durations in milliseconds and the haptic type of each step.
