@@ -9,7 +9,7 @@ namespace MoreMountains.NiceVibrations
     [Serializable]
     public class VibrationData
     {
-        public long[] Patterns;
+        public int[] Patterns;
         public HapticTypes[] HapticTypeses;
     }
 
