@@ -16,7 +16,7 @@ public class UIClickSound : MonoBehaviour, IPointerClickHandler, IPointerUpHandl
 
     [Header("UI点击音效组件")]
     [Tooltip("此UI的类型")]
-    public SelectableUIType UIType = Components.Config.SelectableUIType.NONE;
+    public SelectableUIType UIType = Components.Config.SelectableUIType.None;
 
     private bool cacheClickable = false;
 

@@ -34,7 +34,7 @@ namespace Common
             (ServerGameType.NCGZ, GameType.NCGZ),
             (ServerGameType.WELBENO, GameType.WELBENO),
             (ServerGameType.DDZ, GameType.DDZ),
-            (ServerGameType.XIAOXIAOLE, GameType.XIAOXIAOLE),
+            (ServerGameType.XiaoXiaoLe, GameType.XIAOXIAOLE),
             (ServerGameType.JIBUQI, GameType.JIBUQI),
             (ServerGameType.CDD, GameType.CDD),
             (ServerGameType.GD, GameType.GD),

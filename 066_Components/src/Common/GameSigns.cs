@@ -110,14 +110,14 @@ namespace Common
         }
 
         /// <summary>
-        /// Same normalisation as Parse, but an unmatched sign falls back to ServerGameType.None.
+        /// Same normalisation as Parse, but an unmatched sign falls back to ServerGameType.Unknown.
         /// </summary>
         public static ServerGameType ParseServerGameType(string gameSign)
         {
             gameSign = FormatGameSign(gameSign);
             if (!System.Enum.TryParse(gameSign, true, out ServerGameType serverGame))
             {
-                serverGame = ServerGameType.None;
+                serverGame = ServerGameType.Unknown;
             }
             return serverGame;
         }

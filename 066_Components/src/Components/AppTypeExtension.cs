@@ -16,7 +16,7 @@ namespace Components
             switch (appType)
             {
                 case AppType.NORNERIO:
-                    return ThirdOauthAppType.NORNERIO;
+                    return ThirdOauthAppType.Nornerio;
 
                 case AppType.LTDDZ:
                     return ThirdOauthAppType.FD;

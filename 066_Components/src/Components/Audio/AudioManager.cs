@@ -27,7 +27,7 @@ namespace Components.Audio
             _playerHub = playerHub;
         }
 
-        public float PlayAudioItem(AudioItem audioItem, AudioSourceType type = AudioSourceType.SoundEffect)
+        public float PlayAudioItem(AudioItem audioItem, AudioSourceType type = AudioSourceType.Sound)
         {
             return PlayAudioItemEx(audioItem, clip => { _playerHub.PlayOneShot(clip, type); });
         }
@@ -77,21 +77,21 @@ namespace Components.Audio
             return GetAudioItem(tags, userItems);
         }
 
-        public float PlayOneShot(IEnumerable<string> tags, AudioSourceType type = AudioSourceType.SoundEffect,
+        public float PlayOneShot(IEnumerable<string> tags, AudioSourceType type = AudioSourceType.Sound,
             IEnumerable<UserItem> userItems = null)
         {
             var audioItem = FindAudioItemByTags(tags,userItems);
             return PlayAudioItem(audioItem, type);
         }
 
-        public float PlayOneShot(IEnumerable<AudioTag> tags, AudioSourceType type = AudioSourceType.SoundEffect,
+        public float PlayOneShot(IEnumerable<AudioTag> tags, AudioSourceType type = AudioSourceType.Sound,
             IEnumerable<UserItem> userItems = null)
         {
             return PlayOneShot(tags.Select(AudioTagGenerator.ToString).ToArray(), type,userItems);
         }
 
 
-        public float PlayOneShot(AudioTag tag, AudioSourceType type = AudioSourceType.SoundEffect)
+        public float PlayOneShot(AudioTag tag, AudioSourceType type = AudioSourceType.Sound)
         {
             return PlayOneShot(new[] {tag}, type);
         }

@@ -24,7 +24,7 @@ namespace Components.Audio
 
 		[ClickMe]
 		public void TestPlaySoundFlow() {
-			App.AudioManager.PlayOneShot(testSoundFlow, AudioSourceType.SoundEffect);
+			App.AudioManager.PlayOneShot(testSoundFlow, AudioSourceType.Sound);
 		}
 
 		[SerializeField]

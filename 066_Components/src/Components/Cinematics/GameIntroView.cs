@@ -55,7 +55,7 @@ namespace Components.Cinematics
                         } else 
                         {
                             // 大厅直接进游戏的场景不会加载 SoundManager，补一个进游戏音效
-                            App.audioPlayer.PlayOneShot(gameStartClip, AudioSourceType.SoundEffect);
+                            App.audioPlayer.PlayOneShot(gameStartClip, AudioSourceType.Sound);
                         }
 
                         StartCoroutine(SwitchToMainCamera(false));
@@ -129,7 +129,7 @@ namespace Components.Cinematics
                 }
                 else if(outPut.outputTargetType == typeof(AudioSource))
                 {
-                    value = App.audioPlayer.GetAudioSource(AudioSourceType.SoundEffect);
+                    value = App.audioPlayer.GetAudioSource(AudioSourceType.Sound);
                 }
 
                 // An unmatched or missing target leaves the output unbound and the timeline still

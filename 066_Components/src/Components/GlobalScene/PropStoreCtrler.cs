@@ -125,7 +125,7 @@ namespace Components.GlobalScene
         /// <param name="type">打开的道具界面类型</param>
         /// <param name="HighlightSeedIds">高亮的道具</param>
         public IObservable<bool> Show(PropertyRewardType type, IEnumerable<string> HighlightSeedIds = null,
-            Action OnClose = null,StoredItemType storedItemType=StoredItemType.Unknown)
+            Action OnClose = null,StoredItemType storedItemType=StoredItemType.Null)
         {
             return Show(new Option
             {

@@ -651,7 +651,7 @@ namespace Components.GlobalScene
         private bool FilterGame(PropertySeed seed)
         {
             var gameType = App.database.ServerGameType;
-            if (gameType == ServerGameType.None)
+            if (gameType == ServerGameType.Unknown)
             {
                 // When no server game type is set, seeds are matched against KitBash.
                 gameType = ServerGameType.KitBash;

@@ -24,7 +24,7 @@ namespace Components.TA
         {
             private const string KeyChannels = "channels";
 
-            [CommField(KeyChannels, null, PullGroup.Default)]
+            [CommField(KeyChannels, null, PullGroup.Basic)]
             public PayChannel[] channels;
 
             public static IObservable<RespQueryChannels> Pull()
@@ -41,7 +41,7 @@ namespace Components.TA
         {
             private const string KeyPrepay = "prepay";
 
-            [CommField(KeyPrepay, null, PullGroup.Default)]
+            [CommField(KeyPrepay, null, PullGroup.Basic)]
             public PrepayData prepay;
 
             public static IObservable<RespCreatePrepay> Pull(PayTrade trade, IEnumerable<Pair> customData)
@@ -70,20 +70,20 @@ namespace Components.TA
 
             public class TradeResult
             {
-                [CommField(KeyResult, null, PullGroup.Default)]
+                [CommField(KeyResult, null, PullGroup.Basic)]
                 public Result result;
 
-                [CommField(KeyMsg, null, PullGroup.Default)]
+                [CommField(KeyMsg, null, PullGroup.Basic)]
                 public string msg;
 
-                [CommField(KeyTradeId, null, PullGroup.Default)]
+                [CommField(KeyTradeId, null, PullGroup.Basic)]
                 public string tradeId;
             }
 
-            [CommField(KeyTradeResults, null, PullGroup.Default)]
+            [CommField(KeyTradeResults, null, PullGroup.Basic)]
             public TradeResult[] tradeResults;
 
-            [CommField(KeyResult, null, PullGroup.Default)]
+            [CommField(KeyResult, null, PullGroup.Basic)]
             public Result result;
 
             public static IObservable<RespFinishTrade> Pull(PayTrade trade)
@@ -117,13 +117,13 @@ namespace Components.TA
             public enum TradeStatus
             {
                 unknown = 0,
-                [CommField("status/unpaid", null, PullGroup.Default)]
+                [CommField("status/unpaid", null, PullGroup.Basic)]
                 unpaid = 1,
-                [CommField("status/paid", null, PullGroup.Default)]
+                [CommField("status/paid", null, PullGroup.Basic)]
                 paid = 2,
             }
 
-            [CommField("trade/status", null, PullGroup.Default)]
+            [CommField("trade/status", null, PullGroup.Basic)]
             public TradeStatus Status;
 
             /// <summary>
@@ -144,19 +144,19 @@ namespace Components.TA
         public enum Result
         {
             unknow = 0,
-            [CommField("ok", null, PullGroup.Default)]
+            [CommField("ok", null, PullGroup.Basic)]
             ok = 1,
-            [CommField("trade-not-exist", null, PullGroup.Default)]
+            [CommField("trade-not-exist", null, PullGroup.Basic)]
             tradeNotExist = 2,
-            [CommField("verify-time-out", null, PullGroup.Default)]
+            [CommField("verify-time-out", null, PullGroup.Basic)]
             verifyTimeOut = 3,
-            [CommField("verify-fail", null, PullGroup.Default)]
+            [CommField("verify-fail", null, PullGroup.Basic)]
             verifyFail = 4,
-            [CommField("receipt-repeat", null, PullGroup.Default)]
+            [CommField("receipt-repeat", null, PullGroup.Basic)]
             receiptRepeat = 5,
-            [CommField("product-id-not-match", null, PullGroup.Default)]
+            [CommField("product-id-not-match", null, PullGroup.Basic)]
             productIdNotMatch = 6,
-            [CommField("finished", null, PullGroup.Default)]
+            [CommField("finished", null, PullGroup.Basic)]
             finish = 7,
         }
     }

@@ -40,7 +40,7 @@ namespace Components.YingYongBao {
             /// OnCompleted is never invoked for it.
             /// </summary>
             public static Nornerio.CoreData.Authorization.ThirdOauthType PlatformToOauthType(int platform) {
-                if (platform == 2) return Nornerio.CoreData.Authorization.ThirdOauthType.WECHAT;
+                if (platform == 2) return Nornerio.CoreData.Authorization.ThirdOauthType.WeChat;
                 throw new Exception($"不支持的授权类型, platform={platform}");
             }
         }

@@ -35,7 +35,7 @@ namespace Components.Prop.Extension
         /// stored-item type falls back to "未知", the same as unlisted reward types.
         /// </summary>
         public static string GetRewardName(this PropertyRewardType type,
-            StoredItemType storedItemType = StoredItemType.Unknown)
+            StoredItemType storedItemType = StoredItemType.Null)
         {
             switch (type)
             {
@@ -144,7 +144,7 @@ namespace Components.Prop.Extension
                     return "主场特效";
                 case StoredItemType.MahjongTileStyle:
                     return "牌面样式";
-                case StoredItemType.Unknown:
+                case StoredItemType.Null:
                 default:
                     return "未知物品";
             }
@@ -211,7 +211,7 @@ namespace Components.Prop.Extension
         public static StoredItemType GetStoredItemType(this PropertyReward reward)
         {
             // Only the first seed decides the type; a reward with no seeds reports Unknown.
-            return reward.GetSafeItemSeeds().FirstOrDefault()?.Type ?? StoredItemType.Unknown;
+            return reward.GetSafeItemSeeds().FirstOrDefault()?.Type ?? StoredItemType.Null;
         }
         public static bool IsPreviewable(this PropertyReward reward)
         {
