@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Components;
 using Components.EventHubSystem;
 using Nornerio.Bamboo.PubSub;
 using Xunit;
@@ -45,20 +46,19 @@ namespace Support.Tests
         }
 
         [Fact]
-        public async Task QueueHoldsTopicsWhileDisabledAndDeliversOneAfterAnother()
+        public async Task ControllerQueueHoldsModelsUntilTheViewLoadsAndDeliversOneAfterAnother()
         {
-            var pubSub = new PubSub();
+            var viewModels = new PubSub();
             var view = new Recorder { Gate = new TaskCompletionSource<bool>() };
-            pubSub.Subscribe(view);
-            var queue = pubSub.AddPubQueue();
-            queue.SetEnable(false);
+            viewModels.Subscribe(view);
+            var controller = new QueuedModelingViewController(viewModels);
             var first = new LoginTopic();
             var second = new LoginTopic();
-            var tail = queue.AddToTail(second);
-            var head = queue.AddToHead(first);
+            var tail = controller.Push(second);
+            var head = controller.PushToHead(first);
             Assert.Empty(view.Seen);
 
-            queue.SetEnable(true);
+            controller.ViewLoadFinish();
             Assert.Equal(new object[] { first }, view.Seen);
             Assert.False(head.IsCompleted);
 
