@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
-using Common.GameBase;
-using Common.GameBase.Scene;
 using Components;
 using Components.SceneHelper;
 using UniRx;
