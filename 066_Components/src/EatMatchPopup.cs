@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Components;
 using Components.Audio;
-using Components.App;
+using static Components.App;
 using Components.ResourceDatabase;
 using UnityEngine;
 using UnityEngine.Events;
@@ -129,7 +129,7 @@ public class EatMatchPopup : MonoBehaviour
         Selection = list;
 
         SelectChangedEvent.Invoke(this, m_CardList.IndexOf(Selection));
-        AudioManager.PlayOneShot(AudioTag.SoundEffectZpChiPengBi, AudioSourceType.SoundEffect);
+        AudioManager.PlayOneShot(AudioTag.SoundEffectZpChiPengBi, AudioSourceType.Sound);
     }
 
     private SelectableCardList InstantiateCardList(ScripCardType.TScripCardNo[] cardNos)

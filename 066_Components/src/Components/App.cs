@@ -39,7 +39,7 @@ namespace Components
         public static readonly PubSub Topics = new PubSub();
         public static readonly GameLoader GameLoader = new GameLoader();
         public static readonly HyperlinkOpenerHub openerHub = new HyperlinkOpenerHub();
-        public static readonly AudioPlayerHub audioPlayer = new AudioPlayerHub(new EventHub(viewModelPubsub), (value) => { logger.Info(value); });
+        public static readonly AudioPlayerHub audioPlayer = new AudioPlayerHub(new EventHub(viewModelPubsub), logger.Info);
         public static readonly UpdateController VersionUpdate = new UpdateController();
         public static readonly PhysicsFeature.AccelerationController AccelerationController = new PhysicsFeature.AccelerationController();
         public static readonly TopicApp.GraphicRaycasterHub graphicRaycasterHub = TopicApp.GraphicRaycasterHub.Instant();
@@ -195,7 +195,7 @@ namespace Components
                     gameArchive.isSoundOpened = isOn;
                     _globalAudioMixer.SetVolume(type, gameArchive.soundVolume, !isOn);
                     break;
-                case Audio.AudioGroupType.music:
+                case Audio.AudioGroupType.BGM:
                     gameArchive.isMusicOpened = isOn;
                     _globalAudioMixer.SetVolume(type, gameArchive.musicVolume, !isOn);
                     break;
@@ -219,7 +219,7 @@ namespace Components
                     gameArchive.soundVolume = volume;
                     _globalAudioMixer.SetVolume(type, volume, !gameArchive.isSoundOpened);
                     break;
-                case Audio.AudioGroupType.music:
+                case Audio.AudioGroupType.BGM:
                     gameArchive.musicVolume = volume;
                     _globalAudioMixer.SetVolume(type, volume, !gameArchive.isMusicOpened);
                     break;

@@ -1,11 +1,10 @@
 using System;
 using Common;
-using Components.App;
+using static Components.App;
 using Components.Avatar;
 using GameBase;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Prop;
-using Nornerio.Protocol.V2;
 using Nornerio.UI.Unity;
 using UnityEngine;
 

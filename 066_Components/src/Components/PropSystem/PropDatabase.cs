@@ -4,11 +4,11 @@ using System;
 using System.IO;
 using System.Linq;
 using BestHTTP;
-using Nornerio.Protocol.HTTP;
 using UnityEngine;
 
 namespace Components.PropSystem
 {
+    using Path = System.IO.Path;
     public class PropDatabase
     {
         public PropTable Props = new PropTable();
