@@ -1,0 +1,22 @@
+using System.IO;
+using Xunit;
+
+namespace Start.Tests
+{
+    public class StartTests
+    {
+        /// <summary>
+        /// Boots the chain as the start program does: from scene Main to CljSystem.InitSystem(), or to the
+        /// first missing Clojure piece, named.
+        /// </summary>
+        [Fact]
+        public void BootChainReachesInitSystemOrNamesTheMissingClojurePiece()
+        {
+            var log = new StringWriter();
+            var result = Host.Run(900, 30, log);
+            Assert.Contains(result.Reached, step => step.StartsWith("App.Init()"));
+            if (result.Failure != null)
+                Assert.Matches(@"(nornerio|norsavel|clojure)[\w.\-]*", result.Failure);
+        }
+    }
+}
