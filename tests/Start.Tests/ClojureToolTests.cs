@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using clojure.lang;
-using Clojure.Symbols;
 using Nornerio.ClojureTool;
 using Xunit;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using AppIntegrated;
-using Clojure.Symbols;
 using Common.GameModel;
 using Components;
 using Components.Avatar;

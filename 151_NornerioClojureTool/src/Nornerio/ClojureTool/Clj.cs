@@ -49,6 +49,16 @@ namespace Nornerio.ClojureTool
 
         public static Keyword Keyword(string ns, string name) => clojure.lang.Keyword.intern(ns, name);
 
+        /// <summary>
+        /// ":ns/name" (or ":name") as a keyword; the leading colon is optional.
+        /// </summary>
+        public static Keyword AsKeyword(this string s)
+        {
+            var name = s.TrimStart(':');
+            var slash = name.IndexOf('/');
+            return slash > 0 ? Keyword(name.Substring(0, slash), name.Substring(slash + 1)) : Keyword(name);
+        }
+
         public static IFn Fn(FFunc<object> f) => new Fn0(f);
         public static IFn Fn(FFunc<object, object> f) => new Fn1(f);
         public static IFn Fn(FFunc<object, object, object> f) => new Fn2(f);
