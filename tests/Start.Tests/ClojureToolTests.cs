@@ -52,11 +52,13 @@ namespace Start.Tests
         }
 
         [Fact]
-        public void BootRegistersThePartsAndRequireNamesAnUnknownNamespace()
+        public void BootRegistersThePartsSoRequireLoadsOneAndNamesAnUnknownNamespace()
         {
             Clj.Boot(Clj.Mode._JIT);
             Assert.True(RT.isLibRegistered("nornerio.integrated-client"));
             Assert.True(RT.isLibRegistered("nornerio.loop-frame"));
+            Clj.Require("nornerio.gd.core");
+            Assert.True(RT.isLibLoaded(Symbol.intern("nornerio.gd.core")));
             var e = Assert.ThrowsAny<Exception>(() => Clj.Require("nornerio.no-such-ns"));
             Assert.Contains("nornerio.no-such-ns", e.Message);
         }

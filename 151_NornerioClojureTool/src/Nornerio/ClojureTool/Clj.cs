@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using clojure.lang;
 
 namespace Nornerio.ClojureTool
@@ -39,9 +40,21 @@ namespace Nornerio.ClojureTool
         }
 
         /// <summary>
-        /// (require 'ns) through clojure.core/require; a namespace nobody registered fails there.
+        /// (require 'ns) through clojure.core/require; a namespace nobody registered fails there. The
+        /// failure is rethrown with the namespace asked for, the cause inside.
         /// </summary>
-        public static void Require(string ns) => RT.var("clojure.core", "require").invoke(Symbol.intern(null, ns));
+        public static void Require(string ns)
+        {
+            try
+            {
+                RT.var("clojure.core", "require").invoke(Symbol.intern(null, ns));
+            }
+            catch (Exception e)
+            {
+                while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+                throw new InvalidOperationException($"(require '{ns}) failed: {e.Message}", e);
+            }
+        }
 
         public static Var Var(string ns, string name) => RT.var(ns, name);
 
