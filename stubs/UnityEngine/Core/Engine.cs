@@ -52,6 +52,7 @@ namespace UnityEngine
             List<KeyValuePair<RuntimeInitializeLoadType, MethodInfo>> found = new List<KeyValuePair<RuntimeInitializeLoadType, MethodInfo>>();
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
+                if (!Array.Exists(a.GetReferencedAssemblies(), n => n.Name == "UnityEngine")) continue;
                 Type[] types;
                 try { types = a.GetTypes(); }
                 catch (ReflectionTypeLoadException e) { types = Array.FindAll(e.Types, t => t != null); }
@@ -81,7 +82,7 @@ namespace UnityEngine
                 if (i.Key == when) Call(i.Value, null, null);
         }
 
-        /// <summary>One frame: scene loads, FixedUpdate, Start, Update, coroutines and Invoke timers, LateUpdate,
+        /// <summary>One frame: scene loads, Start, FixedUpdate, Update, coroutines and Invoke timers, LateUpdate,
         /// end-of-frame coroutines; objects destroyed after each phase.</summary>
         public static void Step()
         {
@@ -90,13 +91,6 @@ namespace UnityEngine
             Time.Advance();
             Input.NextFrame();
             SceneManager.Update();
-            while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
-            {
-                Time.fixedTime += Time.fixedDeltaTime;
-                SendAll("FixedUpdate");
-                Coroutine.Resume(Coroutine.Wait.Fixed);
-                DestroyPending();
-            }
             if (Time.frameCount == 1)
                 foreach (MonoBehaviour b in behaviours.ToArray())
                     if (b.awoken && b.Live) { Send(b, "OnApplicationFocus", true); Send(b, "OnApplicationPause", false); }
@@ -106,6 +100,13 @@ namespace UnityEngine
                 if (toStart.Count == 0) break;
                 foreach (MonoBehaviour b in toStart)
                     if (!b.started && b.Live) { b.started = true; Send(b, "Start"); }
+            }
+            while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
+            {
+                Time.fixedTime += Time.fixedDeltaTime;
+                SendAll("FixedUpdate");
+                Coroutine.Resume(Coroutine.Wait.Fixed);
+                DestroyPending();
             }
             SendAll("Update");
             context.Run();
@@ -131,6 +132,8 @@ namespace UnityEngine
                 if (b.Live) Send(b, "OnApplicationQuit");
             Application.RaiseQuitting();
             Quitting = true;
+            foreach (GameObject go in gameObjects.ToArray())
+                if (!go.destroyed && go.tr.parentTr == null) DestroyNow(go);
         }
 
         static void SendAll(string message)
@@ -163,7 +166,7 @@ namespace UnityEngine
             if (m != null) Call(m, target, target as MonoBehaviour, arg == null ? null : new[] { arg });
         }
 
-        static void SendTo(GameObject go, string message, object arg)
+        internal static void SendTo(GameObject go, string message, object arg)
         {
             foreach (Component c in go.components.ToArray())
             {
