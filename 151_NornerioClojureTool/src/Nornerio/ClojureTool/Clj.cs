@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using clojure.lang;
 
 namespace Nornerio.ClojureTool
@@ -39,15 +40,37 @@ namespace Nornerio.ClojureTool
         }
 
         /// <summary>
-        /// (require 'ns) through clojure.core/require; a namespace nobody registered fails there.
+        /// (require 'ns) through clojure.core/require; a namespace nobody registered fails there. The
+        /// failure is rethrown with the namespace asked for, the cause inside.
         /// </summary>
-        public static void Require(string ns) => RT.var("clojure.core", "require").invoke(Symbol.intern(null, ns));
+        public static void Require(string ns)
+        {
+            try
+            {
+                RT.var("clojure.core", "require").invoke(Symbol.intern(null, ns));
+            }
+            catch (Exception e)
+            {
+                while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+                throw new InvalidOperationException($"(require '{ns}) failed: {e.Message}", e);
+            }
+        }
 
         public static Var Var(string ns, string name) => RT.var(ns, name);
 
         public static Keyword Keyword(string name) => clojure.lang.Keyword.intern(null, name);
 
         public static Keyword Keyword(string ns, string name) => clojure.lang.Keyword.intern(ns, name);
+
+        /// <summary>
+        /// ":ns/name" (or ":name") as a keyword; the leading colon is optional.
+        /// </summary>
+        public static Keyword AsKeyword(this string s)
+        {
+            var name = s.TrimStart(':');
+            var slash = name.IndexOf('/');
+            return slash > 0 ? Keyword(name.Substring(0, slash), name.Substring(slash + 1)) : Keyword(name);
+        }
 
         public static IFn Fn(FFunc<object> f) => new Fn0(f);
         public static IFn Fn(FFunc<object, object> f) => new Fn1(f);
