@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Nornerio.ClojureTool;
+using clojure.lang;
 using IFn = clojure.lang.IFn;
 
 namespace Nornerio.UI.React {

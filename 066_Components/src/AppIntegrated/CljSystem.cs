@@ -22,7 +22,6 @@ using UniRx;
 using ViewComponents.Async;
 using UnityEngine;
 using Clientflow;
-using ExceptionTrack;
 using Debug = UnityEngine.Debug;
 
 namespace AppIntegrated
