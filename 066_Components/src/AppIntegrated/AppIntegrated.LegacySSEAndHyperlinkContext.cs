@@ -20,7 +20,6 @@ using GameBase.Http;
 using Nornerio.Bamboo.UniReport;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Pattern.Clojure;
-using Nornerio.CoreData.Pattern.Extends.Event;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Keyword = clojure.lang.Keyword;
 

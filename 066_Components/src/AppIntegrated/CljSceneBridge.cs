@@ -1,7 +1,5 @@
 using Nornerio.UI.Unity;
 using UnityEngine;
-using Color = Nornerio.UI.Color;
-using Common.Scripts.UI;
 using Cheers;
 using Components.Prop;
 using Nornerio.ClojureTool;
