@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using Base;
 using Common;
 using Components;
 using GameBase;
-using Nornerio.UnityNetUtilities;
 using UnityEngine.UI;
-using Base.ResUpdater;
-using Common.Net;
 
 public class Configs
 {

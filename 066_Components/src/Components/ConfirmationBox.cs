@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using GameBase;
 using Common;
-using GameBase.AudioPlayer;
-using Common.PopupWin;
 using Components.Attributes;
 
 namespace Components

@@ -26,5 +26,6 @@ namespace UnityEngine
         public static int maxTextureSize { get { return 16384; } }
         public static bool supportsInstancing { get { return false; } }
         public static float batteryLevel { get { return -1f; } }
+        public static bool SupportsTextureFormat(TextureFormat format) { return false; }
     }
 }

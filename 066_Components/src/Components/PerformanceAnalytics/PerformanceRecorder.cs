@@ -78,7 +78,7 @@ namespace Components.PerformanceAnalytics
             {
                 if (value < 1)
                 {
-                    return ValueMark.Hide;
+                    return ValueMark.Throw;
                 }
 
                 if (value < limitInfo.Warn)
@@ -88,15 +88,15 @@ namespace Components.PerformanceAnalytics
 
                 if (value < limitInfo.Error)
                 {
-                    return ValueMark.Normal;
+                    return ValueMark.Warning;
                 }
 
                 if (value < total * 1.2f)
                 {
-                    return ValueMark.Warn;
+                    return ValueMark.Bad;
                 }
 
-                return ValueMark.Hide;
+                return ValueMark.Throw;
             };
         }
 
@@ -105,14 +105,14 @@ namespace Components.PerformanceAnalytics
             switch (v)
             {
                 case < 0.1f:
-                    return ValueMark.Hide;
+                    return ValueMark.Throw;
                 // This is 1000 / 29 ms, the same 29 FPS boundary that FpsMark uses for Good.
                 case < 34.482758f:
                     return ValueMark.Good;
                 case < 50:
-                    return ValueMark.Normal;
+                    return ValueMark.Warning;
                 default:
-                    return ValueMark.Warn;
+                    return ValueMark.Bad;
             }
         }
 
@@ -122,13 +122,13 @@ namespace Components.PerformanceAnalytics
             {
                 // Readings above 1000 FPS are treated as measurement noise and hidden.
                 case > 1000:
-                    return ValueMark.Hide;
+                    return ValueMark.Throw;
                 case > 29:
                     return ValueMark.Good;
                 case > 20:
-                    return ValueMark.Normal;
+                    return ValueMark.Warning;
                 default:
-                    return ValueMark.Warn;
+                    return ValueMark.Bad;
             }
         }
 

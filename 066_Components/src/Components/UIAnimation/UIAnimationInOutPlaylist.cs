@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Cheers;
-using Spine.Unity;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -65,7 +64,7 @@ namespace Components.UIAnimation
             // with no tween and zero duration, so callers must allow a null tween.
             if (state == State.In)
             {
-                return new AnimResult(null);
+                return new AnimResult(null, 0);
             }
 
             // The state changes before the list is checked, so an empty In list still marks the
@@ -80,7 +79,7 @@ namespace Components.UIAnimation
         {
             if (state == State.Out)
             {
-                return new AnimResult(null);
+                return new AnimResult(null, 0);
             }
 
             state = State.Out;

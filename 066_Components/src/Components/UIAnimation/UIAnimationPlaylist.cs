@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Cheers;
-using Spine.Unity;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -52,7 +52,7 @@ namespace Components.UIAnimation
         {
             Initialize();
 
-            var animResult = new AnimResult(null);
+            var animResult = new AnimResult(null, 0);
 
             // This only warns. The sequence is still built and returned.
             if (!gameObject.activeSelf || !gameObject.activeInHierarchy) // inactive targets won't play animation
