@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.Video;
 using UnityEngine.UI;
-using Common.CJ;
 using Nornerio.CoreData;
 using Nornerio.ClojureTool;
 using Common.UI;
