@@ -18,7 +18,6 @@ using Nornerio.Bamboo.PubSub;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.ResourceManager;
 using Nornerio.ResourceManager.AssetPackage;
-using Plugins.Utils;
 using PokerGames.Common.Generic;
 using UniRx;
 using Unity;
