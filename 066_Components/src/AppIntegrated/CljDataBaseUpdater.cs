@@ -6,7 +6,7 @@ using Components.Topic;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Pattern.Extends;
-using LitJSON;
+using LitJson;
 using clojure.lang;
 
 namespace AppIntegrated

@@ -8,7 +8,6 @@ using Components.Prop.View;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Home3D;
 using Nornerio.CoreData.StoredItem;
-using Nornerio.ResourceManager.Scripts;
 using Nornerio.UI.Unity;
 using UnityEngine;
 using ViewComponents.Async;

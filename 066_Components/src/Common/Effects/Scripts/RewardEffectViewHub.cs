@@ -7,7 +7,6 @@ using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.StoredItem.Hub;
 using Nornerio.CoreData.StoredItem.UserItemSeed;
-using Nornerio.ResourceManager.Scripts;
 using UnityEngine;
 
 namespace Common.Effects.Scripts

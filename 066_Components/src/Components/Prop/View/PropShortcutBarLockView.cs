@@ -1,6 +1,5 @@
 using System;
 using Common.UI;
-using Nornerio.ResourceManager.RemoteResource;
 using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;

@@ -9,7 +9,6 @@ using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
 using Nornerio.CoreData.Prop;
-using Nornerio.ResourceManager.RemoteResource;
 
 namespace Components.Prop.View
 {
