@@ -103,14 +103,14 @@ namespace clojure.test.check.generators
 			return (int)(!Numbers.isZero((long) hasheq) ? (long) hasheq : (this.__hasheq = (int) (Numbers.xor(432833833L, (long) APersistentMap.mapHasheq((IPersistentMap) this)))));
 		}
 
-		public bool get_IsFixedSize()
+		public bool IsFixedSize
 		{
-			return true;
+			get { return true; }
 		}
 
-		public bool get_IsSynchronized()
+		public bool IsSynchronized
 		{
-			return true;
+			get { return true; }
 		}
 
 		/// <summary>
@@ -178,9 +178,9 @@ namespace clojure.test.check.generators
 			return (IPersistentMap) obj0;
 		}
 
-		public System.Collections.ICollection get_Keys()
+		public System.Collections.ICollection Keys
 		{
-			return (System.Collections.ICollection) (object)((IFn) gv.getRawRoot()).invoke((object)((IFn)ha.getRawRoot()).invoke((object) this));
+			get { return (System.Collections.ICollection) (object)((IFn) gv.getRawRoot()).invoke((object)((IFn)ha.getRawRoot()).invoke((object) this)); }
 		}
 
 		public void CopyTo(System.Array array, int index)
@@ -296,14 +296,14 @@ namespace clojure.test.check.generators
 			throw new System.NotSupportedException();
 		}
 
-		public bool get_IsReadOnly()
+		public bool IsReadOnly
 		{
-			return true;
+			get { return true; }
 		}
 
-		public object get_SyncRoot()
+		public object SyncRoot
 		{
-			return (object) this;
+			get { return (object) this; }
 		}
 
 		/// <summary>
@@ -318,11 +318,6 @@ namespace clojure.test.check.generators
 		public bool Contains(object key)
 		{
 			return ((Associative) this).containsKey(key);
-		}
-
-		public void set_Item(object key, object value)
-		{
-			throw new System.NotSupportedException();
 		}
 
 		int IPersistentMap.count()
@@ -361,9 +356,9 @@ namespace clojure.test.check.generators
 			return (IPersistentCollection) (object) ((IFn) RT.@var("clojure.core", "imap-cons")).invoke((object) this, entry);
 		}
 
-		public System.Collections.ICollection get_Values()
+		public System.Collections.ICollection Values
 		{
-			return (System.Collections.ICollection) (object) ((IFn) gv.getRawRoot()).invoke((object)((IFn) gz.getRawRoot()).invoke((object) this));
+			get { return (System.Collections.ICollection) (object) ((IFn) gv.getRawRoot()).invoke((object)((IFn) gz.getRawRoot()).invoke((object) this)); }
 		}
 
 		public IPersistentMap meta()
@@ -371,14 +366,15 @@ namespace clojure.test.check.generators
 			return (IPersistentMap) this.__meta;
 		}
 
-		public int get_Count()
+		public int Count
 		{
-			return ((IPersistentCollection) this).count();
+			get { return ((IPersistentCollection) this).count(); }
 		}
 
-		public object get_Item(object key)
+		public object this[object key]
 		{
-			return ((ILookup) this).valAt(key);
+			get { return ((ILookup) this).valAt(key); }
+			set { throw new System.NotSupportedException(); }
 		}
 
 		Associative Associative.assoc(object c, object d)
