@@ -9,6 +9,7 @@ namespace clojure.core
 {
     static partial class Lib
     {
+        static readonly Keyword GenKey = Keyword.intern(null, "gen");
         static Type genType;
 
         /// <summary>The compiled (defrecord Generator [gen]) of part 129_generators, found when first needed.</summary>
@@ -24,8 +25,7 @@ namespace clojure.core
             return Activator.CreateInstance(t, F("gen", 2, 2, a => g((Random)a[0], Util.ConvertToLong(a[1]))));
         }
 
-        // The record's own valAt finds :gen by the keyword's Clojure hash, which this runtime's Keyword does not give yet: read the field.
-        static object Run(object gen, Random r, long size) { return Ifn(GenType().GetField("gen").GetValue(gen)).invoke(r, size); }
+        static object Run(object gen, Random r, long size) { return Ifn(((ILookup)gen).valAt(GenKey)).invoke(r, size); }
 
         static long Choose(Random r, long lo, long hi) { return lo + (long)(r.NextDouble() * ((double)hi - lo + 1)); }
 

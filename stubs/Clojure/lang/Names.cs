@@ -9,8 +9,26 @@ namespace clojure.lang
         readonly string ns;
         readonly string name;
         readonly IPersistentMap _meta;
+        readonly int hash;
 
-        Symbol(IPersistentMap meta, string ns, string name) { _meta = meta; this.ns = ns; this.name = name; }
+        Symbol(IPersistentMap meta, string ns, string name) { _meta = meta; this.ns = ns; this.name = name; hash = HashCombine(Murmur(name), StringHash(ns)); }
+
+        // The compiled records switch on keyword hashes fixed at compile time (e.g. :gen is 142575302 in part 129),
+        // so the hash is the compiler's own: MurmurHash3 (x86, 32 bit) of the name's UTF-16 units, combined with the
+        // namespace's string hash; a keyword adds the golden-ratio constant.
+        static int Murmur(string s)
+        {
+            uint h = 0;
+            for (int i = 1; i < s.Length; i += 2) h = MixH(h, MixK((uint)(s[i - 1] | (s[i] << 16))));
+            if ((s.Length & 1) == 1) h ^= MixK(s[s.Length - 1]);
+            h ^= (uint)(2 * s.Length);
+            h ^= h >> 16; h *= 0x85ebca6b; h ^= h >> 13; h *= 0xc2b2ae35; h ^= h >> 16;
+            return (int)h;
+        }
+        static uint MixK(uint k) { k *= 0xcc9e2d51; k = (k << 15) | (k >> 17); return k * 0x1b873593; }
+        static uint MixH(uint h, uint k) { h ^= k; h = (h << 13) | (h >> 19); return h * 5 + 0xe6546b64; }
+        static int StringHash(string s) { int h = 0; if (s != null) foreach (char c in s) h = 31 * h + c; return h; }
+        static int HashCombine(int seed, int h) { return seed ^ (int)((uint)h + 0x9e3779b9 + (uint)(seed << 6) + (uint)(seed >> 2)); }
 
         public static Symbol intern(string ns, string name) { return new Symbol(null, ns, name); }
 
@@ -28,8 +46,8 @@ namespace clojure.lang
         public IObj withMeta(IPersistentMap meta) { return new Symbol(meta, ns, name); }
         public override string ToString() { return ns == null ? name : ns + "/" + name; }
         public override bool Equals(object o) { return o is Symbol s && s.name == name && s.ns == ns; }
-        public override int GetHashCode() { return name.GetHashCode() * 31 ^ (ns == null ? 0 : ns.GetHashCode()); }
-        public int hasheq() { return GetHashCode(); }
+        public override int GetHashCode() { return hash; }
+        public int hasheq() { return hash; }
         public int CompareTo(object o)
         {
             Symbol s = (Symbol)o;
@@ -54,7 +72,7 @@ namespace clojure.lang
         public readonly Symbol sym;
         readonly int hash;
 
-        Keyword(Symbol sym) { this.sym = sym; hash = sym.GetHashCode() + 0x3779b97; }
+        Keyword(Symbol sym) { this.sym = sym; hash = (int)((uint)sym.hasheq() + 0x9e3779b9); }
 
         public static Keyword intern(Symbol sym) { return table.GetOrAdd(sym, s => new Keyword(s)); }
         public static Keyword intern(string ns, string name) { return intern(Symbol.intern(ns, name)); }
