@@ -1,5 +1,6 @@
 using System;
 using Components.Notification;
+using Components.Parsers.Json;
 using GameBase.Http;
 using UniRx;
 using UnityEngine;

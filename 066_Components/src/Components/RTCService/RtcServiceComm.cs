@@ -1,5 +1,6 @@
 using System;
 using clojure.lang;
+using Nornerio.Bamboo.Parsers.EdnParser;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Pattern;
 using UniRx;

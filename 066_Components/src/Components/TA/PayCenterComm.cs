@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Components.Parsers.Json;
 using Components.Pay;
 using GameBase.Http;
 using Nornerio.CoreData.Pattern;

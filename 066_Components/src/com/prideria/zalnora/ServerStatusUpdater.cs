@@ -4,6 +4,7 @@ using Common;
 using Components;
 using Components.ExceptionTrack;
 using Components.Extend;
+using Components.Parsers.Json;
 using Components.Topic;
 using com.prideria.zalnora;
 using GameBase;
