@@ -270,14 +270,14 @@ namespace norsavel.poker_utils.card
 			__hasheq = ret;
 			return ret;
 		}
-		public bool get_IsFixedSize()
+		public bool IsFixedSize
 		{
 			// The card is immutable, so both its size and its contents are fixed.
-			return true;
+			get { return true; }
 		}
-		public bool get_IsSynchronized()
+		public bool IsSynchronized
 		{
-			return true;
+			get { return true; }
 		}
 		public bool equiv(Object o)
 		{
@@ -324,9 +324,9 @@ namespace norsavel.poker_utils.card
 			}
 			throw new Exception("Key already present");
 		}
-		public System.Collections.ICollection get_Keys()
+		public System.Collections.ICollection Keys
 		{
-			return (System.Collections.ICollection)((IFn)SetVar.getRawRoot()).invoke(((IFn)KeysVar.getRawRoot()).invoke(this));
+			get { return (System.Collections.ICollection)((IFn)SetVar.getRawRoot()).invoke(((IFn)KeysVar.getRawRoot()).invoke(this)); }
 		}
 		public void CopyTo(System.Array array, int index)
 		{
@@ -420,13 +420,13 @@ namespace norsavel.poker_utils.card
 		{
 			throw new System.NotSupportedException();
 		}
-		public bool get_IsReadOnly()
+		public bool IsReadOnly
 		{
-			return true;
+			get { return true; }
 		}
-		public Object get_SyncRoot()
+		public Object SyncRoot
 		{
-			return this;
+			get { return this; }
 		}
 		public IPersistentCollection empty()
 		{
@@ -436,10 +436,6 @@ namespace norsavel.poker_utils.card
 		public bool Contains(Object k)
 		{
 			return ((Associative)this).containsKey(k);
-		}
-		public void set_Item(Object key, Object val)
-		{
-			throw new System.NotSupportedException();
 		}
 		int IPersistentMap.count()
 		{
@@ -469,21 +465,22 @@ namespace norsavel.poker_utils.card
 		{
 			return (IPersistentCollection)((IFn)RT.var("clojure.core", "imap-cons")).invoke(this, o);
 		}
-		public System.Collections.ICollection get_Values()
+		public System.Collections.ICollection Values
 		{
-			return (System.Collections.ICollection)((IFn)SetVar.getRawRoot()).invoke(((IFn)ValsVar.getRawRoot()).invoke(this));
+			get { return (System.Collections.ICollection)((IFn)SetVar.getRawRoot()).invoke(((IFn)ValsVar.getRawRoot()).invoke(this)); }
 		}
 		public IPersistentMap meta()
 		{
 			return (IPersistentMap)__meta;
 		}
-		public int get_Count()
+		public int Count
 		{
-			return ((IPersistentMap)this).count();
+			get { return ((IPersistentMap)this).count(); }
 		}
-		public Object get_Item(Object k)
+		public Object this[Object k]
 		{
-			return ((ILookup)this).valAt(k);
+			get { return ((ILookup)this).valAt(k); }
+			set { throw new System.NotSupportedException(); }
 		}
 		Associative Associative.assoc(Object k, Object v)
 		{

@@ -8,7 +8,7 @@ namespace nornerio.eqw.core
     /// Record with three fixed fields plus an extension map; every update returns a new instance,
     /// so values are immutable once built.
     /// </summary>
-    public class CardsType : Associative, IObj, IPersistentMap, ILookup, IDictionary, IPersistentCollection, IRecord, IHashEq, IKeywordLookup, Counted
+    public partial class CardsType : Associative, IObj, IPersistentMap, ILookup, IDictionary, IPersistentCollection, IRecord, IHashEq, IKeywordLookup, Counted
     {
         
         public readonly object RequireCnt;
