@@ -10,11 +10,11 @@ namespace Clojure.Tests
         public static object Read(string edn) { return Fn("clojure.edn", "read-string").invoke(edn); }
         public static Keyword K(string name) { return Keyword.intern(null, name); }
 
-        /// <summary>Registers the namespace's part as Clj.Boot will and loads it through clojure.core/require.</summary>
-        public static void Require(string ns, string part, string bootstrap)
+        /// <summary>Loads the namespace as the program does: Clj.Boot registers every part, Clj.Require requires it.</summary>
+        public static void Require(string ns)
         {
-            RT.registerLib(ns, part, bootstrap);
-            Core("require", Symbol.intern(null, ns));
+            Nornerio.ClojureTool.Clj.Boot(Nornerio.ClojureTool.Clj.Mode._JIT);
+            Nornerio.ClojureTool.Clj.Require(ns);
         }
     }
 }

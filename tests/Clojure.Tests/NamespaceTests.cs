@@ -9,7 +9,7 @@ namespace Clojure.Tests
         [Fact]
         public void GdCoreSeatAndCampRules()
         {
-            Require("nornerio.gd.core", "070_agd", "CoreInitializer");
+            Require("nornerio.gd.core");
             Assert.True(RT.isLibLoaded(Symbol.intern(null, "nornerio.gd.core")));
             IFn partner = Fn("nornerio.gd.core", "partner-pos");
             Assert.Equal(3L, partner.invoke(4L, 1L));
@@ -27,7 +27,7 @@ namespace Clojure.Tests
         [Fact]
         public void CardGameUpdateGameMergesIntoTheGame()
         {
-            Require("nornerio.card-game.core", "034_a", "GameLoader");
+            Require("nornerio.card-game.core");
             IFn update = Fn("nornerio.card-game.core", "update-game");
             object game = Read("{:game-start {:seats 4}}");
             object once = update.invoke(game, K("game-money-change"), Read("{:pos 0 :money 10}"));
