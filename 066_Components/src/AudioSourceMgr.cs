@@ -96,8 +96,8 @@ public class AudioSourceMgr : MonoBehaviour
     /// </summary>
     protected virtual void Awake()
     {
-        App.audioPlayer.Register(AudioSourceType.System, m_SystemAudio, AudioGroupType.Effect);
-        App.audioPlayer.Register(AudioSourceType.Background, m_BackgroundAudio, AudioGroupType.Background);
+        App.audioPlayer.Register(AudioSourceType.Sound, m_SystemAudio, AudioGroupType.Sound);
+        App.audioPlayer.Register(AudioSourceType.BGM, m_BackgroundAudio, AudioGroupType.BGM);
         CreateAudioSource();
     }
 
@@ -115,8 +115,8 @@ public class AudioSourceMgr : MonoBehaviour
             m_AuditionedAudioMusic.playOnAwake = false;
         }
 
-        App.audioPlayer.Register(AudioSourceType.AuditioningBackground, m_AuditionedAudioMusic,
-            AudioGroupType.Background);
+        App.audioPlayer.Register(AudioSourceType.AuditionMusic, m_AuditionedAudioMusic,
+            AudioGroupType.BGM);
 
         if (m_AuditionedAudioSound == null)
         {
@@ -126,22 +126,22 @@ public class AudioSourceMgr : MonoBehaviour
             m_AuditionedAudioSound.playOnAwake = false;
         }
 
-        App.audioPlayer.Register(AudioSourceType.Audition, m_AuditionedAudioSound, AudioGroupType.Effect);
+        App.audioPlayer.Register(AudioSourceType.AuditionSound, m_AuditionedAudioSound, AudioGroupType.Sound);
     }
 
     protected virtual void OnDestroy()
     {
         // Clears the cache so instance() searches the scene again after this one is gone.
         g_SourceMgr = null;
-        App.audioPlayer.Unregister(AudioSourceType.System, m_SystemAudio);
-        App.audioPlayer.Unregister(AudioSourceType.Background, m_BackgroundAudio);
-        App.audioPlayer.Unregister(AudioSourceType.AuditioningBackground, m_AuditionedAudioMusic);
-        App.audioPlayer.Unregister(AudioSourceType.Audition, m_AuditionedAudioSound);
+        App.audioPlayer.Unregister(AudioSourceType.Sound, m_SystemAudio);
+        App.audioPlayer.Unregister(AudioSourceType.BGM, m_BackgroundAudio);
+        App.audioPlayer.Unregister(AudioSourceType.AuditionMusic, m_AuditionedAudioMusic);
+        App.audioPlayer.Unregister(AudioSourceType.AuditionSound, m_AuditionedAudioSound);
     }
     
     protected float playOneShot(AudioSource audioSource, AudioClip clip)
     {
-        return App.audioPlayer.PlayOneShot(clip, AudioSourceType.System);
+        return App.audioPlayer.PlayOneShot(clip, AudioSourceType.Sound);
     }
 
     /// <summary>
@@ -155,7 +155,7 @@ public class AudioSourceMgr : MonoBehaviour
             return;
         }
         
-        if (!isOn || !App.audioPlayer.IsAudioGroupOn(AudioGroupType.Effect))
+        if (!isOn || !App.audioPlayer.IsAudioGroupOn(AudioGroupType.Sound))
         {
             src.Stop();
             src.clip = null;

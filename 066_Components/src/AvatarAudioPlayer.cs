@@ -80,7 +80,7 @@ public class AvatarAudioPlayer : MonoBehaviour
 
     // Voice clips go to the avatar's own source when it has one; everything else goes to the
     // shared hub.
-    if (clipItem.AudioType == AudioSourceType.Voice && avatarVoiceSource != null)
+    if (clipItem.AudioType == AudioSourceType.Player && avatarVoiceSource != null)
       avatarVoiceSource.PlayOneShot(clipItem.AudioClip);
     else 
       audioPlayer.PlayOneShot(clipItem.AudioClip, clipItem.AudioType);

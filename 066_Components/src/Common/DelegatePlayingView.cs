@@ -75,7 +75,7 @@ namespace Common
                 selfDelegatedView.SetActive(true);
                 // Sound and trigger play on every update while self delegated, even if the view is
                 // already shown.
-                App.audioPlayer.PlayOneShot(appearAudioClip, AudioSourceType.General);
+                App.audioPlayer.PlayOneShot(appearAudioClip, AudioSourceType.Sound);
                 animator.SetTrigger(appearTrigerName);
                 btnCancel.onClick.AddListener(() =>
                 {
@@ -87,7 +87,7 @@ namespace Common
             }
             else
             {
-                App.audioPlayer.PlayOneShot(disappearAudioClip, AudioSourceType.General);
+                App.audioPlayer.PlayOneShot(disappearAudioClip, AudioSourceType.Sound);
 
                 animator.SetTrigger(disappearTrigerName);
                 // Deactivates only after the disappear clip's length has passed.

@@ -271,7 +271,7 @@ namespace Common
             GlobalScene.userCtrler.InitRechargeViewInGame();
             PushView(new MyInfoView.Model { reset = true });
             PushView(new RandomAnimPlayerModel { Reset = true });
-            App.audioPlayer.SetAudioSourceVolume(AudioSourceType.Announcer, 0.7f);
+            App.audioPlayer.SetAudioSourceVolume(AudioSourceType.Sound, 0.7f);
             App.AudioManager.PlayBGM();
             PushView(RoomTrashTalk.BuildViewModel(true, () => players));
             PushView(new ReturnModel(ReturnHome, false));

@@ -77,7 +77,7 @@ namespace Common
         {
             // Skipped entirely when the game audio group is off; the check is made only at the
             // start.
-            if (!App.audioPlayer.IsAudioGroupOn(AudioGroupType.Game))
+            if (!App.audioPlayer.IsAudioGroupOn(AudioGroupType.Sound))
                 yield break;
 
             m_SystemAudio.clip = _dealCardsClip;

@@ -439,7 +439,7 @@ namespace Common
             RefreshReturnView(false);
 			// The game audio source is lowered to 0.7 while playing; nothing in this controller
 			// restores it.
-			App.audioPlayer.SetAudioSourceVolume(AudioSourceType.Game, 0.7f);
+			App.audioPlayer.SetAudioSourceVolume(AudioSourceType.Sound, 0.7f);
 			App.AudioManager.PlayBGM();
             PushToView(new CardCmds { reset = true });
 			RefreshTrashTalkView(TrashTalkManager.Model.IsInitShow(GameSign));

@@ -505,7 +505,7 @@ namespace Common
                 }
                 if (App.audioPlayer != null)
                 {
-                    return App.audioPlayer.PlayOneShot(clip, AudioSourceType.Default);
+                    return App.audioPlayer.PlayOneShot(clip, AudioSourceType.Sound);
                 }
             }
             return 0;

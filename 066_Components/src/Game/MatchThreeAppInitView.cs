@@ -131,8 +131,8 @@ namespace Game
                     SceneLoader.Instance.Load(SceneType.Home, false);
                 }, AudioConfigs = new[]
                 {
-                    new AudioGroupOnData(AudioGroupType.LOCAL_SFX, App.audioPlayer.IsAudioGroupOn(AudioGroupType.LOCAL_SFX)),
-                    new AudioGroupOnData(AudioGroupType.LOCAL_BGM, App.audioPlayer.IsAudioGroupOn(AudioGroupType.LOCAL_BGM))
+                    new AudioGroupOnData(AudioGroupType.Sound, App.audioPlayer.IsAudioGroupOn(AudioGroupType.Sound)),
+                    new AudioGroupOnData(AudioGroupType.BGM, App.audioPlayer.IsAudioGroupOn(AudioGroupType.BGM))
                 }
             });
         }

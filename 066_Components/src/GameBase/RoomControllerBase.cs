@@ -1096,7 +1096,7 @@ namespace GameBase
         {
             // Subclasses that override this method drop this sound unless they call the base
             // method.
-            App.AudioManager.PlayOneShot(Balance1WinAudioTags, Audio.AudioSourceType.Random);
+            App.AudioManager.PlayOneShot(Balance1WinAudioTags, Audio.AudioSourceType.Sound);
         }
 
         private bool _showingBalance2;
@@ -1399,7 +1399,7 @@ namespace GameBase
                     if (selfSeat != null)
                     {
                         App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTags.Ui.BalanceWon : AudioTags.Ui.BalanceNoWon,
-                            Audio.AudioSourceType.MusicEffect);
+                            Audio.AudioSourceType.Sound);
                     }
                 },
                 onCanSkip = () =>

@@ -90,7 +90,7 @@ namespace Mahjong
             if (src == null)
                 return;
 
-            if (!isOn || !Components.App.audioPlayer.IsAudioGroupOn(AudioGroupType.FX))
+            if (!isOn || !Components.App.audioPlayer.IsAudioGroupOn(AudioGroupType.Sound))
             {
                 src.Stop();
                 src.clip = null;

@@ -954,7 +954,7 @@ namespace WELBENO
                 {
                     if(selfSeat != null)
                     {
-                        Components.App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTag.BalanceBigWin : AudioTag.BalanceBigLose, AudioSourceType.UIEffect);
+                        Components.App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTag.BalanceBigWin : AudioTag.BalanceBigLose, AudioSourceType.Sound);
                     }
                 }
             };

@@ -638,7 +638,7 @@ namespace AppIntegrated.UIBridge {
                 onShow = () => {
                     App.AudioManager.PlayOneShot(
                         players.FirstOrDefault(p => p.seat.isSelf)?.isWon ?? false ? AudioTag.Win : AudioTag.Lose,
-                        AudioSourceType.Balance);
+                        AudioSourceType.Sound);
                 }
             };
 

@@ -48,7 +48,7 @@ namespace CSMJ.Room
 			// The wind value is used as the array index, so Init must have built at least that
 			// many seats.
 			m_QiShouHuObjs[(int)msg.wind].SetActive(true);
-            Components.App.audioPlayer.PlayOneShot(m_QiShouHuClip, Components.Audio.AudioSourceType.System);
+            Components.App.audioPlayer.PlayOneShot(m_QiShouHuClip, Components.Audio.AudioSourceType.Sound);
         }
 
 		#region 人物信息归一化的初始化

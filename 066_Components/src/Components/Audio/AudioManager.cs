@@ -96,18 +96,18 @@ namespace Components.Audio
             return PlayOneShot(new[] {tag}, type);
         }
 
-        public void PlayLoop(IEnumerable<AudioTag> tags, AudioSourceType type = AudioSourceType.Music,
+        public void PlayLoop(IEnumerable<AudioTag> tags, AudioSourceType type = AudioSourceType.BGM,
             IEnumerable<UserItem> userItems = null)
         {
             PlayLoop(tags.Select(AudioTagGenerator.ToString), type,userItems);
         }
 
-        public void PlayLoop(IEnumerable<string> tags, AudioSourceType type = AudioSourceType.Music,IEnumerable<UserItem> userItems = null)
+        public void PlayLoop(IEnumerable<string> tags, AudioSourceType type = AudioSourceType.BGM,IEnumerable<UserItem> userItems = null)
         {
             PlayAudioItemEx(FindAudioItemByTags(tags,userItems), clip => { _playerHub.PlayLoop(clip, type); });
         }
 
-        public void PlayLoop(AudioTag tag, AudioSourceType type = AudioSourceType.Music)
+        public void PlayLoop(AudioTag tag, AudioSourceType type = AudioSourceType.BGM)
         {
             PlayLoop(new[] {tag}, type);
         }

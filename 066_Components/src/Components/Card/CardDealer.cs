@@ -68,7 +68,7 @@ namespace Components.Card
             cardroot.localPosition = srcCard + cardOffset;
             if (count > 0)
             {
-                App.audioPlayer.PlayOneShot(audioShuffle, Components.Audio.AudioSourceType.Sfx);
+                App.audioPlayer.PlayOneShot(audioShuffle, Components.Audio.AudioSourceType.Sound);
             }
             seq.Append(lift.DOLocalMove(srcLift + liftOffset, liftDownTime))
                 .AppendCallback(() =>

@@ -274,14 +274,14 @@ namespace Components.CountDown
                 return;
             }
 
-            App.audioPlayer.PlayOneShot(audio, Components.Audio.AudioSourceType.CountdownAlert);
+            App.audioPlayer.PlayOneShot(audio, Components.Audio.AudioSourceType.Countdown);
             ((UniReport) App.uniReport).Report(new[] { "Countdown", "WarningSound" }, 0f);
         }
 
         private void StopWarningSound()
         {
             isPlayingWarningSound = false;
-            App.audioPlayer.Stop(Components.Audio.AudioSourceType.CountdownAlert);
+            App.audioPlayer.Stop(Components.Audio.AudioSourceType.Countdown);
         }
 
         /// <summary>

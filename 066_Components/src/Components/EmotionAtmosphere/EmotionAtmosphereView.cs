@@ -61,11 +61,11 @@ namespace Components.EmotionAtmosphere
                     }
 
                     var explainAudioClip = _assetLoader.LoadAsset(audioItem.audioClip);
-                    App.audioPlayer.PlayLoop(explainAudioClip, Audio.AudioSourceType.Emotion);
+                    App.audioPlayer.PlayLoop(explainAudioClip, Audio.AudioSourceType.EmotionBGM);
                 }
                 else
                 {
-                    App.audioPlayer.Stop(Audio.AudioSourceType.Emotion);
+                    App.audioPlayer.Stop(Audio.AudioSourceType.EmotionBGM);
                 }
             }
             

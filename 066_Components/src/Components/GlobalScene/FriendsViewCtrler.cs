@@ -493,7 +493,7 @@ namespace Components.GlobalScene
                         .ToArray();
                     // On load, background music is played looping from the audio-right items of
                     // the visited user.
-                    App.AudioManager.PlayLoop(new []{ AudioTag.Bgm}, Audio.AudioSourceType.OneShot, items);
+                    App.AudioManager.PlayLoop(new []{ AudioTag.Bgm}, Audio.AudioSourceType.BGM, items);
                 },
                 onUnload = () =>
                 {

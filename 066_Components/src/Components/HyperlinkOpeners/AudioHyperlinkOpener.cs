@@ -86,13 +86,13 @@ namespace Components.HyperlinkOpeners
         {
             AudioClip clip = await VoiceResourceManager.GetAudioClip(gender, region, description);
             if (clip)
-                App.audioPlayer.PlayOneShot(clip, AudioSourceType.Voice);
+                App.audioPlayer.PlayOneShot(clip, AudioSourceType.Player);
         }
 
         private static async Task LoadAndPlayAudio(string audioId)
         {
             AudioClip clip = await VoiceResourceManager.LoadAudioClipById(audioId);
-            App.audioPlayer.PlayOneShot(clip, AudioSourceType.Voice);
+            App.audioPlayer.PlayOneShot(clip, AudioSourceType.Player);
         }
     }
 }

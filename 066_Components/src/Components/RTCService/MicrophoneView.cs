@@ -72,7 +72,7 @@ namespace Components.RTCService
             clickArea.SetSingleListener(() =>
             {
                 model.onClick?.Invoke();
-                App.audioPlayer.PlayOneShot(clickAudioClip, AudioSourceType.Vfx);
+                App.audioPlayer.PlayOneShot(clickAudioClip, AudioSourceType.Sound);
             });
 
             var camera = CameraManager.FindInstance?.CurrentMainCamera;

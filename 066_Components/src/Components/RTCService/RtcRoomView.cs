@@ -65,8 +65,8 @@ namespace Components.RTCService
             _rtcApplication = GetComponent<RtcApplication>();
             // Mute is set before volume so the first OnChangeAudioVol call already sees the mute
             // state.
-            RtcCommon.AudioIsMute = !App.audioPlayer.IsAudioGroupOn(AudioGroupType.Chat);
-            RtcCommon.AudioVol = App.audioPlayer.GetAudioVolume(AudioGroupType.Chat);
+            RtcCommon.AudioIsMute = !App.audioPlayer.IsAudioGroupOn(AudioGroupType.Rtc);
+            RtcCommon.AudioVol = App.audioPlayer.GetAudioVolume(AudioGroupType.Rtc);
             // Assigned rather than added, so only the latest room view receives volume changes.
             RtcCommon.OnChangeAudioVol = vol => _rtcApplication.AdjustPlaybackSignalVolume((int) (400 * vol));
         }
@@ -317,7 +317,7 @@ namespace Components.RTCService
                 _userMapping[0] = App.database.CurrentUsername;
                 Joined = true;
                 _model?.OnJoin?.Invoke(_userMapping[0]);
-                App.audioPlayer.PlayOneShot(selfJoinAudioClip, AudioSourceType.Vfx);
+                App.audioPlayer.PlayOneShot(selfJoinAudioClip, AudioSourceType.Sound);
                 return;
             }
 
@@ -328,7 +328,7 @@ namespace Components.RTCService
                 {
                     _userMapping[uid] = username;
                     _model?.OnJoin?.Invoke(_userMapping[uid]);
-                    App.audioPlayer.PlayOneShot(otherJoinAudioClip, AudioSourceType.Vfx);
+                    App.audioPlayer.PlayOneShot(otherJoinAudioClip, AudioSourceType.Sound);
                 });
         }
 
@@ -342,13 +342,13 @@ namespace Components.RTCService
             {
                 _model?.OnLeave?.Invoke(_userMapping[0]);
                 _userMapping.Clear();
-                App.audioPlayer.PlayOneShot(selfLeaveAudioClip, AudioSourceType.Vfx);
+                App.audioPlayer.PlayOneShot(selfLeaveAudioClip, AudioSourceType.Sound);
                 return;
             }
 
             _model?.OnLeave?.Invoke(_userMapping[uid]);
             _userMapping.Remove(uid);
-            App.audioPlayer.PlayOneShot(otherLeaveAudioClip, AudioSourceType.Vfx);
+            App.audioPlayer.PlayOneShot(otherLeaveAudioClip, AudioSourceType.Sound);
         }
 
         private void OnAudioVolume(uint[][] volumes)

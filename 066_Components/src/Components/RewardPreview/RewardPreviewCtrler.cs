@@ -105,8 +105,8 @@ namespace Components.RewardPreview {
             var audioItem = AudioDatabase.Instance.GetAudioItem(audioItemSeed?.AudioId.GetBindName());
             // Clips tagged "bgm" use the music channel, and every other clip uses the sound
             // channel.
-            AudioSourceType sourceType = audioItem.tags.Contains("bgm")? AudioSourceType.RewardMusicSource 
-                                                                         :AudioSourceType.RewardSoundSource;
+            AudioSourceType sourceType = audioItem.tags.Contains("bgm")? AudioSourceType.BGM 
+                                                                         :AudioSourceType.Sound;
             PushToViewNoBlocking(new AudioPreviewView.Model()
             {
                 IsShow = true,
@@ -137,7 +137,7 @@ namespace Components.RewardPreview {
         private void Play(string audioId,AudioSourceType type)
         {
             // Pauses the sub-music so the sample can be heard; Stop restores it.
-            App.audioPlayer.Pause(AudioSourceType.SubMusicSource);
+            App.audioPlayer.Pause(AudioSourceType.BGM);
 
             AudioClip clip = AudioDatabase.Instance.GetAudioClip(audioId);
             // Stops the channel before the one-shot so that repeated presses don't stack clips.
@@ -148,7 +148,7 @@ namespace Components.RewardPreview {
 
         private void Stop(AudioSourceType type)
         {
-            App.audioPlayer.Restore(AudioSourceType.SubMusicSource);
+            App.audioPlayer.Restore(AudioSourceType.BGM);
             App.audioPlayer.Stop(type);
         }
 

@@ -92,7 +92,7 @@ namespace Components.RoomStoredItems
             }
             else
             {
-                App.AudioManager.PlayLoop(new[] { AudioTag.Bgm },AudioSourceType.Author,model.itemDatas);
+                App.AudioManager.PlayLoop(new[] { AudioTag.Bgm },AudioSourceType.BGM,model.itemDatas);
             }
         }
 

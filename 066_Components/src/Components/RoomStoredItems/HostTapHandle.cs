@@ -90,7 +90,7 @@ namespace Components.RoomStoredItems
             if (audioSource != null)
             {
                 // The child AudioSource clip is also played as a one-shot effect sound.
-                App.audioPlayer.PlayOneShot(audioSource.clip, AudioSourceType.Effect);
+                App.audioPlayer.PlayOneShot(audioSource.clip, AudioSourceType.Sound);
             }
         }
     }

@@ -87,7 +87,7 @@ namespace Components.ServerEvent
             float minDuration = 0)
         {
             animator.Play(startState, 0);
-            if (audioClip != null) App.audioPlayer.PlayOneShot(audioClip, AudioSourceType.FX);
+            if (audioClip != null) App.audioPlayer.PlayOneShot(audioClip, AudioSourceType.Sound);
             while (animator.GetCurrentAnimatorStateInfo(0).shortNameHash != startState) yield return null;
             var info = animator.GetCurrentAnimatorStateInfo(0);
             var remain = minDuration - info.length;

@@ -58,7 +58,7 @@ namespace NCGZ.View
                             if (_lastNumber != number)
                             {
                                 _lastNumber = number;
-                                AudioManager.PlayOneShot(AudioTag.SoundScore, AudioSourceType.Sfx);
+                                AudioManager.PlayOneShot(AudioTag.SoundScore, AudioSourceType.Sound);
                             }
                         })
                         .OnKill(() => SetRoundScoreNumber(_txtRoundScore, model.roundScore))

@@ -54,7 +54,7 @@ namespace PokerGames.GD
                     }
                     else if (kv.outputTargetType == typeof(AudioSource))
                     {
-                        pd.SetGenericBinding(kv.sourceObject, App.audioPlayer.GetAudioSource(Components.Audio.AudioSourceType.SFX));
+                        pd.SetGenericBinding(kv.sourceObject, App.audioPlayer.GetAudioSource(Components.Audio.AudioSourceType.Sound));
                     }
                 }
                 

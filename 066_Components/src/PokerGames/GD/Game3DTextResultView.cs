@@ -57,7 +57,7 @@ namespace PokerGames.GD
             {
                 var b = model.AsWinner;
                 PlayNameEffect(b, model.ResultName);
-                App.audioPlayer.PlayOneShot(b ? audioWinResult : audioLoseResult, AudioSourceType.SFX);
+                App.audioPlayer.PlayOneShot(b ? audioWinResult : audioLoseResult, AudioSourceType.Sound);
             }
 
             return Task.CompletedTask;
@@ -119,7 +119,7 @@ namespace PokerGames.GD
             // run had not finished.
             pd.time = 0;
             pd.Play();
-            App.audioPlayer.PlayOneShot(isWinner ? audioWin : audioLose, AudioSourceType.SFX);
+            App.audioPlayer.PlayOneShot(isWinner ? audioWin : audioLose, AudioSourceType.Sound);
         }
 
         [ClickMe]

@@ -63,7 +63,7 @@ namespace PokerGames.GD
                     {
                         this.gameObject.SetActive(false);
                     });
-                App.audioPlayer.PlayOneShot(flyAudio, AudioSourceType.SFX);
+                App.audioPlayer.PlayOneShot(flyAudio, AudioSourceType.Sound);
             }
             return Task.CompletedTask;
         }

@@ -57,7 +57,7 @@ namespace PokerGames.GD
             }
             if (hasAudio)
             {
-                App.audioPlayer.PlayOneShot(landAudio, AudioSourceType.SFX);
+                App.audioPlayer.PlayOneShot(landAudio, AudioSourceType.Sound);
             }
             
             // The delay holds the awaiting caller after the badges are set, letting the landing

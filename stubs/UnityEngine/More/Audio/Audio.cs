@@ -63,6 +63,7 @@ namespace UnityEngine.Audio
 
         public bool SetFloat(string name, float value) { exposed[name] = value; return true; }
         public bool GetFloat(string name, out float value) => exposed.TryGetValue(name, out value);
+        public AudioMixerGroup outputAudioMixerGroup { get; set; }
     }
 
     public class AudioMixerGroup : Object

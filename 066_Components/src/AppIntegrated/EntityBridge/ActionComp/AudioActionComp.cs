@@ -12,7 +12,7 @@ namespace AppIntegrated.EntityBridge.ActionComp
 		{
 			if (audioClip != null)
 			{
-				Components.App.audioPlayer.PlayOneShot(audioClip, AudioSourceType.NORMAL);
+				Components.App.audioPlayer.PlayOneShot(audioClip, AudioSourceType.Sound);
 			}
 		}
 	}

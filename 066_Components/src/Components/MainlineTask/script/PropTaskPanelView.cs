@@ -75,7 +75,7 @@ namespace Components.MainlineTask.script
             // panel already shown.
             if (!gameObject.activeSelf)
             {
-                App.audioPlayer.PlayOneShot(audioShow, AudioSourceType.UIDefault);
+                App.audioPlayer.PlayOneShot(audioShow, AudioSourceType.Sound);
             }
             
             gameObject.SetActive(true);
@@ -128,7 +128,7 @@ namespace Components.MainlineTask.script
         
         private void PlayClickEffect()
         {
-            App.audioPlayer.PlayOneShot(audioClick, AudioSourceType.UIDefault);
+            App.audioPlayer.PlayOneShot(audioClick, AudioSourceType.Sound);
         }
 
         private void SetRewardsView(PropTaskPanelViewModel model)

@@ -88,7 +88,7 @@ namespace Components.Prop.View {
                     () => {
                         animator.SetTrigger("opening");
                         useBtn.Show(false);
-                        audioPlayer.PlayOneShot(onClickAudioClip, AudioSourceType.Audio);
+                        audioPlayer.PlayOneShot(onClickAudioClip, AudioSourceType.Sound);
                     },
                     async reward => {
                         // Each wait below lines up with one animator state; shortening a duration

@@ -25,8 +25,8 @@ namespace Components.Prop.View
             // Marks the cache filled so instance() does not search the scene.
             g_IsDone = true;
             
-            App.audioPlayer.Register(AudioSourceType.System,m_SystemAudio,AudioGroupType.System);
-            App.audioPlayer.Register(AudioSourceType.Background,m_BackgroundAudio,AudioGroupType.Music);
+            App.audioPlayer.Register(AudioSourceType.Sound,m_SystemAudio,AudioGroupType.Sound);
+            App.audioPlayer.Register(AudioSourceType.BGM,m_BackgroundAudio,AudioGroupType.BGM);
         }
         
         void OnDestroy()
@@ -35,8 +35,8 @@ namespace Components.Prop.View
             // After destruction instance() searches the scene again instead of returning the
             // destroyed object.
             g_IsDone = false;
-            App.audioPlayer.Unregister(AudioSourceType.System, m_SystemAudio);
-            App.audioPlayer.Unregister(AudioSourceType.Background, m_BackgroundAudio);
+            App.audioPlayer.Unregister(AudioSourceType.Sound, m_SystemAudio);
+            App.audioPlayer.Unregister(AudioSourceType.BGM, m_BackgroundAudio);
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace Components.Prop.View
 
         public void PlayOpenBoxSound()
         {
-            App.audioPlayer.PlayOneShot(openBoxClip,AudioSourceType.System);
+            App.audioPlayer.PlayOneShot(openBoxClip,AudioSourceType.Sound);
         }
     }
 }

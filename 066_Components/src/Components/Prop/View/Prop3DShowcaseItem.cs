@@ -405,7 +405,7 @@ namespace Components.Prop.View
 
 				if (visible)
 				{
-					App.audioPlayer.PlayOneShot(brandNewFXGOActiveAudioFx, AudioSourceType.InUISound);
+					App.audioPlayer.PlayOneShot(brandNewFXGOActiveAudioFx, AudioSourceType.Sound);
 					brandNewFXAnimator.SetTrigger("Play");
 					_newEffectShowedFlag = true;
 				}

@@ -71,7 +71,7 @@ namespace Components.Prop.View {
                         // Hides the whole ring, not just this item, so no other choice can be made
                         // while opening.
                         ringScrollGO.SetActive(false);
-                        audioPlayer.PlayOneShot(onClickAudioClip, AudioSourceType.Audio);
+                        audioPlayer.PlayOneShot(onClickAudioClip, AudioSourceType.Sound);
                     },
                     async reward => {
                         await ExtYieldObjectAwaiter.GetAwaiter(new WaitForSeconds(animatorDurations[0]));

@@ -40,11 +40,11 @@ namespace Components.ServerEvent.View
             }
 
             gameObject.SetActive(true);
-            App.audioPlayer.PlayOneShot(appearAudioClip, AudioSourceType.UI);
+            App.audioPlayer.PlayOneShot(appearAudioClip, AudioSourceType.Sound);
             clickBody.SetSingleListener(() =>
             {
                 model.onClick?.Invoke(directEventViewModel);
-                App.audioPlayer.PlayOneShot(clickAudioClip, AudioSourceType.UI);
+                App.audioPlayer.PlayOneShot(clickAudioClip, AudioSourceType.Sound);
                 gameObject.SetActive(false);
             });
             

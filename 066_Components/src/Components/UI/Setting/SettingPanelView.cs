@@ -57,9 +57,9 @@ namespace Components.UI.Setting
             // The handler reads the slider value, not the argument; both are the same value when
             // the event fires.
             _musicVol.onValueChanged.AddListener(vol =>
-                model.onVolumeChange(AudioGroupType.Music, _musicVol.value));
+                model.onVolumeChange(AudioGroupType.BGM, _musicVol.value));
             _soundVol.onValueChanged.AddListener(vol =>
-                model.onVolumeChange(AudioGroupType.Effect, _soundVol.value));
+                model.onVolumeChange(AudioGroupType.Sound, _soundVol.value));
 
             _rtcRoot.SetActive(RtcCommon.ShowSetting);
             _rtcVol.onValueChanged.AddListener(vol =>
@@ -68,12 +68,12 @@ namespace Components.UI.Setting
             _musicMute.onValueChanged.AddListener(isOn =>
             {
                 _musicVol.interactable = isOn;
-                model.onSwitchMute(AudioGroupType.Music, isOn);
+                model.onSwitchMute(AudioGroupType.BGM, isOn);
             });
             _soundMute.onValueChanged.AddListener(isOn =>
             {
                 _soundVol.interactable = isOn;
-                model.onSwitchMute(AudioGroupType.Effect, isOn);
+                model.onSwitchMute(AudioGroupType.Sound, isOn);
             });
             _rtcMute.onValueChanged.AddListener(isOn =>
             {

@@ -57,7 +57,7 @@ namespace Common.GameModel.Flag.View
                 else
                 {
                     dealerIndicator.SetActive(true);
-                    Components.App.audioPlayer.PlayOneShot(dealerAudioClip, Components.Audio.AudioSourceType.Activity);
+                    Components.App.audioPlayer.PlayOneShot(dealerAudioClip, Components.Audio.AudioSourceType.Sound);
                     // With the delay at 2, the indicator shows for 2 seconds, then the seat turns
                     // to colour 1 and the sequence handle is cleared.
                     showDealerFlagSeq = DOTween.Sequence()

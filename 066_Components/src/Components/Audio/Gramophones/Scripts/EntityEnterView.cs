@@ -78,7 +78,7 @@ namespace Components.Audio.Gramophones.Scripts
 			// success.
 			enterBtn.SetSingleListener(() =>
 			{
-				App.audioPlayer.PlayOneShot(clickAudio, Audio.AudioSourceType.UI);
+				App.audioPlayer.PlayOneShot(clickAudio, Audio.AudioSourceType.Sound);
 				if (!(CameraManager.CurrentInstance.CurrentCameraPreset.type == camType))
 				{
 					if (CameraManager.CurrentInstance.Require(Cid))

@@ -80,7 +80,7 @@ namespace Components.Audio.Gramophones.Scripts
 					vPrice.Show($"{model.Seed.seedPrice}", false).SetSingleListener(() =>
 					{
 						model.OnClickBuy?.Invoke(model.Seed);
-						App.audioPlayer.PlayOneShot(clickAudio, AudioSourceType.UI);
+						App.audioPlayer.PlayOneShot(clickAudio, AudioSourceType.Sound);
 					});
 				} else {
 					ownGO.SetActive(true);
