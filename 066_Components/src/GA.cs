@@ -51,6 +51,16 @@ public class GA
         Send("design", string.Join(":", eventPath) + " = " + value);
     }
 
+    public static void Report(string[] eventPath, string more, float value)
+    {
+        Report(value, Append(eventPath, more));
+    }
+
+    public static void Report(string[] eventPath, string more1, string more2, float value)
+    {
+        Report(value, Append(Append(eventPath, more1), more2));
+    }
+
     /// <summary>
     /// Business event: a payment of amount in currency for the item.
     /// </summary>
@@ -96,6 +106,14 @@ public class GA
     public static void RecordAllGameTimeInApp(string gameSign)
     {
         Report((float) (DateTime.Now - _appStart).TotalSeconds, "AllGameTimeInApp", gameSign);
+    }
+
+    static string[] Append(string[] path, string last)
+    {
+        var result = new string[path.Length + 1];
+        path.CopyTo(result, 0);
+        result[path.Length] = last;
+        return result;
     }
 
     static string[] Prepend(string first, string[] rest)

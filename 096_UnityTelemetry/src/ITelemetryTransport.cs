@@ -38,6 +38,11 @@ namespace UnityTelemetry
         /// The client stops retrying, but the items stay in the buffer and persister, so a later
         /// flush sends them again.
         /// </summary>
-        NonRetryableFailure
+        NonRetryableFailure,
+        /// <summary>
+        /// The send was given up on purpose (shut down, no channel, or refused by the backend); like
+        /// NonRetryableFailure it is not retried.
+        /// </summary>
+        Cancelled
     }
 }

@@ -397,11 +397,11 @@ namespace UnityTelemetry
                     }
                     return true;
                 }
-                if (result == SendResult.NonRetryableFailure)
+                if (result == SendResult.NonRetryableFailure || result == SendResult.Cancelled)
                 {
                     if (ShouldLog(TelemetryLogLevel.Error))
                     {
-                        Logger(TelemetryLogLevel.Error, $"Send failed (NonRetryableFailure), will not retry");
+                        Logger(TelemetryLogLevel.Error, $"Send failed ({result}), will not retry");
                     }
                     return false;
                 }

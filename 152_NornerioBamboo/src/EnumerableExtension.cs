@@ -1,15 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 /// <summary>
 /// In the global namespace, so every part's code sees it without a using.
 /// </summary>
 public static class EnumerableExtension
 {
-    public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+    /// <summary>
+    /// Runs at once; the completed task it returns lets a caller wait on the loop like on any
+    /// other step.
+    /// </summary>
+    public static Task ForEach<T>(this IEnumerable<T> items, Action<T> action)
     {
         foreach (var item in items)
             action(item);
+        return Task.CompletedTask;
     }
 
     /// <summary>

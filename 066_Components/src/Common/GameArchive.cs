@@ -394,7 +394,7 @@ namespace Common {
         private string[] m_userPolicyVersions;
 
         public void UpdatePrivacyPolicyVersion(string version, AppType appType) {
-            if (AppType.Prime == appType) {
+            if (AppType.NORNERIO == appType) {
                 m_privacyPolicyVersion = version;
             }
             else {
@@ -419,7 +419,7 @@ namespace Common {
         }
 
         public string GetPrivacyPolicyVersion(AppType appType) {
-            if (AppType.Prime == appType) {
+            if (AppType.NORNERIO == appType) {
                 return m_privacyPolicyVersion ;
             }
             else {

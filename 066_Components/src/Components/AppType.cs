@@ -17,5 +17,6 @@ namespace Components
         [CommField("nornerio-cdd")] NORNERIO_CDD,
         [CommField("nornerio-sdh")] NORNERIO_SDH,
         [CommField("nornerio-welbeno")] NORNERIO_WELBENO,
+        [CommField("nornerio-hebian")] NORNERIO_HEBIAN,
     }
 }

@@ -19,10 +19,10 @@ namespace Components
                     return ThirdOauthAppType.Nornerio;
 
                 case AppType.LTDDZ:
-                    return ThirdOauthAppType.FD;
+                    return ThirdOauthAppType.Ltddz;
 
                 case AppType.NORNERIO_HXLY:
-                    return ThirdOauthAppType.HJDCC;
+                    return ThirdOauthAppType.NornerioHxly;
 
                 default:
                     throw new NotSupportedException("appType 待支持");

@@ -126,6 +126,14 @@ namespace Components
             get { return Application.isEditor; }
         }
 
+        /// <summary>
+        /// The main product's name, which other products' game names start with.
+        /// </summary>
+        public static string Keyword
+        {
+            get { return GameConfig.Instance().App.GetSubAppConfig(AppType.NORNERIO).appName; }
+        }
+
         public static string ProjectGameSign
         {
             get

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using Common;
 using Components.UniShare;
-using Components.UniShare.Utils;
 using Components.YingYongBao;
 using GameBase.Http;
 using Nornerio.CoreData.Authorization;
@@ -103,7 +102,7 @@ namespace Components {
                                     // The SDK code is exchanged as an App type code; the
                                     // continuation runs on the Unity context before the observer
                                     // is touched.
-                                    ThirdServiceComm.GetOauthData(ThirdOauthType.WeChat, code, ThirdOauthAppType.App)
+                                    ThirdServiceComm.GetOauthData(ThirdOauthType.WeChat, code, FeatureConfig.AppType.ToThirdOauthAppType())
                                         .ContinueWithUnityContext(t => {
                                             if (t.IsFaulted) {
                                                 obs.OnError(new AuthException(AuthException.Type.Fail, "获取登录认证数据失败！",

@@ -9,6 +9,6 @@ namespace Components.UniReport
         /// Extra attributes are passed as key and value pairs; with none, the params array is
         /// empty.
         /// </summary>
-        void Report(Exception exception, params (string, string)[] attributes);
+        void Report(Exception exception, params (string key, string value)[] attributes);
     }
 }
