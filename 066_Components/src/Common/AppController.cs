@@ -400,7 +400,7 @@ namespace Common
             }
             string name = serverInfo.m_ServerName;
             string multiple = serverInfo.m_Multiple.ToString();
-            uint multipleNum = serverInfo.m_Multiple;
+            uint multipleNum = (uint)serverInfo.m_Multiple;
             // Speed mode shows the field's name and multiple instead of the server's.
             if (roomType == RoomType.SPEED_MODE && fieldInfo != null)
             {

@@ -46,7 +46,7 @@ namespace Common
         private void UpdateInfo()
         {
             this.ServerName.text = this.m_ServerInfo.m_ServerName;
-            this.Bet.Value = this.m_ServerInfo.m_Multiple;
+            this.Bet.Value = (long)this.m_ServerInfo.m_Multiple;
             // The fill comes from GameBaseFuncs.GetMapUserCount, not directly from the
             // current-to-maximum ratio.
             this.PersonCount.fillAmount = GameBaseFuncs.GetMapUserCount(this.m_ServerInfo.m_MaxPerson, this.m_ServerInfo.m_CurPerson, 150, 0.4f);

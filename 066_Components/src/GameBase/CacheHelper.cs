@@ -24,14 +24,5 @@ namespace GameBase
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllBytes(path, data);
         }
-
-        /// <summary>
-        /// The cached bytes, or null when the file is not cached.
-        /// </summary>
-        public static byte[] ReadCache(string fileName, string folder = "cache")
-        {
-            var path = GetFullPath(fileName, folder);
-            return File.Exists(path) ? File.ReadAllBytes(path) : null;
-        }
     }
 }
