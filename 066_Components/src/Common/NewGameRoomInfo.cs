@@ -31,6 +31,7 @@ using PokerGames.SDH.Room.View.SwitchByGameType;
 using UniRx;
 using UnityEngine;
 using ViewComponents.Async;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Common
 {

@@ -21,6 +21,7 @@ using Nornerio.ClojureTool;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.User;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Common
 {

@@ -40,6 +40,7 @@ using Home2;
 using UI;
 using Components.GameTask.Scripts.Batch;
 using Components.GlobalScene;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Common
 {

@@ -33,6 +33,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using UnityEngine.Video;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Common
 {

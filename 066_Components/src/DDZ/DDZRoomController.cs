@@ -23,6 +23,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Components.UserStoreInfo;
 using Components.Topic;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace DDZ
 {

@@ -51,6 +51,7 @@ using UnityEngine.UI;
 using ViewComponents.Async;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Game
 {

@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Home2
 {

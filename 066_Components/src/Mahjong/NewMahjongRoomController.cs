@@ -23,6 +23,7 @@ using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.StoredItem.Extends;
 using Components.Topic;
 using Common.GameModel.TrashTalkModel;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Mahjong
 {

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.UI;
 using static Nornerio.ClojureTool.Clj;
-using static Nornerio.ClojureTool.ClojureObjectConverter;
+using Nornerio.ClojureTool;
 
 namespace AppIntegrated.GameObjectBridge {
 public class BaseScoreView : MonoBehaviour, IGameObjectView {
@@ -26,15 +26,15 @@ public class BaseScoreView : MonoBehaviour, IGameObjectView {
         // Kills any sequence left by the previous refresh so its late callbacks cannot overwrite
         // the score shown now.
         DOTween.Kill(this);
-        var active = CastBool(Get(data, Keyword("active")), true);
+        var active = ClojureObjectConverter.CastBool(ClojureObjectConverter.Get(data, Keyword("active")), true);
         root.SetActive(active);
         if (!active) {
             return Task.CompletedTask;
         }
 
         // A missing base-score falls back to 1.
-        var score = CastInt(Get(data, Keyword("base-score")), 1).ToString();
-        var addText = Get(data, Keyword("add-base-score"));
+        var score = ClojureObjectConverter.CastInt(ClojureObjectConverter.Get(data, Keyword("base-score")), 1).ToString();
+        var addText = ClojureObjectConverter.Get(data, Keyword("add-base-score"));
         goAddScoreFx.SetActive(false);
         vDeltaScore.gameObject.SetActive(false);
 
@@ -46,13 +46,13 @@ public class BaseScoreView : MonoBehaviour, IGameObjectView {
 
         // before-score is optional. Without it vScore keeps whatever it showed until the delayed
         // callback.
-        if (Get(data, Keyword("before-score")) is { } beforeScore) {
+        if (ClojureObjectConverter.Get(data, Keyword("before-score")) is { } beforeScore) {
             vScore.Show(beforeScore.ToString(), false);
         }
 
         vDeltaScore.gameObject.SetActive(true);
         // The delta label reads add-text, while the branch above is chosen by add-base-score.
-        vDeltaScore.Show(Get(data, Keyword("add-text")).ToString(), false);
+        vDeltaScore.Show(ClojureObjectConverter.Get(data, Keyword("add-text")).ToString(), false);
         App.audioPlayer.PlayOneShot(audioDeltaScore);
         // Timing: the fx and sound start after tDelayAddScoreFx, and the final score appears
         // tDelayAddScore later.

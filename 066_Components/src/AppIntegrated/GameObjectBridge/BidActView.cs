@@ -9,7 +9,7 @@ using Components.ServerEvent.View;
 using TMPro;
 using UnityEngine;
 using static Nornerio.ClojureTool.Clj;
-using static Nornerio.ClojureTool.ClojureObjectConverter;
+using Nornerio.ClojureTool;
 using Object = UnityEngine.Object;
 using UnityEngine.Assertions;
 using Components.Audio;
@@ -64,7 +64,7 @@ public class BidActView : MonoBehaviour, IGameObjectView {
     private readonly List<BidActItem> _items = new ();
 
     public Task Refresh(object data) {
-        var active = CastBool(Get(data, KeyActive), true);
+        var active = ClojureObjectConverter.CastBool(ClojureObjectConverter.Get(data, KeyActive), true);
         root.SetActive(active);
         if (!active) {
             _countdownLayout?.Reset("bid-act");
@@ -75,11 +75,11 @@ public class BidActView : MonoBehaviour, IGameObjectView {
 
         // Moves are keyed by point, and a move without a point maps to -1, the pass key. Two moves
         // with the same point make ToDictionary throw.
-        var moves = CastEnumerable(Get(data, KeyMoves))!.ToDictionary(
-            m => Get(m, KeyPoint) is { } p ? CastLong(p) : -1L);
+        var moves = ClojureObjectConverter.CastEnumerable(ClojureObjectConverter.Get(data, KeyMoves))!.ToDictionary(
+            m => ClojureObjectConverter.Get(m, KeyPoint) is { } p ? ClojureObjectConverter.CastLong(p) : -1L);
         // Buttons are ordered by bid point, highest first.
-        var bg = CastMap(Get(data, KeyBidMultipliers))!
-            .Select(e => (CastLong(e.key()), CastLong(e.val())))
+        var bg = ClojureObjectConverter.CastMap(ClojureObjectConverter.Get(data, KeyBidMultipliers))!
+            .Select(e => (ClojureObjectConverter.CastLong(e.key()), ClojureObjectConverter.CastLong(e.val())))
             .OrderByDescending(e => e.Item1)
             .ToArray();
         // Each distinct multiplier, in ascending order, gives its rank. The smallest multiplier
@@ -89,7 +89,7 @@ public class BidActView : MonoBehaviour, IGameObjectView {
             .Distinct()
             .OrderBy(i => i)
             .ToArray();
-        var advancer = CastMap(Get(data, KeyAdvancer));
+        var advancer = ClojureObjectConverter.CastMap(ClojureObjectConverter.Get(data, KeyAdvancer));
         
         RefreshItem(itemPass,
             moves.TryGetValue(-1, out var passMove),

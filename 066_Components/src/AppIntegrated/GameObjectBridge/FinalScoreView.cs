@@ -1,7 +1,7 @@
 using Components;
 using TMPro;
 using UnityEngine;
-using static Nornerio.ClojureTool.ClojureObjectConverter;
+using Nornerio.ClojureTool;
 using static Nornerio.ClojureTool.Clj;
 using DG.Tweening;
 using System.Linq;
@@ -27,7 +27,7 @@ public class FinalScoreView : MonoBehaviour, IGameObjectView {
     public AudioClip audioFinalScore;
 
     public async Task Refresh(object data) {
-        var active = CastBool(Get(data, Keyword("active")), true);
+        var active = ClojureObjectConverter.CastBool(ClojureObjectConverter.Get(data, Keyword("active")), true);
         root.SetActive(active);
         // Stops the fly tween from an earlier refresh. Its onKill then destroys that flying
         // object.
@@ -36,10 +36,10 @@ public class FinalScoreView : MonoBehaviour, IGameObjectView {
             return;
         }
 
-        var summary = Get(data, Keyword("summary"));
-        txtBaseScore.text = Get(summary, Keyword("base-score")).ToString();
-        txtMingciScore.text = Get(summary, Keyword("win-point")).ToString();
-        txtFinalScore.text = Get(summary, Keyword("total-point")).ToString();
+        var summary = ClojureObjectConverter.Get(data, Keyword("summary"));
+        txtBaseScore.text = ClojureObjectConverter.Get(summary, Keyword("base-score")).ToString();
+        txtMingciScore.text = ClojureObjectConverter.Get(summary, Keyword("win-point")).ToString();
+        txtFinalScore.text = ClojureObjectConverter.Get(summary, Keyword("total-point")).ToString();
         // The flying object spawns at the curve's first key point and then moves along the curve
         // for tFlyS.
         var endPoint = curveFly.KeyPoints.First();

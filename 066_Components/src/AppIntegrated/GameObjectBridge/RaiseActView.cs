@@ -6,7 +6,7 @@ using Components.ServerEvent.View;
 using TMPro;
 using UnityEngine;
 using static Nornerio.ClojureTool.Clj;
-using static Nornerio.ClojureTool.ClojureObjectConverter;
+using Nornerio.ClojureTool;
 using Object = UnityEngine.Object;
 using UnityEngine.Assertions;
 
@@ -50,14 +50,14 @@ public class RaiseActView : MonoBehaviour, IGameObjectView {
     private readonly List<long?> _itemMuls = new ();
 
     public Task Refresh(object data) {
-        var active = CastBool(Get(data, KeyActive), true);
+        var active = ClojureObjectConverter.CastBool(ClojureObjectConverter.Get(data, KeyActive), true);
         root.SetActive(active);
         if (!active) {
             return Task.CompletedTask;
         }
 
-        var moves = CastEnumerable(Get(data, KeyMoves))!.ToArray();
-        var advancer = CastMap(Get(data, KeyAdvancer));
+        var moves = ClojureObjectConverter.CastEnumerable(ClojureObjectConverter.Get(data, KeyMoves))!.ToArray();
+        var advancer = ClojureObjectConverter.CastMap(ClojureObjectConverter.Get(data, KeyAdvancer));
         
         var size = moves.Length;
         // Centres the row on x = 0. For example, 3 moves with spacing 0.5 are placed at -0.5, 0
@@ -67,11 +67,11 @@ public class RaiseActView : MonoBehaviour, IGameObjectView {
         for (var i = 0; i < size; ++i) {
             var move = moves[i];
             // A move without mul stays null and is treated like 0, meaning no doubling.
-            var mul = Get(move, KeyMul) is { } m ? CastLong(m) : (long?)null;
+            var mul = ClojureObjectConverter.Get(move, KeyMul) is { } m ? ClojureObjectConverter.CastLong(m) : (long?)null;
             // hasRaise is true exactly when there is no multiplier, and then the noRaise material
             // is used.
             var hasRaise = mul is null or 0;
-            var name = Get(move, KeyName)?.ToString();
+            var name = ClojureObjectConverter.Get(move, KeyName)?.ToString();
 
             RaiseActItem item;
             if (i < _items.Count) {

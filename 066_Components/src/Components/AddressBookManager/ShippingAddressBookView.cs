@@ -2,6 +2,7 @@ using System;
 using Components.DataCenter;
 using Components.Topic;
 using UnityEngine;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.AddressBookManager
 {

@@ -30,6 +30,7 @@ using UnityEngine;
 using GameBase;
 using GameBase.EngineImport;
 using Random = UnityEngine.Random;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.Avatar
 {

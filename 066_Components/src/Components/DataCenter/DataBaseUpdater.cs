@@ -58,6 +58,7 @@ using UniRx;
 using UnityEngine;
 using ViewComponents.Async;
 using static Zalnotia.Edn;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.DataCenter {
     using Path = System.IO.Path;

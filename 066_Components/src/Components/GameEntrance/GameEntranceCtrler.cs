@@ -13,6 +13,7 @@ using Nornerio.ClojureTool;
 using Nornerio.CoreData.Games;
 using UniRx;
 using UnityEngine;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.GameEntrance
 {

@@ -20,6 +20,7 @@ using Nornerio.CoreData.Prop;
 using Nornerio.ClojureTool;
 using Home;
 using ViewComponents.Async;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.GameEntrance
 {

@@ -35,6 +35,7 @@ using Nornerio.CoreData.User;
 using Nornerio.UI;
 using UniRx;
 using UnityEngine.Events;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.GlobalScene
 {

@@ -33,6 +33,7 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.Assertions;
 using UnityFx.Async;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.GlobalScene
 {

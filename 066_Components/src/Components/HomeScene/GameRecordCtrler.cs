@@ -27,6 +27,7 @@ using Home2;
 using Components.Parsers.Json;
 using Components.ExceptionTrack;
 using ViewComponents.Async;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.HomeScene
 {

@@ -30,6 +30,7 @@ using Components.EntityHub;
 using Components.Topic.HyperlinkTopics;
 using keiwando;
 using System.Collections.Generic;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.HyperlinkOpeners
 {

@@ -22,6 +22,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UniRx;
 using Waiting = Components.NetworkWaiting.Waiting;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.Login
 {

@@ -15,7 +15,7 @@ namespace Components.Network
     public static class  CommMiddleware
     {
         public static async Task<TData> StandardRequire<TData>
-        (this IResponseType<TData> req, HttpTimeoutOption timeoutOption, long minGzipSize = -1)
+        (this IResponseType<TData> req, HttpTimeoutOption timeoutOption = null, long minGzipSize = -1)
         {
             IHttpRequest request;
             switch (req)

@@ -11,7 +11,6 @@ using GameBase.Http;
 using Nornerio.Bamboo.Debug;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Pattern.Clojure;
-using Nornerio.Protocol.HTTP.NetworkExt;
 using Plugins.Utils;
 using ViewComponents.Async;
 using TimeSpan = System.TimeSpan;

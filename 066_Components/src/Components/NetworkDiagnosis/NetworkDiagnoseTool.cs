@@ -236,7 +236,7 @@ namespace Components.NetworkDiagnosis
             {
                 try
                 {
-                    var conn = new HttpRequest(new Uri(server), HttpMethod.Post, postData, headers,
+                    var conn = new HttpRequest(new Uri(server), HttpMethod.POST, postData, headers,
                         null, timeoutOpts);
                     var rsp = await conn.Require();
                     if (rsp.GetStatusCode() == 200)

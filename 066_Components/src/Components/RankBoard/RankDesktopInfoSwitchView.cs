@@ -20,6 +20,7 @@ using CancellationToken = System.Threading.CancellationToken;
 using Button = UnityEngine.UI.Button;
 using Components.Audio;
 using Components.DataCenter;
+using ActionTopic = Components.Topic.ActionTopic;
 namespace Components.RankBoard {
     
     public class RankDesktopInfoSwitchView : MonoBehaviour {

@@ -32,7 +32,7 @@ namespace Components.Register
         private IEnumerator downloadAgreement(TAgreementData data, int dstVersion)
         {
             data.changed = false;
-            using (Http.WWW www = new Http.WWW(this.AgreementUrl, null, null))
+            using (GameBase.Http.WWW www = new GameBase.Http.WWW(this.AgreementUrl, null, null))
             {
                 yield return www;
                 if (www.error == null)
@@ -54,7 +54,7 @@ namespace Components.Register
             TAgreementData data = new TAgreementData();
             bool isValid = false;
             int dstVersion = 0;
-            using (Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "registration-agreement-version", null, false))
+            using (GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "registration-agreement-version", null, false))
             {
                 yield return www;
                 if (www.error == null)
@@ -90,7 +90,7 @@ namespace Components.Register
         private IEnumerator downloadVerifyCode(TCodeData data)
         {
             string url = $"{this.FetchCodeUrl}?key={data.key}";
-            using (Http.WWW www = new Http.WWW(url, null, null))
+            using (GameBase.Http.WWW www = new GameBase.Http.WWW(url, null, null))
             {
                 yield return www;
                 if (www.error == null)
@@ -108,7 +108,7 @@ namespace Components.Register
         private IEnumerator DoRefreshVerifyCode(int sectionId, UnityAction<TCodeData> action)
         {
             TCodeData data = new TCodeData();
-            using (Http.WWW www = GenericRequestUtil.GetGenericPostWWW(RegisterUrl, csRefreshVerifyCodeKey, null, true))
+            using (GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(RegisterUrl, csRefreshVerifyCodeKey, null, true))
             {
                 yield return www;
 
@@ -147,7 +147,7 @@ namespace Components.Register
             string message = "";
             bool flag = false;
             string genericPostUrl = GenericRequestUtil.GetGenericPostUrl(RegisterUrl, data.Token);
-            using (Http.WWW www = GenericRequestUtil.GetGenericPostWWW(genericPostUrl, actionKey, parameters, true))
+            using (GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(genericPostUrl, actionKey, parameters, true))
             {
                 yield return www;
                 if (www.error == null)

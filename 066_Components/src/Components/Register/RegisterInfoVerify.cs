@@ -127,7 +127,7 @@ namespace Components.Register
         private IEnumerator DoVerifyCode(int sectionId, TCodeData data, UnityAction<DoStatus, string> verfyAction)
         {
             string url = GenericRequestUtil.GetGenericPostUrl(RegisterUrl, data.token);
-            Http.WWW www = GenericRequestUtil.GetGenericPostWWW(url, "check-vercode", new object[] { data.code }, true);
+            GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(url, "check-vercode", new object[] { data.code }, true);
             verfyAction(DoStatus.Doing, "");
             yield return www;
             if ((www.error == null) && TextLog.canWriteLog(TLogType.ltAssert))
@@ -149,7 +149,7 @@ namespace Components.Register
         {
             string message = "";
             bool flag = false;
-            using (Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "username-suggests", new object[] { userName, 0.ToString() }, true))
+            using (GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "username-suggests", new object[] { userName, 0.ToString() }, true))
             {
                 verfyAction(DoStatus.Doing, "");
                 yield return www;
@@ -215,7 +215,7 @@ namespace Components.Register
         {
             string message = "";
             bool flag = false;
-            using (Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "valid-realname?", new object[] { realName }, false))
+            using (GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "valid-realname?", new object[] { realName }, false))
             {
                 verfyAction(DoStatus.Doing, "");
                 yield return www;
@@ -247,7 +247,7 @@ namespace Components.Register
         {
             string message = "";
             bool flag = false;
-            using (Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "valid-id-number?", new object[] { id }, false))
+            using (GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "valid-id-number?", new object[] { id }, false))
             {
                 verfyAction(DoStatus.Doing, "");
                 yield return www;

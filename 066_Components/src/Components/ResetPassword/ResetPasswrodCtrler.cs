@@ -11,12 +11,10 @@ using UniRx;
 using Components.DataCenter;
 using Components.Enter;
 using Components.Topic;
-using GADesigns = global::GADesigns;
 using Components.ExceptionTrack;
 using Components.Login;
-using DebugWrapper = global::DebugWrapper;
-using GA = global::GA;
 using Object = UnityEngine.Object;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.ResetPassword
 {

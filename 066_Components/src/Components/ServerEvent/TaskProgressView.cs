@@ -19,6 +19,7 @@ using UnityEngine.UI;
 using UnityEngine.Serialization;
 using UnityEngine;
 using UnityEngine.Events;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.ServerEvent
 {

@@ -12,6 +12,7 @@ using Nornerio.CoreData.Hyperlink.Extends.Handlers;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
 using UnityEngine.UI;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.Share
 {

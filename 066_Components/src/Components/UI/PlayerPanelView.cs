@@ -30,6 +30,7 @@ using Common.UI.SelectAccountDrop;
 using Nornerio.UI;
 using Text = UnityEngine.UI.Text;
 using Random = UnityEngine.Random;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.UI
 {

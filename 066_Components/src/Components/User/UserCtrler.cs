@@ -1,3 +1,4 @@
+using ActionTopic = Components.Topic.ActionTopic;
 namespace Components.User
 {
     using System.Collections.Generic;

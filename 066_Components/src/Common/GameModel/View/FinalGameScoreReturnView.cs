@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using Components;
 using Components.DataCenter;
 using Components.Topic;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Common.GameModel.View
 {

@@ -27,6 +27,7 @@ using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.StoredItem.Extends;
 using Nornerio.CoreData.StoredItem.Hub;
 using Nornerio.CoreData.StoredItem.UserItemSeed;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.Prop.View
 {

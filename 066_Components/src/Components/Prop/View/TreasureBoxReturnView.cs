@@ -7,6 +7,7 @@ using Components.Topic;
 using Components.UI;
 using UnityEngine;
 using ViewComponents.Runtime.Script.View;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.Prop.View {
     /// <summary>

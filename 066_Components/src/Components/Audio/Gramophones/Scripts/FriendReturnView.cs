@@ -4,6 +4,7 @@ using Components.DataCenter;
 using Components.Topic;
 using Components.UI;
 using UnityEngine;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.Audio.Gramophones.Scripts
 {

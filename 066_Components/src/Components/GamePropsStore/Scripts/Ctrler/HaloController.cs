@@ -12,6 +12,7 @@ using Nornerio.CoreData.StoredItem.Extends;
 using Nornerio.CoreData.StoredItem.Extends.Halo;
 using Nornerio.CoreData.User;
 using UnityEngine;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.GamePropsStore.Scripts.Ctrler {
     public class HaloController : SubCtrler {

@@ -1,0 +1,9 @@
+namespace Nornerio.Protocol.HTTP
+{
+    public enum HttpMethod
+    {
+        GET,
+        PUT,
+        POST,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Nornerio.Protocol.HTTP
+{
+    public interface IHttpResponse
+    {
+        int GetStatusCode();
+        byte[] GetContent();
+    }
+}
