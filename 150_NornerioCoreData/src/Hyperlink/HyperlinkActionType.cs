@@ -26,5 +26,10 @@ namespace Nornerio.CoreData.Hyperlink
         /// </summary>
         [CommField("sync")]
         Sync = 2,
+
+        /// <summary>
+        /// 打开或同步
+        /// </summary>
+        OpenOrRequest = 3,
     }
 }

@@ -29,6 +29,10 @@ namespace Nornerio.CoreData.Hyperlink
         /// </summary>
         [CommField("rank/joined-lifetime")]
         RankJoinedLifetime = 300,
+        /// <summary>
+        /// 任务跳转
+        /// </summary>
+        TaskJump = 400,
 
     }
 }

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.StoredItem.Extends;
-using Nornerio.Unishare;
 using UnityEngine;
 
 namespace Components.Card

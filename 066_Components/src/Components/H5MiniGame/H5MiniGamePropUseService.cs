@@ -2,11 +2,8 @@ using System;
 using System.Globalization;
 using System.Reflection;
 using System.Threading.Tasks;
-using Backend.Data;
 using Components.PropSystem;
-using Nornerio.CoreData.Pattern.Extends.Backend.API;
 using Nornerio.CoreData.Prop;
-using Infrastructure;
 
 namespace Components.H5MiniGame
 {

@@ -7,7 +7,6 @@ using Components.Prop.View;
 using Components.UI;
 using Components.UserStoreInfo;
 using DG.Tweening;
-using DataModelingTractBehaviour.CSharp.Script.Def;
 using Nornerio.CoreData.StoredItem.Extends;
 using TMPro;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using Components.Avatar;
 using Components.Cam;
-using Components.Common;
 using GameBase;
 using UnityEngine;
 using DebugWrapper = global::DebugWrapper;

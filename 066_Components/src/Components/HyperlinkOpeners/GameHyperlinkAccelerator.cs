@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Common;
 using Components.DataCenter;
-using Components.Entrance;
-using Components.Game.FiveDealThree;
 using Components.TopicModel;
 using GameBase;
 using Nornerio.Bamboo.PubSub;

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Components.Avatar;
-using Components.Avatar.GameObjects;
-using Components.Avatar.Props;
 using Components.DataCenter;
 using Components.GameEntrance;
 using Components.Guide.Scripts;
@@ -11,8 +9,6 @@ using static Components.Prop.TextHyperlinkView;
 using Components.ServerEvent.Scripts.Handler;
 using Common;
 using AppIntegrated;
-using Components.Game.FiveDealThree;
-using Components.Game.SpecifiedGames.CandlePlane;
 using Components.Topic;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.CoreData.Hyperlink;
@@ -25,10 +21,8 @@ using UniRx;
 using Nornerio.ClojureTool;
 using UI;
 using UnityEngine;
-using CheerNowLib;
 using Components.EntityHub;
 using Components.Topic.HyperlinkTopics;
-using keiwando;
 using System.Collections.Generic;
 
 namespace Components.HyperlinkOpeners

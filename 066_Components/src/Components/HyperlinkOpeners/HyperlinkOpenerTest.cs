@@ -5,7 +5,6 @@ using Nornerio.ClojureTool;
 using Nornerio.CoreData;
 using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Hyperlink;
-using Nornerio.CoreData.Hyperlink.Extends.ImageDownloader;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Hyperlink.Transportation;
 using Nornerio.CoreData.Pattern.Extends;

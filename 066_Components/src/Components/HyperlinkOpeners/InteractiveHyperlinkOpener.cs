@@ -7,7 +7,6 @@ using Nornerio.CoreData;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Pattern.Extends;
-using LitJSON;
 using UnityEngine;
 using Components.DataCenter;
 using PosType = Nornerio.CoreData.Hyperlink.Extends.Types.PositionHyperlink.PositionType;

@@ -7,7 +7,6 @@ using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Pattern;
 using Nornerio.CoreData.Pattern.Extends;
-using LitJSON;
 using UnityEngine;
 
 namespace Components.HyperlinkOpeners {

@@ -1,7 +1,6 @@
 using Components.DataCenter;
 using Components.ExceptionUtils;
 using Components.Prop;
-using DevAssistant.UnityTelemetry;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using GameCoreData;
 using Nornerio.Bamboo.PubSub;
 using UniRx;
 

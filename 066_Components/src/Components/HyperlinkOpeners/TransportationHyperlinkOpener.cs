@@ -3,24 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Components.Avatar;
-using Components.Common;
 using Components.DataCenter;
 using Components.EntityHub;
 using Components.EntityHub.ExtendUnity.Entities;
 using Components.Timeline;
 using Components.Transportation.Scripts;
-using GameCoreData;
-using GameCoreData.DB;
-using GameCoreData.DBThreeTier;
-using GameCoreData.Games.Table;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
 using static Components.EntityHub.ExtendEntity;
-using static Components.EntityHub.ExtendUnity.ExtendEntityComponent;
-using Components.GlobalScene.Timeline;
-using Components.Transportation.Timelines;
 
 namespace Components.HyperlinkOpeners
 {

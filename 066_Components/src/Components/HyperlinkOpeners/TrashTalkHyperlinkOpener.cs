@@ -1,6 +1,4 @@
 using System.Threading.Tasks;
-using Components.Common;
-using GameCoreData;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 

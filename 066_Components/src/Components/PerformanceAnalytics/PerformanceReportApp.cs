@@ -10,7 +10,6 @@ using Crookshanks;
 using Crookshanks.Core;
 using Crookshanks.Core.Indicators;
 using Crookshanks.Utils;
-using Database;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.CoreData.Pattern.Extends;
 using Zalnotia;

@@ -4,7 +4,6 @@ using Components.UI;
 using ViewComponents.Data;
 using DG.Tweening;
 using Nornerio.Bamboo.Utils;
-using Nornerio.Unishare;
 using NORNERIOMatch;
 using UnityEngine;
 using Random = UnityEngine.Random;

@@ -2,7 +2,6 @@ using Components.DataCenter;
 using Components.UI;
 using Nornerio.CoreData.Events;
 using JetBrains.Annotations;
-using LitJSON;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Cinemachine;

@@ -4,7 +4,6 @@ using Nornerio.CoreData.Pattern;
 using Nornerio.Protocol.HTTP;
 using Nornerio.Protocol.PullAPI;
 using Nornerio.Protocol.ResponseProtocol;
-using LeanCloud;
 using Zalnotia;
 using static Zalnotia.Edn;
 using System;

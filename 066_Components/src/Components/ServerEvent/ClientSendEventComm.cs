@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Prideria.UiLogic.Util;
 using Components.Network;
 using DefaultNamespace;
 using GameAnalyticsSDK;

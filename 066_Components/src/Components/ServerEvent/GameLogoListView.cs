@@ -8,7 +8,6 @@ using UnityEngine;
 using UniRx;
 using DG.Tweening;
 using Components.AnimationTool;
-using Nornerio.Common;
 using Components.GameEntrance;
 
 namespace Components.ServerEvent

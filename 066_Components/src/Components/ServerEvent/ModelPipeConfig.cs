@@ -1,6 +1,5 @@
 using UnityEngine;
 using UniRx;
-using NornerioClientInterface.Models;
 using Components.DataCenter;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends;

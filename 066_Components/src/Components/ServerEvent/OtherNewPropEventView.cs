@@ -13,8 +13,6 @@ using Components.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Nornerio.CoreData.Hyperlink.Extends;
-using Components.Defs;
-using Common.PlayerData;
 using System.Collections.Generic;
 
 namespace Components.ServerEvent

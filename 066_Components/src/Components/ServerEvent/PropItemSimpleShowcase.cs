@@ -3,7 +3,6 @@ using Components.Attributes;
 using Components.Prop;
 using Components.UI;
 using Components.Prop.Extension;
-using Components.Platform.BaseInterface;
 
 namespace Components.ServerEvent
 {

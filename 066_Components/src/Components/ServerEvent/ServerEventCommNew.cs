@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
 using clojure.lang;
-using Nornerio.CoreData.Asset;
 using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
-using Nornerio.Network.WebSocket;
 using Nornerio.ClojureTool;
 using Nornerio.UnityNetUtilities;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Components.GlobalScene;
 using Components.ServerEvent.Scripts.Handler;
 using Components.ServerEvent.View;
-using Components.SSE.Event;
 using Components.Topic;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.ClojureTool;

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using ViewComponents;
-using Components.Pipeline;
 using Nornerio.CoreData.Events.Extends;
 using Nornerio.CoreData.Events.Extends.Legacy;
 using Nornerio.CoreData.Prop;

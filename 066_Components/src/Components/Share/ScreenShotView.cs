@@ -5,7 +5,6 @@ using Components.Cam;
 using Components.DataCenter;
 using Components.UI;
 using Components.UniShare;
-using Nornerio.RenderPipeline.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 using ViewComponents.Ext;

@@ -8,7 +8,6 @@ using Components.Topic;
 using Components.UniShare;
 using GameBase;
 using Nornerio.CoreData.Hyperlink;
-using Nornerio.CoreData.Hyperlink.Extends.Handlers;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
 using UnityEngine.UI;

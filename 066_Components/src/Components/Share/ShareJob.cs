@@ -5,8 +5,6 @@ using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Prop;
 using Common;
 using Components.Attributes;
-using Components.Player;
-using Common.PropView;
 using Components.ServerEvent;
 using Keyword = Components.ServerEvent.Keyword;
 using GameBase.Http;

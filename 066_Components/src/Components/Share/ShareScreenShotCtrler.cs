@@ -8,7 +8,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Cheers;
 using Nornerio.Bamboo.UniReport;
-using Nornerio.RenderPipeline.Runtime;
 using UnityEngine;
 using UnityEngine.Rendering.Universal;
 using ViewComponents.Async;

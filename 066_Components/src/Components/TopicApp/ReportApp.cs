@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using static Common.GameConfig;
-using ClientEvent;
 using Components.Extend;
 using Components.QRCodeScan;
 using Components.ServerEvent;
@@ -12,46 +11,27 @@ using Components.Topic;
 using Components.Topic.ActionTopic;
 using Components.TopicModel;
 using Components.Update;
-using Components.New.Logging;
 using GameBase;
 using GameBase.Http;
-using GameBase.UI.DataBind;
 using Nornerio.Bamboo;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Pattern.Extends;
 using UnityEngine;
 using Components.SystemWrapper;
-using Components.Update.DB;
 using Components.Utils;
-using UIExtensions;
 
-using CrashHandler;
-using DataManager.Analyzer;
-using GameBase.UI.DataBind.ViewController.Extends;
 using System.Security.Cryptography;
-using DataManager;
-using Easing;
-using Nornerio.CoreData.Hyperlink.Open;
 using Nornerio.ResourceManager;
 using Random = System.Random;
 using Components.TopicApp.Data;
 using Nornerio.CoreData.User;
 using NetUtilities;
-using Tutorial;
-using Tutorial.Tasks.ChapterTask;
 using Components.Browser;
-using Components.Controller;
 using Components.ExceptionTrack;
-using Components.Rtc;
-using Components.RTC;
 using Components.Stage;
 using Nornerio.CoreData.Events.Extends;
 using Nornerio.Protocol.Extends;
-using NetworkConfig.Extends;
-using Tutorial.Tasks.Guide;
-using Common.Metadata.Sign;
-using Components.ClientEvent;
 using Zalnotia;
 
 namespace Components.TopicApp
@@ -124,8 +104,8 @@ namespace Components.TopicApp
                         }
 
                     break;
-                case ExceptionTopic.Source.SyncDataAfterAuthFirstTime:
-                case ExceptionTopic.Source.SyncDataAfterAuthRetryTime:
+                case ExceptionTopic.Source.SyncBasicData:
+                case ExceptionTopic.Source.SyncBasicDataRetry:
                 case ExceptionTopic.Source.BestHttpInternal:
                 case ExceptionTopic.Source.BestHttpRequestFinishOk:
                 case ExceptionTopic.Source.BestHttpRequestFinishFailedStatusCodeNot200:
@@ -237,7 +217,7 @@ namespace Components.TopicApp
             var kvPaires = new List<Tuple<Edn, Edn>>(new LoginActionData
             {
                 Username = topic.NewUsername,
-                LoginType = topic.IsUserChanged ? LoginUserType.Different : LoginUserType.Same,
+                LoginType = topic.IsUserChanged ? LoginUserType.SwitchUser : LoginUserType.DefaultUser,
                 NetworkType = SystemAPI.GetNetworkType(),
             }.ToEdnKeyValues());
 

@@ -4,8 +4,6 @@ namespace Components.TopicApp
     using System.Collections.Generic;
     using System.Threading.Tasks;
     using Components.Browser;
-    using Components.ClientEvent;
-    using Components.Controller;
     using Components.ExceptionTrack;
     using Components.Topic;
     using Components.Topic.ActionTopic;
@@ -14,7 +12,6 @@ namespace Components.TopicApp
     using GameBase;
     using Nornerio.Bamboo.PubSub;
     using Nornerio.ClojureTool;
-    using The3DFrogLand;
     using Nornerio.CoreData.Events.Extends;
     using Components.NetworkDiagnosis;
     using TextMesh = TextMeshDecorator.TextMesh;
@@ -155,8 +152,8 @@ namespace Components.TopicApp
                 // Only the first attempt is reported as FirstTime, so retry failures can be told
                 // apart in analytics.
                 var source = alreadyTryTimes == 0
-                    ? ExceptionTopic.Source.SyncDataAfterAuthFirstTime
-                    : ExceptionTopic.Source.SyncDataAfterAuthRetryTime;
+                    ? ExceptionTopic.Source.SyncBasicData
+                    : ExceptionTopic.Source.SyncBasicDataRetry;
                 PublishTopic(new ExceptionTopic(source, exception));
 
                 // The retry count depends on the exception type. Each retry starts a fresh call,

@@ -1,5 +1,4 @@
 using System.Collections;
-using Components.Security;
 using ViewComponents;
 using ViewComponents.Async;
 using System;

@@ -5,9 +5,6 @@ using UnityEngine.UI;
 using Cheers;
 using Components.Cam;
 using Components.Tools;
-using Components.Ui;
-using Components.Ui.GUIStyle;
-using Components.Utils.Tool;
 using Random = UnityEngine.Random;
 
 namespace Components.Guide.Scripts

@@ -6,12 +6,9 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Components.Cam;
-using Components.Ops;
-using Components.Ops.Impl;
 using Components.Scenes.MiniGame.DeskContent;
 using Components.UI;
 using Home3D;
-using KAE_CSharpTools;
 using Nornerio.Bamboo.PubSub;
 using UnityEngine.Experimental.AI;
 

@@ -1,6 +1,5 @@
 using Components.Attributes;
 using Components.Cam;
-using Components.Utils.Tool;
 using UnityEngine;
 
 namespace Components.Guide.Scripts

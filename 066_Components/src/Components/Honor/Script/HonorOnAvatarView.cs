@@ -4,7 +4,6 @@ using Components.Extend;
 using DG.Tweening;
 using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.StoredItem.Extends;
-using Tweening;
 using UnityEngine;
 using UnityEngine.Events;
 using Tween = DG.Tweening.Tween;

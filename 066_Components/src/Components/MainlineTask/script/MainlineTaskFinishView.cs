@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Cinemachine;
 using Components.Avatar;
 using Components.Cam;
-using Components.Common.script;
 using Components.EditorExtension;
 using Components.Prop;
 using Nornerio.CoreData.Prop;

@@ -16,7 +16,6 @@ using Nornerio.CoreData.StoredItem.Extends.Audio;
 using Nornerio.CoreData.StoredItem.Hub;
 using Nornerio.CoreData.StoredItem.UserItemSeed;
 using Nornerio.UI.Util;
-using Nornerio.Unishare.Sdk;
 using UnityEngine;
 
 namespace Components.Prop.Extension

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Components.Avatar;
 using Components.EditorExtension;
-using Components.TaskFlow;
 using Components.UI;
 using Components.User;
 using Nornerio.CoreData.Events;

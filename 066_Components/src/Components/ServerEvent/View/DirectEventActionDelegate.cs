@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Nornerio.CoreData.Events;
-using Nornerio.CoreData.Socket;
 using UnityEngine;
 using ViewComponents.Runtime.Script.Ext;
 using Object = UnityEngine.Object;

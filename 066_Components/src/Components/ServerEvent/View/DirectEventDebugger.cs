@@ -1,7 +1,6 @@
 #nullable enable
 
 using Cheers;
-using ClojureCS;
 using Components.User;
 using Cysharp.Text;
 using GameBase.Http;
@@ -10,7 +9,6 @@ using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Pattern;
 using Nornerio.CoreData.StoredItem.Basic;
 using Nornerio.CoreData.User;
-using LeanCloud;
 using Zalnotia;
 using System;
 using System.Linq;

@@ -1,16 +1,12 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Coffee.UIExtensions;
 using Components.Audio;
-using Components.Game.AssetResLoadProxy;
 using Components.Game.Resource.Assets.ServerEvent;
 using Components.Portrait;
 using Components.Prop.View;
 using Components.UI;
 using DG.Tweening;
-using Nornerio.CoreData.Sprites.Extends;
-using Nornerio.CoreData.Texts.Extends;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;

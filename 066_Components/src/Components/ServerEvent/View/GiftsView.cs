@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Nornerio.CoreData.Prop;
 using UnityEngine;
 using UnityEngine.UI;
-using ViewComponents.View.UpdateModel;
 using Components.Prop;
 using Components.UI;
 using System.Threading.Tasks;

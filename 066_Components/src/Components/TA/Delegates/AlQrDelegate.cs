@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Components.DiContainer;
 using Components.Pay;
-using Database;
 using Nornerio.CoreData.Pattern.Extends;
 using Zalnotia;
 using UnityEngine;

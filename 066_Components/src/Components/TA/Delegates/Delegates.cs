@@ -2,7 +2,6 @@ using Nornerio.CoreData.Authorization;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.Pay;
 using Nornerio.CoreData.Prop;
-using Nornerio.CoreData.Trade;
 using Nornerio.Protocol.API.OAuth;
 using System.Collections.Generic;
 using System.Threading;

@@ -21,7 +21,15 @@ namespace Components.Topic.ActionTopic
             /// <summary>
             /// Enum order defines the underlying values, so new sources belong at the end.
             /// </summary>
-            CoinToWuxing
+            CoinToWuxing,
+            Net,
+            Unity,
+            BestHttpInternal,
+            BestHttpRequestFinishOk,
+            BestHttpRequestFinishFailedStatusCodeNot200,
+            BestHttpRequestAborted,
+            AutoLogin,
+            Login
         }
 
         public readonly Source ExceptionSource;

@@ -26,6 +26,6 @@ namespace Components.TopicApp.HyperlinkApp
         /// Only adding a stateful link counts; other action types never count.
         /// </summary>
         public static bool IsStateful(this HyperlinkAction a)
-            => a.ActionType == HyperlinkActionType.Add && IsStateful(a.Hyperlink);
+            => a.ActionType == HyperlinkActionType.Open && IsStateful(a.Hyperlink);
     }
 }

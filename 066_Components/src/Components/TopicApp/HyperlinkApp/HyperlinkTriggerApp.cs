@@ -58,7 +58,7 @@ namespace Components.TopicApp.HyperlinkApp
 
             ( topic.RawServerEventData.HyperlinkTriggers ?? Enumerable.Empty<HyperlinkTrigger>() )
                  .Concat( GetSafeTaskTriggers( currentTaskProgress ) )
-                 .Where( t => t.HyperlinkTriggerType == HyperlinkTriggerType.Immediately ||
+                 .Where( t => t.HyperlinkTriggerType == HyperlinkTriggerType.EventReceived ||
                               t.HyperlinkTriggerType == HyperlinkTriggerType.TaskJump )
                  .SelectMany( TriggerToHyperlinkActions )
                  .ForEach( DoHyperlinkAction );
@@ -74,7 +74,7 @@ namespace Components.TopicApp.HyperlinkApp
         {
             var task = topic.TaskProgressEvent;
             GetSafeTaskTriggers( task )
-               .Where( t => t.HyperlinkTriggerType == HyperlinkTriggerType.TaskFinishOrExpired )
+               .Where( t => t.HyperlinkTriggerType == HyperlinkTriggerType.TaskLifetime )
                .Where( t => task.taskFinished == GetTaskLifetimeTarget( task, t ) )
                .SelectMany( TriggerToHyperlinkActions )
                .Where( a => !a.IsStateful() )
@@ -104,7 +104,7 @@ namespace Components.TopicApp.HyperlinkApp
             ranks.Values
                  .Where( r => IsValidRank( r, nowTime ) )
                  .SelectMany( r => GetSafeRankTriggers( r )
-                                  .Where( t => t.HyperlinkTriggerType == HyperlinkTriggerType.RankJoined )
+                                  .Where( t => t.HyperlinkTriggerType == HyperlinkTriggerType.RankJoinedLifetime )
                                   .Where( t =>
                                    {
                                        var target = GetRankJoinedLifetimeTarget( r, t );
@@ -220,14 +220,14 @@ namespace Components.TopicApp.HyperlinkApp
 
         private readonly StatefulLinkSelector<TaskProgressEvent, int> _taskStatefulLinkSelector = new StatefulLinkSelector<TaskProgressEvent, int>(
             d => GetSafeTaskTriggers( d )
-               .Where( t => t.HyperlinkTriggerType == HyperlinkTriggerType.TaskFinishOrExpired ),
+               .Where( t => t.HyperlinkTriggerType == HyperlinkTriggerType.TaskLifetime ),
             GetTaskLifetimeTarget,
             ( t, target ) => t.taskFinished >= target,
             t => t.StartTimeStamp );
 
         private readonly StatefulLinkSelector<RankBoardData, long> _rankStatefulLinkSelector = new StatefulLinkSelector<RankBoardData, long>(
             data => GetSafeRankTriggers( data )
-               .Where( t => t.HyperlinkTriggerType == HyperlinkTriggerType.RankJoined ),
+               .Where( t => t.HyperlinkTriggerType == HyperlinkTriggerType.RankJoinedLifetime ),
             GetRankJoinedLifetimeTarget,
             ( r, target ) => App.database.NowMsInPropSvr >= target,
             r => r.SignUpTime );
@@ -261,11 +261,11 @@ namespace Components.TopicApp.HyperlinkApp
             switch ( typeDataFromServer )
             {
                 case HyperlinkActionType.Open:
-                // OpenOrRequest is treated as a plain Open. Unknown server values become None,
+                // OpenOrRequest is treated as a plain Open. Unknown server values become Undefined,
                 // which DoHyperlinkAction ignores.
                 case HyperlinkActionType.OpenOrRequest: return HyperlinkActionType.Open;
-                case HyperlinkActionType.Request:       return HyperlinkActionType.Request;
-                default:                                return HyperlinkActionType.None;
+                case HyperlinkActionType.Sync:       return HyperlinkActionType.Sync;
+                default:                                return HyperlinkActionType.Undefined;
             }
         }
 
@@ -281,13 +281,13 @@ namespace Components.TopicApp.HyperlinkApp
                     catch ( Exception e ) { DebugWrapper.LogException( e ); }
 
                     break;
-                case HyperlinkActionType.Request:
+                case HyperlinkActionType.Sync:
                     App.dataUpdater.SyncHyperlinkData( action.Hyperlink ).ForceRun();
                     break;
                 // Unreachable for actions built by TriggerToHyperlinkActions, since
-                // FormatActionType maps every value to Open, Request or None.
+                // FormatActionType maps every value to Open, Sync or Undefined.
                 default: throw new ArgumentOutOfRangeException();
-                case HyperlinkActionType.None: break;
+                case HyperlinkActionType.Undefined: break;
             }
         }
 

@@ -5,8 +5,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using ZalnoRa;
-using Nornerio.Unishare;
-using Nornerio.Unishare.Handlers.Events.Matchthree;
 
 namespace PokerGames.BT.Script
 {

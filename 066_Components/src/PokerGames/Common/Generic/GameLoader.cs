@@ -23,7 +23,6 @@ using Nornerio.CoreData.User;
 using Nornerio.Protocol.Enums;
 using Nornerio.Protocol.Extends.Types;
 using Nornerio.Protocol.Types;
-using Nornerio.Unishare.Local.MyData.Games.ScoreRank;
 using PokerGames.Common;
 using UniRx;
 using UnityEngine;
@@ -37,7 +36,6 @@ using Components.Topic;
 using GameBase.Generic;
 using Nornerio.ClojureTool;
 using static Components.GameEntrance.DataConverter;
-using Nornerio.Unishare;
 
 namespace PokerGames.Common.Generic
 {

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Components.DataBase;
 using Components.GlobalScene;
 using Components.HyperlinkOpeners;
 using Components.ServerEvent.View;
 using Components.User;
-using DebugService;
-using Nornerio.Analyze;
-using Nornerio.Analyze.Client;
 using Nornerio.Bamboo.UniReport;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends;

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Common;
-using Components.ServerEvent.View.InteractView;
-using DebugService;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends;
 using Nornerio.CoreData.Hyperlink.Extends.Types;

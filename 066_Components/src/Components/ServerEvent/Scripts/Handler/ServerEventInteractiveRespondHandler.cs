@@ -7,7 +7,6 @@ using Common;
 using Components.EntityHub;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using System.Linq;
-using Components.DeskCharacter;
 
 namespace Components.ServerEvent.Scripts.Handler
 {

@@ -6,13 +6,10 @@ using Common;
 using Components.DataCenter;
 using Components.EntityHub;
 using Components.PropSystem;
-using Components.Prop.View.PropRewardDialogView;
-using Components.ServerEvent.Scripts.Exception;
 using Components.User;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends;
 using Nornerio.CoreData.Prop;
-using Nornerio.CoreData.PropTips;
 using UniRx;
 
 namespace Components.ServerEvent.Scripts.Handler

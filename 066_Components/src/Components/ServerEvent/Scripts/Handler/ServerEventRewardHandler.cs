@@ -4,7 +4,6 @@ using Components.PropSystem;
 using Components.Prop;
 using Components.Prop.Extension;
 using static Components.Prop.View.PropRewardEffectView;
-using Components.ServerEvent.Scripts.Exception;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
