@@ -22,5 +22,8 @@ namespace Nornerio.CoreData.Hyperlink
         /// <summary>购买。</summary>
         [CommField("action/buy")]
         Buy = 3,
+
+        /// <summary>关闭。</summary>
+        Close = 4,
     }
 }

@@ -41,7 +41,9 @@ namespace Nornerio.CoreData.Pay
         [CommField("qihoo-360", null, PullGroup.Basic)] //360Pay
         qh360,
         [CommField("oppo-iap", null, PullGroup.Basic)] //oppoPay
-        oppo
+        oppo,
+        //GooglePlay
+        googlePlay
         
     }
 }

@@ -730,9 +730,9 @@ namespace Components.HomeScene
         {
             return type switch
             {
-                GameRecordType.NotCollected => RecordManagerHyperlink.ViewId.Unsaved,
-                GameRecordType.Collected => RecordManagerHyperlink.ViewId.Saved,
-                GameRecordType.PlayerShare => RecordManagerHyperlink.ViewId.FromPlayer,
+                GameRecordType.NotCollected => RecordManagerHyperlink.ViewId.UserLocalNotCollect,
+                GameRecordType.Collected => RecordManagerHyperlink.ViewId.UserLocalFavorite,
+                GameRecordType.PlayerShare => RecordManagerHyperlink.ViewId.UserPublish,
                 _ => (RecordManagerHyperlink.ViewId)(-1),
             };
         }

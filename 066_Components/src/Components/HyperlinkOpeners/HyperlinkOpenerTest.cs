@@ -179,7 +179,7 @@ namespace Components.HyperlinkOpeners {
         [ClickMe]
         void TestTransportation() {
             App.openerHub.OpenAsync(new TransportationHyperlink() {
-                CompleteOpen = new[] { new SeedHyperlink {seedId = "test-match-three-piece-theme-poker", ActionWhenOpen = ActionWhenOpen.OpenImmediately}},
+                CompleteOpen = new[] { new SeedHyperlink {seedId = "test-match-three-piece-theme-poker", ActionWhenOpen = ActionWhenOpen.Use}},
                 AppearanceBody = transportationApprBody,
                 Position = new PositionHyperlink {PosType = positionType, SeatIndex = seatIndex},
                 GiftBoxType = giftBoxType,

@@ -36,9 +36,9 @@ namespace Components.HyperlinkOpeners {
 			switch (hyperlink.ActionWhenOpen) {
 				// ForceRun is not awaited here, so the link returns before the use request
 				// completes.
-				case ActionWhenOpen.OpenImmediately:    ObservableHttp.ForceRun(_propPackage.propUseCtrler  // 立即打开时，执行道具的Use()方法（商店中是Buy）
+				case ActionWhenOpen.Use:                ObservableHttp.ForceRun(_propPackage.propUseCtrler  // 立即打开时，执行道具的Use()方法（商店中是Buy）
 						.UseProperty(propById, null, false)); break;
-				case ActionWhenOpen.OpenTransfer:       _propPackage.Transfer(propById); break;  // 立即打开并执行Transfer转赠按钮
+				case ActionWhenOpen.Transfer:           _propPackage.Transfer(propById); break;  // 立即打开并执行Transfer转赠按钮
 				// Replace is true so fast repeated taps swap the panel and don't stack animations.
 				default:                                _propPackage.ShowPropPanel(
 					propById,

@@ -29,7 +29,6 @@ using Nornerio.CoreData.User;
 using NetUtilities;
 using Components.Browser;
 using Components.ExceptionTrack;
-using Components.Stage;
 using Nornerio.CoreData.Events.Extends;
 using Nornerio.Protocol.Extends;
 using Zalnotia;

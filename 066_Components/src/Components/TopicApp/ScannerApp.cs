@@ -3,6 +3,7 @@ using Components.Share;
 using Components.Topic;
 using Components.TopicModel;
 using GameBase;
+using GameBase.Http;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.CoreData.Hyperlink;
 using Components.DataCenter;

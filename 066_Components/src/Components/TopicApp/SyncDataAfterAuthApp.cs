@@ -14,7 +14,7 @@ namespace Components.TopicApp
     using Nornerio.ClojureTool;
     using Nornerio.CoreData.Events.Extends;
     using Components.NetworkDiagnosis;
-    using TextMesh = TextMeshDecorator.TextMesh;
+    using com.prideria.zalnora;
     using UnityEngine;
     using UnityEngine.Events;
 

@@ -72,14 +72,14 @@ namespace Components.TopicApp
 
             var seed = topic.Seed;
             var result = topic.TransactionResult;
-            // A missing trade counts as PayChannel.None, which never marks the purchase as
+            // A missing trade counts as PayChannel.unknown, which never marks the purchase as
             // offline.
-            var channel = result.Trade?.payChannel ?? PayChannel.None;
+            var channel = result.Trade?.payChannel ?? PayChannel.unknown;
 
             var isOffLine = false;
-            isOffLine = isOffLine || channel == PayChannel.AppleStoreGuess;
-            isOffLine = isOffLine || channel == PayChannel.GoogleGooglePlayGuess;
-            isOffLine = isOffLine || channel == PayChannel.OppoOppoStoreGuess;
+            isOffLine = isOffLine || channel == PayChannel.applePay;
+            isOffLine = isOffLine || channel == PayChannel.googlePlay;
+            isOffLine = isOffLine || channel == PayChannel.oppo;
             // A result in UserPaidAndCancelWait is never treated as offline, so it gets the short
             // backoff.
             isOffLine = isOffLine && result.State != TransactionState.UserPaidAndCancelWait;
@@ -114,7 +114,7 @@ namespace Components.TopicApp
                 catch (Exception e)
                 {
                     ReportRetryResult("NetworkError");
-                    e.LogException();
+                    DebugWrapper.LogException(e);
                 }
             }
         }

@@ -84,13 +84,13 @@ namespace Components.QRCode.View
             {
                 // WeChat and bank transfer URLs are drawn as local QR codes. The Alipay URL is
                 // loaded as a web page.
-                case PayChannel.WxChat:
+                case PayChannel.wechatScan:
                     ShowEncodedQRCode(model.url);
                     break;
-                case PayChannel.BankTransfer:
+                case PayChannel.chinaPayScan:
                     ShowEncodedQRCode(model.url);
                     break;
-                case PayChannel.AlipayChat:
+                case PayChannel.aliScan:
                     ShowWebQRCode(model.url);
                     break;
                 // For an unsupported channel no code is shown, but the window still opens.
@@ -106,11 +106,11 @@ namespace Components.QRCode.View
         {
             switch (payChannel)
             {
-                case PayChannel.WxChat:
+                case PayChannel.wechatScan:
                     return "微信";
-                case PayChannel.AlipayChat:
+                case PayChannel.aliScan:
                     return "支付宝";
-                case PayChannel.BankTransfer:
+                case PayChannel.chinaPayScan:
                     return "银行App";
                 default:
                     return "其他";
