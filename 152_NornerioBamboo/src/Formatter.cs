@@ -9,7 +9,7 @@ namespace Nornerio.Bamboo
     /// </summary>
     public static class Formatter
     {
-        public static string Format<T>(IEnumerable<T> items, string separator)
+        public static string Format<T>(this IEnumerable<T> items, string separator)
         {
             return items == null ? string.Empty : string.Join(separator, items);
         }

@@ -93,6 +93,11 @@ namespace Nornerio.CoreData.Prop
         /// 大额派币
         /// </summary>
         [CommField("reward.type/accumulated-store", null, PullGroup.Basic)]
-        accumulatedStore
+        accumulatedStore,
+
+        /// <summary>
+        /// 签到
+        /// </summary>
+        signIn
     }
 }

@@ -21,16 +21,16 @@ namespace Nornerio.CoreData.StoredItem {
 			type == StoredItemType.countdownTimer || type == StoredItemType.mahjongTheme || type == StoredItemType.ziPaiCardTheme ||
 			type == StoredItemType.audioRight;
 
-		public static bool IsTableItem(this StoredItemType type) => type == StoredItemType.mahjongTable || type == StoredItemType.ziPaiCardTable || type == StoredItemType.tableCanvas
-			|| type == StoredItemType.tableCover || type == StoredItemType.tableCanvasCover;
+		public static bool IsTableItem(this StoredItemType type) => type == StoredItemType.tableTopMat || type == StoredItemType.tableTopImg || type == StoredItemType.tableEdgeMat
+			|| type == StoredItemType.tableEdgeImg || type == StoredItemType.tableAtmosphere;
 
 		/// <summary>
 		/// Kept for older callers; the seed-type test in ExtendAvatarSeed is the replacement.
 		/// </summary>
 		[Obsolete("using IUserItemSeed.IsAvatarItem instead.")]
 		[ExcludeFromCodeCoverage]
-		public static bool IsAvatarItem(this StoredItemType type) => type == StoredItemType.avatarPortrait || type == StoredItemType.avatarPendant || type == StoredItemType.avatarChatBubble ||
-			type == StoredItemType.avatarAnimation || type == StoredItemType.avatarDecoration || type == StoredItemType.mPt ||
-			type == StoredItemType.mPt_bg || type == StoredItemType.mPt_cloud;
+		public static bool IsAvatarItem(this StoredItemType type) => type == StoredItemType.avatarHair || type == StoredItemType.avatarFace || type == StoredItemType.clothesUpper ||
+			type == StoredItemType.clothesLower || type == StoredItemType.avatarDecoration || type == StoredItemType.avatarBodyUpper ||
+			type == StoredItemType.avatarBodyLower || type == StoredItemType.clothesShoes;
 	}
 }

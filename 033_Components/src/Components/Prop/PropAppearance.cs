@@ -2,6 +2,7 @@ using System.Linq;
 using Nornerio.Bamboo;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Prop;
+using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.StoredItem.Extends;
 using Nornerio.CoreData.StoredItem.Extends.GameAssistant;
 using Nornerio.CoreData.StoredItem.Extends.PokerFaceStyle;
@@ -89,22 +90,21 @@ namespace Components.Prop
                     return "goods";
                 case PropertyRewardType.telephoneCharge:
                     return "telephoneCharge";
-                case PropertyRewardType.TaskInstance:
+                case PropertyRewardType.task:
                     return "task";
-                case PropertyRewardType.DiceInstance:
+                case PropertyRewardType.lottery:
                     return "dice";
-                case PropertyRewardType.SignInCheckpoint:
+                case PropertyRewardType.signIn:
                     return "sign";
-                case PropertyRewardType.WealthGem:
+                case PropertyRewardType.gem:
                     return "gem1";
                 case PropertyRewardType.redPacket:
                     return "redPacket";
-                case PropertyRewardType.StoredItemHub:
-                case PropertyRewardType.Box:
+                case PropertyRewardType.store:
                     return GetStoreAppr(reward);
                 case PropertyRewardType.nickName:
                     return "nickName";
-                case PropertyRewardType.GamePrestige:
+                case PropertyRewardType.experience:
                     return "JingYanDaoJu";
                 default:
                     return null;
@@ -149,26 +149,23 @@ namespace Components.Prop
 
             switch (seed.Type)
             {
-                case StoredItemType.StoneFabric:
+                case StoredItemType.tableTopMat:
                     return "ZhuoMianCaiLiao";
-                case StoredItemType.StonePreset:
+                case StoredItemType.tableTopImg:
                     return "ZhuoMianHuaWen";
-                case StoredItemType.Minwall:
-                case StoredItemType.Stonewall:
+                case StoredItemType.tableEdgeMat:
+                case StoredItemType.tableEdgeImg:
                     return "ZhuoKuangCaiLiao";
-                case StoredItemType.Bottle:
+                case StoredItemType.tableAtmosphere:
                     return "bottle";
-                case StoredItemType.SimpleItem:
+                case StoredItemType.Null:
                     // Simple items use their own Id as the key.
                     return (seed as UserSimpleItemSeed)?.Id;
-                case StoredItemType.Photoframe:
+                case StoredItemType.roomTheme:
                     return "themePhotoFrame";
                 case StoredItemType.avatarFace:
                     return "avatarFace";
-                case StoredItemType.Avatarbox:
-                case StoredItemType.ActiveAvatarBoxVip:
-                case StoredItemType.BuiltInAvatarBox:
-                case StoredItemType.AvatarBoxNoPopupDisplayAlone:
+                case StoredItemType.avatarDecoration:
                     return "avatarBox";
                 case StoredItemType.halo:
                     return GetHaloAppearance(seed as UserHaloItemSeed);
@@ -176,27 +173,27 @@ namespace Components.Prop
                     return GetGameActionAppearance(seed as UserGameActionItemSeed);
                 case StoredItemType.honor:
                     return GetHonorAppearance(seed as UserHonorItemSeed);
-                case StoredItemType.GameKey:
+                case StoredItemType.gameRight:
                     return "gameKey";
-                case StoredItemType.AddressLetterHead:
+                case StoredItemType.chatRight:
                     return "Letter";
-                case StoredItemType.GameMahjongHand:
+                case StoredItemType.mahjongTheme:
                     return "mahjong-theme";
-                case StoredItemType.AudioBooksBackGroundMusic:
+                case StoredItemType.audioRight:
                     return "audioRight";
-                case StoredItemType.GameMatchThreeTheme:
+                case StoredItemType.match3PieceTheme:
                     return "match-three-piece-theme";
-                case StoredItemType.GameZiPaiTheme:
+                case StoredItemType.ziPaiCardTheme:
                     return "zipai-card-theme";
-                case StoredItemType.GameRoomTheme:
+                case StoredItemType.homeCourt:
                     return "home-court";
-                case StoredItemType.GameAssistantFeature:
+                case StoredItemType.gameAssistant:
                     return GetGameAssistantAppearance(seed as UserGameAssistantItemSeed);
-                case StoredItemType.StoryboardMajiangRightPermission:
+                case StoredItemType.storyboardRight:
                 {
                     return GetStoryboardAppearance(seed as UserStoryboardRightItemSeed);
                 }
-                case StoredItemType.PokerFaceType:
+                case StoredItemType.pokerFaceStyle:
                     return GetPokerFaceStyleAppearance(seed as UserPokerFaceStyleItemSeed);
             }
 
@@ -219,11 +216,11 @@ namespace Components.Prop
         {
             switch (seed?.PokerFaceStyleType)
             {
-                case PokerFaceStyleType.TimingRestriction:
+                case PokerFaceStyleType.Landscape:
                     return $"poker-face-style.landscape";
-                case PokerFaceStyleType.OffTheMarket:
+                case PokerFaceStyleType.LandscapeDynamic:
                     return $"poker-face-style.landscape";
-                case PokerFaceStyleType.BasicStyle:
+                case PokerFaceStyleType.Default:
                     return $"poker-face-style.default";
                 default:
                     return null;
@@ -232,7 +229,7 @@ namespace Components.Prop
 
         private static string GetStoryboardAppearance(UserStoryboardRightItemSeed seed)
         {
-            if (seed?.StoryboardRightType == StoryboardRightType.Majiang)
+            if (seed?.StoryboardRightType == StoryboardRightType.MjAskCard)
             {
                 return "daoju-majiang-effects";
             }
@@ -245,7 +242,7 @@ namespace Components.Prop
             // A null seed or an unlisted type falls back to the same key as None.
             switch (userHaloItemSeed?.HaloUiType)
             {
-                case Nornerio.CoreData.StoredItem.Extends.Halo.HaloUIType.None:
+                case Nornerio.CoreData.StoredItem.Extends.Halo.HaloUIType.Yellow:
                     return $"Halo_waiguan_dasheng_jin";
                 case Nornerio.CoreData.StoredItem.Extends.Halo.HaloUIType.Blue:
                     return "halo-blue";

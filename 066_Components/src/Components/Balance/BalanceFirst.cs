@@ -1,6 +1,5 @@
 using Components.Attributes;
 using Components.Cam;
-using Components.Constraints;
 using Components.PlayerInfo;
 using Components.UIAnimation;
 using Components.UI;

@@ -11,8 +11,6 @@ using Components.Prop;
 using Components.ResourceDatabase;
 using Components.ServerEvent;
 using Components.ServerEvent.Scripts.Handler;
-using Components.Statistics;
-using Components.Statistics.ExtTopic.Data;
 using Components.Topic;
 using Components.Topic.HyperlinkTopics;
 using Components.UI.PlayerList;
@@ -32,7 +30,6 @@ using Home2;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Assertions;
-using UnityFx.Async;
 
 namespace Components.GlobalScene
 {

@@ -1,73 +1,38 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Components.About;
-using Components.ActivityModel;
-using Components.Push.Notification;
 using Components.Localization;
 using Components.Audio;
 using Components.Authentication;
-using Components.BezierCurveAnimation.Scripts.Ctrler;
 using Components.BindThirdSetting;
 using Components.Cam;
-using Components.CommonConfirmation;
-using Components.CommonConfirmation.Scripts;
-using Components.CommonToast;
 using Components.DataCenter;
-using Components.DeleteAccount;
-using Components.FeatureLockSystem;
-using Components.FirstPayment;
-using Components.Frame;
-using Components.GameAreaTheme;
-using Components.GameBoardTheme.Scripts;
 using Components.GamePropsStore.Scripts.Ctrler;
-using Components.GlobalGuide;
 using Components.HighlightEffect.Scripts;
-using Components.HomeLobby;
 using Components.HomeScene;
 using Components.HyperlinkOpeners;
-using Components.InputFeature;
 using Components.InteractiveProp.Scripts;
-using Components.LittleGameJump;
-using Components.MoneyFlyEffect;
-using Components.MoveToWarehouse;
-using Components.MoveToWarehouse.Scripts;
-using Components.Phisics;
-using Components.TaskList;
 using Components.PhoneNumber;
-using Components.PhoneNumber.Scripts;
-using Components.PropPackage;
 using Components.Prop;
 using Components.Prop.Extension;
 using Components.Prop3D.Scripts;
-using Components.RankBelt;
 using Components.RankBoard;
-using Components.RealNameAuthentication;
-using Components.Redpacket;
 using Components.RewardPreview;
-using Components.RewardTip;
 using Components.ServerEvent;
 using Components.Share;
-using Components.Share.Scripts;
 using Components.Topic;
 using Components.User;
-using Components.Witch;
-using Components.WuXingEffect;
 using Common.Effects.Scripts;
-using wuxing.switchcontroller;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.Bamboo.UniReport;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.StoredItem;
-using Nornerio.CoreData.SuitCostume;
-using Nornerio.CoreData.Theme3.Scripts;
 using Nornerio.Protocol.Service;
 using UniRx;
 using UnityEngine;
 using Nornerio.Protocol.StartGame;
-using ViewModel.ComplaintNetCheck.Scripts;
 
 namespace Components.GlobalScene
 {
@@ -412,7 +377,7 @@ namespace Components.GlobalScene
             // counts as affordable.
             if (!canBuySeeds.Any())
             {
-                canBuySeeds = useableSeeds.Where(s => s.seedPriceType == SeedPriceType.RMBSeed).ToArray();
+                canBuySeeds = useableSeeds.Where(s => s.seedPriceType == SeedPriceType.Money).ToArray();
             }
 
             return new GuidePropResult
@@ -434,7 +399,7 @@ namespace Components.GlobalScene
                 if (p is PropertySeed productSeed)
                 {
                     if ((productSeed.seedPriceType == SeedPriceType.Wuxing && needResource == PropertyRewardType.wuxing)
-                        || (productSeed.seedPriceType == SeedPriceType.DiamondSeed && needResource == PropertyRewardType.Diamond))
+                        || (productSeed.seedPriceType == SeedPriceType.Gem && needResource == PropertyRewardType.gem))
                     {
                         // A seed paid in the same resource must also refund its own price, e.g.
                         // need 100 Wuxing with a 30 Wuxing price requires a reward of at least
@@ -444,15 +409,15 @@ namespace Components.GlobalScene
                 }
 
                 // Tower rewards count; circulate rewards and cost-times do not.
-                return p.GetRewards(includeTowerReward: true, includeCirculateReward: false, includeCostTimes: false).Any(r =>
+                return p.GetRewards(directRewards: true, nestedRewardsInLottery: false, nestedRewardsInSelect: false).Any(r =>
                     {
                     switch (needResource)
                     {
                         case PropertyRewardType.wuxing:
                             // Equal to the required amount counts as enough.
                             return r.type == PropertyRewardType.wuxing && !(r.wuxingAmount < fixedNeedAmount);
-                        case PropertyRewardType.Diamond:
-                            return r.type == PropertyRewardType.Diamond && !(r.gemAmount < fixedNeedAmount);
+                        case PropertyRewardType.gem:
+                            return r.type == PropertyRewardType.gem && !(r.gemAmount < fixedNeedAmount);
                         // Only Wuxing and Diamond shortages can be covered; any other type yields
                         // no suggestion.
                         default:
@@ -467,11 +432,11 @@ namespace Components.GlobalScene
             {
                 case SeedPriceType.Wuxing:
                     return _database.Wuxing >= seed.seedPrice;
-                case SeedPriceType.DiamondSeed:
+                case SeedPriceType.Gem:
                     return _database.Gem >= seed.seedPrice;
                 // RMB seeds are paid in real money, so they never count as affordable from in-game
                 // balances.
-                case SeedPriceType.RMBSeed:
+                case SeedPriceType.Money:
                     return false;
                 default:
                     return false;

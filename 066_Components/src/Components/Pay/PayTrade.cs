@@ -4,13 +4,9 @@ namespace Components.Pay
     using System.Linq;
 
     using Components.DataCenter;
-    using Components.Android;
-    using Components.DataCenter.Pay;
-    using Components.HttpsRequest;
     using Components.Parsers;
     using Components.Parsers.Json;
     using Components.TA;
-    using Components.TA.IapReceipt;
 
     using Nornerio.CoreData.Pattern;
     using Nornerio.CoreData.Pattern.Extends;

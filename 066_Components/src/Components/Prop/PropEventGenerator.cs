@@ -1,5 +1,4 @@
 using System;
-using Components.Protocol;
 using Nornerio.Bamboo;
 using Nornerio.CoreData.Prop;
 using UnityEngine;

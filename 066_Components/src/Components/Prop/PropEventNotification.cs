@@ -1,6 +1,5 @@
 using Common;
 using Components.Notification;
-using Components.Protocol;
 using Nornerio.Bamboo;
 using Nornerio.CoreData.Prop;
 using Nornerio.Bamboo.PubSub;

@@ -13,7 +13,6 @@ using Components.UniShare;
 using GameBase;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.CoreData.Hyperlink;
-using Nornerio.CoreData.Messaging;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.SystemContext;

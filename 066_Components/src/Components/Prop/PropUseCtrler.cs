@@ -1,7 +1,5 @@
 using System;
 using Components.Prop.View;
-using Components.SuperGift.Data;
-using Components.Translators;
 using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Prop;

@@ -1,6 +1,5 @@
 using static ComponentExtensions;
 using Components.Attributes;
-using Components.NewModeling.Datas;
 using Components.Prop;
 using Components.Prop.Extension;
 using Components.Prop.View;

@@ -109,6 +109,7 @@ namespace UnityEngine
             for (int i = 0; i < pixels.Length && i * step + step - 1 < data.Length; i++)
                 pixels[i] = new Color32(data[i * step], data[i * step + 1], data[i * step + 2], step == 4 ? data[i * step + 3] : (byte)255);
         }
+        public void LoadRawTextureData(Unity.Collections.NativeArray<byte> data) => LoadRawTextureData(data.ToArray());
 
         // Copies from the active render texture (pixels there are what was cleared or blitted into it).
         public void ReadPixels(Rect source, int destX, int destY) => ReadPixels(source, destX, destY, true);

@@ -36,7 +36,7 @@ namespace Components.Prop.View
         private string GetFaceIdInReward(PropertyReward reward)
         {
             // Only simple item seeds of the avatar-model type carry a usable face id.
-            var item = reward.GetSafeItemSeeds().FirstOrDefault(s => s.Type == StoredItemType.头像模型 && s is UserSimpleItemSeed);
+            var item = reward.GetSafeItemSeeds().FirstOrDefault(s => s.Type == StoredItemType.avatarFace && s is UserSimpleItemSeed);
             return (item as UserSimpleItemSeed)?.Id;
         }
 

@@ -23,7 +23,7 @@ namespace Components.Prop.View
         protected override void UpdateRewardAppr(PropertyReward reward)
         {
             base.UpdateRewardAppr(reward);
-            if (reward.type == PropertyRewardType.随机数量道具奖励)
+            if (reward.type == PropertyRewardType.lottery)
             {
                 SetLotteryRewardCount(reward.LotteryRewardCount);
             }
@@ -34,7 +34,7 @@ namespace Components.Prop.View
         /// </summary>
         protected override void UpdatePropAppr(Property prop)
         {
-            var reward = prop.rewards.FirstOrDefault(r => r.type == PropertyRewardType.随机数量道具奖励);
+            var reward = prop.rewards.FirstOrDefault(r => r.type == PropertyRewardType.lottery);
             if (reward != null)
             {
                 UpdateRewardAppr(reward);

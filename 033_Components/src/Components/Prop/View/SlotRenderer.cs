@@ -1,7 +1,7 @@
 using System.Linq;
 using Nornerio.CoreData.Prop;
 using UnityEngine;
-using PropAndRewardObject = Components.Prop.View.PropAndRewardObject;
+using PropAndRewardObject = Components.Prop.PropAndRewardObject;
 
 namespace Components.Prop.View
 {

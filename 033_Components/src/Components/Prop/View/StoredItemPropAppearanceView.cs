@@ -24,7 +24,7 @@ namespace Components.Prop.View
             var type = reward.type;
             // Only avatar and avatar-frame rewards produce an appearance; others only get the base
             // update.
-            if (type is PropertyRewardType.AvatarFrameReward or PropertyRewardType.AvatarReward)
+            if (type is PropertyRewardType.store)
             {
                 var theItemToShow = reward.GetSafeItemSeeds().OfType<AUserItemSeed>().FirstOrDefault();
                 if (theItemToShow != null) _propAndRewardObjectConfig.CreateAppearance(theItemToShow.Appearance, _viewRoot);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
-using Common.Hyperlink;
 using Components.Avatar;
 using Components.EntityHub;
 using Components.EntityHub.ExtendUnity;
@@ -18,7 +17,6 @@ using Nornerio.CoreData.Hyperlink.Extends;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.User;
-using Nornerio.ResourceManager.Components;
 using UnityEngine;
 
 namespace Components.InteractiveProp.Scripts

@@ -5,8 +5,6 @@ using Cheers;
 using Components.Avatar;
 using Components.EntityHub;
 using Components.EntityHub.ExtendUnity;
-using Components.InteractiveProp.Scripts.EffectShowConfigSystem;
-using Components.LazyLoad.Scripts;
 using Components.Timeline;
 using Components.Timeline.Avatar;
 using Components.Timeline.CustomClip;

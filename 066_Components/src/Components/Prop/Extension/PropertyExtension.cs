@@ -9,7 +9,6 @@ using Nornerio.Bamboo;
 using Nornerio.CoreData.Events.Extends.Legacy;
 using Nornerio.CoreData.Pattern;
 using Nornerio.CoreData.Prop;
-using Nornerio.CoreData.Prop.Extension;
 using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.StoredItem.Basic;
 using Nornerio.CoreData.StoredItem.Extends.Audio;

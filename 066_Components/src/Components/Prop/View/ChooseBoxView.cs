@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ComponentUtility;
-using Components.CoreAudio;
 using DG.Tweening;
 using JulMar.AtScript;
 using NaughtyAttributes;

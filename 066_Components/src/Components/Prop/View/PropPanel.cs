@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using Nornerio.CoreData.Extension;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
