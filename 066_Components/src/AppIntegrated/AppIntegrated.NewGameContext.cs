@@ -101,7 +101,7 @@ public static class NewGameContext {
     // This reads UserInfo, while the pick-card and face-style lookups read PropInfo.
     UserPropInfo? propInfo = App.database.UserInfos[ClojureObjectConverter.CastString(username)]?.UserInfo;
     return propInfo?.GetValidGameAssistantItems(App.database)
-      .Any(seed => seed.Feature == GameAssistantFeatures.GrayedInvalidCards) ?? false;
+      .Any(seed => seed.Feature == GameAssistantFeatures.InvalidCardGray) ?? false;
   }
   
   private static object GetUserStraightFlushAssistant(object username) {

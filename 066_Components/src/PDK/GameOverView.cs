@@ -5,7 +5,7 @@ using GameBase;
 using Nornerio.Bamboo;
 using UniRx;
 using UnityEngine;
-using EventQueueMessage = global::GameBase.EventQueueMessage;
+using EventQueueMessage = global::GameBase.EventQueueMessageAttribute;
 
 namespace PDK
 {

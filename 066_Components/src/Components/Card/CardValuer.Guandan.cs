@@ -248,10 +248,10 @@ namespace Components.Card
                     // past the cap gets a null colour.
                     var more = sfAssistant switch
                     {
-                        GameAssistantFeatures.GuandanStraightFlush_All => 4,
-                        GameAssistantFeatures.GuandanStraightFlush_Sq8 => 3,
-                        GameAssistantFeatures.GuandanStraightFlush_Q => 2,
-                        GameAssistantFeatures.GuandanStraightFlush_TA => 1,
+                        GameAssistantFeatures.StraightFlush4 => 4,
+                        GameAssistantFeatures.StraightFlush3 => 3,
+                        GameAssistantFeatures.StraightFlush2 => 2,
+                        GameAssistantFeatures.StraightFlush1 => 1,
                         _ => 0,
                     };
 

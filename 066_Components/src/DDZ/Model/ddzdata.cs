@@ -6,7 +6,7 @@ using static PrettyLog;
 
 namespace DDZ.Model
 {
-[Serializable, EventQueueMessage(effectCue: "", eventBus: "game.ddz.view")]
+[Serializable, EventQueueMessage("", "game.ddz.view")]
 public class CardCountModel {
     public int[] cardCount;
 
@@ -26,7 +26,7 @@ public class CardCountModel {
     }
 }
 
-[Serializable, EventQueueMessage(effectCue: "", eventBus: "game.ddz.view")]
+[Serializable, EventQueueMessage("", "game.ddz.view")]
 public class AskScoreModel {
         /// <summary>
         /// int.MinValue marks that no lowest bid has been set yet.
@@ -63,7 +63,7 @@ public class AskScoreModel {
         }
     }
 
-[Serializable, EventQueueMessage(effectCue: "", eventBus: "game.ddz.view")]
+[Serializable, EventQueueMessage("", "game.ddz.view")]
 public class DaoFanModel
 {
     [Serializable]
@@ -138,7 +138,7 @@ public class DaoFanModel
     }
 }
 
-[Serializable, EventQueueMessage(effectCue: "", eventBus: "game.ddz.view")]
+[Serializable, EventQueueMessage("", "game.ddz.view")]
 public class GameInfoModel
 {
     public int askedScore;
@@ -157,7 +157,7 @@ public class GameInfoModel
 }
     
 //展示Pass遮罩
-[Serializable, EventQueueMessage(effectCue: "", eventBus: "game.ddz.view")]
+[Serializable, EventQueueMessage("", "game.ddz.view")]
 public class PassModel
 {
     public TSeatType seat;

@@ -9,7 +9,7 @@ namespace WELBENO.Comm
 {
   public class Req
   {
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<cg_Da_Pai>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<cg_Da_Pai>")]
     public struct DaPai : IRequest
     {
       public string roomId;
@@ -36,7 +36,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<cg_Null_Pai>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<cg_Null_Pai>")]
     public struct NullPai : IRequest
     {
       public string roomId;
@@ -58,7 +58,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<cg_Liang_Pai_Question_Select>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<cg_Liang_Pai_Question_Select>")]
     public struct LiangPaiQuestionSelect : IRequest
     {
       public string roomId;
@@ -72,7 +72,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<cg_Liang_Pai_Select>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<cg_Liang_Pai_Select>")]
     public struct LiangPaiSelect : IRequest
     {
       public string roomId;
@@ -86,7 +86,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<cg_Pop_Question_Select>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<cg_Pop_Question_Select>")]
     public struct PopQuestionSelect : IRequest
     {
       public string roomId;
@@ -99,7 +99,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<cg_Pop_Answer_Select>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<cg_Pop_Answer_Select>")]
     public struct PopAnswerSelect : IRequest
     {
       public string roomId;
@@ -115,7 +115,7 @@ namespace WELBENO.Comm
 
   public class Resp
   {
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Fan_Pai>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Fan_Pai>")]
     public struct FanPai : IResponse
     {
       public TCardNo card;
@@ -127,7 +127,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Fa_Pai>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Fa_Pai>")]
     public struct FaPai : IResponse
     {
       public int seatIndex;
@@ -142,7 +142,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Dun>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Dun>")]
     public struct Dun : IResponse
     {
       public int seatIndex;
@@ -157,7 +157,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Xia_Yu>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Xia_Yu>")]
     public struct XiaYu : IResponse
     {
       public int[] seatIndex;
@@ -180,7 +180,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Final_Money>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Final_Money>")]
     public struct FinalMoney : IResponse
     {
       public int[] seatIndexes;
@@ -214,7 +214,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Da_Pai_Select>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Da_Pai_Select>")]
     public struct DaPaiSelect : IResponse
     {
       public int controlSeatIndex;
@@ -257,7 +257,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Da_Pai>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Da_Pai>")]
     public struct DaPai : IResponse
     {
       public int seatIndex;
@@ -289,7 +289,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Null_Pai>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Null_Pai>")]
     public struct NullPai : IResponse
     {
       public int seatIndex;
@@ -300,7 +300,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Pai_Fen>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Pai_Fen>")]
     public struct PaiFen : IResponse
     {
       public int score;
@@ -311,7 +311,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Da_Pai_Result>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Da_Pai_Result>")]
     public struct DaPaiResult : IResponse
     {
       public int winnerSeatIndex;
@@ -328,7 +328,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Achievement>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Achievement>")]
     public struct Achievement : IResponse
     {
       public int seatIndex;
@@ -341,7 +341,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_CardCount_Hint>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_CardCount_Hint>")]
     public struct CardCountHint : IResponse
     {
       public int seatIndex;
@@ -356,7 +356,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Liang_Pai_Question_Select>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Liang_Pai_Question_Select>")]
     public struct LiangPaiQuestionSelect : IResponse
     {
       public ShowHandCardType question;
@@ -377,7 +377,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Liang_Pai_Question>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Liang_Pai_Question>")]
     public struct LiangPaiQuestion : IResponse
     {
       public int seatIndex;
@@ -390,7 +390,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Hand_Pai>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Hand_Pai>")]
     public struct HandPai : IResponse
     {
       public int seatIndex;
@@ -405,7 +405,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Liang_Pai_Select>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Liang_Pai_Select>")]
     public struct LiangPaiSelect : IResponse
     {
       public int acceptSeatIndex;
@@ -418,7 +418,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Liang_Pai>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Liang_Pai>")]
     public struct LiangPai : IResponse
     {
       public int seatIndex;
@@ -429,7 +429,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Pop_Question_Select>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Pop_Question_Select>")]
     public struct PopQuestionSelect : IResponse
     {
       public static PopQuestionType[] allowAskTypes = new PopQuestionType[8]{ PopQuestionType.你有几张2, PopQuestionType.你有几张王, PopQuestionType.你单张多吗, PopQuestionType.你的对子多吗, PopQuestionType.你的三张多吗, PopQuestionType.我出, PopQuestionType.你出, PopQuestionType.下分 };
@@ -447,7 +447,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Pop_Question>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Pop_Question>")]
     public struct PopQuestion : IResponse
     {
       public int seatIndex;
@@ -460,7 +460,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Pop_Answer_Select>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Pop_Answer_Select>")]
     public struct PopAnswerSelect : IResponse
     {
       public static PopAnswerType[] allowAnswerTypes = new PopAnswerType[5]{ PopAnswerType.一张, PopAnswerType.好的, PopAnswerType.不行, PopAnswerType.很多, PopAnswerType.一般 };
@@ -478,7 +478,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Pop_Answer>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Pop_Answer>")]
     public struct PopAnswer : IResponse
     {
       public int seatIndex;
@@ -491,7 +491,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Base_Pai>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Base_Pai>")]
     public struct BasePai : IResponse
     {
       public TCardNo[] cards;
@@ -502,7 +502,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Win_Fan>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Win_Fan>")]
     public struct WinFan : IResponse
     {
       public int winnerSeatIndex;
@@ -521,7 +521,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Win_None>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Win_None>")]
     public struct WinNone : IResponse
     {
       public void Parse(List<string> strList, long ticks)
@@ -529,7 +529,7 @@ namespace WELBENO.Comm
       }
     }
 
-    [EventQueueMessage("", "game.welbeno.comm", new string[] {}), CommHeader("<sg_Win_None_SvMoney>")]
+    [EventQueueMessage("", "game.welbeno.comm"), CommHeader("<sg_Win_None_SvMoney>")]
     public struct WinNoneMoney : IResponse
     {
       public int tax;

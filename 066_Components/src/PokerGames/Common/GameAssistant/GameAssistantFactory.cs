@@ -49,7 +49,7 @@ namespace PokerGames.Common.GameAssistant
         {
             switch (item.Feature)
             {
-                case GameAssistantFeatures.InvalidCard:
+                case GameAssistantFeatures.InvalidCardGray:
                     return new InvalidCardAssistant();
             }
 
@@ -60,30 +60,30 @@ namespace PokerGames.Common.GameAssistant
 
         /// <summary>
         /// Picks the newest valid item among the straight-flush features. It falls back to
-        /// LightningCardAss when there is none or userPropInfo is null.
+        /// StraightFlushNone when there is none or userPropInfo is null.
         /// </summary>
         public static GameAssistantFeatures GetStraightFlushAssistant(
             this UserPropInfo userPropInfo)
         {
             var straightFlushAss =
                 userPropInfo?.GetNewestValidStoredItem<UserGameAssistantItemSeed>(App.database, item =>
-                    item?.Feature is GameAssistantFeatures.LightningCardAss
-                        or GameAssistantFeatures.ST1CardChange
-                        or GameAssistantFeatures.ST2CardChange
-                        or GameAssistantFeatures.ST3CardChange
-                        or GameAssistantFeatures.SameSuit);
-            return straightFlushAss?.Feature ?? GameAssistantFeatures.LightningCardAss;
+                    item?.Feature is GameAssistantFeatures.StraightFlushNone
+                        or GameAssistantFeatures.StraightFlush1
+                        or GameAssistantFeatures.StraightFlush2
+                        or GameAssistantFeatures.StraightFlush3
+                        or GameAssistantFeatures.StraightFlush4);
+            return straightFlushAss?.Feature ?? GameAssistantFeatures.StraightFlushNone;
         }
 
         /// <summary>
-        /// Returns null when there is no valid Arranger or Buddy item, or when userPropInfo is
+        /// Returns null when there is no valid card-arranger item, or when userPropInfo is
         /// null.
         /// </summary>
         public static GameAssistantFeatures? GetCardArrangerAssistant(
             this UserPropInfo userPropInfo)
         {
             return userPropInfo?.GetNewestValidStoredItem<UserGameAssistantItemSeed>(App.database,
-                    s => s.Feature is GameAssistantFeatures.Arranger or GameAssistantFeatures.Buddy)
+                    s => s.Feature is GameAssistantFeatures.ManualCardArranger or GameAssistantFeatures.DisableCardArranger)
                ?.Feature;
         }
 

@@ -6,7 +6,7 @@ namespace WELBENO.View.Balance
   /// <summary>
   /// Extra balance data holding the red and blue team scores and how the game ended.
   /// </summary>
-  [EventQueueMessage("", "game.balance.view", new string[] {})]
+  [EventQueueMessage("", "game.balance.view")]
   [System.Serializable]
   public class GameOverModel : ExtraModel
   {
