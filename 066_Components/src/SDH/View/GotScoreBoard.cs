@@ -3,6 +3,7 @@ namespace SDH.View
     using Cheers;
     using Components;
     using Components.Attributes;
+    using UIAnimation = Components.UIAnimation;
     using Components.Effects;
     using Components.UI;
     using DG.Tweening;

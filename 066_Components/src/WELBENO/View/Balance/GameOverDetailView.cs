@@ -42,11 +42,10 @@ namespace WELBENO.View.Balance
 
         private void SetGameOverTagTip(GameOverType gameOverType)
         {
-            // This is reached only when the outcome is not NormalWin, so only the Tie case sets
-            // text; other outcomes keep the previous tag text.
+            // This is reached only when the outcome is not NormalWin.
             switch (gameOverType)
             {
-                case GameOverType.NormalWin:
+                case GameOverType.ShuangGuanWin:
                     gameOverTag.text = ShuangGuanTip;
                     break;
                 case GameOverType.Tie:

@@ -1,0 +1,14 @@
+namespace WELBENO.View
+{
+    /// <summary>
+    /// What CardAreaSelector reports through its SelectorEvent.
+    /// </summary>
+    public enum CardAreaSelectorAction
+    {
+        Sleep,
+        Begin,
+        CardSelected,
+        CardUnSelected,
+        Finish
+    }
+}
