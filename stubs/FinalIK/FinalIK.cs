@@ -109,9 +109,17 @@ namespace RootMotion.FinalIK
     {
         public Transform otherLookAtTarget, otherTargetsRoot, positionOffsetSpace;
         public float length = 1;
+        public InteractionEvent[] events = new InteractionEvent[0];
         public InteractionTarget[] GetTargets() => GetComponentsInChildren<InteractionTarget>();
         public Transform GetTarget(FullBodyBipedEffector effectorType, InteractionSystem interactionSystem) =>
             GetTargets().FirstOrDefault(t => t.effectorType == effectorType)?.transform ?? transform;
+    }
+
+    [Serializable]
+    public class InteractionEvent
+    {
+        public float time;
+        public UnityEngine.Events.UnityEvent unityEvent = new UnityEngine.Events.UnityEvent();
     }
 
     public class InteractionSystem : MonoBehaviour
@@ -142,6 +150,8 @@ namespace RootMotion.FinalIK
             }
             active[effectorType] = (interactionObject, true);
             OnInteractionStart?.Invoke(effectorType, interactionObject);
+            // The target is reached at once, so every event time has passed.
+            foreach (var e in interactionObject.events) e?.unityEvent?.Invoke();
             OnInteractionPause?.Invoke(effectorType, interactionObject);
             return true;
         }

@@ -77,7 +77,7 @@ public static class NewGameContext {
   private static object GetUserOutCardEffect(object username, object actionSceneKey) {
     StoredGameActionScene actionScene = actionSceneKey != null
       ? ClojureMapper.MapTo<StoredGameActionScene>(actionSceneKey)
-      : StoredGameActionScene.GroupCountA;
+      : StoredGameActionScene.None;
     return (App.database.UserInfos[ClojureObjectConverter.CastString(username)]?.PropInfo
       ?.GetValidGameAction(App.database, actionScene)).GetValueOrDefault().ToCommFieldKeyword();
   }

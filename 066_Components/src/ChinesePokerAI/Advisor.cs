@@ -194,5 +194,28 @@ namespace ChinesePokerAI
             }
             return list.ToArray();
         }
+
+        /// <summary>
+        /// Whether every card of subset, counted with repeats, is in data; both arrays must be
+        /// sorted ascending.
+        /// </summary>
+        public static bool SortedContains<T>(T[] data, T[] subset)
+        {
+            Comparer<T> comparer = Comparer<T>.Default;
+            int num = 0;
+            foreach (T t in subset)
+            {
+                while (num < data.Length && comparer.Compare(data[num], t) < 0)
+                {
+                    num++;
+                }
+                if (num >= data.Length || comparer.Compare(data[num], t) != 0)
+                {
+                    return false;
+                }
+                num++;
+            }
+            return true;
+        }
     }
 }

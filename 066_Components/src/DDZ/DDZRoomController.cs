@@ -840,7 +840,7 @@ namespace DDZ
             // A stored game action is looked up only for live plays with a matching scene. History
             // replays and plain combos go straight to the card commands, with no per-user prop
             // lookup.
-            if (actionType != StoredGameActionScene.Invalid && !isInGameHistroy)
+            if (actionType != StoredGameActionScene.None && !isInGameHistroy)
             {
                 var actionModel = new GameActionModel<OutCardEffectModel>
                 {
@@ -866,20 +866,20 @@ namespace DDZ
         {
             if (outCardType == OutComboType.Bomb && isBombExploded)
             {
-                return StoredGameActionScene.Bomb;
+                return StoredGameActionScene.CardBomb;
             }
 
             if (outCardType == OutComboType.TriplesWithWings || outCardType == OutComboType.TriplesWithPairs)
             {
-                return StoredGameActionScene.TriplesWith;
+                return StoredGameActionScene.CardPlane;
             }
 
             if (outCardType == OutComboType.Rocket && isBombExploded)
             {
-                return StoredGameActionScene.Rocket;
+                return StoredGameActionScene.DDZRocket;
             }
 
-            return StoredGameActionScene.Invalid;
+            return StoredGameActionScene.None;
         }
 
         public void didReceiveNullPai(NullPai msg, long receiveTimeTicks)

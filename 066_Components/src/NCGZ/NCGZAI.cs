@@ -238,7 +238,7 @@ namespace NCGZ
 
                 // No moved card: an exact valid pick returns nothing, otherwise the picks are
                 // replaced by the smallest play.
-                if (movedCard == TCardNo.TC_INVALID)
+                if (movedCard == TCardNo.crBack)
                 {
                     var picked = new SDH.CardPointBundle(upCards);
                     if (Array.FindIndex(valid, v => v == picked) >= 0)
@@ -262,7 +262,7 @@ namespace NCGZ
             var fGroupId = GetCardNoToGroupId(hand);
             return (TCardNo[] cards, TCardNo movedCard) =>
             {
-                if (IsEmpty(cards) || movedCard == TCardNo.TC_INVALID)
+                if (IsEmpty(cards) || movedCard == TCardNo.crBack)
                 {
                     return AdvisorResult.Empty;
                 }

@@ -24,7 +24,7 @@ namespace PDK
             {
                 TCardNo[] selecetCards = null;
                 TCardNo[] otherCards = null;
-                if (movedCard == TCardNo.crNull)
+                if (movedCard == TCardNo.crBack)
                 {
                     if (upCards.Length != 0 && TCardsMatch.getIsCardsCanHit(upCards, valid))
                         return AdvisorResult.Empty;

@@ -5,7 +5,6 @@ using GameBase;
 using Nornerio.Bamboo;
 using UniRx;
 using UnityEngine;
-using EventQueueMessage = global::GameBase.EventQueueMessageAttribute;
 
 namespace PDK
 {

@@ -395,18 +395,18 @@ namespace PDK
             if (isBombExploded)
             {
                 if (comb == TCardCombination.cbBomb)
-                    return StoredGameActionScene.Bomb;
+                    return StoredGameActionScene.CardBomb;
             }
             else if (comb == TCardCombination.cbTriples
                      || comb == TCardCombination.cbTriplesOfWing)
-                return StoredGameActionScene.Airplane;
+                return StoredGameActionScene.CardPlane;
             else if (comb == TCardCombination.cbSingle
                      && outCards is { Length: 1 }
                      && AiCommon.cardNoToUCardNo[(int)outCards[0]] == TPDKUCardNo.uc2)
-                return StoredGameActionScene.Two;
+                return StoredGameActionScene.CardMax;
                         
             if(remainCards.Length == 0) 
-                return StoredGameActionScene.Final;
+                return StoredGameActionScene.CardLast;
             
             
             return StoredGameActionScene.None;

@@ -524,7 +524,7 @@ namespace SDH
                 cardActon = new CardCmds(CardAreaType.Hand, (int)seat, msg.cards, CardAction.Null,
                     CardAreaType.HandShow, (int)seat, isInGameHistroy: isInGameHistroy),
                 moneyChange = new MoneyChangeModel(changes.ToArray()),
-                cameraType = GetCameraType(CameraId.BigWin)
+                cameraType = GetCameraType(CameraId.GameShowRushLevel)
             });
         }
 
@@ -865,11 +865,11 @@ namespace SDH
         private void StartChooseHost(TSeatType seat)
         {
             // Only the local player, seat 0, holds the base cards while choosing trump; everyone
-            // else sees the not-enough-base phase.
+            // else sees the other-choosing phase.
             var hasBase = seat == 0;
             PushMsgToSendQueue(new HostView.Model
             {
-                phase = hasBase ? HostView.Model.Phase.HasBase : HostView.Model.Phase.NotEnoughBase,
+                phase = hasBase ? HostView.Model.Phase.SelfChoosing : HostView.Model.Phase.OtherChoosing,
                 onChooseHost = reqChooseHost,
                 isHistory = isInGameHistroy
             });
@@ -897,7 +897,7 @@ namespace SDH
                 seat = RoomData.SeatIndexToSeatType(seatIndex),
                 voiceInfo = RoomData.GetVoiceInfo(seatIndex),
                 isHistory = isInGameHistroy,
-                cameraType = GetCameraType(CameraId.Host),
+                cameraType = GetCameraType(CameraId.GameShowTrumpSuit),
             });
             PushMsgToSendQueue(new GameStageTipsView.Model(SDHGamePhase.PickBaseCardsBegin));
         }

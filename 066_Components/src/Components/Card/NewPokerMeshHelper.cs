@@ -106,7 +106,7 @@ namespace Components.Card
         {
             // The empty card stands for the back, so suits are hidden and the offset and colour
             // work is skipped.
-            if (no == TCardNo.CardEmpty)
+            if (no == TCardNo.crBack)
             {
                 foreach (var r in suitRenderer)
                 {
@@ -202,7 +202,7 @@ namespace Components.Card
 
             // Suits are set first; they handle the back case themselves.
             SetSuit(ctx, i, color);
-            if (i == TCardNo.CardEmpty)
+            if (i == TCardNo.crBack)
             {
                 // The back needs no face colour, so the property blocks are left untouched.
                 cardRenderer.SetSharedMat(faceIndex, cardBackMat); //设置牌背

@@ -158,7 +158,7 @@ namespace DDZ.View
                 case DaoFanType.Fan:
                     daoFan.text = "反";
                     break;
-                case DaoFanType.Unknown:
+                case DaoFanType.Disabled:
                 default:
                     daoFan.transform.parent.gameObject.SetActive(false);
                     break;

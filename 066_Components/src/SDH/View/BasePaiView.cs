@@ -1,6 +1,7 @@
 using Components;
 using Components.Card;
 using UnityEngine;
+using DG.Tweening;
 
 namespace SDH.View
 {

@@ -7,6 +7,7 @@ using Components.Cam;
 using GameBase;
 using Nornerio.Bamboo;
 using UnityEngine;
+using DG.Tweening;
 using Components.PlayerInfo;
 
 namespace SDH.View
@@ -96,7 +97,7 @@ namespace SDH.View
             var showCardFromHands = cardCmds.InsertArea(new[] { new CardAreaId(CardAreaType.Temp, 0) });
             showCardFromHands[0].isHistory = true;  // 标为历史动作
             var cm = CameraManager.CurrentInstance;
-            var cam = model.cameraType == Nornerio.CoreData.StoredItem.Extends.Camera.CameraType.Slope
+            var cam = model.cameraType == Nornerio.CoreData.StoredItem.Extends.Camera.CameraType.Closeup
                 ? CameraManager.CurrentInstance.CameraIdHub.GetCamera(CameraPresetHelper.RoomAvatarSlope(model.index))
                 : null;
             if (cam != null)

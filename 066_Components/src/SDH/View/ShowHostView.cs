@@ -168,7 +168,7 @@ namespace SDH.View
         {
             switch (cameraType)
             {
-                case CameraType.RoomAvatarSlope:
+                case CameraType.Closeup:
                     return CameraManager.CurrentInstance.CameraIdHub.GetCamera(CameraPresetHelper.RoomAvatarSlope(seat));
             }
 

@@ -49,7 +49,7 @@ namespace WELBENO.AI
                 }
                 else
                 {
-                    if (selection != TCardNo.card0)
+                    if (selection != TCardNo.crBack)
                     {
                         var uc = AIUtils.no2stuno(selection);
                         final = filterByUCardNo(hand, uc).ToArray();

@@ -35,7 +35,7 @@ namespace Common.Card.SDH
                     return hostInfo.hostColor == TCardColor.ccSpade || hostInfo.hostColor == TCardColor.ccHeart ? 2 : 3;
                 case TCardColor.ccDiamond:
                     return hostInfo.hostColor == TCardColor.ccDiamond ? 4 : 3;
-                case TCardColor.ccJoker:
+                case TCardColor.ccBlackJoker: case TCardColor.ccRedJoker:
                 default:
                     return 5;
             }

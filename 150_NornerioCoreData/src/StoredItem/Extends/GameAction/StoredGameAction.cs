@@ -49,5 +49,13 @@ namespace Nornerio.CoreData.StoredItem.Extends.GameAction
         StraightFlush = 7,
         [CommField("game-action.scene/king-bomb")]
         KingBomb = 8,
+        /// <summary>
+        /// Scenes of the PDK room alone; they have no key and are never sent.
+        /// </summary>
+        PdkInline = 9,
+        PdkOtherMoPai = 10,
+        PdkOtherDianPai = 11,
+        PdkOtherGz = 12,
+        PdkOtherTz = 13,
     }
 }
