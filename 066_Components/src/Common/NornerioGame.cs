@@ -455,7 +455,7 @@ namespace Common
             }
             var avatarPos = avatar.avatar.transform.localPosition;
             avatar.anim.Play(AvatarAnimMix.Make(AvatarGesture.UnderTable, AvatarStance.Standing, AvatarEmotion.Wink, "JoinRoom", "JoinRoom"), true)
-                .Next(AvatarAnimMix.Make(stance: AvatarStance.Sitting))
+                .Next(AvatarAnimMix.Make(stance: AvatarStance.SitDown))
                 .OnKill(() =>
                 {
                     playingJoinRoomAvatarSeats.Remove(seatType);
@@ -468,7 +468,7 @@ namespace Common
                         avatar.StartCoroutine(CoroutineAnimCreator.DelayAction(.01f, () =>
                         {
                             if (avatar.anim.Stance == AvatarStanceGroup.Sitting) return;
-                            avatar.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Sitting).OnKill(finish =>
+                            avatar.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.SitDown).OnKill(finish =>
                             {
                                 if (!finish && avatar.anim.Stance != AvatarStanceGroup.Sitting)
                                 {
@@ -537,7 +537,7 @@ namespace Common
             if (!hideJoinedEffect && !sameAvatar && CanPlayJoinRoomAnim())
                 PlayJoinRoomAnim(avatar, (int)st);
             else
-                avatar.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Sitting), true);
+                avatar.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.SitDown), true);
 
             if (notifyEvents)
                 onAvatarUpdated.Invoke(st, avatar);

@@ -56,7 +56,7 @@ namespace Components.Avatar
             if (builtInAnim != null && avatarPlayer != null)
             {   
                 StartCoroutine(builtInAnim.GestureLoop(avatarPlayer[GameBase.TSeatType.stMe],
-                    AvatarGesture.agWaiting, waitingKey, m.runningDelegate)
+                    AvatarGesture.Waiting, waitingKey, m.runningDelegate)
                 );
             }
             // Returns zero because the gesture loops in a coroutine, driven by runningDelegate,

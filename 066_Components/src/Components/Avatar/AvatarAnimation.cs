@@ -478,7 +478,7 @@ namespace Components.Avatar
         {
             switch (stance)
             {
-                case AvatarStance.Sit: return AvatarStanceGroup.Sitting;
+                case AvatarStance.SitDown: return AvatarStanceGroup.Sitting;
                 default: return AvatarStanceGroup.Standing;
             }
         }
@@ -514,7 +514,7 @@ namespace Components.Avatar
         {
             // 避免因为手势的关系，导致站坐立动作的衔接不够自然
             var oldStance = (AvatarStance) _poseAnim.GetInteger("Stance");
-            if (oldStance == AvatarStance.Sit && req.flag == AvatarStance.Stand)
+            if (oldStance == AvatarStance.SitDown && req.flag == AvatarStance.Standing)
             {
                 // Sit to Stand is replaced by StandUp so the transition uses a dedicated clip; the
                 // returned clip is ignored and req.clip still holds the Stand lookup.
@@ -632,7 +632,7 @@ namespace Components.Avatar
         [ClickMe]
         public void SitDown()
         {
-            PlayStance(AvatarStance.Sit);
+            PlayStance(AvatarStance.SitDown);
         }
 
         [ClickMe]
@@ -681,7 +681,7 @@ namespace Components.Avatar
         [ClickMe]
         void TestVic()
         {
-            PlayGesture(AvatarGesture.Vic);
+            PlayGesture(AvatarGesture.Victory);
         }
 
         [ClickMe]

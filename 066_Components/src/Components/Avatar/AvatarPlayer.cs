@@ -467,7 +467,7 @@ namespace Components.Avatar
         public void Init(bool needIdle)
         { 
             anim.Play(
-                AvatarAnimMix.Make(AvatarGesture.Idle, AvatarStance.StandardStance), true);
+                AvatarAnimMix.Make(AvatarGesture.Idle, AvatarStance.Standing), true);
         }
 
         void Update()
@@ -848,7 +848,7 @@ namespace Components.Avatar
         {
             anim
                 .Play(AvatarAnimMix.Make(AvatarGesture.BlowKiss, AvatarStance.TableTalk), true)
-                .Next(AvatarAnimMix.Make(null, AvatarStance.StandardStance))
+                .Next(AvatarAnimMix.Make(null, AvatarStance.Standing))
                 .Next(AvatarAnimMix.Make(AvatarGesture.BlowKiss));
 
         }
@@ -875,7 +875,7 @@ namespace Components.Avatar
             yield return co1;
 
             anim
-                .Play(AvatarAnimMix.Make(AvatarGesture.Enthusastic, AvatarStance.StandardStance)
+                .Play(AvatarAnimMix.Make(AvatarGesture.Enthusastic, AvatarStance.Standing)
                     .OnComplete(()=>Debug.Log("第四个动作完成"))
                     .OnKill(_=>Debug.Log("第四个动作被杀")), true)
                 .Next(AvatarAnimMix.Make(AvatarGesture.Idle)

@@ -93,7 +93,7 @@ namespace Components.Balance
                 var builtInAnim = AvatarBuiltInAnim.Current;
                 if (player != null && player.isValid && builtInAnim != null)
                 {
-                    var gesture = AvatarAnimMix.Make(isWinner ? ((Nornerio.CoreData.Hyperlink.Extends.Types.AvatarGesture?)Nornerio.CoreData.Hyperlink.Extends.Types.AvatarGesture.Win) : ((Nornerio.CoreData.Hyperlink.Extends.Types.AvatarGesture?)Nornerio.CoreData.Hyperlink.Extends.Types.AvatarGesture.Lose));
+                    var gesture = AvatarAnimMix.Make(isWinner ? ((Nornerio.CoreData.Hyperlink.Extends.Types.AvatarGesture?)Nornerio.CoreData.Hyperlink.Extends.Types.AvatarGesture.Victory) : ((Nornerio.CoreData.Hyperlink.Extends.Types.AvatarGesture?)Nornerio.CoreData.Hyperlink.Extends.Types.AvatarGesture.Defeat));
                     // The loop stops once this component is destroyed, checked through the this !=
                     // null predicate.
                     StartCoroutine(builtInAnim.GestureLoop(player, gesture, 1, 3, () => this != null));

@@ -140,8 +140,8 @@ namespace Components.Card
                 return false;
             }
 
-            var card1Id = GetCardId(card1);
-            var card2Id = GetCardId(card2);
+            var card1Id = card1.GetCardId();
+            var card2Id = card2.GetCardId();
             return card1Id.Equals(card2Id);
         }
 
@@ -159,13 +159,13 @@ namespace Components.Card
             for (int i = 0; i < data.Length; i++)
             {
                 var removeContext = context.SafeGetWithDefault(i);
-                var removeContextId = GetCardId(removeContext);
+                var removeContextId = removeContext.GetCardId();
 
                 ICardObject card = null;
 
                 if (removeContextId != null)
                 {
-                    card = cards.Find(c => HasId(c, removeContextId), useReversedOrderToFind);
+                    card = cards.Find(c => c.HasId(removeContextId), useReversedOrderToFind);
 
                     // In the Init area, cards are expected to be missing and are created, so a
                     // failed id lookup is not logged there.
@@ -175,8 +175,8 @@ namespace Components.Card
                         DebugWrapper.LogError(string.Format("[{0}-{1}] Can't find card id {2}.\nout-ctx={3}\ncards-ctx={4}", 
                             cardAreaType, cardAreaIndex, 
                             removeContextId, 
-                            string.Join(",", context.Select(o => GetCardStr(o))),
-                            string.Join(",", cards.Select(o => GetCardStr(o.CardContext)))
+                            string.Join(",", context.Select(o => o.GetCardStr())),
+                            string.Join(",", cards.Select(o => o.CardContext.GetCardStr()))
                         ));
                     }
                 }
@@ -220,11 +220,11 @@ namespace Components.Card
                 {
                     if (cardAreaType != CardAreaType.Init)
                     {
-                        var oldId = GetCardId(card.CardContext);
+                        var oldId = card.CardContext.GetCardId();
                         if (oldId != null && !oldId.Equals(removeContextId))
                         {
                             DebugWrapper.LogError(string.Format("[{0}-{1}] Card Id change to {2} from {3}",
-                                cardAreaType, cardAreaIndex, GetCardStr(removeContext), GetCardStr(card.CardContext)));
+                                cardAreaType, cardAreaIndex, removeContext.GetCardStr(), card.CardContext.GetCardStr()));
                         }
                     }
 

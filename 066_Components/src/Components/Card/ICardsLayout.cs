@@ -19,6 +19,13 @@ namespace Components.Card
     }
 
     /// <summary>
+    /// The layout of a card list, the form card areas and animations take.
+    /// </summary>
+    public interface ICardsLayout : ICardsLayout<CardListObject>
+    {
+    }
+
+    /// <summary>
     /// Calculate only computes these values; applying them to transforms is up to the caller.
     /// </summary>
     public struct TransformData

@@ -114,7 +114,7 @@ namespace Components.HurryUp
             if (avatar != null && avatar.isValid)
             {
                 Coroutine playSfxCo = null;
-                var seq = avatar.anim.PlayGesture(AvatarGesture.HurryUp);
+                var seq = avatar.anim.PlayGesture(AvatarGesture.Hurry);
                 if (model.playSoundDelegate != null)
                 {
                     seq.OnStart(() =>

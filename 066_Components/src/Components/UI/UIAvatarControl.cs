@@ -215,11 +215,11 @@ namespace Components.UI
             {
                 // Each pass plays a neutral foot loop between the left, breathing and right idles,
                 // each held for its serialized time.
-                yield return _AvatarPlayer.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Normal, gesture: AvatarGesture.FootLoopN, emotion: AvatarEmotion.Blink), overlap: true).WaitForCompletion();
+                yield return _AvatarPlayer.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Standing, gesture: AvatarGesture.FootLoopN, emotion: AvatarEmotion.Blink), overlap: true).WaitForCompletion();
                 _AvatarPlayer.anim.Play(AvatarAnimMix.Make(gesture: AvatarGesture.L_FootLoop, stance: AvatarStance.L_FootLoop, emotion: AvatarEmotion.Blink, layer0: "left", layer1: "left"), overlap: true);
                 yield return new WaitForSeconds(m_LeftFootLoopTime);
-                yield return _AvatarPlayer.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Normal, gesture: AvatarGesture.FootLoopN, emotion: AvatarEmotion.Blink), overlap: true).WaitForCompletion();
-                _AvatarPlayer.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Normal, gesture: AvatarGesture.BreathingN, emotion: AvatarEmotion.Blink), overlap: true);
+                yield return _AvatarPlayer.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Standing, gesture: AvatarGesture.FootLoopN, emotion: AvatarEmotion.Blink), overlap: true).WaitForCompletion();
+                _AvatarPlayer.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Standing, gesture: AvatarGesture.BreathingN, emotion: AvatarEmotion.Blink), overlap: true);
                 yield return new WaitForSeconds(m_BreatheIdleTime);
                 _AvatarPlayer.anim.Play(AvatarAnimMix.Make(gesture: AvatarGesture.L_FootLoop, stance: AvatarStance.L_FootLoop, emotion: AvatarEmotion.Blink, layer0: "right", layer1: "right"), overlap: true);
                 yield return new WaitForSeconds(m_RightFootLoopTime);

@@ -62,5 +62,14 @@ namespace Nornerio.CoreData.Hyperlink.Extends.Types
         /// </summary>
         [CommField("avatar-anim.emotion/trash-talk")]
         TrashTalk = 7,
+
+        // Played by the client only (animation clip keys), never sent by the server.
+        Sorry = 8,
+        confident = 9,
+        Wink = 10,
+        Satisfied = 11,
+        JustWon = 12,
+        Happy = 13,
+        EyeToEye = 14,
     }
 }

@@ -108,6 +108,42 @@ namespace Nornerio.CoreData.Hyperlink.Extends.Types
         /// 播放动画--等待开局开始后播放 的循环动作
         /// </summary>
         [CommField("avatar-anim.gesture/play-group")]
-        PlayGroup
+        PlayGroup,
+
+        // Played by the client only (animation clip keys), never sent by the server.
+        BlowKiss = 14,
+        mj_chi = 15,
+        Yawning = 16,
+        PingJu_TianMen = 17,
+        BreathingN = 18,
+        L_FootLoop = 19,
+        GestureUI = 20,
+        FootLoopN = 21,
+        Enthusastic = 22,
+        EndUI = 23,
+        Double = 24,
+        Disc = 25,
+        hc = 26,
+        greetings = 27,
+        WordsDisplayGesture = 28,
+        WinHappy = 29,
+        Walk = 30,
+        VictoryLeft = 31,
+        UnderTable = 32,
+        Throw = 33,
+        TakeCard2Hand = 34,
+        Stand = 35,
+        Saunter = 36,
+        SDH_ChongGuan = 37,
+        QiShouHu = 38,
+        LoseAngry = 39,
+        HoldingMicro = 40,
+        Heart = 41,
+        GreetToMale = 42,
+        GSTAttack = 43,
+        FriendUse = 44,
+        Emotion = 45,
+        BreakDance = 46,
+        Angry = 47,
     }
 }

@@ -63,5 +63,16 @@ namespace Nornerio.CoreData.Hyperlink.Extends.Types
         /// </summary>
         [CommField("avatar-anim.stance/standing-group")]
         StandingGroup = AvatarAnimConstants.GroupAnimStart,
+
+        // Played by the client only (animation clip keys), never sent by the server.
+        TableTalk = 7,
+        L_FootLoop = 8,
+        handsF = 9,
+        Walk = 10,
+        Stand_idle_rot = 11,
+        Stand_idle = 12,
+        Portrait = 13,
+        House_breeze = 14,
+        HoldCard = 15,
     }
 }
