@@ -155,7 +155,7 @@ public class OperationBar : Components.ModelingViewInTime<OperationBarModel>
             // The warning sound first plays once WarnTime seconds remain, then again every 1.5s
             // after that.
             if (nextWarnTime > leftTime) {
-                PHZAudioSourceMgr.instance().playClockWarning(GameBase.TSeatType.Player);
+                PHZAudioSourceMgr.instance().playClockWarning(GameBase.TSeatType.stBottom);
                 nextWarnTime -= 1.5f;
             }
             if (leftTime < 0) {

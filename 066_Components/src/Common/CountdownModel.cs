@@ -51,7 +51,7 @@ namespace Common
         /// <summary>
         /// 庄家的座位
         /// </summary>
-        public GameBase.TSeatType dealerSeatType = GameBase.TSeatType.ST_NONE;
+        public GameBase.TSeatType dealerSeatType = GameBase.TSeatType.stInvalid;
 
         /// <summary>
         /// Result of GetActiveSeatAndTime: one seat and its remaining seconds.
@@ -92,7 +92,7 @@ namespace Common
                 }
             }
 
-            return new SeatTime(TSeatType.ST_UNKNOWN, -1);
+            return new SeatTime(TSeatType.stInvalid, -1);
         }
 
         public GameType gameType = GameType.Unknown;

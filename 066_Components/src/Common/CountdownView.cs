@@ -65,7 +65,7 @@ namespace Common
                     {
                         Mgr.SetPeace(true)
                         .SetSeatModel(model.SeatModel)
-                        .Countdown(TSeatType.ST_UNKNOWN, model.remainTimeWhenNotActiveSeat, model.dealerSeatType, totalSeconds);
+                        .Countdown(TSeatType.stInvalid, model.remainTimeWhenNotActiveSeat, model.dealerSeatType, totalSeconds);
                     }
                 }
             }

@@ -137,7 +137,7 @@ namespace Common
       {
         ReceiveDealCardLastInHand(new TDealCardLastInHand(), receiveTimeTicks);
       }
-      var applySeats = new[] { TSeatType.Right, TSeatType.Top };
+      var applySeats = new[] { TSeatType.stRight, TSeatType.stTop };
       PushToView(new CardIntoHandViewModel { applySeats = applySeats });
       PushToView(new RandomAnimPlayerModel { Category = RdAnimCategory.PlayingCard, ApplySeats = applySeats });
     }
@@ -836,7 +836,7 @@ namespace Common
       GameData.FanXing.Add(data);
       if (!isInGameHistroy && !AppController.Instance.IsReplay)
       {
-        PushToView(new FreezeSelfMoneyView.Model { freeze = true, money = m_CommDataBase.getPlayerInfoByTSeatType(TSeatType.Bottom).m_Chip, timeout = 20 }, false);
+        PushToView(new FreezeSelfMoneyView.Model { freeze = true, money = m_CommDataBase.getPlayerInfoByTSeatType(TSeatType.stBottom).m_Chip, timeout = 20 }, false);
       }
     }
 
@@ -866,7 +866,7 @@ namespace Common
       PushToView(new CardIntoHandViewModel
       {
         Reset = true,
-        applySeats = new[] { TSeatType.Right, TSeatType.Top }
+        applySeats = new[] { TSeatType.stRight, TSeatType.stTop }
       });
       PushToView(new RandomAnimPlayerModel { Reset = true });
 
@@ -901,7 +901,7 @@ namespace Common
       PushToView(new CardIntoHandViewModel
       {
         Reset = true,
-        applySeats = new[] { TSeatType.Right, TSeatType.Top }
+        applySeats = new[] { TSeatType.stRight, TSeatType.stTop }
       });
       PushToView(new RandomAnimPlayerModel { Reset = true });
       var voiceRegionId = m_CommDataBase.GetVoiceInfo(m_CommDataBase.m_SeatIdx).region.regionID;
@@ -1025,7 +1025,7 @@ namespace Common
             }
             // Opponents' hidden melds are face down, so a face-down group of matching size is
             // accepted for them.
-            if (Find(groups.Values, (int)cardNo, 4, seatType != TSeatType.Bottom))
+            if (Find(groups.Values, (int)cardNo, 4, seatType != TSeatType.stBottom))
             {
               anim.showWinCardFromPoint = new CardCmds(
                   srcArea: CardAreaType.Point,
@@ -1038,7 +1038,7 @@ namespace Common
                 );
             }
             // 3张的情况下, !=bottom的情况下，可以用王当3张
-            else if (Find(groups.Values, (int)cardNo, 3, seatType != TSeatType.Bottom))
+            else if (Find(groups.Values, (int)cardNo, 3, seatType != TSeatType.stBottom))
             {
               //吃胡别的玩家出的牌
               anim.showWinCardFromPoint = new CardCmds(
@@ -1109,11 +1109,11 @@ namespace Common
       {
         var item = GameData[i];
         var seat = ServerSeatIdxToViewIdx(i);
-        if (showOtherPlayerHandcard || seat == TSeatType.Bottom)
+        if (showOtherPlayerHandcard || seat == TSeatType.stBottom)
         {
           // The player's own hand is already known to the view, so null card info just flips it
           // face up.
-          if (seat == TSeatType.Bottom)
+          if (seat == TSeatType.stBottom)
           {
             moves.Add(new CardMove(
               srcArea: CardAreaType.Hand,
@@ -1135,7 +1135,7 @@ namespace Common
               destId: (int)seat
             ));
           }
-          if (seat != TSeatType.Bottom)
+          if (seat != TSeatType.stBottom)
           {
             // Opponents' concealed wei and ti melds are turned face up in their point areas.
             if (!item.HandWeiCard.CardNos.IsNullOrEmpty())

@@ -227,13 +227,13 @@ namespace DDZ
 
         private void AfterOutOrPass(int seatIndex)
         {
-            if (RoomData.SeatIndexToSeatType(seatIndex) == TSeatType.Self)
+            if (RoomData.SeatIndexToSeatType(seatIndex) == TSeatType.stBottom)
             {
                 // 自己出牌后，退出出牌状态
                 PushMsgToSendQueue(new CardSelectModel()
                 {
                     cardArea = CardAreaType.Hand,
-                    cardAreaIndex = (int)TSeatType.Self,
+                    cardAreaIndex = (int)TSeatType.stBottom,
                     canSelect = false,
                     canPass = false,
                     banInteract = isInDelegate
@@ -479,7 +479,7 @@ namespace DDZ
             {
                 if (RoomData.IsSelfDealer)
                 {
-                    return GameImport.getMapSeatIdx(selfSeatIdx, TSeatType.Right);
+                    return GameImport.getMapSeatIdx(selfSeatIdx, TSeatType.stRight);
                 }
                 else
                 {
@@ -579,7 +579,7 @@ namespace DDZ
             });
 
             // 清除地主标志
-            for (var seatType = TSeatType.Self; seatType < (TSeatType)RoomData.PlayerCount; seatType++)
+            for (var seatType = TSeatType.stBottom; seatType < (TSeatType)RoomData.PlayerCount; seatType++)
             {
                 PushToView(new DDZDealerFlag()
                 {
@@ -642,7 +642,7 @@ namespace DDZ
 
         public void didReceiveJiaoFenSelect(JiaoFenSelect msg, long receiveTimeTicks)
         {
-            if (RoomData.SeatIndexToSeatType(msg.seatIndex) == TSeatType.Self)
+            if (RoomData.SeatIndexToSeatType(msg.seatIndex) == TSeatType.stBottom)
             {
                 var model = RoomData.AskScoreModel;
                 model.AskScoreState = AskScoreState.NotSelected;
@@ -662,7 +662,7 @@ namespace DDZ
         {
             var seat = RoomData.SeatIndexToSeatType(msg.seatIndex);
             var model = RoomData.AskScoreModel;
-            if (seat == TSeatType.Self)
+            if (seat == TSeatType.stBottom)
             {
                 model.AskScoreState = AskScoreState.Selected;
             }
@@ -762,7 +762,7 @@ namespace DDZ
             PushMsgToSendQueue(new CardSelectModel()
             {
                 cardArea = CardAreaType.Hand,
-                cardAreaIndex = (int)TSeatType.Self,
+                cardAreaIndex = (int)TSeatType.stBottom,
 
                 action = CardAction.Out,
 

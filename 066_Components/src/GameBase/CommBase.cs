@@ -6,7 +6,7 @@ using GameBase.EngineImport;
 #nullable enable
 namespace GameBase
 {
-    public abstract partial class CommBase : IDerivedCommBase
+    public abstract partial class CommBase : IDerivedCommBase, INetIODelegate, INetworkSendEvent
     {
         protected bool m_IsNeedNet = true;
         protected System.Text.Encoding? customCommunicationEncoding;

@@ -58,8 +58,8 @@ namespace GameBase
 
         public BalanceSimpleModel m_BalanceSimpleModel;
 
-        public TSeatType currentHitTurnSeatType = TSeatType.Invalid;
-        private TSeatType _currentPokerCountdownSeatType = TSeatType.Invalid;
+        public TSeatType currentHitTurnSeatType = TSeatType.stInvalid;
+        private TSeatType _currentPokerCountdownSeatType = TSeatType.stInvalid;
 
         public (long seatId, int number, int score)[] m_FinalGameScoreItems;
         //当前玩家的人员信息

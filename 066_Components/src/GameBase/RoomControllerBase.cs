@@ -417,7 +417,7 @@ namespace GameBase
                 //玩家主动退出房间
                 for (int i = 0; i < m_CommDataBase.PlayerCount; ++i)
                 {
-                    if (m_CommDataBase.SeatIndexToSeatType(i) == TSeatType.stSelf)
+                    if (m_CommDataBase.SeatIndexToSeatType(i) == TSeatType.stBottom)
                     {
                         continue;
                     }
@@ -1129,7 +1129,7 @@ namespace GameBase
             var seatAppends = appendInfo
                 .SelectMany(info => new List<(TSeatType, long)> {
                     (m_CommDataBase.GetViewSeatIndex(info.UserName), -info.ChangeWuxing), 
-                    (TSeatType.stSelf, info.ChangeWuxing)
+                    (TSeatType.stBottom, info.ChangeWuxing)
                 })
                 .ToList(); // a2=-20, a3=10，a1=10
             

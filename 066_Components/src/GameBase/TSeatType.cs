@@ -8,6 +8,10 @@ namespace GameBase
         [UnityEngine.SerializeField]
         private int m_seatType;        
         public const int stBottom = 0;
+        public const int stRight = 1;
+        public const int stTop = 2;
+        public const int stLeft = 3;
+        public const int stInvalid = -1;
         
         public bool isSelf => m_seatType == stBottom; 
         

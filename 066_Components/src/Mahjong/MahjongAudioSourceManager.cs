@@ -119,9 +119,9 @@ namespace Mahjong
         /// </summary>
         public Task<float> PlayHuangZhuangVocal()
         {
-            var voiceInfo = GetVoice(GameBase.TSeatType.mySelf);
+            var voiceInfo = GetVoice(GameBase.TSeatType.stBottom);
 
-            return playOnPlayer(GameBase.TSeatType.mySelf, voiceInfo.sex, voiceInfo.region.regionID, _dialect.HuangZhuangVoiceDescription);
+            return playOnPlayer(GameBase.TSeatType.stBottom, voiceInfo.sex, voiceInfo.region.regionID, _dialect.HuangZhuangVoiceDescription);
         }
 
         public Task<float> PlayTileVocal(Tile tile, GameBase.TSeatType seat, GameBase.TSex sex, String regionId)

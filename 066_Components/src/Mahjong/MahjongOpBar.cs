@@ -120,7 +120,7 @@ namespace Mahjong
                 // WarnTime 5 it sounds at 5, 3.5, 2 and 0.5 s.
                 if (nextWarnTime > realTime)
                 {
-                    AudioSourceMgr.instance().playClockWarning(TSeatType.ST_Mine);
+                    AudioSourceMgr.instance().playClockWarning(TSeatType.stBottom);
                     nextWarnTime -= 1.5f;
                 }
 

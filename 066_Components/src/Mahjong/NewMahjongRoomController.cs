@@ -766,7 +766,7 @@ namespace Mahjong
 
         protected virtual void ResetGameStates()
         {
-            PushToView(new ListenStateModel() { seat = GameBase.TSeatType.Self, isListen = false, playSound = false });
+            PushToView(new ListenStateModel() { seat = GameBase.TSeatType.stBottom, isListen = false, playSound = false });
             CloseUrgePlayerTrashTalkView();    // 催促走玩家愤怒提示当前牌局结束关闭
             PushToView(new ListenCardView.Model()
             {

@@ -1011,11 +1011,11 @@ namespace Mahjong {
         }
         
         private void StartTileInsertIK(Tile draggingTile) {
-            RoomPlayerAvatar.Instance[TSeatType.MySelf].AvatarIk?.StartInteraction(Components.Avatar.IK.InteractionType.HoldMjTile, draggingTile.RenderersRoot);
+            RoomPlayerAvatar.Instance[TSeatType.stBottom].AvatarIk?.StartInteraction(Components.Avatar.IK.InteractionType.HoldMjTile, draggingTile.RenderersRoot);
         }
 
         private void ResumeTileInsertIK() {
-            RoomPlayerAvatar.Instance[TSeatType.MySelf].AvatarIk?.ResumeInteraction(Components.Avatar.IK.InteractionType.HoldMjTile, true);
+            RoomPlayerAvatar.Instance[TSeatType.stBottom].AvatarIk?.ResumeInteraction(Components.Avatar.IK.InteractionType.HoldMjTile, true);
         }
 
         private void ComputeDragInsertPosition(Tile draggingTile) {

@@ -262,7 +262,7 @@ namespace NCGZ
 
             // 更新出牌(这里要先添加出的牌, 再更新出牌)
             TSeatType viewSeat = RoomData.SeatIndexToSeatType (msg.seatIndex);
-            if (viewSeat == TSeatType.BOTTOM) 
+            if (viewSeat == TSeatType.stBottom) 
             {
                 PushToView (PreSelectModel ());
             }
@@ -334,7 +334,7 @@ namespace NCGZ
             }
 
             // 底栏提示
-            if (viewSeat == TSeatType.BOTTOM) 
+            if (viewSeat == TSeatType.stBottom) 
             {
                 PushToView (PreSelectModel ());
             }

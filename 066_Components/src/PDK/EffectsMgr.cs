@@ -487,42 +487,42 @@ namespace PDK
         [ContextMenu("Bomb bottom")]
         public void TestBombBottom()
         {
-            playNewBombFx(GameBase.TSeatType.左下座位号);
+            playNewBombFx(GameBase.TSeatType.stBottom);
         }
 
         [Cheers.ClickMe]
         [ContextMenu("Bomb left")]
         public void TestBombLeft()
         {
-            playNewBombFx(GameBase.TSeatType.左上座位号);
+            playNewBombFx(GameBase.TSeatType.stTop);
         }
 
         [Cheers.ClickMe]
         [ContextMenu("Bomb right")]
         public void TestBombRight()
         {
-            playNewBombFx(GameBase.TSeatType.右下座位号);
+            playNewBombFx(GameBase.TSeatType.stRight);
         }
 
         [Cheers.ClickMe]
         [ContextMenu("Airplane bottom")]
         public void TestAirplaneBottom()
         {
-            playNewAirplane(GameBase.TSeatType.左下座位号, ChinesePokerAI.TCardCombination.cbTriplesOfWing,1);
+            playNewAirplane(GameBase.TSeatType.stBottom, ChinesePokerAI.TCardCombination.cbTriplesOfWing,1);
         }
 
         [Cheers.ClickMe]
         [ContextMenu("Airplane left")]
         public void TestAirplaneLeft()
         {
-            playNewAirplane(GameBase.TSeatType.左上座位号, ChinesePokerAI.TCardCombination.cbTriplesOfWing,1);
+            playNewAirplane(GameBase.TSeatType.stTop, ChinesePokerAI.TCardCombination.cbTriplesOfWing,1);
         }
 
         [Cheers.ClickMe]
         [ContextMenu("Airplane right")]
         public void TestAirplaneRight()
         {
-            playNewAirplane(GameBase.TSeatType.右下座位号, ChinesePokerAI.TCardCombination.cbTriplesOfWing,1);
+            playNewAirplane(GameBase.TSeatType.stRight, ChinesePokerAI.TCardCombination.cbTriplesOfWing,1);
         }
 
 
@@ -530,39 +530,39 @@ namespace PDK
         [ContextMenu("Airplane bottom 2 rounds")]
         public void TestAirplaneBottom2()
         {
-            playNewAirplane(GameBase.TSeatType.左下座位号, ChinesePokerAI.TCardCombination.cbTriplesOfWing, 2);
+            playNewAirplane(GameBase.TSeatType.stBottom, ChinesePokerAI.TCardCombination.cbTriplesOfWing, 2);
         }
         
         [Cheers.ClickMe]
         [ContextMenu("Airplane left 2 rounds")]
         public void TestAirplaneLeft2()
         {
-            playNewAirplane(GameBase.TSeatType.左上座位号, ChinesePokerAI.TCardCombination.cbTriplesOfWing, 2);
+            playNewAirplane(GameBase.TSeatType.stTop, ChinesePokerAI.TCardCombination.cbTriplesOfWing, 2);
         }
         
         [Cheers.ClickMe]
         [ContextMenu("Airplane right 2 rounds")]
         public void TestAirplaneRight2()
         {
-            playNewAirplane(GameBase.TSeatType.右下座位号, ChinesePokerAI.TCardCombination.cbTriplesOfWing, 2);
+            playNewAirplane(GameBase.TSeatType.stRight, ChinesePokerAI.TCardCombination.cbTriplesOfWing, 2);
         }
 
         [Cheers.ClickMe]
         void TestLightingLeft()
         {
-            playLightningFx(GameBase.TSeatType.左上座位号);
+            playLightningFx(GameBase.TSeatType.stTop);
         }
 
         [Cheers.ClickMe]
         void TestLightingRight()
         {
-            playLightningFx(GameBase.TSeatType.右下座位号);
+            playLightningFx(GameBase.TSeatType.stRight);
         }
 
         [Cheers.ClickMe]
         void TestLightingBottom()
         {
-            playLightningFx(GameBase.TSeatType.左下座位号);
+            playLightningFx(GameBase.TSeatType.stBottom);
         }
 
         [Cheers.ClickMe]
@@ -574,9 +574,9 @@ namespace PDK
         [Cheers.ClickMe]
         void TestDiShiEffect()
         {
-            playDishiEffect(GameBase.TSeatType.左下座位号);
-            playDishiEffect(GameBase.TSeatType.左上座位号);
-            playDishiEffect(GameBase.TSeatType.右下座位号);
+            playDishiEffect(GameBase.TSeatType.stBottom);
+            playDishiEffect(GameBase.TSeatType.stTop);
+            playDishiEffect(GameBase.TSeatType.stRight);
         }
 
         #endregion

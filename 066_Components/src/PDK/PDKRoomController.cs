@@ -291,7 +291,7 @@ namespace PDK
             
             // The local hand's selection is cleared whenever the local seat has acted, including
             // after a pass.
-            if (viewSeat == TSeatType.Down)
+            if (viewSeat == TSeatType.stBottom)
             {
                 PushToView(new CardSelectModel()
                 {
@@ -569,7 +569,7 @@ namespace PDK
 
                         // The local hand is always visible, so only other seats switch to the
                         // visible layout.
-                        if (seat != TSeatType.Down)
+                        if (seat != TSeatType.stBottom)
                         {
                             PushMsgToSendQueue(new LayoutChangerModel()
                             {
@@ -653,7 +653,7 @@ namespace PDK
             var cardSets = new TCardNo[RoomData.PlayerCount][];
             var showCardCountModels = new List<ShowCardCountModel>(RoomData.PlayerCount - 1);
             TPDKRoomCharacter winner = null;
-            TSeatType winnerSeat = TSeatType.Down;
+            TSeatType winnerSeat = TSeatType.stBottom;
             // Reset per game. It counts losers still holding a full hand and is read later by
             // ShowBalance1.
             winTaxiCount = 0;
@@ -687,7 +687,7 @@ namespace PDK
             // while winnerSeat stays Down.
             PushToView(new GameBubbleModel((int) winnerSeat, GetBubbleInfo(GameBubbleType.BaoPian), () =>
             {
-                PDKAudioSourceMgr.instance().playWonLose(winnerSeat == TSeatType.Down);
+                PDKAudioSourceMgr.instance().playWonLose(winnerSeat == TSeatType.stBottom);
                 PDKAudioSourceMgr.instance().playWinSound(winnerSeat, winner.AvatarSex, winner.VoiceInfo.region.regionID);
                 PDKAudioSourceMgr.instance().gameOver();
             }));
@@ -747,7 +747,7 @@ namespace PDK
                 score = fanChg,
                 isWinner = true,
                 isBigWin = fanChg >= Configs.GetBigWinThreshold(AppController.GameSign),
-                isSelf = winnerSeat == (int)TSeatType.Down,
+                isSelf = winnerSeat == (int)TSeatType.stBottom,
                 winTaxiCount = winTaxiCount,
                 taxiInsuranceCompensate = 0
             };

@@ -101,7 +101,7 @@ namespace WELBENO
                 PushToView(new FreezeSelfMoneyView.Model
                 {
                     freeze = true,
-                    money = RoomData.getPlayerInfoByTSeatType(TSeatType.Self).m_Chip,
+                    money = RoomData.getPlayerInfoByTSeatType(TSeatType.stBottom).m_Chip,
                     timeout = 30f
                 }, false);
             }
@@ -135,7 +135,7 @@ namespace WELBENO
             if (dealCardCount >= RoomData.PlayerCount)
             {
                 SetToPlayCard(isInGameHistroy);
-                var makerSeat = TSeatType.Self;
+                var makerSeat = TSeatType.stBottom;
                 var tAreaCnt = RoomData.PlayerCount;
                 var cardMoves = new CardMove[tAreaCnt];
                 int allCardCnt = 0;
@@ -148,7 +148,7 @@ namespace WELBENO
                     // The maker card is looked for only in other players' hands. If no other seat
                     // holds it, makerSeat stays Self, so the card is then highlighted in the local
                     // hand.
-                    if (seat != TSeatType.Self && System.Array.IndexOf(handCard , RoomData.makerCard) > -1)
+                    if (seat != TSeatType.stBottom && System.Array.IndexOf(handCard , RoomData.makerCard) > -1)
                     {
                         makerSeat = seat;
                     }
@@ -398,7 +398,7 @@ namespace WELBENO
             var viewSeat = RoomData.SeatIndexToSeatType(msg.seatIndex);
             // The second argument tells the hooks whether this play was made by the local client
             // on the friend's behalf. That is only true while isControlFriend is set.
-            OutCardHook(msg.seatIndex, viewSeat == TSeatType.Friend && isControlFriend);
+            OutCardHook(msg.seatIndex, viewSeat == TSeatType.stTop && isControlFriend);
             var playerInfo = RoomData.getPlayerInfoBySeatIdx(msg.seatIndex);
             if (playerInfo != null)
             {
@@ -449,9 +449,9 @@ namespace WELBENO
 
             // Only the two local-team seats own selectable hands. Passing sets
             // unPickCardsWhenUnSelectable so any picked cards are dropped.
-            if (seat == TSeatType.Self || seat == TSeatType.Friend)
+            if (seat == TSeatType.stBottom || seat == TSeatType.stTop)
             {
-                if (seat == TSeatType.Friend)
+                if (seat == TSeatType.stTop)
                 {
                     PushMsgToSendQueue(new CardAreaSelectorModel
                     {
@@ -473,7 +473,7 @@ namespace WELBENO
 
                 // This undoes the control layout applied in didReceiveDaPaiSelect, but only when
                 // the local client was actually controlling the friend.
-                if (isControlFriend && seat == TSeatType.Friend)
+                if (isControlFriend && seat == TSeatType.stTop)
                 {
                     PushMsgToSendQueue(new LayoutChangerModel
                     {
@@ -496,7 +496,7 @@ namespace WELBENO
         public void didReceiveNullPai(Comm.Resp.NullPai msg, long ticks)
         {
             var viewSeat = RoomData.SeatIndexToSeatType(msg.seatIndex);
-            PassCardHook(msg.seatIndex, viewSeat == TSeatType.Friend && isControlFriend);
+            PassCardHook(msg.seatIndex, viewSeat == TSeatType.stTop && isControlFriend);
             OutCardFinish(viewSeat, true);
 
             if (!isInGameHistroy)
@@ -592,9 +592,9 @@ namespace WELBENO
             // Other hands are turned face-visible once a count is announced, unless that hand was
             // already shown. The friend is also skipped when the local player has done LiangPai,
             // and a count of zero changes no layout.
-            if (seat != TSeatType.Self && !hasShowHand)
+            if (seat != TSeatType.stBottom && !hasShowHand)
             {
-                if(seat != TSeatType.Friend || !RoomData.self.IsLiangPai)
+                if(seat != TSeatType.stTop || !RoomData.self.IsLiangPai)
                 {
                     if(msg.lastCardCount > 0)
                         PushMsgToSendQueue(new LayoutChangerModel
@@ -1212,7 +1212,7 @@ namespace WELBENO
             PushMsgToSendQueue(new GameBubbleModel((int)seat, "亮牌"));
             // Other players who show their hand become partly visible. The local seat's view is
             // unchanged.
-            if (seat != TSeatType.Self)
+            if (seat != TSeatType.stBottom)
             {
                 PushMsgToSendQueue(new PlayerViewTogglerModel
                 {
@@ -1275,7 +1275,7 @@ namespace WELBENO
             var seatType = RoomData.SeatIndexToSeatType(seatIndex);
             var playerInfo = RoomData.getPlayerInfoBySeatIdx(seatIndex);
             int left = playerInfo.remainCardCount;
-            bool isCombinedHand = seatType == TSeatType.Friend;
+            bool isCombinedHand = seatType == TSeatType.stTop;
             // QA is banned for a player with no cards left, or for one who has not shown their
             // hand, unless it is the friend while the local client controls them.
             bool banType = left < 1 || (!playerInfo.HasShowHand && (!isCombinedHand || !isControlFriend)); // 少于1张，自己和同时控制了队友都没亮牌

@@ -24,7 +24,7 @@ namespace CSMJ.Room
 		protected override void UpdateModel(HaiDiView.Model model, ref float timeTaken)
 		{
 			var seat = model.seat;
-			if (seat != GameBase.TSeatType.Undefined)
+			if (seat != GameBase.TSeatType.stInvalid)
 			{
 				//开海底操作阶段
 				GlobalCountdownManager.CurrentInstance.Countdown(seat, model.countdownMs, model.dealerSeatType);

@@ -55,7 +55,7 @@ namespace Components.Avatar
             // reports zero time.
             if (builtInAnim != null && avatarPlayer != null)
             {   
-                StartCoroutine(builtInAnim.GestureLoop(avatarPlayer[GameBase.TSeatType.stMe],
+                StartCoroutine(builtInAnim.GestureLoop(avatarPlayer[GameBase.TSeatType.stBottom],
                     AvatarGesture.agWaiting, waitingKey, m.runningDelegate)
                 );
             }

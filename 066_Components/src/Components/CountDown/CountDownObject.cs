@@ -170,7 +170,7 @@ namespace Components.CountDown
 
             // Shake, vibration and warning sound run only for the local seat and never during
             // replay.
-            if (SeatType == TSeatType.Self && !AppController.Instance.IsReplay)
+            if (SeatType == TSeatType.stBottom && !AppController.Instance.IsReplay)
             {
                 // The isShaking guard makes the vibration fire once per countdown, and Clean
                 // resets it.
@@ -337,7 +337,7 @@ namespace Components.CountDown
         {
             SeatType = st;
             Clean();
-            if (SeatType != TSeatType.Unknown)
+            if (SeatType != TSeatType.stInvalid)
             {
                 SetArrow(true);
             }
@@ -347,7 +347,7 @@ namespace Components.CountDown
                 viewRoot.gameObject.SetActive(true);
             }
 
-            if (dirManager != null && SeatType != TSeatType.Unknown)
+            if (dirManager != null && SeatType != TSeatType.stInvalid)
             {
                 dirManager.UpdateDir(SeatType);
             }
@@ -355,7 +355,7 @@ namespace Components.CountDown
             if (dealerSeat != null)
             {
                 // Without a known dealer the dealer marker is reset.
-                if (dealerSeatType != null && dealerSeatType != TSeatType.Unknown)
+                if (dealerSeatType != null && dealerSeatType != TSeatType.stInvalid)
                 {
                     dealerSeat.UpdateDir(dealerSeatType, st);
                 }

@@ -54,16 +54,16 @@ namespace Components.HurryUp
         /// </summary>
         private bool CouldKnockDesk(HurryUpModel model)
         {
-            var selfSeat = GameBase.TSeatType.SELF;
+            var selfSeat = GameBase.TSeatType.stBottom;
             var oppoSeat = (GameBase.TSeatType)model.lastPlayerViewIndex;
-            var beUrgedSeat = GameBase.TSeatType.OPPO;
+            var beUrgedSeat = GameBase.TSeatType.stRight;
             if (!_OutCardSeatOrderAscend)
             {
-                oppoSeat = GameBase.TSeatType.OPPO;
+                oppoSeat = GameBase.TSeatType.stRight;
                 beUrgedSeat = (GameBase.TSeatType)model.lastPlayerViewIndex;
             }
 
-            if (model.seat == GameBase.TSeatType.SELF && model.beUrgedSeat == oppoSeat)
+            if (model.seat == GameBase.TSeatType.stBottom && model.beUrgedSeat == oppoSeat)
             {
                 return true;
             }
@@ -89,7 +89,7 @@ namespace Components.HurryUp
             }
             else
             {
-                if (model.seat == GameBase.TSeatType.SELF && !selfAutoPlay)
+                if (model.seat == GameBase.TSeatType.stBottom && !selfAutoPlay)
                 {
                     return;
                 }
@@ -97,7 +97,7 @@ namespace Components.HurryUp
 
             // The close-up on the urger is skipped only when self is urged and that camera
             // animation is disabled.
-            if (model.beUrgedSeat != GameBase.TSeatType.SELF || enabledCameraAnimOnUrgedSelf)
+            if (model.beUrgedSeat != GameBase.TSeatType.stBottom || enabledCameraAnimOnUrgedSelf)
             {
                 var cm = CameraManager.CurrentInstance;
                 var cam = cm.CameraIdHub.GetCamera(CameraPresetHelper.RoomAvatarSlope((int)model.seat));

@@ -106,7 +106,7 @@ namespace Components.PerspectiveBalance
             playerPanelView.Show(playerBalanceSecondModel.playerModelBeforeBalance);
             
             // 判断是否为主玩家
-            var isMainPlayer = playerBalanceSecondModel.seat == TSeatType.stMainPlayer;
+            var isMainPlayer = playerBalanceSecondModel.seat == TSeatType.stBottom;
 
             // 隐藏金钱和等级（银行场）
             if (!isMainPlayer || playerBalanceSecondModel.isHideMoneyAndExp) {

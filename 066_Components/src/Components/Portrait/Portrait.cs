@@ -28,7 +28,7 @@ namespace Components.Portrait {
         #region 私有成员
 
         private RoomPlayerAvatar _avatars;
-        private GameBase.TSeatType _seat = GameBase.TSeatType.Invalid;
+        private GameBase.TSeatType _seat = GameBase.TSeatType.stInvalid;
 
         private Coroutine _fadeCor;
         private Coroutine _waitHideCor;
@@ -138,7 +138,7 @@ namespace Components.Portrait {
             // Invalid seat means nothing is displayed; the fade-out and target clear are skipped
             // then, and the seat is reset before yielding.
             if (_seat >= 0) {
-                _seat = GameBase.TSeatType.Invalid;
+                _seat = GameBase.TSeatType.stInvalid;
                 yield return PlayFadeAnimCo(false, null);
                 display.runtimeTargetObj = null;
             }

@@ -22,7 +22,7 @@ namespace Components.RewardPreview
             // paired.
             countdownObject.InstantiateMaterials();
             // Starts a 30-second preview countdown on the table.
-            countdownObject.Countdown(GameBase.TSeatType.c, 30, GameBase.TSeatType.c, -1f);
+            countdownObject.Countdown(GameBase.TSeatType.stBottom, 30, GameBase.TSeatType.stBottom, -1f);
             countdownObject.IsPeace = true;
         }
 

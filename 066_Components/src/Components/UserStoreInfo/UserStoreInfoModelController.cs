@@ -75,7 +75,7 @@ namespace Components.UserStoreInfo
                 var seatType = RoomData.SeatIndexToSeatType(cmd.SeatIndex);
                 // When our own seat leaves, the whole voice room is left and no per-seat
                 // microphone view needs hiding.
-                if (seatType == TSeatType.stMe)
+                if (seatType == TSeatType.stBottom)
                 {
                     GlobalScene.RealTimeCommunicationCtrler.LeaveRoom(true);
                     return;

@@ -24,15 +24,15 @@ namespace NCGZ.View
         Coroutine _waitCoroutine;
 
         [TestModel]
-        public GameDataModel testAt0 = new GameDataModel() { roundWinnerSeat = GameBase.TSeatType.Self };
+        public GameDataModel testAt0 = new GameDataModel() { roundWinnerSeat = GameBase.TSeatType.stBottom };
         [TestModel]
-        public GameDataModel testAt1 = new GameDataModel() { roundWinnerSeat = GameBase.TSeatType.Right };
+        public GameDataModel testAt1 = new GameDataModel() { roundWinnerSeat = GameBase.TSeatType.stRight };
         [TestModel]
-        public GameDataModel testAt2 = new GameDataModel() { roundWinnerSeat = GameBase.TSeatType.Up };
+        public GameDataModel testAt2 = new GameDataModel() { roundWinnerSeat = GameBase.TSeatType.stTop };
         [TestModel]
-        public GameDataModel testAt3 = new GameDataModel() { roundWinnerSeat = GameBase.TSeatType.Left };
+        public GameDataModel testAt3 = new GameDataModel() { roundWinnerSeat = GameBase.TSeatType.stLeft };
         [TestModel]
-        public GameDataModel testAt4 = new GameDataModel() { roundWinnerSeat = GameBase.TSeatType.Down };
+        public GameDataModel testAt4 = new GameDataModel() { roundWinnerSeat = GameBase.TSeatType.stBottom };
 
         protected override void UpdateModel(GameDataModel model, ref float timeTaken)
         {

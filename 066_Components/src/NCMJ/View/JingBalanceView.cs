@@ -140,7 +140,7 @@ namespace NCMJ.View
                 chongguanCounts[(int) seat].transform.parent.gameObject.SetActive(pb.chongGuanCount > 0);
             }
 
-            if(seat == TSeatType.Bottom && NCMJAudioSourceManager.Instance != null)
+            if(seat == TSeatType.stBottom && NCMJAudioSourceManager.Instance != null)
             {
                 if (pb.jingCount > 0)
                     NCMJAudioSourceManager.Instance.PlayHaveXiaJingSfx();
@@ -159,7 +159,7 @@ namespace NCMJ.View
             // 用Sequence调度插值动画和立刻执行的Callback
             // Show当前座位胜负金额
             
-            if(seatIndex != (int)TSeatType.Bottom || changingValue <= 0)
+            if(seatIndex != (int)TSeatType.stBottom || changingValue <= 0)
             {
                 UIUtility.SetNumberColor2(numMoneyChange, posOrNegtiveColor);
                 numMoneyChange.Value = changingValue;

@@ -55,8 +55,8 @@ namespace NCMJ.View
 
             // The own seat shows the game and bonus breakdown, and every other seat shows only the
             // total.
-            goDetail.SetActive(pb.seat == GameBase.TSeatType.Self);
-            numTotalScore.gameObject.SetActive(pb.seat != GameBase.TSeatType.Self);
+            goDetail.SetActive(pb.seat == GameBase.TSeatType.stBottom);
+            numTotalScore.gameObject.SetActive(pb.seat != GameBase.TSeatType.stBottom);
 
             paiGradients.ForEach(text =>
             {

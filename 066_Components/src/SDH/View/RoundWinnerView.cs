@@ -78,22 +78,22 @@ namespace SDH.View {
         //-------------------------------Test-----------------
         [TestModel]
         public Model testAtSouth = new Model() {
-            winnerSeat = TSeatType.PLAYER_SOUTH
+            winnerSeat = TSeatType.stBottom
         };
 
         [TestModel]
         public Model testAtEast = new Model() {
-            winnerSeat = TSeatType.PLAYER_EAST
+            winnerSeat = TSeatType.stRight
         };
 
         [TestModel]
         public Model testAtNorth = new Model() {
-            winnerSeat = TSeatType.PLAYER_NORTH
+            winnerSeat = TSeatType.stTop
         };
 
         [TestModel]
         public Model testAtWest = new Model() {
-            winnerSeat = TSeatType.PLAYER_WEST
+            winnerSeat = TSeatType.stLeft
         };
 
 

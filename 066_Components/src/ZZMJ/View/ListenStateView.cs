@@ -16,7 +16,7 @@ namespace ZZMJ.View
         protected override void UpdateModel(ListenStateModel model, ref float timeTaken)
         {
 			// Only the Dong seat drives the local hand's ready-to-win mark and its voice line.
-			if (model.seat == TSeatType.Dong)
+			if (model.seat == TSeatType.stBottom)
 			{
 				selfHand.IsReadyToWin = model.isListen;
 				if(model.playSound) {

@@ -1202,7 +1202,7 @@ namespace Mahjong.Model.View
                 TrashTalkManager.Instance.Available = false;
             }
 
-            Common.RoomPlayerAvatar.Instance[TSeatType.South].AvatarIk?.StopAllInteraction();
+            Common.RoomPlayerAvatar.Instance[TSeatType.stBottom].AvatarIk?.StopAllInteraction();
         }
         #endregion
 
