@@ -23,6 +23,7 @@ using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.StoredItem.Extends;
 using Components.Topic;
 using Common.GameModel.TrashTalkModel;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Mahjong
 {
@@ -766,7 +767,7 @@ namespace Mahjong
 
         protected virtual void ResetGameStates()
         {
-            PushToView(new ListenStateModel() { seat = GameBase.TSeatType.Self, isListen = false, playSound = false });
+            PushToView(new ListenStateModel() { seat = GameBase.TSeatType.stBottom, isListen = false, playSound = false });
             CloseUrgePlayerTrashTalkView();    // 催促走玩家愤怒提示当前牌局结束关闭
             PushToView(new ListenCardView.Model()
             {

@@ -1,6 +1,5 @@
 using Components.Avatar;
 using Components.Cam;
-using Components.Common;
 using GameBase;
 using UnityEngine;
 using DebugWrapper = global::DebugWrapper;
@@ -54,16 +53,16 @@ namespace Components.HurryUp
         /// </summary>
         private bool CouldKnockDesk(HurryUpModel model)
         {
-            var selfSeat = GameBase.TSeatType.SELF;
+            var selfSeat = GameBase.TSeatType.stBottom;
             var oppoSeat = (GameBase.TSeatType)model.lastPlayerViewIndex;
-            var beUrgedSeat = GameBase.TSeatType.OPPO;
+            var beUrgedSeat = GameBase.TSeatType.stRight;
             if (!_OutCardSeatOrderAscend)
             {
-                oppoSeat = GameBase.TSeatType.OPPO;
+                oppoSeat = GameBase.TSeatType.stRight;
                 beUrgedSeat = (GameBase.TSeatType)model.lastPlayerViewIndex;
             }
 
-            if (model.seat == GameBase.TSeatType.SELF && model.beUrgedSeat == oppoSeat)
+            if (model.seat == GameBase.TSeatType.stBottom && model.beUrgedSeat == oppoSeat)
             {
                 return true;
             }
@@ -89,7 +88,7 @@ namespace Components.HurryUp
             }
             else
             {
-                if (model.seat == GameBase.TSeatType.SELF && !selfAutoPlay)
+                if (model.seat == GameBase.TSeatType.stBottom && !selfAutoPlay)
                 {
                     return;
                 }
@@ -97,7 +96,7 @@ namespace Components.HurryUp
 
             // The close-up on the urger is skipped only when self is urged and that camera
             // animation is disabled.
-            if (model.beUrgedSeat != GameBase.TSeatType.SELF || enabledCameraAnimOnUrgedSelf)
+            if (model.beUrgedSeat != GameBase.TSeatType.stBottom || enabledCameraAnimOnUrgedSelf)
             {
                 var cm = CameraManager.CurrentInstance;
                 var cam = cm.CameraIdHub.GetCamera(CameraPresetHelper.RoomAvatarSlope((int)model.seat));
@@ -114,7 +113,7 @@ namespace Components.HurryUp
             if (avatar != null && avatar.isValid)
             {
                 Coroutine playSfxCo = null;
-                var seq = avatar.anim.PlayGesture(AvatarGesture.HurryUp);
+                var seq = avatar.anim.PlayGesture(AvatarGesture.Hurry);
                 if (model.playSoundDelegate != null)
                 {
                     seq.OnStart(() =>
