@@ -179,7 +179,7 @@ namespace Components.Audio
                 return;
             }
             var audioId = PlayerArchiveHelper.instance().GetGlobalValue<string>(
-                AppController.Instance.getUserLoginInfo().userName, "now_play_audio_id");
+                AppController.Instance.getUserLoginInfo().userName, "now_play_audio_id", null);
             if (audioId == null)
             {
                 PlayLoop(ResourceDatabase.AudioTag.Bgm);
