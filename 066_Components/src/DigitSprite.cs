@@ -1,3 +1,4 @@
+using Nornerio.Bamboo.Utils;
 using Components.Attributes;
 using UnityEngine;
 using UnityEngine.Serialization;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using ChinesePokerAI;
 using UnityEngine;
-using PData = GameBase.TPlayerData;
 using AppIntegrated;
-using ResourceManager;
 #if UNITY_EDITOR
 using TeleyeCommon;
 using ResourceManager.Adapter;

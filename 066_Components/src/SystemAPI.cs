@@ -8,7 +8,6 @@ using System.Linq;
 using System.Text;
 using System.Runtime.CompilerServices;
 
-using InfosByte = Common.PackageManager.DevicePackView;
 
 public class SystemAPI
 {

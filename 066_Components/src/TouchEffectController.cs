@@ -7,7 +7,6 @@ using Components.Extend;
 using Components.UserStoreInfo;
 using Nornerio.CoreData.StoredItem;
 using Nornerio.UI;
-using Nornerio.UI.Scrolls;
 using UnityEngine.UI;
 
 /// <summary>

@@ -57,6 +57,48 @@ namespace Common
             return false;
         }
 
+        /// <summary>
+        /// Whether the picked cards can all be part of this move, with the rest of it taken from
+        /// the pool (never from excludes). Item2 holds the cards the move still needs, chosen per
+        /// condition by filterFn first and then in pool order; it is null when there is no match.
+        /// </summary>
+        public (bool, List<object>) SubMatch(IReadOnlyList<object> picked, IEnumerable<object> pool,
+            IEnumerable<object> excludes, CardsFilter.FilterFn filterFn)
+        {
+            var rest = pool.Where(c => !excludes.Contains(c)).ToList();
+            foreach (var card in picked) Remove(rest, card, nameof(SubMatch));
+            var need = new List<object>();
+            if (Cards != null)
+            {
+                need.AddRange(Cards);
+                foreach (var card in picked)
+                {
+                    if (!need.Contains(card)) return (false, null);
+                    need.Remove(card);
+                }
+                return need.All(rest.Contains) ? (true, need) : (false, null);
+            }
+            if (Filters == null) return (false, null);
+
+            var conds = ToCountConds(Filters);
+            foreach (var card in picked)
+            {
+                var cond = conds.FirstOrDefault(c => c.Count > 0 && c.Cond.Match(card));
+                if (cond == null) return (false, null);
+                cond.Count--;
+            }
+            foreach (var cond in conds.Where(c => c.Count > 0))
+            {
+                var candidates = rest.Where(c => cond.Cond.Match(c)).ToList();
+                if (candidates.Count < cond.Count) return (false, null);
+                var chosen = filterFn(this, candidates, cond.Count).Take(cond.Count).ToList();
+                chosen.AddRange(candidates.Where(c => !chosen.Contains(c)).Take(cond.Count - chosen.Count));
+                foreach (var card in chosen) Remove(rest, card, nameof(SubMatch));
+                need.AddRange(chosen);
+            }
+            return (true, need);
+        }
+
         private static List<CountCondition> ToCountConds(IEnumerable<CardCondition> conds)
         {
             var result = new List<CountCondition>();

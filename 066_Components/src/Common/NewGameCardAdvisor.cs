@@ -190,7 +190,7 @@ namespace Common
 
         public ChinesePokerAI.TCardNo[] GetCannotOutCards()
         {
-            return _possibleMoves.ImpossibleCards(_hands).Select(c => ToCardNo(c)).ToArray();
+            return _possibleMoves.ImpossibleCards(_hands).Select(c => c.ToCardNo()).ToArray();
         }
 
         public List<object> GetCanOutCards()

@@ -25,7 +25,6 @@ using static AppIntegrated.UIBridge.GameUI;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Games;
 using Home2;
-using PokerGames.SDH.Models;
 using PokerGames.SDH.Room.View;
 using PokerGames.SDH.Room.View.SwitchByGameType;
 using UniRx;

@@ -157,7 +157,7 @@ namespace Common
                         if (!unmatch.Remove(card)) maybe.RemoveAt(i--);
                     }
                 }
-                Logger?.Log("\t\t处理牌型：" + maybe.Concat(picked).FormatCards() + ", 处理结果：" + unmatch.FormatCards());
+                Logger?.Log("\t\t处理牌型：" + PokerCardUtils.FormatCards(maybe.Concat(picked)) + ", 处理结果：" + PokerCardUtils.FormatCards(unmatch));
                 if (maybe.Count == 0)
                     break;
             }

@@ -2,7 +2,6 @@ using Components.Attributes;
 using Components.PlayerInfo;
 using Components.UI;
 using GameBase;
-using Nornerio.UI.Editor;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

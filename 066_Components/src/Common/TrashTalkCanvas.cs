@@ -1,4 +1,3 @@
-using Common.Prop;
 using Components.Prop;
 using Components.UI;
 using Nornerio.CoreData.Prop;

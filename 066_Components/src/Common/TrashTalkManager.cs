@@ -9,8 +9,6 @@ using Components;
 using Components.Audio;
 using Components.Avatar;
 using Components.DataCenter;
-using Components.GameModel;
-using Components.Localization;
 using Components.Prop;
 using Components.Prop.Extension;
 using Components.ResourceDatabase;

@@ -35,6 +35,14 @@ namespace Nornerio.Bamboo.Utils
             return SafeGetWithDefault((IList<T>) array, index, defaultValue);
         }
 
+        /// <summary>
+        /// Falls back to the element at defaultIndex, or default(T) when that is out of range too.
+        /// </summary>
+        public static T SafeGet<T>(this T[] array, int index, int defaultIndex = 0)
+        {
+            return SafeGetWithDefault(array, index, SafeGetWithDefault(array, defaultIndex));
+        }
+
         public static T SafeGetWithDefault<T>(this IList<T> list, int index, T defaultValue = default)
         {
             if (list == null || index < 0 || index >= list.Count)

@@ -3,8 +3,6 @@ using ChinesePokerAI;
 using System.Linq;
 using System.Collections.Generic;
 using System;
-using static ChinesePokerAI.Center;
-using static ChinesePokerAI.TPokerMove;
 
 namespace Common.Advisors
 {
@@ -37,12 +35,12 @@ namespace Common.Advisors
             // are treated as the slide's contribution and removed from the selection before
             // retrying.
             var lastStepAndPickedCard = context.steps[0];
-            var another = lastStepAndPickedCard.stepMatch.needAddObj;
+            var another = lastStepAndPickedCard.proposal.needAddObj;
             var extra = another != null
                 ? another
-                    .Append(lastStepAndPickedCard.pickedCard)
+                    .Append(lastStepAndPickedCard.lead)
                     .ToArray()
-                : new[] { lastStepAndPickedCard.pickedCard };
+                : new[] { lastStepAndPickedCard.lead };
             // Steps and pickedCards are popped together so both lists stay index-aligned.
             context.steps.RemoveAt(0);
             context.pickedCards.RemoveAt(0);

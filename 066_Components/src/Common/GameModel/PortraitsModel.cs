@@ -3,7 +3,6 @@ using GameBase;
 using System;
 using System.Threading.Tasks;
 using Components;
-using GameConst = GameBase.GameConst;
 namespace Common.GameModel
 {
     /// <summary>

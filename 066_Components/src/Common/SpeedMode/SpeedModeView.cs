@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Common.Timer;
 using Components;
 using Components.Queue;
 using GameBase;

@@ -1,9 +1,6 @@
 using System;
 using System.Net.Mime;
 using GameBase;
-using GameBase.GameState;
-using NORNERIOByteBuffer;
-using NORNERIOResultCSharp;
 using Random = UnityEngine.Random;
 
 namespace Common.GameModel.GameResult {

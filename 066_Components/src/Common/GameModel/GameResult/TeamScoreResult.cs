@@ -1,7 +1,6 @@
 using System;
 using System.Net.Mime;
 using GameBase;
-using NORNERIOByteBuffer;
 
 namespace Common.GameModel.GameResult {
     [Serializable, EventQueueMessage("", "game", Channel = "game")]

@@ -11,6 +11,8 @@ using Nornerio.CoreData.StoredItem.Basic;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using ViewComponents.Async;
+using EditorExtension = Components.EditorExtension;
 using UnityEngine;
 using UnityEngine.UI;
 using Nornerio.CoreData.StoredItem.UserItemSeed;

@@ -1,5 +1,5 @@
+using Nornerio.Bamboo.Utils;
 using GameBase;
-using Backtrace.Unity;
 using UnityEngine;
 using Components;
 using Components.Attributes;

@@ -6,7 +6,6 @@ using Components.UI;
 using DG.Tweening;
 using GameBase;
 using GameBase.EngineImport;
-using NORNERIOByteBuffer;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,3 +1,4 @@
+using Nornerio.Bamboo.Utils;
 using GameBase;
 using UnityEngine;
 using Components;

@@ -1,5 +1,4 @@
 using GameBase;
-using Backtrace.Unity;
 using UnityEngine;
 using Components;
 using Components.PlayerInfo;

@@ -1,3 +1,4 @@
+using Nornerio.Bamboo.Utils;
 using DG.Tweening;
 using UnityEngine;
 

@@ -1,3 +1,4 @@
+using Nornerio.Bamboo.Utils;
 using UnityEngine;
 
 namespace Common.GameModel.Flag.View

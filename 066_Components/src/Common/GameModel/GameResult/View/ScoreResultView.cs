@@ -1,7 +1,6 @@
 using Components;
 using Components.UI;
 using GameBase.EngineImport;
-using NORNERIO.AssetManagement;
 using UnityEngine;
 
 namespace Common.GameModel.GameResult.View {

@@ -1,10 +1,8 @@
 using System;
 using Components;
-using Components.OtherGameUI;
 using Components.UI;
 using GameBase;
 using GameBase.EngineImport;
-using NORNERIO.AssetManagement;
 using UnityEngine;
 
 namespace Common.GameModel.GameResult.View {

@@ -2,7 +2,6 @@ using Components;
 using Components.UI;
 using GameBase;
 using GameBase.EngineImport;
-using NORNERIO.AssetManagement;
 using UnityEngine;
 
 namespace Common.GameModel.GameResult.View {

@@ -14,7 +14,6 @@ namespace Components.Audio.Gramophones.Scripts
 	using Nornerio.CoreData.Pattern.Extends;
 	using Nornerio.CoreData.User;
 	using Nornerio.CoreData.StoredItem;
-	using Nornerio.CoreData.UserAction;
 	using LitJson;
 	using Newtonsoft.Json;
 	using Zalnotia;

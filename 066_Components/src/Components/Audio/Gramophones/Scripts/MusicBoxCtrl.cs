@@ -21,7 +21,6 @@ using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.StoredItem.Extends;
 using Nornerio.CoreData.StoredItem.Hub;
 using Nornerio.CoreData.User;
-using Nornerio.CoreData.UserAction;
 using LitJson;
 using Newtonsoft.Json;
 using Zalnotia;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Components.Ext;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.StoredItem.Extends;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Components.Ext;
 using DG.Tweening;
 using UnityEngine;
 using ViewComponents.Async;
