@@ -13,6 +13,7 @@ using Components.GamePropsStore.Scripts.Ctrler;
 using Components.GlobalScene;
 using Components.Topic;
 using Components.RoomStoredItems;
+using Components.Table.Scripts;
 using static Components.Table.Scripts.GameSetView;
 using Components.UI;
 using Components.UI.Help;

@@ -1,3 +1,4 @@
+using Components;
 using Components.Attributes;
 using Components.Avatar;
 using Components.PlayerInfo;

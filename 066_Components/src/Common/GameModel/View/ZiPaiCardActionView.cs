@@ -1,5 +1,5 @@
 using GameModel;
-using Lib.Util;
+using Components;
 using static Components.App;
 using Components.Avatar;
 using Components.Card;
