@@ -135,11 +135,11 @@ namespace Common
 
             _dispose.Dispose();
 
-            HyperlinkContext.OpenHyperlinks(@"[
+            HyperlinkContext.OpenHyperlinks(Clj.Read(@"[
 {:hyperlink/type :hyperlink.type/perform-closer
  :perform-id     :perform-id/game-finish}
 {:hyperlink/type :hyperlink.type/perform-closer
- :perform-id     :perform-id/game-replay}]".Read());
+ :perform-id     :perform-id/game-replay}]"));
         }
 
         void Init()
@@ -172,7 +172,7 @@ namespace Common
             var serverGameType = gameType.ToServerGameType();
             var gameTypee = serverGameType.ToGameType();
             var sign = serverGameType.ToGameSign();
-            AppController.Instance.SetJoinGameData(sign, TGameServerBase.Convert(gameField));
+            AppController.Instance.SetJoinGameData(sign, TGameServerBase.Convert(gameField), RoomType.NORMAL);
 
             App.dataUpdater.UpdateNowSceneData(new UserScene
             {
@@ -231,7 +231,7 @@ namespace Common
             var sign = serverGameType.ToGameSign();
 
             var players = RoomDataAdapter.Users.ToArray();
-            AppController.Instance.SetJoinGameData(sign, TGameServerBase.Convert(showingGameField));
+            AppController.Instance.SetJoinGameData(sign, TGameServerBase.Convert(showingGameField), RoomType.NORMAL);
 
             App.dataUpdater.UpdateNowSceneData(new UserScene
             {
@@ -260,7 +260,7 @@ namespace Common
             // starts as null, so the first join always counts as a new field.
             var shouldShowIntroOnce = !Clj.Equiv(fieldId, _lastFieldId);
             _lastFieldId = fieldId;
-            var gameIntroTask = PushView(GameIntroModel.Play(showAfterPlayersReady: shouldShowIntroOnce));
+            var gameIntroTask = PushView(GameIntroModel.Play(shouldShowIntroOnce));
 
             PushView(HomePlayerEnterRoomView.Model.EnteredRoom);
 
@@ -392,8 +392,8 @@ namespace Common
                                              playerData.Where((u, j) =>
                                                                  pos != j && u?.UserInfo?.nickName == nick)
                                                              .Any()
-                    ? PlayerInfo.UserAndAliasNameView.Mode.ForceAlsoUsername
-                    : PlayerInfo.UserAndAliasNameView.Mode.Default;
+                    ? UserAndAliasNameView.Mode.ForceAlsoUsername
+                    : UserAndAliasNameView.Mode.Default;
                 var playerModel = new PlayerModel(viewPos, user, PlayerModel.Status.Joined,
                     needToAlsoShowUsername)
                 {
@@ -454,14 +454,14 @@ namespace Common
             {
                 PushView(new PlayerModel(i, UserData.UnknownUser,
                     PlayerModel.Status.Quitted,
-                    PlayerInfo.UserAndAliasNameView.Mode.Default));
+                    UserAndAliasNameView.Mode.Default));
             }
 
             // Stopping the avatar animation is wrapped in a try block so that a failure here is
             // logged without stopping the rest of the finish flow.
             try
             {
-                var playGameAvatar = RoomPlayerAvatar.GetInstance();
+                var playGameAvatar = RoomPlayerAvatar.GetInstance(false);
                 if (playGameAvatar)
                 {
                     var avatar = playGameAvatar.Avatars[0];
@@ -492,7 +492,7 @@ namespace Common
                 App.Topics.Publish(App.database.BuildActionClickTopic(ActionTopic.ClickId.ClickQuickNextGame));
                 GameEntranceCtrler.ContinueQueue("QuickNextGame");
                 PushBalanceSimpleModel(context);
-            });
+            }, null);
         }
 
         private object OnPerformStop(object context, object e)
@@ -527,8 +527,8 @@ namespace Common
                 var viewPos = RoomDataAdapter.PosToViewIdx(pos);
                 var nick = user.UserInfo.nickName;
                 var needToAlsoShowUsername = nick != null && users.Where((u, j) => pos != j && u?.UserInfo?.nickName == nick).Any()
-                    ? PlayerInfo.UserAndAliasNameView.Mode.ForceAlsoUsername
-                    : PlayerInfo.UserAndAliasNameView.Mode.Default;
+                    ? UserAndAliasNameView.Mode.ForceAlsoUsername
+                    : UserAndAliasNameView.Mode.Default;
                 var playerModel = new PlayerModel(viewPos, user, PlayerModel.Status.Joined, needToAlsoShowUsername)
                 {
                     forceWuxing = GameViewWuxing(user.Username) ?? ReplayWuxing(replay, user.Username, false),

@@ -22,6 +22,7 @@ using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.User;
 using ActionTopic = Components.Topic.ActionTopic;
+using Keyword = clojure.lang.Keyword;
 
 namespace Common
 {
@@ -237,7 +238,7 @@ namespace Common
 			get
 			{
 				// Without room data, any game status other than idle counts as started.
-				return RoomData?.m_GameStarted ?? (App.database.CurrentGameStatus!=TGameStatus.gsIdle);
+				return RoomData?.m_GameStarted ?? (App.database.CurrentGameStatus!=GameStatus.Idle);
 			}
 		}
 
@@ -489,7 +490,7 @@ namespace Common
             // The avatar is moved off screen and snapped back after skipJoinRoomAvatarAnimTime,
             // which hides the first frames of the sequence.
             avatar.avatar.transform.localPosition = new Vector3(0, -40f, 0);
-            StartCoroutine(EngineImport.PureCoroutine.Delay(
+            StartCoroutine(GameBase.EngineImport.PureCoroutine.Delay(
                 () => { if (avatar.avatar) avatar.avatar.transform.localPosition = avatarPos; },
                 skipJoinRoomAvatarAnimTime));
         }

@@ -198,7 +198,7 @@ namespace Common
 		{
 			this.isServerLogined = true;
             var commDataBase = AppController.Instance.IsReplay ? this.recordHallComm.refDataBase : this.hallComm.refDataBase;
-			if (this.EnterRoomType == RoomType.Game)
+			if (this.EnterRoomType == RoomType.NORMAL)
 			{
 				GA.Report(GADesigns.SignInHall, AppController.GameSign, commDataBase.curServer.safeId);
 			}
@@ -215,7 +215,7 @@ namespace Common
             }
             // Only live, non-friend games are recorded. AutoSave is off because SaveGameRecord
             // saves and clears the recording explicitly at balance or win-none.
-            if (AppController.Instance.IsReplay == false && EnterRoomType == RoomType.Game && !this.roomData.isFriendGame)
+            if (AppController.Instance.IsReplay == false && EnterRoomType == RoomType.NORMAL && !this.roomData.isFriendGame)
             {
                 this.gameRecorder = GameRecorder.Create(commDataBase.getSelfName(), AppController.GameSign, this.EnterRoomType, commDataBase.curServer.m_ServerName, commDataBase.curServer.m_Multiple, commDataBase.curServer.rawData, hallComm.dispatcher);
                 this.gameRecorder.AutoSave = false;
@@ -565,7 +565,7 @@ namespace Common
 
         private void ExitServer(GameBase.ExitHallAction action)
         {
-            if (this.EnterRoomType == RoomType.Game)
+            if (this.EnterRoomType == RoomType.NORMAL)
 			{
 				GA.Report(GADesigns.SignOutHall, AppController.GameSign, this.roomData.serverInfo?.safeId);
 			}
@@ -904,7 +904,7 @@ namespace Common
         {
             if (!isSceneAlive || !isServerLogined)
                 return;
-			if (EnterRoomType == RoomType.Game && !ReconnectView.IsReconnecting)
+			if (EnterRoomType == RoomType.NORMAL && !ReconnectView.IsReconnecting)
 			{
 				try
 				{

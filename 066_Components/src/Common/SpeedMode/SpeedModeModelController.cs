@@ -91,7 +91,7 @@ namespace Common.SpeedMode
             // Leaving the hall cancels any queue and resets the app to the normal room with no
             // field.
             CancelJumpTry();
-            AppController.Instance.SetRoomTypeAndField(RoomType.NORMAL, null);
+            AppController.Instance.SetRoomTypeAndField(RoomType.NORMAL, null, false);
         }
 
         public override void StartGame(TGameStartViewCmd cmd, long receiveTimeTicks)
@@ -160,7 +160,7 @@ namespace Common.SpeedMode
             _isGaming = true;
             _currentField = field;
             _roomType = _currentField.roomType;
-            AppController.Instance.SetRoomTypeAndField(_roomType, _currentField);
+            AppController.Instance.SetRoomTypeAndField(_roomType, _currentField, false);
 
             if (isCreating)
                 CommandInitRoom(false);

@@ -117,7 +117,7 @@ namespace Components.ServerEvent
 		/// </summary>
 		public static bool IsSupport(RoomType roomType, bool isReplay)
 		{
-			return roomType == RoomType.Playing && !isReplay;
+			return roomType == RoomType.NORMAL && !isReplay;
 		}
 
 		static bool CanPushModel(NewPropEvent e)

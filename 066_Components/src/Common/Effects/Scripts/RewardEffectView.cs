@@ -49,7 +49,7 @@ namespace Common.Effects.Scripts
                         return;
                     }
 
-                    if (App.database.CurrentGameStatus == CurrentGameStatus.InGame) break;
+                    if (App.database.CurrentGameStatus == Components.DataCenter.GameStatus.PlayingGame) break;
                     await new WaitForEndOfFrame();
                 }
 

@@ -87,7 +87,7 @@ namespace Common.GameModel.View
                 return;
             }
 
-            if (avatars == null)
+            if (this.avatars == null)
             {
                 PrettyLog.Warn("Avatars is not assigned for {0}", name);
                 return;
