@@ -181,14 +181,14 @@ public class GameImport
 	/// <returns>The seat type by seat idx.</returns>
 	/// <param name="seatIdx">Seat idx.</param>
 	/// <param name="selfSeatIdx">Self seat idx.</param>
-	public static TSeatType getSeatTypeBySeatIdx(int seatIdx, int selfSeatIdx)
+	public static GameBase.TSeatType getSeatTypeBySeatIdx(int seatIdx, int selfSeatIdx)
 	{
         int playerCount = GameBase.TOnlineGameInfos.instance().minPlayerCount;
 		if (seatIdx < 0 || seatIdx >= playerCount) {
-			return (TSeatType)(-1);
+			return (GameBase.TSeatType)(-1);
 		}
 
-		return (TSeatType)((10000 * playerCount - (seatIdx - selfSeatIdx)) % playerCount);
+		return (GameBase.TSeatType)((10000 * playerCount - (seatIdx - selfSeatIdx)) % playerCount);
 	}
 
 	/// <summary>
@@ -198,7 +198,7 @@ public class GameImport
 	/// <returns>The map seat index.</returns>
 	/// <param name="selfSeatIdx">seatIdx.</param>
 	/// <param name="st">seatType.</param>
-	public static int getMapSeatIdx(int selfSeatIdx, TSeatType st)
+	public static int getMapSeatIdx(int selfSeatIdx, GameBase.TSeatType st)
 	{
 		var playerCount = GameBase.TOnlineGameInfos.instance().minPlayerCount;
 		for (int i = 0; i < playerCount; ++i) {

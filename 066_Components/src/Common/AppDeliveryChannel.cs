@@ -28,6 +28,10 @@ namespace Common
 		[CommField("qihoo-360")]
 		Qihoo360,
 		[CommField("oppo")]
-		Oppo
+		Oppo,
+		/// <summary>
+		/// A build made and installed locally, outside every store.
+		/// </summary>
+		LocalBuild
 	}
 }

@@ -30,7 +30,7 @@ namespace Components
             // Only last-write changes to this single file name in that directory raise events.
             var watcher = new FileSystemWatcher()
             {
-                Path = Path.GetDirectoryName(GameBase.EngineImport.UnityImport.getValidFileName(fileName)),
+                Path = System.IO.Path.GetDirectoryName(GameBase.EngineImport.UnityImport.getValidFileName(fileName)),
                 NotifyFilter = NotifyFilters.LastWrite,
                 Filter = fileName,
                 IncludeSubdirectories = false

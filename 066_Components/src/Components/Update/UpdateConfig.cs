@@ -1,5 +1,6 @@
 using System;
 using BestHTTP;
+using Components.DataCenter;
 using Components.Network;
 using LitJson;
 using UniRx;

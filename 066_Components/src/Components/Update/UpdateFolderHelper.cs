@@ -5,7 +5,6 @@ using Components;
 using Components.UI;
 using Components.Update;
 using GameBase;
-using DebugWrapper = global::DebugWrapper;
 
 namespace Components.Update
 {

@@ -3,7 +3,6 @@ using Components.Network;
 using Components.UI;
 using System;
 using Components.Update;
-using LuaInterface;
 using UnityEngine;
 using UnityEngine.Events;
 using Object = UnityEngine.Object;
@@ -144,8 +143,8 @@ namespace Components.Update
 
                 bool reported = false;
 
-                var progressBox = ProgressBox.Show(isMust ? "正在下载更新包:" : "下载慢？可以用后台下载，边下边玩哦",
-                    messageBoxShowCancelButton: !isMust ? "后台下载" : null);
+                var progressBox = ProgressBox.Show(isMust ? "正在下载更新包:" : "下载慢？可以用后台下载，边下边玩哦", "",
+                    txtNo: !isMust ? "后台下载" : null);
                 progressBox.StartRefresh((box) =>
                 {
                     if (downloader.IsFinished())
@@ -195,7 +194,7 @@ namespace Components.Update
                     // Returning true keeps the refresh running every 0.1 s; only the finished
                     // branch stops it.
                     return true;
-                }, refreshInterval: 0.1f);
+                }, interval: 0.1f);
             }
         }
 
@@ -228,7 +227,7 @@ namespace Components.Update
                     return null;
 
                 var progressBox = ProgressBox.Show("下载已完成，马上就好", "正在准备安装包，请稍后",
-                    messageBoxShowCancelButton: !isMust ? "后台准备" : null);
+                    txtNo: !isMust ? "后台准备" : null);
                 // The bar runs in repeat mode because patching reports no progress.
                 progressBox.progressBar.SetRepeatly(true);
 

@@ -7,6 +7,10 @@ namespace Components.Update
         /// small result codes.
         /// </summary>
         NotSupport = -10000,
+        /// <summary>
+        /// The patch library could not be loaded, or the patch has not reported a result yet.
+        /// </summary>
+        vApkResultPatchLoadError = -10001,
         Ok = 0
     }
 }
