@@ -224,6 +224,31 @@ namespace UniRx
             }
             return group;
         });
+        // Emits the sources' values once every source has sent a new one since the last emission.
+        public static IObservable<IList<T>> ZipLatest<T>(this IEnumerable<IObservable<T>> sources) => Create<IList<T>>(o =>
+        {
+            var list = sources.ToArray();
+            var values = new T[list.Length];
+            var fresh = new bool[list.Length];
+            var gate = new object();
+            var group = new CompositeDisposable();
+            for (int i = 0; i < list.Length; i++)
+            {
+                int index = i;
+                group.Add(list[i].Subscribe(x =>
+                {
+                    T[] ready = null;
+                    lock (gate)
+                    {
+                        values[index] = x;
+                        fresh[index] = true;
+                        if (fresh.All(f => f)) { ready = (T[])values.Clone(); Array.Clear(fresh, 0, fresh.Length); }
+                    }
+                    if (ready != null) o.OnNext(ready);
+                }, o.OnError, o.OnCompleted));
+            }
+            return group;
+        });
         public static IObservable<Unit> WhenAll(params IObservable<Unit>[] sources) => WhenAll((IEnumerable<IObservable<Unit>>)sources).Select(_ => Unit.Default);
         public static IObservable<Unit> WhenAll(this IEnumerable<IObservable<Unit>> sources) => WhenAll<Unit>(sources).Select(_ => Unit.Default);
 

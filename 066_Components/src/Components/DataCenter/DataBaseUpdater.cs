@@ -59,6 +59,7 @@ using UnityEngine;
 using ViewComponents.Async;
 using static Zalnotia.Edn;
 using ActionTopic = Components.Topic.ActionTopic;
+using SystemInfo = Nornerio.CoreData.SystemContext.SystemInfo;
 
 namespace Components.DataCenter {
     using Path = System.IO.Path;
@@ -287,7 +288,7 @@ namespace Components.DataCenter {
             _isUseablePropsSynced = false;
         }
 
-        private async void PublishServerPropEvent(PropEvent pe) {
+        private async void PublishServerPropEvent(Nornerio.CoreData.Events.Extends.Legacy.PropEvent pe) {
             Property p = null;
             try {
                 // A failed fetch still publishes the event, with a null property.
@@ -1449,7 +1450,7 @@ namespace Components.DataCenter {
         public void ClearAllTempRecord() {
             var name = DB.CurrentUsername;
             GameRecordHelper.ClearAllRecords(RecordType.Recent, name);
-            GameRecordComm.ClearRecentRecords().ForceRun();
+            GameRecordComm.ClearRecentRecords(null).ForceRun();
             DB.GameRecord[name]?[RecordType.Recent]?.Clear();
         }
 
@@ -1586,9 +1587,9 @@ namespace Components.DataCenter {
                 // records that need converting; otherwise the array is parsed as task progresses
                 // directly.
                 if (!data[0].ContainsKey("event/type")) {
-                    tasks = JsonSmartParser.Parse<TaskProgressEvent[]>(data) ?? tasks;
+                    tasks = JsonSmartParser.Parser.Parse<TaskProgressEvent[]>(data) ?? tasks;
                 } else {
-                    tasks = JsonSmartParser.Parse<ServerTaskEventData[]>(data)
+                    tasks = JsonSmartParser.Parser.Parse<ServerTaskEventData[]>(data)
                         ?.Select(TaskEventConverter.Convert)
                         ?.ToArray() ?? tasks;
                 }

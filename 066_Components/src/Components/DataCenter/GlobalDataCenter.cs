@@ -446,6 +446,19 @@ namespace Components.DataCenter {
             GenerateOrigin = origin;
         }
 
+        /// <summary>
+        /// Server-side events: IsFromServer is set and the source comes from the event's op type.
+        /// </summary>
+        public NewPropEvent(Nornerio.CoreData.Events.Extends.Legacy.PropEvent propEvent, Property prop)
+            : this(propEvent.eventUserName, Transfer(propEvent.propOp), prop, propEvent.GenerateOrigin) {
+        }
+
+        public NewPropEvent(Nornerio.CoreData.Events.Extends.ServerPropEventData eventData, Property prop)
+            : this(prop?.owner?.userName, Transfer(eventData.Prop.OperationType), prop, eventData.Prop.GenerateOrigin,
+                eventData.Show?.EffectLevel ?? 0) {
+            Message = eventData.Message;
+        }
+
         private NewPropEvent(
             string username,
             PropSource propSource,

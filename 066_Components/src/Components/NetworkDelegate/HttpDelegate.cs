@@ -15,6 +15,7 @@ using Plugins.Utils;
 using ViewComponents.Async;
 using TimeSpan = System.TimeSpan;
 using Uri = System.Uri;
+using Keyword = clojure.lang.Keyword;
 
 namespace Components.NetworkDelegate
 {

@@ -3,6 +3,7 @@ using Components.ServerEvent;
 using Components.ServerEvent.WebSocket;
 using static DebugWrapper;
 using Nornerio.ClojureTool;
+using Keyword = clojure.lang.Keyword;
 
 namespace Components.NetworkDelegate
 {

@@ -3,6 +3,7 @@ using clojure.lang;
 using Components.ServerEvent;
 using GameBase.Http;
 using Nornerio.ClojureTool;
+using Keyword = clojure.lang.Keyword;
 
 namespace Components.NetworkDelegate
 {
