@@ -10,7 +10,6 @@ using UnityEngine;
 using Components.Cam;
 using Components.User;
 using Components.H5MiniGame;
-using Components.MMDRes;
 using Components.Parsers.Json;
 using UnityEngine.SceneManagement;
 using Components.ServerEvent;

@@ -4,7 +4,6 @@ using Components;
 using Components.GameEntrance;
 using Components.GameRecord;
 using Nornerio.ClojureTool;
-using Nornerio.CoreData.EntranceDetail;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;

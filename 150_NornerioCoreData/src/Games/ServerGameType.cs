@@ -91,6 +91,40 @@ namespace Nornerio.CoreData.Games
         /// Hall takes 23 after the obsolete 22, which stays reserved.
         /// </summary>
         [CommField("hall")]
-        Hall = 23
+        Hall = 23,
+
+        // Named by the client code only; their server keys are unknown, so they have no CommField.
+        PHZ_20 = 24,
+        PHZ_21 = 25,
+        WatchIntro = 26,
+        EmotionReport = 27,
+        BingoHourse = 28,
+        ZalnoRa = 29,
+        TopScore = 30,
+        KitBash = 31,
+        DiYuDaZuo = 32,
+        BSP = 33,
+        NORNERIO_HUAWEI_FRIEND = 34,
+        CloudMahjong = 35,
+        PlzMahjong = 36,
+        JiuJiuMahjong = 37,
+        XueZhanMahjong = 38,
+        MahjongNoHongZhong = 39,
+        MahjongNoWindOrHongZhong = 40,
+        Common = 41,
+        CFG = 42,
+        BaiJiaLe = 43,
+        FishingRoom = 44,
+        goldFlowerTY = 45,
+        goldFlowerPDK = 46,
+        texasHoldem = 47,
+        allinOne = 48,
+        dragonTigerDouble = 49,
+        zipai = 50,
+        noValueTexasHoldem = 51,
+        noHuaJiDDZ = 52,
+        nineGame = 53,
+        romeBlitz = 54,
+        gomoku = 55
     }
 }

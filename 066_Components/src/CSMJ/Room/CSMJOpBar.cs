@@ -8,7 +8,6 @@ using CSMJ.Messages;
 using Components;
 using Components.Attributes;
 using DG.Tweening;
-using Nornerio.Protocol.DataStruct;
 using Mahjong;
 using UnityEngine;
 using UnityEngine.UI;

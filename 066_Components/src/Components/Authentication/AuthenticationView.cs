@@ -3,8 +3,6 @@ using System.Threading.Tasks;
 using Cheers;
 using Components.PhoneNumber;
 using Components.UI;
-using Components.UiScheme;
-using Components.Validation;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,11 +1,9 @@
 using Cheers;
 using Common;
 using Components.Framework.Extensions;
-using Nornerio.CoreData.StoredItem.Extends.Package;
 using Nornerio.CoreData.StoredItem.Extends.Audio;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
-using Nornerio.CoreData.Pattern.Bases;
 using Nornerio.CoreData.StoredItem.Basic;
 using Nornerio.CoreData.StoredItem.UserItemSeed;
 

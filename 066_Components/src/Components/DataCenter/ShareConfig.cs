@@ -3,7 +3,6 @@ using GameBase.Http;
 using Nornerio.CoreData.Pattern;
 using Components.Framework.Extensions;
 using Components.Parsers.Json;
-using Nornerio.CoreData.Pattern.Bases;
 using Nornerio.CoreData.StoredItem.Hub;
 using LitJson;
 using UniRx;

@@ -15,7 +15,6 @@ using UnityEngine.UI;
 using GameBase;
 using clojure.lang;
 using Components.Topic;
-using Common.RoomInfoModule;
 
 #endregion
 

@@ -63,10 +63,8 @@ using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.SuitCostume;
 using Nornerio.CoreData.Theme3.Scripts;
-using Nornerio.Protocol.Service;
 using UniRx;
 using UnityEngine;
-using Nornerio.Protocol.StartGame;
 using ViewModel.ComplaintNetCheck.Scripts;
 
 namespace Components.GlobalScene

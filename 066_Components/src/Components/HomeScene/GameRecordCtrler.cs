@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Common;
 using Components;
-using Components.Connections;
 using Components.DataCenter;
 using Components.GameRecord;
 using Components.GlobalScene;

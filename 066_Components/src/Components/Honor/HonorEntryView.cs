@@ -6,7 +6,6 @@ using Components.UserStoreInfo;
 using DG.Tweening;
 using Nornerio.Bamboo.Utils;
 using Nornerio.CoreData.StoredItem.Extends;
-using Nornerio.Protocol.Payload;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -10,7 +10,6 @@ using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Hyperlink.Transportation;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.Prop;
-using Nornerio.Protocol.API;
 using UnityEngine;
 using Action = System.Action;
 using PositionType = Nornerio.CoreData.Hyperlink.Extends.Types.PositionHyperlink.PositionType;

@@ -5,7 +5,6 @@ using Components.Enter;
 using Components.ExceptionTrack;
 using Nornerio.CoreData.Authorization.Extends;
 using Nornerio.CoreData.Prop;
-using Nornerio.Protocol.API.Meta;
 using Nornerio.Protocol.API.OAuth;
 using Home2;
 

@@ -10,7 +10,6 @@ using Components.Topic;
 using Components.UI;
 using Components.Utils;
 using DG.Tweening;
-using Nornerio.Protocol.Fragments.IntersectionSchemaFields;
 using Sirenix.OdinInspector;
 using ViewComponents.Async;
 using UnityEngine;

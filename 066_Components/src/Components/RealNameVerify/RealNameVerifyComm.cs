@@ -1,11 +1,9 @@
 using System.Threading.Tasks;
 using Components.Extend;
-using Components.Parsers.EDN;
 using Components.Parsers.EDN.Pull;
 using Components.Parsers.Json;
 using GameBase.Http;
 using Nornerio.CoreData.Pattern;
-using Nornerio.CoreData.Pattern.Comm;
 using Nornerio.CoreData.Pattern.Extends;
 using UniRx;
 

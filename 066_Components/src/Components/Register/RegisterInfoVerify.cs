@@ -3,7 +3,6 @@ namespace Components.Register
     using Common;
     using GameBase;
     using GameBase.Http;
-    using GameBase.NLog;
     using LitJson;
     using System;
     using System.Collections;

@@ -47,7 +47,6 @@ using Components.Rtc;
 using Components.RTC;
 using Components.Stage;
 using Nornerio.CoreData.Events.Extends;
-using Nornerio.Protocol.Extends;
 using NetworkConfig.Extends;
 using Tutorial.Tasks.Guide;
 using Common.Metadata.Sign;

@@ -3,16 +3,13 @@ namespace Components.User
 {
     using System.Collections.Generic;
     using Components.DataCenter;
-    using Components.DataCenter.Ext;
     using Components.Event.Scripts;
-    using Components.ExtendBamboo;
     using Components.GlobalScene;
     using Components.GlobalScene.Scripts.Model;
     using Components.Parsers.Json;
     using Components.RealNameVerify;
     using Components.Topic;
     using Components.UserStoreInfo;
-    using Components.Utilities;
     using UniRx;
     using UnityEngine.UI;
 

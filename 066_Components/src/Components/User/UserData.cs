@@ -10,13 +10,11 @@ namespace Components.User
 
     using Components.Cs.Avatar;
     using Components.DataCenter;
-    using Components.DataCenter.Ext;
     using Components.GamePropsStore.Scripts.View;
     using Components.Parsers;
     using Components.Parsers.Json;
     using Components.RealNameVerify;
     using Components.UserStoreInfo;
-    using Components.Utilities;
     using Nornerio.CoreData.StoredItem.Basic;
     using Nornerio.CoreData.User;
 
