@@ -2,15 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Components;
 using Components.Extend;
-using Components.HyperlinkOpenerHub;
 using Components.UserStoreInfo;
-using Components.OptionsSelect.Extends.Hub;
-using Components.MMDRes.Event;
 using Nornerio.ClojureTool;
 using Components.Parsers.Json;
-using PokerGames.TexasHoldem.Design;
 using PokerGames.Common.GameAssistant;
-using PokerGames.Common.GameLayout.Display;
 using PokerGames.Common.Room;
 using Nornerio.CoreData.Pattern.Clojure;
 using Nornerio.CoreData.StoredItem;
@@ -20,7 +15,6 @@ using Nornerio.CoreData.StoredItem.Extends.GameAction;
 using Nornerio.CoreData.StoredItem.Hub;
 using Nornerio.CoreData.User;
 using UnityEngine;
-using Nornerio.CoreData.GameObject;
 
 namespace AppIntegrated {
 

@@ -1,6 +1,5 @@
 using Cheers;
 using Common;
-using Components.Framework.Extensions;
 using Nornerio.CoreData.StoredItem.Extends.Audio;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;

@@ -1,12 +1,10 @@
 using System;
 using GameBase.Http;
 using Nornerio.CoreData.Pattern;
-using Components.Framework.Extensions;
 using Components.Parsers.Json;
 using Nornerio.CoreData.StoredItem.Hub;
 using LitJson;
 using UniRx;
-using ExtendJson = Components.Framework.Extensions.JsonExtension;
 
 namespace Components.DataCenter
 {
