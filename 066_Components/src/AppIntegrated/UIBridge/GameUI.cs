@@ -26,6 +26,7 @@ using ChinesePokerAI.SDH;
 using UnityEngine;
 using Components.UI.PlayerInfo;
 using Components.User;
+using Flag = Common.GameModel.Flag;
 
 namespace AppIntegrated.UIBridge {
 

@@ -53,7 +53,7 @@ namespace Components.BindThirdSetting
                 pageType = BindThirdView.PageType.ChooseBindChannel,
                 onClickBindPhone = async () =>
                 {
-                    ReportClickBindChannel(ThirdOauthType.Mobile);
+                    ReportClickBindChannel(ThirdOauthType.PhoneNumber);
                     // Hidden only after the phone flow's task completes, so the channel list stays
                     // up underneath it.
                     await BindPhoneNumberCtrler.Show(null, null);

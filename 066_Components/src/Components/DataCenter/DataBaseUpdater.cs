@@ -1986,7 +1986,7 @@ namespace Components.DataCenter {
 
             var user = App.database.CurrentUsername;
             var bindResult =
-                await ThirdServiceComm.IsBindThird(user, ThirdOauthType.CPhoneVerifyCode, await GetUserTokenAsync());
+                await ThirdServiceComm.IsBindThird(user, ThirdOauthType.PhoneNumber, await GetUserTokenAsync());
             // An unbound result stores an empty string so later calls do not ask the server again.
             UpdateUserBoundPhoneNumber(bindResult.IsBound ? bindResult.PhoneNumber.Number : string.Empty);
 

@@ -276,7 +276,7 @@ namespace Components.GameEntrance
 
         private void RefreshQueueEntity((Mode, bool, bool, bool, string) d)
         {
-            var status = new Model()
+            var status = new Components.View.StartOrQueueView.Model()
             {
                 mode = d.Item1,
                 isGlobalQueue = d.Item4,

@@ -150,9 +150,9 @@ namespace Components.Login
             switch (loginType)
             {
                 case LoginType.WeChat:
-                    return ThirdOauthType.WxCode;
+                    return ThirdOauthType.WeChat;
                 case LoginType.Phone:
-                    return ThirdOauthType.PhoneOneKeyRegister;
+                    return ThirdOauthType.PhoneNumber;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(loginType), loginType, null);
             }
@@ -403,7 +403,7 @@ namespace Components.Login
                                 App.Topics.Publish(ExtendGlobalDataCenter.BuildActionClickTopic(App.database,
                                     ActionTopic.ClickId.ClickRegisterByPhone));
                                 CloseLoginView();
-                                OnClickRegister(ThirdOauthType.PhoneOneKeyRegister);
+                                OnClickRegister(ThirdOauthType.PhoneNumber);
                             };
                         break;
                     case LoginType.WeChat:
@@ -412,7 +412,7 @@ namespace Components.Login
                             {
                                 App.Topics.Publish(ExtendGlobalDataCenter.BuildActionClickTopic(App.database,
                                     ActionTopic.ClickId.ClickRegisterByWeChat));
-                                OnClickRegister(ThirdOauthType.WxCode);
+                                OnClickRegister(ThirdOauthType.WeChat);
                             };
                         break;
                     default:

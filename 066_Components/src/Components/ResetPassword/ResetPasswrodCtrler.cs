@@ -72,7 +72,7 @@ namespace Components.ResetPassword
             App.Topics.Publish(ExtendGlobalDataCenter.BuildActionClickTopic(App.database, 
                 ActionTopic.ClickId.ClickFindPasswordByWechat));
             
-            ShowResetPasswordByThird(ThirdOauthType.WechatApp);
+            ShowResetPasswordByThird(ThirdOauthType.WeChat);
         }
         
         /// <summary>
@@ -162,7 +162,7 @@ namespace Components.ResetPassword
             App.Topics.Publish(ExtendGlobalDataCenter.BuildActionClickTopic(App.database, 
                 ActionTopic.ClickId.ClickFindPasswordByPhone));
 
-            GA.Report(GADesigns.ResetPassword_Start, ThirdOauthType.RegisterPhoneNumber.ToString());
+            GA.Report(GADesigns.ResetPassword_Start, ThirdOauthType.PhoneNumber.ToString());
 
             // No Apple path is offered here, so the view receives null for it.
             Action onResetByApple = null;
@@ -172,7 +172,7 @@ namespace Components.ResetPassword
             // is passed otherwise.
             if (WX.IsSupportWechatOauth) {
                 onResetByWechat = () => {
-                    ReportThirdSwitchToGA(ThirdOauthType.RegisterPhoneNumber, ThirdStep.Input, ThirdOauthType.WechatApp.ToString());
+                    ReportThirdSwitchToGA(ThirdOauthType.PhoneNumber, ThirdStep.Input, ThirdOauthType.WeChat.ToString());
                     CloseInputRegisterPhoneNumber();
                     ShowResetPasswordByWechat();                    
                 };
@@ -185,25 +185,25 @@ namespace Components.ResetPassword
                 OnResetByApple = onResetByApple,
                 OnResetByMail = () =>
                 {
-                    ReportThirdSwitchToGA(ThirdOauthType.RegisterPhoneNumber, ThirdStep.Input, "Mail");
+                    ReportThirdSwitchToGA(ThirdOauthType.PhoneNumber, ThirdStep.Input, "Mail");
                     CloseInputRegisterPhoneNumber();
                     ResetPasswordByEmail();
                 },
                 OnResetBySecurityPhoneNumber = () =>
                 {
-                    ReportThirdSwitchToGA(ThirdOauthType.RegisterPhoneNumber, ThirdStep.Input, "SafePhone");
+                    ReportThirdSwitchToGA(ThirdOauthType.PhoneNumber, ThirdStep.Input, "SafePhone");
                     CloseInputRegisterPhoneNumber();
                     ShowInputUserNameView(_userName);
                 },
                 OnGoBack = () =>
                 {
-                    ReportThirdSwitchToGA(ThirdOauthType.RegisterPhoneNumber, ThirdStep.Input, "BackToLogin");
+                    ReportThirdSwitchToGA(ThirdOauthType.PhoneNumber, ThirdStep.Input, "BackToLogin");
                     CloseInputRegisterPhoneNumber();
                     ShowLogin();
                 },
                 OnCancel = () =>
                 {
-                    ReportThirdResultToGA(ThirdOauthType.RegisterPhoneNumber, ThirdStep.Input, "Cancel");
+                    ReportThirdResultToGA(ThirdOauthType.PhoneNumber, ThirdStep.Input, "Cancel");
                     CancelResetPassword();
                 },
                 OnSendSms = async phoneNo =>
@@ -211,7 +211,7 @@ namespace Components.ResetPassword
                     // The result code and message go back to the view, which decides how to show
                     // them. The code is also recorded in GA.
                     var result = await ThirdServiceComm.SendSmsVerifyCode(phoneNo);
-                    ReportThirdResultToGA(ThirdOauthType.RegisterPhoneNumber, ThirdStep.SendSms, $"SendSmsResult_{result.Result}");
+                    ReportThirdResultToGA(ThirdOauthType.PhoneNumber, ThirdStep.SendSms, $"SendSmsResult_{result.Result}");
                     return (result.Result, result.ErrorMessage);
                 },
                 OnGotVerifyCode = async (phoneNo, smsVerifyCode) =>
@@ -224,7 +224,7 @@ namespace Components.ResetPassword
 
                     var info = await BindThird.GetBindAccountAsync(phoneOauthData);
                     
-                    ReportThirdResultToGA(ThirdOauthType.RegisterPhoneNumber, ThirdStep.GetBind, $"Result_{info.IsBound}");
+                    ReportThirdResultToGA(ThirdOauthType.PhoneNumber, ThirdStep.GetBind, $"Result_{info.IsBound}");
 
                     // Unlike WeChat, an unbound registered phone does not create an account. The
                     // server's error message is shown and the player stays on the phone view.
@@ -232,7 +232,7 @@ namespace Components.ResetPassword
                         var loginInfo = await ResetPasswordByThird(new BindInfo { 
                             BindRequest = phoneOauthData,
                             BindResult = info,
-                        }, ThirdOauthType.RegisterPhoneNumber);
+                        }, ThirdOauthType.PhoneNumber);
                         
                         loginCtrler.LoginEntrance(loginInfo);
                     } else {

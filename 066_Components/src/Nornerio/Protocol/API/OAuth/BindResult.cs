@@ -10,5 +10,14 @@ namespace Nornerio.Protocol.API.OAuth
         [CommField("bound?")] public bool IsBound;
         [CommField("username")] public string AccountName;
         [CommField("message")] public string ErrorMessage;
+        [CommField("phone-number")] public PhoneNumberInfo PhoneNumber;
+
+        /// <summary>
+        /// The phone number bound to the account, when the identity is a phone.
+        /// </summary>
+        public struct PhoneNumberInfo
+        {
+            [CommField("number")] public string Number;
+        }
     }
 }
