@@ -1,5 +1,6 @@
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Authorization;
+using Nornerio.Protocol.API.OAuth;
 
 namespace Components.Enter
 {

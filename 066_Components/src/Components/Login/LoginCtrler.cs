@@ -717,14 +717,14 @@ namespace Components.Login
                 string resetReason = !bindInfo.BindResult.IsBound ? "注册成功，请设置密码" : "您已注册，请重置密码";
 
                 // The user picks the password here. A refusal throws ResetPasswordException of
-                // type userRefuse, which returns to the login view.
+                // type CancelSetNewPassword, which returns to the login view.
                 var password = await resetPasswrodCtrler.SetNewPassword(bindInfo.BindResult.AccountName, token, resetReason);
 
                 Report(type, ReportStep.SetPassword, "Success");
 
                 LoginEntrance(TLoginInfo.BuildWithPwd(bindInfo.BindResult.AccountName, password));
             }
-            catch (ResetPasswordException e) when (e.ExceptionType == ResetPasswordException.Type.userRefuse)
+            catch (ResetPasswordException e) when (e.ExceptionType == ResetPasswordException.Type.CancelSetNewPassword)
             {
                 Waiting.ClearInstance();
                 ShowLogin();
