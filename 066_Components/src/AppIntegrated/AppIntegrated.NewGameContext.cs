@@ -59,7 +59,7 @@ public static class NewGameContext {
   private static object GetUserOutCardEffect(object username, object actionSceneKey) {
     StoredGameActionScene actionScene = actionSceneKey != null
       ? ClojureMapper.MapTo<StoredGameActionScene>(actionSceneKey)
-      : StoredGameActionScene.GroupCountA;
+      : StoredGameActionScene.None;
     return (App.database.UserInfos[ClojureObjectConverter.CastString(username)]?.PropInfo
       ?.GetValidGameAction(App.database, actionScene)).GetValueOrDefault().ToCommFieldKeyword();
   }
@@ -83,7 +83,7 @@ public static class NewGameContext {
     // This reads UserInfo, while the pick-card and face-style lookups read PropInfo.
     UserPropInfo? propInfo = App.database.UserInfos[ClojureObjectConverter.CastString(username)]?.UserInfo;
     return propInfo?.GetValidGameAssistantItems(App.database)
-      .Any(seed => seed.Feature == GameAssistantFeatures.GrayedInvalidCards) ?? false;
+      .Any(seed => seed.Feature == GameAssistantFeatures.InvalidCardGray) ?? false;
   }
   
   private static object GetUserStraightFlushAssistant(object username) {

@@ -20,7 +20,6 @@ using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.User;
-using Nornerio.Unishare.Local.MyData.Games.ScoreRank;
 using PokerGames.Common;
 using UniRx;
 using UnityEngine;
@@ -34,7 +33,6 @@ using Components.Topic;
 using GameBase.Generic;
 using Nornerio.ClojureTool;
 using static Components.GameEntrance.DataConverter;
-using Nornerio.Unishare;
 
 namespace PokerGames.Common.Generic
 {
