@@ -120,7 +120,7 @@ namespace AppIntegrated
 
             // Each step of the unwrapping chain tolerates null, so an unknown id or a
             // not-yet-created renderer gives null.
-            return ((((CljSystem.Context.Get(KeyRendererMap).Get(id) as IPersistentVector)
+            return ((((Components.App.CljSystem.Context.Get(KeyRendererMap).Get(id) as IPersistentVector)
                     ?.nth(1, null) as OpenParentRenderer.InnerRenderer)?.CreatedRenderer as FunctionRenderer.InnerRenderer)
                 ?.CreatedRenderer as RendererNode)?.Transform;
         }

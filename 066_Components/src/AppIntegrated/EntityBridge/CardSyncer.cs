@@ -8,7 +8,7 @@ using Nornerio.ClojureTool;
 using Nornerio.UI.Unity.Components;
 using Mahjong;
 using PokerGames.BT.Script;
-using RenderContext;
+using static AppIntegrated.RenderContext;
 using UnityEngine;
 
 namespace AppIntegrated.EntityBridge

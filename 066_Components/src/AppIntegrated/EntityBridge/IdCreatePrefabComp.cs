@@ -1,6 +1,6 @@
 using System.Linq;
 using Common;
-using DynamicBatch;
+using static AppIntegrated.RenderContext;
 using Nornerio.ClojureTool;
 using UnityEngine;
 

@@ -1,5 +1,5 @@
 using Common;
-using DynamicBatch;
+using static AppIntegrated.RenderContext;
 using Nornerio.ClojureTool;
 using UnityEngine;
 

@@ -741,7 +741,7 @@ namespace Components.ResetPassword
                     else
                     {
                         GA.Report(GADesigns.ResetPassword_ResetByEmailNextStepResult, "false");
-                        ShowInputMailView(true, findPasswordSendEmailResult.message);
+                        ShowInputMailView(true, findPasswordSendEmailResult.errMsg);
                     }
                 }, exp =>
                 {
