@@ -53,7 +53,7 @@ namespace Components.HomeScene
 
         private void UpdateRecordList()
         {
-            PushToView(new Model()
+            PushToView(new Home.GameRecordManageView.Model()
             {
                 ShowType = ShowType.UnChange,
                 CanPlayRecord = CanPlayRecord,
@@ -114,7 +114,7 @@ namespace Components.HomeScene
             exitFromRecordScene = false;
         }
 
-        private Model _model;
+        private Home.GameRecordManageView.Model _model;
 
         /// <summary>
         /// Replays cannot start while in a queue or in a game; this is pushed again whenever the
@@ -124,7 +124,7 @@ namespace Components.HomeScene
         
         public void ShowGameRecordManageView(GameRecordType? showTab = GameRecordType.NotCollected)
         {
-            var model = new Model
+            var model = new Home.GameRecordManageView.Model
             {
                 replayCallback = PlayReplay,
                 collectCallback = CollectGameRecord,
@@ -222,7 +222,7 @@ namespace Components.HomeScene
         
         public void HideGameRecordManageView()
         {
-            _model = new Model
+            _model = new Home.GameRecordManageView.Model
             {
                 ShowType = ShowType.Hide
             };

@@ -1,4 +1,5 @@
 using UnityEngine;
+using NetUtilities;
 
 namespace Components.NetworkDiagnosis
 {

@@ -18,7 +18,6 @@ using Components.SystemWrapper;
 using Components.Topic;
 using Components.TopicApp.Data;
 using Components.TopicModel;
-using Components.UI.Bubble;
 using Nornerio.Bamboo;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Pattern.Extends;
@@ -83,7 +82,7 @@ namespace Components.NetworkDiagnosis
                 return;
             if (!showUI)
                 return;
-            var viewModel = new Model
+            var viewModel = new NetworkDiagnoseView.Model
             {
                 Show = true,
                 Tasks = progresses,
@@ -254,7 +253,7 @@ namespace Components.NetworkDiagnosis
 
         private void HideView()
         {
-            PublishViewModel(new Model
+            PublishViewModel(new NetworkDiagnoseView.Model
             {
                 Show = false,
             });
