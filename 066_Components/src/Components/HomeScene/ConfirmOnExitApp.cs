@@ -121,14 +121,14 @@ namespace Components.HomeScene
                     App.database.NeedTempHideEntranceUI = !active;
                 }
             });
-            PushToView(new Components.Home3D.Home3DShowHideView.Model
+            PushToView(new Home3D.Home3DShowHideView.Model
             {
                 inHome3D = true
             });
             PushToView(globalScene.ShareScreenShotCtrler.CreateBtnModel());
             RefreshViewsWhenInitAndLogin();
             var showCustomerService = App.database.gameConfig.App.AppDeliveryConfig.ShowCustomerService;
-            PushToView(new Components.Home2.TopBar.Model
+            PushToView(new Home2.TopBar.Model
             {
                 ShowCustomerService = showCustomerService
             });
@@ -137,7 +137,7 @@ namespace Components.HomeScene
 
         private void RefreshViewsWhenInitAndLogin()
         {
-            PushToView(Components.Home2.HomePlayerEnterRoomView.Model.EnteredHome);
+            PushToView(Home2.HomePlayerEnterRoomView.Model.EnteredHome);
             Components.Cam.Obsolete.CameraManagerObsolete.RequireGlobalCamera(Components.Cam.CameraManager.FindInstance,
                 Components.Cam.CameraPresetHelper.Home3D);
             Components.Cam.CameraManager.FindInstance.UICamera.enabled = true;

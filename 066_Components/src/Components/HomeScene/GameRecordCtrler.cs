@@ -1,4 +1,5 @@
 using System;
+using Nornerio.Bamboo.PubSub;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,10 +1,8 @@
 using System;
-using Talmenix.NORNERIOAssetBundleHelperForLua;
 using Common;
 using Components.Browser;
 using Components.UI;
 using Components.UIAnimation;
-using ComponentUI;
 using GameBase;
 using GameBase.EngineImport;
 using System.Collections.Generic;

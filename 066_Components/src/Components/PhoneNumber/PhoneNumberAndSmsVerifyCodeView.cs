@@ -55,7 +55,7 @@ namespace Components.PhoneNumber
             phoneNumber.UpdateView(_ => { tips.Show($"请点击\"{send.txtInfo.text}\"，验证码将会通过短信发送到您的手机上"); },
                 _ => { tips.Show(inputNotPhoneNumberStr); });
 
-            send.Show();
+            send.Show(true);
             sendCountdown.Show(false);
             send.SetSingleListener(async () =>
             {
@@ -108,7 +108,7 @@ namespace Components.PhoneNumber
                 });
             }
 
-            next.Show();
+            next.Show(true);
             next.SetSingleListener(() =>
             {
                 if (!CheckInputs())
@@ -155,7 +155,7 @@ namespace Components.PhoneNumber
         {
             send.Show(false);
 
-            sendCountdown.Show();
+            sendCountdown.Show(true);
             var duration = sendCountdownTime;
 
             // Kills any earlier countdown that used the same id, so a resend does not run two
@@ -170,7 +170,7 @@ namespace Components.PhoneNumber
                     else
                     {
                         sendCountdown.Show(false);
-                        send.Show();
+                        send.Show(true);
                     }
 
                     duration -= 1;

@@ -62,7 +62,7 @@ namespace Components.PhoneNumber
 
             tips.Show($"请点击\"{send.txtInfo.text}\"，验证码将会通过短信发送到之前的手机上");
 
-            send.Show();
+            send.Show(true);
             sendCountdown.Show(false);
             // Unlike the bind form, no number is checked before sending. The send callback already
             // holds the bound number.
@@ -133,7 +133,7 @@ namespace Components.PhoneNumber
         {
             send.Show(false);
 
-            sendCountdown.Show();
+            sendCountdown.Show(true);
             var duration = sendCountdownTime;
 
             DOTween.Kill(sendCountdown, false);
@@ -146,7 +146,7 @@ namespace Components.PhoneNumber
                     else
                     {
                         sendCountdown.Show(false);
-                        send.Show();
+                        send.Show(true);
                     }
 
                     duration -= 1;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using Collections.Extension;
 using Common;
 using GameBase;
 using Nornerio.CoreData.Hyperlink;
@@ -28,7 +27,7 @@ namespace Components.ProcessComm
 
         public static String[] GetRawStartupParameter()
         {
-            return Environment.GetCommandLineArgs();
+            return System.Environment.GetCommandLineArgs();
         }
 
         public static StartupParameter ParseString(string[] rawStr)

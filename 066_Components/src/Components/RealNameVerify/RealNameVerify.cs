@@ -38,6 +38,11 @@ namespace Components.RealNameVerify
         /// 取消验证
         /// </summary>
         Canceled,
+
+        /// <summary>
+        /// 尚无认证状态
+        /// </summary>
+        Null,
     }
 
     public interface IValidator

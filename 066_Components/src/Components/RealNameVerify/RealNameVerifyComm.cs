@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Components.Extend;
-using Components.Parsers.EDN.Pull;
 using Components.Parsers.Json;
 using GameBase.Http;
 using Nornerio.CoreData.Pattern;

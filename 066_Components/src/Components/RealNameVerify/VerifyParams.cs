@@ -2,6 +2,7 @@ using System.Linq;
 using Components.Extend;
 using Nornerio.CoreData.Pattern;
 using Nornerio.CoreData.Pattern.Extends;
+using ExtendCommField = Components.Extend.ExtendCommField;
 
 namespace Components.RealNameVerify
 {

@@ -1,5 +1,4 @@
 using System.Collections;
-using ClientData;
 using Common;
 using GameBase;
 using GameBase.EngineImport;

@@ -1,6 +1,5 @@
 using Common;
 using Components.Avatar;
-using Components.Cs.Avatar;
 using Components.DataCenter;
 using Components.Parsers;
 using Components.UserStoreInfo;

@@ -3,9 +3,7 @@ namespace Components.User
 {
     using System.Collections.Generic;
     using Components.DataCenter;
-    using Components.Event.Scripts;
     using Components.GlobalScene;
-    using Components.GlobalScene.Scripts.Model;
     using Components.Parsers.Json;
     using Components.RealNameVerify;
     using Components.Topic;
@@ -40,7 +38,7 @@ namespace Components.User
 
             // Only updates for the logged-in user refresh the views; other players' profile
             // changes are ignored.
-            yield return topics.Subscribe<DataCenter.UserPropInfoUpdatedTopic>(
+            yield return topics.Subscribe<Components.DataCenter.UserPropInfoUpdatedTopic>(
                 topic =>
                 {
                     if (topic.NewUserInfo.userName == App.database.CurrentUsername)

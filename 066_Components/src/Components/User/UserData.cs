@@ -8,7 +8,6 @@ namespace Components.User
     using GameBase;
 
 
-    using Components.Cs.Avatar;
     using Components.DataCenter;
     using Components.GamePropsStore.Scripts.View;
     using Components.Parsers;
