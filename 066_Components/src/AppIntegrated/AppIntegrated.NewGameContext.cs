@@ -2,23 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Components;
 using Components.Extend;
-using Components.HyperlinkOpenerHub;
-using Components.HyperlinkOpener;
-using Components.MMDRes;
-using Components.OptionsSelect;
 using Components.UserStoreInfo;
-using Components.OptionsSelect.Extends.Hub;
-using Components.MMDRes.Event;
 using Nornerio.ClojureTool;
 using Components.Parsers.Json;
-using Components.UserStoreInfo.Legacy;
-using Components.UserStoreInfo.VipLevel;
-using PokerGames.TexasHoldem.Design;
 using PokerGames.Common.GameAssistant;
-using PokerGames.Common.GameLayout;
-using PokerGames.TexasHoldem;
-using PokerGames.Common.GameLayout.Display;
-using PokerGames.Common.Rule;
 using PokerGames.Common.Room;
 using Nornerio.CoreData.Pattern.Clojure;
 using Nornerio.CoreData.StoredItem;
@@ -27,12 +14,7 @@ using Nornerio.CoreData.StoredItem.Extends.GameAssistant;
 using Nornerio.CoreData.StoredItem.Extends.GameAction;
 using Nornerio.CoreData.StoredItem.Hub;
 using Nornerio.CoreData.User;
-using Nornerio.CoreData.Poker;
-using Nornerio.Protocol.Common.Core.UserStoreInfo.Property.VipLevel;
-using Nornerio.Protocol.Common.Core.UserStoreInfo.Store.Legacy;
-using Nornerio.Protocol.Common.Room.PokerRoom.Core.Rule.Result.Hand;
 using UnityEngine;
-using Nornerio.CoreData.GameObject;
 
 namespace AppIntegrated {
 

@@ -30,7 +30,6 @@ using NetUtilities;
 using Components.Browser;
 using Components.ExceptionTrack;
 using Nornerio.CoreData.Events.Extends;
-using Nornerio.Protocol.Extends;
 using Zalnotia;
 
 namespace Components.TopicApp

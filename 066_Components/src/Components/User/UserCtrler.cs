@@ -3,16 +3,11 @@ namespace Components.User
 {
     using System.Collections.Generic;
     using Components.DataCenter;
-    using Components.DataCenter.Ext;
-    using Components.Event.Scripts;
-    using Components.ExtendBamboo;
     using Components.GlobalScene;
-    using Components.GlobalScene.Scripts.Model;
     using Components.Parsers.Json;
     using Components.RealNameVerify;
     using Components.Topic;
     using Components.UserStoreInfo;
-    using Components.Utilities;
     using UniRx;
     using UnityEngine.UI;
 
@@ -43,7 +38,7 @@ namespace Components.User
 
             // Only updates for the logged-in user refresh the views; other players' profile
             // changes are ignored.
-            yield return topics.Subscribe<DataCenter.UserPropInfoUpdatedTopic>(
+            yield return topics.Subscribe<Components.DataCenter.UserPropInfoUpdatedTopic>(
                 topic =>
                 {
                     if (topic.NewUserInfo.userName == App.database.CurrentUsername)
