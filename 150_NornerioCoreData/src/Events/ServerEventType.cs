@@ -131,6 +131,18 @@ namespace Nornerio.CoreData.Events
         RankCancel = 28,
 
         [CommField("rank/failed")]
-        RankFailed = 29
+        RankFailed = 29,
+        /// <summary>
+        /// 未识别的事件按普通事件直接显示
+        /// </summary>
+        Direct = 30,
+        /// <summary>
+        /// 吐槽
+        /// </summary>
+        Roast = 31,
+        /// <summary>
+        /// 祝福
+        /// </summary>
+        Bless = 32
     }
 }

@@ -7,6 +7,12 @@ namespace Components.User
     {
         EnterServer,
         LeaveServer,
-        BigWin
+        BigWin,
+        ReplayReceived,
+        Online,
+        OnlineInRoom,
+        OnlineInLobby,
+        Roast,
+        Bless
     }
 }

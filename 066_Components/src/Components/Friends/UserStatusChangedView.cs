@@ -68,13 +68,13 @@ namespace Components.Friends
                 // own message.
                 switch (activity.Type)
                 {
-                    case UserActivityType.StartTopscore:
+                    case UserActivityType.BigWin:
                         message = userName + "\n在" + serverName + "获得大胜！";
                         break;
-                    case UserActivityType.EnterRoom:
+                    case UserActivityType.EnterServer:
                         message = userName + "\n进入了" + serverName;
                         break;
-                    case UserActivityType.LeftRoom:
+                    case UserActivityType.LeaveServer:
                         message = userName + "\n离开了" + serverName;
                         break;
                 }
@@ -131,7 +131,7 @@ namespace Components.Friends
             };
             var updater = UserData.GetUpdater(new UserActivity()
             {
-                Type = (index % 2) == 0 ? UserActivityType.EnterRoom : UserActivityType.LeftRoom,
+                Type = (index % 2) == 0 ? UserActivityType.EnterServer : UserActivityType.LeaveServer,
                 Location = new HyperlinkExtends.Types.GameHyperlink(){gameType = Nornerio.CoreData.Games.ServerGameType.TopScore, serverName = "超级高手"},
                 UserName = userName,
             });

@@ -31,7 +31,7 @@ namespace Components.PlayerList
             {
                 // Watching a replay counts as being in a game here, as in the other player list
                 // renderers.
-                Type: UserActivityType.InGame or UserActivityType.ReplayReceived
+                Type: UserActivityType.EnterServer or UserActivityType.ReplayReceived
             };
             offlineMask.SetActive(!inGame);
         }

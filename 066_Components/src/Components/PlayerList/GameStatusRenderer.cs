@@ -25,7 +25,7 @@ namespace Components.PlayerList
             // Being in a game needs both an in-game activity type and a game link whose game type
             // is not NONE. If either is missing, the icon is hidden.
             bool inGame = userActivity is
-                { Type: UserActivityType.InGame or UserActivityType.ReplayReceived }
+                { Type: UserActivityType.EnterServer or UserActivityType.ReplayReceived }
                 && userActivity.Location is GameHyperlink { gameType: not Common.GameType.NONE };
             var gameIcon = !inGame ? null
                 : _gameIcons.GetSprite(Common.GameSigns.GetGameSign((userActivity.Location as GameHyperlink).gameType));

@@ -42,7 +42,7 @@ namespace Components.PlayerList
             string gameName = "不在游戏中";
             Color bgColor = statusColorConfig[1];
             UserActivity userActivity = userInfoAdapter.LatestActivity;
-            if (userActivity is { Type: UserActivityType.InGame or UserActivityType.ReplayReceived })
+            if (userActivity is { Type: UserActivityType.EnterServer or UserActivityType.ReplayReceived })
             {
                 GameHyperlink gameLocation = userActivity.Location as GameHyperlink;
                 // Joins the short game name and the server name. A game with no config adds

@@ -67,13 +67,13 @@ namespace Components.RankBoard
                 case RankEventEffectType.Default:
                     switch (model.type)
                     {
-                        case ServerEventType.rankStarted:
+                        case ServerEventType.RankStart:
                             message = "比赛开始啦！";
                             break;
-                        case ServerEventType.rankStartFailure:
+                        case ServerEventType.RankFailed:
                             message = "开赛失败啦！";
                             break;
-                        case ServerEventType.rankUpdate:
+                        case ServerEventType.RankChange:
                             // The personal wording is used only when the ranked key equals this
                             // user's name; otherwise the generic board update text is shown.
                             if (model.rankKey == model.userName)
@@ -99,7 +99,7 @@ namespace Components.RankBoard
                                 message = $"排行榜更新了！\n{BuildText(model.rankKey)}排名第{model.rank}。";
                             }
                             break;
-                        case ServerEventType.rankActivity:
+                        case ServerEventType.RankSignUp:
                             message = "比赛火热进行中\n快来参与吧！";
                             break;
                     }
@@ -107,13 +107,13 @@ namespace Components.RankBoard
                 case RankEventEffectType.Strong:
                     switch (model.type)
                     {
-                        case ServerEventType.rankStarted:
+                        case ServerEventType.RankStart:
                             message = "比赛开始啦！祝您取得好成绩，加油！";
                             break;
-                        case ServerEventType.rankStartFailure:
+                        case ServerEventType.RankFailed:
                             message = "开赛失败啦！";
                             break;
-                        case ServerEventType.rankUpdate:
+                        case ServerEventType.RankChange:
                             if (model.rankKey == model.userName)
                             {
                                 switch (tipType)
@@ -137,7 +137,7 @@ namespace Components.RankBoard
                                 message = $"排行榜更新了！{BuildText(model.rankKey)}暂时排名第{model.rank}。";
                             }
                             break;
-                        case ServerEventType.rankActivity:
+                        case ServerEventType.RankSignUp:
                             message = "比赛火热进行中，快来参与吧！";
                             break;
                     }
@@ -145,7 +145,7 @@ namespace Components.RankBoard
                 // The 3D effect rewrites only rank updates, always naming the ranked key; other
                 // event types keep the server message.
                 case RankEventEffectType.Default3D:
-                    if (model.type == ServerEventType.rankUpdate)
+                    if (model.type == ServerEventType.RankChange)
                     {
                         switch (tipType)
                         {

@@ -163,7 +163,7 @@ namespace Components.RankBoard
                 - (model.lastRank ?? int.MaxValue);
 
             var liveRankAnimValidate = oldRank != txtMyRank.text;
-            if (model.type == ServerEventType.GlobalTourProgressNotification
+            if (model.type == ServerEventType.RankChange
                 && anim && rankStep != 0
                 && liveRankAnimValidate)
             {

@@ -158,7 +158,7 @@ namespace Components.RankBoard
             var info = rankBoardInfos.ElementAt(Random.Range(0, rankBoardInfos.Count()));
 
             var data = new ServerRankBoardEventData();
-            data.Type = Nornerio.CoreData.Events.ServerEventType.RANKING;
+            data.Type = Nornerio.CoreData.Events.ServerEventType.RankChange;
             data.rankId = info.rankId;
             data.rankName = info.rankName;
             // Picks either the top rank or a deep rank with equal odds, to exercise both result

@@ -133,7 +133,7 @@ namespace Components.ServerEvent
             /// the comm config.
             /// </summary>
             private static readonly object[] dynamicConfigPath =
-                new[]
+                new object[]
                 {
                     Clj.Keyword("event", "when-received"), 0,
                     Clj.Keyword("db", "update"),
@@ -243,7 +243,7 @@ namespace Components.ServerEvent
                             }
 
                             userActivity.Location = gameLocation;
-                            userActivity.Type = UserActivityType.GameServer;
+                            userActivity.Type = UserActivityType.EnterServer;
                         }
 
                         return userActivity;

@@ -86,7 +86,7 @@ namespace Components.ServerEvent
                 new ServerEventFriendHomeHandler());
             _serverEventHandlerHub.Register(ServerEventEffectType.Drops,
                 new ServerDropsHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeInputLiveText,
+            _serverEventHandlerHub.Register(ServerEventEffectType.Input,
                 new ServerEventInputHandler());
             _serverEventHandlerHub.Register(ServerEventEffectType.TableTop,
                 new ServerEventTableTopHandler());
@@ -96,13 +96,13 @@ namespace Components.ServerEvent
                 new ServerEventTaskExpiredHandler());
             _serverEventHandlerHub.Register(ServerEventEffectType.Reward,
                 new ServerEventRewardHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeSimpleEvent,
+            _serverEventHandlerHub.Register(ServerEventEffectType.Basic,
                 new ServerEventSimpleHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeMaxEvent,
+            _serverEventHandlerHub.Register(ServerEventEffectType.PopUpMax,
                 new ServerEventMaxHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeImperialStone,
+            _serverEventHandlerHub.Register(ServerEventEffectType.Podium,
                 new ServerEventPodiumHandler());
-            _serverEventHandlerHub.Register(ServerEventEffectType.ServerEventEffectTypeTaskReward,
+            _serverEventHandlerHub.Register(ServerEventEffectType.Gifts,
                 new ServerEventGiftsHandler());
             _serverEventHandlerHub.Register(ServerEventEffectType.RankBoard,
                 new ServerEventRankBoardHandler());
@@ -168,38 +168,37 @@ namespace Components.ServerEvent
             // An explicit effect type from the server wins; the event type mapping below is only a
             // fallback. Event types not listed fall to Unknown, which the handler hub serves with
             // its default handler and which gets the "left-middle" pipe.
-            if (eventData.EffectType != ServerEventEffectType.ServerEventEffectTypeUnknown) return eventData.EffectType;
+            if (eventData.EffectType != ServerEventEffectType.Default) return eventData.EffectType;
             ServerEventEffectType effect;
             switch (eventData.Type)
             {
-                case ServerEventType.ServerEventTypeSleep:
-                case ServerEventType.ServerEventTypeStudy:
-                case ServerEventType.ServerEventTypeWork:
+                case ServerEventType.EnterServer:
+                case ServerEventType.LeaveServer:
                     effect = ServerEventEffectType.UserActivity;
                     break;
-                case ServerEventType.ServerEventTypePropGift:
-                case ServerEventType.ServerEventTypePropForgroundGift:
+                case ServerEventType.PropUse:
+                case ServerEventType.PropNew:
                     effect = ServerEventEffectType.PropUse;
                     break;
-                case ServerEventType.ServerEventTypeStage:
+                case ServerEventType.Broadcast:
                     effect = ServerEventEffectType.Broadcast;
                     break;
-                case ServerEventType.ServerEventTypeTaskReward:
+                case ServerEventType.TaskProgress:
                     effect = ServerEventEffectType.Task;
                     break;
-                case ServerEventType.ServerEventTypePropSync:
+                case ServerEventType.Prop:
                     effect = ServerEventEffectType.Prop;
                     break;
-                case ServerEventType.ServerEventTypeMaxFriends:
+                case ServerEventType.HighlightStore:
                     effect = ServerEventEffectType.HighlightStore;
                     break;
-                case ServerEventType.ServerEventTypeBadge:
-                case ServerEventType.ServerEventTypeUserLevel:
-                case ServerEventType.ServerEventTypeTag:
-                case ServerEventType.ServerEventTypeFamilyLevel:
-                case ServerEventType.ServerEventTypeActivityFinishRank:
-                case ServerEventType.ServerEventTypeFamilyCountRank:
-                case ServerEventType.ServerEventTypeFamilyMemberRank:
+                case ServerEventType.RankSignUp:
+                case ServerEventType.RankStart:
+                case ServerEventType.RankChange:
+                case ServerEventType.RankNoBoarding:
+                case ServerEventType.FinalRank:
+                case ServerEventType.RankCancel:
+                case ServerEventType.RankFailed:
                     effect = ServerEventEffectType.RankBoard;
                     break;
                 case ServerEventType.InteractiveRequest:
@@ -211,21 +210,20 @@ namespace Components.ServerEvent
                 case ServerEventType.TaskExpired:
                     effect = ServerEventEffectType.TaskExpired;
                     break;
-                case ServerEventType.ServerEventTypeAchievementComplete:
+                case ServerEventType.DeskCharacter:
                     effect = ServerEventEffectType.DeskCharacter;
                     break;
-                case ServerEventType.ServerEventTypePlayLogRankTop3:
-                case ServerEventType.ServerEventTypePlayLogRankFirst:
+                case ServerEventType.Reward:
                     effect = ServerEventEffectType.Reward;
                     break;
-                case ServerEventType.ServerEventTypeExtraTasebaako:
+                case ServerEventType.Drops:
                     effect = ServerEventEffectType.Drops;
                     break;
-                case ServerEventType.ServerEventTypeGameTaskInput:
+                case ServerEventType.TrashTalk:
                     effect = ServerEventEffectType.TrashTalk;
                     break;
                 default:
-                    effect = ServerEventEffectType.ServerEventEffectTypeUnknown;
+                    effect = ServerEventEffectType.Default;
                     break;
             }
 
@@ -241,7 +239,7 @@ namespace Components.ServerEvent
                 case ServerEventEffectType.HighlightStore:
                 case ServerEventEffectType.Drops:
                 case ServerEventEffectType.TrashTalk:
-                case ServerEventEffectType.ServerEventEffectTypeInputLiveText:
+                case ServerEventEffectType.Input:
                 case ServerEventEffectType.FriendHome:
                     pipeId = "non-blocking";
                     break;
@@ -266,11 +264,11 @@ namespace Components.ServerEvent
                     pipeId = "task-and-task-reward";
                     break;
                 case ServerEventEffectType.TaskExpired:
-                case ServerEventEffectType.ServerEventEffectTypeImperialStone:
-                case ServerEventEffectType.ServerEventEffectTypeTaskReward:
+                case ServerEventEffectType.Podium:
+                case ServerEventEffectType.Gifts:
                     pipeId = "center";
                     break;
-                case ServerEventEffectType.ServerEventEffectTypeMaxEvent:
+                case ServerEventEffectType.PopUpMax:
                 case ServerEventEffectType.RankBoard:
                     pipeId = "full-screen";
                     break;
@@ -335,12 +333,12 @@ namespace Components.ServerEvent
                 // An enqueue type from the event overrides every task. Otherwise a task keeps its
                 // own type, and only Unknown tasks are resolved: priority when the event uses one
                 // of the shared screen regions or the task targets the default pipe.
-                if (enqueueType != EnqueueType.EnqueueTypeUnknown) qt.EnqueueType = enqueueType;
-                else if (qt.EnqueueType == EnqueueType.EnqueueTypeUnknown)
+                if (enqueueType != EnqueueType.Unconfigured) qt.EnqueueType = enqueueType;
+                else if (qt.EnqueueType == EnqueueType.Unconfigured)
                     qt.EnqueueType = idFromData is "center" or "full-screen" or "left-middle" ||
                                      qt.PipeId == GetDefaultPipeId()
-                        ? EnqueueType.EnqueuePriority
-                        : EnqueueType.EnqueueDefault;
+                        ? EnqueueType.Head
+                        : EnqueueType.Tail;
                 // A task without its own pipe, or any task of a non-blocking event, runs in the
                 // event's pipe. This keeps non-blocking events from ever creating sub-pipes.
                 if (string.IsNullOrEmpty(qt.PipeId) || idFromData == "non-blocking")
@@ -388,6 +386,8 @@ namespace Components.ServerEvent
                 _pub.Publish(topic);
                 return Task.CompletedTask;
             }
+
+            public IPubQueue AddPubQueue() => _pub.AddPubQueue();
         }
     }
 }

@@ -36,7 +36,7 @@ namespace Components.ServerEvent
         {
             if (!_waitingLoginAtHome) return;
             _waitingLoginAtHome = false;
-            SetShowCondition(ServerEventShowCondition.ServerEventShowConditionLoginHomeScene);
+            SetShowCondition(ServerEventShowCondition.HomeAfterAuth);
         }
 
         private void AddToPlayList(ReceivedServerEventTopic topic)
@@ -99,16 +99,16 @@ namespace Components.ServerEvent
                     SetShowCondition(ServerEventShowCondition.FriendHome);
                     break;
                 case CameraPresetType.HomeEnterRoom:
-                    SetShowCondition(ServerEventShowCondition.ServerEventShowConditionRoom);
+                    SetShowCondition(ServerEventShowCondition.Idle);
                     break;
                 case CameraPresetType.RoomGameReady:
-                    SetShowCondition(ServerEventShowCondition.ServerEventShowConditionRoom);
+                    SetShowCondition(ServerEventShowCondition.Idle);
                     break;
                 case CameraPresetType.RoomGameBalance:
-                    SetShowCondition(ServerEventShowCondition.ServerEventShowConditionGameOver);
+                    SetShowCondition(ServerEventShowCondition.ShowBalance);
                     break;
                 case CameraPresetType.RoomMainCamera:
-                    SetShowCondition(ServerEventShowCondition.ServerEventShowConditionMaxRounds);
+                    SetShowCondition(ServerEventShowCondition.PlayingGame);
                     break;
                 // Close-up and honour camera views keep the previous condition, so parked events
                 // neither play nor get released while they are shown.

@@ -311,7 +311,7 @@ namespace Components.ServerEvent
 
         private SseClient SetupTelemetry()
         {
-            _telemetry = new ConnTelemetryTracker("sse", url: request.Url, clientType: "best-http");
+            _telemetry = new ConnTelemetryTracker("sse", url: request.Url, lib: "best-http");
             _telemetry.OnConnecting(isReconnect: false);
 
             var es = eventSource;
@@ -328,8 +328,8 @@ namespace Components.ServerEvent
                 var failureType = ClassifyError(s, error);
                 _telemetry.OnError(
                     s.InternalRequest?.Exception,
-                    failureType: failureType,
-                    httpStatusCode: s.InternalRequest?.Response?.StatusCode ?? 0
+                    errorType: failureType,
+                    statusCode: s.InternalRequest?.Response?.StatusCode ?? 0
                 );
                 App.uniReport.ReportStatisticsEvent("SSEException", s.Uri.Host, s.State.ToString(), failureType);
             };

@@ -59,7 +59,7 @@ namespace Components.ServerEvent.View
             if (supportEventTypes.Contains(model.EventType) 
                 && supportEffectTypes.Contains(model.EffectType)
                 && !(model is DeskTipEventView.Model deskTipEventModel 
-                     && deskTipEventModel.EventType == ServerEventType.CHARACTER_TALK 
+                     && deskTipEventModel.EventType == ServerEventType.DeskCharacter 
                      && !characterInteractions.IsNullOrEmpty() 
                      && !characterInteractions.Contains(deskTipEventModel.Character?.Interaction ?? ServerEventCharacter.CharacterInteraction.None))
             )

@@ -38,13 +38,13 @@ namespace Components.ServerEvent.View
                 Init3DTargetName( gameHyperlink.serverName );
                 propConfig.GetApprPrefab( gameHyperlink.gameType.ToString() ).Instantiate( targetRoot, false );
             }
-            if (model.EventType == ServerEventType.FriendDigwinBig)
+            if (model.EventType == ServerEventType.BigWin)
             {
                 winMoneyTxt.text = model.WinMoney.ToString();
             }
             // The flag follows the event type on every call, so a reused view does not keep a
             // stale big-win marker.
-            bigWinFlag.SetActive(model.EventType == ServerEventType.FriendDigwinBig);
+            bigWinFlag.SetActive(model.EventType == ServerEventType.BigWin);
         }
     }
 }

@@ -101,7 +101,7 @@ namespace Components.ServerEvent.WebSocket {
         }
 
         private async Task SetupOptions() {
-            Dictionary<string, string> headersMap = await this.request.RequestHeadersBuilder();
+            var headersMap = await this.request.RequestHeadersBuilder();
             foreach (var pair in headersMap) {
                 ws.Options.SetRequestHeader(pair.Key, pair.Value);
             }

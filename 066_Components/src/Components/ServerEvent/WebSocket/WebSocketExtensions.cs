@@ -11,7 +11,7 @@ namespace Components.ServerEvent.WebSocket
             // Subscribing sets the message handler and starts connecting without awaiting, so
             // connect failures do not reach the observer; returning the client makes it the
             // disposable that ends the subscription.
-            return Observable.CreateWithState(client, (c, observer) =>
+            return Observable.CreateWithState<string, IWebSocketClient>(client, (c, observer) =>
             {
                 c.OnMessage = observer.OnNext;
                 c.ConnectAsync();
