@@ -38,8 +38,8 @@ namespace Components.Share
                 // than null.
                 if(IsSupportThirdShare)
                 {
-                    yield return SocialPlatform.WECHAT;
-                    yield return SocialPlatform.WECHAT_MOMENT;
+                    yield return SocialPlatform.WeChat;
+                    yield return SocialPlatform.WeChatMoments;
                 }
             }
         }
@@ -50,10 +50,10 @@ namespace Components.Share
             ActionTopic.ClickId t = ActionTopic.ClickId.Unknown;
             switch (platform)
             {
-                case SocialPlatform.WECHAT:
+                case SocialPlatform.WeChat:
                     t = ActionTopic.ClickId.ClickShareToWechat;
                     break;
-                case SocialPlatform.WECHAT_MOMENT:
+                case SocialPlatform.WeChatMoments:
                     t = ActionTopic.ClickId.ClickShareToWechatMoment;
                     break;
             }

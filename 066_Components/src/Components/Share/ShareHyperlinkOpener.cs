@@ -44,12 +44,12 @@ namespace Components.Share
             var content = hyperlink.Content;
             // A null content with None type is not the same as a null content: only a null content
             // falls back to the full-screen share, and a None type does nothing.
-            if (content != null && content.type != ShareHyperlink.ShareContentType.None)
+            if (content != null && content.type != ShareHyperlink.ShareContentType.Invalid)
             {
                 ShareContent shareContent = null;
                 switch (content.type)
                 {
-                    case ShareHyperlink.ShareContentType.CurrentScreenshot:
+                    case ShareHyperlink.ShareContentType.Screenshot:
                     {
                         // Uses one fixed cache file name, so each screenshot share overwrites the
                         // previous one.
@@ -128,12 +128,12 @@ namespace Components.Share
             {
                 case ShareHyperlink.ShareChannel.NornerioFriend:
                     return await ShareToNornerioFriend(shareContent);
-                case ShareHyperlink.ShareChannel.Scan:
+                case ShareHyperlink.ShareChannel.QRCode:
                     return await ShareToScan(shareContent);
-                case ShareHyperlink.ShareChannel.Weixin:
-                    return await ShareToSocialPlatform(shareContent, SocialPlatform.WxChat);
-                case ShareHyperlink.ShareChannel.WeixinFriend:
-                    return await ShareToSocialPlatform(shareContent, SocialPlatform.WxgroupChat);
+                case ShareHyperlink.ShareChannel.WeChat:
+                    return await ShareToSocialPlatform(shareContent, SocialPlatform.WeChat);
+                case ShareHyperlink.ShareChannel.WeChatMoments:
+                    return await ShareToSocialPlatform(shareContent, SocialPlatform.WeChatMoments);
                 default:
                     return false;
             }
