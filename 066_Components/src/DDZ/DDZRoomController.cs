@@ -23,6 +23,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Components.UserStoreInfo;
 using Components.Topic;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace DDZ
 {
@@ -227,13 +228,13 @@ namespace DDZ
 
         private void AfterOutOrPass(int seatIndex)
         {
-            if (RoomData.SeatIndexToSeatType(seatIndex) == TSeatType.Self)
+            if (RoomData.SeatIndexToSeatType(seatIndex) == TSeatType.stBottom)
             {
                 // 自己出牌后，退出出牌状态
                 PushMsgToSendQueue(new CardSelectModel()
                 {
                     cardArea = CardAreaType.Hand,
-                    cardAreaIndex = (int)TSeatType.Self,
+                    cardAreaIndex = (int)TSeatType.stBottom,
                     canSelect = false,
                     canPass = false,
                     banInteract = isInDelegate
@@ -479,7 +480,7 @@ namespace DDZ
             {
                 if (RoomData.IsSelfDealer)
                 {
-                    return GameImport.getMapSeatIdx(selfSeatIdx, TSeatType.Right);
+                    return GameImport.getMapSeatIdx(selfSeatIdx, TSeatType.stRight);
                 }
                 else
                 {
@@ -579,7 +580,7 @@ namespace DDZ
             });
 
             // 清除地主标志
-            for (var seatType = TSeatType.Self; seatType < (TSeatType)RoomData.PlayerCount; seatType++)
+            for (var seatType = TSeatType.stBottom; seatType < (TSeatType)RoomData.PlayerCount; seatType++)
             {
                 PushToView(new DDZDealerFlag()
                 {
@@ -642,7 +643,7 @@ namespace DDZ
 
         public void didReceiveJiaoFenSelect(JiaoFenSelect msg, long receiveTimeTicks)
         {
-            if (RoomData.SeatIndexToSeatType(msg.seatIndex) == TSeatType.Self)
+            if (RoomData.SeatIndexToSeatType(msg.seatIndex) == TSeatType.stBottom)
             {
                 var model = RoomData.AskScoreModel;
                 model.AskScoreState = AskScoreState.NotSelected;
@@ -662,7 +663,7 @@ namespace DDZ
         {
             var seat = RoomData.SeatIndexToSeatType(msg.seatIndex);
             var model = RoomData.AskScoreModel;
-            if (seat == TSeatType.Self)
+            if (seat == TSeatType.stBottom)
             {
                 model.AskScoreState = AskScoreState.Selected;
             }
@@ -762,7 +763,7 @@ namespace DDZ
             PushMsgToSendQueue(new CardSelectModel()
             {
                 cardArea = CardAreaType.Hand,
-                cardAreaIndex = (int)TSeatType.Self,
+                cardAreaIndex = (int)TSeatType.stBottom,
 
                 action = CardAction.Out,
 
@@ -840,7 +841,7 @@ namespace DDZ
             // A stored game action is looked up only for live plays with a matching scene. History
             // replays and plain combos go straight to the card commands, with no per-user prop
             // lookup.
-            if (actionType != StoredGameActionScene.Invalid && !isInGameHistroy)
+            if (actionType != StoredGameActionScene.None && !isInGameHistroy)
             {
                 var actionModel = new GameActionModel<OutCardEffectModel>
                 {
@@ -866,20 +867,20 @@ namespace DDZ
         {
             if (outCardType == OutComboType.Bomb && isBombExploded)
             {
-                return StoredGameActionScene.Bomb;
+                return StoredGameActionScene.CardBomb;
             }
 
             if (outCardType == OutComboType.TriplesWithWings || outCardType == OutComboType.TriplesWithPairs)
             {
-                return StoredGameActionScene.TriplesWith;
+                return StoredGameActionScene.CardPlane;
             }
 
             if (outCardType == OutComboType.Rocket && isBombExploded)
             {
-                return StoredGameActionScene.Rocket;
+                return StoredGameActionScene.DDZRocket;
             }
 
-            return StoredGameActionScene.Invalid;
+            return StoredGameActionScene.None;
         }
 
         public void didReceiveNullPai(NullPai msg, long receiveTimeTicks)

@@ -24,6 +24,7 @@ using UnityEngine;
 using Components.EntityHub;
 using Components.Topic.HyperlinkTopics;
 using System.Collections.Generic;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.HyperlinkOpeners
 {

@@ -11,6 +11,7 @@ using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
 using UnityEngine.UI;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.Share
 {
