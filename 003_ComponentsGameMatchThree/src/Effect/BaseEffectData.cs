@@ -10,7 +10,9 @@ namespace Components.Game.MatchThree.Effect
     {
         UnknownStatus,
         ExplosionAll,
-        ReduceTime
+        ReduceTime,
+        Tower,
+        Enemy
     }
 
     /// <summary>

@@ -33,6 +33,8 @@ namespace Nornerio.CoreData.Pattern
         /// All is the union of the three bits, 1|2|4 = 7. None is zero, so a test like (g &amp;
         /// All) != 0 is false for None.
         /// </summary>
-        All = Public | Private | Basic
+        All = Public | Private | Basic,
+        Room = 8,
+        Max = Public | Basic
     } 
 }

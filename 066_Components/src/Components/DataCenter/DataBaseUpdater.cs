@@ -1699,9 +1699,9 @@ namespace Components.DataCenter {
         private UserPropertyRequest GetUserRequest(string username, string token) {
             // The current user gets the detailed pull; other users get the max group with a store
             // type filter.
-            var pullGroup = username == App.database.CurrentUsername ? PullGroup.MyMaxDetail : PullGroup.Max;
+            var pullGroup = username == App.database.CurrentUsername ? PullGroup.All : PullGroup.Max;
             var argPull = EdnHelper.GeneratePullStr<UserPropInfo>(true, pullGroup) as EVector;
-            var argMultiArg = pullGroup == PullGroup.MyMaxDetail
+            var argMultiArg = pullGroup == PullGroup.All
                 ? null
                 : SetOf(StoredItemPattern.EdnStoreTypes(pullGroup)) as ESet;
 

@@ -9,6 +9,7 @@ using Nornerio.Protocol.HTTP;
 using Nornerio.Protocol.ResponseProtocol;
 using UnityEngine;
 using HyperlinkExtends = Nornerio.CoreData.Hyperlink.Extends;
+using ErrorReason = Nornerio.Protocol.API.Auth.ErrorReason;
 
 namespace Components.ExceptionTrack
 {
@@ -78,7 +79,7 @@ namespace Components.ExceptionTrack
                         message = "服务器连接超时，请检查网络状况或重试！";
                         break;
                     }
-                    if (networkEx.Error == NetworkError.TimeOut)
+                    if (networkEx.Error == NetworkError.RequestTimeout)
                     {
                         message = "服务器请求超时，请检测网络状况或重试！";
                         break;
@@ -246,7 +247,7 @@ namespace Components.ExceptionTrack
                         return false;
                 }
 
-                global::App.uniReport.ReportStatisticsEvent(
+                App.uniReport.ReportStatisticsEvent(
                     exp.GetType().Name, 
                     subTypeName, 
                     context?.ToString(),

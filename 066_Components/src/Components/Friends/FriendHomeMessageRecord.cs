@@ -12,7 +12,7 @@ namespace Components.Friends
     /// </summary>
     public struct FriendHomeMessageRecord
     {
-        [CommField("data", null, PullGroup.Common)]
+        [CommField("data", null, PullGroup.Public)]
         public ServerFriendHomeEventData[] data;
 
         private static string username => AppController.Instance.getUserLoginInfo().userName;

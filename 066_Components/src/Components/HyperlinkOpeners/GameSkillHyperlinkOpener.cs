@@ -28,7 +28,7 @@ namespace Components.HyperlinkOpeners
             switch (hyperlink.GameSkillType)
             {
                 case GameSkillType.MatchThreeReduceTime:
-                    type = MatchThreeEffectType.Clock;
+                    type = MatchThreeEffectType.ReduceTime;
                     break;
                 case GameSkillType.MatchThreeFrozenTower:
                     type = MatchThreeEffectType.Tower;

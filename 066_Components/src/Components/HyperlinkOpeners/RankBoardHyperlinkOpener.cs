@@ -3,7 +3,6 @@ using Components.GlobalScene;
 using Components.RankBoard;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
-using Nornerio.CoreData.Rank;
 
 namespace Components.HyperlinkOpeners {
 	public class RankBoardHyperlinkOpener : AHyperlinkOpener<RankBoardHyperlink> {

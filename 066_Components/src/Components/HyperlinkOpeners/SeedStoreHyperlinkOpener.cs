@@ -141,7 +141,7 @@ public class SeedStoreHyperlinkOpener : AHyperlinkOpener<StoreHyperlink>
                 .AnyReward(r => r.type == reward);
         }
 
-        if (hyperlink.finishBuyAction == StoreHyperlink.FinishBuyAction.CloseStore)
+        if (hyperlink.finishBuyAction == StoreHyperlink.FinishBuyAction.Close)
         {
             option.OnBuySeed += (seed, a) => { _propStoreCtrler.Close(); };
         }

@@ -17,7 +17,7 @@ public class ServerListHyperlink : IHyperlink
     /// <summary>
     /// 游戏类型
     /// </summary>
-    [CommField("game/type", default, PullGroup.MainProcess)]
+    [CommField("game/type", default, PullGroup.Basic)]
     public ServerGameType GameType;
 }
 

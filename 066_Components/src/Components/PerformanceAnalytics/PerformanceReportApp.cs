@@ -45,7 +45,7 @@ namespace Components.PerformanceAnalytics
             if (isWorking) return;
             isWorking = true;
             // A zero or negative config value keeps the 300-second default.
-            var intervalConf = DynamicConfig.GetIn<int>("performance", "event-report-interval");
+            var intervalConf = App.database.DynamicConfig.GetIn<int>("performance", "event-report-interval");
             if (intervalConf > 0)
             {
                 reportIntervalSeconds = intervalConf;

@@ -4,7 +4,6 @@ using Components.Audio;
 using Components.Cam;
 using Components.EditorExtension;
 using Components.QRCode;
-using Components.Scene;
 using Components.UI;
 using GameBase;
 using Nornerio.CoreData.Pattern;

@@ -50,7 +50,7 @@ namespace Components.ServerEvent
                 // Peek, not Dequeue, keeps the queue non-empty during playback so the loop is not
                 // seen as finished.
                 BroadcastView.Model model = broadcastModelQueue.Peek();
-                BroadcastView prefab = Get(model.showStyle) ?? Get(ServerEventShowStyle.Normal);
+                BroadcastView prefab = Get(model.showStyle) ?? Get(ServerEventShowStyle.Default);
 
                 if (prefab != null)
                 {

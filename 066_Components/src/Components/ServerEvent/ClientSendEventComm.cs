@@ -7,7 +7,6 @@ using GameAnalyticsSDK;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Events.Extends.Legacy;
 using Nornerio.CoreData.Prop;
-using Nornerio.CoreData.Share.Exceptions;
 using Zalnotia;
 using GameBase.Http;
 using Components.Utils;

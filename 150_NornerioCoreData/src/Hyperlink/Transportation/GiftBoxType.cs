@@ -32,5 +32,6 @@ namespace Nornerio.CoreData.Hyperlink.Transportation
         /// </summary>
         [CommField("appearance.container-body/purple")]
         Purple = 3,
+        Lvl1 = 4,
     }
 }

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Components.Cam;
-using Components.Scenes.MiniGame.DeskContent;
 using Components.UI;
 using Home3D;
 using Nornerio.Bamboo.PubSub;

@@ -8,7 +8,6 @@ using Components.TopicApp.PropTaskApp;
 using Components.UI;
 using DG.Tweening;
 using Nornerio.CoreData.Prop;
-using Nornerio.CoreData.ServerEvent;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;

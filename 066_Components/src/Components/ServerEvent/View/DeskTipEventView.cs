@@ -3,6 +3,7 @@ using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends;
 using Components.ServerEvent;
 using Nornerio.CoreData.Hyperlink.Extends;
+using Types = Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
 
 namespace Components.ServerEvent.View

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Components.Audio;
-using Components.Game.Resource.Assets.ServerEvent;
 using Components.Portrait;
 using Components.Prop.View;
 using Components.UI;

@@ -61,7 +61,7 @@ namespace Components.ServerEvent.View
                 && !(model is DeskTipEventView.Model deskTipEventModel 
                      && deskTipEventModel.EventType == ServerEventType.DeskCharacter 
                      && !characterInteractions.IsNullOrEmpty() 
-                     && !characterInteractions.Contains(deskTipEventModel.Character?.Interaction ?? ServerEventCharacter.CharacterInteraction.None))
+                     && !characterInteractions.Contains(deskTipEventModel.Character?.Interaction ?? ServerEventCharacter.CharacterInteraction.Default))
             )
             {
                 // Cancels the popup that is running now, so its wait ends early and it runs its

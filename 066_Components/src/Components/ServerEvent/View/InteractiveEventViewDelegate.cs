@@ -42,7 +42,7 @@ namespace Components.ServerEvent.View
         protected override AvatarEventViewDelegate.AvatarEventExtraCfg[] Cfgs()
         {
             // A None type acts as a wildcard: the config is not filtered on that dimension.
-            AvatarEventViewDelegate.AvatarEventExtraCfg[] res = _cfgs.Where(c => (_interactiveType == InteractiveType.InteractiveTypeNone ||
+            AvatarEventViewDelegate.AvatarEventExtraCfg[] res = _cfgs.Where(c => (_interactiveType == InteractiveType.UnKnown ||
                                                                          c.interactiveTypes.Contains(_interactiveType)) &&
                                                                         (_respondType == RespondType.RespondTypeNone ||
                                                                          c.respondTypes.Contains(_respondType))).ToArray();

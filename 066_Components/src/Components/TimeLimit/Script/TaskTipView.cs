@@ -9,7 +9,6 @@ using UnityEngine.UI;
 namespace Components.TimeLimit.Script
 {
     using Cheers;
-    using Components.Waiting.Extends;
     using Components.UI;
     using System.Threading.Tasks;
     using UnityEngine;

@@ -11,7 +11,6 @@ using UnityEngine.UI;
 namespace Components.TimeLimit.Script
 {
     using Cheers;
-    using Components.Waiting.Extends;
     using Components.UI;
     using System.Threading.Tasks;
 

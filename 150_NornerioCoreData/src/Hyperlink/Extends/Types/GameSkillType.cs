@@ -23,5 +23,7 @@ namespace Nornerio.CoreData.Hyperlink.Extends.Types
         /// </summary>
         [CommField("match-three-effect/reduce-time")]
         MatchThreeReduceTime = 2,
+        MatchThreeFrozenTower = 3,
+        MatchThreeFrozenEnemy = 4,
     }
 }

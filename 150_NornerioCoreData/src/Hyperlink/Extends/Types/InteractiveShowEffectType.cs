@@ -25,6 +25,7 @@ namespace Nornerio.CoreData.Hyperlink.Extends.Types
         /// </summary>
         [CommField("interactive/show-effect-type-normal")]
         ShowEffectTypeNormal = 2,
+        InteractingUserShow = 3,
 
     }
 }

@@ -71,6 +71,7 @@ namespace Nornerio.CoreData.Hyperlink.Extends.Types
         /// </summary>
         [CommField("interactive/type-reading-glasses")]
         ReadingGlasses = 11,
+        Grenade = 12,
 
     }
 }
