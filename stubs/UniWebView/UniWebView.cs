@@ -80,7 +80,7 @@ public class UniWebView : MonoBehaviour
     public void Load(string url, bool skipEncoding = false, string readAccessURL = null) => Url = url;
     public void Reload() { }
     public void Stop() { }
-    public bool Show(bool fade = false, UniWebViewTransitionEdge edge = UniWebViewTransitionEdge.None, float duration = 0.4f, Action completionHandler = null)
+    public bool Show(bool useTransition = false, UniWebViewTransitionEdge edge = UniWebViewTransitionEdge.None, float duration = 0.4f, Action completionHandler = null)
     {
         Visible = true;
         completionHandler?.Invoke();

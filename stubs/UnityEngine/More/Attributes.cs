@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.All)]
     public sealed class SerializeField : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]

@@ -6,6 +6,7 @@ using DebugWrapper = global::DebugWrapper;
 using AvatarGesture = Nornerio.CoreData.Hyperlink.Extends.Types.AvatarGesture;
 using CameraPresetHelper = Components.Cam.CameraPresetHelper;
 using EngineImport = GameBase.EngineImport;
+using Common;
 
 namespace Components.HurryUp
 {
@@ -105,7 +106,7 @@ namespace Components.HurryUp
                 StartCoroutine(EngineImport.PureCoroutine.Delay(() =>
                 {
                     cm.Dispose(cam);
-                }, sec:lookTime));
+                }, delay:lookTime));
             }
 
             // Indexed by seat value, so TSeatType values must match the avatar array order.

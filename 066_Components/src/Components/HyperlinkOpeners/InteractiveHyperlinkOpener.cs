@@ -27,7 +27,7 @@ namespace Components.HyperlinkOpeners {
 			_viewOpener = pubSub;
 			App.database.OnAppStatusChanged += status => {
 				if (status == GameStatus.Idle) {
-					_viewOpener.Publish(new Model {
+					_viewOpener.Publish(new Components.InteractiveProp.Scripts.InteractiveSendView.Model {
 						clear = true,
 						entityContext = _selfSendContent,
 						effectShow = new EffectShowHyperlink {

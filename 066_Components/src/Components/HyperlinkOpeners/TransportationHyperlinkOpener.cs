@@ -13,6 +13,7 @@ using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
 using static Components.EntityHub.ExtendEntity;
+using Common;
 
 namespace Components.HyperlinkOpeners
 {

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
+using Common;
 
 namespace Components.HyperlinkOpeners
 {

@@ -260,7 +260,7 @@ namespace Components.ServerEvent
 					App.Topics.Publish(
 						ExtendGlobalDataCenter.BuildActionClickTopic(App.database,
 							ActionTopic.ClickId.ClickTaskButton, statisticId,
-							buttonName: button.Title));
+							title: button.Title));
 					App.openerHub.OpenAsync(button.OnClick);
 				}
 			};

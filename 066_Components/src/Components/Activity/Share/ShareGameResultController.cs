@@ -100,7 +100,7 @@ namespace Components.Activity.Share
             {
                 OnSelectShareQrcode();
             }
-            GAImportRoom.Share.ClickEntry();
+            GAImportRoom.Share.ClickEntry(false);
         }
 
         private void OnSelectSharePlatform(SocialPlatform platform)

@@ -74,12 +74,12 @@ namespace Components.Guide.Scripts
                     guideHyperlink.SeedId = guideHyperlink.SeedId ?? "";
                     pointView.guideID = pointView.guideID ?? "";
                     App.Topics.Publish(new ActionClickTopic(ClickId.Guide, ExtendGlobalDataCenter.GetBasicContext(App.database),
-                        new RawEdnKeyValues(new Tuple<Edn, Edn>(EdnHelper.ParseKw("seed/id"),
+                        new RawEdnKeyValues(new[] { new Tuple<Edn, Edn>(EdnHelper.ParseKw("seed/id"),
                                 Edn.NewEString(guideHyperlink.SeedId)),
                             new Tuple<Edn, Edn>(EdnHelper.ParseKw("hyperlink/guide-id"),
                                 EdnHelper.ParseKw(pointView.guideID)),
                             new Tuple<Edn, Edn>(EdnHelper.ParseKw("operation-result"),
-                                EdnHelper.ParseKw("operation-result/ok")))));
+                                EdnHelper.ParseKw("operation-result/ok")) })));
                     // Runs the lookup again so a further guide for this id, if any, shows next.
                     ShowGuide();
                 }

@@ -22,7 +22,7 @@ namespace Components.ServerEvent.Scripts.Handler
             // Show is recorded here, before the seed sync awaits, not when the view is actually
             // displayed.
             ServerEventHandlerComm.HandleEventOperation(eventData, EventOperation.Show);
-            var view = ServerEventHandlerComm.BuildViewModel<GiftsView.Model>(eventData);
+            var view = ServerEventHandlerComm.BuildViewModel<View.GiftsView.Model>(eventData);
             if (eventData.SeedIds != null && eventData.SeedIds.Length > 0)
             {
                 // Seeds are synced first so the view holds their current data, not database

@@ -20,7 +20,7 @@ namespace Components.ServerEvent.Scripts.Handler
             
             // Show is recorded only after the event has passed the input checks.
             ServerEventHandlerComm.HandleEventOperation(eventData, EventOperation.Show);
-            var view = ServerEventHandlerComm.BuildViewModel<TextInputView.Model>(eventData);
+            var view = ServerEventHandlerComm.BuildViewModel<View.TextInputView.Model>(eventData);
             view.inputs = inputEventData.Inputs;
             return Task.FromResult(new QueueTask(view));
         }

@@ -16,7 +16,7 @@ namespace Components.ServerEvent.Scripts.Handler
             
             ServerEventHandlerComm.HandleEventOperation(eventData, EventOperation.Show);
             
-            Model model = ServerEventHandlerComm.BuildViewModel<Model>(eventData);
+            Components.ServerEvent.View.EventMaxView.Model model = ServerEventHandlerComm.BuildViewModel<Components.ServerEvent.View.EventMaxView.Model>(eventData);
             model.tag = eventData.Tag;
             QueueTask qt = new QueueTask(model);
             

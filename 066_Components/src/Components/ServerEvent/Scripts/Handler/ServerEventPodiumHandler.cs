@@ -17,7 +17,7 @@ namespace Components.ServerEvent.Scripts.Handler
             
             ServerEventHandlerComm.HandleEventOperation(eventData, EventOperation.Show);
             
-            Model view = ServerEventHandlerComm.BuildViewModel<Model>(eventData);
+            Components.ServerEvent.View.PodiumView.Model view = ServerEventHandlerComm.BuildViewModel<Components.ServerEvent.View.PodiumView.Model>(eventData);
             // Seeds are only synced when at least one id is present, so view.seeds keeps its
             // default otherwise.
             if (eventData.SeedIds != null && eventData.SeedIds.Length > 0)

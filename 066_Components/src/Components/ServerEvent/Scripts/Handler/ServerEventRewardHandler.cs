@@ -55,7 +55,7 @@ namespace Components.ServerEvent.Scripts.Handler
             // marked shown.
             ServerEventHandlerComm.HandleEventOperation(eventData, EventOperation.Show);
 
-            Model model = new Model
+            Components.Prop.View.PropRewardEffectView.Model model = new Components.Prop.View.PropRewardEffectView.Model
             {
                 viewIdx = 0,
                 propEffectMode = level,

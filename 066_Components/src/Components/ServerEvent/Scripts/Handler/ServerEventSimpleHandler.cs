@@ -13,7 +13,7 @@ namespace Components.ServerEvent.Scripts.Handler
             
             ServerEventHandlerComm.HandleEventOperation(eventData, EventOperation.Show);
             
-            Model model = ServerEventHandlerComm.BuildViewModel<Model>(eventData);
+            Components.ServerEvent.View.EventSimpleView.Model model = ServerEventHandlerComm.BuildViewModel<Components.ServerEvent.View.EventSimpleView.Model>(eventData);
             QueueTask qt = new QueueTask(model);
 
             return Task.FromResult(qt);
