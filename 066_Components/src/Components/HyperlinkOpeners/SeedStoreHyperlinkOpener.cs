@@ -71,7 +71,7 @@ public class SeedStoreHyperlinkOpener : AHyperlinkOpener<StoreHyperlink>
                         }
 
                         return PropServiceDataSyncer.SyncSeedsForSale(App.database.PropServices.Get(id));
-                    }, null));
+                    }));
             }
 
             // Every sync is wrapped, so one failing service neither stops the others nor prevents
@@ -85,7 +85,7 @@ public class SeedStoreHyperlinkOpener : AHyperlinkOpener<StoreHyperlink>
         {
             // 如果这个时候 服务器道具数据没有下载下来, 那么这个链接就会打开失败.
             // 所以强制下载一次
-            await ExceptionHelper.SafeInvokeAsync<IHyperlink>(() => _dataBaseUpdater.SyncHyperlinkData(hyperlink).ToTask(), null);
+            await ExceptionHelper.SafeInvokeAsync<IHyperlink>(() => _dataBaseUpdater.SyncHyperlinkData(hyperlink).ToTask());
         }
 
         var option = new PropStoreCtrler.Option();

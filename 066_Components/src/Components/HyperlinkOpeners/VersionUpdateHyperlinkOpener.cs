@@ -7,7 +7,6 @@ using Nornerio.CoreData.Hyperlink.Extends;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Pattern.Extends;
 using LitJson;
-using DebugWrapper = global::DebugWrapper;
 
 namespace Components.HyperlinkOpeners
 {

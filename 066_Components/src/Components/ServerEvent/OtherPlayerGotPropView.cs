@@ -6,7 +6,6 @@ using UnityEngine;
 
 using Common;
 using Nornerio.CoreData.Prop;
-using MaterialConfig;
 using Components.DataCenter;
 using Components.Extend;
 using UniRx;

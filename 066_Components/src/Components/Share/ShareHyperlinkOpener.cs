@@ -105,7 +105,7 @@ namespace Components.Share
             }
             else if (content == null && CanShareToSocialPlatform)
             {
-                _shareScreenShotCtrler.CreateShareFullScreenShot();
+                _shareScreenShotCtrler.CreateShareFullScreenShot(null, null, null, null);
             }
 
 
@@ -170,7 +170,7 @@ namespace Components.Share
             {
                 MessageBox.ShowMessage(succ ? "分享成功" : "分享失败");
                 tsc.SetResult(succ);
-            });
+            }, null);
 
             return tsc.Task;
         }

@@ -52,7 +52,7 @@ namespace Components.TA
             // any trade is created on the server.
             if (channel.IsIapChannel())
             {
-                if (seed.GetIapProductId(channel).IsNullOrEmpty())
+                if (string.IsNullOrEmpty(seed.GetIapProductId(channel)))
                 {
                     return new TransactionResult
                     {

@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using PayCenterComm;
+using static Components.TA.PayCenterComm;
 using UniRx;
 
 namespace Components.TA.Utils
