@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Mahjong;
 
 public class CSMJRoomCharacter : MahjongRoomCharacter {
 	

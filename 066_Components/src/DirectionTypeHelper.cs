@@ -1,5 +1,4 @@
 using UnityEngine;
-using JollyEnum;
 
 public static class DirectionTypeHelper
 {

@@ -542,7 +542,7 @@ namespace Common
           // Hu-xi counts only for 2-7-10 sets and for 1-2-3 runs, whichever position the claimed
           // card filled. Each such set adds 6 for card numbers above 10 and 3 for the rest.
           if (et == TEatType.et2710 ||
-            (et == TEatType.etFirst &&
+            (et == TEatType.etHead &&
               ((data.CardNo == TScripCardNo.scDa_1 || data.CardNo == TScripCardNo.scXiao_1)) ||
             ((et == TEatType.etMiddle &&
               (data.CardNo == TScripCardNo.scDa_2 || data.CardNo == TScripCardNo.scXiao_2))) ||

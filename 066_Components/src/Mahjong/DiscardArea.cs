@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Cheers;
-using Core;
 using DG.Tweening;
 using UnityEngine;
 using ViewComponents.Runtime.Script.Ext;

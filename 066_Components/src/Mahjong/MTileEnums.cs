@@ -1,7 +1,5 @@
 using System;
-using GameBase.Rule;
 using Nornerio.CoreData.Pattern;
-using NDataConnect;
 
 namespace Mahjong
 {
@@ -54,7 +52,8 @@ namespace Mahjong
         /// COUNT is 4, the number of seats; WINHAND skips to 5 so it stays clear of it.
         /// </summary>
         COUNT,
-        WINHAND = 5
+        WINHAND = 5,
+        NONE = 6, // 没有座位，如还没有赢家。
     }
 
     public enum TileRenderStyle
@@ -73,6 +72,8 @@ namespace Mahjong
         Concealed = 0, // 未打开。
         Stand = 1, // 直立。
         Laid = 2, // 平放。
+        ShownGang = 3, // 明杠横放。
+        HiddenGang = 4, // 暗杠扣放。
     }
 
     public enum TileCategory
@@ -111,6 +112,11 @@ namespace Mahjong
         Gang = 1,
         Bu = 2,
         Haidi = 3,
+        ZhuangJia = 4, // 庄家从牌尾摸。
+        XianJia = 5, // 闲家从牌尾摸。
+        TopDeck = 6, // 牌尾上层。
+        OverDeck = 7, // 牌尾叠放。
+        BottomDeck = 8, // 牌尾下层。
     }
 
     public enum TileHighlightType

@@ -1,4 +1,3 @@
-using Components.TimerUtils;
 using System.Collections.Generic;
 using GameBase;
 using Req = Mahjong.Messages.Req;

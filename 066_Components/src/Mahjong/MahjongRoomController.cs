@@ -1,17 +1,10 @@
 using Common;
-using Common.GameRoomMsg;
 
 using Components;
 using static Components.Chat.Responses;
-using Components.Countdown;
 using Components.PlayerInfo;
-using Components.CommVer;
-using Components.CommVer.Common;
-using Components.Structual;
-using Components.TinyBlackjack;
 using static Components.Waiting;
 
-using Components.TimerUtils.Timers;
 
 using System;
 using System.Collections.Generic;
@@ -21,17 +14,12 @@ using GameBase;
 
 using LitJson;
 
-using Mahjong.View;
 
-using Common.Messages;
 
-using Consortia.Messages.r2p;
 
 using UnityEngine;
 
-using TAction = GameBase.RoomCommBase.CommActionInfo;
 
-using Iterator.API;
 
 using Req = Mahjong.Messages.Req;
 using Resp = Mahjong.Messages.Resp;

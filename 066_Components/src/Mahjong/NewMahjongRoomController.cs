@@ -18,11 +18,9 @@ using Components.PlayerInfo;
 using Mahjong.Balance;
 using Mahjong.Model;
 using MahjongGames.Common.Balance;
-using Mahjong.Game.GA;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.StoredItem.Extends;
 using Components.Topic;
-using Common.GameModel.TrashTalkModel;
 
 namespace Mahjong
 {
@@ -423,7 +421,7 @@ namespace Mahjong
             CloseSelectOptionBar();   //  接服务器请求拒绝的操作弹窗关闭
 
             // A hidden kong becomes AnGang. Every other type, Small included, becomes MingGang.
-            GroupType ht = commMsg.info.type == GangInfo.Type.Hidden ? GroupType.AnGang : GroupType.MingGang;
+            GroupType ht = commMsg.info.type == GangInfo.Type.Hidden ? GroupType.GangHidden : GroupType.GangShown;
             // tileCodes 用来做camera focus目标，图片不取用这里的
             int[] tileCodes = new int[]
                 {commMsg.info.tileCode, commMsg.info.tileCode, commMsg.info.tileCode, commMsg.info.tileCode};

@@ -6,7 +6,6 @@ using Components.TopicModel;
 using Components.UserStoreInfo;
 using Components.ViewPort;
 using Nornerio.Bamboo.PubSub;
-using Nornerio.CoreData.Storage;
 using UniRx;
 
 namespace Mahjong

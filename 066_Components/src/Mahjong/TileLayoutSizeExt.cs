@@ -35,7 +35,7 @@ namespace Mahjong
         }
 
         /// <summary>
-        /// There is no small table size, so S and any unknown value both map to M.
+        /// There is no small table size, so None and any unknown value both map to M.
         /// </summary>
         public static TileLayoutSize ToTileLayoutSize(this MahjongLayoutSize mahjongLayoutSize)
         {
@@ -47,7 +47,7 @@ namespace Mahjong
                     return TileLayoutSize.L;
                 case MahjongLayoutSize.XL:
                     return TileLayoutSize.XL;
-                case MahjongLayoutSize.S:
+                case MahjongLayoutSize.None:
                     return TileLayoutSize.M;
                 default:
                     return TileLayoutSize.M;

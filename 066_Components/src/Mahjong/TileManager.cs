@@ -361,6 +361,26 @@ namespace Mahjong
             return tile;
         }
 
+        /// <summary>
+        /// Takes the stack stacksFromEnd stacks before the back end, where
+        /// GetDrawStackFromEndIndex finds it, then re-skips the picked tiles at both cursors.
+        /// </summary>
+        public IEnumerable<Tile> DrawStackFromEnd(int stacksFromEnd, bool isShown)
+        {
+            var (first, second) = GetDrawStackFromEndIndex(stacksFromEnd, 2, _tiles.Count, _headIndex, _endIndex,
+                i => _pickedIndices.Contains(i));
+            var tiles = new[] { first, second }.Where(i => i >= 0 && i < _tiles.Count).Distinct()
+                .Select(PickSingleTile).ToArray();
+            if (isShown)
+            {
+                SetTileCodeByQueue(tiles);
+            }
+
+            MoveEndIndex(0);
+            MoveHeadIndex(0);
+            return tiles;
+        }
+
         public Tile FindBirdTile(int tileCode)
         {
             // While tiles remain, the bird is the next head tile, forced to the given code.

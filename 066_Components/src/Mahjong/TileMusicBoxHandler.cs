@@ -1,4 +1,3 @@
-using Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -282,7 +281,7 @@ namespace Mahjong
 		{
 			// Categories ordered from BaiBan onward have no rank, so their id is just the category
 			// name. Other categories use "Category-Rank".
-			if (tile.Category >= ECategory.BaiBan)
+			if (tile.Category >= TileCategory.Bai)
 			{
 				return tile.Category.ToString();
 			}

@@ -10,7 +10,7 @@ namespace Mahjong
     {
         public static readonly Vector3 InvalidVector3 = new Vector3(float.NaN, float.NaN, float.NaN);
 
-        public static WindDirection NextWind(WindDirection thisDir, bool isClockwise)
+        public static WindDirection NextWind(this WindDirection thisDir, bool isClockwise)
         {
             // 逆时针自增，顺时针自减
             return (WindDirection)Mathf.Repeat((int)thisDir + (isClockwise ? -1 : 1), 4);

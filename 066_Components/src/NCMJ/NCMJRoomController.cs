@@ -5,18 +5,13 @@ using GameBase;
 using MahjongGames.Common;
 using Mahjong;
 using Mahjong.AI;
-using Mahjong.ServerMessages;
-using Mahjong.MahjongRule;
 using Mahjong.Model;
-using Common.ViewComponents;
 using Components.Game;
 using Components.Avatar;
-using Common.NotifyTip;
 using Common.GameModel;
 using Common;
 using Components;
 using Components.PerspectiveBalance;
-using Common.CenterNotice;
 using static NCMJ.Comm.NCMJResp;
 using Components.Model;
 using MahjongGames.Common.Balance;
@@ -375,7 +370,7 @@ namespace NCMJ
 
 		protected void ProcessGangBu<T>(T commMsg, bool isBu) where T : Mahjong.Messages.IGangBuGameMessage {
 			// Any type other than Hidden is recorded as an exposed kong.
-			var groupType = (commMsg.info.type == GangInfo.Type.Hidden) ? GroupType.GangAn : GroupType.GangMing;
+			var groupType = (commMsg.info.type == GangInfo.Type.Hidden) ? GroupType.GangHidden : GroupType.GangShown;
 			var tiles = new int[] {
 				commMsg.info.tileCode,
 				commMsg.info.tileCode,

@@ -1,6 +1,5 @@
 using GameBase;
 using Mahjong;
-using Mahjong.MahjongRule;
 
 namespace NCMJ
 {

@@ -1,14 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GameBase.Balance;
 using Common;
 using Common.View;
 using GameBase.EngineImport;
 using Components;
 using Components.Cam;
 using Components.UI;
-using Protocol.Game;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,17 +1,13 @@
 using Common;
 using GameBase;
 using GameBase.EngineImport;
-using PB;
 using UnityEngine;
-using Zu.WebSocket;
 
 namespace PHZ
 {
     using Components;
     using Components.Cam;
     using Components.UI;
-    using Unisharp.Component.SafeSocketIO;
-    using UnityAssets;
     using UnityEngine.SceneManagement;
 
     /// <summary>

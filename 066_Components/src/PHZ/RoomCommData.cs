@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Components.GameLib.GameEngine.Network;
 using GameBase;
 using GameModel;
-using CashFlow;
 using Common.GameModel;
 using Common;
 using ScripCardType;

@@ -10,7 +10,7 @@ using System;
 
 namespace ZZMJ
 {
-	[Event (GameBase.TClientChannel.game_mj_view)]
+	[Event ("", GameBase.TClientChannel.game_mj_view)]
 	public class BirdPaiModel {
 		public bool show = true;
 

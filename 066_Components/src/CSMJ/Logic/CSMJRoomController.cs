@@ -11,7 +11,6 @@ using Mahjong;
 using Mahjong.Balance;
 using static Mahjong.Messages.Resp;
 using Mahjong.Model;
-using Common.Balance;
 using Components.Cinematics;
 
 namespace CSMJ.Logic

@@ -2,8 +2,6 @@ using System;
 using Common;
 using Common.GameModel;
 using Common.GameModel.View;
-using Common.GameModel.View.Data;
-using Common.Unit;
 using CSMJ.Messages;
 using Components;
 using Components.Attributes;

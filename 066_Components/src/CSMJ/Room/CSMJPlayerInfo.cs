@@ -1,7 +1,6 @@
 using CSMJ.Messages;
 using Components;
 using Components.Attributes;
-using Components.DependencyInjection;
 using Components.PlayerInfo;
 using Mahjong;
 using UnityEngine;

@@ -2,7 +2,6 @@ using Mahjong;
 using UnityEngine;
 using UnityEngine.Serialization;
 using Components;
-using Common.Systems.TopView;
 using Components.Attributes;
 
 namespace CSMJ.Room

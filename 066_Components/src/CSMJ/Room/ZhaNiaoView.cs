@@ -64,9 +64,9 @@ namespace CSMJ.Room
 			_birdManager.SpawnBird(msg.wind, msg.birdType, msg.tileCode);
 			if (showResult)
             {
-				// Only dealer and loser birds play the sound; the pause still applies to all when
+				// Only winner and loser birds play the sound; the pause still applies to all when
 				// results show.
-				if (msg.birdType == BirdType.Dealer || msg.birdType == BirdType.Loser)
+				if (msg.birdType == BirdType.Winner || msg.birdType == BirdType.Loser)
                 {
 					MahjongAudioSourceManagerGeneric<CSMJAudioSourceManager>.Instance.PlayBirdSfx();
                 }

@@ -92,8 +92,8 @@ namespace Components.Card
             var cardNo = cardFaceId;
 
             //防止出现错的材质
-            if (cardNo >= ScripCardType.TScripCardNo.CardNoSmall3
-                && cardNo <= ScripCardType.TScripCardNo.CardNoRedJoker)
+            if (cardNo >= ScripCardType.TScripCardNo.scBack
+                && cardNo <= ScripCardType.TScripCardNo.scDa_10)
             {
                 // The selected global theme is applied before drawing, so a card created after a
                 // theme change still matches it.

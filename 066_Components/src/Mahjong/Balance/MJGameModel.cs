@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using GameBase;
-using GameStructs;
 using PHZ;
 using Components.PlayerInfo;
 using Common;

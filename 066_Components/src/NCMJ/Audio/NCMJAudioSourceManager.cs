@@ -1,4 +1,3 @@
-using BCCommon;
 using UnityEngine;
 using DG.Tweening;
 using CSMJ.Logic;

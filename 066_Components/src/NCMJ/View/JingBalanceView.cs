@@ -6,7 +6,6 @@ using Mahjong;
 using Mahjong.Model;
 using NCMJ.Audio;
 using NCMJ.Model;
-using UI.RoomInfo.Rule;
 using UnityEngine;
 
 namespace NCMJ.View

@@ -11,7 +11,6 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using Components.Avatar;
 using Components.Card;
-using Talneza.Data;
 using ScripCardType;
 using Components.UIAnimation;
 using Components.UI;

@@ -57,7 +57,7 @@ namespace SDH.View {
         }
 
         void PlayWinnerFx(int index) {
-            AudioManager.PlayOneShot(ResourceDatabase.AudioTag.SoundPokerLight);
+            AudioManager.PlayOneShot(Components.ResourceDatabase.AudioTag.SoundPokerLight);
             var outArea = _outAreas[index];
             _fx.transform.position = outArea.position + _offset;
             _fx.gameObject.SetActive(true);

@@ -110,7 +110,7 @@ namespace SDH.View
                     // The token is shrunk while in hand; ThrowHostAnim2 scales it back to
                     // Vector3.one during the throw.
                     host.transform.localScale *= 0.2f;
-                    AudioManager.PlayOneShot(ResourceDatabase.AudioTag.SoundDecideSuits);
+                    AudioManager.PlayOneShot(Components.ResourceDatabase.AudioTag.SoundDecideSuits);
                 },
                 () =>
                 {

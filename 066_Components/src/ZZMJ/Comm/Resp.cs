@@ -27,7 +27,7 @@ namespace ZZMJ.Comm
             });
         }
 
-        [Event(TClientChannel.game_zzmj_comm)]
+        [Event("", TClientChannel.game_zzmj_comm)]
         [CommHeader("<sg_Dice_Drop>")]
         public struct DiceDrop : GameBase.IResponse
         {
@@ -44,7 +44,7 @@ namespace ZZMJ.Comm
         /// <summary>
         /// 全局出牌
         /// </summary>
-        [Event(TClientChannel.game_zzmj_comm)]
+        [Event("", TClientChannel.game_zzmj_comm)]
         [CommHeader("<sg_Select_Action>")]
 		public struct SelectAction : GameBase.IResponse
 		{
@@ -98,7 +98,7 @@ namespace ZZMJ.Comm
         /// <summary>
         /// 扎鸟规则
         /// </summary>
-        [Event(TClientChannel.game_zzmj_comm)]
+        [Event("", TClientChannel.game_zzmj_comm)]
         [CommHeader("<sg_Birds_Rule>")]
         public struct BirdRule : GameBase.IResponse
         {
@@ -116,7 +116,7 @@ namespace ZZMJ.Comm
         /// <summary>
         /// 翻鸟
         /// </summary>
-        [Event(TClientChannel.game_zzmj_comm)]
+        [Event("", TClientChannel.game_zzmj_comm)]
         [CommHeader("<sg_Flop_Pai>")]
         public struct BirdFlop : GameBase.IResponse
         {
@@ -134,7 +134,7 @@ namespace ZZMJ.Comm
         /// <summary>
         /// 扎鸟
         /// </summary>
-        [Event(TClientChannel.game_zzmj_comm)]
+        [Event("", TClientChannel.game_zzmj_comm)]
         [CommHeader("<sg_Bird_Pai>")]
         public struct BirdPai : GameBase.IResponse
         {
@@ -152,7 +152,7 @@ namespace ZZMJ.Comm
         /// <summary>
         /// 金牌
         /// </summary>
-        [Event(TClientChannel.game_zzmj_comm)]
+        [Event("", TClientChannel.game_zzmj_comm)]
         [CommHeader("<sg_Jin_Pai>")]
         public struct JinPai : GameBase.IResponse
         {
@@ -170,7 +170,7 @@ namespace ZZMJ.Comm
         /// <summary>
         /// 胡牌番数详情
         /// </summary>
-        [Event(TClientChannel.game_zzmj_comm)]
+        [Event("", TClientChannel.game_zzmj_comm)]
         [CommHeader("<sg_Win_Fan>")]
         public struct WinFan : GameBase.IResponse
         {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Cheers;
-using Components.Animation;
 using DG.Tweening;
 using Mahjong.Balance;
 using UnityEngine;

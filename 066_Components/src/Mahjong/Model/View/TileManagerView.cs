@@ -42,7 +42,7 @@ namespace Mahjong.Model.View
                 drawIndex = 3,
                 wind2 = WindDirection.East,
                 wind = WindDirection.South,
-                tileDataList = TileDataList.MakeList(new int[] {5,6,7,8,9,10,15,16,17,18,19,20,21,26}),
+                tileDataList = TileDataList.MakeList(new int[] {5,6,7,8,9,10,15,16,17,18,19,20,21,26}, null),
             }
         };
         
@@ -50,7 +50,7 @@ namespace Mahjong.Model.View
         public TileModel testDrawSingleFrontModel = new TileModel() {
             cmd = new TileCmd() {
                 action = TileAction.Draw,
-                tileDataList = TileDataList.MakeList(new int[] {10}),
+                tileDataList = TileDataList.MakeList(new int[] {10}, null),
             }
         };
         
@@ -58,7 +58,7 @@ namespace Mahjong.Model.View
         public TileModel testDrawSingleBackModel = new TileModel() {
             cmd = new TileCmd() {
                 action = TileAction.Draw,
-                tileDataList = TileDataList.MakeList(new int[] {10}),
+                tileDataList = TileDataList.MakeList(new int[] {10}, null),
                 drawIndex = -1,
             }
         };
@@ -68,7 +68,7 @@ namespace Mahjong.Model.View
             cmd = new TileCmd() {
                 action = TileAction.Draw,
                 isStack = true,
-                tileDataList = TileDataList.MakeList(new int[] {8, 9}),
+                tileDataList = TileDataList.MakeList(new int[] {8, 9}, null),
                 drawIndex = -3,
             }
         };
@@ -78,7 +78,7 @@ namespace Mahjong.Model.View
             cmd = new TileCmd() {
                 action = TileAction.Discard,
                 wind = WindDirection.East,
-                tileDataList = TileDataList.MakeList(new int[] {10}),
+                tileDataList = TileDataList.MakeList(new int[] {10}, null),
             }
         };
         
@@ -86,7 +86,7 @@ namespace Mahjong.Model.View
         public TileModel testPengModel = new TileModel() {
             cmd = new TileCmd() {
                 action = TileAction.Peng,
-                tileDataList = TileDataList.MakeList(new int[] {10}),
+                tileDataList = TileDataList.MakeList(new int[] {10}, null),
             }
         };
         
@@ -94,7 +94,7 @@ namespace Mahjong.Model.View
         public TileModel testEatModel = new TileModel() {
             cmd = new TileCmd() {
                 action = TileAction.Eat,
-                tileDataList = TileDataList.MakeList(new int[] {20,19,21}),
+                tileDataList = TileDataList.MakeList(new int[] {20,19,21}, null),
             }
         };
         
@@ -102,7 +102,7 @@ namespace Mahjong.Model.View
         public TileModel testGangModel = new TileModel() {
             cmd = new TileCmd() {
                 action = TileAction.Gang,
-                tileDataList = TileDataList.MakeList(new int[] {15}),
+                tileDataList = TileDataList.MakeList(new int[] {15}, null),
                 gangbuType = GangInfo.Type.Hidden,
             }
         };
@@ -111,7 +111,7 @@ namespace Mahjong.Model.View
         public TileModel testBuModel = new TileModel() {
             cmd = new TileCmd() {
                 action = TileAction.Bu,
-                tileDataList = TileDataList.MakeList(new int[] {18}),
+                tileDataList = TileDataList.MakeList(new int[] {18}, null),
                 gangbuType = GangInfo.Type.Hidden,
             }
         };
@@ -121,7 +121,7 @@ namespace Mahjong.Model.View
             cmd = TileCmd.BuildWinCmd(
                 winnerWind: WindDirection.South,
                 loserWind: WindDirection.East,
-                winTileDataList: TileDataList.MakeList(new int[] {10}))
+                winTileDataList: TileDataList.MakeList(new int[] {10}, null))
         };
         
         [TestModel("整理手牌")]
@@ -316,7 +316,7 @@ namespace Mahjong.Model.View
             TileManager.Instance.Clear();
             if (!isHistory)
             {
-                App.AudioManager.PlayOneShot(ResourceDatabase.AudioTag.SoundEffectMjStart);
+                App.AudioManager.PlayOneShot(Components.ResourceDatabase.AudioTag.SoundEffectMjStart);
             }
             
             StartCoroutine(TileManager.Instance.Walls.CreateWallsCo(data.totalTileCount, data.dealerWind, !isHistory));
@@ -334,7 +334,7 @@ namespace Mahjong.Model.View
         {
             if (!isHistory)
             {
-                App.AudioManager.PlayOneShot(ResourceDatabase.AudioTag.SoundEffectPutTogether);
+                App.AudioManager.PlayOneShot(Components.ResourceDatabase.AudioTag.SoundEffectPutTogether);
             }
             StartCoroutine(DealTilesCo(data.dealerWind, data.startWind, data.drawStackIndex, data.selfTileDataList, isHistory));
             if (!isHistory)
@@ -438,7 +438,7 @@ namespace Mahjong.Model.View
                 tiles,
                 TileStatus.Stand,
                 needArrange:true,
-                duration:0.3f);
+                arrangeDuration:0.3f);
                     
             handWind = handWind.NextWind(false);
         }
@@ -452,7 +452,7 @@ namespace Mahjong.Model.View
                     tiles,
                     TileStatus.Stand,
                     needArrange: true,
-                    doAnimate: true,
+                    isAnim: true,
                     TileManager.Instance.moveToHandDuration,
                     TileManager.Instance.arrangeHandDuration));
                     
@@ -523,8 +523,8 @@ namespace Mahjong.Model.View
             // The lock is only applied when the draw is for South and input is not in touch mode,
             // as enforced by LockInteractionDuringAnim.
             LockInteractionDuringAnim(tohand, true);
-            yield return TileManager.Instance.Hands.MoveToCo(tohand, new Tile[]{ tile }, status:TileStatus.Stand, needArrange,
-                doAnimate:isAnim, 
+            yield return TileManager.Instance.Hands.MoveToCo(tohand, new Tile[]{ tile }, toStatus:TileStatus.Stand, needArrange,
+                isAnim:isAnim, 
                 TileManager.Instance.moveToHandDuration,
                 TileManager.Instance.arrangeHandDuration);
             LockInteractionDuringAnim(tohand, false);
@@ -532,7 +532,7 @@ namespace Mahjong.Model.View
             if (isAnim)
             {
                 App.AudioManager.PlayOneShot(
-                    ResourceDatabase.AudioTag.SoundEffectFallDown);
+                    Components.ResourceDatabase.AudioTag.SoundEffectFallDown);
             }
         }
 
@@ -553,15 +553,14 @@ namespace Mahjong.Model.View
                 MahjongAudioSourceManager.Instance.PlayDrawTileSfx();
             }
             LockInteractionDuringAnim(tohand, true);
-            yield return TileManager.Instance.Hands.MoveToCo(tohand, tiles, status:TileStatus.Stand, needArrange,
-                doAnimate:isAnim, 
+            yield return TileManager.Instance.Hands.MoveToCo(tohand, tiles, toStatus:TileStatus.Stand, needArrange,
+                isAnim:isAnim, 
                 TileManager.Instance.moveToHandDuration,
-                TileManager.Instance.arrangeHandDuration,
-                isFromEnd: true);
+                TileManager.Instance.arrangeHandDuration);
             if (isAnim)
             {
                 App.AudioManager.PlayOneShot(
-                    ResourceDatabase.AudioTag.SoundEffectFallDown);
+                    Components.ResourceDatabase.AudioTag.SoundEffectFallDown);
             }
             LockInteractionDuringAnim(tohand, false);
         }
@@ -591,7 +590,7 @@ namespace Mahjong.Model.View
             if (TileManager.Instance.Discards.IsArrangeNeeded(handWind))
             {
                 //如果需要矫正弃牌堆
-                yield return TileManager.Instance.Discards.ArrangeCo(handWind: handWind, isAnim, 0.3f);
+                yield return TileManager.Instance.Discards.ArrangeCo(wind: handWind, isAnim, 0.3f);
             }
             TileHand hand = TileManager.Instance.Hands[(handWind)];
             List<Tile> tiles = new List<Tile>();
@@ -666,7 +665,7 @@ namespace Mahjong.Model.View
             }
             else if( handWind == WindDirection.South && forceRearrange )
             {
-                hand.ArrangeTiles(needAnim: isAnim, 0.1f);
+                hand.ArrangeTiles(isAnim: isAnim, 0.1f);
             }
 
             //点音效
@@ -678,7 +677,7 @@ namespace Mahjong.Model.View
 
             // The voice lines run in their own coroutine, so only the move into the discard pile
             // is waited on.
-            yield return TileManager.Instance.Discards.MoveToCo(handWind, tiles, doAnimate: isAnim, 0.2f, 0.3f);
+            yield return TileManager.Instance.Discards.MoveToCo(handWind, tiles, isAnim: isAnim, 0.2f, 0.3f);
         }
 
         #endregion
@@ -747,7 +746,7 @@ namespace Mahjong.Model.View
                 LockInteractionDuringAnim(handWind, false);
                 
                 App.AudioManager.PlayOneShot(
-                    ResourceDatabase.AudioTag.SoundEffectPutTogether);
+                    Components.ResourceDatabase.AudioTag.SoundEffectPutTogether);
             }
         }
 
@@ -797,7 +796,7 @@ namespace Mahjong.Model.View
 
 
                 App.AudioManager.PlayOneShot(
-                    ResourceDatabase.AudioTag.SoundEffectPutTogether);
+                    Components.ResourceDatabase.AudioTag.SoundEffectPutTogether);
             }
 
         }
@@ -842,7 +841,7 @@ namespace Mahjong.Model.View
                 tiles = gangHand.AddGroup(tile, new []{ tileData.code, tileData.code, tileData.code } , GroupType.GangShown);
             }
             // 明杠指左侧有已经碰了的牌，现在使用单张牌作为杠。因此需要从碰牌中找到对应的牌组。
-            else if(type == GangInfo.Type.Fellow) 
+            else if(type == GangInfo.Type.AfterPeng) 
             {
                 // An added-on gang turns an existing Peng group into a gang. Only the first
                 // matching group is replaced.
@@ -893,7 +892,7 @@ namespace Mahjong.Model.View
             if (!isHistory)
             {
                 App.AudioManager.PlayOneShot(
-                    ResourceDatabase.AudioTag.SoundEffectPutTogether);
+                    Components.ResourceDatabase.AudioTag.SoundEffectPutTogether);
             }
         }
 
@@ -916,7 +915,7 @@ namespace Mahjong.Model.View
         {
             if (TileManager.Instance.Discards.IsArrangeNeeded(wind))
             {
-                TileManager.Instance.Discards.Arrange(wind, needAnim: isAnim, duration: 0.3f);
+                TileManager.Instance.Discards.Arrange(wind, isAnim: isAnim, duration: 0.3f);
             }
         }
         #region Win
@@ -1044,7 +1043,7 @@ namespace Mahjong.Model.View
                 else
                 {
                     TileManager.Instance.Hands[(winnerWind)].SetDrawnTiles(winTiles.ToArray());
-                    yield return TileManager.Instance.Hands.MoveToCo(winnerWind, winTiles,TileStatus.Laid, needArrange:true, doAnimate:!isHistory
+                    yield return TileManager.Instance.Hands.MoveToCo(winnerWind, winTiles,TileStatus.Laid, needArrange:true, isAnim:!isHistory
                                          , TileManager.Instance.moveToHandDuration, TileManager.Instance.arrangeHandDuration);
                     yield return new WaitForSeconds(TileManager.Instance.arrangeHandDuration);
                 }
@@ -1060,8 +1059,8 @@ namespace Mahjong.Model.View
                         tile.Status = TileStatus.Laid;
                     }
 
-                    winHand.ArrangeTiles(needAnim: !isHistory, 
-                        duration: TileManager.Instance.arrangeHandDuration);
+                    winHand.ArrangeTiles(isAnim: !isHistory, 
+                        animDuration: TileManager.Instance.arrangeHandDuration);
                     yield return new WaitForSeconds(TileManager.Instance.arrangeHandDuration);
                 }
             }
@@ -1085,7 +1084,7 @@ namespace Mahjong.Model.View
                 if (winTiles.Count == 1 &&
                     AvatarBuiltInAnim.Current != null)
                 {
-                    var player = RoomPlayerAvatar.GetInstance().Avatars[(int)winnerWind];
+                    var player = RoomPlayerAvatar.GetInstance(false).Avatars[(int)winnerWind];
                     if (player != null && player.isValid)
                     {
                         yield return AvatarBuiltInAnim.Current.PaiMJ(winnerWind, player, winTiles[0],
@@ -1115,7 +1114,7 @@ namespace Mahjong.Model.View
             if (!isHistory)
             {
                 MahjongAudioSourceManager.Instance.PlayActionVocal(winnerWind == loserWind
-                    ? MahjongActionVocalType.Zimo : MahjongActionVocalType.Hupao, winnerWind);
+                    ? MahjongActionVocalType.Zimo : MahjongActionVocalType.Hu, winnerWind);
                 var bubbleModel = new TileBubbleModel() {
                     wind = winnerWind, 
                     id = "hupao",
@@ -1124,7 +1123,7 @@ namespace Mahjong.Model.View
                 yield return _bubblesView.UpdateModelCo(bubbleModel);
 
                 App.AudioManager.PlayOneShot(
-                    ResourceDatabase.AudioTag.SoundEffectFallDown);
+                    Components.ResourceDatabase.AudioTag.SoundEffectFallDown);
             }
         }
 
@@ -1175,17 +1174,17 @@ namespace Mahjong.Model.View
                         // status.
                         tile.Status = tile.Code > 0? TileStatus.Laid : tile.Status;
                     });
-                    hand.ArrangeTiles(needAnim: !isHistory, 0.1f);
+                    hand.ArrangeTiles(isAnim: !isHistory, 0.1f);
                 };
             // For a live winner with a valid avatar, the push gesture passes buildGroup both as
             // the action and as onComplete.
             if(!isHistory && wind == winnerWind && AvatarBuiltInAnim.Current != null)
             {
-                var player = RoomPlayerAvatar.GetInstance().Avatars[(int)wind];
+                var player = RoomPlayerAvatar.GetInstance(false).Avatars[(int)wind];
                 if (player != null && player.isValid)
                 {
                     StartCoroutine(AvatarBuiltInAnim.Current.TuiMJ(player, buildGroup,
-                        wind == WindDirection.South, onComplete: buildGroup));
+                        wind == WindDirection.South, endAction: buildGroup));
                 }
                 else
                 {

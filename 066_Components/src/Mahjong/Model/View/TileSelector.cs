@@ -1,13 +1,11 @@
-using GameBase.EventUtility;
 
 using Mahjong;
-using Mahjong.Logic.Utilities;
 using Mahjong.Messages;
 using Mahjong.Model.View;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using static Mahjong.Model.View.TileSelectorModel;
+using static Mahjong.Model.TileSelectorModel;
 
 namespace Mahjong.Model.View
 {
@@ -42,7 +40,6 @@ namespace Mahjong.Model.View
 	using Mahjong;
 	using Mahjong.Model.View;
 	using Mahjong.Messages;
-	using Mahjong.Logic.Utilities;
 	using Components.Attributes;
 	using System;
 
@@ -166,7 +163,7 @@ namespace Mahjong.Model.View
 		{
 			TileInputManager.Instance.canPlay = false;
 
-			MyHand.ResetInteractiveStates();
+			MyHand.ResetInteractiveStates(true);
 			_opBar.HideOperationBar();
 			_eatPlans = null;
 			_gangbuPlans[MahjongOpBar.Operation.Gang] = null;
@@ -205,10 +202,8 @@ namespace Mahjong.Model.View
 					}
 					SelectActionComplete();
 					break;
-				case MahjongOpBar.Operation.Double:
-				case MahjongOpBar.Operation.Normal:
-				case MahjongOpBar.Operation.No:
-				// Double, Normal, No and any unknown operation are all handled as a pass.
+				case MahjongOpBar.Operation.Cancel:
+				// Cancel and any unknown operation are handled as a pass.
 				default:
 					if (_selectOpt.onCancel != null)
 					{

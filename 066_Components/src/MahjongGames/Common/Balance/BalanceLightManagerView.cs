@@ -1,5 +1,4 @@
 using Common;
-using Common.Systems.TopView;
 using Components;
 using Components.Avatar;
 using Components.Cam;

@@ -1,4 +1,3 @@
-using Common.View.Data;
 using Components;
 using Components.RoomStoredItems;
 using DefaultNamespace;
