@@ -129,7 +129,7 @@ public class EatMatchPopup : MonoBehaviour
         Selection = list;
 
         SelectChangedEvent.Invoke(this, m_CardList.IndexOf(Selection));
-        AudioManager.PlayOneShot(AudioTag.SoundEffectZpChiPengBi, AudioSourceType.Sound);
+        App.AudioManager.PlayOneShot(AudioTag.SoundEffectZpChiPengBi, AudioSourceType.Sound);
     }
 
     private SelectableCardList InstantiateCardList(ScripCardType.TScripCardNo[] cardNos)

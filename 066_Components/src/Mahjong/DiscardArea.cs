@@ -301,7 +301,7 @@ namespace Mahjong
 				yield return _moveTween.WaitForCompletion();
 			}
 
-			var lastDiscardedTile = TileManager.Instance.GetRecentDiscardedTile();
+			var lastDiscardedTile = TileManager.Instance.GetRecentDiscardedTile(0);
 			
 			_marker.Hide();
 			// The request time returned here identifies this show. A later Hide or Show makes it

@@ -24,7 +24,7 @@ namespace Mahjong
         /// <summary>
         /// Queued on the "Mahjong.View" event queue.
         /// </summary>
-        [EventQueueMessage(qname: "Mahjong.View")]
+        [EventQueueMessage(channel: "Mahjong.View")]
         public class Model
         {
             public bool isShowView;

@@ -139,14 +139,14 @@ namespace Mahjong
         {
             // WindDirection is cast straight to TSeatType, so the wind order must match seat order
             // relative to the local player.
-            var voiceInfo = GetVoice((GameBase.TSeatType)wind);
+            var voiceInfo = GetVoice((GameBase.TSeatType)(int)wind);
 
-            return PlayTileVocal(tile, (GameBase.TSeatType)wind, voiceInfo.sex, voiceInfo.region.regionID);
+            return PlayTileVocal(tile, (GameBase.TSeatType)(int)wind, voiceInfo.sex, voiceInfo.region.regionID);
         }
 
         public async Task<float> GetWinTypeVocalDuration(string winType, WindDirection wind)
         {
-            var voiceInfo = GetVoice((GameBase.TSeatType)wind);
+            var voiceInfo = GetVoice((GameBase.TSeatType)(int)wind);
 
             // Unknown win types report zero duration instead of throwing.
             if(!_dialect.WinTypeMap.TryGetValue(winType, out var des))
@@ -160,12 +160,12 @@ namespace Mahjong
 
         public Task<float> PlayWinTypeVocal(String winType, WindDirection wind)
         {
-            var voiceInfo = GetVoice((GameBase.TSeatType)wind);
+            var voiceInfo = GetVoice((GameBase.TSeatType)(int)wind);
 
             if (!_dialect.WinTypeMap.TryGetValue(winType, out var des))
                 return Task.FromResult(0f);
 
-            return playOnPlayer((GameBase.TSeatType)wind, voiceInfo.sex, voiceInfo.region.regionID, des);
+            return playOnPlayer((GameBase.TSeatType)(int)wind, voiceInfo.sex, voiceInfo.region.regionID, des);
         }
 
         /// <summary>
@@ -176,9 +176,9 @@ namespace Mahjong
 
         public Task<float> PlayActionVocal(MahjongActionVocalType type, WindDirection wind)
         {
-            var voiceInfo = GetVoice((GameBase.TSeatType)wind);
+            var voiceInfo = GetVoice((GameBase.TSeatType)(int)wind);
 
-            return PlayActionVocal(type, (GameBase.TSeatType)wind, voiceInfo.sex, voiceInfo.region.regionID);
+            return PlayActionVocal(type, (GameBase.TSeatType)(int)wind, voiceInfo.sex, voiceInfo.region.regionID);
         }
     }
 

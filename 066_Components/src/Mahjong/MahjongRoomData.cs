@@ -188,6 +188,6 @@ namespace Mahjong
         /// <summary>
         /// Relies on WindDirection values lining up with TSeatType values.
         /// </summary>
-        public WindDirection SeatIndex2Wind(int remoteSeatIndex) => (WindDirection)SeatIndexToSeatType(remoteSeatIndex);
+        public WindDirection SeatIndex2Wind(int remoteSeatIndex) => (WindDirection)(int)SeatIndexToSeatType(remoteSeatIndex);
     }
 }

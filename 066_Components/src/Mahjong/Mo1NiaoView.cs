@@ -8,7 +8,7 @@ using ZZMJ.Comm;
 
 namespace Mahjong
 {
-    [System.Serializable, GameBase.EventQueueMessage(qname: "game")]
+    [System.Serializable, GameBase.EventQueueMessage(channel: "game")]
     public struct ZhaNiaoViewModel
     {
         public bool show;
@@ -98,7 +98,7 @@ namespace Mahjong
             goFanPai.SetActive(true);
             App.audioPlayer.PlayOneShot(acFanPai);
             // SafeGet returns null for a point count with no matching effect, which is skipped.
-            var fx = fxFan.SafeGet(model.data.moPoint);
+            var fx = fxFan.SafeGet<GameObject>(model.data.moPoint);
             if (fx != null)
             {
                 fx.SetActive(true);

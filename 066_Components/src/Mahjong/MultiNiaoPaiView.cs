@@ -249,7 +249,7 @@ namespace Mahjong
                     hit = 10;
                 }
                 // No effect plays when fxFan has no entry for the count.
-                var fx = fxFan.SafeGet(hit);
+                var fx = fxFan.SafeGet<GameObject>(hit);
                 if (fx != null)
                 {
                     fx.SetActive(true);

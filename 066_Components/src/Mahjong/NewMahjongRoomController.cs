@@ -427,10 +427,10 @@ namespace Mahjong
                 {commMsg.info.tileCode, commMsg.info.tileCode, commMsg.info.tileCode, commMsg.info.tileCode};
 
             var character = Data.GetCharacterBySeatIndex(commMsg.seatIndex);
-            // A Small kong upgrades the existing pong group whose three codes match, in place. If
+            // A kong after a pong upgrades the existing pong group whose three codes match, in place. If
             // none is found, the error is logged and a new group is added so the hand still counts
             // four tiles.
-            if (commMsg.info.type == GangInfo.Type.Small)
+            if (commMsg.info.type == GangInfo.Type.AfterPeng)
             {
                 // 先碰后杠 {0,3,4}->Gang
                 var g = character.handGroups.Find(g =>
@@ -466,7 +466,7 @@ namespace Mahjong
         {
             // 物品鉴权：装扮特效类
             if (null == Components.UserStoreInfo.ExtendStoredItemHub.GetValidStoryboardRight(m_CommDataBase.GetPlayerModel(seatIndex, PlayerModel.Status.Joined).info.PropInfo,
-                    Components.App.database, StoryboardRight.StoryboardRightType.MainRank))
+                    Components.App.database, Nornerio.CoreData.StoredItem.Extends.StoryboardRight.StoryboardRightType.MjAskCard))
                 return;
             
             if (!_animMixesMap.ContainsKey(action))
@@ -479,7 +479,7 @@ namespace Mahjong
                 seat = Data.SeatIndexToSeatType(seatIndex),
                 animMix = _animMixesMap[action]
             };
-            PushToView(new PortraitsModel(isAttitude: true, acts: animAct) {effectMode = PortraitEffectMode.storyboard});
+            PushToView(new PortraitsModel(isShow: true, acts: animAct) {effectMode = PortraitEffectMode.storyboard});
         }
 
         public virtual void recvSeizePai(SeizePai commMsg, long ticks)
@@ -782,7 +782,7 @@ namespace Mahjong
             var winStyleInfos = new List<WinStyleInfo>(typeCount);
             for (int i = 0; i < typeCount; i++)
             {
-                WinStyleInfo m;
+                WinStyleInfo m = default;
                 m.name = balanceData.winType[(int)seatType][i] switch
                 {
                     "ZiMo" => "自摸",

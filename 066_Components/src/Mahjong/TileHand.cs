@@ -661,11 +661,11 @@ namespace Mahjong {
                 int totalCount;
                 switch (plan.type) {
                     // Tile counts are given per kind of gang: after a pung only one tile is added
-                    // from the hand, from others three are taken, and hidden or shown gangs take
+                    // from the hand, from others three are taken, and hidden gangs and any other take
                     // four.
                     case GangInfo.Type.AfterPeng: totalCount = 1; break;
                     case GangInfo.Type.FromOthers: totalCount = 3; break;
-                    case GangInfo.Type.Hidden: case GangInfo.Type.Shown: default:
+                    case GangInfo.Type.Hidden: default:
                         totalCount = 4;
                         break;
                 }

@@ -9,7 +9,7 @@ using ZZMJ;
 
 namespace Mahjong
 {
-    [EventQueueMessage(qname: "Mahjong.View")]
+    [EventQueueMessage(channel: "Mahjong.View")]
     public struct TileHighlightModel
     {
         public TileHighlightType type;
@@ -71,7 +71,7 @@ namespace Mahjong
 
             if (laizi)
             {
-                goLaiziFxWhenDeal.Show(visible: true, hold: tLaiziFxWhenDeal);
+                goLaiziFxWhenDeal.Show(show: true, time: tLaiziFxWhenDeal);
 
                 MahjongAudioSourceManagerGeneric<ZZMJAudioSourceManager>.Instance.PlayGetHZSfx();
             }

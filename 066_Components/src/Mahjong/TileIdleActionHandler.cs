@@ -326,7 +326,7 @@ namespace Mahjong
             if (hand != null)
             {
                 hand.StopIgnoreTilesInArrange(animatedTiles);
-                hand.ArrangeTiles();
+                hand.ArrangeTiles(true);
                 TileInputManager.Instance.canInteract = true;
             }
 

@@ -22,7 +22,7 @@ namespace Mahjong
         /// </summary>
         public static Task<float> GetVocalDuration(string type)
         {
-            return MahjongAudioSourceManager.Instance.GetWinTypeVocalDuration(type: type, WindDirection.South);
+            return MahjongAudioSourceManager.Instance.GetWinTypeVocalDuration(winType: type, WindDirection.South);
         }
 
         public Tween Show(float vocalDuration)
@@ -41,7 +41,7 @@ namespace Mahjong
                 .OnStart(() =>
                 {
                     gameObject.SetActive(true);
-                    MahjongAudioSourceManager.Instance.PlayWinTypeVocal(type: type, WindDirection.South);
+                    MahjongAudioSourceManager.Instance.PlayWinTypeVocal(winType: type, WindDirection.South);
                 })
                 .AppendInterval(vocalDuration);
         }

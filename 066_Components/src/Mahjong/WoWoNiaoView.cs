@@ -44,7 +44,7 @@ namespace Mahjong
 
 		protected override void UpdateModel(ZhaNiaoViewModel model, ref float timeTaken)
 		{
-			if (model.data == null || model.data.ruleType != ERuleType.wowowf)
+			if (model.data == null || model.data.ruleType != ZZMJ.Comm.BirdRuleType.WoWoNiao)
 				return;
 			// Kills any running sequence first so its onKill puts the tiles back before a new
 			// reveal starts or a hide is applied.

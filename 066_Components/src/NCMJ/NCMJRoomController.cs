@@ -382,7 +382,7 @@ namespace NCMJ
 			// An exposed kong turns the matching pung into the kong in place, so the meld isn't
 			// counted twice. If no pung is found, a new group is added so the hand still shows
 			// four tiles.
-			if (commMsg.info.type == GangInfo.Type.Exposed) {
+			if (commMsg.info.type == GangInfo.Type.AfterPeng) {
 				HandGroupInfo group = character.handGroups.Find(g => g.type == GroupType.Peng && g.tileCodes.All(c => (c == commMsg.info.tileCode)));
 				if (group != null) {
 					group.type = groupType;

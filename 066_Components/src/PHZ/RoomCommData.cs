@@ -208,7 +208,7 @@ namespace PHZ
         }
         public override void analyzePlayerBaseInfo(ref GameUserInfoMsg chr, List<string> strList)
         {
-            chr.Parse(strList);
+            chr.Parse(strList, 0);
         }
 
         //请求退出房间

@@ -20,8 +20,8 @@ namespace ZZMJ
 		public int birdScore;
 
 		//获取后台随额外信息
-		public Action<TGameBalanceMsg,long> onReceiveGameBalance;
-		public TGameBalanceMsg balanceMsg;
+		public Action<GameBase.TGameBalanceMsg,long> onReceiveGameBalance;
+		public GameBase.TGameBalanceMsg balanceMsg;
 		public long receiveTimeTicks;
 	}
 

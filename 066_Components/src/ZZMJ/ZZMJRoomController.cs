@@ -250,7 +250,7 @@ namespace ZZMJ {
 			PushToView(new Components.Game.NextGameModel(false));
 			Mahjong.TileManager.Instance.Clear();
 			this.StartNextGame();
-			this.GAImportRoom.NextGameInGameResult();
+			GAImportRoom.NextGameInGameResult();
 		}
 
 		private void ShowHZZZMJBalances() {

@@ -389,7 +389,7 @@ namespace CSMJ.Logic
                 req = new PiaoJoin();
                 // Joining a side bet also queues the player for the room; exiting sends only the
                 // exit request.
-                requireQueueJoinRoom(new TRequestQueueMsg {IsQueue = true});
+                requireQueueJoinRoom(new TRequestQueueMsg {IsQueue = true}, DateTime.Now.Ticks);
             }
             else
             {

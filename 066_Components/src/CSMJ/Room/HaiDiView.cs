@@ -34,7 +34,7 @@ namespace CSMJ.Room
 				ConfirmationBox.ShowMessageWithTimeout("是否要海底?", delegate (bool result, object context)
 				{
 					model.callback(result);
-				}, "是", "否", model.countdownMs / 1000f);
+				}, "是", "否", model.countdownMs / 1000f, false);
 			}
 			// Kept after either branch so the callback stays reachable once the prompt is shown.
 			this.callback = model.callback;

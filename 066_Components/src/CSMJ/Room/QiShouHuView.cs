@@ -61,7 +61,7 @@ namespace CSMJ.Room
 		{
 			var act = new PortraitsModel.Act()
 					{
-						seat = (GameBase.TSeatType)wind,
+						seat = (GameBase.TSeatType)(int)wind,
 						animMix = Components.Avatar.AvatarAnimMix.Make(AvatarGesture.QiShouHu, default, default,"kaipai"),
 						playTime = showSec
 					};
@@ -127,7 +127,7 @@ namespace CSMJ.Room
 			var builtIn = Components.Avatar.AvatarBuiltInAnim.Current;
 			if (builtIn != null)
 			{
-				yield return builtIn.TuiMJ(RoomPlayerAvatar.GetInstance()[(GameBase.TSeatType)wind], doTiltAction, wind == WindDirection.South);
+				yield return builtIn.TuiMJ(RoomPlayerAvatar.GetInstance(false)[(GameBase.TSeatType)(int)wind], doTiltAction, wind == WindDirection.South);
 			}
 			else
 			{

@@ -154,7 +154,7 @@ namespace Mahjong.AI
 
         public void Print()
         {
-            winHands.ForEach(wh => PrettyLog.Log(wh));
+            winHands.ForEach(wh => PrettyLog.Log("{0}", wh));
         }
 
         public override string ToString()

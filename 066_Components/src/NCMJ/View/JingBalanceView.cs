@@ -212,16 +212,16 @@ namespace NCMJ.View
             
             // Render styles are saved when the sequence is built, so each tile can be restored
             // after being shown laid down in blue.
-            var styleBak = xiajingTiles.ConvertAll(t => t.GetRenderStyle());
+            var styleBak = xiajingTiles.ConvertAll(t => t.GetRenderStyle(Tile.MaterialSlots.Back));
             return DOTween.Sequence().AppendCallback(() =>
             {
                 xiajingTiles.ForEach(tile =>
                 {
                     tile.Status = TileStatus.Laid;
-                    tile.SetRenderStyle(TileRenderStyle.Blue);
+                    tile.SetRenderStyle(TileRenderStyle.Blue, Tile.MaterialSlots.Back);
                 });
 
-                TileManager.Instance.Hands.All.ForEach(hand => hand.ArrangeTiles());
+                TileManager.Instance.Hands.All.ForEach(hand => hand.ArrangeTiles(true));
             }).AppendInterval(showTime)
             .AppendCallback(() =>
             {
@@ -229,7 +229,7 @@ namespace NCMJ.View
                 {
                     Tile tile = xiajingTiles[i];
                     tile.Status = TileStatus.Stand;
-                    tile.SetRenderStyle(styleBak[i]);
+                    tile.SetRenderStyle(styleBak[i], Tile.MaterialSlots.Back);
                     
                     // Other players' tiles are set back to code 0 so their faces stay hidden
                     // again.
@@ -239,7 +239,7 @@ namespace NCMJ.View
                     }
                 }
                
-                TileManager.Instance.Hands.All.ForEach(hand => hand.ArrangeTiles());
+                TileManager.Instance.Hands.All.ForEach(hand => hand.ArrangeTiles(true));
             });
         }
 

@@ -8,6 +8,7 @@ namespace ZZMJ.Comm
         Fan6Niao,
         HighScore10,
         Restriction4,
-        Mo1Niao
+        Mo1Niao,
+        WoWoNiao
     }
 }

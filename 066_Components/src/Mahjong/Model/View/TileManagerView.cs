@@ -1218,7 +1218,7 @@ namespace Mahjong.Model.View
 
                 // Waits for the voice task, then waits for the duration it returns, so the voices
                 // play one after another.
-                yield return new WaitForValue<bool>(() => durationTask.IsCompleted);
+                yield return new WaitForValue<bool>(() => durationTask.IsCompleted, true);
                 yield return new WaitForSeconds(durationTask.Result);
             }
         }

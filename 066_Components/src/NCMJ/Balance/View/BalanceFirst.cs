@@ -152,7 +152,7 @@ namespace NCMJ.Balance.View
         void PlayEpicVictory(int winSeatType, bool isBigWin)
         {
             // Avatars are indexed by the seat value cast to int.
-            var ap = Common.RoomPlayerAvatar.GetInstance().Avatars[winSeatType];
+            var ap = Common.RoomPlayerAvatar.GetInstance(false).Avatars[winSeatType];
 
             if (ap != null && ap.isValid)
             {

@@ -38,7 +38,7 @@ namespace NCMJ.Balance.View
                 if (index == 0)
                 {
                     // The seat value is cast directly to a wind for the voice line.
-                    WindDirection winnerWind = (WindDirection)winnerPb.seat;
+                    WindDirection winnerWind = (WindDirection)(int)winnerPb.seat;
                     seq.AppendCallback(() =>
                     {
                         //播放牌型播报

@@ -1,0 +1,9 @@
+namespace Components
+{
+    /// <summary>
+    /// Marks an interface that Unity components implement, so GetComponents can find it.
+    /// </summary>
+    public interface IComponent
+    {
+    }
+}
