@@ -29,10 +29,10 @@ namespace Mahjong
         // 动画按牌类型映射
         private static readonly Dictionary<TileAction, AvatarAnimMix> _animMixesMap = new Dictionary<TileAction, AvatarAnimMix>()
         {
-            { TileAction.Eat, AvatarAnimMix.Make(AvatarGesture.mj_chi, sound: "mj_chi") },
-            { TileAction.Peng, AvatarAnimMix.Make(AvatarGesture.mj_chi, sound: "mj_peng") },
-            { TileAction.Bu, AvatarAnimMix.Make(AvatarGesture.mj_chi, sound: "mj_bu") },
-            { TileAction.Gang, AvatarAnimMix.Make(AvatarGesture.mj_chi, sound: "mj_gang") },
+            { TileAction.Eat, AvatarAnimMix.Make(AvatarGesture.mj_chi, gestureKey: "mj_chi") },
+            { TileAction.Peng, AvatarAnimMix.Make(AvatarGesture.mj_chi, gestureKey: "mj_peng") },
+            { TileAction.Bu, AvatarAnimMix.Make(AvatarGesture.mj_chi, gestureKey: "mj_bu") },
+            { TileAction.Gang, AvatarAnimMix.Make(AvatarGesture.mj_chi, gestureKey: "mj_gang") },
         };
         
         protected GameBase.TSeatType[] PlayingAnimInGameSeats { get; set; }

@@ -239,7 +239,7 @@ namespace Mahjong.Messages
         // per tile.
         tileCodes = strList[3].Split(';').Select(int.Parse).ToArray();
         type = (SeizeType)int.Parse(strList[4]);
-        isReadyToWin = strToBool(strList[5]);
+        isReadyToWin = SysImport.strToBool(strList[5]);
       }
     }
 
@@ -280,8 +280,8 @@ namespace Mahjong.Messages
         }
 
         tileCode = int.Parse(strList[i++]);
-        canPeng = strToBool(strList[i++]);
-        canWin = strToBool(strList[i++]);
+        canPeng = SysImport.strToBool(strList[i++]);
+        canWin = SysImport.strToBool(strList[i++]);
         // Here eatFlag is read as the raw flag byte, while EatPai sends and receives a bit index.
         eatFlag = (EatFlag)(byte)int.Parse(strList[i++]);
 
@@ -391,7 +391,7 @@ namespace Mahjong.Messages
       public void Parse(List<string> strList, long ticks)
       {
         seatIndex = int.Parse(strList[2]);
-        isReadyToWin = strToBool(strList[3]);
+        isReadyToWin = SysImport.strToBool(strList[3]);
       }
     }
 
@@ -420,7 +420,7 @@ namespace Mahjong.Messages
       public void Parse(List<string> strList, long ticks)
       {
         tileCode = int.Parse(strList[2]);
-        isGet = strToBool(strList[3]);
+        isGet = SysImport.strToBool(strList[3]);
         getterSeatIndex = int.Parse(strList[4]);
       }
     }
