@@ -112,11 +112,11 @@ namespace Mahjong
         Gang = 1,
         Bu = 2,
         Haidi = 3,
-        ZhuangJia = 4, // 庄家从牌尾摸。
-        XianJia = 5, // 闲家从牌尾摸。
-        TopDeck = 6, // 牌尾上层。
-        OverDeck = 7, // 牌尾叠放。
-        BottomDeck = 8, // 牌尾下层。
+        ZhuangJia = 4,
+        XianJia = 5,
+        TopDeck = 6,
+        OverDeck = 7,
+        BottomDeck = 8,
     }
 
     public enum TileHighlightType
