@@ -72,21 +72,19 @@ public static class UIUtility
     }
 
     /// <summary>
-    /// Starts or stops the tick sound an AudioSource on the number's object holds.
+    /// Starts or stops the money-change sound on the number's own AudioSource, as BalanceRow does.
     /// </summary>
     public static void ToggleMoneyTickSfx(Component number, bool on)
     {
+        var mgr = AudioSourceMgr.instance();
+        if (number == null || mgr == null) return;
         var source = number.GetComponent<AudioSource>();
-        if (source == null) return;
-        if (!on)
+        if (source == null)
         {
-            source.Stop();
+            source = number.gameObject.AddComponent<AudioSource>();
+            source.outputAudioMixerGroup = mgr.systemMixer;
         }
-        else if (!source.isPlaying)
-        {
-            source.loop = true;
-            source.Play();
-        }
+        mgr.ToggleMoneyChangeSfx(source, on);
     }
 
     /// <summary>
