@@ -21,6 +21,7 @@ using MahjongGames.Common.Balance;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.StoredItem.Extends;
 using Components.Topic;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Mahjong
 {
@@ -764,7 +765,7 @@ namespace Mahjong
 
         protected virtual void ResetGameStates()
         {
-            PushToView(new ListenStateModel() { seat = GameBase.TSeatType.Self, isListen = false, playSound = false });
+            PushToView(new ListenStateModel() { seat = GameBase.TSeatType.stBottom, isListen = false, playSound = false });
             CloseUrgePlayerTrashTalkView();    // 催促走玩家愤怒提示当前牌局结束关闭
             PushToView(new ListenCardView.Model()
             {
