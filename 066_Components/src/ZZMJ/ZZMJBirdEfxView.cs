@@ -10,7 +10,7 @@ using System;
 
 namespace ZZMJ
 {
-	[Event (GameBase.TClientChannel.game_mj_view)]
+	[Event ("", GameBase.TClientChannel.game_mj_view)]
 	public class BirdPaiModel {
 		public bool show = true;
 
@@ -20,8 +20,8 @@ namespace ZZMJ
 		public int birdScore;
 
 		//获取后台随额外信息
-		public Action<TGameBalanceMsg,long> onReceiveGameBalance;
-		public TGameBalanceMsg balanceMsg;
+		public Action<GameBase.TGameBalanceMsg,long> onReceiveGameBalance;
+		public GameBase.TGameBalanceMsg balanceMsg;
 		public long receiveTimeTicks;
 	}
 
