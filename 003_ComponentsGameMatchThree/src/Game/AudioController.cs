@@ -19,11 +19,11 @@ namespace Game
 
         public void Init(AudioGroupOnData[] datas)
         {
-            // When no configuration is passed, both the Bgm and Au groups start switched on.
+            // When no configuration is passed, both the BGM and Sound groups start switched on.
             datas = datas ?? new[]
             {
                 new AudioGroupOnData(AudioGroupType.BGM, true),
-                new AudioGroupOnData(AudioGroupType.Au, true)
+                new AudioGroupOnData(AudioGroupType.Sound, true)
             };
 
             foreach (AudioGroupOnData audioGroupOnData in datas)

@@ -31,11 +31,11 @@ namespace Components.Game.MatchThree.View
             // Both channels are stopped first, so a click or the music never overlaps with what
             // was playing before.
             _hub.Publish(new AudioSourceStopEvent(AudioSourceType.BGM));
-            _hub.Publish(new AudioSourceStopEvent(AudioSourceType.BackMusic));
+            _hub.Publish(new AudioSourceStopEvent(AudioSourceType.BGM));
             
             if (model.Show) 
             {
-                _hub.Publish(new AudioPlayEvent(homeBGM, AudioSourceType.BackMusic, true));
+                _hub.Publish(new AudioPlayEvent(homeBGM, AudioSourceType.BGM, true));
             }
             else 
             {

@@ -150,7 +150,7 @@ namespace Components.Game.MatchThree.View
         private void PlayBGM(AudioClip clip)
         {
             if (!clip) return;
-            _hub.Publish(new AudioPlayEvent(clip, AudioSourceType.Music, true));
+            _hub.Publish(new AudioPlayEvent(clip, AudioSourceType.BGM, true));
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace Components.Game.MatchThree.View
         private void StopAudioSource()
         {
             _hub.Publish(new AudioSourceStopEvent(AudioSourceType.Sound));
-            _hub.Publish(new AudioSourceStopEvent(AudioSourceType.Music));
+            _hub.Publish(new AudioSourceStopEvent(AudioSourceType.BGM));
         }
 
         private void PlayClickButton()

@@ -78,6 +78,30 @@ namespace Components.Game.MatchThree.View
             hub.Register<PieceThemeEvent>(OnPieceThemeEvent);
         }
 
+        private PiecePrefabConfig _pieceConfig;
+
+        /// <summary>
+        /// A new piece theme: every block swaps its pieces to the theme's prefabs and the board is
+        /// revealed again; blocks made later take the theme too.
+        /// </summary>
+        private void OnPieceThemeEvent(PieceThemeEvent theme)
+        {
+            _pieceConfig = theme.PiecePrefabConfig;
+            foreach (var longView in _blocks)
+            {
+                foreach (var blockView in longView)
+                {
+                    blockView.Config = _pieceConfig;
+                    blockView.UpdateData(blockView.Block);
+                }
+            }
+
+            if (_blocks.Length > 0)
+            {
+                RefreshPieceEffect();
+            }
+        }
+
         private void RefreshPieceEffect()
         {
             foreach (var longView in _blocks)
@@ -387,6 +411,7 @@ namespace Components.Game.MatchThree.View
         {
             if (block == null) return null;
             var blockView = Instantiate(BlockViewPrefab, BlockRoot, false);
+            if (_pieceConfig != null) blockView.Config = _pieceConfig;
             blockView.transform.localPosition = GetLocalPosition(block.Coordinate);
             blockView.UpdateData(block);
             return blockView;

@@ -13,36 +13,27 @@ using Components.EventHubSystem;
 using Components.Game.MatchThree;
 using Components.Game.MatchThree.Effect;
 using Components.Game.MatchThree.LevelData;
-using Components.Game.MatchThree.Service;
 using Components.Game.MatchThree.View.UserInput;
 using Components.GlobalScene;
 using Components.MatchThreeHome.View;
-using Components.PopView;
 using static Components.Prop.View.PropPanel;
-using Components.Room.Scripts;
 using Components.ServerEvent;
 using Keyword = Components.ServerEvent.Keyword;
 using Components.Share;
-using Components.Table.Controllers.TableRoom.Views;
 using Components.Table.Scripts;
 using Components.Topic;
-using Game.PublicAccount;
 using GameBase.Http;
 using Home2;
 using Home3D;
 using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Hyperlink.Extends;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
-using Nornerio.CoreData.Match3.Model;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.StoredItem.Basic;
 using Nornerio.CoreData.StoredItem.Extends;
-using Nornerio.CoreData.UI.Interaction;
 using Nornerio.CoreData.User;
 using ZalnoRa.Runtime.Components.Game.MatchThree.OutData;
-using ZalnoRa.Runtime.Feature.MatchThree.Runtime.Matches.Runs;
 using MoreMountains.NiceVibrations;
-using ObjectData;
 using Zalnotia;
 using SingleGames.ZalnoRa;
 using UniRx;
@@ -181,11 +172,11 @@ namespace Game
                 return Task.CompletedTask;
             }
             
-            // A score level of 1 or below shows Blue, anything higher shows Red; only final
+            // A score level of 1 or below shows Defeat, anything higher shows Victory; only final
             // results change the avatar.
             Home3DAvatarShowView.PushView(arg.ScoreLevel <= 1
-                ? Home3DAvatarShowView.ShowType.Blue
-                : Home3DAvatarShowView.ShowType.Red);
+                ? Home3DAvatarShowView.ShowType.Defeat
+                : Home3DAvatarShowView.ShowType.Victory);
             return Task.CompletedTask;
         }
 

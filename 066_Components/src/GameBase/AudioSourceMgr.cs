@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using AppMgrs = Components.AppMgrs;
 using App = Components.App;
 using Components;
 

@@ -517,7 +517,7 @@ namespace GameBase {
         /// Bomb - 炸弹互动
         /// </returns>
         public static TKKKChatType DoKKKChat(TChatInfo chatInfo) {
-            if (chatInfo.m_Type != TChatType.ctPublic || string.IsNullOrEmpty(chatInfo.m_Content)) {
+            if (chatInfo.m_Type != TChatType.ctCommon || string.IsNullOrEmpty(chatInfo.m_Content)) {
                 return TKKKChatType.None;
             }
             TKKKChatType kkkType = TKKKChatType.None;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GameBase.EngineImport;
-using GameBase.Protocol;
 
 namespace GameBase
 {

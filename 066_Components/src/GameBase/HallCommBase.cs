@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using System;
-using Clojure.Client;
-using GuideMsg;
-using DispatchMessage;
-using app;
 using UniRx;
 
 namespace GameBase
@@ -308,7 +304,7 @@ namespace GameBase
                     });
             }
 
-            if (netStateInfo.state != TNetState.nsUnkown && netStateInfo.state != TNetState.nsConnected)
+            if (netStateInfo.state != TNetState.nsNone && netStateInfo.state != TNetState.nsConnected)
             {
                 processErr(netStateInfo.info, true, netStateInfo.state);// Allow reconnect if get any evil net state.
             }

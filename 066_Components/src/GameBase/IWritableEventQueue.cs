@@ -1,5 +1,4 @@
 using Nornerio.GameFrame.Extention;
-using Nornerio.GameFrame.Log;
 
 namespace GameBase
 {

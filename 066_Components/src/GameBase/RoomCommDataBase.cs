@@ -13,15 +13,11 @@ namespace GameBase
     using Components.Balance;
     using Components.DataCenter;
     using Components.Game;
-    using Components.Image;
-    using Components.Local;
     using Components.PlayerInfo;
     using Components.Topic;
-    using Components.UI.Component;
     using Components.UI.PlayerInfo;
     using Components.User;
     using static Console;
-    using ExceptionUtils;
     using Nornerio.Bamboo;
     using Nornerio.Protocol;
 

@@ -29,6 +29,7 @@ namespace GameBase
         ctFans = 4,	//粉丝
         ctFriend = 5,	//好友
         ctTrashTalk = 6,	//临时发送示意
+        ctPrivate = 7,	//私聊
     }
 
     //网络状态

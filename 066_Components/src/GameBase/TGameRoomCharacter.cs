@@ -1,8 +1,5 @@
 using UnityEngine;
-using TelveRel.Protocol;
-using TelveRel.Protocol.Models;
 using Nornerio.CoreData;
-using UserConsortia = TelveRel.Protocol.Models.Common.UserConsortia;
 using Components.PlayerInfo;
 
 namespace GameBase

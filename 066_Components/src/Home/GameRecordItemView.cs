@@ -2,7 +2,6 @@ using Nornerio.Protocol.Model.NetData;
 using System.Linq;
 using BestHTTP.Decompression.Zlib;
 using BestHTTP.WebSocket;
-using CheerNow.Model;
 using Components.GameRecord;
 using Components.User;
 using Components.UI;
@@ -12,7 +11,6 @@ using UnityEngine.UI;
 using Components;
 using DG.Tweening;
 using DG.Tweening.Core.Easing;
-using Framework.Game;
 using Nornerio.Protocol;
 using Nornerio.Protocol.Data;
 using Nornerio.Protocol.Ops;
@@ -20,7 +18,6 @@ using Nornerio.Protocol.Utilities;
 using LitJson;
 using UnityEngine.Assertions;
 using UnityEngine.Networking;
-using CryptoAES;
 using Debug = UnityEngine.Debug;
 using ViewComponents.Runtime.Script.Ext;
 using AppIntegrated;
@@ -239,7 +236,7 @@ namespace Home
 
         private void ShowPraiseCount()
         {
-            if (m_Model.recordType == GameRecordManageView.GameRecordType.History)
+            if (m_Model.recordType == GameRecordManageView.GameRecordType.NotCollected)
             {
                 //历史对局没有点赞操作
                 m_PraiseCountText.transform.parent.gameObject.SetActive(false);

@@ -7,7 +7,6 @@ using Components.Attributes;
 using Components.UI;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Pattern.Clojure;
-using Nornerio.UI.Unity.Views;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using UnityEngine;
 using Components;
 using Common;
 using GameBase;
-using NornerioFruitMachineGameRoot;
 using Debug = UnityEngine.Debug;
 
 namespace Home2

@@ -3,7 +3,6 @@ using Nornerio.CoreData.User;
 using UnityEngine;
 using GameBase;
 using Common;
-using Screen = GameBase.Screen;
 
 namespace Home2
 {

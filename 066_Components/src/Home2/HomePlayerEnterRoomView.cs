@@ -3,7 +3,6 @@ using UnityEngine;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using System.Threading.Tasks;
 using Components.Cam;
-using Components.Cam.Extends;
 using Components.Cam.Obsolete;
 using ViewComponents;
 

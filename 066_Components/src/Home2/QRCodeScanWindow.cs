@@ -4,7 +4,6 @@ using BarcodeScanner;
 using BarcodeScanner.Parser;
 using BarcodeScanner.Scanner;
 using Components;
-using TurnTableGame;
 using UnityEngine.UI;
 using Keiwando.NFSO;
 using DG.Tweening;

@@ -4,7 +4,6 @@ using Components.DataCenter;
 using Components.QA;
 using Components.Topic;
 using Common;
-using KlaxonNet;
 using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,8 +2,6 @@ using System;
 using DG.Tweening;
 using UnityEngine;
 using Nornerio.GameFrame.Extention;
-using Nornerio.GameFrame.Log;
-using Nornerio.Timeline;
 
 namespace Home3D
 {

@@ -29,7 +29,6 @@ using Consortia.Messages.r2p;
 
 using UnityEngine;
 
-using TAction = GameBase.RoomCommBase.CommActionInfo;
 
 using Iterator.API;
 

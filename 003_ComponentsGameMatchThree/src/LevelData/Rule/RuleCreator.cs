@@ -80,7 +80,7 @@ namespace Components.Game.MatchThree.LevelData.Rule
         {
             switch (type)
             {
-                case AwardsOfScoreRuleType.NewRecord:
+                case AwardsOfScoreRuleType.FixedDecreaseProgress:
                     return new AwardsOfScoreRule();
                 default:
                     throw new ArgumentOutOfRangeException(nameof(type), type, null);

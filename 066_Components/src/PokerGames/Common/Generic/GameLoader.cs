@@ -10,7 +10,6 @@ using Components.GameEntrance;
 using Components.GlobalScene;
 using Components.Prop;
 using Components.Prop.View;
-using Components.Room;
 using Components.Toast;
 using GameBase;
 using GameBase.Http;
