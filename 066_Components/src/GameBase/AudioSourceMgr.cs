@@ -17,7 +17,7 @@ namespace GameBase
         /// <returns></returns>
         protected float playOneShot(AudioClip clip)
         {
-            return App.audioPlayer.PlayOneShot(clip, Audio.AudioSourceType.Background);
+            return App.audioPlayer.PlayOneShot(clip, Components.Audio.AudioSourceType.Sound);
         }
 
     }

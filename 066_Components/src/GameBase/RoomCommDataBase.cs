@@ -18,6 +18,7 @@ namespace GameBase
     using Components.UI.PlayerInfo;
     using Components.User;
     using static Console;
+    using Components.ExceptionUtils;
     using Nornerio.Bamboo;
     using Nornerio.Protocol;
 
@@ -331,7 +332,7 @@ namespace GameBase
             }
             catch (Exception e)
             {
-                DebugWrapper.LogExceptionWithExtraMessage(e);
+                DebugWrapper.LogException(e);
                 return new NextGameModel { show = false };
             }
         }

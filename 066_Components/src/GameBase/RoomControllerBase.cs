@@ -567,7 +567,7 @@ namespace GameBase
                     // Ready is shown as true only while no game is being played.
                     PushMsgToSendQueue(new PlayerReadyView.Model
                     {
-                        Ready = App.database.CurrentGameStatus != DataCenter.GameStatus.PlayingGame,
+                        Ready = App.database.CurrentGameStatus != Components.DataCenter.GameStatus.PlayingGame,
                         SeatType = (int)m_CommDataBase.SeatIndexToSeatType(msg.SeatIndex),
                         OnReady = (seatType, avatarGesture, key) =>
                         {
@@ -898,11 +898,11 @@ namespace GameBase
 
         public TSeatType ServerSeatIdxToViewIdx(int serverSeatIdx) => m_CommDataBase.SeatIndexToSeatType(serverSeatIdx);
         
-        private void OnGameStatusChanged(DataCenter.GameStatus status)
+        private void OnGameStatusChanged(Components.DataCenter.GameStatus status)
         {
             // Leaving the balance screen flushes any queued append-balance entries to the view one
             // by one.
-            if (status != DataCenter.GameStatus.ShowBalance)
+            if (status != Components.DataCenter.GameStatus.ShowBalance)
             {
                 _showingBalance2 = false;
                 m_CommDataBase.m_AppendBalanceModelList.ForEach(PushToView);
@@ -930,7 +930,7 @@ namespace GameBase
 
                 // Appends are queued only while this same game's balance is showing. Otherwise
                 // they are pushed straight to the view.
-                if (App.database.CurrentGameStatus != DataCenter.GameStatus.ShowBalance || appendBalance.GameId != m_CommDataBase.m_GameID)
+                if (App.database.CurrentGameStatus != Components.DataCenter.GameStatus.ShowBalance || appendBalance.GameId != m_CommDataBase.m_GameID)
                 {
                     PushToView(model);
                     return;
@@ -1090,7 +1090,7 @@ namespace GameBase
         {
             // Subclasses that override this method drop this sound unless they call the base
             // method.
-            App.AudioManager.PlayOneShot(Balance1WinAudioTags, Audio.AudioSourceType.Random);
+            App.AudioManager.PlayOneShot(Balance1WinAudioTags, Components.Audio.AudioSourceType.Sound);
         }
 
         private bool _showingBalance2;
@@ -1314,7 +1314,7 @@ namespace GameBase
 
         protected virtual void NextGameInBalance()
         {
-            PushToView(new BalanceSecondModel { isShow = false });
+            PushToView(new Components.PerspectiveBalance.BalanceSecondModel { isShow = false });
             GAImportRoom.NextGameInBalance();
 
             if (LastFriendGame())
@@ -1331,7 +1331,7 @@ namespace GameBase
             FastStartNextGame();
         }
 
-        internal BalanceSecondModel BuildGameBalanceModel(Action<string> onEnd)
+        internal Components.PerspectiveBalance.BalanceSecondModel BuildGameBalanceModel(Action<string> onEnd)
         {
             var isScore = m_CommDataBase.isFriendGame;
             return BuildBalance2Model(shareCtrler, isScore, onEnd);
@@ -1344,7 +1344,7 @@ namespace GameBase
         /// <param name="isFriendGame"></param>
         /// <returns></returns>
 
-        protected virtual BalanceSecondModel BuildBalance2Model(ShareGameResultController shareCtrler,
+        protected virtual Components.PerspectiveBalance.BalanceSecondModel BuildBalance2Model(ShareGameResultController shareCtrler,
             bool isFriendGame = false, Action<string> onEnd = null)
         {
             var playerBalanceSecondModels = getPlayerBalanceSecondModels();
@@ -1355,12 +1355,12 @@ namespace GameBase
             var onNext = onEnd != null
                 ? new Action(() =>
                 {
-                    PushToView(new BalanceSecondModel { isShow = false });
+                    PushToView(new Components.PerspectiveBalance.BalanceSecondModel { isShow = false });
                     onEnd("next-game");
                 })
                 : new Action(NextGameInBalance);
 
-            return new BalanceSecondModel
+            return new Components.PerspectiveBalance.BalanceSecondModel
             {
                 isShow = true,
                 seatModel = TableUtils.OldGameSeatModel,
@@ -1368,7 +1368,7 @@ namespace GameBase
                 tax = m_CommDataBase.serverInfo.m_Tax,
                 onContinueGame = shareCtrler.WrapWaitShareDone(() =>
                 {
-                    PushToView(new BalanceSecondModel { isShow = false });
+                    PushToView(new Components.PerspectiveBalance.BalanceSecondModel { isShow = false });
                     onFinish();
                     GAImportRoom.NextGameByClickBG();
                 }),
@@ -1384,7 +1384,7 @@ namespace GameBase
                             onFinish();
                         }
                     },
-                    isShare: false,
+                    skipBalance: false,
                     LastFriendGame()),
                 showReturnBtn = !AppController.Instance.IsReplay,
                 onReturn = onEnd != null ? new Action(() => onEnd("exit-game")) : this.ReturnToHome,
@@ -1393,7 +1393,7 @@ namespace GameBase
                     if (selfSeat != null)
                     {
                         App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTags.Ui.BalanceWon : AudioTags.Ui.BalanceNoWon,
-                            Audio.AudioSourceType.MusicEffect);
+                            Components.Audio.AudioSourceType.Sound);
                     }
                 },
                 onCanSkip = () =>
@@ -1402,7 +1402,7 @@ namespace GameBase
                     {
                         OnBalanceFinish = () =>
                         {
-                            PushToView(new BalanceSecondModel { isShow = false });
+                            PushToView(new Components.PerspectiveBalance.BalanceSecondModel { isShow = false });
                             ShowSimpleBalance?.Invoke();
                             onFinish();
                         }

@@ -28,7 +28,7 @@ namespace GameBase
             _writer.WriteLine($"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff} [{type}] {text}");
         }
 
-        public static void writeLineWithParams(TLogType type, string format, object[] args)
+        public static void writeLineWithParams(TLogType type, string format, params object[] args)
         {
             if (!canWriteLog(type)) return;
             writeLine(type, string.Format(format, args));

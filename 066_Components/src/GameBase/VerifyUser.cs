@@ -146,7 +146,7 @@ namespace GameBase
          // 假如生成的token可用,直接return
          if (!string.IsNullOrEmpty(srcToken)) {
             string url = GenericRequestUtil.GetGenericPostUrl(ssoUrl, srcToken);
-            WWW www = GenericRequestUtil.GetGenericPostWWW(url, csVerifyToken, null);
+            Http.WWW www = GenericRequestUtil.GetGenericPostWWW(url, csVerifyToken, null);
             
             yield return www;
             if (www.error == null) {
@@ -183,7 +183,7 @@ namespace GameBase
             errorString = "";
             bool isValid = false;
             // Sent with an empty cookie and without a token, so the server issues a new session.
-            WWW www = GenericRequestUtil.GetGenericPostWWW(ssoUrl, csLoginStart, null, true);
+            Http.WWW www = GenericRequestUtil.GetGenericPostWWW(ssoUrl, csLoginStart, null, true);
             yield return www;
             if (www.error == null) {
                TextLog.writeLine(TLogType.ltAssert, www.text);
@@ -245,7 +245,7 @@ namespace GameBase
          string errorString = "";
          bool isValid = false;
          string url = GenericRequestUtil.GetGenericPostUrl(ssoUrl, token);
-         WWW www = GenericRequestUtil.GetGenericJsonPostWWW(url, formatLoginPostData(userName, password, encryption), false);
+         Http.WWW www = GenericRequestUtil.GetGenericJsonPostWWW(url, formatLoginPostData(userName, password, encryption), false);
          
          yield return www;
          if (www.error == null) {
@@ -286,7 +286,7 @@ namespace GameBase
          // throws. An expired or absent login gives an empty token.
          string validToken = userTokens[userName].GetValidToken(userName, password);
          string url = GenericRequestUtil.GetGenericPostUrl(ssoUrl, validToken);
-         WWW www = GenericRequestUtil.GetGenericPostWWW(url, csGenerateKey, null, false);
+         Http.WWW www = GenericRequestUtil.GetGenericPostWWW(url, csGenerateKey, null, false);
          yield return www;
          if (www.error == null) {
             bool isParse;

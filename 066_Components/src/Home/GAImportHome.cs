@@ -1,3 +1,4 @@
+using System.Linq;
 using Common;
 using Components.GameEntrance;
 using Nornerio.CoreData.Games;
@@ -10,14 +11,14 @@ namespace Home
         {
             // The inHome flag picks the Home or Room event; the server name and bet go out as
             // string parameters with a value of 0.
-            Report(inHome ? GADesigns.HomeClickEntranceServer : GADesigns.RoomClickEntranceServer,
-                game.ToString(), bet.ToString(), 0f);
+            Report(0f, (inHome ? GADesigns.HomeClickEntranceServer : GADesigns.RoomClickEntranceServer)
+                .Concat(new[] { game.ToString(), bet.ToString() }).ToArray());
         }
 
         public static void ClickEntranceGame(bool inHome, ServerGameType game)
         {
-            Report(inHome ? GADesigns.HomeClickEntranceGame : GADesigns.RoomClickEntranceGame,
-                game.ToString(), 0f);
+            Report(0f, (inHome ? GADesigns.HomeClickEntranceGame : GADesigns.RoomClickEntranceGame)
+                .Concat(new[] { game.ToString() }).ToArray());
         }
 
         public static void ClickEntranceMoreGame(bool inHome)
@@ -27,8 +28,8 @@ namespace Home
 
         public static void ClickEntranceMoreServer(bool inHome, ServerGameType game)
         {
-            Report(inHome ? GADesigns.HomeClickEntranceMoreServer : GADesigns.RoomClickEntranceMoreServer,
-                game.ToString(), 0f);
+            Report(0f, (inHome ? GADesigns.HomeClickEntranceMoreServer : GADesigns.RoomClickEntranceMoreServer)
+                .Concat(new[] { game.ToString() }).ToArray());
         }
 
         public static void ShowEntrancePropGuide(object server, string guide)

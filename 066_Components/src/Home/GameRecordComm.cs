@@ -8,6 +8,8 @@ using Components.Extend;
 using Components.GameRecord;
 using UniRx;
 using GameBase.Http;
+using Components.Parsers.Json;
+using Nornerio.Protocol.HTTP;
 using LitJson;
 using System.IO;
 using Nornerio.Bamboo;
@@ -63,8 +65,8 @@ namespace Home
 
             // A null parse result becomes an empty array, so callers never get null from this
             // query.
-            return RootTokenComm.PostEdnRequest(host, pullString, timeout: longTimeoutOption)
-                .Select(ret => ret.Parse<RecordData[]>() ?? new RecordData[] { });
+            return RootTokenComm.PostEdnRequest(host, pullString, timeoutOption: longTimeoutOption)
+                .Select(ret => JsonSmartParser.Parse<RecordData[]>(ret) ?? new RecordData[] { });
         }
 
         public static IObservable<RecordData[]> GetRecentRecords(string userName)
@@ -73,8 +75,8 @@ namespace Home
                 EdnHelper.KwVector(RecordData.allHeaderHeys),
                 new Pair("target-user".Kw("name"), userName.NewEString()));
             // Unlike GetRecordList, a null parse result passes through here unchanged.
-            return RootTokenComm.PostEdnRequest(host, pullString, timeout: longTimeoutOption)
-                .Select(ret => ret.Parse<RecordData[]>());
+            return RootTokenComm.PostEdnRequest(host, pullString, timeoutOption: longTimeoutOption)
+                .Select(ret => JsonSmartParser.Parse<RecordData[]>(ret));
         }
 
         public static IObservable<RecordData[]> BatchGetLabelInfo(IEnumerable<string> record_ids)
@@ -91,8 +93,8 @@ namespace Home
             {
                     new Pair("record".Kw("id"),id.NewEString())
             }).ToArray());
-            return RootTokenComm.PostEdnRequest(host, pullString, timeout: longTimeoutOption)
-                .Select(ret => ret.Parse<RecordData[]>());
+            return RootTokenComm.PostEdnRequest(host, pullString, timeoutOption: longTimeoutOption)
+                .Select(ret => JsonSmartParser.Parse<RecordData[]>(ret));
         }
         #endregion
 
@@ -111,7 +113,7 @@ namespace Home
         {
             // This pulls every header key plus video/data, so the result is the header and the
             // video in one response.
-            var pull = RecordData.allHeaderHeys.Append("video/data").Select(EdnHelper.ParseKw).ToArray().Vector();
+            var pull = EdnHelper.Vector(RecordData.allHeaderHeys.Append("video/data").Select(EdnHelper.ParseKw).ToArray());
             return RecordById(recordId, pull, longTimeoutOption);
         }
 
@@ -124,8 +126,8 @@ namespace Home
         private static IObservable<RecordData> RecordById(string recordId, Edn pullInfo, HttpTimeoutOption timeoutOption)
         {
             var pullString = Payload.Create("record-by-id", pullInfo, new Pair("record".Kw("id"), recordId.NewEString()));
-            return RootTokenComm.PostEdnRequest(host, pullString, timeout: timeoutOption)
-                .Select(r => r.Parse<RecordData>());
+            return RootTokenComm.PostEdnRequest(host, pullString, timeoutOption: timeoutOption)
+                .Select(r => JsonSmartParser.Parse<RecordData>(r));
         }
 
         private static IObservable<RecordData> RecordByGameId(string gameId, int gamePos)
@@ -134,8 +136,8 @@ namespace Home
             var pullString = Payload.Create("record-by-game-id", pull,
                 new Pair("game".Kw("id"), gameId.NewEString()),
                 new Pair("game".Kw("pos"), gamePos.NewEInteger()));
-            return RootTokenComm.PostEdnRequest(host, pullString, timeout: longTimeoutOption)
-                .Select(r => r.Parse<RecordData>());
+            return RootTokenComm.PostEdnRequest(host, pullString, timeoutOption: longTimeoutOption)
+                .Select(r => JsonSmartParser.Parse<RecordData>(r));
         }
 
         public static IObservable<string> UploadRecord(GameRecordData record, RecordLabelType[] labels)
@@ -150,7 +152,7 @@ namespace Home
                 new Pair("label".Kw("types"), types.SetOf()));
 
             // Only record/id is pulled, and the result is the id string read from the JSON reply.
-            return RootTokenComm.PostEdnRequest(host, pull, timeout: longTimeoutOption)
+            return RootTokenComm.PostEdnRequest(host, pull, timeoutOption: longTimeoutOption)
                     .Select(ret => (string)JsonMapper.ToObject(ret)["record/id"]);
         }
 
@@ -168,7 +170,7 @@ namespace Home
                 new Pair("game".Kw("pos"), record.gamePos.NewEInteger()),
                 new Pair("label".Kw("types"), types.SetOf()));
 
-            return RootTokenComm.PostEdnRequest(host, pull, timeout: longTimeoutOption)
+            return RootTokenComm.PostEdnRequest(host, pull, timeoutOption: longTimeoutOption)
                     .Select(ret => (string)JsonMapper.ToObject(ret)["record/id"]);
         }
 
@@ -189,7 +191,7 @@ namespace Home
                 new Pair("record".Kw("id"), id.NewEString())
             }).ToArray());
 
-            return RootTokenComm.PostEdnRequest(host, pull, timeout: shortTimeoutOption).Select(r =>
+            return RootTokenComm.PostEdnRequest(host, pull, timeoutOption: shortTimeoutOption).Select(r =>
             {
                 // The result is true only if every entry reports success. An empty ids array
                 // yields true.
@@ -208,7 +210,7 @@ namespace Home
             var pull = Payload.Create("delete-recent-records",
                 Edn.ENull,
                 pairs);
-            return RootTokenComm.PostEdnRequest(host, pull, timeout: shortTimeoutOption).Select(r =>
+            return RootTokenComm.PostEdnRequest(host, pull, timeoutOption: shortTimeoutOption).Select(r =>
             {
                 var succ = JsonMapper.ToObject<LegacyResp>(r).Succ;
                 return succ;

@@ -253,7 +253,7 @@ namespace Home
         void Resort(SortType sortType, List<GameRecordItemView.Model> list)
         {
             m_Model.sortType = sortType;
-            m_Title.UpdateSort(sortType);
+            m_Title.UpdateSort(sortType, true);
             if (list != null)
             {
                 ApplySort(list);

@@ -7,6 +7,7 @@ using Components.Attributes;
 using Components.UI;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Pattern.Clojure;
+using Nornerio.UI.Unity.Components;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

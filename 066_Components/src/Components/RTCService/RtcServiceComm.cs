@@ -4,6 +4,7 @@ using Nornerio.Bamboo.Parsers.EdnParser;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Pattern;
 using UniRx;
+using Nornerio.Protocol.HTTP;
 
 namespace Components.RTCService
 {

@@ -1,4 +1,4 @@
-using GameBase.HeartBeat;
+using static GameBase.HeartBeat;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
