@@ -122,8 +122,8 @@ namespace Game
                     SceneLoader.Instance.Load(SceneType.Home, false);
                 }, AudioConfigs = new[]
                 {
-                    new AudioGroupOnData(AudioGroupType.LOCAL_SFX, App.audioPlayer.IsAudioGroupOn(AudioGroupType.LOCAL_SFX)),
-                    new AudioGroupOnData(AudioGroupType.LOCAL_BGM, App.audioPlayer.IsAudioGroupOn(AudioGroupType.LOCAL_BGM))
+                    new AudioGroupOnData(AudioGroupType.Sound, App.audioPlayer.IsAudioGroupOn(AudioGroupType.Sound)),
+                    new AudioGroupOnData(AudioGroupType.BGM, App.audioPlayer.IsAudioGroupOn(AudioGroupType.BGM))
                 }
             });
         }
@@ -137,7 +137,7 @@ namespace Game
             {
                 UserInfo = App.database.UserInfo,
             });
-            Home3DAvatarShowView.PushView(AvatarAnimMix.Make(AvatarGesture.VictoryLeft, null, null, "victory0", null, null));
+            Home3DAvatarShowView.PushView(AvatarAnimMix.Make(AvatarGesture.Victory, null, null, "victory0", null, null));
 
             return Task.CompletedTask;
         }
@@ -281,7 +281,7 @@ namespace Game
             {
                 AvatarAnimMix.Make(AvatarGesture.Idle, null, null, "yawn", null, null),
                 AvatarAnimMix.Make(AvatarGesture.Idle, null, null, "right", null, null),
-                AvatarAnimMix.Make(AvatarGesture.Saunter, null, null, null, null, null)
+                AvatarAnimMix.Make(AvatarGesture.Move, null, null, null, null, null)
             };
             // Every 5 seconds the avatar plays one of the three mixes picked at random;
             // Random.Range with an int upper bound excludes it, so indices are 0 to 2.
@@ -325,11 +325,11 @@ namespace Game
             // Falls back to an empty record with the game type set when the user has no stored
             // high score.
             GameStoredItem gameScore =
-                App.database.GetHighestGameScore(App.database.CurrentUsername, ServerGameType.BingoHourse);
+                App.database.GetHighestGameScore(App.database.CurrentUsername, ServerGameType.XiaoXiaoLe);
             if (gameScore == null)
             {
                 gameScore = new GameStoredItem();
-                gameScore.gameType = ServerGameType.BingoHourse;
+                gameScore.gameType = ServerGameType.XiaoXiaoLe;
             }
 
             return gameScore;

@@ -912,10 +912,10 @@ namespace GameBase
 
         private IEnumerable<IDisposable> Subscribe(PubSub topics)
         {
-            yield return topics.Subscribe<DataCenter.AppendBalance>(ReceiveAppendBalance);
+            yield return topics.Subscribe<Components.DataCenter.AppendBalance>(ReceiveAppendBalance);
         }
 
-        private void ReceiveAppendBalance(DataCenter.AppendBalance appendBalance)
+        private void ReceiveAppendBalance(Components.DataCenter.AppendBalance appendBalance)
         {
             // The user info may arrive after the game status has changed, so the status is checked
             // inside the callback.

@@ -18,12 +18,12 @@ namespace Home2
 
         private void Start()
         {
-            UpdateAudioState(App.audioPlayer.IsAudioGroupOn(AudioGroupType.Music));
+            UpdateAudioState(App.audioPlayer.IsAudioGroupOn(AudioGroupType.BGM));
         }
         
         public void OnAudioToggleClick()
         {
-            var isOn = App.audioPlayer.ToggleAudioGroupOn(AudioGroupType.Music);
+            var isOn = App.audioPlayer.ToggleAudioGroupOn(AudioGroupType.BGM);
             this.UpdateAudioState(isOn);
         }
 

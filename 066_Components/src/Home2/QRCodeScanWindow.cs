@@ -44,12 +44,12 @@ namespace Home2
             vSettingBtn.SetSingleListener(() =>
             {
                 GameBase.SysUtils.openSetting();
-                App.uniReport.Report("QRCodeScanWindow", "ClickSetting");
+                App.uniReport.ReportStatisticsEvent("QRCodeScanWindow", "ClickSetting");
             });
             
             vOpenFileBtn.SetSingleListener(() =>
             {
-                App.uniReport.Report("QRCodeScanWindow", "ClickOpenFile");
+                App.uniReport.ReportStatisticsEvent("QRCodeScanWindow", "ClickOpenFile");
                 ParserImageFile();
             });
             try
@@ -184,7 +184,7 @@ namespace Home2
             }
             
             if(isShow)
-                App.uniReport.Report("QRCodeScanWindow", "ShowTips");
+                App.uniReport.ReportStatisticsEvent("QRCodeScanWindow", "ShowTips");
         }
 
         void CheckPermission(string arg1)
@@ -234,7 +234,7 @@ namespace Home2
             if (this.BarcodeScanner?.Status == ScannerStatus.Running)
             {
                 DOTween.Kill(this, false);
-                App.uniReport.Report("QRCodeScanWindow", "ScannerStatusRunning");
+                App.uniReport.ReportStatisticsEvent("QRCodeScanWindow", "ScannerStatusRunning");
             }
         }
 

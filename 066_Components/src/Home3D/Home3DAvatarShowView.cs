@@ -60,10 +60,10 @@ namespace Home3D
                         PlayAction(AvatarGesture.GreetToMale);
                         break;
                     case ShowType.Victory:
-                        PlayAction(AvatarGesture.WinHappy);
+                        PlayAction(AvatarGesture.Victory);
                         break;
                     case ShowType.Defeat:
-                        PlayAction(AvatarGesture.LoseAngry);
+                        PlayAction(AvatarGesture.Defeat);
                         break;
                     case ShowType.UseProp:
                         PlayAction(AvatarAnimMix.Make(AvatarGesture.FriendUse,default,default,"FriendUse"));

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.Playables;
 using UnityEngine.Timeline;
+using Components;
 
 namespace Nornerio.PlayableExtend
 {

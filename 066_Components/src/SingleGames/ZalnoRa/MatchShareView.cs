@@ -67,7 +67,7 @@ namespace SingleGames.ZalnoRa
             btnShare.btn.onClick.AddListener(() =>
             {
                 GA.Report(GADesigns.Match3ShareBtn);
-                App.viewModelPubsub.Publish(new PropPanel.Model { isShow = false, passEffectTypeCompare = true });
+                App.viewModelPubsub.Publish(new Components.Prop.View.PropPanel.Model { isShow = false, passEffectTypeCompare = true });
                 // Quality 50 screenshot of the target camera; the first callback restores the
                 // normal UI and the second swaps in the share card before capture.
                 globalScene.ShareScreenShotCtrler.CreateShareScreenShot(50, targetCamera, () =>
