@@ -134,11 +134,11 @@ namespace Common
 
             _dispose.Dispose();
 
-            HyperlinkContext.OpenHyperlinks(@"[
+            HyperlinkContext.OpenHyperlinks(Clj.Read(@"[
 {:hyperlink/type :hyperlink.type/perform-closer
  :perform-id     :perform-id/game-finish}
 {:hyperlink/type :hyperlink.type/perform-closer
- :perform-id     :perform-id/game-replay}]".Read());
+ :perform-id     :perform-id/game-replay}]"));
         }
 
         void Init()

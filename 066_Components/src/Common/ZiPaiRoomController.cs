@@ -56,7 +56,7 @@ namespace Common
       var p = m_CommDataBase.getPlayerInfoBySeatIdx(data.SeatIndex);
       if (p != null)
       {
-        p.m_State = data.IsOffLine ? TUserState.dtEscape : TUserState.dtNormal;
+        p.m_State = data.IsOffLine ? TUserState.dtNetErr : TUserState.dtNormal;
       }
       UpdatePlayerStatusFlags();
     }

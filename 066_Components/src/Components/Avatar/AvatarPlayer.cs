@@ -247,7 +247,7 @@ namespace Components.Avatar
                     // The reward targets the other gender, so the outfit is built from that
                     // gender's default set instead of the player's current one. For example, a
                     // Male player with a female-only reward is shown as Female.
-                    standardGender = standardGender == TSex.Male ? TSex.Female : TSex.Male;
+                    standardGender = standardGender == TSex.sxMale ? TSex.sxFemale : TSex.sxMale;
                     itemSet = AvatarItemSet.MakeDefault(AvatarRuntimeManager.Load(AvatarRuntime.GetCharacterBySex(standardGender)));
 
                     // Keeps only the rewards that do not match the player's gender, the opposite

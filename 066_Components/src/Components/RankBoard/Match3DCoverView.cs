@@ -219,7 +219,7 @@ namespace Components.RankBoard
             Color bgColor = default(Color);
             // A board colour is applied only when the web material differs from the fallback and
             // the hex parses.
-            if (material != materialFromUrl && !string.IsNullOrEmpty(info.boardBackgroundColor) && info.boardBackgroundColor.Hex2Color(ref bgColor))
+            if (material != materialFromUrl && !string.IsNullOrEmpty(info.boardBackgroundColor) && ViewComponents.Data.ColorString.Hex2Color(info.boardBackgroundColor, out bgColor))
             {
                 // The tinted copy is cached under the hash of URL plus colour, so each pair builds
                 // only one material.

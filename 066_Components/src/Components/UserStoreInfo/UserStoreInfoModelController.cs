@@ -200,7 +200,7 @@ namespace Components.UserStoreInfo
         {
             return sex switch
             {
-                TSex.sxFeMale => AvatarCharacter.femaleGeneric,
+                TSex.sxFemale => AvatarCharacter.femaleGeneric,
                 TSex.sxMale => AvatarCharacter.maleGeneric,
                 _ => AvatarCharacter.Unknown
             };

@@ -22,7 +22,7 @@ namespace Components.TA.Delegates
         /// </summary>
         public async Task<BindResult> GetThirdInfo(ThirdOauthType oauthType)
         {
-            return await _db.CurrentUsername.IsBindThird(oauthType,
+            return await ThirdServiceComm.IsBindThird(_db.CurrentUsername, oauthType,
                 token: await App.dataUpdater.GetUserTokenAsync());
         }
     }
