@@ -137,7 +137,7 @@ namespace Common
       {
         ReceiveDealCardLastInHand(new TDealCardLastInHand(), receiveTimeTicks);
       }
-      var applySeats = new[] { TSeatType.stRight, TSeatType.stTop };
+      var applySeats = new TSeatType[] { TSeatType.stRight, TSeatType.stTop };
       PushToView(new CardIntoHandViewModel { applySeats = applySeats });
       PushToView(new RandomAnimPlayerModel { Category = RdAnimCategory.PlayingCard, ApplySeats = applySeats });
     }
@@ -866,7 +866,7 @@ namespace Common
       PushToView(new CardIntoHandViewModel
       {
         Reset = true,
-        applySeats = new[] { TSeatType.stRight, TSeatType.stTop }
+        applySeats = new TSeatType[] { TSeatType.stRight, TSeatType.stTop }
       });
       PushToView(new RandomAnimPlayerModel { Reset = true });
 
@@ -901,7 +901,7 @@ namespace Common
       PushToView(new CardIntoHandViewModel
       {
         Reset = true,
-        applySeats = new[] { TSeatType.stRight, TSeatType.stTop }
+        applySeats = new TSeatType[] { TSeatType.stRight, TSeatType.stTop }
       });
       PushToView(new RandomAnimPlayerModel { Reset = true });
       var voiceRegionId = m_CommDataBase.GetVoiceInfo(m_CommDataBase.m_SeatIdx).region.regionID;

@@ -55,6 +55,14 @@ namespace ModelBase
             m_Dispatcher?.removeMsgProc(msgId);
         }
 
+        /// <summary>
+        /// Holds every message of the shared dispatcher until the room releases it.
+        /// </summary>
+        protected void RetainSuperBlockCount()
+        {
+            m_Dispatcher?.retainSuperBlockCount();
+        }
+
         protected bool PushMsg(object msg)
         {
             return msg != null && m_CommEventReceiver != null && m_CommEventReceiver.PushMsg(msg);

@@ -130,7 +130,7 @@ namespace Components.Avatar
         public RdAnimCategory Category;
         public TSeatType[] ApplySeats;
 
-        public static TSeatType[] Self => new[] {TSeatType.stBottom};
+        public static TSeatType[] Self => new TSeatType[] { TSeatType.stBottom};
 
         /// <summary>
         /// Every seat after Self, e.g. 4 players give seats 1, 2 and 3.
