@@ -257,7 +257,7 @@ namespace Home
                 pull.Add(Tuple.Create("game".Kw("styles") as Edn,
                     Edn.VecOf(styles.Select(s => s.Style.ToKw()).ToArray())));
 
-            return pull.ToArray().MapOf();
+            return Edn.MapOf(pull.ToArray());
         }
 
         private struct LegacyResp

@@ -25,7 +25,6 @@ using Mahjong.View;
 
 using Common.Messages;
 
-using Consortia.Messages.r2p;
 
 using UnityEngine;
 
