@@ -1392,7 +1392,7 @@ namespace GameBase
                 {
                     if (selfSeat != null)
                     {
-                        App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTags.Ui.BalanceWon : AudioTags.Ui.BalanceNoWon,
+                        App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTag.SoundEffectWin : AudioTag.SoundEffectLose,
                             Components.Audio.AudioSourceType.Sound);
                     }
                 },

@@ -238,7 +238,7 @@ namespace GameBase.Http
             {
                 if (not200Error && resp.StatusCode != 200)
                 {
-                    throw new ResponseProtocol.ResponseValidationFailedException(new HttpResponse(resp.StatusCode, resp.Data));
+                    throw new Nornerio.Protocol.ResponseProtocol.ResponseValidationFailedException(new HttpResponse(resp.StatusCode, resp.Data));
                 }
                 else
                 {

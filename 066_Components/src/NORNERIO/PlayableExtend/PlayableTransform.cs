@@ -159,7 +159,7 @@ namespace Nornerio.PlayableExtend
             else if (playerData is TransformArray)
             {
                 var target = (TransformArray)playerData;
-                foreach (var t in target.transforms)
+                foreach (var t in target.array)
                 {
                     // Null entries are skipped.
                     if (t == null)
