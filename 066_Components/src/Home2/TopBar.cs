@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Home2
 {

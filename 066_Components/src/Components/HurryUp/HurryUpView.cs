@@ -1,6 +1,5 @@
 using Components.Avatar;
 using Components.Cam;
-using Components.Common;
 using GameBase;
 using UnityEngine;
 using DebugWrapper = global::DebugWrapper;
@@ -114,7 +113,7 @@ namespace Components.HurryUp
             if (avatar != null && avatar.isValid)
             {
                 Coroutine playSfxCo = null;
-                var seq = avatar.anim.PlayGesture(AvatarGesture.HurryUp);
+                var seq = avatar.anim.PlayGesture(AvatarGesture.Hurry);
                 if (model.playSoundDelegate != null)
                 {
                     seq.OnStart(() =>

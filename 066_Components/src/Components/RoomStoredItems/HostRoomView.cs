@@ -5,7 +5,6 @@ using UnityEngine;
 using Cheers;
 using Components.Attributes;
 using Components.Prop.View;
-using Components.RoomStoredItems.Tap;
 using GameBase;
 using Nornerio.CoreData;
 using Nornerio.CoreData.StoredItem;
@@ -14,7 +13,6 @@ using Nornerio.CoreData.User;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using System.Threading.Tasks;
 using Common.GameModel;
-using Components.AsyncExtention;
 using Components.Avatar;
 using Components.Cam;
 using Components.CountDown;
@@ -23,7 +21,6 @@ using Components.Extend;
 using Components.GamePropsStore.Scripts.View;
 using Components.HostEffect;
 using Components.ResourceDatabase;
-using Components.StoreInfo;
 using Components.Table.Scripts.BetLevelTool;
 using Components.TopicApp;
 using Components.UserStoreInfo;
@@ -92,7 +89,7 @@ namespace Components.RoomStoredItems
             }
             else
             {
-                App.AudioManager.PlayLoop(new[] { AudioTag.Bgm },AudioSourceType.Author,model.itemDatas);
+                App.AudioManager.PlayLoop(new[] { AudioTag.Bgm },AudioSourceType.BGM,model.itemDatas);
             }
         }
 

@@ -9,14 +9,12 @@ using Nornerio.Bamboo;
 using Nornerio.CoreData.Events.Extends.Legacy;
 using Nornerio.CoreData.Pattern;
 using Nornerio.CoreData.Prop;
-using Nornerio.CoreData.Prop.Extension;
 using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.StoredItem.Basic;
 using Nornerio.CoreData.StoredItem.Extends.Audio;
 using Nornerio.CoreData.StoredItem.Hub;
 using Nornerio.CoreData.StoredItem.UserItemSeed;
 using Nornerio.UI.Util;
-using Nornerio.Unishare.Sdk;
 using UnityEngine;
 
 namespace Components.Prop.Extension

@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using Nornerio.CoreData.Extension;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -27,6 +26,7 @@ using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.StoredItem.Extends;
 using Nornerio.CoreData.StoredItem.Hub;
 using Nornerio.CoreData.StoredItem.UserItemSeed;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.Prop.View
 {

@@ -22,7 +22,6 @@ using Nornerio.CoreData.User;
 using Nornerio.Protocol.Enums;
 using Nornerio.Protocol.Extends.Types;
 using Nornerio.Protocol.Types;
-using Nornerio.Unishare.Local.MyData.Games.ScoreRank;
 using PokerGames.Common;
 using UniRx;
 using UnityEngine;
@@ -36,7 +35,6 @@ using Components.Topic;
 using GameBase.Generic;
 using Nornerio.ClojureTool;
 using static Components.GameEntrance.DataConverter;
-using Nornerio.Unishare;
 
 namespace PokerGames.Common.Generic
 {
