@@ -20,7 +20,6 @@ using PokerGames.SDH.Room.View.SwitchByGameType;
 using Components.Avatar;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.User;
-using Nornerio.Protocol.model;
 using Nornerio.ClojureTool;
 using Components.Test;
 using Nornerio.CoreData.StoredItem;

@@ -1,4 +1,3 @@
-using Nornerio.Protocol.Model.NetData;
 using System.Linq;
 using BestHTTP.Decompression.Zlib;
 using BestHTTP.WebSocket;
@@ -12,9 +11,6 @@ using Components;
 using DG.Tweening;
 using DG.Tweening.Core.Easing;
 using Nornerio.Protocol;
-using Nornerio.Protocol.Data;
-using Nornerio.Protocol.Ops;
-using Nornerio.Protocol.Utilities;
 using LitJson;
 using UnityEngine.Assertions;
 using UnityEngine.Networking;
