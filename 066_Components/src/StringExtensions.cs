@@ -1,20 +1,11 @@
 using System;
 using System.Text;
-using UnityEngine;
 
 /// <summary>
 /// Small helpers the views and reports call on strings and values.
 /// </summary>
 public static class StringExtensions
 {
-    /// <summary>
-    /// Rich text that shows the string in the color.
-    /// </summary>
-    public static string ColorRichText(this string text, Color color)
-    {
-        return $"<color=#{ColorUtility.ToHtmlStringRGBA(color)}>{text}</color>";
-    }
-
     /// <summary>
     /// Analytics ids take only ASCII letters, digits and '_': any other character is written as
     /// 'u' and its four hex digits.

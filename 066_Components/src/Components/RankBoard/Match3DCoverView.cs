@@ -7,6 +7,7 @@ using DG.Tweening;
 using Nornerio.CoreData.Prop;
 using UniRx.Async;
 using UnityEngine;
+using Generic;
 using UnityEngine.Events;
 using ViewComponents.Data;
 
@@ -183,7 +184,7 @@ namespace Components.RankBoard
             // without a quota it is the bare count.
             totalUsersCountView.Show(showDownTime && totalUsers > 0, -1)
                 .Show(info.matchQuota > 0
-                    ? $"{(totalUsers).ToString().ColorRichText(Color.yellow)}/{info.matchQuota}"
+                    ? $"{(totalUsers).ToString().WrapColor(Color.yellow)}/{info.matchQuota}"
                     : totalUsers.ToString(), false);
 
             matchQuatoTip.SetActive(showDownTime && info.matchQuota > 0);

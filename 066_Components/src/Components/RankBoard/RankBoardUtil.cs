@@ -4,6 +4,7 @@ using Nornerio.CoreData.Events;
 using JetBrains.Annotations;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using Generic;
 using Cinemachine;
 using UnityEngine.UI;
 using TMPro;
@@ -54,7 +55,7 @@ namespace Components.RankBoard
             // value's plain text is used.
             string BuildText(object raw)
             {
-                return supportRichText ? raw.ToString().ColorRichText(highlightColor) : raw.ToString();
+                return supportRichText ? raw.ToString().WrapColor(highlightColor) : raw.ToString();
             }
 
             // A missing last rank counts as 0, so any update without a last rank is reported as
