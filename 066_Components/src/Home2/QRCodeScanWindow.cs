@@ -4,7 +4,6 @@ using BarcodeScanner;
 using BarcodeScanner.Parser;
 using BarcodeScanner.Scanner;
 using Components;
-using TurnTableGame;
 using UnityEngine.UI;
 using Keiwando.NFSO;
 using DG.Tweening;
@@ -45,12 +44,12 @@ namespace Home2
             vSettingBtn.SetSingleListener(() =>
             {
                 GameBase.SysUtils.openSetting();
-                App.uniReport.Report("QRCodeScanWindow", "ClickSetting");
+                App.uniReport.ReportStatisticsEvent("QRCodeScanWindow", "ClickSetting");
             });
             
             vOpenFileBtn.SetSingleListener(() =>
             {
-                App.uniReport.Report("QRCodeScanWindow", "ClickOpenFile");
+                App.uniReport.ReportStatisticsEvent("QRCodeScanWindow", "ClickOpenFile");
                 ParserImageFile();
             });
             try
@@ -185,7 +184,7 @@ namespace Home2
             }
             
             if(isShow)
-                App.uniReport.Report("QRCodeScanWindow", "ShowTips");
+                App.uniReport.ReportStatisticsEvent("QRCodeScanWindow", "ShowTips");
         }
 
         void CheckPermission(string arg1)
@@ -235,7 +234,7 @@ namespace Home2
             if (this.BarcodeScanner?.Status == ScannerStatus.Running)
             {
                 DOTween.Kill(this, false);
-                App.uniReport.Report("QRCodeScanWindow", "ScannerStatusRunning");
+                App.uniReport.ReportStatisticsEvent("QRCodeScanWindow", "ScannerStatusRunning");
             }
         }
 
