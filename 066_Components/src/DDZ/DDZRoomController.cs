@@ -11,7 +11,6 @@ using Components.PerspectiveBalance;
 using Components.PlayerInfo;
 using DDZ.Comm;
 using static DDZ.Comm.Resp;
-using DDZ.Enums;
 using DDZ.Model;
 using DDZ.View;
 using GameBase;

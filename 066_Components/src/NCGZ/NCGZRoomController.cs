@@ -13,7 +13,6 @@ using Components.Cinematics;
 using Components.PerspectiveBalance;
 using static NCGZ.Comm.Resp;
 using Common.GameModel.Flag;
-using Circle = Common.GameModel.Circle;
 
 namespace NCGZ
 {

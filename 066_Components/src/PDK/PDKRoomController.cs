@@ -20,7 +20,6 @@ using Components.GameAction;
 using Components.PerspectiveBalance;
 using Components.PlayerInfo;
 using Components.UserStoreInfo;
-using Components.View.GameOver;
 using Nornerio.Bamboo.Utils;
 using UnityEngine;
 using PokerGames.Common;

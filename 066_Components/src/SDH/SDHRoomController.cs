@@ -6,7 +6,6 @@ using Components;
 using Components.Card;
 using Components.Card.Updater;
 using Components.GameAction;
-using Components.GameImport;
 using Components.GamePropsStore.Scripts.View;
 using Components.GlobalScene;
 using Components.PerspectiveBalance;

@@ -3,7 +3,7 @@ using GameBase;
 using System;
 using System.Collections.Generic;
 using static GameBase.SysImport;
-using static NCGZ.GameImport;
+using static GameImport;
 
 namespace NCGZ.Comm
 {

@@ -58,7 +58,7 @@ namespace NCGZ.View
                             if (_lastNumber != number)
                             {
                                 _lastNumber = number;
-                                AudioManager.PlayOneShot(AudioTag.SoundScore, AudioSourceType.Sfx);
+                                App.AudioManager.PlayOneShot(AudioTag.SoundScore, AudioSourceType.Sfx);
                             }
                         })
                         .OnKill(() => SetRoundScoreNumber(_txtRoundScore, model.roundScore))

@@ -1,6 +1,6 @@
 using Components;
 using DG.Tweening;
-using Poker;
+using GameBase;
 using Components.Effects;
 using Components.UIAnimation;
 using Components.Attributes;

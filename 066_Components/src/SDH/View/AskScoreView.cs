@@ -1,6 +1,6 @@
 using GameBase;
 using PokerGames.SDH.Room.View;
-using Poker;
+using Components;
 using System;
 using UnityEngine;
 

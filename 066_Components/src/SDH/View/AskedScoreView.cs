@@ -6,7 +6,6 @@ using Components;
 using Components.UI;
 using Components.Attributes;
 using UnityEngine.UI;
-using Poker;
 
 namespace SDH.View {
     /// <summary>

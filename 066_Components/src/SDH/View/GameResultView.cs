@@ -6,6 +6,7 @@ using Components.Game.View;
 using DG.Tweening;
 using GameBase;
 using UnityEngine;
+using Attributes = Components.Attributes;
 
 namespace SDH.View
 {

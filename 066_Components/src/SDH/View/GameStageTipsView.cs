@@ -1,5 +1,4 @@
 using System;
-using Common.Core;
 using UnityEngine;
 using GameBase;
 using Components;

@@ -6,6 +6,7 @@ using GameBase;
 using MoreMountains.NiceVibrations;
 using UnityEngine;
 using HapticTypes = MoreMountains.NiceVibrations.HapticTypes;
+using Attributes = Components.Attributes;
 
 namespace SDH.View
 {

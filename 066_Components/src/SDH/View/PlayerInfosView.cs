@@ -6,6 +6,7 @@ using Components.PlayerInfo;
 using Components.UI.VersusScreen;
 using GameBase;
 using UnityEngine;
+using Attributes = Components.Attributes;
 
 namespace SDH.View
 {

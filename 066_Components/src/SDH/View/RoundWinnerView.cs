@@ -6,7 +6,6 @@ using GameBase;
 using System;
 using Components.Attributes;
 using PokerGames.SDH.Room.View;
-using Components.Poker;
 using Components.Audio;
 using static Components.App;
 
@@ -57,7 +56,7 @@ namespace SDH.View {
         }
 
         void PlayWinnerFx(int index) {
-            AudioManager.PlayOneShot(ResourceDatabase.AudioTag.SoundPokerLight);
+            App.AudioManager.PlayOneShot(ResourceDatabase.AudioTag.SoundPokerLight);
             var outArea = _outAreas[index];
             _fx.transform.position = outArea.position + _offset;
             _fx.gameObject.SetActive(true);

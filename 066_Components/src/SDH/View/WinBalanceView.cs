@@ -5,8 +5,6 @@ using System.Linq;
 using ChinesePokerAI;
 using Cheers;
 using Common;
-using Common.Audio;
-using Common.Core;
 using Common.GameModel;
 using Components;
 using Components.Attributes;

@@ -50,14 +50,14 @@ namespace WELBENO.View
         // Use this for initialization
         void Awake()
         {
-            WorldInputManager.RegisterLayer("Cards", this);
+            App.WorldInputManager.RegisterLayer("Cards", this);
         }
 
         protected override void OnDestroy()
         {
             base.OnDestroy();
 
-            WorldInputManager.UnregisterLayer("Cards", this);
+            App.WorldInputManager.UnregisterLayer("Cards", this);
         }
 
         bool IClickListener.OnClick(bool hitted, RaycastHit hit, bool isOverUI)

@@ -1,0 +1,12 @@
+using GameBase;
+
+namespace PDK
+{
+    /// <summary>
+    /// The game is over; it carries nothing.
+    /// </summary>
+    [EventQueueMessage("", "game.pdk")]
+    public struct TGameOverMsg
+    {
+    }
+}
