@@ -331,7 +331,7 @@ namespace DDZ
             {
                 isReset = false,
                 isGiveUp = isGiveup,
-                nextGameModel = m_CommDataBase.GetNextGameModel(true),
+                nextGameModel = m_CommDataBase.GetNextGameModel(true, null),
                 onFinish = (skipBalance, queueNext) =>
                 {
                     // Skipping the balance either queues the next game or finishes. Otherwise a

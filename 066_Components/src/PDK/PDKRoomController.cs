@@ -700,7 +700,7 @@ namespace PDK
 
             PushToView(new GameOverModel
             {
-                NextGameModel = m_CommDataBase.GetNextGameModel(true, skipTime: true, showContinueButton: LastFriendGame()),
+                NextGameModel = m_CommDataBase.GetNextGameModel(true, null, skipBalance: true, finalFriendGame: LastFriendGame()),
                 OnFinish = (skipToNextGame, queueNext) =>
                 {
                     if (skipToNextGame)

@@ -521,7 +521,7 @@ namespace SDH
                 index = (int)seat,
                 level = msg.level,
                 cardActon = new CardCmds(CardAreaType.Hand, (int)seat, msg.cards, CardAction.Null,
-                    CardAreaType.HandShow, (int)seat, isInGameHistroy: isInGameHistroy),
+                    CardAreaType.HandShow, (int)seat, isHistory: isInGameHistroy),
                 moneyChange = new MoneyChangeModel(changes.ToArray()),
                 cameraType = GetCameraType(CameraId.GameShowRushLevel)
             });
@@ -625,7 +625,7 @@ namespace SDH
         private void ShowBaseCards(TCardNo[] cards)
         {
             PushMsgToSendQueue(default(GameStageTipsView.Model));
-            PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, cards, CardAction.PutBase, CardAreaType.Base, 0, isInGameHistroy: isInGameHistroy));
+            PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, cards, CardAction.PutBase, CardAreaType.Base, 0, isHistory: isInGameHistroy));
             ChangeBaseLayout(false, switchNow: true);
         }
 
@@ -660,7 +660,7 @@ namespace SDH
         #region deal
         private void InitDealer(int count)
         {
-            PushMsgToSendQueue(new CardDealerModel(count, isInGameHistroy:isInGameHistroy));
+            PushMsgToSendQueue(new CardDealerModel(count, isInHistory:isInGameHistroy));
         }
 
         /// <summary>
@@ -693,9 +693,9 @@ namespace SDH
             PushToView(new TrashTalkManager.Model(
                         canShow: canShow,
                         onClickTrashTalk: OnClickTrashTalk,
-                        onClickPropStore: OnClickPropStoreInTrashTalk,
-                        onClickPropBuy: OnClickPropBuyInTrashTalk,
-                        onClickPropUse: OnClickPropUseInTrashTalk
+                        onClickPropStoreInTrashTalk: OnClickPropStoreInTrashTalk,
+                        onClickPropBuyInTrashTalk: OnClickPropBuyInTrashTalk,
+                        onClickPropUseInTrashTalk: OnClickPropUseInTrashTalk
                     ));
         }
 
@@ -739,14 +739,12 @@ namespace SDH
 
         private void OnClickPropBuyInTrashTalk(Nornerio.CoreData.Prop.PropertySeed seed)
         {
-            globalScene.PropStoreCtrler.ShowSeedPanel(seed, PropEffectMode.Store, default(PropertyBuyProgression),
-                isTradable: true, onBought: default(Action<Nornerio.CoreData.Prop.PropertySeed, int,
-                Nornerio.CoreData.Prop.Property[]>), onTransferBought: default(Action<Nornerio.CoreData.Prop.PropertySeed, int, TransferAuctionResultItem>));
+            globalScene.PropStoreCtrler.ShowSeedPanel(seed, PropEffectMode.Store);
         }
 
-        private void OnClickPropUseInTrashTalk(Prop prop)
+        private void OnClickPropUseInTrashTalk(Nornerio.CoreData.Prop.Property prop)
         {
-            globalScene.propUseCtrler.UseProperty(prop, progression: PropertyUseProgression.InTrashTalk)
+            globalScene.propUseCtrler.UseProperty(prop)
                 .Subscribe(effect =>
                 {
                     globalScene.packageCtrler.RefreshFastPropPackage();
@@ -853,7 +851,7 @@ namespace SDH
             {
                 ShowBaseCards(cards);
             }
-            PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, cards, CardAction.GetBase, CardAreaType.Hand, (int)seat, isInGameHistroy: isInGameHistroy,
+            PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, cards, CardAction.GetBase, CardAreaType.Hand, (int)seat, isHistory: isInGameHistroy,
                 onCardsin: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
             if (isShowBaseCards)
             {
@@ -944,7 +942,7 @@ namespace SDH
                 PushMsgToSendQueue(new CardSelectModel { cardArea = CardAreaType.Hand, cardAreaIndex = 0, canSelect = false }); // reset
             }
 
-            PushMsgToSendQueue(new CardCmds(CardAreaType.Hand, (int)seat, cards, CardAction.PutBase, CardAreaType.Base, 0, isInGameHistroy: isInGameHistroy,
+            PushMsgToSendQueue(new CardCmds(CardAreaType.Hand, (int)seat, cards, CardAction.PutBase, CardAreaType.Base, 0, isHistory: isInGameHistroy,
                 onCardsin: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
             // Only the dealer can switch the base layout.
             if (RoomData.m_SeatIdx == RoomData.m_MakerSeatIdx) // 玩家才可切换
@@ -1021,7 +1019,7 @@ namespace SDH
             var seat = RoomData.SeatIndexToSeatType(serverSeat);
             // 把更严重的灰色显示先做，这样会被后面的显示正常的盖住，这样playerHand的顺序也正常
             PushMsgToSendQueue(new CardCmds(CardAreaType.Hand, (int)seat, requireCards, CardAction.Out, CardAreaType.Out,
-                (int)seat, isInGameHistroy: isInGameHistroy,
+                (int)seat, isHistory: isInGameHistroy,
                 onCardsin: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(serverSeat)));
             PushMsgToSendQueue(new OutErrorView.Model
             {
@@ -1029,7 +1027,7 @@ namespace SDH
                 delaySec = 0.5f + requireCards.Length * 0.15f, // 大概匹配每张牌进入的时间
             });
             PushMsgToSendQueue(new CardCmds(CardAreaType.Out, (int)seat, requireCards, CardAction.Out,
-                CardAreaType.Hand, (int)seat, isInGameHistroy: isInGameHistroy));
+                CardAreaType.Hand, (int)seat, isHistory: isInGameHistroy));
         }
 
         private void OutCard(int serverSeat, TCardNo[] cards, TSeatType winnerSeat, DaPai msg)
@@ -1046,7 +1044,7 @@ namespace SDH
                 return;
             }
             PushMsgToSendQueue(new CardCmds(CardAreaType.Hand, (int)seat, cards, CardAction.Out, CardAreaType.Out,
-                (int)seat, isInGameHistroy: isInGameHistroy, onCardsin: isInGameHistroy ? default (Action<ICardObject[], CardAction>)
+                (int)seat, isHistory: isInGameHistroy, onCardsIn: isInGameHistroy ? default (Action<ICardObject[], CardAction>)
                 : CardsInCallback(serverSeat)));
         }
 
@@ -1077,7 +1075,7 @@ namespace SDH
             }
 
             var seat = RoomData.SeatIndexToSeatType(msg.seatIndex);
-            PushToView(new CardCmds(CardAreaType.Out, (int)seat, default(TCardNo[]), CardAction.DisCard, CardAreaType.Discard, 0, isInGameHistroy: isInGameHistroy));
+            PushToView(new CardCmds(CardAreaType.Out, (int)seat, default(TCardNo[]), CardAction.DisCard, CardAreaType.Discard, 0, isHistory: isInGameHistroy));
 
             var model = new OutCardEffectModel
             {
@@ -1126,14 +1124,14 @@ namespace SDH
             PushMsgToSendQueue(new CardCmds(moves,
                 isInGameHistroy));
             //最后执行重置
-            PushMsgToSendQueue(CardCmdsExt.BuildDiscardOutCards(playerCount, isInGameHistroy: isInGameHistroy)
+            PushMsgToSendQueue(CardCmdsExt.BuildDiscardOutCards(playerCount, inHistory: isInGameHistroy)
                 // 重置是服务器随时下发，所以这条消息和Out分开
                 .SetOnCardsin(isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
         }
 
         private void DigResult(TSeatType winner, bool isScored, TCardNo[] scoreCards, int multiple)
         {
-            PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, scoreCards, CardAction.GetPoint, CardAreaType.Point, 0, isInGameHistroy: isInGameHistroy));
+            PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, scoreCards, CardAction.GetPoint, CardAreaType.Point, 0, isHistory: isInGameHistroy));
         }
 
         private void UpdateScore(int score, ScoreRank rank, bool isRankChanged)
@@ -1192,7 +1190,7 @@ namespace SDH
                     nextGameModel = m_CommDataBase.GetNextGameModel(
                         !RoomData.IsSelfWin || RoomData.IsDealerGiveUp,
                         StartNextGameInGameResultView,
-                        showGameBalanceBtn: true
+                        skipBalance: true
                     ),
                     isSelfWin = RoomData.IsSelfWin,
                 });
