@@ -292,7 +292,7 @@ namespace NCGZ
                 action: CardAction.Out,
                 dest: CardAreaType.Out,
                 destIndex: (int)viewSeat,
-                order: (int)NCGZAI.Recognize (msg.cards));
+                cardsInfo: (int)NCGZAI.Recognize (msg.cards));
             
             PushToView (new CardCmds (curRoundMoves, isInGameHistroy));
 
@@ -420,7 +420,7 @@ namespace NCGZ
                 action: CardAction.DisCard,
                 dest: CardAreaType.Out,
                 destIndex: (int)seat,
-                reinitialize: isInGameHistroy));
+                isHistory: isInGameHistroy));
 
             // Point cards move to the pool only when the remaining-hand score is positive.
             if (msg.score > 0)
@@ -432,7 +432,7 @@ namespace NCGZ
                     action: CardAction.GetPoint,
                     dest: CardAreaType.Point,
                     destIndex: RoomData.PlayerCount,
-                    reinitialize: isInGameHistroy));
+                    isHistory: isInGameHistroy));
             }
 
             PushToView (new CardCmds (
@@ -442,7 +442,7 @@ namespace NCGZ
                 action: CardAction.DisCard,
                 dest: CardAreaType.Discard,
                 destIndex: 0,
-                reinitialize: isInGameHistroy));
+                isHistory: isInGameHistroy));
         }
 
         #endregion

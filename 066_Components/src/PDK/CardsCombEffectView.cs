@@ -1,6 +1,5 @@
 using PokerGames.PDK.Room.Scripts.ModelView.OutCardEffect.ActionPlayer;
 using GameBase;
-using PokerGames.PDK.Room.Scripts.MVIE.CardCombESoundPlayer;
 using UnityEngine;
 using ChinesePokerAI;
 using PokerGames.PDK.Room.Scripts.ModelView.OutCardEffect;

@@ -4,7 +4,6 @@ using Components.Card;
 using GameBase;
 using ChinesePokerAI;
 using Components.Attributes;
-using PokerGames.GuanDan.Script.Game.Card.Action_;
 
 namespace PDK
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Components.Avatar;
 using Components.Card;
 using Components.GameAction;
-using Components.SoundEngine;
 using GameBase;
 using Nornerio.Bamboo;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
@@ -17,7 +16,7 @@ using ViewComponents.Async;
 using ViewComponents.Runtime.Script.Ext;
 using System.Threading.Tasks;
 using System.Linq;
-using EzCloth;
+using ChinesePokerAI;
 
 namespace PDK {
 

@@ -852,7 +852,7 @@ namespace SDH
                 ShowBaseCards(cards);
             }
             PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, cards, CardAction.GetBase, CardAreaType.Hand, (int)seat, isHistory: isInGameHistroy,
-                onCardsin: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
+                onCardsIn: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
             if (isShowBaseCards)
             {
                 ChangeBaseLayout(false, switchNow: true);
@@ -943,7 +943,7 @@ namespace SDH
             }
 
             PushMsgToSendQueue(new CardCmds(CardAreaType.Hand, (int)seat, cards, CardAction.PutBase, CardAreaType.Base, 0, isHistory: isInGameHistroy,
-                onCardsin: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
+                onCardsIn: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
             // Only the dealer can switch the base layout.
             if (RoomData.m_SeatIdx == RoomData.m_MakerSeatIdx) // 玩家才可切换
             {
@@ -1020,7 +1020,7 @@ namespace SDH
             // 把更严重的灰色显示先做，这样会被后面的显示正常的盖住，这样playerHand的顺序也正常
             PushMsgToSendQueue(new CardCmds(CardAreaType.Hand, (int)seat, requireCards, CardAction.Out, CardAreaType.Out,
                 (int)seat, isHistory: isInGameHistroy,
-                onCardsin: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(serverSeat)));
+                onCardsIn: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(serverSeat)));
             PushMsgToSendQueue(new OutErrorView.Model
             {
                 errors = RoomData.UpdateOutCardErrors(serverSeat, true),

@@ -23,7 +23,6 @@ namespace WELBENO
     using Common.GameModel.GameResult.View;
     using Components.ResourceDatabase;
     using Components.UI.Money;
-    using CoroutineAnim;
     using WELBENO.Comm;
     using static WELBENO.Comm.Req;
     using static WELBENO.Comm.Resp;

@@ -1,4 +1,3 @@
-using StatusTable;
 using Cheers;
 using ChinesePokerAI;
 using Common.GameModel;

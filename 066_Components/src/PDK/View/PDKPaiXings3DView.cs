@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Cheers;
 using Common;
 using Common.GameModel;
+using Components;
 using Components.Attributes;
 using Components.WinBalance3D;
 using GameBase;

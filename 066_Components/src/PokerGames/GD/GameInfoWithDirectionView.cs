@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Components;
 using Components.Audio;
 using DG.Tweening;
-using Netch.X;
 
 namespace PokerGames.GD
 {
