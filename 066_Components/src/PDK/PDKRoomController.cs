@@ -311,7 +311,7 @@ namespace PDK
                     PushToView(new GameBubbleModel((int)viewSeat, GetBubbleInfo(GameBubbleType.BuYao), () =>
                     {
                         PDKAudioSourceMgr.instance().playOutCardSound(viewSeat,
-                            plr.AvatarSex, regionId, msg.comb);
+                            plr.AvatarSex, regionId, msg.comb, TCardNo.crBack);
                     }));
                 }
             }

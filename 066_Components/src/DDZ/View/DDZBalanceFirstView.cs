@@ -170,7 +170,7 @@ namespace DDZ.View
         void PlayEpicVictory(int winSeatType, bool isBigWin)
         {
             // The seat number indexes the avatar list directly, so each seat must have an entry.
-            var avatar = RoomPlayerAvatar.GetInstance().Avatars[winSeatType];
+            var avatar = RoomPlayerAvatar.GetInstance(false).Avatars[winSeatType];
             if (avatar != null && avatar.isValid)
             {
                 avatar.PlayGeneralVictory();

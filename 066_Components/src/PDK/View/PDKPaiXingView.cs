@@ -35,7 +35,7 @@ namespace PDK.View
                 currentShowCards.Add(card);
             }
 
-            return cardArea.InCard(currentShowCards);
+            return cardArea.InCard(currentShowCards, false);
         }
 
         private ICardObject SpawnCard(TCardNo cardNo)

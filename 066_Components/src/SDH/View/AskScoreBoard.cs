@@ -113,7 +113,7 @@ namespace SDH.View {
                 // just update the text in place.
                 if(!_txtScore.gameObject.activeSelf) {
                     //飞叫分
-                    sequence.Append(_flyFx.Play(OnFlyStart))
+                    sequence.Append(_flyFx.Play(OnFlyStart, null))
                         .AppendCallback(() => {
                             _txtScore.gameObject.SetActive(true);
                         });

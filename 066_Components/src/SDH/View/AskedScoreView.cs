@@ -67,7 +67,7 @@ namespace SDH.View {
             // everything else in the model.
             if(model.reset) {
                 transform.GetChild(0).gameObject.SetActive(false);
-                bubble.HideAll();
+                bubble.HideAll(0);
                 foreach(var item in scoreBgs) {
                     item.SetActive(false);
                 }

@@ -50,7 +50,7 @@ namespace SDH.View
                     seq.Append(popEffect.Play(() =>
                     {
                         img.gameObject.SetActive(true);
-                    }));
+                    }, null));
                     totalAnimDuration += popEffect.TotalDuration;
                 }
                 

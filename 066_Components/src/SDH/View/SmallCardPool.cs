@@ -234,7 +234,7 @@ namespace SDH.View
                     if (playAnim) // 飞入，显示
                     {
                         var fadeInOut = rect.GetComponent<FadeInOutEffect>();
-                        fadeInOut.Initialize(hideImmediately: true);
+                        fadeInOut.Initialize(force: true);
                         tween.Join(fadeInOut.FadeIn());
                     }
                     else // 直接显示

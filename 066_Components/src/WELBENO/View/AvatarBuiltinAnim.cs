@@ -43,7 +43,7 @@ namespace WELBENO.View
         /// </summary>
         public void PlayShowHand(TSeatType seat, Action readyCardsDelegate, Action showHandFinishCallback, Action onKill)
         {
-            var mgr = RoomPlayerAvatar.GetInstance();
+            var mgr = RoomPlayerAvatar.GetInstance(false);
             if (mgr == null || CardManager.Instance == null)
                 return;
             AvatarPlayer player = mgr[seat];

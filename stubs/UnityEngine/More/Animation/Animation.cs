@@ -39,6 +39,7 @@ namespace UnityEngine
         }
 
         public bool Play() => clip ? Play(clip.name) : false;
+        public bool Play(PlayMode mode) => clip ? Play(clip.name, mode) : false;
         public bool Play(string animation) => Play(animation, PlayMode.StopSameLayer);
         public bool Play(string animation, PlayMode mode)
         {
