@@ -51,6 +51,7 @@ using UnityEngine.UI;
 using ViewComponents.Async;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Game
 {
@@ -131,8 +132,8 @@ namespace Game
                     SceneLoader.Instance.Load(SceneType.Home, false);
                 }, AudioConfigs = new[]
                 {
-                    new AudioGroupOnData(AudioGroupType.LOCAL_SFX, App.audioPlayer.IsAudioGroupOn(AudioGroupType.LOCAL_SFX)),
-                    new AudioGroupOnData(AudioGroupType.LOCAL_BGM, App.audioPlayer.IsAudioGroupOn(AudioGroupType.LOCAL_BGM))
+                    new AudioGroupOnData(AudioGroupType.Sound, App.audioPlayer.IsAudioGroupOn(AudioGroupType.Sound)),
+                    new AudioGroupOnData(AudioGroupType.BGM, App.audioPlayer.IsAudioGroupOn(AudioGroupType.BGM))
                 }
             });
         }

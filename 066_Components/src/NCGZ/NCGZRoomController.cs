@@ -261,7 +261,7 @@ namespace NCGZ
 
             // 更新出牌(这里要先添加出的牌, 再更新出牌)
             TSeatType viewSeat = RoomData.SeatIndexToSeatType (msg.seatIndex);
-            if (viewSeat == TSeatType.BOTTOM) 
+            if (viewSeat == TSeatType.stBottom) 
             {
                 PushToView (PreSelectModel ());
             }
@@ -333,7 +333,7 @@ namespace NCGZ
             }
 
             // 底栏提示
-            if (viewSeat == TSeatType.BOTTOM) 
+            if (viewSeat == TSeatType.stBottom) 
             {
                 PushToView (PreSelectModel ());
             }

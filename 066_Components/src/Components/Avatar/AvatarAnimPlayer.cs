@@ -55,8 +55,8 @@ namespace Components.Avatar
             // reports zero time.
             if (builtInAnim != null && avatarPlayer != null)
             {   
-                StartCoroutine(builtInAnim.GestureLoop(avatarPlayer[GameBase.TSeatType.stMe],
-                    AvatarGesture.agWaiting, waitingKey, m.runningDelegate)
+                StartCoroutine(builtInAnim.GestureLoop(avatarPlayer[GameBase.TSeatType.stBottom],
+                    AvatarGesture.Waiting, waitingKey, m.runningDelegate)
                 );
             }
             // Returns zero because the gesture loops in a coroutine, driven by runningDelegate,

@@ -3,20 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Components.Audio.Gramophones.Scripts;
-using Components.Chat.Scripts.Hall.ChatEmotion;
 using Components.Cam;
 using Components.DataCenter;
 using Components.DataCenter.Extends;
 using Components.DataCenter.Extends.PropertyAppearances;
 using Components.DataCenter.Extends.Stubs;
-using Components.DataCenter.Prop;
 using Components.GamePropsStore.Scripts;
 using Components.GamePropsStore.Scripts.View;
 using Components.Prop;
 using Components.Prop.Extension;
 using static Components.Prop.GAImportProp;
 using Components.Prop.View;
-using Components.Prop.View.PropRewardList;
 using Components.PropSystem;
 using Components.RewardPreview;
 using Components.ServerEvent;
@@ -26,8 +23,6 @@ using Components.Task.GATimeline;
 using Components.Topic;
 using Components.UI.PlayerList;
 using Components.User;
-using Components.WatchTogether.Scripts;
-using Components.WatchTogether.Scripts.Util;
 using GameBase.Http;
 using Common;
 using Nornerio.CoreData.Prop;
@@ -35,6 +30,7 @@ using Nornerio.CoreData.User;
 using Nornerio.UI;
 using UniRx;
 using UnityEngine.Events;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.GlobalScene
 {

@@ -11,8 +11,6 @@ using Components.Prop;
 using Components.ResourceDatabase;
 using Components.ServerEvent;
 using Components.ServerEvent.Scripts.Handler;
-using Components.Statistics;
-using Components.Statistics.ExtTopic.Data;
 using Components.Topic;
 using Components.Topic.HyperlinkTopics;
 using Components.UI.PlayerList;
@@ -32,7 +30,7 @@ using Home2;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Assertions;
-using UnityFx.Async;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.GlobalScene
 {
@@ -493,7 +491,7 @@ namespace Components.GlobalScene
                         .ToArray();
                     // On load, background music is played looping from the audio-right items of
                     // the visited user.
-                    App.AudioManager.PlayLoop(new []{ AudioTag.Bgm}, Audio.AudioSourceType.OneShot, items);
+                    App.AudioManager.PlayLoop(new []{ AudioTag.Bgm}, Audio.AudioSourceType.BGM, items);
                 },
                 onUnload = () =>
                 {

@@ -21,7 +21,6 @@ using Nornerio.CoreData.User;
 using Nornerio.Protocol.Enums;
 using Nornerio.Protocol.Extends.Types;
 using Nornerio.Protocol.Types;
-using Nornerio.Unishare.Local.MyData.Games.ScoreRank;
 using PokerGames.Common;
 using UniRx;
 using UnityEngine;
@@ -34,7 +33,6 @@ using Components.Topic;
 using Components.User;
 using Nornerio.ClojureTool;
 using static Components.GameEntrance.DataConverter;
-using Nornerio.Unishare;
 
 namespace PokerGames.Common.Generic
 {
