@@ -681,7 +681,7 @@ namespace NCGZ
             // 金币結算
             PushToView(new GameIntroModel(GameIntroModel.State.Balance, false));
 
-            BalanceSecondModel balance2Model = BuildBalance2Model(shareCtrler);
+            Components.PerspectiveBalance.BalanceSecondModel balance2Model = BuildBalance2Model(shareCtrler);
             PushToView (balance2Model);
             OnShowBalance2 ();
         }

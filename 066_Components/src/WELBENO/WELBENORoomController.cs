@@ -923,11 +923,11 @@ namespace WELBENO
             BalanceFinish(false, true);
         }
 
-        protected override BalanceSecondModel BuildBalance2Model(ShareGameResultController shareCtrler, bool isFriendGame = false, System.Action<string> onEnd = null)
+        protected override Components.PerspectiveBalance.BalanceSecondModel BuildBalance2Model(ShareGameResultController shareCtrler, bool isFriendGame = false, System.Action<string> onEnd = null)
         {
             var models = getPlayerBalanceSecondModels();
             var selfSeat = models?.FirstOrDefault(p => p.seat.isSelf);
-            var balance2 = new BalanceSecondModel
+            var balance2 = new Components.PerspectiveBalance.BalanceSecondModel
             {
                 isShow = true,
                 seatModel = TableUtils.OldGameSeatModel,
@@ -943,7 +943,7 @@ namespace WELBENO
                     {
                         OnBalanceFinish = () =>
                         {
-                            PushToView(new BalanceSecondModel { isShow = false });
+                            PushToView(new Components.PerspectiveBalance.BalanceSecondModel { isShow = false });
                             ShowSimpleBalance?.Invoke();
                             BalanceFinish(false, false);
                         }
@@ -1005,7 +1005,7 @@ namespace WELBENO
         /// </summary>
         private void BalanceFinish(bool exitToHome, bool autoNextGame)
         {
-            PushMsgToSendQueue(new BalanceSecondModel { isShow = false });
+            PushMsgToSendQueue(new Components.PerspectiveBalance.BalanceSecondModel { isShow = false });
             ResetGameView();
             if (exitToHome)
             {

@@ -43,7 +43,7 @@ namespace NCGZ.Comm
             public void Parse(List<string> strList, long ticks)
             {
                 seatIndex = int.Parse(strList[2]);
-                isRoundLeader = strToBool(strList[3]);
+                isRoundLeader = SysImport.strToBool(strList[3]);
                 // Each '|'-separated group is one valid play, with one character per card point;
                 // for example "33|4" gives two plays, {3,3} and {4}.
                 string[] validCardsStrArray = strList[4].Split('|');
