@@ -8,6 +8,7 @@ using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
+using Attributes = Components.Attributes;
 
 namespace Common.SpeedMode
 {
