@@ -953,7 +953,7 @@ namespace WELBENO
                 {
                     if(selfSeat != null)
                     {
-                        Components.App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTag.BalanceBigWin : AudioTag.BalanceBigLose, AudioSourceType.Sound);
+                        Components.App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTag.SoundEffectWin : AudioTag.SoundEffectLose, AudioSourceType.Sound);
                     }
                 }
             };
