@@ -1,4 +1,3 @@
-using NDataConnect;
 using UnityEngine;
 
 namespace NCGZ

@@ -56,7 +56,7 @@ namespace SDH.View {
         }
 
         void PlayWinnerFx(int index) {
-            App.AudioManager.PlayOneShot(ResourceDatabase.AudioTag.SoundPokerLight);
+            App.AudioManager.PlayOneShot(Components.ResourceDatabase.AudioTag.SoundPokerLight);
             var outArea = _outAreas[index];
             _fx.transform.position = outArea.position + _offset;
             _fx.gameObject.SetActive(true);

@@ -9,7 +9,6 @@ using Components.GameEntrance;
 using Components.GlobalScene;
 using Components.Prop;
 using Components.Prop.View;
-using Components.Room;
 using GameBase;
 using GameBase.Http;
 using Home;
