@@ -209,14 +209,6 @@ namespace DG.Tweening.Core
             return this;
         }
 
-        // From(fromValue): the tween runs from fromValue to its end value.
-        internal void SetFromValue(T2 fromValue, bool setImmediately)
-        {
-            startValue = fromValue;
-            hasStartValue = true;
-            if (setImmediately) setter(write(fromValue));
-        }
-
         static T2 Convert(object value) => value is T2 v ? v : (T2)System.Convert.ChangeType(value, typeof(T2));
 
         void Restart()

@@ -54,9 +54,6 @@ namespace DG.Tweening
 
         public static T From<T>(this T t) where T : Tweener { t.isFrom = true; return t; }
         public static T From<T>(this T t, bool isRelative) where T : Tweener { t.isFrom = true; t.isRelative = isRelative; return t; }
-        public static Core.TweenerCore<T1, T2, TPlugOptions> From<T1, T2, TPlugOptions>(this Core.TweenerCore<T1, T2, TPlugOptions> t, T2 fromValue, bool setImmediately = true)
-            where TPlugOptions : struct, Plugins.Options.IPlugOptions
-        { t.SetFromValue(fromValue, setImmediately); return t; }
 
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
         public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { t.onPlay = action; return t; }
