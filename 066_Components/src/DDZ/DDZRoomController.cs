@@ -11,7 +11,6 @@ using Components.PerspectiveBalance;
 using Components.PlayerInfo;
 using DDZ.Comm;
 using static DDZ.Comm.Resp;
-using DDZ.Enums;
 using DDZ.Model;
 using DDZ.View;
 using GameBase;
@@ -333,7 +332,7 @@ namespace DDZ
             {
                 isReset = false,
                 isGiveUp = isGiveup,
-                nextGameModel = m_CommDataBase.GetNextGameModel(true),
+                nextGameModel = m_CommDataBase.GetNextGameModel(true, null),
                 onFinish = (skipBalance, queueNext) =>
                 {
                     // Skipping the balance either queues the next game or finishes. Otherwise a

@@ -6,7 +6,6 @@ using Components;
 using Components.UI;
 using Components.Attributes;
 using UnityEngine.UI;
-using Poker;
 
 namespace SDH.View {
     /// <summary>
@@ -68,7 +67,7 @@ namespace SDH.View {
             // everything else in the model.
             if(model.reset) {
                 transform.GetChild(0).gameObject.SetActive(false);
-                bubble.HideAll();
+                bubble.HideAll(0);
                 foreach(var item in scoreBgs) {
                     item.SetActive(false);
                 }
