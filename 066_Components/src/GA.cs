@@ -51,6 +51,16 @@ public class GA
         Send("design", string.Join(":", eventPath) + " = " + value);
     }
 
+    public static void Report(string[] eventPath, string part, float value)
+    {
+        Report(value, Append(eventPath, part));
+    }
+
+    public static void Report(string[] eventPath, string part1, string part2, float value)
+    {
+        Report(value, Append(eventPath, part1, part2));
+    }
+
     /// <summary>
     /// Business event: a payment of amount in currency for the item.
     /// </summary>
@@ -104,6 +114,14 @@ public class GA
         path[0] = first;
         rest.CopyTo(path, 1);
         return path;
+    }
+
+    static string[] Append(string[] path, params string[] more)
+    {
+        var all = new string[path.Length + more.Length];
+        path.CopyTo(all, 0);
+        more.CopyTo(all, path.Length);
+        return all;
     }
 
     static void Send(string kind, string content)

@@ -55,6 +55,11 @@ namespace DG.Tweening
         public static T From<T>(this T t) where T : Tweener { t.isFrom = true; return t; }
         public static T From<T>(this T t, bool isRelative) where T : Tweener { t.isFrom = true; t.isRelative = isRelative; return t; }
 
+        // Starts the tween at fromValue (applied at once) instead of the target's current value.
+        public static DG.Tweening.Core.TweenerCore<T1, T2, TPlugOptions> From<T1, T2, TPlugOptions>(this DG.Tweening.Core.TweenerCore<T1, T2, TPlugOptions> t, T2 fromValue)
+            where TPlugOptions : struct, DG.Tweening.Plugins.Options.IPlugOptions
+        { t.ChangeStartValue(fromValue); return t; }
+
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
         public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { t.onPlay = action; return t; }
         public static T OnPause<T>(this T t, TweenCallback action) where T : Tween { t.onPause = action; return t; }

@@ -26,6 +26,11 @@ namespace Cheers
     {
         public readonly string Text;
 
+        /// <summary>
+        /// The help box starts unfolded.
+        /// </summary>
+        public bool IsExpanded { get; set; }
+
         public HelpAttribute(string text)
         {
             Text = text;

@@ -32,6 +32,15 @@ namespace System
             return SafeGetWithDefault<T>(array, idx, defaultValue);
         }
         
+        /// <summary>
+        /// Typed forms of the two above, so the element type is inferred from the array.
+        /// </summary>
+        public static T SafeGetWithDefault<T>(this T[] array, int idx, T defaultValue = default) =>
+            SafeGetWithDefault<T>((Array)array, idx, defaultValue);
+
+        public static T SafeGet<T>(this T[] array, int idx, int defaultIdx = 0) =>
+            SafeGet<T>((Array)array, idx, defaultIdx);
+        
         public static bool IsNullOrEmpty(this Array array) {
             return array.SafeLength() == 0;
         }
@@ -48,6 +57,8 @@ namespace System
             Array.Copy(array, newArray, num);
             return newArray;
         }
+
+        public static T[] Copy<T>(this T[] array, int num) => Copy<T>((Array)array, num);
 
         /// <summary>
         /// Neither argument may be null; the result is always a new array.

@@ -38,6 +38,21 @@ namespace UnityEngine
             return new Vector2(x, v.y);
         }
 
+        public static Vector2 WithMulX(this Vector2 v, float x)
+        {
+            return new Vector2(v.x * x, v.y);
+        }
+
+        public static Vector2 WithMulY(this Vector2 v, float y)
+        {
+            return new Vector2(v.x, v.y * y);
+        }
+
+        public static bool Approximately(this Vector2 a, Vector2 b)
+        {
+            return Mathf.Approximately(a.x, b.x) && Mathf.Approximately(a.y, b.y);
+        }
+
         public static Vector3 AddX(this Vector3 v, float x)
         {
             return new Vector3(v.x + x, v.y, v.z);

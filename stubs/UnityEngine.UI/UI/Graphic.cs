@@ -28,6 +28,7 @@ namespace UnityEngine.UI
     {
         protected static Material s_DefaultUI;
         public static Material defaultGraphicMaterial => s_DefaultUI ??= new Material(Shader.Find("UI/Default"));
+        protected static Texture2D s_WhiteTexture => Texture2D.whiteTexture;
 
         [SerializeField] protected Material m_Material;
         [SerializeField] Color m_Color = Color.white;
@@ -207,6 +208,8 @@ namespace UnityEngine.UI
         public int fontSize { get; set; } = 14;
         public FontStyle fontStyle { get; set; }
         public TextAnchor alignment { get; set; }
+        // Pivot of an alignment: UpperLeft is (0,1), MiddleCenter (0.5,0.5), LowerRight (1,0).
+        public static Vector2 GetTextAnchorPivot(TextAnchor anchor) => new Vector2((int)anchor % 3 * 0.5f, 1 - (int)anchor / 3 * 0.5f);
         public bool alignByGeometry { get; set; }
         public bool supportRichText { get; set; } = true;
         public bool resizeTextForBestFit { get; set; }

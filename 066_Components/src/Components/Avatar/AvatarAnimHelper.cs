@@ -47,7 +47,7 @@ namespace Components.Avatar
             // when the animation is skipped.
             var signal = new WaitForSignal();
             avatar.anim.Play(AvatarAnimMix.Make(gesture:animParam.gesture,gestureKey:animParam.gestureKey)
-                .AddEventCallback(animParam.onFinishEventName, onFinish:onFinish,onSkip:onSkip)
+                .AddEventCallback(animParam.onFinishEventName, onFire:onFinish,onSkip:onSkip)
                 .OnKill(_ => signal.Trigger()),ignoreRunCheck:true);
             yield return signal;
         }

@@ -44,7 +44,7 @@ namespace Components.Avatar
         try
         {
           // Clips are picked with an empty stance group; a value with no clip is skipped.
-          var clip = animPool.RandomClip(value, AvatarStanceGroup.Empty)?.Clips;
+          var clip = animPool.RandomClip(value, AvatarStanceGroup.Empty, null)?.Clips;
           if (clip == null) continue;
           var keys = getEnumKeys(value);
           for (var i = 0; i < keys.Length; i++)

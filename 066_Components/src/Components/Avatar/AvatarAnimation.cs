@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Cheers;
-using com.prideria.zalnora.Framework.TrashTalk;
 using Components.Attributes;
 using Components.Avatar;
 using Nornerio.Bamboo.PubSub;

@@ -31,7 +31,7 @@ namespace Components.Avatar {
                 Clear = true
             });
 
-            HostRoomViewController.SetMyRoomView(PushToView);
+            HostRoomViewController.SetMyRoomView(m => PushToView(m));
 
             PushToView(new AvatarChooseView.Model {
                 OnChoosen = OnChoosen,

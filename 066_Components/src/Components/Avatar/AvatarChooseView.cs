@@ -4,7 +4,6 @@ using Cheers;
 using Components.Cam;
 using Components.Effects.Outline;
 using Components.UI;
-using Core2D.Modeling;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
 using UnityEngine.UI;

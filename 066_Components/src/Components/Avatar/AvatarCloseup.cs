@@ -8,6 +8,7 @@ using Components.Audio;
 using Components.Cam;
 using Components.DataCenter;
 using static Components.LongPress.Scripts.AnimationProgressView;
+using Components.LongPress.Scripts;
 using Components.PlayerInfo;
 using Components.Topic;
 using Components.Topic.ActionTopic;
@@ -17,7 +18,6 @@ using Components.WorldInput;
 using Nornerio.Bamboo.UniReport;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using MoreMountains.NiceVibrations;
-using UI.Avatar;
 using UniRx;
 using UnityEngine;
 

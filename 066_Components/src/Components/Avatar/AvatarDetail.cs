@@ -11,7 +11,6 @@ using DG.Tweening;
 using GameBase;
 using GameBase.EngineImport;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
-using UI.SocialDating;
 using UnityEngine;
 
 namespace Components.Avatar
@@ -26,7 +25,7 @@ namespace Components.Avatar
         public float hideDelay = 0.5f;
         public float lookAtCamDuration = 1;
         [SerializeField]
-        private VersusScreen.VersusInfo _info;
+        private UI.VersusScreen.VersusInfo _info;
         [SerializeField]
         private RectTransform[] _seatRects;
         [SerializeField]

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Components.Addressable;
 using GameAnalyticsSDK;
-using Nornerio.Avatar.ThreeD.RuntimeAssembly;
 using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
@@ -35,13 +34,13 @@ namespace Components.Avatar
 
             public IEnumerable<Clip> FindByStance(AvatarStanceGroup stance)
             {
-                if (stance == AvatarStanceGroup.DEFAULT)
+                if (stance == AvatarStanceGroup.Empty)
                 {
                     return _clips;
                 }else{
                     // With a specific stance, clips limited to DEFAULT count as usable in every
                     // stance, alongside clips limited to that stance.
-                    return _clips.Where(c => c.stanceLimit == AvatarStanceGroup.DEFAULT || c.stanceLimit == stance).Cast<Clip>();
+                    return _clips.Where(c => c.stanceLimit == AvatarStanceGroup.Empty || c.stanceLimit == stance).Cast<Clip>();
                 }
             }
         }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Components.Attributes;
 using Components.Card.Layout;
-using CsProtoBuf;
-using Extensions;
 using UnityEngine;
 using static PokerGames.BT.Script.ExtendPokerCard;
 using System.Collections;

@@ -378,7 +378,7 @@ namespace Components.Card
                 if (!ToggleClosedFx(c, highlight))
                 {
                     if (c.ColorMode != CardColor.Lowlight)
-                        c.ColorMode = highlight ? CardColor.Hightlight : CardColor.Default;
+                        c.ColorMode = highlight ? CardColor.Highlight : CardColor.Default;
                 }
             }
 

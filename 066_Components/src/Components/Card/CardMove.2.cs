@@ -1,4 +1,3 @@
-using PokerGames.SDH.Room.Info;
 using System;
 using System.Linq;
 using ChinesePokerAI;

@@ -9,9 +9,6 @@ using DG.Tweening;
 using Nornerio.Bamboo.PubSub;
 using PokerGames.BT.Script;
 using PokerGames.Common.GameAssistant;
-using Script;
-using Script.Ext;
-using Script.Ext.Unity;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -600,6 +597,14 @@ namespace Components.Card
             if (!hit.collider) return;
             var card = hit.collider.transform.GetComponentInParent<ICardObject>();
             preDraggingCards.Add(card);
+        }
+
+        /// <summary>
+        /// The first card of the area that matches; with reversed the search starts from the end.
+        /// </summary>
+        private ICardObject FindCard(CardArea cardArea, bool reversed, Predicate<ICardObject> match)
+        {
+            return reversed ? cardArea.Cards.FindLast(match) : cardArea.Cards.Find(match);
         }
 
         private void SelectOnDraging(RaycastHit hit)

@@ -93,11 +93,11 @@ namespace Components.Cinematics
                 {
                     value = CameraManager.main.GetComponent<CinemachineBrain>();
                 }
-                else if (outPut.outputTargetType == typeof(TransformArray))
+                else if (outPut.outputTargetType == typeof(Nornerio.PlayableExtend.TransformArray))
                 {
                     if (GameObjectIdTag.TryGet("enter-game/rule", out GameObject ruleHolder))
                     {
-                        value = ruleHolder.GetComponent<TransformArray>();
+                        value = ruleHolder.GetComponent<Nornerio.PlayableExtend.TransformArray>();
                     }
                 }
                 else if (outPut.outputTargetType == typeof(RendererArray))

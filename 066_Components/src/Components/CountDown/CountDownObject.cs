@@ -275,7 +275,7 @@ namespace Components.CountDown
             }
 
             App.audioPlayer.PlayOneShot(audio, Components.Audio.AudioSourceType.CountdownAlert);
-            ((UniReport) App.uniReport).Report(new[] { "Countdown", "WarningSound" }, 0f);
+            App.uniReport.Report(new[] { "Countdown", "WarningSound" }, 0f);
         }
 
         private void StopWarningSound()

@@ -19,7 +19,7 @@ namespace Components.HostEffect
 
         public override Task UpdateView(Model model)
         {
-            honorsView.UpdateView(model.honors);
+            honorsView.UpdateView(model.honors, null);
             userTitleView.Show(model.userTitle);
             userNameView.Show(model.userName);
             

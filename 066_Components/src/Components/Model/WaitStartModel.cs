@@ -1,4 +1,3 @@
-using Nornerio.CoreData.Model.Game;
 using System;
 using UnityEngine;
 

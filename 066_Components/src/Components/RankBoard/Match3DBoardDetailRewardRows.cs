@@ -1,5 +1,4 @@
 using System;
-using ComponentAttributors;
 using Components.UI;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -32,7 +31,7 @@ namespace Components.RankBoard
                 // computed.
                 await new WaitForFixedUpdate();
                 scrollRectContainer.Update3DMasks();
-                scrollEdgeSnap.Setup();
+                scrollEdgeSnap.Setup(true);
             }
             
         }

@@ -30,7 +30,7 @@ namespace Components.RankBoard
                 // have been laid out.
                 await new WaitForFixedUpdate();
                 scrollRectContainer.Update3DMasks();
-                scrollEdgeSnap.Setup();
+                scrollEdgeSnap.Setup(true);
                 // SetSingleListener keeps repeated Show calls from stacking top-button handlers.
                 topBtn.SetSingleListener(() =>
                 {

@@ -12,7 +12,6 @@ using DG.Tweening;
 using Nornerio.Bamboo;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Prop;
-using Nornerio.CoreData.Shop.Additional;
 using Nornerio.CoreData.User;
 using UnityEngine;
 using UnityEngine.Events;

@@ -9,6 +9,7 @@ using UniRx.Async;
 using UnityEngine;
 using UnityEngine.Events;
 using ViewComponents.Data;
+using Generic;
 
 namespace Components.RankBoard
 {
@@ -183,7 +184,7 @@ namespace Components.RankBoard
             // without a quota it is the bare count.
             totalUsersCountView.Show(showDownTime && totalUsers > 0, -1)
                 .Show(info.matchQuota > 0
-                    ? $"{(totalUsers).ToString().ColorRichText(Color.yellow)}/{info.matchQuota}"
+                    ? $"{(totalUsers).ToString().WrapColor(Color.yellow)}/{info.matchQuota}"
                     : totalUsers.ToString(), false);
 
             matchQuatoTip.SetActive(showDownTime && info.matchQuota > 0);

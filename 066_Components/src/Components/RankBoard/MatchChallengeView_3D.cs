@@ -5,7 +5,6 @@ using ViewComponents.Data;
 using DG.Tweening;
 using Nornerio.Bamboo.Utils;
 using Nornerio.Unishare;
-using NORNERIOMatch;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

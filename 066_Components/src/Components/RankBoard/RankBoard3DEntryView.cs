@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Components.Audio;
 using Components.Prop.Fonts._3DText;
 using Components.UI;
+using Components.Path;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -2,13 +2,13 @@ using Components.DataCenter;
 using Components.UI;
 using Nornerio.CoreData.Events;
 using JetBrains.Annotations;
-using LitJSON;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Cinemachine;
 using UnityEngine.UI;
 using TMPro;
 using ViewComponents.Data;
+using Generic;
 
 
 namespace Components.RankBoard
@@ -55,7 +55,7 @@ namespace Components.RankBoard
             // value's plain text is used.
             string BuildText(object raw)
             {
-                return supportRichText ? raw.ToString().ColorRichText(highlightColor) : raw.ToString();
+                return supportRichText ? raw.ToString().WrapColor(highlightColor) : raw.ToString();
             }
 
             // A missing last rank counts as 0, so any update without a last rank is reported as

@@ -10,7 +10,6 @@ using UnityEngine.UI;
 using Components.UI;
 using Components.EditorExtension;
 using System.Collections;
-using Components.Trackable;
 using System;
 using Components.Attributes;
 using Components.Audio;

@@ -36,7 +36,7 @@ namespace Components.RankBoard
 
         public string rankKey;
 
-        public Nornerio.CoreData.Events.RankType rankType;
+        public RankType rankType;
         public long startTime;
         public long endTime;
         public long matchQuota;

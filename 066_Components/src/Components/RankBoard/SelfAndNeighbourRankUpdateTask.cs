@@ -16,8 +16,8 @@ namespace Components.RankBoard
         public SelfAndNeighbourRankUpdateTask(RankBoardData rankBoardData, DataBaseUpdater dataBaseUpdater, string rankId, TimeSpan minTriggerDuration)
         {
             myRankUpdateTask = new UpdateWithConditionTask(
-                updateTask: () => dataBaseUpdater.SyncMyRank(rankId),
-                conditionFunc: () =>
+                taskCreator: () => dataBaseUpdater.SyncMyRank(rankId),
+                conditionDelegate: () =>
                 {
                     DateTime now = DateTime.Now;
                     // Null while myRank is missing, so the own rank is never synced until
@@ -30,7 +30,7 @@ namespace Components.RankBoard
             );
             
             neighbourRankUpdateTask = new UpdateWithMinDurationTask(
-                updateTask: () =>
+                taskCreator: () =>
                 {
                     var rank = rankBoardData.myRank;
                     if (rank is null) return Task.CompletedTask;
@@ -40,7 +40,7 @@ namespace Components.RankBoard
                     // none, it fetches rank 2 instead.
                     return dataBaseUpdater.GetRankInfoOfIndex(rankId, r == 1 ? r + 1 : r -1);
                 },
-                minDuration: minTriggerDuration
+                minTriggerDuration: minTriggerDuration
             );
         }
         

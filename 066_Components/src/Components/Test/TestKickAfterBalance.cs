@@ -14,7 +14,6 @@ using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
 using UnityEngine.UI;
 using ViewComponents.Async;
-using Logger = ViewComponents.Log.Logger;
 
 namespace Components.Test
 {

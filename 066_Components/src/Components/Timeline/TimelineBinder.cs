@@ -56,7 +56,7 @@ namespace Components.Timeline
                 {
                     switch (bindMarker.target)
                     {
-                        case TrackBindTarget.GameObject:
+                        case TrackBindTarget.ByGameObjectId:
                             // The tagged object must carry a TransformArray; finding the object
                             // without that component still leaves the binding null.
                             if (GameObjectIdTag.TryGet(bindMarker.GameObjectId, out var go)) 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Playables;
 using UnityEngine.Timeline;
-using DebugWrapper = global::DebugWrapper;
 
 namespace Components.Timeline
 {

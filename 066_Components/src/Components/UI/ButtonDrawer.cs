@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using ViewComponents.Runtime.Script.Ext;
 
 using Object = UnityEngine.Object;
 
@@ -124,7 +125,7 @@ namespace Components.UI
                 for (int i = 0; i < bvButtons.Length; i++)
                 {
                     int idx = i;
-                    bvButtons[idx].onClick.SetEvent(() => onClick(idx));
+                    bvButtons[idx].onClick.SetListener(() => onClick(idx));
                 }
             }
         }
@@ -139,8 +140,8 @@ namespace Components.UI
 
         void AddPressEvent(ButtonView btn, int idx)
         {
-            btn.onTapEvents.MouseDownEvent.SetEvent(() => ShowPressTip(idx));
-            btn.onTapEvents.MouseUpEvent.SetEvent(() => HidePressTip(idx));
+            btn.onTapEvents.MouseDownEvent.SetListener(() => ShowPressTip(idx));
+            btn.onTapEvents.MouseUpEvent.SetListener(() => HidePressTip(idx));
         }
 
         /// <summary>

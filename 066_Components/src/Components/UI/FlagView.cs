@@ -2,7 +2,6 @@ using DG.Tweening;
 using Components;
 using UnityEngine;
 using Components.Attributes;
-using Components.Component;
 using UnityEngine.Events;
 using UnityEngine.Serialization;
 using Object = UnityEngine.Object;

@@ -1,8 +1,6 @@
 using Cheers;
 using Components.HonorLevel;
-using Components.HonorLevel.LivingRoom;
 using Nornerio.CoreData;
-using Nornerio.CoreData.Privilege;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,14 +1,11 @@
 using System.Linq;
 using Common;
 using Common.GameModel;
-using Common.MetaEvent;
 using Components.Attributes;
 using Components.Avatar;
 using Components.DataCenter;
-using Components.GetPropGuides;
 using Components.Honor;
 using Components.HonorLevel;
-using Components.HonorLevel.LivingRoom;
 using Components.Login;
 using Components.Topic;
 using Components.UI.PlayerInfo;
@@ -17,16 +14,13 @@ using Components.User;
 using Components.UserStoreInfo;
 using GameBase;
 using Nornerio.CoreData.Pattern;
-using Nornerio.CoreData.Simulator;
 using Nornerio.CoreData.StoredItem;
-using Nornerio.CoreData.StoredItem.Extension;
 using Nornerio.CoreData.User;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Serialization;
 using Image = UnityEngine.UI.Image;
 using Button = UnityEngine.UI.Button;
-using Common.UI.SelectAccountDrop;
 using Nornerio.UI;
 using Text = UnityEngine.UI.Text;
 using Random = UnityEngine.Random;
@@ -609,13 +603,13 @@ namespace Components.UI
                 if (withBG)
                 {
                     deco = (withShafa)
-                        ? (VersusDecorations.DECO_ACT_WND | VersusDecorations.DECO_BG_LIGHT_BLUE)
-                        : (VersusDecorations.DECO_BG_LIGHT_BLUE);
+                        ? (VersusDecorations.Sofa | VersusDecorations.Background)
+                        : (VersusDecorations.Background);
                 }
                 else
                 {
                     deco = (withShafa)
-                        ? (VersusDecorations.DECO_ACT_WND)
+                        ? (VersusDecorations.Sofa)
                         : (VersusDecorations.None);                    
                 }
                 avatarImg.SetDecorations(deco);

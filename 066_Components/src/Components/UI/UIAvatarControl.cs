@@ -215,13 +215,13 @@ namespace Components.UI
             {
                 // Each pass plays a neutral foot loop between the left, breathing and right idles,
                 // each held for its serialized time.
-                yield return _AvatarPlayer.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Standing, gesture: AvatarGesture.FootLoopN, emotion: AvatarEmotion.Blink), overlap: true).WaitForCompletion();
-                _AvatarPlayer.anim.Play(AvatarAnimMix.Make(gesture: AvatarGesture.L_FootLoop, stance: AvatarStance.L_FootLoop, emotion: AvatarEmotion.Blink, layer0: "left", layer1: "left"), overlap: true);
+                yield return _AvatarPlayer.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Standing, gesture: AvatarGesture.FootLoopN, emotion: AvatarEmotion.Blink), stopPlayingSequence: true).WaitForCompletion();
+                _AvatarPlayer.anim.Play(AvatarAnimMix.Make(gesture: AvatarGesture.L_FootLoop, stance: AvatarStance.L_FootLoop, emotion: AvatarEmotion.Blink, stanceKey: "left", gestureKey: "left"), stopPlayingSequence: true);
                 yield return new WaitForSeconds(m_LeftFootLoopTime);
-                yield return _AvatarPlayer.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Standing, gesture: AvatarGesture.FootLoopN, emotion: AvatarEmotion.Blink), overlap: true).WaitForCompletion();
-                _AvatarPlayer.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Standing, gesture: AvatarGesture.BreathingN, emotion: AvatarEmotion.Blink), overlap: true);
+                yield return _AvatarPlayer.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Standing, gesture: AvatarGesture.FootLoopN, emotion: AvatarEmotion.Blink), stopPlayingSequence: true).WaitForCompletion();
+                _AvatarPlayer.anim.Play(AvatarAnimMix.Make(stance: AvatarStance.Standing, gesture: AvatarGesture.BreathingN, emotion: AvatarEmotion.Blink), stopPlayingSequence: true);
                 yield return new WaitForSeconds(m_BreatheIdleTime);
-                _AvatarPlayer.anim.Play(AvatarAnimMix.Make(gesture: AvatarGesture.L_FootLoop, stance: AvatarStance.L_FootLoop, emotion: AvatarEmotion.Blink, layer0: "right", layer1: "right"), overlap: true);
+                _AvatarPlayer.anim.Play(AvatarAnimMix.Make(gesture: AvatarGesture.L_FootLoop, stance: AvatarStance.L_FootLoop, emotion: AvatarEmotion.Blink, stanceKey: "right", gestureKey: "right"), stopPlayingSequence: true);
                 yield return new WaitForSeconds(m_RightFootLoopTime);
             }
         }
@@ -438,13 +438,13 @@ namespace Components.UI
             }
             else
             {
-                _AvatarPlayer.anim.Play(AvatarAnimMix.Make(gesture: gesture), overlap: true);
+                _AvatarPlayer.anim.Play(AvatarAnimMix.Make(gesture: gesture), stopPlayingSequence: true);
             }
         }
 
         private IEnumerator PlayActionCor(AvatarGesture gesture)
         {
-            yield return _AvatarPlayer.anim.Play(AvatarAnimMix.Make(gesture: gesture), overlap: true).WaitForCompletion();
+            yield return _AvatarPlayer.anim.Play(AvatarAnimMix.Make(gesture: gesture), stopPlayingSequence: true).WaitForCompletion();
             // Once the gesture ends, the idle loop starts again from its first step.
             StartCoroutine(PlaySettedAnimations());
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Cheers;
-using Common.RuleNs;
 using DG.Tweening;
 using Zalnotia;
 using UnityEngine;

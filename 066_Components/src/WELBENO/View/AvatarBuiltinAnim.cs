@@ -142,7 +142,7 @@ namespace WELBENO.View
         /// <param name="cardArea">Card area.</param>
         void SetCardsMaskable(CardArea cardArea, bool maskable)
         {
-            CardColor color = maskable ? CardColor.Maskable : CardColor.Origin;
+            CardColor color = maskable ? CardColor.Maskable : CardColor.Default;
             cardArea.Cards.ForEach(c => c.ColorMode = color);
         }
 

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.Rendering.Universal;
 using UnityFx.Outline;
-using Utility;
 using Object = UnityEngine.Object;
 
 namespace Components.Effects.Outline

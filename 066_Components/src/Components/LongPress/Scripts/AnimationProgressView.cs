@@ -4,7 +4,6 @@ using Cheers;
 using Components.Attributes;
 using Components.Audio;
 using Components.Cam;
-using Components.Extends;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -122,7 +122,7 @@ namespace Components.ServerEvent.View
             var av =  AvatarRuntime.GetCharacterBySex((GameBase.TSex)sex);
             // Props marked None apply to every character; others only to the character matching
             // the sender's sex.
-            cfg.boneItems.Where(item=>item.SupportCharacter == AvatarCharacter.None ||item.SupportCharacter == av).ForEach(item =>
+            cfg.boneItems.Where(item=>item.SupportCharacter == AvatarCharacter.Unknown ||item.SupportCharacter == av).ForEach(item =>
             {
                 var bone = avatarPlayer.GetBoneById(item.DriverBoneId);
                 // Props whose bone is not found on this avatar are skipped.

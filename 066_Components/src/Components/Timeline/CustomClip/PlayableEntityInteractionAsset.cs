@@ -133,7 +133,7 @@ namespace Components.Timeline.CustomClip
             // the bone name is null and the later lossyScale read depends on what GetBoneById
             // returns for it.
             var boneData = supportBones
-                .FirstOrDefault(boneData => boneData.Sex == ESex.Both || boneData.Sex == avatar.character);
+                .FirstOrDefault(boneData => boneData.Sex == AvatarCharacter.Unknown || boneData.Sex == avatar.character);
 
             _boneRoot = avatar.GetBoneById(boneData?.BoneName);
             _offset = boneData?.Offset ?? default;

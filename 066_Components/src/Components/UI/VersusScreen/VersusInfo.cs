@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.AddressableAssets;
 using UnityEngine.UI;
 using Cheers;
-using Components.PlayerInfo.Extensions;
 using Components.UIAnimation;
 
 namespace Components.UI.VersusScreen

@@ -23,7 +23,7 @@ namespace PokerGames.Common.GameAssistant
 
                 c.ColorMode = c.IsInteractable
                     ? Components.Card.CardColor.Default
-                    : Components.Card.CardColor.Gray;
+                    : Components.Card.CardColor.Lowlight;
             });
         }
 

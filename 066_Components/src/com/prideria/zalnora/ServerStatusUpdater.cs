@@ -11,7 +11,6 @@ using GameBase;
 using GameBase.Http;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends;
-using Paranoid;
 using UniRx;
 using UnityEngine;
 
