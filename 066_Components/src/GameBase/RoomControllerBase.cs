@@ -417,7 +417,7 @@ namespace GameBase
                 //玩家主动退出房间
                 for (int i = 0; i < m_CommDataBase.PlayerCount; ++i)
                 {
-                    if (m_CommDataBase.SeatIndexToSeatType(i) == TSeatType.stSelf)
+                    if (m_CommDataBase.SeatIndexToSeatType(i) == TSeatType.stBottom)
                     {
                         continue;
                     }
@@ -1096,7 +1096,7 @@ namespace GameBase
         {
             // Subclasses that override this method drop this sound unless they call the base
             // method.
-            App.AudioManager.PlayOneShot(Balance1WinAudioTags, Audio.AudioSourceType.Random);
+            App.AudioManager.PlayOneShot(Balance1WinAudioTags, Audio.AudioSourceType.Sound);
         }
 
         private bool _showingBalance2;
@@ -1129,7 +1129,7 @@ namespace GameBase
             var seatAppends = appendInfo
                 .SelectMany(info => new List<(TSeatType, long)> {
                     (m_CommDataBase.GetViewSeatIndex(info.UserName), -info.ChangeWuxing), 
-                    (TSeatType.stSelf, info.ChangeWuxing)
+                    (TSeatType.stBottom, info.ChangeWuxing)
                 })
                 .ToList(); // a2=-20, a3=10，a1=10
             
@@ -1399,7 +1399,7 @@ namespace GameBase
                     if (selfSeat != null)
                     {
                         App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTags.Ui.BalanceWon : AudioTags.Ui.BalanceNoWon,
-                            Audio.AudioSourceType.MusicEffect);
+                            Audio.AudioSourceType.Sound);
                     }
                 },
                 onCanSkip = () =>

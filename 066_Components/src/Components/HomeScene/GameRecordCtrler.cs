@@ -27,6 +27,7 @@ using Home2;
 using Components.Parsers.Json;
 using Components.ExceptionTrack;
 using ViewComponents.Async;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.HomeScene
 {
@@ -730,9 +731,9 @@ namespace Components.HomeScene
         {
             return type switch
             {
-                GameRecordType.NotCollected => RecordManagerHyperlink.ViewId.Unsaved,
-                GameRecordType.Collected => RecordManagerHyperlink.ViewId.Saved,
-                GameRecordType.PlayerShare => RecordManagerHyperlink.ViewId.FromPlayer,
+                GameRecordType.NotCollected => RecordManagerHyperlink.ViewId.UserLocalNotCollect,
+                GameRecordType.Collected => RecordManagerHyperlink.ViewId.UserLocalFavorite,
+                GameRecordType.PlayerShare => RecordManagerHyperlink.ViewId.UserPublish,
                 _ => (RecordManagerHyperlink.ViewId)(-1),
             };
         }

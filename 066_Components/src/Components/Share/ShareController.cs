@@ -8,10 +8,10 @@ using Components.Topic;
 using Components.UniShare;
 using GameBase;
 using Nornerio.CoreData.Hyperlink;
-using Nornerio.CoreData.Hyperlink.Extends.Handlers;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
 using UnityEngine.UI;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.Share
 {

@@ -24,6 +24,7 @@ using Button = UnityEngine.UI.Button;
 using Nornerio.UI;
 using Text = UnityEngine.UI.Text;
 using Random = UnityEngine.Random;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.UI
 {
