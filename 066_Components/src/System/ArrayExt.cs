@@ -33,11 +33,8 @@ namespace System
         }
         
         /// <summary>
-        /// Typed forms of the two above, so the element type is inferred from the array.
+        /// Typed form of the one above, so the element type is inferred from the array.
         /// </summary>
-        public static T SafeGetWithDefault<T>(this T[] array, int idx, T defaultValue = default) =>
-            SafeGetWithDefault<T>((Array)array, idx, defaultValue);
-
         public static T SafeGet<T>(this T[] array, int idx, int defaultIdx = 0) =>
             SafeGet<T>((Array)array, idx, defaultIdx);
         

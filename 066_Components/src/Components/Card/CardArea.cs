@@ -6,6 +6,7 @@ using Components.Card.Layout;
 using UnityEngine;
 using static PokerGames.BT.Script.ExtendPokerCard;
 using System.Collections;
+using Nornerio.Bamboo.Utils;
 
 namespace Components.Card
 {

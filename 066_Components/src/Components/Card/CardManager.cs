@@ -9,6 +9,7 @@ using Cheers;
 using UnityEngine.Events;
 using ScripCardType;
 using Components.Attributes;
+using Nornerio.Bamboo.Utils;
 
 namespace Components.Card
 {

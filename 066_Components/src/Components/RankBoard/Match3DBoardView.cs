@@ -11,6 +11,7 @@ using Components.Prop;
 using Nornerio.CoreData.Prop;
 using UnityEngine;
 using UnityEngine.Events;
+using Nornerio.Bamboo.Utils;
 
 namespace Components.RankBoard
 {
