@@ -55,10 +55,15 @@ namespace DG.Tweening
         public static T From<T>(this T t) where T : Tweener { t.isFrom = true; return t; }
         public static T From<T>(this T t, bool isRelative) where T : Tweener { t.isFrom = true; t.isRelative = isRelative; return t; }
 
-        // Starts the tween at fromValue (applied at once) instead of the target's current value.
-        public static DG.Tweening.Core.TweenerCore<T1, T2, TPlugOptions> From<T1, T2, TPlugOptions>(this DG.Tweening.Core.TweenerCore<T1, T2, TPlugOptions> t, T2 fromValue)
+        // Starts the tween at fromValue (relative: end value plus fromValue) instead of the target's
+        // current value; the start is applied at once whatever setImmediately says.
+        public static DG.Tweening.Core.TweenerCore<T1, T2, TPlugOptions> From<T1, T2, TPlugOptions>(this DG.Tweening.Core.TweenerCore<T1, T2, TPlugOptions> t, T2 fromValue, bool setImmediately = true, bool isRelative = false)
             where TPlugOptions : struct, DG.Tweening.Plugins.Options.IPlugOptions
-        { t.ChangeStartValue(fromValue); return t; }
+        { t.ChangeStartValue(isRelative ? t.plugin.Add(t.endValue, fromValue) : fromValue); return t; }
+
+        // A single number stands for all three axes.
+        public static DG.Tweening.Core.TweenerCore<Vector3, Vector3, DG.Tweening.Plugins.Options.VectorOptions> From(this DG.Tweening.Core.TweenerCore<Vector3, Vector3, DG.Tweening.Plugins.Options.VectorOptions> t, float fromValue, bool setImmediately = true, bool isRelative = false) =>
+            t.From(new Vector3(fromValue, fromValue, fromValue), setImmediately, isRelative);
 
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
         public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { t.onPlay = action; return t; }

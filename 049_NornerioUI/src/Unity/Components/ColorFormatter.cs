@@ -16,6 +16,14 @@ namespace Nornerio.UI.Unity.Components
             ParseColorString(s, ref color);
             return color;
         }
+        /// <summary>
+        /// Null when the string does not parse.
+        /// </summary>
+        public static Color? ToColor(this string s)
+        {
+            var color = default(Color);
+            return ParseColorString(s, ref color) ? color : (Color?)null;
+        }
         public static bool ParseColorString(this string s, ref Color c)
         {
             // The hex form needs at least seven characters: #RRGGBB, with optional AA. For

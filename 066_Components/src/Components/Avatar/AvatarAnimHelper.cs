@@ -48,7 +48,7 @@ namespace Components.Avatar
             var signal = new WaitForSignal();
             avatar.anim.Play(AvatarAnimMix.Make(gesture:animParam.gesture,gestureKey:animParam.gestureKey)
                 .AddEventCallback(animParam.onFinishEventName, onFire:onFinish,onSkip:onSkip)
-                .OnKill(_ => signal.Trigger()),ignoreRunCheck:true);
+                .OnKill(_ => signal.Trigger()),stopPlayingSequence:true);
             yield return signal;
         }
 

@@ -115,7 +115,7 @@ namespace Components.Avatar
                     default(AvatarStance),
                     null,
                     @group[select].selectGestureKey),
-                loop: true);
+                stopPlayingSequence: true);
 
             // Turns off the other character's outline and effect, so exactly one stays
             // highlighted.

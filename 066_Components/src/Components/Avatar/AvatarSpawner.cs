@@ -57,7 +57,7 @@ namespace Components.Avatar
             _mapBoneTranforms.Clear();
             DestroyGeneratedMesh();
             DestroyAttachedArtifacts();
-            AvatarUtils.FreeObj(avatarGo);
+            AvatarUtils.FreeObj(avatarGo, false);
             return;
         }
 

@@ -9,7 +9,6 @@ using UniRx.Async;
 using UnityEngine;
 using UnityEngine.Events;
 using ViewComponents.Data;
-using Generic;
 
 namespace Components.RankBoard
 {
@@ -184,7 +183,7 @@ namespace Components.RankBoard
             // without a quota it is the bare count.
             totalUsersCountView.Show(showDownTime && totalUsers > 0, -1)
                 .Show(info.matchQuota > 0
-                    ? $"{(totalUsers).ToString().WrapColor(Color.yellow)}/{info.matchQuota}"
+                    ? $"{ColorString.ColorRichText((totalUsers).ToString(), Color.yellow)}/{info.matchQuota}"
                     : totalUsers.ToString(), false);
 
             matchQuatoTip.SetActive(showDownTime && info.matchQuota > 0);
@@ -220,7 +219,7 @@ namespace Components.RankBoard
             Color bgColor = default(Color);
             // A board colour is applied only when the web material differs from the fallback and
             // the hex parses.
-            if (material != materialFromUrl && !string.IsNullOrEmpty(info.boardBackgroundColor) && info.boardBackgroundColor.Hex2Color(ref bgColor))
+            if (material != materialFromUrl && !string.IsNullOrEmpty(info.boardBackgroundColor) && ColorString.Hex2Color(info.boardBackgroundColor, out bgColor))
             {
                 // The tinted copy is cached under the hash of URL plus colour, so each pair builds
                 // only one material.

@@ -8,7 +8,6 @@ using Cinemachine;
 using UnityEngine.UI;
 using TMPro;
 using ViewComponents.Data;
-using Generic;
 
 
 namespace Components.RankBoard
@@ -55,7 +54,7 @@ namespace Components.RankBoard
             // value's plain text is used.
             string BuildText(object raw)
             {
-                return supportRichText ? raw.ToString().WrapColor(highlightColor) : raw.ToString();
+                return supportRichText ? ColorString.ColorRichText(raw.ToString(), highlightColor) : raw.ToString();
             }
 
             // A missing last rank counts as 0, so any update without a last rank is reported as

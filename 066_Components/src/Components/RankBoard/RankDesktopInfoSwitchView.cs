@@ -96,7 +96,7 @@ namespace Components.RankBoard {
                     ExtendGlobalDataCenter.BuildActionClickTopic(
                         App.database, ActionTopic.ClickId.ClickTableBoardTwice));}, () => {OnClick();_ = App.Topics.Publish(
                     ExtendGlobalDataCenter.BuildActionClickTopic(
-                        App.database, ActionTopic.ClickId.ClickTableBoard));});
+                        App.database, ActionTopic.ClickId.ClickTableBoard));}, null);
             }
             
             SetTabMaterials(model);

@@ -62,7 +62,7 @@ namespace Components.UI
         {
             // Each call starts its own request; an earlier request that finishes later can
             // overwrite a newer image.
-            GameBase.Http.ObservableHttp.CreateHttp(picUrl)
+            GameBase.Http.ObservableHttp.CreateHttp(picUrl, HTTPMethods.Get)
                 .Select((r) => r.Data)
                 .Subscribe((data) =>
                 {

@@ -1,6 +1,7 @@
 using ChinesePokerAI;
 using Components.Attributes;
 using static SDH.View.HostView;
+using SDH.View;
 
 namespace Components.Card.Updater
 {

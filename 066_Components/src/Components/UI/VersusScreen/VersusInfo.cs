@@ -398,14 +398,14 @@ namespace Components.UI.VersusScreen
             var seq = DOTween.Sequence();
             // A plain exp gain fills the bar once; a level-up is split into filling to full,
             // resetting, then filling to the new progress.
-            if (TGrade.IsGainExperience(oldGrade: oldGrade, newGrade: newGrade))
+            if (TGrade.IsGainExperience(oldGrade: oldGrade, updateGrade: newGrade))
             {
                 txtExpTip.text = string.Format("经验+{0}", (newGrade.curExp - oldGrade.curExp));
                 seq.AppendCallback(() => PlayAddExpSfx())
                     .Append(imgExpBar.DOFillAmount(newGrade.GetProgress(), expAddDuration))
                     .Join(PlayExpTip());
             }
-            else if (TGrade.IsUpdateGrade(oldGrade: oldGrade, newGrade: newGrade))
+            else if (TGrade.IsUpdateGrade(oldGrade: oldGrade, updateGrade: newGrade))
             {
                 txtExpTip.text = "升级了！";
                 var oldExpRatio = 1f - oldGrade.GetProgress();
@@ -417,7 +417,7 @@ namespace Components.UI.VersusScreen
                 var timeFilFillNewExp = newExpRatio / ratio * expAddDuration;
                 seq.AppendCallback(() => PlayAddExpSfx())
                     .Append(imgExpBar.DOFillAmount(
-                        targetFillAmount: 1,
+                        endValue: 1,
                         duration: timeForFillOldExp))
                     .Join(PlayExpTip())
                     .AppendCallback(() =>
