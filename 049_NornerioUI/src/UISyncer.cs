@@ -269,7 +269,7 @@ namespace Nornerio.UI
             // When this view is the only child of its shadow canvas, destroying the canvas removes
             // both.
             if (ele.ShadowCanvas != null && _engineAdapter.GetChildCount((T)ele.ShadowCanvas) == 1 &&
-                _engineAdapter.IsChildOf((T)ele.View, (T)ele.ShadowCanvas))
+                _engineAdapter.IsChildOf((T)ele.View, (T)ele.ShadowCanvas, 0))
             {
                 _engineAdapter.Destroy((T)ele.ShadowCanvas);
             }

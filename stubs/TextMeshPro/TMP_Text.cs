@@ -1,4 +1,4 @@
-// Stand-in for TextMeshPro's TMP_Text, TextMeshProUGUI, TextMeshPro and their enums and assets: text and style kept, sizes estimated (no glyph layout).
+// Stand-in for TextMeshPro's TMP_Text, TextMeshProUGUI, TextMeshPro and their enums and assets: text and style kept, sizes estimated (no glyph layout); also ShaderUtilities' property ids.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -41,9 +41,23 @@ namespace TMPro
         public Font sourceFontFile { get; set; }
         public static TMP_FontAsset CreateFontAsset(Font font) => new TMP_FontAsset { sourceFontFile = font, name = font != null ? font.name : "" };
         public bool HasCharacter(char character) => true;
+        // Every character counts as present (no glyph tables), so none is ever missing or added.
+        public bool HasCharacters(string text, out System.Collections.Generic.List<char> missingCharacters) { missingCharacters = new System.Collections.Generic.List<char>(); return true; }
+        public bool TryAddCharacters(System.Collections.Generic.List<char> characters) => true;
     }
 
     public class TMP_SpriteAsset : TMP_Asset { }
+
+    // Material property ids of the TextMeshPro shaders.
+    public static class ShaderUtilities
+    {
+        public static readonly int ID_FaceDilate = Shader.PropertyToID("_FaceDilate");
+        public static readonly int ID_UnderlayColor = Shader.PropertyToID("_UnderlayColor");
+        public static readonly int ID_UnderlayDilate = Shader.PropertyToID("_UnderlayDilate");
+        public static readonly int ID_UnderlayOffsetX = Shader.PropertyToID("_UnderlayOffsetX");
+        public static readonly int ID_UnderlayOffsetY = Shader.PropertyToID("_UnderlayOffsetY");
+        public static readonly int ID_UnderlaySoftness = Shader.PropertyToID("_UnderlaySoftness");
+    }
 
     public class TMP_ColorGradient : ScriptableObject
     {
@@ -86,6 +100,8 @@ namespace TMPro
         public bool enableWordWrapping { get; set; } = true;
         public TextOverflowModes overflowMode { get; set; }
         public float characterSpacing { get; set; }
+        public float characterWidthAdjustment { get; set; }
+        public float lineSpacingAdjustment { get; set; }
         public float wordSpacing { get; set; }
         public float lineSpacing { get; set; }
         public float paragraphSpacing { get; set; }

@@ -64,7 +64,7 @@ namespace Nornerio.UI.Unity
         /// </summary>
         public bool SyncLayout(object data, UnityView view)
         {
-            view.Comp.ID = Get(data, UIField.ID);
+            view.Comp.ID = data.Get(UIField.ID);
             var tr = view.Comp.transform;
             var rectTr = tr as RectTransform;
             if (rectTr != null)

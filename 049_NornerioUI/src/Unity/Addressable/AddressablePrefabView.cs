@@ -90,7 +90,7 @@ namespace Nornerio.UI.Unity.Addressable {
 
         private IEnumerable<PrefabInfo> ToPrefabs(object map, Keyword typeStr, PrefabType type) {
             var data = map.Get(typeStr).CastMap();
-            foreach (var rows in data ?? Enumerable.Empty<clojure.lang.IMapEntry>()) {
+            foreach (clojure.lang.IMapEntry rows in (System.Collections.IEnumerable)data ?? Enumerable.Empty<clojure.lang.IMapEntry>()) {
                 // The map key is the safety radius. It falls back to 0 when it cannot be read as a
                 // float.
                 var radius = rows.key().CastFloat(0f);

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using clojure.lang;
 using Nornerio.ClojureTool;
+using Nornerio.UI.Unity.Components;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

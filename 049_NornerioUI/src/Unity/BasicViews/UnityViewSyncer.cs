@@ -119,7 +119,7 @@ namespace Nornerio.UI.Unity.BasicViews {
                     }
                     // Keys namespaced field/, property/ or method/ reach members by reflection.
                     // Other keys, and keys that are not Named, are skipped here.
-                    foreach (var entry in values) {
+                    foreach (clojure.lang.IMapEntry entry in values) {
                         if (!(entry.key() is clojure.lang.Named kv)) {
                             continue;
                         }

@@ -194,7 +194,7 @@ namespace Nornerio.UI.Unity.Components
         {
             return fillMethod switch
             {
-                x when x == null => Image.FillMethod.Horizontal,
+                var x when x == null => Image.FillMethod.Horizontal,
                 "vertical" => Image.FillMethod.Vertical,
                 "horizon" => Image.FillMethod.Horizontal,
                 "radial-90" => Image.FillMethod.Radial90,

@@ -81,7 +81,7 @@ namespace Nornerio.UI.Unity.Components
             text.wordSpacing = spacing.z;
             text.paragraphSpacing = spacing.w;
             text.richText = data.Get(UIField.RichText).CastBool(!fill && text.richText);
-            text.alignment = data.Get(UIField.Alignment).CastKeyword()?.Name.ToTextAlignment(fill ? TextAlignmentOptions.CenterGeoAligned : text.alignment);
+            text.alignment = (data.Get(UIField.Alignment).CastKeyword()?.Name).ToTextAlignment(fill ? TextAlignmentOptions.CenterGeoAligned : text.alignment);
             (text as Graphic).raycastTarget = data.Get(UIField.RaycastTarget).CastBool(!fill && (text as Graphic).raycastTarget);
 
             var overflow = data.Get(UIField.Overflow).CastVector();
@@ -174,7 +174,7 @@ namespace Nornerio.UI.Unity.Components
             text.color = data.Get(UIField.Color).CastString().ToColor(fill ? new Color(1f, 1f, 0.47451f) : text.color);
             text.fontSize = data.Get(UIField.FontSize).CastInt(fill ? 40 : text.fontSize);
             text.supportRichText = data.Get(UIField.RichText).CastBool(!fill && text.supportRichText);
-            text.alignment = data.Get(UIField.Alignment).CastKeyword()?.Name.ToTextAnchor(fill ? TextAnchor.MiddleCenter : text.alignment);
+            text.alignment = (data.Get(UIField.Alignment).CastKeyword()?.Name).ToTextAnchor(fill ? TextAnchor.MiddleCenter : text.alignment);
             text.raycastTarget = data.Get(UIField.RaycastTarget).CastBool(!fill && text.raycastTarget);
 
             var overflow = data.Get(UIField.Overflow).CastVector();

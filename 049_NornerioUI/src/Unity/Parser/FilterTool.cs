@@ -105,7 +105,7 @@ namespace Nornerio.UI.Unity.Parser
                     Type.Layout,
                     ClojureObjectConverter.CastMap(transform.ParseLayoutElement())
                         .cons(transform.ParseLayoutGroup(false))
-                        .cons(transform.ParseRectTransform())
+                        .cons(LayoutParser.ParseRectTransform(transform))
                 },
                 {Type.Text, UIParser.TextParser.Parse(mesh)},
                 {Type.Image, UIParser.ImageParser.Parse(image)},

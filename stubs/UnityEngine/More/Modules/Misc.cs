@@ -1,6 +1,6 @@
 // Stands in for engine types the code only holds or asks little of: TextAsset, Font and the text-layout enums
 // (FontStyle, TextAnchor, HorizontalWrapMode, VerticalWrapMode), Gizmos (editor drawing, a no-op here), ScreenCapture,
-// UnityEngine.U2D.SpriteAtlas, Unity.Collections.NativeArray and UnityEngine.Rendering.AsyncGPUReadback.
+// UnityEngine.U2D.SpriteAtlas, Unity.Collections.NativeArray, Unity.Mathematics.bool4 and UnityEngine.Rendering.AsyncGPUReadback.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -98,6 +98,16 @@ namespace Unity.Collections
         public void Dispose() => items = null;
         public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>)(items ?? new T[0])).GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
+
+namespace Unity.Mathematics
+{
+    public struct bool4
+    {
+        public bool x, y, z, w;
+        public bool4(bool v) { x = y = z = w = v; }
+        public bool4(bool x, bool y, bool z, bool w) { this.x = x; this.y = y; this.z = z; this.w = w; }
     }
 }
 

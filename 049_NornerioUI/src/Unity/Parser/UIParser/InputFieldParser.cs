@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using static FilterTool;
+using static Nornerio.UI.Unity.Parser.FilterTool;
 using TMPro;
 using Clojure = clojure.lang;
 using Lang = Nornerio.ClojureTool.Clj;

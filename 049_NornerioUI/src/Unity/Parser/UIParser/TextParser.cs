@@ -1,4 +1,4 @@
-using static FilterTool;
+using static Nornerio.UI.Unity.Parser.FilterTool;
 using TMPro;
 using Lang = Nornerio.ClojureTool.Clj;
 using Clojure = clojure.lang;

@@ -47,7 +47,7 @@ namespace Nornerio.UI.Unity.Parser.UIParser
             // Only the fields of the Selectable base are stored for the button itself.
             var buttonData = ClojureObjectConverter.CastMap(Parse(b));
             // parse child text data
-            if (b.TryGetSingleUIComponentInChildren(out Text childText))
+            if (UIParser.TryGetSingleUIComponentInChildren(b, out Text childText))
             {
                 
                 // The label's transform is recorded so the tree traversal does not emit it again
@@ -55,7 +55,7 @@ namespace Nornerio.UI.Unity.Parser.UIParser
                 parsedObjects.Add(childText.transform);
                 buttonData = buttonData.assoc(UIField.ButtonText,childText.Parse(defaultData));
             }
-            else if (b.TryGetSingleUIComponentInChildren(out TextMeshProUGUI childTextMesh))
+            else if (UIParser.TryGetSingleUIComponentInChildren(b, out TextMeshProUGUI childTextMesh))
             {
                 
                 parsedObjects.Add(childTextMesh.transform);
