@@ -355,7 +355,7 @@ namespace AppIntegrated.UIBridge {
                     ClojureObjectConverter.Get(data, Clj.Keyword("clear")), false)) {
                 // Clearing sets every seat's dealer flag to null, not false.
                 for (var i = 0; i < playerCountInTable; i++) {
-                    PushToView(new Flag.DealerFlag(viewIdx: i, isActive: null));
+                    PushToView(new Flag.DealerFlag(index: i, setYes: null));
                 }
                 return;
             }
@@ -365,7 +365,7 @@ namespace AppIntegrated.UIBridge {
             // Every seat is sent a flag, so only the dealer is active and the flag is removed from
             // every other seat.
             for (var i = 0; i < playerCountInTable; i++) {
-                PushToView(new Flag.DealerFlag(viewIdx: i, isActive: i == viewIdx));
+                PushToView(new Flag.DealerFlag(index: i, setYes: i == viewIdx));
             }
         }
 
