@@ -78,7 +78,7 @@ namespace AppIntegrated
 
         public static string ToSexTag(this GameBase.TSex sex)
         {
-            return sex == GameBase.TSex.FEMALE ? "female" : "male";
+            return sex == GameBase.TSex.sxFemale ? "female" : "male";
         }
         
         

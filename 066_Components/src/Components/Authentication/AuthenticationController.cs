@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Nornerio.Bamboo.PubSub;
-using Components.Constants;
 using Components.GlobalScene;
 using Components.Prop;
 using Components.Topic;

@@ -14,13 +14,13 @@ namespace Components.User
     public static class ExtUserData
     {
         /// <summary>
-        /// Null info and Unknown gender both fall back to BoyStandard, so callers always get a
+        /// Null info and Unknown gender both fall back to Male, so callers always get a
         /// usable gender.
         /// </summary>
         public static StoredAvatarGenderType SafeGender(this UserPropInfo userPropInfo) 
         {
             if (userPropInfo == null || userPropInfo.avatarGender == StoredAvatarGenderType.Null)
-                return StoredAvatarGenderType.BoyStandard;
+                return StoredAvatarGenderType.Male;
             return userPropInfo.avatarGender;
         }
         
@@ -46,13 +46,13 @@ namespace Components.User
         }
         
         /// <summary>
-        /// Only GirlStandard maps to female; every other value maps to male.
+        /// Only Female maps to female; every other value maps to male.
         /// </summary>
         public static TSex ToSex(this StoredAvatarGenderType genderType)
         {
             switch (genderType)
             {
-                case StoredAvatarGenderType.GirlStandard:
+                case StoredAvatarGenderType.Female:
                     return TSex.sxFemale;
                 default:
                     return TSex.sxMale;

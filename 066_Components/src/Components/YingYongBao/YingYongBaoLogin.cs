@@ -68,7 +68,7 @@ namespace Components.YingYongBao {
                                           UnionId = resp.unionid,
                                           AccessToken = result.accessToken,
                                           OpenApp = (FeatureConfig.AppType == AppType.LTDDZ) ? 
-                                              Nornerio.CoreData.Authorization.ThirdOauthAppType.TENCENT_YINGYONGBAO : Nornerio.CoreData.Authorization.ThirdOauthAppType.TENCENT_YINGYONGBAO_QIANYONGPIPA};
+                                              Nornerio.CoreData.Authorization.ThirdOauthAppType.LtddzYingYongBao : Nornerio.CoreData.Authorization.ThirdOauthAppType.NornerioYingYongBao};
                 });
         }
     }

@@ -23,6 +23,11 @@ namespace Nornerio.CoreData.StoredItem.Basic
         /// 女性
         /// </summary>
         [CommField("user.avatar-gender/female", null, PullGroup.Basic)]
-        Female=2
+        Female=2,
+
+        /// <summary>
+        /// A filter value only: either gender applies.
+        /// </summary>
+        UNLIMITED=3
     }
 }
