@@ -171,7 +171,7 @@ namespace Components.NetworkDelegate
                             KeyReason, Clj.Keyword("unknown-exception"), Clj.Keyword("state"),
                             originalRequest.State.ToString(), KeyException, ex);
                         ((IFn)fExp).invoke(new ExceptionInfo("http-error", m));
-                        ex.HandledAsExternalException(origin: ClojureObjectConverter.Get(req, KeyOpId));
+                        ex.HandledAsExternalException(context: ClojureObjectConverter.Get(req, KeyOpId));
                         break;
                 }
             }, true);

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using BestHTTP;
 using BestHTTP.WebSocket;
 using Components.Network.Http;
+using GameBase.Http;
 using Components.ServerEvent;
 using Components.ServerEvent.WebSocket;
 using Components.Topic.ActionTopic;

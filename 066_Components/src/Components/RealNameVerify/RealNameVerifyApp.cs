@@ -42,7 +42,7 @@ namespace Components.RealNameVerify
                 var user = Database.UserInfos[topic.NewUsername];
                 // Realname Status 如果为 Undefined 则表示用户没有实名认证数据；
                 // 此时不会提示用户进行实名认证。
-                if (user != null && user.RealnameStatus == RealnameStatus.Undefined) return;
+                if (user != null && user.RealnameStatus == VerifyStatus.Null) return;
                 
                 await CheckAndVerify();
             });
