@@ -1,4 +1,3 @@
-extern alias Unishare;
 
 using Components;
 using Components.Extend;
@@ -13,7 +12,7 @@ using Nornerio.ResourceManager.AssetPackage;
 using Nornerio.ResourceManager.Unity;
 using UnityEngine;
 using clojure.lang;
-using Unishare::LitJson;
+using LitJson;
 using static Common.AppController;
 
 // ReSharper disable CheckNamespace
@@ -120,7 +119,7 @@ namespace AppIntegrated
             }
         }
 
-        private static void HandleUserSceneUpdatedTopic(DataCenter.UserSceneUpdatedTopic topic)
+        private static void HandleUserSceneUpdatedTopic(Components.DataCenter.UserSceneUpdatedTopic topic)
         {
             // Clips are kept while the game family stays the same, so switching between two poker
             // games reuses the cache. A change of family disposes everything.
@@ -166,7 +165,7 @@ namespace AppIntegrated
         
         public static void Init(AssetDepsConfig depsConfig)
         {
-            ExtSubscriber.Subscribe<DataCenter.UserSceneUpdatedTopic>(App.Topics, HandleUserSceneUpdatedTopic);
+            ExtSubscriber.Subscribe<Components.DataCenter.UserSceneUpdatedTopic>(App.Topics, HandleUserSceneUpdatedTopic);
             AssetPackageInfo packageInfo = depsConfig.GetDependency("audio-lib");
             if (packageInfo != null)
             {

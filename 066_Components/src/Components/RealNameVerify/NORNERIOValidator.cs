@@ -161,7 +161,7 @@ namespace Components.RealNameVerify
             var result = await ConfirmationBox.ShowMessage(
                 "根据相关法规要求，必须进行实名认证后才能继续游戏！", "退出游戏", quitText, true);
 
-            if (result == ConfirmationBox.ClickType.OK)
+            if (result == ConfirmationBox.ClickType.Ok)
             {
                 App.uniReport.Report(new[] { "RealNameVerify", "QuitGame" });
                 Common.AppController.Instance.genericQuit();

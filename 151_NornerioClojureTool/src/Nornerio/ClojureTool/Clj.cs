@@ -85,6 +85,8 @@ namespace Nornerio.ClojureTool
 
         public static IPersistentVector Vector(params object[] items) => RT.vector(items);
 
+        public static IPersistentVector Vector(this string[] items) => RT.vector(items);
+
         /// <summary>
         /// Reads one EDN value (clojure.edn/read-string).
         /// </summary>
