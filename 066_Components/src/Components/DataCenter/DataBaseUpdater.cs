@@ -430,7 +430,7 @@ namespace Components.DataCenter {
             var resp = errorResp.resp;
             var propTable = getPropServiceByPropId(propId).Database.Props;
             switch (resp?.errorReason) {
-                case ErrorReason.PropOwner: {
+                case ErrorReason.notOwner: {
                     var propOwner = resp.propOwner;
                     // An empty owner name means no owner to record.
                     if(string.IsNullOrEmpty(propOwner)) break;
@@ -443,7 +443,7 @@ namespace Components.DataCenter {
                     });
                     break;
                 }
-                case ErrorReason.PropStatus: {
+                case ErrorReason.statusNotOk: {
                     var status = resp.propStatus;
                     // A None status is not written to the cache.
                     if(status == PropertyStatus.None)break;
@@ -454,7 +454,7 @@ namespace Components.DataCenter {
                     });
                     break;
                 }
-                case ErrorReason.PropRecycle: {
+                case ErrorReason.CanNotRecycle: {
                     propTable.Update(propId, p => {
                         if (p.propRecycle != null) p.propRecycle.enable = resp.recycleEnable;
                         return p;

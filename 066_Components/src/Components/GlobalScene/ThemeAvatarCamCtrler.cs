@@ -90,7 +90,7 @@ namespace Components.GlobalScene {
         /// </summary>
         void Refresh() {
             PushToViewNoBlocking(new ThemeAvatarTouchUIView.Model() {
-                isShow = App.database.CurrentGameStatus == Components.DataCenter.GameStatus.HOME && !NeedHideByCamera() && !isKickOutGuiding && !isShowServer,
+                isShow = App.database.CurrentGameStatus == Components.DataCenter.GameStatus.Idle && !NeedHideByCamera() && !isKickOutGuiding && !isShowServer,
                 onTouch = avatarType => {
                     GA.Report(GADesigns.ThemeAvatarCamOnTouch(App.database.NowUserScene.IsInGame ? "room" : "home"));
                     PushToView(new Home3DAvatarShowView.Model() {

@@ -196,7 +196,7 @@ namespace Components.Prop
             {
                 var resp = exp.resp;
                 // A seed no longer in the market fails silently: no tip and no failure event.
-                if (resp.errorReason != Nornerio.CoreData.SystemContext.ErrorReason.ERROR_PROP_NOT_FOUND_IN_MARKET)
+                if (resp.errorReason != Nornerio.CoreData.SystemContext.ErrorReason.notFound)
                 {
                     switch (resp.errorReason)
                     {
@@ -205,7 +205,7 @@ namespace Components.Prop
                             // assigned before a purchase.
                             OnGemNotEnough(seed);
                             break;
-                        case Nornerio.CoreData.SystemContext.ErrorReason.ERROR_MONEY_NOT_ENOUGH:
+                        case Nornerio.CoreData.SystemContext.ErrorReason.balanceNotEnough:
                             OnNotEnoughMoney(seed);
                             break;
                         default:

@@ -904,7 +904,7 @@ namespace Components.Update
             if (IsDownloading())
             {
                 DownloadStatusType status = Downloader.Instance.GetDownloadStatus(downloadJob.Value).status;
-                if (status == DownloadStatusType.Downloading || status == DownloadStatusType.Prepared)
+                if (status == DownloadStatusType.Downloading || status == DownloadStatusType.Pending)
                     return false;
             }
 

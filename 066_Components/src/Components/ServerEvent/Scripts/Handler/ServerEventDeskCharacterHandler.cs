@@ -114,7 +114,7 @@ namespace Components.ServerEvent.Scripts.Handler {
             handleModel(model);
             
             // Ready-to-play moves the camera at once; other non-play states wait for a click.
-            if (App.database.CurrentGameStatus == GameStatus.ReadyToPlay) {
+            if (App.database.CurrentGameStatus == GameStatus.Idle) {
                 model.OnShow = () => {
                     PushCam(CameraPresetHelper.DeskCharacterCloseup);
                 };
