@@ -17,5 +17,7 @@ namespace Zalnotia
         public static Edn NewEInteger(this int item) => Edn.NewEInteger(item);
 
         public static Edn SetOf(this Edn[] items) => Edn.SetOf(items);
+
+        public static Edn Vector(this Edn[] items) => Edn.VecOf(items);
     }
 }
