@@ -10,8 +10,14 @@ namespace Nornerio.Protocol.HTTP
     {
         Json,
         Edn,
-        Clojure,
-        CsDto,
+        /// <summary>
+        /// The local Clojure prop service; it answers in JSON.
+        /// </summary>
+        Clojure = Json,
+        /// <summary>
+        /// JSON keyed for the C# data classes.
+        /// </summary>
+        CsDto = Json,
     }
 
     public static class AcceptTypeExt
@@ -24,10 +30,6 @@ namespace Nornerio.Protocol.HTTP
                     return "application/json";
                 case AcceptType.Edn:
                     return "application/edn";
-                case AcceptType.Clojure:
-                    return "application/clojure";
-                case AcceptType.CsDto:
-                    return "application/cs-dto";
                 default:
                     throw new ArgumentOutOfRangeException(nameof(type), type, null);
             }
