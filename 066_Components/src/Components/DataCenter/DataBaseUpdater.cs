@@ -1630,7 +1630,7 @@ namespace Components.DataCenter {
             PropService service,
             HttpTimeoutOption timeoutOption) {
             var token = await GetUserTokenAsync();
-            var requests = new[] {
+            var requests = new IPullRequest[] {
                 PropServiceDataSyncer.BuildPropUseableRequest(service, token),
                 PropServiceDataSyncer.BuildSystemInfoRequest(service, token)
             };
