@@ -78,7 +78,7 @@ public class BidActView : MonoBehaviour, IGameObjectView {
         var moves = ClojureObjectConverter.CastEnumerable(ClojureObjectConverter.Get(data, KeyMoves))!.ToDictionary(
             m => ClojureObjectConverter.Get(m, KeyPoint) is { } p ? ClojureObjectConverter.CastLong(p) : -1L);
         // Buttons are ordered by bid point, highest first.
-        var bg = ClojureObjectConverter.CastMap(ClojureObjectConverter.Get(data, KeyBidMultipliers))!
+        var bg = ClojureObjectConverter.CastMap(ClojureObjectConverter.Get(data, KeyBidMultipliers))!.Cast<clojure.lang.IMapEntry>()
             .Select(e => (ClojureObjectConverter.CastLong(e.key()), ClojureObjectConverter.CastLong(e.val())))
             .OrderByDescending(e => e.Item1)
             .ToArray();

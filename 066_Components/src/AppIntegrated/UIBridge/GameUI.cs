@@ -204,7 +204,7 @@ namespace AppIntegrated.UIBridge {
             var items = new List<DeclareLevelViewModel.Item>();
             // Each key of camps-level is a collection of positions forming one camp, and its value
             // is that camp's level.
-            foreach (var campLevel in campsLevel) {
+            foreach (IMapEntry campLevel in campsLevel) {
                 var poss = campLevel.key();
                 var posArr = ClojureObjectConverter.CastEnumerable(poss)
                     .Select(p => ClojureObjectConverter.CastInt(p, -1)).ToArray();
@@ -276,7 +276,7 @@ namespace AppIntegrated.UIBridge {
             var bidMul = ClojureObjectConverter.Get(bids, Clj.Keyword("bid-multipliers")) as IPersistentMap;
             long[] mulValues = null;
             if (bidMul != null) {
-                mulValues = ClojureObjectConverter.CastMap(bidMul)
+                mulValues = ClojureObjectConverter.CastMap(bidMul).Cast<IMapEntry>()
                     .Select(e => ClojureObjectConverter.CastLong(e.val(), 0L))
                     .Distinct()
                     .OrderBy(m => m).ToArray();

@@ -75,7 +75,7 @@ namespace Components.NetworkDelegate
             {
                 // Query keys must be keywords and values are inserted unescaped. Example: {:a 1 :b
                 // "x"} appends "?a=1&b=x".
-                url += "?" + string.Join("&", query.Select(kv =>
+                url += "?" + string.Join("&", query.Cast<IMapEntry>().Select(kv =>
                     $"{ClojureObjectConverter.CastKeyword(kv.key()).Name}={kv.val()}"));
             }
 

@@ -34,22 +34,7 @@ namespace Nornerio.ClojureTool
 
         public static Keyword CastKeyword(this object o) => o as Keyword;
 
-        /// <summary>
-        /// A map as a persistent map whose entries can be enumerated; a map of another kind (a
-        /// record) is copied into one.
-        /// </summary>
-        public static APersistentMap CastMap(this object o)
-        {
-            if (o is APersistentMap map) return map;
-            if (!(o is IPersistentMap other)) return null;
-            IPersistentMap copy = PersistentArrayMap.EMPTY;
-            for (var s = other.seq(); s != null; s = s.next())
-            {
-                var e = (IMapEntry)s.first();
-                copy = copy.assoc(e.key(), e.val());
-            }
-            return (APersistentMap)copy;
-        }
+        public static IPersistentMap CastMap(this object o) => o as IPersistentMap;
 
         public static IPersistentVector CastVector(this object o) => o as IPersistentVector;
 
