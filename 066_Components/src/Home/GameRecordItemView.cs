@@ -1,4 +1,3 @@
-using Nornerio.Protocol.Model.NetData;
 using System.Linq;
 using BestHTTP.Decompression.Zlib;
 using BestHTTP.WebSocket;
@@ -14,9 +13,6 @@ using DG.Tweening;
 using DG.Tweening.Core.Easing;
 using Framework.Game;
 using Nornerio.Protocol;
-using Nornerio.Protocol.Data;
-using Nornerio.Protocol.Ops;
-using Nornerio.Protocol.Utilities;
 using LitJson;
 using UnityEngine.Assertions;
 using UnityEngine.Networking;
