@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using AppMgrs = Components.AppMgrs;
 using App = Components.App;
 using Components;
 
@@ -18,7 +17,7 @@ namespace GameBase
         /// <returns></returns>
         protected float playOneShot(AudioClip clip)
         {
-            return App.audioPlayer.PlayOneShot(clip, Audio.AudioSourceType.BGM);
+            return App.audioPlayer.PlayOneShot(clip, Components.Audio.AudioSourceType.BGM);
         }
 
     }

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Cheers;
-using Core;
 using DG.Tweening;
 using UnityEngine;
 using ViewComponents.Runtime.Script.Ext;
@@ -302,7 +301,7 @@ namespace Mahjong
 				yield return _moveTween.WaitForCompletion();
 			}
 
-			var lastDiscardedTile = TileManager.Instance.GetRecentDiscardedTile();
+			var lastDiscardedTile = TileManager.Instance.GetRecentDiscardedTile(0);
 			
 			_marker.Hide();
 			// The request time returned here identifies this show. A later Hide or Show makes it

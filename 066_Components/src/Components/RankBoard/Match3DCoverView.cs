@@ -7,6 +7,7 @@ using DG.Tweening;
 using Nornerio.CoreData.Prop;
 using UniRx.Async;
 using UnityEngine;
+using Generic;
 using UnityEngine.Events;
 using ViewComponents.Data;
 
@@ -183,7 +184,7 @@ namespace Components.RankBoard
             // without a quota it is the bare count.
             totalUsersCountView.Show(showDownTime && totalUsers > 0, -1)
                 .Show(info.matchQuota > 0
-                    ? $"{(totalUsers).ToString().ColorRichText(Color.yellow)}/{info.matchQuota}"
+                    ? $"{(totalUsers).ToString().WrapColor(Color.yellow)}/{info.matchQuota}"
                     : totalUsers.ToString(), false);
 
             matchQuatoTip.SetActive(showDownTime && info.matchQuota > 0);
@@ -219,7 +220,7 @@ namespace Components.RankBoard
             Color bgColor = default(Color);
             // A board colour is applied only when the web material differs from the fallback and
             // the hex parses.
-            if (material != materialFromUrl && !string.IsNullOrEmpty(info.boardBackgroundColor) && info.boardBackgroundColor.Hex2Color(ref bgColor))
+            if (material != materialFromUrl && !string.IsNullOrEmpty(info.boardBackgroundColor) && ViewComponents.Data.ColorString.Hex2Color(info.boardBackgroundColor, out bgColor))
             {
                 // The tinted copy is cached under the hash of URL plus colour, so each pair builds
                 // only one material.

@@ -59,9 +59,9 @@ namespace Components.ServerEvent.View
             if (supportEventTypes.Contains(model.EventType) 
                 && supportEffectTypes.Contains(model.EffectType)
                 && !(model is DeskTipEventView.Model deskTipEventModel 
-                     && deskTipEventModel.EventType == ServerEventType.CHARACTER_TALK 
+                     && deskTipEventModel.EventType == ServerEventType.DeskCharacter 
                      && !characterInteractions.IsNullOrEmpty() 
-                     && !characterInteractions.Contains(deskTipEventModel.Character?.Interaction ?? ServerEventCharacter.CharacterInteraction.None))
+                     && !characterInteractions.Contains(deskTipEventModel.Character?.Interaction ?? ServerEventCharacter.CharacterInteraction.Default))
             )
             {
                 // Cancels the popup that is running now, so its wait ends early and it runs its
