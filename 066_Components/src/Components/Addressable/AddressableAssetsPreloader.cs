@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.AddressableAssets;
 using ViewComponents.Runtime.Script.Ext;
 using System;
+using Components.Extend;
 
 namespace Components.Addressable
 {

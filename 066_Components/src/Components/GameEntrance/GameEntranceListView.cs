@@ -681,7 +681,7 @@ namespace Components.GameEntrance
         void OnClickGameServer(GameServerData server, bool isMultiSelect)
         {
             var clickId = _model.SelectingMultiServers.Contains(server.FieldId)
-                ? ActionTopic.ClickId.ClickGameEntryFieldUnSelect
+                ? ActionTopic.ClickId.ClickGameEntryFieldUnselect
                 : ActionTopic.ClickId.ClickGameEntryFieldSelect;
 
             // The wuxing limit is checked for a plain click or a new multi-select, but never for

@@ -238,7 +238,7 @@ namespace Components.Login
                 msg = ExceptionFormatter.ToUserFriendlyString(exp, false);
                 // Only an auth failure of reason Unknown drops the stored MD5 for this user.
                 // Network or other errors keep the saved password for the next automatic login.
-                if (exp is Nornerio.Protocol.API.Auth.AuthFailedException failException && failException.Error == Nornerio.CoreData.SystemContext.ErrorReason.unknown)
+                if (exp is Nornerio.Protocol.API.Auth.AuthFailedException failException && failException.Error == Nornerio.Protocol.API.Auth.ErrorReason.Unknown)
                 {
                     CleanErrorLocalPassword(loginInfo.userName, loginInfo.PasswordMD5);
                 }
