@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Clojure;
 using clojure.lang;
 using Common.GameModel;
 using Common.GameModel.Chat;

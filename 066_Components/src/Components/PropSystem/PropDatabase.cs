@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using BestHTTP;
+using Nornerio.Protocol.HTTP;
 using UnityEngine;
 
 namespace Components.PropSystem

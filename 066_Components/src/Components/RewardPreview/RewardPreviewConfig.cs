@@ -1,4 +1,3 @@
-using Clojure.Data;
 using Components.Attributes;
 using Components.Prop;
 using Components.Prop.Extension;
