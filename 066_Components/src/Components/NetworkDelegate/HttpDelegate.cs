@@ -75,7 +75,7 @@ namespace Components.NetworkDelegate
             {
                 // Query keys must be keywords and values are inserted unescaped. Example: {:a 1 :b
                 // "x"} appends "?a=1&b=x".
-                url += "?" + string.Join("&", query.Select(kv =>
+                url += "?" + string.Join("&", query.Cast<IMapEntry>().Select(kv =>
                     $"{ClojureObjectConverter.CastKeyword(kv.key()).Name}={kv.val()}"));
             }
 
@@ -171,7 +171,7 @@ namespace Components.NetworkDelegate
                             KeyReason, Clj.Keyword("unknown-exception"), Clj.Keyword("state"),
                             originalRequest.State.ToString(), KeyException, ex);
                         ((IFn)fExp).invoke(new ExceptionInfo("http-error", m));
-                        ex.HandledAsExternalException(origin: ClojureObjectConverter.Get(req, KeyOpId));
+                        ex.HandledAsExternalException(context: ClojureObjectConverter.Get(req, KeyOpId));
                         break;
                 }
             }, true);
