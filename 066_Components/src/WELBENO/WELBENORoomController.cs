@@ -18,7 +18,7 @@ namespace WELBENO
     using Common.GameModel;
     using Common.GameModel.Chat;
     using Common.GameModel.Flag;
-    using Audio;
+    using Components.Audio;
     using Common.GameModel.GameResult;
     using Common.GameModel.GameResult.View;
     using Components.ResourceDatabase;
