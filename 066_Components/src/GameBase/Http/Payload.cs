@@ -9,8 +9,8 @@ namespace GameBase.Http
     /// <summary>
     /// EDN bodies of the pull requests posted through RootTokenComm: the operation keyword, the
     /// pull pattern of the wanted reply, and the operation's parameters as a map (a batch carries
-    /// one parameter map per entry). The new protocol puts the operation name into the parameter
-    /// map as :op/name.
+    /// one parameter map per entry). The new protocol, like the pull requests, is the parameter map
+    /// itself with :op/name and :op/pull added.
     /// </summary>
     public static class Payload
     {
@@ -37,10 +37,11 @@ namespace GameBase.Http
 
         public static string CreateWithNewProtocol(string op, Edn pull, IEnumerable<Pair> pairs)
         {
-            var opName = new Pair(Edn.Kw("op", "name"), EdnHelper.ParseKw(op));
-            return Edn.MapOf(
-                Tuple.Create(Edn.Kw(null, "params"), ToMap(new[] { opName }.Concat(pairs))),
-                Tuple.Create(Edn.Kw(null, "pull"), pull)).ToString();
+            return ToMap(pairs.Concat(new[]
+            {
+                new Pair(Edn.Kw("op", "name"), EdnHelper.ParseKw(op)),
+                new Pair(Edn.Kw("op", "pull"), pull)
+            })).ToString();
         }
 
         private static Edn ToMap(IEnumerable<Pair> pairs)
