@@ -44,5 +44,15 @@ namespace Common
         {
             public bool IsWinNone;
         }
+
+        [EventQueueMessage("", "game", Channel = "game.model.common")]
+        public struct ExitHall
+        {
+        }
+
+        [EventQueueMessage("", "game", Channel = "game.model.common")]
+        public struct EnterBalance
+        {
+        }
     }
 }

@@ -530,7 +530,7 @@ namespace Common
             var sameAvatar = avatar.avatar != null;
             if (info != null)
             {
-                avatar.Refresh(info, showPlayerName: showPlayerName);
+                avatar.Refresh(info, showName: showPlayerName);
             }
             else
             {

@@ -12,5 +12,13 @@ namespace Common.SpeedMode
             public string id;
             public bool isJoin;
         }
+
+        /// <summary>
+        /// Carries nothing: the jump goes to the field already chosen.
+        /// </summary>
+        [EventQueueMessage(Channel = "game.speedmode")]
+        public struct Jump
+        {
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace Common.SpeedMode
     {
         public QueueMachineView queueMachinePrefab;
 
-        [SerializeField, Attributes.AllowNone] Portal _portal;
+        [SerializeField, Components.Attributes.AllowNone] Portal _portal;
 
         [SerializeField] QuickQueueLayer _speedModeLayer;
         [SerializeField] QuickQueueMenu _quickQueueRoot;
@@ -78,7 +78,7 @@ namespace Common.SpeedMode
 
             if (_portal != null && e.isFieldSwitched)
             {
-                _portal.UpdateStatus(Portal.PStatus.Idle, "");
+                _portal.UpdateStatus(Portal.PStatus.Idle, "", null);
             }
 
             int themeId;

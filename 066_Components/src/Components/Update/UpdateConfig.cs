@@ -1,6 +1,6 @@
 using System;
 using BestHTTP;
-using Components.DataCenter;
+using Components.DataCenter.External.Sharing.Android;
 using Components.Network;
 using LitJson;
 using UniRx;

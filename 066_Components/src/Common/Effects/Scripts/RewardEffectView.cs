@@ -70,7 +70,7 @@ namespace Common.Effects.Scripts
                 // The banner publish is awaited, so the sound and the avatar pose only follow once
                 // it returns.
                 await App.viewModelPubsub.Publish(new NewRewardUIView.Model { RewardNameStr = _model.TitleName});
-                App.AudioManager.PlayOneShot(ResourceDatabase.AudioTag.SoundMagicMove, Audio.AudioSourceType.Sound);
+                App.AudioManager.PlayOneShot(Components.ResourceDatabase.AudioTag.SoundMagicMove, Components.Audio.AudioSourceType.Sound);
                 if (showType != AvatarShowType.None)
                 {
                     App.viewModelPubsub.Publish(new Home3DAvatarShowView.Model()
@@ -95,7 +95,7 @@ namespace Common.Effects.Scripts
                     return AvatarAnimMix.Make(gesture: AvatarGesture.Victory, 
                         emotion: null, 
                         stance: null,
-                        clip: "victory0");
+                        gestureKey: "victory0");
                 case AvatarShowType.DressUp:
                     return AvatarAnimMix.Make(gesture: AvatarGesture.BreakDance, 
                         emotion: null, 
