@@ -54,5 +54,10 @@ namespace Common
         public struct EnterBalance
         {
         }
+
+        [EventQueueMessage("", "game", Channel = "game.model.common")]
+        public struct ExitBalance
+        {
+        }
     }
 }

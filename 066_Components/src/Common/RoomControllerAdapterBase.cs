@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Clojure;
 using clojure.lang;
 using Common.GameModel;
 using Common.GameModel.Chat;
@@ -10,17 +9,12 @@ using Common.GameModel.View;
 using Components;
 using Components.Audio;
 using Components.Avatar;
-using Components.Bv;
 using Components.Card;
 using Components.Cinematics;
 using Components.DataCenter;
 using Components.GameEntrance;
 using Components.GameRecord;
 using Components.RoomStoredItems;
-using Components.RoomStoredItems.StoredItems;
-using Components.ReconnectAndSwitch;
-using Components.Scripts.SShareWebView;
-using Components.Scripts.WebView;
 using Components.Table;
 using Components.Table.Scripts;
 using Components.Topic;
@@ -34,11 +28,9 @@ using AppIntegrated;
 using GameBase;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
-using Components.GameTask;
 using Home;
 using Home2;
 using UI;
-using Components.GameTask.Scripts.Batch;
 using Components.GlobalScene;
 using ActionTopic = Components.Topic.ActionTopic;
 
@@ -139,7 +131,7 @@ namespace Common
             isSceneAlive = false;
 			AppController.Instance.OnUpdate -= WorkLoop;
 			CloseComm();
-			App.Topics.Publish(new ExitGameServerTopic(Components.ReconnectAndSwitch.ReconnectView.IsReconnecting));
+			App.Topics.Publish(new ExitGameServerTopic(ReconnectView.IsReconnecting));
 			PushToView(new GameSetView.Model(){ClearShow = true});
 			qCommToCtrler.Unregister(this);
 		}
@@ -208,9 +200,9 @@ namespace Common
 			this.ReqAddToRoomIfCan(autoQueue);
             RefreshRoomInfo();
             NotifyEnterHallModel(commDataBase.curServer);
-            if (Components.ReconnectAndSwitch.ReconnectView.IsReconnecting)
+            if (ReconnectView.IsReconnecting)
             {
-                Components.ReconnectAndSwitch.ReconnectView.Instance.ReconnectSuccess();
+                ReconnectView.Instance.ReconnectSuccess();
                 App.Topics.Publish(new ReconnectServerSuccessEvent());
             }
             // Only live, non-friend games are recorded. AutoSave is off because SaveGameRecord
@@ -232,8 +224,8 @@ namespace Common
 
 		private void HandleCommError(GameBase.TRoomErrorMsg msg)
 		{
-			if (Components.ReconnectAndSwitch.ReconnectView.IsReconnecting)
-				Components.ReconnectAndSwitch.ReconnectView.Instance.ReconnectFail();
+			if (ReconnectView.IsReconnecting)
+				ReconnectView.Instance.ReconnectFail();
 			else if (msg.IsReconnectable)
 				this.ReconnectServer();
 			else
@@ -461,7 +453,7 @@ namespace Common
 			App.Topics.Publish(new StartServerGameTopic());
             if (!App.appController.IsReplay)
             {
-                PushToView<MyInfoView.Model>(new MyInfoView.Model { reset = true });
+                PushToView(new MyInfoView.Model { reset = true });
             }
 
             StartPlay();
@@ -674,7 +666,7 @@ namespace Common
 		{
             SceneLoader.Instance.Load(SceneType.RoomScene, false);
 			// The arguments 10 and 3 are passed to ReconnectStart as they are.
-			Components.ReconnectAndSwitch.ReconnectView.Instance.ReconnectStart(10, 3);
+			ReconnectView.Instance.ReconnectStart(10, 3);
 			App.Topics.Publish(new ReconnectServerEvent());
 		}
 
@@ -795,16 +787,16 @@ namespace Common
 			PushToViewNoBlocking(selfModel);
             if (!App.appController.IsReplay)
             {
-                PushToView<MyInfoView.Model>(new MyInfoView.Model { playerModel = selfModel });
+                PushToView(new MyInfoView.Model { playerModel = selfModel });
             }
             else
             {
-                PushToView<MyInfoView.Model>(new MyInfoView.Model { reset = true });
+                PushToView(new MyInfoView.Model { reset = true });
             }
 
 			App.GlobalSceneCtrler.userCtrler.InitExchangeCoinsView();
 			
-			PushToView<HomePlayerEnterRoomView.Model>(HomePlayerEnterRoomView.Model.EnteredRoom);
+			PushToView(HomePlayerEnterRoomView.Model.EnteredRoom);
 
 			globalScene.userCtrler.InitRechargeViewInGame();
 			HostRoomViewController.SetMyRoomView(o => PushToView(o));
@@ -850,7 +842,7 @@ namespace Common
             if (!App.appController.IsReplay)
             {
                 var selfModel = new PlayerModel(App.database.UserData){status = PlayerModel.Status.Joined};
-                PushToView<MyInfoView.Model>(new MyInfoView.Model { playerModel = selfModel });
+                PushToView(new MyInfoView.Model { playerModel = selfModel });
                 if (!(roomData?.isFriendGame ?? false))
                 {
                     // Seat index 0 is self, so other seats up to the minimum player count are
@@ -1056,8 +1048,8 @@ namespace Common
 					.OrderByDescending((m) => m.Item1)
 					.Select((m, i) => new FinalGameScoreItemView.Model
 					{
-						style = i == 0 ? (m.Item1 > 0 ? FinalGameScoreItemView.Style.HostWin : FinalGameScoreItemView.Style.HostLose)
-							    : (m.Item1 > 0 ? FinalGameScoreItemView.Style.Win : FinalGameScoreItemView.Style.Lose),
+						style = i == 0 ? (m.Item1 > 0 ? FinalGameScoreItemView.Style.StrongWin : FinalGameScoreItemView.Style.StrongLose)
+							    : (m.Item1 > 0 ? FinalGameScoreItemView.Style.NormalWin : FinalGameScoreItemView.Style.NormalLose),
 						items = new string[] {
 							GetPlayerDisplayName(i),
 							$"{m.Item2}赢{m.Item3}输",
@@ -1121,8 +1113,8 @@ namespace Common
 				r = $"{tGameServerBase?.m_ServerName} {tGameServerBase?.m_Multiple}";
 			}
 			PushToViewNoBlocking(new RoomInfoViewModel(r, 
-				table ? RoomInfoPosition.Table
-			: RoomInfoPosition.Response));
+				table ? RoomInfoPosition.TABLE
+			: RoomInfoPosition.UI));
             PushToViewNoBlocking(GameHelpToolBarView.ModelFromField(tGameServerBase?.rawData));
 		}
 
