@@ -153,7 +153,7 @@ public class HandCardDragManager : MonoBehaviour {
                 //目标牌堆如果已经达到4张的话，或者为不可变化的牌堆，则放弃
                 if ((startList == targetList || targetList.IsFull || (targetList.CardCount > 2 && CardHelper.IsListContentAllEqual(targetList))))
                 {
-                    startList.UpdateChildrenTransform();
+                    startList.UpdateChildrenTransform(true);
                     StopDrag();
                     return;
                 }
@@ -177,11 +177,11 @@ public class HandCardDragManager : MonoBehaviour {
             }
             else
             {
-                startList.UpdateChildrenTransform();
+                startList.UpdateChildrenTransform(true);
             }
 
             //刷新整个牌堆的位置
-            m_HandCardList.UpdateChildrenTransform();
+            m_HandCardList.UpdateChildrenTransform(true);
         }
     }
 

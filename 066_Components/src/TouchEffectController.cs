@@ -35,11 +35,11 @@ public class TouchEffectController : MonoBehaviour
     private void Start()
     {
         topicSubscriptions = new CompositeDisposable(
-            App.Topics.Subscribe<StartServerGameTopic>(OnGameStart),
-            App.Topics.Subscribe<StartLocalGameTopic>(OnGameStart),
-            App.Topics.Subscribe<EndServerGameTopic>(OnGameEnd),
-            App.Topics.Subscribe<EndLocalGameTopic>(OnGameEnd),
-            App.Topics.Subscribe<ExitGameServerTopic>(OnExitGameServer)
+            Components.App.Topics.Subscribe<StartServerGameTopic>(OnGameStart),
+            Components.App.Topics.Subscribe<StartLocalGameTopic>(OnGameStart),
+            Components.App.Topics.Subscribe<EndServerGameTopic>(OnGameEnd),
+            Components.App.Topics.Subscribe<EndLocalGameTopic>(OnGameEnd),
+            Components.App.Topics.Subscribe<ExitGameServerTopic>(OnExitGameServer)
         );
     }
 

@@ -209,7 +209,7 @@ namespace Common
             // saves and clears the recording explicitly at balance or win-none.
             if (AppController.Instance.IsReplay == false && EnterRoomType == RoomType.NORMAL && !this.roomData.isFriendGame)
             {
-                this.gameRecorder = GameRecorder.Create(commDataBase.getSelfName(), AppController.GameSign, this.EnterRoomType, commDataBase.curServer.m_ServerName, commDataBase.curServer.m_Multiple, commDataBase.curServer.rawData, hallComm.dispatcher);
+                this.gameRecorder = GameRecorder.Create(commDataBase.getSelfName(), AppController.GameSign, this.EnterRoomType, commDataBase.curServer.m_ServerName, (long)commDataBase.curServer.m_Multiple, commDataBase.curServer.rawData, hallComm.dispatcher);
                 this.gameRecorder.AutoSave = false;
                 this.gameRecorder.Start();
             }
@@ -501,7 +501,7 @@ namespace Common
 			// fast-forwarded play.
 			App.audioPlayer.IsMuteAll = msg.IsInHistory;
 			if (msg.IsInHistory)
-				CutScene.Show();
+				CutScene.Show(null);
 			else
 				CutScene.Hide();
 		}
@@ -1061,7 +1061,7 @@ namespace Common
                 {
                     ("分享成绩", new UnityEngine.Events.UnityAction(() =>
                     {
-                        globalScene.ShareScreenShotCtrler.CreateShareFullScreenShot();
+                        globalScene.ShareScreenShotCtrler.CreateShareFullScreenShot(null, null, null);
                         App.Topics.Publish(
                             ExtendGlobalDataCenter.BuildActionClickTopic(App.database, ActionTopic.ClickId.ClickShareFromFriendGame, roomData.m_GameID));
                     }))
@@ -1120,7 +1120,7 @@ namespace Common
 
         private void InitGameCamera()
         {
-                        PushToViewNoBlocking(new GameIntroModel(GameIntroModel.State.Ready));
+                        PushToViewNoBlocking(new GameIntroModel(GameIntroModel.State.Ready, false));
         }
 
         private void RefreshTrashTalkView(bool canShow)

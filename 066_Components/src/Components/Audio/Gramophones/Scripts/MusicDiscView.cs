@@ -15,7 +15,6 @@ using UnityEngine;
 namespace Components.Audio.Gramophones.Scripts
 {
 	using Prop.View;
-	using Nornerio.CoreData.ResourceDatabase.Extends;
 	using System.Threading.Tasks;
 
 	public class MusicDiscView : ModelingView<MusicDiscView.Model>

@@ -63,14 +63,14 @@ namespace Common.GameModel.Chat.View.WELBENO
                     seat = (TSeatType)model.index,
                     onPlay = () =>
                     {
-                        bubbles.ShowBubble(model.index, info, playTimeTask: popTime);
+                        bubbles.ShowBubble(model.index, info, 0f, timeTask: popTime);
                     },
                     playTimeTask = popTime
                 });
             }
             else
             {
-                bubbles.ShowBubble(model.index, info, playTimeTask: popTime);
+                bubbles.ShowBubble(model.index, info, 0f, timeTask: popTime);
             }
         }
 
