@@ -128,6 +128,17 @@ namespace UniRx
         }
     }
 
+    public static class UnityEventExtensions
+    {
+        public static IObservable<T> AsObservable<T>(this UnityEngine.Events.UnityEvent<T> unityEvent) =>
+            Observable.Create<T>(o =>
+            {
+                UnityEngine.Events.UnityAction<T> a = o.OnNext;
+                unityEvent.AddListener(a);
+                return Disposable.Create(() => unityEvent.RemoveListener(a));
+            });
+    }
+
     public static class UnityUIComponentExtensions
     {
         public static IObservable<Unit> OnClickAsObservable(this Button button) =>

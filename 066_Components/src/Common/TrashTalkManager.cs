@@ -124,7 +124,7 @@ namespace Common
                     // The fast delay is used when the prop was not generated, or when the global
                     // new-prop message cannot show it. Afterwards the dot lights only if the chat
                     // canvas is closed at that moment.
-                    trashTalkNewProp.Show(prop, pe.PropSource != PropSource.Generate || !GlobalScene.NewPropMsgCtrler.CanBeShow(prop), () =>
+                    trashTalkNewProp.Show(prop, pe.PropSource != PropSource.Generate || !Components.GlobalScene.NewPropMsgCtrler.CanBeShow(prop), () =>
                     {
                         TrashTalkDot.SetActive(!trashTalkCanvas.IsShowing);
                     });
