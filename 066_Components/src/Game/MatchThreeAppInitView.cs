@@ -13,36 +13,27 @@ using Components.EventHubSystem;
 using Components.Game.MatchThree;
 using Components.Game.MatchThree.Effect;
 using Components.Game.MatchThree.LevelData;
-using Components.Game.MatchThree.Service;
 using Components.Game.MatchThree.View.UserInput;
 using Components.GlobalScene;
 using Components.MatchThreeHome.View;
-using Components.PopView;
 using static Components.Prop.View.PropPanel;
-using Components.Room.Scripts;
 using Components.ServerEvent;
 using Keyword = Components.ServerEvent.Keyword;
 using Components.Share;
-using Components.Table.Controllers.TableRoom.Views;
 using Components.Table.Scripts;
 using Components.Topic;
-using Game.PublicAccount;
 using GameBase.Http;
 using Home2;
 using Home3D;
 using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Hyperlink.Extends;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
-using Nornerio.CoreData.Match3.Model;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.StoredItem.Basic;
 using Nornerio.CoreData.StoredItem.Extends;
-using Nornerio.CoreData.UI.Interaction;
 using Nornerio.CoreData.User;
 using ZalnoRa.Runtime.Components.Game.MatchThree.OutData;
-using ZalnoRa.Runtime.Feature.MatchThree.Runtime.Matches.Runs;
 using MoreMountains.NiceVibrations;
-using ObjectData;
 using Zalnotia;
 using SingleGames.ZalnoRa;
 using UniRx;
@@ -147,7 +138,7 @@ namespace Game
             {
                 UserInfo = App.database.UserInfo,
             });
-            Home3DAvatarShowView.PushView(AvatarAnimMix.Make(AvatarGesture.VictoryLeft, null, null, "victory0", null, null));
+            Home3DAvatarShowView.PushView(AvatarAnimMix.Make(AvatarGesture.Victory, null, null, "victory0", null, null));
 
             return Task.CompletedTask;
         }
@@ -182,11 +173,11 @@ namespace Game
                 return Task.CompletedTask;
             }
             
-            // A score level of 1 or below shows Blue, anything higher shows Red; only final
+            // A score level of 1 or below shows Defeat, anything higher shows Victory; only final
             // results change the avatar.
             Home3DAvatarShowView.PushView(arg.ScoreLevel <= 1
-                ? Home3DAvatarShowView.ShowType.Blue
-                : Home3DAvatarShowView.ShowType.Red);
+                ? Home3DAvatarShowView.ShowType.Defeat
+                : Home3DAvatarShowView.ShowType.Victory);
             return Task.CompletedTask;
         }
 
@@ -291,7 +282,7 @@ namespace Game
             {
                 AvatarAnimMix.Make(AvatarGesture.Idle, null, null, "yawn", null, null),
                 AvatarAnimMix.Make(AvatarGesture.Idle, null, null, "right", null, null),
-                AvatarAnimMix.Make(AvatarGesture.Saunter, null, null, null, null, null)
+                AvatarAnimMix.Make(AvatarGesture.Move, null, null, null, null, null)
             };
             // Every 5 seconds the avatar plays one of the three mixes picked at random;
             // Random.Range with an int upper bound excludes it, so indices are 0 to 2.
@@ -335,11 +326,11 @@ namespace Game
             // Falls back to an empty record with the game type set when the user has no stored
             // high score.
             GameStoredItem gameScore =
-                App.database.GetHighestGameScore(App.database.CurrentUsername, ServerGameType.BingoHourse);
+                App.database.GetHighestGameScore(App.database.CurrentUsername, ServerGameType.XiaoXiaoLe);
             if (gameScore == null)
             {
                 gameScore = new GameStoredItem();
-                gameScore.gameType = ServerGameType.BingoHourse;
+                gameScore.gameType = ServerGameType.XiaoXiaoLe;
             }
 
             return gameScore;

@@ -21,8 +21,8 @@ using Nornerio.Protocol.API.OAuth;
 using UnityEngine;
 using UnityEngine.Events;
 using UniRx;
-using Waiting = Components.NetworkWaiting.Waiting;
 using ActionTopic = Components.Topic.ActionTopic;
+using com.prideria.zalnora;
 
 namespace Components.Login
 {
@@ -150,9 +150,9 @@ namespace Components.Login
             switch (loginType)
             {
                 case LoginType.WeChat:
-                    return ThirdOauthType.WxCode;
+                    return ThirdOauthType.WeChat;
                 case LoginType.Phone:
-                    return ThirdOauthType.PhoneOneKeyRegister;
+                    return ThirdOauthType.PhoneNumber;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(loginType), loginType, null);
             }
@@ -238,7 +238,7 @@ namespace Components.Login
                 msg = ExceptionFormatter.ToUserFriendlyString(exp, false);
                 // Only an auth failure of reason Unknown drops the stored MD5 for this user.
                 // Network or other errors keep the saved password for the next automatic login.
-                if (exp is Nornerio.Protocol.API.Auth.AuthFailedException failException && failException.Error == Nornerio.Protocol.API.Auth.ErrorReason.Unknown)
+                if (exp is Nornerio.Protocol.API.Auth.AuthFailedException failException && failException.Error == Nornerio.CoreData.SystemContext.ErrorReason.unknown)
                 {
                     CleanErrorLocalPassword(loginInfo.userName, loginInfo.PasswordMD5);
                 }
@@ -403,7 +403,7 @@ namespace Components.Login
                                 App.Topics.Publish(ExtendGlobalDataCenter.BuildActionClickTopic(App.database,
                                     ActionTopic.ClickId.ClickRegisterByPhone));
                                 CloseLoginView();
-                                OnClickRegister(ThirdOauthType.PhoneOneKeyRegister);
+                                OnClickRegister(ThirdOauthType.PhoneNumber);
                             };
                         break;
                     case LoginType.WeChat:
@@ -412,7 +412,7 @@ namespace Components.Login
                             {
                                 App.Topics.Publish(ExtendGlobalDataCenter.BuildActionClickTopic(App.database,
                                     ActionTopic.ClickId.ClickRegisterByWeChat));
-                                OnClickRegister(ThirdOauthType.WxCode);
+                                OnClickRegister(ThirdOauthType.WeChat);
                             };
                         break;
                     default:
@@ -717,14 +717,14 @@ namespace Components.Login
                 string resetReason = !bindInfo.BindResult.IsBound ? "注册成功，请设置密码" : "您已注册，请重置密码";
 
                 // The user picks the password here. A refusal throws ResetPasswordException of
-                // type userRefuse, which returns to the login view.
+                // type CancelSetNewPassword, which returns to the login view.
                 var password = await resetPasswrodCtrler.SetNewPassword(bindInfo.BindResult.AccountName, token, resetReason);
 
                 Report(type, ReportStep.SetPassword, "Success");
 
                 LoginEntrance(TLoginInfo.BuildWithPwd(bindInfo.BindResult.AccountName, password));
             }
-            catch (ResetPasswordException e) when (e.ExceptionType == ResetPasswordException.Type.userRefuse)
+            catch (ResetPasswordException e) when (e.ExceptionType == ResetPasswordException.Type.CancelSetNewPassword)
             {
                 Waiting.ClearInstance();
                 ShowLogin();
