@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
-using Nornerio.UnityNetUtilities;
 
 namespace Common
 {

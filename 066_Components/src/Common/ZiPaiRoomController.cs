@@ -109,7 +109,7 @@ namespace Common
         PushToView(new CardDealerModel(80, isInGameHistroy));
         PushToView(new CardCmds(moves, isInGameHistroy)
         {
-          onStart = () => AudioManager.PlayOneShot(AudioTag.SoundLicensing),
+          onStart = () => Components.App.AudioManager.PlayOneShot(AudioTag.SoundLicensing),
         });
       }
     }
@@ -167,7 +167,7 @@ namespace Common
 
       if (!isInGameHistroy)
       {
-        AudioManager.PlayOneShot(AudioTag.SoundComposition);
+        Components.App.AudioManager.PlayOneShot(AudioTag.SoundComposition);
       }
 
       PushToView(new CardDragModel(CardAreaType.Hand, 0, true));//监听手牌拖动
@@ -584,7 +584,7 @@ namespace Common
 
         if (!isInGameHistroy)
         {
-          AudioManager.PlayOneShot(AudioTag.SoundCollisionZp);
+          Components.App.AudioManager.PlayOneShot(AudioTag.SoundCollisionZp);
         }
         ShowCountDownProgressWithoutActiveSeat(GameData.BeginPlay.MsMaxPlayingCardTime / 1000f);
         return;
@@ -887,7 +887,7 @@ namespace Common
       PushToView(model);
       if (!isInGameHistroy)
       {
-        AudioManager.PlayOneShot(AudioTag.SoundHu);
+        Components.App.AudioManager.PlayOneShot(AudioTag.SoundHu);
       }
     }
 
