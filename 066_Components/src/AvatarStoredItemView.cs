@@ -74,7 +74,7 @@ public class AvatarStoredItemView : StoredItemView
     {
       // Wraps the custom text at 3 characters per line.
       var maxCharInOneLine = 3;
-      str = TextMeshLinesWrapper.AutoNewLine(model.CustomContent, maxCharInOneLine);
+      str = TextMeshLinesWrapper.AutoNewLine(model.CustomContent, maxCharInOneLine, "\n");
     }
     customContent.Show(str, false);
   }

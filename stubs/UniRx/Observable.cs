@@ -330,6 +330,8 @@ namespace UniRx
         });
 
         public static IObservable<T> AsObservable<T>(this IObservable<T> source) => Create<T>(source.Subscribe);
+        // An item that is not a TResult fails the sequence with InvalidCastException.
+        public static IObservable<TResult> Cast<TSource, TResult>(this IObservable<TSource> source) => source.Select(x => (TResult)(object)x);
         public static IObservable<Unit> AsUnitObservable<T>(this IObservable<T> source) => source.Select(_ => Unit.Default);
 
         public static IObservable<T> DefaultIfEmpty<T>(this IObservable<T> source) => DefaultIfEmpty(source, default);
