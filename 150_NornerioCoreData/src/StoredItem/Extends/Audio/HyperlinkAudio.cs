@@ -271,10 +271,13 @@ namespace Nornerio.CoreData.StoredItem.Extends.Audio
         Wwwtyxsl = 112,
         [CommField("hyperlink.audio/thkybndtm")]
         Thkybndtm = 113,
-        /// <summary>
-        /// Last assigned value; the next clip should use 115.
-        /// </summary>
         [CommField("hyperlink.audio/lbdsgl")]
         Lbdsgl = 114,
+        /// <summary>
+        /// Not one clip: the seed stands for the region's array of trash-talk voices. Last assigned
+        /// value; the next clip should use 116.
+        /// </summary>
+        [CommField("hyperlink.audio/audio-array")]
+        AudioArray = 115,
     }
 }
