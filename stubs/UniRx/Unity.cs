@@ -130,6 +130,7 @@ namespace UniRx
 
     public static class UnityEventExtensions
     {
+        // Each Invoke of the event is sent on; unsubscribing removes the listener.
         public static IObservable<T> AsObservable<T>(this UnityEngine.Events.UnityEvent<T> unityEvent) =>
             Observable.Create<T>(o =>
             {

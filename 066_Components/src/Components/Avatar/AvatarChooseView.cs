@@ -4,7 +4,6 @@ using Cheers;
 using Components.Cam;
 using Components.Effects.Outline;
 using Components.UI;
-using Core2D.Modeling;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
 using UnityEngine.UI;
@@ -116,7 +115,7 @@ namespace Components.Avatar
                     default(AvatarStance),
                     null,
                     @group[select].selectGestureKey),
-                loop: true);
+                stopPlayingSequence: true);
 
             // Turns off the other character's outline and effect, so exactly one stays
             // highlighted.

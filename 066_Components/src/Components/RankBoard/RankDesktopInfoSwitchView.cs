@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using ClojureTool;
 using Components.Attributes;
 using Components.EditorExtension;
 using Components.ServerEvent.View;
@@ -10,11 +9,10 @@ using Components.Topic;
 using Components.UI;
 using Components.Utils;
 using DG.Tweening;
-using Sirenix.OdinInspector;
+using Nornerio.Protocol.Fragments.IntersectionSchemaFields;
 using ViewComponents.Async;
 using UnityEngine;
 using UnityEngine.UI;
-using EdnData = ClojureTool.EdnData;
 using CancellationToken = System.Threading.CancellationToken;
 using Button = UnityEngine.UI.Button;
 using Components.Audio;
@@ -98,7 +96,7 @@ namespace Components.RankBoard {
                     ExtendGlobalDataCenter.BuildActionClickTopic(
                         App.database, ActionTopic.ClickId.ClickTableBoardTwice));}, () => {OnClick();_ = App.Topics.Publish(
                     ExtendGlobalDataCenter.BuildActionClickTopic(
-                        App.database, ActionTopic.ClickId.ClickTableBoard));});
+                        App.database, ActionTopic.ClickId.ClickTableBoard));}, null);
             }
             
             SetTabMaterials(model);

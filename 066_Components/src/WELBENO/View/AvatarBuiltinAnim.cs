@@ -43,7 +43,7 @@ namespace WELBENO.View
         /// </summary>
         public void PlayShowHand(TSeatType seat, Action readyCardsDelegate, Action showHandFinishCallback, Action onKill)
         {
-            var mgr = RoomPlayerAvatar.GetInstance();
+            var mgr = RoomPlayerAvatar.GetInstance(false);
             if (mgr == null || CardManager.Instance == null)
                 return;
             AvatarPlayer player = mgr[seat];
@@ -142,7 +142,7 @@ namespace WELBENO.View
         /// <param name="cardArea">Card area.</param>
         void SetCardsMaskable(CardArea cardArea, bool maskable)
         {
-            CardColor color = maskable ? CardColor.Maskable : CardColor.Origin;
+            CardColor color = maskable ? CardColor.Maskable : CardColor.Default;
             cardArea.Cards.ForEach(c => c.ColorMode = color);
         }
 
