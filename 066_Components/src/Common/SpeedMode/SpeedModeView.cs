@@ -19,7 +19,7 @@ namespace Common.SpeedMode
     {
         public QueueMachineView queueMachinePrefab;
 
-        [SerializeField, Attributes.AllowNone] Portal _portal;
+        [SerializeField, Components.Attributes.AllowNone] Portal _portal;
 
         [SerializeField] QuickQueueLayer _speedModeLayer;
         [SerializeField] QuickQueueMenu _quickQueueRoot;
@@ -79,7 +79,7 @@ namespace Common.SpeedMode
 
             if (_portal != null && e.isFieldSwitched)
             {
-                _portal.UpdateStatus(Portal.PStatus.Idle, "");
+                _portal.UpdateStatus(Portal.PStatus.Idle, "", null);
             }
 
             int themeId;
