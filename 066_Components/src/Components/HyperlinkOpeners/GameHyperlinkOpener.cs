@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Components.Avatar;
 using Components.DataCenter;
+using Components.Prop;
 using Components.GameEntrance;
 using Components.Guide.Scripts;
 using static Components.Prop.TextHyperlinkView;

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Components.Friends;
 using Components.GlobalScene;
+using Components.Prop;
 using static Components.Prop.TextHyperlinkView;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.CoreData.Hyperlink.Extends.Types;

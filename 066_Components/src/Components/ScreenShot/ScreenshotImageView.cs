@@ -7,6 +7,7 @@ using Components.QRCode;
 using Components.UI;
 using GameBase;
 using Nornerio.CoreData.Pattern;
+using Nornerio.RenderPipeline.Runtime;
 using UniRx;
 using UnityEngine;
 using ViewComponents.Async;

@@ -5,6 +5,7 @@ using Components.Cam;
 using Components.DataCenter;
 using Components.UI;
 using Components.UniShare;
+using Nornerio.RenderPipeline.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 using ViewComponents.Ext;
@@ -86,7 +87,7 @@ namespace Components.Share
             
             // Awaiting gives other updates a chance to run, so a hide that arrives during capture
             // can finish before this one sets the new texture.
-            var cacheTexture = await ScreenShot.Take(option);
+            var cacheTexture = await ViewComponents.ScreenCapture.ScreenShot.Take(option);
 
             _cacheTexture = cacheTexture;
             image.texture = _cacheTexture.Resource;

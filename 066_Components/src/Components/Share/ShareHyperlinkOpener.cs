@@ -145,7 +145,7 @@ namespace Components.Share
         /// </summary>
         private async Task<string> TakeScreenshot(string savePath)
         {
-            var rd = await ScreenShot.Take(new ScreenShotOptions()
+            var rd = await ViewComponents.ScreenCapture.ScreenShot.Take(new ScreenShotOptions()
             {
                 CameraOptions = _shareScreenShotCtrler.BuildCameraOptions(null)
             });

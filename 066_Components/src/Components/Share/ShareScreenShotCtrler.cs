@@ -8,6 +8,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Cheers;
 using Nornerio.Bamboo.UniReport;
+using Nornerio.RenderPipeline.Runtime;
 using UnityEngine;
 using UnityEngine.Rendering.Universal;
 using ViewComponents.Async;
@@ -170,7 +171,7 @@ namespace Components.Share
 
         private void ScreenShotAndSaveCache(string cacheName, ScreenShotOptions options, Action<Texture> onShot)
         {
-            ScreenShot.Take(options)
+            ViewComponents.ScreenCapture.ScreenShot.Take(options)
                 .ContinueWithUnityContext(t => {
                     _cacheTexture = t.Result;
                     // The JPG on disk is what OnSelectPlatform shares, so it must be written

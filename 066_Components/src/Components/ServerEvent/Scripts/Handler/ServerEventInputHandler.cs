@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using static Components.ServerEvent.View.TextInputView;
 using Nornerio.CoreData.Events;
