@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 
 namespace Components.H5MiniGame
 {
+    using Path = System.IO.Path;
+
     /// <summary>
     /// Serves one unpacked game package from webRoot over http on 127.0.0.1, under /gameId/, on a
     /// free port, so the web view can load it like a site.
