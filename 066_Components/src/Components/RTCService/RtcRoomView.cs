@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Components.Attributes;
 using Components.Audio;
 using Components.UI;
+using RTCService;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Events;
