@@ -13,14 +13,11 @@ using Components.DataCenter;
 using Components.Extend;
 using Components.Network;
 using Components.Prop;
-using Components.ProtocolHelper;
 using Components.ServerEvent.WebSocket;
 using Components.SystemWrapper;
 using Components.Topic;
 using Components.TopicApp.Data;
 using Components.TopicModel;
-using Components.UI.Bubble;
-using Components.UI.GameView;
 using Nornerio.Bamboo;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Pattern.Extends;
@@ -85,7 +82,7 @@ namespace Components.NetworkDiagnosis
                 return;
             if (!showUI)
                 return;
-            var viewModel = new Model
+            var viewModel = new NetworkDiagnoseView.Model
             {
                 Show = true,
                 Tasks = progresses,
@@ -256,7 +253,7 @@ namespace Components.NetworkDiagnosis
 
         private void HideView()
         {
-            PublishViewModel(new Model
+            PublishViewModel(new NetworkDiagnoseView.Model
             {
                 Show = false,
             });
