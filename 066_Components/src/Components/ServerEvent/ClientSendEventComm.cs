@@ -143,7 +143,7 @@ namespace Components.ServerEvent
             // Operator order matters. Retry wraps only the raw post, so the error report fires
             // once after retries are exhausted, not once per attempt. Parsing and the success
             // count run only on a response.
-            return GameBase.Http.RootTokenComm.PostEdnRequest(ApiUrl, str, shouldLog: true, Network.CommMiddleware.ShortTimeout, shouldReLogin: false)
+            return GameBase.Http.RootTokenComm.PostEdnRequest(ApiUrl, str, not200Err: true, Network.CommMiddleware.ShortTimeout, respondEdn: false)
                 .RetryWhen(BuildRetryStrategy(er))
                 .DoOnError(OnReportError)
                 .Select(Parsers.Json.JsonSmartParser.Parse<SendEventResp>)
