@@ -300,7 +300,7 @@ namespace Common
             // A null filter opens the store on the taunt reward type; otherwise the filter picks
             // which items are shown.
             if (filter == null)
-                GlobalScene.userCtrler.ClickOpenStoreAndLoadingView(LoadingViewType.StoreEntryInTrashTalk, PropertyRewardType.TrashTalk);
+                GlobalScene.userCtrler.ClickOpenStoreAndLoadingView(LoadingViewType.StoreEntryInTrashTalk, PropertyRewardType.store);
             else
                 GlobalScene.userCtrler.ClickOpenStoreAndLoadingView(LoadingViewType.StoreEntryInTrashTalk, new Components.GlobalScene.PropStoreCtrler.Option() { Filter = filter });
         }

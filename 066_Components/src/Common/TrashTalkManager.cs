@@ -211,7 +211,7 @@ namespace Common
         public void UpdateTrashTalkEffect(PropUseEffect useEffect)
         {
             var contained = useEffect.FinalRewards.Any(
-                r => r.GetStoredItemType() == StoredItemType.MatchThreeFreeGiftChestCheat);
+                r => r.GetStoredItemType() == StoredItemType.audioRight);
             if(!contained)
             {
                 return;

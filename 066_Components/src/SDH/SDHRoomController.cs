@@ -726,8 +726,8 @@ namespace SDH
             if (filter == null)
             {
                 globalScene.userCtrler.ClickOpenStoreAndLoadingView(LoadingViewType.StoreEntryInTrashTalk,
-                   PropertyRewardType.Props,
-                   StoredItem.StoredItemType.Voice);
+                   PropertyRewardType.store,
+                   StoredItem.StoredItemType.audioRight);
             }
             else
             {

@@ -123,6 +123,10 @@ namespace Nornerio.CoreData.Prop
         /// 在牌桌上的shell上显示
         /// </summary>
         [CommField("appearance.show-tag/show-shell-prop-panel", null, PullGroup.Basic)]
-        ShowShellPropPanel
+        ShowShellPropPanel,
+        /// <summary>
+        /// 神之手道具
+        /// </summary>
+        GodHandPropTag
     }
 }

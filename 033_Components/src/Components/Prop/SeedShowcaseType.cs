@@ -7,5 +7,6 @@ namespace Components.Prop
     {
         PropStore,
         SeedSelector,
+        Booth, // 道具摆摊
     }
 }

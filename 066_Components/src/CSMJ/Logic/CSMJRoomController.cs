@@ -547,14 +547,14 @@ namespace CSMJ.Logic
             if (character.birds.Count >= 1)
             {
                 bm.playerFlagDatas.Add(new Components.PerspectiveBalance.PlayerFlagData(character.birds[0] > 0
-                    ? Components.PerspectiveBalance.PlayerFlag.Zhong1Zhua
-                    : Components.PerspectiveBalance.PlayerFlag.Kong1Zhua));
+                    ? Components.PerspectiveBalance.PlayerFlag.Bird1Hit
+                    : Components.PerspectiveBalance.PlayerFlag.Bird1NoHit));
             }
             if (character.birds.Count >= 2)
             {
                 bm.playerFlagDatas.Add(new Components.PerspectiveBalance.PlayerFlagData(character.birds[1] > 0
-                    ? Components.PerspectiveBalance.PlayerFlag.Zhong2Zhua
-                    : Components.PerspectiveBalance.PlayerFlag.Kong2Zhua));
+                    ? Components.PerspectiveBalance.PlayerFlag.Bird2Hit
+                    : Components.PerspectiveBalance.PlayerFlag.Bird2NoHit));
             }
             if (character.HasQiShouHu)
             {

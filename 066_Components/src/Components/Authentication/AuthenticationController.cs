@@ -41,7 +41,7 @@ namespace Components.Authentication
         {
             // Only the first reward's first authentication store counts; any other kind of item is
             // ignored.
-            var hitemSeed = topic.UseEffect.PropUsed.rewards.Select(r => r.GetFirstValidStore(Nornerio.CoreData.StoredItem.StoredItemType.UserAuthenticationItem)).FirstOrDefault() as UserAuthenticationItemSeed;
+            var hitemSeed = topic.UseEffect.PropUsed.rewards.Select(r => r.GetFirstValidStore(Nornerio.CoreData.StoredItem.StoredItemType.twoFactorAuthentication)).FirstOrDefault() as UserAuthenticationItemSeed;
             if (hitemSeed == null)
             {
                 return;

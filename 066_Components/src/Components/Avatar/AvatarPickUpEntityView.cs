@@ -123,7 +123,7 @@ namespace Components.Avatar
             else if(model.InteractionSource != null)
             {
                 resultTf = _apprConfig.CreateProp(model.InteractionSource).transform;
-            }else if (model.EffectShowType != EffectShowType.None)
+            }else if (model.EffectShowType != EffectShowType.UnKnown)
             {
                 // Parent may be none, in which case the effect is placed at the scene root.
                 resultTf = Instantiate(effectShowTypeConfig.GetItem(model.EffectShowType).appearancePrefab, _entitiesParent).transform;

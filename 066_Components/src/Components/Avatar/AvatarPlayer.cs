@@ -335,7 +335,7 @@ namespace Components.Avatar
                 {
                     highlightShowView.UpdateView(new EffectShowView.Model()
                     {
-                        ShowType = EffectShowType.Highlight,
+                        ShowType = EffectShowType.HighlightCloth,
                         Duration = duration
                     });
                 

@@ -444,7 +444,7 @@ namespace Components.DataCenter {
                 case ErrorReason.PropStatus: {
                     var status = resp.propStatus;
                     // A None status is not written to the cache.
-                    if(status == PropertyStatus.None)break;
+                    if(status == PropertyStatus.unknow)break;
                     
                     propTable.Update(propId, p => {
                         p.status = status;

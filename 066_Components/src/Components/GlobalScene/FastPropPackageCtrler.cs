@@ -68,12 +68,12 @@ namespace Components.GlobalScene
         /// </summary>
         private bool _treasureBoxEnable = true;
 
-        private static PropertyShowTag[] _noShowingOnPropBarTags = { PropertyShowTag.AccompanyGamePropTag, PropertyShowTag.WatchTogetherWatermarkProp };
+        private static PropertyShowTag[] _noShowingOnPropBarTags = { PropertyShowTag.NoShowingOnPropBar };
 
         /// <summary>
         /// 使用后不播放奖励特效的道具类型
         /// </summary>
-        private static PropertyShowTag[] _noShowingAfterUseTags = { PropertyShowTag.AccompanyGamePropTag, PropertyShowTag.WatchTogetherUseToJoinRoom };
+        private static PropertyShowTag[] _noShowingAfterUseTags = { PropertyShowTag.NoShowingAfterUse };
 
         public FastPropPackageCtrler Init()
         {
@@ -618,7 +618,7 @@ namespace Components.GlobalScene
                         Transfer(p, onTransfer);
                     };
                 // 道具使用中不能转赠
-                model.canTransfer = () => prop.status != PropertyStatus.Using;
+                model.canTransfer = () => prop.status != PropertyStatus.used;
             }
 
             if (propRecycleCtrler.couldPropBeRecycled(prop))
@@ -630,7 +630,7 @@ namespace Components.GlobalScene
                 model.isPauseCountdown = ()=> isPausePropPanelCountDown;//道具面板的回收道具的计时器暂停条件
             }
 
-            if (prop.AnyReward(r => r.type == PropertyRewardType.RedPacketPropReceipt))
+            if (prop.AnyReward(r => r.type == PropertyRewardType.redPacket))
             {
                 model.onReceiveRedPacket = propRedPacketCtrler.ShowRedPacketPropShareView;
                 // Red-packet receipt props replace use with receiving, so the panel loses its use
@@ -655,16 +655,16 @@ namespace Components.GlobalScene
             }
             // This reads Appearance.ShowTags without null checks, unlike CanBeShowed, so the prop
             // must have both of them set.
-            if (!prop.Appearance.ShowTags.Contains(PropertyShowTag.BoxPresenter) //可以用盲盒/宝箱动画表现
+            if (!prop.Appearance.ShowTags.Contains(PropertyShowTag.UseViaBox) //可以用盲盒/宝箱动画表现
                 || !prop.CanUsed(App.database.NowMsInPropSvr) //可以被用的
                 || !PropUseCtrler.IsValidToUse(prop) //当前状态可以使用
-                || !prop.rewards.Any(r => r.type == PropertyRewardType.lottery || r.type == PropertyRewardType.CostumeEdit))//包含 Lottery 或 CostumeEdit 类型的奖励
+                || !prop.rewards.Any(r => r.type == PropertyRewardType.lottery || r.type == PropertyRewardType.select))//包含 Lottery 或 CostumeEdit 类型的奖励
             {
                 return false;
             }
 
             // 找到第一个与显示相关的奖励
-            var reward = prop.rewards.FirstOrDefault(r => r.type == PropertyRewardType.lottery || r.type == PropertyRewardType.CostumeEdit);
+            var reward = prop.rewards.FirstOrDefault(r => r.type == PropertyRewardType.lottery || r.type == PropertyRewardType.select);
             if (reward == null)
             {
                 return false;
@@ -693,7 +693,7 @@ namespace Components.GlobalScene
                         OnClickUseInBox(prop, default, mode, onBeforeUse, onAfterUse);
                         onUse?.Invoke();
                     },
-                    useBtnText = prop.interactions?.Where(i => i.scene == InteractionScene.OkButton &&
+                    useBtnText = prop.interactions?.Where(i => i.scene == InteractionScene.Prop &&
                                                                i.onClick.GetType() == typeof(Nornerio.CoreData.Hyperlink.Extends.Types.PropUseHyperlink))
                                               .FirstOrDefault()?.title
                 };
@@ -718,7 +718,7 @@ namespace Components.GlobalScene
                                                 onUse?.Invoke();
                                             }
                                         };
-                                        animModel.chooseBtnText = prop.interactions?.Where(i => i.scene == InteractionScene.OkButton &&
+                                        animModel.chooseBtnText = prop.interactions?.Where(i => i.scene == InteractionScene.Prop &&
                                                                                              i.onClick.GetType() == typeof(Nornerio.CoreData.Hyperlink.Extends.Types.PropUseHyperlink))
                                                                    .FirstOrDefault()?.title;
                                         return animModel;

@@ -569,7 +569,7 @@ namespace Components.GlobalScene
             PushToViewNoBlocking(new SelectPlayerModelingView.Model
             {
                 OnSelection = onSelection,
-                SelectionMethod = SelectionMethod.MultipleCheck,
+                SelectionMethod = SelectionMethod.Multiple,
                 UserInfos = users,
                 Action = SelectPlayerModelingView.Model.ActionType.Show,
                 AutoDisableScroll = true,

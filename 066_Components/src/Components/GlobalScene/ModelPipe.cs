@@ -28,12 +28,12 @@ namespace Components.GlobalScene
         /// </summary>
         public void ForcePush(object model,Action onComplete=null)
         {
-            SeqPush(model,EnqueueType.IsAppend,onComplete);
+            SeqPush(model,EnqueueType.Head,onComplete);
         }
 
         public void SeqPush(object model)
         {
-            SeqPush(model,EnqueueType.NoAppend,null);
+            SeqPush(model,EnqueueType.Tail,null);
         }
         
         private void SeqPush(object model, EnqueueType EnqueueType,Action onComplete)
@@ -55,13 +55,13 @@ namespace Components.GlobalScene
             var pendingData = new PendingData(data);
             switch (data.EnqueueType)
             {
-                case EnqueueType.None:
+                case EnqueueType.Unconfigured:
                     throw new ArgumentException(
                         $"data.EnqueueType 未初始化 \nmodel: {data.Model}");
-                case EnqueueType.NoAppend:
+                case EnqueueType.Tail:
                     _pendingList.Add(pendingData);
                     break;
-                case EnqueueType.IsAppend:
+                case EnqueueType.Head:
                     // Pushed items stay at the head until finished, so the first unpushed index is
                     // just past the in-flight item.
                     var insertIndex = _pendingList.FindIndex(pd => pd.Pushed == false);
@@ -124,7 +124,7 @@ namespace Components.GlobalScene
         public Task SeqPushAsTask(object model)
         {
             var tcs = new TaskCompletionSource<bool>();
-            SeqPush(model, EnqueueType.NoAppend,()=>tcs.SetResult(true));
+            SeqPush(model, EnqueueType.Tail,()=>tcs.SetResult(true));
             return tcs.Task;
         }
 

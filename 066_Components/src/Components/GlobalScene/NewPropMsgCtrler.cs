@@ -30,9 +30,9 @@ namespace Components.GlobalScene {
 
         private readonly HashSet<string> _generateOriginId = new HashSet<string>();
 
-        private static PropertyShowTag[] _noShowingWhenGetTags = new[] {PropertyShowTag.HideForever, PropertyShowTag.Package};
+        private static PropertyShowTag[] _noShowingWhenGetTags = new[] {PropertyShowTag.NoShowing, PropertyShowTag.NoShowingWhenGet};
         
-        private static PropertyShowTag[] _noShowingAfterUseTags = new[] {PropertyShowTag.HideForever, PropertyShowTag.HideAfterUse};
+        private static PropertyShowTag[] _noShowingAfterUseTags = new[] {PropertyShowTag.NoShowing, PropertyShowTag.NoShowingAfterUse};
         
         private static bool IsInterestedNewPropEvent(NewPropEvent newPropEvent) => newPropEvent.PropSource == PropSource.Generate || newPropEvent.PropSource == PropSource.Reward;
         private const string TAG = "#prop#NewPropMsgCtrler";
@@ -136,7 +136,7 @@ namespace Components.GlobalScene {
             var canUse = prop.CanBeUsedDirectly(App.database.NowMsInPropSvr);
 
             // fix for gameplay : new prop no bubble when playgame
-            if (App.database.CurrentGameStatus == GameStatus.PlayingGame && prop.Appearance.ShowTags != null && prop.Appearance.ShowTags.Contains(PropertyShowTag.Showing)) {
+            if (App.database.CurrentGameStatus == GameStatus.PlayingGame && prop.Appearance.ShowTags != null && prop.Appearance.ShowTags.Contains(PropertyShowTag.DropOnTable)) {
                 GAImportProp.NotifyNewPropOnTable(canUse, prop.EffectMode((TaskProgressEvent)null));
                 // While a game is in progress, props tagged Showing get a bag-style model instead
                 // of the normal notice.
@@ -312,7 +312,7 @@ namespace Components.GlobalScene {
                 // An Owned prop after a failed auto-use is not retried; user info is synced
                 // instead. Any status other than Owned or Used starts the delayed retry chain at
                 // retryTimes 0.
-                if (prop.status == PropertyStatus.Owned) {
+                if (prop.status == PropertyStatus.ok) {
                     App.dataUpdater.SyncUserInfo().Subscribe(_ => userCtrler.RefreshUserInfo());
                 } else if (prop.status != PropertyStatus.used) {
                     CheckToReAutoUse(prop, 0, haloStoreId);
@@ -338,7 +338,7 @@ namespace Components.GlobalScene {
             // latest state; fall back to the passed-in copy if the database no longer has it.
             prop = App.database.GetProp(prop.propId) ?? prop;
 
-            if (prop.status == PropertyStatus.Owned) { return; }
+            if (prop.status == PropertyStatus.ok) { return; }
 
             // Incremented before the use call so the success and failure analytics report the
             // attempt number, and the next retry gets the longer delay.
@@ -356,7 +356,7 @@ namespace Components.GlobalScene {
                 
                 // Same branching as the first auto-use failure, except no new-prop notice is
                 // pushed again, so a retry chain only notifies once.
-                if (prop.status == PropertyStatus.Owned) {
+                if (prop.status == PropertyStatus.ok) {
                     App.dataUpdater.SyncUserInfo().Subscribe(_ => userCtrler.RefreshUserInfo());
                 } else if (prop.status != PropertyStatus.used) {
                     CheckToReAutoUse(prop, retryTimes, haloStoreId);

@@ -131,7 +131,7 @@ namespace Components.GlobalScene
             {
                 Filter = (PropertySeed seed) =>
                     seed.AnyReward(r => r.type == type &&
-                                        (type != PropertyRewardType.SeedsAndGemsPack ||
+                                        (type != PropertyRewardType.store ||
                                          r.GetStoredItemType() == storedItemType)),
                 CustomTitle = $"购买{type.GetRewardName(storedItemType)}道具",
                 HighlightSeedIds = HighlightSeedIds,
@@ -139,7 +139,7 @@ namespace Components.GlobalScene
             });
         }
 
-        public void Close(SeedShowcaseType showcaseType = SeedShowcaseType.Full)
+        public void Close(SeedShowcaseType showcaseType = SeedShowcaseType.PropStore)
         {
             ShowShowcase(false, false, null, showcaseType);
             // The caller's close callback runs after the showcase is hidden; _option is the one
@@ -253,7 +253,7 @@ namespace Components.GlobalScene
 
             // Use the free-item grouping only after sorting, so that the "other" page built from
             // free items keeps its place instead of being reordered by type.
-            var showcaseType = _option?.SeedShowcaseType ?? SeedShowcaseType.Full;
+            var showcaseType = _option?.SeedShowcaseType ?? SeedShowcaseType.PropStore;
             ShowShowcase(true, true, selected.Item2, showcaseType);
 
             Prop.GAImportProp.PropStore.Show(true);
@@ -395,7 +395,7 @@ namespace Components.GlobalScene
         }
 
         void ShowShowcase(bool show, bool forcePlayOpenAnim = false, PropertySeed selectedSeed = null,
-            SeedShowcaseType showcaseType = SeedShowcaseType.Full)
+            SeedShowcaseType showcaseType = SeedShowcaseType.PropStore)
         {
             if (_rootPage == null) return;
             // The right-hand item list always comes from a leaf page, even when the chosen tab has
@@ -422,7 +422,7 @@ namespace Components.GlobalScene
 
             // Restore purchase is offered only in the full showcase and only when the buy
             // controller allows it.
-            if (showcaseType == SeedShowcaseType.Full && _propBuyCtrler.CanRestorePurchase())
+            if (showcaseType == SeedShowcaseType.PropStore && _propBuyCtrler.CanRestorePurchase())
             {
                 model.OnClickRestorePurchase = _propBuyCtrler.RestorePurchase;
             }

@@ -195,7 +195,7 @@ namespace Components.GlobalScene
                     .Where(e => e.taskAddition != null && e.taskFinished < e.taskTarget &&
                                 e.taskExpiredTimeStamp > TimeTool.TimeData.CurrentEpochTime &&
                                 e.taskAddition.showTags != null &&
-                                e.taskAddition.showTags.Contains(TaskShowTag.TimeLimitTask))
+                                e.taskAddition.showTags.Contains(TaskShowTag.TimeLimited))
                     .Select(t => new Components.TimeLimit.Script.TimeLimitView.SingleModel()
                     {
                         Title = t.taskAddition?.title,
@@ -316,7 +316,7 @@ namespace Components.GlobalScene
 
         private void OnClickExchange(TaskProgressEvent eventData)
         {
-            if (eventData.taskCategory == TaskCategory.Collect &&
+            if (eventData.taskCategory == TaskCategory.ExchangeTask &&
                 App.database.TaskProgresses.ContainsKey(eventData.ID))
             {
                 var exchangedTask = App.database.TaskProgresses[eventData.ID];
@@ -767,7 +767,7 @@ namespace Components.GlobalScene
 
                 // Props tagged as hidden open as a shell panel, and their rewards are never
                 // loaded.
-                if (property.Appearance?.ShowTags?.Contains(PropertyShowTag.HideProperty) == true)
+                if (property.Appearance?.ShowTags?.Contains(PropertyShowTag.NoShowing) == true)
                 {
                     FastPropPackageCtrler.ShowPropPanel(property, PropEffectMode.Shell, true,
                         null, null, true);

@@ -104,7 +104,7 @@ namespace Components.H5MiniGame
                     // Money prices are in hundredths; 1250 formats as "12.5元" and 1200 as "12元".
                     // Invariant culture keeps a dot as the separator on every device locale.
                     return (seed.seedPrice / 100d).ToString("0.##", CultureInfo.InvariantCulture) + "元";
-                case SeedPriceType.PRICE_WISDOM:
+                case SeedPriceType.Wuxing:
                     return seed.seedPrice + "悟性";
                 case SeedPriceType.Gem:
                     return seed.seedPrice + "钻石";

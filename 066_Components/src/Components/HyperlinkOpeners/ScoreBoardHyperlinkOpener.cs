@@ -133,8 +133,8 @@ namespace Components.HyperlinkOpeners
         {
             return interaction.visibleCondition switch
             {
-                InteractionVisibleCondition.UnderMobilePlatform => FeatureConfig.IsMobile,
-                InteractionVisibleCondition.UnderPCPlatform => FeatureConfig.IsPC,
+                InteractionVisibleCondition.IsMobile => FeatureConfig.IsMobile,
+                InteractionVisibleCondition.IsDesktop => FeatureConfig.IsPC,
                 _ => true
             };
         }

@@ -44,7 +44,7 @@ namespace Components.HyperlinkOpeners
             await _propStoreCtrler.Show(new PropStoreCtrler.Option()
             {
                 ForceShowSeeds = seeds,
-                SeedShowcaseType = Components.Prop.SeedShowcaseType.SeedPanel,
+                SeedShowcaseType = Components.Prop.SeedShowcaseType.SeedSelector,
                 GetSeedPageNames = _ => new[] { "其他" }
             }).ToTask();
 

@@ -134,7 +134,7 @@ public class SeedStoreHyperlinkOpener : AHyperlinkOpener<StoreHyperlink>
         var reward = hyperlink.seedRewardFilter;
         // NoReward means no filter; any other value keeps only seeds that have a reward of that
         // type.
-        if (reward != PropertyRewardType.NoReward)
+        if (reward != PropertyRewardType.none)
         {
             // 过滤道具数据
             option.Filter = seed => seed

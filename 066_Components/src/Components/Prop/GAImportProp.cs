@@ -49,7 +49,7 @@ namespace Components.Prop
             Report(GAME_PROPS_STORE_CATEGORY, PROP_STORE_CATEGORY, "Buy", true.ToString(), seedId);
             Resource.ResourceCurrency currency;
             switch (seedPriceType) {
-                case SeedPriceType.wx: currency = Resource.ResourceCurrency.wx; break;
+                case SeedPriceType.Wuxing: currency = Resource.ResourceCurrency.wx; break;
                 case SeedPriceType.Gem: currency = Resource.ResourceCurrency.gem; break;
                 default: return;
             }

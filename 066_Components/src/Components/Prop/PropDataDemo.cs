@@ -29,13 +29,13 @@ namespace Components.Prop
                 },
 
                 new PropertyReward {
-                    type = PropertyRewardType.SubCardReward,
+                    type = PropertyRewardType.store,
                     wuxingAmount = 0,
                     itemSeeds = new UserSimpleItemSeed[] {
                         new UserSimpleItemSeed {
                             // Sub-card reward carries one stored item seed; the other reward types
                             // rely on amount or name fields instead.
-                            RawType = StoredItemType.BorderImage,
+                            RawType = StoredItemType.avatarDecoration,
                             RawName = "边框贴图",
                             Id = "test"
                         }
@@ -43,7 +43,7 @@ namespace Components.Prop
                 },
 
                 new PropertyReward {
-                    type = PropertyRewardType.DescriptionalReward,
+                    type = PropertyRewardType.goods,
                     name = "实物描述",
                 },
 
@@ -53,12 +53,12 @@ namespace Components.Prop
                 },
                 
                 new PropertyReward {
-                    type = PropertyRewardType.TaskNoticeReward,
+                    type = PropertyRewardType.task,
                     name = "任务描述",
                 },
 
                 new PropertyReward {
-                    type = PropertyRewardType.Custom,
+                    type = PropertyRewardType.seed,
                     seed = new PropertySeed {name = "奖励的道具"}
                 },              
             };

@@ -60,6 +60,7 @@ namespace Components.Prop
         
         TipLv1,                     //道具tips新样式
         
-        WindowLv1                     //道具window新样式
+        WindowLv1,                    //道具window新样式
+        GodHand                       //神之手道具
     }
 }

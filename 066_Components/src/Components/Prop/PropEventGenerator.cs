@@ -130,7 +130,7 @@ namespace Components.Prop
                 long validFrom = UnityEngine.Random.Range(-120, 60) * 60 * 1000 + now;
                 long validTo = UnityEngine.Random.Range(60, 90) * 60 * 1000 + now;
                 // Items already started count as Effective; the rest are Waiting.
-                PropertyStatus status = validFrom < now ? PropertyStatus.Effective : PropertyStatus.waiting;
+                PropertyStatus status = validFrom < now ? PropertyStatus.ok : PropertyStatus.waiting;
 
                 yield return new Property()
                 {

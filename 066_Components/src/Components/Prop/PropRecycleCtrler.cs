@@ -89,7 +89,7 @@ namespace Components.Prop
             {
                 // Only rewards that ask for a shipping address open the address book; all others
                 // pass straight through.
-                if (PropertyReward.FilterRewards(data.rewards, true, true, true).Any(r => r.type == PropertyRewardType.ShippingAddress) is false)
+                if (PropertyReward.FilterRewards(data.rewards, true, true, true).Any(r => r.type == PropertyRewardType.goods) is false)
                 {
                     obs.OnNext(data);
                     return UniRx.Disposable.Empty;
@@ -260,7 +260,7 @@ namespace Components.Prop
             // Only inactive or waiting-to-sell properties with an enabled recycle setting qualify;
             // the is check also rules out null.
             return 
-                (prop.status == PropertyStatus.propertyStatusUnActive || prop.status == PropertyStatus.PropertyStatusWaitSell) &&
+                (prop.status == PropertyStatus.waiting || prop.status == PropertyStatus.ok) &&
                 prop.propRecycle is PropertyRecycle && prop.propRecycle.enable;
         }
 

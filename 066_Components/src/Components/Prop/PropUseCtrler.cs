@@ -100,7 +100,7 @@ namespace Components.Prop
 
         private bool couldPropBeUsed(Property prop)
         {
-            return prop.status == PropertyStatus.Using;
+            return prop.status == PropertyStatus.used;
         }
 
         private IObservable<PropUseEffect> RequireUse(PropPreProcessData data)

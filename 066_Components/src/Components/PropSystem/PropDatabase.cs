@@ -23,7 +23,7 @@ namespace Components.PropSystem
         /// </summary>
         public static bool IsUseable(this Property p, GlobalDataCenter db)
         {
-            return p.status != PropertyStatus.Deleted &&
+            return p.status != PropertyStatus.used &&
                    p.status != PropertyStatus.expired &&
                    db.NowMsInPropSvr < p.validTo && //Check local Prop DB timestamp in case some prop was used offline
                    db.IsOwnedByCurrentUser(p);
@@ -32,7 +32,7 @@ namespace Components.PropSystem
         public static Components.Prop.PropEffectMode GetPropEffectModeOrDefault(this Property p, Components.Prop.PropEffectMode propEffectMode = Components.Prop.PropEffectMode.Package)
         {
             // The UseAsShellProp tag forces Shell mode whatever default is passed.
-            if (p.Appearance.ShowTags.Contains(PropertyShowTag.UseAsShellProp))
+            if (p.Appearance.ShowTags.Contains(PropertyShowTag.ShowShellPropPanel))
             {
                 return Components.Prop.PropEffectMode.Shell;
             }

@@ -32,6 +32,6 @@ namespace Components.RewardPreview
         }
 
         private bool CountDownPreviewFilter(IUserItemSeed s)
-            => ExtendStoredItemType.IsTableItem(s.Type) || s.Type == StoredItemType.TableItem;
+            => ExtendStoredItemType.IsTableItem(s.Type) || s.Type == StoredItemType.countdownTimer;
     }
 }

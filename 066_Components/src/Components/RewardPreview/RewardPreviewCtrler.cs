@@ -172,7 +172,7 @@ namespace Components.RewardPreview {
             // Yields null when the prop has no rewards, and Concat is skipped only when there is
             // also no optional entry.
             var rewards = prop._rewards?.Where(x => x.IsPreviewable());
-            var optionalEnter = prop._rewards?.FirstOrDefault(x => x.type == PropertyRewardType.OptionalEnter);
+            var optionalEnter = prop._rewards?.FirstOrDefault(x => x.type == PropertyRewardType.select);
             if (optionalEnter != null)
             {
                 var options = optionalEnter.rewardSelectOptions
@@ -188,7 +188,7 @@ namespace Components.RewardPreview {
             // Matches either a direct reward or one nested inside an optional-entry choice, by
             // reference.
             if (rewards.Contains(reward)) return true;
-            var optionalEnter = rewards.FirstOrDefault(x => x.type == PropertyRewardType.OptionalEnter);
+            var optionalEnter = rewards.FirstOrDefault(x => x.type == PropertyRewardType.select);
             return optionalEnter != null && optionalEnter.rewardSelectOptions.Any(x => x.rewards.Any(y => y == reward));
         }
     }

@@ -187,7 +187,7 @@ namespace Components.RewardPreview
         private void UpdateLevel(long level)
         {
             
-            PropAppearanceLevelConfig.ColorConfig colorConfig = levelConfig.GetColorConfig(level, PropAppearanceLevelConfig.LevelConfigType.DibsUI);
+            PropAppearanceLevelConfig.ColorConfig colorConfig = levelConfig.GetColorConfig(level, PropAppearanceLevelConfig.LevelConfigType.Preview);
             // Level 0 always uses the default colour, whatever the config returns for it.
             if (level == 0 || colorConfig == null)
             {

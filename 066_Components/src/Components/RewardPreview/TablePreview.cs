@@ -47,7 +47,7 @@ namespace Components.RewardPreview
 
         bool TablePreviewFilter(IUserItemSeed s)
         {
-            return s.Type.IsTableItem() || s.Type == StoredItemType.TableSkin;
+            return s.Type.IsTableItem() || s.Type == StoredItemType.tableTopMat;
         }
 
         void ShowPreviewIndicator(PropertyReward reward, StoredItemView[] views)

@@ -36,13 +36,13 @@ namespace Components.ServerEvent
 
 			switch (t.taskCategory)
 			{
-				case Nornerio.CoreData.Events.Extends.TaskCategory.GAME_TIMES:
+				case Nornerio.CoreData.Events.Extends.TaskCategory.DuiJuRound:
 					return $"对局{t.taskTarget}局";
-				case Nornerio.CoreData.Events.Extends.TaskCategory.GAME_WIN:
+				case Nornerio.CoreData.Events.Extends.TaskCategory.DuiJuWin:
 					return $"赢{t.taskTarget}局";
-				case Nornerio.CoreData.Events.Extends.TaskCategory.GAME_WIN_GREAT:
+				case Nornerio.CoreData.Events.Extends.TaskCategory.DuiJuBigWin:
 					return $"大胜{t.taskTarget}局";
-				case Nornerio.CoreData.Events.Extends.TaskCategory.GAME_WIN_STREAK:
+				case Nornerio.CoreData.Events.Extends.TaskCategory.DuiJuContinuousWin:
 					return $"连胜{t.taskTarget}局";
 				default:
 					return "挑战任务";

@@ -336,12 +336,12 @@ namespace Components.ServerEvent
                 // An enqueue type from the event overrides every task. Otherwise a task keeps its
                 // own type, and only Unknown tasks are resolved: priority when the event uses one
                 // of the shared screen regions or the task targets the default pipe.
-                if (enqueueType != EnqueueType.EnqueueTypeUnknown) qt.EnqueueType = enqueueType;
-                else if (qt.EnqueueType == EnqueueType.EnqueueTypeUnknown)
+                if (enqueueType != EnqueueType.Unconfigured) qt.EnqueueType = enqueueType;
+                else if (qt.EnqueueType == EnqueueType.Unconfigured)
                     qt.EnqueueType = idFromData is "center" or "full-screen" or "left-middle" ||
                                      qt.PipeId == GetDefaultPipeId()
-                        ? EnqueueType.EnqueuePriority
-                        : EnqueueType.EnqueueDefault;
+                        ? EnqueueType.Head
+                        : EnqueueType.Tail;
                 // A task without its own pipe, or any task of a non-blocking event, runs in the
                 // event's pipe. This keeps non-blocking events from ever creating sub-pipes.
                 if (string.IsNullOrEmpty(qt.PipeId) || idFromData == "non-blocking")

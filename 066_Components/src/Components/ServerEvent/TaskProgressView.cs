@@ -369,7 +369,7 @@ namespace Components.ServerEvent
 		void UpdateLevelView(long lv)
 		{
 			taskEffectRoot.DestroyAllChildren();
-			var colorConfig = taskAppearanceLevelConfig.GetColorConfig(lv, PropAppearanceLevelConfig.LevelConfigType.Task);
+			var colorConfig = taskAppearanceLevelConfig.GetColorConfig(lv, PropAppearanceLevelConfig.LevelConfigType.TaskProgress);
 			if (colorConfig != null)
 			{
 				taskLevelBg.color = colorConfig.bgColor;

@@ -61,7 +61,7 @@ namespace Components.TopicApp
         private void OnBuyFailAndGiveUp(BuyFailAndGiveUpCheckTopic topic)
         {
             // Only point-priced seeds are retried; other price types are ignored.
-            if (topic.Seed.seedPriceType != SeedPriceType.Point) return;
+            if (topic.Seed.seedPriceType != SeedPriceType.Wuxing) return;
 
             StartRetryBuy(topic);
         }

@@ -18,7 +18,7 @@ using Nornerio.CoreData.StoredItem.UserItemSeed;
 namespace Components.UserStoreInfo {
     public static class ExtendStoredItemHub {
         public static bool IsDirectStore(this PropertyReward reward) {
-            return reward.type == PropertyRewardType.store || reward.type == PropertyRewardType.AVATAR_PART_PIECE;
+            return reward.type == PropertyRewardType.store || reward.type == PropertyRewardType.store;
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace Components.UserStoreInfo {
         }
 
         public static IEnumerable<UserGameRightItemSeed> GetGameRightSeeds(this StoredItemSeedHub reward) {
-            return reward.GetSafeItemSeeds().WhereSeedTypeOf<UserGameRightItemSeed>(StoredItemType.GameRightItem);
+            return reward.GetSafeItemSeeds().WhereSeedTypeOf<UserGameRightItemSeed>(StoredItemType.gameRight);
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace Components.UserStoreInfo {
             }
 
             return info.GetSafeItems()
-                .Where(i => i.IsValidOfLiminationCheck(db) && i.Seed.Type == StoredItemType.Match3ThemeItem);
+                .Where(i => i.IsValidOfLiminationCheck(db) && i.Seed.Type == StoredItemType.match3PieceTheme);
         }
 
         /// <summary>
@@ -262,7 +262,7 @@ namespace Components.UserStoreInfo {
         /// </summary>
         public static UserItem GetValidAuthenticationRight(this StoredItemHub info, GlobalDataCenter db) {
             var userItems = info?.GetSafeItems().WhereSeedTypeOf<UserAuthenticationItemSeed>(
-                StoredItemType.AuthenticationRight).Where(item => item.IsValidOfLiminationCheck(db));
+                StoredItemType.twoFactorAuthentication).Where(item => item.IsValidOfLiminationCheck(db));
             if (userItems == null || !userItems.Any()) {
                 return null;
             }

@@ -50,12 +50,12 @@ namespace Common.Effects.Scripts
             // With no option name, or when the reward is not a select-options reward, it is used
             // as is.
             if (string.IsNullOrEmpty(compareRewardName)) return reward;
-            if (reward.type != PropertyRewardType.RewardSelectOptions) return reward;
+            if (reward.type != PropertyRewardType.select) return reward;
             var option = reward.rewardSelectOptions.FirstOrDefault(r => r.name == compareRewardName);
             if (option == null) return null;
             // A selected option yields only its first PropertyItem reward. A missing option or no
             // item gives null.
-            return option.rewards?.FirstOrDefault(r => r.type == PropertyRewardType.PropertyItem);
+            return option.rewards?.FirstOrDefault(r => r.type == PropertyRewardType.seed);
         }
         
         [Cheers.ClickMe]

@@ -98,12 +98,12 @@ namespace Components.InteractiveProp.Scripts
 
             switch (_model.ShowType)
             {
-                case EffectShowType.PresentGiftAwarded:
+                case EffectShowType.Flower:
                     App.AudioManager.PlayOneShot(AudioTag.SoundEffectStartPlay);
                     UpdateEffectPosition();
                     PlayAvatar();
                     break;
-                case EffectShowType.Fabulous:
+                case EffectShowType.Zan:
                     // Fabulous reads _effectGo without a null check, so this type needs
                     // effectPrefab assigned.
                     if (_effectGo.GetComponentInChildren<UnityEngine.UI.Text>() != null)
@@ -114,10 +114,10 @@ namespace Components.InteractiveProp.Scripts
                     PlayAvatar();
                     App.AudioManager.PlayOneShot(AudioTag.SoundEffectStartPlay);
                     break;
-                case EffectShowType.FlyReceiveGift:
+                case EffectShowType.FlyKiss:
                     UpdateEffectPosition();
                     break;
-                case EffectShowType.None:
+                case EffectShowType.UnKnown:
                     break;
                 default:
                     // A new EffectShowType value must get a case here or creating the effect

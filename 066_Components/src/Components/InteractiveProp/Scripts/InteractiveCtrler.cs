@@ -208,9 +208,9 @@ namespace Components.InteractiveProp.Scripts
             // A missing Agree or Disagree button gives null here; the ?. calls below then open a
             // null target.
             var btnAgree = effectEvent.Interaction.Buttons.FirstOrDefault(data =>
-                data.OnClick is InteractiveResponseHyperlink { RespondType: RespondType.Agree });
+                data.OnClick is InteractiveResponseHyperlink { RespondType: RespondType.Accept });
             var btnDisagree = effectEvent.Interaction.Buttons.FirstOrDefault(data =>
-                data.OnClick is InteractiveResponseHyperlink { RespondType: RespondType.Disagree });
+                data.OnClick is InteractiveResponseHyperlink { RespondType: RespondType.Refuse });
             if (effectEvent.AutoAccept) // 启用了自动接受
             {
                 App.openerHub.OpenAsync(btnAgree?.OnClick);

@@ -30,7 +30,7 @@ namespace Components.Prop.Extension
         public const string HonorExperienceRewardName = "荣誉经验";
         
         /// <summary>
-        /// storedItemType only matters for UserItemSeed: HyperlinkAudio gives "音频", and any other
+        /// storedItemType only matters for store: audioRight gives "音频", and any other
         /// stored-item type falls back to "未知", the same as unlisted reward types.
         /// </summary>
         public static string GetRewardName(this PropertyRewardType type,
@@ -40,9 +40,9 @@ namespace Components.Prop.Extension
             {
                 case PropertyRewardType.gem:
                     return "宝石";
-                case PropertyRewardType.Insight:
+                case PropertyRewardType.wuxing:
                     return "悟性";
-                case PropertyRewardType.Object:
+                case PropertyRewardType.goods:
                     return "实物";
                 case PropertyRewardType.telephoneCharge:
                     return "话费";
@@ -50,16 +50,16 @@ namespace Components.Prop.Extension
                     return "任务";
                 case PropertyRewardType.redPacket:
                     return "红包";
-                case PropertyRewardType.Title:
+                case PropertyRewardType.nickName:
                     return "别名";
                 case PropertyRewardType.experience:
                     return "经验";
-                case PropertyRewardType.Random:
+                case PropertyRewardType.lottery:
                     return "随机奖励";
-                case PropertyRewardType.Prop:
+                case PropertyRewardType.seed:
                     return "嵌套";
-                case PropertyRewardType.UserItemSeed:
-                    return storedItemType == StoredItemType.HyperlinkAudio ? "音频" : "未知";
+                case PropertyRewardType.store:
+                    return storedItemType == StoredItemType.audioRight ? "音频" : "未知";
                 default:
                     return "未知";
             }
@@ -79,69 +79,69 @@ namespace Components.Prop.Extension
         {
             switch (type)
             {
-                case StoredItemType.AnimationGame:
+                case StoredItemType.gameAction:
                     return "游戏动作";
-                case StoredItemType.CameraView:
+                case StoredItemType.camera:
                     return "新镜头";
                 case StoredItemType.halo:
                     return "光环";
-                case StoredItemType.AchievementName:
+                case StoredItemType.honor:
                     return "荣誉称号";
-                case StoredItemType.PassValue:
+                case StoredItemType.gameRight:
                     return "游戏钥匙";
-                case StoredItemType.ChatBackground:
+                case StoredItemType.tableTopMat:
                     return "桌面";
-                case StoredItemType.ChatWatermark:
+                case StoredItemType.tableTopImg:
                     return "桌纹";
-                case StoredItemType.ChatFrameShape:
-                case StoredItemType.ChatFrameColor:
+                case StoredItemType.tableEdgeMat:
+                case StoredItemType.tableEdgeImg:
                     return "桌边";
-                case StoredItemType.ChatFrameTheme:
+                case StoredItemType.tableAtmosphere:
                     return "气氛";
-                case StoredItemType.ChatSoups:
+                case StoredItemType.countdownTimer:
                     return "计时器";
-                case StoredItemType.ChatRoomTheme:
+                case StoredItemType.roomTheme:
                     return "房间主题";
-				case StoredItemType.ChatRoomSky:
+				case StoredItemType.roomSkybox:
 					return "房间天空";
-                case StoredItemType.AvatarClothingShangyi:
+                case StoredItemType.clothesUpper:
                     return "上装";
-                case StoredItemType.AvatarClothingKuzi:
+                case StoredItemType.clothesLower:
                     return "下装";
-				case StoredItemType.AvatarClothingShoe:
+				case StoredItemType.clothesShoes:
 					return "鞋子";
-                case StoredItemType.AvatarHairFashion:
+                case StoredItemType.avatarHair:
                     return "发型";
-                case StoredItemType.AvatarMakeupFace:
+                case StoredItemType.avatarFace:
                     return "脸型";
-                case StoredItemType.AvatarBodyMale:
-                case StoredItemType.AvatarBodyFemale:
+                case StoredItemType.avatarBodyUpper:
+                case StoredItemType.avatarBodyLower:
                     return "身体";
-                case StoredItemType.AvatarHangpendant:
+                case StoredItemType.avatarDecoration:
                     return "饰品";
-                case StoredItemType.VideoChat:
+                case StoredItemType.chatRight:
                     return "畅聊工具";
-                case StoredItemType.MahjongCardTheme:
+                case StoredItemType.mahjongTheme:
                     return "麻将牌主题";
-                case StoredItemType.WordsCardTheme:
+                case StoredItemType.ziPaiCardTheme:
                     return "字牌主题";
-                case StoredItemType.HyperlinkAudio:
+                case StoredItemType.audioRight:
                     return "新音频";
-                case StoredItemType.MatchElementTheme:
+                case StoredItemType.match3PieceTheme:
                     return "新消消乐元素主题";
-                case StoredItemType.NewLobbyTitle:
+                case StoredItemType.homeCourt:
                     return "新主场标题";
                 case StoredItemType.gameAssistant:
                     return "游戏助手";
-                case StoredItemType.FocusEffects:
+                case StoredItemType.storyboardRight:
                     return "特写效果";
-                case StoredItemType.SafeCenter:
+                case StoredItemType.twoFactorAuthentication:
                     return "安全验证";
-                case StoredItemType.CustomConfigMahjongLayout:
+                case StoredItemType.mahjongLayout:
                     return "麻将布局配置";
-                case StoredItemType.LobbySpecialEffects:
+                case StoredItemType.hostEffect:
                     return "主场特效";
-                case StoredItemType.MahjongTileStyle:
+                case StoredItemType.pokerFaceStyle:
                     return "牌面样式";
                 case StoredItemType.Null:
                 default:
@@ -156,12 +156,11 @@ namespace Components.Prop.Extension
             if (propReward.name != null) return propReward.name;
             switch (propReward.type)
             {
-                case PropertyRewardType.Insight:
+                case PropertyRewardType.wuxing:
                     return string.Format("{0}悟性", propReward.wuxingAmount);
                 case PropertyRewardType.gem:
                     return string.Format("{0}宝石", (object) propReward.gemAmount);
-                case PropertyRewardType.UserItemSeed:
-                case PropertyRewardType.Honor:
+                case PropertyRewardType.store:
                     // A HashSet drops duplicate names, so two seeds that resolve to the same name
                     // are listed only once.
                     var infos = new HashSet<string>();
@@ -177,7 +176,7 @@ namespace Components.Prop.Extension
                     // If there is no gender change, no positive honor experience and no seeds, the
                     // set is empty and "未知物品" is returned instead of an empty string.
                     return infos.Count <= 0 ? "未知物品" : itemDescs;
-                case PropertyRewardType.Object:
+                case PropertyRewardType.goods:
                     return "实物奖励";
                 case PropertyRewardType.telephoneCharge:
                     // The amount is stored in hundredths; 1050 gives 10.5 and the "0.##" format
@@ -185,14 +184,14 @@ namespace Components.Prop.Extension
                     return string.Format("{0:0.##}元话费卡",  (propReward.phoneRedeemAmout/ 100.0));
                 case PropertyRewardType.task:
                     return "任务";
-                case PropertyRewardType.Random:
+                case PropertyRewardType.lottery:
                     return "随机奖励";
-                case PropertyRewardType.Prop:
+                case PropertyRewardType.seed:
                     return propReward.seed?.name ?? "未知道具";
                 case PropertyRewardType.redPacket:
                     // Same hundredths scaling as the phone card: 250 becomes "2.5元红包".
                     return string.Format("{0:0.##}元红包",  (propReward.redPacketAmount/ 100.0));
-                case PropertyRewardType.Title:
+                case PropertyRewardType.nickName:
                     return string.Format("别名");
                 case PropertyRewardType.experience:
                     var configName = GameSigns.GetGameSign(propReward.experienceGame);
@@ -239,11 +238,11 @@ namespace Components.Prop.Extension
                 var result = AutoLineWarpValidPeriodDesc(itemWithLimitation.StopType, itemWithLimitation.DurationMs);
                 switch (itemWithLimitation.StopType)
                 {
-                    case TimeType.Unlimited:
+                    case TimeType.Unknown:
                         // Unlimited returns null here, unlike the empty string of the other
                         // no-info paths, so callers must handle both.
                         return null;
-                    case TimeType.Remaining:
+                    case TimeType.Duration:
                         return result + "有效期";
                     default:
                         return result + "过期";
@@ -269,9 +268,9 @@ namespace Components.Prop.Extension
         {
             switch (type)
             {
-                case TimeType.Unlimited:
+                case TimeType.Unknown:
                     return string.Empty;
-                case TimeType.Remaining:
+                case TimeType.Duration:
                     return FriendlyDurationDesc(duration);
                 case TimeType.Duration:
                     return FriendlyAbsoluteTimeDesc(duration.TimeSpanToDateTime(), true);

@@ -170,7 +170,7 @@ namespace Components.Prop.View
                     {
                         case TimeType.Unknown:
                             return null;
-                        case TimeType.Relative:
+                        case TimeType.Duration:
                             return $"购买后{seedValidPeriodDesc}可用";
                         default:
                             return $"{seedValidPeriodDesc}后可用";
@@ -201,7 +201,7 @@ namespace Components.Prop.View
                         {
                             case TimeType.Unknown:
                                 return null;
-                            case TimeType.Relative:
+                            case TimeType.Duration:
                                 return $"请购买后{seedValidPeriodDesc}内使用";
                             default:
                                 return $"请在{seedValidPeriodDesc}前使用";
@@ -321,9 +321,9 @@ namespace Components.Prop.View
                 return prop != null && interaction.scene == InteractionScene.Seed
                     && interaction.InteractionCanBeShowed() && interaction.visibleCondition switch
                     {
-                        InteractionVisibleCondition.Always => true,
-                        InteractionVisibleCondition.OnSale => ((PropertySeed)prop).seedSale,
-                        InteractionVisibleCondition.NotOnSale => !((PropertySeed)prop).seedSale,
+                        InteractionVisibleCondition.Default => true,
+                        InteractionVisibleCondition.Sale => ((PropertySeed)prop).seedSale,
+                        InteractionVisibleCondition.NotSale => !((PropertySeed)prop).seedSale,
                         _ => false
                     };
             }
@@ -333,13 +333,13 @@ namespace Components.Prop.View
                 var b = prop != null && interaction.scene == InteractionScene.Prop
                     && interaction.InteractionCanBeShowed() && interaction.visibleCondition switch
                     {
-                        InteractionVisibleCondition.Always => true,
-                        InteractionVisibleCondition.BeUsed => CanUse,
-                        InteractionVisibleCondition.NotUse => !CanUse,
-                        InteractionVisibleCondition.BeRecycled => CanRecycle,
-                        InteractionVisibleCondition.BeTransfer => CanTransfer,
-                        InteractionVisibleCondition.BeAcceptTransfer => CanAcceptTransfer,
-                        InteractionVisibleCondition.BeCancelTransfer => CanCancelTransfer,
+                        InteractionVisibleCondition.Default => true,
+                        InteractionVisibleCondition.CanUse => CanUse,
+                        InteractionVisibleCondition.CantUse => !CanUse,
+                        InteractionVisibleCondition.CanRecycle => CanRecycle,
+                        InteractionVisibleCondition.CanTransfer => CanTransfer,
+                        InteractionVisibleCondition.CanAcceptTransfer => CanAcceptTransfer,
+                        InteractionVisibleCondition.CanCancelTransfer => CanCancelTransfer,
                         _ => false
                     };
                 return b;
@@ -555,7 +555,7 @@ namespace Components.Prop.View
                 return;
             }
 
-            var colorConfig = _levelConfig.GetColorConfig(apprLevel, PropAppearanceLevelConfig.LevelConfigType.Item);
+            var colorConfig = _levelConfig.GetColorConfig(apprLevel, PropAppearanceLevelConfig.LevelConfigType.PropPanel);
             // Show Level
             if (levelRoot != null) levelRoot.SetActive(true);
             topBgImage.color = colorConfig.bgColor;
@@ -679,7 +679,7 @@ namespace Components.Prop.View
                 && _buyView != null)
             {
                 _buyView.SetActive(true);
-                var receiveSeed = model.PropSeed?.seedPriceType == SeedPriceType.Free;
+                var receiveSeed = model.PropSeed?.seedPriceType == SeedPriceType.None;
                 var canBuyWithMoney = model.onBuyWithMoney != null;
                 
                 // A buy link with no seedId gets this seed's id. The interaction object itself is
@@ -1190,7 +1190,7 @@ namespace Components.Prop.View
             if (rewardPreviewTipText != null){
                 var type = PreviewRewardType();
                 var regionId = PreviewReginId();
-                if (type == StoredItemType.Avatar)
+                if (type == StoredItemType.audioRight)
                 {
                     rewardPreviewTipText.txtInfo.text = regionId == null ? "点击奖励可试听" : "方言暂不支持试听";
                 }

@@ -40,14 +40,14 @@ namespace Components.Prop.View
                 {// 可选奖励模式，筛选出其中所有的，可选奖励。
                     // Each OneOf reward expands into one entry per selectable option.
                     selectableDatas = rewardItems
-                        .Where(v => v.reward.type == PropertyRewardType.OneOf)
+                        .Where(v => v.reward.type == PropertyRewardType.select)
                         .SelectMany(v => v.reward.rewardSelectOptions)
                         .Select(v => new SelectableRewardItem() { option = v })
                         .ToArray();
                 }
                 else
                 {
-                    fixedDatas = rewardItems.Where(v => v.reward.type != PropertyRewardType.OneOf).ToArray();
+                    fixedDatas = rewardItems.Where(v => v.reward.type != PropertyRewardType.select).ToArray();
                 }
             }
         }

@@ -43,7 +43,7 @@ namespace Components.Prop.View
                 return;
             }
 
-            if (props.Any(p => p.status == PropertyStatus.Available))
+            if (props.Any(p => p.status == PropertyStatus.ok))
             {
                 status = PropertyPackageBtnStatus.HasAvailableProp;
                 return;

@@ -50,7 +50,7 @@ namespace Components.Prop.View
                 // The icon array is indexed by the enum value, so it needs one sprite per
                 // SeedPriceType in declaration order.
                 priceTypeImg.sprite = priceTypeIconConfigs[(int) seed.seedPriceType];
-                priceTypeImg.gameObject.SetActive(seed.seedPriceType != SeedPriceType.MemberPurchase);
+                priceTypeImg.gameObject.SetActive(seed.seedPriceType != SeedPriceType.None);
             }
 
             if (seed.priceDescription != null)
@@ -69,7 +69,7 @@ namespace Components.Prop.View
                 }
                 else
                 {
-                    if (seed.seedPriceType == SeedPriceType.RMB)
+                    if (seed.seedPriceType == SeedPriceType.Money)
                     {
                         // RMB prices are stored in hundredths; 1990 shows as 19.9 and 2000 as 20.
                         priceAmountText.text = $"{((double) seed.seedPrice / 100d).ToString("0.##")}元";

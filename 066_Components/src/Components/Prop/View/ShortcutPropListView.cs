@@ -186,7 +186,7 @@ namespace Components.Prop.View
                         itemView.ShowPropQuantity(propItem.count);
                         itemView.prop = apprConfig.CreateProp(propItem.prop, itemView.propRoot);
                         itemView.UpdateLevel(levelConfig.GetColorConfig(propItem.prop.Appearance.Level,
-                            PropAppearanceLevelConfig.LevelConfigType.Rectangle));
+                            PropAppearanceLevelConfig.LevelConfigType.Package));
                         itemView.ShowLock(!PropUseCtrler.IsValidToUse(propItem.prop), propItem.prop.limit != null);
                     }
                 }

@@ -44,7 +44,7 @@ namespace Components.ServerEvent.View
             // A None type acts as a wildcard: the config is not filtered on that dimension.
             AvatarEventViewDelegate.AvatarEventExtraCfg[] res = _cfgs.Where(c => (_interactiveType == InteractiveType.InteractiveTypeNone ||
                                                                          c.interactiveTypes.Contains(_interactiveType)) &&
-                                                                        (_respondType == RespondType.RespondTypeNone ||
+                                                                        (_respondType == RespondType.UnKnown ||
                                                                          c.respondTypes.Contains(_respondType))).ToArray();
             return res;
         }

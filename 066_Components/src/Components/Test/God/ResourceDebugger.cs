@@ -33,13 +33,13 @@ namespace Components.Test.God
         [ClickMe]
         public void SwitchRoomTheme()
         {
-            Switch(StoredItemType.HostRoomBg);
+            Switch(StoredItemType.roomTheme);
         }
 
         [ClickMe]
         public void SwitchPlayerCloth()
         {
-            Switch(StoredItemType.AvaterClothes);
+            Switch(StoredItemType.clothesUpper);
         }
 
         [ClickMe]

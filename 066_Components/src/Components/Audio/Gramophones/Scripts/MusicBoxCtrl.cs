@@ -140,7 +140,7 @@ namespace Components.Audio.Gramophones.Scripts
 			}
 
 			obj.UseEffect.FinalRewards.ForEach(r => {
-				var userItem = r.GetFirstValidStore(StoredItemType.BackgroundMusic) as UserAudioRightItemSeed;
+				var userItem = r.GetFirstValidStore(StoredItemType.audioRight) as UserAudioRightItemSeed;
 				
 				if (userItem != null) {
 					if (onlySave) {
@@ -233,7 +233,7 @@ namespace Components.Audio.Gramophones.Scripts
 		/// </summary>
 		public void ShowMusicDiscView(PropUseEffect useEffect) {
 			var reward = useEffect.FinalRewards?.FirstOrDefault();
-			if (_isShowing && reward != null && reward.type == Nornerio.CoreData.Prop.PropertyRewardType.ItemSeed) {
+			if (_isShowing && reward != null && reward.type == Nornerio.CoreData.Prop.PropertyRewardType.store) {
 				var userItem = (((StoredItemSeedHub)reward).itemSeeds?.FirstOrDefault()) as UserAudioRightItemSeed;
 				if (userItem != null) {
 					_viewPubSub.Publish(new MusicRingScroll3DView.Model()
@@ -285,7 +285,7 @@ namespace Components.Audio.Gramophones.Scripts
 				// A seed counts as for sale only when its first reward is an audio right whose
 				// audio item is tagged bgm.
 				var reward = seed?.rewards?.FirstOrDefault();
-				if (reward != null && reward.type == Nornerio.CoreData.Prop.PropertyRewardType.ItemSeed) {
+				if (reward != null && reward.type == Nornerio.CoreData.Prop.PropertyRewardType.store) {
 					var userItem = (((StoredItemSeedHub)reward).itemSeeds?.FirstOrDefault()) as UserAudioRightItemSeed;
 					if (userItem != null) {
 						var audioData = AudioDatabase.Instance.GetAudioItem((userItem.AudioId).GetBindName());

@@ -29,7 +29,7 @@ namespace Components.GamePropsStore.Scripts.Ctrler {
                         .Select(item => item.Seed as UserHaloItemSeed)
                         .ForEach(halo =>
                         {
-                            if (halo.HaloType == HaloType.HALO_TYPE_INVALID)
+                            if (halo.HaloType == HaloType.Normal)
                             {
                                 return;
                             
@@ -38,7 +38,7 @@ namespace Components.GamePropsStore.Scripts.Ctrler {
                             // the first player's item. An item of a type with no counter throws at
                             // the indexer below.
                             if (!counter.ContainsKey(halo.HaloType) &&
-                                halo.Condition == HaloCondition.HALO_COND_TYPE_USER_NUM)
+                                halo.Condition == HaloCondition.DeskMateAccumulate)
                             {
                                 // Enabled when distinct holders reach the value: a value of 3
                                 // needs 3 players.

@@ -38,20 +38,11 @@ namespace Components.GamePropsStore.Scripts.View
 
         private static readonly StoredItemType[] TableTypes =
         {
-            StoredItemType.BasicTableSkin,
-            StoredItemType.AdvancedTableSkin,
-            StoredItemType.TableBackground,
-            StoredItemType.GeneralTableBgm,
-            StoredItemType.MissionGirlTableBgm,
-            StoredItemType.BattleGirlTableBgm,
-            StoredItemType.TableRailMaterial,
-            StoredItemType.NotepadInsert,
-            StoredItemType.TableRailTrim,
-            StoredItemType.TablePanelSpeaker,
-            StoredItemType.MaliceChineseDeck,
-            StoredItemType.GeneralTableLight,
-            StoredItemType.MissionGirlTableLight,
-            StoredItemType.BattleGirlTableLight,
+            StoredItemType.tableTopMat,
+            StoredItemType.tableTopImg,
+            StoredItemType.tableEdgeMat,
+            StoredItemType.tableEdgeImg,
+            StoredItemType.tableAtmosphere,
         };
 
         public override Task UpdateView(Model model)

@@ -78,7 +78,7 @@ namespace Components.ServerEvent.Scripts.Handler
             {
                 new QueueTask(model, onComplete, "non-blocking")
                 {
-                    EnqueueType = EnqueueType.NonBlocking
+                    EnqueueType = EnqueueType.Tail
                 }
             });
         }
