@@ -8,7 +8,6 @@ using Components.ServerEvent;
 using Keyword = Components.ServerEvent.Keyword;
 using Components.Share;
 using Components.Topic;
-using Components.UI.LightModals;
 using Components.UniShare;
 using GameBase;
 using Nornerio.Bamboo.PubSub;

@@ -11,7 +11,6 @@ using GameBase;
 using Pattern;
 using Pattern.MessageQueue;
 using Components.Share;
-using Components.UI.LightModals;
 using UnityEngine.Assertions.Must;
 using BestHTTP.Authentication;
 using ClojureTool;

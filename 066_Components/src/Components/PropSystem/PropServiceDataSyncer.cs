@@ -15,7 +15,6 @@ using Common;
 using Components.Parsers.Json;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.Pattern.Extends.Prop;
-using Nornerio.CoreData.SystemContext.Identity;
 using Nornerio.Protocol;
 using Nornerio.Protocol.PullAPI;
 using RSG;

@@ -2,7 +2,6 @@ using Components.Audio;
 using Components.Prop.Extension;
 using Components.Prop.View;
 using Components.ResourceDatabase;
-using Components.RewardPreview.Scripts;
 using Nornerio.CoreData;
 using Nornerio.CoreData.Pattern;
 using Nornerio.CoreData.Prop;

@@ -4,7 +4,6 @@ using Components.Prop;
 using Components.Prop.Extension;
 using Components.Prop.View;
 using Components.ResourceDatabase;
-using Components.RewardPreview.Scripts;
 using DG.Tweening;
 using GameAnalyticsSDK;
 using Nornerio.CoreData;

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using ComponentUtility;
 using DG.Tweening;
 using Nornerio.CoreData.Prop;
-using JulMar.AtScript;
-using NaughtyAttributes;
 using ViewComponents.Async;
 using ViewComponents.Runtime.Script.Ext;
-using ViewComponents.Runtime.Script.View;
 using static Components.App;
 using Components.Attributes;
 using Components.Audio;

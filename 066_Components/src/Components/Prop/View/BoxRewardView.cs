@@ -1,10 +1,7 @@
 using System;
 using System.Threading.Tasks;
-using JulMar.AtScript;
 using Nornerio.CoreData.Prop;
 using Components.UI;
-using ViewComponents.Runtime.Script.View;
-using ComponentUtility;
 using Components.Prop.Extension;
 using UnityEngine;
 

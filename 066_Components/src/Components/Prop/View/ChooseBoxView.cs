@@ -1,21 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using ComponentUtility;
 using DG.Tweening;
-using JulMar.AtScript;
-using NaughtyAttributes;
 using Nornerio.CoreData.Prop;
-using ViewComponents.Runtime.Script.Extension;
 using Components.Attributes;
 using Components.Audio.Gramophones.Scripts;
 using Components.EditorExtension;
 using Components.UI;
 using UnityEngine;
 using UnityEngine.Serialization;
-using ViewComponents.Runtime.Script.Async;
 using ViewComponents.Runtime.Script.Ext;
-using ViewComponents.Runtime.Script.View;
 
 namespace Components.Prop.View {
 

@@ -1,13 +1,9 @@
 using System;
 using System.Threading.Tasks;
-using ComponentUtility;
 using DG.Tweening;
-using JulMar.AtScript;
-using NaughtyAttributes;
 using Nornerio.CoreData.Prop;
 using ViewComponents.Async;
 using ViewComponents.Runtime.Script.Ext;
-using ViewComponents.Runtime.Script.View;
 using static Components.App;
 using Components.Audio;
 using Components.Audio.Gramophones.Scripts;

@@ -1,12 +1,10 @@
 using System;
 using System.Threading.Tasks;
-using JulMar.AtScript;
 using static Components.App;
 using Components.DataCenter;
 using Components.Topic;
 using Components.UI;
 using UnityEngine;
-using ViewComponents.Runtime.Script.View;
 
 namespace Components.Prop.View {
     /// <summary>

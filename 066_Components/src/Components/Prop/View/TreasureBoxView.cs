@@ -1,14 +1,10 @@
 using System;
 using System.Threading.Tasks;
-using ComponentUtility;
-using JulMar.AtScript;
 using Components.Cam;
 using Components.DataCenter;
 using Components.UI;
 using UnityEngine;
 using UnityEngine.UI;
-using ViewComponents.Runtime.Script.View;
-using ViewComponents.Runtime.Script.Extension;
 using Topic = Components.Topic.Topic;
 namespace Components.Prop.View {
 

@@ -1,6 +1,4 @@
 using System;
-using ComponentUtility;
-using JulMar.AtScript;
 using Components.Card;
 using UnityEngine;
 using ViewComponents.Runtime.Script.Ext;

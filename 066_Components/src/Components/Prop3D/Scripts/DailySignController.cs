@@ -50,7 +50,7 @@ namespace Components.Prop3D.Scripts {
                 };
             } else {
                 var group = GetDailySignInProps(App.database.UseableProps)
-                    .GroupToPropItems(p => p.PropItemGroupKey());
+                    .GroupToPropItems(ExtPropViewItem.PropItemGroupKey);
                 var firstProps = group as PropItem[] ?? group.ToArray();
                 var isShow = firstProps.Any();
                 // True when at least one tagged prop's validFrom is already behind the current
@@ -82,7 +82,7 @@ namespace Components.Prop3D.Scripts {
 
             var propItemList = new List<PropItem>();
 
-            var propsInPackage = GetDailySignInProps(App.database.UseableProps).GroupToPropItems(p => p.PropItemGroupKey());
+            var propsInPackage = GetDailySignInProps(App.database.UseableProps).GroupToPropItems(ExtPropViewItem.PropItemGroupKey);
             // Iterates propItemList, which is still empty at this point, so the body does not run
             // and only propsInPackage is added below.
             foreach (var prop in propItemList) {

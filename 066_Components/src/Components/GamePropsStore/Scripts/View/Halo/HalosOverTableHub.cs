@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Collections.Extension;
 using Common.GameModel;
-using Components.Halo;
 using Components.Prop.View;
 using Components.PropStore;
 using Components.GamePropsStore.Scripts.Ctrler;
