@@ -240,7 +240,7 @@ namespace Common
 			}
 		}
 
-        public static bool IsNewGame(this Keyword game)
+        public static bool IsNewGame(this clojure.lang.Keyword game)
         {
             // Returns false when the design context has no new-games set.
             return ClojureObjectConverter.CastSet(ClojureObjectConverter.Get(App.CljSystem.Context, Clj.Keyword("design", "new-games")))

@@ -334,11 +334,11 @@ namespace Game
             // Falls back to an empty record with the game type set when the user has no stored
             // high score.
             GameStoredItem gameScore =
-                App.database.GetHighestGameScore(App.database.CurrentUsername, ServerGameType.BingoHourse);
+                App.database.GetHighestGameScore(App.database.CurrentUsername, ServerGameType.XiaoXiaoLe);
             if (gameScore == null)
             {
                 gameScore = new GameStoredItem();
-                gameScore.gameType = ServerGameType.BingoHourse;
+                gameScore.gameType = ServerGameType.XiaoXiaoLe;
             }
 
             return gameScore;

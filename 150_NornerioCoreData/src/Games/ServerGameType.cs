@@ -91,6 +91,11 @@ namespace Nornerio.CoreData.Games
         /// Hall takes 23 after the obsolete 22, which stays reserved.
         /// </summary>
         [CommField("hall")]
-        Hall = 23
+        Hall = 23,
+
+        /// <summary>
+        /// 好友家园
+        /// </summary>
+        NORNERIO_HUAWEI_FRIEND = 24
     }
 }

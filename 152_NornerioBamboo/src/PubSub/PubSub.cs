@@ -82,5 +82,20 @@ namespace Nornerio.Bamboo.PubSub
                 return queue;
             }
         }
+
+        /// <summary>
+        /// Stops and forgets the queue of that name, dropping what it still holds; the next
+        /// AttachPubQueue of that name makes a new one.
+        /// </summary>
+        internal void DetachPubQueue(string name)
+        {
+            IPubQueue queue;
+            lock (_namedQueues)
+            {
+                if (!_namedQueues.TryGetValue(name, out queue)) return;
+                _namedQueues.Remove(name);
+            }
+            queue.SetEnable(false);
+        }
     }
 }

@@ -454,7 +454,7 @@ namespace Components.GameEntrance
                         Servers = gameList,
                         ModelData = item,
                     };
-                }).Where(d => d.GameType is not (ServerGameType.Unknown or ServerGameType.Common))
+                }).Where(d => d.GameType is not (ServerGameType.Unknown or ServerGameType.Hall))
                 .ToArray();
             _model.ShowMoreGameEntry = false;
             _model.OnSelectMoreGame = (isClick) =>

@@ -15,8 +15,6 @@ using Components.PropSystem;
 using Components.RewardPreview;
 using Components.ServerEvent;
 using Components.Share;
-using Components.Task;
-using Components.Task.GATimeline;
 using Components.Topic;
 using Components.UI.PlayerList;
 using Components.User;
@@ -388,14 +386,14 @@ namespace Components.GlobalScene
                     DoubleClickAction doubleClickAction = DoubleClickAction.Use;
                     // Props with a CostumeEdit reward, or props not valid for this app version,
                     // only open the detail panel on double click instead of being used.
-                    if (prop.AnyReward(r => r.type == PropertyRewardType.CostumeEdit) || !prop.IsAppVersionValid())
+                    if (prop.AnyReward(r => r.type == PropertyRewardType.select) || !prop.IsAppVersionValid())
                     {
                         // 显示道具面板
                         ShowPropPanel(prop, prop.GetPropEffectModeOrDefault(PropEffectMode.Package), true);
                         // ga
                         doubleClickAction = DoubleClickAction.ShowDetail;
                     }
-                    else if (prop.AnyReward(r => r.type == PropertyRewardType.RedPacketPropReceipt))
+                    else if (prop.AnyReward(r => r.type == PropertyRewardType.redPacket))
                     {
                         propRedPacketCtrler.ShowRedPacketPropShareView(prop);
                         doubleClickAction = DoubleClickAction.ShareRedPacket;

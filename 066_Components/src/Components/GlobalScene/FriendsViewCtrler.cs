@@ -401,7 +401,7 @@ namespace Components.GlobalScene
                 for (int i = 0; i < eventDatas.Length; i++)
                 {
                     ServerFriendHomeEventData data = eventDatas[i];
-                    FriendNewMessageView.Model model = data.BuildViewModel<FriendNewMessageView.Model>();
+                    FriendNewMessageView.Model model = ServerEventHandlerComm.BuildViewModel<FriendNewMessageView.Model>(data);
                     if (eventDatas[i].SeedId != null)
                     {
                         // The loop reads eventDatas[i] inside the lambda. This works because
@@ -499,7 +499,7 @@ namespace Components.GlobalScene
                     var items = App.database.UserData.UserInfo
                         .GetValidHostRoomItems(App.database)
                         .ToArray();
-                    App.viewModelPubsub.Publish(new RoomStoredItems.HostRoomViewModel(items));
+                    App.viewModelPubsub.Publish(new RoomStoredItems.HostRoomViewModel(items, true));
                 }
             });
         }

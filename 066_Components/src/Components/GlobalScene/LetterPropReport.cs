@@ -15,21 +15,21 @@ namespace Components.GlobalScene
         
         public static void Create()
         {
-            App.uniReport.Report(new List<string>
+            App.uniReport.Report(new[]
             {
                 metric_type,text_message,action_create
             });
         }
         public static void Send()
         {
-            App.uniReport.Report(new List<string>
+            App.uniReport.Report(new[]
             {
                 metric_type,text_message,action_send
             });
         }
         public static void Cancel()
         {
-            App.uniReport.Report(new List<string>
+            App.uniReport.Report(new[]
             {
                 metric_type,text_message,action_cancel
             });

@@ -248,7 +248,7 @@ namespace Components.GlobalScene {
                             .FirstOrDefault(item => item != null && item.Id == haloStoreId)?
                             .RawName,
                     onGetReward = (reward) => userCtrler.MakeAddUserReward(reward, ref wuxing, ref gem),
-                    OnClickUse = p => packageCtrler.OnUseProp(p),
+                    OnClickUse = p => packageCtrler.OnUseProp(p, null),
                     GetAppearTR = () => {
                         // Without a halo store id there is no halo effect, so no appear transform
                         // is returned.
@@ -287,7 +287,7 @@ namespace Components.GlobalScene {
                         if (SceneLoader.Instance.NowSceneName != SceneType.RoomScene) {
                             MessageBox.ShowMessage($"{propToUse.name}使用失败，请去道具包中尝试再次使用", null);
                         }
-                        packageCtrler.RefreshFastPropPackage(null, propToUse.propId);
+                        packageCtrler.RefreshFastPropPackage((string) null, propToUse.propId);
                         DebugWrapper.LogExceptionWithExtraMessage(exp, "使用道具失败");
                     });
         }
@@ -305,7 +305,7 @@ namespace Components.GlobalScene {
             },
             
             exp => {
-                packageCtrler.RefreshFastPropPackage(null, prop.propId);
+                packageCtrler.RefreshFastPropPackage((string) null, prop.propId);
 
                 GAImportProp.AutoUse(false, 0, prop.status);
 
@@ -350,7 +350,7 @@ namespace Components.GlobalScene {
             },
             
             exp => {
-                packageCtrler.RefreshFastPropPackage(null, prop.propId);
+                packageCtrler.RefreshFastPropPackage((string) null, prop.propId);
                 
                 GAImportProp.AutoUse(false, retryTimes, prop.status);
                 

@@ -5,6 +5,7 @@ using Components.DataCenter;
 using Components.GamePropsStore.Scripts.View;
 using Components.Prop;
 using Components.Prop.Extension;
+using Components.Pay.View;
 using static Components.Prop.View.PropPanel;
 using Components.Topic;
 using Components.UI.Showcase;
@@ -156,7 +157,7 @@ namespace Components.GlobalScene
             bool autoCloseAfterClickBuy = true, Action onClose = null, Action onBuy = null)
         {
             _rewardPreviewCtrler.Close();
-            var model = new Model
+            var model = new Prop.View.PropPanel.Model
             {
                 propEffectMode = effectMode,
                 prop = seed,
@@ -221,7 +222,7 @@ namespace Components.GlobalScene
             }
 
             propPanelCtrler.FillSeedReward(model.Prop,
-                () => { PushToViewNoBlocking<Model>(model); });
+                () => { PushToViewNoBlocking(model); });
         }
 
         private void UpdateHighlightInfo(Option option)
@@ -530,7 +531,7 @@ namespace Components.GlobalScene
             _userCtrler.RefreshUserInfo();
             // realTimeCommunicationCtrler is public and is not set in the constructor, so it must
             // be assigned before any purchase succeeds.
-            realTimeCommunicationCtrler.CheckMicrophoneProp(new []{prop});
+            realTimeCommunicationCtrler.CheckMicrophoneProp(new []{prop}, 0);
             _option?.OnBuySeed?.Invoke(seed, prop);
         }
 

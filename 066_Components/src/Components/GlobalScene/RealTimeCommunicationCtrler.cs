@@ -210,7 +210,7 @@ namespace Components.GlobalScene
                                 foreach (var username in hyperlink.Participants)
                                 {
                                     var self = App.database.CurrentUsername == username;
-                                    RtcRoomView.MuteAudioStream(true, forceMute: self, username);
+                                    RtcRoomView.MuteAudioStream(true, local: self, username);
                                 }
                                 break;
                             }
@@ -219,7 +219,7 @@ namespace Components.GlobalScene
                                 foreach (var username in hyperlink.Participants)
                                 {
                                     var self = App.database.CurrentUsername == username;
-                                    RtcRoomView.MuteAudioStream(false, forceMute: self, username);
+                                    RtcRoomView.MuteAudioStream(false, local: self, username);
                                 }
                                 break;
                             }
@@ -383,7 +383,7 @@ namespace Components.GlobalScene
                     var muted = !micStates[seat].muted;
                     if (seat != 0)
                     {
-                        if (RtcRoomView.MuteAudioStream(muted, forceMute: false, username))
+                        if (RtcRoomView.MuteAudioStream(muted, local: false, username))
                         {
                             SetMuted(seat, muted);
                         }
@@ -396,7 +396,7 @@ namespace Components.GlobalScene
                     });
                     if (RtcRoomView.Joined)
                     {
-                        if (RtcRoomView.MuteAudioStream(muted, forceMute: true))
+                        if (RtcRoomView.MuteAudioStream(muted, local: true))
                         {
                             SetMuted(seat, muted);
                             CheckIsNeedToLeaveRoom(muted);

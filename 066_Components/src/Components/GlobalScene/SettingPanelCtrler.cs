@@ -176,7 +176,7 @@ namespace Components.GlobalScene
             OnClose();
             var showCS = App.database.gameConfig.App.AppDeliveryConfig.ShowCustomerService;
             PrivacyPolicyCtrl.HandlePrivacyInGame(
-            onOk:async () =>
+            agreeCallback:async () =>
             {
                 await App.viewModelPubsub.Publish(new PrivacyPolicyView.Model
                 {
@@ -184,7 +184,7 @@ namespace Components.GlobalScene
                 });
                 await ShowSettingPanel();
             },
-            onSupport: async () =>
+            disagreeCallback: async () =>
             {
                 // The support path opens customer service before hiding the privacy view and
                 // re-showing settings.
@@ -195,12 +195,12 @@ namespace Components.GlobalScene
                 });
                 await ShowSettingPanel();
             },
-            onQuit: async () =>
+            closeCallback: async () =>
             {
                 await ShowSettingPanel();
             },
-            okContent: "同意",
-            supportContent: showCS? "联系客服": null);
+            agreeText: "同意",
+            disagreeText: showCS? "联系客服": null);
             ClickId.ClickSettingPrivacy.Report();
         }
 
@@ -245,7 +245,7 @@ namespace Components.GlobalScene
                     Services.Sse.ToDiagnoseTask(),
                     Services.NewGame.ToDiagnoseTask(),
                     Services.NewGameSse.ToDiagnoseTask(),
-                    Services.Auth.ToDiagnoseTask(type: DiagnoseType.TraceRoute | DiagnoseType.TcpConnect),
+                    Services.Auth.ToDiagnoseTask(diagnoseType: DiagnoseType.TraceRoute | DiagnoseType.TcpConnect),
                     queueFields
                 },
             });

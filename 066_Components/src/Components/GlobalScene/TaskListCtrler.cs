@@ -20,7 +20,6 @@ using Nornerio.CoreData.Events.Extends;
 using Nornerio.CoreData.Events.Extends.Legacy;
 using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Prop;
-using CommonViewModel;
 using Components.Friends;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
@@ -32,7 +31,6 @@ using UniRx;
 using UnityEngine;
 using static Components.ServerEvent.ClientSendEventComm;
 using Components.Prop;
-using RangeExt;
 using ViewComponents.ScreenCapture;
 using Nornerio.CoreData.Pay;
 
@@ -386,13 +384,13 @@ namespace Components.GlobalScene
                     {
                         App.Topics.Publish(new ActionClickTopic(ClickId.TeamTaskShare,
                             App.database.GetBasicContext(),
-                            new RawEdnKeyValues(new System.Tuple<Edn, Edn>(
+                            new RawEdnKeyValues(new[] {new System.Tuple<Edn, Edn>(
                                     EdnHelper.ParseKw("task/share-seed-id"),
                                     Edn.NewEString(shareSeedId)),
                                 new System.Tuple<Edn, Edn>(
                                     EdnHelper.ParseKw("to"),
                                     EdnHelper.Vector(
-                                        Edn.NewEString(sendToUser.userName))))));
+                                        Edn.NewEString(sendToUser.userName)))})));
                     }
 
                     HideFriendListViewAndShareView();
@@ -574,13 +572,13 @@ namespace Components.GlobalScene
                 .Any(t => FilterListableTask(GetTaskProgressModel(t)));
             
             var TaskListEntranceStatus = hasTask
-                ? TaskListEntranceView.Status.Content
-                : TaskListEntranceView.Status.Empty;
+                ? TaskListEntranceView.Status.List
+                : TaskListEntranceView.Status.Store;
 
             Action onClick = TaskProgressListBtnOnClick;
             // With no listable task the entrance switches to the empty state and opens the prop
             // store instead of the list.
-            if (TaskListEntranceStatus == TaskListEntranceView.Status.Empty)
+            if (TaskListEntranceStatus == TaskListEntranceView.Status.Store)
             {
                 onClick = PropStoreBtnOnClick;
             }
@@ -652,7 +650,7 @@ namespace Components.GlobalScene
             if (gameType == ServerGameType.Unknown)
             {
                 // When no server game type is set, seeds are matched against KitBash.
-                gameType = ServerGameType.KitBash;
+                gameType = ServerGameType.Hall;
             }
 
             var serverGameName = App.database.NowUserScene.ServerGameName;

@@ -1,4 +1,5 @@
 using Components.Audio;
+using Components.Prop;
 using Components.Prop.Extension;
 using Components.Prop.View;
 using Components.ResourceDatabase;
