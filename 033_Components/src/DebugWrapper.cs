@@ -129,7 +129,7 @@ public static class DebugWrapper
         UnityEngine.Debug.LogErrorFormat(format, args);
     }
 
-    public static void LogException(Exception exception)
+    public static void LogException(this Exception exception)
     {
         ExceptionLogger.Log(exception, null);
     }
@@ -139,7 +139,7 @@ public static class DebugWrapper
         ExceptionLogger.Log(exception, context);
     }
 
-    public static void LogExceptionWithExtraMessage(Exception exception, string message)
+    public static void LogExceptionWithExtraMessage(this Exception exception, string message)
     {
         LogException(WithExtraMessage(exception, message));
     }

@@ -39,6 +39,12 @@ namespace Nornerio.CoreData.Hyperlink
             HyperlinkType.TrashTalk,           typeof(TrashTalkHyperlink),
             HyperlinkType.DailySign,           typeof(DailySignHyperlink),
             HyperlinkType.TaskList,            typeof(TaskListHyperlink),
+            HyperlinkType.PropUse,             typeof(PropUseHyperlink),
+            HyperlinkType.PropRecycle,         typeof(PropRecycleHyperlink),
+            HyperlinkType.PropTransfer,        typeof(PropTransferHyperlink),
+            HyperlinkType.PropCancelTransfer,  typeof(PropCancelTransferHyperlink),
+            HyperlinkType.PropAcceptTransfer,  typeof(PropAcceptTransferHyperlink),
+            HyperlinkType.ReceiveRedPacket,    typeof(ReceiveRedPacketHyperlink),
         },
         typeof(UnknownHyperlink)
     )]

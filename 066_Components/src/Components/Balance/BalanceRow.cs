@@ -1,7 +1,6 @@
 using Components.PlayerInfo;
 using Components.UI.VersusScreen;
 using DG.Tweening;
-using NativeDataStruct;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

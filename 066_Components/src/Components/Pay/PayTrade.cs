@@ -70,7 +70,7 @@ namespace Components.Pay
             IReceipt receipt = null)
         {
             var tradeIds = Edn.MapOf(payTrades.Select(x =>
-                new Tuple<Edn, Edn>(ToEString(x.transactionId), ToEUUID(x.tradeId))).ToArray()
+                new Tuple<Edn, Edn>(EdnHelper.ToEString(x.transactionId), EdnHelper.ToEUUID(x.tradeId))).ToArray()
             );
             return new[]
             {

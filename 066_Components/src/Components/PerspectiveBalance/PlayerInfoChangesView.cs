@@ -1,7 +1,6 @@
 using Components.PlayerInfo;
 using Components.UI;
 using DG.Tweening;
-using GameBaseUI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using Collections.Extension;
 using Common;
 using GameBase;
 using Nornerio.CoreData.Hyperlink;

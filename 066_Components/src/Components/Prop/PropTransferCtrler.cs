@@ -16,7 +16,6 @@ using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.SystemContext;
 using Nornerio.Protocol.ResponseProtocol;
-using LightModals;
 using Zalnotia;
 using UniRx;
 using UnityEngine;

@@ -15,8 +15,6 @@ using DG.Tweening;
 using Common;
 using Nornerio.CoreData;
 using Nornerio.CoreData.Pattern.Extends;
-using Pattern;
-using Pattern.MessageQueue;
 using UnityEngine.Assertions;
 
 namespace Components.Prop

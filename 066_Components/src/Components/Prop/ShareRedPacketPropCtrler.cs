@@ -8,16 +8,11 @@ using DG.Tweening;
 using Common;
 using Components.ExceptionTrack;
 using GameBase;
-using Pattern;
-using Pattern.MessageQueue;
 using Components.Share;
 using UnityEngine.Assertions.Must;
 using BestHTTP.Authentication;
 using ClojureTool;
 using Components.Config;
-using FunPlugin.PluginManager;
-using FunPluginCore;
-using LightModals;
 using Zalnotia;
 
 namespace Components.Prop

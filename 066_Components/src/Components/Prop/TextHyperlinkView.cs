@@ -22,7 +22,7 @@ namespace Components.Prop
             // one partway through.
             DOTween.Kill(this);
             vDescriptionText.Show(!string.IsNullOrEmpty(model.DescriptionalText)).Show(model.DescriptionalText, false);
-            vText.Show().Show(model.Hyperlink, false);
+            vText.Show(true).Show(model.Hyperlink, false);
             vSuffix.Show(model.SuffixText, true);
             pd.Play();
             // Reports the timeline length as the time this model takes, so the base class can wait

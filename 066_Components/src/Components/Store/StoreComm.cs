@@ -19,7 +19,7 @@ namespace Components.Store
         /// </summary>
         public static System.IObservable<ExchangeResp> ExchangeCoinToMoney(long amount)
         {
-            var url = ObservableHttp.BuildUrl(apiUrl, "/exchange/" + WWW.EscapeURL(App.database.CurrentUsername),
+            var url = ObservableHttp.BuildUrl(apiUrl, "/exchange/" + GameBase.Http.WWW.EscapeURL(App.database.CurrentUsername),
                 amount < 0
                     ? null
                     : new Dictionary<string, string> { { "amount", amount.ToString() } });

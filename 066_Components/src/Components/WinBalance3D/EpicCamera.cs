@@ -5,7 +5,6 @@ namespace Components.WinBalance3D
     using Cinemachine;
     using GameBase;
     using UnityEngine;
-    using Uniq.CommonCode;
 
     public class EpicCamera : MonoBehaviour
     {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using GameBase.EngineImport;
-using Uniq.CommonCode;
 
 namespace Components.WinBalance3D
 {

@@ -76,7 +76,7 @@ namespace Components.InteractiveProp.Scripts
                     PushToView(new InteractiveSendView.Model
                     {
                         clear = false,
-                        avatar = RoomPlayerAvatar.GetInstance().Avatars[fromIndex],
+                        avatar = RoomPlayerAvatar.GetInstance(false).Avatars[fromIndex],
                         path = curve,
                         onSendEnd = () => { OnDesktopEnd(effectEvent, fromIndex, toIndex, link); },
                         effectShow = link,
@@ -111,7 +111,7 @@ namespace Components.InteractiveProp.Scripts
                     PushToView(new InteractiveSendView.Model
                     {
                         clear = false,
-                        avatar = RoomPlayerAvatar.GetInstance().Avatars[0],
+                        avatar = RoomPlayerAvatar.GetInstance(false).Avatars[0],
                         path = curve,
                         onSendEnd = () =>
                         {
@@ -272,7 +272,7 @@ namespace Components.InteractiveProp.Scripts
         private void PlaySelfAvatarDenyEffect(EffectShowHyperlink link, string toUser, int toSeat)
         {
             var entity = GetReceivedEntities(link).FirstOrDefault();
-            if (toUser != RoomPlayerAvatar.GetInstance().Avatars[toSeat].UserName)
+            if (toUser != RoomPlayerAvatar.GetInstance(false).Avatars[toSeat].UserName)
             {
                 if (entity != null)
                 {
@@ -325,7 +325,7 @@ namespace Components.InteractiveProp.Scripts
                     PushToView(new InteractiveSendView.Model
                     {
                         clear = false,
-                        avatar = RoomPlayerAvatar.GetInstance().Avatars[fromSeat],
+                        avatar = RoomPlayerAvatar.GetInstance(false).Avatars[fromSeat],
                         path = curve,
                         entity = entity,
                         effectShow = link,

@@ -70,7 +70,7 @@ namespace Components.InteractiveProp.Scripts
 
         private List<InteractiveSelectorCmpRef> GetValidSelectors()
         {
-            var avatars = RoomPlayerAvatar.GetInstance().Avatars;
+            var avatars = RoomPlayerAvatar.GetInstance(false).Avatars;
             var selfViewSeat = 0;
             var isRound = TableUtils.CurTableType == TableType.Round;
             var selectors = isRound ? _roundTableSelectors : _squareTableSelectors;

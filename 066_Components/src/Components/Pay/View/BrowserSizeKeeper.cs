@@ -2,21 +2,21 @@ using ZenFulcrum.EmbeddedBrowser;
 using UnityEngine;
 
 namespace Components.Pay.View {
-    [RequireComponent(typeof(Browser))]
+    [RequireComponent(typeof(ZenFulcrum.EmbeddedBrowser.Browser))]
     public class BrowserSizeKeeper : MonoBehaviour {
         [SerializeField]
         private int browserWidth = 134;
         [SerializeField]
         private int browserHeight = 134;
 
-        private Browser browser;
+        private ZenFulcrum.EmbeddedBrowser.Browser browser;
         
         /// <summary>
         /// Forces the fixed size at startup; KeepBrowserSize undoes any later resize to a different
         /// size.
         /// </summary>
         void Awake() {
-            browser = GetComponent<Browser>();
+            browser = GetComponent<ZenFulcrum.EmbeddedBrowser.Browser>();
             browser.afterResize += KeepBrowserSize;
             browser.Resize(browserWidth, browserHeight);
         }

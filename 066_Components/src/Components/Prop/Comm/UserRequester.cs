@@ -11,7 +11,6 @@ using LitJson;
 using UniRx;
 using UnityEngine;
 using Nornerio.CoreData.StoredItem.Basic;
-using SideMenu;
 
 namespace Components.Prop.Comm
 {

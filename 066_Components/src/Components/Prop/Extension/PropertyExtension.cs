@@ -4,7 +4,6 @@ using System.Linq;
 using Common;
 using Components.PropSystem;
 using Components.Update;
-using FMODUnity;
 using Nornerio.Bamboo;
 using Nornerio.CoreData.Events.Extends.Legacy;
 using Nornerio.CoreData.Pattern;
@@ -14,7 +13,6 @@ using Nornerio.CoreData.StoredItem.Basic;
 using Nornerio.CoreData.StoredItem.Extends.Audio;
 using Nornerio.CoreData.StoredItem.Hub;
 using Nornerio.CoreData.StoredItem.UserItemSeed;
-using Nornerio.UI.Util;
 using Nornerio.Unishare.Sdk;
 using UnityEngine;
 

@@ -36,13 +36,13 @@ namespace Components.Prop.View
             Color color = default;
             if (model.interaction.titleColorBottom != null)
             {
-                ColorString.Hex2Color(model.interaction.titleColorBottom, ref color);
+                ColorString.Hex2Color(model.interaction.titleColorBottom, out color);
                 titleColor.colorBottom = color;
             }
 
             if (model.interaction.titleColorTop != null)
             {
-                ColorString.Hex2Color(model.interaction.titleColorTop, ref color);
+                ColorString.Hex2Color(model.interaction.titleColorTop, out color);
                 titleColor.colorTop = color;
             }
 
@@ -92,35 +92,35 @@ namespace Components.Prop.View
             Color color = new Color();
             if (interaction.color != null)
             {
-                ColorString.Hex2Color(interaction.color, ref color);
+                ColorString.Hex2Color(interaction.color, out color);
                 colors.normalColor = color;
             }
 
             Color highlightedColor = default;
             if (interaction.highlightedColor != null)
             {
-                ColorString.Hex2Color(interaction.highlightedColor, ref highlightedColor);
+                ColorString.Hex2Color(interaction.highlightedColor, out highlightedColor);
                 colors.highlightedColor = highlightedColor;
             }
 
             Color pressedColor = default;
             if (interaction.pressedColor != null)
             {
-                ColorString.Hex2Color(interaction.pressedColor, ref pressedColor);
+                ColorString.Hex2Color(interaction.pressedColor, out pressedColor);
                 colors.pressedColor = pressedColor;
             }
 
             Color selectedColor = default;
             if (interaction.selectedColor != null)
             {
-                ColorString.Hex2Color(interaction.selectedColor, ref selectedColor);
+                ColorString.Hex2Color(interaction.selectedColor, out selectedColor);
                 colors.selectedColor = selectedColor;
             }
 
             Color disabledColor = default;
             if (interaction.disabledColor != null)
             {
-                ColorString.Hex2Color(interaction.disabledColor, ref disabledColor);
+                ColorString.Hex2Color(interaction.disabledColor, out disabledColor);
                 colors.disabledColor = disabledColor;
             }
             return colors;

@@ -996,13 +996,13 @@ namespace Components.Prop.View
                             {
                                 if (interaction.titleColorBottom != null)
                                 {
-                                    ColorString.Hex2Color(interaction.titleColorBottom, ref bottomColor);
+                                    ColorString.Hex2Color(interaction.titleColorBottom, out bottomColor);
                                     vpTextGradient.colorBottom = bottomColor;
                                 }
 
                                 if (interaction.titleColorTop != null)
                                 {
-                                    ColorString.Hex2Color(interaction.titleColorTop, ref topColor);
+                                    ColorString.Hex2Color(interaction.titleColorTop, out topColor);
                                     vpTextGradient.colorTop = topColor;
                                 }
                             }

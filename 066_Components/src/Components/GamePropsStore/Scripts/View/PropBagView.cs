@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Collections.Extension;
 using Components.Prop;
 using DG.Tweening;
 using UnityEngine;

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using Collections.Extension;
 using Common.GameModel;
 using Components.Prop.View;
-using Components.PropStore;
 using Components.GamePropsStore.Scripts.Ctrler;
 using Components.PlayerInfo;
 using UnityEngine;
