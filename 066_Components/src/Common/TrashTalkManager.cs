@@ -33,6 +33,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using UnityEngine.Video;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Common
 {
@@ -505,7 +506,7 @@ namespace Common
                 }
                 if (App.audioPlayer != null)
                 {
-                    return App.audioPlayer.PlayOneShot(clip, AudioSourceType.Default);
+                    return App.audioPlayer.PlayOneShot(clip, AudioSourceType.Sound);
                 }
             }
             return 0;

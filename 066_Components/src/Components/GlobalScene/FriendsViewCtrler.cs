@@ -30,6 +30,7 @@ using Home2;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Assertions;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.GlobalScene
 {
@@ -490,7 +491,7 @@ namespace Components.GlobalScene
                         .ToArray();
                     // On load, background music is played looping from the audio-right items of
                     // the visited user.
-                    App.AudioManager.PlayLoop(new []{ AudioTag.Bgm}, Audio.AudioSourceType.OneShot, items);
+                    App.AudioManager.PlayLoop(new []{ AudioTag.Bgm}, Audio.AudioSourceType.BGM, items);
                 },
                 onUnload = () =>
                 {

@@ -5,7 +5,6 @@ using Nornerio.ClojureTool;
 using Nornerio.CoreData;
 using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Hyperlink;
-using Nornerio.CoreData.Hyperlink.Extends.ImageDownloader;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Hyperlink.Transportation;
 using Nornerio.CoreData.Pattern.Extends;
@@ -180,7 +179,7 @@ namespace Components.HyperlinkOpeners {
         [ClickMe]
         void TestTransportation() {
             App.openerHub.OpenAsync(new TransportationHyperlink() {
-                CompleteOpen = new[] { new SeedHyperlink {seedId = "test-match-three-piece-theme-poker", ActionWhenOpen = ActionWhenOpen.OpenImmediately}},
+                CompleteOpen = new[] { new SeedHyperlink {seedId = "test-match-three-piece-theme-poker", ActionWhenOpen = ActionWhenOpen.Use}},
                 AppearanceBody = transportationApprBody,
                 Position = new PositionHyperlink {PosType = positionType, SeatIndex = seatIndex},
                 GiftBoxType = giftBoxType,

@@ -13,7 +13,6 @@ using Nornerio.CoreData.StoredItem.Basic;
 using Nornerio.CoreData.StoredItem.Extends.Audio;
 using Nornerio.CoreData.StoredItem.Hub;
 using Nornerio.CoreData.StoredItem.UserItemSeed;
-using Nornerio.Unishare.Sdk;
 using UnityEngine;
 
 namespace Components.Prop.Extension

@@ -5,6 +5,7 @@ using Components.DataCenter;
 using Components.Topic;
 using Components.UI;
 using UnityEngine;
+using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Components.Prop.View {
     /// <summary>
