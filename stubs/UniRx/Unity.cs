@@ -152,6 +152,34 @@ namespace UniRx
 
 namespace UniRx.Triggers
 {
+    // Streams of the animator state callbacks of the state machine behaviour it is placed on.
+    public class ObservableStateMachineTrigger : StateMachineBehaviour
+    {
+        public class OnStateInfo
+        {
+            public Animator Animator { get; }
+            public AnimatorStateInfo StateInfo { get; }
+            public int LayerIndex { get; }
+
+            public OnStateInfo(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+            {
+                Animator = animator;
+                StateInfo = stateInfo;
+                LayerIndex = layerIndex;
+            }
+        }
+
+        Subject<OnStateInfo> onStateEnter, onStateUpdate, onStateExit;
+
+        public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) => onStateEnter?.OnNext(new OnStateInfo(animator, stateInfo, layerIndex));
+        public override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) => onStateUpdate?.OnNext(new OnStateInfo(animator, stateInfo, layerIndex));
+        public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) => onStateExit?.OnNext(new OnStateInfo(animator, stateInfo, layerIndex));
+
+        public IObservable<OnStateInfo> OnStateEnterAsObservable() => onStateEnter ??= new Subject<OnStateInfo>();
+        public IObservable<OnStateInfo> OnStateUpdateAsObservable() => onStateUpdate ??= new Subject<OnStateInfo>();
+        public IObservable<OnStateInfo> OnStateExitAsObservable() => onStateExit ??= new Subject<OnStateInfo>();
+    }
+
     [DisallowMultipleComponent]
     public class ObservableDestroyTrigger : MonoBehaviour
     {

@@ -217,6 +217,38 @@ namespace Nornerio.CoreData.StoredItem
         /// 基本表情
         /// </summary>
         [CommField("store.type/poker-face-style", null, PullGroup.Public)]
-        pokerFaceStyle
+        pokerFaceStyle,
+        /// <summary>
+        /// 个性牌桌
+        /// </summary>
+        PERSONALITY_TABLE,
+        /// <summary>
+        /// 积分个性牌桌
+        /// </summary>
+        POINTS_PERSONALITY_TABLE,
+        /// <summary>
+        /// 奖杯个性牌桌
+        /// </summary>
+        CUP_PERSONALITY_TABLE,
+        /// <summary>
+        /// 比赛个性牌桌
+        /// </summary>
+        MATCH_PERSONALITY_TABLE,
+        /// <summary>
+        /// 荣誉奖杯边框
+        /// </summary>
+        HONOR_CUP_BORDER,
+        /// <summary>
+        /// 荣誉积分牌
+        /// </summary>
+        HONOR_POINTS_BOARD,
+        /// <summary>
+        /// 荣誉限时边框
+        /// </summary>
+        HONOR_TIME_LIMIT_BORDER,
+        /// <summary>
+        /// 游戏主题
+        /// </summary>
+        GAME_THEME
     }
 }

@@ -27,7 +27,7 @@ namespace Components.Extend
         /// Typed wrapper; the cast is valid because Instantiate returns a clone of the same type as
         /// original.
         /// </summary>
-        public static T CheckedInstantiate<T>(T original, Transform parent, bool worldPositionStays = false, bool throwException = true)
+        public static T CheckedInstantiate<T>(this T original, Transform parent, bool worldPositionStays = false, bool throwException = true)
             where T : Object
         {
             return (T)CheckedInstantiate(original, parent, worldPositionStays, throwException);

@@ -61,6 +61,7 @@ namespace Components.Prop
         TipLv1,                     //道具tips新样式
         
         WindowLv1,                    //道具window新样式
-        GodHand                       //神之手道具
+        GodHand,                      //神之手道具
+        Free                          //预览奖励时道具面板保持不动
     }
 }

@@ -287,7 +287,7 @@ namespace Components.Prop
                     {
                         switch (errorRespExp.resp.errorReason)
                         {
-                            case SystemContext.ErrorReason.ERROR_NICKNAME_CONTAIN_SENSITIVE_WORDS:
+                            case Nornerio.CoreData.SystemContext.ErrorReason.containSensitiveWords:
                                 data.sensitiveWords = errorRespExp.resp.sensitiveWords;
                                 // Thrown as a different exception type so OnErrorRetry below
                                 // ignores it and the final Catch can restart nickname input.

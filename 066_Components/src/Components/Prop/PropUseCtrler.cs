@@ -118,7 +118,7 @@ namespace Components.Prop
                     data.sensitiveWords = null;
                     // 无法走正常的流程Translate
                     if (!errorRespExp.HasServerError
-                        && errorRespExp.resp.errorReason == Nornerio.CoreData.SystemContext.ErrorReason.CONTAIN_ILLEGAL_WORD)
+                        && errorRespExp.resp.errorReason == Nornerio.CoreData.SystemContext.ErrorReason.containSensitiveWords)
                     {
                         data.sensitiveWords = errorRespExp.resp.sensitiveWords;
                         throw new PropPreProcessException(PropPreProcessErrorResult.NicknameContainSensitiveWords);

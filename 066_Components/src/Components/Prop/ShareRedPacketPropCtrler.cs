@@ -14,6 +14,7 @@ using BestHTTP.Authentication;
 using ClojureTool;
 using Components.Config;
 using Zalnotia;
+using UniRx;
 
 namespace Components.Prop
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using UniRx;
+using BestHTTP;
 using UnityEngine;
 
 namespace Components.ResourceProvider
@@ -16,7 +16,13 @@ namespace Components.ResourceProvider
         public async Task<object> GetResourceAsync(string url)
         {
             if (_textures.TryGetValue(url, out var cached)) return cached;
-            var data = await GameBase.Http.ObservableHttp.CreateHttp(url, BestHTTP.HTTPMethods.Get).Select(r => r.Data).ToTask();
+            var download = new TaskCompletionSource<byte[]>();
+            new HTTPRequest(new Uri(url), (req, resp) =>
+            {
+                if (resp != null && resp.IsSuccess) download.TrySetResult(resp.Data);
+                else download.TrySetException(req.Exception ?? new Exception($"status {resp?.StatusCode}: {url}"));
+            }).Send();
+            var data = await download.Task;
             var texture = new Texture2D(1, 1, TextureFormat.ARGB32, false);
             texture.LoadImage(data);
             _textures[url] = texture;

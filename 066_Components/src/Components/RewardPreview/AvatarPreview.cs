@@ -1,5 +1,4 @@
 using Components.Avatar;
-using CoroutineAnimCreator = global::CoroutineAnimCreator;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;

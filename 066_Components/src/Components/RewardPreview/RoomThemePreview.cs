@@ -20,7 +20,7 @@ namespace Components.RewardPreview
 
         bool RoomThemeFilter(IUserItemSeed seed)
         {
-            return seed.Type is StoredItemType.ThemeItem 
+            return seed.Type is StoredItemType.roomTheme 
                 || seed.Type.IsTableItem();
         }
     }

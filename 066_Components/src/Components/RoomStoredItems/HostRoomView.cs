@@ -69,7 +69,7 @@ namespace Components.RoomStoredItems
                     .FirstOrDefault();
                 if (string.IsNullOrEmpty(pointsSeed?.Id) || skyboxKeys.Contains(pointsSeed.Id))
                 {
-                    skybox.UpdateView(new BetLevelModel() {Level = BetLevelApp.BetLevelMonitor.CurrentLevel});
+                    skybox.UpdateView(new BetLevelModel() {Level = TopicApp.BetLevelApp.BetLevelMonitor.CurrentLevel});
                 }
             }
 

@@ -5,6 +5,7 @@ using Common;
 using Components.PropSystem;
 using Components.Update;
 using Nornerio.Bamboo;
+using Nornerio.CoreData.Events.Extends;
 using Nornerio.CoreData.Events.Extends.Legacy;
 using Nornerio.CoreData.Pattern;
 using Nornerio.CoreData.Prop;
@@ -258,7 +259,7 @@ namespace Components.Prop.Extension
         }
 
         /// <summary>
-        /// Remaining treats the duration as a span; Duration treats it as an absolute time; every
+        /// Duration treats the value as a span; Absolute treats it as an absolute time; every
         /// other type adds it as an offset to the beginning of its period.
         /// </summary>
         private static string AutoLineWarpValidPeriodDesc(TimeType type, long duration)
@@ -269,7 +270,7 @@ namespace Components.Prop.Extension
                     return string.Empty;
                 case TimeType.Duration:
                     return FriendlyDurationDesc(duration);
-                case TimeType.Duration:
+                case TimeType.Absolute:
                     return FriendlyAbsoluteTimeDesc(duration.TimeSpanToDateTime(), true);
                 default:
                     return
@@ -288,6 +289,26 @@ namespace Components.Prop.Extension
             if (rawStr.Length >= 4)
                 rawStr += " ";
             return rawStr;
+        }
+
+        /// <summary>
+        /// Start of the current period of a with-type (year, month, week from Monday, day, hour,
+        /// minute, second) on the prop server's clock; other types start at the Unix epoch.
+        /// </summary>
+        static DateTime GetPeriodBeginning(this TimeType type)
+        {
+            var now = App.database.NowMsInPropSvr.TimeSpanToDateTime();
+            switch (type)
+            {
+                case TimeType.WithYear: return new DateTime(now.Year, 1, 1);
+                case TimeType.WithMonth: return new DateTime(now.Year, now.Month, 1);
+                case TimeType.WithWeek: return now.Date.AddDays(-(((int) now.DayOfWeek + 6) % 7));
+                case TimeType.WithDay: return now.Date;
+                case TimeType.WithHour: return now.Date.AddHours(now.Hour);
+                case TimeType.WithMinute: return now.Date.AddHours(now.Hour).AddMinutes(now.Minute);
+                case TimeType.WithSecond: return now.Date.Add(new TimeSpan(now.Hour, now.Minute, now.Second));
+                default: return 0L.TimeSpanToDateTime();
+            }
         }
 
         static string FriendlyAbsoluteTimeDesc(DateTime time, bool absoluteTimeType)

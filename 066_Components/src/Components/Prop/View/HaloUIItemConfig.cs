@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Nornerio.CoreData.StoredItem.Extends;
-using UI.HomeView;
 using UnityEngine;
 using UnityEngine.Serialization;
 
@@ -10,7 +9,7 @@ namespace Components.Prop.View
     [Serializable]
     public class HaloUIItem
     {
-        public Halo.HaloUIType key;
+        public Nornerio.CoreData.StoredItem.Extends.Halo.HaloUIType key;
         public GameObject value;
     }
 
@@ -32,7 +31,7 @@ namespace Components.Prop.View
         /// <summary>
         /// Returns the first entry for that key, so a duplicate key after it is never used.
         /// </summary>
-        bool TryGetValue(Halo.HaloUIType key, out GameObject value)
+        bool TryGetValue(Nornerio.CoreData.StoredItem.Extends.Halo.HaloUIType key, out GameObject value)
         {
             foreach (var item in cfg)
             {

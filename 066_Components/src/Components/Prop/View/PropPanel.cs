@@ -250,7 +250,7 @@ namespace Components.Prop.View
                 {
                     if (Rewards == null || Rewards.Length == 0) return null;
                     var gender = App.database.UserInfo.SafeGender();
-                    if (Rewards.All((reward) => !reward.IsAvatarRewardMatchGender(gender)))
+                    if (Rewards.All((reward) => !AvatarHelper.IsAvatarRewardMatchGender(reward, gender)))
                     {
                         if (gender != StoredAvatarGenderType.Male)
                             return "男性角色专用";

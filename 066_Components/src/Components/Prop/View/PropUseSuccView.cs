@@ -5,6 +5,7 @@ using System.Text;
 using Components;
 using Components.Cam;
 using Components.Prop;
+using Components.Prop.Extension;
 using DG.Tweening;
 using Generic;
 using Nornerio.CoreData.Prop;

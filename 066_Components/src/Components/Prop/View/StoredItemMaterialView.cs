@@ -2,6 +2,7 @@ using Components.Attributes;
 using Nornerio.CoreData.StoredItem;
 using Components.GamePropsStore.Scripts.View;
 using Nornerio.CoreData.StoredItem.Extends;
+using Nornerio.Bamboo.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 

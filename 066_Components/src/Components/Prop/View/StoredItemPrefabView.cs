@@ -1,4 +1,5 @@
 using Components.Attributes;
+using Components.UI;
 using Nornerio.CoreData.StoredItem;
 using Components.GamePropsStore.Scripts.View;
 using Components.Prop.Fonts._3DText;

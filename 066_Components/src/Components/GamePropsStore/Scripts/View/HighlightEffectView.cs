@@ -72,14 +72,14 @@ namespace Components.GamePropsStore.Scripts.View
         /// </summary>
         public static void RefreshTableHighlight(IEnumerable<UserItem> items)
         {
-            items = items.Where(i => i?.Seed is UserItemSeed.AUserItemSeed && TableTypes.Contains(i.Seed.Type));
+            items = items.Where(i => i?.Seed is Nornerio.CoreData.StoredItem.UserItemSeed.AUserItemSeed && TableTypes.Contains(i.Seed.Type));
             var userItems = items as UserItem[] ?? items.ToArray();
             if (!userItems.Any())
                 return;
             // Remaining time is the highlight length minus the item's age, floored at 0, e.g.
             // 10000 ms minus an age of 3000 ms leaves 7000 ms.
             var maxDurationMills = userItems.Max(item =>
-                Math.Max(0, ((UserItemSeed.AUserItemSeed) item.Seed).HighlightDurationMs -
+                Math.Max(0, ((Nornerio.CoreData.StoredItem.UserItemSeed.AUserItemSeed) item.Seed).HighlightDurationMs -
                             (EpochTime.ToEpochTime(DateTime.Now) - item.CreatedMs)));
             App.viewModelPubsub.Publish(new Model()
             {

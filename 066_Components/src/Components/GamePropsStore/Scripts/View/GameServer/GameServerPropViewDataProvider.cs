@@ -17,14 +17,14 @@ namespace Components.GamePropsStore.Scripts.View.GameServer
     {
         [SerializeField] private PropAndRewardObjectConfig propAndRewardObjectConfig;
         
-        public IEnumerable<(long betCount, string name)> GetServers(ServerGameType gameType)
+        public IEnumerable<(long bet, string best)> GetServers(ServerGameType gameType)
         {
             var servers = ClojureObjectConverter.CastMap(
                 ClojureObjectConverter.Get(GameServers, ExtendServerGameType.ToKeyword(gameType)));
             return servers
                 ?.Select(kv => kv.val())
                 .Select(s => (DataConverter.GetFieldBetCount(s), DataConverter.GetFieldName(s)))
-                ?? Enumerable.Empty<(long betCount, string name)>();
+                ?? Enumerable.Empty<(long bet, string best)>();
         }
 
         public GameObject GetGameLogoPrefab(ServerGameType gameType)
