@@ -10,7 +10,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-using static Components.OptionalVarExtension;
 using Component = UnityEngine.Component;
 using Cheers;
 using Common;

@@ -4,7 +4,6 @@ using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.User;
-using Nornerio.Protocol.RequestProtocol;
 using Nornerio.Protocol.ResponseProtocol;
 using UniRx;
 using Components.GlobalScene;

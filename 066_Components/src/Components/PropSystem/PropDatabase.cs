@@ -1,4 +1,5 @@
 using Nornerio.CoreData.Prop;
+using Nornerio.Protocol.HTTP;
 using Components.DataCenter;
 using System;
 using System.IO;

@@ -17,7 +17,6 @@ using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.Pattern.Extends.Prop;
 using Nornerio.Protocol;
 using Nornerio.Protocol.PullAPI;
-using RSG;
 using static Zalnotia.Edn;
 
 namespace Components.PropSystem

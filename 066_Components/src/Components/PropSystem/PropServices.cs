@@ -23,7 +23,7 @@ namespace Components.PropSystem
 				uri: new Uri("https://prop.service.example/newprop/"),
 				minGzipSize: 0,
 				acceptType: AcceptType.Edn,
-				globalDataCenter: globalDataCenter
+				globalDb: globalDataCenter
 			);
 
 			// Sets up the local prop store file and its seed data before PropLocal is created on
@@ -40,7 +40,7 @@ namespace Components.PropSystem
 				uri: new Uri("local://prop.service.example/newprop/"),
 				minGzipSize: -1,
 				acceptType: AcceptType.Edn,
-				globalDataCenter: globalDataCenter
+				globalDb: globalDataCenter
 			);
 
 			Instances = new[]

@@ -5,7 +5,6 @@ using Components.DataCenter;
 using Components.UI;
 using UnityEngine;
 using UnityEngine.UI;
-using Topic = Components.Topic.Topic;
 namespace Components.Prop.View {
 
     /// <summary>
