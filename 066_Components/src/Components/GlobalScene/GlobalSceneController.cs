@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Components.Localization;
 using Components.Audio;
 using Components.Authentication;
 using Components.BindThirdSetting;
@@ -29,10 +28,8 @@ using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.StoredItem;
-using Nornerio.Protocol.Service;
 using UniRx;
 using UnityEngine;
-using Nornerio.Protocol.StartGame;
 
 namespace Components.GlobalScene
 {

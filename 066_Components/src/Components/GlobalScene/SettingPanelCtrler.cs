@@ -19,7 +19,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using static Zalnotia.Edn;
 using static Nornerio.ClojureTool.Clj;
-using Common.Core;
 using Common;
 
 namespace Components.GlobalScene

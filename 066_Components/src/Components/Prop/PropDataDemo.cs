@@ -6,7 +6,6 @@ using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.StoredItem.Extends;
 using Nornerio.CoreData.User;
 using Nornerio.Protocol;
-using Nornerio.Protocol.PropPlatform;
 using UnityEngine;
 
 

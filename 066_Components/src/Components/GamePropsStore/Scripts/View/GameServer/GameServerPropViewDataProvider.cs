@@ -22,7 +22,7 @@ namespace Components.GamePropsStore.Scripts.View.GameServer
             var servers = ClojureObjectConverter.CastMap(
                 ClojureObjectConverter.Get(GameServers, ExtendServerGameType.ToKeyword(gameType)));
             return servers
-                ?.Select(kv => kv.val())
+                ?.Cast<clojure.lang.IMapEntry>().Select(kv => kv.val())
                 .Select(s => (DataConverter.GetFieldBetCount(s), DataConverter.GetFieldName(s)))
                 ?? Enumerable.Empty<(long bet, string best)>();
         }
