@@ -59,8 +59,8 @@ namespace Components.Prop
         {
             var payConfig = App.database.gameConfig.App.AppDeliveryConfig;
             // Only the first configured channel is used; an empty or null list yields
-            // PayChannel_NULL.
-            return payConfig.ValidPayChannels.IsNullOrEmpty() ? PayChannel.PayChannel_NULL : payConfig.ValidPayChannels[0];
+            // undefined.
+            return payConfig.ValidPayChannels.IsNullOrEmpty() ? PayChannel.undefined : payConfig.ValidPayChannels[0];
         }
 
         public bool CanRestorePurchase()
@@ -196,7 +196,7 @@ namespace Components.Prop
             {
                 var resp = exp.resp;
                 // A seed no longer in the market fails silently: no tip and no failure event.
-                if (resp.errorReason != Nornerio.CoreData.SystemContext.ErrorReason.ERROR_PROP_NOT_FOUND_IN_MARKET)
+                if (resp.errorReason != Nornerio.CoreData.SystemContext.ErrorReason.notSale)
                 {
                     switch (resp.errorReason)
                     {
@@ -205,7 +205,7 @@ namespace Components.Prop
                             // assigned before a purchase.
                             OnGemNotEnough(seed);
                             break;
-                        case Nornerio.CoreData.SystemContext.ErrorReason.ERROR_MONEY_NOT_ENOUGH:
+                        case Nornerio.CoreData.SystemContext.ErrorReason.balanceNotEnough:
                             OnNotEnoughMoney(seed);
                             break;
                         default:

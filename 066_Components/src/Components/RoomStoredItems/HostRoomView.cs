@@ -219,7 +219,7 @@ namespace Components.RoomStoredItems
             
             PortraitsModel.Act act = new PortraitsModel.Act()
             {
-                animMix = AvatarAnimMix.Make(AvatarGesture.greetings, animClip: "HostHey"),
+                animMix = AvatarAnimMix.Make(AvatarGesture.greetings, gestureKey: "HostHey"),
                 seat = (TSeatType)seatType,
                 playTime = duration,
                 text = "我的主场",

@@ -22,13 +22,12 @@ namespace Components.UserStoreInfo {
         }
 
         /// <summary>
-        /// With the default genderLimit, the gender filter is applied only when the default is not
-        /// UNLIMITED; passing UNLIMITED skips it.
+        /// The default genderLimit, Null, skips the gender filter.
         /// </summary>
         public static IEnumerable<UserItem> GetValidAvatarItems(this StoredItemHub info, GlobalDataCenter database,
             StoredAvatarGenderType genderLimit = default) {
             return info.GetValidItems(database,
-                i => i.Seed.IsAvatarItem() && (genderLimit == StoredAvatarGenderType.UNLIMITED || i.Seed.IsApplicable(genderLimit))
+                i => i.Seed.IsAvatarItem() && (genderLimit == StoredAvatarGenderType.Null || i.Seed.IsApplicable(genderLimit))
                 ).FindNewestItemForEachType(UserItemCommonTypeSelector);
         }
 

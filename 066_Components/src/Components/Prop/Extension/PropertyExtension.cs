@@ -162,7 +162,7 @@ namespace Components.Prop.Extension
                     // A HashSet drops duplicate names, so two seeds that resolve to the same name
                     // are listed only once.
                     var infos = new HashSet<string>();
-                    if (propReward.avatarGender != StoredAvatarGenderType.Unchanged)
+                    if (propReward.avatarGender != StoredAvatarGenderType.Null)
                         infos.Add(propReward.avatarGender == StoredAvatarGenderType.Female ? "女性角色" : "男性角色");
                     if (propReward.honorExperience > 0)
                         infos.Add(string.Format("{0}{1}", propReward.honorExperience, HonorExperienceRewardName));
