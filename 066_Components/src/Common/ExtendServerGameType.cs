@@ -45,8 +45,8 @@ namespace Common
             // These server types have no client game type and map to Unknown rather than making
             // the First lookup throw.
             if (serverGameType == ServerGameType.Unknown ||
-                serverGameType == ServerGameType.MsxyEasy || serverGameType == ServerGameType.MsxyDevil ||
-                serverGameType == ServerGameType.Hall
+                serverGameType == ServerGameType.PHZ_20 || serverGameType == ServerGameType.PHZ_21 ||
+                serverGameType == ServerGameType.HallPage
                 )
             {
                 return GameType.Unknown;
@@ -79,7 +79,7 @@ namespace Common
             }
             // A hall page with no configured name shows "大厅"; otherwise the server name, then the
             // enum name.
-            return hyperlink.gameType == ServerGameType.Hall ? "大厅" : hyperlink.serverName ?? hyperlink.gameType.ToString();
+            return hyperlink.gameType == ServerGameType.HallPage ? "大厅" : hyperlink.serverName ?? hyperlink.gameType.ToString();
         }
 
         /// <summary>

@@ -335,11 +335,11 @@ namespace Game
             // Falls back to an empty record with the game type set when the user has no stored
             // high score.
             GameStoredItem gameScore =
-                App.database.GetHighestGameScore(App.database.CurrentUsername, ServerGameType.XiaoXiaoLe);
+                App.database.GetHighestGameScore(App.database.CurrentUsername, ServerGameType.BingoHourse);
             if (gameScore == null)
             {
                 gameScore = new GameStoredItem();
-                gameScore.gameType = ServerGameType.XiaoXiaoLe;
+                gameScore.gameType = ServerGameType.BingoHourse;
             }
 
             return gameScore;

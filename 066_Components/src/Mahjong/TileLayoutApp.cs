@@ -47,10 +47,10 @@ namespace Mahjong
             switch (Database.ServerGameType)
             {
                
-                case Nornerio.CoreData.Games.ServerGameType.CSMJ:
-                case Nornerio.CoreData.Games.ServerGameType.NCMJ:
-                case Nornerio.CoreData.Games.ServerGameType.ZZMJ:
-                case Nornerio.CoreData.Games.ServerGameType.HZZZMJ:
+                case Nornerio.CoreData.Games.ServerGameType.CloudMahjong:
+                case Nornerio.CoreData.Games.ServerGameType.PlzMahjong:
+                case Nornerio.CoreData.Games.ServerGameType.JiuJiuMahjong:
+                case Nornerio.CoreData.Games.ServerGameType.XueZhanMahjong:
                     var currentLayoutSettingItem =
                         info.GetNewestValidStoredItem<Nornerio.CoreData.StoredItem.Extends.MahjongLayout
                             .UserMahjongLayoutItemSeed>(Database);

@@ -91,11 +91,6 @@ namespace Nornerio.CoreData.Games
         /// Hall takes 23 after the obsolete 22, which stays reserved.
         /// </summary>
         [CommField("hall")]
-        Hall = 23,
-
-        /// <summary>
-        /// 好友家园
-        /// </summary>
-        NORNERIO_HUAWEI_FRIEND = 24
+        Hall = 23
     }
 }

@@ -455,7 +455,7 @@ namespace Components.GameEntrance
                         Servers = gameList,
                         ModelData = item,
                     };
-                }).Where(d => d.GameType is not (ServerGameType.Unknown or ServerGameType.Hall))
+                }).Where(d => d.GameType is not (ServerGameType.Unknown or ServerGameType.Common))
                 .ToArray();
             _model.ShowMoreGameEntry = false;
             _model.OnSelectMoreGame = (isClick) =>

@@ -650,7 +650,7 @@ namespace Components.GlobalScene
             if (gameType == ServerGameType.Unknown)
             {
                 // When no server game type is set, seeds are matched against KitBash.
-                gameType = ServerGameType.Hall;
+                gameType = ServerGameType.KitBash;
             }
 
             var serverGameName = App.database.NowUserScene.ServerGameName;

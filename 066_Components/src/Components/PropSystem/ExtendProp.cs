@@ -54,7 +54,7 @@ namespace Components.PropSystem
                     // Without a path the database is in memory only.
                     if (path != null)
                     {
-                        var realPath = UnityImport.getValidFileName(path);
+                        var realPath = GameBase.EngineImport.UnityImport.getValidFileName(path);
                         // A missing file is seeded with initData through clojure.core/spit before
                         // the system opens it.
                         if (!File.Exists(realPath))

@@ -76,7 +76,7 @@ namespace Components.Test
         {
             App.openerHub.OpenAsync(new GameHyperlink()
             {
-                gameType = ServerGameType.XiaoXiaoLe
+                gameType = ServerGameType.MATCH_THREE
             });
         }
 
