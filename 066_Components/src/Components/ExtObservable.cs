@@ -31,13 +31,5 @@ namespace Components
                 return disposable;
             });
         }
-
-        /// <summary>
-        /// 接着执行：每个结果交给 next，得到 next 给出的结果
-        /// </summary>
-        public static IObservable<TR> Then<T, TR>(this IObservable<T> source, Func<T, IObservable<TR>> next)
-        {
-            return source.SelectMany(next);
-        }
     }
 }

@@ -47,23 +47,5 @@ namespace UnityEngine
         {
             return new Vector2(v.x, v.y);
         }
-
-        public static Vector2 WithMulX(this Vector2 v, float x)
-        {
-            return new Vector2(v.x * x, v.y);
-        }
-
-        public static Vector2 WithMulY(this Vector2 v, float y)
-        {
-            return new Vector2(v.x, v.y * y);
-        }
-
-        /// <summary>
-        /// Each component equal within Mathf.Approximately.
-        /// </summary>
-        public static bool Approximately(this Vector2 v, Vector2 other)
-        {
-            return Mathf.Approximately(v.x, other.x) && Mathf.Approximately(v.y, other.y);
-        }
     }
 }
