@@ -129,7 +129,7 @@ public static class DebugWrapper
         UnityEngine.Debug.LogErrorFormat(format, args);
     }
 
-    public static void LogException(this Exception exception)
+    public static void LogException(Exception exception)
     {
         ExceptionLogger.Log(exception, null);
     }

@@ -231,7 +231,7 @@ namespace Components.Prop
                 }
                 catch (Exception exp)
                 {
-                    exp.LogException();
+                    DebugWrapper.LogException(exp);
                 }
             }
             return false;
