@@ -1,8 +1,6 @@
-using Nornerio.Protocol.Model.NetData;
 using System.Linq;
 using BestHTTP.Decompression.Zlib;
 using BestHTTP.WebSocket;
-using CheerNow.Model;
 using Components.GameRecord;
 using Components.User;
 using Components.UI;
@@ -12,15 +10,10 @@ using UnityEngine.UI;
 using Components;
 using DG.Tweening;
 using DG.Tweening.Core.Easing;
-using Framework.Game;
 using Nornerio.Protocol;
-using Nornerio.Protocol.Data;
-using Nornerio.Protocol.Ops;
-using Nornerio.Protocol.Utilities;
 using LitJson;
 using UnityEngine.Assertions;
 using UnityEngine.Networking;
-using CryptoAES;
 using Debug = UnityEngine.Debug;
 using ViewComponents.Runtime.Script.Ext;
 using AppIntegrated;
@@ -239,7 +232,7 @@ namespace Home
 
         private void ShowPraiseCount()
         {
-            if (m_Model.recordType == GameRecordManageView.GameRecordType.History)
+            if (m_Model.recordType == GameRecordManageView.GameRecordType.NotCollected)
             {
                 //历史对局没有点赞操作
                 m_PraiseCountText.transform.parent.gameObject.SetActive(false);

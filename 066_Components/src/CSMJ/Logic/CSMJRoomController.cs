@@ -11,7 +11,6 @@ using Mahjong;
 using Mahjong.Balance;
 using static Mahjong.Messages.Resp;
 using Mahjong.Model;
-using Common.Balance;
 using Components.Cinematics;
 
 namespace CSMJ.Logic
@@ -390,7 +389,7 @@ namespace CSMJ.Logic
                 req = new PiaoJoin();
                 // Joining a side bet also queues the player for the room; exiting sends only the
                 // exit request.
-                requireQueueJoinRoom(new TRequestQueueMsg {IsQueue = true});
+                requireQueueJoinRoom(new TRequestQueueMsg {IsQueue = true}, DateTime.Now.Ticks);
             }
             else
             {

@@ -27,7 +27,7 @@ namespace Components.ProcessComm
 
         public static String[] GetRawStartupParameter()
         {
-            return Environment.GetCommandLineArgs();
+            return System.Environment.GetCommandLineArgs();
         }
 
         public static StartupParameter ParseString(string[] rawStr)

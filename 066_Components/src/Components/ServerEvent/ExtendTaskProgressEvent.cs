@@ -5,6 +5,7 @@ using System.Linq;
 using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Events.Extends;
 using Nornerio.CoreData.Events.Extends.Legacy;
+using TaskDestination = Nornerio.CoreData.Events.Extends.Legacy.TaskDestination;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Hyperlink.Extends.Types;

@@ -8,15 +8,12 @@ namespace Components.User
     using GameBase;
 
 
-    using Components.Cs.Avatar;
     using Components.DataCenter;
-    using Components.DataCenter.Ext;
     using Components.GamePropsStore.Scripts.View;
     using Components.Parsers;
     using Components.Parsers.Json;
     using Components.RealNameVerify;
     using Components.UserStoreInfo;
-    using Components.Utilities;
     using Nornerio.CoreData.StoredItem.Basic;
     using Nornerio.CoreData.User;
 
