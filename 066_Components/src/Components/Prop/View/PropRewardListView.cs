@@ -287,7 +287,7 @@ namespace Components.Prop.View
                         var customSelectableRewardItem = item as SelectableRewardItem;
                         UpdateExpireDescription(vPropRewardValidDuration, customSelectableRewardItem.option.rewards[0]);
                     }
-                }, RefreshCount);
+                }, RefreshCount, CreateView);
             });
         }
 

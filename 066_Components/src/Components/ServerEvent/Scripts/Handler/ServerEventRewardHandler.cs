@@ -72,7 +72,7 @@ namespace Components.ServerEvent.Scripts.Handler
                 },
                 OnClickUse = (p) =>
                 {
-                    ServerEventHandlerComm.GlobalScene.packageCtrler.OnUseProp(p);
+                    ServerEventHandlerComm.GlobalScene.packageCtrler.OnUseProp(p, null);
                 },
             };
 
