@@ -242,7 +242,7 @@ namespace Common
 			}
 		}
 
-        public static bool IsNewGame(this Keyword game)
+        public static bool IsNewGame(this clojure.lang.Keyword game)
         {
             // Returns false when the design context has no new-games set.
             return ClojureObjectConverter.CastSet(ClojureObjectConverter.Get(App.CljSystem.Context, Clj.Keyword("design", "new-games")))
@@ -302,7 +302,7 @@ namespace Common
             // A null filter opens the store on the taunt reward type; otherwise the filter picks
             // which items are shown.
             if (filter == null)
-                GlobalScene.userCtrler.ClickOpenStoreAndLoadingView(LoadingViewType.StoreEntryInTrashTalk, PropertyRewardType.TrashTalk);
+                GlobalScene.userCtrler.ClickOpenStoreAndLoadingView(LoadingViewType.StoreEntryInTrashTalk, PropertyRewardType.store);
             else
                 GlobalScene.userCtrler.ClickOpenStoreAndLoadingView(LoadingViewType.StoreEntryInTrashTalk, new Components.GlobalScene.PropStoreCtrler.Option() { Filter = filter });
         }

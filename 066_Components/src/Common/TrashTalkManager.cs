@@ -210,7 +210,7 @@ namespace Common
         public void UpdateTrashTalkEffect(PropUseEffect useEffect)
         {
             var contained = useEffect.FinalRewards.Any(
-                r => r.GetStoredItemType() == StoredItemType.MatchThreeFreeGiftChestCheat);
+                r => r.GetStoredItemType() == StoredItemType.audioRight);
             if(!contained)
             {
                 return;

@@ -54,6 +54,12 @@ namespace Nornerio.CoreData.Hyperlink
             HyperlinkType.RecordManager,       typeof(RecordManagerHyperlink),
             HyperlinkType.RealTimeCommunication, typeof(RealTimeCommunicationHyperlink),
             HyperlinkType.ScoreBoard,          typeof(ScoreBoardHyperlink),
+            HyperlinkType.PropUse,             typeof(PropUseHyperlink),
+            HyperlinkType.PropRecycle,         typeof(PropRecycleHyperlink),
+            HyperlinkType.PropTransfer,        typeof(PropTransferHyperlink),
+            HyperlinkType.PropCancelTransfer,  typeof(PropCancelTransferHyperlink),
+            HyperlinkType.PropAcceptTransfer,  typeof(PropAcceptTransferHyperlink),
+            HyperlinkType.ReceiveRedPacket,    typeof(ReceiveRedPacketHyperlink),
         },
         typeof(UnknownHyperlink)
     )]

@@ -5,9 +5,6 @@ using System.Threading.Tasks;
 using Components.Audio.Gramophones.Scripts;
 using Components.Cam;
 using Components.DataCenter;
-using Components.DataCenter.Extends;
-using Components.DataCenter.Extends.PropertyAppearances;
-using Components.DataCenter.Extends.Stubs;
 using Components.GamePropsStore.Scripts;
 using Components.GamePropsStore.Scripts.View;
 using Components.Prop;
@@ -18,8 +15,6 @@ using Components.PropSystem;
 using Components.RewardPreview;
 using Components.ServerEvent;
 using Components.Share;
-using Components.Task;
-using Components.Task.GATimeline;
 using Components.Topic;
 using Components.UI.PlayerList;
 using Components.User;
@@ -69,12 +64,12 @@ namespace Components.GlobalScene
         /// </summary>
         private bool _treasureBoxEnable = true;
 
-        private static PropertyShowTag[] _noShowingOnPropBarTags = { PropertyShowTag.AccompanyGamePropTag, PropertyShowTag.WatchTogetherWatermarkProp };
+        private static PropertyShowTag[] _noShowingOnPropBarTags = { PropertyShowTag.NoShowingOnPropBar };
 
         /// <summary>
         /// 使用后不播放奖励特效的道具类型
         /// </summary>
-        private static PropertyShowTag[] _noShowingAfterUseTags = { PropertyShowTag.AccompanyGamePropTag, PropertyShowTag.WatchTogetherUseToJoinRoom };
+        private static PropertyShowTag[] _noShowingAfterUseTags = { PropertyShowTag.NoShowingAfterUse };
 
         public FastPropPackageCtrler Init()
         {
@@ -392,14 +387,14 @@ namespace Components.GlobalScene
                     DoubleClickAction doubleClickAction = DoubleClickAction.Use;
                     // Props with a CostumeEdit reward, or props not valid for this app version,
                     // only open the detail panel on double click instead of being used.
-                    if (prop.AnyReward(r => r.type == PropertyRewardType.CostumeEdit) || !prop.IsAppVersionValid())
+                    if (prop.AnyReward(r => r.type == PropertyRewardType.select) || !prop.IsAppVersionValid())
                     {
                         // 显示道具面板
                         ShowPropPanel(prop, prop.GetPropEffectModeOrDefault(PropEffectMode.Package), true);
                         // ga
                         doubleClickAction = DoubleClickAction.ShowDetail;
                     }
-                    else if (prop.AnyReward(r => r.type == PropertyRewardType.RedPacketPropReceipt))
+                    else if (prop.AnyReward(r => r.type == PropertyRewardType.redPacket))
                     {
                         propRedPacketCtrler.ShowRedPacketPropShareView(prop);
                         doubleClickAction = DoubleClickAction.ShareRedPacket;
@@ -619,7 +614,7 @@ namespace Components.GlobalScene
                         Transfer(p, onTransfer);
                     };
                 // 道具使用中不能转赠
-                model.canTransfer = () => prop.status != PropertyStatus.Using;
+                model.canTransfer = () => prop.status != PropertyStatus.used;
             }
 
             if (propRecycleCtrler.couldPropBeRecycled(prop))
@@ -631,7 +626,7 @@ namespace Components.GlobalScene
                 model.isPauseCountdown = ()=> isPausePropPanelCountDown;//道具面板的回收道具的计时器暂停条件
             }
 
-            if (prop.AnyReward(r => r.type == PropertyRewardType.RedPacketPropReceipt))
+            if (prop.AnyReward(r => r.type == PropertyRewardType.redPacket))
             {
                 model.onReceiveRedPacket = propRedPacketCtrler.ShowRedPacketPropShareView;
                 // Red-packet receipt props replace use with receiving, so the panel loses its use
@@ -656,16 +651,16 @@ namespace Components.GlobalScene
             }
             // This reads Appearance.ShowTags without null checks, unlike CanBeShowed, so the prop
             // must have both of them set.
-            if (!prop.Appearance.ShowTags.Contains(PropertyShowTag.BoxPresenter) //可以用盲盒/宝箱动画表现
+            if (!prop.Appearance.ShowTags.Contains(PropertyShowTag.UseViaBox) //可以用盲盒/宝箱动画表现
                 || !prop.CanUsed(App.database.NowMsInPropSvr) //可以被用的
                 || !PropUseCtrler.IsValidToUse(prop) //当前状态可以使用
-                || !prop.rewards.Any(r => r.type == PropertyRewardType.lottery || r.type == PropertyRewardType.CostumeEdit))//包含 Lottery 或 CostumeEdit 类型的奖励
+                || !prop.rewards.Any(r => r.type == PropertyRewardType.lottery || r.type == PropertyRewardType.select))//包含 Lottery 或 CostumeEdit 类型的奖励
             {
                 return false;
             }
 
             // 找到第一个与显示相关的奖励
-            var reward = prop.rewards.FirstOrDefault(r => r.type == PropertyRewardType.lottery || r.type == PropertyRewardType.CostumeEdit);
+            var reward = prop.rewards.FirstOrDefault(r => r.type == PropertyRewardType.lottery || r.type == PropertyRewardType.select);
             if (reward == null)
             {
                 return false;
@@ -694,7 +689,7 @@ namespace Components.GlobalScene
                         OnClickUseInBox(prop, default, mode, onBeforeUse, onAfterUse);
                         onUse?.Invoke();
                     },
-                    useBtnText = prop.interactions?.Where(i => i.scene == InteractionScene.OkButton &&
+                    useBtnText = prop.interactions?.Where(i => i.scene == InteractionScene.Prop &&
                                                                i.onClick.GetType() == typeof(Nornerio.CoreData.Hyperlink.Extends.Types.PropUseHyperlink))
                                               .FirstOrDefault()?.title
                 };
@@ -719,7 +714,7 @@ namespace Components.GlobalScene
                                                 onUse?.Invoke();
                                             }
                                         };
-                                        animModel.chooseBtnText = prop.interactions?.Where(i => i.scene == InteractionScene.OkButton &&
+                                        animModel.chooseBtnText = prop.interactions?.Where(i => i.scene == InteractionScene.Prop &&
                                                                                              i.onClick.GetType() == typeof(Nornerio.CoreData.Hyperlink.Extends.Types.PropUseHyperlink))
                                                                    .FirstOrDefault()?.title;
                                         return animModel;

@@ -402,7 +402,7 @@ namespace Components.GlobalScene
                 for (int i = 0; i < eventDatas.Length; i++)
                 {
                     ServerFriendHomeEventData data = eventDatas[i];
-                    FriendNewMessageView.Model model = data.BuildViewModel<FriendNewMessageView.Model>();
+                    FriendNewMessageView.Model model = ServerEventHandlerComm.BuildViewModel<FriendNewMessageView.Model>(data);
                     if (eventDatas[i].SeedId != null)
                     {
                         // The loop reads eventDatas[i] inside the lambda. This works because
@@ -500,7 +500,7 @@ namespace Components.GlobalScene
                     var items = App.database.UserData.UserInfo
                         .GetValidHostRoomItems(App.database)
                         .ToArray();
-                    App.viewModelPubsub.Publish(new RoomStoredItems.HostRoomViewModel(items));
+                    App.viewModelPubsub.Publish(new RoomStoredItems.HostRoomViewModel(items, true));
                 }
             });
         }
@@ -570,7 +570,7 @@ namespace Components.GlobalScene
             PushToViewNoBlocking(new SelectPlayerModelingView.Model
             {
                 OnSelection = onSelection,
-                SelectionMethod = SelectionMethod.MultipleCheck,
+                SelectionMethod = SelectionMethod.Multiple,
                 UserInfos = users,
                 Action = SelectPlayerModelingView.Model.ActionType.Show,
                 AutoDisableScroll = true,

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Components.Localization;
 using Components.Audio;
 using Components.Authentication;
 using Components.BindThirdSetting;

@@ -5,6 +5,7 @@ using Components.DataCenter;
 using Components.GamePropsStore.Scripts.View;
 using Components.Prop;
 using Components.Prop.Extension;
+using Components.Pay.View;
 using static Components.Prop.View.PropPanel;
 using Components.Topic;
 using Components.UI.Showcase;
@@ -131,7 +132,7 @@ namespace Components.GlobalScene
             {
                 Filter = (PropertySeed seed) =>
                     seed.AnyReward(r => r.type == type &&
-                                        (type != PropertyRewardType.SeedsAndGemsPack ||
+                                        (type != PropertyRewardType.store ||
                                          r.GetStoredItemType() == storedItemType)),
                 CustomTitle = $"购买{type.GetRewardName(storedItemType)}道具",
                 HighlightSeedIds = HighlightSeedIds,
@@ -139,7 +140,7 @@ namespace Components.GlobalScene
             });
         }
 
-        public void Close(SeedShowcaseType showcaseType = SeedShowcaseType.Full)
+        public void Close(SeedShowcaseType showcaseType = SeedShowcaseType.PropStore)
         {
             ShowShowcase(false, false, null, showcaseType);
             // The caller's close callback runs after the showcase is hidden; _option is the one
@@ -156,7 +157,7 @@ namespace Components.GlobalScene
             bool autoCloseAfterClickBuy = true, Action onClose = null, Action onBuy = null)
         {
             _rewardPreviewCtrler.Close();
-            var model = new Model
+            var model = new Prop.View.PropPanel.Model
             {
                 propEffectMode = effectMode,
                 prop = seed,
@@ -221,7 +222,7 @@ namespace Components.GlobalScene
             }
 
             propPanelCtrler.FillSeedReward(model.Prop,
-                () => { PushToViewNoBlocking<Model>(model); });
+                () => { PushToViewNoBlocking(model); });
         }
 
         private void UpdateHighlightInfo(Option option)
@@ -253,7 +254,7 @@ namespace Components.GlobalScene
 
             // Use the free-item grouping only after sorting, so that the "other" page built from
             // free items keeps its place instead of being reordered by type.
-            var showcaseType = _option?.SeedShowcaseType ?? SeedShowcaseType.Full;
+            var showcaseType = _option?.SeedShowcaseType ?? SeedShowcaseType.PropStore;
             ShowShowcase(true, true, selected.Item2, showcaseType);
 
             Prop.GAImportProp.PropStore.Show(true);
@@ -395,7 +396,7 @@ namespace Components.GlobalScene
         }
 
         void ShowShowcase(bool show, bool forcePlayOpenAnim = false, PropertySeed selectedSeed = null,
-            SeedShowcaseType showcaseType = SeedShowcaseType.Full)
+            SeedShowcaseType showcaseType = SeedShowcaseType.PropStore)
         {
             if (_rootPage == null) return;
             // The right-hand item list always comes from a leaf page, even when the chosen tab has
@@ -422,7 +423,7 @@ namespace Components.GlobalScene
 
             // Restore purchase is offered only in the full showcase and only when the buy
             // controller allows it.
-            if (showcaseType == SeedShowcaseType.Full && _propBuyCtrler.CanRestorePurchase())
+            if (showcaseType == SeedShowcaseType.PropStore && _propBuyCtrler.CanRestorePurchase())
             {
                 model.OnClickRestorePurchase = _propBuyCtrler.RestorePurchase;
             }
@@ -530,7 +531,7 @@ namespace Components.GlobalScene
             _userCtrler.RefreshUserInfo();
             // realTimeCommunicationCtrler is public and is not set in the constructor, so it must
             // be assigned before any purchase succeeds.
-            realTimeCommunicationCtrler.CheckMicrophoneProp(new []{prop});
+            realTimeCommunicationCtrler.CheckMicrophoneProp(new []{prop}, 0);
             _option?.OnBuySeed?.Invoke(seed, prop);
         }
 

@@ -59,8 +59,8 @@ namespace Components.Prop
         {
             var payConfig = App.database.gameConfig.App.AppDeliveryConfig;
             // Only the first configured channel is used; an empty or null list yields
-            // PayChannel_NULL.
-            return payConfig.ValidPayChannels.IsNullOrEmpty() ? PayChannel.PayChannel_NULL : payConfig.ValidPayChannels[0];
+            // undefined.
+            return payConfig.ValidPayChannels.IsNullOrEmpty() ? PayChannel.undefined : payConfig.ValidPayChannels[0];
         }
 
         public bool CanRestorePurchase()
@@ -231,7 +231,7 @@ namespace Components.Prop
                 }
                 catch (Exception exp)
                 {
-                    exp.LogException();
+                    DebugWrapper.LogException(exp);
                 }
             }
             return false;

@@ -14,8 +14,6 @@ using DG.Tweening;
 using Common;
 using Nornerio.CoreData;
 using Nornerio.CoreData.Pattern.Extends;
-using Pattern;
-using Pattern.MessageQueue;
 using UnityEngine.Assertions;
 
 namespace Components.Prop
@@ -99,7 +97,7 @@ namespace Components.Prop
 
         private bool couldPropBeUsed(Property prop)
         {
-            return prop.status == PropertyStatus.Using;
+            return prop.status == PropertyStatus.used;
         }
 
         private IObservable<PropUseEffect> RequireUse(PropPreProcessData data)

@@ -4,7 +4,6 @@ using Components.Prop;
 using Components.Prop.Extension;
 using Components.Prop.View;
 using Components.ResourceDatabase;
-using Components.RewardPreview.Scripts;
 using DG.Tweening;
 using GameAnalyticsSDK;
 using Nornerio.CoreData;
@@ -187,7 +186,7 @@ namespace Components.RewardPreview
         private void UpdateLevel(long level)
         {
             
-            PropAppearanceLevelConfig.ColorConfig colorConfig = levelConfig.GetColorConfig(level, PropAppearanceLevelConfig.LevelConfigType.DibsUI);
+            PropAppearanceLevelConfig.ColorConfig colorConfig = levelConfig.GetColorConfig(level, PropAppearanceLevelConfig.LevelConfigType.Preview);
             // Level 0 always uses the default colour, whatever the config returns for it.
             if (level == 0 || colorConfig == null)
             {

@@ -6,9 +6,9 @@ using Components.Prop.View;
 using Components.UserStoreInfo;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.StoredItem;
-using Nornerio.CoreData.StoredItem.Core;
 using Nornerio.CoreData.StoredItem.Extends;
 using Nornerio.CoreData.StoredItem.Hub;
+using Nornerio.CoreData.StoredItem.UserItemSeed;
 using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -47,7 +47,7 @@ namespace Components.RewardPreview
 
         bool TablePreviewFilter(IUserItemSeed s)
         {
-            return s.Type.IsTableItem() || s.Type == StoredItemType.TableSkin;
+            return s.Type.IsTableItem() || s.Type == StoredItemType.tableTopMat;
         }
 
         void ShowPreviewIndicator(PropertyReward reward, StoredItemView[] views)

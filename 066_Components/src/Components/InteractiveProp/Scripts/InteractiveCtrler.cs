@@ -76,7 +76,7 @@ namespace Components.InteractiveProp.Scripts
                     PushToView(new InteractiveSendView.Model
                     {
                         clear = false,
-                        avatar = RoomPlayerAvatar.GetInstance().Avatars[fromIndex],
+                        avatar = RoomPlayerAvatar.GetInstance(false).Avatars[fromIndex],
                         path = curve,
                         onSendEnd = () => { OnDesktopEnd(effectEvent, fromIndex, toIndex, link); },
                         effectShow = link,
@@ -111,7 +111,7 @@ namespace Components.InteractiveProp.Scripts
                     PushToView(new InteractiveSendView.Model
                     {
                         clear = false,
-                        avatar = RoomPlayerAvatar.GetInstance().Avatars[0],
+                        avatar = RoomPlayerAvatar.GetInstance(false).Avatars[0],
                         path = curve,
                         onSendEnd = () =>
                         {
@@ -208,9 +208,9 @@ namespace Components.InteractiveProp.Scripts
             // A missing Agree or Disagree button gives null here; the ?. calls below then open a
             // null target.
             var btnAgree = effectEvent.Interaction.Buttons.FirstOrDefault(data =>
-                data.OnClick is InteractiveResponseHyperlink { RespondType: RespondType.Agree });
+                data.OnClick is InteractiveResponseHyperlink { RespondType: RespondType.Accept });
             var btnDisagree = effectEvent.Interaction.Buttons.FirstOrDefault(data =>
-                data.OnClick is InteractiveResponseHyperlink { RespondType: RespondType.Disagree });
+                data.OnClick is InteractiveResponseHyperlink { RespondType: RespondType.Refuse });
             if (effectEvent.AutoAccept) // 启用了自动接受
             {
                 App.openerHub.OpenAsync(btnAgree?.OnClick);
@@ -272,7 +272,7 @@ namespace Components.InteractiveProp.Scripts
         private void PlaySelfAvatarDenyEffect(EffectShowHyperlink link, string toUser, int toSeat)
         {
             var entity = GetReceivedEntities(link).FirstOrDefault();
-            if (toUser != RoomPlayerAvatar.GetInstance().Avatars[toSeat].UserName)
+            if (toUser != RoomPlayerAvatar.GetInstance(false).Avatars[toSeat].UserName)
             {
                 if (entity != null)
                 {
@@ -325,7 +325,7 @@ namespace Components.InteractiveProp.Scripts
                     PushToView(new InteractiveSendView.Model
                     {
                         clear = false,
-                        avatar = RoomPlayerAvatar.GetInstance().Avatars[fromSeat],
+                        avatar = RoomPlayerAvatar.GetInstance(false).Avatars[fromSeat],
                         path = curve,
                         entity = entity,
                         effectShow = link,

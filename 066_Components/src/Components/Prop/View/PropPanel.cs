@@ -171,7 +171,7 @@ namespace Components.Prop.View
                     {
                         case TimeType.Unknown:
                             return null;
-                        case TimeType.Relative:
+                        case TimeType.Duration:
                             return $"购买后{seedValidPeriodDesc}可用";
                         default:
                             return $"{seedValidPeriodDesc}后可用";
@@ -202,7 +202,7 @@ namespace Components.Prop.View
                         {
                             case TimeType.Unknown:
                                 return null;
-                            case TimeType.Relative:
+                            case TimeType.Duration:
                                 return $"请购买后{seedValidPeriodDesc}内使用";
                             default:
                                 return $"请在{seedValidPeriodDesc}前使用";
@@ -250,7 +250,7 @@ namespace Components.Prop.View
                 {
                     if (Rewards == null || Rewards.Length == 0) return null;
                     var gender = App.database.UserInfo.SafeGender();
-                    if (Rewards.All((reward) => !reward.IsAvatarRewardMatchGender(gender)))
+                    if (Rewards.All((reward) => !AvatarHelper.IsAvatarRewardMatchGender(reward, gender)))
                     {
                         if (gender != StoredAvatarGenderType.Male)
                             return "男性角色专用";
@@ -322,9 +322,9 @@ namespace Components.Prop.View
                 return prop != null && interaction.scene == InteractionScene.Seed
                     && interaction.InteractionCanBeShowed() && interaction.visibleCondition switch
                     {
-                        InteractionVisibleCondition.Always => true,
-                        InteractionVisibleCondition.OnSale => ((PropertySeed)prop).seedSale,
-                        InteractionVisibleCondition.NotOnSale => !((PropertySeed)prop).seedSale,
+                        InteractionVisibleCondition.Default => true,
+                        InteractionVisibleCondition.Sale => ((PropertySeed)prop).seedSale,
+                        InteractionVisibleCondition.NotSale => !((PropertySeed)prop).seedSale,
                         _ => false
                     };
             }
@@ -334,13 +334,13 @@ namespace Components.Prop.View
                 var b = prop != null && interaction.scene == InteractionScene.Prop
                     && interaction.InteractionCanBeShowed() && interaction.visibleCondition switch
                     {
-                        InteractionVisibleCondition.Always => true,
-                        InteractionVisibleCondition.BeUsed => CanUse,
-                        InteractionVisibleCondition.NotUse => !CanUse,
-                        InteractionVisibleCondition.BeRecycled => CanRecycle,
-                        InteractionVisibleCondition.BeTransfer => CanTransfer,
-                        InteractionVisibleCondition.BeAcceptTransfer => CanAcceptTransfer,
-                        InteractionVisibleCondition.BeCancelTransfer => CanCancelTransfer,
+                        InteractionVisibleCondition.Default => true,
+                        InteractionVisibleCondition.CanUse => CanUse,
+                        InteractionVisibleCondition.CantUse => !CanUse,
+                        InteractionVisibleCondition.CanRecycle => CanRecycle,
+                        InteractionVisibleCondition.CanTransfer => CanTransfer,
+                        InteractionVisibleCondition.CanAcceptTransfer => CanAcceptTransfer,
+                        InteractionVisibleCondition.CanCancelTransfer => CanCancelTransfer,
                         _ => false
                     };
                 return b;
@@ -556,7 +556,7 @@ namespace Components.Prop.View
                 return;
             }
 
-            var colorConfig = _levelConfig.GetColorConfig(apprLevel, PropAppearanceLevelConfig.LevelConfigType.Item);
+            var colorConfig = _levelConfig.GetColorConfig(apprLevel, PropAppearanceLevelConfig.LevelConfigType.PropPanel);
             // Show Level
             if (levelRoot != null) levelRoot.SetActive(true);
             topBgImage.color = colorConfig.bgColor;
@@ -680,7 +680,7 @@ namespace Components.Prop.View
                 && _buyView != null)
             {
                 _buyView.SetActive(true);
-                var receiveSeed = model.PropSeed?.seedPriceType == SeedPriceType.Free;
+                var receiveSeed = model.PropSeed?.seedPriceType == SeedPriceType.None;
                 var canBuyWithMoney = model.onBuyWithMoney != null;
                 
                 // A buy link with no seedId gets this seed's id. The interaction object itself is
@@ -997,13 +997,13 @@ namespace Components.Prop.View
                             {
                                 if (interaction.titleColorBottom != null)
                                 {
-                                    ColorString.Hex2Color(interaction.titleColorBottom, ref bottomColor);
+                                    ColorString.Hex2Color(interaction.titleColorBottom, out bottomColor);
                                     vpTextGradient.colorBottom = bottomColor;
                                 }
 
                                 if (interaction.titleColorTop != null)
                                 {
-                                    ColorString.Hex2Color(interaction.titleColorTop, ref topColor);
+                                    ColorString.Hex2Color(interaction.titleColorTop, out topColor);
                                     vpTextGradient.colorTop = topColor;
                                 }
                             }
@@ -1191,7 +1191,7 @@ namespace Components.Prop.View
             if (rewardPreviewTipText != null){
                 var type = PreviewRewardType();
                 var regionId = PreviewReginId();
-                if (type == StoredItemType.Avatar)
+                if (type == StoredItemType.audioRight)
                 {
                     rewardPreviewTipText.txtInfo.text = regionId == null ? "点击奖励可试听" : "方言暂不支持试听";
                 }

@@ -38,20 +38,11 @@ namespace Components.GamePropsStore.Scripts.View
 
         private static readonly StoredItemType[] TableTypes =
         {
-            StoredItemType.BasicTableSkin,
-            StoredItemType.AdvancedTableSkin,
-            StoredItemType.TableBackground,
-            StoredItemType.GeneralTableBgm,
-            StoredItemType.MissionGirlTableBgm,
-            StoredItemType.BattleGirlTableBgm,
-            StoredItemType.TableRailMaterial,
-            StoredItemType.NotepadInsert,
-            StoredItemType.TableRailTrim,
-            StoredItemType.TablePanelSpeaker,
-            StoredItemType.MaliceChineseDeck,
-            StoredItemType.GeneralTableLight,
-            StoredItemType.MissionGirlTableLight,
-            StoredItemType.BattleGirlTableLight,
+            StoredItemType.tableTopMat,
+            StoredItemType.tableTopImg,
+            StoredItemType.tableEdgeMat,
+            StoredItemType.tableEdgeImg,
+            StoredItemType.tableAtmosphere,
         };
 
         public override Task UpdateView(Model model)
@@ -81,14 +72,14 @@ namespace Components.GamePropsStore.Scripts.View
         /// </summary>
         public static void RefreshTableHighlight(IEnumerable<UserItem> items)
         {
-            items = items.Where(i => i?.Seed is UserItemSeed.AUserItemSeed && TableTypes.Contains(i.Seed.Type));
+            items = items.Where(i => i?.Seed is Nornerio.CoreData.StoredItem.UserItemSeed.AUserItemSeed && TableTypes.Contains(i.Seed.Type));
             var userItems = items as UserItem[] ?? items.ToArray();
             if (!userItems.Any())
                 return;
             // Remaining time is the highlight length minus the item's age, floored at 0, e.g.
             // 10000 ms minus an age of 3000 ms leaves 7000 ms.
             var maxDurationMills = userItems.Max(item =>
-                Math.Max(0, ((UserItemSeed.AUserItemSeed) item.Seed).HighlightDurationMs -
+                Math.Max(0, ((Nornerio.CoreData.StoredItem.UserItemSeed.AUserItemSeed) item.Seed).HighlightDurationMs -
                             (EpochTime.ToEpochTime(DateTime.Now) - item.CreatedMs)));
             App.viewModelPubsub.Publish(new Model()
             {

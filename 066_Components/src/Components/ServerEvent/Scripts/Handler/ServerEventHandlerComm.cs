@@ -74,7 +74,7 @@ namespace Components.ServerEvent.Scripts.Handler
             {
                 new QueueTask(model, onComplete, "non-blocking")
                 {
-                    EnqueueType = EnqueueType.NonBlocking
+                    EnqueueType = EnqueueType.Tail
                 }
             });
         }
