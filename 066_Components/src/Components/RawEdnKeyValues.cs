@@ -20,6 +20,10 @@ namespace Components
         {
             this.Data = data;
         }
+        public RawEdnKeyValues(params Tuple<Edn, Edn>[] data) : this((IEnumerable<Tuple<Edn, Edn>>) data)
+        {
+        }
+
         public IEnumerable<Tuple<Edn, Edn>> ToEdnKeyValues()
         {
             return Data;

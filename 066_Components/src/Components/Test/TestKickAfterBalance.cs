@@ -102,7 +102,7 @@ namespace Components.Test
                 // A game is tested only if it is in validGames and not in ignoreGames, and only
                 // the first server entry of each game type is used.
                 var tasks = GameEntranceCtrler.GameServers.CastMap()
-                    .Select(kv =>
+                    .Cast<clojure.lang.IMapEntry>().Select(kv =>
                     {
                         var gt = ExtendServerGameType.ToServerGameType((ClojureObjectConverter.CastKeyword(kv.key())));
 

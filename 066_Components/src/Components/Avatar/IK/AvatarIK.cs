@@ -4,6 +4,7 @@ using RootMotion;
 using RootMotion.FinalIK;
 using UnityEngine;
 using ViewComponents.Async;
+using Components.Elnomex.IK;
 
 namespace Components.Avatar.IK
 {

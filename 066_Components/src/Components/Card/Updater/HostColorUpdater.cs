@@ -15,8 +15,8 @@ namespace Components.Card.Updater
 
         protected override void UpdateModel(HostView.Model model, ref float timeTaken)
         {
-            // The host colour is applied only in the Init and Complete phases.
-            if(model.phase == HostView.Model.Phase.Complete || model.phase == HostView.Model.Phase.Init)
+            // The host colour is applied only in the None (initial) and Complete phases.
+            if(model.phase == HostView.Model.Phase.Complete || model.phase == HostView.Model.Phase.None)
             {
                 if(sorter)
                 {

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Common;
 using Components;
 using Components.ExceptionTrack;
+using Components.DataCenter.External.Sharing.Android;
 using Components.Extend;
 using Components.Parsers.Json;
 using Components.Topic;
@@ -11,6 +12,7 @@ using GameBase;
 using GameBase.Http;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends;
+using Nornerio.CoreData.SystemContext;
 using UniRx;
 using UnityEngine;
 
@@ -77,13 +79,13 @@ namespace com.prideria.zalnora
     #endregion
 
     /// <summary>
-    /// Shows a notice only when the status is Close, and returns true in exactly that case. A null
+    /// Shows a notice only when the status is UnderMaintenance, and returns true in exactly that case. A null
     /// status returns false.
     /// </summary>
     public static bool HandleServerStatus(ServerStatusEventData serverStatus)
     {
       ServerStatusEventData d = serverStatus;
-      if (d != null && d.serverStatus == ServerStatus.Close)
+      if (d != null && d.serverStatus == ServerStatus.UnderMaintenance)
       {
         ConfirmationBox.ShowMessage(
             serverStatus.Message,
@@ -101,7 +103,7 @@ namespace com.prideria.zalnora
             ButtonLayoutType.OKButtonOnRight
           );
       }
-      return d != null && d.serverStatus == ServerStatus.Close;
+      return d != null && d.serverStatus == ServerStatus.UnderMaintenance;
     }
 
   }
