@@ -51,14 +51,14 @@ public class GA
         Send("design", string.Join(":", eventPath) + " = " + value);
     }
 
-    public static void Report(string[] eventPath, string part, float value)
+    public static void Report(string[] eventPath, string more, float value)
     {
-        Report(value, Append(eventPath, part));
+        Report(value, Append(eventPath, more));
     }
 
-    public static void Report(string[] eventPath, string part1, string part2, float value)
+    public static void Report(string[] eventPath, string more1, string more2, float value)
     {
-        Report(value, Append(eventPath, part1, part2));
+        Report(value, Append(Append(eventPath, more1), more2));
     }
 
     /// <summary>
@@ -108,20 +108,20 @@ public class GA
         Report((float) (DateTime.Now - _appStart).TotalSeconds, "AllGameTimeInApp", gameSign);
     }
 
+    static string[] Append(string[] path, string last)
+    {
+        var result = new string[path.Length + 1];
+        path.CopyTo(result, 0);
+        result[path.Length] = last;
+        return result;
+    }
+
     static string[] Prepend(string first, string[] rest)
     {
         var path = new string[rest.Length + 1];
         path[0] = first;
         rest.CopyTo(path, 1);
         return path;
-    }
-
-    static string[] Append(string[] path, params string[] more)
-    {
-        var all = new string[path.Length + more.Length];
-        path.CopyTo(all, 0);
-        more.CopyTo(all, path.Length);
-        return all;
     }
 
     static void Send(string kind, string content)

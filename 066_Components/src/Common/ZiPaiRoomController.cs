@@ -56,7 +56,7 @@ namespace Common
       var p = m_CommDataBase.getPlayerInfoBySeatIdx(data.SeatIndex);
       if (p != null)
       {
-        p.m_State = data.IsOffLine ? TUserState.dtEscape : TUserState.dtNormal;
+        p.m_State = data.IsOffLine ? TUserState.dtNetErr : TUserState.dtNormal;
       }
       UpdatePlayerStatusFlags();
     }
@@ -137,7 +137,7 @@ namespace Common
       {
         ReceiveDealCardLastInHand(new TDealCardLastInHand(), receiveTimeTicks);
       }
-      var applySeats = new[] { TSeatType.stRight, TSeatType.stTop };
+      var applySeats = new TSeatType[] { TSeatType.stRight, TSeatType.stTop };
       PushToView(new CardIntoHandViewModel { applySeats = applySeats });
       PushToView(new RandomAnimPlayerModel { Category = RdAnimCategory.PlayingCard, ApplySeats = applySeats });
     }
@@ -542,7 +542,7 @@ namespace Common
           // Hu-xi counts only for 2-7-10 sets and for 1-2-3 runs, whichever position the claimed
           // card filled. Each such set adds 6 for card numbers above 10 and 3 for the rest.
           if (et == TEatType.et2710 ||
-            (et == TEatType.etFirst &&
+            (et == TEatType.etHead &&
               ((data.CardNo == TScripCardNo.scDa_1 || data.CardNo == TScripCardNo.scXiao_1)) ||
             ((et == TEatType.etMiddle &&
               (data.CardNo == TScripCardNo.scDa_2 || data.CardNo == TScripCardNo.scXiao_2))) ||
@@ -866,7 +866,7 @@ namespace Common
       PushToView(new CardIntoHandViewModel
       {
         Reset = true,
-        applySeats = new[] { TSeatType.stRight, TSeatType.stTop }
+        applySeats = new TSeatType[] { TSeatType.stRight, TSeatType.stTop }
       });
       PushToView(new RandomAnimPlayerModel { Reset = true });
 
@@ -901,7 +901,7 @@ namespace Common
       PushToView(new CardIntoHandViewModel
       {
         Reset = true,
-        applySeats = new[] { TSeatType.stRight, TSeatType.stTop }
+        applySeats = new TSeatType[] { TSeatType.stRight, TSeatType.stTop }
       });
       PushToView(new RandomAnimPlayerModel { Reset = true });
       var voiceRegionId = m_CommDataBase.GetVoiceInfo(m_CommDataBase.m_SeatIdx).region.regionID;

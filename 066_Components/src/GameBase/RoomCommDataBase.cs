@@ -13,15 +13,12 @@ namespace GameBase
     using Components.Balance;
     using Components.DataCenter;
     using Components.Game;
-    using Components.Image;
-    using Components.Local;
     using Components.PlayerInfo;
     using Components.Topic;
-    using Components.UI.Component;
     using Components.UI.PlayerInfo;
     using Components.User;
     using static Console;
-    using ExceptionUtils;
+    using Components.ExceptionUtils;
     using Nornerio.Bamboo;
     using Nornerio.Protocol;
 
@@ -335,7 +332,7 @@ namespace GameBase
             }
             catch (Exception e)
             {
-                DebugWrapper.LogExceptionWithExtraMessage(e);
+                DebugWrapper.LogException(e);
                 return new NextGameModel { show = false };
             }
         }

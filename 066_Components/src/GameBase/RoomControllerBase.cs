@@ -2,7 +2,6 @@ using Nornerio.Bamboo;
 using Nornerio.Bamboo.PubSub;
 using AppIntegrated;
 using Common;
-using Common.ConcreteUI;
 using Common.GameModel;
 using static Common.GameModelEvents;
 using Components;
@@ -17,16 +16,11 @@ using Common.GameModel.Flag;
 using Common.GameModel.View;
 using UniRx;
 using UnityEngine;
-using HallRespSet1.Resp.HallBaseMsg;
 using PokerGames.SDH.Room.View.SwitchByGameType;
 using Components.Avatar;
-using Components.Avatar.Events;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.CoreData.User;
-using Nornerio.Protocol.model;
 using Nornerio.ClojureTool;
-using Telemetry;
-using Consortia.Renrania.LocalMatch;
 using Components.Test;
 using Nornerio.CoreData.StoredItem;
 using Components.ResourceDatabase;
@@ -35,7 +29,6 @@ using Components.Topic.Game;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Components.Game;
 using Components.Game.View;
-using PokerGames.SDH.Common;
 using Components.PerspectiveBalance;
 using Components.Balance;
 using Components.HurryUp;
@@ -573,7 +566,7 @@ namespace GameBase
                     // Ready is shown as true only while no game is being played.
                     PushMsgToSendQueue(new PlayerReadyView.Model
                     {
-                        Ready = App.database.CurrentGameStatus != DataCenter.GameStatus.PlayingGame,
+                        Ready = App.database.CurrentGameStatus != Components.DataCenter.GameStatus.PlayingGame,
                         SeatType = (int)m_CommDataBase.SeatIndexToSeatType(msg.SeatIndex),
                         OnReady = (seatType, avatarGesture, key) =>
                         {
@@ -904,11 +897,11 @@ namespace GameBase
 
         public TSeatType ServerSeatIdxToViewIdx(int serverSeatIdx) => m_CommDataBase.SeatIndexToSeatType(serverSeatIdx);
         
-        private void OnGameStatusChanged(DataCenter.GameStatus status)
+        private void OnGameStatusChanged(Components.DataCenter.GameStatus status)
         {
             // Leaving the balance screen flushes any queued append-balance entries to the view one
             // by one.
-            if (status != DataCenter.GameStatus.ShowBalance)
+            if (status != Components.DataCenter.GameStatus.ShowBalance)
             {
                 _showingBalance2 = false;
                 m_CommDataBase.m_AppendBalanceModelList.ForEach(PushToView);
@@ -918,10 +911,10 @@ namespace GameBase
 
         private IEnumerable<IDisposable> Subscribe(PubSub topics)
         {
-            yield return topics.Subscribe<DataCenter.AppendBalance>(ReceiveAppendBalance);
+            yield return topics.Subscribe<Components.DataCenter.AppendBalance>(ReceiveAppendBalance);
         }
 
-        private void ReceiveAppendBalance(DataCenter.AppendBalance appendBalance)
+        private void ReceiveAppendBalance(Components.DataCenter.AppendBalance appendBalance)
         {
             // The user info may arrive after the game status has changed, so the status is checked
             // inside the callback.
@@ -936,7 +929,7 @@ namespace GameBase
 
                 // Appends are queued only while this same game's balance is showing. Otherwise
                 // they are pushed straight to the view.
-                if (App.database.CurrentGameStatus != DataCenter.GameStatus.ShowBalance || appendBalance.GameId != m_CommDataBase.m_GameID)
+                if (App.database.CurrentGameStatus != Components.DataCenter.GameStatus.ShowBalance || appendBalance.GameId != m_CommDataBase.m_GameID)
                 {
                     PushToView(model);
                     return;
@@ -1096,7 +1089,7 @@ namespace GameBase
         {
             // Subclasses that override this method drop this sound unless they call the base
             // method.
-            App.AudioManager.PlayOneShot(Balance1WinAudioTags, Audio.AudioSourceType.Sound);
+            App.AudioManager.PlayOneShot(Balance1WinAudioTags, Components.Audio.AudioSourceType.Sound);
         }
 
         private bool _showingBalance2;
@@ -1320,7 +1313,7 @@ namespace GameBase
 
         protected virtual void NextGameInBalance()
         {
-            PushToView(new BalanceSecondModel { isShow = false });
+            PushToView(new Components.PerspectiveBalance.BalanceSecondModel { isShow = false });
             GAImportRoom.NextGameInBalance();
 
             if (LastFriendGame())
@@ -1337,7 +1330,7 @@ namespace GameBase
             FastStartNextGame();
         }
 
-        internal BalanceSecondModel BuildGameBalanceModel(Action<string> onEnd)
+        internal Components.PerspectiveBalance.BalanceSecondModel BuildGameBalanceModel(Action<string> onEnd)
         {
             var isScore = m_CommDataBase.isFriendGame;
             return BuildBalance2Model(shareCtrler, isScore, onEnd);
@@ -1350,7 +1343,7 @@ namespace GameBase
         /// <param name="isFriendGame"></param>
         /// <returns></returns>
 
-        protected virtual BalanceSecondModel BuildBalance2Model(ShareGameResultController shareCtrler,
+        protected virtual Components.PerspectiveBalance.BalanceSecondModel BuildBalance2Model(ShareGameResultController shareCtrler,
             bool isFriendGame = false, Action<string> onEnd = null)
         {
             var playerBalanceSecondModels = getPlayerBalanceSecondModels();
@@ -1361,12 +1354,12 @@ namespace GameBase
             var onNext = onEnd != null
                 ? new Action(() =>
                 {
-                    PushToView(new BalanceSecondModel { isShow = false });
+                    PushToView(new Components.PerspectiveBalance.BalanceSecondModel { isShow = false });
                     onEnd("next-game");
                 })
                 : new Action(NextGameInBalance);
 
-            return new BalanceSecondModel
+            return new Components.PerspectiveBalance.BalanceSecondModel
             {
                 isShow = true,
                 seatModel = TableUtils.OldGameSeatModel,
@@ -1374,7 +1367,7 @@ namespace GameBase
                 tax = m_CommDataBase.serverInfo.m_Tax,
                 onContinueGame = shareCtrler.WrapWaitShareDone(() =>
                 {
-                    PushToView(new BalanceSecondModel { isShow = false });
+                    PushToView(new Components.PerspectiveBalance.BalanceSecondModel { isShow = false });
                     onFinish();
                     GAImportRoom.NextGameByClickBG();
                 }),
@@ -1390,7 +1383,7 @@ namespace GameBase
                             onFinish();
                         }
                     },
-                    isShare: false,
+                    skipBalance: false,
                     LastFriendGame()),
                 showReturnBtn = !AppController.Instance.IsReplay,
                 onReturn = onEnd != null ? new Action(() => onEnd("exit-game")) : this.ReturnToHome,
@@ -1398,8 +1391,8 @@ namespace GameBase
                 {
                     if (selfSeat != null)
                     {
-                        App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTags.Ui.BalanceWon : AudioTags.Ui.BalanceNoWon,
-                            Audio.AudioSourceType.Sound);
+                        App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTag.SoundEffectWin : AudioTag.SoundEffectLose,
+                            Components.Audio.AudioSourceType.Sound);
                     }
                 },
                 onCanSkip = () =>
@@ -1408,7 +1401,7 @@ namespace GameBase
                     {
                         OnBalanceFinish = () =>
                         {
-                            PushToView(new BalanceSecondModel { isShow = false });
+                            PushToView(new Components.PerspectiveBalance.BalanceSecondModel { isShow = false });
                             ShowSimpleBalance?.Invoke();
                             onFinish();
                         }

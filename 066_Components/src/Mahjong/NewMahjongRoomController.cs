@@ -18,11 +18,9 @@ using Components.PlayerInfo;
 using Mahjong.Balance;
 using Mahjong.Model;
 using MahjongGames.Common.Balance;
-using Mahjong.Game.GA;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.StoredItem.Extends;
 using Components.Topic;
-using Common.GameModel.TrashTalkModel;
 using ActionTopic = Components.Topic.ActionTopic;
 
 namespace Mahjong
@@ -32,10 +30,10 @@ namespace Mahjong
         // 动画按牌类型映射
         private static readonly Dictionary<TileAction, AvatarAnimMix> _animMixesMap = new Dictionary<TileAction, AvatarAnimMix>()
         {
-            { TileAction.Eat, AvatarAnimMix.Make(AvatarGesture.mj_chi, sound: "mj_chi") },
-            { TileAction.Peng, AvatarAnimMix.Make(AvatarGesture.mj_chi, sound: "mj_peng") },
-            { TileAction.Bu, AvatarAnimMix.Make(AvatarGesture.mj_chi, sound: "mj_bu") },
-            { TileAction.Gang, AvatarAnimMix.Make(AvatarGesture.mj_chi, sound: "mj_gang") },
+            { TileAction.Eat, AvatarAnimMix.Make(AvatarGesture.mj_chi, gestureKey: "mj_chi") },
+            { TileAction.Peng, AvatarAnimMix.Make(AvatarGesture.mj_chi, gestureKey: "mj_peng") },
+            { TileAction.Bu, AvatarAnimMix.Make(AvatarGesture.mj_chi, gestureKey: "mj_bu") },
+            { TileAction.Gang, AvatarAnimMix.Make(AvatarGesture.mj_chi, gestureKey: "mj_gang") },
         };
         
         protected GameBase.TSeatType[] PlayingAnimInGameSeats { get; set; }
@@ -424,16 +422,16 @@ namespace Mahjong
             CloseSelectOptionBar();   //  接服务器请求拒绝的操作弹窗关闭
 
             // A hidden kong becomes AnGang. Every other type, Small included, becomes MingGang.
-            GroupType ht = commMsg.info.type == GangInfo.Type.Hidden ? GroupType.AnGang : GroupType.MingGang;
+            GroupType ht = commMsg.info.type == GangInfo.Type.Hidden ? GroupType.GangHidden : GroupType.GangShown;
             // tileCodes 用来做camera focus目标，图片不取用这里的
             int[] tileCodes = new int[]
                 {commMsg.info.tileCode, commMsg.info.tileCode, commMsg.info.tileCode, commMsg.info.tileCode};
 
             var character = Data.GetCharacterBySeatIndex(commMsg.seatIndex);
-            // A Small kong upgrades the existing pong group whose three codes match, in place. If
+            // A kong after a pong upgrades the existing pong group whose three codes match, in place. If
             // none is found, the error is logged and a new group is added so the hand still counts
             // four tiles.
-            if (commMsg.info.type == GangInfo.Type.Small)
+            if (commMsg.info.type == GangInfo.Type.AfterPeng)
             {
                 // 先碰后杠 {0,3,4}->Gang
                 var g = character.handGroups.Find(g =>
@@ -469,7 +467,7 @@ namespace Mahjong
         {
             // 物品鉴权：装扮特效类
             if (null == Components.UserStoreInfo.ExtendStoredItemHub.GetValidStoryboardRight(m_CommDataBase.GetPlayerModel(seatIndex, PlayerModel.Status.Joined).info.PropInfo,
-                    Components.App.database, StoryboardRight.StoryboardRightType.MainRank))
+                    Components.App.database, Nornerio.CoreData.StoredItem.Extends.StoryboardRight.StoryboardRightType.MjAskCard))
                 return;
             
             if (!_animMixesMap.ContainsKey(action))
@@ -482,7 +480,7 @@ namespace Mahjong
                 seat = Data.SeatIndexToSeatType(seatIndex),
                 animMix = _animMixesMap[action]
             };
-            PushToView(new PortraitsModel(isAttitude: true, acts: animAct) {effectMode = PortraitEffectMode.storyboard});
+            PushToView(new PortraitsModel(isShow: true, acts: animAct) {effectMode = PortraitEffectMode.storyboard});
         }
 
         public virtual void recvSeizePai(SeizePai commMsg, long ticks)
@@ -785,7 +783,7 @@ namespace Mahjong
             var winStyleInfos = new List<WinStyleInfo>(typeCount);
             for (int i = 0; i < typeCount; i++)
             {
-                WinStyleInfo m;
+                WinStyleInfo m = default;
                 m.name = balanceData.winType[(int)seatType][i] switch
                 {
                     "ZiMo" => "自摸",

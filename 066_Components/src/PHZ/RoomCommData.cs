@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Components.GameLib.GameEngine.Network;
 using GameBase;
 using GameModel;
-using CashFlow;
 using Common.GameModel;
 using Common;
 using ScripCardType;
@@ -209,7 +208,7 @@ namespace PHZ
         }
         public override void analyzePlayerBaseInfo(ref GameUserInfoMsg chr, List<string> strList)
         {
-            chr.Parse(strList);
+            chr.Parse(strList, 0);
         }
 
         //请求退出房间

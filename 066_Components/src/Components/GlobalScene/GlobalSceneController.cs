@@ -29,10 +29,8 @@ using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Hyperlink;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.StoredItem;
-using Nornerio.Protocol.Service;
 using UniRx;
 using UnityEngine;
-using Nornerio.Protocol.StartGame;
 
 namespace Components.GlobalScene
 {

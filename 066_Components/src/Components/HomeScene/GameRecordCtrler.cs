@@ -1,11 +1,11 @@
 using System;
+using Nornerio.Bamboo.PubSub;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Common;
 using Components;
-using Components.Connections;
 using Components.DataCenter;
 using Components.GameRecord;
 using Components.GlobalScene;
@@ -54,7 +54,7 @@ namespace Components.HomeScene
 
         private void UpdateRecordList()
         {
-            PushToView(new Model()
+            PushToView(new Home.GameRecordManageView.Model()
             {
                 ShowType = ShowType.UnChange,
                 CanPlayRecord = CanPlayRecord,
@@ -115,7 +115,7 @@ namespace Components.HomeScene
             exitFromRecordScene = false;
         }
 
-        private Model _model;
+        private Home.GameRecordManageView.Model _model;
 
         /// <summary>
         /// Replays cannot start while in a queue or in a game; this is pushed again whenever the
@@ -125,7 +125,7 @@ namespace Components.HomeScene
         
         public void ShowGameRecordManageView(GameRecordType? showTab = GameRecordType.NotCollected)
         {
-            var model = new Model
+            var model = new Home.GameRecordManageView.Model
             {
                 replayCallback = PlayReplay,
                 collectCallback = CollectGameRecord,
@@ -223,7 +223,7 @@ namespace Components.HomeScene
         
         public void HideGameRecordManageView()
         {
-            _model = new Model
+            _model = new Home.GameRecordManageView.Model
             {
                 ShowType = ShowType.Hide
             };

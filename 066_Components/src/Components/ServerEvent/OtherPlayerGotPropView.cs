@@ -6,7 +6,6 @@ using UnityEngine;
 
 using Common;
 using Nornerio.CoreData.Prop;
-using MaterialConfig;
 using Components.DataCenter;
 using Components.Extend;
 using UniRx;
@@ -117,7 +116,7 @@ namespace Components.ServerEvent
 		/// </summary>
 		public static bool IsSupport(RoomType roomType, bool isReplay)
 		{
-			return roomType == RoomType.Playing && !isReplay;
+			return roomType == RoomType.NORMAL && !isReplay;
 		}
 
 		static bool CanPushModel(NewPropEvent e)

@@ -1,3 +1,4 @@
+using Components;
 using Components.Attributes;
 using Components.Avatar;
 using Components.PlayerInfo;
@@ -86,7 +87,7 @@ namespace Common.GameModel.View
                 return;
             }
 
-            if (avatars == null)
+            if (this.avatars == null)
             {
                 PrettyLog.Warn("Avatars is not assigned for {0}", name);
                 return;
