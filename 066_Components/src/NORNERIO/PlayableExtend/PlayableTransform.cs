@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Playables;
 using UnityEngine.Timeline;
-using Components;
 
 namespace Nornerio.PlayableExtend
 {
@@ -159,7 +158,7 @@ namespace Nornerio.PlayableExtend
             else if (playerData is TransformArray)
             {
                 var target = (TransformArray)playerData;
-                foreach (var t in target.array)
+                foreach (var t in target.transforms)
                 {
                     // Null entries are skipped.
                     if (t == null)
