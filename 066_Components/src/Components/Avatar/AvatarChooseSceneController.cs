@@ -62,7 +62,7 @@ namespace Components.Avatar {
         }
 
         private IObservable<Property> BuyAndUseProp(PropertySeed seed) {
-            var buyAndUse = App.dataUpdater.BuyProp(seed);
+            var buyAndUse = App.dataUpdater.BuyProp(seed, null);
             // A seed that does not use itself is used right after the purchase, and the used prop
             // is returned; otherwise the bought prop is returned directly.
             if (!seed.autoUse) {

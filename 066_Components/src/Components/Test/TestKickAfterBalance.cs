@@ -113,7 +113,7 @@ namespace Components.Test
                         if (ignoreGames.Contains(gt))
                             return null;
 
-                        var data = kv.val().CastMap().FirstOrDefault();
+                        var data = kv.val().CastMap().Cast<clojure.lang.IMapEntry>().FirstOrDefault();
                         return data?.val();
                     })
                     .Where(s => s != null)

@@ -12,7 +12,7 @@ using GameBase;
 using GameBase.Http;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends;
-using Nornerio.CoreData.SystemContext;
+using Nornerio.Protocol.API.Auth;
 using UniRx;
 using UnityEngine;
 
