@@ -46,7 +46,7 @@ public class AvatarAudioPlayer : MonoBehaviour
 
   private void HandleStartPlayEvent(AvatarAnimationPlayEvent playEvent)
   {
-    if (playEvent.Phase != AvatarAnimationPlayEvent.AnimPhase.Start)
+    if (playEvent.Phase != AnimationEventPhase.OnStart)
       return;
     // A new animation start cancels any delayed sound still waiting from the previous animation.
     this.CancelPlayTask();

@@ -392,7 +392,7 @@ namespace Common
                                              playerData.Where((u, j) =>
                                                                  pos != j && u?.UserInfo?.nickName == nick)
                                                              .Any()
-                    ? UserAndAliasNameView.Mode.ForceAlsoUsername
+                    ? UserAndAliasNameView.Mode.All
                     : UserAndAliasNameView.Mode.Default;
                 var playerModel = new PlayerModel(viewPos, user, PlayerModel.Status.Joined,
                     needToAlsoShowUsername)
@@ -527,7 +527,7 @@ namespace Common
                 var viewPos = RoomDataAdapter.PosToViewIdx(pos);
                 var nick = user.UserInfo.nickName;
                 var needToAlsoShowUsername = nick != null && users.Where((u, j) => pos != j && u?.UserInfo?.nickName == nick).Any()
-                    ? UserAndAliasNameView.Mode.ForceAlsoUsername
+                    ? UserAndAliasNameView.Mode.All
                     : UserAndAliasNameView.Mode.Default;
                 var playerModel = new PlayerModel(viewPos, user, PlayerModel.Status.Joined, needToAlsoShowUsername)
                 {

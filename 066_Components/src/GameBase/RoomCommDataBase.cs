@@ -266,7 +266,7 @@ namespace GameBase
         {
             // The alias is shown next to the name only when another seated player has the same
             // nickname.
-            UserAndAliasNameView.Mode mode = hasSameAliasName(serverSeatIdx) ? UserAndAliasNameView.Mode.UserAliasPlayerName : UserAndAliasNameView.Mode.UserPlayerName;
+            UserAndAliasNameView.Mode mode = hasSameAliasName(serverSeatIdx) ? UserAndAliasNameView.Mode.All : UserAndAliasNameView.Mode.Default;
             string roomName = getPlayerInfoBySeatIdx(serverSeatIdx).m_Name;
             return new PlayerModel(
                 (int)SeatIndexToSeatType(serverSeatIdx),

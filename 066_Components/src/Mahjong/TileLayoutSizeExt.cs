@@ -17,7 +17,7 @@ namespace Mahjong
         {
             var aspectRatio = deviceInfo.GetAspectRatio();
             TileLayoutSize size;
-            if (aspectRatio == AspectRatios.Modern)
+            if (aspectRatio == AspectRatios.Design)
             {
                 size = FeatureConfig.IsMobile ? TileLayoutSize.L : TileLayoutSize.M;
             }

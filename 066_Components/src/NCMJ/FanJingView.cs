@@ -58,14 +58,14 @@ namespace NCMJ
                 return;
             }
 
-            // History replays skip all tweens and report zero time; only Deal changes a wall tile,
+            // History replays skip all tweens and report zero time; only Reveal changes a wall tile,
             // and hand highlighting is reapplied for every history op.
             if (model.isHistory)
             {
                 timeTaken = 0;
                 switch (model.op)
                 {
-                    case FanJingModel.Operation.Deal:
+                    case FanJingModel.Operation.Reveal:
                         ImmediateFanJing(model);
                         break;
                 }
@@ -78,7 +78,7 @@ namespace NCMJ
             Sequence seq = DOTween.Sequence();
             switch (model.op)
             {
-                case FanJingModel.Operation.Deal:
+                case FanJingModel.Operation.Reveal:
                     AnimateFanJing(model, seq);
                     // The model callback runs only after the whole reveal sequence has finished,
                     // not when UpdateModel returns.

@@ -1062,7 +1062,7 @@ namespace WELBENO
             for (var i = 0; i < RoomData.PlayerCount; i++)
             {
                 var r = RoomData.getPlayerInfoBySeatIdx(i);
-                cardMove[i] = new CardMove(CardAreaType.Hand, (int)RoomData.SeatIndexToSeatType(i), r.remainCards, CardAction.DisCard, CardAreaType.Discard);
+                cardMove[i] = new CardMove(CardAreaType.Hand, (int)RoomData.SeatIndexToSeatType(i), r.remainCards, CardAction.DisCard, CardAreaType.Discard, 0);
                 r.Clear();
                 r.Reset();
             }

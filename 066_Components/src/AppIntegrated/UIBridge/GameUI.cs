@@ -613,8 +613,8 @@ namespace AppIntegrated.UIBridge {
                     .Where(j => j != i)
                     .Any(j => nickname == players[j].playerModelBeforeBalance.info?.PropInfo?.nickName);
                 player.playerModelBeforeBalance.nameMode = hasSameNickname
-                    ? UserAndAliasNameView.Mode.UserAndAlias
-                    : UserAndAliasNameView.Mode.AliasOnly;
+                    ? UserAndAliasNameView.Mode.All
+                    : UserAndAliasNameView.Mode.AliasFirst;
             }
 
             var tax = ClojureObjectConverter.CastLong(ClojureObjectConverter.Get(gameMoneyChange, Clj.Keyword("everyone-tax")));
@@ -638,7 +638,7 @@ namespace AppIntegrated.UIBridge {
                 },
                 onShow = () => {
                     App.AudioManager.PlayOneShot(
-                        players.FirstOrDefault(p => p.seat.isSelf)?.isWon ?? false ? AudioTag.Win : AudioTag.Lose,
+                        players.FirstOrDefault(p => p.seat.isSelf)?.isWon ?? false ? AudioTag.SoundEffectWin : AudioTag.SoundEffectLose,
                         AudioSourceType.Sound);
                 }
             };

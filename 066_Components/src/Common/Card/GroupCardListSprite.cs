@@ -42,7 +42,7 @@ namespace Common.Card
 
         public override void SortCard()
         {
-            if (SortType == SortType.NoSort)
+            if (SortType == SortType.None)
                 return;
 
             // A registered sort method for SortType overrides the group-based comparison entirely.

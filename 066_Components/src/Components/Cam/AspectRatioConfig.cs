@@ -64,5 +64,7 @@ namespace Components.Cam
 		FriendHome = 37,
 		FriendHomeClose = 38,
 		FinalScore = 39,
+		FootWashing = 40,
+		SilkDrawing = 41,
 	}
 }

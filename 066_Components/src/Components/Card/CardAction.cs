@@ -28,5 +28,6 @@ namespace Components.Card
         FanXing = 17,
         DealFast = 18, //快速发牌
         ShuaiPai = 19, // 摔牌
+        OutRemind = 20, // 出牌提醒
     }
 }

@@ -133,6 +133,11 @@ namespace Components.ResourceDatabase
         SoundDecideSuits,
 
         /// <summary>
+        /// Voice when a player declares or cancels listening (ready hand).
+        /// </summary>
+        VO_Listen,
+        VO_CancelListen,
+        /// <summary>
         /// Default is last, so its value shifts whenever a tag is inserted before it; add new tags
         /// above it only if numbers are never stored.
         /// </summary>

@@ -68,8 +68,8 @@ namespace WELBENO.View
                     // The hand's Out animation is swapped for tmpCardsAnim during the reveal and
                     // restored in changeContinue. Restoring before playAction runs would put back
                     // a null animation.
-                    oldCardsAnim = cardArea.GetRuntimeAnimation(CardAction.Out);
-                    cardArea.ReplaceAnim(tmpCardsAnim, CardAction.Out);
+                    oldCardsAnim = cardArea.GetRuntimeAnimation(CardAction.Out, false);
+                    cardArea.ReplaceAnim(tmpCardsAnim, CardAction.Out, false);
                     cardAction();
 
                     // The default TSex value selects the female effect, and every other value
@@ -89,7 +89,7 @@ namespace WELBENO.View
                     if (cardAction == null)
                         return;
                     var cardArea = CardManager.Instance.GetCardArea(CardAreaType.Hand, (int)model.seat);
-                    cardArea.ReplaceAnim(oldCardsAnim, CardAction.Out);
+                    cardArea.ReplaceAnim(oldCardsAnim, CardAction.Out, false);
                     cardAction();
                     cardAction = null;
                     if (showCountAction != null)

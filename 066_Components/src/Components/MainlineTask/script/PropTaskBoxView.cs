@@ -92,8 +92,8 @@ namespace Components.MainlineTask.script
                 CameraPresetType currentCameraType = cameraManager.CurrentCameraPreset.type;
                 switch (currentCameraType) {
                     // 绑定相机为选中任务相机
-                    case CameraPresetType.PropTaskCloseup:
-                    case CameraPresetType.PropTaskCloseupSelected:
+                    case CameraPresetType.MainlineTaskBoxClose:
+                    case CameraPresetType.MainlineTaskBoxNear:
                         // 先关
                         SetCamera(false, true);
                         // 再开
@@ -123,10 +123,10 @@ namespace Components.MainlineTask.script
             CameraManager cameraManager = CameraManager.FindInstance;
             // 类型
             CameraPresetType type = isCloseupCamera
-                ? CameraPresetType.PropTaskCloseup
-                : CameraPresetType.PropTaskCloseupSelected;
+                ? CameraPresetType.MainlineTaskBoxClose
+                : CameraPresetType.MainlineTaskBoxNear;
 
-            // true selects PropTaskCloseup and false selects PropTaskCloseupSelected; the sound
+            // true selects MainlineTaskBoxClose and false selects MainlineTaskBoxNear; the sound
             // plays only when Require or Dispose returns true.
             CameraPreset key = new CameraPreset(type, 0);
             IPriorityCamera camera = cameraManager.CameraIdHub.GetCamera(key);
