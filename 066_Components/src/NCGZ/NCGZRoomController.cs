@@ -271,27 +271,27 @@ namespace NCGZ
             CardMove[] curRoundMoves = new CardMove[3];
             // 上一轮的分数牌收到左上角
             curRoundMoves [0] = new CardMove (
-                posArea: CardAreaType.Out,
-                posIndex: (int)viewSeat,
+                src: CardAreaType.Out,
+                srcIndex: (int)viewSeat,
                 cards: scoreCards,
                 action: CardAction.GetPoint,
-                destArea: CardAreaType.Point,
+                dest: CardAreaType.Point,
                 destIndex: RoomData.PlayerCount);
             // 上一轮出的牌收到弃牌区
             curRoundMoves [1] = new CardMove (
-                posArea: CardAreaType.Out,
-                posIndex: (int)viewSeat,
+                src: CardAreaType.Out,
+                srcIndex: (int)viewSeat,
                 cards: null,
                 action: CardAction.DisCard,
-                destArea: CardAreaType.Discard,
+                dest: CardAreaType.Discard,
                 destIndex: 0);
             // 新出的牌出到出牌区
             curRoundMoves [2] = new CardMove (
-                posArea: CardAreaType.Hand,
-                posIndex: (int)viewSeat,
+                src: CardAreaType.Hand,
+                srcIndex: (int)viewSeat,
                 cards: msg.cards,
                 action: CardAction.Out,
-                destArea: CardAreaType.Out,
+                dest: CardAreaType.Out,
                 destIndex: (int)viewSeat,
                 order: (int)NCGZAI.Recognize (msg.cards));
             
@@ -388,18 +388,18 @@ namespace NCGZ
             for (int i = 0; i < seatCount; i++)
             {
                 cardMoves[1 + i] = new CardMove (
-                    posArea: CardAreaType.Out,
-                    posIndex: i,
+                    src: CardAreaType.Out,
+                    srcIndex: i,
                     cards: msg.pickedCards,
                     action: CardAction.GetPoint,
-                    destArea: CardAreaType.Point,
+                    dest: CardAreaType.Point,
                     destIndex: (int)winnerSeat);
                 cardMoves[1 + i + seatCount] = new CardMove (
-                    posArea: CardAreaType.Out,
-                    posIndex: i,
+                    src: CardAreaType.Out,
+                    srcIndex: i,
                     cards: null,
                     action: CardAction.DisCard,
-                    destArea: CardAreaType.Discard,
+                    dest: CardAreaType.Discard,
                     destIndex: 0);
             }
 
@@ -415,35 +415,35 @@ namespace NCGZ
             TSeatType seat = RoomData.SeatIndexToSeatType (msg.seatIndex);
 
             PushToView (new CardCmds (
-                posArea: CardAreaType.Hand,
-                posIndex: (int)seat,
+                src: CardAreaType.Hand,
+                srcIndex: (int)seat,
                 cards: msg.handCards,
                 action: CardAction.DisCard,
-                destArea: CardAreaType.Out,
+                dest: CardAreaType.Out,
                 destIndex: (int)seat,
-                reinitialize: isInGameHistroy));
+                isHistory: isInGameHistroy));
 
             // Point cards move to the pool only when the remaining-hand score is positive.
             if (msg.score > 0)
             {
                 PushToView (new CardCmds (
-                    posArea: CardAreaType.Out,
-                    posIndex: (int)seat,
+                    src: CardAreaType.Out,
+                    srcIndex: (int)seat,
                     cards: msg.scoreCards,
                     action: CardAction.GetPoint,
-                    destArea: CardAreaType.Point,
+                    dest: CardAreaType.Point,
                     destIndex: RoomData.PlayerCount,
-                    reinitialize: isInGameHistroy));
+                    isHistory: isInGameHistroy));
             }
 
             PushToView (new CardCmds (
-                posArea: CardAreaType.Out,
-                posIndex: (int)seat,
+                src: CardAreaType.Out,
+                srcIndex: (int)seat,
                 cards: null,
                 action: CardAction.DisCard,
-                destArea: CardAreaType.Discard,
+                dest: CardAreaType.Discard,
                 destIndex: 0,
-                reinitialize: isInGameHistroy));
+                isHistory: isInGameHistroy));
         }
 
         #endregion

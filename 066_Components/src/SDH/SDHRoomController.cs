@@ -522,7 +522,7 @@ namespace SDH
                 index = (int)seat,
                 level = msg.level,
                 cardActon = new CardCmds(CardAreaType.Hand, (int)seat, msg.cards, CardAction.Null,
-                    CardAreaType.HandShow, (int)seat, isInGameHistroy: isInGameHistroy),
+                    CardAreaType.HandShow, (int)seat, isHistory: isInGameHistroy),
                 moneyChange = new MoneyChangeModel(changes.ToArray()),
                 cameraType = GetCameraType(CameraId.GameShowRushLevel)
             });
@@ -626,7 +626,7 @@ namespace SDH
         private void ShowBaseCards(TCardNo[] cards)
         {
             PushMsgToSendQueue(default(GameStageTipsView.Model));
-            PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, cards, CardAction.PutBase, CardAreaType.Base, 0, isInGameHistroy: isInGameHistroy));
+            PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, cards, CardAction.PutBase, CardAreaType.Base, 0, isHistory: isInGameHistroy));
             ChangeBaseLayout(false, switchNow: true);
         }
 
@@ -661,7 +661,7 @@ namespace SDH
         #region deal
         private void InitDealer(int count)
         {
-            PushMsgToSendQueue(new CardDealerModel(count, isInGameHistroy:isInGameHistroy));
+            PushMsgToSendQueue(new CardDealerModel(count, isInHistory:isInGameHistroy));
         }
 
         /// <summary>
@@ -854,7 +854,7 @@ namespace SDH
             {
                 ShowBaseCards(cards);
             }
-            PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, cards, CardAction.GetBase, CardAreaType.Hand, (int)seat, isInGameHistroy: isInGameHistroy,
+            PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, cards, CardAction.GetBase, CardAreaType.Hand, (int)seat, isHistory: isInGameHistroy,
                 onCardsin: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
             if (isShowBaseCards)
             {
@@ -945,7 +945,7 @@ namespace SDH
                 PushMsgToSendQueue(new CardSelectModel { cardArea = CardAreaType.Hand, cardAreaIndex = 0, canSelect = false }); // reset
             }
 
-            PushMsgToSendQueue(new CardCmds(CardAreaType.Hand, (int)seat, cards, CardAction.PutBase, CardAreaType.Base, 0, isInGameHistroy: isInGameHistroy,
+            PushMsgToSendQueue(new CardCmds(CardAreaType.Hand, (int)seat, cards, CardAction.PutBase, CardAreaType.Base, 0, isHistory: isInGameHistroy,
                 onCardsin: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
             // Only the dealer can switch the base layout.
             if (RoomData.m_SeatIdx == RoomData.m_MakerSeatIdx) // 玩家才可切换
@@ -1022,7 +1022,7 @@ namespace SDH
             var seat = RoomData.SeatIndexToSeatType(serverSeat);
             // 把更严重的灰色显示先做，这样会被后面的显示正常的盖住，这样playerHand的顺序也正常
             PushMsgToSendQueue(new CardCmds(CardAreaType.Hand, (int)seat, requireCards, CardAction.Out, CardAreaType.Out,
-                (int)seat, isInGameHistroy: isInGameHistroy,
+                (int)seat, isHistory: isInGameHistroy,
                 onCardsin: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(serverSeat)));
             PushMsgToSendQueue(new OutErrorView.Model
             {
@@ -1030,7 +1030,7 @@ namespace SDH
                 delaySec = 0.5f + requireCards.Length * 0.15f, // 大概匹配每张牌进入的时间
             });
             PushMsgToSendQueue(new CardCmds(CardAreaType.Out, (int)seat, requireCards, CardAction.Out,
-                CardAreaType.Hand, (int)seat, isInGameHistroy: isInGameHistroy));
+                CardAreaType.Hand, (int)seat, isHistory: isInGameHistroy));
         }
 
         private void OutCard(int serverSeat, TCardNo[] cards, TSeatType winnerSeat, DaPai msg)
@@ -1047,7 +1047,7 @@ namespace SDH
                 return;
             }
             PushMsgToSendQueue(new CardCmds(CardAreaType.Hand, (int)seat, cards, CardAction.Out, CardAreaType.Out,
-                (int)seat, isInGameHistroy: isInGameHistroy, onCardsin: isInGameHistroy ? default (Action<ICardObject[], CardAction>)
+                (int)seat, isHistory: isInGameHistroy, onCardsIn: isInGameHistroy ? default (Action<ICardObject[], CardAction>)
                 : CardsInCallback(serverSeat)));
         }
 
@@ -1078,7 +1078,7 @@ namespace SDH
             }
 
             var seat = RoomData.SeatIndexToSeatType(msg.seatIndex);
-            PushToView(new CardCmds(CardAreaType.Out, (int)seat, default(TCardNo[]), CardAction.DisCard, CardAreaType.Discard, 0, isInGameHistroy: isInGameHistroy));
+            PushToView(new CardCmds(CardAreaType.Out, (int)seat, default(TCardNo[]), CardAction.DisCard, CardAreaType.Discard, 0, isHistory: isInGameHistroy));
 
             var model = new OutCardEffectModel
             {
@@ -1127,14 +1127,14 @@ namespace SDH
             PushMsgToSendQueue(new CardCmds(moves,
                 isInGameHistroy));
             //最后执行重置
-            PushMsgToSendQueue(CardCmdsExt.BuildDiscardOutCards(playerCount, isInGameHistroy: isInGameHistroy)
+            PushMsgToSendQueue(CardCmdsExt.BuildDiscardOutCards(playerCount, inHistory: isInGameHistroy)
                 // 重置是服务器随时下发，所以这条消息和Out分开
                 .SetOnCardsin(isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
         }
 
         private void DigResult(TSeatType winner, bool isScored, TCardNo[] scoreCards, int multiple)
         {
-            PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, scoreCards, CardAction.GetPoint, CardAreaType.Point, 0, isInGameHistroy: isInGameHistroy));
+            PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, scoreCards, CardAction.GetPoint, CardAreaType.Point, 0, isHistory: isInGameHistroy));
         }
 
         private void UpdateScore(int score, ScoreRank rank, bool isRankChanged)
