@@ -97,13 +97,13 @@ namespace Common
         {
           var seatType = ServerSeatIdxToViewIdx(i);
           moves[i] = new CardMove(
-            srcArea: CardAreaType.Init,
-            srcId: 0,
-            cardsInfo: CardInfoFormater.Format(GameData[i].HandCardNos),
+            src: CardAreaType.Init,
+            srcIndex: 0,
+            cards: CardInfoFormater.Format(GameData[i].HandCardNos),
             action: CardAction.Deal,
-            destArea: CardAreaType.Hand,
-            destId: (int)seatType,
-            flags: 0
+            dest: CardAreaType.Hand,
+            destIndex: (int)seatType,
+            cardsInfo: 0
           );
         }
         PushToView(new CardDealerModel(80, isInGameHistroy));
@@ -122,13 +122,13 @@ namespace Common
       viewIdxLastSeizeCard = 3;
       PushToView(
         new CardCmds(
-          srcArea: CardAreaType.Init,
-          srcId: 0,
-          cardsInfo: CardInfoFormater.Format(new[] { msg.CardNo }),
+          src: CardAreaType.Init,
+          srcIndex: 0,
+          cards: CardInfoFormater.Format(new[] { msg.CardNo }),
           action: CardAction.Deal,
-          destArea: CardAreaType.Out,
-          destId: 3,
-          immediate: isInGameHistroy
+          dest: CardAreaType.Out,
+          destIndex: 3,
+          isHistory: isInGameHistroy
         )
       );
       // When this config is on, the last card goes into the hand at once, without waiting for a
@@ -155,13 +155,13 @@ namespace Common
       viewIdxLastSeizeCard = (int)seatType;
       PushToView(
         new CardCmds(
-        srcArea: CardAreaType.Out,
-        srcId: 3,
-        cardsInfo: CardInfoFormater.Format(new[] { lastCard.CardNo }),
+        src: CardAreaType.Out,
+        srcIndex: 3,
+        cards: CardInfoFormater.Format(new[] { lastCard.CardNo }),
         action: CardAction.DealFast,
-        destArea: CardAreaType.Hand,
-        destId: (int)seatType,
-        immediate: isInGameHistroy
+        dest: CardAreaType.Hand,
+        destIndex: (int)seatType,
+        isHistory: isInGameHistroy
         )
       );
 
@@ -179,13 +179,13 @@ namespace Common
       viewIdxLastSeizeCard = (int)seatType;
       PushToView(
         new CardCmds(
-          srcArea: CardAreaType.Init,
-          srcId: 0,
-          cardsInfo: CardInfoFormater.Format(new[] { msg.CardNo }),
+          src: CardAreaType.Init,
+          srcIndex: 0,
+          cards: CardInfoFormater.Format(new[] { msg.CardNo }),
           action: CardAction.Deal,
-          destArea: CardAreaType.Out,
-          destId: (int)seatType,
-          immediate: isInGameHistroy
+          dest: CardAreaType.Out,
+          destIndex: (int)seatType,
+          isHistory: isInGameHistroy
         )
       );
       // Seconds are derived from the server's playing-card time in milliseconds. Example: 15000
@@ -198,24 +198,24 @@ namespace Common
       var seatType = ServerSeatIdxToViewIdx(msg.SeatIndex);
       PushToView(
         new CardCmds(
-          srcArea: CardAreaType.Init,
-          srcId: 0,
-          cardsInfo: CardInfoFormater.Format(new[] { msg.CardNo }),
+          src: CardAreaType.Init,
+          srcIndex: 0,
+          cards: CardInfoFormater.Format(new[] { msg.CardNo }),
           action: CardAction.Deal,
-          destArea: CardAreaType.Out,
-          destId: 3,
-          immediate: isInGameHistroy
+          dest: CardAreaType.Out,
+          destIndex: 3,
+          isHistory: isInGameHistroy
         )
       );
       PushToView(
         new CardCmds(
-          srcArea: CardAreaType.Out,
-          srcId: 3,
-          cardsInfo: CardInfoFormater.Format(new[] { msg.CardNo }),
+          src: CardAreaType.Out,
+          srcIndex: 3,
+          cards: CardInfoFormater.Format(new[] { msg.CardNo }),
           action: CardAction.Deal,
-          destArea: CardAreaType.Hand,
-          destId: (int)seatType,
-          immediate: isInGameHistroy
+          dest: CardAreaType.Hand,
+          destIndex: (int)seatType,
+          isHistory: isInGameHistroy
         )
       );
     }
@@ -238,20 +238,20 @@ namespace Common
       var seatType = ServerSeatIdxToViewIdx(data.SeatIndex);
       var moves = new CardMove[2];
       moves[0] = new CardMove(
-        srcArea: CardAreaType.Out,
-        srcId: viewIdxLastSeizeCard,
-        cardsInfo: CardInfoFormater.Format(new[] { data.CardNo }),
+        src: CardAreaType.Out,
+        srcIndex: viewIdxLastSeizeCard,
+        cards: CardInfoFormater.Format(new[] { data.CardNo }),
         action: CardAction.Peng,
-        destArea: CardAreaType.Out,
-        destId: (int)seatType
+        dest: CardAreaType.Out,
+        destIndex: (int)seatType
       );
       moves[1] = new CardMove(
-        srcArea: CardAreaType.Hand,
-        srcId: (int)seatType,
-        cardsInfo: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo }),
+        src: CardAreaType.Hand,
+        srcIndex: (int)seatType,
+        cards: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo }),
         action: CardAction.Peng,
-        destArea: CardAreaType.Out,
-        destId: (int)seatType
+        dest: CardAreaType.Out,
+        destIndex: (int)seatType
       );
       HideActionSelectView();
       PushToView(
@@ -261,13 +261,13 @@ namespace Common
 
       PushToView(
         new CardCmds(
-          srcArea: CardAreaType.Out,
-          srcId: (int)seatType,
-          cardsInfo: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo }),
+          src: CardAreaType.Out,
+          srcIndex: (int)seatType,
+          cards: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo }),
           action: CardAction.Peng,
-          destArea: CardAreaType.Point,
-          destId: (int)seatType,
-          immediate: isInGameHistroy
+          dest: CardAreaType.Point,
+          destIndex: (int)seatType,
+          isHistory: isInGameHistroy
         )
       );
 
@@ -285,20 +285,20 @@ namespace Common
       var seatType = ServerSeatIdxToViewIdx(data.SeatIndex);
       var moves = new CardMove[2];
       moves[0] = new CardMove(
-        srcArea: CardAreaType.Out,
-        srcId: (int)seatType,
-        cardsInfo: CardInfoFormater.Format(new[] { data.CardNo }),
+        src: CardAreaType.Out,
+        srcIndex: (int)seatType,
+        cards: CardInfoFormater.Format(new[] { data.CardNo }),
         action: action,
-        destArea: CardAreaType.Out,
-        destId: (int)seatType
+        dest: CardAreaType.Out,
+        destIndex: (int)seatType
       );
       moves[1] = new CardMove(
-        srcArea: CardAreaType.Hand,
-        srcId: (int)seatType,
-        cardsInfo: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo }),
+        src: CardAreaType.Hand,
+        srcIndex: (int)seatType,
+        cards: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo }),
         action: action,
-        destArea: CardAreaType.Out,
-        destId: (int)seatType
+        dest: CardAreaType.Out,
+        destIndex: (int)seatType
       );
       HideActionSelectView();
       PushToView(
@@ -309,13 +309,13 @@ namespace Common
 
       PushToView(
           new CardCmds(
-          srcArea: CardAreaType.Out,
-          srcId: (int)seatType,
-          cardsInfo: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo }),
+          src: CardAreaType.Out,
+          srcIndex: (int)seatType,
+          cards: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo }),
           action: action,
-          destArea: CardAreaType.Point,
-          destId: (int)seatType,
-          immediate: isInGameHistroy
+          dest: CardAreaType.Point,
+          destIndex: (int)seatType,
+          isHistory: isInGameHistroy
           )
       );
 
@@ -332,22 +332,22 @@ namespace Common
       var seatType = ServerSeatIdxToViewIdx(data.SeatIndex);
       var moves = new CardMove[2];
       moves[0] = new CardMove(
-        srcArea: CardAreaType.Out,
-        srcId: viewIdxLastSeizeCard,
-        cardsInfo: CardInfoFormater.Format(new[] { data.CardNo }),
+        src: CardAreaType.Out,
+        srcIndex: viewIdxLastSeizeCard,
+        cards: CardInfoFormater.Format(new[] { data.CardNo }),
         action: CardAction.Pao,
-        destArea: CardAreaType.Out,
-        destId: (int)seatType
+        dest: CardAreaType.Out,
+        destIndex: (int)seatType
       );
       var src = (data.PaoType == TPaoType.ptHandCard)
         ? CardAreaType.Hand : CardAreaType.Out;
       moves[1] = new CardMove(
-        srcArea: src,
-        srcId: (int)seatType,
-        cardsInfo: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo }),
+        src: src,
+        srcIndex: (int)seatType,
+        cards: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo }),
         action: CardAction.Pao,
-        destArea: CardAreaType.Out,
-        destId: (int)seatType
+        dest: CardAreaType.Out,
+        destIndex: (int)seatType
       );
       HideActionSelectView();
       PushToView(
@@ -356,13 +356,13 @@ namespace Common
       ShowActionEffect((int)seatType, CardAction.Pao);
       PushToView(
         new CardCmds(
-          srcArea: CardAreaType.Out,
-          srcId: (int)seatType,
-          cardsInfo: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo, data.CardNo }),
+          src: CardAreaType.Out,
+          srcIndex: (int)seatType,
+          cards: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo, data.CardNo }),
           action: CardAction.Pao,
-          destArea: CardAreaType.Point,
-          destId: (int)seatType,
-          immediate: isInGameHistroy
+          dest: CardAreaType.Point,
+          destIndex: (int)seatType,
+          isHistory: isInGameHistroy
         )
       );
 
@@ -394,12 +394,12 @@ namespace Common
       {
         moves = new[] {
                     new CardMove(
-                    srcArea: CardAreaType.Hand,
-                    srcId: (int)seatType,
-                    cardsInfo: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo, data.CardNo }),
+                    src: CardAreaType.Hand,
+                    srcIndex: (int)seatType,
+                    cards: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo, data.CardNo }),
                     action: CardAction.Ti,
-                    destArea: CardAreaType.Out,
-                    destId: (int)seatType
+                    dest: CardAreaType.Out,
+                    destIndex: (int)seatType
                     )
                 };
       }
@@ -407,22 +407,22 @@ namespace Common
       {
         moves = new CardMove[2];
         moves[0] = new CardMove(
-          srcArea: CardAreaType.Out,
-          srcId: (int)seatType,
-          cardsInfo: CardInfoFormater.Format(new[] { data.CardNo }),
+          src: CardAreaType.Out,
+          srcIndex: (int)seatType,
+          cards: CardInfoFormater.Format(new[] { data.CardNo }),
           action: CardAction.Ti,
-          destArea: CardAreaType.Out,
-          destId: (int)seatType
+          dest: CardAreaType.Out,
+          destIndex: (int)seatType
         );
         var src = (data.TiType == TTiType.ttHand3)
           ? CardAreaType.Hand : CardAreaType.Out;
         moves[1] = new CardMove(
-          srcArea: src,
-          srcId: (int)seatType,
-          cardsInfo: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo }),
+          src: src,
+          srcIndex: (int)seatType,
+          cards: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo }),
           action: CardAction.Ti,
-          destArea: CardAreaType.Out,
-          destId: (int)seatType
+          dest: CardAreaType.Out,
+          destIndex: (int)seatType
         );
       }
       HideActionSelectView();
@@ -433,13 +433,13 @@ namespace Common
 
       PushToView(
         new CardCmds(
-          srcArea: CardAreaType.Out,
-          srcId: (int)seatType,
-          cardsInfo: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo, data.CardNo }),
+          src: CardAreaType.Out,
+          srcIndex: (int)seatType,
+          cards: CardInfoFormater.Format(new[] { data.CardNo, data.CardNo, data.CardNo, data.CardNo }),
           action: CardAction.Ti,
-          destArea: CardAreaType.Point,
-          destId: (int)seatType,
-          immediate: isInGameHistroy
+          dest: CardAreaType.Point,
+          destIndex: (int)seatType,
+          isHistory: isInGameHistroy
         )
       );
 
@@ -469,20 +469,20 @@ namespace Common
       var handNos = cardNoList.UnsetExcept(new[] { data.CardNo });
       var moves = new CardMove[2];
       moves[0] = new CardMove(
-        srcArea: CardAreaType.Out,
-        srcId: viewIdxLastSeizeCard,
-        cardsInfo: CardInfoFormater.Format(new[] { data.CardNo }),
+        src: CardAreaType.Out,
+        srcIndex: viewIdxLastSeizeCard,
+        cards: CardInfoFormater.Format(new[] { data.CardNo }),
         action: CardAction.Chi,
-        destArea: CardAreaType.Out,
-        destId: (int)seatType
+        dest: CardAreaType.Out,
+        destIndex: (int)seatType
       );
       moves[1] = new CardMove(
-        srcArea: CardAreaType.Hand,
-        srcId: (int)seatType,
-        cardsInfo: CardInfoFormater.Format(handNos),
+        src: CardAreaType.Hand,
+        srcIndex: (int)seatType,
+        cards: CardInfoFormater.Format(handNos),
         action: CardAction.Chi,
-        destArea: CardAreaType.Out,
-        destId: (int)seatType
+        dest: CardAreaType.Out,
+        destIndex: (int)seatType
       );
       HideActionSelectView();
       PushToView(
@@ -491,13 +491,13 @@ namespace Common
       ShowActionEffect((int)seatType, CardAction.Chi);
       PushToView(
         new CardCmds(
-          srcArea: CardAreaType.Out,
-          srcId: (int)seatType,
-          cardsInfo: CardInfoFormater.Format(CardHelper.SetCardToFirst(cardNoList, data.CardNo)),
+          src: CardAreaType.Out,
+          srcIndex: (int)seatType,
+          cards: CardInfoFormater.Format(CardHelper.SetCardToFirst(cardNoList, data.CardNo)),
           action: CardAction.Chi,
-          destArea: CardAreaType.Point,
-          destId: (int)seatType,
-          immediate: isInGameHistroy
+          dest: CardAreaType.Point,
+          destIndex: (int)seatType,
+          isHistory: isInGameHistroy
         )
       );
 
@@ -507,12 +507,12 @@ namespace Common
         cardNoList = CardHelper.SetCardToFirst(cardNoList, data.CardNo);
 
         moves = new[] {new CardMove(
-          srcArea: CardAreaType.Hand,
-          srcId: (int)seatType,
-          cardsInfo: CardInfoFormater.Format(cardNoList),
+          src: CardAreaType.Hand,
+          srcIndex: (int)seatType,
+          cards: CardInfoFormater.Format(cardNoList),
           action: CardAction.Bi,
-          destArea: CardAreaType.Out,
-          destId: (int)seatType
+          dest: CardAreaType.Out,
+          destIndex: (int)seatType
           )
         };
         PushToView(
@@ -523,13 +523,13 @@ namespace Common
 
         PushToView(
           new CardCmds(
-          srcArea: CardAreaType.Out,
-          srcId: (int)seatType,
-          cardsInfo: CardInfoFormater.Format(cardNoList),
+          src: CardAreaType.Out,
+          srcIndex: (int)seatType,
+          cards: CardInfoFormater.Format(cardNoList),
           action: CardAction.Chi,
-          destArea: CardAreaType.Point,
-          destId: (int)seatType,
-          immediate: isInGameHistroy
+          dest: CardAreaType.Point,
+          destIndex: (int)seatType,
+          isHistory: isInGameHistroy
           )
         );
       }
@@ -573,13 +573,13 @@ namespace Common
         viewIdxLastSeizeCard = (int)seatType;
         PushToView(
           new CardCmds(
-            srcArea: CardAreaType.Hand,
-            srcId: (int)seatType,
-            cardsInfo: CardInfoFormater.Format(new[] { data.CardNo }),
+            src: CardAreaType.Hand,
+            srcIndex: (int)seatType,
+            cards: CardInfoFormater.Format(new[] { data.CardNo }),
             action: CardAction.Out,
-            destArea: CardAreaType.Out,
-            destId: (int)seatType,
-            immediate: isInGameHistroy)
+            dest: CardAreaType.Out,
+            destIndex: (int)seatType,
+            isHistory: isInGameHistroy)
         );
 
         if (!isInGameHistroy)
@@ -592,13 +592,13 @@ namespace Common
 
       PushToView(
         new CardCmds(
-          srcArea: CardAreaType.Out,
-          srcId: (int)seatType,
-          cardsInfo: CardInfoFormater.Format(new[] { data.CardNo }),
+          src: CardAreaType.Out,
+          srcIndex: (int)seatType,
+          cards: CardInfoFormater.Format(new[] { data.CardNo }),
           action: CardAction.DisCard,
-          destArea: CardAreaType.Discard,
-          destId: (int)seatType,
-          immediate: isInGameHistroy
+          dest: CardAreaType.Discard,
+          destIndex: (int)seatType,
+          isHistory: isInGameHistroy
         )
       );
     }
@@ -967,13 +967,13 @@ namespace Common
             if (GameData.DealCardLast.SeatIndex >= 0)
             {
               anim.dealLastCard = new CardCmds(
-                srcArea: CardAreaType.Out,
-                srcId: 3,
-                cardsInfo: CardInfoFormater.Format(new[] { GameData.DealCardLast.CardNo }),
+                src: CardAreaType.Out,
+                srcIndex: 3,
+                cards: CardInfoFormater.Format(new[] { GameData.DealCardLast.CardNo }),
                 action: CardAction.Deal,
-                destArea: CardAreaType.Hand,
-                destId: (int)seatType,
-                immediate: immediate
+                dest: CardAreaType.Hand,
+                destIndex: (int)seatType,
+                isHistory: immediate
               );
             }
 
@@ -985,26 +985,26 @@ namespace Common
         case THuType.htTi:
           {
             anim.showWinCardFromPoint = new CardCmds(
-              srcArea: CardAreaType.Point,
-              srcId: (int)seatType,
-              cardsInfo: CardInfoFormater.Format(new[] { cardNo, cardNo, cardNo, cardNo }),
+              src: CardAreaType.Point,
+              srcIndex: (int)seatType,
+              cards: CardInfoFormater.Format(new[] { cardNo, cardNo, cardNo, cardNo }),
               action: CardAction.Win,
-              destArea: endArea,
-              destId: (int)endSeatId,
-              immediate: immediate
+              dest: endArea,
+              destIndex: (int)endSeatId,
+              isHistory: immediate
             );
           }
           break;
         case THuType.htWei:
           {
             anim.showWinCardFromPoint = new CardCmds(
-              srcArea: CardAreaType.Point,
-              srcId: (int)seatType,
-              cardsInfo: CardInfoFormater.Format(new[] { cardNo, cardNo, cardNo }),
+              src: CardAreaType.Point,
+              srcIndex: (int)seatType,
+              cards: CardInfoFormater.Format(new[] { cardNo, cardNo, cardNo }),
               action: CardAction.Win,
-              destArea: endArea,
-              destId: (int)endSeatId,
-              immediate: immediate
+              dest: endArea,
+              destIndex: (int)endSeatId,
+              isHistory: immediate
             );
           }
           break;
@@ -1028,13 +1028,13 @@ namespace Common
             if (Find(groups.Values, (int)cardNo, 4, seatType != TSeatType.stBottom))
             {
               anim.showWinCardFromPoint = new CardCmds(
-                  srcArea: CardAreaType.Point,
-                  srcId: (int)seatType,
-                  cardsInfo: CardInfoFormater.Format(new[] { cardNo, cardNo, cardNo, cardNo }),
+                  src: CardAreaType.Point,
+                  srcIndex: (int)seatType,
+                  cards: CardInfoFormater.Format(new[] { cardNo, cardNo, cardNo, cardNo }),
                   action: CardAction.Win,
-                  destArea: endArea,
-                  destId: (int)endSeatId,
-                  immediate: immediate
+                  dest: endArea,
+                  destIndex: (int)endSeatId,
+                  isHistory: immediate
                 );
             }
             // 3张的情况下, !=bottom的情况下，可以用王当3张
@@ -1042,22 +1042,22 @@ namespace Common
             {
               //吃胡别的玩家出的牌
               anim.showWinCardFromPoint = new CardCmds(
-                srcArea: CardAreaType.Point,
-                srcId: (int)seatType,
-                cardsInfo: CardInfoFormater.Format(new[] { cardNo, cardNo, cardNo }),
+                src: CardAreaType.Point,
+                srcIndex: (int)seatType,
+                cards: CardInfoFormater.Format(new[] { cardNo, cardNo, cardNo }),
                 action: CardAction.Win,
-                destArea: endArea,
-                destId: (int)endSeatId,
-                immediate: immediate
+                dest: endArea,
+                destIndex: (int)endSeatId,
+                isHistory: immediate
               );
               anim.showWinCardFromOut = new CardCmds(
-                srcArea: CardAreaType.Out,
-                srcId: viewIdxLastSeizeCard,
-                cardsInfo: CardInfoFormater.Format(new[] { cardNo }),
+                src: CardAreaType.Out,
+                srcIndex: viewIdxLastSeizeCard,
+                cards: CardInfoFormater.Format(new[] { cardNo }),
                 action: CardAction.Win,
-                destArea: endArea,
-                destId: (int)endSeatId,
-                immediate: immediate
+                dest: endArea,
+                destIndex: (int)endSeatId,
+                isHistory: immediate
               );
             }
           }
@@ -1075,22 +1075,22 @@ namespace Common
         cardNos = cardNos.UnsetExcept(new[] { cardNo });
 
         anim.showWinCardFromHand = new CardCmds(
-          srcArea: point,
-          srcId: (int)seatType,
-          cardsInfo: CardInfoFormater.Format(cardNos),
+          src: point,
+          srcIndex: (int)seatType,
+          cards: CardInfoFormater.Format(cardNos),
           action: CardAction.Win,
-          destArea: endArea,
-          destId: (int)endSeatId,
-          immediate: immediate
+          dest: endArea,
+          destIndex: (int)endSeatId,
+          isHistory: immediate
         );
         anim.showWinCardFromOut = new CardCmds(
-          srcArea: CardAreaType.Out,
-          srcId: viewIdxLastSeizeCard,
-          cardsInfo: CardInfoFormater.Format(new[] { cardNo }),
+          src: CardAreaType.Out,
+          srcIndex: viewIdxLastSeizeCard,
+          cards: CardInfoFormater.Format(new[] { cardNo }),
           action: CardAction.Win,
-          destArea: endArea,
-          destId: (int)endSeatId,
-          immediate: immediate
+          dest: endArea,
+          destIndex: (int)endSeatId,
+          isHistory: immediate
         );
       }
 
@@ -1116,23 +1116,23 @@ namespace Common
           if (seat == TSeatType.stBottom)
           {
             moves.Add(new CardMove(
-              srcArea: CardAreaType.Hand,
-              srcId: (int)seat,
-              cardsInfo: null,
+              src: CardAreaType.Hand,
+              srcIndex: (int)seat,
+              cards: null,
               action: CardAction.Show,
-              destArea: point,
-              destId: (int)seat
+              dest: point,
+              destIndex: (int)seat
             ));
           }
           else if (item.HandCardNos != null && item.HandCardNos.Count > 0)
           {
             moves.Add(new CardMove(
-              srcArea: CardAreaType.Hand,
-              srcId: (int)seat,
-              cardsInfo: CardInfoFormater.Format(item.HandCardNos),
+              src: CardAreaType.Hand,
+              srcIndex: (int)seat,
+              cards: CardInfoFormater.Format(item.HandCardNos),
               action: CardAction.Show,
-              destArea: point,
-              destId: (int)seat
+              dest: point,
+              destIndex: (int)seat
             ));
           }
           if (seat != TSeatType.stBottom)
@@ -1143,12 +1143,12 @@ namespace Common
               foreach (var no in item.HandWeiCard.CardNos)
               {
                 moves.Add(new CardMove(
-                  srcArea: CardAreaType.Point,
-                  srcId: (int)seat,
-                  cardsInfo: CardInfoFormater.Format(new[] { no, no, no }),
+                  src: CardAreaType.Point,
+                  srcIndex: (int)seat,
+                  cards: CardInfoFormater.Format(new[] { no, no, no }),
                   action: CardAction.Show,
-                  destArea: CardAreaType.Point,
-                  destId: (int)seat
+                  dest: CardAreaType.Point,
+                  destIndex: (int)seat
                 ));
               }
             }
@@ -1157,12 +1157,12 @@ namespace Common
               foreach (var no in item.HandTiCard.CardNos)
               {
                 moves.Add(new CardMove(
-                  srcArea: CardAreaType.Point,
-                  srcId: (int)seat,
-                  cardsInfo: CardInfoFormater.Format(new[] { no, no, no, no }),
+                  src: CardAreaType.Point,
+                  srcIndex: (int)seat,
+                  cards: CardInfoFormater.Format(new[] { no, no, no, no }),
                   action: CardAction.Show,
-                  destArea: CardAreaType.Point,
-                  destId: (int)seat
+                  dest: CardAreaType.Point,
+                  destIndex: (int)seat
                 ));
               }
             }
@@ -1175,13 +1175,13 @@ namespace Common
       if (GameData.BaseCardNos.Count > 0)
       {
         anim.showBaseCard = new CardCmds(
-          srcArea: CardAreaType.Init,
-          srcId: 0,
-          cardsInfo: CardInfoFormater.Format(GameData.BaseCardNos),
+          src: CardAreaType.Init,
+          srcIndex: 0,
+          cards: CardInfoFormater.Format(GameData.BaseCardNos),
           action: CardAction.Show,
-          destArea: CardAreaType.Base,
-          destId: 0,
-          immediate: isInGameHistroy
+          dest: CardAreaType.Base,
+          destIndex: 0,
+          isHistory: isInGameHistroy
         );
       }
       return anim;
