@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Core2D.Modeling;
 using GameBase;
 using UnityEngine;
 using UnityEngine.Serialization;

@@ -14,7 +14,6 @@ using Components.Share;
 using Components.UI.LightModals;
 using UnityEngine.Assertions.Must;
 using BestHTTP.Authentication;
-using ClojureTool;
 using Components.Config;
 using FunPlugin.PluginManager;
 using FunPluginCore;
