@@ -13,7 +13,6 @@ using Components.Cinematics;
 using Components.PerspectiveBalance;
 using static NCGZ.Comm.Resp;
 using Common.GameModel.Flag;
-using Circle = Common.GameModel.Circle;
 
 namespace NCGZ
 {
@@ -293,7 +292,7 @@ namespace NCGZ
                 action: CardAction.Out,
                 dest: CardAreaType.Out,
                 destIndex: (int)viewSeat,
-                order: (int)NCGZAI.Recognize (msg.cards));
+                cardsInfo: (int)NCGZAI.Recognize (msg.cards));
             
             PushToView (new CardCmds (curRoundMoves, isInGameHistroy));
 
@@ -682,7 +681,7 @@ namespace NCGZ
             // 金币結算
             PushToView(new GameIntroModel(GameIntroModel.State.Balance, false));
 
-            BalanceSecondModel balance2Model = BuildBalance2Model(shareCtrler);
+            Components.PerspectiveBalance.BalanceSecondModel balance2Model = BuildBalance2Model(shareCtrler);
             PushToView (balance2Model);
             OnShowBalance2 ();
         }

@@ -20,7 +20,6 @@ using Components.GameAction;
 using Components.PerspectiveBalance;
 using Components.PlayerInfo;
 using Components.UserStoreInfo;
-using Components.View.GameOver;
 using Nornerio.Bamboo.Utils;
 using UnityEngine;
 using PokerGames.Common;
@@ -312,7 +311,7 @@ namespace PDK
                     PushToView(new GameBubbleModel((int)viewSeat, GetBubbleInfo(GameBubbleType.BuYao), () =>
                     {
                         PDKAudioSourceMgr.instance().playOutCardSound(viewSeat,
-                            plr.AvatarSex, regionId, msg.comb);
+                            plr.AvatarSex, regionId, msg.comb, TCardNo.crBack);
                     }));
                 }
             }
@@ -701,7 +700,7 @@ namespace PDK
 
             PushToView(new GameOverModel
             {
-                NextGameModel = m_CommDataBase.GetNextGameModel(true, skipTime: true, showContinueButton: LastFriendGame()),
+                NextGameModel = m_CommDataBase.GetNextGameModel(true, null, skipBalance: true, finalFriendGame: LastFriendGame()),
                 OnFinish = (skipToNextGame, queueNext) =>
                 {
                     if (skipToNextGame)

@@ -6,7 +6,6 @@ using Components;
 using Components.Card;
 using Components.Card.Updater;
 using Components.GameAction;
-using Components.GameImport;
 using Components.GamePropsStore.Scripts.View;
 using Components.GlobalScene;
 using Components.PerspectiveBalance;
@@ -694,9 +693,9 @@ namespace SDH
             PushToView(new TrashTalkManager.Model(
                         canShow: canShow,
                         onClickTrashTalk: OnClickTrashTalk,
-                        onClickPropStore: OnClickPropStoreInTrashTalk,
-                        onClickPropBuy: OnClickPropBuyInTrashTalk,
-                        onClickPropUse: OnClickPropUseInTrashTalk
+                        onClickPropStoreInTrashTalk: OnClickPropStoreInTrashTalk,
+                        onClickPropBuyInTrashTalk: OnClickPropBuyInTrashTalk,
+                        onClickPropUseInTrashTalk: OnClickPropUseInTrashTalk
                     ));
         }
 
@@ -740,14 +739,12 @@ namespace SDH
 
         private void OnClickPropBuyInTrashTalk(Nornerio.CoreData.Prop.PropertySeed seed)
         {
-            globalScene.PropStoreCtrler.ShowSeedPanel(seed, PropEffectMode.Store, default(PropertyBuyProgression),
-                isTradable: true, onBought: default(Action<Nornerio.CoreData.Prop.PropertySeed, int,
-                Nornerio.CoreData.Prop.Property[]>), onTransferBought: default(Action<Nornerio.CoreData.Prop.PropertySeed, int, TransferAuctionResultItem>));
+            globalScene.PropStoreCtrler.ShowSeedPanel(seed, PropEffectMode.Store);
         }
 
-        private void OnClickPropUseInTrashTalk(Prop prop)
+        private void OnClickPropUseInTrashTalk(Nornerio.CoreData.Prop.Property prop)
         {
-            globalScene.propUseCtrler.UseProperty(prop, progression: PropertyUseProgression.InTrashTalk)
+            globalScene.propUseCtrler.UseProperty(prop)
                 .Subscribe(effect =>
                 {
                     globalScene.packageCtrler.RefreshFastPropPackage();
@@ -855,7 +852,7 @@ namespace SDH
                 ShowBaseCards(cards);
             }
             PushMsgToSendQueue(new CardCmds(CardAreaType.Base, 0, cards, CardAction.GetBase, CardAreaType.Hand, (int)seat, isHistory: isInGameHistroy,
-                onCardsin: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
+                onCardsIn: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
             if (isShowBaseCards)
             {
                 ChangeBaseLayout(false, switchNow: true);
@@ -946,7 +943,7 @@ namespace SDH
             }
 
             PushMsgToSendQueue(new CardCmds(CardAreaType.Hand, (int)seat, cards, CardAction.PutBase, CardAreaType.Base, 0, isHistory: isInGameHistroy,
-                onCardsin: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
+                onCardsIn: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(-1)));
             // Only the dealer can switch the base layout.
             if (RoomData.m_SeatIdx == RoomData.m_MakerSeatIdx) // 玩家才可切换
             {
@@ -1023,7 +1020,7 @@ namespace SDH
             // 把更严重的灰色显示先做，这样会被后面的显示正常的盖住，这样playerHand的顺序也正常
             PushMsgToSendQueue(new CardCmds(CardAreaType.Hand, (int)seat, requireCards, CardAction.Out, CardAreaType.Out,
                 (int)seat, isHistory: isInGameHistroy,
-                onCardsin: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(serverSeat)));
+                onCardsIn: isInGameHistroy ? default(Action<ICardObject[], CardAction>) : CardsInCallback(serverSeat)));
             PushMsgToSendQueue(new OutErrorView.Model
             {
                 errors = RoomData.UpdateOutCardErrors(serverSeat, true),
@@ -1193,7 +1190,7 @@ namespace SDH
                     nextGameModel = m_CommDataBase.GetNextGameModel(
                         !RoomData.IsSelfWin || RoomData.IsDealerGiveUp,
                         StartNextGameInGameResultView,
-                        showGameBalanceBtn: true
+                        skipBalance: true
                     ),
                     isSelfWin = RoomData.IsSelfWin,
                 });

@@ -18,12 +18,11 @@ namespace WELBENO
     using Common.GameModel;
     using Common.GameModel.Chat;
     using Common.GameModel.Flag;
-    using Audio;
+    using Components.Audio;
     using Common.GameModel.GameResult;
     using Common.GameModel.GameResult.View;
     using Components.ResourceDatabase;
     using Components.UI.Money;
-    using CoroutineAnim;
     using WELBENO.Comm;
     using static WELBENO.Comm.Req;
     using static WELBENO.Comm.Resp;
@@ -924,11 +923,11 @@ namespace WELBENO
             BalanceFinish(false, true);
         }
 
-        protected override BalanceSecondModel BuildBalance2Model(ShareGameResultController shareCtrler, bool isFriendGame = false, System.Action<string> onEnd = null)
+        protected override Components.PerspectiveBalance.BalanceSecondModel BuildBalance2Model(ShareGameResultController shareCtrler, bool isFriendGame = false, System.Action<string> onEnd = null)
         {
             var models = getPlayerBalanceSecondModels();
             var selfSeat = models?.FirstOrDefault(p => p.seat.isSelf);
-            var balance2 = new BalanceSecondModel
+            var balance2 = new Components.PerspectiveBalance.BalanceSecondModel
             {
                 isShow = true,
                 seatModel = TableUtils.OldGameSeatModel,
@@ -944,7 +943,7 @@ namespace WELBENO
                     {
                         OnBalanceFinish = () =>
                         {
-                            PushToView(new BalanceSecondModel { isShow = false });
+                            PushToView(new Components.PerspectiveBalance.BalanceSecondModel { isShow = false });
                             ShowSimpleBalance?.Invoke();
                             BalanceFinish(false, false);
                         }
@@ -954,7 +953,7 @@ namespace WELBENO
                 {
                     if(selfSeat != null)
                     {
-                        Components.App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTag.BalanceBigWin : AudioTag.BalanceBigLose, AudioSourceType.Sound);
+                        Components.App.AudioManager.PlayOneShot(selfSeat.isWon ? AudioTag.SoundEffectWin : AudioTag.SoundEffectLose, AudioSourceType.Sound);
                     }
                 }
             };
@@ -1006,7 +1005,7 @@ namespace WELBENO
         /// </summary>
         private void BalanceFinish(bool exitToHome, bool autoNextGame)
         {
-            PushMsgToSendQueue(new BalanceSecondModel { isShow = false });
+            PushMsgToSendQueue(new Components.PerspectiveBalance.BalanceSecondModel { isShow = false });
             ResetGameView();
             if (exitToHome)
             {

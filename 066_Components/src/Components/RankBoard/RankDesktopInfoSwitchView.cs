@@ -9,6 +9,7 @@ using Components.Topic;
 using Components.UI;
 using Components.Utils;
 using DG.Tweening;
+using Nornerio.Protocol.Fragments.IntersectionSchemaFields;
 using ViewComponents.Async;
 using UnityEngine;
 using UnityEngine.UI;

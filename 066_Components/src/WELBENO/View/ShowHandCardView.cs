@@ -38,7 +38,7 @@ namespace WELBENO.View
 
         protected override void UpdateModel(Model model, ref float timeTaken)
         {
-            var mgr = RoomPlayerAvatar.GetInstance();
+            var mgr = RoomPlayerAvatar.GetInstance(false);
             // History replays and seats without an avatar apply the cards at once with no
             // animation time.
             bool hasAvatar = mgr != null && mgr[model.seat].isValid;
