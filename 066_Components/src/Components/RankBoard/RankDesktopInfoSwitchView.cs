@@ -9,7 +9,6 @@ using Components.Topic;
 using Components.UI;
 using Components.Utils;
 using DG.Tweening;
-using Nornerio.Protocol.Fragments.IntersectionSchemaFields;
 using ViewComponents.Async;
 using UnityEngine;
 using UnityEngine.UI;
