@@ -124,14 +124,6 @@ public class GA
         return path;
     }
 
-    static string[] Append(string[] path, params string[] more)
-    {
-        var all = new string[path.Length + more.Length];
-        path.CopyTo(all, 0);
-        more.CopyTo(all, path.Length);
-        return all;
-    }
-
     static void Send(string kind, string content)
     {
         Debug.Log($"[GA] {kind} {content} (login: {_loginTypeDimension}, channel: {_gameChannelDimension})");

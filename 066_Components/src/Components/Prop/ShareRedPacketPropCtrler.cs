@@ -11,7 +11,6 @@ using GameBase;
 using Components.Share;
 using UnityEngine.Assertions.Must;
 using BestHTTP.Authentication;
-using ClojureTool;
 using Components.Config;
 using Zalnotia;
 using UniRx;

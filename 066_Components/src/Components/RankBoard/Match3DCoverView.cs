@@ -7,7 +7,6 @@ using DG.Tweening;
 using Nornerio.CoreData.Prop;
 using UniRx.Async;
 using UnityEngine;
-using Generic;
 using UnityEngine.Events;
 using ViewComponents.Data;
 

@@ -4,7 +4,6 @@ using Nornerio.CoreData.Events;
 using JetBrains.Annotations;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using Generic;
 using Cinemachine;
 using UnityEngine.UI;
 using TMPro;
