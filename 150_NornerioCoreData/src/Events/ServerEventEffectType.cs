@@ -115,5 +115,8 @@ namespace Nornerio.CoreData.Events
 
         [CommField("event.effect-type/table-top")]
         TableTop = 29,
+
+        [CommField("event.effect-type/invite-player")]
+        InvitePlayer = 30,
     }
 }

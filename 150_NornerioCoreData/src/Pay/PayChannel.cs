@@ -43,7 +43,10 @@ namespace Nornerio.CoreData.Pay
         [CommField("oppo-iap", null, PullGroup.Basic)] //oppoPay
         oppo,
         //GooglePlay
-        googlePlay
+        googlePlay,
+        Prop,
+        Sp,
+        PAY_CHANNEL_WSYH
         
     }
 }

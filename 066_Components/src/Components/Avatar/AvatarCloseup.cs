@@ -234,7 +234,7 @@ namespace Components.Avatar
                 return;
             
             var camManager = CameraManager.CurrentInstance;
-            var avt = RoomPlayerAvatar.GetInstance().Avatars[viewIdx];
+            var avt = RoomPlayerAvatar.GetInstance(false).Avatars[viewIdx];
             var pInfo = PlayerViewHub.Instance.Cache[viewIdx];
 
             if (camManager == null)
@@ -290,7 +290,7 @@ namespace Components.Avatar
             }
 
             // Every avatar is reset, not only the one shown, since only one closeup is tracked.
-            RoomPlayerAvatar.GetInstance().Avatars.ForEach(c =>
+            RoomPlayerAvatar.GetInstance(false).Avatars.ForEach(c =>
             {
                 c.LookAt(null);
                 c.anim.PlayGesture(AvatarGesture.EndUI);

@@ -37,7 +37,7 @@ namespace Components.Avatar
         private bool _isShowing;
         private Tween _infoTween;
         private Sequence _hideObjTween;
-        private Common.RoomPlayerAvatar avatars => Common.RoomPlayerAvatar.GetInstance();
+        private Common.RoomPlayerAvatar avatars => Common.RoomPlayerAvatar.GetInstance(false);
 
         private Coroutine _cAvatarRndAnim;
 

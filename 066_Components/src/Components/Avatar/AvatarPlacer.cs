@@ -54,7 +54,7 @@ namespace Components.Avatar
 
         private AvatarPlayer[] _waitingAvatars;
         
-        private Common.RoomPlayerAvatar avatars => Common.RoomPlayerAvatar.GetInstance();
+        private Common.RoomPlayerAvatar avatars => Common.RoomPlayerAvatar.GetInstance(false);
         private AvatarPlayer GetAvatar(TSeatType seat) => avatars.Avatars[(int)seat];
 
         /// <summary>

@@ -331,7 +331,7 @@ namespace Components.Avatar
             // lobby or the avatar belongs to another user, then disposes itself. TakeWhile ends
             // the stream on the first frame that fails the condition, so the update may never
             // happen.
-            _disposable = Observable.EveryUpdate().TakeWhile(l => App.database.CurrentGameStatus == TGameStatus.Lobby || App.database.UserInfo.userName != UserName)
+            _disposable = Observable.EveryUpdate().TakeWhile(l => App.database.CurrentGameStatus == GameStatus.Idle || App.database.UserInfo.userName != UserName)
                 .Subscribe(_ =>
                 {
                     highlightShowView.UpdateView(new EffectShowView.Model()

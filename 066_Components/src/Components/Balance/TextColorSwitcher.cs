@@ -23,7 +23,7 @@ namespace Components.Balance
             var sourceText = isPositive ? positiveColorText : negativeColorText;
             foreach (var text in changeColorTexts)
             {
-                sourceText.CopyVerticalGradientColor(text);
+                TextVerticalGradientColor.CopyVerticalGradientColor(sourceText, text);
             }
         }
     }

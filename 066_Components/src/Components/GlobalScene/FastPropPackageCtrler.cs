@@ -601,7 +601,7 @@ namespace Components.GlobalScene
                                                    RefreshFastPropPackage(accepted.propId, openedPropId: accepted.propId);
                                                }, exp =>
                                                {
-                                                   ConfirmationBox.ShowMessage(exp.Message ?? "网络异常");
+                                                   ConfirmationBox.ShowMessage(exp.Message ?? "网络异常", null, ConfirmationBoxButtons.Yes);
                                                    DebugWrapper.LogExceptionWithExtraMessage(exp, "接收转赠道具失败");
                                                });
                         };

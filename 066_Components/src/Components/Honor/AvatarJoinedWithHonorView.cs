@@ -76,7 +76,7 @@ namespace Components.Honor {
                             });
                     }
 
-                    var avatar = RoomPlayerAvatar.GetInstance().Avatars[model.ViewSeatTypeIndex];
+                    var avatar = RoomPlayerAvatar.GetInstance(false).Avatars[model.ViewSeatTypeIndex];
                     avatar.anim.Play(AvatarAnimMix.Make(avatarGesture, AvatarStance.Portrait, null));
 
                     // The UI camera stays off for the whole showcase. ResetView turns it back on.

@@ -110,7 +110,7 @@ namespace Components.HurryUp
             }
 
             // Indexed by seat value, so TSeatType values must match the avatar array order.
-            var avatar = RoomPlayerAvatar.GetInstance().Avatars[(int)model.seat];
+            var avatar = RoomPlayerAvatar.GetInstance(false).Avatars[(int)model.seat];
             if (avatar != null && avatar.isValid)
             {
                 Coroutine playSfxCo = null;

@@ -120,7 +120,7 @@ namespace Components.HyperlinkOpeners
             
             int viewIdx = _pos != null ? RoomDataAdapter.PosToViewIdx(_pos.CastInt()) : d.Get(Clj.Keyword(NS,"avatar-index")).CastInt();
             
-            var avatar = RoomPlayerAvatar.GetInstance().Avatars[viewIdx];
+            var avatar = RoomPlayerAvatar.GetInstance(false).Avatars[viewIdx];
             if (avatar == null||!avatar.isValid)
             {
                 // A missing or invalid avatar opens the "on-invalid" links and plays nothing.

@@ -136,7 +136,7 @@ namespace Components.HyperlinkOpeners
                     int seatIndex = (int)hyperlink.Position.SeatIndex;
                     mMoveModel.SeatIndex = RoomDataAdapter.GetViewSeatIndex(seatIndex);
                     // The default table type is drawn as a square table.
-                    mMoveModel.TableType = TableUtils.CurTableType == TableType.Default ? TableType.Square : TableUtils.CurTableType;
+                    mMoveModel.TableType = TableUtils.CurTableType == TableType.Unknown ? TableType.Square : TableUtils.CurTableType;
                 }
             }
             

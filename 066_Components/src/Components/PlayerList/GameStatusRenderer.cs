@@ -23,10 +23,10 @@ namespace Components.PlayerList
         {
             UserActivity userActivity = userInfoAdapter.LatestActivity;
             // Being in a game needs both an in-game activity type and a game link whose game type
-            // is not NONE. If either is missing, the icon is hidden.
+            // is not Unknown. If either is missing, the icon is hidden.
             bool inGame = userActivity is
                 { Type: UserActivityType.EnterServer or UserActivityType.ReplayReceived }
-                && userActivity.Location is GameHyperlink { gameType: not Common.GameType.NONE };
+                && userActivity.Location is GameHyperlink { gameType: not Nornerio.CoreData.Games.ServerGameType.Unknown };
             var gameIcon = !inGame ? null
                 : _gameIcons.GetSprite(Common.GameSigns.GetGameSign((userActivity.Location as GameHyperlink).gameType));
             // A game with no sprite in the atlas also hides the image, so the image never keeps an

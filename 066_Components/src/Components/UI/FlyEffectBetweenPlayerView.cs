@@ -9,7 +9,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ViewComponents.Async;
 using EffectConfig = Components.InteractiveProp.Scripts.EffectShowTypeConfig;
-using EffectData = Nornerio.CoreData.Hyperlink.Extends.Types.EffectShowType.Data;
 using AnimationConfig = Components.AnimationTool.TransformAnimationConfig;
 using TransformConfig = Components.AnimationTool.TransformConfig;
 using Poi = Components.Avatar.AvatarPoi;
@@ -28,7 +27,7 @@ namespace Components.UI
             public int viewSeatIndexFrom = 0;
             public int viewSeatIndexTo = 0;
             public bool toCamera = false;
-            public EffectShowType effectType = null;
+            public EffectShowType effectType;
         }
 
         [System.Serializable]
@@ -145,7 +144,7 @@ namespace Components.UI
         /// </summary>
         Transform GetAvatarPoi(int viewSeatIndex)
         {
-            return RoomPlayerAvatar.GetInstance()
+            return RoomPlayerAvatar.GetInstance(false)
                 .Avatars[viewSeatIndex]
                 .poi[interestPoi];
         }

@@ -26,11 +26,11 @@ namespace Components.Transportation.Scripts
             // Table types not listed here get no path and the callback is not invoked.
             switch (model.TableType)
             {
-                case TableType.NotTable:
+                case TableType.Unknown:
                     path = GetRandomPath(model.TableType);
                     break;
-                case TableType.RankedTable:
-                case TableType.LayeredRankTable:
+                case TableType.Square:
+                case TableType.Round:
                     path = GetPathBySeat(model.TableType, model.SeatIndex);
                     break;
             }

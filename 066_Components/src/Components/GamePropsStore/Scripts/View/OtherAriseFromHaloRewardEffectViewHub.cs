@@ -72,7 +72,7 @@ namespace Components.GamePropsStore.Scripts.View
             // Sets effectLevel so the random seed is classified into this hub's mode, otherwise
             // the mode check would drop the test event.
             ps.effectLevel = mode == ServerEvent.OtherPropEffectMode.AriseFromHalo ? 14 :
-                mode == ServerEvent.OtherPropEffectMode.ToDeskmateList ? -11 : 0;
+                mode == ServerEvent.OtherPropEffectMode.NegativeAriseFromHalo ? -11 : 0;
 
             testOtherPlayerUsePropViewModel.model.Property = ps;
             UpdateModel(testOtherPlayerUsePropViewModel);
