@@ -29,9 +29,9 @@ namespace Components.HyperlinkOpeners
 		{
 			var propSeedById = await _dataBaseUpdater.GetOrSyncSeed(hyperlink.seedId).ToTask();
 			var propsById = await _dataBaseUpdater.GetOrSyncProp(hyperlink.propId).ToTask();
-			// ForceRun is awaited, so the link is not reported as opened until the verification
-			// request finishes.
-			await GameBase.Http.ObservableHttp.ForceRun(_propBuyCtrler.InitPayVerificationRequest(propSeedById.data, propsById.data, hyperlink.couponId));
+			// ForceRun only starts the verification request, so the link is reported as opened
+			// without waiting for it.
+			GameBase.Http.ObservableHttp.ForceRun(_propBuyCtrler.InitPayVerificationRequest(propSeedById, propsById, hyperlink.couponId));
 			return hyperlink;
 		}
 	}

@@ -80,6 +80,16 @@ namespace Components.Prop
         }
 
         /// <summary>
+        /// Rechecks a payment that has not arrived (the pay-check task): the channel's pending
+        /// transactions are restored and confirmed as in RestorePurchase. Starts on subscribe; the
+        /// seed, prop and coupon take no part in the restore.
+        /// </summary>
+        public IObservable<Unit> InitPayVerificationRequest(PropertySeed seed, Property prop, string couponId)
+        {
+            return Observable.Defer(() => RestoreBuy(GetSingleValidPayChannel(), false).ToObservable());
+        }
+
+        /// <summary>
         /// With silence true no waiting indicator or error message is shown, so the automatic
         /// restore stays invisible to the player.
         /// </summary>
