@@ -51,6 +51,11 @@ public class GA
         Send("design", string.Join(":", eventPath) + " = " + value);
     }
 
+    public static void Report(string[] eventPath, float value)
+    {
+        Report(value, eventPath);
+    }
+
     public static void Report(string[] eventPath, string more, float value)
     {
         Report(value, Append(eventPath, more));

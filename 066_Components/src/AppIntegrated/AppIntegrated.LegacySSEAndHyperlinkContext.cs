@@ -81,7 +81,7 @@ public static class LegacySSEAndHyperlinkContext {
             // Only a sequence payload is reported; any other effect value is silently ignored.
             if (effect is IEnumerable<object> effects)
               Components.App.uniReport.Report(
-                effects.Select(ToGAStr),
+                effects.Select(ToGAStr).ToArray(),
                 0
               );
             return null;

@@ -16,5 +16,6 @@ namespace Common
         QQ,
         Qihoo360,
         Oppo,
+        Visitor,
     }
 }

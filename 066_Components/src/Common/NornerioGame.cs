@@ -314,7 +314,7 @@ namespace Common
 
         private static void OnClickPropUseInTrashTalk(Property prop)
         {
-            GlobalScene.propUseCtrler.UseProperty(prop, useMode: PropUseMode.TrashTalk)
+            GlobalScene.propUseCtrler.UseProperty(prop)
                 .Subscribe(effect =>
                 {
                     // After a use succeeds the quick item bag is refreshed to show the changed

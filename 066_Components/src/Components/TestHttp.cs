@@ -231,9 +231,9 @@ namespace Components {
                             new HttpTimeoutOption(timeout * 1000, timeout * 1000)));
                     return (false, response.GetStatusCode());
                 } catch (NetworkException ne) {
-                    // ConnectFail and Unknown are counted as timeouts; every network error gives
+                    // ConnectTimeout and Unknown are counted as timeouts; every network error gives
                     // status -1.
-                    return (ne.Error == NetworkError.ConnectFail || ne.Error == NetworkError.Unknown, -1);
+                    return (ne.Error == NetworkError.ConnectTimeout || ne.Error == NetworkError.Unknown, -1);
                 } catch (Exception e) {
                     DebugWrapper.LogError($"unknown error:{e}");
                     return (false, -1);

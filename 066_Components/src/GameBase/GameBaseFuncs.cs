@@ -47,7 +47,7 @@ namespace GameBase
             return "未知";
         }
 
-        public static float GetMapUserCount(long maxUserCount, long userCount, int midUserCount, float midPercentage)
+        public static float GetMapUserCount(long maxUserCount, long userCount, int midUserCount = 150, float midPercentage = 0.4f)
         {
             if (userCount == 0)
             {

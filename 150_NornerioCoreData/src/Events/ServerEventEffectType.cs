@@ -58,8 +58,8 @@ namespace Nornerio.CoreData.Events
         WingMan = 11,
 
         /// <summary>
-        /// Numbers run without gaps from 0 to 29; adding a member means taking 30 and a new key,
-        /// not reusing an old one.
+        /// Numbers run without gaps from 0; adding a member means taking the next number and a new
+        /// key, not reusing an old one.
         /// </summary>
         [CommField("event.effect-type/user-activity")]
         UserActivity = 12,
@@ -115,5 +115,9 @@ namespace Nornerio.CoreData.Events
 
         [CommField("event.effect-type/table-top")]
         TableTop = 29,
+        [CommField("event.effect-type/invite-player")]
+        InvitePlayer = 30,
+        [CommField("event.effect-type/html")]
+        HTML = 31,
     }
 }

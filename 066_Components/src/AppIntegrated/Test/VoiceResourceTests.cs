@@ -226,7 +226,7 @@ namespace AppIntegrated.Test
         /// duplicates and sorts as strings. For example, {byzp [0102 0101], poker [0101]} gives
         /// 0101, 0102, 1000, 4300.
         /// </summary>
-        private string[] AllRegions => ClojureObjectConverter.CastMap(SupportRegionMap)
+        private string[] AllRegions => ClojureObjectConverter.CastMap(SupportRegionMap).Cast<clojure.lang.IMapEntry>()
             .SelectMany(tagToRegions => ClojureObjectConverter.CastEnumerable(tagToRegions.val()))
             .Select(region => (string)region)
             .Concat(new[] { "1000", "4300" })

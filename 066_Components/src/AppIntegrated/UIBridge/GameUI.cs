@@ -719,7 +719,7 @@ namespace AppIntegrated.UIBridge {
 
         public static void PushRoomTrashTalk(object data) {
             if (!IsActive(data)) {
-                PushToView(RoomTrashTalk.BuildViewModel());
+                PushToView(RoomTrashTalk.BuildViewModel(false, Array.Empty<string>));
             }
         }
 

@@ -48,7 +48,7 @@ namespace Components.Friends
                 {
                     App.openerHub.OpenAsync(new AudioHyperlink
                     {
-                        audio = HyperlinkAudio.DoorOpenAndClose
+                        audio = HyperlinkAudio.SoundOpenDoor
                     });
                 }
             });

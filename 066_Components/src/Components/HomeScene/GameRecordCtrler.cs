@@ -343,7 +343,7 @@ namespace Components.HomeScene
                             FriendsViewCtrler.ClearSelection();
                         }
                         ShareResultCallBack(isYes);
-                    }, layoutType:ButtonLayoutType.OKButtonOnRight);
+                    }, buttonLayoutType:ButtonLayoutType.OKButtonOnRight);
                 }, null, PlayerListLayoutType.Share);
             }
 
@@ -636,7 +636,7 @@ namespace Components.HomeScene
                             PlayReplay(GameRecordType.PlayerShare, record);
                             status = TaskPool.Status.Terminal;
                         }
-                    }, layoutType:ButtonLayoutType.OKButtonOnRight);
+                    }, buttonLayoutType:ButtonLayoutType.OKButtonOnRight);
 
                 while (status == TaskPool.Status.Running) yield return status;
             }

@@ -68,16 +68,16 @@ namespace Components.HyperlinkOpeners
                 // skipped.
                 _updateController.CheckWithPrePulledConfig(
                     embedData,
-                    viewWhenNoUpdate: true,
-                    viewUpdateError: true,
-                    ignoreDebounce: true);
+                    isManual: true,
+                    isPopMessageBox: true,
+                    resetState: true);
             }
             else
             {
                 _updateController.Check(
-                    viewWhenNoUpdate: true,
-                    viewUpdateError: true,
-                    ignoreDebounce: true);
+                    isManual: true,
+                    isPopMessageBox: true,
+                    resetState: true);
             }
             
             // The check is started but not awaited; the link completes immediately.

@@ -55,7 +55,7 @@ namespace Components.NetworkDiagnosis
                 }
             }
             // The text is set after the colour loop, so the colour for the current status applies.
-            message.Show(task.content, plural: false);
+            message.Show(task.content, autoActive: false);
         }
     }
 }

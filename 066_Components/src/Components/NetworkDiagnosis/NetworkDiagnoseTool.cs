@@ -22,7 +22,6 @@ using Nornerio.Bamboo;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Pattern.Extends;
 using Nornerio.Protocol.HTTP;
-using Nornerio.UnityNetUtilities;
 using NetUtilities;
 using Zalnotia;
 using UnityEngine;

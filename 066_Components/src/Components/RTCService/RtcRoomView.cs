@@ -258,7 +258,7 @@ namespace Components.RTCService
                 }, exp =>
                 {
                     MessageBox.ShowMessage("网络错误，获取语音聊天房间信息失败，请稍后再试试。");
-                    LogExceptionWithExtraMessage(exp, $"获取语音聊天房间信息失败：{roomId}");
+                    DebugWrapper.LogExceptionWithExtraMessage(exp, $"获取语音聊天房间信息失败：{roomId}");
                 })
                 .AddTo(_disposables);
         }
@@ -380,7 +380,7 @@ namespace Components.RTCService
                 }, exp =>
                 {
                     MessageBox.ShowMessage("网络错误，获取语音聊天房间信息失败，请稍后再试试。");
-                    LogExceptionWithExtraMessage(exp, $"刷新语音聊天房间信息失败：{_model.ChannelName}");
+                    DebugWrapper.LogExceptionWithExtraMessage(exp, $"刷新语音聊天房间信息失败：{_model.ChannelName}");
                 })
                 .AddTo(_disposables);
         }

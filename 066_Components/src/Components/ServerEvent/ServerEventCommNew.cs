@@ -4,7 +4,6 @@ using clojure.lang;
 using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.ClojureTool;
-using Nornerio.UnityNetUtilities;
 using System.Collections.Generic;
 using Components.Topic;
 using Components.User;

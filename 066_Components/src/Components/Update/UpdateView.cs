@@ -170,7 +170,7 @@ namespace Components.Update
 
                         var type = status.status;
                         //失败或者出现异常，自动切换到后台下载界面
-                        if (type == DownloadStatusType.None || type == DownloadStatusType.Fail)
+                        if (type == DownloadStatusType.Null || type == DownloadStatusType.Fail)
                         {
                             box.BtnNo.gameObject.SetActive(true);
                             box.BtnNo.text = "后台下载";

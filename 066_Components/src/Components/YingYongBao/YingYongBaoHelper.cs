@@ -51,7 +51,7 @@ namespace Components.YingYongBao
                 loginWXBtn.onClick.AddListener(async () =>
                 {
                     Print("Logining");
-                    userLoginResult = await YingYongBaoService.Login(LoginType.WeiXin);
+                    userLoginResult = await YingYongBaoService.Login();
                     Print(userLoginResult.status.ToString());
                 });
             }

@@ -1,4 +1,4 @@
-// Stand-in for NiceVibrations' MMVibrationManager (beside the vendored HapticTypes): the vibration switch and the haptic calls; this host has no vibration motor, so the calls do nothing.
+// Stand-in for NiceVibrations' MMVibrationManager (beside the vendored HapticTypes): the vibration switch, the haptic calls and RunVibration (a vibration hyperlink); this host has no vibration motor, so the calls do nothing.
 namespace MoreMountains.NiceVibrations
 {
     public static partial class MMVibrationManager
@@ -10,5 +10,6 @@ namespace MoreMountains.NiceVibrations
         public static void Vibrate() { }
         public static void Haptic(HapticTypes type) { }
         public static void HapticPattern(int[] pattern, HapticTypes[] types) { }
+        public static void RunVibration(object link) { }
     }
 }

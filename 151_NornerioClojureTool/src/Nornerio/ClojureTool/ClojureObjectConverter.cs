@@ -43,6 +43,11 @@ namespace Nornerio.ClojureTool
         public static IFn CastFn(this object o) => o as IFn;
 
         /// <summary>
+        /// A one-argument function as a delegate; anything that is no function gives null.
+        /// </summary>
+        public static Func<object, object> CastFunc(this object o) => o is IFn fn ? fn.invoke : null;
+
+        /// <summary>
         /// The items of any seqable value, lazily; nil gives no items.
         /// </summary>
         public static IEnumerable<object> CastEnumerable(this object o)

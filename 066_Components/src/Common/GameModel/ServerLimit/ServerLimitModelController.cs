@@ -35,7 +35,7 @@ namespace Common.GameModel.ServerLimit
             {
                 var cur = DataConverter.GetFieldBetCount(m_curServer);
                 m_sugServer = ClojureObjectConverter.CastMap(ClojureObjectConverter.Get(GameEntranceCtrler.GameServers,
-                    ExtendServerGameType.ToKeyword(Components.App.database.ServerGameType)))
+                    ExtendServerGameType.ToKeyword(Components.App.database.ServerGameType))).Cast<clojure.lang.IMapEntry>().Select(kv => kv.val())
                     .Where(d => DataConverter.GetFieldBetCount(d) > cur)
                     .OrderBy(s => DataConverter.GetFieldBetCount(s))
                     .FirstOrDefault();

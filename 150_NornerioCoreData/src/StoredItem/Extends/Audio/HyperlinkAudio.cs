@@ -274,10 +274,13 @@ namespace Nornerio.CoreData.StoredItem.Extends.Audio
         [CommField("hyperlink.audio/lbdsgl")]
         Lbdsgl = 114,
         /// <summary>
-        /// Not one clip: the seed stands for the region's array of trash-talk voices. Last assigned
-        /// value; the next clip should use 116.
+        /// Not one clip: the seed stands for the region's array of trash-talk voices.
         /// </summary>
         [CommField("hyperlink.audio/audio-array")]
         AudioArray = 115,
+        [CommField("hyperlink.audio/custom-chip")]
+        CustomChip = 116,
+        [CommField("hyperlink.audio/wx-room-voice-chat")]
+        Wx_Room_VoiceChat = 117,
     }
 }

@@ -6,6 +6,10 @@ namespace Nornerio.Protocol.API.Auth
     {
         Unknown,
         LoginFailed,
+        /// <summary>
+        /// 2: the object must be sent encoded; 0 through this value need no server status check.
+        /// </summary>
+        ObjectNeedEncoding,
         EmptyUserNameOrPassword,
         TempForbidenToLogin,
         InvalidClientToken,
