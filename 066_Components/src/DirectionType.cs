@@ -4,8 +4,9 @@
 public enum DirectionType
 {
     /// <summary>
-    /// Auto and Null are negative so they never clash with a real angle.
+    /// Center, Auto and Null are negative so they never clash with a real angle.
     /// </summary>
+    Center = -3,
     Auto = -2,
     Null = -1,
 

@@ -79,7 +79,7 @@ namespace Common
       InitUrgePlayerTrashTalkView();
       GameData.BeginPlay = msg;
       m_DealCardCount = 0;
-      PushToView(new Updater.SwitchRight(CardAreaType.Point, 0, true, false, true, false));
+      PushToView(new Components.Card.Updater.SwitchRight(CardAreaType.Point, 0, true, false, true, false));
       PushToView(new CardDragModel(CardAreaType.Hand, 0, false));//监听手牌拖动
     }
 
@@ -466,7 +466,7 @@ namespace Common
       var cardNoList = CardHelper.EatTypeToCardList(data.CardNo, data.EatTypeTree[0]);
       // The claimed card comes from the Out area, so it is removed from the set of cards taken out
       // of the hand.
-      var handNos = cardNoList.UnsetExcept(new[] { data.CardNo });
+      var handNos = CardsAI.UnsetExcept(cardNoList, new[] { data.CardNo });
       var moves = new CardMove[2];
       moves[0] = new CardMove(
         src: CardAreaType.Out,
@@ -654,7 +654,7 @@ namespace Common
         return;
       }
       PushToView(new OperationBarModel(
-        endTimeStamp: remainTimeMs / 1000f + Time.unscaledTime,
+        unscaledEndTime: remainTimeMs / 1000f + Time.unscaledTime,
         action.AlwaysCanAction,
         action.CanButt, action.CanWin, action.CanEat, action.CanCancel,
         op =>
@@ -746,7 +746,7 @@ namespace Common
     public override void didReceiveUpdateAllPlayerCountdown(TUpdateAllPlayerCountdownMsg msg, long receiveTimeTicks)
     {
       base.didReceiveUpdateAllPlayerCountdown(msg, receiveTimeTicks);
-      var model = msg.ToViewModel(ServerSeatIdxToViewIdx);
+      var model = msg.ToViewModel(ServerSeatIdxToViewIdx, null);
       m_CommDataBase.CurrentPokerCountdownSeatType = model.GetActiveSeatAndTime().seat;
 
       model.clearWhenNotActiveSeat = false;
@@ -1072,7 +1072,7 @@ namespace Common
       {
         //根据胡的牌型，将没有的牌挪过来
         var cardNos = CardHelper.HuTypeToCardList(cardNo, winCard.HuType);
-        cardNos = cardNos.UnsetExcept(new[] { cardNo });
+        cardNos = CardsAI.UnsetExcept(cardNos, new[] { cardNo });
 
         anim.showWinCardFromHand = new CardCmds(
           src: point,

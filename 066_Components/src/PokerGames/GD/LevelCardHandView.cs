@@ -32,14 +32,14 @@ namespace PokerGames.GD
             // replaces must be a Clojure map of card keys to new values. Anything else, or an
             // empty map, does nothing.
             var map = model.replaces as IPersistentMap;
-            if (map == null || !map.AsEnumerable().Any())
+            if (map == null || !map.Cast<IMapEntry>().Any())
             {
                 return;
             }
             
             // All replacements run at the same time. Keys with no matching card in the area are
             // skipped.
-            await Task.WhenAll(map.AsEnumerable()
+            await Task.WhenAll(map.Cast<IMapEntry>()
                 .Select(entry => new
                 {
                     Id = ExtendPokerCard.GetCardId(entry.key()),
