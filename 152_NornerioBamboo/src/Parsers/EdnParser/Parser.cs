@@ -108,17 +108,26 @@ namespace Nornerio.Bamboo.Parsers.EdnParser
 
         private static object ToEnum(string key, Type type)
         {
+            FieldInfo unknown = null;
             foreach (var field in type.GetFields(BindingFlags.Public | BindingFlags.Static))
             {
                 var comm = field.GetCustomAttribute<CommFieldAttribute>();
                 if (comm != null ? comm.GetBindName() == key : field.Name == key)
                     return field.GetValue(null);
+                if (field.IsDefined(typeof(UnknownFieldAttribute)))
+                    unknown = field;
             }
+            // A value the enum does not know is its [UnknownField] member, when it has one.
+            if (unknown != null && !Enum.TryParse(type, key, true, out _))
+                return unknown.GetValue(null);
             return Enum.Parse(type, key, true);
         }
 
         private object ToCollection(Edn[] items, Type type)
         {
+            // A tuple takes the vector's items in order, each read as its own type (a batch's answers).
+            if (typeof(System.Runtime.CompilerServices.ITuple).IsAssignableFrom(type))
+                return Activator.CreateInstance(type, type.GetGenericArguments().Select((t, i) => ToObject(items[i], t)).ToArray());
             if (type.IsArray)
             {
                 var array = Array.CreateInstance(type.GetElementType(), items.Length);

@@ -106,12 +106,18 @@ namespace Nornerio.Bamboo.Parsers.JsonParser
 
         private static object ToEnum(string key, Type type)
         {
+            FieldInfo unknown = null;
             foreach (var field in type.GetFields(BindingFlags.Public | BindingFlags.Static))
             {
                 var comm = field.GetCustomAttribute<CommFieldAttribute>();
                 if (comm != null ? comm.GetBindName() == key : field.Name == key)
                     return field.GetValue(null);
+                if (field.IsDefined(typeof(UnknownFieldAttribute)))
+                    unknown = field;
             }
+            // A value the enum does not know is its [UnknownField] member, when it has one.
+            if (unknown != null && !Enum.TryParse(type, key, true, out _))
+                return unknown.GetValue(null);
             return Enum.Parse(type, key, true);
         }
 
