@@ -6,17 +6,18 @@ namespace Start.Tests
     public class StartTests
     {
         /// <summary>
-        /// Boots the chain as the start program does: from scene Main to CljSystem.InitSystem(), or to the
+        /// Boots the chain as the start program does: from scene Main into App.Init(), where it stops at the
         /// first missing Clojure piece, named.
         /// </summary>
-        [Fact(Skip = "the boot chain's 066 files are not all in the build yet (README, Start)")]
+        [Fact]
         public void BootChainReachesInitSystemOrNamesTheMissingClojurePiece()
         {
             var log = new StringWriter();
-            var result = Host.Run(900, 30, log);
+            var result = Host.Run(600, 30, log);
+            Assert.Contains(result.Reached, step => step.StartsWith("AppController instantiated"));
             Assert.Contains(result.Reached, step => step.StartsWith("App.Init()"));
-            if (result.Failure != null)
-                Assert.Matches(@"(nornerio|norsavel|clojure)[\w.\-]*", result.Failure);
+            Assert.NotNull(result.Failure);
+            Assert.Matches(@"Could not (locate|resolve) [\w.\-']+ in ", result.Failure);
         }
     }
 }

@@ -10,12 +10,15 @@ namespace Components
     public static partial class App
     {
         /// <summary>
-        /// Creates what the topic apps and the scripted core use later: the hyperlink openers, the
+        /// Creates what the topic apps and the scripted core use later: the data center's services and
+        /// its updater (before anything reads them), the hyperlink openers, the
         /// share client, the realname check and the audio mixer, and wires the audio settings to
         /// the archive. The stored settings are applied last, through the same handlers.
         /// </summary>
         private static void CreateSubmodules()
         {
+            database.Init();
+            dataUpdater.Init(database, Topics);
             GameHyperlinkOpener = new GameHyperlinkOpener(GameLoader, viewModelPubsub, Topics, dataUpdater);
             GameHyperlinkOpener.AddTo(_disposables);
             uniShare = new UniShareClient();

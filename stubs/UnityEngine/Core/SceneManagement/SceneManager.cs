@@ -1,6 +1,7 @@
 // Stands in for UnityEngine.SceneManagement (Unity engine): Scene, LoadSceneMode and SceneManager. Scenes are not
 // files here: the start program registers a builder per scene (SceneManager.RegisterBuilder), which creates the
 // scene's objects when the scene loads; their Awake/OnEnable follow once the builder returns, as in a loaded scene.
+// LoadScene's scenes load at the start of the next frame; LoadSceneAsync's are activated one a frame, in order.
 using System;
 using System.Collections.Generic;
 
@@ -50,7 +51,7 @@ namespace UnityEngine.SceneManagement
     {
         internal class Entry { internal string name; internal int buildIndex; internal bool loaded; }
         class Builder { internal string name; internal int buildIndex; internal Action<Scene> build; }
-        class Request { internal Builder builder; internal LoadSceneMode mode; internal AsyncOperation op; }
+        class Request { internal Builder builder; internal LoadSceneMode mode; internal AsyncOperation op; internal bool async; }
 
         internal static readonly Dictionary<int, Entry> scenes = new Dictionary<int, Entry>();
         static readonly List<Scene> loaded = new List<Scene>();
@@ -107,8 +108,8 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Enqueue(Find(sceneName, -1), mode, sceneName); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Enqueue(Find(null, sceneBuildIndex), mode, "#" + sceneBuildIndex); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Enqueue(Find(sceneName, -1), mode, sceneName, false); }
+        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Enqueue(Find(null, sceneBuildIndex), mode, "#" + sceneBuildIndex, false); }
 
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single); }
@@ -134,20 +135,20 @@ namespace UnityEngine.SceneManagement
             return builders.Find(b => name != null ? b.name == name || b.name.EndsWith("/" + name) : b.buildIndex == buildIndex);
         }
 
-        static AsyncOperation Enqueue(Builder builder, LoadSceneMode mode, string asked)
+        static AsyncOperation Enqueue(Builder builder, LoadSceneMode mode, string asked, bool async = true)
         {
             if (builder == null)
             {
                 Debug.LogError("Scene '" + asked + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
                 return null;
             }
-            Request r = new Request { builder = builder, mode = mode, op = new AsyncOperation() };
+            Request r = new Request { builder = builder, mode = mode, op = new AsyncOperation(), async = async };
             queue.Add(r);
             return r.op;
         }
 
         /// <summary>Called by the frame loop at the start of a frame: loads the queued scenes in order, stopping at
-        /// an async load whose allowSceneActivation is false.</summary>
+        /// an async load whose allowSceneActivation is false or after one async load.</summary>
         internal static void Update()
         {
             while (queue.Count > 0)
@@ -157,6 +158,7 @@ namespace UnityEngine.SceneManagement
                 queue.RemoveAt(0);
                 Load(r.builder, r.mode);
                 r.op.Complete();
+                if (r.async) return;
             }
         }
 
