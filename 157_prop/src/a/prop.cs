@@ -1,0 +1,148 @@
+/// <summary>
+/// The system's :context-fn. Each call builds a fresh context over the db atom's current value at
+/// the current time, and keeps :db-conn and :now in it, which db/effect reads back.
+/// </summary>
+public class SystemContextFn : clojure.lang.AFunction {
+
+internal static  clojure.lang.Keyword NowKey;
+internal static  clojure.lang.Keyword DbConnKey;
+internal static  clojure.lang.Var ContextVar;
+internal static  clojure.lang.Var AssocVar;
+internal  object db_conn = null;
+
+static SystemContextFn () {
+NowKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "now"));
+DbConnKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "db-conn"));
+ContextVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.db", "context"));
+AssocVar = (clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "assoc"));
+}
+
+
+public SystemContextFn() {
+}
+
+public override  object invoke () {
+object now = (object)System.DateTime.Now;
+object ctx = ((clojure.lang.IFn)(object)(ContextVar.getRawRoot())).invoke((object)((clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(DbConnKey, db_conn, NowKey, now)));
+return ((clojure.lang.IFn)(object)(AssocVar.getRawRoot())).invoke(ctx, (object)(DbConnKey), db_conn, (object)(NowKey), now);
+}
+
+public override  bool HasArity (int d) {
+if (d != 0)
+return false;
+return true;
+}
+}
+
+public class PropSystem: clojure.lang.AFunction {
+
+internal static  clojure.lang.Keyword DbKey;
+internal static  clojure.lang.Keyword LogHandlerKey;
+internal static  clojure.lang.Keyword EffectFnKey;
+internal static  clojure.lang.Keyword ContextFnKey;
+internal static  clojure.lang.Keyword DbConnKey;
+internal static  clojure.lang.Var SystemVar;
+internal static  clojure.lang.Var EffectVar;
+internal static  clojure.lang.Var AssocVar;
+internal static  clojure.lang.Var IsSeqVar;
+internal static  clojure.lang.Var SeqVar;
+
+static PropSystem () {
+DbKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "db"));
+LogHandlerKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "log-handler"));
+EffectFnKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "effect-fn"));
+ContextFnKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "context-fn"));
+DbConnKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "db-conn"));
+SystemVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.db", "system"));
+EffectVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.db", "effect"));
+AssocVar = (clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "assoc"));
+IsSeqVar = (clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "seq?"));
+SeqVar = (clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "seq"));
+}
+
+
+public PropSystem() {
+}
+
+/// <summary>
+/// Opens the db system from :db and returns it as the options of ops/common-handler: the db
+/// system's :db-conn, the :log-handler, db/effect as :effect-fn and a :context-fn over the db.
+/// </summary>
+public override  object invoke (object options) {
+object isSeq = ((clojure.lang.IFn)(object)(IsSeqVar.getRawRoot())).invoke(options);
+object opts = (((isSeq is bool) ? (bool)isSeq : isSeq != null))?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)(SeqVar.getRawRoot())).invoke(((clojure.lang.ISeq)options))):options;
+object db = clojure.lang.RT.get(opts, (object)(DbKey));
+object logHandler = clojure.lang.RT.get(opts, (object)(LogHandlerKey));
+object sys = ((clojure.lang.IFn)(object)(SystemVar.getRawRoot())).invoke(db);
+SystemContextFn contextFn = new SystemContextFn();
+contextFn.db_conn = clojure.lang.RT.get(sys, (object)(DbConnKey));
+return ((clojure.lang.IFn)(object)(AssocVar.getRawRoot())).invoke(sys, (object)(LogHandlerKey), logHandler, (object)(EffectFnKey), EffectVar.getRawRoot(), (object)(ContextFnKey), (object)contextFn);
+}
+
+public override  bool HasArity (int d) {
+if (d != 1)
+return false;
+return true;
+}
+}
+namespace a {
+    public static class prop_expr_1 {
+        public static void eval () {
+clojure.lang.Var systemVar;
+systemVar = global::clojure.lang.RT.var ( "nornerio.prop", "system");
+systemVar.bindRoot( new PropSystem());
+systemVar.setMeta((clojure.lang.IPersistentMap) ((clojure.lang.APersistentMap)global::clojure.lang.RT.mapUniqueKeys( clojure.lang.Keyword.intern(null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)new object[] {((clojure.lang.APersistentVector)global::clojure.lang.RT.vector( ((clojure.lang.APersistentMap)global::clojure.lang.RT.mapUniqueKeys( clojure.lang.Keyword.intern(null, "keys"), ((clojure.lang.APersistentVector)global::clojure.lang.RT.vector( clojure.lang.Symbol.intern(null, "db"), clojure.lang.Symbol.intern(null, "log-handler")))))))}), clojure.lang.Keyword.intern(null, "doc"), "Creates the prop system: the db system of :db with the log handler, the db effect and a context function")));
+        }
+    }
+}
+
+public class PropRequest: clojure.lang.AFunction {
+
+internal static  clojure.lang.Keyword ParamsKey;
+internal static  clojure.lang.Keyword ContextFnKey;
+internal static  clojure.lang.Keyword OpMapKey;
+internal static  clojure.lang.Var CommonHandlerVar;
+internal static  clojure.lang.Var WithContextVar;
+internal static  clojure.lang.Var OperationsVar;
+internal static  clojure.lang.Var AssocVar;
+
+static PropRequest () {
+ParamsKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "params"));
+ContextFnKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "context-fn"));
+OpMapKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "op-map"));
+CommonHandlerVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.operations", "common-handler"));
+WithContextVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.operations", "with-context"));
+OperationsVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.operations", "operations"));
+AssocVar = (clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "assoc"));
+}
+
+
+public PropRequest() {
+}
+
+/// <summary>
+/// Answers one request: ps, the request's params with its :op/name, go in as :params of a request
+/// that holds the system's current context, and ops/common-handler runs it through the operations
+/// map and gives back the response.
+/// </summary>
+public override  object invoke (object sys, object ps) {
+object req = ((clojure.lang.IFn)(object)(WithContextVar.getRawRoot())).invoke((object)((clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(ParamsKey, ps)), clojure.lang.RT.get(sys, (object)(ContextFnKey)));
+return ((clojure.lang.IFn)(object)(CommonHandlerVar.getRawRoot())).invoke(((clojure.lang.IFn)(object)(AssocVar.getRawRoot())).invoke(sys, (object)(OpMapKey), OperationsVar.getRawRoot()), req);
+}
+
+public override  bool HasArity (int d) {
+if (d != 2)
+return false;
+return true;
+}
+}
+namespace a {
+    public static class prop_expr_2 {
+        public static void eval () {
+clojure.lang.Var requestVar;
+requestVar = global::clojure.lang.RT.var ( "nornerio.prop", "request");
+requestVar.bindRoot( new PropRequest());
+requestVar.setMeta((clojure.lang.IPersistentMap) ((clojure.lang.APersistentMap)global::clojure.lang.RT.mapUniqueKeys( clojure.lang.Keyword.intern(null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)new object[] {((clojure.lang.APersistentVector)global::clojure.lang.RT.vector( clojure.lang.Symbol.intern(null, "sys"), clojure.lang.Symbol.intern(null, "ps")))}), clojure.lang.Keyword.intern(null, "doc"), "Answers a prop API request ps ({:op/name ... :op/pull ...}) through the operations of nornerio.prop.operations")));
+        }
+    }
+}
