@@ -17,7 +17,7 @@ namespace Start.Tests
             Assert.Contains(result.Reached, step => step.StartsWith("AppController instantiated"));
             Assert.Contains(result.Reached, step => step.StartsWith("App.Init()"));
             Assert.NotNull(result.Failure);
-            Assert.Matches(@"Could not (locate|resolve) [\w.\-']+ in ", result.Failure);
+            Assert.Matches(@"Could not (locate|resolve)( type)? [\w.\-']+ in ", result.Failure);
         }
     }
 }
