@@ -17,6 +17,17 @@ public class LoadLibrariesFunction : clojure.lang.AFunction {
     }
     public LoadLibrariesFunction() {
     }
+    public override object invoke() {
+        // The ns form's :require clause holds only reader-conditional entries for other hosts, so
+        // on this one require is called with no libraries after clojure.core is referred.
+        clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)(object)clojure.lang.PersistentArrayMap.EMPTY);
+        try {
+            ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
+            return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke();
+        } finally {
+            clojure.lang.Var.popThreadBindings();
+        }
+    }
     /// <summary>
     /// Only the zero-argument form is supported.
     /// </summary>
@@ -37,6 +48,9 @@ public class RefUpdateFunction : clojure.lang.AFunction {
         ConjVar = clojure.lang.RT.var((string)"clojure.core", (string)"conj");
     }
     public RefUpdateFunction() {
+    }
+    public override object invoke() {
+        return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "nornerio.prop.utils"));
     }
     public override bool HasArity(int __x) {
         if (__x != 0) {

@@ -66,6 +66,10 @@ public class RefFunctions : clojure.lang.AFunction {
     : base()
     {
     }
+  public override object invoke() {
+    // Adds nornerio.prop.core to *loaded-libs*; commute needs the transaction the caller runs it in.
+    return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.@var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "nornerio.prop.core"));
+    }
   public override bool HasArity(int k) {
     if (k != 0) {
       return false;
@@ -262,6 +266,24 @@ public class PropStatusTransformer : clojure.lang.AFunction {
     : base()
     {
     }
+  /// <summary>
+  /// fill-prop: sets the item's status at now and its created-at (the entity's, unless the item
+  /// has its own), then fills its children the same way.
+  /// </summary>
+  public override object invoke(object prop, object user, object now) {
+    object status = ((clojure.lang.IFn)PropStatusVar.getRawRoot()).invoke(prop, user, now);
+    object withCreatedAt = ((clojure.lang.IFn)MergeVar.getRawRoot()).invoke(clojure.lang.RT.mapUniqueKeys(CreatedAtKey, EntityCreatedAtKey.invoke(prop)), prop);
+    object filled = ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(withCreatedAt, StatusKey, status);
+    if (!clojure.lang.RT.booleanCast(((clojure.lang.IFn)NotVar.getRawRoot()).invoke(((clojure.lang.IFn)EmptyVar.getRawRoot()).invoke(ChildrenKey.invoke(prop))))) {
+      return filled;
+      }
+
+    StatusMapper childMapper = new StatusMapper();
+    childMapper.ChildMapper = this;
+    childMapper.user = user;
+    childMapper.now = now;
+    return ((clojure.lang.IFn)UpdateVar.getRawRoot()).invoke(filled, ChildrenKey, childMapper);
+    }
   public override bool HasArity(int k) {
     if (k != 3) {
       return false;
@@ -318,6 +340,15 @@ public class PositionKeyStripper : clojure.lang.AFunction {
   public PositionKeyStripper()
     : base()
     {
+    }
+  /// <summary>
+  /// Runs the parent's owner rule over each child, with the same transform.
+  /// </summary>
+  public override object invoke(object children) {
+    ChildrenBinder binder = new ChildrenBinder();
+    binder.Mapper = Parent;
+    binder.Scope = Transform;
+    return ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(binder, children);
     }
   public override bool HasArity(int k) {
     if (k != 1) {
