@@ -407,6 +407,35 @@ public class PullEvaluator : AFunction {
     public PullEvaluator(){
     }
 
+    /// <summary>
+    /// One pattern element: a keyword or string copies that key of data; a one-entry map {k sub}
+    /// copies k with its value pulled by sub (each item when it is a collection); anything else adds
+    /// nothing.
+    /// </summary>
+    public override object invoke(object acc, object element){
+        object isKeyword = ((IFn)KeywordPredVar.getRawRoot()).invoke(element);
+        object isKey = (isKeyword != null && isKeyword is not false)?isKeyword:((IFn)StringPredVar.getRawRoot()).invoke(element);
+        if (isKey != null && isKey is not false)
+            return ((IFn)MergeVar.getRawRoot()).invoke(acc,((IFn)SelectKeysVar.getRawRoot()).invoke(data,clojure.lang.RT.vector(element)));
+        object isMap = ((IFn)MapPredVar.getRawRoot()).invoke(element);
+        object isJoin = (isMap != null && isMap is not false)?((IFn)EqualsVar.getRawRoot()).invoke(1L,((IFn)CountVar.getRawRoot()).invoke(element)):isMap;
+        if (isJoin != null && isJoin is not false) {
+            object entry = ((IFn)FirstVar.getRawRoot()).invoke(element);
+            object key = ((IFn)NthVar.getRawRoot()).invoke(entry,0L,null);
+            object subPattern = ((IFn)NthVar.getRawRoot()).invoke(entry,1L,null);
+            object hasKey = ((IFn)ContainsVar.getRawRoot()).invoke(data,key);
+            if (!(hasKey != null && hasKey is not false))
+                return acc;
+            object value = clojure.lang.RT.get(data,key);
+            object isColl = ((IFn)CollVar.getRawRoot()).invoke(value);
+            PullBinder binder = new PullBinder();
+            binder.pull = pull;
+            binder.Value = subPattern;
+            return ((IFn)MergeVar.getRawRoot()).invoke(acc,clojure.lang.RT.mapUniqueKeys(key,(isColl != null && isColl is not false)?((IFn)ApplyFVar.getRawRoot()).invoke(binder,value):value));
+        }
+        return acc;
+    }
+
     public override bool HasArity(int arity){
         if (arity != 2)
             return false;
@@ -572,6 +601,21 @@ public class ParamsUpdater : AFunction {
     }
 
     public ParamsUpdater(){
+    }
+
+    /// <summary>
+    /// Pulls the :op/pull pattern of the params out of the response; a request without a vector
+    /// pattern keeps its response whole.
+    /// </summary>
+    public override object invoke(object req){
+        object pattern = ((IFn)GetInVar.getRawRoot()).invoke(req,clojure.lang.RT.vector(ParamsKey,PullOpKey));
+        object isVector = ((IFn)VectorPredVar.getRawRoot()).invoke(pattern);
+        if (!(isVector != null && isVector is not false))
+            return req;
+        PullRespApplier applier = new PullRespApplier();
+        applier.pattern = pattern;
+        return ((IFn)UpdateVar.getRawRoot()).invoke(req,ResponseKey,((clojure.lang.IObj)((clojure.lang.IObj)applier))
+            .withMeta((clojure.lang.IPersistentMap)((clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(LineKey, 345, ColumnKey, 24, SourceSpanKey, ((clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(StartLineKey, 345, StartColumnKey, 24, EndLineKey, 345, EndColumnKey, 60))))));
     }
 
     public override bool HasArity(int arity){
@@ -812,6 +856,25 @@ public class BatchOpsHandler : AFunction {
     }
 
     public BatchOpsHandler(){
+    }
+
+    /// <summary>
+    /// An :op/batch request answers with the vector of the answers of its :batch/ops, in order; each
+    /// op runs with the batch params merged under its own and a fresh context, so it sees the
+    /// effects of the ops before it. Any other request goes to common-handler as it is.
+    /// </summary>
+    public override object invoke(object req){
+        object t = ((IFn)SeqPredVar.getRawRoot()).invoke(req);
+        object requestMap = (t != null && t is not false)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)req)):req;
+        object parameters = clojure.lang.RT.get(requestMap,ParamsKey);
+        if (clojure.lang.Util.identical(clojure.lang.RT.get(parameters,OpNameKey),OpBatchKey)) {
+            ParamsMerger merger = new ParamsMerger();
+            merger.Handler = ((IFn)PartialVar.getRawRoot()).invoke(CommonHandlerVar.getRawRoot(),opts);
+            merger.req = requestMap;
+            merger.Context = Request;
+            return ((IFn)MapvVar.getRawRoot()).invoke(merger,((IFn)GetInVar.getRawRoot()).invoke(requestMap,clojure.lang.RT.vector(ParamsKey,BatchOpsKey)));
+        }
+        return ((IFn)CommonHandlerVar.getRawRoot()).invoke(opts,requestMap);
     }
 
     public override bool HasArity(int arity){

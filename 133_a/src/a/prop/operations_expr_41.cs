@@ -1,0 +1,19 @@
+namespace a.prop
+{
+  public static class operations_expr_41
+  {
+      /// <summary>
+      /// Binds operations, the map with-op-map looks :op/name up in; the handlers are bound above, each key spec checks that the params are a map.
+      /// </summary>
+      public static void eval()
+      {
+          object spec1 = ((clojure.lang.IFn)clojure.lang.RT.var("clojure.spec.alpha", "spec-impl").getRawRoot()).invoke(clojure.lang.RT.list(clojure.lang.Symbol.intern("clojure.spec.alpha", "keys"), clojure.lang.Keyword.intern(null, "opt"), clojure.lang.RT.vector(clojure.lang.Keyword.intern("seed", "id"), clojure.lang.Keyword.intern("user", "name"))), new IsMapFn1(), null, null);
+          object spec2 = ((clojure.lang.IFn)clojure.lang.RT.var("clojure.spec.alpha", "spec-impl").getRawRoot()).invoke(clojure.lang.RT.list(clojure.lang.Symbol.intern("clojure.spec.alpha", "keys"), clojure.lang.Keyword.intern(null, "opt"), clojure.lang.RT.vector(clojure.lang.Keyword.intern("prop", "id"), clojure.lang.Keyword.intern("user", "name"), clojure.lang.Keyword.intern("option", "name"))), new IsMapFn2(), null, null);
+          object spec3 = ((clojure.lang.IFn)clojure.lang.RT.var("clojure.spec.alpha", "spec-impl").getRawRoot()).invoke(clojure.lang.RT.list(clojure.lang.Symbol.intern("clojure.spec.alpha", "keys"), clojure.lang.Keyword.intern(null, "opt"), clojure.lang.RT.vector(clojure.lang.Keyword.intern("user", "name"), clojure.lang.Keyword.intern("target", "user"))), new IsMapFn3(), null, null);
+          object spec4 = ((clojure.lang.IFn)clojure.lang.RT.var("clojure.spec.alpha", "spec-impl").getRawRoot()).invoke(clojure.lang.RT.list(clojure.lang.Symbol.intern("clojure.spec.alpha", "keys"), clojure.lang.Keyword.intern(null, "opt"), clojure.lang.RT.vector(clojure.lang.Keyword.intern("seed", "selector"), clojure.lang.Keyword.intern("entity", "id")), clojure.lang.Keyword.intern(null, "opt-un"), clojure.lang.RT.vector(clojure.lang.Keyword.intern("nornerio.prop.operations", "tx-data"))), new IsMapFn4(), null, null);
+          clojure.lang.Var v = clojure.lang.RT.var("nornerio.prop.operations", "operations");
+          v.bindRoot(clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern("prop", "buy"), clojure.lang.RT.vector(clojure.lang.RT.var("nornerio.prop.operations", "buy").getRawRoot(), spec1), clojure.lang.Keyword.intern("prop", "generate"), clojure.lang.RT.vector(clojure.lang.RT.var("nornerio.prop.operations", "generate").getRawRoot(), spec1), clojure.lang.Keyword.intern("prop", "use"), clojure.lang.RT.vector(clojure.lang.RT.var("nornerio.prop.operations", "use").getRawRoot(), spec2), clojure.lang.Keyword.intern("prop", "recycle"), clojure.lang.RT.vector(clojure.lang.RT.var("nornerio.prop.operations", "recycle").getRawRoot(), spec2), clojure.lang.Keyword.intern("prop", "useable"), clojure.lang.RT.vector(clojure.lang.RT.var("nornerio.prop.operations", "useable").getRawRoot(), spec3), clojure.lang.Keyword.intern("user", "info"), clojure.lang.RT.vector(clojure.lang.RT.var("nornerio.prop.operations", "user-info").getRawRoot(), spec3), clojure.lang.Keyword.intern("seed", "for-sale"), clojure.lang.RT.vector(clojure.lang.RT.var("nornerio.prop.operations", "seeds-for-sale").getRawRoot(), spec4), clojure.lang.Keyword.intern("data", "entity-by-id"), clojure.lang.RT.vector(clojure.lang.RT.var("nornerio.prop.operations", "entity-by-id").getRawRoot(), spec4), clojure.lang.Keyword.intern("db", "transact"), clojure.lang.RT.vector(clojure.lang.RT.var("nornerio.prop.operations", "transact").getRawRoot(), spec4), clojure.lang.Keyword.intern("system", "info"), clojure.lang.RT.vector(clojure.lang.RT.var("nornerio.prop.operations", "system-info").getRawRoot(), spec4)}));
+          v.setMeta(clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern(null, "doc"), "The operations by :op/name: each one its handler and the spec of its params"}));
+      }
+  }
+}
