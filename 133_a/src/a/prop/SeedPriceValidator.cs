@@ -97,6 +97,40 @@ namespace a.prop
 		}
 
 		/// <summary>
+		/// Buys a prop of the seed :seed/id for :user/name: the seed must exist and be for sale, the
+		/// owner must be under the category's own limit and able to pay the price by its price type.
+		/// The prop is written through the :seed.fn/buy transaction and the price taken from the
+		/// user's balance or gems; the response is the prop's :db/eid.
+		/// </summary>
+		override public object invoke(object context, object request)
+		{
+			object contextIsSeq = ((global::clojure.lang.IFn) IsSeqVar.getRawRoot()).invoke(context);
+			object contextMap = ((contextIsSeq is bool ? (bool) contextIsSeq : contextIsSeq != null) ? ((object) global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq) ((global::clojure.lang.IFn) SeqVar.getRawRoot()).invoke((global::clojure.lang.ISeq) context))) : context);
+			object entity = global::clojure.lang.RT.get(contextMap, Entity);
+			object userInfo = global::clojure.lang.RT.get(contextMap, UserInfo);
+			object requestIsSeq = ((global::clojure.lang.IFn) IsSeqVar.getRawRoot()).invoke(request);
+			object requestMap = ((requestIsSeq is bool ? (bool) requestIsSeq : requestIsSeq != null) ? ((object) global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq) ((global::clojure.lang.IFn) SeqVar.getRawRoot()).invoke((global::clojure.lang.ISeq) request))) : request);
+			object seedId = global::clojure.lang.RT.get(requestMap, SeedId);
+			object userName = global::clojure.lang.RT.get(requestMap, UserName);
+			object seed = ((global::clojure.lang.IFn) entity).invoke(global::clojure.lang.RT.vector(SeedId, seedId));
+			global::clojure.lang.IFn assertEx = ((global::clojure.lang.IFn) AssertExVar.getRawRoot());
+			assertEx.invoke(seed, global::clojure.lang.RT.mapUniqueKeys(Reason, NotFound, SeedId, seedId));
+			assertEx.invoke(global::clojure.lang.RT.get(seed, SeedSale), global::clojure.lang.RT.mapUniqueKeys(Reason, NotSale, SeedId, seedId));
+			((global::clojure.lang.IFn) AssertLimitVar.getRawRoot()).invoke(global::clojure.lang.RT.get(contextMap, UsableProps), global::clojure.lang.RT.get(contextMap, InEffectUsedProps), userName, seed);
+			// The price rules read the buyer from :user of their context.
+			((global::clojure.lang.IFn) AssertPriceVar.getRawRoot()).invoke(seed, ((global::clojure.lang.IFn) MergeVar.getRawRoot()).invoke(contextMap, global::clojure.lang.RT.mapUniqueKeys(User, ((global::clojure.lang.IFn) userInfo).invoke(userName))));
+			object prop = ((global::clojure.lang.IFn) SeedToPropVar.getRawRoot()).invoke(userName, seed, contextMap);
+			object price = global::clojure.lang.RT.get(seed, SeedPrice);
+			object priceType = global::clojure.lang.RT.get(seed, SeedPriceType);
+			// A seed without a price type is paid in balance, as assert-price checked it; a free seed
+			// or one without a price takes nothing.
+			object field = ((((global::clojure.lang.IFn) EqualVar.getRawRoot()).invoke(NonePriceType, priceType) is true || price == null) ? null : (((global::clojure.lang.IFn) EqualVar.getRawRoot()).invoke(GemPriceType, priceType) is true ? ((object) UserGem) : ((object) UserBalance)));
+			object payment = (field == null ? ((object) global::clojure.lang.PersistentVector.EMPTY) : ((object) global::clojure.lang.RT.vector(global::clojure.lang.RT.vector(UpdateAccumulatedStoreFn, userName, field, ((global::clojure.lang.IFn) MinusVar.getRawRoot()).invoke(price)))));
+			object effects = ((global::clojure.lang.IFn) MergeWithVar.getRawRoot()).invoke(ConcatVar.getRawRoot(), global::clojure.lang.RT.mapUniqueKeys(Db, global::clojure.lang.RT.vector(global::clojure.lang.RT.vector(BuyFn, prop, seedId))), global::clojure.lang.RT.mapUniqueKeys(Db, payment));
+			return global::clojure.lang.RT.mapUniqueKeys(Response, global::clojure.lang.RT.mapUniqueKeys(EntityId, global::clojure.lang.RT.vector(PropId, global::clojure.lang.RT.get(prop, PropId))), Effects, effects);
+		}
+
+		/// <summary>
 		/// The only shown entry point for this validator takes two arguments.
 		/// </summary>
 		override public bool HasArity(int arity)
