@@ -30,6 +30,17 @@ public partial class HonorExperienceTransform : global::clojure.lang.AFunction
     }
 
     /// <summary>
+    /// Emits a :db transaction that adds value onto the user's field through the
+    /// :user.fn/update-accumulated-store db function, so the amount accumulates instead of replacing.
+    /// </summary>
+    public override global::clojure.lang.APersistentMap invokeTyped(object key, object value, object l, object map) {
+        object isUserSeq = ((global::clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(map);
+        object userMap = ((isUserSeq is bool ? (bool)isUserSeq : isUserSeq != null) ? (global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)SeqVar.getRawRoot()).invoke((global::clojure.lang.ISeq)map))) : map);
+        object username = clojure.lang.RT.get(userMap, (object)NameKey);
+        return (global::clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys((object)DbKey, (object)clojure.lang.RT.vector(new object[]{clojure.lang.RT.vector(new object[]{UpdateStoreKey, username, HonorExperienceKey, value})}));
+    }
+
+    /// <summary>
     /// Only four arguments match, which is the shape every transform method shares.
     /// </summary>
     public override bool HasArity(int k) {

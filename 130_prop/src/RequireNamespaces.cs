@@ -24,6 +24,15 @@ public class RequireNamespaces : clojure.lang.AFunction {
     public RequireNamespaces() {}
 
     /// <summary>
+    /// Refers clojure.core and loads nornerio.prop.utils as utils, whose begin-of the duration
+    /// handler calls.
+    /// </summary>
+    public override object invoke() {
+        ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(Symbol.intern((string)null, "clojure.core"));
+        return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(new object[]{Symbol.intern((string)null, "nornerio.prop.utils"), Keyword.intern((string)null, "as"), Symbol.intern((string)null, "utils")}));
+    }
+
+    /// <summary>
     /// Callers with any argument count other than zero are rejected.
     /// </summary>
     public override bool HasArity(int k) {

@@ -1,5 +1,7 @@
 using Keyword = clojure.lang.Keyword;
 using Var = clojure.lang.Var;
+using IFn = clojure.lang.IFn;
+using ISeq = clojure.lang.ISeq;
 
 /// <summary>
 /// Reduce step over stores. It holds the prepared context, the items indexed by store identity, the
@@ -57,6 +59,28 @@ public class StoreReducer : global::clojure.lang.AFunction
     }
 
     public StoreReducer() {}
+
+    /// <summary>
+    /// Folds one store into the item of its :store/identity: an item already built in this reduce,
+    /// else the user's existing item (its id, owner and expiry only), else a new one from init-item.
+    /// Every key of the store then goes through aggregate-store, and the store is kept on the item
+    /// under :reward/store so StoreIdentityAssoc can index it next time.
+    /// </summary>
+    public override object invoke(object acc, object store) {
+        IFn assoc = (IFn)AssocVar.getRawRoot();
+        object isStoreSeq = (((IFn)IsSeqVar.getRawRoot()).invoke(store));
+        object storeMap = ((isStoreSeq is bool ? (bool)isStoreSeq : isStoreSeq != null) ? (clojure.lang.PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)store))) : store);
+        object identity = clojure.lang.RT.get(storeMap, (object)StoreIdentityKey);
+        object existing = clojure.lang.RT.get(acc, identity);
+        if (existing == null)
+            existing = clojure.lang.RT.get(Accumulated, identity);
+        object item = (existing != null) ? ((IFn)SelectKeysVar.getRawRoot()).invoke(existing, clojure.lang.RT.vector(new object[]{ItemIdKey, OwnerKey, ExpiredAtKey})) : ((IFn)InitItemVar.getRawRoot()).invoke(username, now, ((IFn)Uuid).invoke());
+        AggregateStoreClosure step = new AggregateStoreClosure();
+        step.context = context;
+        step.store = storeMap;
+        object aggregated = ((IFn)ReduceVar.getRawRoot()).invoke((object)((clojure.lang.IObj)step).withMeta((clojure.lang.IPersistentMap)clojure.lang.RT.mapUniqueKeys((object)LineKey, (object)(58), (object)ColumnKey, (object)(32), (object)SourceSpanKey, (object)clojure.lang.RT.mapUniqueKeys((object)StartLineKey, (object)(58), (object)StartColumnKey, (object)(32), (object)EndLineKey, (object)(58), (object)EndColumnKey, (object)(81)))), item, ((IFn)KeysVar.getRawRoot()).invoke(storeMap));
+        return assoc.invoke(acc, identity, assoc.invoke(aggregated, (object)RewardStoreKey, storeMap));
+    }
 
     /// <summary>
     /// Called as a reduce step with the accumulator and one store.

@@ -30,6 +30,14 @@ RequireFn = RT.var("clojure.core", "require");
 }
 public CoreRequirer() {
 }
+/// <summary>
+/// The ns form's :require: clojure.core is referred, then nornerio.prop.core (seed->prop) and
+/// nornerio.prop.effect.impl (update-user) are loaded.
+/// </summary>
+public override Object invoke() {
+((IFn)ReferFn.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+return ((IFn)RequireFn.getRawRoot()).invoke(RT.vector(new Object[] {Symbol.intern(null, "nornerio.prop.core"), Keyword.intern(null, "as"), Symbol.intern(null, "core")}), RT.vector(new Object[] {Symbol.intern(null, "nornerio.prop.effect.impl"), Keyword.intern(null, "as"), Symbol.intern(null, "impl")}));
+}
 public override bool HasArity(int arity) {
 if (arity == 0) { return true; } else { return false; }
 }}
@@ -132,6 +140,18 @@ UpdateUserVar = RT.var("nornerio.prop.effect.impl", "update-user");
 }
 public WuxingRewardHandler() {
 }
+/// <summary>
+/// Adds the reward's amount to the prop owner's balance through update-user.
+/// </summary>
+public override Object invoke(Object reward, Object prop, Object context,Object extra) {
+object rewardIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(reward);
+object rewardMap = (rewardIsSeq is bool ? (bool)rewardIsSeq : rewardIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq) reward)) : reward;
+object propIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(prop);
+object propMap = (propIsSeq is bool ? (bool)propIsSeq : propIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq) prop)) : prop;
+Object owner = RT.get(propMap, PropOwnerKey);
+Object amount = RT.get(rewardMap, WuxingAmountKey);
+return ((IFn)UpdateUserVar.getRawRoot()).invoke(context, RT.vector(new Object[] {new PersistentArrayMap(new Object[] {UserNameKey, owner, UserBalanceKey, amount})}));
+}
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
 }}
@@ -163,6 +183,18 @@ SeqPredicateVar = RT.var("clojure.core", "seq?");
 UpdateUserVar = RT.var("nornerio.prop.effect.impl", "update-user");
 }
 public GemRewardHandler() {
+}
+/// <summary>
+/// Adds the reward's amount to the prop owner's gems through update-user.
+/// </summary>
+public override Object invoke(Object reward, Object prop, Object context,Object extra) {
+object rewardIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(reward);
+object rewardMap = (rewardIsSeq is bool ? (bool)rewardIsSeq : rewardIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq) reward)) : reward;
+object propIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(prop);
+object propMap = (propIsSeq is bool ? (bool)propIsSeq : propIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq) prop)) : prop;
+Object owner = RT.get(propMap, PropOwnerKey);
+Object amount = RT.get(rewardMap, GemAmountKey);
+return ((IFn)UpdateUserVar.getRawRoot()).invoke(context, RT.vector(new Object[] {new PersistentArrayMap(new Object[] {UserNameKey, owner, UserGemKey, amount})}));
 }
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
@@ -204,6 +236,21 @@ public SeedRewardHandler() {
 /// </summary>
 public override Object invoke(Object reward, Object prop, Object context,Object extra) {
 return invokeTyped(reward,prop,context,extra);
+}
+/// <summary>
+/// Looks the reward's seed up through the context's :entity and builds a new prop from it for the
+/// prop owner; the new prop is the :db effect.
+/// </summary>
+public override Object invokeTyped(Object reward, Object prop, Object context,Object extra) {
+object rewardIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(reward);
+object rewardMap = (rewardIsSeq is bool ? (bool)rewardIsSeq : rewardIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq) reward)) : reward;
+object propIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(prop);
+object propMap = (propIsSeq is bool ? (bool)propIsSeq : propIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq) prop)) : prop;
+object contextIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(context);
+object contextMap = (contextIsSeq is bool ? (bool)contextIsSeq : contextIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq) context)) : context;
+Object owner = RT.get(propMap, PropOwnerKey);
+Object seed = ((IFn)RT.get(contextMap, EntityKey)).invoke(RT.vector(new Object[] {SeedIdKey, RT.get(rewardMap, RewardSeedKey)}));
+return new PersistentArrayMap(new Object[] {DbKey, RT.vector(new Object[] {((IFn)SeedToPropVar.getRawRoot()).invoke(owner, seed, contextMap)})});
 }
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
@@ -298,6 +345,15 @@ return ((IFn)ReduceKvVar.getRawRoot()).invoke(((IObj)(new UserKeyFilter())).with
 public override bool HasArity(int arity) {
 if (arity == 2) { return true; } else { return false; }
 }}
+namespace PropLogic.prop {
+public static class effect_expr_6 {
+public static void eval() {
+Var userWithStore = RT.var("nornerio.prop.effect", "user-with-store");
+userWithStore.bindRoot(new OwnerRewardReducer());
+userWithStore.setMeta((APersistentMap)new PersistentArrayMap(new Object[] {Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new Object[] {RT.vector(new Object[] {Symbol.intern(null, "owner"), Symbol.intern(null, "reward")})}), Keyword.intern(null, "doc"), "取奖品中的用户数据，归到 owner 名下", Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/prop-logic-master/src/nornerio/prop/effect.cljc"}));
+}
+}
+}
 /// <summary>
 /// Handler for :reward.type/store. It shares user-with-store and update-user with the
 /// accumulated-store handler.
@@ -316,6 +372,15 @@ SeqPredicateVar = RT.var("clojure.core", "seq?");
 UpdateUserVar = RT.var("nornerio.prop.effect.impl", "update-user");
 }
 public StoreRewardHandler() {
+}
+/// <summary>
+/// The user keys of the reward, for the prop owner, go through update-user.
+/// </summary>
+public override Object invoke(Object reward, Object prop, Object context,Object extra) {
+object propIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(prop);
+object propMap = (propIsSeq is bool ? (bool)propIsSeq : propIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq) prop)) : prop;
+Object owner = RT.get(propMap, PropOwnerKey);
+return ((IFn)UpdateUserVar.getRawRoot()).invoke(context, RT.vector(new Object[] {((IFn)UserWithStoreVar.getRawRoot()).invoke(owner, reward)}));
 }
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
@@ -345,6 +410,15 @@ SeqPredicateVar = RT.var("clojure.core", "seq?");
 UpdateUserVar = RT.var("nornerio.prop.effect.impl", "update-user");
 }
 public AccumulatedStoreRewardHandler() {
+}
+/// <summary>
+/// The user keys of the reward, for the prop owner, go through update-user.
+/// </summary>
+public override Object invoke(Object reward, Object prop, Object context,Object extra) {
+object propIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(prop);
+object propMap = (propIsSeq is bool ? (bool)propIsSeq : propIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq) prop)) : prop;
+Object owner = RT.get(propMap, PropOwnerKey);
+return ((IFn)UpdateUserVar.getRawRoot()).invoke(context, RT.vector(new Object[] {((IFn)UserWithStoreVar.getRawRoot()).invoke(owner, reward)}));
 }
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
@@ -420,6 +494,23 @@ MergeWithVar = RT.var("clojure.core", "merge-with");
 ReducedVar = RT.var("clojure.core", "reduced");
 }
 public LotteryPrizeReducer() {
+}
+/// <summary>
+/// Adds the prize's weight to the running sum. The first prize whose sum passes Target wins: its
+/// rewards are run through reward-effect and their effects joined, and reduced stops the fold.
+/// </summary>
+public override Object invoke(Object sum, Object prize) {
+Object next = ((IFn)PlusVar.getRawRoot()).invoke(sum, ((IFn)PrizeWeightKey).invoke(prize));
+if (RT.booleanCast(((IFn)GreaterVar.getRawRoot()).invoke(next, this.Target))) {
+Object rewards = ((IFn)PrizeRewardsKey).invoke(prize);
+RewardEffectInvoker effect = new RewardEffectInvoker();
+effect.prop = this.prop;
+effect.context = this.context;
+effect.ExtraArg = this.ExtraArg;
+// The won rewards are kept under :lottery/rewards so the caller can show what was drawn.
+return ((IFn)ReducedVar.getRawRoot()).invoke(((IFn)AssocVar.getRawRoot()).invoke(((IFn)ApplyVar.getRawRoot()).invoke(MergeWithVar.getRawRoot(), ConcatVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(effect, rewards)), LotteryRewardsKey, rewards));
+}
+return next;
 }
 public override bool HasArity(int arity) {
 if (arity == 2) { return true; } else { return false; }
@@ -625,6 +716,29 @@ SeqPredicateVar = RT.var("clojure.core", "seq?");
 MergeWithVar = RT.var("clojure.core", "merge-with");
 }
 public SelectOptionRewardHandler() {
+}
+/// <summary>
+/// The chosen :select/option name comes with the request fields (extra); its option's rewards are
+/// run through reward-effect and their effects joined.
+/// </summary>
+public override Object invoke(Object reward, Object prop, Object context,Object extra) {
+object rewardIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(reward);
+object rewardMap = (rewardIsSeq is bool ? (bool)rewardIsSeq : rewardIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq) reward)) : reward;
+object extraIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(extra);
+object extraMap = (extraIsSeq is bool ? (bool)extraIsSeq : extraIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq) extra)) : extra;
+Object options = RT.get(rewardMap, SelectOptionsKey);
+Object optionName = RT.get(extraMap, SelectOptionKey);
+OptionNameMatcher matcher = new OptionNameMatcher();
+matcher.ExpectedName = optionName;
+Object option = ((IFn)FirstVar.getRawRoot()).invoke(((IFn)FilterVar.getRawRoot()).invoke(matcher, options));
+if (option == null) {
+throw (Exception)((IFn)ExInfoVar.getRawRoot()).invoke("no such option.", new PersistentArrayMap(new Object[] {ReasonKey, ErrorOptionKey, PropIdKey, ((IFn)PropIdKey).invoke(prop), SelectOptionKey, optionName}));
+}
+DeferredRewardEffect effect = new DeferredRewardEffect();
+effect.prop = prop;
+effect.context = context;
+effect.ExtraArg = extra;
+return ((IFn)ApplyVar.getRawRoot()).invoke(MergeWithVar.getRawRoot(), ConcatVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(effect, ((IFn)OptionRewardsKey).invoke(option)));
 }
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }

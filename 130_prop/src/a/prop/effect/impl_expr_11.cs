@@ -17,6 +17,17 @@ public partial class DefaultTransform : AFunction {
     public DefaultTransform() {
     }
 
+    /// <summary>
+    /// Any other user key is written as it is: a partial user map keyed by :user/name, so the
+    /// transaction upserts just that field.
+    /// </summary>
+    public override APersistentMap invokeTyped(object key, object value, object context, object user) {
+        object userIsSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(user);
+        object userMap = (userIsSeq is bool ?(bool)userIsSeq : userIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)user)) : user;
+        object userName = RT.get(userMap, UserNameKey);
+        return (APersistentMap)RT.mapUniqueKeys(DbKey, RT.vector(new object[] {RT.mapUniqueKeys(UserNameKey, userName, key, value)}));
+    }
+
     public override object invoke(object key, object value, object context, object user) {
         return invokeTyped(key, value, context, user);
     }
