@@ -6,8 +6,8 @@ namespace Start.Tests
     public class StartTests
     {
         /// <summary>
-        /// Boots the chain as the start program does: from scene Main into App.Init(), where it stops at the
-        /// first missing Clojure piece, named.
+        /// Boots the chain as the start program does: from scene Main through App.Init() into
+        /// CljSystem.InitSystem(), where it stops at the first missing Clojure piece, named.
         /// </summary>
         [Fact]
         public void BootChainReachesInitSystemOrNamesTheMissingClojurePiece()
@@ -15,9 +15,9 @@ namespace Start.Tests
             var log = new StringWriter();
             var result = Host.Run(600, 30, log);
             Assert.Contains(result.Reached, step => step.StartsWith("AppController instantiated"));
-            Assert.Contains(result.Reached, step => step.StartsWith("App.Init()"));
+            Assert.Contains(result.Reached, step => step.StartsWith("App.Init(): submodules and topic apps created, CljSystem.InitSystem() called"));
             Assert.NotNull(result.Failure);
-            Assert.Matches(@"Could not (locate|resolve)( type)? [\w.\-']+ in ", result.Failure);
+            Assert.Matches(@"\(require 'nornerio.integrated-client\) failed: Could not (locate|resolve)( type)? [\w.\-']+ in ", result.Failure);
         }
     }
 }
