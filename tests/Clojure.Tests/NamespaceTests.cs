@@ -35,5 +35,17 @@ namespace Clojure.Tests
             Assert.True(Util.equiv(Read("{:game-start {:seats 4} :game-money-change [{:pos 0 :money 10} {:pos 1 :money -10}]}"), twice));
             Assert.Null(update.invoke(game, K("no-such-update"), null));
         }
+
+        [Fact]
+        public void PropUtilsBeginOfMovesBackToTheStartOfTheUnit()
+        {
+            Require("nornerio.prop.utils");
+            IFn beginOf = Fn("nornerio.prop.utils", "begin-of");
+            var dt = new System.DateTime(2026, 12, 9, 15, 30, 45, 123);
+            Assert.Equal(new System.DateTime(2026, 12, 9), beginOf.invoke(Keyword.intern("time.type", "with-day"), dt));
+            Assert.Equal(new System.DateTime(2026, 12, 1), beginOf.invoke(Keyword.intern("time.type", "with-month"), dt));
+            Assert.Equal(new System.DateTime(2026, 1, 1), beginOf.invoke(Keyword.intern("time.type", "with-year"), dt));
+            Assert.Equal(new System.DateTime(2026, 12, 9, 15, 0, 0), beginOf.invoke(Keyword.intern("time.type", "with-hour"), dt));
+        }
     }
 }

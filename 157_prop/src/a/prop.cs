@@ -101,7 +101,7 @@ public class PropRequest: clojure.lang.AFunction {
 internal static  clojure.lang.Keyword ParamsKey;
 internal static  clojure.lang.Keyword ContextFnKey;
 internal static  clojure.lang.Keyword OpMapKey;
-internal static  clojure.lang.Var CommonHandlerVar;
+internal static  clojure.lang.Var BatchHandlerVar;
 internal static  clojure.lang.Var WithContextVar;
 internal static  clojure.lang.Var OperationsVar;
 internal static  clojure.lang.Var AssocVar;
@@ -110,7 +110,7 @@ static PropRequest () {
 ParamsKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "params"));
 ContextFnKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "context-fn"));
 OpMapKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "op-map"));
-CommonHandlerVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.operations", "common-handler"));
+BatchHandlerVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.operations", "batch-handler"));
 WithContextVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.operations", "with-context"));
 OperationsVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.operations", "operations"));
 AssocVar = (clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "assoc"));
@@ -122,12 +122,14 @@ public PropRequest() {
 
 /// <summary>
 /// Answers one request: ps, the request's params with its :op/name, go in as :params of a request
-/// that holds the system's current context, and ops/common-handler runs it through the operations
-/// map and gives back the response.
+/// that holds the system's current context, and the handler ops/batch-handler makes runs it through the
+/// operations map (each op of an :op/batch in turn, any other request through ops/common-handler) and gives back
+/// the response.
 /// </summary>
 public override  object invoke (object sys, object ps) {
 object req = ((clojure.lang.IFn)(object)(WithContextVar.getRawRoot())).invoke((object)((clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(ParamsKey, ps)), clojure.lang.RT.get(sys, (object)(ContextFnKey)));
-return ((clojure.lang.IFn)(object)(CommonHandlerVar.getRawRoot())).invoke(((clojure.lang.IFn)(object)(AssocVar.getRawRoot())).invoke(sys, (object)(OpMapKey), OperationsVar.getRawRoot()), req);
+object handler = ((clojure.lang.IFn)(object)(BatchHandlerVar.getRawRoot())).invoke(((clojure.lang.IFn)(object)(AssocVar.getRawRoot())).invoke(sys, (object)(OpMapKey), OperationsVar.getRawRoot()));
+return ((clojure.lang.IFn)handler).invoke(req);
 }
 
 public override  bool HasArity (int d) {

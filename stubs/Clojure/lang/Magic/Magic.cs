@@ -52,24 +52,33 @@ namespace Magic
             }
             List<MethodInfo> ms = new List<MethodInfo>(t.GetMethods(flags));
             foreach (Type i in t.GetInterfaces()) ms.AddRange(i.GetMethods());
-            foreach (MethodInfo mi in ms)
-            {
-                if (mi.Name != name) continue;
-                ParameterInfo[] ps = mi.GetParameters();
-                if (ps.Length != args.Length) continue;
-                bool ok = true;
-                for (int k = 0; k < ps.Length && ok; k++)
-                    ok = args[k] == null ? !ps[k].ParameterType.IsValueType : ps[k].ParameterType.IsInstanceOfType(args[k]);
-                if (ok) return mi;
-            }
+            // Exact argument types first; then a boxed number may stand for any numeric parameter, as MAGIC converts it.
+            for (int pass = 0; pass < 2; pass++)
+                foreach (MethodInfo mi in ms)
+                {
+                    if (mi.Name != name) continue;
+                    ParameterInfo[] ps = mi.GetParameters();
+                    if (ps.Length != args.Length) continue;
+                    bool ok = true;
+                    for (int k = 0; k < ps.Length && ok; k++)
+                        ok = args[k] == null ? !ps[k].ParameterType.IsValueType : ps[k].ParameterType.IsInstanceOfType(args[k])
+                            || pass == 1 && Numeric(ps[k].ParameterType) && Numeric(args[k].GetType());
+                    if (ok) return mi;
+                }
             return null;
         }
+
+        static bool Numeric(Type t) { return t == typeof(decimal) || t.IsPrimitive && t != typeof(bool) && t != typeof(char); }
 
         protected object Call(object target, params object[] args)
         {
             MemberInfo m = Find(target, args);
             if (m is PropertyInfo p) return p.GetValue(target);
             if (m is FieldInfo f) return f.GetValue(target);
+            ParameterInfo[] ps = ((MethodInfo)m).GetParameters();
+            for (int k = 0; k < ps.Length; k++)
+                if (args[k] != null && !ps[k].ParameterType.IsInstanceOfType(args[k]))
+                    args[k] = Convert.ChangeType(args[k], ps[k].ParameterType);
             return ((MethodInfo)m).Invoke(target, args);
         }
     }
