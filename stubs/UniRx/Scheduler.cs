@@ -73,7 +73,7 @@ namespace UniRx
         {
             var item = new Item { due = Seconds + Math.Max(0, dueTime.TotalSeconds), action = action };
             lock (gate) timed.Add(item);
-            Updater.Ensure();
+            MainThreadDispatcher.Ensure();
             return Disposable.Create(() => item.cancelled = true);
         }
 

@@ -55,11 +55,6 @@ namespace UniRx
         void LateUpdate() => FrameLoop.RunLateUpdate();
     }
 
-    internal static class Updater
-    {
-        public static void Ensure() => MainThreadDispatcher.Ensure();
-    }
-
     public static partial class Observable
     {
         static IObservable<long> Frames(bool late) => Create<long>(o =>
