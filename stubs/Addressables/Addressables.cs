@@ -140,7 +140,6 @@ namespace UnityEngine.AddressableAssets
         public virtual Object Asset => m_Operation.Result as Object;
         public bool IsDone => m_Operation.IsDone;
         public bool IsValid() => m_Operation.IsValid();
-        public virtual bool RuntimeKeyIsValid() => !string.IsNullOrEmpty(m_AssetGUID);
 
         public virtual AsyncOperationHandle<TObject> LoadAssetAsync<TObject>()
         {
@@ -154,7 +153,6 @@ namespace UnityEngine.AddressableAssets
         public virtual AsyncOperationHandle<GameObject> InstantiateAsync(Vector3 position, Quaternion rotation, Transform parent = null) =>
             Addressables.InstantiateAsync(RuntimeKey, position, rotation, parent);
 
-        public virtual void ReleaseAsset() { Addressables.Release(m_Operation); m_Operation = default; }
         public virtual void ReleaseInstance(GameObject obj) => Addressables.ReleaseInstance(obj);
         public override string ToString() => "[" + m_AssetGUID + "]";
     }

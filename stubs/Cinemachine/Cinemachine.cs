@@ -86,7 +86,6 @@ namespace Cinemachine
         public bool PreviousStateIsValid { get; set; }
         public virtual bool IsLiveChild(ICinemachineCamera vcam, bool dominantChildOnly = false) => false;
         public void MoveToTopOfPrioritySubqueue() => activationOrder = ++s_ActivationCounter;
-        public virtual void InternalUpdateCameraState(Vector3 worldUp, float deltaTime) { }
 
         internal static readonly List<CinemachineVirtualCameraBase> all = new List<CinemachineVirtualCameraBase>();
         protected virtual void OnEnable() { if (!all.Contains(this)) all.Add(this); MoveToTopOfPrioritySubqueue(); }
@@ -115,7 +114,6 @@ namespace Cinemachine
             }
         }
 
-        public T GetCinemachineComponent<T>() where T : Component => GetComponentInChildren<T>();
     }
 
     public class CinemachineMixingCamera : CinemachineVirtualCameraBase
@@ -195,7 +193,6 @@ namespace Cinemachine
         public ICinemachineCamera ActiveVirtualCamera => m_Override ?? m_Active;
         public CinemachineBlend ActiveBlend => null;
         public bool IsBlending => false;
-        public bool IsLive(ICinemachineCamera vcam) => vcam == ActiveVirtualCamera;
 
         void Awake()
         {

@@ -94,13 +94,6 @@ namespace DG.Tweening
             return found.Count;
         }
 
-        public static int KillAll(bool complete = false)
-        {
-            var all = TweenManager.tweens.ToList();
-            foreach (var t in all) t.Kill(complete);
-            return all.Count;
-        }
-
         public static int Pause(object targetOrId) { var f = Find(targetOrId); f.ForEach(t => t.Pause()); return f.Count; }
         public static int Play(object targetOrId) { var f = Find(targetOrId); f.ForEach(t => t.Play()); return f.Count; }
         public static int Restart(object targetOrId, bool includeDelay = true, float changeDelayTo = -1)

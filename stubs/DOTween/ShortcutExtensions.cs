@@ -18,12 +18,8 @@ namespace DG.Tweening
         // ---- Transform
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) =>
             V3(target, () => target.position, x => target.position = x, endValue, duration);
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveX(this Transform target, float endValue, float duration, bool snapping = false) =>
-            V3(target, () => target.position, x => target.position = x, new Vector3(endValue, 0, 0), duration).Axis(0);
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveY(this Transform target, float endValue, float duration, bool snapping = false) =>
             V3(target, () => target.position, x => target.position = x, new Vector3(0, endValue, 0), duration).Axis(1);
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveZ(this Transform target, float endValue, float duration, bool snapping = false) =>
-            V3(target, () => target.position, x => target.position = x, new Vector3(0, 0, endValue), duration).Axis(2);
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) =>
             V3(target, () => target.localPosition, x => target.localPosition = x, endValue, duration);
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false) =>
@@ -39,8 +35,6 @@ namespace DG.Tweening
             DOScale(target, new Vector3(endValue, endValue, endValue), duration);
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleX(this Transform target, float endValue, float duration) =>
             V3(target, () => target.localScale, x => target.localScale = x, new Vector3(endValue, 0, 0), duration).Axis(0);
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleY(this Transform target, float endValue, float duration) =>
-            V3(target, () => target.localScale, x => target.localScale = x, new Vector3(0, endValue, 0), duration).Axis(1);
 
         // Keeps the other axes at their start values.
         static TweenerCore<Vector3, Vector3, VectorOptions> Axis(this TweenerCore<Vector3, Vector3, VectorOptions> t, int axis)
@@ -99,8 +93,6 @@ namespace DG.Tweening
 
         public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1) =>
             Punch(V3(target, () => target.localScale, x => target.localScale = x, punch, duration), punch, vibrato, elasticity);
-        public static Tweener DOPunchPosition(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1, bool snapping = false) =>
-            Punch(V3(target, () => target.localPosition, x => target.localPosition = x, punch, duration), punch, vibrato, elasticity);
 
         static Sequence Jump(object target, DOGetter<Vector3> get, DOSetter<Vector3> set, Vector3 end, float jumpPower, int numJumps, float duration)
         {
@@ -117,16 +109,12 @@ namespace DG.Tweening
             return DOTween.Sequence().Append(t).SetTarget(target);
         }
 
-        public static Sequence DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false) =>
-            Jump(target, () => target.position, x => target.position = x, endValue, jumpPower, numJumps, duration);
         public static Sequence DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false) =>
             Jump(target, () => target.localPosition, x => target.localPosition = x, endValue, jumpPower, numJumps, duration);
 
         // Moves along the points (straight segments, at an even speed); CatmullRom and CubicBezier paths are walked as straight segments too.
         public static TweenerCore<Vector3, Vector3[], PathOptions> DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null) =>
             Path(target, () => target.position, x => target.position = x, path, duration);
-        public static TweenerCore<Vector3, Vector3[], PathOptions> DOLocalPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null) =>
-            Path(target, () => target.localPosition, x => target.localPosition = x, path, duration);
 
         static TweenerCore<Vector3, Vector3[], PathOptions> Path(Transform target, DOGetter<Vector3> get, DOSetter<Vector3> set, Vector3[] path, float duration)
         {
@@ -164,7 +152,6 @@ namespace DG.Tweening
 
         public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
         public static int DOKill(this Material target, bool complete = false) => DOTween.Kill(target, complete);
-        public static int DOComplete(this Component target, bool withCallbacks = false) => DOTween.Complete(target, withCallbacks);
         public static int DOPause(this Component target) => DOTween.Pause(target);
         public static int DOPlay(this Component target) => DOTween.Play(target);
         public static int DORestart(this Component target, bool includeDelay = true) => DOTween.Restart(target, includeDelay);
@@ -174,8 +161,6 @@ namespace DG.Tweening
             DOTween.To(() => target.color, x => target.color = x, endValue, duration).On(target);
         public static TweenerCore<Color, Color, ColorOptions> DOFade(this Material target, float endValue, float duration) =>
             Fade(target, () => target.color, x => target.color = x, endValue, duration);
-        public static TweenerCore<float, float, FloatOptions> DOFieldOfView(this Camera target, float endValue, float duration) =>
-            DOTween.To(() => target.fieldOfView, x => target.fieldOfView = x, endValue, duration).On(target);
 
         internal static TweenerCore<Color, Color, ColorOptions> Fade(object target, DOGetter<Color> get, DOSetter<Color> set, float alpha, float duration)
         {
@@ -214,8 +199,6 @@ namespace DG.Tweening
             AxisX(DOTween.To(() => target.anchoredPosition, x => target.anchoredPosition = x, new Vector2(0, endValue), duration).SetTarget(target), endValue, false);
         public static TweenerCore<Vector2, Vector2, VectorOptions> DOAnchorMax(this RectTransform target, Vector2 endValue, float duration, bool snapping = false) =>
             DOTween.To(() => target.anchorMax, x => target.anchorMax = x, endValue, duration).SetTarget(target);
-        public static TweenerCore<Vector2, Vector2, VectorOptions> DOAnchorMin(this RectTransform target, Vector2 endValue, float duration, bool snapping = false) =>
-            DOTween.To(() => target.anchorMin, x => target.anchorMin = x, endValue, duration).SetTarget(target);
         public static TweenerCore<Vector2, Vector2, VectorOptions> DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false) =>
             DOTween.To(() => target.sizeDelta, x => target.sizeDelta = x, endValue, duration).SetTarget(target);
 

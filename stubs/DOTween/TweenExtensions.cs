@@ -37,11 +37,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static void TogglePause(this Tween t) { if (t.isPlaying) t.Pause(); else t.Play(); }
-
-        public static void PlayForward(this Tween t) { if (t == null || !t.active) return; t.isBackwards = false; t.isPlaying = true; }
-        public static void PlayBackwards(this Tween t) { if (t == null || !t.active) return; t.isBackwards = true; t.isPlaying = true; }
-
         public static void Restart(this Tween t, bool includeDelay = true, float changeDelayTo = -1)
         {
             if (t == null || !t.active) return;
@@ -76,11 +71,8 @@ namespace DG.Tweening
         public static bool IsActive(this Tween t) => t != null && t.active;
         public static bool IsPlaying(this Tween t) => t != null && t.active && t.isPlaying;
         public static bool IsComplete(this Tween t) => t != null && t.active && t.isComplete;
-        public static bool IsBackwards(this Tween t) => t != null && t.isBackwards;
         public static float Duration(this Tween t, bool includeLoops = true) => includeLoops ? t.FullDuration : t.duration;
         public static float Elapsed(this Tween t, bool includeLoops = true) => includeLoops ? t.Elapsed : t.position;
-        public static float ElapsedPercentage(this Tween t, bool includeLoops = true) =>
-            includeLoops ? (t.FullDuration > 0 ? t.Elapsed / t.FullDuration : 1) : (t.duration > 0 ? t.position / t.duration : 1);
         public static int CompletedLoops(this Tween t) => t.completedLoops;
         public static float Delay(this Tween t) => t.delay;
         public static int Loops(this Tween t) => t.loops;

@@ -67,10 +67,7 @@ namespace DG.Tweening
 
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
         public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { t.onPlay = action; return t; }
-        public static T OnPause<T>(this T t, TweenCallback action) where T : Tween { t.onPause = action; return t; }
-        public static T OnRewind<T>(this T t, TweenCallback action) where T : Tween { t.onRewind = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
-        public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween { t.onStepComplete = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
 
@@ -104,7 +101,6 @@ namespace DG.Tweening
         public static Sequence AppendInterval(this Sequence s, float interval) { s.duration += interval; return s; }
         public static Sequence PrependInterval(this Sequence s, float interval) { s.Shift(interval); return s; }
         public static Sequence AppendCallback(this Sequence s, TweenCallback callback) => InsertCallback(s, s.duration, callback);
-        public static Sequence PrependCallback(this Sequence s, TweenCallback callback) => InsertCallback(s, 0, callback);
         public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback)
         {
             s.callbacks.Add((atPosition, callback));

@@ -13,7 +13,5 @@ namespace EZhex1991.EZSoftBone
         public Vector3 gravity;
         public Transform simulateSpace;
         public float timeScale = 1;
-        public void RevertTransforms() { }
-        public void InitStructures() { }
     }
 }

@@ -87,11 +87,6 @@ namespace RootMotion.FinalIK
     {
         public BipedReferences references = new BipedReferences();
         public IKSolverFullBodyBiped solver = new IKSolverFullBodyBiped();
-        public void SetReferences(BipedReferences references, Transform rootNode)
-        {
-            this.references = references;
-            solver.SetToReferences(references, rootNode);
-        }
     }
 
     public class HandPoser : MonoBehaviour
@@ -110,9 +105,6 @@ namespace RootMotion.FinalIK
         public Transform otherLookAtTarget, otherTargetsRoot, positionOffsetSpace;
         public float length = 1;
         public InteractionEvent[] events = new InteractionEvent[0];
-        public InteractionTarget[] GetTargets() => GetComponentsInChildren<InteractionTarget>();
-        public Transform GetTarget(FullBodyBipedEffector effectorType, InteractionSystem interactionSystem) =>
-            GetTargets().FirstOrDefault(t => t.effectorType == effectorType)?.transform ?? transform;
     }
 
     [Serializable]
@@ -134,10 +126,8 @@ namespace RootMotion.FinalIK
         readonly Dictionary<FullBodyBipedEffector, (InteractionObject obj, bool paused)> active = new Dictionary<FullBodyBipedEffector, (InteractionObject, bool)>();
 
         public bool inInteraction => active.Count > 0;
-        public bool IsInInteraction(FullBodyBipedEffector effectorType) => active.ContainsKey(effectorType);
         public bool IsPaused(FullBodyBipedEffector effectorType) => active.TryGetValue(effectorType, out var a) && a.paused;
         public bool IsPaused() => active.Values.Any(a => a.paused);
-        public InteractionObject GetInteractionObject(FullBodyBipedEffector effectorType) => active.TryGetValue(effectorType, out var a) ? a.obj : null;
 
         // The effector reaches its target and holds (pauses) there until resumed or stopped.
         public bool StartInteraction(FullBodyBipedEffector effectorType, InteractionObject interactionObject, bool interrupt)
@@ -153,14 +143,6 @@ namespace RootMotion.FinalIK
             // The target is reached at once, so every event time has passed.
             foreach (var e in interactionObject.events) e?.unityEvent?.Invoke();
             OnInteractionPause?.Invoke(effectorType, interactionObject);
-            return true;
-        }
-
-        public bool PauseInteraction(FullBodyBipedEffector effectorType)
-        {
-            if (!active.TryGetValue(effectorType, out var a) || a.paused) return false;
-            active[effectorType] = (a.obj, true);
-            OnInteractionPause?.Invoke(effectorType, a.obj);
             return true;
         }
 
@@ -180,7 +162,6 @@ namespace RootMotion.FinalIK
             return true;
         }
 
-        public void PauseAll() { foreach (var e in active.Keys.ToArray()) PauseInteraction(e); }
         public bool ResumeAll()
         {
             bool any = false;

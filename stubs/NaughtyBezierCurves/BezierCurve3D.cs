@@ -91,13 +91,5 @@ namespace NaughtyBezierCurves
             return length;
         }
 
-        public BezierPoint3D AddKeyPoint()
-        {
-            var go = new GameObject("Point " + keyPoints.Count);
-            go.transform.SetParent(transform, false);
-            var point = go.AddComponent<BezierPoint3D>();
-            keyPoints.Add(point);
-            return point;
-        }
     }
 }

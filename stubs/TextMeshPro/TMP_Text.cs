@@ -39,8 +39,6 @@ namespace TMPro
     public class TMP_FontAsset : TMP_Asset
     {
         public Font sourceFontFile { get; set; }
-        public static TMP_FontAsset CreateFontAsset(Font font) => new TMP_FontAsset { sourceFontFile = font, name = font != null ? font.name : "" };
-        public bool HasCharacter(char character) => true;
         // Every character counts as present (no glyph tables), so none is ever missing or added.
         public bool HasCharacters(string text, out System.Collections.Generic.List<char> missingCharacters) { missingCharacters = new System.Collections.Generic.List<char>(); return true; }
         public bool TryAddCharacters(System.Collections.Generic.List<char> characters) => true;
@@ -148,8 +146,6 @@ namespace TMPro
             m_text = old;
             return v;
         }
-        public virtual void ForceMeshUpdate(bool ignoreActiveState = false, bool forceTextReparsing = false) { havePropertiesChanged = false; }
-        public virtual void UpdateVertexData() { }
 
         public virtual void CalculateLayoutInputHorizontal() { }
         public virtual void CalculateLayoutInputVertical() { }

@@ -32,7 +32,6 @@ namespace UnityEngine.Playables
 
         public void SetGenericBinding(Object key, Object value) { if (key != null) m_Bindings[key] = value; }
         public Object GetGenericBinding(Object key) => key != null && m_Bindings.TryGetValue(key, out var v) ? v : null;
-        public void ClearGenericBinding(Object key) { if (key != null) m_Bindings.Remove(key); }
         public void SetReferenceValue(PropertyName id, Object value) => m_References[id] = value;
         public Object GetReferenceValue(PropertyName id, out bool idValid) { idValid = m_References.TryGetValue(id, out var v); return v; }
         public void ClearReferenceValue(PropertyName id) => m_References.Remove(id);

@@ -97,8 +97,6 @@ namespace UnityEngine.Playables
         public static Playable Null => default;
         public PlayableHandle GetHandle() => handle;
         public static Playable Create(PlayableGraph graph, int inputCount = 0) => graph.NewNode(null, inputCount);
-        public bool IsPlayableOfType<T>() where T : struct, IPlayable => handle?.behaviour is T || (typeof(T) == typeof(Playable));
-        public Type GetPlayableType() => handle?.behaviour?.GetType();
         public bool Equals(Playable other) => handle == other.handle;
         public override bool Equals(object obj) => obj is Playable p && Equals(p);
         public override int GetHashCode() => handle?.GetHashCode() ?? 0;
@@ -147,9 +145,7 @@ namespace UnityEngine.Playables
             while (h.inputs.Count < value) { h.inputs.Add(Playable.Null); h.weights.Add(0); }
             while (h.inputs.Count > value) { h.inputs.RemoveAt(h.inputs.Count - 1); h.weights.RemoveAt(h.weights.Count - 1); }
         }
-        public static int GetOutputCount<U>(this U playable) where U : struct, IPlayable => H(playable)?.outputs.Count ?? 0;
         public static Playable GetInput<U>(this U playable, int inputPort) where U : struct, IPlayable => H(playable).inputs[inputPort];
-        public static Playable GetOutput<U>(this U playable, int outputPort) where U : struct, IPlayable => H(playable).outputs[outputPort];
         public static float GetInputWeight<U>(this U playable, int inputIndex) where U : struct, IPlayable => H(playable).weights[inputIndex];
         public static void SetInputWeight<U>(this U playable, int inputIndex, float weight) where U : struct, IPlayable => H(playable).weights[inputIndex] = weight;
         public static void SetInputWeight<U, V>(this U playable, V input, float weight) where U : struct, IPlayable where V : struct, IPlayable
@@ -161,23 +157,10 @@ namespace UnityEngine.Playables
         public static void SetTime<U>(this U playable, double value) where U : struct, IPlayable => H(playable).time = value;
         public static double GetDuration<U>(this U playable) where U : struct, IPlayable => H(playable).duration;
         public static void SetDuration<U>(this U playable, double value) where U : struct, IPlayable => H(playable).duration = value;
-        public static double GetSpeed<U>(this U playable) where U : struct, IPlayable => H(playable).speed;
         public static void SetSpeed<U>(this U playable, double value) where U : struct, IPlayable => H(playable).speed = value;
-        public static PlayState GetPlayState<U>(this U playable) where U : struct, IPlayable => H(playable).state;
         public static void Play<U>(this U playable) where U : struct, IPlayable => H(playable).state = PlayState.Playing;
         public static void Pause<U>(this U playable) where U : struct, IPlayable => H(playable).state = PlayState.Paused;
         public static bool IsDone<U>(this U playable) where U : struct, IPlayable => H(playable).time >= H(playable).duration;
-        public static void SetPropagateSetTime<U>(this U playable, bool value) where U : struct, IPlayable { }
-        public static void SetTraversalMode<U>(this U playable, PlayableTraversalMode mode) where U : struct, IPlayable { }
-
-        public static int AddInput<U, V>(this U playable, V sourcePlayable, int sourceOutputIndex, float weight = 0) where U : struct, IPlayable where V : struct, IPlayable
-        {
-            var h = H(playable);
-            h.inputs.Add(new Playable(H(sourcePlayable)));
-            h.weights.Add(weight);
-            H(sourcePlayable)?.outputs.Add(new Playable(h));
-            return h.inputs.Count - 1;
-        }
 
         public static bool ConnectInput<U, V>(this U playable, int inputIndex, V sourcePlayable, int sourceOutputIndex, float weight = 0) where U : struct, IPlayable where V : struct, IPlayable
         {
@@ -189,12 +172,6 @@ namespace UnityEngine.Playables
             return true;
         }
 
-        public static void DisconnectInput<U>(this U playable, int inputPort) where U : struct, IPlayable
-        {
-            var h = H(playable);
-            h.inputs[inputPort] = Playable.Null;
-            h.weights[inputPort] = 0;
-        }
     }
 
     public struct PlayableOutput
@@ -202,9 +179,6 @@ namespace UnityEngine.Playables
         internal object target;
         internal Playable source;
         public static PlayableOutput Null => default;
-        public bool IsOutputValid() => source.handle != null;
-        public Object GetReferenceObject() => target as Object;
-        public object GetUserData() => target;
     }
 
     public struct PlayableBinding
@@ -237,8 +211,6 @@ namespace UnityEngine.Playables
         public void Play() => data.playing = true;
         public void Stop() => data.playing = false;
         public void Destroy() { if (data != null) { data.valid = false; data.playing = false; } }
-        public int GetPlayableCount() => data?.nodes.Count ?? 0;
-        public string GetEditorName() => data?.name;
 
         internal Playable NewNode(object behaviour, int inputCount)
         {
@@ -254,7 +226,6 @@ namespace UnityEngine.Playables
         public virtual void OnGraphStart(Playable playable) { }
         public virtual void OnGraphStop(Playable playable) { }
         public virtual void OnPlayableCreate(Playable playable) { }
-        public virtual void OnPlayableDestroy(Playable playable) { }
         public virtual void OnBehaviourPlay(Playable playable, FrameData info) { }
         public virtual void OnBehaviourPause(Playable playable, FrameData info) { }
         public virtual void PrepareFrame(Playable playable, FrameData info) { }

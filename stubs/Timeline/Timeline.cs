@@ -10,7 +10,7 @@ namespace UnityEngine.Timeline
     public enum ClipCaps { None = 0, Looping = 1, Extrapolation = 2, ClipIn = 4, SpeedMultiplier = 8, Blending = 16, AutoScale = 40, All = -1 }
 
     public interface ITimelineClipAsset { ClipCaps clipCaps { get; } }
-    public interface IPropertyCollector { void PushActiveGameObject(GameObject gameObject); void PopActiveGameObject(); void AddFromName<T>(GameObject obj, string name) where T : Component; void AddFromName(string name); }
+    public interface IPropertyCollector { }
     public interface IMarker { double time { get; set; } TrackAsset parent { get; } }
     public interface ITimeControl { void SetTime(double time); void OnControlTimeStart(); void OnControlTimeStop(); }
 
@@ -81,8 +81,6 @@ namespace UnityEngine.Timeline
     public class SignalReceiver : MonoBehaviour, INotificationReceiver
     {
         readonly Dictionary<SignalAsset, Events.UnityEvent> reactions = new Dictionary<SignalAsset, Events.UnityEvent>();
-        public void AddReaction(SignalAsset asset, Events.UnityEvent reaction) => reactions[asset] = reaction;
-        public Events.UnityEvent GetReaction(SignalAsset key) => reactions.TryGetValue(key, out var r) ? r : null;
         public void OnNotify(Playable origin, INotification notification, object context)
         {
             if (notification is SignalEmitter e && e.asset != null && reactions.TryGetValue(e.asset, out var r)) r?.Invoke();
@@ -108,37 +106,6 @@ namespace UnityEngine.Timeline
         public IEnumerable<TimelineClip> GetClips() => m_Clips;
         public IEnumerable<TrackAsset> GetChildTracks() => m_Children;
         public IEnumerable<IMarker> GetMarkers() => m_Markers;
-        public int GetMarkerCount() => m_Markers.Count;
-        public IMarker GetMarker(int idx) => m_Markers[idx];
-
-        public TimelineClip CreateDefaultClip()
-        {
-            var type = (GetType().GetCustomAttributes(typeof(TrackClipTypeAttribute), true).FirstOrDefault() as TrackClipTypeAttribute)?.inspectedType;
-            var clip = new TimelineClip { start = end, parentTrack = this };
-            if (type != null && typeof(ScriptableObject).IsAssignableFrom(type)) clip.asset = ScriptableObject.CreateInstance(type);
-            clip.displayName = type?.Name;
-            m_Clips.Add(clip);
-            return clip;
-        }
-
-        public TimelineClip CreateClip<T>() where T : ScriptableObject, IPlayableAsset
-        {
-            var clip = new TimelineClip { start = end, asset = ScriptableObject.CreateInstance<T>(), parentTrack = this, displayName = typeof(T).Name };
-            m_Clips.Add(clip);
-            return clip;
-        }
-
-        public T CreateMarker<T>(double time) where T : ScriptableObject, IMarker
-        {
-            var marker = ScriptableObject.CreateInstance<T>();
-            marker.time = time;
-            if (marker is Marker m) m.parent = this;
-            m_Markers.Add(marker);
-            return marker;
-        }
-
-        public bool DeleteMarker(IMarker marker) => m_Markers.Remove(marker);
-        public bool DeleteClip(TimelineClip clip) => m_Clips.Remove(clip);
 
         public virtual Playable CreateTrackMixer(PlayableGraph graph, GameObject go, int inputCount) => Playable.Create(graph, inputCount);
         public override Playable CreatePlayable(PlayableGraph graph, GameObject go) => Playable.Null;
@@ -172,10 +139,7 @@ namespace UnityEngine.Timeline
         IEnumerable<TrackAsset> AllTracks() => m_Tracks.SelectMany(Flatten);
         static IEnumerable<TrackAsset> Flatten(TrackAsset t) => new[] { t }.Concat(t.GetChildTracks().SelectMany(Flatten));
 
-        public IEnumerable<TrackAsset> GetRootTracks() => m_Tracks;
-        public TrackAsset GetRootTrack(int index) => m_Tracks[index];
         public IEnumerable<TrackAsset> GetOutputTracks() => AllTracks().Where(t => !(t is GroupTrack));
-        public TrackAsset GetOutputTrack(int index) => GetOutputTracks().ElementAt(index);
         public override IEnumerable<PlayableBinding> outputs => GetOutputTracks().SelectMany(t => t.outputs);
 
         public T CreateTrack<T>(TrackAsset parent, string name) where T : TrackAsset, new()
@@ -188,7 +152,6 @@ namespace UnityEngine.Timeline
         }
         public T CreateTrack<T>(string name) where T : TrackAsset, new() => CreateTrack<T>(null, name);
         public T CreateTrack<T>() where T : TrackAsset, new() => CreateTrack<T>(null, typeof(T).Name);
-        public bool DeleteTrack(TrackAsset track) => m_Tracks.Remove(track);
         public override Playable CreatePlayable(PlayableGraph graph, GameObject go) => Playable.Create(graph, outputTrackCount);
     }
 

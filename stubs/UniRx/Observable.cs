@@ -32,7 +32,6 @@ namespace UniRx
         public static IObservable<T> CreateWithState<T, TState>(TState state, Func<TState, IObserver<T>, IDisposable> subscribe) =>
             new AnonymousObservable<T>(o => subscribe(state, o));
         public static IObservable<T> Return<T>(T value) => Create<T>(o => { o.OnNext(value); o.OnCompleted(); return Disposable.Empty; });
-        public static IObservable<Unit> ReturnUnit() => Return(Unit.Default);
         public static IObservable<T> Empty<T>() => Create<T>(o => { o.OnCompleted(); return Disposable.Empty; });
         public static IObservable<T> Never<T>() => Create<T>(o => Disposable.Empty);
         public static IObservable<T> Throw<T>(Exception error) => Create<T>(o => { o.OnError(error); return Disposable.Empty; });
@@ -332,7 +331,6 @@ namespace UniRx
         public static IObservable<T> AsObservable<T>(this IObservable<T> source) => Create<T>(source.Subscribe);
         // An item that is not a TResult fails the sequence with InvalidCastException.
         public static IObservable<TResult> Cast<TSource, TResult>(this IObservable<TSource> source) => source.Select(x => (TResult)(object)x);
-        public static IObservable<Unit> AsUnitObservable<T>(this IObservable<T> source) => source.Select(_ => Unit.Default);
 
         public static IObservable<T> DefaultIfEmpty<T>(this IObservable<T> source) => DefaultIfEmpty(source, default);
         public static IObservable<T> DefaultIfEmpty<T>(this IObservable<T> source, T defaultValue) => Create<T>(o =>
@@ -510,12 +508,6 @@ namespace UniRx
             return group;
         });
         public static IObservable<T> ObserveOnMainThread<T>(this IObservable<T> source) => source.ObserveOn(Scheduler.MainThread);
-        public static IObservable<T> SubscribeOn<T>(this IObservable<T> source, IScheduler scheduler) => Create<T>(o =>
-        {
-            var s = new SingleAssignmentDisposable();
-            var schedule = scheduler.Schedule(() => s.Disposable = source.Subscribe(o));
-            return new CompositeDisposable(schedule, s);
-        });
     }
 
     public static class TaskObservableExtensions

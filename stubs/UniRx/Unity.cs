@@ -34,9 +34,6 @@ namespace UniRx
             if (Thread.CurrentThread.ManagedThreadId == mainThreadId) action(state); else Post(action, state);
         }
 
-        public static Coroutine StartUpdateMicroCoroutine(IEnumerator routine) { Ensure(); return instance.StartCoroutine(routine); }
-        public static Coroutine StartCoroutine_(IEnumerator routine) { Ensure(); return instance.StartCoroutine(routine); }
-
         static int mainThreadId = -1;
 
         void Update()
@@ -81,28 +78,6 @@ namespace UniRx
             return group;
         });
 
-        public static IObservable<Unit> FromCoroutine(Func<IEnumerator> coroutine) => Create<Unit>(o =>
-        {
-            MainThreadDispatcher.Ensure();
-            var cancel = new BooleanDisposable();
-            MainThreadDispatcher.StartCoroutine_(Run(coroutine(), o, cancel));
-            return cancel;
-        });
-
-        static IEnumerator Run(IEnumerator routine, IObserver<Unit> o, BooleanDisposable cancel)
-        {
-            while (!cancel.IsDisposed)
-            {
-                bool next;
-                try { next = routine.MoveNext(); }
-                catch (Exception ex) { o.OnError(ex); yield break; }
-                if (!next) break;
-                yield return routine.Current;
-            }
-            if (cancel.IsDisposed) yield break;
-            o.OnNext(Unit.Default);
-            o.OnCompleted();
-        }
     }
 
     public static partial class DisposableExtensions
@@ -137,14 +112,6 @@ namespace UniRx
 
     public static class UnityUIComponentExtensions
     {
-        public static IObservable<Unit> OnClickAsObservable(this Button button) =>
-            Observable.Create<Unit>(o =>
-            {
-                UnityEngine.Events.UnityAction a = () => o.OnNext(Unit.Default);
-                button.onClick.AddListener(a);
-                return Disposable.Create(() => button.onClick.RemoveListener(a));
-            });
-
         // Sends the current value first, then each change.
         public static IObservable<bool> OnValueChangedAsObservable(this Toggle toggle) =>
             Observable.Create<bool>(o =>
@@ -184,7 +151,6 @@ namespace UniRx.Triggers
 
         public IObservable<OnStateInfo> OnStateEnterAsObservable() => onStateEnter ??= new Subject<OnStateInfo>();
         public IObservable<OnStateInfo> OnStateUpdateAsObservable() => onStateUpdate ??= new Subject<OnStateInfo>();
-        public IObservable<OnStateInfo> OnStateExitAsObservable() => onStateExit ??= new Subject<OnStateInfo>();
     }
 
     [DisallowMultipleComponent]

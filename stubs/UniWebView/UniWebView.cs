@@ -93,7 +93,6 @@ public class UniWebView : MonoBehaviour
         return true;
     }
     public void AddUrlScheme(string scheme) { if (!schemes.Contains(scheme)) schemes.Add(scheme); }
-    public void RemoveUrlScheme(string scheme) => schemes.Remove(scheme);
     public void SetAllowFileAccess(bool flag) { }
     public void SetAllowFileAccessFromFileURLs(bool flag) { }
     public void SetBackButtonEnabled(bool enabled) { }
@@ -102,7 +101,6 @@ public class UniWebView : MonoBehaviour
     public void SetTransparencyClickingThroughEnabled(bool enabled) { }
     public void SetUseWideViewPort(bool flag) { }
     public void SetLoadWithOverviewMode(bool flag) { }
-    public void CleanCache() { }
     // No page runs here: the handler gets an empty result.
     public void EvaluateJavaScript(string jsString, Action<UniWebViewNativeResultPayload> completionHandler = null) =>
         completionHandler?.Invoke(new UniWebViewNativeResultPayload { ResultCode = "0", Data = "" });

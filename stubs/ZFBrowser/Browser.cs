@@ -73,7 +73,6 @@ namespace ZenFulcrum.EmbeddedBrowser
 
         public void RegisterFunction(string name, Action<JSONNode> callback) => functions[name] = callback;
         public void EvalJSCSP(string script, string scriptURL = "scripted command") { }
-        public void EvalJS(string script, string scriptURL = "scripted command") { }
     }
 
     public class PointerUIGUI : MonoBehaviour

@@ -41,7 +41,6 @@ namespace UnityEngine
         public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
         public Rect pixelRect => new Rect(0, 0, Screen.width, Screen.height);
 
-        public static void ForceUpdateCanvases() => willRenderCanvases?.Invoke();
     }
 
     public sealed class CanvasGroup : Behaviour
@@ -63,18 +62,9 @@ namespace UnityEngine
         public Color GetColor() => color;
         public void SetAlpha(float alpha) => color.a = alpha;
         public float GetAlpha() => color.a;
-        public float GetInheritedAlpha()
-        {
-            float a = color.a;
-            for (var t = transform; t != null; t = t.parent)
-                foreach (var g in t.GetComponents<CanvasGroup>())
-                    if (g.enabled) a *= g.alpha;
-            return a;
-        }
         public void Clear() { }
         public void SetMaterial(Material material, int index) { }
         public void SetTexture(Texture texture) { }
-        public void SetMesh(Mesh mesh) { }
     }
 
     [Serializable]
@@ -144,6 +134,5 @@ namespace UnityEngine
 
         public static Bounds CalculateRelativeRectTransformBounds(Transform trans) => CalculateRelativeRectTransformBounds(trans, trans);
         public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas) => point;
-        public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas) => rectTransform.rect;
     }
 }

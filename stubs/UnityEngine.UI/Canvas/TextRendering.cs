@@ -103,6 +103,5 @@ namespace UnityEngine
             return m_Lines.Count * LineHeight(settings);
         }
 
-        public void Invalidate() { m_Lines.Clear(); m_Chars.Clear(); m_Verts.Clear(); }
     }
 }

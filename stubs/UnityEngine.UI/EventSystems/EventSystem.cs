@@ -16,11 +16,7 @@ namespace UnityEngine.EventSystems
         protected virtual void OnValidate() { }
         protected virtual void Reset() { }
         protected virtual void OnRectTransformDimensionsChange() { }
-        protected virtual void OnBeforeTransformParentChanged() { }
-        protected virtual void OnTransformParentChanged() { }
         protected virtual void OnDidApplyAnimationProperties() { }
-        protected virtual void OnCanvasGroupChanged() { }
-        protected virtual void OnCanvasHierarchyChanged() { }
         public virtual bool IsActive() => isActiveAndEnabled;
         public bool IsDestroyed() => this == null;
     }
@@ -74,7 +70,6 @@ namespace UnityEngine.EventSystems
             return module != null && module.IsPointerOverGameObject(pointerId);
         }
 
-        public void UpdateModules() { }
     }
 
     public abstract class BaseRaycaster : UIBehaviour
@@ -102,10 +97,6 @@ namespace UnityEngine.EventSystems
         public virtual bool IsPointerOverGameObject(int pointerId) =>
             pointerId < 0 ? m_PointerData.Values.Any(p => p.pointerEnter != null)
                 : m_PointerData.TryGetValue(pointerId, out var data) && data.pointerEnter != null;
-        public virtual void ActivateModule() { }
-        public virtual void DeactivateModule() { }
-        public virtual bool IsModuleSupported() => true;
-        public virtual bool ShouldActivateModule() => enabled && gameObject.activeInHierarchy;
     }
 
     public class StandaloneInputModule : BaseInputModule
@@ -161,21 +152,6 @@ namespace UnityEngine.EventSystems
             return handlers.Count > 0;
         }
 
-        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
-        {
-            for (var t = root != null ? root.transform : null; t != null; t = t.parent)
-                if (Execute(t.gameObject, eventData, callbackFunction)) return t.gameObject;
-            return null;
-        }
-
-        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler => Handlers<T>(go).Any();
-
-        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
-        {
-            for (var t = root != null ? root.transform : null; t != null; t = t.parent)
-                if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
-            return null;
-        }
     }
 
     public enum EventTriggerType

@@ -88,8 +88,6 @@ namespace UnityEngine.EventSystems
         }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public bool IsPointerMoving() => delta.sqrMagnitude > 0;
-        public bool IsScrolling() => scrollDelta.sqrMagnitude > 0;
     }
 
     public struct RaycastResult

@@ -109,6 +109,5 @@ namespace UnityEngine.UI
         public Rect canvasRect => rectTransform.rect;
         public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) =>
             !isActiveAndEnabled || RectTransformUtility.RectangleContainsScreenPoint(rectTransform, sp, eventCamera);
-        public void PerformClipping() { }
     }
 }

@@ -53,12 +53,6 @@ namespace UnityEngine.UI
         public virtual void SetLayoutDirty() { if (IsActive()) LayoutRebuilder.MarkLayoutForRebuild(rectTransform); m_OnDirtyLayoutCallback?.Invoke(); }
         public virtual void SetVerticesDirty() { m_VertsDirty = true; if (IsActive()) CanvasUpdateRegistry.RegisterCanvasElementForGraphicRebuild(this); m_OnDirtyVertsCallback?.Invoke(); }
         public virtual void SetMaterialDirty() { m_MaterialDirty = true; if (IsActive()) CanvasUpdateRegistry.RegisterCanvasElementForGraphicRebuild(this); m_OnDirtyMaterialCallback?.Invoke(); }
-        public void RegisterDirtyLayoutCallback(UnityAction action) => m_OnDirtyLayoutCallback += action;
-        public void UnregisterDirtyLayoutCallback(UnityAction action) => m_OnDirtyLayoutCallback -= action;
-        public void RegisterDirtyVerticesCallback(UnityAction action) => m_OnDirtyVertsCallback += action;
-        public void UnregisterDirtyVerticesCallback(UnityAction action) => m_OnDirtyVertsCallback -= action;
-        public void RegisterDirtyMaterialCallback(UnityAction action) => m_OnDirtyMaterialCallback += action;
-        public void UnregisterDirtyMaterialCallback(UnityAction action) => m_OnDirtyMaterialCallback -= action;
 
         protected override void OnEnable() { SetAllDirty(); }
         protected override void OnRectTransformDimensionsChange() { SetVerticesDirty(); }
@@ -102,7 +96,6 @@ namespace UnityEngine.UI
         public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) => canvasRenderer.SetColor(targetColor);
         public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB) => canvasRenderer.SetColor(targetColor);
         public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => canvasRenderer.SetAlpha(alpha);
-        public void OnRebuildRequested() => SetAllDirty();
     }
 
     public abstract class MaskableGraphic : Graphic, IMaskable, IClippable, IMaterialModifier
@@ -119,9 +112,6 @@ namespace UnityEngine.UI
         public virtual Material GetModifiedMaterial(Material baseMaterial) => baseMaterial;
         public virtual void RecalculateMasking() { SetMaterialDirty(); }
         public virtual void RecalculateClipping() { }
-        public virtual void Cull(Rect clipRect, bool validRect) { }
-        public virtual void SetClipRect(Rect clipRect, bool validRect) { }
-        public virtual void SetClipSoftness(Vector2 clipSoftness) { }
     }
 
     public class Image : MaskableGraphic, ILayoutElement
@@ -264,7 +254,6 @@ namespace UnityEngine.UI
         public virtual float preferredHeight => cachedTextGeneratorForLayout.GetPreferredHeight(m_Text, GetGenerationSettings(new Vector2(GetPixelAdjustedRect().size.x, 0)));
         public virtual float flexibleHeight => -1;
         public virtual int layoutPriority => 0;
-        public void FontTextureChanged() => SetAllDirty();
     }
 
     public static class StencilMaterial
@@ -353,7 +342,6 @@ namespace UnityEngine.UI
         public void Dispose() => Clear();
         public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = verts[i];
         public void SetUIVertex(UIVertex vertex, int i) => verts[i] = vertex;
-        public void FillMesh(Mesh mesh) { }
 
         public void AddVert(Vector3 position, Color32 color, Vector4 uv0, Vector4 uv1, Vector4 uv2, Vector4 uv3, Vector3 normal, Vector4 tangent) =>
             verts.Add(new UIVertex { position = position, color = color, uv0 = uv0, uv1 = uv1, uv2 = uv2, uv3 = uv3, normal = normal, tangent = tangent });
@@ -371,12 +359,6 @@ namespace UnityEngine.UI
             foreach (var v in verts4) AddVert(v);
             AddTriangle(start, start + 1, start + 2);
             AddTriangle(start + 2, start + 3, start);
-        }
-
-        public void AddUIVertexStream(List<UIVertex> vertices, List<int> idx)
-        {
-            verts.AddRange(vertices);
-            indices.AddRange(idx);
         }
 
         public void AddUIVertexTriangleStream(List<UIVertex> vertices)

@@ -489,10 +489,6 @@ namespace UnityEngine.UI
             CanvasUpdater.Ensure();
         }
 
-        public static void UnRegisterCanvasElementForRebuild(ICanvasElement element) => graphics.Remove(element);
-        public static bool IsRebuildingLayout() => false;
-        public static bool IsRebuildingGraphics() => false;
-
         internal static void PerformUpdate()
         {
             var roots = layouts.ToArray();

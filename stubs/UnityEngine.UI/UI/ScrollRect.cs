@@ -134,6 +134,5 @@ namespace UnityEngine.UI
         public virtual void SetLayoutHorizontal() { }
         public virtual void SetLayoutVertical() { }
         protected void SetDirty() { }
-        protected void SetDirtyCaching() { }
     }
 }

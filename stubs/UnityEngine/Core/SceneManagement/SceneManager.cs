@@ -92,7 +92,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static int sceneCount { get { return loaded.Count; } }
-        public static Scene GetActiveScene() { return active; }
         public static Scene GetSceneAt(int index) { return loaded[index]; }
         public static Scene GetSceneByName(string name) { return loaded.Find(s => s.name == name); }
         public static Scene GetSceneByBuildIndex(int buildIndex) { return loaded.Find(s => s.buildIndex == buildIndex); }

@@ -31,7 +31,6 @@ namespace UnityEngine
             return i >= 0;
         }
         public bool ContainsKey(TKey key) => IndexOf(key) >= 0;
-        public bool ContainsValue(TValue value) => values.Contains(value);
         public bool Remove(TKey key)
         {
             int i = IndexOf(key);

@@ -69,12 +69,6 @@ namespace UnityEngine.U2D
             }
             return s;
         }
-        public int GetSprites(Sprite[] sprites)
-        {
-            int n = 0;
-            foreach (Sprite s in made.Values) if (n < sprites.Length) sprites[n++] = s;
-            return n;
-        }
     }
 }
 

@@ -84,11 +84,6 @@ namespace UnityEngine
             Rect r = pixelRect;
             return new Vector3((position.x - r.x) / r.width, (position.y - r.y) / r.height, position.z);
         }
-        public Vector3 ViewportToScreenPoint(Vector3 position)
-        {
-            Rect r = pixelRect;
-            return new Vector3(r.x + position.x * r.width, r.y + position.y * r.height, position.z);
-        }
         public Ray ViewportPointToRay(Vector3 pos)
         {
             Vector3 near = ViewportToWorldPoint(new Vector3(pos.x, pos.y, nearClipPlane));

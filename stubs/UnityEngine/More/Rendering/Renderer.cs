@@ -119,12 +119,6 @@ namespace UnityEngine
         {
             for (int i = 0; i < positions.Length && i < points.Length; i++) points[i] = positions[i];
         }
-        public int GetPositions(Vector3[] positions)
-        {
-            int n = Math.Min(positions.Length, points.Length);
-            Array.Copy(points, positions, n);
-            return n;
-        }
     }
 
 }

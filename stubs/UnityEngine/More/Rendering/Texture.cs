@@ -96,12 +96,6 @@ namespace UnityEngine
         {
             Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length));
         }
-        public byte[] GetRawTextureData()
-        {
-            var r = new byte[pixels.Length * 4];
-            for (int i = 0; i < pixels.Length; i++) { r[i * 4] = pixels[i].r; r[i * 4 + 1] = pixels[i].g; r[i * 4 + 2] = pixels[i].b; r[i * 4 + 3] = pixels[i].a; }
-            return r;
-        }
         // Raw data is read as RGBA32 bytes, or RGB24 bytes for that format.
         public void LoadRawTextureData(byte[] data)
         {
