@@ -26,9 +26,7 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         public AsyncOperationStatus Status => op?.status ?? AsyncOperationStatus.None;
         public Exception OperationException => op?.exception;
         public bool IsDone => op != null;
-        public float PercentComplete => IsDone ? 1 : 0;
         public bool IsValid() => op != null && op.valid;
-        public string DebugName => typeof(TObject).Name;
 
         public Task<TObject> Task => Status == AsyncOperationStatus.Succeeded
             ? System.Threading.Tasks.Task.FromResult(Result)
@@ -135,8 +133,6 @@ namespace UnityEngine.AddressableAssets
 
         public virtual object RuntimeKey => m_AssetGUID ?? "";
         public virtual string AssetGUID => m_AssetGUID;
-        public string SubObjectName { get => m_SubObjectName; set => m_SubObjectName = value; }
-        public AsyncOperationHandle OperationHandle => m_Operation;
         public virtual Object Asset => m_Operation.Result as Object;
         public bool IsDone => m_Operation.IsDone;
         public bool IsValid() => m_Operation.IsValid();

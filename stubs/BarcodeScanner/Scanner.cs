@@ -8,14 +8,8 @@ namespace BarcodeScanner
 
     public class ScannerSettings
     {
-        public bool ScannerBackgroundThread { get; set; } = true;
-        public int ScannerDelayFrameMin { get; set; } = 3;
-        public float ScannerDecodeInterval { get; set; } = 0.1f;
-        public string WebcamDefaultDeviceName { get; set; } = "";
         public int WebcamRequestedWidth { get; set; } = 512;
         public int WebcamRequestedHeight { get; set; } = 512;
-        public FilterMode WebcamFilterMode { get; set; } = FilterMode.Trilinear;
-        public bool ParserTryHarder { get; set; }
     }
 
     public interface IParser { ParserResult Decode(Color32[] colors, int width, int height); }

@@ -28,8 +28,6 @@ namespace Cinemachine
         public Vector3 RawPosition;
         public Quaternion RawOrientation;
         public Vector3 ReferenceUp;
-        public Vector3 FinalPosition => RawPosition;
-        public Quaternion FinalOrientation => RawOrientation;
         public static CameraState Default => new CameraState { Lens = LensSettings.Default, RawOrientation = Quaternion.identity, ReferenceUp = Vector3.up };
     }
 
@@ -41,7 +39,6 @@ namespace Cinemachine
         public float m_Time;
         public AnimationCurve m_CustomCurve;
         public CinemachineBlendDefinition(Style style, float time) { m_Style = style; m_Time = time; m_CustomCurve = null; }
-        public float BlendTime => m_Style == Style.Cut ? 0 : m_Time;
     }
 
     [Serializable]
@@ -83,7 +80,6 @@ namespace Cinemachine
         public GameObject VirtualCameraGameObject => this == null ? null : gameObject;
         public bool IsValid => this != null;
         public ICinemachineCamera ParentCamera => transform.parent != null ? transform.parent.GetComponentInParent<CinemachineVirtualCameraBase>() : null;
-        public bool PreviousStateIsValid { get; set; }
         public virtual bool IsLiveChild(ICinemachineCamera vcam, bool dominantChildOnly = false) => false;
         public void MoveToTopOfPrioritySubqueue() => activationOrder = ++s_ActivationCounter;
 
@@ -172,8 +168,6 @@ namespace Cinemachine
 
     public class CinemachineBlend
     {
-        public ICinemachineCamera CamA { get; set; }
-        public ICinemachineCamera CamB { get; set; }
         public float TimeInBlend { get; set; }
         public float Duration { get; set; }
         public bool IsComplete => TimeInBlend >= Duration;
@@ -191,7 +185,6 @@ namespace Cinemachine
 
         public Camera OutputCamera => GetComponent<Camera>();
         public ICinemachineCamera ActiveVirtualCamera => m_Override ?? m_Active;
-        public CinemachineBlend ActiveBlend => null;
         public bool IsBlending => false;
 
         void Awake()

@@ -20,7 +20,6 @@ namespace DG.Tweening
         public bool active { get; internal set; } = true;
         public bool playedOnce { get; internal set; }
         public float position { get; internal set; }
-        public float fullPosition { get => Elapsed; set => Goto(value, false); }
 
         internal float duration;
         internal int loops = 1;

@@ -78,7 +78,6 @@ namespace RootMotion.FinalIK
         public static Transform DetectRootNodeBone(BipedReferences references) =>
             references.spine.Length > 0 ? references.spine[0] : references.pelvis;
 
-        public bool initiated => references != null;
     }
 
     public abstract class IK : MonoBehaviour { }
@@ -125,7 +124,6 @@ namespace RootMotion.FinalIK
 
         readonly Dictionary<FullBodyBipedEffector, (InteractionObject obj, bool paused)> active = new Dictionary<FullBodyBipedEffector, (InteractionObject, bool)>();
 
-        public bool inInteraction => active.Count > 0;
         public bool IsPaused(FullBodyBipedEffector effectorType) => active.TryGetValue(effectorType, out var a) && a.paused;
         public bool IsPaused() => active.Values.Any(a => a.paused);
 

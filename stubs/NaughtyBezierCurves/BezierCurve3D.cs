@@ -11,7 +11,6 @@ namespace NaughtyBezierCurves
         [SerializeField] Vector3 leftHandleLocalPosition = new Vector3(-0.5f, 0, 0);
         [SerializeField] Vector3 rightHandleLocalPosition = new Vector3(0.5f, 0, 0);
 
-        public HandleType HandleStyle { get => handleType; set => handleType = value; }
         public Vector3 Position { get => transform.position; set => transform.position = value; }
         public Vector3 LocalPosition { get => transform.localPosition; set => transform.localPosition = value; }
         public Vector3 LeftHandleLocalPosition

@@ -33,12 +33,8 @@ namespace TMPro
         public bool richText { get; set; } = true;
         public bool multiLine => lineType != LineType.SingleLine;
         public char asteriskChar { get; set; } = '*';
-        public float pointSize { get; set; }
-        public TMP_FontAsset fontAsset { get; set; }
         public bool shouldHideMobileInput { get; set; }
         public bool isFocused { get; private set; }
-        public bool resetOnDeActivation { get; set; } = true;
-        public bool restoreOriginalTextOnEscape { get; set; } = true;
         public int caretPosition { get; set; }
         public int stringPosition { get; set; }
         public int selectionAnchorPosition { get; set; }
@@ -47,7 +43,6 @@ namespace TMPro
         public SubmitEvent onSubmit { get; set; } = new SubmitEvent();
         public SelectionEvent onSelect { get; set; } = new SelectionEvent();
         public SelectionEvent onDeselect { get; set; } = new SelectionEvent();
-        public TextSelectionEvent onTextSelection { get; set; } = new TextSelectionEvent();
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public OnValidateInput onValidateInput { get; set; }
         public int characterLimit { get => m_CharacterLimit; set { m_CharacterLimit = Math.Max(0, value); SetText(m_Text, true); } }

@@ -38,7 +38,6 @@ namespace TMPro
 
     public class TMP_FontAsset : TMP_Asset
     {
-        public Font sourceFontFile { get; set; }
         // Every character counts as present (no glyph tables), so none is ever missing or added.
         public bool HasCharacters(string text, out System.Collections.Generic.List<char> missingCharacters) { missingCharacters = new System.Collections.Generic.List<char>(); return true; }
         public bool TryAddCharacters(System.Collections.Generic.List<char> characters) => true;
@@ -107,19 +106,9 @@ namespace TMPro
         public bool enableVertexGradient { get; set; }
         public VertexGradient colorGradient { get; set; } = new VertexGradient(Color.white);
         public TMP_ColorGradient colorGradientPreset { get; set; }
-        public Color32 faceColor { get; set; } = new Color32(255, 255, 255, 255);
         public Color32 outlineColor { get; set; } = new Color32(0, 0, 0, 255);
         public float outlineWidth { get; set; }
-        public bool isRightToLeftText { get; set; }
-        public int maxVisibleCharacters { get; set; } = 99999;
-        public int maxVisibleLines { get; set; } = 99999;
-        public int firstVisibleCharacter { get; set; }
-        public bool autoSizeTextContainer { get; set; }
         public bool havePropertiesChanged { get; set; }
-        public bool parseCtrlCharacters { get; set; } = true;
-        public bool enableKerning { get; set; } = true;
-        public bool extraPadding { get; set; }
-        public TMP_SpriteAsset spriteAsset { get; set; }
         public Mesh mesh { get; } = new Mesh();
         public float alpha { get => color.a; set { var c = color; c.a = value; color = c; } }
 
@@ -135,8 +124,6 @@ namespace TMPro
             }
         }
         public virtual float preferredHeight => Plain.Split('\n').Length * fontSize * (1.2f + lineSpacing / 100f);
-        public float renderedWidth => preferredWidth;
-        public float renderedHeight => preferredHeight;
         public Vector2 GetPreferredValues() => new Vector2(preferredWidth, preferredHeight);
         public Vector2 GetPreferredValues(string text)
         {

@@ -17,7 +17,6 @@ namespace UnityEngine.Playables
         public double time { get => m_Time; set { m_Time = value; } }
         public double duration => m_PlayableAsset != null && !double.IsInfinity(m_PlayableAsset.duration) ? m_PlayableAsset.duration : 0;
         public PlayState state { get; private set; } = PlayState.Paused;
-        public PlayableGraph playableGraph => m_Graph;
 
         public event Action<PlayableDirector> played, paused, stopped;
 

@@ -77,15 +77,11 @@ namespace UnityEngine.Playables
     public struct FrameData
     {
         public enum EvaluationType { Evaluate, Playback }
-        public ulong frameId { get; internal set; }
         public float deltaTime { get; internal set; }
         public float weight { get; internal set; }
         public float effectiveWeight { get; internal set; }
         public double effectiveSpeed { get; internal set; }
         public EvaluationType evaluationType { get; internal set; }
-        public bool seekOccurred { get; internal set; }
-        public bool timeLooped { get; internal set; }
-        public bool timeHeld { get; internal set; }
         public PlayableOutput output { get; internal set; }
         public PlayState effectivePlayState { get; internal set; }
     }

@@ -57,9 +57,6 @@ namespace UnityEngine.Timeline
         public double clipIn { get; set; }
         public double timeScale { get; set; } = 1;
         public string displayName { get; set; }
-        public double easeInDuration { get; set; }
-        public double easeOutDuration { get; set; }
-        public TrackAsset parentTrack { get; internal set; }
     }
 
     public abstract class Marker : ScriptableObject, IMarker
@@ -72,8 +69,6 @@ namespace UnityEngine.Timeline
 
     public class SignalEmitter : Marker, INotification
     {
-        public bool retroactive { get; set; }
-        public bool emitOnce { get; set; }
         public SignalAsset asset { get; set; }
         PropertyName INotification.id => new PropertyName(asset != null ? asset.name : name);
     }
@@ -97,7 +92,6 @@ namespace UnityEngine.Timeline
         public bool locked { get; set; }
         public PlayableAsset parent { get; internal set; }
         public TimelineAsset timelineAsset => parent as TimelineAsset ?? (parent as TrackAsset)?.timelineAsset;
-        public bool hasClips => m_Clips.Count > 0;
         public bool isEmpty => m_Clips.Count == 0 && m_Markers.Count == 0;
         public double start => m_Clips.Count == 0 ? 0 : m_Clips.Min(c => c.start);
         public double end => m_Clips.Count == 0 ? 0 : m_Clips.Max(c => c.end);
@@ -129,11 +123,9 @@ namespace UnityEngine.Timeline
         readonly List<TrackAsset> m_Tracks = new List<TrackAsset>();
         public DurationMode durationMode { get; set; }
         public double fixedDuration { get; set; }
-        public double frameRate { get; set; } = 60;
         public ClipCaps clipCaps => ClipCaps.All;
         public override double duration => durationMode == DurationMode.FixedLength ? fixedDuration
             : AllTracks().Select(t => Math.Max(t.end, t.GetMarkers().Select(m => m.time).DefaultIfEmpty(0).Max())).DefaultIfEmpty(0).Max();
-        public int rootTrackCount => m_Tracks.Count;
         public int outputTrackCount => GetOutputTracks().Count();
 
         IEnumerable<TrackAsset> AllTracks() => m_Tracks.SelectMany(Flatten);

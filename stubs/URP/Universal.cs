@@ -19,9 +19,6 @@ namespace UnityEngine.Rendering.Universal
     public class UniversalRenderPipelineAsset : RenderPipelineAsset
     {
         public float renderScale { get; set; } = 1;
-        public int msaaSampleCount { get; set; } = 1;
-        public float shadowDistance { get; set; } = 50;
-        public bool supportsHDR { get; set; }
     }
 
     public struct CameraData
@@ -57,10 +54,6 @@ namespace UnityEngine.Rendering.Universal
     {
         public CameraRenderType renderType { get; set; }
         public AntialiasingMode antialiasing { get; set; }
-        public AntialiasingQuality antialiasingQuality { get; set; } = AntialiasingQuality.High;
-        public bool renderPostProcessing { get; set; }
-        public bool renderShadows { get; set; } = true;
-        public List<Camera> cameraStack { get; } = new List<Camera>();
         public ScriptableRenderer scriptableRenderer => null;
     }
 

@@ -192,8 +192,6 @@ namespace UniRx
         Exception error;
         bool stopped, disposed;
 
-        public bool HasObservers { get { lock (gate) return observers.Count > 0; } }
-
         public void OnNext(T value)
         {
             IObserver<T>[] targets;

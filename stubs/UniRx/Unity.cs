@@ -160,8 +160,6 @@ namespace UniRx.Triggers
         Subject<Unit> onDestroy;
         CompositeDisposable disposablesOnDestroy;
 
-        public bool IsCalledOnDestroy => calledDestroy;
-
         void OnDestroy()
         {
             if (calledDestroy) return;

@@ -8,7 +8,6 @@ public enum UniWebViewTransitionEdge { None = 0, Top, Left, Bottom, Right }
 
 public class UniWebViewNativeResultPayload
 {
-    public string Identifier { get; set; }
     public string ResultCode { get; set; }
     public string Data { get; set; }
 }

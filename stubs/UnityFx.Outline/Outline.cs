@@ -26,8 +26,6 @@ namespace UnityFx.Outline
         readonly List<GameObject> objects = new List<GameObject>();
         public string Name { get; set; }
         public bool Enabled { get; set; } = true;
-        public Color OutlineColor { get; set; } = Color.red;
-        public int OutlineWidth { get; set; } = 4;
         public int Index { get; internal set; }
         public int Count => objects.Count;
 

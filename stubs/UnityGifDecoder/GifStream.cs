@@ -20,7 +20,6 @@ namespace ThreeDISevenZeroR.UnityGifDecoder.Model
         public int delay;
         public int DelayMs => delay * 10;
         public int SafeDelayMs => delay <= 1 ? 100 : delay * 10;
-        public float SafeDelaySeconds => SafeDelayMs / 1000f;
     }
 }
 

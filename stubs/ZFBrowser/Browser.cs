@@ -50,7 +50,6 @@ namespace ZenFulcrum.EmbeddedBrowser
         Texture2D texture;
 
         public string Url { get => url; set => LoadURL(value, false); }
-        public bool IsLoaded => true;
         public Texture2D Texture => texture;
 
         public void LoadURL(string url, bool force = false, bool disableCache = false)

@@ -30,15 +30,10 @@ namespace UnityEngine
         public float scaleFactor { get; set; } = 1;
         public float referencePixelsPerUnit { get; set; } = 100;
         public bool overridePixelPerfect { get; set; }
-        public bool pixelPerfect { get; set; }
         public float planeDistance { get; set; } = 100;
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
         public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int targetDisplay { get; set; }
-        public int renderOrder => 0;
-        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
         public Rect pixelRect => new Rect(0, 0, Screen.width, Screen.height);
 
     }
@@ -55,9 +50,6 @@ namespace UnityEngine
     {
         Color color = Color.white;
         public bool cull { get; set; }
-        public bool hasMoved => false;
-        public int absoluteDepth => 0;
-        public int materialCount { get; set; }
         public void SetColor(Color c) => color = c;
         public Color GetColor() => color;
         public void SetAlpha(float alpha) => color.a = alpha;

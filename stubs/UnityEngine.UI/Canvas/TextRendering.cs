@@ -45,8 +45,6 @@ namespace UnityEngine
         readonly List<UICharInfo> m_Chars = new List<UICharInfo>();
         readonly List<UIVertex> m_Verts = new List<UIVertex>();
 
-        public int characterCount => m_Chars.Count;
-        public int characterCountVisible => m_Chars.Count;
         public int lineCount => m_Lines.Count;
         public int vertexCount => m_Verts.Count;
         public int fontSizeUsedForBestFit { get; private set; }

@@ -17,10 +17,6 @@ namespace UnityEngine.UI
         public Vector2 referenceResolution { get; set; } = new Vector2(800, 600);
         public ScreenMatchMode screenMatchMode { get; set; }
         public float matchWidthOrHeight { get; set; }
-        public Unit physicalUnit { get; set; } = Unit.Points;
-        public float fallbackScreenDPI { get; set; } = 96;
-        public float defaultSpriteDPI { get; set; } = 96;
-        public float dynamicPixelsPerUnit { get; set; } = 1;
 
         protected virtual void Update() => Handle();
 
@@ -44,8 +40,6 @@ namespace UnityEngine.UI
     public class GraphicRaycaster : BaseRaycaster
     {
         public enum BlockingObjects { None = 0, TwoD = 1, ThreeD = 2, All = 3 }
-        public bool ignoreReversedGraphics { get; set; } = true;
-        public BlockingObjects blockingObjects { get; set; }
         Canvas canvas => GetComponent<Canvas>();
 
         public override Camera eventCamera
@@ -106,7 +100,6 @@ namespace UnityEngine.UI
         public Vector4 padding { get; set; }
         public Vector2Int softness { get; set; }
         public RectTransform rectTransform => transform as RectTransform;
-        public Rect canvasRect => rectTransform.rect;
         public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) =>
             !isActiveAndEnabled || RectTransformUtility.RectangleContainsScreenPoint(rectTransform, sp, eventCamera);
     }

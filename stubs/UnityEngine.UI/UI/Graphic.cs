@@ -36,10 +36,8 @@ namespace UnityEngine.UI
 
         public virtual Color color { get => m_Color; set { if (m_Color == value) return; m_Color = value; SetVerticesDirty(); } }
         public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
-        public Vector4 raycastPadding { get; set; }
         public virtual Material defaultMaterial => defaultGraphicMaterial;
         public virtual Material material { get => m_Material != null ? m_Material : defaultMaterial; set { m_Material = value; SetMaterialDirty(); } }
-        public virtual Material materialForRendering => material;
         public virtual Texture mainTexture => null;
         public int depth => canvas != null ? transform.GetSiblingIndex() : -1;
         public RectTransform rectTransform => transform as RectTransform;
@@ -107,7 +105,6 @@ namespace UnityEngine.UI
         [NonSerialized] protected Material m_MaskMaterial;
         public CullStateChangedEvent onCullStateChanged = new CullStateChangedEvent();
         public bool maskable { get => m_Maskable; set { m_Maskable = value; SetMaterialDirty(); } }
-        public bool isMaskingGraphic { get; set; }
 
         public virtual Material GetModifiedMaterial(Material baseMaterial) => baseMaterial;
         public virtual void RecalculateMasking() { SetMaterialDirty(); }
@@ -131,16 +128,11 @@ namespace UnityEngine.UI
         public Sprite sprite { get => m_Sprite; set { if (m_Sprite == value) return; m_Sprite = value; SetAllDirty(); } }
         public Sprite overrideSprite { get => m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; set { m_OverrideSprite = value; SetAllDirty(); } }
         public Type type { get; set; }
-        public bool preserveAspect { get; set; }
-        public bool fillCenter { get; set; } = true;
         public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
         public float fillAmount { get => m_FillAmount; set { m_FillAmount = Mathf.Clamp01(value); SetVerticesDirty(); } }
         public bool fillClockwise { get; set; } = true;
         public int fillOrigin { get; set; }
         public float alphaHitTestMinimumThreshold { get; set; }
-        public bool useSpriteMesh { get; set; }
-        public float pixelsPerUnitMultiplier { get; set; } = 1;
-        public bool hasBorder => false;
         public float pixelsPerUnit => 100;
         public override Texture mainTexture => overrideSprite != null ? overrideSprite.texture : null;
 
@@ -337,7 +329,6 @@ namespace UnityEngine.UI
         public VertexHelper(Mesh m) { }
 
         public int currentVertCount => verts.Count;
-        public int currentIndexCount => indices.Count;
         public void Clear() { verts.Clear(); indices.Clear(); }
         public void Dispose() => Clear();
         public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = verts[i];

@@ -35,15 +35,10 @@ namespace UnityEngine.UI
         public char asteriskChar { get; set; } = '*';
         public bool shouldHideMobileInput { get; set; }
         public bool shouldActivateOnSelect { get; set; } = true;
-        public Color caretColor { get; set; } = Color.black;
-        public Color selectionColor { get; set; }
-        public int caretWidth { get; set; } = 1;
-        public float caretBlinkRate { get; set; } = 0.85f;
         public int caretPosition { get; set; }
         public int selectionAnchorPosition { get; set; }
         public int selectionFocusPosition { get; set; }
         public bool isFocused { get; private set; }
-        public bool wasCanceled { get; private set; }
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public SubmitEvent onSubmit { get; set; } = new SubmitEvent();
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
@@ -134,9 +129,6 @@ namespace UnityEngine.UI
         public RectTransform template { get; set; }
         public Text captionText { get; set; }
         public Image captionImage { get; set; }
-        public Text itemText { get; set; }
-        public Image itemImage { get; set; }
-        public float alphaFadeSpeed { get; set; } = 0.15f;
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
         public List<OptionData> options { get => m_Options; set { m_Options = value; RefreshShownValue(); } }
         public bool IsExpanded { get; private set; }

@@ -41,7 +41,6 @@ namespace UnityEngine
         public static string dataPath { get { return Folder("Data"); } }
         public static string streamingAssetsPath { get { return Folder("Data/StreamingAssets"); } }
         public static string persistentDataPath { get { return Folder("Persistent"); } }
-        public static string temporaryCachePath { get { return Folder("Cache"); } }
 
         static string Folder(string name)
         {
