@@ -1,4 +1,5 @@
 using UnityEngine;
+using ViewComponents.Data;
 
 namespace Generic
 {
@@ -9,7 +10,7 @@ namespace Generic
         /// </summary>
         public static string WrapColor(this string text, Color color)
         {
-            return $"<color=#{ColorUtility.ToHtmlStringRGBA(color)}>{text}</color>";
+            return ColorString.ColorRichText(text, color);
         }
 
         /// <summary>
