@@ -35,15 +35,12 @@ public class GA
 
     public static void Report(string category, params string[] eventPath)
     {
-        Report(Prepend(category, eventPath));
+        Report(new[] { category }.Add(eventPath));
     }
 
     public static void Report(string[] eventPath, params string[] more)
     {
-        var path = new string[eventPath.Length + more.Length];
-        eventPath.CopyTo(path, 0);
-        more.CopyTo(path, eventPath.Length);
-        Report(path);
+        Report(eventPath.Add(more));
     }
 
     public static void Report(float value, params string[] eventPath)
@@ -58,12 +55,12 @@ public class GA
 
     public static void Report(string[] eventPath, string more, float value)
     {
-        Report(value, Append(eventPath, more));
+        Report(value, eventPath.Add(more));
     }
 
     public static void Report(string[] eventPath, string more1, string more2, float value)
     {
-        Report(value, Append(Append(eventPath, more1), more2));
+        Report(value, eventPath.Add(new[] { more1, more2 }));
     }
 
     /// <summary>
@@ -111,22 +108,6 @@ public class GA
     public static void RecordAllGameTimeInApp(string gameSign)
     {
         Report((float) (DateTime.Now - _appStart).TotalSeconds, "AllGameTimeInApp", gameSign);
-    }
-
-    static string[] Append(string[] path, string last)
-    {
-        var result = new string[path.Length + 1];
-        path.CopyTo(result, 0);
-        result[path.Length] = last;
-        return result;
-    }
-
-    static string[] Prepend(string first, string[] rest)
-    {
-        var path = new string[rest.Length + 1];
-        path[0] = first;
-        rest.CopyTo(path, 1);
-        return path;
     }
 
     static void Send(string kind, string content)
