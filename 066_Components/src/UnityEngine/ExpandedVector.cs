@@ -62,5 +62,10 @@ namespace UnityEngine
         {
             return new Vector2(v.x, v.y);
         }
+
+        public static Vector3 ToVector3(this Vector2 v, float z)
+        {
+            return new Vector3(v.x, v.y, z);
+        }
     }
 }
