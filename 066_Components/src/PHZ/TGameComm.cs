@@ -195,7 +195,7 @@ namespace PHZ
         private void didReceiveWinNone(List<string> strList, Int64 receivedTimeTicks) {
             // Runs before parsing and pushing, so the count is already kept when listeners handle
             // the no-winner event.
-            m_Dispatcher?.retainSuperBlockCount(); // 流局时保留超级挡胡计数
+            RetainSuperBlockCount(); // 流局时保留超级挡胡计数
             TWinNone winNone = ParseRoomProtocol.ParseWinNone(strList);
             PushMsg(winNone);
         }
