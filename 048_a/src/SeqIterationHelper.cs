@@ -34,6 +34,29 @@ public class SeqIterationHelper : AFunction
 		LessThanVar = RT.var("clojure.core", "<");
 	}
 
+	public override object invoke(object nss)
+	{
+		// (doseq [ns nss] (require ns)): a chunked seq is walked a chunk at a time.
+		object s = ((IFn) SeqVar.getRawRoot()).invoke(nss);
+		while (RT.booleanCast(s))
+		{
+			if (RT.booleanCast(((IFn) ChunkedSeqPredicateVar.getRawRoot()).invoke(s)))
+			{
+				object chunk = ((IFn) ChunkFirstVar.getRawRoot()).invoke(s);
+				int n = RT.intCast(((IFn) IntVar.getRawRoot()).invoke((object) RT.count(chunk)));
+				for (int i = 0; RT.booleanCast(((IFn) LessThanVar.getRawRoot()).invoke((object) i, (object) n)); i = RT.intCast(((IFn) UncheckedIncVar.getRawRoot()).invoke((object) i)))
+					((IFn) RequireVar.getRawRoot()).invoke(RT.nth(chunk, i));
+				s = ((IFn) SeqVar.getRawRoot()).invoke(((IFn) ChunkRestVar.getRawRoot()).invoke(s));
+			}
+			else
+			{
+				((IFn) RequireVar.getRawRoot()).invoke(((IFn) FirstVar.getRawRoot()).invoke(s));
+				s = ((IFn) NextVar.getRawRoot()).invoke(s);
+			}
+		}
+		return null;
+	}
+
 	public override bool HasArity(int arity)
 	{
 		return arity == 1;

@@ -50,6 +50,20 @@ public class SortByArglistsAndPosition : AFunction
 		EveryVar = RT.var("clojure.core", "every?");
 	}
 
+	public override object invoke(object ctor, object data)
+	{
+		object f = ((IFn) CacheResolveVar.getRawRoot()).invoke(ctor);
+		object arglists = RT.get(((IFn) MetaVar.getRawRoot()).invoke(f), (object) ArglistsKeyword);
+		// Only arglists whose every name is a key of data can be filled; of those the longest is
+		// taken, so the constructor gets as much of the data as it accepts.
+		AllKeysPresent fits = new AllKeysPresent();
+		fits.Keys = data;
+		object args = ((IFn) FirstVar.getRawRoot()).invoke(((IFn) SortVar.getRawRoot()).invoke((object) new CompareByCount(), ((IFn) FilterVar.getRawRoot()).invoke((object) fits, arglists)));
+		KeyLookup lookup = new KeyLookup();
+		lookup.Source = data;
+		return ((IFn) ApplyVar.getRawRoot()).invoke(f, ((IFn) MapVar.getRawRoot()).invoke((object) lookup, ((IFn) MapVar.getRawRoot()).invoke(KeywordVar.getRawRoot(), args)));
+	}
+
 	public override bool HasArity(int arity)
 	{
 		return arity == 2;

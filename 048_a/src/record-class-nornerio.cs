@@ -36,6 +36,24 @@ public class RecordClassResolver : AFunction
 		NameVar = RT.var("clojure.core", "name");
 	}
 
+	public override object invoke(object data, object meta)
+	{
+		object isSeq = ((IFn) SeqPredicateVar.getRawRoot()).invoke(meta);
+		object m = RT.booleanCast(isSeq) ? PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke(meta)) : meta;
+		object ctor = RT.get(m, (object) CtorKeyword);
+		object cls = RT.get(m, (object) ClassKeyword);
+		object ns = ((IFn) CacheRecordNsVar.getRawRoot()).invoke(cls);
+		object recordName = ((IFn) CacheRecordNameVar.getRawRoot()).invoke(cls);
+		// The record's namespace is loaded first, so its constructors are there to resolve.
+		((IFn) CacheRequireVar.getRawRoot()).invoke(RT.vector(((IFn) CacheSymbolVar.getRawRoot()).invoke(ns)));
+		if (RT.booleanCast(ctor))
+		{
+			return ((IFn) RecordByCustomCtorVar.getRawRoot()).invoke(ctor, data);
+		}
+		object factory = ((IFn) CacheSymbolVar.getRawRoot()).invoke(((IFn) NameVar.getRawRoot()).invoke(ns), ((IFn) StrVar.getRawRoot()).invoke((object) "map->", recordName));
+		return ((IFn) RecordByDefaultCtorVar.getRawRoot()).invoke(factory, data);
+	}
+
 	public override bool HasArity(int arity)
 	{
 		return arity == 2;

@@ -49,6 +49,13 @@ public class CompressedRecordReader : clojure.lang.AFunction {
 	public CompressedRecordReader() {
 	}
 
+	public override object invoke(object s) {
+		// Compressed text is uncompressed first; plain EDN text is read as it is.
+		object isCompressed = ((clojure.lang.IFn)(object)CompressedStringPredicateVar.getRawRoot()).invoke(s);
+		object text = (isCompressed is bool ? (bool)isCompressed : isCompressed != null) ? ((clojure.lang.IFn)(object)UncompressStrVar.getRawRoot()).invoke(s) : s;
+		return ((clojure.lang.IFn)(object)PostwalkVar.getRawRoot()).invoke((object)new RecordDataRestorer(), ((clojure.lang.IFn)(object)ReadStringVar.getRawRoot()).invoke(text));
+	}
+
 	public override bool HasArity(int x) {
 		if (x != 1) {
 			return false;

@@ -35,6 +35,10 @@ public class CompressedStringWalker : clojure.lang.AFunction {
 	public CompressedStringWalker() {
 	}
 
+	public override object invoke(object form) {
+		return ((clojure.lang.IFn)(object)PrewalkVar.getRawRoot()).invoke((object)new CompressedStringDecoder(), form);
+	}
+
 	public override bool HasArity(int x) {
 		if (x != 1) {
 			return false;

@@ -56,6 +56,12 @@ public class RecordCompressor : clojure.lang.AFunction {
 		return ((clojure.lang.IFn)(object)this).invoke(edn, (object)Constants.True);
 	}
 
+	public override object invoke(object edn, object compress) {
+		object text = ((clojure.lang.IFn)(object)StrVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)PostwalkVar.getRawRoot()).invoke((object)new RecordDataSelector(), edn));
+		return (compress is bool ? (bool)compress : compress != null) ? ((clojure.lang.IFn)(object)CompressStrVar.getRawRoot()).invoke(text) : text;
+	}
+
+
 	public override bool HasArity(int x) {
 		if (x != 1 && x != 2) {
 			return false;

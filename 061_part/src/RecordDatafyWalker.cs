@@ -34,6 +34,10 @@ public class RecordDatafyWalker : clojure.lang.AFunction {
 	public RecordDatafyWalker() {
 	}
 
+	public override object invoke(object obj) {
+		return ((clojure.lang.IFn)(object)PrewalkVar.getRawRoot()).invoke((object)new RecordDatafier(), obj);
+	}
+
 	public override bool HasArity(int x) {
 		if (x != 1) {
 			return false;

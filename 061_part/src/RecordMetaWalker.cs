@@ -37,6 +37,11 @@ public class RecordMetaWalker : clojure.lang.AFunction {
 	public RecordMetaWalker() {
 	}
 
+	public override object invoke(object edn) {
+		// The outer record is built first; prewalk then goes on into its fields.
+		return ((clojure.lang.IFn)(object)PrewalkVar.getRawRoot()).invoke((object)new RecordRebuilder(), edn);
+	}
+
 	public override bool HasArity(int x) {
 		if (x != 1) {
 			return false;

@@ -35,6 +35,10 @@ public class RecordStringWalker : clojure.lang.AFunction {
 	public RecordStringWalker() {
 	}
 
+	public override object invoke(object form) {
+		return ((clojure.lang.IFn)(object)PrewalkVar.getRawRoot()).invoke((object)new RecordSerializer(), form);
+	}
+
 	public override bool HasArity(int x) {
 		if (x != 1) {
 			return false;

@@ -18,6 +18,10 @@ public class RefOperations : clojure.lang.AFunction {
 	public RefOperations() {
 	}
 
+	public override object invoke() {
+		return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (object)clojure.lang.Symbol.intern((string)null, "nornerio.sync-game"));
+	}
+
 	public override bool HasArity(int x) {
 		if (x != 0) {
 			return false;

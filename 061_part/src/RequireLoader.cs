@@ -18,6 +18,16 @@ public class RequireLoader : clojure.lang.AFunction {
 	public RequireLoader() {
 	}
 
+	public override object invoke() {
+		clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)(object)clojure.lang.PersistentArrayMap.EMPTY);
+		try {
+			((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
+			return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke((object)clojure.lang.RT.vector(clojure.lang.Symbol.intern((string)null, "clojure.walk"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "walk")), (object)clojure.lang.RT.vector(clojure.lang.Symbol.intern((string)null, "clojure.edn"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "edn")), (object)clojure.lang.RT.vector(clojure.lang.Symbol.intern((string)null, "nornerio.sync-game.impl"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "impl")), (object)clojure.lang.RT.vector(clojure.lang.Symbol.intern((string)null, "nornerio.sync-game.utils"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "utils")));
+		} finally {
+			clojure.lang.Var.popThreadBindings();
+		}
+	}
+
 	public override bool HasArity(int x) {
 		if (x != 0) {
 			return false;

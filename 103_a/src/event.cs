@@ -139,6 +139,14 @@ public class OpIdSelectorFunction : clojure.lang.AFunction
 }
 
 namespace a.data_sync {
+            public static class event_expr_0
+            {
+            public static void eval() {
+                clojure.lang.Var v = clojure.lang.RT.@var("nornerio.data-sync.event", "dispatch-key");
+                v.bindRoot(new OpIdSelectorFunction());
+                v.setMeta((clojure.lang.IPersistentMap)(clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((string)null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)new object[]{(clojure.lang.APersistentVector)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "system"), clojure.lang.Symbol.intern((string)null, "event")})}), clojure.lang.Keyword.intern((string)null, "doc"), "The op-id of the effect the event answers: what the multimethods dispatch on"}));
+            }
+            }
             public static class event_expr_1
             {
             public static void Evaluate() {
@@ -220,6 +228,13 @@ public partial class SyncRespEventHandler : clojure.lang.AFunction
     /// Default method for sync-resp-event-&gt;sync-event-effect, used when no method matches the
     /// event's dispatch key. It forwards to invokeTyped, which holds the sync-event-building logic.
     /// </summary>
+    /// <summary>
+    /// The response goes on as an event of its own, whose :event-id is the op-id.
+    /// </summary>
+    public clojure.lang.APersistentMap invokeTyped(object system, object @event)
+    {
+        return (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(EventsKeyword, clojure.lang.RT.vector(((clojure.lang.IFn)SyncEventVar.getRawRoot()).invoke(@event)));
+    }
     public override object invoke(object system, object @event)
     {
         return invokeTyped(system, @event);
@@ -233,6 +248,14 @@ public partial class SyncRespEventHandler : clojure.lang.AFunction
 }
 
 namespace a.data_sync {
+            public static class event_expr_2
+            {
+            public static void eval() {
+                clojure.lang.Var v = clojure.lang.RT.@var("nornerio.data-sync.event", "sync-resp-event->sync-event");
+                v.bindRoot(new AssocEventIdFunction());
+                v.setMeta((clojure.lang.IPersistentMap)(clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((string)null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)new object[]{(clojure.lang.APersistentVector)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "event")})}), clojure.lang.Keyword.intern((string)null, "doc"), "The response event as the api event of its op: :event-id set to the op-id"}));
+            }
+            }
             public static class event_expr_3
             {
             public static void Evaluate() {

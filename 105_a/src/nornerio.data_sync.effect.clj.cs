@@ -344,7 +344,7 @@ public class AssocInDbEffect : global::clojure.lang.AFunction {
     public AssocInDbEffect() {
     }
 
-    public override global::clojure.lang.APersistentVector invokeTyped(object v, object path) {
+    public global::clojure.lang.APersistentVector invokeTyped(object v, object path) {
         // The outer vector makes the single effect a one-element collection, letting it be
         // combined with other effect lists.
         return (global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{(global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{global::AssocInDbEffect.AssocInPathKey, path, v})});
@@ -406,6 +406,16 @@ public class DataSyncEventBuilder : global::clojure.lang.AFunction {
     }
 
     public DataSyncEventBuilder() {
+    }
+
+    /// <summary>
+    /// Dispatches the sync result as a :raw-op-id/data-sync-resp event carrying the request, the
+    /// effect and the user it was made for (Payload).
+    /// </summary>
+    public override object invoke(object result) {
+        object dispatchEvent = ((global::clojure.lang.IFn)(object)global::DataSyncEventBuilder.DispatchEventKey).invoke(this.context);
+        object @event = ((global::clojure.lang.IFn)(object)global::DataSyncEventBuilder.MergeVar.getRawRoot()).invoke(result, (object)global::clojure.lang.RT.mapUniqueKeys(global::DataSyncEventBuilder.EventIdKey, global::DataSyncEventBuilder.DataSyncRespKey, global::DataSyncEventBuilder.FromReqKey, this.req, global::DataSyncEventBuilder.FromEffectKey, this.effect));
+        return ((global::clojure.lang.IFn)dispatchEvent).invoke(((global::clojure.lang.IFn)(object)global::DataSyncEventBuilder.AssocVar.getRawRoot()).invoke(@event, (object)global::DataSyncEventBuilder.FromUserKey, this.Payload));
     }
 
     public override bool HasArity(int v) {
@@ -607,6 +617,69 @@ public class SyncRequestBuilder : global::clojure.lang.AFunction {
     public SyncRequestBuilder() {
     }
 
+    /// <summary>
+    /// Builds the request of one :data-sync effect from the sync source that supports its op,
+    /// carries it out over the op's network, and gives back the db transaction that keeps the
+    /// connection (or request) the network gives back under the request's db-conn path.
+    /// Responses are dispatched as :raw-op-id/data-sync-resp events.
+    /// </summary>
+    public override object invoke(object system, object effect) {
+        object sysIsSeq = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.IsSeqVar.getRawRoot()).invoke(system);
+        object sys = (sysIsSeq is bool ? (bool)sysIsSeq : sysIsSeq != null) ? global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.SeqVar.getRawRoot()).invoke(system)) : system;
+        object fSyncSource = global::clojure.lang.RT.get(sys, global::SyncRequestBuilder.FSyncSourceKey);
+        object fReqTemplate = global::clojure.lang.RT.get(sys, global::SyncRequestBuilder.FReqTemplateKey);
+        object fToken = global::clojure.lang.RT.get(sys, global::SyncRequestBuilder.FTokenKey);
+        object fReqToDbConnPath = global::clojure.lang.RT.get(sys, global::SyncRequestBuilder.FReqToDbConnPathKey);
+        object context = global::clojure.lang.RT.get(sys, global::SyncRequestBuilder.ContextKey);
+        object opId = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.OpIdKey).invoke(effect);
+        object source = ((global::clojure.lang.IFn)fSyncSource).invoke(opId);
+        object isNil = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.IsNilVar.getRawRoot()).invoke(source);
+        if ((isNil is bool ? (bool)isNil : isNil != null)) {
+            throw (global::System.Exception)((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.ExInfoVar.getRawRoot()).invoke((object)"no sync source supports the op", (object)global::clojure.lang.RT.mapUniqueKeys(global::SyncRequestBuilder.OpKey, opId, global::SyncRequestBuilder.EffectKey, effect));
+        }
+        object op = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.GetInVar.getRawRoot()).invoke(source, (object)global::clojure.lang.RT.vector(global::SyncRequestBuilder.SupportOpKey, opId));
+        // The effect's own :server-url (a game's server) wins over the source's server.
+        object url = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.SomeVar.getRawRoot()).invoke(effect, global::SyncRequestBuilder.UrlKeysVar.getRawRoot());
+        if (!(url is bool ? (bool)url : url != null)) {
+            object server = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.FindServerVar.getRawRoot()).invoke(source, effect);
+            url = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.ServerUrlVar.getRawRoot()).invoke(server, global::SyncRequestBuilder.UrlKeysVar.getRawRoot());
+        }
+        object api = global::clojure.lang.RT.get(op, global::clojure.lang.Keyword.intern((string)null, "api"));
+        if ((api is bool ? (bool)api : api != null) && (url is bool ? (bool)url : url != null)) {
+            url = string.Concat(url, "/", api);
+        }
+        // The op's template over the effect, then the system's own request defaults
+        // (:f-req-template, such as the http timeouts) under it.
+        global::SupportOpTemplateBuilder template = new global::SupportOpTemplateBuilder();
+        template.SupportOpLookup = fSyncSource;
+        object req = template.invoke(effect);
+        if (fReqTemplate is bool ? (bool)fReqTemplate : fReqTemplate != null) {
+            req = ((global::clojure.lang.IFn)fReqTemplate).invoke(req);
+        }
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.AddServerUrlVar.getRawRoot()).invoke(req, url);
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.AppendUrlPathArgsVar.getRawRoot()).invoke(req, op, effect);
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.AddUrlQueryArgsVar.getRawRoot()).invoke(req, op, effect);
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.AddOauthTokenVar.getRawRoot()).invoke(req, op, fToken);
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.AddOpNameToBodyVar.getRawRoot()).invoke(req, op);
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.AddOpPullToBodyVar.getRawRoot()).invoke(req, op, effect);
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.AddOpArgsToBodyVar.getRawRoot()).invoke(req, op, effect);
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.AddPullableToBodyVar.getRawRoot()).invoke(req, op, effect);
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.AddPullableMultiToBodyVar.getRawRoot()).invoke(req, source, effect);
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.UpdateBodyByEncoderVar.getRawRoot()).invoke(req, ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.GetEncoderVar.getRawRoot()).invoke(global::clojure.lang.RT.get(op, global::SyncRequestBuilder.BodyEncoderKey)));
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.AddResultDecoderVar.getRawRoot()).invoke(req, ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.GetDecoderVar.getRawRoot()).invoke(global::clojure.lang.RT.get(op, global::SyncRequestBuilder.ResultDecoderKey)));
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.AddErrorDecoderVar.getRawRoot()).invoke(req, ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.GetDecoderVar.getRawRoot()).invoke(global::clojure.lang.RT.get(op, global::SyncRequestBuilder.ErrorDecoderKey)));
+        req = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.AddNetworkOpVar.getRawRoot()).invoke(req, op);
+        object fromUser = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.FromUserKey).invoke(effect);
+        object user = (fromUser is bool ? (bool)fromUser : fromUser != null) ? fromUser : ((global::clojure.lang.IFn)fToken).invoke((object)global::SyncRequestBuilder.UsernameKey);
+        global::DataSyncEventBuilder onResult = new global::DataSyncEventBuilder();
+        onResult.context = context;
+        onResult.req = req;
+        onResult.effect = effect;
+        onResult.Payload = user;
+        object conn = ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.ExecuteSyncReqVar.getRawRoot()).invoke(req, sys, (object)onResult);
+        return ((global::clojure.lang.IFn)(object)global::SyncRequestBuilder.BuildDbTxEffectVar.getRawRoot()).invoke(conn, ((global::clojure.lang.IFn)fReqToDbConnPath).invoke(req));
+    }
+
     public override bool HasArity(int v) {
         if (v != 2) {
             return false;
@@ -702,6 +775,14 @@ public class StopSyncEventHandler : global::clojure.lang.AFunction {
     }
 
     public StopSyncEventHandler() {
+    }
+
+    /// <summary>
+    /// Takes [req effect] and dispatches the :raw-op-id/stop-data-sync event of that request.
+    /// </summary>
+    public override object invoke(object reqAndEffect) {
+        object dispatchEvent = ((global::clojure.lang.IFn)(object)global::StopSyncEventHandler.DispatchEventKey).invoke(this.context);
+        return ((global::clojure.lang.IFn)dispatchEvent).invoke((object)global::clojure.lang.RT.mapUniqueKeys(global::StopSyncEventHandler.EventIdKey, global::StopSyncEventHandler.StopDataSyncKey, global::StopSyncEventHandler.FromReqKey, global::clojure.lang.RT.nth(reqAndEffect, 0), global::StopSyncEventHandler.FromEffectKey, global::clojure.lang.RT.nth(reqAndEffect, 1)));
     }
 
     public override bool HasArity(int v) {
@@ -869,11 +950,111 @@ public class SyncConnectionDisposer : global::clojure.lang.AFunction {
     public SyncConnectionDisposer() {
     }
 
+    /// <summary>
+    /// The :stop-data-sync effect executor: for each effect, the connection kept for its request is
+    /// disposed, its stop event dispatched and its db-conn entry cleared.
+    /// </summary>
+    public override object invoke(object system, object effects) {
+        object sysMap = ((global::clojure.lang.IFn)(object)global::SyncConnectionDisposer.DerefVar.getRawRoot()).invoke(system);
+        object isSeq = ((global::clojure.lang.IFn)(object)global::SyncConnectionDisposer.IsSeqVar.getRawRoot()).invoke(sysMap);
+        object sys = (isSeq is bool ? (bool)isSeq : isSeq != null) ? global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)(object)global::SyncConnectionDisposer.SeqVar.getRawRoot()).invoke(sysMap)) : sysMap;
+        object fSyncSource = global::clojure.lang.RT.get(sys, global::SyncConnectionDisposer.FSyncSourceKey);
+        object fGetSyncConn = global::clojure.lang.RT.get(sys, global::SyncConnectionDisposer.FGetSyncConnKey);
+        object fReqToDbConnPath = global::clojure.lang.RT.get(sys, global::SyncConnectionDisposer.FReqToDbConnPathKey);
+        object dbTx = global::clojure.lang.RT.get(sys, global::SyncConnectionDisposer.DbTxKey);
+        object context = global::clojure.lang.RT.get(sys, global::SyncConnectionDisposer.ContextKey);
+        object dispose = ((global::clojure.lang.IFn)(object)global::SyncConnectionDisposer.DisposeDelegateKey).invoke(context);
+        global::StopSyncEventHandler onStop = new global::StopSyncEventHandler();
+        onStop.context = context;
+        object result = global::clojure.lang.PersistentVector.EMPTY;
+        for (object s = ((global::clojure.lang.IFn)(object)global::SyncConnectionDisposer.SeqVar.getRawRoot()).invoke(effects); s != null; s = ((global::clojure.lang.ISeq)s).next()) {
+            object effect = ((global::clojure.lang.ISeq)s).first();
+            object opId = ((global::clojure.lang.IFn)(object)global::SyncConnectionDisposer.OpIdKey).invoke(effect);
+            object source = ((global::clojure.lang.IFn)fSyncSource).invoke(opId);
+            global::SupportOpTemplateBuilder template = new global::SupportOpTemplateBuilder();
+            template.SupportOpLookup = fSyncSource;
+            object req = template.invoke(effect);
+            object conn = ((global::clojure.lang.IFn)fGetSyncConn).invoke(req);
+            if ((conn is bool ? (bool)conn : conn != null) && (dispose is bool ? (bool)dispose : dispose != null)) {
+                ((global::clojure.lang.IFn)dispose).invoke(conn);
+            }
+            onStop.invoke((object)global::clojure.lang.RT.vector(req, effect));
+            result = global::clojure.lang.RT.conj((global::clojure.lang.IPersistentCollection)result, ((global::clojure.lang.IFn)dbTx).invoke(system, ((global::clojure.lang.IFn)(object)global::SyncConnectionDisposer.BuildDbTxEffectVar.getRawRoot()).invoke((object)null, ((global::clojure.lang.IFn)fReqToDbConnPath).invoke(req))));
+        }
+        return result;
+    }
+
     public override bool HasArity(int v) {
         if (v != 2) {
             return false;
         }
         return true;
+    }
+}
+
+namespace a.data_sync {
+    public static class effect_expr_3 {
+        public static void eval() {
+            global::clojure.lang.Var v = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "url-keys");
+            v.bindRoot(global::clojure.lang.RT.vector(global::clojure.lang.Keyword.intern((string)null, "server-url"), global::clojure.lang.Keyword.intern((string)null, "url"), global::clojure.lang.Keyword.intern("server", "url")));
+            v.setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)global::clojure.lang.RT.mapUniqueKeys(new object[]{global::clojure.lang.Keyword.intern((string)null, "doc"), "The keys a server or an effect gives its url under, in order of precedence"}));
+        }
+    }
+    public static class effect_expr_4 {
+        public static void eval() {
+            global::clojure.lang.Var v = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "server-url");
+            v.bindRoot(new global::FirstAvailableServer());
+            v.setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)global::clojure.lang.RT.mapUniqueKeys(new object[]{global::clojure.lang.Keyword.intern((string)null, "arglists"), global::clojure.lang.PersistentList.create((global::System.Collections.IList)new object[]{(global::clojure.lang.APersistentVector)global::clojure.lang.RT.vector(new object[]{global::clojure.lang.Symbol.intern((string)null, "server"), global::clojure.lang.Symbol.intern((string)null, "url-keys")})}), global::clojure.lang.Keyword.intern((string)null, "doc"), "The url of a server: its first value under url-keys"}));
+        }
+    }
+    public static class effect_expr_5 {
+        public static void eval() {
+            global::clojure.lang.Var v = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "find-server");
+            v.bindRoot(new global::ServerLookup());
+            v.setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)global::clojure.lang.RT.mapUniqueKeys(new object[]{global::clojure.lang.Keyword.intern((string)null, "arglists"), global::clojure.lang.PersistentList.create((global::System.Collections.IList)new object[]{(global::clojure.lang.APersistentVector)global::clojure.lang.RT.vector(new object[]{global::clojure.lang.Symbol.intern((string)null, "source"), global::clojure.lang.Symbol.intern((string)null, "effect")})}), global::clojure.lang.Keyword.intern((string)null, "doc"), "The server a sync source sends an effect to: its fixed :server, else the effect's or the source's :get-server applied to the source's :servers"}));
+        }
+    }
+    public static class effect_expr_6 {
+        public static void eval() {
+            global::clojure.lang.Var v = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "get-encoder");
+            v.bindRoot(new global::BodyEncoderResolver());
+            v.setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)global::clojure.lang.RT.mapUniqueKeys(new object[]{global::clojure.lang.Keyword.intern((string)null, "arglists"), global::clojure.lang.PersistentList.create((global::System.Collections.IList)new object[]{(global::clojure.lang.APersistentVector)global::clojure.lang.RT.vector(new object[]{global::clojure.lang.Symbol.intern((string)null, "encoder")})}), global::clojure.lang.Keyword.intern((string)null, "doc"), "The body encoder named by encoder (:string by default)"}));
+        }
+    }
+    public static class effect_expr_7 {
+        public static void eval() {
+            global::clojure.lang.Var v = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "get-decoder");
+            v.bindRoot(new global::BodyDecoderResolver());
+            v.setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)global::clojure.lang.RT.mapUniqueKeys(new object[]{global::clojure.lang.Keyword.intern((string)null, "arglists"), global::clojure.lang.PersistentList.create((global::System.Collections.IList)new object[]{(global::clojure.lang.APersistentVector)global::clojure.lang.RT.vector(new object[]{global::clojure.lang.Symbol.intern((string)null, "decoder")})}), global::clojure.lang.Keyword.intern((string)null, "doc"), "The body decoder named by decoder (:clojure, EDN, by default)"}));
+        }
+    }
+    public static class effect_expr_8 {
+        public static void eval() {
+            global::clojure.lang.Var v = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "build-db-tx-effect");
+            v.bindRoot(new global::AssocInDbEffect());
+            v.setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)global::clojure.lang.RT.mapUniqueKeys(new object[]{global::clojure.lang.Keyword.intern((string)null, "arglists"), global::clojure.lang.PersistentList.create((global::System.Collections.IList)new object[]{(global::clojure.lang.APersistentVector)global::clojure.lang.RT.vector(new object[]{global::clojure.lang.Symbol.intern((string)null, "v"), global::clojure.lang.Symbol.intern((string)null, "path")})}), global::clojure.lang.Keyword.intern((string)null, "doc"), "The db transaction that puts v at path"}));
+        }
+    }
+    public static class effect_expr_9 {
+        public static void eval() {
+            global::clojure.lang.Var v = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "sync-effect->sync-event");
+            v.bindRoot(new global::SyncRequestBuilder());
+            v.setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)global::clojure.lang.RT.mapUniqueKeys(new object[]{global::clojure.lang.Keyword.intern((string)null, "arglists"), global::clojure.lang.PersistentList.create((global::System.Collections.IList)new object[]{(global::clojure.lang.APersistentVector)global::clojure.lang.RT.vector(new object[]{global::clojure.lang.Symbol.intern((string)null, "system"), global::clojure.lang.Symbol.intern((string)null, "effect")})}), global::clojure.lang.Keyword.intern((string)null, "doc"), "Carries out one :data-sync effect; gives back the db transaction keeping its connection"}));
+        }
+    }
+    public static class effect_expr_10 {
+        public static void eval() {
+            global::clojure.lang.Var v = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "sync-effects->sync-events");
+            v.bindRoot(new global::SyncEffectEventMapper());
+            v.setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)global::clojure.lang.RT.mapUniqueKeys(new object[]{global::clojure.lang.Keyword.intern((string)null, "arglists"), global::clojure.lang.PersistentList.create((global::System.Collections.IList)new object[]{(global::clojure.lang.APersistentVector)global::clojure.lang.RT.vector(new object[]{global::clojure.lang.Symbol.intern((string)null, "system"), global::clojure.lang.Symbol.intern((string)null, "effects")})}), global::clojure.lang.Keyword.intern((string)null, "doc"), "The :data-sync effect executor: each effect carried out and its connection kept in the db"}));
+        }
+    }
+    public static class effect_expr_11 {
+        public static void eval() {
+            global::clojure.lang.Var v = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "stop-sync-effects");
+            v.bindRoot(new global::SyncConnectionDisposer());
+            v.setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)global::clojure.lang.RT.mapUniqueKeys(new object[]{global::clojure.lang.Keyword.intern((string)null, "arglists"), global::clojure.lang.PersistentList.create((global::System.Collections.IList)new object[]{(global::clojure.lang.APersistentVector)global::clojure.lang.RT.vector(new object[]{global::clojure.lang.Symbol.intern((string)null, "system"), global::clojure.lang.Symbol.intern((string)null, "effects")})}), global::clojure.lang.Keyword.intern((string)null, "doc"), "The :stop-data-sync effect executor: each effect's connection disposed and forgotten"}));
+        }
     }
 }
 #pragma warning restore 1591

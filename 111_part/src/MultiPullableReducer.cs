@@ -41,6 +41,21 @@ public class MultiPullableReducer : AFunction
         SeqVar = RT.var("clojure.core", "seq");
     }
 
+    /// <summary>
+    /// Puts every pullable listed under the effect's :pullable/multi into the body, each through
+    /// the source's :support-op entry for its own :op-id.
+    /// </summary>
+    public override object invoke(object req, object source, object effect)
+    {
+        var isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(source);
+        var src = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)source)) : source;
+        var supportOp = RT.get(src, SupportOpKeyword);
+        var multi = PullableMultiKeyword.invoke(effect);
+        if (!(multi is bool ? (bool)multi : multi != null))
+            return req;
+        return ((IFn)ReduceVar.getRawRoot()).invoke(new PullableOpDispatcher { HandlerMap = supportOp }, req, multi);
+    }
+
     public override bool HasArity(int arity)
     {
         return arity == 3;

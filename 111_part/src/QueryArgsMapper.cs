@@ -39,6 +39,20 @@ public class QueryArgsMapper : AFunction
         SeqVar = RT.var("clojure.core", "seq");
     }
 
+    /// <summary>
+    /// Each key listed under :url-query-args of the options becomes a query parameter holding the
+    /// effect's value for that key.
+    /// </summary>
+    public override object invoke(object req, object options, object effect)
+    {
+        var isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(options);
+        var opts = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)options)) : options;
+        var queryKeys = RT.get(opts, UrlQueryArgsKeyword);
+        if (!(queryKeys is bool ? (bool)queryKeys : queryKeys != null))
+            return req;
+        return ((IFn)AssocVar.getRawRoot()).invoke(req, QueryParamsKeyword, ((IFn)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, ((IFn)MapVar.getRawRoot()).invoke(new EffectPairer { effect = effect }, queryKeys)));
+    }
+
     public override bool HasArity(int arity)
     {
         return arity == 3;

@@ -16,6 +16,11 @@ public class RefHelpers : AFunction
         DerefVar = RT.var("clojure.core", "deref");
     }
 
+    public override object invoke()
+    {
+        return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "nornerio.data-sync.effect.request"));
+    }
+
     public override bool HasArity(int arity)
     {
         return arity == 0;

@@ -44,6 +44,29 @@ public class RequestHeaderDefaults : AFunction
         MergeVar = RT.var("clojure.core", "merge");
     }
 
+    /// <summary>
+    /// The request an op starts from: EDN posted and read back as a string over the op's :network
+    /// (the source's when the op names none, :http when neither does). An :sse stream is opened
+    /// with a GET; a :websocket request keeps the connection id it goes over (the op's, else the
+    /// source's); :api names the op's path under the server url.
+    /// </summary>
+    public override object invoke(object source, object op)
+    {
+        var isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(source);
+        var src = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)source)) : source;
+        var opIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(op);
+        var opConf = (opIsSeq is bool ? (bool)opIsSeq : opIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)op)) : op;
+        var network = RT.get(opConf, NetworkKeyword, RT.get(src, NetworkKeyword, HttpKeyword));
+        var template = RT.mapUniqueKeys(NetworkKeyword, network, MethodKeyword, PostKeyword, ContentTypeKeyword, EdnMimeKeyword, AcceptKeyword, EdnMimeKeyword, AsKeyword, StringKeyword);
+        object extra = null;
+        if (network == (object)SseKeyword)
+            extra = RT.mapUniqueKeys(MethodKeyword, Keyword.intern(null, "get"));
+        else if (network == (object)WebsocketKeyword)
+            extra = RT.mapUniqueKeys(ConnIdKeyword, RT.get(opConf, ConnIdKeyword, RT.get(src, ConnIdKeyword)));
+        var api = RT.get(opConf, ApiKeyword);
+        return ((IFn)MergeVar.getRawRoot()).invoke(template, extra, (api is bool ? (bool)api : api != null) ? RT.mapUniqueKeys(ApiKeyword, api) : null);
+    }
+
     public override bool HasArity(int arity)
     {
         return arity == 2;

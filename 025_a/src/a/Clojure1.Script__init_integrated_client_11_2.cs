@@ -18,6 +18,15 @@ RequireVar = global::clojure.lang.RT.var("clojure.core", "require");
 public NamespaceLoader() {
 }
 
+public override object invoke() {
+Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+try {
+((IFn)ReferVar.getRawRoot()).invoke(global::clojure.lang.Symbol.intern((string) null, "clojure.core"));
+return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(global::clojure.lang.Symbol.intern((string) null, "nornerio.data-sync.effect.protocol"), Keyword.intern((string) null, "as"), global::clojure.lang.Symbol.intern((string) null, "p")));
+} finally {
+Var.popThreadBindings();
+}
+}
 public override bool HasArity(int am) {
 if (am != 0) {
 return false;

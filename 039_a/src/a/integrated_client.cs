@@ -29,6 +29,15 @@ public class NamespaceLoader : AFunction {
     referVar = RT.var("clojure.core", "refer");
     requireVar = RT.var("clojure.core", "require");
   }
+  public override Object invoke(){
+    Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+    try{
+      ((IFn)(referVar.getRawRoot())).invoke(Symbol.intern(null, "clojure.core"));
+      return ((IFn)(requireVar.getRawRoot())).invoke(RT.vector(Symbol.intern(null, "nornerio.data-sync.effect.protocol"), Keyword.intern(null, "as"), Symbol.intern(null, "p")));
+    } finally {
+      Var.popThreadBindings();
+    }
+  }
   public override bool HasArity(int arity){
     return arity == 0;
   }

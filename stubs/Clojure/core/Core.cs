@@ -94,6 +94,18 @@ namespace clojure.core
                 for (int i = a.Length - 2; i >= 0; i--) r = Ifn(a[i]).invoke(r);
                 return r;
             }));
+            Def("memoize", 1, 1, a =>
+            {
+                Atom cache = new Atom(PersistentHashMap.EMPTY);
+                return F("memoize", 0, -1, b =>
+                {
+                    object args = Vec(b), hit = ((IPersistentMap)cache.deref()).entryAt(args);
+                    if (hit != null) return ((IMapEntry)hit).val();
+                    object r = Call(Ifn(a[0]), b);
+                    cache.reset(((IPersistentMap)cache.deref()).assoc(args, r));
+                    return r;
+                });
+            });
             Def("juxt", 1, -1, a => F("juxt", 0, -1, b => Vec(a.Select(f => Call(Ifn(f), b)).ToList())));
             Def("fnil", 2, 4, a => F("fnil", 1, -1, b =>
             {

@@ -16,6 +16,13 @@ SyncResultKey = Keyword.intern((string) null, "sync-result");
 public SyncDataHandler() {
 }
 
+/// <summary>
+/// One event of the stream: Request holds the result decoder, Result the callback the decoded
+/// event goes to as a successful sync result.
+/// </summary>
+public override object invoke(object data) {
+return ((IFn)Result).invoke(RT.mapUniqueKeys(SyncResultKey, Magic.Constants.True, SyncDataKey, ((IFn)Request).invoke(data)));
+}
 public override bool HasArity(int am) {
 if (am != 1) {
 return false;
@@ -45,6 +52,13 @@ ExDataVar = RT.var("clojure.core", "ex-data");
 public SyncExceptionHandler() {
 }
 
+/// <summary>
+/// A failure of the stream: Error holds the callback, which gets a failed sync result carrying the
+/// exception's data and the exception.
+/// </summary>
+public override object invoke(object e) {
+return ((IFn)Error).invoke(RT.mapUniqueKeys(SyncResultKey, Magic.Constants.False, SyncDataKey, ((IFn)ExDataVar.getRawRoot()).invoke(e), ExceptionKey, e));
+}
 public override bool HasArity(int am) {
 if (am != 1) {
 return false;
@@ -102,6 +116,20 @@ IsSeqVar = RT.var("clojure.core", "seq?");
 public SseSyncRequestHandler() {
 }
 
+public override object invoke(object request, object context, object f) {
+object reqIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(request);
+object req = (reqIsSeq is bool ? (bool)reqIsSeq : reqIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)request)) : request;
+object resultDecoder = RT.get(req, ResultDecoderKey, IdentityVar.getRawRoot());
+object ctxIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(context);
+object ctx = (ctxIsSeq is bool ? (bool)ctxIsSeq : ctxIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)context)) : context;
+object sseDelegate = RT.get(ctx, SseDelegateKey);
+if (!(sseDelegate is bool ? (bool)sseDelegate : sseDelegate != null)) {
+throw (System.Exception)((IFn)ExInfoVar.getRawRoot()).invoke("sse-delegate is not in context", PersistentArrayMap.EMPTY);
+}
+// The delegate opens the stream and gives back its handle; each event and each failure reach f
+// as a sync result.
+return ((IFn)sseDelegate).invoke(req, new SyncDataHandler() { Request = resultDecoder, Result = f }, new SyncExceptionHandler() { Error = f });
+}
 public override bool HasArity(int am) {
 if (am != 3) {
 return false;

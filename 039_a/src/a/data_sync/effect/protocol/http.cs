@@ -122,6 +122,20 @@ public class HttpSyncRequestHandler : AFunction {
   }
 }
 namespace a.data_sync.effect.protocol {
+  public static class http_expr_0{
+    public static void eval(){
+      Var v = RT.var("nornerio.data-sync.effect.protocol.http", "exp->data");
+      v.bindRoot(new ExceptionDataFunction());
+      v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new Object[]{Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new Object[]{(APersistentVector)RT.vector(new Object[]{Symbol.intern(null, "e")})}), Keyword.intern(null, "doc"), "The data of a failed request: the exception's ex-data, else {:exception e}"}));
+    }
+  }
+  public static class http_expr_1{
+    public static void eval(){
+      Var v = RT.var("nornerio.data-sync.effect.protocol.http", "data->result");
+      v.bindRoot(new SyncResultBuilder());
+      v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new Object[]{Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new Object[]{(APersistentVector)RT.vector(new Object[]{Symbol.intern(null, "decoder"), (APersistentMap)RT.mapUniqueKeys(new Object[]{Keyword.intern(null, "keys"), RT.vector(new Object[]{Symbol.intern(null, "status"), Symbol.intern(null, "body")}), Keyword.intern(null, "as"), Symbol.intern(null, "http-response")})})}), Keyword.intern(null, "doc"), "The sync result of an http response: :sync-result true for status 200, the decoded body as :sync-data"}));
+    }
+  }
   public static class http_expr_2{
     public static void Evaluate(){
       // Adds this handler to the execute-sync-req multimethod under the http keyword.

@@ -2,6 +2,13 @@ using System;
 using clojure.lang;
 
 namespace a.data_sync.effect.protocol {
+    public static class ws_expr_0 {
+        public static void eval() {
+            Var v = RT.var("nornerio.data-sync.effect.protocol.ws", "ex-message");
+            v.bindRoot(new ExceptionMessageGetter());
+            v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new object[]{Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new object[]{(APersistentVector)RT.vector(new object[]{Symbol.intern(null, "ex")})}), Keyword.intern(null, "doc"), "The message of an exception, nil for anything else"}));
+        }
+    }
     public static class ws_expr_1 {
         public static void Evaluate() {
             ((MultiFn)RT.var("nornerio.data-sync.effect.protocol", "execute-sync-req").getRawRoot()).addMethod(Keyword.intern(null, "websocket"), new WebsocketSyncRequestMethod());
@@ -57,6 +64,16 @@ public class SyncRequestFn : AFunction {
         return count == 0 || count == 1;
     }
 
+    /// <summary>
+    /// SyncData holds the result decoder and SyncResult the callback: a send completes with no
+    /// argument, an open connection's message comes with one.
+    /// </summary>
+    public override object invoke() {
+        return ((IFn)SyncResult).invoke(RT.mapUniqueKeys(SyncResultKey, Magic.Constants.True));
+    }
+    public override object invoke(object data) {
+        return ((IFn)SyncResult).invoke(RT.mapUniqueKeys(SyncResultKey, Magic.Constants.True, SyncDataKey, ((IFn)SyncData).invoke(data)));
+    }
     internal static readonly Keyword SyncDataKey = Keyword.intern(null, "sync-data");
     internal static readonly Keyword SyncResultKey = Keyword.intern(null, "sync-result");
     internal object SyncData;
@@ -74,6 +91,9 @@ public class ExceptionInfoMessageFn : AFunction {
         return count == 1;
     }
 
+    public override object invoke(object e) {
+        return ((IFn)Target).invoke(RT.mapUniqueKeys(SyncResultKey, Magic.Constants.False, SyncDataKey, RT.mapUniqueKeys(ExClassKey, ((IFn)ClassVar.getRawRoot()).invoke(e), ExMessageKey, ((IFn)ExMessageVar.getRawRoot()).invoke(e), ExDataKey, ((IFn)ExDataVar.getRawRoot()).invoke(e))));
+    }
     internal static readonly Keyword ExClassKey = Keyword.intern(null, "ex-class");
     internal static readonly Keyword SyncDataKey = Keyword.intern(null, "sync-data");
     internal static readonly Keyword ExMessageKey = Keyword.intern(null, "ex-message");
@@ -95,6 +115,24 @@ public class WebsocketSyncRequestMethod : AFunction {
         return count == 3;
     }
 
+    /// <summary>
+    /// Opens or sends over the request's connection (the one f-get-sync-conn finds for it) with the
+    /// websocket delegate its :network/op names; messages and failures reach f as sync results,
+    /// and the connection the delegate gives back is returned.
+    /// </summary>
+    public override object invoke(object request, object context, object f) {
+        object reqIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(request);
+        object req = (reqIsSeq is bool ? (bool)reqIsSeq : reqIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)request)) : request;
+        object resultDecoder = RT.get(req, ResultDecoderKey, IdentityVar.getRawRoot());
+        object op = RT.get(req, OpKey);
+        object ctxIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(context);
+        object ctx = (ctxIsSeq is bool ? (bool)ctxIsSeq : ctxIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)context)) : context;
+        object fGetSyncConn = RT.get(ctx, GetSyncConnKey);
+        object networkDelegate = RT.get(ctx, NetworkDelegateKey);
+        object wsFn = ((IFn)GetInVar.getRawRoot()).invoke(networkDelegate, RT.vector(WebsocketKey, op));
+        object conn = ((IFn)fGetSyncConn).invoke(req);
+        return ((IFn)wsFn).invoke(conn, req, new SyncRequestFn() { SyncData = resultDecoder, SyncResult = f }, new ExceptionInfoMessageFn() { Target = f });
+    }
     internal static readonly Var GetInVar = RT.var("clojure.core", "get-in");
     internal static readonly Var IsSeqVar = RT.var("clojure.core", "seq?");
     internal static readonly Var SeqVar = RT.var("clojure.core", "seq");
