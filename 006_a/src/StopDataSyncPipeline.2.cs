@@ -5,7 +5,8 @@ public partial class StopDataSyncPipeline
     /// <summary>
     /// (system-map sync-sources & {:keys [http-timeout]}): the data-sync part of a loop-frame
     /// system. sync-sources (a source, or collections of them) are flattened; the first source
-    /// whose :support-op holds an op carries it. A source's own :system-map entries go in beside
+    /// whose :support-op holds an op carries it, its entries worked out against the system (a
+    /// source's :servers may be an fnk of the db). A source's own :system-map entries go in beside
     /// the data-sync ones, its :event-fns and :effect-fns joined with theirs.
     /// </summary>
     public object invokeTyped(object config, ISeq restArgs)
@@ -15,14 +16,14 @@ public partial class StopDataSyncPipeline
         // The delegate's own defaults (10 s) unless the caller gives others.
         object httpTimeout = RT.get(opts, HttpTimeoutKey, RT.mapUniqueKeys(ConnectionTimeoutKey, 10000L, ConnectionRequestTimeoutKey, 10000L, SocketTimeoutKey, 10000L));
         object sources = ((IFn)FlattenVar.getRawRoot()).invoke(RT.vector(config));
-        FirstSupportOpSource fSyncSource = new FirstSupportOpSource();
-        fSyncSource.sources = sources;
+        FirstSupportOpSource firstSource = new FirstSupportOpSource();
+        firstSource.sources = sources;
         IPersistentMap sysMap = (IPersistentMap)RT.mapUniqueKeys(
             FReqToDbConnPathKey, new SyncConnSelector(),
             FGetSyncConnKey, Fnk(new DbConnPathComposer(), new DbConnPathAndKvSelector()),
             FTokenKey, Fnk(new SourceMetaKeys(), new DbKvSelector()),
             DbTxKey, Fnk(new DbTxEffectRunner(), new EffectFnsSelector()),
-            FSyncSourceKey, fSyncSource,
+            FSyncSourceKey, ((IFn)TraceWrapperVar.getRawRoot()).invoke(((IFn)FunWrapperVar.getRawRoot()).invoke(new SyncSourceOfSystem { FirstSource = firstSource }), null),
             FReqTemplateKey, ((IFn)PartialVar.getRawRoot()).invoke(MergeVar.getRawRoot(), httpTimeout),
             FGetEncoderKey, GetEncoderVar.getRawRoot(),
             FGetDecoderKey, GetDecoderVar.getRawRoot(),

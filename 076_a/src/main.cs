@@ -17,6 +17,15 @@ public class RequireLibsFn : clojure.lang.AFunction {
     }
     public RequireLibsFn() {
     }
+    public override object invoke() {
+        clojure.lang.Var.pushThreadBindings(clojure.lang.PersistentArrayMap.EMPTY);
+        try {
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
+            return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.hyperlink"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "h")));
+        } finally {
+            clojure.lang.Var.popThreadBindings();
+        }
+    }
     /// <summary>
     /// Invoked with no arguments only, as integrated_client_expr_16 does.
     /// </summary>

@@ -344,7 +344,7 @@ public class AssocInDbEffect : global::clojure.lang.AFunction {
     public AssocInDbEffect() {
     }
 
-    public global::clojure.lang.APersistentVector invokeTyped(object v, object path) {
+    public override global::clojure.lang.APersistentVector invokeTyped(object v, object path) {
         // The outer vector makes the single effect a one-element collection, letting it be
         // combined with other effect lists.
         return (global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{(global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{global::AssocInDbEffect.AssocInPathKey, path, v})});
