@@ -10,6 +10,15 @@ public class RequireFunction : Clojure.AFunction {
     public RequireFunction(){
     }
 
+    public override object invoke() {
+        Clojure.Var.pushThreadBindings(Clojure.PersistentArrayMap.EMPTY);
+        try {
+            ((Clojure.IFn)ReferVar.getRawRoot()).invoke(Clojure.Symbol.intern((string)null, "clojure.core"));
+            return ((Clojure.IFn)RequireVar.getRawRoot()).invoke(Clojure.RT.vector(Clojure.Symbol.intern((string)null, "nornerio.data-sync.sync-source.basic-ws.subscription"), Clojure.Keyword.intern((string)null, "as"), Clojure.Symbol.intern((string)null, "sub")));
+        } finally {
+            Clojure.Var.popThreadBindings();
+        }
+    }
     public override bool HasArity(int n) {
         if (n == 0)
             return true;

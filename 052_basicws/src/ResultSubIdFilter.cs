@@ -14,6 +14,14 @@ public class ResultSubIdFilter : Clojure.AFunction {
     public ResultSubIdFilter(){
     }
 
+    /// <summary>
+    /// The sub-ids whose :result is truthy, from one pull result or a collection of them.
+    /// </summary>
+    public override object invoke(object resp) {
+        object isMap = ((Clojure.IFn)MapPredicateVar.getRawRoot()).invoke(resp);
+        object results = (isMap is bool ? (bool)isMap : isMap != null) ? Clojure.RT.vector(resp) : resp;
+        return ((Clojure.IFn)MapVar.getRawRoot()).invoke(SubIdKeyword, ((Clojure.IFn)FilterVar.getRawRoot()).invoke(ResultKeyword, results));
+    }
     public override bool HasArity(int n) {
         // Exactly one argument; any other count is reported as unsupported.
         if (n == 1)

@@ -112,6 +112,16 @@ static SubscriptionEventFilter() {
 }
 public SubscriptionEventFilter() {
 }
+/// <summary>
+/// Where the db keeps the subscribed events of the current ws connection:
+/// [:ws-subscription :events conn].
+/// </summary>
+public override Object invoke(Object ctx) {
+		Object isSeq = ((clojure.lang.IFn)(SeqPredicateVar.getRawRoot())).invoke(ctx);
+		Object m = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(ctx)) : ctx;
+		Object fCurrWsConn = RT.get(m, CurrentWsConnKey);
+		return RT.vector(WsSubscriptionKey, EventsKey, ((clojure.lang.IFn)fCurrWsConn).invoke());
+    }
 public override bool HasArity(int args) {
         if(args != 1)
             return false;
@@ -140,6 +150,18 @@ static AssocWsSubsInDbFunction() {
 }
 public AssocWsSubsInDbFunction() {
 }
+/// <summary>
+/// The db transaction that keeps (f ws-subscription sub-ids) as the current connection's
+/// subscriptions; ws-subscription is the set kept now (the :ws-subscription of the system).
+/// </summary>
+public override Object invoke(Object ctx, Object f, Object subIds) {
+		Object isSeq = ((clojure.lang.IFn)(SeqPredicateVar.getRawRoot())).invoke(ctx);
+		Object m = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(ctx)) : ctx;
+		Object wsSubs = RT.get(m, WsSubscriptionKey);
+		Object subs = ((clojure.lang.IFn)f).invoke(wsSubs ?? PersistentHashSet.EMPTY, subIds);
+		return RT.mapUniqueKeys(DbTxKey, RT.vector(RT.vector(AssocInKeyword, ((clojure.lang.IFn)(DbPathVar.getRawRoot())).invoke(m), subs)));
+    }
+    internal static Keyword WsSubscriptionKey = Keyword.intern(null, "ws-subscription");
 public override bool HasArity(int args) {
         if(args != 3)
             return false;
@@ -161,6 +183,12 @@ static AssocDbTxPathFunction() {
 }
 public AssocDbTxPathFunction() {
 }
+/// <summary>
+/// The db transaction that forgets every subscription of the current connection.
+/// </summary>
+public override Object invoke(Object ctx) {
+		return RT.mapUniqueKeys(DbTxKey, RT.vector(RT.vector(AssocInKeyword, ((clojure.lang.IFn)(DbPathVar.getRawRoot())).invoke(ctx), PersistentHashSet.EMPTY)));
+    }
 public override bool HasArity(int args) {
         if(args != 1)
             return false;
@@ -239,6 +267,21 @@ static BuildSubscribeEffectFunction() {
 }
 public BuildSubscribeEffectFunction() {
 }
+/// <summary>
+/// The :op-id/subscribe-event request for the subscriptions under :subscribe that the current
+/// connection does not hold yet (each {:sub-id ..}); nil when there are none.
+/// </summary>
+public override Object invoke(Object ctx, Object req) {
+		Object isSeq = ((clojure.lang.IFn)(SeqPredicateVar.getRawRoot())).invoke(ctx);
+		Object m = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(ctx)) : ctx;
+		SubIdPresenceCheck held = new SubIdPresenceCheck();
+		held.wsSubs = RT.get(m, WsSubscriptionKey) ?? PersistentHashSet.EMPTY;
+		Object fresh = ((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(((clojure.lang.IFn)(RemoveVar.getRawRoot())).invoke(held, RT.get(req, SubscribeKey)));
+		if (fresh == null)
+			return null;
+		return RT.mapUniqueKeys(DataSyncKey, RT.vector(RT.mapUniqueKeys(OpIdKey, SubscribeEventKey, PullableBatchKey, PersistentVector.create((ISeq)fresh))));
+    }
+    internal static Keyword WsSubscriptionKey = Keyword.intern(null, "ws-subscription");
 public override bool HasArity(int args) {
         if(args != 2)
             return false;
@@ -246,4 +289,75 @@ public override bool HasArity(int args) {
     }
 }
 
+/// <summary>
+/// (fn [ctx sub-ids] (assoc-ws-subs ctx F sub-ids)).
+/// </summary>
+public class SubsUpdate : AFunction {
+    internal static Var AssocWsSubsVar = RT.var("nornerio.data-sync.sync-source.basic-ws.subscription", "assoc-ws-subs");
+    internal object F;
+public override Object invoke(Object ctx, Object subIds) {
+		return ((clojure.lang.IFn)(AssocWsSubsVar.getRawRoot())).invoke(ctx, F, subIds);
+    }
+public override bool HasArity(int args) {
+        return args == 2;
+    }
+}
+/// <summary>
+/// The subscriptions less sub-ids.
+/// </summary>
+public class RemoveSubIds : AFunction {
+    internal static Var DifferenceVar = RT.var("clojure.set", "difference");
+    internal static Var SetVar = RT.var("clojure.core", "set");
+public override Object invoke(Object subs, Object subIds) {
+		return ((clojure.lang.IFn)(DifferenceVar.getRawRoot())).invoke(((clojure.lang.IFn)(SetVar.getRawRoot())).invoke(subs), ((clojure.lang.IFn)(SetVar.getRawRoot())).invoke(subIds));
+    }
+public override bool HasArity(int args) {
+        return args == 2;
+    }
+}
+namespace a.data_sync.sync_source.basic_ws
+{
+public static class subscription_expr_0 {
+   public static void eval() {
+		Var v = RT.var("nornerio.data-sync.sync-source.basic-ws.subscription", "db-path");
+		v.bindRoot(new SubscriptionEventFilter());
+		v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new Object[]{Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new Object[]{(APersistentVector)RT.vector(new Object[]{Symbol.intern(null, "ctx")})}), Keyword.intern(null, "doc"), "The db path of the current ws connection's subscribed events"}));
+   }
+}
+public static class subscription_expr_1 {
+   public static void eval() {
+		Var v = RT.var("nornerio.data-sync.sync-source.basic-ws.subscription", "assoc-ws-subs");
+		v.bindRoot(new AssocWsSubsInDbFunction());
+		v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new Object[]{Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new Object[]{(APersistentVector)RT.vector(new Object[]{Symbol.intern(null, "ctx"), Symbol.intern(null, "f"), Symbol.intern(null, "sub-ids")})}), Keyword.intern(null, "doc"), "The db transaction keeping (f ws-subscription sub-ids) as the current connection's subscriptions"}));
+   }
+}
+public static class subscription_expr_2 {
+   public static void eval() {
+		Var v = RT.var("nornerio.data-sync.sync-source.basic-ws.subscription", "build-add-subs-effect");
+		v.bindRoot(new SubsUpdate { F = RT.var("clojure.core", "into").getRawRoot() });
+		v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new Object[]{Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new Object[]{(APersistentVector)RT.vector(new Object[]{Symbol.intern(null, "ctx"), Symbol.intern(null, "sub-ids")})}), Keyword.intern(null, "doc"), "Adds sub-ids to the current connection's subscriptions"}));
+   }
+}
+public static class subscription_expr_3 {
+   public static void eval() {
+		Var v = RT.var("nornerio.data-sync.sync-source.basic-ws.subscription", "build-remove-subs-effect");
+		v.bindRoot(new SubsUpdate { F = new RemoveSubIds() });
+		v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new Object[]{Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new Object[]{(APersistentVector)RT.vector(new Object[]{Symbol.intern(null, "ctx"), Symbol.intern(null, "sub-ids")})}), Keyword.intern(null, "doc"), "Takes sub-ids out of the current connection's subscriptions"}));
+   }
+}
+public static class subscription_expr_4 {
+   public static void eval() {
+		Var v = RT.var("nornerio.data-sync.sync-source.basic-ws.subscription", "build-clear-subs-effect");
+		v.bindRoot(new AssocDbTxPathFunction());
+		v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new Object[]{Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new Object[]{(APersistentVector)RT.vector(new Object[]{Symbol.intern(null, "ctx")})}), Keyword.intern(null, "doc"), "Forgets the current connection's subscriptions"}));
+   }
+}
+public static class subscription_expr_5 {
+   public static void eval() {
+		Var v = RT.var("nornerio.data-sync.sync-source.basic-ws.subscription", "build-subscribe-effect");
+		v.bindRoot(new BuildSubscribeEffectFunction());
+		v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new Object[]{Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new Object[]{(APersistentVector)RT.vector(new Object[]{Symbol.intern(null, "ctx"), Symbol.intern(null, "req")})}), Keyword.intern(null, "doc"), "Subscribes the events under the req's :subscribe the connection does not hold yet"}));
+   }
+}
+}
 #pragma warning restore 1591
