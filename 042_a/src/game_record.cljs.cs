@@ -61,6 +61,18 @@ public class RecentGamesSyncEffects : AFunction
         SeqVar = RT.var("clojure.core", "seq");
     }
     /// <summary>
+    /// The game infos of a successful recent-games answer are kept in the user session.
+    /// </summary>
+    public override Object invoke(Object system, Object evt)
+    {
+        Object sys = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(system)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(system)) : system;
+        Object ev = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(evt)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(evt)) : evt;
+        if (!RT.booleanCast(RT.get(ev, SyncResultKeyword)))
+            return null;
+        Object infos = ((IFn)GetInVar.getRawRoot()).invoke(RT.get(ev, SyncDataKeyword), RT.vector(RecentGamesKeyword, GameInfosKeyword));
+        return RT.mapUniqueKeys(DbTxKeyword, RT.vector(RT.vector(AssocInKeyword, RT.vector(UserSessionKeyword, RecentGamesNamespacedKeyword), infos)));
+    }
+    /// <summary>
     /// Only arity two is reported, matching how handlers are called through the multimethod.
     /// </summary>
     public override bool HasArity(int arity){switch(arity){ case 2:{return true;}}return false;}

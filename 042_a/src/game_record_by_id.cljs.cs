@@ -30,5 +30,18 @@ public class GameRecordByIdSyncEffects : AFunction
         GetInVar = RT.var("clojure.core", "get-in");
         SeqVar = RT.var("clojure.core", "seq");
     }
+    /// <summary>
+    /// The record of a successful game-record-by-id answer is kept among the game records under
+    /// its game id.
+    /// </summary>
+    public override object invoke(object system, object evt)
+    {
+        object sys = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(system)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(system)) : system;
+        object ev = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(evt)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(evt)) : evt;
+        if (!RT.booleanCast(RT.get(ev, SyncResultKeyword)))
+            return null;
+        object record = ((IFn)GetInVar.getRawRoot()).invoke(RT.get(ev, SyncDataKeyword), RT.vector(GameRecordByIdKeyword));
+        return RT.mapUniqueKeys(DbTxKeyword, RT.vector(RT.vector(AssocInKeyword, RT.vector(GameRecordsNamespacedKeyword, RT.get(record, GameIdKeyword)), record)));
+    }
     public override bool HasArity(int arity){switch(arity){ case 2:{return true;}}return false;}
 }

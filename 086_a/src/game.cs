@@ -214,10 +214,86 @@ public class SyncResponseHandler : AFunction
   {
   }
 
+  /// <summary>
+  /// A successful in-games answer is kept, with the time it came, as the game status of the user it
+  /// was asked for.
+  /// </summary>
+  public override object invoke(object system, object evt)
+  {
+    object sys = RT.booleanCast(((IFn)SeqPredVar.getRawRoot()).invoke(system)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(system)) : system;
+    object ev = RT.booleanCast(((IFn)SeqPredVar.getRawRoot()).invoke(evt)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(evt)) : evt;
+    object fNow = RT.get(sys, FNowKey);
+    object syncResult = RT.get(ev, SyncResultKey);
+    if (!RT.booleanCast(syncResult))
+      return null;
+    object status = ((IFn)AssocVar.getRawRoot()).invoke(RT.get(ev, SyncDataKey), TimeKey, ((IFn)fNow).invoke());
+    return RT.mapUniqueKeys(DbTxKey, RT.vector(RT.vector(DbAssocInKeyword, RT.vector(GameStatusKey, RT.get(ev, FromUserKey)), status)));
+  }
   public override bool HasArity(int arity)
   {
     if (!(arity == 2))
       return false;
     return true;
+  }
+}
+
+/// <summary>
+/// The game servers the db keeps under [:data-sync-source :game-server-source :servers] (the game
+/// server list's answer), read through db-kv.
+/// </summary>
+public class GameServersLookup : AFunction
+{
+  internal static Keyword DbKvKeyword = Keyword.intern(null, "db-kv");
+  public override object invoke(object fmk, object k)
+  {
+    return ((IFn)RT.get(fmk, DbKvKeyword)).invoke(Keyword.intern(null, "data-sync-source"), Keyword.intern(null, "game-server-source"), Keyword.intern(null, "servers"));
+  }
+  public override bool HasArity(int arity)
+  {
+    return arity == 2;
+  }
+}
+
+/// <summary>
+/// The :get-server of the in-games source: the first game server.
+/// </summary>
+public class FirstGameServer : AFunction
+{
+  internal static Var FirstVar = RT.var("clojure.core", "first");
+  public override object invoke(object servers, object effect)
+  {
+    return ((IFn)FirstVar.getRawRoot()).invoke(servers);
+  }
+  public override bool HasArity(int arity)
+  {
+    return arity == 2;
+  }
+}
+
+namespace a.data_sync.sync_source
+{
+  /// <summary>
+  /// (def sync-sources ..): :op-id/in-games asked of the first game server; :in-games in the system
+  /// is the current user's game status.
+  /// </summary>
+  public static class game_expr_0
+  {
+    static object Fnk(IFn body, IFn deps)
+    {
+      return ((IFn)RT.var("zalnotia.fun-map.wrapper", "cache-wrapper").getRawRoot()).invoke(((IFn)RT.var("zalnotia.fun-map.wrapper", "trace-wrapper").getRawRoot()).invoke(((IFn)RT.var("zalnotia.fun-map.wrapper", "fun-wrapper").getRawRoot()).invoke(body), null), deps);
+    }
+
+    public static void eval()
+    {
+      object inGames = RT.mapUniqueKeys(Keyword.intern("pull-api", "op-name"), Keyword.intern(null, "in-games"));
+      object source = RT.mapUniqueKeys(
+        Keyword.intern(null, "support-op"), RT.mapUniqueKeys(Keyword.intern("op-id", "in-games"), inGames),
+        Keyword.intern(null, "servers"), Fnk(new GameServersLookup(), new TokenKeyPairExtractor()),
+        Keyword.intern(null, "get-server"), new FirstGameServer(),
+        Keyword.intern(null, "system-map"), RT.mapUniqueKeys(Keyword.intern(null, "in-games"), Fnk(new GameStatusLookup(), new TokenKeyPairExtractor())));
+      Var v = RT.var("nornerio.data-sync.sync-source.game", "sync-sources");
+      v.bindRoot(RT.vector(source));
+      v.setMeta(RT.mapUniqueKeys(Keyword.intern(null, "doc"), "The sync sources of the user's games: the games the user is in"));
+    }
   }
 }
