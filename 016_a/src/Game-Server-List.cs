@@ -528,6 +528,20 @@ public class GameServerListEffect : AFunction
     {
     }
 
+    /// <summary>
+    /// A successful answer is the game server list, kept where the game server source reads its
+    /// servers.
+    /// </summary>
+    public override object invoke(object system, object evt)
+    {
+        object ev = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(evt)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(evt)) : evt;
+        if (!RT.booleanCast(RT.get(ev, SyncResultKeyword)))
+        {
+            return null;
+        }
+        return RT.mapUniqueKeys(DbTxKeyword, RT.vector(RT.vector(AssocInKeyword, RT.vector(DataSyncSourceKeyword, GameServerSourceKeyword, ServersKeyword), RT.get(ev, SyncDataKeyword))));
+    }
+
     public override bool HasArity(int arity)
     {
         if (arity != 2)
@@ -587,6 +601,22 @@ public class FieldsByTypesEffect : AFunction
 
     public FieldsByTypesEffect()
     {
+    }
+
+    /// <summary>
+    /// A successful answer holds the user's fields, kept per user in the game field source.
+    /// </summary>
+    public override object invoke(object system, object evt)
+    {
+        object sys = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(system)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(system)) : system;
+        object ev = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(evt)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(evt)) : evt;
+        object syncData = RT.get(ev, SyncDataKeyword);
+        object fromUser = RT.get(ev, FromUserKeyword);
+        if (!RT.booleanCast(RT.get(ev, SyncResultKeyword)))
+        {
+            return null;
+        }
+        return RT.mapUniqueKeys(DbTxKeyword, RT.vector(RT.vector(AssocInKeyword, RT.vector(GameFieldSourceKeyword, fromUser), ((IFn)GetInVar.getRawRoot()).invoke(syncData, RT.vector(UserFieldsKeyword)))));
     }
 
     public override bool HasArity(int arity)
@@ -660,6 +690,28 @@ public class StartMultiQueueEffect : AFunction
     {
     }
 
+    /// <summary>
+    /// A user taken into the queues is in queue from now on. A refusal because the user is in a
+    /// game now keeps the games the answer names as the user's games instead.
+    /// </summary>
+    public override object invoke(object system, object evt)
+    {
+        object sys = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(system)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(system)) : system;
+        object ev = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(evt)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(evt)) : evt;
+        object syncData = RT.get(ev, SyncDataKeyword);
+        object fromUser = RT.get(ev, FromUserKeyword);
+        object fNow = RT.get(sys, FNowKeyword);
+        if (RT.booleanCast(RT.get(ev, SyncResultKeyword)))
+        {
+            return RT.mapUniqueKeys(DbTxKeyword, RT.vector(RT.vector(AssocInKeyword, RT.vector(MultiQueueStatusKeyword, fromUser), RT.mapUniqueKeys(InQueueKeyword, true, TimeKeyword, ((IFn)fNow).invoke()))));
+        }
+        if (RT.booleanCast(((IFn)EqualsVar.getRawRoot()).invoke(UserInGameNowKeyword, RT.get(syncData, ReasonKeyword))))
+        {
+            return RT.mapUniqueKeys(DbTxKeyword, RT.vector(RT.vector(AssocInKeyword, RT.vector(GameStatusKeyword, fromUser), RT.mapUniqueKeys(InGamesKeyword, RT.get(syncData, InGamesKeyword), TimeKeyword, ((IFn)fNow).invoke()))));
+        }
+        return null;
+    }
+
     public override bool HasArity(int arity)
     {
         if (arity != 2)
@@ -715,6 +767,20 @@ public class CancelMultiQueueEffect : AFunction
 
     public CancelMultiQueueEffect()
     {
+    }
+
+    /// <summary>
+    /// A cancelled queue leaves the user out of queue from now on.
+    /// </summary>
+    public override object invoke(object system, object evt)
+    {
+        object sys = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(system)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(system)) : system;
+        object ev = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(evt)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(evt)) : evt;
+        if (!RT.booleanCast(RT.get(ev, SyncResultKeyword)))
+        {
+            return null;
+        }
+        return RT.mapUniqueKeys(DbTxKeyword, RT.vector(RT.vector(AssocInKeyword, RT.vector(MultiQueueStatusKeyword, RT.get(ev, FromUserKeyword)), RT.mapUniqueKeys(InQueueKeyword, false, TimeKeyword, ((IFn)RT.get(sys, FNowKeyword)).invoke()))));
     }
 
     public override bool HasArity(int arity)
@@ -778,6 +844,23 @@ public class QueueStatusEffect : AFunction
     {
     }
 
+    /// <summary>
+    /// The queue status the server answers (its :in-queue) is kept as the user's, with its time.
+    /// </summary>
+    public override object invoke(object system, object evt)
+    {
+        object sys = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(system)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(system)) : system;
+        object ev = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(evt)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(evt)) : evt;
+        object syncData = RT.get(ev, SyncDataKeyword);
+        object fromUser = RT.get(ev, FromUserKeyword);
+        if (!RT.booleanCast(RT.get(ev, SyncResultKeyword)))
+        {
+            return null;
+        }
+        object inQueue = ((IFn)GetInVar.getRawRoot()).invoke(syncData, RT.vector(InQueueKeyword));
+        return RT.mapUniqueKeys(DbTxKeyword, RT.vector(RT.vector(AssocInKeyword, RT.vector(MultiQueueStatusKeyword, fromUser), RT.mapUniqueKeys(InQueueKeyword, RT.booleanCast(inQueue), TimeKeyword, ((IFn)RT.get(sys, FNowKeyword)).invoke()))));
+    }
+
     public override bool HasArity(int arity)
     {
         if (arity != 2)
@@ -796,6 +879,54 @@ namespace a.data_sync.sync_source
         public static void eval()
         {
             ((MultiFn)RT.var("nornerio.data-sync.event", "sync-resp-event->effects").getRawRoot()).addMethod(Keyword.intern("op-id", "queue-status"), new QueueStatusEffect());
+        }
+    }
+}
+
+namespace a.data_sync.sync_source
+{
+    public static class game_server_list_expr_0
+    {
+        public static void eval()
+        {
+            Var v = RT.var("nornerio.data-sync.sync-source.game-server-list", "find-server-by-id");
+            v.bindRoot(new FindServerById());
+            v.setMeta(RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[]{RT.vector(Symbol.intern(null, "servers"), RT.mapUniqueKeys(Keyword.intern("field", "keys"), RT.vector(Symbol.intern(null, "id"), Symbol.intern(null, "ids"))))}), Keyword.intern(null, "doc"), "The server of the effect's field: its :field/id, else the first of its :field/ids"));
+        }
+    }
+
+    /// <summary>
+    /// (def sync-sources ..): the game server list, asked of the server the effect names; the
+    /// fields and multi-queue ops, asked of the listed server of the effect's field. :user-fields and
+    /// :in-multi-queue read the user's fields and queue state back from the db.
+    /// </summary>
+    public static class game_server_list_expr_1
+    {
+        static object Fnk(IFn body, IFn deps)
+        {
+            return ((IFn)RT.var("zalnotia.fun-map.wrapper", "cache-wrapper").getRawRoot()).invoke(((IFn)RT.var("zalnotia.fun-map.wrapper", "trace-wrapper").getRawRoot()).invoke(((IFn)RT.var("zalnotia.fun-map.wrapper", "fun-wrapper").getRawRoot()).invoke(body), null), deps);
+        }
+
+        public static void eval()
+        {
+            Keyword opName = Keyword.intern("pullable", "op-name"), with = Keyword.intern("pullable", "with");
+            object list = RT.mapUniqueKeys(
+                Keyword.intern(null, "support-op"), RT.mapUniqueKeys(Keyword.intern("op-id", "game-server-list"), RT.mapUniqueKeys(opName, Keyword.intern(null, "game-server-list"))));
+            object fieldOps = RT.mapUniqueKeys(new object[]{
+                Keyword.intern("op-id", "fields-by-types"), RT.mapUniqueKeys(opName, Keyword.intern(null, "fields-by-types"), with, RT.vector(Keyword.intern("field", "types"))),
+                Keyword.intern("op-id", "start-multi-queue"), RT.mapUniqueKeys(opName, Keyword.intern(null, "start-multi-queue"), with, RT.vector(Keyword.intern("field", "ids"))),
+                Keyword.intern("op-id", "cancel-multi-queue"), RT.mapUniqueKeys(opName, Keyword.intern(null, "cancel-multi-queue"), with, RT.vector(Keyword.intern("field", "ids"))),
+                Keyword.intern("op-id", "queue-status"), RT.mapUniqueKeys(opName, Keyword.intern(null, "queue-status"))});
+            object fields = RT.mapUniqueKeys(
+                Keyword.intern(null, "support-op"), fieldOps,
+                Keyword.intern(null, "servers"), Fnk(new GameServerListSource(), new GetDbKvKey()),
+                Keyword.intern(null, "get-server"), RT.var("nornerio.data-sync.sync-source.game-server-list", "find-server-by-id").getRawRoot(),
+                Keyword.intern(null, "system-map"), RT.mapUniqueKeys(
+                    Keyword.intern(null, "user-fields"), Fnk(new GetGameFieldSource(), new DbKvAndTokenPath()),
+                    Keyword.intern(null, "in-multi-queue"), Fnk(new SetMultiQueueStatus(), new DbKvAndTokenKeys())));
+            Var v = RT.var("nornerio.data-sync.sync-source.game-server-list", "sync-sources");
+            v.bindRoot(RT.vector(list, fields));
+            v.setMeta(RT.mapUniqueKeys(Keyword.intern(null, "doc"), "The sync sources of the game server list, the user's fields and the multi-queue"));
         }
     }
 }
