@@ -3,6 +3,21 @@ using System.Linq;
 using clojure.lang;
 namespace a.data_sync.sync_source
 {
+    /// <summary>
+    /// (def sync-source ..): :op-id/register-game-events opens the user's game event stream (SSE)
+    /// on the first game server.
+    /// </summary>
+    public static class game_sse_expr_0
+        {
+            public static void eval()
+              {
+                object servers = ((IFn)RT.var("zalnotia.fun-map.wrapper", "cache-wrapper").getRawRoot()).invoke(((IFn)RT.var("zalnotia.fun-map.wrapper", "trace-wrapper").getRawRoot()).invoke(((IFn)RT.var("zalnotia.fun-map.wrapper", "fun-wrapper").getRawRoot()).invoke(new GameSseServers()), null), new GameSseServersDeps());
+                object register = RT.mapUniqueKeys(Keyword.intern(null, "network"), Keyword.intern(null, "sse"), Keyword.intern(null, "api"), "game-events");
+                Var v = RT.var(@"nornerio.data-sync.sync-source.game-sse", @"sync-source");
+                v.bindRoot(RT.mapUniqueKeys(Keyword.intern(null, "support-op"), RT.mapUniqueKeys(Keyword.intern(@"op-id", @"register-game-events"), register), Keyword.intern(null, "servers"), servers, Keyword.intern(null, "get-server"), new FirstGameSseServer()));
+                v.setMeta(RT.mapUniqueKeys(Keyword.intern(null, "doc"), "The game event stream sync source"));
+              }
+        }
 [Serializable]
     public static class game_sse_expr_1
         {
@@ -26,6 +41,35 @@ namespace a.data_sync.sync_source
 /// </summary>
 [Serializable]
     public class GameEventEffects : AFunction {
+        /// <summary>
+        /// A game event of the user's stream moves the user's state on: a queue that succeeded
+        /// leaves the queue and holds the games the event names; a game that finished or never
+        /// started leaves the games the event names. Each state is written only when the event is
+        /// newer than the one kept.
+        /// </summary>
+        public override object invoke(object system, object evt) {
+            object sys = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(system)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(system)) : system;
+            object ev = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(evt)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(evt)) : evt;
+            if (!RT.booleanCast(RT.get(ev, SyncResult)))
+                return null;
+            object data = RT.get(ev, SyncData);
+            object type = RT.get(data, EventType);
+            object games = RT.mapUniqueKeys(InGames, RT.get(data, InGames));
+            object updates;
+            if (RT.booleanCast(((IFn)EqualVar.getRawRoot()).invoke(QueueSucc, type)))
+                updates = RT.mapUniqueKeys(MultiQueueStatus, RT.mapUniqueKeys(Keyword.intern(null, "in-queue"), false), GameStatus, games);
+            else if (RT.booleanCast(((IFn)EqualVar.getRawRoot()).invoke(GameFinish, type)) || RT.booleanCast(((IFn)EqualVar.getRawRoot()).invoke(GameNoStart, type)))
+                updates = RT.mapUniqueKeys(GameStatus, games);
+            else
+                return null;
+            object user = RT.get(ev, FromUser);
+            GameStateUpdater update = new GameStateUpdater();
+            update.now = ((IFn)RT.get(sys, FNow)).invoke();
+            update.Key = user;
+            update.Target = new TimeFallback() { Source = new UserStateLookup() { DbKv = RT.get(sys, DbKv), User = user } };
+            object txs = ((IFn)FilterVar.getRawRoot()).invoke(IsSomeVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(update, updates));
+            return RT.mapUniqueKeys(DbTx, PersistentVector.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(txs)));
+        }
         /// <summary>
         /// The multimethod calls this handler with exactly two arguments. Any other count is
         /// reported as unsupported.
