@@ -897,7 +897,7 @@ namespace a.data_sync.sync_source
 
     /// <summary>
     /// (def sync-sources ..): the game server list, asked of the server the effect names; the
-    /// fields and multi-queue ops, asked of the listed server of the effect's field. :user-fields and
+    /// fields and multi-queue ops, asked of the listed server of the effect's field. :game-field-source and
     /// :in-multi-queue read the user's fields and queue state back from the db.
     /// </summary>
     public static class game_server_list_expr_1
@@ -922,7 +922,7 @@ namespace a.data_sync.sync_source
                 Keyword.intern(null, "servers"), Fnk(new GameServerListSource(), new GetDbKvKey()),
                 Keyword.intern(null, "get-server"), RT.var("nornerio.data-sync.sync-source.game-server-list", "find-server-by-id").getRawRoot(),
                 Keyword.intern(null, "system-map"), RT.mapUniqueKeys(
-                    Keyword.intern(null, "user-fields"), Fnk(new GetGameFieldSource(), new DbKvAndTokenPath()),
+                    Keyword.intern(null, "game-field-source"), Fnk(new GetGameFieldSource(), new DbKvAndTokenPath()),
                     Keyword.intern(null, "in-multi-queue"), Fnk(new SetMultiQueueStatus(), new DbKvAndTokenKeys())));
             Var v = RT.var("nornerio.data-sync.sync-source.game-server-list", "sync-sources");
             v.bindRoot(RT.vector(list, fields));

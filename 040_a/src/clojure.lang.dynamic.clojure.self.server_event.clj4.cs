@@ -19,6 +19,28 @@ public class FilterPresent : AFunction
 	{
 	}
 	
+	/// <summary>
+	/// The entries of m whose value is present; nil when there are none.
+	/// </summary>
+	public override object invoke(object m)
+	{
+		return ((IFn)NotEmptyVar.getRawRoot()).invoke(((IFn)FilterVar.getRawRoot()).invoke(new PresentValue(), m));
+	}
+
+	/// <summary>
+	/// True for an entry whose value is not nil.
+	/// </summary>
+	public class PresentValue : AFunction
+	{
+		public override object invoke(object entry)
+		{
+			return ((IFn)SomePredicateVar.getRawRoot()).invoke(((IFn)NthVar.getRawRoot()).invoke(entry, 1L));
+		}
+		public override bool HasArity(int arity)
+		{
+			return arity == 1;
+		}
+	}
 	public override bool HasArity(int arity)
 	{
 		if(arity != 1)
@@ -77,6 +99,29 @@ public class ReceiveDirectEvent : AFunction {
     internal static Var FilterVar = RT.var("clojure.core", "filter");
     internal static Var SeqPredicateVar = RT.var("clojure.core", "seq?");
     public ReceiveDirectEvent() {
+    }
+    /// <summary>
+    /// A direct event (EDN text under :raw-str, or read already): a versioned one is handled here,
+    /// its own data-sync effects merged with a :report of its receipt and either the hyperlinks to
+    /// sync first (opened when synced) or its when-received hyperlink; any other goes to the
+    /// legacy C# handler.
+    /// </summary>
+    public override object invoke(object dataSys, object args) {
+        object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(args);
+        object argMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)args)) : args;
+        object rawEvent = RT.get(argMap, RawEventKeyword);
+        object rawStr = RT.get(rawEvent, RawStrKeyword);
+        object @event = rawStr != null ? ((IFn)ReadStringVar.getRawRoot()).invoke(rawStr) : rawEvent;
+        object version = RT.get(@event, VersionKeyword);
+        if (!RT.booleanCast(((IFn)NumberPredicateVar.getRawRoot()).invoke(version))) {
+            return RT.mapUniqueKeys(NewLegacySseEventKeyword, RT.mapUniqueKeys(EventKeyword, @event));
+        }
+        object report = ((IFn)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, new FilterPresent().invoke(RT.mapUniqueKeys(TypeKeyword, ReceiveDirectEventKeyword, StatisticIdKeyword, RT.get(@event, StatisticIdKeyword), FromKeyword, RT.get(@event, FromKeyword), LocationKeyword, RT.get(@event, LocationKeyword))));
+        object sync = ((IFn)NotEmptyVar.getRawRoot()).invoke(RT.get(@event, EventSyncKeyword));
+        object opening = RT.booleanCast(sync)
+            ? RT.mapUniqueKeys(SyncHyperlinkKeyword, RT.mapUniqueKeys(SyncKeyword, RT.get(sync, SyncKeyword), EnsureKeyword, RT.get(sync, EnsureKeyword), RawEventKeyword, @event))
+            : ((IFn)OpenWhenReceivedVar.getRawRoot()).invoke(@event);
+        return ((IFn)MergeVar.getRawRoot()).invoke(((IFn)EffectAsDataSyncVar.getRawRoot()).invoke(dataSys, @event), RT.mapUniqueKeys(ReportKeyword, report), opening);
     }
     public override bool HasArity(int arity) {
         if (arity != 2)

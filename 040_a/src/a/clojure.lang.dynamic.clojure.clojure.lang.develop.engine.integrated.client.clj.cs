@@ -30,6 +30,15 @@ public class LoadNamespaces : AFunction {
     internal static Var RequireVar = RT.var("clojure.core", "require");
     public LoadNamespaces() {
     }
+    public override Object invoke() {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try {
+            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+            return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "clojure.edn"), Keyword.intern(null, "as"), Symbol.intern(null, "edn")));
+        } finally {
+            Var.popThreadBindings();
+        }
+    }
     public override bool HasArity(int arity) {
         if (arity != 0)
             return false;
