@@ -1,3 +1,10 @@
+using System;
+using System.Collections.Concurrent;
+using System.Net;
+using System.Text;
+using System.Threading;
+using BestHTTP;
+using BestHTTP.ServerSentEvents;
 using clojure.lang;
 using Xunit;
 using static Clojure.Tests.Clj;
@@ -24,6 +31,165 @@ namespace Clojure.Tests
             // uncompressed text reads back the same way
             Assert.True(Util.equiv(form, Fn("nornerio.sync-game", "str->edn").invoke(Fn("nornerio.sync-game", "edn->str").invoke(form, false))));
             Assert.Equal("nornerio.gd.combination", Fn("nornerio.sync-game.impl", "cache-record-ns").invoke(Symbol.intern(null, "nornerio.gd.combination.GDCombination")));
+        }
+
+        /// <summary>What NetworkContext's HttpDelegate does with Best HTTP: (delegate req f-resp f-exp), 200 to f-resp.</summary>
+        sealed class HttpDelegate : AFunction
+        {
+            public override object invoke(object req, object fResp, object fExp)
+            {
+                var request = new HTTPRequest(new Uri((string)RT.get(req, K("url"))), HTTPMethods.Post, (r, resp) =>
+                {
+                    var data = RT.map(K("status"), (long)(resp?.StatusCode ?? -1), K("body"), resp?.DataAsText);
+                    if (r.State == HTTPRequestStates.Finished && resp.StatusCode == 200) ((IFn)fResp).invoke(data);
+                    else if (r.State == HTTPRequestStates.Finished) ((IFn)fExp).invoke(new ExceptionInfo("bad-response", (IPersistentMap)data));
+                    else ((IFn)fExp).invoke(new ExceptionInfo("http-error", (IPersistentMap)RT.map(K("reason"), K("unknown-exception"), K("exception"), r.Exception)));
+                });
+                request.RawData = Encoding.UTF8.GetBytes((string)RT.get(req, K("body")));
+                request.AddHeader("Accept", "application/edn");
+                if (RT.get(req, K("oauth-token")) is string token) request.AddHeader("authorization", "Bearer " + token);
+                return request.Send();
+            }
+        }
+
+        /// <summary>What NetworkContext's SSEDelegate does: each event's data to f-event.</summary>
+        sealed class SseDelegate : AFunction
+        {
+            public override object invoke(object req, object fEvent, object fExp)
+            {
+                var source = new EventSource(new Uri((string)RT.get(req, K("url"))));
+                source.OnMessage += (_, m) => ((IFn)fEvent).invoke(m.Data);
+                source.OnError += (_, e) => ((IFn)fExp).invoke(new ExceptionInfo(e, (IPersistentMap)RT.map(K("error"), e)));
+                source.Open();
+                return source;
+            }
+        }
+
+        sealed class Fn2 : AFunction
+        {
+            readonly Func<object, object, object> f;
+            public Fn2(Func<object, object, object> f) { this.f = f; }
+            public override object invoke(object a, object b) { return f(a, b); }
+        }
+
+        /// <summary>A listener on a free port of 127.0.0.1 answering each request with respond.</summary>
+        static HttpListener Listen(out string url, Action<HttpListenerContext> respond)
+        {
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            url = "http://127.0.0.1:" + port;
+            var listener = new HttpListener();
+            listener.Prefixes.Add(url + "/");
+            listener.Start();
+            new Thread(() => { try { while (true) respond(listener.GetContext()); } catch (Exception) { } }) { IsBackground = true }.Start();
+            return listener;
+        }
+
+        static void Reply(HttpListenerContext c, int status, string body)
+        {
+            c.Response.StatusCode = status;
+            byte[] b = Encoding.UTF8.GetBytes(body);
+            c.Response.OutputStream.Write(b, 0, b.Length);
+            c.Response.Close();
+        }
+
+        /// <summary>A loop-frame system: the db, data-sync over the sources, hyperlinks, and the C# contexts of the test.</summary>
+        static object System(object sources, object apiEvents)
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.data-sync");
+            Require("nornerio.data-sync.hyperlink-opener.data-sync");
+            // the protocols are loaded by the client's top, as its ns form requires them
+            Require("nornerio.data-sync.effect.protocol.http");
+            Require("nornerio.data-sync.effect.protocol.sse");
+            object contexts = RT.map(K("http-delegate"), new HttpDelegate(), K("sse-delegate"), new SseDelegate(),
+                K("f-now"), Core("constantly", 1000L),
+                // an api event no one listens to is an :invalid-event for the :exception effect, which the client logs
+                K("effect-fns"), RT.map(K("exception"), new Fn2((_, e) => null)),
+                K("event-fns"), Core("merge", apiEvents, RT.map(Keyword.intern("event-id", "login"),
+                    new Fn2((_, e) => Read("{:db-tx [[:db/assoc-in [:auth] {:oauth \"tok\" :username \"u1\"}]]}")))));
+            // the db's system map is a fun-map, and first: the merged system stays one
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(RT.var("nornerio.client.db-context", "system-map").getRawRoot(),
+                Fn("nornerio.data-sync", "system-map").invoke(sources), RT.var("nornerio.hyperlink", "system-map").getRawRoot(), contexts);
+            Fn("nornerio.loop-frame", "dispatch!").invoke(system, RT.map(K("event-id"), Keyword.intern("event-id", "login")));
+            return system;
+        }
+
+        static void Sync(object system, object effect)
+        {
+            object link = RT.map(Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "data-sync"), K("data-sync"), RT.vector(effect));
+            Fn("nornerio.loop-frame", "dispatch!").invoke(system, RT.map(K("event-id"), Keyword.intern("event-id", "open-hyperlink"), K("hyperlink"), link));
+        }
+
+        static object DbKv(object system, params object[] path) { return ((IFn)RT.get(Core("deref", system), K("db-kv"))).applyTo(RT.seq(path)); }
+
+        static object WaitFor(Func<object> read)
+        {
+            for (int i = 0; i < 200; i++) { object v = read(); if (v != null) return v; Thread.Sleep(50); }
+            return null;
+        }
+
+        [Fact]
+        public void AnOpGoesOutOverHttpAndItsResponseReachesTheDb()
+        {
+            string seen = null;
+            using var listener = Listen(out string url, c =>
+            {
+                seen = c.Request.HttpMethod + " " + c.Request.Headers["authorization"] + " " + new System.IO.StreamReader(c.Request.InputStream).ReadToEnd();
+                Reply(c, 200, "[{:server/name \"s1\" :url \"" + "http://127.0.0.1:1\"}]");
+            });
+            Require("nornerio.data-sync.sync-source.game-server-list");
+            object system = System(RT.var("nornerio.data-sync.sync-source.game-server-list", "sync-sources").getRawRoot(), PersistentArrayMap.EMPTY);
+            Sync(system, RT.map(K("op-id"), Keyword.intern("op-id", "game-server-list"), K("url"), url));
+            object servers = WaitFor(() => DbKv(system, K("data-sync-source"), K("game-server-source"), K("servers")));
+            Assert.True(Util.equiv(Read("[{:server/name \"s1\" :url \"http://127.0.0.1:1\"}]"), servers));
+            Assert.Equal("POST Bearer tok {:game-server-list nil}", seen);
+        }
+
+        [Fact]
+        public void AFailedRequestReachesTheErrorPath()
+        {
+            using var listener = Listen(out string url, c => Reply(c, 500, "{:error :busy}"));
+            var results = new BlockingCollection<object>();
+            object onList = new Fn2((_, e) => { results.Add(e); return null; });
+            Require("nornerio.data-sync.sync-source.game-server-list");
+            object system = System(RT.var("nornerio.data-sync.sync-source.game-server-list", "sync-sources").getRawRoot(),
+                RT.map(Keyword.intern("op-id", "game-server-list"), onList));
+            Sync(system, RT.map(K("op-id"), Keyword.intern("op-id", "game-server-list"), K("url"), url));
+            Assert.True(results.TryTake(out object failed, 10000));
+            Assert.Equal(false, RT.get(failed, K("sync-result")));
+            Assert.True(Util.equiv(Read("{:error :busy}"), RT.get(failed, K("sync-data"))));
+            Assert.Equal(500L, RT.get(RT.get(failed, K("http-response")), K("status")));
+            Assert.Equal("u1", RT.get(failed, K("from-user")));
+            Assert.Null(DbKv(system, K("data-sync-source"), K("game-server-source"), K("servers")));
+            // no server at all: the request fails as an http error
+            listener.Stop();
+            Sync(system, RT.map(K("op-id"), Keyword.intern("op-id", "game-server-list"), K("url"), url));
+            Assert.True(results.TryTake(out object refused, 10000));
+            Assert.Equal(false, RT.get(refused, K("sync-result")));
+            Assert.Equal(K("unknown-exception"), RT.get(RT.get(refused, K("http-response")), K("reason")));
+        }
+
+        [Fact]
+        public void AnSseStreamDeliversAGameEventIntoTheSystem()
+        {
+            using var listener = Listen(out string url, c =>
+            {
+                c.Response.ContentType = "text/event-stream";
+                byte[] b = Encoding.UTF8.GetBytes("data: {:event/type :queue-succ :in-games [7]}\n\n");
+                c.Response.OutputStream.Write(b, 0, b.Length);
+                c.Response.OutputStream.Flush();
+            });
+            Require("nornerio.data-sync.sync-source.game-sse");
+            object system = System(RT.var("nornerio.data-sync.sync-source.game-sse", "sync-source").getRawRoot(), PersistentArrayMap.EMPTY);
+            Sync(system, RT.map(K("op-id"), Keyword.intern("op-id", "register-game-events"), K("url"), url));
+            object status = WaitFor(() => DbKv(system, K("game-status"), "u1"));
+            Assert.True(Util.equiv(Read("{:in-games [7] :time 1000}"), status));
+            Assert.True(Util.equiv(Read("{:in-queue false :time 1000}"), DbKv(system, K("multi-queue-status"), "u1")));
+            ((EventSource)DbKv(system, K("sync-conn"), Keyword.intern("op-id", "register-game-events"))).Close();
         }
     }
 }
