@@ -33,6 +33,38 @@ namespace Clojure.Tests
             Assert.Equal("nornerio.gd.combination", Fn("nornerio.sync-game.impl", "cache-record-ns").invoke(Symbol.intern(null, "nornerio.gd.combination.GDCombination")));
         }
 
+        [Fact]
+        public void EveryDataSyncNamespaceLoadsAndTheSyncSourcesSupportTheirOps()
+        {
+            string[] namespaces = { "nornerio.sync-game.utils", "nornerio.sync-game.impl", "nornerio.sync-game", "nornerio.data-sync.effect.request",
+                "nornerio.data-sync.effect.protocol", "nornerio.data-sync.effect.protocol.http", "nornerio.data-sync.effect.protocol.sse",
+                "nornerio.data-sync.effect.protocol.ws", "nornerio.data-sync.effect", "nornerio.data-sync.event", "nornerio.data-sync",
+                "nornerio.data-sync.effect.connection.heartbeat.ws", "nornerio.data-sync.hyperlink-opener.data-sync",
+                "nornerio.data-sync.sync-source.basic-ws.subscription", "nornerio.data-sync.sync-source.basic-ws.pull-response",
+                "nornerio.data-sync.sync-source.basic-ws.handle-event", "nornerio.data-sync.sync-source.basic-ws",
+                "nornerio.data-sync.sync-source.game", "nornerio.data-sync.sync-source.game-record", "nornerio.data-sync.sync-source.game-server",
+                "nornerio.data-sync.sync-source.game-server-list", "nornerio.data-sync.sync-source.game-sse",
+                "nornerio.data-sync.sync-source.server-event", "nornerio.data-sync.sync-source.report" };
+            foreach (string ns in namespaces)
+            {
+                Require(ns);
+                Assert.True(RT.isLibLoaded(Symbol.intern(null, ns)), ns);
+            }
+            // each op goes to the one source that supports it, and a source's system map joins the system map
+            object sources = RT.vector(RT.var("nornerio.data-sync.sync-source.report", "sync-source").getRawRoot(),
+                RT.var("nornerio.data-sync.sync-source.basic-ws", "sync-source").getRawRoot(),
+                RT.var("nornerio.data-sync.sync-source.game-server-list", "sync-sources").getRawRoot(),
+                RT.var("nornerio.data-sync.sync-source.game-server", "sync-source").getRawRoot());
+            object sys = Core("merge", Fn("zalnotia.fun-map", "fun-map").invoke(PersistentArrayMap.EMPTY), Fn("nornerio.data-sync", "system-map").invoke(sources));
+            IFn source = (IFn)RT.get(sys, K("f-sync-source"));
+            Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "report")), K("support-op")), Keyword.intern("op-id", "report")));
+            Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "queue-status")), K("support-op")), Keyword.intern("op-id", "queue-status")));
+            Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "advance-game")), K("support-op")), Keyword.intern("op-id", "advance-game")));
+            Assert.Null(source.invoke(Keyword.intern("op-id", "no-such-op")));
+            Assert.True(RT.booleanCast(Core("contains?", sys, K("ws-subscription"))));
+            Assert.True(RT.booleanCast(Core("contains?", RT.get(sys, K("event-fns")), Keyword.intern("raw-op-id", "data-sync-resp"))));
+        }
+
         /// <summary>What NetworkContext's HttpDelegate does with Best HTTP: (delegate req f-resp f-exp), 200 to f-resp.</summary>
         sealed class HttpDelegate : AFunction
         {
