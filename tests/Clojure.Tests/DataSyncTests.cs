@@ -55,7 +55,8 @@ namespace Clojure.Tests
                 RT.var("nornerio.data-sync.sync-source.basic-ws", "sync-source").getRawRoot(),
                 RT.var("nornerio.data-sync.sync-source.game-server-list", "sync-sources").getRawRoot(),
                 RT.var("nornerio.data-sync.sync-source.game-server", "sync-source").getRawRoot());
-            object sys = Core("merge", Fn("zalnotia.fun-map", "fun-map").invoke(PersistentArrayMap.EMPTY), Fn("nornerio.data-sync", "system-map").invoke(sources));
+            Require("nornerio.client.db-context");
+            object sys = Core("merge", RT.var("nornerio.client.db-context", "system-map").getRawRoot(), Fn("nornerio.data-sync", "system-map").invoke(sources));
             IFn source = (IFn)RT.get(sys, K("f-sync-source"));
             Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "report")), K("support-op")), Keyword.intern("op-id", "report")));
             Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "queue-status")), K("support-op")), Keyword.intern("op-id", "queue-status")));
