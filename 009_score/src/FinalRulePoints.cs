@@ -44,6 +44,14 @@ public class FinalRulePoints : c.AFunction
     {
     }
 
+    /// <summary>
+    /// The final score function of one rule: the score with the rule's points under :final.
+    /// </summary>
+    public override System.Object invoke(System.Object score, System.Object summary)
+    {
+        System.Object points = ((IFn)FinalRulePoints.FinalRulePointsVar.getRawRoot()).invoke(RT.mapUniqueKeys(FinalRulePoints.TypeKeyword, type, FinalRulePoints.OptsKeyword, opts), score, summary);
+        return ((IFn)FinalRulePoints.AssocVar.getRawRoot()).invoke(score, FinalRulePoints.FinalKeyword, points);
+    }
     public override bool HasArity(System.Int32 arity)
     {
         if (arity != 2)

@@ -51,6 +51,22 @@ public class RoundRecordUpdater : c.AFunction
     {
     }
 
+    /// <summary>
+    /// score-independence: keeps the sub-game's own score beside the rounds, one entry per sub-game
+    /// under [:independence :records]. The entry of the sub-game still being played is replaced as
+    /// its score changes; a new one is opened once the rounds have recorded the last sub-game.
+    /// </summary>
+    public override System.Object invoke(System.Object score, System.Object subScore)
+    {
+        System.Object records = RT.get(RT.get(score, RoundRecordUpdater.IndependenceKey), RoundRecordUpdater.RecordsKey);
+        System.Object rounds = RT.get(RT.get(score, RoundRecordUpdater.RoundsKey), RoundRecordUpdater.RecordsKey);
+        System.Object opened = ((IFn)RoundRecordUpdater.EqualVar.getRawRoot()).invoke(RT.count(rounds), RT.count(records));
+        if (opened is System.Boolean ? (System.Boolean)opened : opened != null)
+        {
+            return ((IFn)RoundRecordUpdater.AssocInVar.getRawRoot()).invoke(score, RT.vector(RoundRecordUpdater.IndependenceKey, RoundRecordUpdater.RecordsKey), ((IFn)RoundRecordUpdater.ConjVar.getRawRoot()).invoke(LazilyPersistentVector.create(records), subScore));
+        }
+        return ((IFn)RoundRecordUpdater.AssocInVar.getRawRoot()).invoke(score, RT.vector(RoundRecordUpdater.IndependenceKey, RoundRecordUpdater.RecordsKey, RT.count(records) - 1), subScore);
+    }
     public override bool HasArity(System.Int32 arity)
     {
         if (arity != 2)

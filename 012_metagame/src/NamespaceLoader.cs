@@ -19,6 +19,22 @@ public class NamespaceLoader : clojure.lang.AFunction
 	{
 	}
 
+	public override object invoke()
+	{
+		// The ns form refers clojure.core and requires clojure.core.protocols, whose datafy the
+		// namespace's own datafy wraps.
+		clojure.lang.Var.pushThreadBindings(clojure.lang.PersistentArrayMap.EMPTY);
+		try
+		{
+			((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
+			return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "clojure.core.protocols"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "p")));
+		}
+		finally
+		{
+			clojure.lang.Var.popThreadBindings();
+		}
+	}
+
 	public override bool HasArity(int arity)
 	{
 		bool result;

@@ -57,6 +57,11 @@ public class RefOps:AFunction{
         ConjVar = RT.var("clojure.core","conj");
         DerefVar = RT.var("clojure.core","deref");
     }
+    public override Object invoke()
+    {
+        // Adds the namespace to *loaded-libs*; commute needs the transaction the ns form runs it in.
+        return ((IFn)(CommuteVar.getRawRoot())).invoke(((IFn)(DerefVar.getRawRoot())).invoke(RT.var("clojure.core","*loaded-libs*")),ConjVar.getRawRoot(),Symbol.intern(null,"norsavel.meta-game.score.core"));
+    }
     public override bool HasArity(int n) {
         if (n==0) return true;
         return false;
@@ -115,6 +120,17 @@ public class WinOrderRoundPoints:AFunction{
         GetInVar = RT.var("clojure.core","get-in");
         SeqVar = RT.var("clojure.core","seq");
         LastSubSummaryVar = RT.var("norsavel.meta-game.score.core","last-sub-summary");
+    }
+    /// <summary>
+    /// win-order: the points the rule's :opts give for the player's finishing order in the last
+    /// sub-game; an order the opts do not name gives nil.
+    /// </summary>
+    public override Object invoke(Object rule, Object subScore, Object summary, Object pos) {
+        Object isSeq = ((IFn)(IsSeqVar.getRawRoot())).invoke(rule);
+        Object ruleMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)(SeqVar.getRawRoot())).invoke(rule)) : rule;
+        Object opts = RT.get(ruleMap,OptsKeyword);
+        Object winOrder = ((IFn)(GetInVar.getRawRoot())).invoke(((IFn)(LastSubSummaryVar.getRawRoot())).invoke(summary),RT.vector(PlayersKeyword,pos,WinOrderKeyword));
+        return RT.get(opts,winOrder);
     }
     public override bool HasArity(int n) {
         if (n==4) return true;
@@ -249,6 +265,17 @@ public class BeatEachOtherPoints:AFunction{
         ApplyVar = RT.var("clojure.core","apply");
         PlusVar = RT.var("clojure.core","+");
         GetInVar = RT.var("clojure.core","get-in");
+    }
+    /// <summary>
+    /// beat-each-other: every player scores the difference of its total against each other
+    /// player's, that is total * count - the sum of all totals.
+    /// </summary>
+    public override Object invoke(Object rule, Object score, Object summary) {
+        Object total = ((IFn)(GetInVar.getRawRoot())).invoke(score,RT.vector(RoundsKeyword,TotalKeyword));
+        PointDeficit deficit = new PointDeficit();
+        deficit.Factor = RT.count(total);
+        deficit.sum = ((IFn)(ApplyVar.getRawRoot())).invoke(PlusVar.getRawRoot(),total);
+        return ((IFn)(MapvVar.getRawRoot())).invoke(deficit,total);
     }
     public override bool HasArity(int n) {
         if (n==3) return true;
@@ -418,6 +445,32 @@ public class WinnerBeatOthersPoints:AFunction{
         SeqVar = RT.var("clojure.core","seq");
         LastSubSummaryVar = RT.var("norsavel.meta-game.score.core","last-sub-summary");
     }
+    /// <summary>
+    /// winner-beat-others: the winners of the last sub-game (or, when it names none, the players
+    /// with the highest total) each win the gaps between the best winner's total and every
+    /// player's; every other player pays its gap once per winner.
+    /// </summary>
+    public override Object invoke(Object rule, Object score, Object summary) {
+        Object total = ((IFn)(VecVar.getRawRoot())).invoke(((IFn)(GetInVar.getRawRoot())).invoke(score,RT.vector(RoundsKeyword,TotalKeyword)));
+        Object players = ((IFn)PlayersKeyword).invoke(((IFn)(LastSubSummaryVar.getRawRoot())).invoke(summary));
+        IFn identity = (IFn)IdentityVar.getRawRoot();
+        Object winners = ((IFn)(FilterVar.getRawRoot())).invoke(identity,((IFn)(MapIndexedVar.getRawRoot())).invoke(new WinnerRoundFilter(),players));
+        if (((IFn)(SeqVar.getRawRoot())).invoke(winners) == null) {
+            PointMatcher best = new PointMatcher();
+            best.Target = ((IFn)(ApplyVar.getRawRoot())).invoke(MaxVar.getRawRoot(),total);
+            winners = ((IFn)(FilterVar.getRawRoot())).invoke(identity,((IFn)(MapIndexedVar.getRawRoot())).invoke(best,total));
+        }
+        Object winnerSet = ((IFn)(SetVar.getRawRoot())).invoke(winners);
+        Object winnerPoint = ((IFn)(ApplyVar.getRawRoot())).invoke(MaxVar.getRawRoot(),((IFn)(MapVar.getRawRoot())).invoke(total,winnerSet));
+        PointDifference gap = new PointDifference();
+        gap.Minuend = winnerPoint;
+        ConditionalPointScale scale = new ConditionalPointScale();
+        scale.Predicate = winnerSet;
+        scale.ThenValue = ((IFn)(ApplyVar.getRawRoot())).invoke(PlusVar.getRawRoot(),((IFn)(MapVar.getRawRoot())).invoke(gap,total));
+        scale.Subtrahend = winnerPoint;
+        scale.Scale = RT.count(winnerSet);
+        return ((IFn)(VecVar.getRawRoot())).invoke(((IFn)(MapIndexedVar.getRawRoot())).invoke(scale,total));
+    }
     public override bool HasArity(int n) {
         if (n==3) return true;
         return false;
@@ -438,6 +491,12 @@ public class RoundsTotalPoints:AFunction{
         TotalKeyword = Keyword.intern(null,"total");
         RoundsKeyword = Keyword.intern(null,"rounds");
         GetInVar = RT.var("clojure.core","get-in");
+    }
+    /// <summary>
+    /// rounds-total: the final points are the rounds' totals.
+    /// </summary>
+    public override Object invoke(Object rule, Object score, Object summary) {
+        return ((IFn)(GetInVar.getRawRoot())).invoke(score,RT.vector(RoundsKeyword,TotalKeyword));
     }
     public override bool HasArity(int n) {
         if (n==3) return true;
@@ -479,6 +538,21 @@ public class LastRoundDetailUpdater:AFunction{
         PlusVar = RT.var("clojure.core","+");
         AssocInVar = RT.var("clojure.core","assoc-in");
         UpdateInVar = RT.var("clojure.core","update-in");
+    }
+    /// <summary>
+    /// One position of a round rule: adds the rule's points to the position in this round's record,
+    /// in the rounds' total and in the last round's detail, where they are also kept under the
+    /// rule's type.
+    /// </summary>
+    public override Object invoke(Object score, Object pos) {
+        Object points = ((IFn)(RoundRulePointsVar.getRawRoot())).invoke(rule,RoundScore,RoundDelta,pos);
+        points = points == null ? (Object)0L : points;
+        IFn updateIn = (IFn)UpdateInVar.getRawRoot();
+        Object plus = PlusVar.getRawRoot();
+        Object withRecord = updateIn.invoke(score,RT.vector(RoundsKeyword,RecordsKeyword,Multiplier,pos),plus,points);
+        Object withTotal = updateIn.invoke(withRecord,RT.vector(RoundsKeyword,TotalKeyword,pos),plus,points);
+        Object withDetail = ((IFn)(AssocInVar.getRawRoot())).invoke(withTotal,RT.vector(LastRoundDetailKeyword,pos,DetailKeyword,type),points);
+        return updateIn.invoke(withDetail,RT.vector(LastRoundDetailKeyword,pos,TotalKeyword),plus,points);
     }
     public override bool HasArity(int n) {
         if (n==2) return true;
@@ -533,6 +607,19 @@ public class RoundsDetailAccumulator:AFunction{
         AssocInVar = RT.var("clojure.core","assoc-in");
         LastSubSummaryVar = RT.var("norsavel.meta-game.score.core","last-sub-summary");
         UpdateInVar = RT.var("clojure.core","update-in");
+    }
+    /// <summary>
+    /// A round rule's score function: runs the rule for every player of the last sub-game.
+    /// </summary>
+    public override Object invoke(Object score, Object subScore, Object summary) {
+        int playerCount = RT.count(((IFn)PlayersKeyword).invoke(((IFn)(LastSubSummaryVar.getRawRoot())).invoke(summary)));
+        LastRoundDetailUpdater updater = new LastRoundDetailUpdater();
+        updater.rule = rule;
+        updater.type = type;
+        updater.RoundScore = subScore;
+        updater.RoundDelta = summary;
+        updater.Multiplier = (int)RT.longCast(((IFn)(DecVar.getRawRoot())).invoke(RT.count(((IFn)RecordsKeyword).invoke(((IFn)RoundsKeyword).invoke(score)))));
+        return ((IFn)(ReduceVar.getRawRoot())).invoke(updater,score,((IFn)(RangeVar.getRawRoot())).invoke(playerCount));
     }
     public override bool HasArity(int n) {
         if (n==3) return true;
@@ -613,6 +700,12 @@ public class RoundRuleFactory:AFunction{
         NthVar = RT.var("clojure.core","nth");
         MkScoreRoundRuleVar = RT.var("norsavel.meta-game.score.core","mk-score-round-rule");
     }
+    public override Object invoke(Object entry) {
+        // [type opts] -> the score function of that round rule; a missing opts gives nil.
+        Object type = ((IFn)(NthVar.getRawRoot())).invoke(entry,0L,null);
+        Object opts = ((IFn)(NthVar.getRawRoot())).invoke(entry,1L,null);
+        return ((IFn)(MkScoreRoundRuleVar.getRawRoot())).invoke(RT.mapUniqueKeys(TypeKeyword,type,OptsKeyword,opts));
+    }
     public override bool HasArity(int n) {
         if (n==1) return true;
         return false;
@@ -685,6 +778,27 @@ public class ScoreRoundInitializer:AFunction{
         ConjVar = RT.var("clojure.core","conj");
         AssocVar = RT.var("clojure.core","assoc");
         UpdateInVar = RT.var("clojure.core","update-in");
+    }
+    /// <summary>
+    /// Starts this round: keeps the sub-game's score, opens a zero record and zero details for each
+    /// of its players, then folds every round rule (Seed) over the score.
+    /// </summary>
+    public override Object invoke(Object score, Object subScore, Object summary) {
+        int playerCount = RT.count(((IFn)TotalKeyword).invoke(((IFn)RoundsKeyword).invoke(subScore)));
+        IFn vec = (IFn)VecVar.getRawRoot();
+        IFn updateIn = (IFn)UpdateInVar.getRawRoot();
+        Object zeros = vec.invoke(((IFn)(RepeatVar.getRawRoot())).invoke(playerCount,0L));
+        Object details = vec.invoke(((IFn)(RepeatVar.getRawRoot())).invoke(playerCount,RT.mapUniqueKeys(TotalKeyword,0L)));
+        Object started = ((IFn)(AssocVar.getRawRoot())).invoke(score,LastSubGameScoreKeyword,subScore,LastRoundDetailKeyword,details);
+        Object withRecords = updateIn.invoke(started,RT.vector(RoundsKeyword,RecordsKeyword),VecVar.getRawRoot());
+        Object withRecord = updateIn.invoke(withRecords,RT.vector(RoundsKeyword,RecordsKeyword),ConjVar.getRawRoot(),zeros);
+        OrDefaultValue defaultTotal = new OrDefaultValue();
+        defaultTotal.Fallback = zeros;
+        Object prepared = updateIn.invoke(withRecord,RT.vector(RoundsKeyword,TotalKeyword),defaultTotal);
+        DeferredScoreCall apply = new DeferredScoreCall();
+        apply.FirstArg = subScore;
+        apply.SecondArg = summary;
+        return ((IFn)(ReduceVar.getRawRoot())).invoke(apply,prepared,Seed);
     }
     public override bool HasArity(int n) {
         if (n==3) return true;
