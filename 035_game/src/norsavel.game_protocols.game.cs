@@ -49,6 +49,9 @@ public class CoreVarRefs:clojure.lang.AFunction{
   internal static clojure.lang.Var ConjVar = clojure.lang.RT.@var("clojure.core", "conj");
   public CoreVarRefs() {
   }
+  public override object invoke() {
+    return ((clojure.lang.IFn) CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn) DerefVar.getRawRoot()).invoke(clojure.lang.RT.@var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "norsavel.game-protocols.game"));
+  }
   public override bool HasArity(int __n) {
     if (__n != 0) return false;
     return true;
