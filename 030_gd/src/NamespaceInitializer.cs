@@ -19,6 +19,11 @@ using RT = clojure.lang.RT;
 	public	NamespaceInitializer(){
 	}
 	
+	public	override	object	invoke(){
+	((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+	return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(new object[] { Symbol.intern(null, "clojure.spec.alpha"), Keyword.intern(null, "as"), Symbol.intern(null, "s") }));
+	}
+	
 	/// <summary>
 	/// Accepts only the zero-argument call.
 	/// </summary>

@@ -284,6 +284,28 @@ public class SortCardsWithTypeFunction : AFunction {
             base() {
     }
 
+    public override object invoke(object type_cards) {
+        object typeMap = RT.booleanCast(((IFn)SeqPredicateVar.getRawRoot()).invoke(type_cards)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(type_cards)) : type_cards;
+        object combi_type = RT.get(typeMap, CombiTypeKeyword);
+        object cards = RT.get(typeMap, CardsKeyword);
+        object as_cards = RT.get(typeMap, AsCardsKeyword);
+        object replace = RT.get(typeMap, ReplaceKeyword);
+        object sorted_as_cards;
+        if (RT.booleanCast(((IFn)EqualsVar.getRawRoot()).invoke(FullHouseKeyword, combi_type))) {
+            // The triple goes first: each same-num group sorted, the larger group before the smaller.
+            object groups = ((IFn)MapVar.getRawRoot()).invoke(new SortCardGroupFunction(), ((IFn)GroupByVar.getRawRoot()).invoke(NumKeyword, as_cards));
+            sorted_as_cards = ((IFn)ApplyVar.getRawRoot()).invoke(ConcatVar.getRawRoot(), ((IFn)ReverseVar.getRawRoot()).invoke(((IFn)SortByVar.getRawRoot()).invoke(CountVar.getRawRoot(), groups)));
+        } else {
+            object can_a_as_1 = RT.booleanCast(RT.set(StraightKeyword, StraightFlushKeyword, ConnectedPairsKeyword, ConnectedTriplesKeyword).contains(combi_type)) ? Magic.Constants.True : Magic.Constants.False;
+            sorted_as_cards = ((IFn)SortCardsVar.getRawRoot()).invoke(as_cards, can_a_as_1);
+        }
+        // A replacement card in as-cards stands where the wild card it replaces goes in cards.
+        object replace_id_to_card = ((IFn)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, ((IFn)MapVar.getRawRoot()).invoke(new PairByIdFunction(), replace));
+        object id_to_card = ((IFn)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, ((IFn)MapVar.getRawRoot()).invoke(new KeyByIdFunction(), cards));
+        object sorted_cards = new CardGroupSeqFunction() { ValueLookup = replace_id_to_card, FallbackLookup = id_to_card }.invoke(sorted_as_cards);
+        return ((IFn)MergeVar.getRawRoot()).invoke(type_cards, RT.mapUniqueKeys(CardsKeyword, ((IFn)IntoVar.getRawRoot()).invoke(PersistentVector.EMPTY, sorted_cards), AsCardsKeyword, ((IFn)IntoVar.getRawRoot()).invoke(PersistentVector.EMPTY, sorted_as_cards)));
+    }
+
     public override bool HasArity(int var0) {
         switch (var0) {
             case 1:

@@ -7,6 +7,7 @@ using clojure.lang;
 public class CampFinishOrderRule : AFunction
 {
     internal static Keyword FinishOrderKeyword;
+    internal static Keyword WinKeyword = RT.keyword(null, "win?");
     internal static Keyword OptsKeyword;
     internal static Keyword PlayersKeyword;
     internal static Keyword BaseScoreKeyword;
@@ -32,6 +33,27 @@ public class CampFinishOrderRule : AFunction
 
     public CampFinishOrderRule()
     {
+    }
+
+    /// <summary>
+    /// The winning camp's finish orders are added up (a finish order not reported counts as last,
+    /// the player count), and :opts gives the win point for that sum, e.g. {3 3, 4 2, 5 1}. The
+    /// winners get win point times the base score (1 when the summary has none), the losers the
+    /// same taken away.
+    /// </summary>
+    public override object invoke(object rule, object scores, object detail, object pos) {
+        object opts = RT.get(rule, OptsKeyword);
+        object players = RT.get(detail, PlayersKeyword);
+        object baseScore = RT.get(detail, BaseScoreKeyword) ?? (object)1L;
+        object playerCount = ((IFn)CountVar.getRawRoot()).invoke(players);
+        object key = 0L;
+        foreach (object player in (System.Collections.IEnumerable)RT.seq(players) ?? new object[0]) {
+            if (RT.booleanCast(RT.get(player, WinKeyword)))
+                key = ((IFn)PlusVar.getRawRoot()).invoke(key, RT.get(player, FinishOrderKeyword) ?? playerCount);
+        }
+        object winPoint = ((IFn)GetInVar.getRawRoot()).invoke(opts, RT.vector(key), 0L);
+        object sign = RT.booleanCast(((IFn)GetInVar.getRawRoot()).invoke(players, RT.vector(pos, WinKeyword))) ? 1L : -1L;
+        return ((IFn)MultiplyVar.getRawRoot()).invoke(sign, winPoint, baseScore);
     }
 
     /// <summary>

@@ -63,6 +63,19 @@ public class DetailedRoundReducer : AFunction
     {
     }
 
+    /// <summary>
+    /// Scores every position of the summary by this rule into the round the score ends with.
+    /// </summary>
+    public override object invoke(object score, object detail) {
+        RoundScoreAccumulator step = new RoundScoreAccumulator();
+        step.rule = rule;
+        step.type = type;
+        step.Scores = score;
+        step.RoundDetail = detail;
+        step.RoundIndex = RT.intCast(((IFn)DecVar.getRawRoot()).invoke(((IFn)CountVar.getRawRoot()).invoke(RT.get(RT.get(score, RoundsKeyword), RecordsKeyword))));
+        return ((IFn)ReduceVar.getRawRoot()).invoke(step, score, ((IFn)RangeVar.getRawRoot()).invoke(((IFn)CountVar.getRawRoot()).invoke(RT.get(detail, PlayersKeyword))));
+    }
+
     public override bool HasArity(int arity){
         if ((arity != 2)) {
             return false;

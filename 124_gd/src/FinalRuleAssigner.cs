@@ -26,6 +26,10 @@ public class FinalRuleAssigner : AFunction
     {
     }
 
+    public override object invoke(object score, object detail) {
+        return ((IFn)AssocVar.getRawRoot()).invoke(score, FinalKeyword, ((IFn)FinalRulePointsVar.getRawRoot()).invoke(RT.mapUniqueKeys(TypeKeyword, type, OptsKeyword, opts), score, detail));
+    }
+
     public override bool HasArity(int arity){
         if ((arity != 2)) {
             return false;

@@ -18,6 +18,10 @@ public class RefUpdateFunction : AFunction
 	
 	public RefUpdateFunction() {
 	}
+
+	public override object invoke() {
+		return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "nornerio.gd.score"));
+	}
 	
 	public override bool HasArity(int arity) {
 		if ((arity != 0)) {

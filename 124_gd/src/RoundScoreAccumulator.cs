@@ -41,6 +41,14 @@ public class RoundScoreAccumulator : AFunction
     {
     }
 
+    public override object invoke(object score, object pos) {
+        object points = ((IFn)SingleRulePointsVar.getRawRoot()).invoke(rule, Scores, RoundDetail, pos);
+        IFn updateIn = (IFn)UpdateInVar.getRawRoot();
+        object s = updateIn.invoke(score, RT.vector(RoundsKeyword, RecordsKeyword, RoundIndex, pos), PlusVar.getRawRoot(), points);
+        s = updateIn.invoke(s, RT.vector(RoundsKeyword, TotalKeyword, pos), PlusVar.getRawRoot(), points);
+        return ((IFn)AssocInVar.getRawRoot()).invoke(s, RT.vector(LastRoundDetailKeyword, pos, DetailKeyword, type), points);
+    }
+
     public override bool HasArity(int arity){
         if ((arity != 2)) {
             return false;

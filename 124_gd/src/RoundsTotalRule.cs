@@ -20,6 +20,10 @@ public class RoundsTotalRule : AFunction
     {
     }
 
+    public override object invoke(object rule, object score, object detail) {
+        return ((IFn)GetInVar.getRawRoot()).invoke(score, RT.vector(RoundsKeyword, TotalKeyword));
+    }
+
     public override bool HasArity(int arity){
         if ((arity != 3)) {
             return false;

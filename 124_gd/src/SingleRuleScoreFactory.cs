@@ -22,6 +22,12 @@ public class SingleRuleScoreFactory : AFunction
     {
     }
 
+    public override object invoke(object entry) {
+        object type = ((IFn)NthVar.getRawRoot()).invoke(entry, 0L, null);
+        object opts = ((IFn)NthVar.getRawRoot()).invoke(entry, 1L, null);
+        return ((IFn)MkScoreSingleRuleVar.getRawRoot()).invoke(RT.mapUniqueKeys(TypeKeyword, type, OptsKeyword, opts));
+    }
+
     public override bool HasArity(int arity){
         if ((arity != 1)) {
             return false;

@@ -26,9 +26,13 @@ public class ZeroedRecordsBuilder : AFunction
     internal static Var AssocVar;
     internal static Var UpdateInVar;
     /// <summary>
-    /// Sets the length of each zeroed vector; a count of zero gives empty vectors.
+    /// Not read: the player count comes from the summary's :players.
     /// </summary>
     internal object PlayerCount;
+    /// <summary>
+    /// The score functions of the rounds rules, run in order over the opened round.
+    /// </summary>
+    internal object RuleFns;
 
     static ZeroedRecordsBuilder() {
         StartLineKeyword = RT.keyword(null, "start-line");
@@ -54,6 +58,24 @@ public class ZeroedRecordsBuilder : AFunction
 
     public ZeroedRecordsBuilder()
     {
+    }
+
+    /// <summary>
+    /// Starts the score when there is none, opens this round's zeroed record, then lets every
+    /// rule's score function (RuleFns) add its points.
+    /// </summary>
+    public override object invoke(object score, object detail) {
+        object n = ((IFn)CountVar.getRawRoot()).invoke(RT.get(detail, PlayersKeyword));
+        IFn zeros = new ZeroesFn { Count = n };
+        object start = score ?? RT.mapUniqueKeys(RoundsKeyword, RT.mapUniqueKeys(RecordsKeyword, PersistentVector.EMPTY, TotalKeyword, zeros.invoke()));
+        object opened = ((IFn)UpdateInVar.getRawRoot()).invoke(start, RT.vector(RoundsKeyword, RecordsKeyword), ConjVar.getRawRoot(), zeros.invoke());
+        opened = ((IFn)AssocVar.getRawRoot()).invoke(opened, LastRoundDetailKeyword, ((IFn)VecVar.getRawRoot()).invoke(((IFn)RepeatVar.getRawRoot()).invoke(n, PersistentArrayMap.EMPTY)));
+        return ((IFn)ReduceVar.getRawRoot()).invoke(new CapturedArgInvoker { CapturedArgument = detail }, opened, RuleFns);
+    }
+
+    class ZeroesFn : AFunction {
+        internal object Count;
+        public override object invoke() { return ((IFn)VecVar.getRawRoot()).invoke(((IFn)RepeatVar.getRawRoot()).invoke(Count, 0L)); }
     }
 
     public override bool HasArity(int arity){

@@ -28,6 +28,7 @@ namespace clojure.core
             Def("cat-impl", 3, 3, a => new RegexSpec(RT.list(Symbol.intern("clojure.spec.alpha", "cat")), ToList(a[0]), ToList(a[1])));
             Def("maybe-impl", 2, 2, a => new RegexSpec(a[1], null, new List<object> { a[0] }));
             Def("fspec-impl", 7, 7, a => new FSpec(RT.list(Symbol.intern("clojure.spec.alpha", "fspec"), Keyword.intern(null, "args"), a[1], Keyword.intern(null, "ret"), a[3])) { Gen = (IFn)a[6] });
+            Def("map-spec-impl", 1, 1, a => new MapSpec((IPersistentMap)a[0]));
             Def("with-gen", 2, 2, a => SpecObj.WithGen(a[0], a[1]));
             Def("conform", 2, 2, a => SpecObj.Conform(a[0], a[1]));
             Def("valid?", 2, 3, a => B(SpecObj.Conform(a[0], a[1]) != SpecObj.Invalid));
@@ -227,6 +228,25 @@ namespace clojure.core
             List<object> xs = Lib.ToList(x);
             foreach (KeyValuePair<object, int> m in Match(xs, 0)) if (m.Value == xs.Count) return m.Key;
             return Invalid;
+        }
+    }
+
+    /// <summary>s/keys: the keys predicate, then each required key's value against the spec it is named by (:req-keys paired with :req-specs).</summary>
+    sealed class MapSpec : SpecObj
+    {
+        readonly IPersistentMap opts;
+        public MapSpec(IPersistentMap opts) : base(RT.list(Symbol.intern("clojure.spec.alpha", "keys"), Keyword.intern(null, "req-un"), opts.valAt(Keyword.intern(null, "req-un")))) { this.opts = opts; }
+        public override object Conform(object x)
+        {
+            if (!Lib.T(((IFn)opts.valAt(Keyword.intern(null, "keys-pred"))).invoke(x))) return Invalid;
+            List<object> ks = Lib.ToList(opts.valAt(Keyword.intern(null, "req-keys"))), specs = Lib.ToList(opts.valAt(Keyword.intern(null, "req-specs")));
+            for (int i = 0; i < ks.Count; i++)
+            {
+                bool registered;
+                lock (Registry) registered = Registry.ContainsKey(specs[i]);
+                if (registered && Conform(specs[i], RT.get(x, ks[i])) == Invalid) return Invalid;
+            }
+            return x;
         }
     }
 

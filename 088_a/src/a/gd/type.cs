@@ -57,9 +57,9 @@ public static class ExpressionLoader {
         a.gd.combination.type_expr_48.Register();
         a.gd.combination.type_expr_49.Register();
         a.gd.combination.type_expr_50.Register();
-        a.gd.combination.type_expr_51.eval();
-        a.gd.combination.type_expr_52.eval();
-        a.gd.combination.type_expr_53.eval();
+        nornerio.gd.combination.type_expr_51.eval();
+        nornerio.gd.combination.type_expr_52.eval();
+        nornerio.gd.combination.type_expr_53.eval();
         a.gd.combination.type_expr_54.eval();
         a.gd.combination.type_expr_55.eval();
         a.gd.combination.type_expr_56.eval();

@@ -139,12 +139,12 @@ namespace a.gd
                         Kw("-strength"), Kw("-strength")),
                     Kw("method-builders"),
                     clojure.lang.RT.mapUniqueKeys(
-                        InternMethodVar("-higher?", HigherDoc, "combi", "another-combi"), new HigherMethodBuilder(),
-                        InternMethodVar("-as-cards", AsCardsDoc, "combi"), new AsCardsMethodBuilder(),
-                        InternMethodVar("-type", TypeDoc, "combi"), new TypeMethodBuilder(),
-                        InternMethodVar("-strength", StrengthDoc, "combi"), new StrengthMethodBuilder(),
-                        InternMethodVar("-replace", ReplaceDoc, "combi"), new ReplaceMethodBuilder(),
-                        InternMethodVar("-cards", CardsDoc, "combi"), new CardsMethodBuilder())));
+                        InternMethodVar("-higher?", HigherDoc, "combi", "another-combi"), new HigherThanFactory(),
+                        InternMethodVar("-as-cards", AsCardsDoc, "combi"), new AsCardsFactory(),
+                        InternMethodVar("-type", TypeDoc, "combi"), new TypeFactory(),
+                        InternMethodVar("-strength", StrengthDoc, "combi"), new StrengthFactory(),
+                        InternMethodVar("-replace", ReplaceDoc, "combi"), new ReplaceFactory(),
+                        InternMethodVar("-cards", CardsDoc, "combi"), new CardsFactory())));
 
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "-reset-methods").getRawRoot()).invoke(clojure.lang.RT.var(NamespaceName, "Combination").deref());
             // Interns the bare symbol and discards it, so it has no effect on the protocol state.

@@ -195,6 +195,17 @@ public class CombiTypeMapper : AFunction
     {
     }
 
+    public override Object invoke(Object combi)
+    {
+        Object c = RT.booleanCast(((IFn)IsSeqVar.getRawRoot()).invoke(combi)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(combi)) : combi;
+        Object type = RT.get(c, TypeKey);
+        Object cards = RT.get(c, CardsKey);
+        // Connected pairs and connected triples also tell how many cards they join.
+        Object connected = ((IFn)RT.set(ConnectedPairsKey, ConnectedTriplesKey)).invoke(type);
+        return ((IFn)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(CombiTypeKey, type, CardsKey, cards, ReplaceKey, RT.get(c, ReplaceKey)),
+            RT.booleanCast(connected) ? RT.mapUniqueKeys(CardsCountKey, RT.count(cards)) : null);
+    }
+
     public override bool HasArity(int n)
     {
         if (n != 1)
