@@ -759,7 +759,7 @@ namespace nornerio
                 // position than the viewer. The mover still sees their own partner's cards.
                 var shouldHide = RT.booleanCast(lookPartner) ? (RT.booleanCast(((IFn) NotEqualsFn.getRawRoot()).invoke(pos, ((IFn) PosKey).invoke(move))) ? Constants.True : Constants.False) : lookPartner;
                 
-                return RT.booleanCast(shouldHide) ? ((IFn) UpdateFn.getRawRoot()).invoke(move, CardsKey, new EmptyCardsFn()) : move;
+                return RT.booleanCast(shouldHide) ? ((IFn) UpdateFn.getRawRoot()).invoke(move, CardsKey, new MapToUnknownCards()) : move;
             }
             
             public void Clear()
@@ -846,7 +846,7 @@ namespace nornerio
             
             public object _order_by_strength(object moves)
             {
-                return ((IFn) SortByFn.getRawRoot()).invoke(new StrengthComparer(), moves);
+                return ((IFn) SortByFn.getRawRoot()).invoke(new MoveStrengthFn { rules = this.rules }, moves);
             }
             
             public object _next_acts()
@@ -948,7 +948,7 @@ namespace nornerio
                 // player's hand is masked for the given position.
                 var flopCards = ((IFn) SetFn.getRawRoot()).invoke(((IFn) CardsImplFn.getRawRoot()).invoke(this, RT.mapUniqueKeys(TypeKey, FlopKey)));
                 
-                var view = new HiddenHandsView();
+                var view = new CardOrUnknown();
                 
                 view.knownCards = flopCards;
                 
@@ -960,7 +960,7 @@ namespace nornerio
                 
                 var mapIndexed = (IFn) MapIndexedFn.getRawRoot();
                 
-                var player = new PositionedPlayer();
+                var player = new UpdatePlayerCards();
                 
                 player.pos = pos;
                 
@@ -1062,7 +1062,7 @@ namespace nornerio
                     
                     var resultKeys = ((IFn) SelectKeysFn.getRawRoot()).invoke(result, RT.vector(PassAKey, WinPointKey, WinCampKey, UpgradeKey, DoubleDownFlagKey));
                     
-                    var scoreMapper = new ScoreMapper();
+                    var scoreMapper = new ConditionalNegate();
                     
                     scoreMapper.flagMap = winCamp;
                     
@@ -1072,7 +1072,7 @@ namespace nornerio
                     // a position gets the total point is decided from :win-camp.
                     var totalPoints = ((IFn) MapvFn.getRawRoot()).invoke(scoreMapper, positions);
                     
-                    var playerMapper = new PlayerMapper();
+                    var playerMapper = new RoundRoleMapBuilder();
                     
                     playerMapper.roleTest = winCamp;
                     
@@ -1080,7 +1080,7 @@ namespace nornerio
                     
                     var playerSummaries = ((IFn) MapvFn.getRawRoot()).invoke(((IObj) playerMapper).withMeta((IPersistentMap) RT.mapUniqueKeys(LineKey, 143, ColumnKey, 47, SourceSpanKey, RT.mapUniqueKeys(StartLineKey, 143, StartColumnKey, 47, EndLineKey, 146, EndColumnKey, 88))), positions);
                     
-                    var resultMapper = new ResultMapper();
+                    var resultMapper = new DoubleDownActionSet();
                     
                     resultMapper.result = result;
                     
@@ -1345,42 +1345,42 @@ namespace nornerio
                     case 0:
                         if (key == OnTurnKey)
                         {
-                            return new OnTurnThunk(recordClass);
+                            return new FirstSlotLookupThunk(recordClass);
                         }
                         break;
                     
                     case 3:
                         if (key == ExtensionKey)
                         {
-                            return new ExtensionThunk(recordClass);
+                            return new ExtensionLookupThunk(recordClass);
                         }
                         break;
                     
                     case 4:
                         if (key == EndKey)
                         {
-                            return new EndThunk(recordClass);
+                            return new SecondSlotLookupThunk(recordClass);
                         }
                         break;
                     
                     case 5:
                         if (key == PlayersKey)
                         {
-                            return new PlayersThunk(recordClass);
+                            return new PlayersLookupThunk(recordClass);
                         }
                         break;
                     
                     case 6:
                         if (key == NextActsKey)
                         {
-                            return new NextActsThunk(recordClass);
+                            return new ThirdSlotLookupThunk(recordClass);
                         }
                         break;
                     
                     case 7:
                         if (key == RulesKey)
                         {
-                            return new RulesThunk(recordClass);
+                            return new RulesLookupThunk(recordClass);
                         }
                         break;
                 }
@@ -1402,7 +1402,7 @@ namespace nornerio
                 // The pass count is the run of trailing entries in this turn, after filtering,
                 // that match the predicate. It counts from the latest backwards and stops at the
                 // first one that does not match.
-                var passCount = RT.count(((IFn) TakeWhileFn.getRawRoot()).invoke(new TakeWhilePredicate(), ((IFn) ReverseFn.getRawRoot()).invoke(((IFn) FilterVFn.getRawRoot()).invoke(new FilterPredicate(), this.OnTurn))));
+                var passCount = RT.count(((IFn) TakeWhileFn.getRawRoot()).invoke(new NoCardsPredicate(), ((IFn) ReverseFn.getRawRoot()).invoke(((IFn) FilterVFn.getRawRoot()).invoke(new IsPlayActPredicate(), this.OnTurn))));
                 
                 var movesInfo = RT.mapUniqueKeys(MovesKey, this.OnTurn, TurnFinishKey, turnFinish, PassCountKey, passCount);
                 
