@@ -7,6 +7,13 @@ public class CardGroupMerger : clojure.lang.AFunction{
 /// Three-argument reducer that merges card groups; reduce with reduced ends early once a group is
 /// exhausted.
 /// </summary>
+/// <summary>
+/// cards-submatch-conditions?: each card takes a condition of its own; gives the conditions left
+/// over (the part of the move still to pick), or nil when some card fits none.
+/// </summary>
+public override object invoke(object cards, object conds, object f) {
+return ((IFn)ReduceVar.getRawRoot()).invoke(new CardGroupReducer() { f = f }, conds, cards);
+}
 public override bool HasArity(int __arity){
 switch(__arity){
 case 3:

@@ -7,6 +7,21 @@ public class CardGroupReducer : clojure.lang.AFunction{
 /// </summary>
 internal object pool;
 
+internal object f;
+/// <summary>
+/// Step of cards-submatch-conditions? over the cards: drops from the remaining conditions the first
+/// one f accepts the card for.
+/// </summary>
+public override object invoke(object remain, object card) {
+object parts = ((IFn)SplitWithVar.getRawRoot()).invoke(new NegatedSubmatch() { predicate = f, card = card }, remain);
+object before = ((IFn)NthVar.getRawRoot()).invoke(parts, 0L, null);
+object after = ((IFn)NthVar.getRawRoot()).invoke(parts, 1L, null);
+// Nothing left that takes this one: the whole reduce gives nil.
+if (((IFn)SeqVar.getRawRoot()).invoke(after) == null)
+{return ((IFn)ReducedVar.getRawRoot()).invoke(null);
+}
+return ((IFn)ConcatVar.getRawRoot()).invoke(before, ((IFn)NextVar.getRawRoot()).invoke(after));
+}
 public override bool HasArity(int __arity){
 switch(__arity){
 case 2:

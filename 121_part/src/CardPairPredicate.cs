@@ -8,6 +8,13 @@ public partial class CardPairPredicate : clojure.lang.AFunction, Magic.Function<
 public override object invoke(object c, object card) {
     return invokeTyped(c, card) ? Magic.Constants.True : Magic.Constants.False;
 }
+/// <summary>
+/// card-match-filter-cond?: every key/value pair of the condition equals the card's value at that key.
+/// </summary>
+public bool invokeTyped(object c, object card){
+object r = ((IFn)EveryPredicateVar.getRawRoot()).invoke(new CardAttributeEquals() { card = card }, c);
+return (r is bool ? (bool)r : r != null);
+}
 public override bool HasArity(int __arity){
 switch(__arity){
 case 2:

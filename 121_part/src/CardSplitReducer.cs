@@ -7,6 +7,21 @@ public class CardSplitReducer : clojure.lang.AFunction{
 /// </summary>
 internal object source;
 
+internal object f;
+/// <summary>
+/// Step of cards-match-conditions? over the conditions: drops from the remaining cards the first one
+/// f accepts for cond.
+/// </summary>
+public override object invoke(object remain, object cond) {
+object parts = ((IFn)SplitWithVar.getRawRoot()).invoke(new NegatedCondition() { evaluator = f, cond = cond }, remain);
+object before = ((IFn)NthVar.getRawRoot()).invoke(parts, 0L, null);
+object after = ((IFn)NthVar.getRawRoot()).invoke(parts, 1L, null);
+// Nothing left that takes this one: the whole reduce gives nil.
+if (((IFn)SeqVar.getRawRoot()).invoke(after) == null)
+{return ((IFn)ReducedVar.getRawRoot()).invoke(null);
+}
+return ((IFn)ConcatVar.getRawRoot()).invoke(before, ((IFn)NextVar.getRawRoot()).invoke(after));
+}
 public override bool HasArity(int __arity){
 switch(__arity){
 case 2:

@@ -9,6 +9,17 @@ public partial class CardsMatchPredicate : clojure.lang.AFunction, Magic.Functio
 public override object invoke(object c, object cards) {
     return invokeTyped(c, cards) ? Magic.Constants.True : Magic.Constants.False;
 }
+/// <summary>
+/// cards-same?: both card lists hold the same number of cards and each card of c has its id in cards.
+/// </summary>
+public bool invokeTyped(object c, object cards){
+object r = ((IFn)EqualsVar.getRawRoot()).invoke(((IFn)CountVar.getRawRoot()).invoke(c), ((IFn)CountVar.getRawRoot()).invoke(cards));
+if (!(r is bool ? (bool)r : r != null))
+{return false;
+}
+r = ((IFn)EveryPredicateVar.getRawRoot()).invoke(new AnyCardIdMatch() { ids = cards }, c);
+return (r is bool ? (bool)r : r != null);
+}
 public override bool HasArity(int __arity){
 switch(__arity){
 case 2:

@@ -7,6 +7,25 @@ public class MatchConditionParser : clojure.lang.AFunction{
 /// Reports only arity one as supported, taking a single condition that is either a map or a
 /// key/value seq.
 /// </summary>
+/// <summary>
+/// move-card-conditions: [f conds], the card test and the conditions a move's cards must meet one by
+/// one: ids for a move of fixed cards, filters for a filter match; nil for any other move.
+/// </summary>
+public override object invoke(object move) {
+object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(move);
+object map = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(move)) : move;
+object cardsType = RT.get(map, CardsTypeKeyword);
+if (Util.equiv(cardsType, (object)null))
+{return RT.vector(CardMatchIdVar.getRawRoot(), RT.get(map, CardsKeyword));
+}
+if (Util.equiv(cardsType, (object)MatchKeyword))
+{ object cardsCond = RT.get(map, CardsCondKeyword);
+if (((IFn)TypeKeyword).invoke(cardsCond) == (object)FilterKeyword)
+{return RT.vector(CardMatchFilterCondVar.getRawRoot(), ((IFn)FilterKeyword).invoke(cardsCond));
+}
+}
+return null;
+}
 public override bool HasArity(int __arity){
 switch(__arity){
 case 1:

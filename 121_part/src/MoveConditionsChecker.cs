@@ -9,6 +9,14 @@ public partial class MoveConditionsChecker : clojure.lang.AFunction, Magic.Funct
 public override object invoke(object cards, object conds, object c) {
     return invokeTyped(cards, conds, c) ? Magic.Constants.True : Magic.Constants.False;
 }
+/// <summary>
+/// cards-match-conditions?: each condition takes one card of its own (the first left that f accepts)
+/// and no card is left over.
+/// </summary>
+public bool invokeTyped(object cards, object conds, object c){
+object remain = ((IFn)ReduceVar.getRawRoot()).invoke(new CardSplitReducer() { f = c }, cards, conds);
+return remain != null && ((IFn)SeqVar.getRawRoot()).invoke(remain) == null;
+}
 public override bool HasArity(int __arity){
 switch(__arity){
 case 3:

@@ -9,6 +9,24 @@ public partial class MovePoolConditions : clojure.lang.AFunction, Magic.Function
 public override object invoke(object move, object cards) {
     return invokeTyped(move, cards) ? Magic.Constants.True : Magic.Constants.False;
 }
+/// <summary>
+/// move-content-submatch?: the cards all lie in the move's pool and each takes a condition of its own.
+/// </summary>
+public bool invokeTyped(object move, object cards){
+object conditions = ((IFn)MoveCardConditionsVar.getRawRoot()).invoke(move);
+object f = ((IFn)NthVar.getRawRoot()).invoke(conditions, 0L, null);
+object conds = ((IFn)NthVar.getRawRoot()).invoke(conditions, 1L, null);
+object pool = ((IFn)GetInVar.getRawRoot()).invoke(move, RT.vector(CardsCondKeyword, PoolKeyword));
+if (f == null)
+{return false;
+}
+object r = pool == null ? (object)true : ((IFn)EveryPredicateVar.getRawRoot()).invoke(pool, cards);
+if (!(r is bool ? (bool)r : r != null))
+{return false;
+}
+r = ((IFn)CardsSubmatchConditionsVar.getRawRoot()).invoke(cards, conds, f);
+return (r is bool ? (bool)r : r != null);
+}
 public override bool HasArity(int __arity){
 switch(__arity){
 case 2:

@@ -7,6 +7,12 @@ public class MoveReducer : clojure.lang.AFunction{
 /// Two-argument reducer step; it uses remove and reduced to narrow the remaining moves per card and
 /// end early once none are left.
 /// </summary>
+/// <summary>
+/// invalid-cards-for-moves: the cards no move can take.
+/// </summary>
+public override object invoke(object moves, object cards) {
+return ((IFn)ReduceVar.getRawRoot()).invoke(new RemainingMovesFilter(), cards, moves);
+}
 public override bool HasArity(int __arity){
 switch(__arity){
 case 2:

@@ -15,6 +15,18 @@ return false;
 }
 }
 /// <summary>
+/// Refers clojure.core and requires clojure.set, under fresh thread bindings.
+/// </summary>
+public override object invoke() {
+Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+try {
+((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "clojure.set")));
+} finally {
+Var.popThreadBindings();
+}
+}
+/// <summary>
 /// Resolves the refer and require vars once, at class load, for use when the namespace is set up.
 /// </summary>
 internal static clojure.lang.Var ReferVar = ((Var)(RT.var("clojure.core", "refer")));

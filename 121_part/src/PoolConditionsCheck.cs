@@ -7,6 +7,23 @@ public class PoolConditionsCheck : clojure.lang.AFunction{
 /// Reports only arity two as supported, taking a move and the cards to check against its card
 /// conditions.
 /// </summary>
+/// <summary>
+/// move-content-match?: the cards lie in the move's pool and make up the move exactly.
+/// </summary>
+public override object invoke(object move, object cards) {
+object conditions = ((IFn)MoveCardConditionsVar.getRawRoot()).invoke(move);
+object f = ((IFn)NthVar.getRawRoot()).invoke(conditions, 0L, null);
+object conds = ((IFn)NthVar.getRawRoot()).invoke(conditions, 1L, null);
+object pool = ((IFn)GetInVar.getRawRoot()).invoke(move, RT.vector(CardsCondKeyword, PoolKeyword));
+if (f == null)
+{return Magic.Constants.False;
+}
+object r = pool == null ? (object)Magic.Constants.True : ((IFn)EveryPredicateVar.getRawRoot()).invoke(pool, cards);
+if (!(r is bool ? (bool)r : r != null))
+{return r;
+}
+return ((IFn)CardsMatchConditionsVar.getRawRoot()).invoke(cards, conds, f);
+}
 public override bool HasArity(int __arity){
 switch(__arity){
 case 2:

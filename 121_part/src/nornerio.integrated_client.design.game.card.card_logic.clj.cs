@@ -31,6 +31,26 @@ public class SubmatchConditionCheck : AFunction {
     public SubmatchConditionCheck() {
     }
 
+    /// <summary>
+    /// move-with-submatch-info: the move with :submatch-remain, the conditions the cards leave over,
+    /// when the cards lie in its pool and each takes a condition of its own; else nil.
+    /// </summary>
+    public override object invoke(object move, object cards) {
+        object conditions = ((clojure.lang.IFn)(object)MoveCardConditionsVar.getRawRoot()).invoke(move);
+        object f = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(conditions, 0L, null);
+        object conds = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(conditions, 1L, null);
+        object pool = ((clojure.lang.IFn)(object)GetInVar.getRawRoot()).invoke(move, RT.vector(CardsCondKey, PoolKey));
+        if (f == null) {
+            return null;
+        }
+        object r = pool == null ? (object)true : ((clojure.lang.IFn)(object)EveryVar.getRawRoot()).invoke(pool, cards);
+        if (!(r is bool ? (bool)r : r != null)) {
+            return null;
+        }
+        object remain = ((clojure.lang.IFn)(object)CardsSubmatchConditionsVar.getRawRoot()).invoke(cards, conds, f);
+        return remain == null ? null : ((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(move, SubmatchRemainKey, remain);
+    }
+
     public override bool HasArity(int c) {
         if (c != 2) {
             return false;
@@ -165,7 +185,25 @@ public class CardSplitMatcher : AFunction {
         ConjVar = ((global::clojure.lang.Var)RT.var("clojure.core", "conj"));
     }
 
+    internal static global::clojure.lang.Var ReducedVar = ((global::clojure.lang.Var)RT.var("clojure.core", "reduced"));
+
     public CardSplitMatcher() {
+    }
+
+    /// <summary>
+    /// Step over the conditions still to pick: takes out of the pool the first entry whose :card meets
+    /// cond and adds it to the picked ones; [pool picked] in and out, nil when no entry meets it.
+    /// </summary>
+    public override object invoke(object acc, object cond) {
+        object pool = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(acc, 0L, null);
+        object picked = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(acc, 1L, null);
+        object parts = ((clojure.lang.IFn)(object)SplitWithVar.getRawRoot()).invoke(new NegatedCardMatchFilter() { cond = cond }, pool);
+        object before = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(parts, 0L, null);
+        object after = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(parts, 1L, null);
+        if (((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(after) == null) {
+            return ((clojure.lang.IFn)(object)ReducedVar.getRawRoot()).invoke(null);
+        }
+        return RT.vector(((clojure.lang.IFn)(object)ConcatVar.getRawRoot()).invoke(before, ((clojure.lang.IFn)(object)NextVar.getRawRoot()).invoke(after)), ((clojure.lang.IFn)(object)ConjVar.getRawRoot()).invoke(picked, ((clojure.lang.IFn)(object)FirstVar.getRawRoot()).invoke(after)));
     }
 
     public override bool HasArity(int c) {
@@ -241,6 +279,17 @@ public class CardReduceFilter : AFunction {
     }
 
     public CardReduceFilter() {
+    }
+
+    /// <summary>
+    /// The pool entries that fill a move's :submatch-remain, one per condition in pool order, taken
+    /// only from entries whose card lies in the move's pool; nil when they cannot all be filled.
+    /// </summary>
+    public override object invoke(object move, object pool) {
+        object movePool = ((clojure.lang.IFn)(object)GetInVar.getRawRoot()).invoke(move, RT.vector(CardsCondKey, PoolKey));
+        object candidates = movePool == null ? pool : ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(new CardOfFunction() { InnerFunction = movePool }, pool);
+        object acc = ((clojure.lang.IFn)(object)ReduceVar.getRawRoot()).invoke(new CardSplitMatcher(), RT.vector(candidates, PersistentVector.EMPTY), ((clojure.lang.IFn)(object)SubmatchRemainKey).invoke(move));
+        return acc == null ? null : ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(acc, 1L, null);
     }
 
     public override bool HasArity(int c) {
@@ -359,6 +408,15 @@ public class SortedCardMatcher : AFunction {
     }
 
     public SortedCardMatcher() {
+    }
+
+    /// <summary>
+    /// must-add-in-match-moves: the hand entries a matched move still needs, common cards before rare
+    /// ones and in layout order.
+    /// </summary>
+    public override object invoke(object move, object pool) {
+        object sorted = ((clojure.lang.IFn)(object)SortByVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)JuxtVar.getRawRoot()).invoke(RareCardKey, new PositionSecond()), pool);
+        return new CardReduceFilter().invoke(move, sorted);
     }
 
     public override bool HasArity(int c) {
@@ -487,6 +545,13 @@ public class AnySuitNumMatch : AFunction {
     public AnySuitNumMatch() {
     }
 
+    /// <summary>
+    /// True when some condition of conds names the card's suit and num.
+    /// </summary>
+    public override object invoke(object card) {
+        return ((clojure.lang.IFn)(object)SomeVar.getRawRoot()).invoke(new SuitNumMatch() { card = card }, conds);
+    }
+
     public override bool HasArity(int c) {
         if (c != 1) {
             return false;
@@ -542,6 +607,18 @@ public class MoveConditionMatch : AFunction {
     }
 
     public MoveConditionMatch() {
+    }
+
+    /// <summary>
+    /// move-contains-rare-card?: whether the move, in what it still needs (:submatch-remain) or else in
+    /// all its conditions, takes one of the rare cards.
+    /// </summary>
+    public override object invoke(object move, object rareCards) {
+        object conds = ((clojure.lang.IFn)(object)SubmatchRemainKey).invoke(move);
+        if (conds == null) {
+            conds = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)MoveCardConditionsVar.getRawRoot()).invoke(move), 1L, null);
+        }
+        return ((clojure.lang.IFn)(object)SomeVar.getRawRoot()).invoke(new AnySuitNumMatch() { conds = conds }, rareCards);
     }
 
     public override bool HasArity(int c) {
@@ -836,14 +913,82 @@ public class MoveGroupingPipeline : AFunction {
         EmptyVar = ((global::clojure.lang.Var)RT.var("clojure.core", "empty?"));
         MapcatVar = ((global::clojure.lang.Var)RT.var("clojure.core", "mapcat"));
         HashSetVar = ((global::clojure.lang.Var)RT.var("clojure.core", "hash-set"));
+        MoveCardCountVar = ((global::clojure.lang.Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-card-count"));
     }
 
+    internal static global::clojure.lang.Var MoveCardCountVar;
+
     public MoveGroupingPipeline() {
+    }
+
+    /// <summary>
+    /// cards-submatch-and-must-add: the moves larger than the picked entries that the picked cards
+    /// begin (those without rare cards only, when avoid-rare? and some exist), and the hand entries
+    /// every one of them still needs: [matches must-add], nil when none matches.
+    /// </summary>
+    public override object invoke(object pool, object avoidRare, object picked, object moves) {
+        object pickedCards = ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(CardKey, picked);
+        object larger = ((clojure.lang.IFn)(object)MapcatVar.getRawRoot()).invoke(new PairSecond(), ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(new KeyGreaterThan() { Threshold = RT.count(picked) }, ((clojure.lang.IFn)(object)GroupByVar.getRawRoot()).invoke(MoveCardCountVar.getRawRoot(), moves)));
+        object matches = ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(SomeNotNullVar.getRawRoot(), ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(new MoveSubmatchInfo() { SubmatchInfo = pickedCards }, larger));
+        if (((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(matches) == null) {
+            return null;
+        }
+        object pickedIds = ((clojure.lang.IFn)(object)ApplyVar.getRawRoot()).invoke(HashSetVar.getRawRoot(), ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)CompVar.getRawRoot()).invoke(IdKey, CardKey), picked));
+        object rest = ((clojure.lang.IFn)(object)RemoveVar.getRawRoot()).invoke(new CardIdContained() { Collection = pickedIds }, pool);
+        object rareCards = ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(CardKey, ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(RareCardKey, rest));
+        object byRare = ((clojure.lang.IFn)(object)GroupByVar.getRawRoot()).invoke(new TargetFunctionCall() { TargetFunction = MoveContainsRareVar.getRawRoot(), card = rareCards }, matches);
+        object common = RT.get(byRare, null);
+        object r = avoidRare;
+        object used = (r is bool ? (bool)r : r != null) && ((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(common) != null ? common : matches;
+        object adds = ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(SomeNotNullVar.getRawRoot(), ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(new TargetFunctionCall() { TargetFunction = MustAddVar.getRawRoot(), card = rest }, used));
+        object mustAdd = PersistentVector.EMPTY;
+        if (((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(adds) != null) {
+            object ids = ((clojure.lang.IFn)(object)ApplyVar.getRawRoot()).invoke(IntersectionVar.getRawRoot(), ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(new EntryIdSet(), adds));
+            mustAdd = ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(new CardIdContained() { Collection = ids }, rest);
+        }
+        return RT.vector(used, mustAdd);
     }
 
     public override bool HasArity(int c) {
         // Only the four-argument form is declared, so callers must pass exactly four values.
         if (c != 4) {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+public class EntryIdSet : AFunction {
+    internal static Keyword CardKey;
+    internal static Keyword IdKey;
+    internal static global::clojure.lang.Var ApplyVar;
+    internal static global::clojure.lang.Var MapVar;
+    internal static global::clojure.lang.Var CompVar;
+    internal static global::clojure.lang.Var HashSetVar;
+
+    static EntryIdSet() {
+        CardKey = Keyword.intern(null, "card");
+        IdKey = Keyword.intern(null, "id");
+        ApplyVar = ((global::clojure.lang.Var)RT.var("clojure.core", "apply"));
+        MapVar = ((global::clojure.lang.Var)RT.var("clojure.core", "map"));
+        CompVar = ((global::clojure.lang.Var)RT.var("clojure.core", "comp"));
+        HashSetVar = ((global::clojure.lang.Var)RT.var("clojure.core", "hash-set"));
+    }
+
+    public EntryIdSet() {
+    }
+
+    /// <summary>
+    /// Set of the card ids of hand entries ({:card {:id ...}}).
+    /// </summary>
+    public override object invoke(object entries) {
+        return ((clojure.lang.IFn)(object)ApplyVar.getRawRoot())
+            .invoke((object)HashSetVar.getRawRoot(), ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)CompVar.getRawRoot()).invoke(IdKey, CardKey), entries));
+    }
+
+    public override bool HasArity(int c) {
+        if (c != 1) {
             return false;
         }
 
