@@ -58,6 +58,34 @@ public class PreOutUpdater : AFunction {
         TextSlowVar = RT.var("nornerio.integrated-client.design.game.card.pre-out", "text-slow");
         NotEqualsVar = RT.var("clojure.core", "not=");
     }
+    /// <summary>
+    /// Opens a pre-out-updater link: :slow shows the slow-network notice (not while reconnecting),
+    /// :retry the retry notice; :cancel and :miss mark the stored pre-out so its cards go back,
+    /// refresh the cards and show the link's message, if any.
+    /// </summary>
+    public override object invoke(object ctxArg, object eventArg) {
+        object ctxIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(ctxArg);
+        object ctx = (ctxIsSeq is bool ? (bool)ctxIsSeq : ctxIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(ctxArg)) : ctxArg;
+        object dbKv = RT.get(ctx, DbKvKeyword);
+        object eventIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(eventArg);
+        object @event = (eventIsSeq is bool ? (bool)eventIsSeq : eventIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(eventArg)) : eventArg;
+        object hyperlink = RT.get(@event, HyperlinkKeyword);
+        object updateType = RT.get(hyperlink, UpdateTypeKeyword);
+        object message = RT.get(hyperlink, MessageKeyword);
+        object slow = ((IFn)EqualsVar.getRawRoot()).invoke(updateType, SlowKeyword);
+        if (slow is bool ? (bool)slow : slow != null) {
+            object online = ((IFn)NotEqualsVar.getRawRoot()).invoke(ReconnectingKeyword, ((IFn)SseStatusKeyword).invoke(dbKv));
+            return (online is bool ? (bool)online : online != null) ? RT.mapUniqueKeys(HyperlinkKeyword, RT.vector(((IFn)TipsPreOutVar.getRawRoot()).invoke(null, TextSlowVar.getRawRoot()))) : null;
+        }
+        object retry = ((IFn)EqualsVar.getRawRoot()).invoke(updateType, RetryKeyword);
+        if (retry is bool ? (bool)retry : retry != null) {
+            return RT.mapUniqueKeys(HyperlinkKeyword, RT.vector(((IFn)TipsPreOutVar.getRawRoot()).invoke(null, TextRetryVar.getRawRoot())));
+        }
+        // :cancel or :miss: the flag of that name goes on the stored pre-out.
+        object preOut = ((IFn)PreOutCardsKeyword).invoke(dbKv);
+        object links = message == null ? PersistentVector.EMPTY : ((IFn)ConjVar.getRawRoot()).invoke(PersistentVector.EMPTY, ((IFn)TipsPreOutVar.getRawRoot()).invoke(3000L, message));
+        return RT.mapUniqueKeys(DbTxKeyword, RT.vector(RT.vector(AssocKeyword, PreOutCardsKeyword, ((IFn)AssocVar.getRawRoot()).invoke(preOut, updateType, true))), EventsKeyword, RT.vector(RT.mapUniqueKeys(EventIdKeyword, RefreshCardKeyword)), HyperlinkKeyword, links);
+    }
     public override bool HasArity(int arity) {
         if (arity != 2) {
             return false;

@@ -25,12 +25,12 @@ private static void InitVar()
 					// The root is bound before the metadata is set, so the arglists entry only
 					// describes the callable: a map destructured for db-kv, then event and
 					// card-areas. The source span records where the form sits in the Clojure file.
-					Var areasVar = RT.var("nornerio.integrated-client.design.game.card.pre-out", "areas-with-per-out-cards");areasVar.bindRoot(/*function*/new PreOutCardsUpdateFn());areasVar.setMeta((IPersistentMap)/*meta*/(APersistentMap)RT.mapUniqueKeys(new Object/*[]*/    {
+					Var areasVar = RT.var("nornerio.integrated-client.design.game.card.pre-out", "areas-with-per-out-cards");areasVar.bindRoot(/*function*/new PreOutCardsUpdateFn());areasVar.setMeta((IPersistentMap)/*meta*/(APersistentMap)RT.mapUniqueKeys(new Object[]    {
 Keyword.intern(null, "arglists"), 
-PersistentList.create((IList)/*quote*/new Object/*[]*/    {
-(APersistentVector)RT.vector(new Object/*[]*/    {
-(APersistentMap)RT.mapUniqueKeys(new Object/*[]*/    {
-Keyword.intern(null, "keys"), (APersistentVector)RT.vector(new Object/*[]*/    {
+PersistentList.create((IList)/*quote*/new Object[]    {
+(APersistentVector)RT.vector(new Object[]    {
+(APersistentMap)RT.mapUniqueKeys(new Object[]    {
+Keyword.intern(null, "keys"), (APersistentVector)RT.vector(new Object[]    {
 Symbol.intern(null, "db-kv")})
 })
 , 
@@ -38,7 +38,7 @@ Symbol.intern(null, "event"),
 Symbol.intern(null, "card-areas")
 })})
 , 
-Keyword.intern(null, "source-span"), (APersistentMap)RT.mapUniqueKeys(new Object/*[]*/    {
+Keyword.intern(null, "source-span"), (APersistentMap)RT.mapUniqueKeys(new Object[]    {
 Keyword.intern(null, "start-line"), 202
 , 
 Keyword.intern(null, "start-column"), 2

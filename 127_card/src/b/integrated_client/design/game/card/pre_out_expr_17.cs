@@ -22,12 +22,12 @@ private static void InitVar()
 					// on-advance-game must already be bound; rebinding it later leaves this map
 					// holding the old function. Events are keyed by the namespaced keyword
 					// op-id/advance-game.
-					Var systemMapVar = RT.var("nornerio.integrated-client.design.game.card.pre-out", "system-map");systemMapVar.bindRoot((APersistentMap)RT.mapUniqueKeys(new Object/*[]*/    {
-Keyword.intern(null, "event-fns"), (APersistentMap)RT.mapUniqueKeys(new Object/*[]*/    {
+					Var systemMapVar = RT.var("nornerio.integrated-client.design.game.card.pre-out", "system-map");systemMapVar.bindRoot((APersistentMap)RT.mapUniqueKeys(new Object[]    {
+Keyword.intern(null, "event-fns"), (APersistentMap)RT.mapUniqueKeys(new Object[]    {
 Keyword.intern("op-id", "advance-game"), RT.var("nornerio.integrated-client.design.game.card.pre-out","on-advance-game").getRawRoot()
 })
-}));systemMapVar.setMeta((IPersistentMap)/*meta*/(APersistentMap)RT.mapUniqueKeys(new Object/*[]*/    {
-Keyword.intern(null, "source-span"), (APersistentMap)RT.mapUniqueKeys(new Object/*[]*/    {
+}));systemMapVar.setMeta((IPersistentMap)/*meta*/(APersistentMap)RT.mapUniqueKeys(new Object[]    {
+Keyword.intern(null, "source-span"), (APersistentMap)RT.mapUniqueKeys(new Object[]    {
 Keyword.intern(null, "start-line"), 231
 , 
 Keyword.intern(null, "start-column"), 2
