@@ -89,6 +89,26 @@ public class CardRankScorer : AFunction
     internal static readonly Var IsSeqVar = RT.var("clojure.core","seq?");
     internal static readonly Var MultiplyVar = RT.var("clojure.core","*");
     internal static readonly Var SuitRankDefaultVar = RT.var("nornerio.integrated-client.design.game.card.card-area.utils","suit-rank-default");
+    /// <summary>
+    /// card-with-gd-info: ranks one card entity for gd. The level number ranks above the ace and below
+    /// the jokers; the heart level card is the wild (rare, replaceable) card and groups on its own.
+    /// </summary>
+    public override Object invoke(Object level_card_num, Object card) {
+        Object map__c = CardKey.invoke(card);
+        Object map__c_seq = ((IFn)IsSeqVar.getRawRoot()).invoke(map__c);
+        Object map__c_map = ((map__c_seq is bool) ? (bool)map__c_seq : map__c_seq!=null) ? (Object)(PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)(map__c)))) : map__c;
+        Object suit = RT.get(map__c_map, SuitKey);
+        Object num = RT.get(map__c_map, NumKey);
+        bool level = RT.booleanCast(((IFn)EqualsVar.getRawRoot()).invoke(num, level_card_num));
+        bool heart_level = level && RT.booleanCast(((IFn)EqualsVar.getRawRoot()).invoke(suit, HKey));
+        Object num_rank = level ? (Object)15L
+            : RT.booleanCast(((IFn)EqualsVar.getRawRoot()).invoke(num, BKey)) ? (Object)16L
+            : RT.booleanCast(((IFn)EqualsVar.getRawRoot()).invoke(num, RKey)) ? (Object)17L
+            : RT.get(NumRankAceBiggestVar.getRawRoot(), num, 0L);
+        Object rank = ((IFn)PlusVar.getRawRoot()).invoke(((IFn)MultiplyVar.getRawRoot()).invoke(10L, num_rank), RT.get(SuitRankDefaultVar.getRawRoot(), suit, 0L));
+        Object face_type = heart_level ? HeartLevelCardKey : level ? LevelCardKey : null;
+        return ((IFn)AssocVar.getRawRoot()).invoke(card, CardRankKey, rank, GroupBasicRankKey, num_rank, GroupHeartLevelRankKey, heart_level ? (Object)18L : num_rank, FaceTypeKey, face_type, RareCardKey, heart_level ? (Object)Magic.Constants.True : (Object)Magic.Constants.False, ReplaceableCardKey, heart_level ? (Object)Magic.Constants.True : (Object)Magic.Constants.False);
+    }
     public override bool HasArity(int arity) {
         return arity == 2;
     }
