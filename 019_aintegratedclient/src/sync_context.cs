@@ -243,6 +243,34 @@ public class NetworkErrorClassifier : clojure.lang.AFunction
     public NetworkErrorClassifier()
     {
     }
+    /// <summary>
+    /// Classifies a failed sync event: the http response's reason when it is one of the network
+    /// failures, else the reason carried in the exception's ex-data, else :network-exception when
+    /// f-network-exception? says the exception is a network one; nil for a successful event.
+    /// </summary>
+    public override object invoke(object fNetworkException, object syncEvent)
+    {
+        object isEventSeq = ((clojure.lang.IFn)SeqPredicate.getRawRoot()).invoke(syncEvent);
+        object eventMap = (isEventSeq is bool ? (bool)isEventSeq : isEventSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqFn.getRawRoot()).invoke(syncEvent)) : syncEvent;
+        object syncResult = clojure.lang.RT.get(eventMap, SyncResultKey);
+        object httpResponse = clojure.lang.RT.get(eventMap, HttpResponseKey);
+        if (syncResult is bool ? (bool)syncResult : syncResult != null)
+        {
+            return null;
+        }
+        object isResponseSeq = ((clojure.lang.IFn)SeqPredicate.getRawRoot()).invoke(httpResponse);
+        object response = (isResponseSeq is bool ? (bool)isResponseSeq : isResponseSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqFn.getRawRoot()).invoke(httpResponse)) : httpResponse;
+        object reason = clojure.lang.RT.get(response, ReasonKey);
+        object exception = clojure.lang.RT.get(response, ExceptionKey);
+        object cause = (reason is bool ? (bool)reason : reason != null) ? reason : ReasonKey.invoke(((clojure.lang.IFn)ExDataFn.getRawRoot()).invoke(exception));
+        if (clojure.lang.Util.equiv(cause, AbortedKey) || clojure.lang.Util.equiv(cause, RequestTimeoutKey) || clojure.lang.Util.equiv(cause, ConnectionTimeoutKey) || clojure.lang.Util.equiv(cause, NetworkExceptionKey))
+        {
+            return cause;
+        }
+        object isNetwork = (fNetworkException is bool ? (bool)fNetworkException : fNetworkException != null) ? ((clojure.lang.IFn)fNetworkException).invoke(exception) : null;
+        return (isNetwork is bool ? (bool)isNetwork : isNetwork != null) ? NetworkExceptionKey : null;
+    }
+
     public override bool HasArity(int arity)
     {
         if (arity != 2)

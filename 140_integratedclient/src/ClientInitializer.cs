@@ -1,6 +1,6 @@
 /// <summary>
-/// Runs the namespace setup first, then binds the three functions and the pull pattern that later
-/// code looks up by var name.
+/// Runs the namespace setup first, then binds the three functions, the pull pattern and the system map
+/// that later code looks up by var name.
 /// </summary>
 public static class ClientInitializer
 {
@@ -12,5 +12,6 @@ public static class ClientInitializer
         a.integrated_client.design.sync_basic_data_after_auth_expr_1.eval();
         a.integrated_client.design.sync_basic_data_after_auth_expr_2.eval();
         a.integrated_client.design.sync_basic_data_after_auth_expr_3.eval();
+        a.integrated_client.design.sync_basic_data_after_auth_expr_4.eval();
     }
 }

@@ -151,13 +151,30 @@ namespace clojure.core
                 Type c = Util.classOf(a[1]);
                 MethodImplCache cache = fn.__methodImplCache;
                 IFn f = ((Type)a[2]).IsInstanceOfType(a[1]) ? Ifn(a[3]) : null;
-                for (Type t = c; f == null && t != null; t = t.BaseType) f = (IFn)RT.get(RT.get(RT.get(cache.protocol, impls), t), cache.methodk);
+                // As find-protocol-impl: nil's own entry, else the class chain (Object last), then its interfaces.
+                object table = RT.get(cache.protocol, impls);
+                if (c == null) f = (IFn)RT.get(RT.get(table, null), cache.methodk);
+                for (Type t = c; f == null && t != null && t != typeof(object); t = t.BaseType) f = (IFn)RT.get(RT.get(table, t), cache.methodk);
+                if (c != null) foreach (Type i in c.GetInterfaces()) if (f == null) f = (IFn)RT.get(RT.get(table, i), cache.methodk);
+                if (f == null && c != null) f = (IFn)RT.get(RT.get(table, typeof(object)), cache.methodk);
                 if (f == null)
                     throw new ArgumentException("No implementation of method: " + cache.methodk + " of protocol: " + RT.get(cache.protocol, pvar) + " found for class: " + (c == null ? "nil" : c.FullName));
-                fn.__methodImplCache = cache.assoc(c, f);
+                if (c != null) fn.__methodImplCache = cache.assoc(c, f);
                 return f;
             });
             Def("assert-same-protocol", 2, 2, a => null);
+            // (extend atype proto mmap ...): the type's method map goes under the protocol's :impls, then its methods are rebuilt.
+            Def("extend", 1, -1, a =>
+            {
+                for (int i = 1; i + 1 < a.Length; i += 2)
+                {
+                    Var v = (Var)RT.get(a[i], pvar);
+                    IPersistentMap p = (IPersistentMap)v.deref();
+                    v.bindRoot(RT.assoc(p, impls, RT.assoc(RT.get(p, impls) ?? PersistentArrayMap.EMPTY, a[0], a[i + 1])));
+                    RT.var("clojure.core", "-reset-methods").invoke(v.deref());
+                }
+                return null;
+            });
         }
 
         static void Loading()

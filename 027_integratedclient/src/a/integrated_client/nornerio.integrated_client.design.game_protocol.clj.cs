@@ -798,6 +798,28 @@ public class MoveRecorder : clojure.lang.AFunction
 }
 public class MoveCardCounter : clojure.lang.AFunction
 {
+    /// <summary>
+    /// Reducing step of cnt->moves: files the move under every card count it can be played with,
+    /// from :min to :max of its :cards-count (or of card-logic/move-card-count when it has none).
+    /// </summary>
+    public override object invoke(object m, object move)
+    {
+        var isSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(move);
+        var moveMap = clojure.lang.RT.booleanCast(isSeq)
+            ? (object)clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)move))
+            : move;
+        var count = clojure.lang.RT.get(moveMap, CardsCountKey);
+        if (!clojure.lang.RT.booleanCast(count))
+        {
+            count = ((clojure.lang.IFn)MoveCardCountVar.getRawRoot()).invoke(move);
+        }
+        var min = clojure.lang.RT.get(count, MinKey);
+        var max = clojure.lang.RT.get(count, MaxKey);
+        var recorder = new MoveRecorder();
+        recorder.move = move;
+        return ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(recorder, m, ((clojure.lang.IFn)RangeVar.getRawRoot()).invoke(min, ((clojure.lang.IFn)IncVar.getRawRoot()).invoke(max)));
+    }
+
     public override bool HasArity(int f)
     {
         if (f != 2)
@@ -850,6 +872,15 @@ public class MoveCardCounter : clojure.lang.AFunction
 }
 public class FilteredMoveCardCounter : clojure.lang.AFunction
 {
+    /// <summary>
+    /// Indexes the moves that put cards out by card count: interactive moves whose act is an
+    /// out-act, each filed under every count it can be played with.
+    /// </summary>
+    public override object invoke(object moves)
+    {
+        return ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(new MoveCardCounter(), clojure.lang.PersistentArrayMap.EMPTY, ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new NonInteractFilter(), moves));
+    }
+
     public override bool HasArity(int f)
     {
         if (f != 1)

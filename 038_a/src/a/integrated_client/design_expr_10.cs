@@ -15,11 +15,11 @@ namespace a.integrated_client {
         public static void eval() {
             ((IFn)(object)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(((Symbol)(object)((IObj)(object)Symbol.intern((string)null, "nornerio.integrated-client.design.game.sync-backup-after-queue")).withMeta((IPersistentMap)(object)RT.mapUniqueKeys((object)Keyword.intern((string)null, "doc"), (object)"考虑到SSE连接不稳定，增加保底的后台轮询"))));
             ((AReference)Namespace.find((Symbol)(object)((IObj)(object)Symbol.intern((string)null, "nornerio.integrated-client.design.game.sync-backup-after-queue")).withMeta((IPersistentMap)(object)RT.mapUniqueKeys((object)Keyword.intern((string)null, "doc"), (object)"考虑到SSE连接不稳定，增加保底的后台轮询")))).resetMeta((IPersistentMap)(object)RT.mapUniqueKeys((object)Keyword.intern((string)null, "doc"), (object)"考虑到SSE连接不稳定，增加保底的后台轮询"));
-            ((IFn)(object)new NamespaceLoaderFn()).invoke();
+            ((IFn)(object)new FunMapRequireFunction()).invoke();
             // clojure.core is never added to the loaded-libs set; any other namespace is recorded
             // inside a transaction, since that set is a ref.
             if (!((Symbol)(object)((IObj)(object)Symbol.intern((string)null, "nornerio.integrated-client.design.game.sync-backup-after-queue")).withMeta((IPersistentMap)(object)RT.mapUniqueKeys((object)Keyword.intern((string)null, "doc"), (object)"考虑到SSE连接不稳定，增加保底的后台轮询"))).Equals(Symbol.intern((string)null, "clojure.core"))) {
-                LockingTransaction.runInTransaction((IFn)new LoadedLibsRegistrationFn());
+                LockingTransaction.runInTransaction((IFn)new LoadedLibsRegistrar());
             }
         }
     }
