@@ -33,6 +33,10 @@ public class NamespaceLoader : clojure.lang.AFunction {
     }
     public NamespaceLoader() {
     }
+    public override object invoke() {
+        ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
+        return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke((object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "clojure.core.protocols"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "p")}));
+    }
     public override bool HasArity(int n) {
         if (n == 0) {
             return true;
@@ -289,6 +293,20 @@ public class SpanCombinationSeqBuilder : clojure.lang.AFunction {
     }
     public SpanCombinationSeqBuilder() {
     }
+    public override object invoke(object n, object coll) {
+        // Zero elements have one combination, the empty one; otherwise the lazy body conses the
+        // first element onto the (n-1)-combinations of the rest, then takes the n-combinations of
+        // the rest.
+        object zero = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(n, (object)0L);
+        if (zero is bool ? (bool)zero : zero != null) {
+            return clojure.lang.PersistentList.create(new object[]{clojure.lang.PersistentList.EMPTY});
+        }
+        CombinationSeqBuilder body = new CombinationSeqBuilder();
+        body.coll = coll;
+        body.combinations = this;
+        body.Size = n;
+        return new clojure.lang.LazySeq((clojure.lang.IFn)body);
+    }
     public override bool HasArity(int n) {
         if (n == 2) {
             return true;
@@ -332,6 +350,17 @@ public class CombiSpecChecker : clojure.lang.AFunction {
         EqualsVar = clojure.lang.RT.var("clojure.core", "=");
     }
     public CombiSpecChecker() {
+    }
+    public override object invoke(object cardsType, object cards) {
+        // A cards-type vector is [:tractor level]: one pair is a :pair-flush, more pairs a
+        // :tractor; keyword types (:single, :throw) keep their name. The count goes with every type.
+        object combiType = cardsType;
+        object isVector = ((clojure.lang.IFn)(object)IsVectorVar.getRawRoot()).invoke(cardsType);
+        if (isVector is bool ? (bool)isVector : isVector != null) {
+            object pair = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)2L, ((clojure.lang.IFn)(object)CountVar.getRawRoot()).invoke(cards));
+            combiType = (pair is bool ? (bool)pair : pair != null) ? PairFlushKey : TractorKey;
+        }
+        return ((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke((object)clojure.lang.RT.mapUniqueKeys(new object[]{CombiTypeKey, combiType}), (object)CardsCountKey, ((clojure.lang.IFn)(object)CountVar.getRawRoot()).invoke(cards));
     }
     public override bool HasArity(int n) {
         if (n == 2) {

@@ -46,6 +46,14 @@ public class ReferRequireFn : clojure.lang.AFunction
     public ReferRequireFn()
     {
     }
+    /// <summary>
+    /// Refers clojure.core and loads clojure.set and the eqw core.
+    /// </summary>
+    public override object invoke()
+    {
+        ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+        return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "clojure.set"), Keyword.intern(null, "as"), Symbol.intern(null, "set")), RT.vector(Symbol.intern(null, "nornerio.eqw.core"), Keyword.intern(null, "as"), Symbol.intern(null, "core")));
+    }
 
     public override bool HasArity(int arity)
     {
@@ -313,6 +321,17 @@ public class UnionPlayerCardsFn : clojure.lang.AFunction
 
     public UnionPlayerCardsFn()
     {
+    }
+    /// <summary>
+    /// Puts the cards of the move into the boss's hand.
+    /// </summary>
+    public override object invoke(object stateArg, object moveArg)
+    {
+        object stateIsSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(stateArg);
+        object state = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)stateArg)) : stateArg;
+        object moveIsSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(moveArg);
+        object move = (moveIsSeq is bool ? (bool)moveIsSeq : moveIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)moveArg)) : moveArg;
+        return ((IFn)UpdateInVar.getRawRoot()).invoke(state, RT.vector(PlayerCardsKey, RT.get(state, BossKey)), UnionVar.getRawRoot(), RT.get(move, CardsKey));
     }
 
     public override bool HasArity(int arity)
@@ -761,6 +780,24 @@ public class SortByFrequencyFn : clojure.lang.AFunction
     public SortByFrequencyFn()
     {
     }
+    /// <summary>
+    /// Orders the suit moves by how many cards of that suit the boss holds, most first.
+    /// </summary>
+    public override object invoke(object stateArg, object moves)
+    {
+        object stateIsSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(stateArg);
+        object state = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)stateArg)) : stateArg;
+        object freqs = ((IFn)FrequenciesVar.getRawRoot()).invoke(((IFn)MapVar.getRawRoot()).invoke(SuitKey, ((IFn)GetInVar.getRawRoot()).invoke(state, RT.vector(PlayerCardsKey, RT.get(state, BossKey)))));
+        return ((IFn)ReverseVar.getRawRoot()).invoke(((IFn)SortByVar.getRawRoot()).invoke(new SuitCountFn { Freqs = freqs }, moves));
+    }
+    sealed class SuitCountFn : AFunction
+    {
+        internal object Freqs;
+        public override object invoke(object move)
+        {
+            return RT.get(Freqs, SuitKey.invoke(move), 0L);
+        }
+    }
 
     public override bool HasArity(int arity)
     {
@@ -872,6 +909,21 @@ public class ExpressionMetaFn : clojure.lang.AFunction
 
     public ExpressionMetaFn()
     {
+    }
+    /// <summary>
+    /// While the boss is to take the bottom, the one move takes the bottom cards (public unless the
+    /// rules hide them); otherwise one move per valid suit, ordered by strength.
+    /// </summary>
+    public override object invoke(object stateArg, object pos)
+    {
+        object stateIsSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(stateArg);
+        object state = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)stateArg)) : stateArg;
+        object isTakeBottom = ((IFn)EqualsVar.getRawRoot()).invoke(RT.get(state, NextActKey), TakeBottomKey);
+        if (isTakeBottom is bool ? (bool)isTakeBottom : isTakeBottom != null)
+        {
+            return RT.vector(RT.mapUniqueKeys(CardsKey, RT.get(state, BottomCardsKey), PublicKey, ((IFn)NotVar.getRawRoot()).invoke(RT.get(state, HideBottomCardsKey))));
+        }
+        return ((IFn)OrderByStrengthVar.getRawRoot()).invoke(state, ((IFn)MapVar.getRawRoot()).invoke(new SuitMapFn(), RT.get(state, ValidSuitsKey)));
     }
 
     public override bool HasArity(int arity)

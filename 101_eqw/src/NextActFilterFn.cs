@@ -15,4 +15,11 @@ public class NextActFilterFn : AFunction {
 		NextActKeyword = Keyword.intern((String)null, "next-act");
 	}
   public NextActFilterFn() {}
+  /// <summary>
+  /// The pending inline act as the one move, nil when none is pending.
+  /// </summary>
+  public override Object invoke(Object state, Object pos) {
+    Object nextAct = ((IFn)((Object)NextActKeyword)).invoke(state);
+    return (nextAct is bool ? (bool)nextAct : nextAct != null) ? RT.vector(RT.mapUniqueKeys(Keyword.intern(null, "act"), nextAct)) : null;
+  }
 }

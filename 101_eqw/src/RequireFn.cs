@@ -19,4 +19,11 @@ public class RequireFn : AFunction {
 		RequireVar = RT.var("clojure.core", "require");
 	}
   public RequireFn() {}
+  /// <summary>
+  /// Refers clojure.core and loads the poker-utils generator and the eqw core.
+  /// </summary>
+  public override object invoke() {
+    ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+    return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "norsavel.poker-utils.gen"), Keyword.intern(null, "as"), Symbol.intern(null, "gen")), RT.vector(Symbol.intern(null, "nornerio.eqw.core"), Keyword.intern(null, "as"), Symbol.intern(null, "core")));
+  }
 }

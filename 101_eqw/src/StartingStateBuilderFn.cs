@@ -81,4 +81,21 @@ public class StartingStateBuilderFn : AFunction {
 		RangeVar = RT.var("clojure.core", "range");
 	}
   public StartingStateBuilderFn() {}
+  /// <summary>
+  /// Deals: the state over default-rules gives the deck, player and bottom-card counts and the
+  /// custom, assigned or fixed cards for gen-deck (extra gen-deck options under :deal); the hands
+  /// become sets by position, the bottom cards a set, the card order is computed, and the admin
+  /// acts next.
+  /// </summary>
+  public override Object invoke(Object rawState, Object move) {
+    Object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(rawState);
+    Object state = ((IFn)MergeVar.getRawRoot()).invoke(DefaultRulesVar.getRawRoot(), (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(rawState)) : rawState);
+    Object playersNum = RT.get(state, PlayersNumKeyword);
+    Object opts = ((IFn)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(NbDecksKeyword, RT.get(state, DecksNumKeyword), NbPlayersKeyword, playersNum, NbBottomCardsKeyword, RT.get(state, BottomCardsNumKeyword), DeckKeyword, RT.get(state, DeckKeyword), CustomStrCardsKeyword, RT.get(state, CustomStrCardsKeyword), AssignStrCardsKeyword, RT.get(state, AssignStrCardsKeyword), AssignStrategyKeyword, RT.get(state, AssignStrategyKeyword)), RT.get(state, DealKeyword));
+    Object dealt = ((IFn)GenDeckVar.getRawRoot()).invoke(opts);
+    SetOfLookupFn handOf = new SetOfLookupFn();
+    handOf.LookupKey = RT.get(dealt, PlayerCardsKeyword);
+    Object dealtState = ((IFn)AssocVar.getRawRoot()).invoke(state, PlayerCardsKeyword, ((IFn)MapvVar.getRawRoot()).invoke(handOf, ((IFn)RangeVar.getRawRoot()).invoke(playersNum)), BottomCardsKeyword, ((IFn)SetVar.getRawRoot()).invoke(RT.get(dealt, BottomCardsKeyword)), CardOrderKeyword, ((IFn)CardOrderVar.getRawRoot()).invoke(state), NextPosKeyword, RT.get(state, AdminPosKeyword));
+    return ((IFn)DissocVar.getRawRoot()).invoke(dealtState, NextActKeyword, DeckKeyword, CustomStrCardsKeyword, AssignStrCardsKeyword, AssignStrategyKeyword, DealKeyword);
+  }
 }

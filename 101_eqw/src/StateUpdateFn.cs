@@ -19,4 +19,7 @@ public class StateUpdateFn : AFunction {
 		ConjVar = RT.var("clojure.core", "conj");
 	}
   public StateUpdateFn() {}
+  public override object invoke() {
+    return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "nornerio.eqw.starting"));
+  }
 }

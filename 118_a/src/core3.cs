@@ -612,6 +612,14 @@ public class ConsecutiveWindowsFn : clojure.lang.AFunction
     public ConsecutiveWindowsFn()
     {
     }
+    /// <summary>
+    /// Every way to take one pair from each rank group of a window of consecutive ranks, each as one
+    /// flat sequence of cards: groups of 2 and 1 pairs give 2 tractors.
+    /// </summary>
+    public override object invoke(object window)
+    {
+        return ((clojure.lang.IFn)ReduceFn.getRawRoot()).invoke(new WindowReducer(), clojure.lang.RT.vector(clojure.lang.PersistentVector.EMPTY), ((clojure.lang.IFn)MapFn.getRawRoot()).invoke(SecondFn.getRawRoot(), window));
+    }
 
     /// <summary>
     /// Only the one-argument form is reported as supported.

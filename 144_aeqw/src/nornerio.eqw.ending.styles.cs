@@ -23,6 +23,12 @@ RequireVar = clojure.lang.RT.var("clojure.core","require");}
 public ReferCoreFunction(){
 }
 /// <summary>
+/// Refers clojure.core and loads clojure.set, the eqw utils (for sub-map?) and the eqw core.
+/// </summary>
+public override object invoke(){
+((clojure.lang.IFn)(ReferVar.getRawRoot())).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
+return ((clojure.lang.IFn)(RequireVar.getRawRoot())).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "clojure.set"),clojure.lang.Keyword.intern(null, "as"),clojure.lang.Symbol.intern(null, "set")),clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.eqw.utils"),clojure.lang.Keyword.intern(null, "refer"),clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "sub-map?"))),clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.eqw.core"),clojure.lang.Keyword.intern(null, "as"),clojure.lang.Symbol.intern(null, "core")));}
+/// <summary>
 /// Arity 0 only. The function declares no invoke body of its own.
 /// </summary>
 public override bool HasArity(int n){
@@ -133,6 +139,20 @@ SubMapVar = clojure.lang.RT.var("nornerio.eqw.utils","sub-map?");}
 public StyleKeywordMapper(){
 }
 /// <summary>
+/// The dig-bottom style of a game as a set: the value of the first entry of the rule's
+/// [:styles :dig-bottom] table whose key is a sub-map of the last round's dig combination; no
+/// style without a dig multiplier or a matching entry.
+/// </summary>
+public override object invoke(object state,object game){
+object is_seq = ((clojure.lang.IFn)(IsSeqVar.getRawRoot())).invoke(game);
+object game_map = ((is_seq is bool ? (bool)is_seq : is_seq != null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(game)):game);
+object dig_combi = clojure.lang.RT.get(game_map,LastTurnDigCombiKey);
+object dig_multiplier = clojure.lang.RT.get(game_map,DigMultiplierKey);
+if (!(dig_multiplier is bool ? (bool)dig_multiplier : dig_multiplier != null) || !(dig_combi is bool ? (bool)dig_combi : dig_combi != null)) {
+return clojure.lang.PersistentHashSet.EMPTY;}
+object style = ((clojure.lang.IFn)(SomeVar.getRawRoot())).invoke(new MatchStyleEntry { SubMapTarget = dig_combi },((clojure.lang.IFn)(GetInVar.getRawRoot())).invoke(state,clojure.lang.RT.vector(StylesKey,DigBottomKey)));
+return (style is bool ? (bool)style : style != null) ? (object)clojure.lang.PersistentHashSet.create(style) : clojure.lang.PersistentHashSet.EMPTY;}
+/// <summary>
 /// This function accepts exactly two arguments. It declares no invoke of its own, so any call falls
 /// through to the base AFunction.
 /// </summary>
@@ -141,6 +161,15 @@ int arity = 2;
 if((n == arity)){return true;}
 return false;}}
 namespace a.eqw.ending {
+/// <summary>
+/// Binds dig-bottom-styles.
+/// </summary>
+public static class styles_expr_0 {
+public static void eval () {
+clojure.lang.Var v = clojure.lang.RT.var("nornerio.eqw.ending.styles","dig-bottom-styles");
+v.bindRoot(new StyleKeywordMapper());
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null, "arglists"),clojure.lang.RT.list(clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "state"),clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null, "keys"),clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "last-turn-dig-combi"),clojure.lang.Symbol.intern(null, "dig-multiplier"))))),clojure.lang.Keyword.intern(null, "doc"),"挖底名堂"));
+}}
 public static class styles_expr_1 {
 public static void eval () {
 }}
@@ -200,6 +229,15 @@ int arity = 2;
 if((n == arity)){return true;}
 return false;}}
 namespace a.eqw.ending {
+/// <summary>
+/// Binds game-results.
+/// </summary>
+public static class styles_expr_2 {
+public static void eval () {
+clojure.lang.Var v = clojure.lang.RT.var("nornerio.eqw.ending.styles","game-results");
+v.bindRoot(new MapStyleRecords());
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null, "arglists"),clojure.lang.RT.list(clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "style-details"),clojure.lang.Symbol.intern(null, "styles"))),clojure.lang.Keyword.intern(null, "doc"),"名堂详情列表"));
+}}
 public static class styles_expr_3 {
 public static void eval () {
 }}
@@ -305,6 +343,15 @@ int arity = 2;
 if((n == arity)){return true;}
 return false;}}
 namespace a.eqw.ending {
+/// <summary>
+/// Binds summary-styles, which the ending's summary merges in.
+/// </summary>
+public static class styles_expr_4 {
+public static void eval () {
+clojure.lang.Var v = clojure.lang.RT.var("nornerio.eqw.ending.styles","summary-styles");
+v.bindRoot(new GameEndingStyles());
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null, "arglists"),clojure.lang.RT.list(clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "state"),clojure.lang.Symbol.intern(null, "game"))),clojure.lang.Keyword.intern(null, "doc"),"计算每个玩家的名堂和名堂详情"));
+}}
 public static class styles_expr_5 {
 public static void eval () {
 }}

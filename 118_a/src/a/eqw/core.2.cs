@@ -381,6 +381,26 @@ public class DealerXSumFn : clojure.lang.AFunction {
     }
     public DealerXSumFn() {
     }
+    /// <summary>
+    /// The boss's multiplier times the sum of the challengers' multipliers, given to every
+    /// boss-challenger pairing: boss 2 with challengers 1 and 3 gives 8 for each pairing.
+    /// </summary>
+    public override object invoke(object mode, object raiseChoices, object boss, object playersNum) {
+        object sum = 0L;
+        object pairs = PersistentArrayMap.EMPTY;
+        for (ISeq s = RT.seq(((IFn)RangeVar.getRawRoot()).invoke(playersNum)); s != null; s = s.next()) {
+            if (RT.booleanCast(((IFn)NotEqualVar.getRawRoot()).invoke(s.first(), boss))) {
+                sum = ((IFn)AddVar.getRawRoot()).invoke(sum, ((IFn)EffectiveMulVar.getRawRoot()).invoke(raiseChoices, s.first()));
+            }
+        }
+        object product = ((IFn)MultiplyVar.getRawRoot()).invoke(((IFn)EffectiveMulVar.getRawRoot()).invoke(raiseChoices, boss), sum);
+        for (ISeq s = RT.seq(((IFn)RangeVar.getRawRoot()).invoke(playersNum)); s != null; s = s.next()) {
+            if (RT.booleanCast(((IFn)NotEqualVar.getRawRoot()).invoke(s.first(), boss))) {
+                pairs = RT.assoc(pairs, RT.vector(boss, s.first()), product);
+            }
+        }
+        return pairs;
+    }
     public override bool HasArity(int arity) {
         if (arity != 4) {
             return false;

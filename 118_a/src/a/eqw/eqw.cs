@@ -327,6 +327,24 @@ public class AllFirstTypes : clojure.lang.AFunction{
 			return false;
 		return true;
 	}
+	/// <summary>
+	/// [:single [:tractor 1] ... [:tractor n]], n being the larger of the main and non-main rank
+	/// counts in card-order; the main ranks sit below :delimiter, and ghost ranks [nil :x] of a
+	/// game without main suit are not counted.
+	/// </summary>
+	public override object invoke(object cardOrder) {
+		object delimiter = DelimiterKey.invoke(cardOrder);
+		object order = ((IFn)DissocVar.getRawRoot()).invoke(cardOrder, DelimiterKey);
+		DelimiterOrFallback notMain = new DelimiterOrFallback();
+		notMain.delimiter = delimiter;
+		notMain.Fallback = new IsNilHeadVector();
+		SecondAboveDelimiter nonMain = new SecondAboveDelimiter();
+		nonMain.delimiter = delimiter;
+		int mainCount = RT.count(((IFn)RemoveVar.getRawRoot()).invoke(notMain, order));
+		int nonMainCount = RT.count(((IFn)FilterVar.getRawRoot()).invoke(nonMain, order));
+		object n = RT.booleanCast(((IFn)GreaterVar.getRawRoot()).invoke(mainCount, nonMainCount)) ? mainCount : nonMainCount;
+		return ((IFn)IntoVar.getRawRoot()).invoke(RT.vector(Keyword.intern(null, "single")), ((IFn)MapVar.getRawRoot()).invoke(new TractorVector(), ((IFn)RangeVar.getRawRoot()).invoke(1L, ((IFn)IncVar.getRawRoot()).invoke(n))));
+	}
 	static AllFirstTypes() {
 		StartLineKey = Keyword.intern(null, "start-line");
 		SourceSpanKey = Keyword.intern(null, "source-span");
