@@ -48,6 +48,15 @@ namespace clojure.lang
         /// <summary>Runs the registered bootstrap of lib once (again only if it threw); a lib already in *loaded-libs* or a clojure.* library needs nothing.</summary>
         public static void loadLib(Symbol lib)
         {
+            // Loading is serialized, as clojure.core's serialized-require does: a thread asking for a
+            // lib that another thread is loading waits for it (the lock is reentrant for nested requires).
+            lock (LoadLock) loadLibLocked(lib);
+        }
+
+        static readonly object LoadLock = new object();
+
+        static void loadLibLocked(Symbol lib)
+        {
             string ns = lib.Name;
             string[] entry;
             lock (libs)

@@ -26,18 +26,22 @@ namespace Nornerio.ClojureTool
         /// </summary>
         public static void Boot(Mode mode)
         {
-            if (_booted) return;
-            _booted = true;
-
-            using var stream = typeof(Clj).Assembly.GetManifestResourceStream("Nornerio.ClojureTool.libs.tsv");
-            using var reader = new StreamReader(stream);
-            string line;
-            while ((line = reader.ReadLine()) != null)
+            lock (BootLock)
             {
-                var cols = line.Split('\t');
-                if (cols.Length == 3) RT.registerLib(cols[0], cols[1], cols[2]);
+                if (_booted) return;
+                using var stream = typeof(Clj).Assembly.GetManifestResourceStream("Nornerio.ClojureTool.libs.tsv");
+                using var reader = new StreamReader(stream);
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    var cols = line.Split('\t');
+                    if (cols.Length == 3) RT.registerLib(cols[0], cols[1], cols[2]);
+                }
+                _booted = true;
             }
         }
+
+        private static readonly object BootLock = new object();
 
         /// <summary>
         /// (require 'ns) through clojure.core/require; a namespace nobody registered fails there. The
