@@ -11,6 +11,17 @@ public class NamespaceRequireFunction : clojure.lang.AFunction {
     }
     public NamespaceRequireFunction() {
     }
+    public override object invoke() {
+        // The ns form refers clojure.core and requires the game protocols, whose setup-game the
+        // namespace adds methods to.
+        clojure.lang.Var.pushThreadBindings(clojure.lang.PersistentArrayMap.EMPTY);
+        try {
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
+            return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern((string)null, "norsavel.game-protocols.game"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "g")));
+        } finally {
+            clojure.lang.Var.popThreadBindings();
+        }
+    }
     /// <summary>
     /// Only a call with no arguments is accepted, and every other arity reports false.
     /// </summary>

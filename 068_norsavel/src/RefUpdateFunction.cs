@@ -13,6 +13,9 @@ public class RefUpdateFunction : clojure.lang.AFunction {
     }
     public RefUpdateFunction() {
     }
+    public override object invoke() {
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.@var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "norsavel.meta-game.tournament"));
+    }
     /// <summary>
     /// Accepts only the zero-argument call.
     /// </summary>

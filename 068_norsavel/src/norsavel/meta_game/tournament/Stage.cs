@@ -1,6 +1,6 @@
 namespace norsavel.meta_game.tournament {
     
-    public class Stage : global::clojure.lang.Associative, global::clojure.lang.IObj, global::clojure.lang.IPersistentMap, global::clojure.lang.ILookup, global::System.Collections.IDictionary, global::clojure.lang.IPersistentCollection, global::clojure.lang.IRecord, global::clojure.lang.IHashEq, global::clojure.lang.IKeywordLookup, global::clojure.lang.Counted, norsavel.game_protocols.game.Game {
+    public partial class Stage : global::clojure.lang.Associative, global::clojure.lang.IObj, global::clojure.lang.IPersistentMap, global::clojure.lang.ILookup, global::System.Collections.IDictionary, global::clojure.lang.IPersistentCollection, global::clojure.lang.IRecord, global::clojure.lang.IHashEq, global::clojure.lang.IKeywordLookup, global::clojure.lang.Counted, norsavel.game_protocols.game.Game {
         
         static Stage() {
             PropertiesKey = global::clojure.lang.Keyword.intern(default(string), "properties");

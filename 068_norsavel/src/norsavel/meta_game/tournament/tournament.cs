@@ -41,7 +41,7 @@ public partial class Tournament : Associative, IObj, IPersistentMap, ILookup, ID
     static Var FirstVar;
     static Var AssocVar;
     static Var SeqVar;
-    static Var ClassVar;
+    internal static Var ClassVar;
 
     static CallsiteInstanceMethod02 AssocCallsite;
 
@@ -311,12 +311,12 @@ public partial class Tournament : Associative, IObj, IPersistentMap, ILookup, ID
         {
             if (key == StageKeyword)
             {
-                return new ad(recordClass);
+                return new StageLookupThunk(recordClass);
             }
         }
         else if (key == PropertiesKeyword)
         {
-            return new ac(recordClass);
+            return new PropertiesLookupThunk(recordClass);
         }
         return null;
     }
