@@ -1,4 +1,5 @@
 using System;
+using clojure.lang;
 
 namespace b
 {
@@ -9,5 +10,23 @@ namespace b
         /// </summary>
         [ThreadStatic]
         internal static Magic.CallSiteZeroArityMember MapExprRetryCallSite;
+
+        public static void eval() {
+            Var v = RT.var("zalnotia.fun-map", "touch");
+            v.bindRoot(new TouchFn());
+            v.setMeta(RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[]{RT.vector(Symbol.intern(null, "m"))}), Keyword.intern(null, "doc"), "Works out every value of a fun-map once and gives the map."));
+        }
+    }
+}
+
+public class TouchFn : AFunction {
+    public override object invoke(object m) {
+        if ((object)b.fun_map_expr_9.MapExprRetryCallSite == null) {
+            b.fun_map_expr_9.MapExprRetryCallSite = new Magic.CallSiteZeroArityMember("touch");
+        }
+        return b.fun_map_expr_9.MapExprRetryCallSite.Invoke(m);
+    }
+    public override bool HasArity(int arity) {
+        return arity == 1;
     }
 }

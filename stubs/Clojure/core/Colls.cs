@@ -23,7 +23,7 @@ namespace clojure.core
             Def("dissoc", 1, -1, a => a.Skip(1).Aggregate(a[0], (m, k) => RT.dissoc(m, k)));
             Def("conj", 0, -1, a => a.Length == 0 ? PersistentVector.EMPTY : a.Skip(1).Aggregate(a[0], (c, x) => RT.conj((IPersistentCollection)c, x)));
             Def("disj", 1, -1, a => a.Skip(1).Aggregate(a[0], (s, k) => s == null ? null : ((IPersistentSet)s).disjoin(k)));
-            Def("merge", 0, -1, a => a.Any(T) ? a.Aggregate((object)null, (m, x) => x == null ? m : RT.conj((IPersistentCollection)(m ?? PersistentArrayMap.EMPTY), x)) : null);
+            Def("merge", 0, -1, a => a.Any(T) ? a.Skip(1).Aggregate(a[0], (m, x) => x == null ? m : RT.conj((IPersistentCollection)(m ?? PersistentArrayMap.EMPTY), x)) : null);
             Def("merge-with", 1, -1, a => a.Skip(1).Any(T) ? a.Skip(1).Where(T).Aggregate((m, x) => Each(x).Aggregate(m, (mm, e) =>
             {
                 object k = ((IMapEntry)e).key(), v = ((IMapEntry)e).val();
