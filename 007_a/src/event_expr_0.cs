@@ -140,6 +140,22 @@ public class RunEventErrorFunction : clojure.lang.AFunction
   [System.Diagnostics.DebuggerNonUserCodeAttribute]
   public RunEventErrorFunction() {}
 
+  /// <summary>
+  /// Runs one event fn on the current system state and the event; its effect map comes back. A
+  /// failure is thrown again as an ex-info of reason :run-event-error.
+  /// </summary>
+  public override object invoke(object system, object @event, object eventFn)
+  {
+    try
+    {
+      return ((clojure.lang.IFn)eventFn).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(system), @event);
+    }
+    catch (System.Exception e)
+    {
+      throw (System.Exception)((clojure.lang.IFn)ExInfoVar.getRawRoot()).invoke("run event error", clojure.lang.RT.mapUniqueKeys(ReasonKey, RunEventErrorKey, EventKey, @event, ExceptionKey, e), e);
+    }
+  }
+
   [System.Diagnostics.DebuggerNonUserCodeAttribute]
   public override bool HasArity(int arity)
   {
@@ -175,6 +191,25 @@ public class RunEffectErrorFunction : clojure.lang.AFunction
 
   [System.Diagnostics.DebuggerNonUserCodeAttribute]
   public RunEffectErrorFunction() {}
+
+  /// <summary>
+  /// Runs one [effect-key value] effect with the effect fn of that key, given the system and the
+  /// value. A failure (a missing effect fn too) is thrown again as an ex-info of reason
+  /// :run-effect-error.
+  /// </summary>
+  public override object invoke(object system, object effectFns, object effect)
+  {
+    object effectKey = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(effect, 0L, null);
+    object value = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(effect, 1L, null);
+    try
+    {
+      return ((clojure.lang.IFn)clojure.lang.RT.get(effectFns, effectKey)).invoke(system, value);
+    }
+    catch (System.Exception e)
+    {
+      throw (System.Exception)((clojure.lang.IFn)ExInfoVar.getRawRoot()).invoke("run effect error", clojure.lang.RT.mapUniqueKeys(ReasonKey, RunEffectErrorKey, EffectKey, effect, ExceptionKey, e), e);
+    }
+  }
 
   [System.Diagnostics.DebuggerNonUserCodeAttribute]
   public override bool HasArity(int arity)
@@ -300,6 +335,45 @@ public class EventSpecValidator : clojure.lang.AFunction
 
   [System.Diagnostics.DebuggerNonUserCodeAttribute]
   public EventSpecValidator() {}
+
+  /// <summary>
+  /// Runs the event fns registered for the event's :event-id (one fn or a set of them), each on
+  /// the state as the effects before it left it, and runs their effects. An event no fn takes is
+  /// an :invalid-event error; it and any failure go to the :exception effect.
+  /// </summary>
+  public override object invoke(object system, object @event)
+  {
+    object state = ((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(system);
+    object isSeq = ((clojure.lang.IFn)SeqQVar.getRawRoot()).invoke(state);
+    object stateMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(state)) : state;
+    object eventFns = clojure.lang.RT.get(stateMap, EventFnsKey);
+    object effectFns = clojure.lang.RT.get(stateMap, EffectFnsKey);
+    object eventId = EventIdKey.invoke(@event);
+    object fns = clojure.lang.RT.get(eventFns, eventId);
+    clojure.lang.IFn runEffect = (clojure.lang.IFn)((clojure.lang.IFn)PartialVar.getRawRoot()).invoke(RunEffectVar.getRawRoot(), system, effectFns);
+    try
+    {
+      if (fns == null)
+      {
+        object error = ((clojure.lang.IFn)ExInfoVar.getRawRoot()).invoke(((clojure.lang.IFn)StrVar.getRawRoot()).invoke("invalid event: ", eventId), clojure.lang.RT.mapUniqueKeys(ReasonKey, InvalidEventKey, EventIdKey, eventId, EventKey, @event));
+        return runEffect.invoke(clojure.lang.RT.vector(ExceptionKey, error));
+      }
+      object isColl = ((clojure.lang.IFn)CollQVar.getRawRoot()).invoke(fns);
+      if (isColl is bool ? (bool)isColl : isColl != null)
+      {
+        RunEventsFunction runEvents = new RunEventsFunction();
+        runEvents.system = system;
+        runEvents.EffectFns = effectFns;
+        runEvents.@event = @event;
+        return ((clojure.lang.IFn)DoallVar.getRawRoot()).invoke(((clojure.lang.IFn)MapVar.getRawRoot()).invoke(runEvents, fns));
+      }
+      return ((clojure.lang.IFn)DoallVar.getRawRoot()).invoke(((clojure.lang.IFn)MapVar.getRawRoot()).invoke(runEffect, ((clojure.lang.IFn)RunEventVar.getRawRoot()).invoke(system, @event, fns)));
+    }
+    catch (System.Exception e)
+    {
+      return runEffect.invoke(clojure.lang.RT.vector(ExceptionKey, e));
+    }
+  }
 
   [System.Diagnostics.DebuggerNonUserCodeAttribute]
   public override bool HasArity(int arity)

@@ -37,6 +37,20 @@ public class RequireLoader : clojure.lang.AFunction
     public RequireLoader()
     {
     }
+    public override object invoke()
+    {
+        clojure.lang.Var.pushThreadBindings(clojure.lang.PersistentArrayMap.EMPTY);
+        try
+        {
+            ((clojure.lang.IFn)RequireLoader.ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
+            // Loads nornerio.hyperlink under the alias hl, whose open-hyperlink gets the method.
+            return ((clojure.lang.IFn)RequireLoader.RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.hyperlink"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "hl")));
+        }
+        finally
+        {
+            clojure.lang.Var.popThreadBindings();
+        }
+    }
 }
 public class LoadedLibsRegistrar : clojure.lang.AFunction
 {
@@ -129,6 +143,13 @@ public class OpenHyperlinkMethod : clojure.lang.AFunction
     
     public OpenHyperlinkMethod()
     {
+    }
+    /// <summary>
+    /// The hyperlink's :events become the :events effect, which dispatches each of them.
+    /// </summary>
+    public override object invoke(object context, object @event)
+    {
+        return clojure.lang.RT.mapUniqueKeys(OpenHyperlinkMethod.EventsKeyword, OpenHyperlinkMethod.EventsKeyword.invoke(OpenHyperlinkMethod.HyperlinkKeyword.invoke(@event)));
     }
 }
 namespace a.hyperlink

@@ -222,6 +222,23 @@ public class ReactionDefaultFactory : AFunction
 
 public class ReactionSpecBuilder : AFunction
 {
+    /// <summary>
+    /// A new reaction of the query fn under queryId, made by the context's :make-reaction or by
+    /// make-reaction-default; a query id without a fn is an :invalid-query-id error.
+    /// </summary>
+    public override Object invoke(Object system, Object queryFns, Object queryId, Object context)
+    {
+        Object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(context);
+        Object contextMap = (isSeq is Boolean ? (Boolean)isSeq : (isSeq != null)) ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)context)) : context;
+        Object makeReaction = RT.@get(contextMap, (object)MakeReactionKey);
+        Object queryFn = RT.@get(queryFns, queryId);
+        Object isFn = ((IFn)(object)IfnPredicateVar.getRawRoot()).invoke(queryFn);
+        if (!(isFn is Boolean ? (Boolean)isFn : (isFn != null)))
+            throw (Exception)((IFn)(object)ExInfoVar.getRawRoot()).invoke("invalid query id", RT.mapUniqueKeys(ReasonKey, InvalidQueryIdKey, QueryIdKey, queryId));
+        Object factory = makeReaction != null && !(makeReaction is Boolean && !(Boolean)makeReaction) ? makeReaction : MakeReactionDefaultVar.getRawRoot();
+        return ((IFn)factory).invoke(system, queryFn, queryId);
+    }
+
     public override bool HasArity(int arity)
     {
         if (arity != 4)
@@ -434,6 +451,35 @@ public class ReactionExistsCheck : AFunction
 
 public class ReactionSubscriptionSpec : AFunction
 {
+    /// <summary>
+    /// The system state with newQueryFns merged into :query-fns and a new reaction for each
+    /// changed query id that already had one; nil when no query fn changed.
+    /// </summary>
+    public override Object invoke(Object system, Object newQueryFns)
+    {
+        Object state = ((IFn)(object)DerefVar.getRawRoot()).invoke(system);
+        Object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(state);
+        Object stateMap = (isSeq is Boolean ? (Boolean)isSeq : (isSeq != null)) ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)state)) : state;
+        Object queryFns = RT.@get(stateMap, (object)QueryFnsKey);
+        Object reactions = RT.@get(stateMap, (object)ReactionsKey);
+        Object context = RT.@get(stateMap, (object)ContextKey);
+        ReactionChangedCheck changedCheck = new ReactionChangedCheck();
+        changedCheck.Lookup = queryFns;
+        Object changed = ((IFn)(object)NotEmptyVar.getRawRoot()).invoke(((IFn)(object)FilterVar.getRawRoot()).invoke(changedCheck, newQueryFns));
+        if (changed == null)
+            return null;
+        Object mergedQueryFns = ((IFn)(object)MergeVar.getRawRoot()).invoke(queryFns, newQueryFns);
+        ReactionExistsCheck existsCheck = new ReactionExistsCheck();
+        existsCheck.reactions = reactions;
+        Object renewed = ((IFn)(object)FilterVar.getRawRoot()).invoke(existsCheck, ((IFn)(object)MapVar.getRawRoot()).invoke(FirstVar.getRawRoot(), changed));
+        NewReactionEntryFactory entryFactory = new NewReactionEntryFactory();
+        entryFactory.system = system;
+        entryFactory.QueryFns = mergedQueryFns;
+        entryFactory.context = context;
+        Object newReactions = ((IFn)(object)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, ((IFn)(object)MapVar.getRawRoot()).invoke(entryFactory, renewed));
+        return ((IFn)(object)AssocVar.getRawRoot()).invoke(state, QueryFnsKey, mergedQueryFns, ReactionsKey, ((IFn)(object)MergeVar.getRawRoot()).invoke(reactions, newReactions));
+    }
+
     public override bool HasArity(int arity)
     {
         if (arity != 2)

@@ -9,11 +9,11 @@ namespace a.integrated_client
 		public static void eval()
 		{
 			((IFn)RT.@var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern((string)null, "nornerio.loop-frame"));
-			((IFn)new c()).invoke();
+			((IFn)new NamespaceLoader()).invoke();
 			// The two names differ, so the transaction below always runs.
 			if (!Symbol.intern((string)null, "nornerio.loop-frame").Equals(Symbol.intern((string)null, "clojure.core")))
 			{
-				LockingTransaction.runInTransaction((IFn)new d());
+				LockingTransaction.runInTransaction((IFn)new RegisterLoopFrameLib());
 			}
 		}
 	}

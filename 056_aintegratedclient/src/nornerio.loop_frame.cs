@@ -68,6 +68,26 @@ public class NamespaceLoader : AFunction
 
     #endregion
 
+    #region Methods
+
+    public override object invoke()
+    {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try
+        {
+            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+            return ((IFn)RequireVar.getRawRoot()).invoke(
+                RT.vector(Symbol.intern(null, "nornerio.loop-frame.system"), Keyword.intern(null, "as"), Symbol.intern(null, "system")),
+                RT.vector(Symbol.intern(null, "nornerio.loop-frame.event"), Keyword.intern(null, "as"), Symbol.intern(null, "event")),
+                RT.vector(Symbol.intern(null, "nornerio.loop-frame.subscribe"), Keyword.intern(null, "as"), Symbol.intern(null, "subscribe")));
+        }
+        finally
+        {
+            Var.popThreadBindings();
+        }
+    }
+    #endregion
+
     #region Arity accessors
     public override bool HasArity(int n)
     {
@@ -298,6 +318,18 @@ public class AppendEventFns : AFunction
 
     #endregion
 
+    #region Methods
+
+    /// <summary>
+    /// Adds f to the event fns of eventId (beside any already there); gives the fn that takes it
+    /// out again.
+    /// </summary>
+    public override object invoke(object system, object eventId, object f)
+    {
+        return ((IFn)AppendSystemVar.getRawRoot()).invoke(system, RT.vector(EventFnsKey, eventId), f);
+    }
+    #endregion
+
     #region Arity accessors
     public override bool HasArity(int n)
     {
@@ -325,6 +357,14 @@ public class UpdateEffectFns : AFunction
 
     #endregion
 
+    #region Methods
+
+    public override object invoke(object system, object effectKey, object f)
+    {
+        return ((IFn)UpdateSystemVar.getRawRoot()).invoke(system, RT.vector(EffectFnsKey, effectKey), f);
+    }
+    #endregion
+
     #region Arity accessors
     public override bool HasArity(int n)
     {
@@ -350,6 +390,14 @@ public class UpdateQueryFns : AFunction
 
     static Var UpdateSystemVar = RT.var("nornerio.loop-frame.system", "update-system!");
 
+    #endregion
+
+    #region Methods
+
+    public override object invoke(object system, object queryId, object f)
+    {
+        return ((IFn)UpdateSystemVar.getRawRoot()).invoke(system, RT.vector(QueryFnsKey, queryId), f);
+    }
     #endregion
 
     #region Arity accessors
@@ -433,6 +481,16 @@ public class SubscribeReactions : AFunction
         // two-argument form; the system is taken at call time, so a later reset of the default is
         // not seen by this call.
         return ((IFn)this).invoke(((IFn)DerefVar.getRawRoot()).invoke(DefaultSystemVar.getRawRoot()), id);
+    }
+
+    /// <summary>
+    /// The reaction of query id in the system, kept under [:reactions id] so later calls share it.
+    /// </summary>
+    public override object invoke(object system, object id)
+    {
+        object reaction = ((IFn)SubscribeVar.getRawRoot()).invoke(system, id);
+        ((IFn)UpdateSystemVar.getRawRoot()).invoke(system, RT.vector(ReactionsKey, id), reaction);
+        return reaction;
     }
     #endregion
 
@@ -547,6 +605,19 @@ public class SpanMerge : AFunction
 
     static Var MergeVar = RT.var("clojure.core", "merge");
 
+    #endregion
+
+    #region Methods
+
+    /// <summary>
+    /// Merges m into the default system's :db, maps inside maps merged too, other values replaced.
+    /// </summary>
+    public override object invoke(object m)
+    {
+        object system = ((IFn)DerefVar.getRawRoot()).invoke(DefaultSystemVar.getRawRoot());
+        object db = ((IFn)DbVar.getRawRoot()).invoke(system);
+        return ((IFn)UpdateSystemVar.getRawRoot()).invoke(system, RT.vector(DbKey), ((IFn)MergeWithVar.getRawRoot()).invoke(new MergeIfMap(), db, m));
+    }
     #endregion
 
     #region Arity accessors

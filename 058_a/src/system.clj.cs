@@ -162,6 +162,21 @@ public class AppendGuard : clojure.lang.AFunction {
     }
     public AppendGuard() {
     }
+    /// <summary>
+    /// Appends item to what is held: nothing held gives item, a collection gets item conj'd, an
+    /// equal value stays, another value becomes the set of both. Example: f then g gives #{f g}.
+    /// </summary>
+    public override  object invoke(object held, object item) {
+        if (held == null) {
+            return item;
+        }
+        object isColl = ((clojure.lang.IFn)(((clojure.lang.Var)CollPredVar).getRawRoot())).invoke(held);
+        if ((isColl is bool ? (bool)isColl : isColl != null)) {
+            return ((clojure.lang.IFn)(((clojure.lang.Var)ConjVar).getRawRoot())).invoke(held, item);
+        }
+        object differs = ((clojure.lang.IFn)(((clojure.lang.Var)NotVar).getRawRoot())).invoke(((clojure.lang.IFn)(((clojure.lang.Var)EqualsVar).getRawRoot())).invoke(held, item));
+        return (differs is bool ? (bool)differs : differs != null) ? (object)clojure.lang.RT.set(held, item) : held;
+    }
     public override  bool HasArity(int arity) {
         if (arity != 2) {
             return false;
@@ -231,6 +246,17 @@ public class ThrowConflictError : clojure.lang.AFunction {
         EqualsVar = clojure.lang.RT.var("clojure.core", "=");
     }
     public ThrowConflictError() {
+    }
+    /// <summary>
+    /// Two system maps may give the same key only with an equal value; otherwise this throws an
+    /// ex-info with :reason :conflict-value and both values.
+    /// </summary>
+    public override  object invoke(object held, object item) {
+        object differs = ((clojure.lang.IFn)(((clojure.lang.Var)NotVar).getRawRoot())).invoke(((clojure.lang.IFn)(((clojure.lang.Var)EqualsVar).getRawRoot())).invoke(held, item));
+        if ((differs is bool ? (bool)differs : differs != null)) {
+            throw (Exception)((clojure.lang.IFn)(((clojure.lang.Var)ExInfoVar).getRawRoot())).invoke("conflict value when merging system maps", clojure.lang.RT.mapUniqueKeys(ReasonKeyword, ConflictValueKeyword, ValuesKeyword, clojure.lang.RT.vector(held, item)));
+        }
+        return held;
     }
     public override  bool HasArity(int arity) {
         if (arity != 2) {
@@ -503,6 +529,18 @@ public class DefaultSystemMap : clojure.lang.AFunction {
         UpdateInVar = clojure.lang.RT.var("clojure.core", "update-in");
     }
     public DefaultSystemMap() {
+    }
+    /// <summary>
+    /// Fills in what the system map leaves nil: the :db, :events and :exception effects and the
+    /// [:context :dispatch-event] dispatcher.
+    /// </summary>
+    public override  object invoke(object systemMap, object dispatchEvent) {
+        object defaults = clojure.lang.RT.vector(
+            clojure.lang.RT.vector(clojure.lang.RT.vector(EffectFnsKeyword, DbKeyword), ((clojure.lang.Var)DefaultDbTransactorVar).getRawRoot()),
+            clojure.lang.RT.vector(clojure.lang.RT.vector(EffectFnsKeyword, EventsKeyword), ((clojure.lang.Var)DefaultEventsDispatcherVar).getRawRoot()),
+            clojure.lang.RT.vector(clojure.lang.RT.vector(EffectFnsKeyword, ExceptionKeyword), ((clojure.lang.Var)DefaultExceptionThrowerVar).getRawRoot()),
+            clojure.lang.RT.vector(clojure.lang.RT.vector(ContextKeyword, DispatchEventKeyword), dispatchEvent));
+        return ((clojure.lang.IFn)(((clojure.lang.Var)ReduceVar).getRawRoot())).invoke(new UpdateWithDefault(), systemMap, defaults);
     }
     public override  bool HasArity(int arity) {
         if (arity != 2) {

@@ -31,6 +31,25 @@ public class HyperlinkKeywordCache : AFunction
     /// </summary>
     internal static readonly Var DerefVar = RT.var("clojure.core", "deref");
 
+    /// <summary>
+    /// One hyperlink map or a seq of them; each becomes an :event-id/open-hyperlink event handed
+    /// to the dispatcher under [:context :dispatch-event] of the current system state. No links, no
+    /// events.
+    /// </summary>
+    public override object invoke(object system, object hyperlink)
+    {
+        object context = ContextKeyword.invoke(((IFn)DerefVar.getRawRoot()).invoke(system));
+        object dispatchEvent = DispatchEventKeyword.invoke(context);
+        object isMap = ((IFn)IsMapVar.getRawRoot()).invoke(hyperlink);
+        object links = ((IFn)NotEmptyVar.getRawRoot()).invoke(RT.booleanCast(isMap) ? RT.vector(hyperlink) : hyperlink);
+        if (!RT.booleanCast(links))
+        {
+            return null;
+        }
+        IFn map = (IFn)MapVar.getRawRoot();
+        object events = map.invoke(new OpenHyperlinkEvent(), links);
+        return ((IFn)DoallVar.getRawRoot()).invoke(map.invoke(dispatchEvent, events));
+    }
     public override bool HasArity(int i)
     {
         if (i != 2)

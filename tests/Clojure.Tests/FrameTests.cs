@@ -52,5 +52,106 @@ namespace Clojure.Tests
             object merged = Core("merge", fm, Fn("zalnotia.fun-map", "fun-map").invoke(RT.map(K("a"), 1L)));
             Assert.True(Util.equiv(Read("{:a 1 :b 2 :c 3}"), merged));
         }
+
+        static object Ev(string id, params object[] kvs)
+        {
+            object[] a = new object[kvs.Length + 2];
+            a[0] = K("event-id"); a[1] = Keyword.intern("event-id", id);
+            kvs.CopyTo(a, 2);
+            return RT.map(a);
+        }
+
+        /// <summary>A system from two system maps: a fun-map with :db and a computed :doubled, and a map of effect fns.</summary>
+        static object TwoMapSystem(System.Collections.Generic.List<object> seen, IFn onAdd)
+        {
+            Require("zalnotia.fun-map");
+            Require("nornerio.loop-frame");
+            IFn record = Lib(a => { seen.Add(a[1]); return null; });
+            IFn second = Lib(a => RT.map(K("record"), K("second")));
+            object doubled = Fnk(new Counting(m => Numbers.multiply(2L, RT.get(RT.get(m, K("db")), K("n")))), "db");
+            object core = Fn("zalnotia.fun-map", "fun-map").invoke(RT.map(K("db"), RT.map(K("n"), 1L), K("doubled"), doubled,
+                K("event-fns"), RT.map(Keyword.intern("event-id", "add"), onAdd)));
+            object effects = RT.map(K("effect-fns"), RT.map(K("record"), record, K("exception"), record, K("boom"), Lib(a => throw new System.InvalidOperationException("boom"))),
+                K("event-fns"), RT.map(Keyword.intern("event-id", "add"), second));
+            return Fn("nornerio.loop-frame", "mk-system").invoke(core, effects);
+        }
+
+        static readonly IFn Add = Lib(a => RT.map(K("db"), RT.map(K("n"), Numbers.add(RT.get(RT.get(a[0], K("db")), K("n")), RT.get(a[1], K("by")))), K("record"), RT.get(a[1], K("by"))));
+
+        [Fact]
+        public void LoopFrameSystemFromTwoMapsRunsEveryEventFnOfAnEventAndTheirEffects()
+        {
+            var seen = new System.Collections.Generic.List<object>();
+            object system = TwoMapSystem(seen, Add);
+            Assert.True(RT.isLibLoaded(Symbol.intern(null, "nornerio.loop-frame.event")));
+            Fn("nornerio.loop-frame", "dispatch!").invoke(system, Ev("add", K("by"), 4L));
+            Assert.Equal(5L, RT.get(Fn("nornerio.loop-frame", "db").invoke(system), K("n")));
+            Assert.Equal(10L, RT.get(Core("deref", system), K("doubled")));
+            Assert.Equal(2, seen.Count);
+            Assert.Contains((object)4L, seen);
+            Assert.Contains((object)K("second"), seen);
+            // the same effect key from two system maps is a conflict
+            var e = Assert.Throws<ExceptionInfo>(() => Fn("nornerio.loop-frame.system", "merge-system-map").invoke(
+                RT.map(K("effect-fns"), RT.map(K("x"), Add)), RT.map(K("effect-fns"), RT.map(K("x"), Lib(a => null)))));
+            Assert.Equal(K("conflict-value"), RT.get(e.getData(), K("reason")));
+        }
+
+        [Fact]
+        public void AnEventWithNoFnAndAFailingEffectGoToTheExceptionEffect()
+        {
+            var seen = new System.Collections.Generic.List<object>();
+            object system = TwoMapSystem(seen, Lib(a => RT.map(K("boom"), 1L)));
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            dispatch.invoke(system, Ev("nobody-listens"));
+            dispatch.invoke(system, Ev("add"));
+            var invalid = (IExceptionInfo)seen[0];
+            Assert.Equal(K("invalid-event"), RT.get(invalid.getData(), K("reason")));
+            var failed = (ExceptionInfo)seen.FindLast(x => x is ExceptionInfo);
+            Assert.Equal(K("run-effect-error"), RT.get(failed.getData(), K("reason")));
+            Assert.True(Util.equiv(RT.vector(K("boom"), 1L), RT.get(failed.getData(), K("effect"))));
+            Assert.IsType<System.InvalidOperationException>(failed.InnerException);
+        }
+
+        [Fact]
+        public void RegEventFnUnsubscriberStopsDelivery()
+        {
+            var seen = new System.Collections.Generic.List<object>();
+            object system = TwoMapSystem(seen, Add);
+            var heard = new System.Collections.Generic.List<object>();
+            IFn listener = Lib(a => { heard.Add(a[1]); return null; });
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            IFn unsubscribe = (IFn)Fn("nornerio.loop-frame", "reg-event-fn!").invoke(system, Keyword.intern("event-id", "ping"), listener);
+            dispatch.invoke(system, Ev("ping"));
+            Assert.Single(heard);
+            unsubscribe.invoke();
+            dispatch.invoke(system, Ev("ping"));
+            Assert.Single(heard);
+            // of two listeners, the one taken out goes and the other stays
+            IFn off = (IFn)Fn("nornerio.loop-frame", "reg-event-fn!").invoke(system, Keyword.intern("event-id", "add"), listener);
+            off.invoke();
+            dispatch.invoke(system, Ev("add", K("by"), 1L));
+            Assert.Single(heard);
+            Assert.Equal(2L, RT.get(Fn("nornerio.loop-frame", "db").invoke(system), K("n")));
+        }
+
+        [Fact]
+        public void SubscriptionRecomputesWhenTheDbChanges()
+        {
+            var seen = new System.Collections.Generic.List<object>();
+            object system = TwoMapSystem(seen, Add);
+            Assert.True(RT.isLibLoaded(Symbol.intern(null, "nornerio.loop-frame.subscribe")));
+            int calls = 0;
+            Fn("nornerio.loop-frame", "reg-query-fn!").invoke(system, K("n"), Lib(a => { calls++; return RT.get(RT.get(a[0], K("db")), K("n")); }));
+            object reaction = Fn("nornerio.loop-frame", "subscribe!").invoke(system, K("n"));
+            Assert.Equal(1L, Core("deref", reaction));
+            Assert.Equal(1L, Core("deref", reaction));
+            Assert.Equal(1, calls);
+            Assert.Same(reaction, Fn("nornerio.loop-frame", "subscribe!").invoke(system, K("n")));
+            Fn("nornerio.loop-frame", "dispatch!").invoke(system, Ev("add", K("by"), 2L));
+            Assert.Equal(3L, Core("deref", reaction));
+            Assert.Equal(2, calls);
+            var e = Assert.Throws<ExceptionInfo>(() => Fn("nornerio.loop-frame", "subscribe!").invoke(system, K("no-query")));
+            Assert.Equal(K("invalid-query-id"), RT.get(e.getData(), K("reason")));
+        }
     }
 }
