@@ -171,6 +171,26 @@ public sealed class TxOpMapper : AFunction
         AssocInVar = RT.var("clojure.core", "assoc-in");
         UpdateInVar = RT.var("clojure.core", "update-in");
     }
+    /// <summary>
+    /// Runs one key-value op on kvs: [:db/assoc k v], [:db/assoc-in path v], [:db/append-in path v]
+    /// (onto the end of a vector) or [:db/cons-in path v] (onto the front); any other op is an
+    /// ex-info naming it.
+    /// </summary>
+    public override object invoke(object kvs,object tx)
+    {
+        object op = ((IFn)NthVar.getRawRoot()).invoke(tx,(object)0L,null);
+        object target = ((IFn)NthVar.getRawRoot()).invoke(tx,(object)1L,null);
+        object value = ((IFn)NthVar.getRawRoot()).invoke(tx,(object)2L,null);
+        if (Util.equiv(op,AssocKeyword))
+            return ((IFn)AssocVar.getRawRoot()).invoke(kvs,target,value);
+        if (Util.equiv(op,AssocInKeyword))
+            return ((IFn)AssocInVar.getRawRoot()).invoke(kvs,target,value);
+        if (Util.equiv(op,AppendInKeyword))
+            return ((IFn)UpdateInVar.getRawRoot()).invoke(kvs,target,UpdateAppendVar.getRawRoot(),value);
+        if (Util.equiv(op,ConsInKeyword))
+            return ((IFn)UpdateInVar.getRawRoot()).invoke(kvs,target,UpdateConsVar.getRawRoot(),value);
+        throw (Exception)((IFn)ExInfoVar.getRawRoot()).invoke("unknown db op",RT.mapUniqueKeys(OpKeyword,op));
+    }
     public override bool HasArity(int arity)
     {
         return arity == 2;
@@ -218,6 +238,20 @@ public sealed class SourceSpanMerger : AFunction
         StartColumnKeyword = Keyword.intern(null, "start-column");
         MapPredicateVar = RT.var("clojure.core", "map?");
         MergeWithVar = RT.var("clojure.core", "merge-with");
+    }
+    /// <summary>
+    /// Two maps merge key by key, maps inside them merged the same way; otherwise new wins. Example:
+    /// {:a {:b 1 :c 2}} with {:a {:b 3}} gives {:a {:b 3 :c 2}}.
+    /// </summary>
+    public override object invoke(object old,object @new)
+    {
+        if (RT.boolCast(((IFn)MapPredicateVar.getRawRoot()).invoke(old)) && RT.boolCast(((IFn)MapPredicateVar.getRawRoot()).invoke(@new)))
+        {
+            MapMergeFn merge = new MapMergeFn();
+            merge.Merger = this;
+            return ((IFn)MergeWithVar.getRawRoot()).invoke(merge,old,@new);
+        }
+        return @new;
     }
     public override bool HasArity(int arity)
     {
@@ -331,6 +365,16 @@ public sealed class EntityTxReducer : AFunction
         UpdateVar = RT.var("clojure.core", "update");
         ReduceVar = RT.var("clojure.core", "reduce");
         ExecuteKvTxVar = RT.var("nornerio.client.db-context", "execute-kv-tx");
+    }
+    /// <summary>
+    /// Runs the txs on db in order: a map is an entity tx on :entities (ids from fNewId), anything
+    /// else a key-value op on :kvs.
+    /// </summary>
+    public override object invoke(object db,object fNewId,object txs)
+    {
+        TransactionRouter route = new TransactionRouter();
+        route.EntityTxFn = fNewId;
+        return ((IFn)ReduceVar.getRawRoot()).invoke(route,db,txs);
     }
     public override bool HasArity(int arity)
     {

@@ -153,6 +153,20 @@ public class HyperlinkSpanTransformer : clojure.lang.AFunction {
     }
     public HyperlinkSpanTransformer() {
     }
+    /// <summary>
+    /// A db hyperlink's :db/update map becomes a :db-tx of one [:db/assoc k v] per entry; an empty
+    /// or missing update gives nil.
+    /// </summary>
+    public override object invoke(object context, object @event) {
+        object isSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(@event);
+        object eventMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(@event)) : @event;
+        object hyperlink = clojure.lang.RT.get(eventMap, HyperlinkKey);
+        object txs = ((clojure.lang.IFn)NotEmptyVar.getRawRoot()).invoke(((clojure.lang.IFn)MapVar.getRawRoot()).invoke(new AssocPairMapper(), clojure.lang.RT.get(hyperlink, DbUpdateKeyword)));
+        if (txs == null) {
+            return null;
+        }
+        return clojure.lang.RT.mapUniqueKeys(DbTxKey, txs);
+    }
     public override bool HasArity(int arity) {
         if (arity != 2) {
             return false;

@@ -12,6 +12,17 @@ public class ReferRequireLoader : clojure.lang.AFunction {
   }
   public ReferRequireLoader() {
   }
+  public override Object invoke() {
+    clojure.lang.Var.pushThreadBindings(clojure.lang.PersistentArrayMap.EMPTY);
+    try {
+      ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((String) null, "clojure.core"));
+      // Loads nornerio.hyperlink under the alias hl, whose open-hyperlink gets the submit method.
+      return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke((object)clojure.lang.RT.vector(clojure.lang.Symbol.intern((String) null, "nornerio.hyperlink"), clojure.lang.Keyword.intern((String) null, "as"), clojure.lang.Symbol.intern((String) null, "hl")));
+    }
+    finally {
+      clojure.lang.Var.popThreadBindings();
+    }
+  }
   /// <summary>
   /// Accepts only zero arguments, matching how Execute invokes it.
   /// </summary>

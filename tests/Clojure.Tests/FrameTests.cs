@@ -153,5 +153,19 @@ namespace Clojure.Tests
             var e = Assert.Throws<ExceptionInfo>(() => Fn("nornerio.loop-frame", "subscribe!").invoke(system, K("no-query")));
             Assert.Equal(K("invalid-query-id"), RT.get(e.getData(), K("reason")));
         }
+        [Theory]
+        [InlineData("nornerio.hyperlink.events")]
+        [InlineData("nornerio.client.db-context.opener")]
+        [InlineData("nornerio.client.entity-render")]
+        [InlineData("nornerio.indexer")]
+        [InlineData("nornerio.dynamic-ui.submit-opener")]
+        [InlineData("nornerio.dynamic-ui")]
+        [InlineData("nornerio.perform")]
+        [InlineData("nornerio.perform.timer")]
+        public void FrameNamespacesLoad(string ns)
+        {
+            Require(ns);
+            Assert.True(RT.isLibLoaded(Symbol.intern(null, ns)));
+        }
     }
 }
