@@ -49,6 +49,19 @@ public class MetaCopier : AFunction
   public MetaCopier ()
   {
   }
+  /// <summary>
+  /// m with f applied to every value, same keys and metadata; a map that cannot go transient is
+  /// rebuilt from {}.
+  /// </summary>
+  public override object invoke (object m, object f)
+  {
+    object editable = ((IFn)(InstanceOfVar.getRawRoot())).invoke(typeof(IEditableCollection), m);
+    object start = ((IFn)(TransientVar.getRawRoot())).invoke(((editable is bool) ? (bool) editable : (editable != null)) ? m : PersistentArrayMap.EMPTY);
+    MappedAssoc step = new MappedAssoc();
+    step.valueMapper = f;
+    object mapped = ((IFn)(PersistentBangVar.getRawRoot())).invoke(((IFn)(ReduceKvVar.getRawRoot())).invoke(step, start, m));
+    return ((IFn)(WithMetaVar.getRawRoot())).invoke(mapped, ((IFn)(MetaVar.getRawRoot())).invoke(m));
+  }
   public override bool HasArity (int a)
     {
         if (a != 2)

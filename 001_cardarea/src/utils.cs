@@ -75,6 +75,15 @@ public class MetaKeyIndexer : AFunction
   public MetaKeyIndexer ()
   {
   }
+  /// <summary>
+  /// The index of the first item of coll equal to x, or nil.
+  /// </summary>
+  public override object invoke (object coll, object x)
+  {
+    UserMatchFilter match = new UserMatchFilter();
+    match.user = x;
+    return ((IFn)(FirstVar.getRawRoot())).invoke(((IFn)(KeepIndexedVar.getRawRoot())).invoke(match, coll));
+  }
   public override bool HasArity (int a)
     {
         if (a != 2)

@@ -206,6 +206,9 @@ public class Vector3Adder:AFunction,Magic.Function<float[],float[],object>{
     }
 
 
+    public override Object invoke(Object @this,Object other){
+        return invokeTyped((float[])@this, (object)other);
+    }
     public override bool HasArity(int x)
     {
         switch (x)
@@ -247,6 +250,9 @@ public class Vector3Scaler:AFunction,Magic.Function<float[],float[],object>{
     }
 
 
+    public override Object invoke(Object @this,Object scale){
+        return invokeTyped((float[])@this, (object)scale);
+    }
     public override bool HasArity(int x)
     {
         switch (x)
@@ -308,6 +314,9 @@ public class Vector3Multiplier:AFunction,Magic.Function<float[],float[],object>{
     }
 
 
+    public override Object invoke(Object @this,Object other){
+        return invokeTyped((float[])@this, (object)other);
+    }
     public override bool HasArity(int x)
     {
         switch (x)

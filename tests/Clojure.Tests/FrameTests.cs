@@ -153,6 +153,25 @@ namespace Clojure.Tests
             var e = Assert.Throws<ExceptionInfo>(() => Fn("nornerio.loop-frame", "subscribe!").invoke(system, K("no-query")));
             Assert.Equal(K("invalid-query-id"), RT.get(e.getData(), K("reason")));
         }
+        [Fact]
+        public void ClientUtilsAndVec3Helpers()
+        {
+            Require("nornerio.integrated-client.utils");
+            Require("nornerio.integrated-client.vec-utils");
+            Assert.Equal(1L, Fn("nornerio.integrated-client.utils", "index-of").invoke(Read("[\"a\" \"b\"]"), "b"));
+            Assert.Null(Fn("nornerio.integrated-client.utils", "index-of").invoke(Read("[\"a\"]"), "c"));
+            object m = Core("with-meta", Read("{:a 1 :b 2}"), Read("{:tag 1}"));
+            object inc = Fn("nornerio.integrated-client.utils", "update-vals").invoke(m, Fn("clojure.core", "inc"));
+            Assert.True(Util.equiv(Read("{:a 2 :b 3}"), inc));
+            Assert.True(Util.equiv(Read("{:tag 1}"), Core("meta", inc)));
+            Assert.Null(Fn("nornerio.integrated-client.utils", "safe>").invoke(3L, null));
+            Assert.Null(Fn("nornerio.integrated-client.utils", "safe-parse-long").invoke("x1"));
+            object v = Fn("nornerio.integrated-client.vec-utils", "vec3").invoke(1L, 2L, 3L);
+            Fn("nornerio.integrated-client.vec-utils", "vec3-add!").invoke(v, Read("[1 1 1]"));
+            Fn("nornerio.integrated-client.vec-utils", "vec3-scale!").invoke(v, 0.5);
+            Assert.Equal(new float[] { 1f, 1.5f, 2f }, (float[])v);
+        }
+
         [Theory]
         [InlineData("nornerio.hyperlink.events")]
         [InlineData("nornerio.client.db-context.opener")]
