@@ -29,7 +29,7 @@ public class SuitCardsFn : Clojure.AFunction, Function<Clojure.LazySeq, object>
         body.CurrentChunk = DeckId;
         body.DeckId = uuid;
         // The body gets this function back so it can recurse on the rest of the numbers lazily.
-        body.iter__23632 = this;
+        body.Iterator = this;
         return new Clojure.LazySeq((Clojure.IFn)body);
     }
 
@@ -164,6 +164,28 @@ public class BuildFullDeck : Clojure.AFunction
     public override object invoke(object deckId, object ids)
     {
         return ((Clojure.IFn)this).invoke(deckId, ids, null);
+    }
+
+    /// <summary>
+    /// The 52 cards of all-suits by all-nums, then, when the second argument is truthy, the two
+    /// jokers :j :b and :j :r; each card carries the deck id and an id made from deck id, suit, num
+    /// and uuid.
+    /// </summary>
+    public override object invoke(object deckId, object withJoker, object uuid)
+    {
+        NumCardsFn suits = new NumCardsFn();
+        suits.DeckId = deckId;
+        suits.uuid = uuid;
+        object cards = ((Clojure.IFn)suits).invoke(AllSuitsVar.getRawRoot());
+        if (withJoker is bool ? (bool)withJoker : withJoker != null)
+        {
+            SuitCardsFn jokers = new SuitCardsFn();
+            jokers.Suit = JKey;
+            jokers.DeckId = deckId;
+            jokers.uuid = uuid;
+            cards = ((Clojure.IFn)Clojure.RT.var("clojure.core", "concat").getRawRoot()).invoke(cards, ((Clojure.IFn)jokers).invoke(Clojure.RT.vector(BKey, RKey)));
+        }
+        return ((Clojure.IFn)Clojure.RT.var("clojure.core", "map").getRawRoot()).invoke(MapToPokerCardVar.getRawRoot(), cards);
     }
 
     /// <summary>

@@ -102,5 +102,18 @@ public class SourceSpanMetadata : Clojure.AFunction
     internal static readonly Clojure.Var MapVar = Clojure.RT.var("clojure.core", "map");
     internal static readonly Clojure.Var SeqVar = Clojure.RT.var("clojure.core", "seq");
 
+    /// <summary>
+    /// The inverse of str->cards: each card as deck id, suit and num without colons, joined by
+    /// single spaces; no cards give null.
+    /// </summary>
+    public override object invoke(object cards)
+    {
+        if (((Clojure.IFn)SeqVar.getRawRoot()).invoke(cards) == null)
+        {
+            return null;
+        }
+        return ((Clojure.IFn)JoinVar.getRawRoot()).invoke(" ", ((Clojure.IFn)MapVar.getRawRoot()).invoke(new CardToKeyString(), cards));
+    }
+
     public override bool HasArity(int arity) { if (arity != 1) { return false; } return true; }
 }

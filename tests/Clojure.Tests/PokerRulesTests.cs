@@ -32,5 +32,33 @@ namespace Clojure.Tests
             object props = Read("{:game-type :echo-test :seats 4}");
             Assert.Same(props, setup.invoke(props));
         }
+
+        [Fact]
+        public void CardReadsItsTextAndMatchesTheDeck()
+        {
+            Require("norsavel.poker-utils.card");
+            const string Ns = "norsavel.poker-utils.card";
+            object deck = Fn(Ns, "full-deck").invoke(0L, false);
+            Assert.Equal(52, RT.count(deck));
+            Assert.Equal(54, RT.count(Fn(Ns, "full-deck").invoke()));
+            object d3 = Fn(Ns, "card").invoke("d3");
+            Assert.Equal(K("d"), RT.get(d3, K("suit")));
+            Assert.Equal(K("3"), RT.get(d3, K("num")));
+            Assert.True(RT.booleanCast(Core("some", Core("set", RT.vector(d3)), deck)));
+            Assert.True(Util.equiv(Fn(Ns, "card").invoke("0D3"), d3));
+            Assert.False(Util.equiv(Fn(Ns, "card").invoke("1d3"), d3));
+            Assert.Equal(K("r"), RT.get(Fn(Ns, "card").invoke("jr"), K("num")));
+            var bad = Assert.ThrowsAny<System.Exception>(() => Fn(Ns, "card").invoke("zz"));
+            Assert.Equal("zz", RT.get(((IExceptionInfo)bad).getData(), K("card")));
+
+            object hand = Fn(Ns, "str->cards").invoke("0ha 1s2 ct", "u1");
+            Assert.Equal(3, RT.count(hand));
+            Assert.True(Util.equiv(Fn(Ns, "str->cards").invoke("0ha 1s2 0ct", "u1"), Fn(Ns, "str->cards").invoke(Fn(Ns, "cards->str").invoke(hand), "u1")));
+            Assert.False(Util.equiv(hand, Fn(Ns, "str->cards").invoke("0ha 1s2 ct")));
+            object hidden = Fn(Ns, "unknown-card").invoke(d3);
+            Assert.True(RT.booleanCast(Fn(Ns, "unknown-card?").invoke(hidden)));
+            Assert.False(RT.booleanCast(Fn(Ns, "unknown-card?").invoke(d3)));
+            Assert.Equal("\u2666" + "3", Core("pr-str", d3));
+        }
     }
 }

@@ -48,6 +48,15 @@ namespace clojure.lang
         /// <summary>Runs the registered bootstrap of lib once (again only if it threw); a lib already in *loaded-libs* or a clojure.* library needs nothing.</summary>
         public static void loadLib(Symbol lib)
         {
+            // One load at a time: another thread waits for a lib being loaded instead of seeing it
+            // half done, and *ns* (set by the bootstraps' in-ns) is not switched under it.
+            lock (loading) loadLibLocked(lib);
+        }
+
+        static readonly object loading = new object();
+
+        static void loadLibLocked(Symbol lib)
+        {
             string ns = lib.Name;
             string[] entry;
             lock (libs)
@@ -245,7 +254,7 @@ namespace clojure.lang
             if (coll is Indexed ix) return ix.nth(n);
             if (coll == null) return null;
             if (coll is string s) return s[n];
-            if (coll is IList l) return l[n];
+            if (coll is IList l && !(coll is Sequential)) return l[n];
             if (coll is IMapEntry e) return n == 0 ? e.key() : n == 1 ? e.val() : throw new ArgumentOutOfRangeException("n");
             if (coll is Sequential)
             {
@@ -261,7 +270,7 @@ namespace clojure.lang
             if (coll is Indexed ix) return ix.nth(n, notFound);
             if (coll == null || n < 0) return notFound;
             if (coll is string s) return n < s.Length ? (object)s[n] : notFound;
-            if (coll is IList l) return n < l.Count ? l[n] : notFound;
+            if (coll is IList l && !(coll is Sequential)) return n < l.Count ? l[n] : notFound;
             if (coll is Sequential)
             {
                 ISeq q = seq(coll);

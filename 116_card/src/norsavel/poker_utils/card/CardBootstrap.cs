@@ -40,6 +40,19 @@ public class ReferAndRequireFunction : AFunction
 	public ReferAndRequireFunction() : base()
 	{
 	}
+	public override Object invoke()
+	{
+		Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+		try
+		{
+			((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+			return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "clojure.string"), Keyword.intern(null, "as"), Symbol.intern(null, "str")));
+		}
+		finally
+		{
+			Var.popThreadBindings();
+		}
+	}
 	public override bool HasArity(int n)
 	{
 		if (n != 0)
@@ -61,6 +74,10 @@ public class RefOperationsFunction : AFunction
 	}
 	public RefOperationsFunction() : base()
 	{
+	}
+	public override Object invoke()
+	{
+		return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "norsavel.poker-utils.card"));
 	}
 	public override bool HasArity(int n)
 	{
@@ -818,6 +835,20 @@ public class CreateIdSeqFunction : AFunction
 	}
 	public CreateIdSeqFunction() : base()
 	{
+	}
+	/// <summary>
+	/// Body of the inner (for [num all-nums] ...): one card map for the first num, consed onto the
+	/// lazy rest. CurrentSeq holds the suit, CurrentChunk the deck id and DeckId the uuid, as
+	/// SuitCardsFn fills them.
+	/// </summary>
+	public override Object invoke()
+	{
+		ISeq nums = (ISeq)((IFn)SeqVar.getRawRoot()).invoke(SourceSeq);
+		if (nums == null)
+			return null;
+		Object num = ((IFn)FirstVar.getRawRoot()).invoke(nums);
+		Object id = ((IFn)CreateIdVar.getRawRoot()).invoke(((IFn)StrVar.getRawRoot()).invoke(((IFn)NameVar.getRawRoot()).invoke(CurrentSeq), ((IFn)NameVar.getRawRoot()).invoke(num)), CurrentChunk, DeckId);
+		return ((IFn)ConsVar.getRawRoot()).invoke(RT.mapUniqueKeys(SuitKeyword, CurrentSeq, NumKeyword, num, DeckIdKeyword, CurrentChunk, IdKeyword, id), ((IFn)Iterator).invoke(((IFn)RestVar.getRawRoot()).invoke(nums)));
 	}
 	public override bool HasArity(int n)
 	{
