@@ -43,6 +43,16 @@ public class CombinationsBuilder : clojure.lang.AFunction
     public CombinationsBuilder()
     {
     }
+    /// <summary>
+    /// Every way to split n of one num off om: for each num held at least n times, [taken, left].
+    /// </summary>
+    public override object invoke(object om, object n)
+    {
+        SplitByNumber split = new SplitByNumber();
+        split.om = om;
+        split.n = n;
+        return ((IFn)MapVar.getRawRoot()).invoke(split, ((IFn)NumsMoreVar.getRawRoot()).invoke(om, n));
+    }
     public override bool HasArity(int arity)
     {
         if (arity != 2)

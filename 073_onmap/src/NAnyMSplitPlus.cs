@@ -41,6 +41,16 @@ public class NAnyMSplitPlus : clojure.lang.AFunction
     public NAnyMSplitPlus()
     {
     }
+    /// <summary>
+    /// n of one num, then m of another, then any p of the rest: each as one onmap.
+    /// </summary>
+    public override object invoke(object om, object n, object m, object p)
+    {
+        NAnyMMapPlus plus = new NAnyMMapPlus();
+        plus.m = m;
+        plus.p = p;
+        return ((IFn)MapcatVar.getRawRoot()).invoke(plus, ((IFn)SplitOnVar.getRawRoot()).invoke(om, n));
+    }
     public override bool HasArity(int arity)
     {
         if (arity != 4)

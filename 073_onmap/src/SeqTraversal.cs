@@ -24,6 +24,25 @@ public class SeqTraversal : clojure.lang.AFunction
     public SeqTraversal()
     {
     }
+    /// <summary>
+    /// From [chosen remaining], every state that chooses one more of remaining, keeping the order:
+    /// the head chosen, then the states that skip it.
+    /// </summary>
+    public override object invoke(object state)
+    {
+        object chosen = ((IFn)NthVar.getRawRoot()).invoke(state, 0L, null);
+        ISeq remaining = (ISeq)((IFn)SeqVar.getRawRoot()).invoke(((IFn)NthVar.getRawRoot()).invoke(state, 1L, null));
+        if (remaining == null)
+        {
+            return null;
+        }
+        LazyStepFn body = new LazyStepFn();
+        body.chosen = chosen;
+        body.head = ((IFn)FirstVar.getRawRoot()).invoke(remaining);
+        body.rest = (ISeq)((IFn)NextVar.getRawRoot()).invoke(remaining);
+        body.step = this;
+        return new LazySeq(body);
+    }
     public override bool HasArity(int arity)
     {
         if (arity != 1)

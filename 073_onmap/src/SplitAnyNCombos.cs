@@ -41,6 +41,15 @@ public class SplitAnyNCombos : clojure.lang.AFunction
     public SplitAnyNCombos()
     {
     }
+    /// <summary>
+    /// n of one num and any m of the rest, each as one onmap.
+    /// </summary>
+    public override object invoke(object om, object n, object m)
+    {
+        PlusAnyNGroups plus = new PlusAnyNGroups();
+        plus.m = m;
+        return ((IFn)MapcatVar.getRawRoot()).invoke(plus, ((IFn)SplitOnVar.getRawRoot()).invoke(om, n));
+    }
     public override bool HasArity(int arity)
     {
         if (arity != 3)

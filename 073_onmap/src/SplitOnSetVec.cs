@@ -44,6 +44,15 @@ public class SplitOnSetVec : clojure.lang.AFunction
     public SplitOnSetVec()
     {
     }
+    /// <summary>
+    /// n of one num and m of another, each as one onmap, without repeats.
+    /// </summary>
+    public override object invoke(object om, object n, object m)
+    {
+        SplitOnMapFn plus = new SplitOnMapFn();
+        plus.m = m;
+        return ((IFn)VecVar.getRawRoot()).invoke(((IFn)SetVar.getRawRoot()).invoke(((IFn)MapcatVar.getRawRoot()).invoke(plus, ((IFn)SplitOnVar.getRawRoot()).invoke(om, n))));
+    }
     public override bool HasArity(int arity)
     {
         if (arity != 3)

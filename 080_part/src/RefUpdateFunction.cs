@@ -6,6 +6,10 @@ public class RefUpdateFunction : AFunction
     /// <summary>
     /// Reports only the zero-argument arity; the Vars are resolved once per type.
     /// </summary>
+    public override object invoke()
+    {
+        return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "norsavel.poker-utils.combination.rank"));
+    }
     public override bool HasArity(int n)
     {
         return n == 0;

@@ -1,8 +1,7 @@
 using clojure.lang;
 
 /// <summary>
-/// Function object holding interned keywords and vars; only HasArity is overridden, declaring arity
-/// one.
+/// Function object holding interned keywords and vars, of arity one.
 /// </summary>
 public class SourceSpanKeys : AFunction
 {
@@ -49,6 +48,14 @@ public class SourceSpanKeys : AFunction
         Filter = RT.var("clojure.core", "filter");
         AnyN = RT.var("norsavel.poker-utils.combination.onmap", "any-n");
         NumsEqual = RT.var("norsavel.poker-utils.combination.onmap", "-nums-equal");
+    }
+
+    /// <summary>
+    /// Every onmap of 5 nums, each held once.
+    /// </summary>
+    public override object invoke(object om)
+    {
+        return ((IFn)Filter.getRawRoot()).invoke(new SingleNumberCountCheck(), ((IFn)AnyN.getRawRoot()).invoke(om, 5L));
     }
 
     public override bool HasArity(int f)

@@ -30,10 +30,18 @@ public class CompareBySuit : AFunction
     {
     }
 
+    /// <summary>
+    /// By the suits' poker ranks, suit-map-poker.
+    /// </summary>
+    public override object invoke(object card1, object card2)
+    {
+        SuitRankCompare comparator = new SuitRankCompare();
+        return ((IFn)this).invoke(card1, card2, comparator);
+    }
+
     public override object invoke(object card1, object card2, object comparator)
     {
         // Compares only the :suit values of the two cards, using the comparator passed in.
-        // HasArity also admits two arguments, but only the three-argument form is defined here.
         return ((IFn)comparator).invoke(((IFn)SuitKey).invoke(card1), ((IFn)SuitKey).invoke(card2));
     }
 
@@ -352,6 +360,20 @@ public class CardGroupReducer : AFunction
     {
     }
 
+    /// <summary>
+    /// Every choice of n cards of one num: the cards grouped by num, the groups holding at least n,
+    /// any n of each.
+    /// </summary>
+    public override object invoke(object n, object cards)
+    {
+        CountAtLeast atLeast = new CountAtLeast();
+        atLeast.MinCount = n;
+        VecAnyN anyN = new VecAnyN();
+        anyN.Count = n;
+        object groups = ((IFn)ValsVar.getRawRoot()).invoke(((IFn)ReduceVar.getRawRoot()).invoke(new TallyNumOfCardCopy(), PersistentArrayMap.EMPTY, cards));
+        return ((IFn)MapcatVar.getRawRoot()).invoke(anyN, ((IFn)FilterVar.getRawRoot()).invoke(atLeast, groups));
+    }
+
    
 
     public override bool HasArity(int arity)
@@ -557,6 +579,16 @@ public class MapToSetCards : AFunction
     {
     }
 
+    /// <summary>
+    /// A partial choice extended by each card of coll in turn.
+    /// </summary>
+    public override object invoke(object chosen)
+    {
+        ConjWith conj = new ConjWith();
+        conj.Target = chosen;
+        return ((IFn)MapVar.getRawRoot()).invoke(conj, coll);
+    }
+
    
 
     public override bool HasArity(int arity)
@@ -596,6 +628,16 @@ public class MapcatMapConj : AFunction
     }
     public MapcatMapConj()
     {
+    }
+
+    /// <summary>
+    /// Reduce step of the product: every partial choice extended by every card of the next group.
+    /// </summary>
+    public override object invoke(object choices, object cards)
+    {
+        MapToSetCards extend = new MapToSetCards();
+        extend.coll = cards;
+        return ((IFn)MapcatVar.getRawRoot()).invoke(extend, choices);
     }
 
    
@@ -641,6 +683,14 @@ public class ReduceMapcatSecond : AFunction
     }
     public ReduceMapcatSecond()
     {
+    }
+
+    /// <summary>
+    /// From a run of [num cards] groups, every choice of one card per group.
+    /// </summary>
+    public override object invoke(object groups)
+    {
+        return ((IFn)ReduceVar.getRawRoot()).invoke(new MapcatMapConj(), RT.vector(PersistentVector.EMPTY), ((IFn)MapVar.getRawRoot()).invoke(SecondVar.getRawRoot(), groups));
     }
 
    
@@ -820,6 +870,23 @@ public class SortRankGroups : AFunction
     {
     }
 
+    /// <summary>
+    /// Every straight of n cards: the cards grouped by num and sorted by poker rank (with a-low
+    /// also an ace group in front), each run of n groups whose ranks follow on, one card per group.
+    /// </summary>
+    public override object invoke(object n, object cards, object aLow)
+    {
+        object groups = ((IFn)SortByVar.getRawRoot()).invoke(FirstVar.getRawRoot(), CompareRankVar.getRawRoot(), ((IFn)ReduceVar.getRawRoot()).invoke(new TallyNumOfCard(), PersistentArrayMap.EMPTY, cards));
+        if (RT.booleanCast(aLow))
+        {
+            groups = ((IFn)ConcatVar.getRawRoot()).invoke(((IFn)FilterVar.getRawRoot()).invoke(new FirstIsKeyA(), groups), groups);
+        }
+        StraightGapLength follows = new StraightGapLength();
+        follows.Count = n;
+        follows.Fallback = aLow;
+        return ((IFn)MapcatVar.getRawRoot()).invoke(new ReduceMapcatSecond(), ((IFn)FilterVar.getRawRoot()).invoke(follows, ((IFn)PartitionVar.getRawRoot()).invoke(n, 1L, groups)));
+    }
+
    
 
     public override bool HasArity(int arity)
@@ -967,6 +1034,15 @@ public class ReverseSuitGroups : AFunction
     }
     public ReverseSuitGroups()
     {
+    }
+
+    /// <summary>
+    /// Every flush: the cards grouped by suit, any 5 of each suit.
+    /// </summary>
+    public override object invoke(object cards)
+    {
+        object groups = ((IFn)ValsVar.getRawRoot()).invoke(((IFn)ReduceVar.getRawRoot()).invoke(new TallySuitOfCard(), PersistentArrayMap.EMPTY, cards));
+        return ((IFn)MapcatVar.getRawRoot()).invoke(new VecAnyFive(), ((IFn)MapVar.getRawRoot()).invoke(ReverseVar.getRawRoot(), groups));
     }
 
    

@@ -60,5 +60,36 @@ namespace Clojure.Tests
             Assert.False(RT.booleanCast(Fn(Ns, "unknown-card?").invoke(d3)));
             Assert.Equal("\u2666" + "3", Core("pr-str", d3));
         }
+
+        [Fact]
+        public void PokerCombinationsFindTheHands()
+        {
+            Require("norsavel.poker-utils.combination");
+            Require("norsavel.poker-utils.gen");
+            const string Ns = "norsavel.poker-utils.combination";
+            IFn cards = Fn("norsavel.poker-utils.card", "str->cards");
+            object hand = cards.invoke("s3 h3 d3 c9 h9 sa s4 s5 s2 st");
+            System.Func<object, int> n = x => RT.count(Core("vec", x));
+            Assert.Equal(1, n(Fn(Ns, "simples").invoke(3L, hand)));
+            Assert.Equal(4, n(Fn(Ns, "simples").invoke(2L, hand)));
+            Assert.Equal(1, n(Fn(Ns, "full-houses").invoke(hand)));
+            Assert.Equal(0, n(Fn(Ns, "four-of-a-kind").invoke(hand)));
+            Assert.Equal(1, n(Fn(Ns, "four-of-a-kind").invoke(cards.invoke("s7 h7 d7 c7 h9"))));
+            // a 2 3 4 5 only when the ace may be low; one card of each num, three 3s to choose from
+            Assert.Equal(0, n(Fn(Ns, "straights").invoke(hand)));
+            Assert.Equal(3, n(Fn(Ns, "straights").invoke(hand, true)));
+            Assert.Equal(1, n(Fn(Ns, "straights").invoke(cards.invoke("ht hj hq hk ha"))));
+            Assert.Equal(1, n(Fn(Ns, "straight-flushes").invoke(hand, true)));
+            Assert.Equal(6, n(Fn(Ns, "flushes").invoke(hand)));
+            Assert.True(RT.booleanCast(Fn(Ns, "same-suit?").invoke(cards.invoke("s3 sa"))));
+            Assert.True(Numbers.isPos(Fn(Ns, "compare-poker-cards").invoke(Fn("norsavel.poker-utils.card", "card").invoke("s2"), Fn("norsavel.poker-utils.card", "card").invoke("h2"))));
+            Assert.True(Numbers.isNeg(Fn(Ns, "compare-poker-cards").invoke(Fn("norsavel.poker-utils.card", "card").invoke("sk"), Fn("norsavel.poker-utils.card", "card").invoke("ca"))));
+
+            object om = Fn("norsavel.poker-utils.combination.onmap", "onmap-of").invoke(Read("[:3 :3 :9 :3 :a]"));
+            Assert.True(Util.equiv(Read("#{:3}"), Core("set", Fn("norsavel.poker-utils.combination.onmap", "nums-more").invoke(om, 2L))));
+            Assert.Equal(5L, Fn("norsavel.poker-utils.combination.onmap", "count-om").invoke(om));
+            Assert.ThrowsAny<System.Exception>(() => Fn("norsavel.poker-utils.combination.onmap", "-remove").invoke(om, K("k")));
+            Assert.Equal(52, RT.count(Fn("norsavel.poker-utils.gen", "full-deck").invoke(Read("{:with-joker? false :nb-decks 1}"))));
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace a.poker_utils
             Var var = clojure.lang.RT.var("norsavel.poker-utils.gen", "*num->rank*");
             // Ranks are not contiguous: "2" maps to 16, above "a" at 14, and "b" and "r" map to 18
             // and 20, so neighbours in this map are not always one apart.
-            var.bindRoot((object)(APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[28]
+            var.bindRoot((object)(APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[30]
             {
                 Keyword.intern((string) null, "q"),
                 (object) 12L,
@@ -48,7 +48,7 @@ namespace a.poker_utils
                 Keyword.intern((string) null, "a"),
                 (object) 14L
             }));
-            var.setMeta((IPersistentMap)(APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[6]
+            var.setMeta((IPersistentMap)(APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[10]
             {
                 Keyword.intern((string) null, "dynamic"),
                 Magic.Constants.True,

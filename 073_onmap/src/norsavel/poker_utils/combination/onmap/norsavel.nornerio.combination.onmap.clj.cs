@@ -89,6 +89,11 @@ public class RefOperations : AFunction
 	{
 	}
 
+	public override object invoke()
+	{
+		return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern((string)null, "norsavel.poker-utils.combination.onmap"));
+	}
+
 	public override bool HasArity(int arity)
 	{
 		return arity == 0;
