@@ -27,6 +27,20 @@ public class RequireFunction : clojure.lang.AFunction
     {
     }
 
+    public override object invoke()
+    {
+        clojure.lang.Var.pushThreadBindings(clojure.lang.PersistentArrayMap.EMPTY);
+        try
+        {
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
+            return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "clojure.core.protocols"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "p")));
+        }
+        finally
+        {
+            clojure.lang.Var.popThreadBindings();
+        }
+    }
+
     /// <summary>
     /// Only the zero-argument arity is reported.
     /// </summary>
