@@ -15,6 +15,17 @@ public class HandRankMatcher : AFunction {
     internal static Var RankDefaultVar;
     internal static Var OnmapOfVar;
     internal static Var EqualsVar;
+    /// <summary>
+    /// The num that ranks a combination of this type from the onmap of its nums: a 2 3 4 5 with
+    /// the ace ranks as a straight to the 5; otherwise rank-default.
+    /// </summary>
+    public override object invoke(object typeName, object om) {
+        if ((Util.equiv(StraightKeyword, typeName) || Util.equiv(StraightFlushKeyword, typeName))
+            && RT.booleanCast(((IFn)EqualsVar.getRawRoot()).invoke(om, ((IFn)OnmapOfVar.getRawRoot()).invoke(RT.vector(AceKeyword, TwoKeyword, ThreeKeyword, FourKeyword, FiveKeyword))))) {
+            return FiveKeyword;
+        }
+        return ((IFn)RankDefaultVar.getRawRoot()).invoke(typeName, om);
+    }
     public override bool HasArity(int arity) {
         switch (arity) {
         case 2:

@@ -12,6 +12,15 @@ public class NamespaceLoader : AFunction {
     }
     public NamespaceLoader() {
     }
+    public override object invoke() {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try {
+            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+            return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "norsavel.poker-utils.combination.rank"), Keyword.intern(null, "as"), Symbol.intern(null, "p-rank")), RT.vector(Symbol.intern(null, "norsavel.poker-utils.combination.onmap"), Keyword.intern(null, "as"), Symbol.intern(null, "om")));
+        } finally {
+            Var.popThreadBindings();
+        }
+    }
     public override bool HasArity(int arity) {
         switch (arity) {
         case 0:

@@ -16,6 +16,14 @@ public class NumMapBuilder : AFunction {
     internal static Var OnmapAddVar;
     internal static Var ReduceVar;
     internal static Var CompareNumVar;
+    /// <summary>
+    /// The onmap of nums whose per-count sets sort by compare-num under rank-map.
+    /// </summary>
+    public override object invoke(object nums, object rankMap) {
+        NumComparer compare = new NumComparer();
+        compare.extraArg = rankMap;
+        return ((IFn)ReduceVar.getRawRoot()).invoke(OnmapAddVar.getRawRoot(), ((IFn)OnmapEmptyVar.getRawRoot()).invoke(compare), nums);
+    }
     public override bool HasArity(int arity) {
         switch (arity) {
         case 2:

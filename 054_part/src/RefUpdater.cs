@@ -13,6 +13,9 @@ public class RefUpdater : AFunction {
     }
     public RefUpdater() {
     }
+    public override object invoke() {
+        return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "norsavel.big-two.combination.rank"));
+    }
     public override bool HasArity(int arity) {
         switch (arity) {
         case 0:

@@ -77,6 +77,10 @@ public class CoreVarHolder : AFunction{
 	public CoreVarHolder() {
 	}
 
+	public override object invoke() {
+		return ((IFn)(object)CommuteVar.getRawRoot()).invoke(((IFn)(object)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern((string)null, "norsavel.big-two.combination.strength"));
+	}
+
 	public override bool HasArity(int ___arity) {
 		if (___arity != 0) {
 			return false;

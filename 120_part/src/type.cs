@@ -25,6 +25,18 @@ public class ReferRequireFn : clojure.lang.AFunction {
         ReferVar = clojure.lang.RT.var("clojure.core", "refer");
         RequireVar = clojure.lang.RT.var("clojure.core", "require");
     }
+    public override object invoke() {
+        clojure.lang.Var.pushThreadBindings(clojure.lang.PersistentArrayMap.EMPTY);
+        try {
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
+            return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(
+                clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "norsavel.poker-utils.combination"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "p-combi")),
+                clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "norsavel.big-two.combination.rank"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "rank")),
+                clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "norsavel.big-two.combination.strength"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "s")));
+        } finally {
+            clojure.lang.Var.popThreadBindings();
+        }
+    }
     public override bool HasArity(int arity){
         if(arity != 0) {
             return false;
@@ -44,6 +56,9 @@ public class RefOpsFn : clojure.lang.AFunction {
         CommuteVar = clojure.lang.RT.var("clojure.core", "commute");
         ConjVar = clojure.lang.RT.var("clojure.core", "conj");
         DerefVar = clojure.lang.RT.var("clojure.core", "deref");
+    }
+    public override object invoke() {
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "norsavel.big-two.combination.type"));
     }
     public override bool HasArity(int arity){
         if(arity != 0) {
@@ -239,6 +254,12 @@ public class RecordKeysFn : clojure.lang.AFunction {
         ReduceVar = clojure.lang.RT.var("clojure.core", "reduce");
         AssocVar = clojure.lang.RT.var("clojure.core", "assoc");
     }
+    /// <summary>
+    /// The types by :name.
+    /// </summary>
+    public override object invoke(object types) {
+        return ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(new NameAssocFn(), clojure.lang.PersistentArrayMap.EMPTY, types);
+    }
     public override bool HasArity(int arity){
         if(arity != 1) {
             return false;
@@ -321,6 +342,12 @@ public class RecordMetaKeysFn : clojure.lang.AFunction {
         ReduceVar = clojure.lang.RT.var("clojure.core", "reduce");
         ConjVar = clojure.lang.RT.var("clojure.core", "conj");
         SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+    }
+    /// <summary>
+    /// The types grouped by :cards-cnt, each group in the order given.
+    /// </summary>
+    public override object invoke(object types) {
+        return ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(new CardsCountReduceFn(), clojure.lang.PersistentArrayMap.EMPTY, types);
     }
     public override bool HasArity(int arity){
         if(arity != 1) {
