@@ -75,6 +75,11 @@ static RefFunctions()
 
 public RefFunctions() {}
 
+public override Object invoke()
+{
+    return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "norsavel.big-two.combination"));
+}
+
 public override bool HasArity(int x)
 {
 if(x == 0)
@@ -634,6 +639,16 @@ static OnmapOfCompare()
 
 public OnmapOfCompare() {}
 
+/// <summary>
+/// The onmap of nums whose per-count sets sort by compare-num under rank-map.
+/// </summary>
+public override Object invoke(Object nums, Object rankMap)
+{
+    NumComparer compare = new NumComparer();
+    compare.CompareOptions = rankMap;
+    return ((IFn)OnmapOfVar.getRawRoot()).invoke(nums, compare);
+}
+
 public override bool HasArity(int x)
 {
 if(x == 2)
@@ -701,6 +716,19 @@ static InvalidCombinationError()
 }
 
 public InvalidCombinationError() {}
+
+/// <summary>
+/// The combinations of the named type the cards hold, by the type's :f-all; a name the types do
+/// not know throws ex-info with the cards and the name.
+/// </summary>
+public override Object invoke(Object cards, Object types, Object typeName)
+{
+    object type = RT.get(((IFn)NameTypeVar.getRawRoot()).invoke(types), typeName);
+    object fAll = RT.get(type, FAllKey);
+    if (fAll == null)
+        throw (Exception)((IFn)ExInfoVar.getRawRoot()).invoke("No such combination type", RT.mapUniqueKeys(CardsKey, cards, TypeNameKey, typeName));
+    return ((IFn)fAll).invoke(cards);
+}
 
 public override bool HasArity(int x)
 {
@@ -928,6 +956,16 @@ static ExpandFrequencies()
 }
 
 public ExpandFrequencies() {}
+
+/// <summary>
+/// What coll1 holds beyond coll2, each item as often as it is left over.
+/// </summary>
+public override Object invoke(Object coll1, Object coll2)
+{
+    RemainingFrequency remaining = new RemainingFrequency();
+    remaining.freq2 = ((IFn)FrequenciesVar.getRawRoot()).invoke(coll2);
+    return ((IFn)MapcatVar.getRawRoot()).invoke(new RepeatByCount(), ((IFn)MapVar.getRawRoot()).invoke(remaining, ((IFn)FrequenciesVar.getRawRoot()).invoke(coll1)));
+}
 
 public override bool HasArity(int x)
 {

@@ -12,7 +12,7 @@ namespace norsavel.big_two.combination
     /// Record of a Big Two combination with two fixed fields, types-def and cards. Any other keys
     /// are stored in __extmap. Every update returns a new instance.
     /// </summary>
-    public class BTCombination : Associative, Combination, IObj, IPersistentMap, Hand, ILookup, System.Collections.IDictionary, IPersistentCollection, Datafiable, IRecord, IHashEq, IKeywordLookup, Counted
+    public partial class BTCombination : Associative, Combination, IObj, IPersistentMap, Hand, ILookup, System.Collections.IDictionary, IPersistentCollection, Datafiable, IRecord, IHashEq, IKeywordLookup, Counted
     {
         static BTCombination()
         {

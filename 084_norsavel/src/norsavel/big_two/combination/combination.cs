@@ -10,6 +10,7 @@ public class CombinationMetaFunction : Clojure.AFunction {
     internal static Clojure.Keyword EndLineKeyword;
     internal static Clojure.Keyword StartColumnKeyword;
     internal static Clojure.Keyword TypesDefKeyword;
+    internal static Clojure.Keyword CardsKeyword = Clojure.Keyword.intern((string)null, "cards");
     internal static Clojure.Var IdentityVar;
     internal static Clojure.Var MapcatVar;
     internal static Clojure.Var ChunkFirstVar;
@@ -77,6 +78,20 @@ public class CombinationMetaFunction : Clojure.AFunction {
               {
     }
 
+    /// <summary>
+    /// Every combination of the given types the hand holds, as [combination type [count
+    /// strength]], weakest first.
+    /// </summary>
+    public override object invoke(object hand, object types) {
+        TypedCombiFilter ofType = new TypedCombiFilter();
+        ofType.combi = CombinationMetaFunction.CardsKeyword.invoke(hand);
+        ofType.typeKey = ((Clojure.IFn)Clojure.RT.var("norsavel.big-two.combination", "-type-table").getRawRoot()).invoke(hand);
+        CombiToVector toVector = new CombiToVector();
+        toVector.typeId = CombinationMetaFunction.TypesDefKeyword.invoke(hand);
+        object combis = ((Clojure.IFn)CombinationMetaFunction.MapvVar.getRawRoot()).invoke(toVector, ((Clojure.IFn)CombinationMetaFunction.MapcatVar.getRawRoot()).invoke(ofType, types));
+        return ((Clojure.IFn)Clojure.RT.var("clojure.core", "sort-by").getRawRoot()).invoke(CombinationMetaFunction.LastVar.getRawRoot(), Clojure.RT.var("clojure.core", "compare").getRawRoot(), combis);
+    }
+
 
     public override bool HasArity(int arity) {
         if (arity != 2) {
@@ -111,6 +126,10 @@ public class CombinationBeatsFunction : Clojure.AFunction {
               {
     }
 
+
+    public override object invoke(object @this, object other) {
+        return this.invoke(@this, ((Clojure.IFn)(object)CombinationBeatsFunction.TypeVar.getRawRoot()).invoke(@this), other, ((Clojure.IFn)(object)CombinationBeatsFunction.TypeVar.getRawRoot()).invoke(other));
+    }
 
     public override object invoke(object @this, object combi, object other, object otherCombi) {
         // A null :cards-cnt on otherCombi means there is nothing to beat, so any combination wins.
@@ -160,8 +179,7 @@ public class CombinationBeatsFunction : Clojure.AFunction {
     }
 
     public override bool HasArity(int arity) {
-        // Accepts both 2 and 4 arguments, but only the 4-argument invoke is overridden here. A
-        // 2-argument call falls through to the AFunction base.
+        // Two arguments are the combinations alone; their types are looked up.
         if (arity != 2 && arity != 4) {
             return false;
         }
@@ -323,6 +341,26 @@ public class BeatableCombinationsFunction : Clojure.AFunction {
               {
     }
 
+    /// <summary>
+    /// The distinct combinations of the hand that beat the one on the table; with nothing on the
+    /// table, every combination the hand holds.
+    /// </summary>
+    public override object invoke(object hand, object other) {
+        object otherType = ((Clojure.IFn)(object)BeatableCombinationsFunction.TypeVar.getRawRoot()).invoke(other);
+        object types = ((Clojure.IFn)(object)BeatableCombinationsFunction.TypeTableVar.getRawRoot()).invoke(hand);
+        object cnt = BeatableCombinationsFunction.CardsCntKeyword.invoke(otherType);
+        if (cnt != null && !Clojure.Numbers.isZero(cnt)) {
+            CardCountMatchesPredicate sameCount = new CardCountMatchesPredicate();
+            sameCount.ExpectedCardCount = cnt;
+            types = ((Clojure.IFn)(object)BeatableCombinationsFunction.FilterVar.getRawRoot()).invoke(sameCount, types);
+        }
+        CanBeatCombinationFunction beats = new CanBeatCombinationFunction();
+        beats.other = other;
+        beats.BeatOptions = otherType;
+        object combis = ((Clojure.IFn)(object)BeatableCombinationsFunction.AllCombisVar.getRawRoot()).invoke(hand, types);
+        return ((Clojure.IFn)(object)BeatableCombinationsFunction.DistinctVar.getRawRoot()).invoke(((Clojure.IFn)(object)BeatableCombinationsFunction.MapVar.getRawRoot()).invoke(BeatableCombinationsFunction.FirstVar.getRawRoot(), ((Clojure.IFn)(object)BeatableCombinationsFunction.FilterVar.getRawRoot()).invoke(beats, combis)));
+    }
+
 
     public override bool HasArity(int arity) {
         if (arity != 2) {
@@ -459,6 +497,19 @@ public class CombinationSeqState : Clojure.AFunction {
 
     public CombinationSeqState()
               {
+    }
+
+    /// <summary>
+    /// One step of the lazy map: the first combination as {:combi :cnt :strength}, then the rest.
+    /// </summary>
+    public override object invoke() {
+        Clojure.ISeq s = (Clojure.ISeq)((Clojure.IFn)(object)CombinationSeqState.SeqVar.getRawRoot()).invoke(this.Source);
+        if (s == null) {
+            return null;
+        }
+        object combi = ((Clojure.IFn)(object)CombinationSeqState.FirstVar.getRawRoot()).invoke(s);
+        object entry = Clojure.RT.mapUniqueKeys(CombinationSeqState.CombiKeyword, combi, CombinationSeqState.CntKeyword, (long)Clojure.RT.count(CombinationSeqState.CardsKeyword.invoke(combi)), CombinationSeqState.StrengthKeyword, ((Clojure.IFn)(object)CombinationSeqState.StrengthVar.getRawRoot()).invoke(combi));
+        return ((Clojure.IFn)(object)CombinationSeqState.ConsVar.getRawRoot()).invoke(entry, ((Clojure.IFn)this.IteratorFunction).invoke(((Clojure.IFn)(object)CombinationSeqState.RestVar.getRawRoot()).invoke(s)));
     }
 
 
