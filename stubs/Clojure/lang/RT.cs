@@ -254,7 +254,7 @@ namespace clojure.lang
             if (coll is Indexed ix) return ix.nth(n);
             if (coll == null) return null;
             if (coll is string s) return s[n];
-            if (coll is IList l) return l[n];
+            if (coll is IList l && !(coll is Sequential)) return l[n];
             if (coll is IMapEntry e) return n == 0 ? e.key() : n == 1 ? e.val() : throw new ArgumentOutOfRangeException("n");
             if (coll is Sequential)
             {
@@ -270,7 +270,7 @@ namespace clojure.lang
             if (coll is Indexed ix) return ix.nth(n, notFound);
             if (coll == null || n < 0) return notFound;
             if (coll is string s) return n < s.Length ? (object)s[n] : notFound;
-            if (coll is IList l) return n < l.Count ? l[n] : notFound;
+            if (coll is IList l && !(coll is Sequential)) return n < l.Count ? l[n] : notFound;
             if (coll is Sequential)
             {
                 ISeq q = seq(coll);
