@@ -22,6 +22,15 @@ public class StateRefOps : clojure.lang.AFunction
     }
 
     /// <summary>
+    /// Adds norsavel.big-two.state to *loaded-libs*; commute needs the transaction the ns form
+    /// runs it in.
+    /// </summary>
+    public override object invoke()
+    {
+        return ((clojure.lang.IFn) StateRefOps.CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn) StateRefOps.DerefVar.getRawRoot()).invoke((object) clojure.lang.RT.var("clojure.core", "*loaded-libs*")), StateRefOps.ConjVar.getRawRoot(), (object) clojure.lang.Symbol.intern((string) null, "norsavel.big-two.state"));
+    }
+
+    /// <summary>
     /// Reports arity 0 only.
     /// </summary>
     public override bool HasArity(int i)

@@ -264,6 +264,35 @@ public class PenaltySpanRenderer:clojure.lang.AFunction
   {
       public PenaltySpanRenderer(){
       }
+      /// <summary>
+      /// update-players: the player at :next-pos loses the played cards and is flagged
+      /// penalty-single? when the play falls under that rule; when the move ends the game every
+      /// player still holding the rules' :penalty-card is flagged penalty-card?.
+      /// </summary>
+      public override object invoke(object stateArg,object move){
+          object isSeq=((clojure.lang.IFn)(object)PenaltySpanRenderer.SeqPredVar.getRawRoot()).invoke(stateArg);
+          object p=(isSeq is bool ? (bool)isSeq : isSeq != null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)PenaltySpanRenderer.SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateArg)):stateArg;
+          object state=p;
+          object players=clojure.lang.RT.get(p,(object)PenaltySpanRenderer.PlayersKey);
+          object nextPos=clojure.lang.RT.get(p,(object)PenaltySpanRenderer.NextPosKey);
+          object rules=clojure.lang.RT.get(p,(object)PenaltySpanRenderer.RulesKey);
+          object player=clojure.lang.RT.get(players,nextPos);
+          object hand=((clojure.lang.IFn)(object)PenaltySpanRenderer.HandOfVar.getRawRoot()).invoke(state,nextPos);
+          object penaltySingle=((clojure.lang.IFn)(object)PenaltySpanRenderer.PenaltySingleKey).invoke(player);
+          if(!(penaltySingle is bool ? (bool)penaltySingle : penaltySingle != null)){
+              penaltySingle=((clojure.lang.IFn)(object)PenaltySpanRenderer.PenaltySingleVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)PenaltySpanRenderer.CardsKey).invoke(move),state);
+          }
+          object updated=((clojure.lang.IFn)(object)PenaltySpanRenderer.AssocVar.getRawRoot()).invoke(players,nextPos,(object)new norsavel.big_two.state.BTPlayer((object)((clojure.lang.IFn)(object)PenaltySpanRenderer.MinusVar.getRawRoot()).invoke(hand,move),(object)(clojure.lang.RT.booleanCast(penaltySingle)?Magic.Constants.True:Magic.Constants.False),player is norsavel.big_two.state.BTPlayer ? ((norsavel.big_two.state.BTPlayer)player).PenaltyCard : null));
+          object lastMove=((clojure.lang.IFn)(object)PenaltySpanRenderer.LastMoveVar.getRawRoot()).invoke(state,move);
+          object penaltyCard=((clojure.lang.IFn)(object)PenaltySpanRenderer.PenaltyCardKey).invoke(rules);
+          if(!(lastMove is bool ? (bool)lastMove : lastMove != null) || penaltyCard==null){
+              return updated;
+          }
+          PenaltyPlayerMapper mapper=new PenaltyPlayerMapper();
+          mapper.State=lastMove;
+          mapper.rules=rules;
+          return ((clojure.lang.IFn)(object)PenaltySpanRenderer.MapvVar.getRawRoot()).invoke((object)mapper,updated);
+      }
       public override bool HasArity(int i){
           if(i!=2){
               return false;

@@ -48,6 +48,19 @@ public class NamespaceSetup : AFunction
   public NamespaceSetup()
   {
   }
+  public override object invoke()
+  {
+    Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+    try
+    {
+      ((IFn)(object)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
+      return ((IFn)(object)RequireVar.getRawRoot()).invoke((object)clojure.lang.RT.vector(clojure.lang.Symbol.intern((string)null, "clojure.set"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "set")));
+    }
+    finally
+    {
+      Var.popThreadBindings();
+    }
+  }
   /// <summary>
   /// This function takes no arguments.
   /// </summary>

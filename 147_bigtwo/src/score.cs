@@ -23,6 +23,12 @@ public class SingleRuleScoreSetup : global::clojure.lang.AFunction {
         MkScoreSingleRuleVar = RT.var("norsavel.big-two.score", "mk-score-single-rule");
     }
     public SingleRuleScoreSetup () { }
+    /// <summary>The [type opts] of a round rule as the rule map mk-score-single-rule takes.</summary>
+    public override object invoke(object rule) {
+        object type = ((IFn) NthVar.getRawRoot()).invoke(rule, 0L, null);
+        object opts = ((IFn) NthVar.getRawRoot()).invoke(rule, 1L, null);
+        return ((IFn) MkScoreSingleRuleVar.getRawRoot()).invoke(RT.mapUniqueKeys(TypeKeyword, type, OptsKeyword, opts));
+    }
     /// <summary>
     /// Only one-argument calls are accepted; every other argument count reports false.
     /// </summary>
@@ -124,6 +130,21 @@ public class InitialScoreState : global::clojure.lang.AFunction {
         UpdateInVar = RT.var("clojure.core", "update-in");
     }
     public InitialScoreState () { }
+    /// <summary>
+    /// Opens a round on `score` (a fresh score when nil): a zero record per player and an empty
+    /// last-round detail, then applies each rule fn of `Initial` with the `histories`.
+    /// </summary>
+    public override object invoke(object score, object histories) {
+        int n = RT.count(PlayersKeyword.invoke(histories));
+        object zeros = ((IFn) VecVar.getRawRoot()).invoke(((IFn) RepeatVar.getRawRoot()).invoke((long) n, 0L));
+        FallbackIfFalsy fresh = new FallbackIfFalsy();
+        fresh.Fallback = RT.mapUniqueKeys(RoundsKeyword, RT.mapUniqueKeys(TotalKeyword, zeros, RecordsKeyword, PersistentVector.EMPTY));
+        object opened = ((IFn) UpdateInVar.getRawRoot()).invoke(fresh.invoke(score), RT.vector(RoundsKeyword, RecordsKeyword), ConjVar.getRawRoot(), zeros);
+        opened = ((IFn) AssocVar.getRawRoot()).invoke(opened, LastRoundDetailKeyword, ((IFn) VecVar.getRawRoot()).invoke(((IFn) RepeatVar.getRawRoot()).invoke((long) n, RT.mapUniqueKeys(TotalKeyword, 0L))));
+        ContextApplier apply = new ContextApplier();
+        apply.Context = histories;
+        return ((IFn) ReduceVar.getRawRoot()).invoke(apply, opened, Initial);
+    }
 
     /// <summary>
     /// Accepts exactly two arguments; any other count reports false.
@@ -229,6 +250,9 @@ public class FinalScoreAssoc : global::clojure.lang.AFunction {
         FinalRulePointsVar = RT.var("norsavel.big-two.score", "final-rule-points");
     }
     public FinalScoreAssoc () { }
+    public override object invoke(object score, object histories) {
+        return ((IFn) AssocVar.getRawRoot()).invoke(score, FinalKeyword, ((IFn) FinalRulePointsVar.getRawRoot()).invoke(RT.mapUniqueKeys(TypeKeyword, type, OptsKeyword, opts), score, histories));
+    }
 
     /// <summary>
     /// Two arguments are expected, matching a pairwise step such as a reduce callback.

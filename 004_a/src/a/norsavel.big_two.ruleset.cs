@@ -21,6 +21,24 @@ public class RequireLibsFn : AFunction
     #region Clojure
 
     /// <summary>
+    /// Refers clojure.core and requires the card and combination-type namespaces the rules are
+    /// built from.
+    /// </summary>
+    public override object invoke()
+    {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try
+        {
+            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+            return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "norsavel.poker-utils.card"), Keyword.intern(null, "as"), Symbol.intern(null, "card")), RT.vector(Symbol.intern(null, "norsavel.big-two.combination.type"), Keyword.intern(null, "as"), Symbol.intern(null, "t")));
+        }
+        finally
+        {
+            Var.popThreadBindings();
+        }
+    }
+
+    /// <summary>
     /// Callable only with no arguments; any other count is reported as unsupported.
     /// </summary>
     public override bool HasArity(int required)

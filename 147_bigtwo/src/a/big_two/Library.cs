@@ -55,6 +55,9 @@ public class StmOperations : clojure.lang.AFunction {
         ConjVar = clojure.lang.RT.var("clojure.core", "conj");
     }
     public StmOperations() {}
+    public override object invoke() {
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "norsavel.big-two.score"));
+    }
     public override bool HasArity(int i) {
         if (((i == 0)) == false) {
             return false;
@@ -157,6 +160,20 @@ public class RemainCardsRule : clojure.lang.AFunction {
         MultiplyVar = clojure.lang.RT.var("clojure.core", "*");
     }
     public RemainCardsRule() {}
+    /// <summary>
+    /// The cards left in the player's hand times the multiplier of the first :opts range [[low
+    /// high] multiplier] holding that count (a nil bound is open).
+    /// </summary>
+    public override object invoke(object rule, object score, object histories, object pos) {
+        object is_seq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(rule);
+        object rule_map = (is_seq is bool ? (bool)is_seq : is_seq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(rule)) : rule;
+        object opts = clojure.lang.RT.get(rule_map, Opts);
+        object remain = ((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(histories, clojure.lang.RT.vector(Players, pos, RemainCardsCount));
+        ClampedScoreRule inRange = new ClampedScoreRule();
+        inRange.Value = remain ?? 0L;
+        object multiplier = ((clojure.lang.IFn)SomeVar.getRawRoot()).invoke(inRange, opts);
+        return ((clojure.lang.IFn)MultiplyVar.getRawRoot()).invoke(remain ?? 0L, multiplier ?? 0L);
+    }
     public override bool HasArity(int i) {
         if (((i == 4)) == false) {
             return false;
@@ -368,6 +385,17 @@ public class BeatEachOtherPoints : clojure.lang.AFunction {
         MultiplyVar = clojure.lang.RT.var("clojure.core", "*");
     }
     public BeatEachOtherPoints() {}
+    /// <summary>
+    /// Every player settles with every other one: n times its round total less the sum of all
+    /// totals.
+    /// </summary>
+    public override object invoke(object rule, object score, object histories) {
+        object totals = ((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(score, clojure.lang.RT.vector(Rounds, Total));
+        ScaledDifference diff = new ScaledDifference();
+        diff.Scale = clojure.lang.RT.count(totals);
+        diff.sum = ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke(PlusVar.getRawRoot(), totals);
+        return ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(diff, totals);
+    }
     public override bool HasArity(int i) {
         if (((i == 3)) == false) {
             return false;
@@ -565,6 +593,21 @@ public class WinnerBeatOthersPoints : clojure.lang.AFunction {
         MapIndexedVar = clojure.lang.RT.var("clojure.core", "map-indexed");
     }
     public WinnerBeatOthersPoints() {}
+    /// <summary>
+    /// Only the winner settles: each other player keeps its round total and the winner gets what
+    /// they lose together.
+    /// </summary>
+    public override object invoke(object rule, object score, object histories) {
+        object totals = ((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(score, clojure.lang.RT.vector(Rounds, Total));
+        object winner = ((clojure.lang.IFn)FfirstVar.getRawRoot()).invoke(((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new IsWinnerPredicate(), ((clojure.lang.IFn)MapIndexedVar.getRawRoot()).invoke(new RoundRoleEntry(), ((clojure.lang.IFn)Players).invoke(histories))));
+        object sum = ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke(PlusVar.getRawRoot(), totals);
+        object own = winner == null ? 0L : ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(totals, winner);
+        ConditionalPointRule points = new ConditionalPointRule();
+        points.Expected = winner;
+        points.MatchValue = ((clojure.lang.IFn)MinusVar.getRawRoot()).invoke(own, sum);
+        points.Offset = 0L;
+        return ((clojure.lang.IFn)VecVar.getRawRoot()).invoke(((clojure.lang.IFn)MapIndexedVar.getRawRoot()).invoke(points, totals));
+    }
     public override bool HasArity(int i) {
         if (((i == 3)) == false) {
             return false;
@@ -704,6 +747,20 @@ public class AccumulatedRulePoints : clojure.lang.AFunction {
         UpdateInVar = clojure.lang.RT.var("clojure.core", "update-in");
     }
     public AccumulatedRulePoints() {}
+    /// <summary>
+    /// Adds the points of `rule` to every player: the round total, the record of the round and the
+    /// player's detail of the last round.
+    /// </summary>
+    public override object invoke(object score, object histories) {
+        RecordRoundScore record = new RecordRoundScore();
+        record.rule = this.rule;
+        record.type = this.type;
+        record.Index = score;
+        record.Hand = histories;
+        record.PlayerIndex = clojure.lang.RT.count(((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "get-in").getRawRoot()).invoke(score, clojure.lang.RT.vector(Rounds, Records))) - 1;
+        object players = ((clojure.lang.IFn)RangeVar.getRawRoot()).invoke(((clojure.lang.IFn)CountVar.getRawRoot()).invoke(((clojure.lang.IFn)Players).invoke(histories)));
+        return ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(record, score, players);
+    }
     public override bool HasArity(int i) {
         if (((i == 2)) == false) {
             return false;
