@@ -13,6 +13,13 @@ internal static Keyword StateKey = Keyword.intern(null, "state");
 internal static Var AdvanceVar = RT.var("norsavel.big-two", "advance");
 internal static Var RobotPlayVar = RT.var("norsavel.big-two", "robot-play");
 
+/// <summary>
+/// Advances `state` by the robot-play of the player at :next-pos.
+/// </summary>
+public override object invoke(object state) {
+object pos = NextPosKey.invoke(state);
+return ((IFn)AdvanceVar.getRawRoot()).invoke(RT.mapUniqueKeys(StateKey, state, PosKey, pos, CardsKey, ((IFn)RobotPlayVar.getRawRoot()).invoke(RT.mapUniqueKeys(StateKey, state, PosKey, pos))));
+}
 public override bool HasArity(int arity) {
 return arity == 1;
 }

@@ -17,6 +17,11 @@ public class RefUpdateFunction : AFunction
         DerefVar = RT.var("clojure.core", "deref");
     }
 
+    public override object invoke()
+    {
+        return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "norsavel.big-two-api"));
+    }
+
     public override bool HasArity(int num)
     {
         bool result;

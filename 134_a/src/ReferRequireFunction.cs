@@ -15,6 +15,24 @@ public class ReferRequireFunction : AFunction
         RequireVar = RT.var("clojure.core", "require");
     }
 
+    public override object invoke()
+    {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try
+        {
+            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+            return ((IFn)RequireVar.getRawRoot()).invoke(
+                RT.vector(Symbol.intern(null, "clojure.walk"), Keyword.intern(null, "as"), Symbol.intern(null, "walk")),
+                RT.vector(Symbol.intern(null, "norsavel.big-two"), Keyword.intern(null, "as"), Symbol.intern(null, "bt")),
+                RT.vector(Symbol.intern(null, "norsavel.big-two.utils"), Keyword.intern(null, "refer"), RT.vector(Symbol.intern(null, "datafy"))),
+                RT.vector(Symbol.intern(null, "norsavel.game-protocols.game"), Keyword.intern(null, "as"), Symbol.intern(null, "game")));
+        }
+        finally
+        {
+            Var.popThreadBindings();
+        }
+    }
+
     public override bool HasArity(int num)
     {
         bool result;

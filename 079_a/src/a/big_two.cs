@@ -51,9 +51,9 @@ public static class BigTwoBootstrap
     a.big_two_expr_43.eval();
     a.big_two_expr_44.eval();
     a.big_two_expr_45.eval();
-    a.big_two_expr_46.eval();
-    a.big_two_expr_47.eval();
-    a.big_two_expr_48.eval();
+    a.big_two_expr_46.DefineHandOfSpec();
+    a.big_two_expr_47.AttachHandOfMetadata();
+    a.big_two_expr_48.AttachCardsMetadata();
   }
 }
 
@@ -162,6 +162,20 @@ static SetupHandsFn()
   public SetupHandsFn() {}
 
   /// <summary>
+  /// Deals `deck` in order: each of the nb-players gets the same count of cards, the rest is
+  /// discarded, and a discarded start card goes to player 0.
+  /// </summary>
+  public override Object invoke(Object deck, Object nbPlayers, Object startCard)
+  {
+    long handSize = RT.count(deck) / Util.ConvertToLong(nbPlayers);
+    Object hands = ((IFn)(VecVar.getRawRoot())).invoke(((IFn)(TakeVar.getRawRoot())).invoke(nbPlayers, ((IFn)(PartitionAllVar.getRawRoot())).invoke(handSize, deck)));
+    hands = ((IFn)(ApplyVar.getRawRoot())).invoke(RT.var("clojure.core", "mapv").getRawRoot(), VecVar.getRawRoot(), RT.list(hands));
+    Object discarded = ((IFn)(DropVar.getRawRoot())).invoke(handSize * Util.ConvertToLong(nbPlayers), deck);
+    Object startDiscarded = startCard == null ? null : ((IFn)(SomeVar.getRawRoot())).invoke(RT.set(startCard), discarded);
+    return (startDiscarded is Boolean ? (Boolean)startDiscarded : startDiscarded != null) ? ((IFn)(UpdateVar.getRawRoot())).invoke(hands, 0L, ConjVar.getRawRoot(), startCard) : hands;
+  }
+
+  /// <summary>
   /// setup-hands is declared with exactly three arguments: deck, nb-players and start-card.
   /// </summary>
   public override bool HasArity(int i)
@@ -187,6 +201,14 @@ static StartCardPredicate()
     SomeVar = RT.var("clojure.core", "some");
 	}
   public StartCardPredicate() {}
+
+  /// <summary>
+  /// True when the hand of the [index hand] pair holds the start card.
+  /// </summary>
+  public override Object invoke(Object pair)
+  {
+    return ((IFn)(SomeVar.getRawRoot())).invoke(RT.set(StartCard), ((IFn)(SecondVar.getRawRoot())).invoke(pair));
+  }
 
   /// <summary>
   /// The start-card predicate takes a single [index hand] pair.

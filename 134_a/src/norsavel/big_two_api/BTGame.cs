@@ -10,7 +10,7 @@ namespace norsavel.big_two_api;
 /// __extmap. Protocol methods pass the engine state to the big-two functions and return what they
 /// return.
 /// </summary>
-public class BTGame : IRecord, IHashEq, IKeywordLookup, ILookup, IPersistentMap, IDictionary, Associative, Counted, IObj, IPersistentCollection, clojure.core.protocols.Datafiable, norsavel.game_protocols.game.Game
+public partial class BTGame : IRecord, IHashEq, IKeywordLookup, ILookup, IPersistentMap, IDictionary, Associative, Counted, IObj, IPersistentCollection, clojure.core.protocols.Datafiable, norsavel.game_protocols.game.Game
 {
     public readonly object state;
 

@@ -1,0 +1,83 @@
+using System;
+using System.Collections;
+using clojure.lang;
+
+namespace norsavel.big_two_api;
+
+public partial class BTGame
+{
+    IEnumerator IEnumerable.GetEnumerator()
+    {
+        return new RecordEnumerable(this, RT.vector(StateKeyword, PropertiesKeyword), RT.iter(__extmap)).GetEnumerator();
+    }
+
+    public ISeq seq()
+    {
+        return (ISeq)((IFn)SeqFn.getRawRoot()).invoke(((IFn)ConcatFn.getRawRoot()).invoke(RT.vector(MapEntry.create(StateKeyword, state), MapEntry.create(PropertiesKeyword, properties)), __extmap));
+    }
+
+    /// <summary>
+    /// Removing a declared field gives a plain map that keeps the metadata; any other key is dropped
+    /// from __extmap.
+    /// </summary>
+    public IPersistentMap without(object key)
+    {
+        bool isField = RT.booleanCast(((IFn)ContainsPredicate.getRawRoot()).invoke(RT.set(StateKeyword, PropertiesKeyword), key));
+        return (IPersistentMap)(isField
+            ? ((IFn)DissocFn.getRawRoot()).invoke(((IFn)WithMetaFn.getRawRoot()).invoke(((IFn)IntoFn.getRawRoot()).invoke(PersistentArrayMap.EMPTY, this), __meta), key)
+            : new BTGame(state, properties, __meta, ((IFn)NotEmptyFn.getRawRoot()).invoke(((IFn)DissocFn.getRawRoot()).invoke(__extmap, key))));
+    }
+
+    public object datafy()
+    {
+        return RT.mapUniqueKeys(StateKeyword, ((IFn)DatafyFn.getRawRoot()).invoke(state), PropertiesKeyword, properties);
+    }
+
+    /// <summary>Plays the move {:pos pos :cards cards}; returns the game in its new state.</summary>
+    public object _advance(object move)
+    {
+        object next = ((IFn)AdvanceFn.getRawRoot()).invoke(RT.mapUniqueKeys(StateKeyword, state, PosKeyword, PosKeyword.invoke(move), Keyword.intern(null, "cards"), Keyword.intern(null, "cards").invoke(move)));
+        return ((IFn)BTGameCtorVar.getRawRoot()).invoke(next, properties);
+    }
+
+    public object _robot_play(object pos, object options)
+    {
+        return ((IFn)RobotPlayFn.getRawRoot()).invoke(RT.mapUniqueKeys(StateKeyword, state, PosKeyword, pos));
+    }
+
+    public object _winner()
+    {
+        return ((IFn)WinnerFn.getRawRoot()).invoke(state);
+    }
+
+    public object _summary()
+    {
+        return ((IFn)SummaryFn.getRawRoot()).invoke(state);
+    }
+
+    /// <summary>The game as the player at `pos` may see it when `kind` is :state; any other value is shown as it is.</summary>
+    public object _hide_should_not_know(object pos, object kind, object value)
+    {
+        return Util.equiv(kind, StateKeyword) ? _hide_others_hand_cards(pos) : value;
+    }
+
+    public object _next_acts()
+    {
+        throw new NotSupportedException("-next-acts is not a method of norsavel.big_two_api.BTGame");
+    }
+
+    public object _combi_types(object cards)
+    {
+        throw new NotSupportedException("-combi-types is not a method of norsavel.big_two_api.BTGame");
+    }
+
+    public object _combi_types(object cards, object options)
+    {
+        throw new NotSupportedException("-combi-types is not a method of norsavel.big_two_api.BTGame");
+    }
+
+    public object _instantiate_moves(object moves, object options)
+    {
+        throw new NotSupportedException("-instantiate-moves is not a method of norsavel.big_two_api.BTGame");
+    }
+}
