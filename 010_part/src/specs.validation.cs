@@ -35,6 +35,18 @@ public class NamespaceRequirer : AFunction {
   }
   static Var ReferVar = RT.var("clojure.core", "refer");
   static Var RequireVar = RT.var("clojure.core", "require");
+  public override object invoke() {
+    Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+    try {
+      ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+      return ((IFn)RequireVar.getRawRoot()).invoke(
+        RT.vector(Symbol.intern(null, "norsavel.poker-utils.card"), Keyword.intern(null, "as"), Symbol.intern(null, "card")),
+        RT.vector(Symbol.intern(null, "norsavel.big-two.combination"), Keyword.intern(null, "as"), Symbol.intern(null, "combi")),
+        RT.vector(Symbol.intern(null, "norsavel.big-two.specs.utils"), Keyword.intern(null, "as"), Symbol.intern(null, "utils")));
+    } finally {
+      Var.popThreadBindings();
+    }
+  }
   public override bool HasArity(int i) {
     if ( i != 0 ) 
       return false;
@@ -50,6 +62,9 @@ public class RefUpdater : AFunction {
   static Var DerefVar = RT.var("clojure.core", "deref");
   static Var CommuteVar = RT.var("clojure.core", "commute");
   static Var ConjVar = RT.var("clojure.core", "conj");
+  public override object invoke() {
+    return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "norsavel.big-two.specs.validation"));
+  }
   public override bool HasArity(int i) {
     if ( i != 0 ) 
       return false;

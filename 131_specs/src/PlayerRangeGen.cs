@@ -17,6 +17,10 @@ public class PlayerRangeGen : clojure.lang.AFunction {
     }
     public PlayerRangeGen() {
     }
+    /// <summary>A generator of positions: integers from 0 to max-player - 1.</summary>
+    public override object invoke() {
+        return ((clojure.lang.IFn)LargeInteger.getRawRoot()).invoke(clojure.lang.RT.mapUniqueKeys(MinKey, 0L, MaxKey, ((clojure.lang.IFn)Dec.getRawRoot()).invoke(MaxPlayer.getRawRoot())));
+    }
     public override bool HasArity(int arity) {
         if (arity != 0) {
             return false;

@@ -16,6 +16,9 @@ public class RefUpdater : clojure.lang.AFunction {
     /// <summary>
     /// Reports arity 0 only; any other count returns false.
     /// </summary>
+    public override object invoke() {
+        return ((clojure.lang.IFn)Commute.getRawRoot()).invoke(((clojure.lang.IFn)Deref.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), Conj.getRawRoot(), clojure.lang.Symbol.intern(null, "norsavel.big-two.specs.registry"));
+    }
     public override bool HasArity(int arity) {
         if (arity != 0) {
             return false;

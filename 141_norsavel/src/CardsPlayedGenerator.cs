@@ -29,6 +29,17 @@ public class CardsPlayedGenerator : clojure.lang.AFunction {
     }
     public CardsPlayedGenerator() {
     }
+    /// <summary>
+    /// A generator returning the cards of one play, picked at random, among the plays of the
+    /// player at `pos` that beat the table and keep the rules; no cards when there is none.
+    /// </summary>
+    public override object invoke(object state, object pos) {
+        NotBreakRulesPredicate keepsRules = new NotBreakRulesPredicate();
+        keepsRules.state = state;
+        object plays = ((clojure.lang.IFn) FilterVar.getRawRoot()).invoke(keepsRules, ((clojure.lang.IFn) PossiblePlaysVar.getRawRoot()).invoke(((clojure.lang.IFn) HandOfVar.getRawRoot()).invoke(state, pos), ((clojure.lang.IFn) OnTableVar.getRawRoot()).invoke(state)));
+        object cards = ((clojure.lang.IFn) SeqVar.getRawRoot()).invoke(plays) == null ? clojure.lang.PersistentVector.EMPTY : ((clojure.lang.IFn) VecVar.getRawRoot()).invoke(CardsKeyword.invoke(((clojure.lang.IFn) RandNthVar.getRawRoot()).invoke(plays)));
+        return ((clojure.lang.IFn) ReturnSpecVar.getRawRoot()).invoke(cards);
+    }
     public override bool HasArity(int arity) {
         // Only two arguments are accepted, matching the arglists [state pos] attached when
         // cards-played-cg is bound.

@@ -18,10 +18,10 @@ public partial class GameOptionsFn
             DeckKey, ((IFn)FullDeckVar.getRawRoot()).invoke(0L, false, cardIdPrefix),
             NbPlayersKey, 4L,
             ShuffleKey, false,
-            StartCardKey, ((IFn)CardVar.getRawRoot()).invoke("d3"),
+            StartCardKey, ((IFn)CardVar.getRawRoot()).invoke("d3", cardIdPrefix),
             StartPosKey, null,
             OnTableKey, null,
-            PenaltyCardKey, ((IFn)CardVar.getRawRoot()).invoke("s2"),
+            PenaltyCardKey, ((IFn)CardVar.getRawRoot()).invoke("s2", cardIdPrefix),
             PenaltySingleKey, true,
             TypesDefKey, DefaultTypesDefVar.getRawRoot(),
             ScoreStrategyKey, RT.mapUniqueKeys(

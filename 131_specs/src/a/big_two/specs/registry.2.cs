@@ -198,6 +198,12 @@ public class PlayerRangeGenFactory : AFunction
     /// <summary>
     /// Takes zero arguments, which is the shape with-gen expects from a generator factory.
     /// </summary>
+    /// <summary>A generator of player counts: integers from min-player to max-player - 1.</summary>
+    public override object invoke()
+    {
+        return ((IFn)LargeIntegerGenVar.getRawRoot()).invoke(RT.mapUniqueKeys(MinKey, MinPlayerGenVar.getRawRoot(), MaxKey, ((IFn)DecVar.getRawRoot()).invoke(MaxPlayerGenVar.getRawRoot())));
+    }
+
     public override bool HasArity(int arity)
     {
         if (arity != 0)

@@ -1,5 +1,4 @@
 using System.Collections;
-using clojure.clr.api;
 using clojure.lang;
 using Magic;
 
@@ -198,6 +197,26 @@ public class SetupDeckFunction : AFunction
 
   public SetupDeckFunction()
   {
+  }
+
+  /// <summary>
+  /// The setup map of a game of `nb_players` on the drawn deck (the start card added when the
+  /// deck lacks it), with the default types, ♠2 as penalty card and the default score strategy.
+  /// </summary>
+  public override object invoke(object nb_players)
+  {
+    object startCard = StartCardVar.getRawRoot();
+    object hasStart = ((IFn) SomeVar.getRawRoot()).invoke(RT.set(startCard), deck);
+    object setup = RT.mapUniqueKeys(
+      ShuffleKeyword, Config,
+      DeckKeyword, RT.booleanCast(hasStart) ? deck : ((IFn) ConjVar.getRawRoot()).invoke(deck, startCard),
+      NbPlayersKeyword, nb_players,
+      StartCardKeyword, startCard,
+      PenaltyCardKeyword, ((IFn) CardVar.getRawRoot()).invoke("s2"),
+      PenaltySingleKeyword, true,
+      TypesDefKeyword, DefaultTypesDefVar.getRawRoot(),
+      ScoreStrategyKeyword, RT.mapUniqueKeys(RoundsKeyword, RT.vector(RT.vector(RemainKeyword, RT.vector(RT.vector(RT.vector(null, null), -1L))), RT.vector(PenaltyCardKeyword, -10L), RT.vector(PenaltySingleKeyword)), FinalKeyword, RT.vector(BeatEachOtherKeyword)));
+    return RT.booleanCast(((IFn) GeneratorPredicateVar.getRawRoot()).invoke(setup)) ? setup : ((IFn) ReturnVar.getRawRoot()).invoke(setup);
   }
 
   public override bool HasArity(int n) => n == 1;

@@ -17,11 +17,11 @@ public static class SpecInitializer
         a.big_two.specs.generators_expr_4.eval();
         a.big_two.specs.generators_expr_5.eval();
         a.big_two.specs.generators_expr_6.eval();
-        a.big_two.specs.generators_expr_7.eval();
-        a.big_two.specs.generators_expr_8.eval();
-        a.big_two.specs.generators_expr_9.eval();
-        a.big_two.specs.generators_expr_10.eval();
-        a.big_two.specs.generators_expr_11.eval();
+        norsavel.big_two.specs.generators_expr_7.eval();
+        norsavel.big_two.specs.generators_expr_8.eval();
+        norsavel.big_two.specs.generators_expr_9.eval();
+        norsavel.big_two.specs.generators_expr_10.eval();
+        norsavel.big_two.specs.generators_expr_11.eval();
         a.big_two.specs.generators_expr_12.eval();
         a.big_two.specs.generators_expr_13.eval();
         a.big_two.specs.generators_expr_14.eval();
