@@ -45,6 +45,22 @@ public class AutoPassWhenLackRule : clojure.lang.AFunction {
         SeqFn = clojure.lang.RT.var("clojure.core", "seq");
     }
     public AutoPassWhenLackRule() {}
+
+    /// <summary>
+    /// robot-auto-pass-when-lack-moves: following a play the seat cannot answer for lack of cards,
+    /// the one move is an auto pass.
+    /// </summary>
+    public override object invoke(object state, object pos, object onTableCombi)
+    {
+        object rules = clojure.lang.RT.get(state, RulesKey);
+        object players = clojure.lang.RT.get(state, PlayersKey);
+        if (clojure.lang.RT.booleanCast(((clojure.lang.IFn)TurnFirstPlayVar.getRawRoot()).invoke(players, clojure.lang.RT.get(state, OnTurnKey)))) return null;
+        object cards = clojure.lang.RT.get(((clojure.lang.IFn)NthFn.getRawRoot()).invoke(players, pos), CardsKey);
+        object lack = ((clojure.lang.IFn)CanAutoPassWhenLackVar.getRawRoot()).invoke(clojure.lang.RT.get(rules, AutoPassWhenLackKey), onTableCombi, cards);
+        return clojure.lang.RT.booleanCast(lack)
+            ? clojure.lang.RT.vector(clojure.lang.RT.mapUniqueKeys(PosKey, pos, ActKey, PlayKey, CombiTypeKey, PassKey, CardsKey, clojure.lang.PersistentVector.EMPTY, LabelKey, AutoKey))
+            : null;
+    }
     /// <summary>
     /// Kept at three arguments so it can be swapped with the other move generators.
     /// </summary>

@@ -13,6 +13,14 @@ public class CoreRequireFn : clojure.lang.AFunction {
     public CoreRequireFn()
     {
     }
+
+    public override object invoke()
+    {
+        ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
+        return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "clojure.set"),
+            clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.gd.core"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "core")),
+            clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.gd.combination"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "cb")));
+    }
     public override bool HasArity(int arity)
     {
         if (arity != 0)

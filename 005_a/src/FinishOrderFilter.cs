@@ -46,6 +46,25 @@ public class FinishOrderFilter : clojure.lang.AFunction {
     public FinishOrderFilter()
     {
     }
+
+    /// <summary>
+    /// last-move: of the moves, the first that plays the seat's last cards. While the partner still
+    /// plays, a bomb type is kept back from ending the hand.
+    /// </summary>
+    public override object invoke(object rules, object players, object pos, object moves)
+    {
+        bool partnerFinished = clojure.lang.RT.booleanCast(((clojure.lang.IFn)PartnerFinishVar.getRawRoot()).invoke(players, pos));
+        for (clojure.lang.ISeq s = clojure.lang.RT.seq(moves); s != null; s = s.next())
+        {
+            object move = s.first();
+            if (!clojure.lang.RT.booleanCast(((clojure.lang.IFn)CanPlayFinishVar.getRawRoot()).invoke(players, move))) continue;
+            object type = clojure.lang.RT.get(move, CombiTypeKey);
+            bool bombType = type == (object)BombKey || type == (object)StraightFlushKey || type == (object)KingBombKey;
+            if (bombType && !partnerFinished && clojure.lang.RT.count(moves) > 1) continue;
+            return move;
+        }
+        return null;
+    }
     public override bool HasArity(int arity)
     {
         if (arity != 4)

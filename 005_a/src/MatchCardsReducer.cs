@@ -24,6 +24,29 @@ public class MatchCardsReducer : clojure.lang.AFunction {
     public MatchCardsReducer()
     {
     }
+
+    /// <summary>
+    /// Picks for one condition the first hand card its :filter describes that is not picked yet;
+    /// when none is left the search stops with nil.
+    /// </summary>
+    public override object invoke(object picked, object cond)
+    {
+        object filter = clojure.lang.RT.get(cond, clojure.lang.Keyword.intern(null, "filter"));
+        object card = ((clojure.lang.IFn)FirstVar.getRawRoot()).invoke(((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new PickableCard { Filter = filter, Picked = picked }, cards));
+        return card == null ? ((clojure.lang.IFn)ReducedVar.getRawRoot()).invoke(null) : ((clojure.lang.IFn)ConjVar.getRawRoot()).invoke(picked, card);
+    }
+
+    class PickableCard : clojure.lang.AFunction
+    {
+        internal object Filter, Picked;
+        public override object invoke(object card)
+        {
+            if (!clojure.lang.RT.booleanCast(((clojure.lang.IFn)SubMapVar.getRawRoot()).invoke(Filter, card))) return false;
+            for (clojure.lang.ISeq s = clojure.lang.RT.seq(Picked); s != null; s = s.next())
+                if (!clojure.lang.RT.booleanCast(((clojure.lang.IFn)NotEqualsVar.getRawRoot()).invoke(s.first(), card))) return false;
+            return true;
+        }
+    }
     public override bool HasArity(int arity)
     {
         if (arity != 2)

@@ -101,6 +101,27 @@ public class RobotMoveGenerator : clojure.lang.AFunction {
         MergeFn = clojure.lang.RT.var("clojure.core", "merge");
     }
     public RobotMoveGenerator() {}
+
+    /// <summary>
+    /// robot-play-follower-moves: passes when the partner played last and the strategy puts passing
+    /// first; otherwise the weakest non-splitting move of the table's type that beats it, then a
+    /// bomb type (not against the partner), else a pass.
+    /// </summary>
+    public override object invoke(object state, object pos, object onTableCombi)
+    {
+        object rules = clojure.lang.RT.get(state, RulesKey);
+        object players = clojure.lang.RT.get(state, PlayersKey);
+        object lastPlay = ((clojure.lang.IFn)TurnLastPlayVar.getRawRoot()).invoke(clojure.lang.RT.get(state, OnTurnKey));
+        object partner = ((clojure.lang.IFn)PartnerPosVar.getRawRoot()).invoke(clojure.lang.RT.get(rules, PlayerCountKey, (object)(long)clojure.lang.RT.count(players)), pos);
+        bool partnerLast = clojure.lang.Util.equiv(partner, clojure.lang.RT.get(lastPlay, PosKey));
+        object followPriority = ((clojure.lang.IFn)GetInFn.getRawRoot()).invoke(rules, clojure.lang.RT.vector(RobotStrategyKey, FollowerKey, FollowPriorityKey));
+        object pass = clojure.lang.RT.vector(clojure.lang.RT.mapUniqueKeys(PosKey, pos, ActKey, PlayKey, CombiTypeKey, PassKey, CardsKey, clojure.lang.PersistentVector.EMPTY));
+        if (partnerLast && clojure.lang.Util.equiv(PassFirstKey, followPriority)) return pass;
+        object tableType = ((clojure.lang.IFn)clojure.lang.RT.var("nornerio.gd.combination", "-type").getRawRoot()).invoke(onTableCombi);
+        object types = partnerLast ? clojure.lang.RT.vector(tableType) : ((clojure.lang.IFn)ConcatFn.getRawRoot()).invoke(clojure.lang.RT.vector(tableType), clojure.lang.RT.vector(BombKey, StraightFlushKey, KingBombKey));
+        object move = ((clojure.lang.IFn)FindNotSplitMoveVar.getRawRoot()).invoke(state, pos, types, onTableCombi);
+        return move == null ? pass : clojure.lang.RT.vector(move);
+    }
     /// <summary>
     /// Only the three-argument form is reported as supported, matching the dispatcher's state, pos
     /// and m call shape.

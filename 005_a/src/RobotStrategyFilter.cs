@@ -23,6 +23,17 @@ public class RobotStrategyFilter : clojure.lang.AFunction {
     public RobotStrategyFilter()
     {
     }
+
+    /// <summary>
+    /// Leaves out the matches that need a wild card when the strategy says to ignore them.
+    /// </summary>
+    public override object invoke(object rules, object matches)
+    {
+        object ignore = ((clojure.lang.IFn)SetVar.getRawRoot()).invoke(((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(rules, clojure.lang.RT.vector(RobotStrategyKey, IgnoreKey)));
+        return clojure.lang.RT.booleanCast(((clojure.lang.IFn)ignore).invoke(UniversalCardKey))
+            ? ((clojure.lang.IFn)MatchesWithoutUniversalVar.getRawRoot()).invoke(rules, matches)
+            : matches;
+    }
     public override bool HasArity(int arity)
     {
         if (arity != 2)

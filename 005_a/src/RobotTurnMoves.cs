@@ -79,6 +79,31 @@ public class RobotTurnMoves : clojure.lang.AFunction {
     public RobotTurnMoves()
     {
     }
+
+    /// <summary>
+    /// robot-play-finish-moves: when the seat's whole hand makes one legal combination that may be
+    /// played now, it is played at once (as :auto), if the rules ask for it.
+    /// </summary>
+    public override object invoke(object state, object pos, object onTableCombi)
+    {
+        object rules = clojure.lang.RT.get(state, RulesKey);
+        object players = clojure.lang.RT.get(state, PlayersKey);
+        object cards = clojure.lang.RT.get(((clojure.lang.IFn)NthVar.getRawRoot()).invoke(players, pos), CardsKey);
+        bool leader = clojure.lang.RT.booleanCast(((clojure.lang.IFn)TurnFirstPlayVar.getRawRoot()).invoke(players, clojure.lang.RT.get(state, OnTurnKey)));
+        object types = ((clojure.lang.IFn)CardsCntToCombiTypesVar.getRawRoot()).invoke(clojure.lang.RT.count(cards), clojure.lang.RT.get(rules, LegalCombiTypesKey));
+        object matches = ((clojure.lang.IFn)FindCombiMatchesVar.getRawRoot()).invoke(rules, cards, types);
+        if (!leader)
+            matches = ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new MatchHigherCheck { HigherThan = onTableCombi, Combi = clojure.lang.RT.get(rules, LevelCardNumKey) }, matches);
+        object moves = ((clojure.lang.IFn)RT_mapcat()).invoke(new MatchValidMovesCall { Position = pos, rules = rules, Action = cards }, matches);
+        object move = leader
+            ? (clojure.lang.RT.booleanCast(clojure.lang.RT.get(rules, AutoPlayLeaderLastCardKey)) ? ((clojure.lang.IFn)LeaderLastCardMoveVar.getRawRoot()).invoke(moves, players, Magic.Constants.True) : null)
+            : null;
+        if (move == null && clojure.lang.RT.booleanCast(clojure.lang.RT.get(rules, AutoPlayLastMoveKey)))
+            move = ((clojure.lang.IFn)LastMoveVar.getRawRoot()).invoke(rules, players, pos, moves);
+        return move == null ? null : clojure.lang.RT.vector(((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(move, LabelKey, AutoKey));
+    }
+
+    static object RT_mapcat() { return clojure.lang.RT.var("clojure.core", "mapcat").getRawRoot(); }
     public override bool HasArity(int arity)
     {
         if (arity != 3)

@@ -11,6 +11,10 @@ SplitSameNumVar = clojure.lang.RT.var("nornerio.gd.robot", "match-split-same-num
 SeqFn = clojure.lang.RT.var("clojure.core", "seq");
 }
 public TripleSplitRule(){}
+/// <summary>
+/// Splits when the match takes part of a same-num group whose hand count is in the range this type protects.
+/// </summary>
+public override object invoke(object type, object match, object stats){return ((clojure.lang.IFn)SplitSameNumVar.getRawRoot()).invoke(match, clojure.lang.RT.get(stats, CardNumCountKey), clojure.lang.RT.vector(3L, 3L));}
 
 /// <summary>
 /// Accepts only three arguments, like every split method.

@@ -414,6 +414,19 @@ public class StraightFlushStatsBuilder : AFunction
     {
     }
 
+    /// <summary>
+    /// stats-hand-cards: how many cards of each :num the hand holds, and, when :straight-flush is
+    /// among the types not to split, the straight flushes the hand can make.
+    /// </summary>
+    public override object invoke(object rules, object cards, object notSplitCombiTypes)
+    {
+        object stats = RT.mapUniqueKeys(CardNumCntKeyword, ((IFn)FrequenciesFn.getRawRoot()).invoke(((IFn)MapFn.getRawRoot()).invoke(NumKeyword, cards)));
+        object wantFlush = ((IFn)SomeFn.getRawRoot()).invoke(RT.set(StraightFlushKeyword), notSplitCombiTypes);
+        return RT.booleanCast(wantFlush)
+            ? ((IFn)MergeFn.getRawRoot()).invoke(stats, RT.mapUniqueKeys(StraightFlushCombisKeyword, ((IFn)CombisToCombiTypesFn.getRawRoot()).invoke(((IFn)FindCombisFn.getRawRoot()).invoke(rules, cards, RT.vector(StraightFlushKeyword)))))
+            : stats;
+    }
+
     public override bool HasArity(int arity)
     {
         if (arity != 3) return false;
@@ -677,6 +690,20 @@ public class ValidMovesFinder : AFunction
     {
     }
 
+    /// <summary>
+    /// The seat's valid moves of one combination type: matches that beat Combis (when set) and
+    /// neither split nor break into the types the strategy (Context) protects, weakest first.
+    /// </summary>
+    public override object invoke(object combiType)
+    {
+        object matches = new RobotStrategyFilter().invoke(rules, ((IFn)FindCombiMatchesFn.getRawRoot()).invoke(rules, Hand, RT.vector(combiType)));
+        matches = ((IFn)FilterFn.getRawRoot()).invoke(new MatchHigherCheck { HigherThan = Combis, Combi = Level }, matches);
+        matches = ((IFn)RemoveFn.getRawRoot()).invoke(new MatchSplitCardsCheck { NotSplitCombiType = RT.get(Context, Keyword.intern(null, "not-split")), CombiEnum = Stats }, matches);
+        matches = ((IFn)RemoveFn.getRawRoot()).invoke(new MatchIncludeCardsCheck { NotIncludeCombi = RT.get(Context, Keyword.intern(null, "not-include")) }, matches);
+        object moves = ((IFn)MapcatFn.getRawRoot()).invoke(new MatchValidMovesCall { Position = Position, rules = rules, Action = Hand }, matches);
+        return ((IFn)SortByFn.getRawRoot()).invoke(new CardsAvgPointOf { Context = Level }, moves);
+    }
+
     public override bool HasArity(int arity)
     {
         if (arity != 1) return false;
@@ -767,6 +794,26 @@ public class RobotMoveSelector : AFunction
 
     public RobotMoveSelector()
     {
+    }
+
+    /// <summary>
+    /// find-not-split-move: the first valid move, taking the combination types in the given order,
+    /// that beats on-table-combi (nil when leading) and splits none of the strategy's protected
+    /// cards; nil when there is none.
+    /// </summary>
+    public override object invoke(object state, object pos, object combiTypes, object onTableCombi)
+    {
+        object rules = RT.get(state, RulesKeyword);
+        object cards = RT.get(((IFn)NthFn.getRawRoot()).invoke(RT.get(state, PlayersKeyword), pos), CardsKeyword);
+        object strategy = RT.get(rules, RobotStrategyKeyword);
+        object stats = ((IFn)StatsHandCardsFn.getRawRoot()).invoke(rules, cards, RT.get(strategy, NotSplitKeyword));
+        for (ISeq s = RT.seq(combiTypes); s != null; s = s.next())
+        {
+            ValidMovesFinder finder = new ValidMovesFinder { CombiType = s.first(), Position = pos, Action = cards, Hand = cards, rules = rules, Combis = onTableCombi, Stats = stats, Level = RT.get(rules, LevelCardNumKeyword), Context = strategy };
+            object move = ((IFn)FirstFn.getRawRoot()).invoke(finder.invoke(s.first()));
+            if (move != null) return move;
+        }
+        return null;
     }
 
     public override bool HasArity(int arity)
@@ -860,6 +907,32 @@ public class NotSplitMoveSelector : AFunction
     {
     }
 
+    /// <summary>
+    /// robot-play-leader-moves: leading, the weakest move of the first type in the strategy's
+    /// leader priority (else the legal types) that splits nothing; failing that, the seat's
+    /// weakest single card.
+    /// </summary>
+    public override object invoke(object state, object pos)
+    {
+        object rules = RT.get(state, RulesKeyword);
+        object cards = RT.get(((IFn)NthFn.getRawRoot()).invoke(RT.get(state, PlayersKeyword), pos), CardsKeyword);
+        object types = ((IFn)GetInFn.getRawRoot()).invoke(rules, RT.vector(RobotStrategyKeyword, LeaderKeyword, CombisPriorityKeyword));
+        if (types == null) types = RT.get(rules, LegalCombiTypesKeyword);
+        types = ((IFn)FilterFn.getRawRoot()).invoke(new NotPassType(), types);
+        object move = ((IFn)FindNotSplitMoveFn.getRawRoot()).invoke(state, pos, types, null);
+        if (move == null)
+        {
+            object weakest = ((IFn)TakeFn.getRawRoot()).invoke(1L, ((IFn)SortByFn.getRawRoot()).invoke(new CardPointOf { LevelCardNum = RT.get(rules, LevelCardNumKeyword) }, cards));
+            move = RT.mapUniqueKeys(PosKeyword, pos, ActKeyword, PlayKeyword, CombiTypeKeyword, SingleKeyword, CardsKeyword, RT.vector(RT.first(weakest)));
+        }
+        return RT.vector(move);
+    }
+
+    class NotPassType : AFunction
+    {
+        public override object invoke(object type) { return !Util.equiv(Keyword.intern(null, "pass"), type); }
+    }
+
     public override bool HasArity(int arity)
     {
         // The selector expects two arguments.
@@ -882,6 +955,11 @@ public class ValidMovesCall : AFunction
 
     public ValidMovesCall()
     {
+    }
+
+    public override object invoke(object match)
+    {
+        return ((IFn)MatchValidMovesFn.getRawRoot()).invoke(match, Position, rules, Action);
     }
 
     public override bool HasArity(int arity)
