@@ -47,6 +47,10 @@ public class RequireNamespaces : AFunction{
 	}
 }
 public class TransactionOps : AFunction{
+
+	public override object invoke() {
+		return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "nornerio.gd-api"));
+	}
 	internal static Var CommuteVar;
 	internal static Var ConjVar;
 	internal static Var DerefVar;
@@ -61,6 +65,15 @@ public class TransactionOps : AFunction{
 	}
 }
 public class CombiStatsMerge : AFunction{
+
+	/// <summary>
+	/// keyword-combi-type->map: the map form of a combination type; connected pairs and connected
+	/// triples also tell their six cards.
+	/// </summary>
+	public override object invoke(object combiType) {
+		object connected = ((IFn)RT.set(ConnectedPairsKey, ConnectedTriplesKey)).invoke(combiType);
+		return ((IFn)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(CombiTypeKey, combiType), RT.booleanCast(connected) ? RT.mapUniqueKeys(CardsCountKey, 6L) : null);
+	}
 	internal static Keyword CardsCountKey;
 	internal static Keyword ConnectedTriplesKey;
 	internal static Keyword CombiTypeKey;
@@ -226,6 +239,15 @@ public class RocketMoveRule : AFunction{
 /// giving a vector.
 /// </summary>
 public class SourceSpanMapper : AFunction{
+
+	/// <summary>
+	/// batch-insert-rocket-or-base-score-info: marks each move for the rules (see RocketMoveRule).
+	/// </summary>
+	public override object invoke(object moves, object rules) {
+		RocketMoveRule rule = new RocketMoveRule();
+		rule.rules = rules;
+		return ((IFn)MapvVar.getRawRoot()).invoke(rule, moves);
+	}
 	internal static Keyword StartLineKey;
 	internal static Keyword SourceSpanKey;
 	internal static Keyword EndColumnKey;

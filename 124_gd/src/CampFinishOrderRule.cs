@@ -7,7 +7,8 @@ using clojure.lang;
 public class CampFinishOrderRule : AFunction
 {
     internal static Keyword FinishOrderKeyword;
-    internal static Keyword WinKeyword = RT.keyword(null, "win?");
+    internal static Keyword RoundRoleKeyword = RT.keyword(null, "round-role");
+    internal static Keyword WinnerKeyword = RT.keyword(null, "winner");
     internal static Keyword OptsKeyword;
     internal static Keyword PlayersKeyword;
     internal static Keyword BaseScoreKeyword;
@@ -36,8 +37,9 @@ public class CampFinishOrderRule : AFunction
     }
 
     /// <summary>
-    /// The winning camp's finish orders are added up (a finish order not reported counts as last,
-    /// the player count), and :opts gives the win point for that sum, e.g. {3 3, 4 2, 5 1}. The
+    /// The winning camp's finish orders (0 for the first out) are added up, one not reported
+    /// counting as the player count, and :opts gives the win point for that sum, e.g.
+    /// {1 3, 2 2, 3 1, 4 1}. The
     /// winners get win point times the base score (1 when the summary has none), the losers the
     /// same taken away.
     /// </summary>
@@ -48,11 +50,11 @@ public class CampFinishOrderRule : AFunction
         object playerCount = ((IFn)CountVar.getRawRoot()).invoke(players);
         object key = 0L;
         foreach (object player in (System.Collections.IEnumerable)RT.seq(players) ?? new object[0]) {
-            if (RT.booleanCast(RT.get(player, WinKeyword)))
+            if (RT.get(player, RoundRoleKeyword) == WinnerKeyword)
                 key = ((IFn)PlusVar.getRawRoot()).invoke(key, RT.get(player, FinishOrderKeyword) ?? playerCount);
         }
         object winPoint = ((IFn)GetInVar.getRawRoot()).invoke(opts, RT.vector(key), 0L);
-        object sign = RT.booleanCast(((IFn)GetInVar.getRawRoot()).invoke(players, RT.vector(pos, WinKeyword))) ? 1L : -1L;
+        object sign = ((IFn)GetInVar.getRawRoot()).invoke(players, RT.vector(pos, RoundRoleKeyword)) == WinnerKeyword ? 1L : -1L;
         return ((IFn)MultiplyVar.getRawRoot()).invoke(sign, winPoint, baseScore);
     }
 

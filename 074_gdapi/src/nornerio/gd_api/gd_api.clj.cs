@@ -173,6 +173,19 @@ namespace nornerio.gd_api {
             return new GdGame(@as, by, null, RT.seqOrElse(f), 0, 0);
         }
         
+        public IPersistentMap without(object f) {
+            // Removing a field cannot keep the record shape: the result is a plain map with the
+            // metadata. Any other key leaves the record type.
+            if (RT.booleanCast(((IFn)ContainsVar.getRawRoot()).invoke(RT.set(StateKey, PropertiesKey), f))) {
+                return (IPersistentMap)((IFn)DissocVar.getRawRoot()).invoke(((IFn)WithMetaVar.getRawRoot()).invoke(((IFn)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, this), this.__meta), f);
+            }
+            return new GdGame(this.state, this.properties, this.__meta, ((IFn)NotEmptyVar.getRawRoot()).invoke(((IFn)DissocVar.getRawRoot()).invoke(this.__extmap, f)));
+        }
+        
+        public object datafy() {
+            return RT.mapUniqueKeys(StateKey, this.state, PropertiesKey, this.properties);
+        }
+        
         public Boolean containsKey(object f) {
             // The instance itself is the missing-key sentinel, so a key stored with a null value
             // still counts as present.
@@ -495,6 +508,31 @@ __extmap)).GetEnumerator();
             return @as;
         }
         
+        public object _summary() {
+            return ((IFn)GdGame.SummaryVar.getRawRoot()).invoke(this.state);
+        }
+        
+        public object _winner() {
+            // The seats of the camp that went out first, once the hand has a result.
+            return WinnerKey.invoke(((IFn)GdGame.GameResultVar.getRawRoot()).invoke(this.state));
+        }
+        
+        // The Game protocol's methods that the GdGame record leaves out: as for any method a
+        // record does not implement, calling one fails.
+        public object _on_turn() { throw NotImplemented("-on-turn"); }
+        public object _plays_from(object f) { throw NotImplemented("-plays-from"); }
+        public object _robot_play(object f, object m) { throw NotImplemented("-robot-play"); }
+        public object _combi_type(object f) { throw NotImplemented("-combi-type"); }
+        public object _next_act() { throw NotImplemented("-next-act"); }
+        public object _on_table() { throw NotImplemented("-on-table"); }
+        public object _next_pos() { throw NotImplemented("-next-pos"); }
+        public object _possible_plays(object f) { throw NotImplemented("-possible-plays"); }
+        public object _hand_of(object f) { throw NotImplemented("-hand-of"); }
+        
+        static System.Exception NotImplemented(string method) {
+            return new System.NotSupportedException("No implementation of method: " + method + " of protocol: norsavel.game-protocols.game/Game found for class: nornerio.gd_api.GdGame");
+        }
+        
         public object _properties() {
             
             return this.properties;
@@ -811,6 +849,15 @@ public class SourceSpanCopier : clojure.lang.AFunction {
     
     public SourceSpanCopier() {
     }
+
+    /// <summary>
+    /// update-vals: the map with f applied to every value.
+    /// </summary>
+    public override object invoke(object m, object f) {
+        MapEntrySecondTransform transform = new MapEntrySecondTransform();
+        transform.transform = f;
+        return ((clojure.lang.IFn)IntoVar.getRawRoot()).invoke(clojure.lang.PersistentArrayMap.EMPTY, ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(transform, m));
+    }
     
     public override bool HasArity(int n) {
         switch (n)
@@ -871,6 +918,28 @@ public class GameRulesBuilder : clojure.lang.AFunction {
     internal static clojure.lang.Var MergeVar = clojure.lang.RT.var("clojure.core", "merge");
     
     public GameRulesBuilder() {
+    }
+
+    /// <summary>
+    /// setup-game :gd. The game's :rules are laid over the simple rules the client chose: the bomb
+    /// base-score rules (:use-zd?), a random level (:use-rand-level?) and a score multiplier
+    /// scaling the camp finish order points.
+    /// </summary>
+    public override object invoke(object properties) {
+        object props = clojure.lang.RT.booleanCast(((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(properties)) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(properties)) : properties;
+        object simple = clojure.lang.RT.get(props, SimpleRulesKey);
+        object multiplier = clojure.lang.RT.get(simple, MultiplierKey);
+        object scoreStrategy = null;
+        if (clojure.lang.RT.booleanCast(((clojure.lang.IFn)IsSomeVar.getRawRoot()).invoke(multiplier))) {
+            object points = ((clojure.lang.IFn)UpdateValsVar.getRawRoot()).invoke(clojure.lang.RT.map(1L, 3L, 2L, 2L, 3L, 1L, 4L, 1L), ((clojure.lang.IFn)PartialVar.getRawRoot()).invoke(MultiplyVar.getRawRoot(), multiplier));
+            scoreStrategy = clojure.lang.RT.mapUniqueKeys(ScoreStrategyKey, clojure.lang.RT.mapUniqueKeys(RoundsKey, clojure.lang.RT.vector(clojure.lang.RT.vector(CampFinishOrderKey, points)), FinalKey, clojure.lang.RT.vector(RoundsTotalKey)));
+        }
+        object rules = ((clojure.lang.IFn)MergeVar.getRawRoot()).invoke(
+            clojure.lang.RT.booleanCast(clojure.lang.RT.get(simple, UseZdKey)) ? ZdDefaultRulesVar.getRawRoot() : null,
+            clojure.lang.RT.mapUniqueKeys(RandLevelKey, clojure.lang.RT.booleanCast(clojure.lang.RT.get(simple, UseRandLevelKey)), RandCardIdKey, true),
+            scoreStrategy,
+            clojure.lang.RT.get(props, RulesKey));
+        return ((clojure.lang.IFn)GdGameConstructorVar.getRawRoot()).invoke(((clojure.lang.IFn)SetupVar.getRawRoot()).invoke(rules), properties);
     }
     
     public override bool HasArity(int n) {
