@@ -369,6 +369,23 @@ public class FullHouseRegrouper : AFunction {
         VarMultiply = RT.var("clojure.core", "*");
     }
 
+    /// <summary>
+    /// group-with-combi-regroup: a group whose combi is a full house or connected pairs/triples gets
+    /// :regroup, its cards split by number (wild cards by the number they replace), biggest parts
+    /// first.
+    /// </summary>
+    public override object invoke(object groupArg) {
+        object combi = ((IFn)(object)KeyCombi).invoke(groupArg);
+        object combiType = ((IFn)(object)KeyCombiType).invoke(combi);
+        if (!(Util.equiv(combiType, KeyFullHouse) || Util.equiv(combiType, KeyConnectedPairs) || Util.equiv(combiType, KeyConnectedTriples))) {
+            return groupArg;
+        }
+        CardNumReplacer byNum = new CardNumReplacer();
+        byNum.replace = ((IFn)(object)KeyReplace).invoke(combi);
+        object parts = ((IFn)(object)VarGroupBy.getRawRoot()).invoke(byNum, ((IFn)(object)KeyCards).invoke(groupArg));
+        object sorted = ((IFn)(object)VarSortBy.getRawRoot()).invoke(new PairScoreCalculator(), parts);
+        return ((IFn)(object)VarAssoc.getRawRoot()).invoke(groupArg, KeyRegroup, ((IFn)(object)VarMap.getRawRoot()).invoke(new CardsPairMapper(), sorted));
+    }
     public override bool HasArity(int arity) {
         switch (arity) {
             case 1: {

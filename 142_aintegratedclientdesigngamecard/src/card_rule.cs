@@ -107,7 +107,7 @@ public class CardRankScorer : AFunction
             : RT.get(NumRankAceBiggestVar.getRawRoot(), num, 0L);
         Object rank = ((IFn)PlusVar.getRawRoot()).invoke(((IFn)MultiplyVar.getRawRoot()).invoke(10L, num_rank), RT.get(SuitRankDefaultVar.getRawRoot(), suit, 0L));
         Object face_type = heart_level ? HeartLevelCardKey : level ? LevelCardKey : null;
-        return ((IFn)AssocVar.getRawRoot()).invoke(card, CardRankKey, rank, GroupBasicRankKey, num_rank, GroupHeartLevelRankKey, heart_level ? (Object)18L : num_rank, FaceTypeKey, face_type, RareCardKey, heart_level ? (Object)Magic.Constants.True : (Object)Magic.Constants.False, ReplaceableCardKey, heart_level ? (Object)Magic.Constants.True : (Object)Magic.Constants.False);
+        return ((IFn)AssocVar.getRawRoot()).invoke(card, CardRankKey, rank, GroupBasicRankKey, num_rank, GroupHeartLevelRankKey, heart_level ? (Object)100L : (Object)0L, FaceTypeKey, face_type, RareCardKey, heart_level ? (Object)Magic.Constants.True : (Object)Magic.Constants.False, ReplaceableCardKey, heart_level ? (Object)Magic.Constants.True : (Object)Magic.Constants.False);
     }
     public override bool HasArity(int arity) {
         return arity == 2;

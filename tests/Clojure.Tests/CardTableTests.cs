@@ -30,5 +30,24 @@ namespace Clojure.Tests
             Assert.True(Util.equiv(RT.vector(RT.map(K("card"), s3)), Core("vec", RT.nth(advice, 1))));
             Assert.Null(Fn(Logic, "cards-submatch-and-must-add").invoke(pool, false, RT.vector(RT.map(K("card"), c5), RT.map(K("card"), h3)), moves));
         }
+
+        [Fact]
+        public void CardAreaRanksAndGroupsAGdHand()
+        {
+            const string Rule = "nornerio.integrated-client.design.game.card.card-area.card-rule", Group = "nornerio.integrated-client.design.game.card.card-area.group";
+            Require(Rule);
+            Require(Group);
+            // level 2: the heart 2 is the wild card and stands in a group of its own
+            object ctx = RT.map(Keyword.intern("design", "f-sub-game-summary"), Fn("clojure.core", "constantly").invoke(Read("{:level-card-num :2}")));
+            object area = Read("{:area-id [:card-area-type/hand 0] :game-type :gd :cards-entity [{:entity-id 1 :card {:id 1 :suit :s :num :a}} {:entity-id 2 :card {:id 2 :suit :h :num :2}} {:entity-id 3 :card {:id 3 :suit :d :num :a}} {:entity-id 4 :card {:id 4 :suit :c :num :2}}]}");
+            area = Fn(Rule, "area-with-card-rule").invoke(ctx, Read("{:state {}}"), area);
+            area = Fn(Group, "area-with-group-rank").invoke(ctx, Read("{:state {}}"), area);
+            object groups = RT.get(area, K("card-groups"));
+            Assert.Equal(3, RT.count(groups));
+            Assert.True(Util.equiv(Read("[2]"), Core("vec", Core("map", Core("comp", K("id"), K("card")), RT.get(RT.nth(groups, 0), K("cards"))))));
+            Assert.True(Util.equiv(Read("[4]"), Core("vec", Core("map", Core("comp", K("id"), K("card")), RT.get(RT.nth(groups, 1), K("cards"))))));
+            Assert.True(Util.equiv(Read("[1 3]"), Core("vec", Core("map", Core("comp", K("id"), K("card")), RT.get(RT.nth(groups, 2), K("cards"))))));
+            Assert.Equal(true, RT.get(RT.nth(RT.get(area, K("cards-entity")), 1), K("rare-card?")));
+        }
     }
 }

@@ -245,14 +245,15 @@ namespace clojure.lang
             if (coll is Indexed ix) return ix.nth(n);
             if (coll == null) return null;
             if (coll is string s) return s[n];
-            if (coll is IList l) return l[n];
             if (coll is IMapEntry e) return n == 0 ? e.key() : n == 1 ? e.val() : throw new ArgumentOutOfRangeException("n");
+            // A seq's IList indexer comes back here, so seqs walk before the IList case.
             if (coll is Sequential)
             {
                 ISeq q = seq(coll);
                 for (int i = 0; i <= n && q != null; i++, q = q.next()) if (i == n) return q.first();
                 throw new ArgumentOutOfRangeException("n");
             }
+            if (coll is IList l) return l[n];
             throw new InvalidOperationException("nth not supported on this type: " + coll.GetType().Name);
         }
 
@@ -261,13 +262,13 @@ namespace clojure.lang
             if (coll is Indexed ix) return ix.nth(n, notFound);
             if (coll == null || n < 0) return notFound;
             if (coll is string s) return n < s.Length ? (object)s[n] : notFound;
-            if (coll is IList l) return n < l.Count ? l[n] : notFound;
             if (coll is Sequential)
             {
                 ISeq q = seq(coll);
                 for (int i = 0; i <= n && q != null; i++, q = q.next()) if (i == n) return q.first();
                 return notFound;
             }
+            if (coll is IList l) return n < l.Count ? l[n] : notFound;
             throw new InvalidOperationException("nth not supported on this type: " + coll.GetType().Name);
         }
 

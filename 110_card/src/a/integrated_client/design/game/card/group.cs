@@ -46,6 +46,18 @@ public class NamespaceLoader : clojure.lang.AFunction {
 
     public NamespaceLoader() {}
     /// <summary>
+    /// Refers clojure.core and requires the card-area utils as u, under fresh thread bindings.
+    /// </summary>
+    public override object invoke() {
+        clojure.lang.Var.pushThreadBindings(clojure.lang.PersistentArrayMap.EMPTY);
+        try {
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
+            return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern((string)null, "nornerio.integrated-client.design.game.card.card-area.utils"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "u")));
+        } finally {
+            clojure.lang.Var.popThreadBindings();
+        }
+    }
+    /// <summary>
     /// The loader takes no arguments, and any other arity is rejected.
     /// </summary>
     public override bool HasArity(int m) {
@@ -286,6 +298,29 @@ public class CardGroupSorter : clojure.lang.AFunction {
 
 
     public CardGroupSorter() {}
+    /// <summary>
+    /// Hand areas only: ranks the cards with the game type's group-rank function, then splits them
+    /// into :card-groups ({:group-rank :cards}, highest rank first) and indexes each card's group by
+    /// entity id in :card-in-groups.
+    /// </summary>
+    public override object invoke(object ctx, object @event, object areaArg) {
+        object isSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(areaArg);
+        object area = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(areaArg)) : areaArg;
+        object areaType = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(clojure.lang.RT.get(area, AreaIdKeyword), 0L, null);
+        if (!(clojure.lang.Util.equiv(areaType, CardAreaHandKeyword) || clojure.lang.Util.equiv(areaType, CardAreaHandForShareKeyword))) {
+            return area;
+        }
+        object f = clojure.lang.RT.get(GameTypeRankVar.getRawRoot(), clojure.lang.RT.get(area, GameTypeKeyword));
+        object cards = clojure.lang.RT.get(area, CardsEntityKeyword);
+        if (f != null) {
+            cards = ((clojure.lang.IFn)f).invoke(ctx, @event, cards);
+        }
+        object groups = ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(new GroupRankPairToMap(), ((clojure.lang.IFn)SortByVar.getRawRoot()).invoke(((clojure.lang.IFn)CompVar.getRawRoot()).invoke(MinusVar.getRawRoot(), FirstVar.getRawRoot()), ((clojure.lang.IFn)GroupByVar.getRawRoot()).invoke(GroupRankKeyword, cards)));
+        object cardInGroups = ((clojure.lang.IFn)ZipmapVar.getRawRoot()).invoke(((clojure.lang.IFn)MapVar.getRawRoot()).invoke(EntityIdKeyword, cards), ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(new CardGroupEntry(), cards));
+        return ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(area, CardsEntityKeyword, ((clojure.lang.IFn)IntoVar.getRawRoot()).invoke(clojure.lang.PersistentVector.EMPTY, cards), CardGroupsKeyword, groups, CardInGroupsKeyword, cardInGroups);
+    }
+    internal static clojure.lang.Var FirstVar = clojure.lang.RT.var("clojure.core", "first");
+    internal static clojure.lang.Var IntoVar = clojure.lang.RT.var("clojure.core", "into");
     public override bool HasArity(int m) {
         if (m != 3) { return false; }
         return true;
@@ -361,6 +396,12 @@ public class GroupFrameAssocIn : clojure.lang.AFunction {
     internal object Frame;
 
     public GroupFrameAssocIn() {}
+    /// <summary>
+    /// Writes Frame as the :card-effect/group-frame of the card's entry in card-in-groups.
+    /// </summary>
+    public override object invoke(object cs, object card) {
+        return ((clojure.lang.IFn)AssocInVar.getRawRoot()).invoke(cs, clojure.lang.RT.vector(EntityIdKeyword.invoke(card), GroupFrameKeyword), Frame);
+    }
     public override bool HasArity(int m) {
         if (m != 2) { return false; }
         return true;
@@ -421,6 +462,21 @@ public class GroupFrameRemover : clojure.lang.AFunction {
         // Only :card-effect/group-frame is removed. The plain :group-frame on a group map is left
         // as it is. dissoc on a map without the key returns it unchanged.
         return ((clojure.lang.IFn)DissocVar.getRawRoot()).invoke(m, GroupFrameKeyword);
+    }
+    public override bool HasArity(int m) {
+        if (m != 1) { return false; }
+        return true;
+    }
+}
+
+public class CardGroupEntry : clojure.lang.AFunction {
+    internal static clojure.lang.Keyword GroupRankKeyword = clojure.lang.Keyword.intern((string)null, "group-rank");
+    public CardGroupEntry() {}
+    /// <summary>
+    /// The card-in-groups entry of one card: its group rank.
+    /// </summary>
+    public override object invoke(object card) {
+        return clojure.lang.RT.mapUniqueKeys(new object[]{GroupRankKeyword, GroupRankKeyword.invoke(card)});
     }
     public override bool HasArity(int m) {
         if (m != 1) { return false; }
