@@ -30,6 +30,16 @@ RequireVar = clojure.lang.RT.var("clojure.core","require");
 
 public ReferRequireFunction()
 {}
+/// <summary>
+/// Refers clojure.core and requires the card-area utils as u.
+/// </summary>
+public override Object invoke()
+{clojure.lang.Var.pushThreadBindings(clojure.lang.PersistentArrayMap.EMPTY);
+try
+{((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(null,"clojure.core"));
+return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern(null,"nornerio.integrated-client.design.game.card.card-area.utils"),clojure.lang.Keyword.intern(null,"as"),clojure.lang.Symbol.intern(null,"u")));}
+finally
+{clojure.lang.Var.popThreadBindings();}}
 
 public override bool HasArity(int n)
 {if(n==0)
@@ -50,6 +60,8 @@ ConjVar = clojure.lang.RT.var("clojure.core","conj");
 
 public RefUpdateFunction()
 {}
+public override Object invoke()
+{return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core","*loaded-libs*")),ConjVar.getRawRoot(),clojure.lang.Symbol.intern(null,"nornerio.integrated-client.design.game.card.card-area.card-effect"));}
 
 public override bool HasArity(int n)
 {if(n==0)
@@ -58,7 +70,9 @@ public override bool HasArity(int n)
 namespace a.integrated_client.design.game.card.card_area{
 public static class card_effect_expr_0
 {public static void eval()
-{
+{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","selected-color");
+v.bindRoot("#8FB8FFFF");
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"Colour of a selected card (gd)",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
 }
 }
 }
@@ -191,7 +205,62 @@ public override bool HasArity(int n)
 namespace a.integrated_client.design.game.card.card_area{
 public static class card_effect_expr_7
 {public static void eval()
-{
+{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","area-with-card-effect");
+v.bindRoot(new AreaCardEffectUpdater());
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"arglists"),clojure.lang.PersistentList.create(new Object[]{clojure.lang.RT.vector(clojure.lang.Symbol.intern(null,"ctx"),clojure.lang.Symbol.intern(null,"event"),clojure.lang.Symbol.intern(null,"card-area"))}),clojure.lang.Keyword.intern(null,"doc"),"Card area whose cards carry their effect colour",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
+}
+}
+}
+namespace a.integrated_client.design.game.card.card_area{
+public static class card_effect_expr_1
+{public static void eval()
+{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","highlight-color");
+v.bindRoot("#FFE680FF");
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"Colour of a highlighted card",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
+}
+}
+public static class card_effect_expr_2
+{public static void eval()
+{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","invalid-color");
+v.bindRoot("#9A9A9AFF");
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"Colour of a card that cannot be played",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
+}
+}
+public static class card_effect_expr_3
+{public static void eval()
+{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","drag-target-color");
+v.bindRoot("#9CFF9CFF");
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"Colour of a card under a drag",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
+}
+}
+public static class card_effect_expr_4
+{public static void eval()
+{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","effect-flags");
+v.bindRoot(clojure.lang.RT.vector(clojure.lang.RT.keyword(null,"selected?"),clojure.lang.RT.keyword(null,"drag-target?"),clojure.lang.RT.keyword(null,"highlight?"),clojure.lang.RT.keyword(null,"invalid-for-out")));
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"The card flags that decide its effect colour, first wins",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
+}
+}
+public static class card_effect_expr_5
+{public static void eval()
+{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","card-with-effect");
+v.bindRoot(new CardColorSelector());
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"arglists"),clojure.lang.PersistentList.create(new Object[]{clojure.lang.RT.vector(clojure.lang.Symbol.intern(null,"gd?"),clojure.lang.Symbol.intern(null,"card"))}),clojure.lang.Keyword.intern(null,"doc"),"Card with :card-effect/card-color from its flags; selected cards are coloured in gd only",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
+}
+}
+public static class card_effect_expr_6
+{public static void eval()
+{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","card-effect-color");
+v.bindRoot(clojure.lang.RT.keyword("card-effect","card-color"));
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"Key of a card's effect colour",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
+}
+}
+}
+namespace a.integrated_client.design.game.card{
+public static class card_area_expr_1
+{public static void eval()
+{((clojure.lang.IFn)clojure.lang.RT.var("clojure.core","in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null,"nornerio.integrated-client.design.game.card.card-area.card-effect"));
+((clojure.lang.IFn)new ReferRequireFunction()).invoke();
+clojure.lang.LockingTransaction.runInTransaction(new RefUpdateFunction());
 }
 }
 }
