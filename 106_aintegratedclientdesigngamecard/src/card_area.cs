@@ -47,6 +47,18 @@ public class LibraryLoader : clojure.lang.AFunction {
     
     public LibraryLoader() {
     }
+    /// <summary>
+    /// Refers clojure.core and requires the card-area utils as u.
+    /// </summary>
+    public override object invoke() {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try {
+            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+            return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "nornerio.integrated-client.design.game.card.card-area.utils"), Keyword.intern(null, "as"), Symbol.intern(null, "u")));
+        } finally {
+            Var.popThreadBindings();
+        }
+    }
     
     public override bool HasArity(int arity) {
         if ((arity == 0)) {

@@ -212,6 +212,41 @@ public class MoveAnimClosure : AFunction {
     
     public MoveAnimClosure() {
     }
+
+    /// <summary>
+    /// The :move of one card entity of the area: held while dragged, a short move when a selection
+    /// raises or lowers it, a timed move (the move-out sub-move unless the area pair is a simple
+    /// one) when it comes from another area, dealt cards one after another.
+    /// </summary>
+    public override object invoke(object idx, object card) {
+        if (RT.booleanCast(InstantMove)) {
+            return card;
+        }
+        if (RT.booleanCast(DraggingOffsetKey.invoke(card))) {
+            return ((IFn)AssocVar.getRawRoot()).invoke(card, MoveKey, RT.mapUniqueKeys(HoldKey, true));
+        }
+        object prev = RT.get(CardEntity, IdKey.invoke(CardKey.invoke(card)));
+        object prevAreaId = AreaIdKey.invoke(prev);
+        object moved = ((IFn)NotEqualsVar.getRawRoot()).invoke(prevAreaId, AreaId);
+        if (prev != null && RT.booleanCast(moved)) {
+            object fromTo = RT.vector(((IFn)FirstVar.getRawRoot()).invoke(prevAreaId), AreaStart);
+            object simple = ((IFn)SimpleMovesVar.getRawRoot()).invoke(fromTo);
+            object dealt = ((IFn)EqualsVar.getRawRoot()).invoke(AreaStart, CardAreaTypeDealHand);
+            object start = RT.booleanCast(dealt) ? (object)RT.mapUniqueKeys(StartAtGameKey, ((IFn)AddVar.getRawRoot()).invoke(now, ((IFn)MultiplyVar.getRawRoot()).invoke(idx, 40L))) : StartState;
+            object move = ((IFn)MergeVar.getRawRoot()).invoke(start, RT.mapUniqueKeys(DurationKey, RT.var("nornerio.integrated-client.design.game.card.card-area.move-anim", "card-move-duration").getRawRoot()));
+            if (!RT.booleanCast(simple)) {
+                move = ((IFn)MergeVar.getRawRoot()).invoke(move, RT.var("nornerio.integrated-client.design.game.card.card-area.move-anim", "move-out-other").getRawRoot());
+            }
+            return ((IFn)AssocVar.getRawRoot()).invoke(card, MoveKey, move);
+        }
+        object raised = ((IFn)NotEqualsVar.getRawRoot()).invoke(PositionKey.invoke(prev), PositionKey.invoke(card));
+        if (RT.booleanCast(InteractType) && prev != null && RT.booleanCast(raised)) {
+            return ((IFn)AssocVar.getRawRoot()).invoke(card, MoveKey, ((IFn)MergeVar.getRawRoot()).invoke(StartState, RT.mapUniqueKeys(DurationKey, SelectDurationVar.getRawRoot())));
+        }
+        // Unchanged cards keep the move they had, so a running move is not restarted.
+        object kept = ((IFn)GetInVar.getRawRoot()).invoke(prev, RT.vector(MoveKey));
+        return kept == null ? card : ((IFn)AssocVar.getRawRoot()).invoke(card, MoveKey, kept);
+    }
     
     /// <summary>
     /// Only arity 2 is accepted, matching the per-card callback shape that
