@@ -70,9 +70,7 @@ public override bool HasArity(int n)
 namespace a.integrated_client.design.game.card.card_area{
 public static class card_effect_expr_0
 {public static void eval()
-{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","selected-color");
-v.bindRoot("#8FB8FFFF");
-v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"Colour of a selected card (gd)",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
+{
 }
 }
 }
@@ -205,39 +203,37 @@ public override bool HasArity(int n)
 namespace a.integrated_client.design.game.card.card_area{
 public static class card_effect_expr_7
 {public static void eval()
-{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","area-with-card-effect");
-v.bindRoot(new AreaCardEffectUpdater());
-v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"arglists"),clojure.lang.PersistentList.create(new Object[]{clojure.lang.RT.vector(clojure.lang.Symbol.intern(null,"ctx"),clojure.lang.Symbol.intern(null,"event"),clojure.lang.Symbol.intern(null,"card-area"))}),clojure.lang.Keyword.intern(null,"doc"),"Card area whose cards carry their effect colour",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
+{
 }
 }
 }
 namespace a.integrated_client.design.game.card.card_area{
 public static class card_effect_expr_1
 {public static void eval()
+{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","selected-color");
+v.bindRoot("#8FB8FFFF");
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"Colour of a selected card (gd)",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
+}
+}
+public static class card_effect_expr_2
+{public static void eval()
 {clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","highlight-color");
 v.bindRoot("#FFE680FF");
 v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"Colour of a highlighted card",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
 }
 }
-public static class card_effect_expr_2
+public static class card_effect_expr_3
 {public static void eval()
 {clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","invalid-color");
 v.bindRoot("#9A9A9AFF");
 v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"Colour of a card that cannot be played",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
 }
 }
-public static class card_effect_expr_3
+public static class card_effect_expr_4
 {public static void eval()
 {clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","drag-target-color");
 v.bindRoot("#9CFF9CFF");
 v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"Colour of a card under a drag",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
-}
-}
-public static class card_effect_expr_4
-{public static void eval()
-{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","effect-flags");
-v.bindRoot(clojure.lang.RT.vector(clojure.lang.RT.keyword(null,"selected?"),clojure.lang.RT.keyword(null,"drag-target?"),clojure.lang.RT.keyword(null,"highlight?"),clojure.lang.RT.keyword(null,"invalid-for-out")));
-v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"The card flags that decide its effect colour, first wins",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
 }
 }
 public static class card_effect_expr_5
@@ -249,9 +245,9 @@ v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"arglis
 }
 public static class card_effect_expr_6
 {public static void eval()
-{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","card-effect-color");
-v.bindRoot(clojure.lang.RT.keyword("card-effect","card-color"));
-v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"doc"),"Key of a card's effect colour",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
+{clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","area-with-card-effect");
+v.bindRoot(new AreaCardEffectUpdater());
+v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"arglists"),clojure.lang.PersistentList.create(new Object[]{clojure.lang.RT.vector(clojure.lang.Symbol.intern(null,"ctx"),clojure.lang.Symbol.intern(null,"event"),clojure.lang.Symbol.intern(null,"card-area"))}),clojure.lang.Keyword.intern(null,"doc"),"Card area whose cards carry their effect colour",clojure.lang.Keyword.intern(null,"file"),"nornerio/integrated_client/design/game/card/card_area/card_effect.clj"));
 }
 }
 }
