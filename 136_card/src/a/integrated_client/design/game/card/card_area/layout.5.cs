@@ -793,6 +793,29 @@ public class AreaWithPostLayoutOffset : AFunction
     }
 
     /// <summary>
+    /// Flips the dealt hand cards that the event turns over (:flop-cards, or the :flop-card of its
+    /// :move) and raises the selected hand cards where selection is not shown by colour (all games but
+    /// gd).
+    /// </summary>
+    public override object invoke(object _, object @event, object cardAreaArg)
+    {
+        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(cardAreaArg);
+        object cardArea = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(cardAreaArg)) : cardAreaArg;
+        object areaType = ((IFn)NthVar.getRawRoot()).invoke(RT.get(cardArea, AreaIdKey), 0L, null);
+        object gameType = RT.get(cardArea, GameTypeKey);
+        object flipId = null;
+        if (RT.booleanCast(((IFn)EqualsVar.getRawRoot()).invoke(areaType, DealHandAreaTypeKey)))
+        {
+            object flopCard = FlopCardKey.invoke(MoveKey.invoke(@event));
+            object flopCards = FlopCardsKey.invoke(@event);
+            object ids = ((IFn)IntoVar.getRawRoot()).invoke(PersistentHashSet.EMPTY, ((IFn)MapVar.getRawRoot()).invoke(((IFn)CompVar.getRawRoot()).invoke(IdKey, CardKey), flopCards));
+            flipId = flopCard == null ? ids : ((IFn)IntoVar.getRawRoot()).invoke(ids, RT.vector(IdKey.invoke(flopCard)));
+        }
+        object selectedUp = RT.booleanCast(((IFn)EqualsVar.getRawRoot()).invoke(areaType, HandAreaTypeKey)) ? ((IFn)NotEqualsVar.getRawRoot()).invoke(gameType, GdKey) : (object)false;
+        return ((IFn)UpdateAreaCardsVar.getRawRoot()).invoke(cardArea, ((IFn)PartialVar.getRawRoot()).invoke(CardWithPostOffsetVar.getRawRoot(), flipId, selectedUp));
+    }
+
+    /// <summary>
     /// Only the three-argument call (_, event, card-area) listed in this var's arglists is reported
     /// as supported.
     /// </summary>
