@@ -33,6 +33,15 @@ public class CardCollapseMapper : global::clojure.lang.AFunction {
 	public CardCollapseMapper() {
 	}
 	
+	/// <summary>
+	/// cards-with-area-toggle-click: every card of the area toggles it; the link collapses it when it
+	/// is expanded.
+	/// </summary>
+	public override object invoke(object cfg, object expanded, object cards) {
+		global::CardClickHandlerSetter f = new global::CardClickHandlerSetter();
+		f.ClickHandler = ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(cfg, CollapseKeyword, expanded);
+		return ((global::clojure.lang.IFn)MapVar.getRawRoot()).invoke(f, cards);
+	}
 	public override bool HasArity(int arity) {
 		if (arity != 3) {
 			return false;

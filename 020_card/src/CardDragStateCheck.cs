@@ -51,6 +51,28 @@ public class CardDragStateCheck : global::clojure.lang.AFunction {
 	public CardDragStateCheck() {
 	}
 	
+	/// <summary>
+	/// One hand card of a drag game: selected when its id is selected, a click selects it, a drag
+	/// drags it; the dragged cards follow the drag's offset, the card under the drop is the drag
+	/// target, and a finished drag gives the dragged cards their new group rank.
+	/// </summary>
+	public override object invoke(object card) {
+		object id = ((global::clojure.lang.IFn)IdKeyword).invoke(((global::clojure.lang.IFn)CardKeyword).invoke(card));
+		object c = ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(card, SelectedKeyword, ((global::clojure.lang.IFn)ContainsVar.getRawRoot()).invoke(SelectedState, id), OnClickKeyword, global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKeyword, CardSelectorTypeKeyword, CardIdKeyword, id), OnDragKeyword, global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKeyword, CardDragTypeKeyword, CardIdKeyword, id));
+		object dragging = ((global::clojure.lang.IFn)ContainsVar.getRawRoot()).invoke(DraggingState, id);
+		bool isDragging = (dragging is bool ? (bool)dragging : dragging != null);
+		if (isDragging && GroupRankState == null) {
+			c = ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(c, DraggingKeyword, true, DraggingOffsetKeyword, CardState);
+		}
+		object target = ((global::clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(DragTargetState, id);
+		if ((target is bool ? (bool)target : target != null)) {
+			c = ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(c, DragTargetKeyword, true);
+		}
+		if (isDragging && GroupRankState != null) {
+			c = ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(c, GroupRankByDragKeyword, GroupRankState);
+		}
+		return c;
+	}
 	public override bool HasArity(int arity) {
 		if (arity != 1) {
 			return false;

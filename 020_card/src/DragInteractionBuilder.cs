@@ -107,6 +107,49 @@ public class DragInteractionBuilder : global::clojure.lang.AFunction {
 	public DragInteractionBuilder() {
 	}
 	
+	/// <summary>
+	/// cards-with-click-and-drag: hand cards that a click selects and a drag moves. While a drag
+	/// lasts (ctx :design/card-dragging) the dragged cards (the selected ones too, where several may
+	/// be dragged) carry its offset and the card nearest the drop is the target; when the drag stops
+	/// (a new-card-interact drag event with :drag/stop?) they get the new group rank of the drop.
+	/// </summary>
+	public override object invoke(object dragCfg, object ctxArg, object @event, object cards) {
+		object isSeq = ((global::clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(ctxArg);
+		object ctx = (isSeq is bool ? (bool)isSeq : isSeq != null) ? global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)SeqVar.getRawRoot()).invoke(ctxArg)) : ctxArg;
+		object selected = global::clojure.lang.RT.get(ctx, CardSelectedIdsKeyword);
+		object drag = global::clojure.lang.RT.get(ctx, CardDraggingKeyword);
+		object stopped = null;
+		if (global::clojure.lang.RT.booleanCast(((global::clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(NewCardInteractKeyword, EventIdKeyword.invoke(@event))) && global::clojure.lang.RT.booleanCast(((global::clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(InteractTypeDragKeyword, InteractTypeKeyword.invoke(@event))) && global::clojure.lang.RT.booleanCast(DragStopKeyword.invoke(DragKeyword.invoke(@event)))) {
+			stopped = DragKeyword.invoke(@event);
+		}
+		object d = drag ?? stopped;
+		global::CardDragStateCheck f = new global::CardDragStateCheck();
+		f.SelectedState = selected;
+		if (d != null) {
+			object draggedId = CardIdKeyword.invoke(d);
+			bool multi = global::clojure.lang.RT.booleanCast(CanMultiDragKeyword.invoke(dragCfg)) && global::clojure.lang.RT.booleanCast(((global::clojure.lang.IFn)ContainsVar.getRawRoot()).invoke(selected, draggedId));
+			object dragged = multi ? selected : (object)global::clojure.lang.PersistentHashSet.create(draggedId);
+			object now = LocalPositionNowKeyword.invoke(d);
+			object move = ((global::clojure.lang.IFn)MapvVar.getRawRoot()).invoke(MinusVar.getRawRoot(), now, LocalPositionStartKeyword.invoke(d));
+			object basic = DraggingBasicOffsetKeyword.invoke(dragCfg) ?? global::clojure.lang.RT.vector(0L, 0L, 0L);
+			object x = global::clojure.lang.RT.first(now);
+			f.DraggingState = dragged;
+			f.CardState = ((global::clojure.lang.IFn)MapvVar.getRawRoot()).invoke(PlusVar.getRawRoot(), basic, move);
+			global::CardOffsetVectorizer dx = new global::CardOffsetVectorizer();
+			dx.OffsetFn = new global::CardPositionGetter();
+			dx.Offset = x;
+			object nearest = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "reduce").getRawRoot()).invoke(new global::SmallerAbsoluteSelector(), ((global::clojure.lang.IFn)MapVar.getRawRoot()).invoke(dx, ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "filter").getRawRoot()).invoke(new global::NotDraggedCard() { Dragged = dragged }, cards)));
+			f.DragTargetState = IdKeyword.invoke(CardKeyword.invoke(((global::clojure.lang.IFn)NthVar.getRawRoot()).invoke(nearest, 1L, null)));
+			if (stopped != null && drag == null) {
+				object fNewRank = NewGroupRankKeyword.invoke(dragCfg);
+				object canReuse = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "get").getRawRoot()).invoke(dragCfg, global::clojure.lang.Keyword.intern(null, "f-can-reuse?"));
+				object opts = canReuse == null ? dragCfg : ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(dragCfg, global::clojure.lang.Keyword.intern(null, "f-can-reuse?"), ((global::clojure.lang.IFn)PartialVar.getRawRoot()).invoke(canReuse, ctx, @event));
+				f.GroupRankState = ((global::clojure.lang.IFn)fNewRank).invoke(opts, cards, dragged, x);
+				f.DragTargetState = null;
+			}
+		}
+		return ((global::clojure.lang.IFn)MapVar.getRawRoot()).invoke(f, cards);
+	}
 	public override bool HasArity(int arity) {
 		if (arity != 4) {
 			return false;

@@ -63,11 +63,76 @@ public class GroupRankAssigner : global::clojure.lang.AFunction {
 	public GroupRankAssigner() {
 	}
 	
+	/// <summary>
+	/// The group rank of cards dropped at x: the group of the nearest other card when it lies within
+	/// max-x-to-reuse-group and f-can-reuse? takes the dragged cards into it; else a new rank half a
+	/// step beside that group, on the side of the drop.
+	/// </summary>
+	public override object invoke(object opts, object cards, object dragged, object x) {
+		object isSeq = ((global::clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(opts);
+		object o = (isSeq is bool ? (bool)isSeq : isSeq != null) ? global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)SeqVar.getRawRoot()).invoke(opts)) : opts;
+		object maxX = global::clojure.lang.RT.get(o, MaxXToReuseGroupKeyword);
+		object step = global::clojure.lang.RT.get(o, StepToCreateGroupRankKeyword, 1L);
+		object canReuse = global::clojure.lang.RT.get(o, CanReuseKeyword, ((global::clojure.lang.IFn)ConstantlyVar.getRawRoot()).invoke(true));
+		object others = ((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new global::NotDraggedCard() { Dragged = dragged }, cards);
+		object draggedCards = ((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new global::DraggedCard() { Dragged = dragged }, cards);
+		global::CardOffsetVectorizer dx = new global::CardOffsetVectorizer();
+		dx.OffsetFn = new global::CardPositionGetter();
+		dx.Offset = x;
+		object nearestPair = ((global::clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(new global::SmallerAbsoluteSelector(), ((global::clojure.lang.IFn)MapVar.getRawRoot()).invoke(dx, others));
+		if (nearestPair == null) {
+			return ((global::clojure.lang.IFn)GroupRankKeyword).invoke(((global::clojure.lang.IFn)FirstVar.getRawRoot()).invoke(cards));
+		}
+		object d = ((global::clojure.lang.IFn)NthVar.getRawRoot()).invoke(nearestPair, 0L, null);
+		object nearest = ((global::clojure.lang.IFn)NthVar.getRawRoot()).invoke(nearestPair, 1L, null);
+		object rank = GroupRankKeyword.invoke(nearest);
+		global::KeywordEqualsPredicate sameGroup = new global::KeywordEqualsPredicate();
+		sameGroup.KeyAccessor = GroupRankKeyword;
+		sameGroup.ExpectedValue = rank;
+		object groupCards = ((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(sameGroup, others);
+		object absD = global::clojure.lang.Numbers.isNeg(d) ? global::clojure.lang.Numbers.minus(d) : d;
+		object near = maxX == null ? (object)true : ((global::clojure.lang.IFn)LessVar.getRawRoot()).invoke(absD, maxX);
+		object reuse = (near is bool ? (bool)near : near != null) ? ((global::clojure.lang.IFn)canReuse).invoke(nearest, draggedCards, groupCards) : near;
+		if ((reuse is bool ? (bool)reuse : reuse != null)) {
+			return rank;
+		}
+		// nearest to the right of the drop (d > 0) puts the new group on its left, a higher rank
+		return ((global::clojure.lang.IFn)PlusVar.getRawRoot()).invoke(rank, ((global::clojure.lang.IFn)MultiplyVar.getRawRoot()).invoke(global::clojure.lang.Numbers.isNeg(d) ? -1L : 1L, ((global::clojure.lang.IFn)DivideVar.getRawRoot()).invoke(step, 2L)));
+	}
 	public override bool HasArity(int arity) {
 		if (arity != 4) {
 			return false;
 		}
 		
 		return true;
+	}
+}
+
+/// <summary>
+/// True for a card whose id is in Dragged.
+/// </summary>
+public class DraggedCard : global::clojure.lang.AFunction {
+	internal static global::clojure.lang.Keyword CardKeyword = global::clojure.lang.Keyword.intern(null, "card");
+	internal static global::clojure.lang.Keyword IdKeyword = global::clojure.lang.Keyword.intern(null, "id");
+	internal static global::clojure.lang.Var ContainsVar = global::clojure.lang.RT.var("clojure.core", "contains?");
+	internal object Dragged;
+	public override object invoke(object card) {
+		return ((global::clojure.lang.IFn)ContainsVar.getRawRoot()).invoke(Dragged, ((global::clojure.lang.IFn)IdKeyword).invoke(((global::clojure.lang.IFn)CardKeyword).invoke(card)));
+	}
+	public override bool HasArity(int arity) {
+		return arity == 1;
+	}
+}
+
+/// <summary>
+/// True for a card whose id is not in Dragged.
+/// </summary>
+public class NotDraggedCard : global::clojure.lang.AFunction {
+	internal object Dragged;
+	public override object invoke(object card) {
+		return global::clojure.lang.RT.booleanCast(new DraggedCard() { Dragged = Dragged }.invoke(card)) ? global::Magic.Constants.False : global::Magic.Constants.True;
+	}
+	public override bool HasArity(int arity) {
+		return arity == 1;
 	}
 }

@@ -107,6 +107,16 @@ public class CardWithoutClickAndDragSelector : AFunction
 	public CardWithoutClickAndDragSelector()
 	{
 	}
+	/// <summary>
+	/// A hand card of a game without drag: selected when its id is among the selected ids held in
+	/// Context; a click toggles it, a swipe over it selects along.
+	/// </summary>
+	public override object invoke(object card)
+	{
+		object id = ((IFn)IdKeyword).invoke(((IFn)CardKeyword).invoke(card));
+		object selected = ((IFn)(object)ContainsVar.getRawRoot()).invoke(Context, id);
+		return ((IFn)(object)AssocVar.getRawRoot()).invoke(((IFn)(object)CardWithoutClickAndDragVar.getRawRoot()).invoke(card), SelectedKeyword, selected, OnClickKeyword, RT.mapUniqueKeys(HyperlinkTypeKeyword, CardSelectorKeyword, CardIdKeyword, id), OnDragKeyword, RT.mapUniqueKeys(HyperlinkTypeKeyword, CardSwipeSelectorKeyword, CardIdKeyword, id), DraggingRaycastKeyword, true);
+	}
 	public override bool HasArity(int arity)
 	{
 		if (arity != 1)
@@ -182,6 +192,18 @@ public class CardSelectionUpdater : AFunction
 	}
 	public CardSelectionUpdater()
 	{
+	}
+	/// <summary>
+	/// cards-with-click-and-swipe: hand cards that a click toggles and a swipe selects, marked by the
+	/// ctx's selected ids.
+	/// </summary>
+	public override object invoke(object ctxArg, object cards)
+	{
+		object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(ctxArg);
+		object ctx = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke(ctxArg)) : ctxArg;
+		CardWithoutClickAndDragSelector f = new CardWithoutClickAndDragSelector();
+		f.Context = RT.get(ctx, CardSelectedIdsKeyword);
+		return ((IFn)(object)MapVar.getRawRoot()).invoke(f, cards);
 	}
 	public override bool HasArity(int arity)
 	{
