@@ -7,6 +7,7 @@ using Symbol = clojure.lang.Symbol;
 using Var = clojure.lang.Var;
 using String1 = System.String;
 public partial class StraightFlushCardGrouper : clojure.lang.AFunction, Magic.Function<clojure.lang.IObj, object, object, object> {
+    internal static clojure.lang.Var ValVar = RT.var("clojure.core", "val");
     /// <summary>
     /// Each class keeps its own static copies of the keys it uses. Interning makes copies with the
     /// same namespace and name identical across classes.
@@ -158,12 +159,46 @@ public partial class StraightFlushCardGrouper : clojure.lang.AFunction, Magic.Fu
     /// Arguments are passed on unchanged and in the same order: state, card area, options.
     /// </summary>
     public override object invoke(object state, object cardArea, object options) {
-        return StraightFlushCardGrouper.invokeTyped(state, cardArea, options);
+        return this.invokeTyped(state, cardArea, options);
     }
     /// <summary>
     /// Only the three-argument form is supported. Any other count reports false, so callers
     /// checking arity will not route other calls here.
     /// </summary>
+    /// <summary>
+    /// straight-flush-hand-updater: the card updater of a gd hand for the player's straight-flush
+    /// assistant. Cards of groups the player made into straight flushes get sf-color-0; at level n
+    /// the straight flushes found among the other cards are outlined for up to n suits, the suits
+    /// with most of them first, each suit its colour and rank.
+    /// </summary>
+    public clojure.lang.IObj invokeTyped(object ctxArg, object eventArg, object areaArg) {
+        object ctx = RT.booleanCast(((IFn)SeqPredVar.getRawRoot()).invoke(ctxArg)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(ctxArg)) : ctxArg;
+        object @event = RT.booleanCast(((IFn)SeqPredVar.getRawRoot()).invoke(eventArg)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(eventArg)) : eventArg;
+        object area = RT.booleanCast(((IFn)SeqPredVar.getRawRoot()).invoke(areaArg)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(areaArg)) : areaArg;
+        object fAssistant = RT.get(ctx, UserStraightFlushAssistantKey);
+        object feature = fAssistant == null ? null : ((IFn)fAssistant).invoke(RT.get(ctx, SelfUsernameKey));
+        long level = RT.longCast(RT.get(RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "sf-assistant-level").getRawRoot(), feature, 0L));
+        object grouped = ((IFn)ApplyVar.getRawRoot()).invoke(HashSetVar.getRawRoot(), ((IFn)MapcatVar.getRawRoot()).invoke(new CardIdsOf(), ((IFn)FilterVar.getRawRoot()).invoke(new IsStraightFlush(), RT.get(area, CardGroupsKey))));
+        object fMoves = RT.get(ctx, FCntMovesFromKey);
+        object suits = PersistentVector.EMPTY;
+        if (level > 0 && fMoves != null) {
+            object cards = ((IFn)MapVar.getRawRoot()).invoke(CardKey, ((IFn)FilterVar.getRawRoot()).invoke(((IFn)ComposeVar.getRawRoot()).invoke(((IFn)ComplementVar.getRawRoot()).invoke(grouped), ((IFn)ComposeVar.getRawRoot()).invoke(IdKey, CardKey)), RT.get(area, Keyword.intern(null, "cards-entity"))));
+            object moves = RT.get(((IFn)fMoves).invoke(RT.get(@event, StateKey), cards), 5L);
+            object sfMoves = ((IFn)FilterVar.getRawRoot()).invoke(new IsStraightFlushNested(), ((IFn)MapVar.getRawRoot()).invoke(new MoveWithCombi(), moves));
+            object bySuit = ((IFn)GroupByVar.getRawRoot()).invoke(((IFn)ComposeVar.getRawRoot()).invoke(SuitKey, FirstVar.getRawRoot(), CardsKey), sfMoves);
+            suits = ((IFn)TakeVar.getRawRoot()).invoke(level, ((IFn)SortByVar.getRawRoot()).invoke(new ComputeSuitRankOffset(), bySuit));
+        }
+        object suitKeys = ((IFn)MapVar.getRawRoot()).invoke(KeyVar.getRawRoot(), suits);
+        object second = ((IFn)ApplyVar.getRawRoot()).invoke(HashSetVar.getRawRoot(), ((IFn)MapcatVar.getRawRoot()).invoke(((IFn)ComposeVar.getRawRoot()).invoke(new MovesCardIds(), ValVar.getRawRoot()), suits));
+        object colors = ((IFn)SameSuitColorsVar.getRawRoot()).invoke(RT.count(suits) <= 1 ? (object)true : (object)false);
+        OutlineSuitStyle f = new OutlineSuitStyle();
+        f.IsFirstSetMember = grouped;
+        f.IsSecondSetMember = second;
+        f.colors = colors;
+        f.SuitColors = ((IFn)ZipmapVar.getRawRoot()).invoke(suitKeys, colors);
+        f.SuitRanks = ((IFn)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, ((IFn)MapIndexedVar.getRawRoot()).invoke(new SuitIndexPair(), suitKeys));
+        return f;
+    }
     public override bool HasArity(int arity) {
         if (arity != 3) {
             return false;
@@ -260,6 +295,16 @@ public class StraightFlushComboMatcher : clojure.lang.AFunction {
     /// <summary>
     /// Only the one-argument form is supported.
     /// </summary>
+    /// <summary>
+    /// straight-flush-out-updater: the card updater of an out area; a straight flush played there is
+    /// outlined with sf-color-0.
+    /// </summary>
+    public override object invoke(object areaArg) {
+        object area = RT.booleanCast(((IFn)SeqPredVar.getRawRoot()).invoke(areaArg)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(areaArg)) : areaArg;
+        object cardsMove = RT.get(area, CardsMoveKey);
+        object sf = ((IFn)EqualVar.getRawRoot()).invoke(StraightFlushKey, CombiTypeKey.invoke(cardsMove));
+        return RT.booleanCast(sf) ? (object)new MarkPossibleStraightFlush() : new ClearStraightFlushMark();
+    }
     public override bool HasArity(int arity) {
         if (arity != 1) {
             return false;
@@ -349,10 +394,54 @@ public class StraightFlushAreaUpdater : clojure.lang.AFunction {
     /// <summary>
     /// Only the three-argument form is supported. Any other count reports false.
     /// </summary>
+    /// <summary>
+    /// Outlines straight flushes: the gd hand by the player's assistant, out areas by the move played
+    /// there; any other area loses its outlines.
+    /// </summary>
+    public override object invoke(object ctx, object @event, object areaArg) {
+        object area = RT.booleanCast(((IFn)SeqPredVar.getRawRoot()).invoke(areaArg)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(areaArg)) : areaArg;
+        object areaType = ((IFn)FirstVar.getRawRoot()).invoke(RT.get(area, AreaIdKey));
+        bool gd = RT.booleanCast(((IFn)EqualVar.getRawRoot()).invoke(GdKey, RT.get(area, GameTypeKey)));
+        object f;
+        if (gd && (Util.equiv(areaType, HandAreaTypeKey) || Util.equiv(areaType, HandForShareKey))) {
+            f = ((IFn)StraightFlushHandUpdaterVar.getRawRoot()).invoke(ctx, @event, area);
+        } else if (Util.equiv(areaType, OutAreaTypeKey) || Util.equiv(areaType, OutInFingerKey)) {
+            f = ((IFn)StraightFlushOutUpdaterVar.getRawRoot()).invoke(area);
+        } else {
+            f = ResetSfSuitVar.getRawRoot();
+        }
+        return ((IFn)UpdateAreaCardsVar.getRawRoot()).invoke(area, f);
+    }
     public override bool HasArity(int arity) {
         if (arity != 3) {
             return false;
         }
         return true;
+    }
+}
+
+/// <summary>
+/// A move with its :combi read from the move itself when the move is the combi.
+/// </summary>
+public class MoveWithCombi : clojure.lang.AFunction {
+    internal static Keyword CombiKey = Keyword.intern((string)null, "combi");
+    public override object invoke(object move) {
+        return CombiKey.invoke(move) != null ? move : RT.mapUniqueKeys(CombiKey, move, Keyword.intern((string)null, "cards"), Keyword.intern((string)null, "cards").invoke(move));
+    }
+    public override bool HasArity(int arity) {
+        return arity == 1;
+    }
+}
+
+/// <summary>
+/// The card ids of a seq of moves.
+/// </summary>
+public class MovesCardIds : clojure.lang.AFunction {
+    internal static Var MapcatVar = RT.var("clojure.core", "mapcat");
+    public override object invoke(object moves) {
+        return ((IFn)MapcatVar.getRawRoot()).invoke(new CardIdsOf(), moves);
+    }
+    public override bool HasArity(int arity) {
+        return arity == 1;
     }
 }

@@ -352,6 +352,23 @@ public partial class PossibleMovesCalculator : AFunction, Magic.Function<IObj, o
 		PossibleMovesCalculator.SeqVar = RT.var("clojure.core", "seq");
 	}
 
+	/// <summary>
+	/// mk-set-invalid-impossible-out: the card updater that marks :invalid-for-out :impossible-out on
+	/// the hand cards no possible move of the seat can take.
+	/// </summary>
+	public IObj invokeTyped(object design, object context, object area)
+	{
+		object ctx = RT.booleanCast(((IFn) IsSeqVar.getRawRoot()).invoke(design)) ? PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke(design)) : design;
+		object ev = RT.booleanCast(((IFn) IsSeqVar.getRawRoot()).invoke(context)) ? PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke(context)) : context;
+		object a = RT.booleanCast(((IFn) IsSeqVar.getRawRoot()).invoke(area)) ? PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke(area)) : area;
+		object cntToMoves = ((IFn) RT.get(ctx, FCntPossiMovesKey)).invoke(RT.get(ev, StateKey), RT.get(a, PosKey));
+		object moves = ((IFn) MapcatVar.getRawRoot()).invoke(ValVar.getRawRoot(), ((IFn) SortByVar.getRawRoot()).invoke(KeyVar.getRawRoot(), ((IFn) FilterVar.getRawRoot()).invoke(((IFn) CompVar.getRawRoot()).invoke(IsPosVar.getRawRoot(), KeyVar.getRawRoot()), cntToMoves)));
+		object cards = ((IFn) MapVar.getRawRoot()).invoke(CardKey, RT.get(a, CardsEntityKey));
+		object invalid = ((IFn) ApplyVar.getRawRoot()).invoke(HashSetVar.getRawRoot(), ((IFn) MapVar.getRawRoot()).invoke(IdKey, ((IFn) InvalidCardsForMovesVar.getRawRoot()).invoke(moves, cards)));
+		MarkImpossibleOut f = new MarkImpossibleOut();
+		f.invalid = invalid;
+		return f;
+	}
 	public override bool HasArity(int arity)
 	{
 		if (arity != 3)
