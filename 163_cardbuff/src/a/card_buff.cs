@@ -235,7 +235,7 @@ namespace a.card_area {
         public static void eval() {
             Var v = RT.var("nornerio.integrated-client.design.game.card.card-area.card-buff", "card-with-buff");
             v.bindRoot(new CardWithBuffFn());
-            v.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "Card pushed by the explode-move buff of its area"), Keyword.intern(null, "arglists"), PersistentList.create(new object[] { RT.vector(Symbol.intern(null, "f-explode-move-buff"), Symbol.intern(null, "buff"), Symbol.intern(null, "card")) }));
+            v.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "Card pushed by the explode-move buff of its area", Keyword.intern(null, "arglists"), PersistentList.create(new object[] { RT.vector(Symbol.intern(null, "f-explode-move-buff"), Symbol.intern(null, "buff"), Symbol.intern(null, "card")) })));
         }
     }
     public static class card_buff_expr_4 {
