@@ -29,7 +29,7 @@ public static class CardAreaInitializer { // nornerio.integrated_client.design.g
 		global::nornerio.integrated_client.design.game.card.card_area_expr_25.eval();
 		global::nornerio.integrated_client.design.game.card.card_area_expr_26.eval();
 		// This last form is run through Evaluate rather than eval, unlike the forms before it.
-		global::nornerio.integrated_client.design.game.card.card_area_expr_27.Evaluate();
+		global::a.integrated_client.design.game.card.card_area_expr_27.Evaluate();
     }
 }
 
@@ -92,6 +92,12 @@ public class StateVarRefs : AFunction {
   }
   public StateVarRefs() {
   }
+  /// <summary>
+  /// Adds card-area to *loaded-libs*; run inside the ns step's transaction.
+  /// </summary>
+  public override Object invoke() {
+    return ((IFn)(CommuteVar.getRawRoot())).invoke(((IFn)(DerefVar.getRawRoot())).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "nornerio.integrated-client.design.game.card.card-area"));
+  }
   public override bool HasArity(int arity) {
     switch(arity) {
       case 0: 
@@ -123,6 +129,12 @@ public partial class InitDeckCardsMapper : AFunction {
   /// </summary>
   public override Object invoke(Object init_deck) {
 	return invokeTyped(init_deck);
+  }
+  /// <summary>
+  /// as-init-area: the area moved to the init deck, with its cards, for the deal to start from.
+  /// </summary>
+  public Object invokeTyped(Object area) {
+    return ((IFn)(RT.var("clojure.core", "assoc").getRawRoot())).invoke(area, AreaIdKey, RT.vector(InitDeckKey, 0L), CardsEntityKey, ((IFn)(MapcatVar.getRawRoot())).invoke(RT.var("clojure.core", "list").getRawRoot(), ((IFn)CardsEntityKey).invoke(area)));
   }
   public override bool HasArity(int arity) {
     switch(arity) {
@@ -203,6 +215,22 @@ public partial class FlipDeckGrouper : AFunction {
   public override Object invoke(Object flip_info, Object area) {
   	return invokeTyped(flip_info, area);
   }
+  /// <summary>
+  /// deck-with-flip: in the init deck, the card the anim turns over (:flip-card-id) comes last, on
+  /// top of the deck, and the area keeps its id as :flip-card-id.
+  /// </summary>
+  public Object invokeTyped(Object flip_info, Object area) {
+    Object is_seq = ((IFn)(SeqPredicateVar.getRawRoot())).invoke(area);
+    Object area_map = (is_seq is bool ? (bool)is_seq : is_seq != null) ? (Object)PersistentHashMap.create((ISeq)((IFn)(SeqVar.getRawRoot())).invoke((ISeq)area)) : area;
+    Object is_deck = ((IFn)(EqualsVar.getRawRoot())).invoke(InitDeckKey, RT.first(RT.get(area_map, AreaIdKey)));
+    if (!(is_deck is bool ? (bool)is_deck : is_deck != null)) {
+      return area_map;
+    }
+    Object flip_id = ((IFn)FlipCardIdKey).invoke(flip_info);
+    Object parts = ((IFn)(GroupByVar.getRawRoot())).invoke(new CardIdMatcher() { TargetId = flip_id }, RT.get(area_map, CardsEntityKey));
+    Object cards = ((IFn)(MapcatVar.getRawRoot())).invoke(new Fn_get_from() { M = parts }, RT.vector(false, true));
+    return ((IFn)(RT.var("clojure.core", "assoc").getRawRoot())).invoke(area_map, CardsEntityKey, cards, FlipCardIdKey, flip_id);
+  }
   public override bool HasArity(int arity) {
     switch(arity) {
       case 2: 
@@ -282,6 +310,14 @@ public class SourceSpanNormalizer : AFunction {
   	SeqPredicateVar = ((Var)RT.var("clojure.core", "seq?"));
   }
   public SourceSpanNormalizer() {
+  }
+  /// <summary>
+  /// update-card-area: the anim's :update-card-area entry for this area, by area id, merged over it.
+  /// </summary>
+  public override Object invoke(Object anim, Object area) {
+    Object is_seq = ((IFn)(SeqPredicateVar.getRawRoot())).invoke(anim);
+    Object anim_map = (is_seq is bool ? (bool)is_seq : is_seq != null) ? (Object)PersistentHashMap.create((ISeq)((IFn)(SeqVar.getRawRoot())).invoke((ISeq)anim)) : anim;
+    return new AreaIdMerger() { AreaLookup = RT.get(anim_map, UpdateCardAreaKey) }.invoke(area);
   }
   public override bool HasArity(int arity) {
     switch(arity) {
@@ -378,6 +414,15 @@ public class CardMoveSpanMapper : AFunction {
   }
   public CardMoveSpanMapper() {
   }
+  /// <summary>
+  /// move-area: the cards of seat :pos moved from area type :from to area type :to.
+  /// </summary>
+  public override Object invoke(Object anim, Object area) {
+    Object is_seq = ((IFn)(SeqPredicateVar.getRawRoot())).invoke(anim);
+    Object anim_map = (is_seq is bool ? (bool)is_seq : is_seq != null) ? (Object)PersistentHashMap.create((ISeq)((IFn)(SeqVar.getRawRoot())).invoke((ISeq)anim)) : anim;
+    CardMoveUpdater f = new CardMoveUpdater() { pos = RT.get(anim_map, PosKey), from = RT.get(anim_map, FromKey), ToArea = RT.get(anim_map, ToKey) };
+    return ((IFn)(RT.var("clojure.core", "update").getRawRoot())).invoke(area, Keyword.intern(null, "cards-entity"), ((IFn)(RT.var("clojure.core", "partial").getRawRoot())).invoke(MapVar.getRawRoot(), f));
+  }
   public override bool HasArity(int arity) {
     switch(arity) {
       case 2: 
@@ -449,6 +494,13 @@ public class SpanCardZipper : AFunction {
   	MapVar = ((Var)RT.var("clojure.core", "map"));
   }
   public SpanCardZipper() {
+  }
+  /// <summary>
+  /// replace-cards-in-cards-entity: each card entity takes the card of the same id from cards.
+  /// </summary>
+  public override Object invoke(Object cards_entity, Object cards) {
+    Object by_id = ((IFn)(ZipmapVar.getRawRoot())).invoke(((IFn)(MapVar.getRawRoot())).invoke(IdKey, cards), cards);
+    return ((IFn)(MapVar.getRawRoot())).invoke(new CardIdAssigner() { IdLookup = by_id }, cards_entity);
   }
   public override bool HasArity(int arity) {
     switch(arity) {
@@ -553,6 +605,15 @@ public class HighlightAreaUpdater : AFunction {
   }
   public HighlightAreaUpdater() {
   }
+  /// <summary>
+  /// Applies Transform to each card of an area whose type is among highlight-area-types.
+  /// </summary>
+  public override Object invoke(Object area) {
+    Object is_seq = ((IFn)(SeqPredicateVar.getRawRoot())).invoke(area);
+    Object area_map = (is_seq is bool ? (bool)is_seq : is_seq != null) ? (Object)PersistentHashMap.create((ISeq)((IFn)(SeqVar.getRawRoot())).invoke((ISeq)area)) : area;
+    Object hit = ((IFn)(HighlightAreaTypesVar.getRawRoot())).invoke(((IFn)(FirstVar.getRawRoot())).invoke(RT.get(area_map, AreaIdKey)));
+    return (hit is bool ? (bool)hit : hit != null) ? ((IFn)(UpdateVar.getRawRoot())).invoke(area_map, CardsEntityKey, ((IFn)(PartialVar.getRawRoot())).invoke(MapVar.getRawRoot(), Transform)) : area_map;
+  }
   public override bool HasArity(int arity) {
     switch(arity) {
       case 1: 
@@ -615,6 +676,16 @@ public class RoundScoreHighlighter : AFunction {
   	HighlightAreaTypesVar = ((Var)RT.var("nornerio.integrated-client.design.game.card.card-area", "highlight-area-types"));
   }
   public RoundScoreHighlighter() {
+  }
+  /// <summary>
+  /// highlight-score-cards: the round's score cards (:round-score-cards) highlighted in the areas
+  /// that show them.
+  /// </summary>
+  public override Object invoke(Object anim, Object area) {
+    Object is_seq = ((IFn)(SeqPredicateVar.getRawRoot())).invoke(anim);
+    Object anim_map = (is_seq is bool ? (bool)is_seq : is_seq != null) ? (Object)PersistentHashMap.create((ISeq)((IFn)(SeqVar.getRawRoot())).invoke((ISeq)anim)) : anim;
+    Object ids = ((IFn)(SetVar.getRawRoot())).invoke(((IFn)(MapVar.getRawRoot())).invoke(IdKey, RT.get(anim_map, RoundScoreCardsKey)));
+    return new HighlightAreaUpdater() { Transform = new CardHighlightMarker() { Predicate = ids } }.invoke(area);
   }
   public override bool HasArity(int arity) {
     switch(arity) {
@@ -717,6 +788,12 @@ public class HighlightSpanStripper : AFunction {
   	MapVar = ((Var)RT.var("clojure.core", "map"));
   }
   public HighlightSpanStripper() {
+  }
+  /// <summary>
+  /// clear-highlight: the area with :highlight? removed from its cards.
+  /// </summary>
+  public override Object invoke(Object area) {
+    return ((IFn)(UpdateVar.getRawRoot())).invoke(area, CardsEntityKey, ((IFn)(PartialVar.getRawRoot())).invoke(MapVar.getRawRoot(), new HighlightClearer()));
   }
   public override bool HasArity(int arity) {
     switch(arity) {
@@ -821,5 +898,15 @@ public class CardAnimDispatcher : AFunction {
         return true;
     }
     return false;
+  }
+}
+
+public class Fn_get_from : AFunction {
+  internal Object M;
+  public override Object invoke(Object k) {
+    return RT.get(M, k);
+  }
+  public override bool HasArity(int arity) {
+    return arity == 1;
   }
 }

@@ -247,6 +247,12 @@ public class SpanReducer : AFunction {
 	public SpanReducer() {
 	}
 	
+	/// <summary>
+	/// The area passed through the area functions of Seq in turn, each called with ctx and event.
+	/// </summary>
+	public override object invoke(object ctx, object @event, object area) {
+		return ((IFn)ReduceVar.getRawRoot()).invoke(new ResultForwarder() { ctx = ctx, @event = @event }, area, Seq);
+	}
 	public override bool HasArity(int arity) {
 		if (arity != 3) {
 			return false;
@@ -282,6 +288,12 @@ public partial class SpanRestReducer : RestFn {
 	public SpanRestReducer() {
 	}
 	
+	/// <summary>
+	/// area-fns->area-fn: one area function made of the given ones, applied left to right.
+	/// </summary>
+	public object invokeTyped(ISeq fs) {
+		return new SpanReducer() { Seq = fs };
+	}
 	public override object doInvoke(object args) {
 		return invokeTyped((ISeq)args);
 	}
@@ -463,6 +475,26 @@ public partial class CardAnimTreeBuilder : AFunction {
 		return invokeTyped(ctx, @event, data);
 	}
 	
+	/// <summary>
+	/// card-areas->card-render: plays the event's card animations on the areas, moves the pre-out
+	/// cards, renders every area, and gives [render-tree card-entities], the tree under root-tree and
+	/// the final card entities by card id.
+	/// </summary>
+	public object invokeTyped(object ctx, object @event, object cardAreas) {
+		object areas = ((IFn)CardAnimToTempAreasVar.getRawRoot()).invoke(ctx, @event, cardAreas);
+		areas = ((IFn)AreasWithPerOutCardsVar.getRawRoot()).invoke(ctx, @event, areas);
+		object rendered = ((IFn)DoallVar.getRawRoot()).invoke(((IFn)MapVar.getRawRoot()).invoke(new MkRenderCaller() { ctx = ctx, @event = @event }, areas));
+		object entities = PersistentArrayMap.EMPTY;
+		object t = ((IFn)TransientVar.getRawRoot()).invoke(entities);
+		for (ISeq r = RT.seq(rendered); r != null; r = r.next()) {
+			object area = ((IFn)FirstVar.getRawRoot()).invoke(r.first());
+			t = ((IFn)ReduceVar.getRawRoot()).invoke(new CardIdAssociator(), t, ((IFn)CardsEntityKey).invoke(area));
+		}
+		entities = ((IFn)PersistentBangVar.getRawRoot()).invoke(t);
+		object trees = ((IFn)MapVar.getRawRoot()).invoke(new SecondOf(), rendered);
+		object tree = ((IFn)ConsVar.getRawRoot()).invoke(RootTreeVar.getRawRoot(), trees);
+		return ((IFn)VectorVar.getRawRoot()).invoke(tree, entities);
+	}
 	public override bool HasArity(int arity) {
 		if (arity != 3) {
 			return false;
@@ -478,5 +510,96 @@ namespace a.integrated_client.design.game.card {
 		
 		public static void Evaluate() {
 		}
+	}
+}
+
+public class MkRenderCaller : AFunction {
+	internal object ctx;
+	internal object @event;
+	public override object invoke(object area) {
+		return ((IFn)RT.var("nornerio.integrated-client.design.game.card.card-area", "mk-render").getRawRoot()).invoke(ctx, @event, area);
+	}
+	public override bool HasArity(int arity) {
+		return arity == 1;
+	}
+}
+
+public class SecondOf : AFunction {
+	public override object invoke(object pair) {
+		return RT.nth(pair, 1, null);
+	}
+	public override bool HasArity(int arity) {
+		return arity == 1;
+	}
+}
+
+/// <summary>
+/// card-anim->temp-areas: the areas after each card animation of the event (:card-anims, or its one
+/// :card-anim) in turn.
+/// </summary>
+public class CardAnimsApplier : AFunction {
+	internal static Keyword CardAnimsKey = Keyword.intern(null, "card-anims");
+	internal static Keyword CardAnimKey = Keyword.intern(null, "card-anim");
+	internal static Var MapVar = RT.var("clojure.core", "map");
+	internal static Var PartialVar = RT.var("clojure.core", "partial");
+	public override object invoke(object ctx, object @event, object areas) {
+		object anims = CardAnimsKey.invoke(@event);
+		if (anims == null && CardAnimKey.invoke(@event) != null) {
+			anims = RT.vector(@event);
+		}
+		for (ISeq a = RT.seq(anims); a != null; a = a.next()) {
+			areas = ((IFn)MapVar.getRawRoot()).invoke(((IFn)PartialVar.getRawRoot()).invoke(RT.var("nornerio.integrated-client.design.game.card.card-area", "card-anim->area").getRawRoot(), a.first()), areas);
+		}
+		return areas;
+	}
+	public override bool HasArity(int arity) {
+		return arity == 3;
+	}
+}
+
+/// <summary>
+/// mk-render: the area through the card-area pipeline (area-updater), and its render tree, the one
+/// for dragging while a drag lasts: [area tree].
+/// </summary>
+public class MkRender : AFunction {
+	public override object invoke(object ctx, object @event, object area) {
+		object updated = ((IFn)RT.var("nornerio.integrated-client.design.game.card.card-area", "area-updater").getRawRoot()).invoke(ctx, @event, area);
+		object treeFn = new DragRenderTreeSelector().invoke(@event);
+		return RT.vector(updated, ((IFn)treeFn).invoke(updated));
+	}
+	public override bool HasArity(int arity) {
+		return arity == 3;
+	}
+}
+
+/// <summary>
+/// area->render-tree: the area's node (its :root placement) with one node per card entity; while
+/// dragging, the dragged cards come last so they are drawn over the others.
+/// </summary>
+public class AreaRenderTree : AFunction {
+	internal static Keyword EntityIdKey = Keyword.intern(null, "entity-id");
+	internal static Keyword CardAreaKey = Keyword.intern(null, "card-area");
+	internal static Keyword AreaIdKey = Keyword.intern(null, "area-id");
+	internal static Keyword RootKey = Keyword.intern(null, "root");
+	internal static Keyword CardsEntityKey = Keyword.intern(null, "cards-entity");
+	internal static Keyword DraggingKey = Keyword.intern(null, "dragging?");
+	internal static Var MergeVar = RT.var("clojure.core", "merge");
+	internal static Var MapVar = RT.var("clojure.core", "map");
+	internal static Var ListVar = RT.var("clojure.core", "list");
+	internal static Var ConsVar = RT.var("clojure.core", "cons");
+	internal static Var SortByVar = RT.var("clojure.core", "sort-by");
+	internal static Var CompVar = RT.var("clojure.core", "comp");
+	internal static Var BooleanVar = RT.var("clojure.core", "boolean");
+	internal bool InDragging;
+	public override object invoke(object area) {
+		object node = ((IFn)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(EntityIdKey, RT.vector(CardAreaKey, AreaIdKey.invoke(area))), RootKey.invoke(area));
+		object cards = CardsEntityKey.invoke(area);
+		if (InDragging) {
+			cards = ((IFn)SortByVar.getRawRoot()).invoke(((IFn)CompVar.getRawRoot()).invoke(BooleanVar.getRawRoot(), DraggingKey), cards);
+		}
+		return ((IFn)ConsVar.getRawRoot()).invoke(node, ((IFn)MapVar.getRawRoot()).invoke(ListVar.getRawRoot(), cards));
+	}
+	public override bool HasArity(int arity) {
+		return arity == 1;
 	}
 }
