@@ -43,6 +43,23 @@ public class RequireReferLoader : global::clojure.lang.AFunction
     global::RequireReferLoader.RequireVar = global::clojure.lang.RT.var("clojure.core", "require");
   }
 
+  /// <summary>
+  /// Refers clojure.core and requires clojure.set and card-logic (as move-logic).
+  /// </summary>
+  public override object invoke()
+  {
+    global::clojure.lang.Var.pushThreadBindings(global::clojure.lang.PersistentArrayMap.EMPTY);
+    try
+    {
+      ((global::clojure.lang.IFn) global::RequireReferLoader.ReferVar.getRawRoot()).invoke(global::clojure.lang.Symbol.intern((string) null, "clojure.core"));
+      return ((global::clojure.lang.IFn) global::RequireReferLoader.RequireVar.getRawRoot()).invoke(global::clojure.lang.RT.vector(global::clojure.lang.Symbol.intern((string) null, "clojure.set")), global::clojure.lang.RT.vector(global::clojure.lang.Symbol.intern((string) null, "nornerio.integrated-client.design.game.card.card-logic"), global::clojure.lang.Keyword.intern((string) null, "as"), global::clojure.lang.Symbol.intern((string) null, "move-logic")));
+    }
+    finally
+    {
+      global::clojure.lang.Var.popThreadBindings();
+    }
+  }
+
   public override bool HasArity(int argcount)
   {
     if (argcount != 0)
@@ -419,6 +436,37 @@ public class AdviseGroupSelector : global::clojure.lang.AFunction
   internal object Rank;
   internal object Extra;
 
+  /// <summary>
+  /// Group selection: with the assistant's group-selection?, clicking a card of a group whose cards
+  /// make up a move selects the rest of the group. Candidates holds the hand entries, Picked the
+  /// selected ones, Matches the moves and Config the assistant config. The argument is the clicked
+  /// entry; the result is an advice [moves select unselect new-selection] or nil.
+  /// </summary>
+  public override object invoke(object clicked)
+  {
+    if (!global::clojure.lang.RT.booleanCast(global::clojure.lang.RT.get(this.Config, global::clojure.lang.Keyword.intern("pick-card-assistant", "group-selection?"))))
+      return (object) null;
+    object rank = global::clojure.lang.Keyword.intern((string) null, "group-rank").invoke(clicked);
+    if (rank == null)
+      return (object) null;
+    global::GroupRankMatcher sameGroup = new global::GroupRankMatcher();
+    sameGroup.GroupRank = rank;
+    object filter = global::clojure.lang.RT.var("clojure.core", "filter").getRawRoot();
+    object group = ((global::clojure.lang.IFn) filter).invoke(sameGroup, this.Candidates);
+    if (global::clojure.lang.RT.count(group) < 2)
+      return (object) null;
+    global::MoveContentMatcher matcher = new global::MoveContentMatcher();
+    matcher.cards = ((global::clojure.lang.IFn) global::AdviseGroupSelector.MapVar.getRawRoot()).invoke(global::AdviseGroupSelector.CardKey, group);
+    object moves = ((global::clojure.lang.IFn) filter).invoke(matcher, this.Matches);
+    if (((global::clojure.lang.IFn) global::AdviseGroupSelector.SeqVar.getRawRoot()).invoke(moves) == null)
+      return (object) null;
+    object pickedIds = ((global::clojure.lang.IFn) global::AdviseGroupSelector.ApplyVar.getRawRoot()).invoke(global::AdviseGroupSelector.HashSetVar.getRawRoot(), ((global::clojure.lang.IFn) global::AdviseGroupSelector.MapVar.getRawRoot()).invoke(((global::clojure.lang.IFn) global::AdviseGroupSelector.CompVar.getRawRoot()).invoke(global::AdviseGroupSelector.IdKey, global::AdviseGroupSelector.CardKey), this.Picked));
+    global::CardIdSelector notPicked = new global::CardIdSelector();
+    notPicked.Inner = ((global::clojure.lang.IFn) global::clojure.lang.RT.var("clojure.core", "complement").getRawRoot()).invoke(pickedIds);
+    object select = ((global::clojure.lang.IFn) filter).invoke(notPicked, group);
+    return global::clojure.lang.RT.vector(moves, select, null, null);
+  }
+
   public override bool HasArity(int argcount)
   {
     if (argcount != 1)
@@ -488,6 +536,32 @@ public class AdviseSeq : global::clojure.lang.AFunction
   internal static global::clojure.lang.Var ConsVar = global::clojure.lang.RT.var("clojure.core", "cons");
   internal static global::clojure.lang.Var HashSetVar = global::clojure.lang.RT.var("clojure.core", "hash-set");
   internal static global::clojure.lang.Var CardsSubmatchAndMustAddVar = global::clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-logic", "cards-submatch-and-must-add");
+
+  /// <summary>
+  /// advise-seq: the cards to add so the picked entries begin a move. When no move takes all the
+  /// picked cards, the earliest picked card other than the clicked one is dropped (unselected) and
+  /// the rest tried again, as long as the assistant slides (sliding-update-picked?).
+  /// [cfg moves picked candidates clicked-id dropped] -> [moves select unselect new-selection] or nil.
+  /// </summary>
+  public override object invoke(object cfg, object moves, object picked, object candidates, object clickedId, object dropped)
+  {
+    object avoidRare = global::clojure.lang.RT.booleanCast(global::clojure.lang.RT.get(cfg, global::AdviseSeq.AvoidRareKey)) ? (object) true : (object) false;
+    object r = ((global::clojure.lang.IFn) global::AdviseSeq.CardsSubmatchAndMustAddVar.getRawRoot()).invoke(candidates, avoidRare, picked, moves);
+    if (global::clojure.lang.RT.booleanCast(r))
+    {
+      object select = ((global::clojure.lang.IFn) global::AdviseSeq.NthVar.getRawRoot()).invoke(r, (object) 1L, (object) null);
+      return global::clojure.lang.RT.vector(((global::clojure.lang.IFn) global::AdviseSeq.NthVar.getRawRoot()).invoke(r, (object) 0L, (object) null), ((global::clojure.lang.IFn) global::AdviseSeq.SeqVar.getRawRoot()).invoke(select), ((global::clojure.lang.IFn) global::AdviseSeq.SeqVar.getRawRoot()).invoke(dropped), (object) null);
+    }
+    if (global::clojure.lang.RT.count(picked) < 2 || !global::clojure.lang.RT.booleanCast(global::clojure.lang.RT.get(cfg, global::AdviseSeq.SlidingUpdatePickedKey)))
+      return dropped == null ? (object) null : global::clojure.lang.RT.vector((object) null, (object) null, dropped, (object) null);
+    global::CardIdEquals isClicked = new global::CardIdEquals();
+    isClicked.CardId = clickedId;
+    object first = ((global::clojure.lang.IFn) global::AdviseSeq.FirstVar.getRawRoot()).invoke(((global::clojure.lang.IFn) global::AdviseSeq.RemoveVar.getRawRoot()).invoke(isClicked, picked));
+    global::CardIdEquals isFirst = new global::CardIdEquals();
+    isFirst.CardId = global::AdviseSeq.IdKey.invoke(global::AdviseSeq.CardKey.invoke(first));
+    object rest = ((global::clojure.lang.IFn) global::AdviseSeq.RemoveVar.getRawRoot()).invoke(isFirst, picked);
+    return ((global::clojure.lang.IFn) global::AdviseSeq.AdviseSeqVar.getRawRoot()).invoke(cfg, moves, rest, candidates, clickedId, ((global::clojure.lang.IFn) global::AdviseSeq.ConsVar.getRawRoot()).invoke(first, dropped));
+  }
 
   public override bool HasArity(int argcount)
   {
@@ -569,5 +643,61 @@ public class CardIdEquals : global::clojure.lang.AFunction
     if (argcount != 1)
       return false;
     return true;
+  }
+}
+
+/// <summary>
+/// select-advise-core: the advice on a click of the card selector: the rest of the clicked card's
+/// group when the group makes up a move, else what advise-seq finds for the selected entries.
+/// [cfg moves session hyperlink candidates ctx] -> [moves select unselect new-selection] or nil.
+/// </summary>
+public class SelectAdviseCore : global::clojure.lang.AFunction
+{
+  internal static global::clojure.lang.Keyword CardKey = global::clojure.lang.Keyword.intern((string) null, "card");
+  internal static global::clojure.lang.Keyword IdKey = global::clojure.lang.Keyword.intern((string) null, "id");
+  internal static global::clojure.lang.Keyword CardSelectedIdsKey = global::clojure.lang.Keyword.intern("design", "card-selected-ids");
+  internal static global::clojure.lang.Var FilterVar = global::clojure.lang.RT.var("clojure.core", "filter");
+  internal static global::clojure.lang.Var SomeVar = global::clojure.lang.RT.var("clojure.core", "some");
+  internal static global::clojure.lang.Var AdviseSeqVar = global::clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-advisor", "advise-seq");
+
+  public override object invoke(object cfg, object moves, object session, object hyperlink, object candidates, object ctx)
+  {
+    object clickedId = IdKey.invoke(CardKey.invoke(hyperlink));
+    object selectedIds = CardSelectedIdsKey.invoke(ctx) ?? global::clojure.lang.PersistentHashSet.EMPTY;
+    global::CardIdSelector isSelected = new global::CardIdSelector();
+    isSelected.Inner = selectedIds;
+    object picked = ((global::clojure.lang.IFn) FilterVar.getRawRoot()).invoke(isSelected, candidates);
+    global::CardIdEquals isClicked = new global::CardIdEquals();
+    isClicked.CardId = clickedId;
+    object clicked = ((global::clojure.lang.IFn) SomeVar.getRawRoot()).invoke(new global::SomeEntry() { Pred = isClicked }, candidates);
+    global::AdviseGroupSelector group = new global::AdviseGroupSelector();
+    group.Config = cfg;
+    group.Candidates = candidates;
+    group.Picked = picked;
+    group.Matches = moves;
+    object advice = clicked == null ? null : group.invoke(clicked);
+    if (global::clojure.lang.RT.booleanCast(advice))
+      return advice;
+    return ((global::clojure.lang.IFn) AdviseSeqVar.getRawRoot()).invoke(cfg, moves, picked, candidates, clickedId, null);
+  }
+
+  public override bool HasArity(int argcount)
+  {
+    return argcount == 6;
+  }
+}
+
+public class SomeEntry : global::clojure.lang.AFunction
+{
+  internal object Pred;
+
+  public override object invoke(object entry)
+  {
+    return global::clojure.lang.RT.booleanCast(((global::clojure.lang.IFn) this.Pred).invoke(entry)) ? entry : null;
+  }
+
+  public override bool HasArity(int argcount)
+  {
+    return argcount == 1;
   }
 }
