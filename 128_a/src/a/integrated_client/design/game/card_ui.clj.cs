@@ -26,8 +26,8 @@ public static class NamespaceInitializer
         a.integrated_client.design.game.card.card_ui_expr_11.eval();
         a.integrated_client.design.game.card.card_ui_expr_12.eval();
         a.integrated_client.design.game.card.card_ui_expr_13.eval();
-        a.integrated_client.design.game.card.card_ui_expr_14.eval();
-        a.integrated_client.design.game.card.card_ui_expr_15.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_14.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_15.eval();
     }
 }
 

@@ -339,6 +339,14 @@ public class RaiseActLookup : global::clojure.lang.AFunction
     {
     }
     /// <summary>
+    /// The seat's raise act among acts, or nil.
+    /// </summary>
+    public override object invoke(object acts)
+    {
+        return ((global::clojure.lang.IFn)RaiseActLookup.SomeVar.getRawRoot()).invoke(new global::RaiseActOf(), acts);
+    }
+
+    /// <summary>
     /// Only one argument is accepted.
     /// </summary>
     public override bool HasArity(int arity)
@@ -701,6 +709,97 @@ public class CardInteractResponse : global::clojure.lang.AFunction
     public CardInteractResponse()
     {
     }
+    static object Map(object x)
+    {
+        object isSeq = ((global::clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(x);
+        return global::clojure.lang.RT.booleanCast(isSeq) ? (object)global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)SeqVar.getRawRoot()).invoke(x)) : x;
+    }
+
+    static bool Truthy(object x)
+    {
+        return x is bool ? (bool)x : x != null;
+    }
+
+    /// <summary>
+    /// The table's answer to a card interaction, for the seat on screen: the stage tip; the play
+    /// and pass buttons (the play button armed with the move the selected hand cards make, both
+    /// hidden while a pre-out is pending or when replaying); the views of the acts the seat does
+    /// not have; the card-pick assistant's selection after a click, and at the start of a turn
+    /// (once per sn, remembered under ::turn-advise-sn).
+    /// </summary>
+    public override object invoke(object ctxArg, object eventArg, object cardEntityMap, object selfPos, object gameType)
+    {
+        object ctx = Map(ctxArg);
+        object @event = Map(eventArg);
+        object fNextActs = global::clojure.lang.RT.get(ctx, FNextActsKey);
+        object fInstantiateMoves = global::clojure.lang.RT.get(ctx, FInstantiateMovesKey);
+        object selectedIds = global::clojure.lang.RT.get(ctx, CardSelectedIdsKey) ?? global::clojure.lang.PersistentHashSet.EMPTY;
+        object dbKv = global::clojure.lang.RT.get(ctx, DbKvKey);
+        object sn = global::clojure.lang.RT.get(@event, SnKey);
+        object state = global::clojure.lang.RT.get(@event, StateKey);
+        object gameId = global::clojure.lang.RT.get(@event, GameIdKey);
+        object inHistory = global::clojure.lang.RT.get(@event, InGameHistoryKey);
+        object allNextActs = fNextActs == null ? null : ((global::clojure.lang.IFn)fNextActs).invoke(state);
+        object acts = global::clojure.lang.RT.get(allNextActs, selfPos);
+        object bidding = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new global::IsBidActPredicate(), acts);
+        object stageTips = ((global::clojure.lang.IFn)StageTipsViewVar.getRawRoot()).invoke(allNextActs, Truthy(bidding) ? (object)true : (object)false, inHistory);
+        object preOut = dbKv == null ? null : ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "identity").getRawRoot()).invoke(((global::clojure.lang.IFn)dbKv).invoke(PreOutCardsKey));
+        bool hide = Truthy(((global::clojure.lang.IFn)HideInteractUiVar.getRawRoot()).invoke(preOut, @event)) || Truthy(inHistory);
+        // the seat's hand, as card entities
+        object hand = ((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new global::HandEntityPredicate(), ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "vals").getRawRoot()).invoke(cardEntityMap));
+        global::CardIdInSet isSelected = new global::CardIdInSet() { Ids = selectedIds };
+        object selected = ((global::clojure.lang.IFn)MapVar.getRawRoot()).invoke(CardKey, ((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(isSelected, hand));
+        object outAct = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new global::OutActOf(), acts);
+        object passAct = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new global::PassActOf(), acts);
+        object moves = ((global::clojure.lang.IFn)MovesKey).invoke(outAct);
+        object move = null;
+        if (outAct != null && fInstantiateMoves != null && ((global::clojure.lang.IFn)SeqVar.getRawRoot()).invoke(selected) != null)
+        {
+            global::MoveContentMatchFn matches = new global::MoveContentMatchFn();
+            matches.Content = selected;
+            global::FirstMoveFn first = new global::FirstMoveFn();
+            first.MatchFn = fInstantiateMoves;
+            first.state = state;
+            move = first.invoke(((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(matches, moves), selected);
+        }
+        object links = ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(global::clojure.lang.RT.vector(stageTips)));
+        if (!hide && (outAct != null || passAct != null))
+        {
+            object outBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, outAct != null, InteractableKey, move != null, OnClickKey, move == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, sn, MoveKey, ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(move, ActKey, ((global::clojure.lang.IFn)ActKey).invoke(outAct))));
+            object passBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, passAct != null, InteractableKey, passAct != null, OnClickKey, passAct == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, sn, MoveKey, passAct));
+            links = ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(links, ((global::clojure.lang.IFn)InteractUiVar.getRawRoot()).invoke(outBtn, passBtn)));
+        }
+        if (!Truthy(bidding))
+            links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, InactiveBidViewVar.getRawRoot());
+        if (!Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new global::IsTrumpActPredicate(), acts)))
+            links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, InactiveTrumpViewVar.getRawRoot());
+        if (!Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new global::IsGiveUpActPredicate(), acts)))
+            links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, InactiveGiveUpViewVar.getRawRoot());
+        if (!Truthy(new global::RaiseActLookup().invoke(acts)))
+            links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, InactiveRaiseViewVar.getRawRoot());
+        object dbTx = global::clojure.lang.PersistentVector.EMPTY;
+        if (outAct != null && !hide)
+        {
+            object cfg = ((global::clojure.lang.IFn)ResolveCfgVar.getRawRoot()).invoke(ctx, gameType);
+            bool selector = Truthy(((global::clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(NewCardInteractKey, global::clojure.lang.RT.get(@event, EventIdKey))) && Truthy(((global::clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(SelectorInteractTypeKey, global::clojure.lang.RT.get(@event, InteractTypeKey)));
+            if (selector)
+            {
+                object advise = ((global::clojure.lang.IFn)SelectAdviseVar.getRawRoot()).invoke(cfg, moves, null, global::clojure.lang.RT.get(@event, SelectorKey), hand, ctx);
+                if (advise != null)
+                    links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, advise);
+            }
+            object advisedSn = dbKv == null ? null : ((global::clojure.lang.IFn)dbKv).invoke(TurnAdviseSnKey);
+            if (Truthy(((global::clojure.lang.IFn)NotEqualsVar.getRawRoot()).invoke(advisedSn, sn)))
+            {
+                object advise = ((global::clojure.lang.IFn)TurnStartAdviseVar.getRawRoot()).invoke(cfg, hand, moves);
+                if (advise != null)
+                    links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, advise);
+                dbTx = global::clojure.lang.RT.vector(global::clojure.lang.RT.vector(DbAssocKey, TurnAdviseSnKey, sn));
+            }
+        }
+        return global::clojure.lang.RT.mapUniqueKeys(HyperlinkKey, links, DbTxKey, dbTx);
+    }
+
     public override bool HasArity(int arity)
     {
         // This is the only arity reported: five arguments, matching the arglists in the metadata
@@ -794,5 +893,101 @@ public class CardPosMapper : global::clojure.lang.AFunction, global::Magic.Funct
         }
 
         return true;
+    }
+}
+
+/// <summary>
+/// The act itself when it is a raise.
+/// </summary>
+public class RaiseActOf : global::clojure.lang.AFunction
+{
+    public override object invoke(object act)
+    {
+        return global::clojure.lang.Util.equiv(RaiseActLookup.RaiseKey, global::clojure.lang.Keyword.intern((string) null, "act").invoke(act)) ? act : null;
+    }
+    public override bool HasArity(int arity)
+    {
+        return arity == 1;
+    }
+}
+
+/// <summary>
+/// The act itself when it puts cards out (out-act).
+/// </summary>
+public class OutActOf : global::clojure.lang.AFunction
+{
+    public override object invoke(object act)
+    {
+        object a = global::clojure.lang.Keyword.intern((string) null, "act").invoke(act);
+        object hit = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-ui", "out-act").getRawRoot()).invoke(a);
+        return (hit is bool ? (bool)hit : hit != null) ? act : null;
+    }
+    public override bool HasArity(int arity)
+    {
+        return arity == 1;
+    }
+}
+
+/// <summary>
+/// The act itself when it is a pass (:pass).
+/// </summary>
+public class PassActOf : global::clojure.lang.AFunction
+{
+    public override object invoke(object act)
+    {
+        return global::clojure.lang.Util.equiv(global::clojure.lang.Keyword.intern((string) null, "pass"), global::clojure.lang.Keyword.intern((string) null, "act").invoke(act)) ? act : null;
+    }
+    public override bool HasArity(int arity)
+    {
+        return arity == 1;
+    }
+}
+
+/// <summary>
+/// True for a card entity of the hand on screen (raw area [:card-area-type/hand 0]).
+/// </summary>
+public class HandEntityPredicate : global::clojure.lang.AFunction
+{
+    internal static object HandArea = global::clojure.lang.RT.vector(global::clojure.lang.Keyword.intern("card-area-type", "hand"), 0L);
+    public override object invoke(object entity)
+    {
+        return global::clojure.lang.Util.equiv(HandArea, global::clojure.lang.Keyword.intern((string) null, "raw-area-id").invoke(entity));
+    }
+    public override bool HasArity(int arity)
+    {
+        return arity == 1;
+    }
+}
+
+/// <summary>
+/// True for an entity whose card id is in Ids.
+/// </summary>
+public class CardIdInSet : global::clojure.lang.AFunction
+{
+    internal object Ids;
+    public override object invoke(object entity)
+    {
+        object id = global::clojure.lang.Keyword.intern((string) null, "id").invoke(global::clojure.lang.Keyword.intern((string) null, "card").invoke(entity));
+        return global::clojure.lang.RT.booleanCast(((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "contains?").getRawRoot()).invoke(Ids, id));
+    }
+    public override bool HasArity(int arity)
+    {
+        return arity == 1;
+    }
+}
+
+namespace a.integrated_client.design.game.card
+{
+    /// <summary>
+    /// Binds out-act, the acts that put cards out of the hand.
+    /// </summary>
+    public static class card_ui_expr_12
+    {
+        public static void eval()
+        {
+            global::clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-ui", "out-act");
+            v.bindRoot(global::clojure.lang.PersistentHashSet.create(clojure.lang.Keyword.intern((string) null, "play"), clojure.lang.Keyword.intern((string) null, "pay-tribute"), clojure.lang.Keyword.intern((string) null, "repay-tribute"), clojure.lang.Keyword.intern((string) null, "bury")));
+            v.setMeta((clojure.lang.IPersistentMap)global::clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern((string) null, "doc"), "The acts that put cards out of the hand", clojure.lang.Keyword.intern((string) null, "line"), 168, clojure.lang.Keyword.intern((string) null, "file"), "nornerio/integrated_client/design/game/card/card_ui.clj"));
+        }
     }
 }
