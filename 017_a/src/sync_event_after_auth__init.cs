@@ -14,6 +14,21 @@ public class UsernameChangeHandler : AFunction {
 	internal static Var SeqFn = ((Var)RT.var("clojure.core", "seq"));
 	internal static Var SeqPredicateFn = ((Var)RT.var("clojure.core", "seq?"));
 	internal static Var NotEqualsFn = ((Var)RT.var("clojure.core", "not="));
+	/// <summary>
+	/// When the user changes, the old user's server events stop.
+	/// </summary>
+	public override object invoke(object context, object authUpdate) {
+		object updateIsSeq = ((IFn)SeqPredicateFn.getRawRoot()).invoke(authUpdate);
+		object update = (((updateIsSeq is bool) ? (bool)updateIsSeq : updateIsSeq != null) ? (object)PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)authUpdate)) : authUpdate);
+		object oldUsername = RT.get(update, OldUsernameKey);
+		object username = RT.get(update, UsernameKey);
+		object changed = ((IFn)NotEqualsFn.getRawRoot()).invoke(oldUsername, username);
+		object hadUser = ((IFn)SomeFn.getRawRoot()).invoke(oldUsername);
+		if ((changed is bool ? (bool)changed : changed != null) && (hadUser is bool ? (bool)hadUser : hadUser != null)) {
+			return RT.mapUniqueKeys(StopDataSyncKey, RT.vector(RT.mapUniqueKeys(OpIdKey, RegisterServerEventsKey)));
+		}
+		return null;
+	}
 	public override bool HasArity(int n) {
 		switch (n) {
 		case 2:
@@ -42,6 +57,30 @@ public class ConfigChangeHandler : AFunction {
 	internal static Var SeqFn = ((Var)RT.var("clojure.core", "seq"));
 	internal static Var SeqPredicateFn = ((Var)RT.var("clojure.core", "seq?"));
 	internal static Var NotEqualsFn = ((Var)RT.var("clojure.core", "not="));
+	/// <summary>
+	/// When the user changes and websockets are enabled, registers the user's server events over
+	/// the websocket configured under the dynamic config's [:comm :ws].
+	/// </summary>
+	public override object invoke(object context, object authUpdate) {
+		object ctxIsSeq = ((IFn)SeqPredicateFn.getRawRoot()).invoke(context);
+		object ctx = (((ctxIsSeq is bool) ? (bool)ctxIsSeq : ctxIsSeq != null) ? (object)PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)context)) : context);
+		object updateIsSeq = ((IFn)SeqPredicateFn.getRawRoot()).invoke(authUpdate);
+		object update = (((updateIsSeq is bool) ? (bool)updateIsSeq : updateIsSeq != null) ? (object)PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)authUpdate)) : authUpdate);
+		object dbKv = RT.get(ctx, DbKey);
+		object fEnableWs = RT.get(ctx, FEnableWsKey);
+		object oldUsername = RT.get(update, OldUsernameKey);
+		object username = RT.get(update, UsernameKey);
+		object changed = ((IFn)NotEqualsFn.getRawRoot()).invoke(oldUsername, username);
+		if (!(changed is bool ? (bool)changed : changed != null)) {
+			return null;
+		}
+		object enabled = fEnableWs == null ? null : ((IFn)fEnableWs).invoke();
+		if (!(enabled is bool ? (bool)enabled : enabled != null)) {
+			return null;
+		}
+		object wsConfig = RT.get(RT.get(((IFn)dbKv).invoke(DynamicConfigKey), CommKey), WsKey);
+		return RT.mapUniqueKeys(DataSyncKey, RT.vector(RT.mapUniqueKeys(OpIdKey, RegisterServerEventsKey, UsernameKey, username, WsConfigKey, wsConfig)));
+	}
 	public override bool HasArity(int n) {
 		switch (n) {
 		case 2:
@@ -96,6 +135,26 @@ public class StatisticsEventFilter : AFunction {
 	internal static Var SeqFn = ((Var)RT.var("clojure.core", "seq"));
 	internal static Var IncludesFn = ((Var)RT.var("clojure.string", "includes?"));
 	internal static Var SeqPredicateFn = ((Var)RT.var("clojure.core", "seq?"));
+	/// <summary>
+	/// Reports error as a statistics event of the websocket library in use, unless it contains one
+	/// of the errors the ws config swallows.
+	/// </summary>
+	public override object invoke(object context, object error) {
+		object ctxIsSeq = ((IFn)SeqPredicateFn.getRawRoot()).invoke(context);
+		object ctx = (((ctxIsSeq is bool) ? (bool)ctxIsSeq : ctxIsSeq != null) ? (object)PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)context)) : context);
+		object dbKv = RT.get(ctx, DbKey);
+		object wsConfig = RT.get(RT.get(((IFn)dbKv).invoke(DynamicConfigKey), CommKey), WsKey);
+		object lib = RT.get(wsConfig, LibKey);
+		object swallowErrors = RT.get(wsConfig, SwallowErrorsKey);
+		ErrorMessageMatcher matcher = new ErrorMessageMatcher();
+		matcher.error = (string)((IFn)StrFn.getRawRoot()).invoke(error);
+		object swallowed = ((IFn)SomeFn.getRawRoot()).invoke(matcher, swallowErrors);
+		if (swallowed is bool ? (bool)swallowed : swallowed != null) {
+			return null;
+		}
+		object username = RT.get(((IFn)dbKv).invoke(AuthKey), UsernameKey);
+		return RT.mapUniqueKeys(DataSyncKey, RT.vector(RT.mapUniqueKeys(OpIdKey, ReportOpIdKey, UserNameKey, username, TypeKey, StatisticsActionKey, StatisticIdKey, ((IFn)StrFn.getRawRoot()).invoke("ws,", lib), ContentKey, error)));
+	}
 	public override bool HasArity(int n) {
 		switch (n) {
 		case 2:
@@ -227,6 +286,19 @@ public class HeartbeatConfigUpdater : AFunction {
 	internal static Var SeqPredicateFn = ((Var)RT.var("clojure.core", "seq?"));
 	internal static Var UpdateValsFn = ((Var)RT.var("nornerio.integrated-client.utils", "update-vals"));
 	internal static Var MultiplyFn = ((Var)RT.var("clojure.core", "*"));
+	/// <summary>
+	/// The ws config with its heartbeat's interval, timeout and reconnect delay turned from seconds
+	/// into milliseconds.
+	/// </summary>
+	public override object invoke(object config) {
+		object confIsSeq = ((IFn)SeqPredicateFn.getRawRoot()).invoke(config);
+		object conf = (((confIsSeq is bool) ? (bool)confIsSeq : confIsSeq != null) ? (object)PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)config)) : config);
+		object wsConfig = RT.get(conf, WsConfigKey);
+		object heartbeat = RT.get(wsConfig, HeartbeatKey);
+		object times = ((IFn)SelectKeysFn.getRawRoot()).invoke(heartbeat, RT.vector(IntervalKey, TimeoutKey, ReconnectDelayKey));
+		object scaled = ((IFn)UpdateValsFn.getRawRoot()).invoke(times, ((IFn)PartialFn.getRawRoot()).invoke(MultiplyFn.getRawRoot(), 1000L));
+		return RT.assoc(wsConfig, HeartbeatKey, ((IFn)MergeFn.getRawRoot()).invoke(heartbeat, scaled));
+	}
 	public override bool HasArity(int n) {
 		switch (n) {
 		case 1:

@@ -74,6 +74,47 @@ public class FieldMinWuxingSelector : Clojure.AFunction {
 
     public FieldMinWuxingSelector() {
     }
+    static bool Truthy(object x) {
+        return x is bool ? (bool)x : x != null;
+    }
+    static object AsMap(object x) {
+        object is_seq = ((Clojure.IFn)(IsSeqVar.getRawRoot())).invoke(x);
+        return Truthy(is_seq) ? Clojure.PersistentHashMap.create(((Clojure.ISeq)(((Clojure.IFn)(SeqVar.getRawRoot())).invoke(((Clojure.ISeq)x))))) : x;
+    }
+    /// <summary>
+    /// After a failed queue request: too little wuxing opens the recharge guide for the cheapest of
+    /// the fields queued for (or the failure's message when the guide cannot show); no field left
+    /// reopens the game entrance; a user already in a game is left to the game data; any other
+    /// failure shows its message.
+    /// </summary>
+    public override object invoke(object context, object @event) {
+        object ctx = AsMap(context);
+        object gameFieldMap = Clojure.RT.get(ctx, GameFieldMapKey);
+        object fUserMsg = Clojure.RT.get(ctx, SyncEventToUserMsgKey);
+        object ev = AsMap(@event);
+        object syncResult = Clojure.RT.get(ev, SyncResultKey);
+        object syncData = Clojure.RT.get(ev, SyncDataKey);
+        object fromEffect = Clojure.RT.get(ev, FromEffectKey);
+        if (Truthy(syncResult)) {
+            return null;
+        }
+        object reason = ((Clojure.IFn)ReasonKey).invoke(syncData);
+        Clojure.IPersistentMap messageBox = (Clojure.IPersistentMap)Clojure.RT.mapUniqueKeys(HyperlinkTypeKey, BridgeViewLinkType, BridgeViewIdKey, MessageBoxKey, MessageKey, ((Clojure.IFn)fUserMsg).invoke(@event));
+        if (Clojure.Util.equiv(reason, UserInGameNowKey)) {
+            return null;
+        }
+        if (Clojure.Util.equiv(reason, BalanceNotEnoughKey)) {
+            RecordFieldGetter fieldOf = new RecordFieldGetter();
+            fieldOf.Source = gameFieldMap;
+            object fields = ((Clojure.IFn)(MapVar.getRawRoot())).invoke(fieldOf, ((Clojure.IFn)FieldIdsKey).invoke(fromEffect));
+            object field = ((Clojure.IFn)(ApplyVar.getRawRoot())).invoke(MinKeyVar.getRawRoot(), FieldMinWuxingVar.getRawRoot(), fields);
+            return Clojure.RT.mapUniqueKeys(HyperlinkKey, Clojure.RT.mapUniqueKeys(HyperlinkTypeKey, BridgeViewLinkType, BridgeViewIdKey, RechargeGuideKey, FieldKey, field, OnInvalidGuideKey, Clojure.RT.vector(messageBox)));
+        }
+        if (Clojure.Util.equiv(reason, NoFieldKey)) {
+            return Clojure.RT.mapUniqueKeys(HyperlinkKey, Clojure.RT.vector(Clojure.RT.mapUniqueKeys(HyperlinkTypeKey, BridgeViewLinkType, BridgeViewIdKey, GameEntranceKey, ShowFieldKey, Magic.Constants.True, ShowSelectionKey, Magic.Constants.False), messageBox));
+        }
+        return Clojure.RT.mapUniqueKeys(HyperlinkKey, messageBox);
+    }
 
     public override bool HasArity(int arity) {
         if (arity != 2) return false;

@@ -56,6 +56,13 @@ public class TransactionFunctions : clojure.lang.AFunction {
         DerefVar = clojure.lang.RT.var("clojure.core", "deref");
     }
     
+    /// <summary>
+    /// Adds the queue-length namespace to *loaded-libs*; run inside a transaction, as commute needs.
+    /// </summary>
+    public override object invoke() {
+        return ((clojure.lang.IFn)(CommuteVar.getRawRoot())).invoke(((clojure.lang.IFn)(DerefVar.getRawRoot())).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "nornerio.integrated-client.design.game.queue-length"));
+    }
+    
     public override bool HasArity(int arity) {
         if ((arity == 0)) {
             return true;
@@ -109,6 +116,35 @@ public class QueueEventHandler : clojure.lang.AFunction {
         SeqPredicateVar = clojure.lang.RT.var("clojure.core", "seq?");
         PlusVar = clojure.lang.RT.var("clojure.core", "+");
         SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+    }
+    
+    /// <summary>
+    /// While the user is in the global queue (and the queue request did not fail), shows the
+    /// event's fake queue length (else the current one) and arms the timer that shows the next one a
+    /// second later; out of the queue, stops the timer.
+    /// </summary>
+    public override object invoke(object context, object @event) {
+        object isSeq = ((clojure.lang.IFn)(SeqPredicateVar.getRawRoot())).invoke(context);
+        object ctx = ((isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create(((clojure.lang.ISeq)(((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(((clojure.lang.ISeq)(context)))))) : context);
+        object fRand = clojure.lang.RT.get(ctx, FRandKey);
+        object fRealTime = clojure.lang.RT.get(ctx, FRealTimeKey);
+        object inGlobalQueue = clojure.lang.RT.get(ctx, InGlobalQueueKey);
+        object globalQueueLength = clojure.lang.RT.get(ctx, GlobalQueueLengthKey);
+        object isEventSeq = ((clojure.lang.IFn)(SeqPredicateVar.getRawRoot())).invoke(@event);
+        object ev = ((isEventSeq is bool ? (bool)isEventSeq : isEventSeq != null) ? clojure.lang.PersistentHashMap.create(((clojure.lang.ISeq)(((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(((clojure.lang.ISeq)(@event)))))) : @event);
+        object syncResult = clojure.lang.RT.get(ev, SyncResultKey);
+        object fakeQueueLength = clojure.lang.RT.get(ev, FakeQueueLengthKey);
+        // A tick carries no sync-result; only a failed queue request stops here.
+        bool queueing = (inGlobalQueue is bool ? (bool)inGlobalQueue : inGlobalQueue != null) && !(syncResult is bool && !(bool)syncResult);
+        if (!queueing) {
+            return clojure.lang.RT.mapUniqueKeys(EventsKey, clojure.lang.RT.vector(clojure.lang.RT.mapUniqueKeys(EventIdKey, StopTimerKey, TimerIdKey, UpdateQueueLengthKey)));
+        }
+        object length = (fakeQueueLength != null) ? fakeQueueLength : (globalQueueLength != null ? globalQueueLength : (object)0L);
+        object next = ((clojure.lang.IFn)(PlusVar.getRawRoot())).invoke(length, (long)(3 * clojure.lang.Numbers.toDouble(((clojure.lang.IFn)fRand).invoke())));
+        object time = ((clojure.lang.IFn)(PlusVar.getRawRoot())).invoke(((clojure.lang.IFn)fRealTime).invoke(), 1000L);
+        return clojure.lang.RT.mapUniqueKeys(
+            DbTxKey, clojure.lang.RT.vector(clojure.lang.RT.vector(DbAssocKey, GlobalQueueLengthKey, length)),
+            EventsKey, clojure.lang.RT.vector(clojure.lang.RT.mapUniqueKeys(EventIdKey, StartTimerKey, TimerIdKey, UpdateQueueLengthKey, TimeKey, time, EventsKey, clojure.lang.RT.vector(clojure.lang.RT.mapUniqueKeys(EventIdKey, FakeQueueUpdateKey, FakeQueueLengthKey, next)))));
     }
     
     public override bool HasArity(int arity) {
@@ -226,6 +262,23 @@ public class QueueLengthPredicate : clojure.lang.AFunction {
         SomeNotNullVar = clojure.lang.RT.var("clojure.core", "some?");
         GreaterThanVar = clojure.lang.RT.var("clojure.core", ">");
         SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+    }
+    
+    /// <summary>
+    /// Once the queue has matched, clears the queue length shown, if one is shown.
+    /// </summary>
+    public override object invoke(object context, object @event) {
+        object isSeq = ((clojure.lang.IFn)(SeqPredicateVar.getRawRoot())).invoke(context);
+        object ctx = ((isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create(((clojure.lang.ISeq)(((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(((clojure.lang.ISeq)(context)))))) : context);
+        object globalQueueLength = clojure.lang.RT.get(ctx, GlobalQueueLengthKey);
+        object shown = ((clojure.lang.IFn)(SomeNotNullVar.getRawRoot())).invoke(globalQueueLength);
+        if ((shown is bool ? (bool)shown : shown != null)) {
+            object positive = ((clojure.lang.IFn)(GreaterThanVar.getRawRoot())).invoke(globalQueueLength, 0L);
+            if ((positive is bool ? (bool)positive : positive != null)) {
+                return clojure.lang.RT.mapUniqueKeys(DbTxKey, clojure.lang.RT.vector(clojure.lang.RT.vector(DbAssocKey, GlobalQueueLengthKey, null)));
+            }
+        }
+        return null;
     }
     
     public override bool HasArity(int arity) {

@@ -8,6 +8,20 @@ using clojure.lang;
 public class NamespaceLoader : AFunction {
 	internal static Var ReferFn = ((Var)RT.var("clojure.core", "refer"));
 	internal static Var RequireFn = ((Var)RT.var("clojure.core", "require"));
+	/// <summary>
+	/// The ns form's requires: clojure.core referred, clojure.string as str, editscript.core as e and
+	/// nornerio.integrated-client.utils as utils.
+	/// </summary>
+	public override object invoke() {
+		Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+		try {
+			((IFn)ReferFn.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+			return ((IFn)RequireFn.getRawRoot()).invoke(RT.vector(new object[] { Symbol.intern(null, "clojure.string"), Keyword.intern(null, "as"), Symbol.intern(null, "str") }), RT.vector(new object[] { Symbol.intern(null, "editscript.core"), Keyword.intern(null, "as"), Symbol.intern(null, "e") }), RT.vector(new object[] { Symbol.intern(null, "nornerio.integrated-client.utils"), Keyword.intern(null, "as"), Symbol.intern(null, "utils") }));
+		}
+		finally {
+			Var.popThreadBindings();
+		}
+	}
 	public override bool HasArity(int n) {
 		switch (n) {
 		case 0:
