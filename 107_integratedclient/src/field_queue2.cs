@@ -118,6 +118,31 @@ public class UpdatedFieldHistory : AFunction
 }
 
 /// <summary>
+/// Reducing step of updated-field-history: stamps the id of an [index id] pair with the shared
+/// queue time and its index as queue priority.
+/// </summary>
+public class QueueTimeUpdateFunction : AFunction
+{
+	internal static Keyword QueuePriorityKey = Keyword.intern((string)null, "queue-priority");
+	internal static Keyword LastQueueTimeKey = Keyword.intern((string)null, "last-queue-time");
+	internal static Var NthVar = RT.var("clojure.core", "nth");
+	internal static Var AssocVar = RT.var("clojure.core", "assoc");
+	internal object time;
+
+	public override object invoke(object history, object indexedId)
+	{
+		object index = ((IFn)NthVar.getRawRoot()).invoke(indexedId, 0L, null);
+		object id = ((IFn)NthVar.getRawRoot()).invoke(indexedId, 1L, null);
+		return ((IFn)AssocVar.getRawRoot()).invoke(history, id, RT.mapUniqueKeys(new object[] { LastQueueTimeKey, time, QueuePriorityKey, index }));
+	}
+
+	public override bool HasArity(int h)
+	{
+		return h == 2;
+	}
+}
+
+/// <summary>
 /// Applies a strategy mode to a queue and returns [true new-ids] for a known mode, or [false] for
 /// any other mode.
 /// </summary>

@@ -24,7 +24,7 @@ namespace a.integrated_client
 				(object)Keyword.intern(null, "doc"),
 				(object)"倍场和排队模式"
 			}));
-			((IFn)(object)new c()).invoke();
+			((IFn)(object)new RequireNamespacesFunction()).invoke();
 			object outcome;
 			// The namespace symbol is rebuilt with doc metadata, but symbol equality ignores
 			// metadata, so only the name is compared against clojure.core.
@@ -36,7 +36,7 @@ namespace a.integrated_client
 			{
 				// Recording the namespace as loaded runs inside an STM transaction, so the update
 				// to the shared loaded set is atomic and retried on conflict.
-				LockingTransaction.runInTransaction((IFn)new d());
+				LockingTransaction.runInTransaction((IFn)new RegisterLoadedLibFunction());
 				outcome = null;
 			}
 			else

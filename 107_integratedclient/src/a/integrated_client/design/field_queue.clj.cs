@@ -250,6 +250,16 @@ public class IsEntrancesFunction : AFunction
     {
     }
 
+    /// <summary>
+    /// Whether the field is an entrance rather than a room: its :field/game-type is :entrance or
+    /// :help-entrance.
+    /// </summary>
+    public override object invoke(object field)
+    {
+        object gameType = ((IFn)FieldGameTypeKey).invoke(field);
+        return Util.equiv(gameType, EntranceKey) || Util.equiv(gameType, HelpEntranceKey) ? Magic.Constants.True : Magic.Constants.False;
+    }
+
     public override bool HasArity(int arity)
     {
         if (arity != 1)

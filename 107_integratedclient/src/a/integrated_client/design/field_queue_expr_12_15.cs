@@ -1,0 +1,168 @@
+using clojure.lang;
+
+/// <summary>
+/// The entrance model: the core the game-entrance links set, with one view per playable game
+/// (its fields and entrances, queue times and on-going count), most recent game first, and the
+/// queue's ready-to-fire selection and on-going ids.
+/// </summary>
+public class WrapModelGameFunction : AFunction
+{
+    internal static Keyword EntrancesKey = Keyword.intern((string)null, "entrances");
+    internal static Keyword SelectionKey = Keyword.intern((string)null, "selection");
+    internal static Keyword OnGoingKey = Keyword.intern((string)null, "on-going");
+    internal static Keyword SortIndexKey = Keyword.intern((string)null, "sort-index");
+    internal static Var GroupByVar = RT.var("clojure.core", "group-by");
+    internal static Var FilterVar = RT.var("clojure.core", "filter");
+    internal static Var MapVar = RT.var("clojure.core", "map");
+    internal static Var SortByVar = RT.var("clojure.core", "sort-by");
+    internal static Var GreaterThanVar = RT.var("clojure.core", ">");
+    internal static Var VecVar = RT.var("clojure.core", "vec");
+
+    public override object invoke(object gameCore, object gameField, object history, object legacyGameHistory, object readyToFire, object onGoing)
+    {
+        var builder = new GameQueueViewBuilder();
+        builder.History = history;
+        builder.Predicate = onGoing;
+        builder.SortContext = legacyGameHistory;
+        object byGame = ((IFn)FilterVar.getRawRoot()).invoke(new ValidGamesByKey(), ((IFn)GroupByVar.getRawRoot()).invoke(new GameTypeOrEntrance(), gameField));
+        object games = ((IFn)SortByVar.getRawRoot()).invoke(SortIndexKey, GreaterThanVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(builder, byGame));
+        return RT.assoc(RT.assoc(RT.assoc(gameCore ?? PersistentArrayMap.EMPTY, EntrancesKey, ((IFn)VecVar.getRawRoot()).invoke(games)), SelectionKey, readyToFire), OnGoingKey, onGoing);
+    }
+
+    public override bool HasArity(int arity)
+    {
+        return arity == 6;
+    }
+}
+
+/// <summary>
+/// The entrance model with each game's on-click: the game-entrance link that opens its fields, or,
+/// for the top game while its selection shows, closes them.
+/// </summary>
+public class WrapModelInteractionFunction : AFunction
+{
+    internal static Keyword EntrancesKey = Keyword.intern((string)null, "entrances");
+    internal static Keyword SelectionKey = Keyword.intern((string)null, "selection");
+    internal static Keyword TopGameTypeKey = Keyword.intern((string)null, "top-game-type");
+    internal static Keyword ShowSelectionKey = Keyword.intern((string)null, "show-selection");
+    internal static Var SomeVar = RT.var("clojure.core", "some");
+    internal static Var MapVar = RT.var("clojure.core", "mapv");
+
+    public override object invoke(object model)
+    {
+        object entrances = RT.get(model, EntrancesKey);
+        object top = RT.get(model, TopGameTypeKey);
+        var isTop = new GameTypeEquals();
+        isTop.ExpectedGameType = top;
+        // A top game type only counts while a game of that type is on show.
+        object topShown = ((IFn)SomeVar.getRawRoot()).invoke(isTop, entrances);
+        var onClick = new SelectionBridgeView();
+        onClick.IsTopSelection = (topShown is bool ? (bool)topShown : topShown != null) ? RT.get(model, ShowSelectionKey) : null;
+        onClick.top = top;
+        onClick.selection = RT.get(model, SelectionKey);
+        return RT.assoc(model, EntrancesKey, ((IFn)MapVar.getRawRoot()).invoke(onClick, entrances));
+    }
+
+    public override bool HasArity(int arity)
+    {
+        return arity == 1;
+    }
+}
+
+/// <summary>
+/// Puts a priority field's id into ids at its priority (past the end: last), moving it there if
+/// ids already holds it.
+/// </summary>
+public class InsertIdFunction : AFunction
+{
+    internal static Keyword IdKey = Keyword.intern("field", "id");
+    internal static Keyword PriorityKey = Keyword.intern("field", "priority");
+
+    public override object invoke(object ids, object priorityField)
+    {
+        object id = RT.get(priorityField, IdKey);
+        object priority = RT.get(priorityField, PriorityKey);
+        IPersistentVector rest = PersistentVector.EMPTY;
+        for (ISeq s = RT.seq(ids); s != null; s = s.next())
+            if (!Util.equiv(s.first(), id)) rest = rest.cons(s.first());
+        int at = priority == null ? rest.count() : System.Math.Max(0, System.Math.Min(rest.count(), Util.ConvertToInt(priority)));
+        IPersistentVector result = PersistentVector.EMPTY;
+        for (int i = 0; i <= rest.count(); i++)
+        {
+            if (i == at) result = result.cons(id);
+            if (i < rest.count()) result = result.cons(rest.nth(i));
+        }
+        return result;
+    }
+
+    public override bool HasArity(int arity)
+    {
+        return arity == 2;
+    }
+}
+
+/// <summary>
+/// {:field/id id :field/priority index}: an id at its place in a queue.
+/// </summary>
+public class IdToPriorityFieldFunction : AFunction
+{
+    internal static Keyword IdKey = Keyword.intern("field", "id");
+    internal static Keyword PriorityKey = Keyword.intern("field", "priority");
+
+    public override object invoke(object index, object id)
+    {
+        return RT.mapUniqueKeys(new object[] { IdKey, id, PriorityKey, index });
+    }
+
+    public override bool HasArity(int arity)
+    {
+        return arity == 2;
+    }
+}
+
+namespace a.integrated_client.design
+{
+    static class FieldQueueDefs
+    {
+        internal static void Def(string name, object root, string doc, params string[] args)
+        {
+            Var v = RT.var("nornerio.integrated-client.design.field-queue", name);
+            v.bindRoot(root);
+            object[] syms = new object[args.Length];
+            for (int i = 0; i < args.Length; i++) syms[i] = Symbol.intern(null, args[i]);
+            v.setMeta((IPersistentMap)RT.mapUniqueKeys(new object[] { Keyword.intern(null, "arglists"), PersistentList.create(new object[] { RT.vector(syms) }), Keyword.intern(null, "doc"), doc }));
+        }
+    }
+
+    public static class field_queue_expr_12
+    {
+        public static void DefineWrapModelGame()
+        {
+            FieldQueueDefs.Def("wrap-model-game", new WrapModelGameFunction(), "The entrance model: the core, each playable game's view, the queue's selection and on-going ids.", "game-core", "game-field", "history", "legacy-game-history", "ready-to-fire", "on-going");
+        }
+    }
+
+    public static class field_queue_expr_13
+    {
+        public static void DefineWrapModelInteraction()
+        {
+            FieldQueueDefs.Def("wrap-model-interaction", new WrapModelInteractionFunction(), "The entrance model with each game's on-click link.", "model");
+        }
+    }
+
+    public static class field_queue_expr_14
+    {
+        public static void DefineInsertId()
+        {
+            FieldQueueDefs.Def("insert-id", new InsertIdFunction(), "ids with the field's id at its priority.", "ids", "priority-field");
+        }
+    }
+
+    public static class field_queue_expr_15
+    {
+        public static void DefineIdToPriorityField()
+        {
+            FieldQueueDefs.Def("id->priority-field", new IdToPriorityFieldFunction(), "The priority field of an id at index.", "index", "id");
+        }
+    }
+}
