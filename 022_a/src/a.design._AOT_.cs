@@ -30,6 +30,43 @@ public class RequireCoreLibs : AFunction
     }
 
     /// <summary>
+    /// The ns form's requires: clojure.core referred, nornerio.loop-frame as lf, and every design
+    /// namespace whose system map system-maps gathers.
+    /// </summary>
+    public override object invoke()
+    {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try
+        {
+            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+            return ((IFn)RequireVar.getRawRoot()).applyTo(RT.seq(new object[] {
+                RT.vector(Symbol.intern(null, "nornerio.loop-frame"), Keyword.intern(null, "as"), Symbol.intern(null, "lf")),
+                Symbol.intern(null, "nornerio.integrated-client.design.sync-context"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game-protocol"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game-context"),
+                Symbol.intern(null, "nornerio.integrated-client.design.sync-basic-data-after-auth"),
+                Symbol.intern(null, "nornerio.integrated-client.design.sync-event-after-auth"),
+                Symbol.intern(null, "nornerio.integrated-client.design.field-queue"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game.sync-after-login"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game.sync-after-queue"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game.sync-backup-after-queue"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game.queue-length"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game.game-flow"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game.game-perform"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game.game-show"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game.game-audio"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game.game-replay"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game.card"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game.card-interaction"),
+                Symbol.intern(null, "nornerio.integrated-client.design.game.card.pre-out") }));
+        }
+        finally
+        {
+            Var.popThreadBindings();
+        }
+    }
+
+    /// <summary>
     /// Only the zero-argument call is supported, matching a body that is invoked once with no
     /// arguments.
     /// </summary>

@@ -25,6 +25,48 @@ public class ReferAndRequireFn : AFunction
     }
 
     /// <summary>
+    /// The ns form's requires: clojure.core referred and every namespace whose system map or sync
+    /// source mk-system joins.
+    /// </summary>
+    public override object invoke()
+    {
+        Var.pushThreadBindings(PersistentArrayMap.EMPTY);
+        try
+        {
+            ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern((string)null, "clojure.core"));
+            return ((IFn)RequireVar.getRawRoot()).applyTo(RT.seq(new object[] {
+                RT.vector(Symbol.intern((string)null, "nornerio.loop-frame"), Keyword.intern((string)null, "as"), Symbol.intern((string)null, "lf")),
+                Symbol.intern((string)null, "nornerio.hyperlink"),
+                Symbol.intern((string)null, "nornerio.indexer"),
+                Symbol.intern((string)null, "nornerio.client.db-context"),
+                Symbol.intern((string)null, "nornerio.client.entity-render"),
+                Symbol.intern((string)null, "nornerio.dynamic-ui"),
+                Symbol.intern((string)null, "nornerio.perform"),
+                Symbol.intern((string)null, "nornerio.perform.timer"),
+                Symbol.intern((string)null, "nornerio.data-sync"),
+                Symbol.intern((string)null, "nornerio.data-sync.effect.connection.heartbeat.ws"),
+                Symbol.intern((string)null, "nornerio.data-sync.sync-source.basic-ws"),
+                Symbol.intern((string)null, "nornerio.data-sync.sync-source.report"),
+                Symbol.intern((string)null, "nornerio.data-sync.sync-source.game-server"),
+                Symbol.intern((string)null, "nornerio.data-sync.sync-source.game-sse"),
+                Symbol.intern((string)null, "nornerio.data-sync.sync-source.prop"),
+                Symbol.intern((string)null, "nornerio.data-sync.sync-source.game-server-list"),
+                Symbol.intern((string)null, "nornerio.data-sync.sync-source.game"),
+                Symbol.intern((string)null, "nornerio.data-sync.sync-source.game-record"),
+                Symbol.intern((string)null, "nornerio.data-sync.sync-source.server-event"),
+                Symbol.intern((string)null, "nornerio.card-game"),
+                Symbol.intern((string)null, "nornerio.integrated-client.legacy-game"),
+                Symbol.intern((string)null, "nornerio.integrated-client.game-perform"),
+                Symbol.intern((string)null, "nornerio.integrated-client.render-root"),
+                Symbol.intern((string)null, "nornerio.integrated-client.design") }));
+        }
+        finally
+        {
+            Var.popThreadBindings();
+        }
+    }
+
+    /// <summary>
     /// Accepts only arity 0, matching the argument-free call in core_expr_27.
     /// </summary>
     public override bool HasArity(int arity)
