@@ -17,7 +17,7 @@ namespace a
       {
         (object) (APersistentVector) RT.vector(new object[4]
         {
-          (object) (IPersistentMap) (IPersistentMap) (APersistentMap) RT.mapUniqueKeys(new object[4]{(object) Keyword.intern("card-game", "keys"), (object) (APersistentVector) RT.vector(new object[1]
+          (object) (IPersistentMap) (IPersistentMap) (APersistentMap) RT.mapUniqueKeys(new object[2]{(object) Keyword.intern("card-game", "keys"), (object) (APersistentVector) RT.vector(new object[1]
           {
             (object) Symbol.intern((string) null, "f-game-by-id")
           })}),

@@ -34,6 +34,26 @@ public class OnReadyFn : global::clojure.lang.AFunction {
   public OnReadyFn() : base() {
   }
   /// <summary>
+  /// A ready answer updates the game's ready state; a refused ready (the game is gone or the ready
+  /// op is invalid) is stored as the invalid ready op; any other failure changes nothing.
+  /// </summary>
+  public override object invoke(object ctx, object arg) {
+    object isSeq = ((global::clojure.lang.IFn)(object) SeqPredicateVar.getRawRoot()).invoke(arg);
+    object argMap = ((bool) (isSeq is bool ? (bool)isSeq : isSeq != null) ? (object) global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq) ((global::clojure.lang.IFn)(object) SeqVar.getRawRoot()).invoke(arg)) : arg);
+    object syncResult = global::clojure.lang.RT.get(argMap, (object) OnReadyFn.SyncResultKey);
+    object syncData = global::clojure.lang.RT.get(argMap, (object) OnReadyFn.SyncDataKey);
+    object fromEffect = global::clojure.lang.RT.get(argMap, (object) OnReadyFn.FromEffectKey);
+    object gameId = ((global::clojure.lang.IFn)(object) OnReadyFn.GameIdKey).invoke(fromEffect);
+    if (syncResult is bool ? (bool)syncResult : syncResult != null) {
+      return ((global::clojure.lang.IFn)(object) UpdateEffectVar.getRawRoot()).invoke(ctx, (object) OnReadyFn.ReadyKey, gameId, ((global::clojure.lang.IFn)(object) GetInVar.getRawRoot()).invoke(syncData, (object) global::clojure.lang.RT.vector(global::clojure.lang.Symbol.intern((string) null, "&?"), (object) OnReadyFn.ReadyKey)));
+    }
+    object reason = ((global::clojure.lang.IFn)(object) OnReadyFn.ReasonKey).invoke(syncData);
+    if (reason == (object) OnReadyFn.GameNotExistKey || reason == (object) OnReadyFn.InvalidReadyOpKey) {
+      return ((global::clojure.lang.IFn)(object) UpdateEffectVar.getRawRoot()).invoke(ctx, (object) OnReadyFn.ReadyInvalidOpKey, gameId, syncData);
+    }
+    return null;
+  }
+  /// <summary>
   /// Only the two-argument call, ctx plus the argument map, is accepted.
   /// </summary>
   public override bool HasArity(int arity) {
