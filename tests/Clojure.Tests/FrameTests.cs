@@ -1,0 +1,190 @@
+using clojure.lang;
+using Xunit;
+using static Clojure.Tests.Clj;
+
+namespace Clojure.Tests
+{
+    public class FrameTests
+    {
+        /// <summary>An fn of the map and the key, counting its calls.</summary>
+        sealed class Counting : AFunction
+        {
+            public int Calls;
+            readonly System.Func<object, object> body;
+            public Counting(System.Func<object, object> body) { this.body = body; }
+            public override object invoke(object m, object k) { Calls++; return body(m); }
+        }
+
+        static object Fnk(IFn valueFn, params string[] deps)
+        {
+            IFn wrapped = Fn("zalnotia.fun-map.wrapper", "trace-wrapper");
+            object w = wrapped.invoke(Fn("zalnotia.fun-map.wrapper", "fun-wrapper").invoke(valueFn), null);
+            IFn focus = Lib(a => RT.vector(System.Array.ConvertAll(deps, d => RT.get(a[0], K(d)))));
+            return Fn("zalnotia.fun-map.wrapper", "cache-wrapper").invoke(w, focus);
+        }
+
+        static IFn Lib(System.Func<object[], object> f) { return new VarArgs(f); }
+        sealed class VarArgs : RestFn
+        {
+            readonly System.Func<object[], object> f;
+            public VarArgs(System.Func<object[], object> f) { this.f = f; }
+            public override object doInvoke(object args) { return f(RT.toArray(args)); }
+        }
+
+        [Fact]
+        public void FunMapComputesADependentEntryOnceUntilItsInputChanges()
+        {
+            Require("zalnotia.fun-map");
+            Assert.True(RT.isLibLoaded(Symbol.intern(null, "zalnotia.fun-map.wrapper")));
+            var doubled = new Counting(m => Numbers.multiply(2L, RT.get(m, K("a"))));
+            var plusOne = new Counting(m => Numbers.add(1L, RT.get(m, K("b"))));
+            object fm = Fn("zalnotia.fun-map", "fun-map").invoke(RT.map(K("a"), 3L, K("b"), Fnk(doubled, "a"), K("c"), Fnk(plusOne, "b")));
+            Assert.Equal(7L, RT.get(fm, K("c")));
+            Assert.Equal(6L, RT.get(fm, K("b")));
+            Assert.Equal(7L, K("c").invoke(fm));
+            Assert.Equal(1, doubled.Calls);
+            Assert.Equal(1, plusOne.Calls);
+            // a new input: both are worked out again, against the new map
+            object fm2 = RT.assoc(fm, K("a"), 10L);
+            Assert.Equal(21L, RT.get(fm2, K("c")));
+            Assert.Equal(2, doubled.Calls);
+            // a merged fun-map keeps its wrappers, and its entries come out worked out
+            object merged = Core("merge", fm, Fn("zalnotia.fun-map", "fun-map").invoke(RT.map(K("a"), 1L)));
+            Assert.True(Util.equiv(Read("{:a 1 :b 2 :c 3}"), merged));
+        }
+
+        static object Ev(string id, params object[] kvs)
+        {
+            object[] a = new object[kvs.Length + 2];
+            a[0] = K("event-id"); a[1] = Keyword.intern("event-id", id);
+            kvs.CopyTo(a, 2);
+            return RT.map(a);
+        }
+
+        /// <summary>A system from two system maps: a fun-map with :db and a computed :doubled, and a map of effect fns.</summary>
+        static object TwoMapSystem(System.Collections.Generic.List<object> seen, IFn onAdd)
+        {
+            Require("zalnotia.fun-map");
+            Require("nornerio.loop-frame");
+            IFn record = Lib(a => { seen.Add(a[1]); return null; });
+            IFn second = Lib(a => RT.map(K("record"), K("second")));
+            object doubled = Fnk(new Counting(m => Numbers.multiply(2L, RT.get(RT.get(m, K("db")), K("n")))), "db");
+            object core = Fn("zalnotia.fun-map", "fun-map").invoke(RT.map(K("db"), RT.map(K("n"), 1L), K("doubled"), doubled,
+                K("event-fns"), RT.map(Keyword.intern("event-id", "add"), onAdd)));
+            object effects = RT.map(K("effect-fns"), RT.map(K("record"), record, K("exception"), record, K("boom"), Lib(a => throw new System.InvalidOperationException("boom"))),
+                K("event-fns"), RT.map(Keyword.intern("event-id", "add"), second));
+            return Fn("nornerio.loop-frame", "mk-system").invoke(core, effects);
+        }
+
+        static readonly IFn Add = Lib(a => RT.map(K("db"), RT.map(K("n"), Numbers.add(RT.get(RT.get(a[0], K("db")), K("n")), RT.get(a[1], K("by")))), K("record"), RT.get(a[1], K("by"))));
+
+        [Fact]
+        public void LoopFrameSystemFromTwoMapsRunsEveryEventFnOfAnEventAndTheirEffects()
+        {
+            var seen = new System.Collections.Generic.List<object>();
+            object system = TwoMapSystem(seen, Add);
+            Assert.True(RT.isLibLoaded(Symbol.intern(null, "nornerio.loop-frame.event")));
+            Fn("nornerio.loop-frame", "dispatch!").invoke(system, Ev("add", K("by"), 4L));
+            Assert.Equal(5L, RT.get(Fn("nornerio.loop-frame", "db").invoke(system), K("n")));
+            Assert.Equal(10L, RT.get(Core("deref", system), K("doubled")));
+            Assert.Equal(2, seen.Count);
+            Assert.Contains((object)4L, seen);
+            Assert.Contains((object)K("second"), seen);
+            // the same effect key from two system maps is a conflict
+            var e = Assert.Throws<ExceptionInfo>(() => Fn("nornerio.loop-frame.system", "merge-system-map").invoke(
+                RT.map(K("effect-fns"), RT.map(K("x"), Add)), RT.map(K("effect-fns"), RT.map(K("x"), Lib(a => null)))));
+            Assert.Equal(K("conflict-value"), RT.get(e.getData(), K("reason")));
+        }
+
+        [Fact]
+        public void AnEventWithNoFnAndAFailingEffectGoToTheExceptionEffect()
+        {
+            var seen = new System.Collections.Generic.List<object>();
+            object system = TwoMapSystem(seen, Lib(a => RT.map(K("boom"), 1L)));
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            dispatch.invoke(system, Ev("nobody-listens"));
+            dispatch.invoke(system, Ev("add"));
+            var invalid = (IExceptionInfo)seen[0];
+            Assert.Equal(K("invalid-event"), RT.get(invalid.getData(), K("reason")));
+            var failed = (ExceptionInfo)seen.FindLast(x => x is ExceptionInfo);
+            Assert.Equal(K("run-effect-error"), RT.get(failed.getData(), K("reason")));
+            Assert.True(Util.equiv(RT.vector(K("boom"), 1L), RT.get(failed.getData(), K("effect"))));
+            Assert.IsType<System.InvalidOperationException>(failed.InnerException);
+        }
+
+        [Fact]
+        public void RegEventFnUnsubscriberStopsDelivery()
+        {
+            var seen = new System.Collections.Generic.List<object>();
+            object system = TwoMapSystem(seen, Add);
+            var heard = new System.Collections.Generic.List<object>();
+            IFn listener = Lib(a => { heard.Add(a[1]); return null; });
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            IFn unsubscribe = (IFn)Fn("nornerio.loop-frame", "reg-event-fn!").invoke(system, Keyword.intern("event-id", "ping"), listener);
+            dispatch.invoke(system, Ev("ping"));
+            Assert.Single(heard);
+            unsubscribe.invoke();
+            dispatch.invoke(system, Ev("ping"));
+            Assert.Single(heard);
+            // of two listeners, the one taken out goes and the other stays
+            IFn off = (IFn)Fn("nornerio.loop-frame", "reg-event-fn!").invoke(system, Keyword.intern("event-id", "add"), listener);
+            off.invoke();
+            dispatch.invoke(system, Ev("add", K("by"), 1L));
+            Assert.Single(heard);
+            Assert.Equal(2L, RT.get(Fn("nornerio.loop-frame", "db").invoke(system), K("n")));
+        }
+
+        [Fact]
+        public void SubscriptionRecomputesWhenTheDbChanges()
+        {
+            var seen = new System.Collections.Generic.List<object>();
+            object system = TwoMapSystem(seen, Add);
+            Assert.True(RT.isLibLoaded(Symbol.intern(null, "nornerio.loop-frame.subscribe")));
+            int calls = 0;
+            Fn("nornerio.loop-frame", "reg-query-fn!").invoke(system, K("n"), Lib(a => { calls++; return RT.get(RT.get(a[0], K("db")), K("n")); }));
+            object reaction = Fn("nornerio.loop-frame", "subscribe!").invoke(system, K("n"));
+            Assert.Equal(1L, Core("deref", reaction));
+            Assert.Equal(1L, Core("deref", reaction));
+            Assert.Equal(1, calls);
+            Assert.Same(reaction, Fn("nornerio.loop-frame", "subscribe!").invoke(system, K("n")));
+            Fn("nornerio.loop-frame", "dispatch!").invoke(system, Ev("add", K("by"), 2L));
+            Assert.Equal(3L, Core("deref", reaction));
+            Assert.Equal(2, calls);
+            var e = Assert.Throws<ExceptionInfo>(() => Fn("nornerio.loop-frame", "subscribe!").invoke(system, K("no-query")));
+            Assert.Equal(K("invalid-query-id"), RT.get(e.getData(), K("reason")));
+        }
+        [Fact]
+        public void ClientUtilsAndVec3Helpers()
+        {
+            Require("nornerio.integrated-client.utils");
+            Require("nornerio.integrated-client.vec-utils");
+            Assert.Equal(1L, Fn("nornerio.integrated-client.utils", "index-of").invoke(Read("[\"a\" \"b\"]"), "b"));
+            Assert.Null(Fn("nornerio.integrated-client.utils", "index-of").invoke(Read("[\"a\"]"), "c"));
+            object m = Core("with-meta", Read("{:a 1 :b 2}"), Read("{:tag 1}"));
+            object inc = Fn("nornerio.integrated-client.utils", "update-vals").invoke(m, Fn("clojure.core", "inc"));
+            Assert.True(Util.equiv(Read("{:a 2 :b 3}"), inc));
+            Assert.True(Util.equiv(Read("{:tag 1}"), Core("meta", inc)));
+            Assert.Null(Fn("nornerio.integrated-client.utils", "safe>").invoke(3L, null));
+            Assert.Null(Fn("nornerio.integrated-client.utils", "safe-parse-long").invoke("x1"));
+            object v = Fn("nornerio.integrated-client.vec-utils", "vec3").invoke(1L, 2L, 3L);
+            Fn("nornerio.integrated-client.vec-utils", "vec3-add!").invoke(v, Read("[1 1 1]"));
+            Fn("nornerio.integrated-client.vec-utils", "vec3-scale!").invoke(v, 0.5);
+            Assert.Equal(new float[] { 1f, 1.5f, 2f }, (float[])v);
+        }
+
+        [Theory]
+        [InlineData("nornerio.hyperlink.events")]
+        [InlineData("nornerio.client.db-context.opener")]
+        [InlineData("nornerio.client.entity-render")]
+        [InlineData("nornerio.indexer")]
+        [InlineData("nornerio.dynamic-ui.submit-opener")]
+        [InlineData("nornerio.dynamic-ui")]
+        [InlineData("nornerio.perform")]
+        [InlineData("nornerio.perform.timer")]
+        public void FrameNamespacesLoad(string ns)
+        {
+            Require(ns);
+            Assert.True(RT.isLibLoaded(Symbol.intern(null, ns)));
+        }
+    }
+}
