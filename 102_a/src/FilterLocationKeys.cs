@@ -47,6 +47,14 @@ public class FilterLocationKeys : AFunction {
     internal static Var FilterFn = RT.var("clojure.core", "filter");
 
     /// <summary>
+    /// (full-update store-key id-key updates): each update that is not an error goes to
+    /// [store-key (id-key update)] in the db.
+    /// </summary>
+    public override object invoke(object storeKey, object idKey, object updates) {
+        object kept = ((IFn)FilterFn.getRawRoot()).invoke(NotErrorFn.getRawRoot(), updates);
+        return RT.mapUniqueKeys(DbTxKey, ((IFn)MapvFn.getRawRoot()).invoke(new AssocInPath { PathKey = storeKey, ValueFn = idKey }, kept));
+    }
+    /// <summary>
     /// Callers must pass exactly three arguments; any other count fails the arity check.
     /// </summary>
     public override bool HasArity(int arity) {

@@ -22,6 +22,18 @@ public class PropUseableEffect : AFunction {
     /// <summary>
     /// Dispatch passes context and event, so only arity two is accepted.
     /// </summary>
+    /// <summary>
+    /// The props a prop-useable reply lists are kept among the user's props by :prop/id.
+    /// </summary>
+    public override object invoke(object ctx, object ev) {
+        object sys = RT.booleanCast(((IFn)SeqPredFn.getRawRoot()).invoke(ctx)) ? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke(ctx)) : ctx;
+        object useable = ((IFn)SingleValidRespFn.getRawRoot()).invoke(ev, PropUseableKey);
+        if (!RT.booleanCast(useable))
+            return null;
+        object held = ((IFn)RT.get(sys, DbKvKey)).invoke(PropsKey);
+        object props = ((IFn)IntoFn.getRawRoot()).invoke(held ?? PersistentArrayMap.EMPTY, ((IFn)MapFn.getRawRoot()).invoke(((IFn)JuxtFn.getRawRoot()).invoke(PropIdKey, IdentityFn.getRawRoot()), useable));
+        return RT.mapUniqueKeys(DbTxKey, RT.vector(RT.vector(DbAssocKey, PropsKey, props)));
+    }
     public override bool HasArity(int arity) {
         return arity == 2;
     }

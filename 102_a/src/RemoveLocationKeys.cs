@@ -16,6 +16,20 @@ public class RemoveLocationKeys : AFunction {
     internal static Var AssocFn = RT.var("clojure.core", "assoc");
     internal static Var ReduceKvFn = RT.var("clojure.core", "reduce-kv");
 
+    /// <summary>
+    /// (pattern-update pattern old new): what a reply pulled with pattern makes of the entity kept
+    /// as old: each key the pattern names takes the reply's value (its own sub-pattern deciding
+    /// for a nested map); keys the pattern does not name keep their old values.
+    /// </summary>
+    public override object invoke(object pattern, object old, object @new) {
+        if (!RT.booleanCast(((IFn)MapPredFn.getRawRoot()).invoke(pattern)))
+            return @new;
+        MergeKeyValues step = new MergeKeyValues();
+        step.MergeFn = RT.var("nornerio.data-sync.sync-source.prop", "pattern-update").getRawRoot();
+        step.old = old;
+        step.@new = @new;
+        return ((IFn)ReduceKvFn.getRawRoot()).invoke(step, old ?? PersistentArrayMap.EMPTY, pattern);
+    }
     public override bool HasArity(int arity) {
         return arity == 3;
     }

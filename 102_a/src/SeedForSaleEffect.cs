@@ -19,6 +19,16 @@ public class SeedForSaleEffect : AFunction {
     /// <summary>
     /// Dispatch passes context and event, so only arity two is accepted.
     /// </summary>
+    /// <summary>
+    /// The seeds a seed-for-sale reply lists become the seeds kept, by :seed/id.
+    /// </summary>
+    public override object invoke(object ctx, object ev) {
+        object seeds = ((IFn)SingleValidRespFn.getRawRoot()).invoke(ev, SeedForSaleKey);
+        if (!RT.booleanCast(seeds))
+            return null;
+        object byId = ((IFn)IntoFn.getRawRoot()).invoke(PersistentArrayMap.EMPTY, ((IFn)MapFn.getRawRoot()).invoke(((IFn)JuxtFn.getRawRoot()).invoke(SeedIdKey, IdentityFn.getRawRoot()), seeds));
+        return RT.mapUniqueKeys(DbTxKey, RT.vector(RT.vector(DbAssocKey, SeedsKey, byId)));
+    }
     public override bool HasArity(int arity) {
         return arity == 2;
     }

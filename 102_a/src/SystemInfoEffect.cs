@@ -22,6 +22,19 @@ public class SystemInfoEffect : AFunction {
     /// Matches the two-argument (ctx, event) call shape the multimethod uses for every handler
     /// here.
     /// </summary>
+    /// <summary>
+    /// The system info of a reply is kept with :delta, the prop server's :system/now less the
+    /// client's epoch time.
+    /// </summary>
+    public override object invoke(object ctx, object ev) {
+        object sys = RT.booleanCast(((IFn)SeqPredFn.getRawRoot()).invoke(ctx)) ? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke(ctx)) : ctx;
+        object info = ((IFn)SingleValidRespFn.getRawRoot()).invoke(ev, SystemInfoKey);
+        if (!RT.booleanCast(info))
+            return null;
+        object epoch = RT.get(sys, EpochTimeKey);
+        object delta = RT.booleanCast(epoch) ? ((IFn)MinusFn.getRawRoot()).invoke(RT.get(info, SystemNowKey), ((IFn)epoch).invoke()) : null;
+        return RT.mapUniqueKeys(DbTxKey, RT.vector(RT.vector(DbAssocKey, SystemInfoPropKey, ((IFn)AssocFn.getRawRoot()).invoke(info, DeltaKey, delta))));
+    }
     public override bool HasArity(int arity) {
         return arity == 2;
     }

@@ -72,9 +72,7 @@ public class PropMapExtractor : AFunction {
 	public virtual APersistentVector invokeTyped(object args) {
 		object map = args;
 		object v = ((IFn)SeqPredicateFn.getRawRoot()).invoke(map);
-		// When seq? returns false, arg_map becomes the boolean false rather than the map, and
-		// RT.get on false then yields nil. The sibling extractors below share this shape.
-		object arg_map = v is bool v_bool ? v_bool : v != null
+		object arg_map = (v is bool v_bool ? v_bool : v != null)
 			? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)map))
 			: map;
 		object prop_map = RT.get(arg_map, PropMapKey);
@@ -135,7 +133,7 @@ public class DbKvExtractor : AFunction {
 	public virtual APersistentVector invokeTyped(object args) {
 		object map = args;
 		object v = ((IFn)SeqPredicateFn.getRawRoot()).invoke(map);
-		object arg_map = v is bool v_bool ? v_bool : v != null
+		object arg_map = (v is bool v_bool ? v_bool : v != null)
 			? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)map))
 			: map;
 		object db_kv = RT.get(arg_map, DbKvKey);
@@ -219,7 +217,7 @@ public class UserMapExtractor : AFunction {
 	public virtual APersistentVector invokeTyped(object args) {
 		object map = args;
 		object v = ((IFn)SeqPredicateFn.getRawRoot()).invoke(map);
-		object arg_map = v is bool v_bool ? v_bool : v != null
+		object arg_map = (v is bool v_bool ? v_bool : v != null)
 			? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)map))
 			: map;
 		object user_map = RT.get(arg_map, UserMapKey);
@@ -300,7 +298,7 @@ public class SeedMapExtractor : AFunction {
 	public virtual APersistentVector invokeTyped(object args) {
 		object map = args;
 		object v = ((IFn)SeqPredicateFn.getRawRoot()).invoke(map);
-		object arg_map = v is bool v_bool ? v_bool : v != null
+		object arg_map = (v is bool v_bool ? v_bool : v != null)
 			? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)map))
 			: map;
 		object seed_map = RT.get(arg_map, SeedMapKey);
@@ -447,7 +445,7 @@ public class PropMapResolver : AFunction {
 	public virtual APersistentVector invokeTyped(object args) {
 		object map = args;
 		object v = ((IFn)SeqPredicateFn.getRawRoot()).invoke(map);
-		object arg_map = v is bool v_bool ? v_bool : v != null
+		object arg_map = (v is bool v_bool ? v_bool : v != null)
 			? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)map))
 			: map;
 		object prop_map = RT.get(arg_map, PropMapKey);
@@ -514,7 +512,7 @@ public class SeedMapResolver : AFunction {
 	public virtual APersistentVector invokeTyped(object args) {
 		object map = args;
 		object v = ((IFn)SeqPredicateFn.getRawRoot()).invoke(map);
-		object arg_map = v is bool v_bool ? v_bool : v != null
+		object arg_map = (v is bool v_bool ? v_bool : v != null)
 			? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)map))
 			: map;
 		object seed_map = RT.get(arg_map, SeedMapKey);
@@ -569,7 +567,7 @@ public class DbKvResolver : AFunction {
 	public virtual APersistentVector invokeTyped(object args) {
 		object map = args;
 		object v = ((IFn)SeqPredicateFn.getRawRoot()).invoke(map);
-		object arg_map = v is bool v_bool ? v_bool : v != null
+		object arg_map = (v is bool v_bool ? v_bool : v != null)
 			? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)map))
 			: map;
 		object db_kv = RT.get(arg_map, DbKvKey);
@@ -624,7 +622,7 @@ public class DbKvValueExtractor : AFunction {
 	public virtual APersistentVector invokeTyped(object args) {
 		object map = args;
 		object v = ((IFn)SeqPredicateFn.getRawRoot()).invoke(map);
-		object arg_map = v is bool v_bool ? v_bool : v != null
+		object arg_map = (v is bool v_bool ? v_bool : v != null)
 			? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)map))
 			: map;
 		object db_kv = RT.get(arg_map, DbKvKey);
@@ -682,7 +680,7 @@ public class PropMapReader : AFunction {
 	public virtual APersistentVector invokeTyped(object args) {
 		object map = args;
 		object v = ((IFn)SeqPredicateFn.getRawRoot()).invoke(map);
-		object arg_map = v is bool v_bool ? v_bool : v != null
+		object arg_map = (v is bool v_bool ? v_bool : v != null)
 			? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)map))
 			: map;
 		object db_kv = RT.get(arg_map, PropMapKey);
@@ -729,7 +727,7 @@ public class SyncResultSelector : AFunction {
 	public override object invoke(object response, object key) {
 		object fresp = response;
 		object v = ((IFn)SeqPredicateFn.getRawRoot()).invoke(fresp);
-		object result_map = v is bool v_bool ? v_bool : v != null
+		object result_map = (v is bool v_bool ? v_bool : v != null)
 			? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)fresp))
 			: fresp;
 		object fr = RT.get(result_map, (object)SyncResultKey);
@@ -782,9 +780,7 @@ public class ErrorFreeFilter : AFunction {
 		// Returns nil for any value carrying truthy :error/data and the value itself otherwise, so
 		// it can serve both as a predicate and as a pick for some.
 		object v = ((IFn)ErrorDataKey).invoke(data);
-		// The conditional binds as (v is bool ? v_bool : (v != null ? null : data)). A boolean v
-		// is returned as is, and the other branches give null or the data.
-		return v is bool v_bool ? v_bool : v != null
+		return (v is bool v_bool ? v_bool : v != null)
 			? null
 			: data;
 	}

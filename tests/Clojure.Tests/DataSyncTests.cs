@@ -44,23 +44,31 @@ namespace Clojure.Tests
                 "nornerio.data-sync.sync-source.basic-ws.handle-event", "nornerio.data-sync.sync-source.basic-ws",
                 "nornerio.data-sync.sync-source.game", "nornerio.data-sync.sync-source.game-record", "nornerio.data-sync.sync-source.game-server",
                 "nornerio.data-sync.sync-source.game-server-list", "nornerio.data-sync.sync-source.game-sse",
-                "nornerio.data-sync.sync-source.server-event", "nornerio.data-sync.sync-source.report" };
+                "nornerio.data-sync.sync-source.server-event", "nornerio.data-sync.sync-source.report", "nornerio.data-sync.sync-source.prop" };
             foreach (string ns in namespaces)
             {
                 Require(ns);
                 Assert.True(RT.isLibLoaded(Symbol.intern(null, ns)), ns);
             }
+            // a prop reply updates the kept entity where the request's pattern names keys, nested maps key by key
+            object updated = Fn("nornerio.data-sync.sync-source.prop", "pattern-update").invoke(Read("{:a ? :b {:c ?}}"),
+                Read("{:a 1 :b {:c 2 :d 3} :e 5}"), Read("{:a 10 :b {:c 20 :d 30} :e 50}"));
+            Assert.True(Util.equiv(Read("{:a 10 :b {:c 20 :d 3} :e 5}"), updated));
+            object reply = Read("{:sync-result true :sync-data {&? {:prop/buy {:prop/id 1}}} :from-effect {}}");
+            Assert.True(Util.equiv(Read("[{:prop/id 1}]"), Fn("nornerio.data-sync.sync-source.prop", "fetch-resp").invoke(reply, Keyword.intern("prop", "buy"))));
             // each op goes to the one source that supports it, and a source's system map joins the system map
             object sources = RT.vector(RT.var("nornerio.data-sync.sync-source.report", "sync-source").getRawRoot(),
                 RT.var("nornerio.data-sync.sync-source.basic-ws", "sync-source").getRawRoot(),
                 RT.var("nornerio.data-sync.sync-source.game-server-list", "sync-sources").getRawRoot(),
-                RT.var("nornerio.data-sync.sync-source.game-server", "sync-source").getRawRoot());
+                RT.var("nornerio.data-sync.sync-source.game-server", "sync-source").getRawRoot(),
+                RT.var("nornerio.data-sync.sync-source.prop", "sync-source").getRawRoot());
             Require("nornerio.client.db-context");
             object sys = Core("merge", RT.var("nornerio.client.db-context", "system-map").getRawRoot(), Fn("nornerio.data-sync", "system-map").invoke(sources));
             IFn source = (IFn)RT.get(sys, K("f-sync-source"));
             Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "report")), K("support-op")), Keyword.intern("op-id", "report")));
             Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "queue-status")), K("support-op")), Keyword.intern("op-id", "queue-status")));
             Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "advance-game")), K("support-op")), Keyword.intern("op-id", "advance-game")));
+            Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "prop-buy")), K("support-op")), Keyword.intern("op-id", "prop-buy")));
             Assert.Null(source.invoke(Keyword.intern("op-id", "no-such-op")));
             Assert.True(RT.booleanCast(Core("contains?", sys, K("ws-subscription"))));
             Assert.True(RT.booleanCast(Core("contains?", RT.get(sys, K("event-fns")), Keyword.intern("raw-op-id", "data-sync-resp"))));

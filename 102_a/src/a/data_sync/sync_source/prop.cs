@@ -53,6 +53,24 @@ public class DataEntityByIdFunction : AFunction
     public DataEntityByIdFunction() { }
 
     /// <summary>
+    /// Each entity a data-entity-by-id reply holds goes to its store (users, props or seeds) as
+    /// its kept info updated with the reply through the request's pull pattern; the batch of the
+    /// request names each entity as :entity/id [id-key id], in the reply's order.
+    /// </summary>
+    public override object invoke(object ctx, object ev)
+    {
+        object sys = RT.booleanCast(((IFn)SeqPredicateVar.getRawRoot()).invoke(ctx)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(ctx)) : ctx;
+        object resps = ((IFn)FetchRespVar.getRawRoot()).invoke(ev, EntityByIdKey);
+        object entries = ((IFn)MapVar.getRawRoot()).invoke(EntityIdKey, ((IFn)GetInVar.getRawRoot()).invoke(ev, RT.vector(FromEffectKey, BatchKey)));
+        SeedUserPropUpdater update = new SeedUserPropUpdater();
+        update.updater = ((IFn)PartialVar.getRawRoot()).invoke(PatternUpdateVar.getRawRoot(), ((IFn)FetchPatternVar.getRawRoot()).invoke(ev));
+        update.UserKeyFn = RT.get(sys, FUserInfoKey);
+        update.PropKeyFn = RT.get(sys, FPropInfoKey);
+        update.SeedKeyFn = RT.get(sys, FSeedInfoKey);
+        object txs = ((IFn)RemoveVar.getRawRoot()).invoke(NilPredicateVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(update, resps, entries));
+        return RT.mapUniqueKeys(DbTxKey, ((IFn)VecVar.getRawRoot()).invoke(txs));
+    }
+    /// <summary>
     /// Accepts only two arguments, matching the (ctx, event) shape the multimethod passes.
     /// </summary>
     public override bool HasArity(int arity0)
