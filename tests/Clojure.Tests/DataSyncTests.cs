@@ -106,6 +106,13 @@ namespace Clojure.Tests
             }
         }
 
+        sealed class Fn1 : AFunction
+        {
+            readonly Func<object, object> f;
+            public Fn1(Func<object, object> f) { this.f = f; }
+            public override object invoke(object a) { return f(a); }
+        }
+
         sealed class Fn2 : AFunction
         {
             readonly Func<object, object, object> f;
@@ -150,8 +157,10 @@ namespace Clojure.Tests
                 K("f-now"), Core("constantly", 1000L),
                 // an api event no one listens to is an :invalid-event for the :exception effect, which the client logs
                 K("effect-fns"), RT.map(K("exception"), new Fn2((_, e) => null)),
+                K("context"), RT.map(K("dispose-delegate"), new Fn1(c => { ((EventSource)c).Close(); return null; })),
                 K("event-fns"), Core("merge", apiEvents, RT.map(Keyword.intern("event-id", "login"),
-                    new Fn2((_, e) => Read("{:db-tx [[:db/assoc-in [:auth] {:oauth \"tok\" :username \"u1\"}]]}")))));
+                    new Fn2((_, e) => Read("{:db-tx [[:db/assoc-in [:auth] {:oauth \"tok\" :username \"u1\"}]]}")),
+                    Keyword.intern("event-id", "stop"), new Fn2((_, e) => RT.map(K("stop-data-sync"), RT.vector(RT.get(e, K("effect"))))))));
             // the db's system map is a fun-map, and first: the merged system stays one
             object system = Fn("nornerio.loop-frame", "mk-system").invoke(RT.var("nornerio.client.db-context", "system-map").getRawRoot(),
                 Fn("nornerio.data-sync", "system-map").invoke(sources), RT.var("nornerio.hyperlink", "system-map").getRawRoot(), contexts);
@@ -226,11 +235,16 @@ namespace Clojure.Tests
             });
             Require("nornerio.data-sync.sync-source.game-sse");
             object system = System(RT.var("nornerio.data-sync.sync-source.game-sse", "sync-source").getRawRoot(), PersistentArrayMap.EMPTY);
-            Sync(system, RT.map(K("op-id"), Keyword.intern("op-id", "register-game-events"), K("url"), url));
+            object effect = RT.map(K("op-id"), Keyword.intern("op-id", "register-game-events"), K("url"), url);
+            Sync(system, effect);
             object status = WaitFor(() => DbKv(system, K("game-status"), "u1"));
             Assert.True(Util.equiv(Read("{:in-games [7] :time 1000}"), status));
             Assert.True(Util.equiv(Read("{:in-queue false :time 1000}"), DbKv(system, K("multi-queue-status"), "u1")));
-            ((EventSource)DbKv(system, K("sync-conn"), Keyword.intern("op-id", "register-game-events"))).Close();
+            // stopping the sync disposes of the stream and forgets it
+            var stream = (EventSource)DbKv(system, K("sync-conn"), Keyword.intern("op-id", "register-game-events"));
+            Fn("nornerio.loop-frame", "dispatch!").invoke(system, RT.map(K("event-id"), Keyword.intern("event-id", "stop"), K("effect"), effect));
+            Assert.True(stream.State >= States.Closing);
+            Assert.Null(DbKv(system, K("sync-conn"), Keyword.intern("op-id", "register-game-events")));
         }
     }
 }
