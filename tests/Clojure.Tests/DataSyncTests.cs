@@ -31,6 +31,13 @@ namespace Clojure.Tests
             // uncompressed text reads back the same way
             Assert.True(Util.equiv(form, Fn("nornerio.sync-game", "str->edn").invoke(Fn("nornerio.sync-game", "edn->str").invoke(form, false))));
             Assert.Equal("nornerio.gd.combination", Fn("nornerio.sync-game.impl", "cache-record-ns").invoke(Symbol.intern(null, "nornerio.gd.combination.GDCombination")));
+            // a record goes out as its data and class, and comes back as the record, built by its map->Record
+            Require("norsavel.poker-utils.card");
+            object card = Fn("norsavel.poker-utils.card", "->PokerCard").invoke(K("spade"), 12L, 0L, 5L);
+            object cards = Core("vector", card, Read("{:sn 3}"));
+            object cardsBack = Fn("nornerio.sync-game", "str->object").invoke(Fn("nornerio.sync-game", "object->str").invoke(cards));
+            Assert.IsType(card.GetType(), RT.nth(cardsBack, 0));
+            Assert.True(Util.equiv(cards, cardsBack));
         }
 
         [Fact]
