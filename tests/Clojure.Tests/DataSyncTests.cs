@@ -81,6 +81,31 @@ namespace Clojure.Tests
             Assert.True(RT.booleanCast(Core("contains?", RT.get(sys, K("event-fns")), Keyword.intern("raw-op-id", "data-sync-resp"))));
         }
 
+        [Fact]
+        public void AWebsocketRequestGoesOverTheConnectionOfItsRequestAndReportsEitherWay()
+        {
+            Require("nornerio.data-sync.effect.protocol.ws");
+            var results = new System.Collections.Generic.List<object>();
+            object sent = null;
+            // WebsocketDelegate.SendMessage's shape: (send conn req f-event f-exp), f-event with no argument once sent
+            IFn send = new Fn4((conn, req, fEvent, fExp) =>
+            {
+                sent = conn;
+                ((IFn)fEvent).invoke();
+                ((IFn)fExp).invoke(new InvalidOperationException("not valid for communication"));
+                return conn;
+            });
+            object context = RT.map(K("network-delegate"), RT.map(K("websocket"), RT.map(K("send"), send)),
+                K("f-get-sync-conn"), new Fn1(req => "conn-" + RT.get(req, K("conn-id"))));
+            object req = RT.map(K("network"), K("websocket"), Keyword.intern("network", "op"), K("send"), K("conn-id"), K("basic-ws"));
+            object conn = Fn("nornerio.data-sync.effect.protocol", "execute-sync-req").invoke(req, context, new Fn1(r => { results.Add(r); return null; }));
+            Assert.Equal("conn-:basic-ws", conn);
+            Assert.Equal("conn-:basic-ws", sent);
+            Assert.True(Util.equiv(Read("{:sync-result true}"), results[0]));
+            Assert.Equal(false, RT.get(results[1], K("sync-result")));
+            Assert.Equal("not valid for communication", RT.get(RT.get(results[1], K("sync-data")), K("ex-message")));
+        }
+
         /// <summary>What NetworkContext's HttpDelegate does with Best HTTP: (delegate req f-resp f-exp), 200 to f-resp.</summary>
         sealed class HttpDelegate : AFunction
         {
@@ -118,6 +143,13 @@ namespace Clojure.Tests
             readonly Func<object, object> f;
             public Fn1(Func<object, object> f) { this.f = f; }
             public override object invoke(object a) { return f(a); }
+        }
+
+        sealed class Fn4 : AFunction
+        {
+            readonly Func<object, object, object, object, object> f;
+            public Fn4(Func<object, object, object, object, object> f) { this.f = f; }
+            public override object invoke(object a, object b, object c, object d) { return f(a, b, c, d); }
         }
 
         sealed class Fn2 : AFunction
