@@ -172,6 +172,23 @@ namespace Clojure.Tests
             Assert.Equal(new float[] { 1f, 1.5f, 2f }, (float[])v);
         }
 
+        [Fact]
+        public void EditscriptPatchesAndIndexesAValue()
+        {
+            Require("editscript.core");
+            Require("editscript.util.index");
+            object edits = Read("[[[:a] :r 2] [[:v 0] :-] [[:v 1] :+ 9] [[:m :x] :+ 1] [[:gone] :-]]");
+            object patched = Fn("editscript.core", "patch").invoke(Read("{:a 1 :v [1 2 3] :gone 0}"), Fn("editscript.core", "edits->script").invoke(edits));
+            Assert.True(Util.equiv(Read("{:a 2 :v [2 9 3] :m {:x 1}}"), patched));
+            object root = Fn("editscript.util.index", "index").invoke(Read("{:a [1 2]}"));
+            Assert.Equal(4L, Fn("editscript.util.index", "get-size").invoke(root));
+            Assert.Equal(3L, Fn("editscript.util.index", "get-order").invoke(root));
+            object a = Fn("editscript.util.index", "get-first").invoke(root);
+            Assert.Equal(K("a"), Fn("editscript.util.index", "get-key").invoke(a));
+            object second = Fn("editscript.util.index", "get-next").invoke(Fn("editscript.util.index", "get-first").invoke(a));
+            Assert.Equal(2L, Fn("editscript.util.index", "get-value").invoke(second));
+        }
+
         [Theory]
         [InlineData("nornerio.hyperlink.events")]
         [InlineData("nornerio.client.db-context.opener")]
