@@ -189,6 +189,33 @@ namespace Clojure.Tests
             Assert.Equal(2L, Fn("editscript.util.index", "get-value").invoke(second));
         }
 
+        [Fact]
+        public void ADbHyperlinkWritesTheKeyValueStoreThroughTheDbTxEffect()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.client.db-context.opener");
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"));
+            object link = RT.map(Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "db"), Keyword.intern("db", "update"), RT.map(K("volume"), 3L));
+            Fn("nornerio.loop-frame", "dispatch!").invoke(system, Ev("open-hyperlink", K("hyperlink"), link));
+            IFn dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            Assert.Equal(3L, dbKv.invoke(K("volume")));
+            // kv ops: append to the end of a vector, cons to the front, a path into the store
+            object txs = Read("[[:db/append-in [:log] 1] [:db/append-in [:log] 2] [:db/cons-in [:seen] :a] [:db/assoc-in [:m :x] 5]]");
+            Fn("nornerio.client.db-context", "execute-db-tx!").invoke(system, txs);
+            dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            Assert.True(Util.equiv(Read("[1 2]"), dbKv.invoke(K("log"))));
+            Assert.True(Util.equiv(Read("(:a)"), dbKv.invoke(K("seen"))));
+            Assert.Equal(5L, dbKv.invoke(K("m"), K("x")));
+            // an entity tx without an id gets the next one
+            Fn("nornerio.client.db-context", "execute-db-tx!").invoke(system, Read("[{:name \"a\"}]"));
+            object entity = RT.first(Core("vals", RT.get(Fn("nornerio.loop-frame", "db").invoke(system), K("entities"))));
+            object id = RT.get(entity, K("entity-id"));
+            Assert.NotNull(id);
+            Assert.Equal("a", RT.get(((IFn)RT.get(Core("deref", system), K("db-entity"))).invoke(id), K("name")));
+        }
+
         [Theory]
         [InlineData("nornerio.hyperlink.events")]
         [InlineData("nornerio.client.db-context.opener")]
