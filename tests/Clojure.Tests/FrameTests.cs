@@ -216,6 +216,29 @@ namespace Clojure.Tests
             Assert.Equal("a", RT.get(((IFn)RT.get(Core("deref", system), K("db-entity"))).invoke(id), K("name")));
         }
 
+        [Fact]
+        public void ATimerStartedByAnEventFiresItsEventsOnceDue()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.perform.timer");
+            long clock = 0;
+            var heard = new System.Collections.Generic.List<object>();
+            object context = RT.map(K("f-game-time"), Lib(a => clock), K("f-new-timer-id"), Lib(a => K("t1")),
+                K("event-fns"), RT.map(Keyword.intern("event-id", "ding"), Lib(a => { heard.Add(a[1]); return null; })));
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.perform.timer", "system-map"), context);
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            dispatch.invoke(system, Ev("start-timer", K("delay"), 100L, K("events"), RT.vector(Ev("ding"))));
+            clock = 50;
+            dispatch.invoke(system, Ev("trigger-timer"));
+            Assert.Empty(heard);
+            clock = 150;
+            dispatch.invoke(system, Ev("trigger-timer"));
+            dispatch.invoke(system, Ev("trigger-timer"));
+            Assert.Single(heard);
+        }
+
         [Theory]
         [InlineData("nornerio.hyperlink.events")]
         [InlineData("nornerio.client.db-context.opener")]
