@@ -172,6 +172,73 @@ namespace Clojure.Tests
             Assert.Equal(new float[] { 1f, 1.5f, 2f }, (float[])v);
         }
 
+        [Fact]
+        public void EditscriptPatchesAndIndexesAValue()
+        {
+            Require("editscript.core");
+            Require("editscript.util.index");
+            object edits = Read("[[[:a] :r 2] [[:v 0] :-] [[:v 1] :+ 9] [[:m :x] :+ 1] [[:gone] :-]]");
+            object patched = Fn("editscript.core", "patch").invoke(Read("{:a 1 :v [1 2 3] :gone 0}"), Fn("editscript.core", "edits->script").invoke(edits));
+            Assert.True(Util.equiv(Read("{:a 2 :v [2 9 3] :m {:x 1}}"), patched));
+            object root = Fn("editscript.util.index", "index").invoke(Read("{:a [1 2]}"));
+            Assert.Equal(4L, Fn("editscript.util.index", "get-size").invoke(root));
+            Assert.Equal(3L, Fn("editscript.util.index", "get-order").invoke(root));
+            object a = Fn("editscript.util.index", "get-first").invoke(root);
+            Assert.Equal(K("a"), Fn("editscript.util.index", "get-key").invoke(a));
+            object second = Fn("editscript.util.index", "get-next").invoke(Fn("editscript.util.index", "get-first").invoke(a));
+            Assert.Equal(2L, Fn("editscript.util.index", "get-value").invoke(second));
+        }
+
+        [Fact]
+        public void ADbHyperlinkWritesTheKeyValueStoreThroughTheDbTxEffect()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.client.db-context.opener");
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"));
+            object link = RT.map(Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "db"), Keyword.intern("db", "update"), RT.map(K("volume"), 3L));
+            Fn("nornerio.loop-frame", "dispatch!").invoke(system, Ev("open-hyperlink", K("hyperlink"), link));
+            IFn dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            Assert.Equal(3L, dbKv.invoke(K("volume")));
+            // kv ops: append to the end of a vector, cons to the front, a path into the store
+            object txs = Read("[[:db/append-in [:log] 1] [:db/append-in [:log] 2] [:db/cons-in [:seen] :a] [:db/assoc-in [:m :x] 5]]");
+            Fn("nornerio.client.db-context", "execute-db-tx!").invoke(system, txs);
+            dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            Assert.True(Util.equiv(Read("[1 2]"), dbKv.invoke(K("log"))));
+            Assert.True(Util.equiv(Read("(:a)"), dbKv.invoke(K("seen"))));
+            Assert.Equal(5L, dbKv.invoke(K("m"), K("x")));
+            // an entity tx without an id gets the next one
+            Fn("nornerio.client.db-context", "execute-db-tx!").invoke(system, Read("[{:name \"a\"}]"));
+            object entity = RT.first(Core("vals", RT.get(Fn("nornerio.loop-frame", "db").invoke(system), K("entities"))));
+            object id = RT.get(entity, K("entity-id"));
+            Assert.NotNull(id);
+            Assert.Equal("a", RT.get(((IFn)RT.get(Core("deref", system), K("db-entity"))).invoke(id), K("name")));
+        }
+
+        [Fact]
+        public void ATimerStartedByAnEventFiresItsEventsOnceDue()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.perform.timer");
+            long clock = 0;
+            var heard = new System.Collections.Generic.List<object>();
+            object context = RT.map(K("f-game-time"), Lib(a => clock), K("f-new-timer-id"), Lib(a => K("t1")),
+                K("event-fns"), RT.map(Keyword.intern("event-id", "ding"), Lib(a => { heard.Add(a[1]); return null; })));
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.perform.timer", "system-map"), context);
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            dispatch.invoke(system, Ev("start-timer", K("delay"), 100L, K("events"), RT.vector(Ev("ding"))));
+            clock = 50;
+            dispatch.invoke(system, Ev("trigger-timer"));
+            Assert.Empty(heard);
+            clock = 150;
+            dispatch.invoke(system, Ev("trigger-timer"));
+            dispatch.invoke(system, Ev("trigger-timer"));
+            Assert.Single(heard);
+        }
+
         [Theory]
         [InlineData("nornerio.hyperlink.events")]
         [InlineData("nornerio.client.db-context.opener")]
