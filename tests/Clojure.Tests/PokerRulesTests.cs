@@ -91,5 +91,40 @@ namespace Clojure.Tests
             Assert.ThrowsAny<System.Exception>(() => Fn("norsavel.poker-utils.combination.onmap", "-remove").invoke(om, K("k")));
             Assert.Equal(52, RT.count(Fn("norsavel.poker-utils.gen", "full-deck").invoke(Read("{:with-joker? false :nb-decks 1}"))));
         }
+
+        [Fact]
+        public void BigTwoCombinationsTypeAndBeatEachOther()
+        {
+            Require("norsavel.big-two.utils");
+            Require("norsavel.big-two.combination");
+            const string Ns = "norsavel.big-two.combination";
+            IFn cards = Fn("norsavel.poker-utils.card", "str->cards");
+            System.Func<string, object> c = s => Fn(Ns, "bt-combination").invoke(cards.invoke(s));
+            System.Func<string, string, bool> beats = (a, b) => RT.booleanCast(Fn(Ns, "can-beat?").invoke(c(a), c(b)));
+            var names = new[] { "d3", "single", "s3 h3", "pair", "s3 h3 d3", "triple", "d3 c4 h5 s6 d7", "straight", "h3 h5 h9 hj hk", "flush",
+                "s3 h3 d3 c9 h9", "full-house", "s3 h3 d3 c3 h9", "four-of-a-kind", "h3 h4 h5 h6 h7", "straight-flush" };
+            for (int i = 0; i < names.Length; i += 2)
+                Assert.Equal(K(names[i + 1]), Fn(Ns, "combi-name").invoke(c(names[i])));
+            Assert.ThrowsAny<System.Exception>(() => Fn(Ns, "combi-name").invoke(c("s3 h4")));
+
+            Assert.True(beats("d2", "sa"));
+            Assert.True(beats("s3 h3", "d3 c3"));
+            Assert.False(beats("d3 c3", "s3 h3"));
+            Assert.False(beats("s4 h4", "d3"));
+            Assert.True(beats("h3 h5 h9 hj hk", "d4 c5 h6 s7 d8"));
+            Assert.False(beats("d4 c5 h6 s7 d8", "h3 h5 h9 hj hk"));
+            Assert.True(beats("s3 h3 d3 c9 h9", "h4 h5 h9 hj hk"));
+            Assert.True(beats("s3 h3 d3 c3 h9", "sk hk dk ca ha"));
+            Assert.True(beats("h3 h4 h5 h6 h7", "s2 h2 d2 c2 h9"));
+            Assert.True(beats("d4 c5 h6 s7 d8", "d3 c4 h5 s6 d7"));
+            Assert.True(beats("d3", ""));
+
+            object hand = c("d3 c3 h5 s6 d7 c4 h2 s2");
+            object plays = Fn(Ns, "possible-plays").invoke(hand, c("d4 h4"));
+            Assert.Equal(1, RT.count(Core("vec", plays)));
+            Assert.True(Util.equiv(cards.invoke("h2 s2"), RT.get(Core("first", plays), K("cards"))));
+            Assert.True(RT.booleanCast(Fn(Ns, "-contains?").invoke(hand, c("d3 h2"))));
+            Assert.Equal(6, RT.count(RT.get(Fn(Ns, "-minus").invoke(hand, c("d3 h2")), K("cards"))));
+        }
     }
 }
