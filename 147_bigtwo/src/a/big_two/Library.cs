@@ -594,18 +594,19 @@ public class WinnerBeatOthersPoints : clojure.lang.AFunction {
     }
     public WinnerBeatOthersPoints() {}
     /// <summary>
-    /// Only the winner settles: each other player keeps its round total and the winner gets what
-    /// they lose together.
+    /// Only the winner settles: each other player pays the gap between its round total and the
+    /// winner's, and the winner gets the sum of those gaps.
     /// </summary>
     public override object invoke(object rule, object score, object histories) {
         object totals = ((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(score, clojure.lang.RT.vector(Rounds, Total));
         object winner = ((clojure.lang.IFn)FfirstVar.getRawRoot()).invoke(((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new IsWinnerPredicate(), ((clojure.lang.IFn)MapIndexedVar.getRawRoot()).invoke(new RoundRoleEntry(), ((clojure.lang.IFn)Players).invoke(histories))));
-        object sum = ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke(PlusVar.getRawRoot(), totals);
-        object own = winner == null ? 0L : ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(totals, winner);
+        object own = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(totals, winner ?? 0L);
+        SubtractFromFn gap = new SubtractFromFn();
+        gap.Minuend = own;
         ConditionalPointRule points = new ConditionalPointRule();
         points.Expected = winner;
-        points.MatchValue = ((clojure.lang.IFn)MinusVar.getRawRoot()).invoke(own, sum);
-        points.Offset = 0L;
+        points.MatchValue = ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke(PlusVar.getRawRoot(), ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(gap, totals));
+        points.Offset = own;
         return ((clojure.lang.IFn)VecVar.getRawRoot()).invoke(((clojure.lang.IFn)MapIndexedVar.getRawRoot()).invoke(points, totals));
     }
     public override bool HasArity(int i) {
