@@ -301,7 +301,7 @@ public class CardGroupSorter : clojure.lang.AFunction {
     /// <summary>
     /// Hand areas only: ranks the cards with the game type's group-rank function, then splits them
     /// into :card-groups ({:group-rank :cards}, highest rank first) and indexes each card's group by
-    /// entity id in :card-in-groups.
+    /// entity id in :card-in-groups (entity-id -> card, where the layout puts the laid-out cards).
     /// </summary>
     public override object invoke(object ctx, object @event, object areaArg) {
         object isSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(areaArg);
@@ -316,7 +316,7 @@ public class CardGroupSorter : clojure.lang.AFunction {
             cards = ((clojure.lang.IFn)f).invoke(ctx, @event, cards);
         }
         object groups = ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(new GroupRankPairToMap(), ((clojure.lang.IFn)SortByVar.getRawRoot()).invoke(((clojure.lang.IFn)CompVar.getRawRoot()).invoke(MinusVar.getRawRoot(), FirstVar.getRawRoot()), ((clojure.lang.IFn)GroupByVar.getRawRoot()).invoke(GroupRankKeyword, cards)));
-        object cardInGroups = ((clojure.lang.IFn)ZipmapVar.getRawRoot()).invoke(((clojure.lang.IFn)MapVar.getRawRoot()).invoke(EntityIdKeyword, cards), ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(new CardGroupEntry(), cards));
+        object cardInGroups = ((clojure.lang.IFn)ZipmapVar.getRawRoot()).invoke(((clojure.lang.IFn)MapVar.getRawRoot()).invoke(EntityIdKeyword, cards), cards);
         return ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(area, CardsEntityKeyword, ((clojure.lang.IFn)IntoVar.getRawRoot()).invoke(clojure.lang.PersistentVector.EMPTY, cards), CardGroupsKeyword, groups, CardInGroupsKeyword, cardInGroups);
     }
     internal static clojure.lang.Var FirstVar = clojure.lang.RT.var("clojure.core", "first");
@@ -469,17 +469,3 @@ public class GroupFrameRemover : clojure.lang.AFunction {
     }
 }
 
-public class CardGroupEntry : clojure.lang.AFunction {
-    internal static clojure.lang.Keyword GroupRankKeyword = clojure.lang.Keyword.intern((string)null, "group-rank");
-    public CardGroupEntry() {}
-    /// <summary>
-    /// The card-in-groups entry of one card: its group rank.
-    /// </summary>
-    public override object invoke(object card) {
-        return clojure.lang.RT.mapUniqueKeys(new object[]{GroupRankKeyword, GroupRankKeyword.invoke(card)});
-    }
-    public override bool HasArity(int m) {
-        if (m != 1) { return false; }
-        return true;
-    }
-}

@@ -603,3 +603,33 @@ public class AreaRenderTree : AFunction {
 		return arity == 1;
 	}
 }
+
+/// <summary>
+/// A grouped area's cards as the layout left them in :card-in-groups (by entity id); the cards of
+/// an area without groups stay as they are.
+/// </summary>
+public class CardsFromGroups : AFunction {
+	internal static Keyword CardInGroupsKey = Keyword.intern(null, "card-in-groups");
+	internal static Keyword CardsEntityKey = Keyword.intern(null, "cards-entity");
+	internal static Var MapvVar = RT.var("clojure.core", "mapv");
+	public override object invoke(object ctx, object @event, object area) {
+		object byEntity = CardInGroupsKey.invoke(area);
+		if (byEntity == null) {
+			return area;
+		}
+		return RT.assoc(area, CardsEntityKey, ((IFn)MapvVar.getRawRoot()).invoke(new CardInGroupOf() { ByEntity = byEntity }, CardsEntityKey.invoke(area)));
+	}
+	public override bool HasArity(int arity) {
+		return arity == 3;
+	}
+}
+
+public class CardInGroupOf : AFunction {
+	internal object ByEntity;
+	public override object invoke(object card) {
+		return RT.get(ByEntity, Keyword.intern(null, "entity-id").invoke(card), card);
+	}
+	public override bool HasArity(int arity) {
+		return arity == 1;
+	}
+}
