@@ -20,6 +20,16 @@ GameOverVar = clojure.lang.RT.var("nornerio.eqw", "game-over?");
 SeqPredicateVar = clojure.lang.RT.var("clojure.core", "seq?");}
 public ScoreReadyFn(){}
 /// <summary>
+/// True once the game is over, or while the end phase announces the settlement (:declare-end or
+/// :declare-chong-guan).
+/// </summary>
+public override object invoke(object state){
+object isSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(state);
+object m = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(state)) : state;
+object over = ((clojure.lang.IFn)GameOverVar.getRawRoot()).invoke(m);
+if (over is bool ? (bool)over : over != null) return over;
+return ((clojure.lang.IFn)ContainsVar.getRawRoot()).invoke(clojure.lang.PersistentHashSet.create(DeclareEndKeyword, DeclareChongGuanKeyword), clojure.lang.RT.get(m, NextActKeyword));}
+/// <summary>
 /// Only arity 1 is reported, taking the state map.
 /// </summary>
 public override bool HasArity(int c) { if (c != 1) return false; return true; }

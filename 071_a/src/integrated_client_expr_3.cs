@@ -36,6 +36,14 @@ public class RequireReferFunction : AFunction
     public RequireReferFunction()
     {
     }
+    /// <summary>
+    /// Refers clojure.core and loads the game protocols, the eqw utils and the eqw game.
+    /// </summary>
+    public override object invoke()
+    {
+        ((IFn)ReferVar.getRawRoot()).invoke(Symbol.intern(null, "clojure.core"));
+        return ((IFn)RequireVar.getRawRoot()).invoke(RT.vector(Symbol.intern(null, "norsavel.game-protocols.game"), Keyword.intern(null, "as"), Symbol.intern(null, "game")), RT.vector(Symbol.intern(null, "nornerio.eqw.utils"), Keyword.intern(null, "as"), Symbol.intern(null, "utils")), RT.vector(Symbol.intern(null, "nornerio.eqw"), Keyword.intern(null, "as"), Symbol.intern(null, "eqw")));
+    }
 
     public override bool HasArity(int arity)
     {
@@ -67,6 +75,10 @@ public class StateUpdateFunction : AFunction
 
     public StateUpdateFunction()
     {
+    }
+    public override object invoke()
+    {
+        return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "nornerio.eqw-api"));
     }
 
     public override bool HasArity(int arity)

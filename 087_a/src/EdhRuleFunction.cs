@@ -219,6 +219,14 @@ public class EdhRuleFunction : AFunction
     }
 
     /// <summary>
+    /// The edh rules, three players, for the options `opts`.
+    /// </summary>
+    public override object invoke(object type, object opts)
+    {
+        return BaseRulesData.Ndh(opts, 3L);
+    }
+
+    /// <summary>
     /// Only a call with exactly two arguments is accepted; any other arity returns false.
     /// </summary>
     public override bool HasArity(int f)

@@ -81,9 +81,10 @@ public class StartingStateBuilderFn : AFunction {
 		RangeVar = RT.var("clojure.core", "range");
 	}
   public StartingStateBuilderFn() {}
+  internal static readonly Keyword RemoveStrCardsKeyword = Keyword.intern((String)null, "remove-str-cards");
   /// <summary>
   /// Deals: the state over default-rules gives the deck, player and bottom-card counts and the
-  /// custom, assigned or fixed cards for gen-deck (extra gen-deck options under :deal); the hands
+  /// custom, assigned, fixed or removed cards for gen-deck (extra gen-deck options under :deal); the hands
   /// become sets by position, the bottom cards a set, the card order is computed, and the admin
   /// acts next.
   /// </summary>
@@ -91,8 +92,14 @@ public class StartingStateBuilderFn : AFunction {
     Object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(rawState);
     Object state = ((IFn)MergeVar.getRawRoot()).invoke(DefaultRulesVar.getRawRoot(), (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(rawState)) : rawState);
     Object playersNum = RT.get(state, PlayersNumKeyword);
-    Object opts = ((IFn)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(NbDecksKeyword, RT.get(state, DecksNumKeyword), NbPlayersKeyword, playersNum, NbBottomCardsKeyword, RT.get(state, BottomCardsNumKeyword), DeckKeyword, RT.get(state, DeckKeyword), CustomStrCardsKeyword, RT.get(state, CustomStrCardsKeyword), AssignStrCardsKeyword, RT.get(state, AssignStrCardsKeyword), AssignStrategyKeyword, RT.get(state, AssignStrategyKeyword)), RT.get(state, DealKeyword));
-    Object dealt = ((IFn)GenDeckVar.getRawRoot()).invoke(opts);
+    Object opts = ((IFn)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(NbDecksKeyword, RT.get(state, DecksNumKeyword), NbPlayersKeyword, playersNum, NbBottomCardsKeyword, RT.get(state, BottomCardsNumKeyword), DeckKeyword, RT.get(state, DeckKeyword), CustomStrCardsKeyword, RT.get(state, CustomStrCardsKeyword), AssignStrCardsKeyword, RT.get(state, AssignStrCardsKeyword), AssignStrategyKeyword, RT.get(state, AssignStrategyKeyword), RemoveStrCardsKeyword, RT.get(state, RemoveStrCardsKeyword)), RT.get(state, DealKeyword));
+    // Options the state leaves unset are left out, so gen-deck uses its own defaults for them.
+    IPersistentMap given = PersistentArrayMap.EMPTY;
+    for (ISeq e = RT.seq(opts); e != null; e = e.next()) {
+      IMapEntry entry = (IMapEntry)e.first();
+      if (entry.val() != null) given = given.assoc(entry.key(), entry.val());
+    }
+    Object dealt = ((IFn)GenDeckVar.getRawRoot()).invoke(given);
     SetOfLookupFn handOf = new SetOfLookupFn();
     handOf.LookupKey = RT.get(dealt, PlayerCardsKeyword);
     Object dealtState = ((IFn)AssocVar.getRawRoot()).invoke(state, PlayerCardsKeyword, ((IFn)MapvVar.getRawRoot()).invoke(handOf, ((IFn)RangeVar.getRawRoot()).invoke(playersNum)), BottomCardsKeyword, ((IFn)SetVar.getRawRoot()).invoke(RT.get(dealt, BottomCardsKeyword)), CardOrderKeyword, ((IFn)CardOrderVar.getRawRoot()).invoke(state), NextPosKeyword, RT.get(state, AdminPosKeyword));

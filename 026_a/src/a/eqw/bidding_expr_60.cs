@@ -54,6 +54,23 @@ public class RobotMove : clojure.lang.AFunction {
         SeqVarAlt = RT.var("clojure.core", "seq");
         SeqPredicateVarAlt = RT.var("clojure.core", "seq?");
     }
+    /// <summary>
+    /// The first possible move of the player, with its act and position. The admin's inline acts
+    /// (:declare-start-bid, :declare-dealer) are marked :label :auto; a bid is not.
+    /// </summary>
+    public override object invoke(object stateArg, object pos) {
+        object isSeq = ((clojure.lang.IFn)SeqPredicateVarAlt.getRawRoot()).invoke(stateArg);
+        object state = RT.booleanCast(isSeq) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVarAlt.getRawRoot()).invoke(stateArg)) : stateArg;
+        object move = ((clojure.lang.IFn)FirstVarAlt.getRawRoot()).invoke(((clojure.lang.IFn)PossibleMovesVar.getRawRoot()).invoke(state, pos));
+        if (move == null) {
+            return null;
+        }
+        object nextAct = NextActKeyAlt.invoke(state);
+        if (nextAct == (object)DeclareStartBidKeyAlt || nextAct == (object)DeclareDealerKeyAlt) {
+            return ((clojure.lang.IFn)MergeVar.getRawRoot()).invoke(move, RT.mapUniqueKeys(ActKey, nextAct, PosKey, pos, LabelKey, AutoKey));
+        }
+        return ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(move, ActKey, BidKeyAlt, PosKey, pos);
+    }
     public override bool HasArity(int arity) {
         return arity == 2 ? true : false;
     }

@@ -14,7 +14,7 @@ namespace nornerio.eqw_api
     /// function, and the methods that advance or hide return a new EqwGame instead of mutating this
     /// one.
     /// </summary>
-    public class EqwGame : Associative, IObj, IPersistentMap, ILookup, System.Collections.IDictionary, IPersistentCollection, clojure.core.protocols.Datafiable, norsavel.game_protocols.game.Game, IRecord, IHashEq, IKeywordLookup, Counted
+    public partial class EqwGame : Associative, IObj, IPersistentMap, ILookup, System.Collections.IDictionary, IPersistentCollection, clojure.core.protocols.Datafiable, norsavel.game_protocols.game.Game, IRecord, IHashEq, IKeywordLookup, Counted
     {
 
         /// <summary>
@@ -846,6 +846,10 @@ public class SelectCardsFunction : AFunction
     public SelectCardsFunction()
     {
     }
+    public override object invoke(object move)
+    {
+        return ((IFn)SelectKeysVar.getRawRoot()).invoke(move, RT.vector(CardsKeyword));
+    }
 
     public override bool HasArity(int arity)
     {
@@ -1023,6 +1027,22 @@ public class GameRuleConfigFunction : AFunction
 
     public GameRuleConfigFunction()
     {
+    }
+    /// <summary>
+    /// Builds the game of the properties: the rules given under :rules, with :rule the game type and
+    /// :rule-opts the options (or the simple rules), make the state; the game is then started with
+    /// the :start act, which deals.
+    /// </summary>
+    public override object invoke(object properties)
+    {
+        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(properties);
+        object props = RT.booleanCast(isSeq) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(properties)) : properties;
+        object ruleOpts = RT.get(props, RuleOptsKeyword);
+        object spec = ((IFn)MergeVar.getRawRoot()).invoke(RT.get(props, RulesKeyword), RT.mapUniqueKeys(RuleKeyword, RT.get(props, GameTypeKeyword), RuleOptsKeyword, RT.booleanCast(ruleOpts) ? ruleOpts : RT.get(props, SimpleRulesKeyword)));
+        object shuffle = RT.get(props, ShuffleKeyword);
+        if (shuffle != null) spec = RT.assoc(spec, ShuffleKeyword, shuffle);
+        object game = ((IFn)EqwGameVar.getRawRoot()).invoke(((IFn)GameStateVar.getRawRoot()).invoke(spec), properties);
+        return ((IFn)AdvanceVar.getRawRoot()).invoke(game, RT.mapUniqueKeys(ActKeyword, StartKeyword));
     }
 
     public override bool HasArity(int arity)

@@ -258,6 +258,12 @@ public class PrisavioRulesFn : clojure.lang.AFunction{
  internal static Var LessVar = (Var)((IFn)(object)clojure.lang.RT.var("clojure.core", "<"));
  internal static Var HashSetVar = (Var)((IFn)(object)clojure.lang.RT.var("clojure.core", "hash-set"));
 /// <summary>
+/// The prisavio rules, eqw for three players, for the options `opts`.
+/// </summary>
+public override object invoke(object type, object opts){
+return BaseRulesData.Prisavio(opts);
+}
+/// <summary>
 /// Takes two arguments, the type and the options, like every method of -&gt;base-rules.
 /// </summary>
 public override bool HasArity(int n){

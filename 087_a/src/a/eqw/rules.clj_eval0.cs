@@ -211,6 +211,14 @@ public class EqwBaseRuleMethod : AFunction
 
 
     /// <summary>
+    /// The eqw rules for the options `opts`.
+    /// </summary>
+    public override object invoke(object type, object opts)
+    {
+        return BaseRulesData.Eqw(opts, EqwDefaultStyleDetails.getRawRoot(), null);
+    }
+
+    /// <summary>
     /// Reports support for exactly two arguments. Any other count returns false.
     /// </summary>
     public override Boolean HasArity(int f)

@@ -230,6 +230,14 @@ public class SdhRuleMethod : AFunction
 
 
     /// <summary>
+    /// The sdh rules, four players, for the options `opts`.
+    /// </summary>
+    public override object invoke(object type, object opts)
+    {
+        return BaseRulesData.Ndh(opts, 4L);
+    }
+
+    /// <summary>
     /// Reports support for exactly two arguments. Any other count returns false.
     /// </summary>
     public override Boolean HasArity(int f)
