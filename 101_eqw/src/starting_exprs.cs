@@ -16,11 +16,11 @@ namespace a.eqw {
     public static class starting_expr_0 {
         /// <summary>
         /// Binds default-rules, the deal defaults under the state: two decks, four players, eight
-        /// bottom cards, the admin at position 0.
+        /// bottom cards.
         /// </summary>
         public static void eval() {
             Var v = RT.var("nornerio.eqw.starting", "default-rules");
-            v.bindRoot(RT.mapUniqueKeys(Keyword.intern(null, "decks-num"), 2L, Keyword.intern(null, "players-num"), 4L, Keyword.intern(null, "bottom-cards-num"), 8L, Keyword.intern(null, "admin-pos"), 0L));
+            v.bindRoot(RT.mapUniqueKeys(Keyword.intern(null, "decks-num"), 2L, Keyword.intern(null, "players-num"), 4L, Keyword.intern(null, "bottom-cards-num"), 8L));
             v.setMeta(RT.mapUniqueKeys(Keyword.intern(null, "doc"), "发牌的默认规则"));
         }
     }

@@ -1029,9 +1029,9 @@ public class GameRuleConfigFunction : AFunction
     {
     }
     /// <summary>
-    /// Builds the game of the properties: the rules given under :rules, with :rule the game type and
-    /// :rule-opts the options (or the simple rules), make the state; the game is then started with
-    /// the :start act, which deals.
+    /// Builds the game of the properties: the rules given under :rules, with :rule the game type,
+    /// :rule-opts the options (or the simple rules) and :shuffle? passed to the deal, make the
+    /// state; the game is then started with the :start act, which deals.
     /// </summary>
     public override object invoke(object properties)
     {
@@ -1040,7 +1040,8 @@ public class GameRuleConfigFunction : AFunction
         object ruleOpts = RT.get(props, RuleOptsKeyword);
         object spec = ((IFn)MergeVar.getRawRoot()).invoke(RT.get(props, RulesKeyword), RT.mapUniqueKeys(RuleKeyword, RT.get(props, GameTypeKeyword), RuleOptsKeyword, RT.booleanCast(ruleOpts) ? ruleOpts : RT.get(props, SimpleRulesKeyword)));
         object shuffle = RT.get(props, ShuffleKeyword);
-        if (shuffle != null) spec = RT.assoc(spec, ShuffleKeyword, shuffle);
+        // The deal's own option: whether gen-deck shuffles.
+        if (shuffle != null) spec = RT.assoc(spec, Keyword.intern(null, "deal"), RT.mapUniqueKeys(ShuffleKeyword, shuffle));
         object game = ((IFn)EqwGameVar.getRawRoot()).invoke(((IFn)GameStateVar.getRawRoot()).invoke(spec), properties);
         return ((IFn)AdvanceVar.getRawRoot()).invoke(game, RT.mapUniqueKeys(ActKeyword, StartKeyword));
     }
