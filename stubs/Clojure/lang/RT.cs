@@ -69,6 +69,9 @@ namespace clojure.lang
                 }
                 started.Add(ns);
             }
+            // The bootstrap runs with *ns* bound on this thread, as clojure.core/load binds it: its in-ns
+            // and the defs that intern into *ns* stay on this thread, whatever another thread sets.
+            Var.pushThreadBindings(map(CurrentNSVar, CurrentNSVar.deref()));
             try
             {
                 Type t = Assembly.Load(entry[0]).GetType(entry[1], true);
@@ -80,6 +83,10 @@ namespace clojure.lang
                 if (e is TargetInvocationException && e.InnerException != null)
                     System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
                 throw;
+            }
+            finally
+            {
+                Var.popThreadBindings();
             }
         }
 
