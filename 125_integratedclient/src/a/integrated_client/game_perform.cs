@@ -47,10 +47,10 @@ public static class DesignLoader
 		a.integrated_client.design.game.game_perform_expr_26.eval();
 		a.integrated_client.design.game.game_perform_expr_27.eval();
 		a.integrated_client.design.game.game_perform_expr_28.eval();
-		a.integrated_client.design.game.game_perform_expr_29.eval();
-		a.integrated_client.design.game.game_perform_expr_30.eval();
-		a.integrated_client.design.game.game_perform_expr_31.eval();
-		a.integrated_client.design.game.game_perform_expr_32.eval();
+		a.integrated_client.design.game.game_perform_expr_29.Define();
+		a.integrated_client.design.game.game_perform_expr_30.Define();
+		a.integrated_client.design.game.game_perform_expr_31.Define();
+		a.integrated_client.design.game.game_perform_expr_32.Define();
 		a.integrated_client.design.game.game_perform_expr_33.Define();
 		a.integrated_client.design.game.game_perform_expr_34.Define();
 		a.integrated_client.design.game.game_perform_expr_35.Define();
