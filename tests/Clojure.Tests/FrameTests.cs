@@ -239,6 +239,25 @@ namespace Clojure.Tests
             Assert.Single(heard);
         }
 
+        [Fact]
+        public void AUiHyperlinkOpensADynamicUiAndItsCloserClosesIt()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.dynamic-ui");
+            object context = RT.map(K("f-ui-time"), Lib(a => 1000L), K("f-new-ui-id"), Lib(a => K("new-id")));
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.dynamic-ui", "system-map"), Fn("nornerio.hyperlink", "system-map"), context);
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            object ui = Read("{:hyperlink/type :hyperlink.type/ui :ui-id :ui-id/tip :ui {:text \"hi\"}}");
+            dispatch.invoke(system, Ev("open-hyperlink", K("hyperlink"), ui));
+            object opened = RT.get(RT.get(Core("deref", system), K("dynamic-ui")), Keyword.intern("ui-id", "tip"));
+            Assert.Equal(1000L, RT.get(opened, K("start-at")));
+            Assert.Equal("hi", RT.get(RT.get(opened, K("ui")), K("text")));
+            dispatch.invoke(system, Ev("open-hyperlink", K("hyperlink"), Read("{:hyperlink/type :hyperlink.type/ui-closer :ui-id :ui-id/tip}")));
+            Assert.Null(RT.get(RT.get(Core("deref", system), K("dynamic-ui")), Keyword.intern("ui-id", "tip")));
+        }
+
         [Theory]
         [InlineData("nornerio.hyperlink.events")]
         [InlineData("nornerio.client.db-context.opener")]
