@@ -258,6 +258,31 @@ namespace Clojure.Tests
             Assert.Null(RT.get(RT.get(Core("deref", system), K("dynamic-ui")), Keyword.intern("ui-id", "tip")));
         }
 
+        [Fact]
+        public void EntityRenderMakesKeepsAndRemovesRenderers()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.client.entity-render");
+            var calls = new System.Collections.Generic.List<string>();
+            object context = RT.map(K("mk-renderer"), Lib(a => { calls.Add("mk " + RT.get(a[1], K("name"))); return new object[] { a[0] }; }),
+                K("re-renderer"), Lib(a => { calls.Add("re " + RT.get(a[2], K("name"))); return a[0]; }),
+                K("rm-renderer"), Lib(a => { calls.Add("rm"); return null; }),
+                K("renderer-parent"), Lib(a => ((object[])a[0])[0]),
+                K("effect-fns"), RT.map(K("render"), Lib(a => RT.count(a[1]))));
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.client.entity-render", "system-map"), context);
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            object tree = Read("({:entity-type :root :name \"root\"} ({:entity-type :card :name \"a\"}) ({:entity-type :card :name \"b\"}))");
+            Core("swap!", system, Fn("clojure.core", "assoc"), K("render-entity"), tree);
+            dispatch.invoke(system, Ev("render"));
+            Assert.Equal(new[] { "mk root", "mk a", "mk b" }, calls);
+            calls.Clear();
+            Core("swap!", system, Fn("clojure.core", "assoc"), K("render-entity"), Read("({:entity-type :root :name \"root\"} ({:entity-type :card :name \"a2\"}))"));
+            dispatch.invoke(system, Ev("render"));
+            Assert.Equal(new[] { "re a2", "rm" }, calls);
+            Assert.Equal(2, RT.count(RT.get(Core("deref", system), Keyword.intern("render", "renderer-map"))));
+        }
+
         [Theory]
         [InlineData("nornerio.hyperlink.events")]
         [InlineData("nornerio.client.db-context.opener")]
