@@ -1,91 +1,93 @@
-// Stands in for the editscript library's editscript.core namespace (an outside Clojure library no registry here serves),
-// as far as the parts call it: (patch old (edits->script edits)). Edits are [path op] or [path op value]: :- deletes the
-// element at path, :+ adds value there (inserting into a vector), :r replaces it; the empty path is the whole value.
+// Stands in for the editscript library's editscript.core (edits->script, patch): an edit script is a vector of
+// [path op value] edits, op :+ (add), :- (delete) or :r (replace), applied in order along the path's keys and indexes.
 using System;
-using System.Collections.Generic;
 using clojure.lang;
 
-namespace editscript.core
+namespace Editscript
 {
-    /// <summary>An edit script: the edits in the order they apply.</summary>
+    /// <summary>An edit script: the edits, checked.</summary>
     public sealed class EditScript
     {
-        public readonly IPersistentVector edits;
-        public EditScript(IPersistentVector edits) { this.edits = edits; }
+        public readonly IPersistentVector Edits;
+        public EditScript(IPersistentVector edits) { Edits = edits; }
     }
 
-    sealed class EditsToScript : AFunction
+    public static class EditscriptCore
     {
-        public override object invoke(object edits)
+        static readonly Keyword Add = Keyword.intern(null, "+"), Delete = Keyword.intern(null, "-"), Replace = Keyword.intern(null, "r");
+
+        /// <summary>Binds editscript.core's vars; the namespace's registry bootstrap.</summary>
+        public static void Initialize()
         {
-            List<object> all = new List<object>();
-            for (ISeq s = RT.seq(edits); s != null; s = s.next()) all.Add(s.first());
-            return new EditScript(PersistentVector.create(all.ToArray()));
+            Namespace.findOrCreate(Symbol.intern(null, "editscript.core"));
+            RT.var("editscript.core", "edits->script").bindRoot(new Fn1(EditsToScript));
+            RT.var("editscript.core", "patch").bindRoot(new Fn2(Patch));
+            Var libs = RT.var("clojure.core", "*loaded-libs*");
+            LockingTransaction.runInTransaction(new Fn0(() => ((Ref)libs.deref()).commute((IFn)RT.var("clojure.core", "conj").getRawRoot(), RT.seq(new object[] { Symbol.intern(null, "editscript.core") }))));
         }
-        public override bool HasArity(int arity) { return arity == 1; }
-    }
 
-    sealed class Patch : AFunction
-    {
-        static readonly Keyword Delete = Keyword.intern(null, "-"), Add = Keyword.intern(null, "+"), Replace = Keyword.intern(null, "r");
-
-        public override object invoke(object a, object script)
+        static object EditsToScript(object edits)
         {
-            object result = a;
-            for (ISeq s = RT.seq(((EditScript)script).edits); s != null; s = s.next())
+            IPersistentVector v = LazilyPersistentVector.create(RT.seq(edits) == null ? new object[0] : (object)RT.seq(edits));
+            for (int i = 0; i < v.count(); i++)
             {
-                object edit = s.first();
-                List<object> path = new List<object>();
-                for (ISeq p = RT.seq(RT.nth(edit, 0)); p != null; p = p.next()) path.Add(p.first());
-                result = Apply(result, path, 0, RT.nth(edit, 1), RT.count(edit) > 2 ? RT.nth(edit, 2) : null);
+                object op = RT.nth(v.nth(i), 1);
+                if (!Add.Equals(op) && !Delete.Equals(op) && !Replace.Equals(op)) throw new ArgumentException("Not an edit: " + RT.printString(v.nth(i)));
             }
-            return result;
+            return new EditScript(v);
         }
-        public override bool HasArity(int arity) { return arity == 2; }
 
-        static object Apply(object data, List<object> path, int i, object op, object value)
+        static object Patch(object old, object script)
         {
-            if (i == path.Count) return op == Delete ? null : value;
-            object k = path[i];
-            bool last = i == path.Count - 1;
-            if (data is IPersistentSet set)
+            object x = old;
+            IPersistentVector edits = ((EditScript)script).Edits;
+            for (int i = 0; i < edits.count(); i++)
             {
-                if (!last) throw new ArgumentException("editscript: a path cannot go through a set");
-                return op == Delete ? set.disjoin(k) : (object)((IPersistentCollection)set).cons(value);
+                object e = edits.nth(i);
+                x = Apply(x, RT.seq(RT.nth(e, 0)), RT.nth(e, 1), RT.count(e) > 2 ? RT.nth(e, 2) : null);
             }
-            if (data is IPersistentMap || data == null)
-            {
-                IPersistentMap m = (IPersistentMap)data ?? PersistentArrayMap.EMPTY;
-                if (last && op == Delete) return m.without(k);
-                return m.assoc(k, Apply(m.valAt(k), path, i + 1, op, value));
-            }
-            bool list = !(data is IPersistentVector);
-            List<object> items = new List<object>();
-            for (ISeq s = RT.seq(data); s != null; s = s.next()) items.Add(s.first());
-            int n = Util.ConvertToInt(k);
-            if (last && op == Delete) items.RemoveAt(n);
-            else if (last && op == Add) items.Insert(n, value);
-            else items[n] = Apply(items[n], path, i + 1, op, value);
-            return list ? (object)PersistentList.create(items) : PersistentVector.create(items.ToArray());
+            return x;
         }
-    }
-}
 
-/// <summary>Binds the editscript.core vars and marks the namespace loaded.</summary>
-public static class EditscriptCoreBootstrap
-{
-    public static void Initialize()
-    {
-        RT.var("editscript.core", "edits->script").bindRoot(new editscript.core.EditsToScript());
-        RT.var("editscript.core", "patch").bindRoot(new editscript.core.Patch());
-        Ref libs = (Ref)RT.LoadedLibsVar.deref();
-        LockingTransaction.runInTransaction(new MarkLoaded(libs));
-    }
+        static object Apply(object x, ISeq path, object op, object value)
+        {
+            if (path == null) return Delete.Equals(op) ? null : value;
+            object k = path.first();
+            if (path.next() != null) return Assoc(x, k, Apply(RT.get(x, k), path.next(), op, value), false);
+            if (Delete.Equals(op))
+            {
+                if (x is IPersistentVector v) return Remove(v, Util.ConvertToInt(k));
+                return x is IPersistentMap m ? m.without(k) : x;
+            }
+            return Assoc(x, k, value, Add.Equals(op));
+        }
 
-    sealed class MarkLoaded : AFunction
-    {
-        readonly Ref libs;
-        public MarkLoaded(Ref libs) { this.libs = libs; }
-        public override object invoke() { return libs.set(((IPersistentCollection)libs.deref()).cons(Symbol.intern(null, "editscript.core"))); }
+        static object Assoc(object x, object k, object value, bool insert)
+        {
+            if (x is IPersistentVector v)
+            {
+                int i = Util.ConvertToInt(k);
+                if (!insert) return v.assocN(i, value);
+                IPersistentVector r = PersistentVector.EMPTY;
+                for (int j = 0; j <= v.count(); j++)
+                {
+                    if (j == i) r = r.cons(value);
+                    if (j < v.count()) r = r.cons(v.nth(j));
+                }
+                return r;
+            }
+            return RT.assoc(x, k, value);
+        }
+
+        static IPersistentVector Remove(IPersistentVector v, int i)
+        {
+            IPersistentVector r = PersistentVector.EMPTY;
+            for (int j = 0; j < v.count(); j++) if (j != i) r = r.cons(v.nth(j));
+            return r;
+        }
+
+        sealed class Fn0 : AFunction { readonly Func<object> f; public Fn0(Func<object> f) { this.f = f; } public override object invoke() { return f(); } }
+        sealed class Fn1 : AFunction { readonly Func<object, object> f; public Fn1(Func<object, object> f) { this.f = f; } public override object invoke(object a) { return f(a); } }
+        sealed class Fn2 : AFunction { readonly Func<object, object, object> f; public Fn2(Func<object, object, object> f) { this.f = f; } public override object invoke(object a, object b) { return f(a, b); } }
     }
 }
