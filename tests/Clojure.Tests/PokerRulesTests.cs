@@ -123,6 +123,8 @@ namespace Clojure.Tests
             object plays = Fn(Ns, "possible-plays").invoke(hand, c("d4 h4"));
             Assert.Equal(1, RT.count(Core("vec", plays)));
             Assert.True(Util.equiv(cards.invoke("h2 s2"), RT.get(Core("first", plays), K("cards"))));
+            // plays come strongest first: the hand's last single is its weakest card
+            Assert.True(Util.equiv(cards.invoke("d3"), RT.get(Core("last", Fn(Ns, "hands-single-plays").invoke(hand)), K("cards"))));
             Assert.True(RT.booleanCast(Fn(Ns, "-contains?").invoke(hand, c("d3 h2"))));
             Assert.Equal(6, RT.count(RT.get(Fn(Ns, "-minus").invoke(hand, c("d3 h2")), K("cards"))));
         }

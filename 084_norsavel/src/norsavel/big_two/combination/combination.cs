@@ -80,7 +80,7 @@ public class CombinationMetaFunction : Clojure.AFunction {
 
     /// <summary>
     /// Every combination of the given types the hand holds, as [combination type [count
-    /// strength]], weakest first.
+    /// strength]], strongest first.
     /// </summary>
     public override object invoke(object hand, object types) {
         TypedCombiFilter ofType = new TypedCombiFilter();
@@ -89,7 +89,7 @@ public class CombinationMetaFunction : Clojure.AFunction {
         CombiToVector toVector = new CombiToVector();
         toVector.typeId = CombinationMetaFunction.TypesDefKeyword.invoke(hand);
         object combis = ((Clojure.IFn)CombinationMetaFunction.MapvVar.getRawRoot()).invoke(toVector, ((Clojure.IFn)CombinationMetaFunction.MapcatVar.getRawRoot()).invoke(ofType, types));
-        return ((Clojure.IFn)Clojure.RT.var("clojure.core", "sort-by").getRawRoot()).invoke(CombinationMetaFunction.LastVar.getRawRoot(), Clojure.RT.var("clojure.core", "compare").getRawRoot(), combis);
+        return ((Clojure.IFn)Clojure.RT.var("clojure.core", "sort-by").getRawRoot()).invoke(CombinationMetaFunction.LastVar.getRawRoot(), new StrengthComparer(), combis);
     }
 
 
