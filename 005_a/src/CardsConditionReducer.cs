@@ -54,12 +54,12 @@ public class CardsConditionReducer : clojure.lang.AFunction {
     }
 
     /// <summary>
-    /// find-match-cards: the hand cards that fill a match's :cards-cond, one card per condition, or
-    /// nil when the hand cannot fill them all.
+    /// find-match-cards: the hand cards that fill a match's [:cards-cond :filter], one card per
+    /// card filter, or nil when the hand cannot fill them all.
     /// </summary>
     public override object invoke(object cards, object match)
     {
-        object conds = ((clojure.lang.IFn)CardsCondKey).invoke(match);
+        object conds = ((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(match, clojure.lang.RT.vector(CardsCondKey, FilterKey));
         object picked = ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(new MatchCardsReducer { cards = cards }, clojure.lang.PersistentVector.EMPTY, conds);
         return picked != null && clojure.lang.RT.count(picked) == clojure.lang.RT.count(conds) ? picked : null;
     }

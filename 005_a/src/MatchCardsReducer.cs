@@ -26,12 +26,11 @@ public class MatchCardsReducer : clojure.lang.AFunction {
     }
 
     /// <summary>
-    /// Picks for one condition the first hand card its :filter describes that is not picked yet;
-    /// when none is left the search stops with nil.
+    /// Picks for one card filter the first hand card it describes that is not picked yet; when
+    /// none is left the search stops with nil.
     /// </summary>
-    public override object invoke(object picked, object cond)
+    public override object invoke(object picked, object filter)
     {
-        object filter = clojure.lang.RT.get(cond, clojure.lang.Keyword.intern(null, "filter"));
         object card = ((clojure.lang.IFn)FirstVar.getRawRoot()).invoke(((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new PickableCard { Filter = filter, Picked = picked }, cards));
         return card == null ? ((clojure.lang.IFn)ReducedVar.getRawRoot()).invoke(null) : ((clojure.lang.IFn)ConjVar.getRawRoot()).invoke(picked, card);
     }

@@ -38,7 +38,7 @@ namespace a.gd
                 Rules.K("admin-pos"), 0L,
                 Rules.K("start-pos"), 0L,
                 Rules.K("level-card-num"), Rules.K("2"),
-                Rules.K("legal-combi-types"), RT.vector(pass, single, pair, triple, fullHouse, straight, connectedPairs, connectedTriples, bomb, straightFlush, kingBomb),
+                Rules.K("legal-combi-types"), RT.set(pass, single, pair, triple, fullHouse, straight, connectedPairs, connectedTriples, bomb, straightFlush, kingBomb),
                 Rules.K("flop-card-decide-level?"), false,
                 Rules.K("flop?"), false,
                 Rules.K("rand-flop-card?"), false,

@@ -9,9 +9,9 @@ public partial class AllCondsPredicate
 {
     public bool invokeTyped(object match)
     {
-        for (ISeq s = RT.seq(((IFn)CardsCondKey).invoke(match)); s != null; s = s.next())
+        for (ISeq s = RT.seq(((IFn)GetInVar.getRawRoot()).invoke(match, RT.vector(CardsCondKey, FilterKey))); s != null; s = s.next())
         {
-            object filter = ((IFn)GetInVar.getRawRoot()).invoke(s.first(), RT.vector(FilterKey));
+            object filter = s.first();
             if (RT.booleanCast(((IFn)SubMapVar.getRawRoot()).invoke(conditions, filter))) return false;
         }
         return true;
@@ -19,21 +19,24 @@ public partial class AllCondsPredicate
 }
 
 /// <summary>
-/// match->valid-moves: the seat's play moves for one match, its conditions filled from the seat's
-/// hand cards (wild cards standing in as the match asks); empty when the hand cannot fill it.
+/// match->valid-moves: the seat's play moves for one match: the hand cards that fill it
+/// (find-match-cards), made a combination of the match's type; empty when the hand cannot fill it.
 /// </summary>
 public class MatchToValidMoves : AFunction
 {
     internal static Keyword PosKey = Keyword.intern(null, "pos");
     internal static Keyword ActKey = Keyword.intern(null, "act");
     internal static Keyword PlayKey = Keyword.intern(null, "play");
+    internal static Var FindMatchCardsVar = RT.var("nornerio.gd.robot", "find-match-cards");
     internal static Var MatchTypeToEnumTypeVar = RT.var("nornerio.gd.combination", "match-type->enum-type");
     internal static Var FindUniversalCardsVar = RT.var("nornerio.gd.combination", "find-universal-cards");
     internal static Var MergeVar = RT.var("clojure.core", "merge");
 
     public override object invoke(object match, object pos, object rules, object handCards)
     {
-        object enumType = ((IFn)MatchTypeToEnumTypeVar.getRawRoot()).invoke(handCards, match, ((IFn)FindUniversalCardsVar.getRawRoot()).invoke(rules, handCards));
+        object cards = ((IFn)FindMatchCardsVar.getRawRoot()).invoke(handCards, match);
+        if (cards == null) return PersistentVector.EMPTY;
+        object enumType = ((IFn)MatchTypeToEnumTypeVar.getRawRoot()).invoke(cards, match, ((IFn)FindUniversalCardsVar.getRawRoot()).invoke(rules, cards));
         return enumType == null ? (object)PersistentVector.EMPTY : RT.vector(((IFn)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(PosKey, pos, ActKey, PlayKey), enumType));
     }
 
