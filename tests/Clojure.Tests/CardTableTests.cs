@@ -49,5 +49,64 @@ namespace Clojure.Tests
             Assert.True(Util.equiv(Read("[1 3]"), Core("vec", Core("map", Core("comp", K("id"), K("card")), RT.get(RT.nth(groups, 2), K("cards"))))));
             Assert.Equal(true, RT.get(RT.nth(RT.get(area, K("cards-entity")), 1), K("rare-card?")));
         }
+
+        [Fact]
+        public void CardAreaLaysOutAGdHandAndMovesAPlayedCard()
+        {
+            const string Rule = "nornerio.integrated-client.design.game.card.card-area.card-rule", Group = "nornerio.integrated-client.design.game.card.card-area.group";
+            const string Layout = "nornerio.integrated-client.design.game.card.card-area.layout", MoveAnim = "nornerio.integrated-client.design.game.card.card-area.move-anim";
+            foreach (string ns in new[] { Rule, Group, Layout, MoveAnim }) Require(ns);
+            object ctx = RT.map(Keyword.intern("design", "f-sub-game-summary"), Core("constantly", Read("{:level-card-num :2}")), Keyword.intern("design", "f-poker-face-style"), Fn("clojure.core", "constantly").invoke(null));
+            object ev = Read("{:state {}}");
+            object area = Read("{:area-id [:card-area-type/hand 0] :game-type :gd :cards-entity [{:entity-id 1 :card {:id 1 :suit :s :num :a}} {:entity-id 2 :card {:id 2 :suit :h :num :5}} {:entity-id 3 :card {:id 3 :suit :d :num :a}}]}");
+            foreach (string f in new[] { Rule + "/area-with-card-rule", Group + "/area-with-group-rank", Layout + "/area-with-hand-layout" })
+                area = Fn(f.Split('/')[0], f.Split('/')[1]).invoke(ctx, ev, area);
+            // the layout leaves the laid-out cards in :card-in-groups, by entity id
+            object cards = Core("mapv", Core("comp", RT.get(area, K("card-in-groups")), K("entity-id")), RT.get(area, K("cards-entity")));
+            object xs = Core("vec", Core("map", Core("comp", Fn("clojure.core", "first"), K("position")), cards));
+            // the two aces stand in one column, the five in another
+            Assert.True(Util.equiv(RT.nth(xs, 0), RT.nth(xs, 2)));
+            Assert.False(Util.equiv(RT.nth(xs, 0), RT.nth(xs, 1)));
+            // the ace of spades, played, comes from the hand into the out area: a timed move with the move-out sub-move
+            object prev = RT.map(1L, RT.assoc(RT.nth(cards, 0), K("area-id"), Read("[:card-area-type/hand 0]")));
+            object moveCtx = RT.map(Keyword.intern("design", "card-entity"), prev, K("f-game-time"), Core("constantly", 1000L));
+            object outArea = RT.map(K("area-id"), Read("[:card-area-type/out 0]"), K("cards-entity"), RT.vector(RT.assoc(RT.nth(cards, 0), K("position"), Read("[0 0 0]"))));
+            object moved = RT.nth(RT.get(Fn(MoveAnim, "area-with-move-anim").invoke(moveCtx, ev, outArea), K("cards-entity")), 0);
+            object move = RT.get(moved, K("move"));
+            Assert.Equal(1000L, RT.get(move, K("start-at-game")));
+            Assert.Equal(300L, RT.get(move, K("duration")));
+            Assert.NotNull(RT.get(move, K("sub-move")));
+            // a card that stays where it was gets no new move
+            Assert.Null(RT.get(RT.nth(RT.get(Fn(MoveAnim, "area-with-move-anim").invoke(moveCtx, ev, RT.assoc(outArea, K("area-id"), Read("[:card-area-type/hand 0]"))), K("cards-entity")), 0), K("move")));
+        }
+
+        [Fact]
+        public void CardSelectorAndCardDragChangeTheSelection()
+        {
+            const string Ci = "nornerio.integrated-client.design.game.card-interaction", Interact = "nornerio.integrated-client.design.game.card.card-area.interact";
+            Require(Ci);
+            Require(Interact);
+            IFn open = Fn("nornerio.hyperlink", "open-hyperlink");
+            object pick5 = Read("{:hyperlink/type :hyperlink.type/card-selector :card-id 5}"), pick7 = Read("{:hyperlink/type :hyperlink.type/card-selector :card-id 7}");
+            object tx = RT.nth(RT.get(open.invoke(null, RT.map(K("hyperlink"), pick5)), K("db-tx")), 0);
+            Assert.True(Util.equiv(RT.vector(Keyword.intern("db", "append-in"), RT.vector(Keyword.intern(Ci, "card-selection")), pick5), tx));
+            IFn selectedIds = Fn(Ci, "card-selected-ids");
+            Assert.True(Util.equiv(Read("#{5 7}"), selectedIds.invoke(RT.vector(pick5, pick7))));
+            // a second click on 5 takes it out again
+            Assert.True(Util.equiv(Read("#{7}"), selectedIds.invoke(RT.vector(pick5, pick7, pick5))));
+            // a drag of a selected card drags the whole selection
+            object drag = Read("{:hyperlink/type :hyperlink.type/card-drag :card-id 5 :drag/local-position-start [0 0 0] :drag/local-position-now [2 0 0]}");
+            object dragTx = RT.nth(RT.get(open.invoke(null, RT.map(K("hyperlink"), drag)), K("db-tx")), 0);
+            Assert.True(Util.equiv(drag, RT.nth(dragTx, 2)));
+            Assert.Null(Fn(Ci, "card-dragging").invoke(RT.assoc(drag, Keyword.intern("drag", "stop?"), true)));
+            object ctx = RT.map(Keyword.intern("design", "card-selected-ids"), Read("#{5 7}"), Keyword.intern("design", "card-dragging"), drag);
+            object hand = Read("[{:card {:id 5} :position [0 0 0]} {:card {:id 7} :position [1 0 0]} {:card {:id 9} :position [4 0 0]}]");
+            object cards = Core("vec", Fn(Interact, "cards-with-click-and-drag").invoke(RT.get((object)Fn(Interact, "game-type->drag-cfg"), K("gd")), ctx, null, hand));
+            Assert.Equal(true, RT.get(RT.nth(cards, 1), K("dragging?")));
+            Assert.Null(RT.get(RT.nth(cards, 2), K("dragging?")));
+            Assert.Equal(true, RT.get(RT.nth(cards, 0), K("selected?")));
+            Assert.Equal(false, RT.get(RT.nth(cards, 2), K("selected?")));
+            Assert.Equal(true, RT.get(RT.nth(cards, 2), K("drag-target?")));
+        }
     }
 }
