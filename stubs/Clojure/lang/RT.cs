@@ -45,8 +45,16 @@ namespace clojure.lang
             return ((IPersistentSet)((IDeref)LoadedLibsVar.deref()).deref()).contains(lib);
         }
 
-        /// <summary>Runs the registered bootstrap of lib once (again only if it threw); a lib already in *loaded-libs* or a clojure.* library needs nothing.</summary>
+        static readonly object loading = new object();
+
+        /// <summary>Runs the registered bootstrap of lib once (again only if it threw); a lib already in *loaded-libs* or a clojure.* library needs nothing.
+        /// One thread loads at a time, so a lib another thread is still loading is waited for, not taken as loaded.</summary>
         public static void loadLib(Symbol lib)
+        {
+            lock (loading) loadLibOnce(lib);
+        }
+
+        static void loadLibOnce(Symbol lib)
         {
             string ns = lib.Name;
             string[] entry;
@@ -63,7 +71,10 @@ namespace clojure.lang
             try
             {
                 Type t = Assembly.Load(entry[0]).GetType(entry[1], true);
-                t.GetMethod("Initialize", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                // As load does: *ns* is bound for the bootstrap, so its in-ns changes this thread's binding, not the root.
+                Var.pushThreadBindings(map(CurrentNSVar, CurrentNSVar.deref()));
+                try { t.GetMethod("Initialize", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null); }
+                finally { Var.popThreadBindings(); }
             }
             catch (Exception e)
             {

@@ -26,16 +26,20 @@ namespace Nornerio.ClojureTool
         /// </summary>
         public static void Boot(Mode mode)
         {
-            if (_booted) return;
-            _booted = true;
-
-            using var stream = typeof(Clj).Assembly.GetManifestResourceStream("Nornerio.ClojureTool.libs.tsv");
-            using var reader = new StreamReader(stream);
-            string line;
-            while ((line = reader.ReadLine()) != null)
+            // Another thread's call waits until the registry is filled.
+            lock (typeof(Clj))
             {
-                var cols = line.Split('\t');
-                if (cols.Length == 3) RT.registerLib(cols[0], cols[1], cols[2]);
+                if (_booted) return;
+
+                using var stream = typeof(Clj).Assembly.GetManifestResourceStream("Nornerio.ClojureTool.libs.tsv");
+                using var reader = new StreamReader(stream);
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    var cols = line.Split('\t');
+                    if (cols.Length == 3) RT.registerLib(cols[0], cols[1], cols[2]);
+                }
+                _booted = true;
             }
         }
 
