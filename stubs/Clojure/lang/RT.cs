@@ -45,16 +45,17 @@ namespace clojure.lang
             return ((IPersistentSet)((IDeref)LoadedLibsVar.deref()).deref()).contains(lib);
         }
 
-        static readonly object loading = new object();
-
-        /// <summary>Runs the registered bootstrap of lib once (again only if it threw); a lib already in *loaded-libs* or a clojure.* library needs nothing.
-        /// One thread loads at a time, so a lib another thread is still loading is waited for, not taken as loaded.</summary>
+        /// <summary>Runs the registered bootstrap of lib once (again only if it threw); a lib already in *loaded-libs* or a clojure.* library needs nothing.</summary>
         public static void loadLib(Symbol lib)
         {
-            lock (loading) loadLibOnce(lib);
+            // Loading is serialized, as clojure.core's serialized-require does: a thread asking for a
+            // lib that another thread is loading waits for it (the lock is reentrant for nested requires).
+            lock (LoadLock) loadLibLocked(lib);
         }
 
-        static void loadLibOnce(Symbol lib)
+        static readonly object LoadLock = new object();
+
+        static void loadLibLocked(Symbol lib)
         {
             string ns = lib.Name;
             string[] entry;
@@ -68,13 +69,13 @@ namespace clojure.lang
                 }
                 started.Add(ns);
             }
+            // The bootstrap runs with *ns* bound on this thread, as clojure.core/load binds it: its in-ns
+            // and the defs that intern into *ns* stay on this thread, whatever another thread sets.
+            Var.pushThreadBindings(map(CurrentNSVar, CurrentNSVar.deref()));
             try
             {
                 Type t = Assembly.Load(entry[0]).GetType(entry[1], true);
-                // As load does: *ns* is bound for the bootstrap, so its in-ns changes this thread's binding, not the root.
-                Var.pushThreadBindings(map(CurrentNSVar, CurrentNSVar.deref()));
-                try { t.GetMethod("Initialize", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null); }
-                finally { Var.popThreadBindings(); }
+                t.GetMethod("Initialize", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             }
             catch (Exception e)
             {
@@ -82,6 +83,10 @@ namespace clojure.lang
                 if (e is TargetInvocationException && e.InnerException != null)
                     System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
                 throw;
+            }
+            finally
+            {
+                Var.popThreadBindings();
             }
         }
 
@@ -256,14 +261,15 @@ namespace clojure.lang
             if (coll is Indexed ix) return ix.nth(n);
             if (coll == null) return null;
             if (coll is string s) return s[n];
-            if (coll is IList l) return l[n];
             if (coll is IMapEntry e) return n == 0 ? e.key() : n == 1 ? e.val() : throw new ArgumentOutOfRangeException("n");
+            // A seq's IList indexer comes back here, so seqs walk before the IList case.
             if (coll is Sequential)
             {
                 ISeq q = seq(coll);
                 for (int i = 0; i <= n && q != null; i++, q = q.next()) if (i == n) return q.first();
                 throw new ArgumentOutOfRangeException("n");
             }
+            if (coll is IList l) return l[n];
             throw new InvalidOperationException("nth not supported on this type: " + coll.GetType().Name);
         }
 
@@ -272,13 +278,13 @@ namespace clojure.lang
             if (coll is Indexed ix) return ix.nth(n, notFound);
             if (coll == null || n < 0) return notFound;
             if (coll is string s) return n < s.Length ? (object)s[n] : notFound;
-            if (coll is IList l) return n < l.Count ? l[n] : notFound;
             if (coll is Sequential)
             {
                 ISeq q = seq(coll);
                 for (int i = 0; i <= n && q != null; i++, q = q.next()) if (i == n) return q.first();
                 return notFound;
             }
+            if (coll is IList l) return n < l.Count ? l[n] : notFound;
             throw new InvalidOperationException("nth not supported on this type: " + coll.GetType().Name);
         }
 

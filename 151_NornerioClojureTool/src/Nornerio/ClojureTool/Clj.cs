@@ -26,11 +26,9 @@ namespace Nornerio.ClojureTool
         /// </summary>
         public static void Boot(Mode mode)
         {
-            // Another thread's call waits until the registry is filled.
-            lock (typeof(Clj))
+            lock (BootLock)
             {
                 if (_booted) return;
-
                 using var stream = typeof(Clj).Assembly.GetManifestResourceStream("Nornerio.ClojureTool.libs.tsv");
                 using var reader = new StreamReader(stream);
                 string line;
@@ -42,6 +40,8 @@ namespace Nornerio.ClojureTool
                 _booted = true;
             }
         }
+
+        private static readonly object BootLock = new object();
 
         /// <summary>
         /// (require 'ns) through clojure.core/require; a namespace nobody registered fails there. The
