@@ -2,9 +2,9 @@ using clojure.lang;
 
 /// <summary>
 /// Dig-bottom facts of the last round. When a challenger won it, the main-card types of the
-/// winning cards (all their types when none is main) are priced with :dig-combi-&gt;multplier and
-/// the dearest one is the dig combination; when the boss won, or no round was won, there is no
-/// multiplier.
+/// winning cards (all their types when no main type is priced) are priced with
+/// :dig-combi-&gt;multplier and the dearest one is the dig combination; when the boss won, or no
+/// round was won, there is no multiplier.
 /// </summary>
 public class DigBottomInfoFn : AFunction {
     internal static Keyword BossKey = Keyword.intern(null, "boss");
@@ -30,22 +30,28 @@ public class DigBottomInfoFn : AFunction {
             return RT.mapUniqueKeys(LastTurnWinnerPosKey, winnerPos);
         }
         object winnerCards = RT.get(lastRound, WinnerCardsKey);
-        object types = ((IFn)LastTurnMainTypesCardsVar.getRawRoot()).invoke(state, winnerCards);
-        if (RT.seq(types) == null) {
-            types = ((IFn)AllTypesCardsVar.getRawRoot()).invoke(state, winnerCards);
+        object[] best = Dearest(state, ((IFn)LastTurnMainTypesCardsVar.getRawRoot()).invoke(state, winnerCards));
+        if (best[2] == null) {
+            best = Dearest(state, ((IFn)AllTypesCardsVar.getRawRoot()).invoke(state, winnerCards));
         }
-        object bestCombi = null, bestCards = null, bestMul = null;
+        return RT.mapUniqueKeys(LastTurnWinnerPosKey, winnerPos, LastTurnDigCombiKey, best[0], LastTurnDigCardsKey, best[1], DigMultiplierKey, best[2]);
+    }
+    /// <summary>
+    /// [combi cards multiplier] of the dearest priced type among a type-&gt;card-groups map.
+    /// </summary>
+    static object[] Dearest(object state, object types) {
+        object[] best = new object[3];
         for (ISeq s = RT.seq(types); s != null; s = s.next()) {
             IMapEntry e = (IMapEntry)s.first();
             object cards = RT.first(e.val());
             if (cards == null) continue;
             object combi = ((IFn)CardsTypeToCombiVar.getRawRoot()).invoke(e.key(), cards);
             object mul = ((IFn)CombiMultiplierVar.getRawRoot()).invoke(combi, RT.get(state, DigCombiMultiplierKey));
-            if (mul != null && (bestMul == null || Numbers.gt(mul, bestMul))) {
-                bestCombi = combi; bestCards = cards; bestMul = mul;
+            if (mul != null && (best[2] == null || Numbers.gt(mul, best[2]))) {
+                best[0] = combi; best[1] = cards; best[2] = mul;
             }
         }
-        return RT.mapUniqueKeys(LastTurnWinnerPosKey, winnerPos, LastTurnDigCombiKey, bestCombi, LastTurnDigCardsKey, bestCards, DigMultiplierKey, bestMul);
+        return best;
     }
     public override bool HasArity(int c) {
         return c == 1;
