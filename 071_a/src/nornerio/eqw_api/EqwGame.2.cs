@@ -35,11 +35,12 @@ namespace nornerio.eqw_api
         }
 
         /// <summary>
-        /// The game as plain data: the record's entries in a map.
+        /// The game as plain data, {:state :properties}, with its constructor named in the
+        /// metadata as the meta game names its own.
         /// </summary>
         public object datafy()
         {
-            return ((IFn)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, this);
+            return ((IFn)WithMetaVar.getRawRoot()).invoke(RT.mapUniqueKeys(StateKeyword, this.state, PropertiesKeyword, this.properties), RT.mapUniqueKeys(CtorKeyword, Symbol.intern(null, "eqw-game")));
         }
 
         public object _winner()
