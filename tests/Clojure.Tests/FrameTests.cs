@@ -172,6 +172,117 @@ namespace Clojure.Tests
             Assert.Equal(new float[] { 1f, 1.5f, 2f }, (float[])v);
         }
 
+        [Fact]
+        public void EditscriptPatchesAndIndexesAValue()
+        {
+            Require("editscript.core");
+            Require("editscript.util.index");
+            object edits = Read("[[[:a] :r 2] [[:v 0] :-] [[:v 1] :+ 9] [[:m :x] :+ 1] [[:gone] :-]]");
+            object patched = Fn("editscript.core", "patch").invoke(Read("{:a 1 :v [1 2 3] :gone 0}"), Fn("editscript.core", "edits->script").invoke(edits));
+            Assert.True(Util.equiv(Read("{:a 2 :v [2 9 3] :m {:x 1}}"), patched));
+            object root = Fn("editscript.util.index", "index").invoke(Read("{:a [1 2]}"));
+            Assert.Equal(4L, Fn("editscript.util.index", "get-size").invoke(root));
+            Assert.Equal(3L, Fn("editscript.util.index", "get-order").invoke(root));
+            object a = Fn("editscript.util.index", "get-first").invoke(root);
+            Assert.Equal(K("a"), Fn("editscript.util.index", "get-key").invoke(a));
+            object second = Fn("editscript.util.index", "get-next").invoke(Fn("editscript.util.index", "get-first").invoke(a));
+            Assert.Equal(2L, Fn("editscript.util.index", "get-value").invoke(second));
+        }
+
+        [Fact]
+        public void ADbHyperlinkWritesTheKeyValueStoreThroughTheDbTxEffect()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.client.db-context.opener");
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"));
+            object link = RT.map(Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "db"), Keyword.intern("db", "update"), RT.map(K("volume"), 3L));
+            Fn("nornerio.loop-frame", "dispatch!").invoke(system, Ev("open-hyperlink", K("hyperlink"), link));
+            IFn dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            Assert.Equal(3L, dbKv.invoke(K("volume")));
+            // kv ops: append to the end of a vector, cons to the front, a path into the store
+            object txs = Read("[[:db/append-in [:log] 1] [:db/append-in [:log] 2] [:db/cons-in [:seen] :a] [:db/assoc-in [:m :x] 5]]");
+            Fn("nornerio.client.db-context", "execute-db-tx!").invoke(system, txs);
+            dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            Assert.True(Util.equiv(Read("[1 2]"), dbKv.invoke(K("log"))));
+            Assert.True(Util.equiv(Read("(:a)"), dbKv.invoke(K("seen"))));
+            Assert.Equal(5L, dbKv.invoke(K("m"), K("x")));
+            // an entity tx without an id gets the next one
+            Fn("nornerio.client.db-context", "execute-db-tx!").invoke(system, Read("[{:name \"a\"}]"));
+            object entity = RT.first(Core("vals", RT.get(Fn("nornerio.loop-frame", "db").invoke(system), K("entities"))));
+            object id = RT.get(entity, K("entity-id"));
+            Assert.NotNull(id);
+            Assert.Equal("a", RT.get(((IFn)RT.get(Core("deref", system), K("db-entity"))).invoke(id), K("name")));
+        }
+
+        [Fact]
+        public void ATimerStartedByAnEventFiresItsEventsOnceDue()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.perform.timer");
+            long clock = 0;
+            var heard = new System.Collections.Generic.List<object>();
+            object context = RT.map(K("f-game-time"), Lib(a => clock), K("f-new-timer-id"), Lib(a => K("t1")),
+                K("event-fns"), RT.map(Keyword.intern("event-id", "ding"), Lib(a => { heard.Add(a[1]); return null; })));
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.perform.timer", "system-map"), context);
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            dispatch.invoke(system, Ev("start-timer", K("delay"), 100L, K("events"), RT.vector(Ev("ding"))));
+            clock = 50;
+            dispatch.invoke(system, Ev("trigger-timer"));
+            Assert.Empty(heard);
+            clock = 150;
+            dispatch.invoke(system, Ev("trigger-timer"));
+            dispatch.invoke(system, Ev("trigger-timer"));
+            Assert.Single(heard);
+        }
+
+        [Fact]
+        public void AUiHyperlinkOpensADynamicUiAndItsCloserClosesIt()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.dynamic-ui");
+            object context = RT.map(K("f-ui-time"), Lib(a => 1000L), K("f-new-ui-id"), Lib(a => K("new-id")));
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.dynamic-ui", "system-map"), Fn("nornerio.hyperlink", "system-map"), context);
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            object ui = Read("{:hyperlink/type :hyperlink.type/ui :ui-id :ui-id/tip :ui {:text \"hi\"}}");
+            dispatch.invoke(system, Ev("open-hyperlink", K("hyperlink"), ui));
+            object opened = RT.get(RT.get(Core("deref", system), K("dynamic-ui")), Keyword.intern("ui-id", "tip"));
+            Assert.Equal(1000L, RT.get(opened, K("start-at")));
+            Assert.Equal("hi", RT.get(RT.get(opened, K("ui")), K("text")));
+            dispatch.invoke(system, Ev("open-hyperlink", K("hyperlink"), Read("{:hyperlink/type :hyperlink.type/ui-closer :ui-id :ui-id/tip}")));
+            Assert.Null(RT.get(RT.get(Core("deref", system), K("dynamic-ui")), Keyword.intern("ui-id", "tip")));
+        }
+
+        [Fact]
+        public void EntityRenderMakesKeepsAndRemovesRenderers()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.client.entity-render");
+            var calls = new System.Collections.Generic.List<string>();
+            object context = RT.map(K("mk-renderer"), Lib(a => { calls.Add("mk " + RT.get(a[1], K("name"))); return new object[] { a[0] }; }),
+                K("re-renderer"), Lib(a => { calls.Add("re " + RT.get(a[2], K("name"))); return a[0]; }),
+                K("rm-renderer"), Lib(a => { calls.Add("rm"); return null; }),
+                K("renderer-parent"), Lib(a => ((object[])a[0])[0]),
+                K("effect-fns"), RT.map(K("render"), Lib(a => RT.count(a[1]))));
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.client.entity-render", "system-map"), context);
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            object tree = Read("({:entity-type :root :name \"root\"} ({:entity-type :card :name \"a\"}) ({:entity-type :card :name \"b\"}))");
+            Core("swap!", system, Fn("clojure.core", "assoc"), K("render-entity"), tree);
+            dispatch.invoke(system, Ev("render"));
+            Assert.Equal(new[] { "mk root", "mk a", "mk b" }, calls);
+            calls.Clear();
+            Core("swap!", system, Fn("clojure.core", "assoc"), K("render-entity"), Read("({:entity-type :root :name \"root\"} ({:entity-type :card :name \"a2\"}))"));
+            dispatch.invoke(system, Ev("render"));
+            Assert.Equal(new[] { "re a2", "rm" }, calls);
+            Assert.Equal(2, RT.count(RT.get(Core("deref", system), Keyword.intern("render", "renderer-map"))));
+        }
+
         [Theory]
         [InlineData("nornerio.hyperlink.events")]
         [InlineData("nornerio.client.db-context.opener")]
