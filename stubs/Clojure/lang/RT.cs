@@ -53,7 +53,7 @@ namespace clojure.lang
             lock (LoadLock) loadLibLocked(lib);
         }
 
-        static readonly object LoadLock = new object();
+        internal static readonly object LoadLock = new object();
 
         static void loadLibLocked(Symbol lib)
         {
