@@ -15,10 +15,10 @@ namespace Clojure.Tests
             public override object invoke(object m, object k) { Calls++; return body(m); }
         }
 
+        /// <summary>A computed entry as the parts' system maps build it: fun-wrapper, trace-wrapper (no tracer), cache-wrapper on deps.</summary>
         static object Fnk(IFn valueFn, params string[] deps)
         {
-            IFn wrapped = Fn("zalnotia.fun-map.wrapper", "trace-wrapper");
-            object w = wrapped.invoke(Fn("zalnotia.fun-map.wrapper", "fun-wrapper").invoke(valueFn), null);
+            object w = Fn("zalnotia.fun-map.wrapper", "trace-wrapper").invoke(Fn("zalnotia.fun-map.wrapper", "fun-wrapper").invoke(valueFn), null);
             IFn focus = Lib(a => RT.vector(System.Array.ConvertAll(deps, d => RT.get(a[0], K(d)))));
             return Fn("zalnotia.fun-map.wrapper", "cache-wrapper").invoke(w, focus);
         }
