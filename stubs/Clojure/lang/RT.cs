@@ -75,11 +75,7 @@ namespace clojure.lang
             try
             {
                 Type t = Assembly.Load(entry[0]).GetType(entry[1], true);
-                // As clojure.core/load does, *ns* is bound for the load: the bootstrap's in-ns sets this
-                // thread's binding, and a require returning on another thread cannot reset it mid-load.
-                Var.pushThreadBindings(map(CurrentNSVar, CurrentNSVar.deref()));
-                try { t.GetMethod("Initialize", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null); }
-                finally { Var.popThreadBindings(); }
+                t.GetMethod("Initialize", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             }
             catch (Exception e)
             {
