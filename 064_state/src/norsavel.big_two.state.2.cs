@@ -2,11 +2,10 @@ using clojure.lang;
 
 public partial class RulesPassCheck {
     /// <summary>
-    /// pass-enabled?: passing is part of the rules when their :types-def holds :pass.
+    /// pass-enabled?: the rules allow passing unless their :pass is false.
     /// </summary>
     public bool invokeTyped(object rules) {
-        object found = ((IFn)SomeVar.getRawRoot()).invoke(RT.set(new object[] { PassKey }), ((IFn)TypesDefKey).invoke(rules));
-        return RT.booleanCast(found);
+        return RT.booleanCast(RT.get(rules, PassKey, true));
     }
 }
 

@@ -77,13 +77,8 @@ public class CanPlayFilter:clojure.lang.AFunction
           object onTablePlayer=((clojure.lang.IFn)(object)CanPlayFilter.HandOfVar.getRawRoot()).invoke(state,(object)((clojure.lang.IFn)(object)CanPlayFilter.UpdateNextPosVar.getRawRoot()).invoke(newPos,(object)clojure.lang.RT.count(players)));
           // Only the first element of :on-table is passed to possible-plays.
           object lastCard=((clojure.lang.IFn)(object)CanPlayFilter.FirstVar.getRawRoot()).invoke(onTable);
-          // This is true when possible-plays yields a non-empty seq. An empty result and nil both
-          // count as no plays.
-          bool hasPlays=clojure.lang.RT.booleanCast((object)(clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)CanPlayFilter.SeqVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)CanPlayFilter.PossiblePlaysVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)CanPlayFilter.HandOfVar.getRawRoot()).invoke(state,newPos),lastCard)));
-          object greaterThanTable=((clojure.lang.IFn)(object)CanPlayFilter.HighestSingleVar.getRawRoot()).invoke(cards,(object)((clojure.lang.IFn)(object)CanPlayFilter.HandOfVar.getRawRoot()).invoke(state,newPos));
-          // All checks run before any branching, so every lookup and call here happens even when
-          // the first test already decides the result.
-          object beatTable=((clojure.lang.IFn)(object)CanPlayFilter.CanBeatVar.getRawRoot()).invoke(onTablePlayer,cards);
+          // The checks run in turn as an `and`, each only when the ones before it hold: the
+          // following player's hand is a whole hand, not a combination, unless it is a single.
           // This is true only when the combination name of the updated-position hand equals
           // :single.
           object singleAndTop=((clojure.lang.IFn)(object)CanPlayFilter.EqualsVar.getRawRoot()).invoke((object)CanPlayFilter.SingleKey,(object)((clojure.lang.IFn)(object)CanPlayFilter.CombiNameVar.getRawRoot()).invoke(onTablePlayer));
@@ -94,23 +89,26 @@ public class CanPlayFilter:clojure.lang.AFunction
           {
             result=singleAndTop;
           }
-          else if(!hasPlays)
+          else if(!clojure.lang.RT.booleanCast((object)(clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)CanPlayFilter.SeqVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)CanPlayFilter.PossiblePlaysVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)CanPlayFilter.HandOfVar.getRawRoot()).invoke(state,newPos),lastCard))))
           {
             // When the hand at :next-pos has no possible plays, the result is false.
             result=(object)Magic.Constants.False;
           }
-          else if(!(beatTable is bool ? (bool)beatTable : beatTable != null))
-          {
-            // When can-beat? is falsy, that value is returned unchanged, so callers may see nil
-            // rather than false.
-            result=beatTable;
-          }
           else
           {
-            // Otherwise the result is true only when highest-single? is falsy. For example, with a
-            // :single on table, plays available, can-beat? true and highest-single? true, the
-            // result is false.
-            result=!(greaterThanTable is bool ? (bool)greaterThanTable : greaterThanTable != null)?(object)Magic.Constants.True:(object)Magic.Constants.False;
+            object beatTable=((clojure.lang.IFn)(object)CanPlayFilter.CanBeatVar.getRawRoot()).invoke(onTablePlayer,cards);
+            if(!(beatTable is bool ? (bool)beatTable : beatTable != null))
+            {
+              // When can-beat? is falsy, that value is returned unchanged, so callers may see nil
+              // rather than false.
+              result=beatTable;
+            }
+            else
+            {
+              // Otherwise the result is true only when highest-single? is falsy.
+              object greaterThanTable=((clojure.lang.IFn)(object)CanPlayFilter.HighestSingleVar.getRawRoot()).invoke(cards,(object)((clojure.lang.IFn)(object)CanPlayFilter.HandOfVar.getRawRoot()).invoke(state,newPos));
+              result=!(greaterThanTable is bool ? (bool)greaterThanTable : greaterThanTable != null)?(object)Magic.Constants.True:(object)Magic.Constants.False;
+            }
           }
           return result;
       }
@@ -280,7 +278,7 @@ public class PenaltySpanRenderer:clojure.lang.AFunction
           object hand=((clojure.lang.IFn)(object)PenaltySpanRenderer.HandOfVar.getRawRoot()).invoke(state,nextPos);
           object penaltySingle=((clojure.lang.IFn)(object)PenaltySpanRenderer.PenaltySingleKey).invoke(player);
           if(!(penaltySingle is bool ? (bool)penaltySingle : penaltySingle != null)){
-              penaltySingle=((clojure.lang.IFn)(object)PenaltySpanRenderer.PenaltySingleVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)PenaltySpanRenderer.CardsKey).invoke(move),state);
+              penaltySingle=((clojure.lang.IFn)(object)PenaltySpanRenderer.PenaltySingleVar.getRawRoot()).invoke(move,state);
           }
           object updated=((clojure.lang.IFn)(object)PenaltySpanRenderer.AssocVar.getRawRoot()).invoke(players,nextPos,(object)new norsavel.big_two.state.BTPlayer((object)((clojure.lang.IFn)(object)PenaltySpanRenderer.MinusVar.getRawRoot()).invoke(hand,move),(object)(clojure.lang.RT.booleanCast(penaltySingle)?Magic.Constants.True:Magic.Constants.False),player is norsavel.big_two.state.BTPlayer ? ((norsavel.big_two.state.BTPlayer)player).PenaltyCard : null));
           object lastMove=((clojure.lang.IFn)(object)PenaltySpanRenderer.LastMoveVar.getRawRoot()).invoke(state,move);

@@ -1,3 +1,4 @@
+using System;
 using clojure.lang;
 using Xunit;
 using static Clojure.Tests.Clj;
@@ -6,7 +7,32 @@ namespace Clojure.Tests
 {
     public class BigTwoTests
     {
+        /// <summary>
+        /// These paths ask -type of cards that make no combination (a whole hand in penalty-single?,
+        /// an invalid play, a random table in state-cg); norsavel.big-two.combination (084) throws
+        /// there, where its callers expect nil. They pass with -type returning nil.
+        /// </summary>
+        const string WaitsForTypeNil = "waits for norsavel.big-two.combination/-type to return nil for cards of no type (084)";
+
         static object At(object m, string path) { return Core("get-in", m, Read(path)); }
+
+        static object Move(object state, object pos, string cards)
+        {
+            return Fn("norsavel.big-two", "advance").invoke(Core("hash-map", K("state"), state, K("pos"), pos, K("cards"), Fn("norsavel.poker-utils.card", "str->cards").invoke(cards)));
+        }
+
+        static object Refused(object state, object pos, string cards)
+        {
+            ExceptionInfo e = Assert.Throws<ExceptionInfo>(() => Move(state, pos, cards));
+            return At(e.getData(), "[:reason]");
+        }
+
+        /// <summary>Two players dealt in order: seat 0 holds ◆3 ♠6 ♠7 ♠8, seat 1 ♣3 ♣4 ♣5 ♥9.</summary>
+        static object TwoPlayerGame()
+        {
+            Require("norsavel.big-two");
+            return Fn("norsavel.big-two", "setup").invoke(Read("{:nb-players 2 :custom-str-cards \"d3 s6 s7 s8 c3 c4 c5 h9\"}"));
+        }
 
         [Fact]
         public void ScoreSumsTheRoundRulesAndSettlesThemByTheFinalRule()
@@ -29,6 +55,127 @@ namespace Clojure.Tests
             // a player flagged penalty-single pays the whole round for the others
             object single = Core("assoc-in", histories, Read("[:players 1 :penalty-single?]"), true);
             Assert.True(Util.equiv(Read("[0 -72 0 0]"), At(beat.invoke(null, single, true), "[:rounds :total]")));
+        }
+
+        [Fact]
+        public void TheNamespacesLoadAndSetupDealsTheDeckToTheStartCardHolder()
+        {
+            Require("norsavel.big-two-api");
+            Require("norsavel.big-two-integration");
+            object loaded = RT.var("clojure.core", "*loaded-libs*").deref();
+            foreach (string ns in new[] { "norsavel.big-two.ruleset", "norsavel.big-two.state", "norsavel.big-two.score", "norsavel.big-two.specs.utils", "norsavel.big-two.specs.validation", "norsavel.big-two.specs.generators", "norsavel.big-two.specs.registry", "norsavel.big-two", "norsavel.big-two-api", "norsavel.big-two-integration" })
+                Assert.True(RT.booleanCast(Core("contains?", Core("deref", loaded), Symbol.intern(null, ns))), ns);
+
+            IFn cards = Fn("norsavel.poker-utils.card", "str->cards");
+            object game = TwoPlayerGame();
+            Assert.True(Util.equiv(cards.invoke("d3 s6 s7 s8"), Fn("norsavel.big-two", "hand-of").invoke(game, 0L)));
+            Assert.Equal(0L, Core("get", game, K("next-pos")));
+            // three players get two cards each; the start card left over goes to seat 0, which leads
+            object three = Fn("norsavel.big-two", "setup").invoke(Read("{:nb-players 3 :custom-str-cards \"s6 s7 c3 c4 h9 c5 d3\"}"));
+            Assert.True(Util.equiv(Core("set", cards.invoke("s6 s7 d3")), Core("set", Fn("norsavel.big-two", "hand-of").invoke(three, 0L))));
+            Assert.True(Util.equiv(Core("set", cards.invoke("h9 c5")), Core("set", Fn("norsavel.big-two", "hand-of").invoke(three, 2L))));
+            Assert.Equal(0L, Core("get", three, K("next-pos")));
+            // the holder of the start card leads
+            Assert.Equal(1L, Core("get", Fn("norsavel.big-two", "setup").invoke(Read("{:nb-players 2 :custom-str-cards \"s6 s7 d3 c4\"}")), K("next-pos")));
+        }
+
+        /// <summary>
+        /// TestBigTwo.Test's path: setup {:shuffle? true}, then robot-play and advance for the next
+        /// seat until a winner. Seat 0 leads (:start-pos): a robot leads with the last of
+        /// hands-single-plays, which is the start card ◆3 only when that seq runs from the highest
+        /// single down.
+        /// </summary>
+        [Fact(Skip = WaitsForTypeNil)]
+        public void RobotsPlayAWholeGameToAWinnerAndItIsScored()
+        {
+            Require("norsavel.big-two");
+            Require("norsavel.big-two-integration");
+            IFn robotPlay = Fn("norsavel.big-two", "robot-play"), winner = Fn("norsavel.big-two", "winner");
+            object game = Fn("norsavel.big-two", "setup").invoke(Core("hash-map", K("shuffle?"), true, K("start-pos"), 0L));
+            Assert.Null(Fn("norsavel.big-two", "score").invoke(game));
+            for (int moves = 0; winner.invoke(game) == null; moves++)
+            {
+                Assert.True(moves < 400);
+                object pos = Core("get", game, K("next-pos"));
+                game = Fn("norsavel.big-two", "advance").invoke(Core("hash-map", K("state"), game, K("pos"), pos, K("cards"), robotPlay.invoke(Core("hash-map", K("state"), game, K("pos"), pos))));
+            }
+            object w = winner.invoke(game);
+            Assert.Equal(0, RT.count(Fn("norsavel.big-two", "hand-of").invoke(game, w)));
+            Assert.True(RT.booleanCast(Fn("norsavel.big-two", "game-over?").invoke(game)));
+            Assert.Equal(K("winner"), At(Fn("norsavel.big-two", "summary").invoke(game), "[:players " + w + " :round-role]"));
+            // the final score settles every seat and sums to nothing
+            object final = At(Fn("norsavel.big-two", "score").invoke(game), "[:final]");
+            Assert.Equal(4, RT.count(final));
+            Assert.True(Util.equiv(0L, Core("apply", Fn("clojure.core", "+"), final)));
+            Assert.True(Numbers.gt(Core("nth", final, w), 0L));
+        }
+
+        [Fact(Skip = WaitsForTypeNil)]
+        public void PlaysThatBreakTheRulesAreRefusedAndAPassPassesTheTurn()
+        {
+            object game = TwoPlayerGame();
+            Assert.Equal(0L, Core("get", game, K("next-pos")));
+            Assert.Equal(K("missing-starter-card"), Refused(game, 0L, "s6"));
+            Assert.Equal(K("not-on-pos"), Refused(game, 1L, "c3"));
+            Assert.Equal(K("cannot-pass"), Refused(game, 0L, ""));
+            Assert.Equal(K("not-have-cards"), Refused(game, 0L, "d3 c3"));
+            game = Move(game, 0L, "d3");
+            Assert.Equal(K("invalid-combination"), Refused(game, 1L, "c4 h9"));
+            game = Move(game, 1L, "c3");
+            game = Move(game, 0L, "s6");
+            Assert.Equal(K("can-not-beat"), Refused(game, 1L, "c5"));
+            // seat 1 passes: every other player passed, the table clears and seat 0 leads again
+            game = Move(game, 1L, "");
+            object onTable = Fn("norsavel.big-two", "on-table").invoke(game);
+            Assert.Null(Core("seq", Core("first", onTable)));
+            Assert.Equal(0L, Core("second", onTable));
+            Assert.Equal(0L, Core("get", game, K("next-pos")));
+            Assert.Equal(4L, Core("get", game, K("move-cnt")));
+            game = Move(game, 0L, "s7");
+            Assert.Equal(K("game-ended"), At(((ExceptionInfo)Assert.Throws<ExceptionInfo>(() => Move(Move(Move(game, 1L, ""), 0L, "s8"), 1L, "c4"))).getData(), "[:reason]"));
+        }
+
+        /// <summary>The client's design layer: setup-game :big-two through big-two-api, then the game-protocols functions.</summary>
+        [Fact(Skip = WaitsForTypeNil)]
+        public void AGameSetUpThroughTheApiAdvancesThroughTheGameProtocol()
+        {
+            Require("norsavel.big-two-api");
+            Func<string, IFn> g = name => Fn("norsavel.game-protocols.game", name);
+            object game = g("setup-game").invoke(Read("{:game-type :big-two :rules {:nb-players 2 :custom-str-cards \"d3 s6 s7 s8 c3 c4 c5 h9\"}}"));
+            Assert.Equal(2L, Util.ConvertToLong(g("-player-count").invoke(game)));
+            Assert.Equal(0L, g("-next-pos").invoke(game));
+            Assert.Equal(K("play"), g("-next-act").invoke(game));
+            // the first move must hold the start card ◆3: seat 0 may only play it alone
+            Assert.True(Util.equiv(Core("vector", Core("hash-map", K("act"), K("play"), K("pos"), 0L, K("cards"), Fn("norsavel.poker-utils.card", "str->cards").invoke("d3"))), g("-possible-moves").invoke(game, 0L)));
+            game = g("-advance").invoke(game, Core("hash-map", K("pos"), 0L, K("cards"), Fn("norsavel.poker-utils.card", "str->cards").invoke("d3")));
+            Assert.Equal(1L, g("-next-pos").invoke(game));
+            Assert.True(Util.equiv(Fn("norsavel.poker-utils.card", "str->cards").invoke("d3"), Core("first", g("-on-table").invoke(game))));
+            Assert.Equal(1, RT.count(g("-on-turn-moves").invoke(game)));
+            // what seat 1 may see: its own cards, the others' unknown
+            object seen = g("-hide-others-hand-cards").invoke(game, 1L);
+            Assert.Equal(3, RT.count(g("-hand-of").invoke(seen, 0L)));
+            Assert.True(RT.booleanCast(Core("every?", Fn("norsavel.poker-utils.card", "unknown-card?"), g("-hand-of").invoke(seen, 0L))));
+            Assert.True(Util.equiv(g("-hand-of").invoke(game, 1L), g("-hand-of").invoke(seen, 1L)));
+            Assert.Null(g("-winner").invoke(game));
+        }
+
+        [Fact(Skip = WaitsForTypeNil)]
+        public void TheSpecGeneratorsMakeValidStates()
+        {
+            Require("norsavel.big-two");
+            IFn valid = Fn("clojure.spec.alpha", "valid?"), generate = Fn("clojure.spec.gen.alpha", "generate");
+            Keyword state = Keyword.intern("norsavel.big-two.specs.registry", "state");
+            for (int i = 0; i < 10; i++)
+            {
+                object s = generate.invoke(RT.var("norsavel.big-two.specs.generators", "state-cg").getRawRoot());
+                Assert.True(RT.booleanCast(valid.invoke(state, s)), (string)Fn("clojure.spec.alpha", "explain-str").invoke(state, s));
+                Assert.True(RT.booleanCast(Fn("norsavel.big-two.specs.validation", "cards-distinct?").invoke(s)));
+                object setup = generate.invoke(RT.var("norsavel.big-two.specs.generators", "setup-cg").getRawRoot());
+                Assert.True(RT.booleanCast(valid.invoke(Keyword.intern("norsavel.big-two.specs.registry", "setup"), setup)));
+                Assert.True(RT.booleanCast(valid.invoke(state, Fn("norsavel.big-two", "setup").invoke(setup))));
+            }
+            // a state missing a key is not one
+            Assert.False(RT.booleanCast(valid.invoke(state, Read("{:players []}"))));
         }
     }
 }

@@ -148,7 +148,7 @@ namespace a.big_two
     {
         public static void eval()
         {
-            StateDefs.Def("pass-enabled?", new RulesPassCheck(), "Returns true if the `rules` allow passing.", "rules");
+            StateDefs.Def("pass-enabled?", new RulesPassCheck(), "Returns true if the `rules` allow passing (their :pass is not false).", "rules");
         }
     }
 
@@ -180,7 +180,7 @@ namespace a.big_two
     {
         public static void eval()
         {
-            StateDefs.Def("penalty-single?", new CanPlayFilter(), "Returns true if playing `cards` gets the penalty-single: the following player has one card left, able to beat `cards`, while `cards` is not the highest single of the player.", "cards", "state");
+            StateDefs.Def("penalty-single?", new CanPlayFilter(), "Returns true if playing the combination `played` gets the penalty-single: the following player has one card left, able to beat it, while it is not the highest single of the player.", "played", "state");
         }
     }
 

@@ -50,8 +50,7 @@ public partial class BTGameState {
     /// Returns nil when the player at `pos` may play `played` (a combination, empty for a pass),
     /// otherwise a map whose :reason tells why not: the game has ended, it is not the player's
     /// turn, unknown cards, cards the player does not hold, a pass that is not allowed, cards that
-    /// make no combination, a first move without the start card, or a play that can not beat the
-    /// table.
+    /// make no combination, or a play that can not beat the table.
     /// </summary>
     public object _valid_error(object pos, object played) {
         object playedCards = ((IFn)CardsKey).invoke(played);
@@ -74,11 +73,6 @@ public partial class BTGameState {
         if (!T(Call(CombiTypeVar, played))) {
             return RT.mapUniqueKeys(ReasonKey, InvalidCombinationKey, CardsKey, playedCards);
         }
-        object startCard = ((IFn)StartCardKey).invoke(rules);
-        object setupOnTable = T(((IFn)StartPosKey).invoke(rules)) ? ((IFn)StartPosKey).invoke(rules) : ((IFn)OnTableKey).invoke(rules);
-        if (T(startCard) && !T(Call(FirstMoveValidVar, played, Numbers.gt(MoveCount, 0L), RT.vector(startCard), setupOnTable))) {
-            return RT.mapUniqueKeys(ReasonKey, MissingStarterCardKey, MustContainKey, startCard);
-        }
         object onTable = Call(OnTableVar, this);
         if (!T(Call(EmptyCombiVar, onTable)) && !T(Call(CanBeatVar, played, onTable))) {
             return RT.mapUniqueKeys(ReasonKey, CanNotBeatKey, CardsToBeatKey, ((IFn)CardsKey).invoke(onTable));
@@ -88,12 +82,17 @@ public partial class BTGameState {
 
     /// <summary>
     /// Returns nil when `played` keeps to the rules of the table, otherwise the reason: a pass
-    /// where passing is not allowed, or a combination whose type may only finish a hand played
-    /// before the last move.
+    /// where passing is not allowed, a first move of the game without the start card, or a
+    /// combination whose type may only finish a hand played before the last move.
     /// </summary>
     public object _break_rules_QMARK_(object played) {
         if (T(Call(PassVar, played))) {
             return T(Call(PassValidVar, this)) ? null : RT.mapUniqueKeys(ReasonKey, CannotPassKey, PassValidKey, false);
+        }
+        object startCard = ((IFn)StartCardKey).invoke(rules);
+        object setupOnTable = T(((IFn)StartPosKey).invoke(rules)) ? ((IFn)StartPosKey).invoke(rules) : ((IFn)OnTableKey).invoke(rules);
+        if (T(startCard) && !T(Call(FirstMoveValidVar, played, Numbers.gt(MoveCount, 0L), RT.vector(startCard), setupOnTable))) {
+            return RT.mapUniqueKeys(ReasonKey, MissingStarterCardKey, MustContainKey, startCard);
         }
         object type = Call(CombiTypeVar, played);
         if (T(((IFn)LastMoveOnlyKey).invoke(type)) && !T(Call(LastMoveVar, this, played))) {
