@@ -69,10 +69,17 @@ namespace clojure.lang
                 }
                 started.Add(ns);
             }
+            // The bootstrap runs with *ns* bound on this thread, as clojure.core/load binds it: its in-ns
+            // and the defs that intern into *ns* stay on this thread, whatever another thread sets.
+            Var.pushThreadBindings(map(CurrentNSVar, CurrentNSVar.deref()));
             try
             {
                 Type t = Assembly.Load(entry[0]).GetType(entry[1], true);
-                t.GetMethod("Initialize", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                // As clojure.core/load does, *ns* is bound for the load: the bootstrap's in-ns sets this
+                // thread's binding, and a require returning on another thread cannot reset it mid-load.
+                Var.pushThreadBindings(map(CurrentNSVar, CurrentNSVar.deref()));
+                try { t.GetMethod("Initialize", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null); }
+                finally { Var.popThreadBindings(); }
             }
             catch (Exception e)
             {
@@ -80,6 +87,10 @@ namespace clojure.lang
                 if (e is TargetInvocationException && e.InnerException != null)
                     System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
                 throw;
+            }
+            finally
+            {
+                Var.popThreadBindings();
             }
         }
 
