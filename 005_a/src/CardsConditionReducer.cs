@@ -1,6 +1,6 @@
 /// <summary>
-/// Two-argument reducer over card conditions. Its keywords show it reads :cards-cond and :filter
-/// entries and can stop early through reduced.
+/// Two-argument fn over a match's card conditions: reads the :cards-cond :filter entries and
+/// reduces them, stopping early through reduced.
 /// </summary>
 public class CardsConditionReducer : clojure.lang.AFunction {
     /// <summary>

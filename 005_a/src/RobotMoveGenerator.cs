@@ -1,7 +1,5 @@
 /// <summary>
-/// Function object of arity 3 for move generation. It holds only the keywords and vars it reads
-/// from game state. Its invoke body is not defined here, so calling it relies on the base AFunction
-/// behaviour.
+/// Function object of arity 3 for move generation: the follower's move (robot-play-follower-moves).
 /// </summary>
 public class RobotMoveGenerator : clojure.lang.AFunction {
     internal static clojure.lang.Keyword FollowerKey;
