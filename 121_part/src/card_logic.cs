@@ -116,7 +116,7 @@ namespace a.integrated_client.design.game.card {
         public static void eval() {
             Var v = RT.var("nornerio.integrated-client.design.game.card.card-logic", "cards-submatch-and-must-add");
             v.bindRoot(new global::MoveGroupingPipeline());
-            v.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] { RT.vector(Symbol.intern(null, "pool"), Symbol.intern(null, "avoid-rare?"), Symbol.intern(null, "picked"), Symbol.intern(null, "moves")) }), Keyword.intern(null, "doc"), "[matches must-add]: the larger moves the picked entries begin (those without rare cards when avoid-rare?) and the pool entries all of them still need.", Keyword.intern(null, "file"), "nornerio/integrated_client/design/game/card/card_logic.clj"));
+            v.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] { RT.vector(Symbol.intern(null, "pool"), Symbol.intern(null, "avoid-rare?"), Symbol.intern(null, "picked"), Symbol.intern(null, "moves")) }), Keyword.intern(null, "doc"), "[matches must-add]: the larger moves the picked entries begin (those without rare cards when avoid-rare?) and the ids of the pool cards all of them still need.", Keyword.intern(null, "file"), "nornerio/integrated_client/design/game/card/card_logic.clj"));
         }
     }
 }

@@ -924,7 +924,7 @@ public class MoveGroupingPipeline : AFunction {
     /// <summary>
     /// cards-submatch-and-must-add: the moves larger than the picked entries that the picked cards
     /// begin (those without rare cards only, when avoid-rare? and some exist), and the hand entries
-    /// every one of them still needs: [matches must-add], nil when none matches.
+    /// every one of them still needs, by card id: [matches must-add], nil when none matches.
     /// </summary>
     public override object invoke(object pool, object avoidRare, object picked, object moves) {
         object pickedCards = ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(CardKey, picked);
@@ -944,7 +944,7 @@ public class MoveGroupingPipeline : AFunction {
         object mustAdd = PersistentVector.EMPTY;
         if (((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(adds) != null) {
             object ids = ((clojure.lang.IFn)(object)ApplyVar.getRawRoot()).invoke(IntersectionVar.getRawRoot(), ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(new EntryIdSet(), adds));
-            mustAdd = ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(new CardIdContained() { Collection = ids }, rest);
+            mustAdd = ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)CompVar.getRawRoot()).invoke(IdKey, CardKey), ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(new CardIdContained() { Collection = ids }, rest));
         }
         return RT.vector(used, mustAdd);
     }

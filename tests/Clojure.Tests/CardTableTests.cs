@@ -27,7 +27,7 @@ namespace Clojure.Tests
             object pool = RT.vector(RT.map(K("card"), h3), RT.map(K("card"), s3), RT.map(K("card"), c5));
             object advice = Fn(Logic, "cards-submatch-and-must-add").invoke(pool, false, RT.vector(RT.map(K("card"), h3)), moves);
             Assert.Equal(1, RT.count(RT.nth(advice, 0)));
-            Assert.True(Util.equiv(RT.vector(RT.map(K("card"), s3)), Core("vec", RT.nth(advice, 1))));
+            Assert.True(Util.equiv(Read("[2]"), Core("vec", RT.nth(advice, 1))));
             Assert.Null(Fn(Logic, "cards-submatch-and-must-add").invoke(pool, false, RT.vector(RT.map(K("card"), c5), RT.map(K("card"), h3)), moves));
         }
 

@@ -463,7 +463,7 @@ public class AdviseGroupSelector : global::clojure.lang.AFunction
     object pickedIds = ((global::clojure.lang.IFn) global::AdviseGroupSelector.ApplyVar.getRawRoot()).invoke(global::AdviseGroupSelector.HashSetVar.getRawRoot(), ((global::clojure.lang.IFn) global::AdviseGroupSelector.MapVar.getRawRoot()).invoke(((global::clojure.lang.IFn) global::AdviseGroupSelector.CompVar.getRawRoot()).invoke(global::AdviseGroupSelector.IdKey, global::AdviseGroupSelector.CardKey), this.Picked));
     global::CardIdSelector notPicked = new global::CardIdSelector();
     notPicked.Inner = ((global::clojure.lang.IFn) global::clojure.lang.RT.var("clojure.core", "complement").getRawRoot()).invoke(pickedIds);
-    object select = ((global::clojure.lang.IFn) filter).invoke(notPicked, group);
+    object select = ((global::clojure.lang.IFn) global::AdviseGroupSelector.MapVar.getRawRoot()).invoke(((global::clojure.lang.IFn) global::AdviseGroupSelector.CompVar.getRawRoot()).invoke(global::AdviseGroupSelector.IdKey, global::AdviseGroupSelector.CardKey), ((global::clojure.lang.IFn) filter).invoke(notPicked, group));
     return global::clojure.lang.RT.vector(moves, select, null, null);
   }
 
@@ -541,7 +541,8 @@ public class AdviseSeq : global::clojure.lang.AFunction
   /// advise-seq: the cards to add so the picked entries begin a move. When no move takes all the
   /// picked cards, the earliest picked card other than the clicked one is dropped (unselected) and
   /// the rest tried again, as long as the assistant slides (sliding-update-picked?).
-  /// [cfg moves picked candidates clicked-id dropped] -> [moves select unselect new-selection] or nil.
+  /// [cfg moves picked candidates clicked-id dropped] -> [moves select unselect new-selection] or nil,
+  /// select and unselect by card id.
   /// </summary>
   public override object invoke(object cfg, object moves, object picked, object candidates, object clickedId, object dropped)
   {
@@ -550,10 +551,10 @@ public class AdviseSeq : global::clojure.lang.AFunction
     if (global::clojure.lang.RT.booleanCast(r))
     {
       object select = ((global::clojure.lang.IFn) global::AdviseSeq.NthVar.getRawRoot()).invoke(r, (object) 1L, (object) null);
-      return global::clojure.lang.RT.vector(((global::clojure.lang.IFn) global::AdviseSeq.NthVar.getRawRoot()).invoke(r, (object) 0L, (object) null), ((global::clojure.lang.IFn) global::AdviseSeq.SeqVar.getRawRoot()).invoke(select), ((global::clojure.lang.IFn) global::AdviseSeq.SeqVar.getRawRoot()).invoke(dropped), (object) null);
+      return global::clojure.lang.RT.vector(((global::clojure.lang.IFn) global::AdviseSeq.NthVar.getRawRoot()).invoke(r, (object) 0L, (object) null), ((global::clojure.lang.IFn) global::AdviseSeq.SeqVar.getRawRoot()).invoke(select), ((global::clojure.lang.IFn) global::AdviseSeq.SeqVar.getRawRoot()).invoke(((global::clojure.lang.IFn) global::AdviseSeq.MapVar.getRawRoot()).invoke(((global::clojure.lang.IFn) global::AdviseSeq.CompVar.getRawRoot()).invoke(global::AdviseSeq.IdKey, global::AdviseSeq.CardKey), dropped)), (object) null);
     }
     if (global::clojure.lang.RT.count(picked) < 2 || !global::clojure.lang.RT.booleanCast(global::clojure.lang.RT.get(cfg, global::AdviseSeq.SlidingUpdatePickedKey)))
-      return dropped == null ? (object) null : global::clojure.lang.RT.vector((object) null, (object) null, dropped, (object) null);
+      return dropped == null ? (object) null : global::clojure.lang.RT.vector((object) null, (object) null, ((global::clojure.lang.IFn) global::AdviseSeq.MapVar.getRawRoot()).invoke(((global::clojure.lang.IFn) global::AdviseSeq.CompVar.getRawRoot()).invoke(global::AdviseSeq.IdKey, global::AdviseSeq.CardKey), dropped), (object) null);
     global::CardIdEquals isClicked = new global::CardIdEquals();
     isClicked.CardId = clickedId;
     object first = ((global::clojure.lang.IFn) global::AdviseSeq.FirstVar.getRawRoot()).invoke(((global::clojure.lang.IFn) global::AdviseSeq.RemoveVar.getRawRoot()).invoke(isClicked, picked));
