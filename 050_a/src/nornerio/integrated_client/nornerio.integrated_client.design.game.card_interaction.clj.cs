@@ -9,11 +9,11 @@ namespace nornerio.integrated_client
     public static void eval()
     {
       ((IFn)RT.@var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.integrated-client.design.game.card-interaction"));
-      new c().invoke();
+      new HyperlinkLibraryLoader().invoke();
       // Both symbols are fixed literals, so this test never changes at runtime; the transaction
       // step runs whenever this method does.
       if (!Symbol.intern(null, "nornerio.integrated-client.design.game.card-interaction").Equals(Symbol.intern(null, "clojure.core")))
-        LockingTransaction.runInTransaction(new d());
+        LockingTransaction.runInTransaction(new LoadedLibsRegistrar());
     }
   }
 }
