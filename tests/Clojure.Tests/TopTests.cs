@@ -38,5 +38,78 @@ namespace Clojure.Tests
             Assert.True(Util.equiv(Read("[:deal]"), ((IFn)RT.get(RT.var(Protocol, "system-map").deref(), Keyword.intern("design", "f-next-acts"))).invoke(meta)));
             Assert.True(Util.equiv(Read("[:gd {:level 2}]"), Fn(Protocol, "game-rule").invoke(meta)));
         }
+
+        [Theory]
+        [InlineData("nornerio.integrated-client.design.sync-context")]
+        [InlineData("nornerio.integrated-client.design.game-protocol")]
+        [InlineData("nornerio.integrated-client.design.game-context")]
+        [InlineData("nornerio.integrated-client.design.sync-basic-data-after-auth")]
+        [InlineData("nornerio.integrated-client.design.sync-event-after-auth")]
+        [InlineData("nornerio.integrated-client.design.field-queue")]
+        [InlineData("nornerio.integrated-client.design.game.sync-after-login")]
+        [InlineData("nornerio.integrated-client.design.game.sync-after-queue")]
+        [InlineData("nornerio.integrated-client.design.game.sync-backup-after-queue")]
+        [InlineData("nornerio.integrated-client.design.game.queue-length")]
+        [InlineData("nornerio.integrated-client.render-root")]
+        public void DesignNamespaceLoadsWithItsSystemMap(string ns)
+        {
+            Require(ns);
+            Assert.True(RT.isLibLoaded(Symbol.intern(null, ns)));
+            Assert.IsAssignableFrom<IPersistentMap>(RT.var(ns, "system-map").deref());
+        }
+
+        [Fact]
+        public void GameContextReadsTheGameTheUserIsIn()
+        {
+            const string ns = "nornerio.integrated-client.design.game-context";
+            Require(ns);
+            IFn funMap = Fn("zalnotia.fun-map", "fun-map");
+            object ctx = funMap.invoke(Core("assoc", RT.var(ns, "system-map").deref(), K("in-games"), Read("[{:game-type :gd :field-id \"f1\" :game-id 7} {:game-type :eqw}]")));
+            Assert.Equal(K("gd"), RT.get(ctx, Keyword.intern("design", "in-game-type")));
+            Assert.Equal("f1", RT.get(ctx, Keyword.intern("design", "in-game-field")));
+            Assert.Equal(7L, RT.get(ctx, Keyword.intern("design", "in-game-id")));
+            object none = funMap.invoke(Core("assoc", RT.var(ns, "system-map").deref(), K("in-games"), Read("[]")));
+            Assert.Null(RT.get(none, Keyword.intern("design", "in-game-type")));
+            Assert.Null(RT.get(none, Keyword.intern("design", "in-game-id")));
+        }
+
+        [Fact]
+        public void SyncContextNamesTheNetworkFailureOfAFailedSync()
+        {
+            Require("nornerio.integrated-client.design.sync-context");
+            IFn networkError = Fn("nornerio.integrated-client.design.sync-context", "sync-event->network-error");
+            IFn isNetwork = Fn("clojure.core", "string?");
+            Assert.Equal(K("request-timeout"), networkError.invoke(isNetwork, Read("{:sync-result false :http-response {:reason :request-timeout}}")));
+            Assert.Null(networkError.invoke(isNetwork, Read("{:sync-result true :http-response {:reason :request-timeout}}")));
+            Assert.Equal(K("network-exception"), networkError.invoke(isNetwork, Read("{:sync-result false :http-response {:status 0 :exception \"socket closed\"}}")));
+            Assert.Null(networkError.invoke(isNetwork, Read("{:sync-result false :http-response {:status 400 :reason :bad-request}}")));
+        }
+
+        [Fact]
+        public void AFailedQueueShowsTheRechargeGuideOfTheCheapestField()
+        {
+            const string ns = "nornerio.integrated-client.design.game.sync-after-queue";
+            Require(ns);
+            IFn onFail = Fn(ns, "on-queue-fail");
+            object ctx = Core("assoc", Read("{:design/game-field-map {1 {:field/id 1 :field/enter-limit 10 :field/bet-count 5} 2 {:field/id 2 :field/enter-limit 10 :field/bet-count 2}}}"),
+                Keyword.intern("design", "f-sync-event->user-msg"), Fn("clojure.core", "pr-str"));
+            object link = RT.get(onFail.invoke(ctx, Read("{:sync-result false :sync-data {:reason :balance-not-enough} :from-effect {:field/ids [{:field/id 1} {:field/id 2}]}}")), K("hyperlink"));
+            Assert.Equal(Keyword.intern("bridge-view-id", "recharge-guide"), RT.get(link, K("bridge-view-id")));
+            Assert.Equal(2L, RT.get(RT.get(link, K("field")), Keyword.intern("field", "id")));
+            Assert.Null(onFail.invoke(ctx, Read("{:sync-result false :sync-data {:reason :user-in-game-now}}")));
+            Assert.Null(onFail.invoke(ctx, Read("{:sync-result true}")));
+            object other = RT.get(onFail.invoke(ctx, Read("{:sync-result false :sync-data {:reason :closed}}")), K("hyperlink"));
+            Assert.Equal(Keyword.intern("bridge-view-id", "message-box"), RT.get(other, K("bridge-view-id")));
+        }
+
+        [Fact]
+        public void QueueStrategyInsertPutsEachFieldAtItsPriority()
+        {
+            const string ns = "nornerio.integrated-client.design.field-queue";
+            Require(ns);
+            object result = Fn(ns, "update-queue-ids").invoke(Read("[1 2 3]"), Keyword.intern("strategy-mode", "insert"), Read("[{:field/id 9 :field/priority 1} {:field/id 3 :field/priority 0}]"));
+            Assert.Equal(true, RT.nth(result, 0));
+            Assert.True(Util.equiv(Read("[3 9 1 2]"), Core("vec", RT.nth(result, 1))));
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace a.integrated_client {
         /// string attached as symbol metadata.
         /// </summary>
         public static void Evaluate() {
-            ((Clojure.IFn)(Clojure.Var)Clojure.RT.var("clojure.core", "in-ns").getRawRoot()).invoke((Clojure.Symbol)((Clojure.IObj)(Clojure.Symbol.intern("nornerio.integrated-client.design.game.sync-after-queue"))).withMeta((Clojure.IPersistentMap)(Clojure.APersistentMap)Clojure.RT.mapUniqueKeys(new object[] {
+            ((Clojure.IFn)Clojure.RT.var("clojure.core", "in-ns").getRawRoot()).invoke((Clojure.Symbol)((Clojure.IObj)(Clojure.Symbol.intern("nornerio.integrated-client.design.game.sync-after-queue"))).withMeta((Clojure.IPersistentMap)(Clojure.APersistentMap)Clojure.RT.mapUniqueKeys(new object[] {
                                                                                                           ((object)(Clojure.Keyword.intern((string)null, "doc"))),
                                                                                                           "排队后，基于SSE消息传送到游戏，展示错误信息，游戏结束后再同步"})));
             ((Clojure.AReference)Clojure.Namespace.find((Clojure.Symbol)((Clojure.IObj)(Clojure.Symbol.intern("nornerio.integrated-client.design.game.sync-after-queue"))).withMeta((Clojure.IPersistentMap)(Clojure.APersistentMap)Clojure.RT.mapUniqueKeys(new object[] {
