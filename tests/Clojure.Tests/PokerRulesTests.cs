@@ -105,7 +105,8 @@ namespace Clojure.Tests
                 "s3 h3 d3 c9 h9", "full-house", "s3 h3 d3 c3 h9", "four-of-a-kind", "h3 h4 h5 h6 h7", "straight-flush" };
             for (int i = 0; i < names.Length; i += 2)
                 Assert.Equal(K(names[i + 1]), Fn(Ns, "combi-name").invoke(c(names[i])));
-            Assert.ThrowsAny<System.Exception>(() => Fn(Ns, "combi-name").invoke(c("s3 h4")));
+            Assert.Null(Fn(Ns, "combi-name").invoke(c("s3 h4")));
+            Assert.False(beats("s3 h4 h5 h7 d9 ha", "d3"));
 
             Assert.True(beats("d2", "sa"));
             Assert.True(beats("s3 h3", "d3 c3"));

@@ -7,8 +7,8 @@ namespace norsavel.big_two.combination
     {
         /// <summary>
         /// The type the cards make: of the types for their count, the strongest (last) whose :f-all
-        /// finds the cards exactly once. No cards, or a hidden card, have no type; cards that make
-        /// no type throw ex-info.
+        /// finds the cards exactly once. No cards, a hidden card, or cards that make no type (a
+        /// whole hand) have none: nil, which no rule counts as beating anything.
         /// </summary>
         public object _type()
         {
@@ -19,8 +19,6 @@ namespace norsavel.big_two.combination
             for (ISeq s = RT.seq(RT.get(((IFn)CntTypeVar.getRawRoot()).invoke(table), (long)RT.count(this.cards))); s != null; s = s.next())
                 if (RT.count(((IFn)OfTypeVar.getRawRoot()).invoke(this.cards, table, NameKey.invoke(s.first()))) == 1)
                     found = s.first();
-            if (found == null)
-                throw (Exception)((IFn)ExInfoVar.getRawRoot()).invoke("Invalid combination", RT.mapUniqueKeys(CardsKey, this.cards));
             return found;
         }
 
