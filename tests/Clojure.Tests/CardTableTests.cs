@@ -108,5 +108,48 @@ namespace Clojure.Tests
             Assert.Equal(false, RT.get(RT.nth(cards, 2), K("selected?")));
             Assert.Equal(true, RT.get(RT.nth(cards, 2), K("drag-target?")));
         }
+
+        [Fact]
+        public void CardMarksEffectsAndBuffs()
+        {
+            const string Effect = "nornerio.integrated-client.design.game.card.card-area.card-effect", Helper = "nornerio.integrated-client.design.game.card.card-area.card-helper", Buff = "nornerio.integrated-client.design.game.card.card-area.card-buff";
+            foreach (string ns in new[] { Effect, Helper, Buff, "nornerio.integrated-client.design.game.card.card-area.utils" }) Require(ns);
+            // the hand's cards no possible move takes are marked impossible to play
+            object ctx = RT.map(Keyword.intern("design", "f-next-acts"), Core("constantly", Read("{0 [:play]}")), Keyword.intern("design", "f-user-invalid-card-gray"), Core("constantly", true),
+                Keyword.intern("design", "f-cnt->possi-moves"), Core("constantly", Read("{2 [{:cards-type :match :cards-cond {:type :filter :filter [{:num :a} {:num :a}]}}]}")));
+            object hand = Read("{:area-id [:card-area-type/hand 0] :pos 0 :game-type :gd :cards-entity [{:entity-id 1 :selected? true :card {:id 1 :suit :s :num :a}} {:entity-id 2 :card {:id 2 :suit :h :num :5}}]}");
+            hand = Fn(Helper, "area-with-invalid").invoke(ctx, Read("{:state {}}"), hand);
+            Assert.Null(RT.get(RT.nth(RT.get(hand, K("cards-entity")), 0), K("invalid-for-out")));
+            Assert.Equal(K("impossible-out"), RT.get(RT.nth(RT.get(hand, K("cards-entity")), 1), K("invalid-for-out")));
+            // colours: selected (gd only), then invalid
+            object colored = RT.get(Fn(Effect, "area-with-card-effect").invoke(null, null, hand), K("cards-entity"));
+            object color = Keyword.intern("card-effect", "card-color");
+            Assert.Equal(RT.var(Effect, "selected-color").deref(), RT.get(RT.nth(colored, 0), color));
+            Assert.Equal(RT.var(Effect, "invalid-color").deref(), RT.get(RT.nth(colored, 1), color));
+            Assert.Null(RT.get(RT.nth(RT.get(Fn(Effect, "area-with-card-effect").invoke(null, null, RT.assoc(hand, K("game-type"), K("eqw"))), K("cards-entity")), 0), color));
+            // the legacy view's reset-custom-group link: stored for the hand, it drops the drag grouping there
+            object link = Read("{:hyperlink/type :hyperlink.type/card-buff :buff-type :buff-type/reset-custom-group :buff-area [[:card-area-type/hand 0]]}");
+            object tx = RT.nth(RT.get(Fn("nornerio.hyperlink", "open-hyperlink").invoke(null, RT.map(K("hyperlink"), link)), K("db-tx")), 0);
+            object buffs = RT.assoc(PersistentArrayMap.EMPTY, RT.var(Buff, "area-buffs-key").deref(), RT.map(Read("[:card-area-type/hand 0]"), RT.nth(tx, 2)));
+            object dragged = RT.assoc(hand, K("cards-entity"), Read("[{:entity-id 1 :group-rank-by-drag 7}]"));
+            object reset = Fn(Buff, "area-with-buff").invoke(RT.map(K("db-kv"), buffs), null, dragged);
+            Assert.Null(RT.get(RT.nth(RT.get(reset, K("cards-entity")), 0), K("group-rank-by-drag")));
+            Assert.Equal(7L, RT.get(RT.nth(RT.get(Fn(Buff, "area-with-buff").invoke(RT.map(K("db-kv"), PersistentArrayMap.EMPTY), null, dragged), K("cards-entity")), 0), K("group-rank-by-drag")));
+        }
+
+        [Fact]
+        public void CardAdvisorCompletesTheClickedMove()
+        {
+            const string Advisor = "nornerio.integrated-client.design.game.card.card-advisor";
+            Require(Advisor);
+            object moves = Read("[{:cards-type :match :cards-cond {:type :filter :filter [{:num :a} {:num :a}]}}]");
+            object hand = Read("[{:card {:id 1 :suit :s :num :a}} {:card {:id 2 :suit :h :num :5}} {:card {:id 3 :suit :d :num :a}}]");
+            object cfg = RT.var(Advisor, "gd-default").deref();
+            object ctx = RT.map(Keyword.intern("design", "card-selected-ids"), Read("#{1}"));
+            object link = Fn(Advisor, "select-advise").invoke(cfg, moves, null, Read("{:card {:id 1}}"), hand, ctx);
+            Assert.True(Util.equiv(Read("{:hyperlink/type :hyperlink.type/card-auto-selector :select (3)}"), link));
+            // a click on a card no move takes gives no advice
+            Assert.Null(Fn(Advisor, "select-advise").invoke(cfg, moves, null, Read("{:card {:id 2}}"), hand, RT.map(Keyword.intern("design", "card-selected-ids"), Read("#{2}"))));
+        }
     }
 }

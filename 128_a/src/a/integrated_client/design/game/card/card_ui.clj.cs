@@ -339,11 +339,12 @@ public class RaiseActLookup : global::clojure.lang.AFunction
     {
     }
     /// <summary>
-    /// The seat's raise act among acts, or nil.
+    /// For a [pos acts] entry of the next acts: :raise when the seat may raise, else nil.
     /// </summary>
-    public override object invoke(object acts)
+    public override object invoke(object entry)
     {
-        return ((global::clojure.lang.IFn)RaiseActLookup.SomeVar.getRawRoot()).invoke(new global::RaiseActOf(), acts);
+        object acts = ((global::clojure.lang.IFn)RaiseActLookup.NthVar.getRawRoot()).invoke(entry, 1L, null);
+        return ((global::clojure.lang.IFn)RaiseActLookup.SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(RaiseActLookup.RaiseKey), acts);
     }
 
     /// <summary>
@@ -741,7 +742,7 @@ public class CardInteractResponse : global::clojure.lang.AFunction
         object inHistory = global::clojure.lang.RT.get(@event, InGameHistoryKey);
         object allNextActs = fNextActs == null ? null : ((global::clojure.lang.IFn)fNextActs).invoke(state);
         object acts = global::clojure.lang.RT.get(allNextActs, selfPos);
-        object bidding = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new global::IsBidActPredicate(), acts);
+        object bidding = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(BidKey), acts);
         object stageTips = ((global::clojure.lang.IFn)StageTipsViewVar.getRawRoot()).invoke(allNextActs, Truthy(bidding) ? (object)true : (object)false, inHistory);
         object preOut = dbKv == null ? null : ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "identity").getRawRoot()).invoke(((global::clojure.lang.IFn)dbKv).invoke(PreOutCardsKey));
         bool hide = Truthy(((global::clojure.lang.IFn)HideInteractUiVar.getRawRoot()).invoke(preOut, @event)) || Truthy(inHistory);
@@ -749,9 +750,13 @@ public class CardInteractResponse : global::clojure.lang.AFunction
         object hand = ((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new global::HandEntityPredicate(), ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "vals").getRawRoot()).invoke(cardEntityMap));
         global::CardIdInSet isSelected = new global::CardIdInSet() { Ids = selectedIds };
         object selected = ((global::clojure.lang.IFn)MapVar.getRawRoot()).invoke(CardKey, ((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(isSelected, hand));
-        object outAct = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new global::OutActOf(), acts);
-        object passAct = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new global::PassActOf(), acts);
-        object moves = ((global::clojure.lang.IFn)MovesKey).invoke(outAct);
+        object outAct = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(OutActVar.getRawRoot(), acts);
+        object passAct = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(global::clojure.lang.Keyword.intern((string) null, "pass")), acts);
+        // the seat's possible moves of its out act, whatever their card count
+        object fCntPossiMoves = global::clojure.lang.RT.get(ctx, FCntPossiMovesKey);
+        object possible = fCntPossiMoves == null ? null : ((global::clojure.lang.IFn)fCntPossiMoves).invoke(state, selfPos);
+        global::KeywordIs actIsOut = new global::KeywordIs() { Value = outAct };
+        object moves = ((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "comp").getRawRoot()).invoke(actIsOut, ActKey), ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "mapcat").getRawRoot()).invoke(global::clojure.lang.RT.var("clojure.core", "val").getRawRoot(), possible));
         object move = null;
         if (outAct != null && fInstantiateMoves != null && ((global::clojure.lang.IFn)SeqVar.getRawRoot()).invoke(selected) != null)
         {
@@ -765,17 +770,17 @@ public class CardInteractResponse : global::clojure.lang.AFunction
         object links = ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(global::clojure.lang.RT.vector(stageTips)));
         if (!hide && (outAct != null || passAct != null))
         {
-            object outBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, outAct != null, InteractableKey, move != null, OnClickKey, move == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, sn, MoveKey, ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(move, ActKey, ((global::clojure.lang.IFn)ActKey).invoke(outAct))));
-            object passBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, passAct != null, InteractableKey, passAct != null, OnClickKey, passAct == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, sn, MoveKey, passAct));
+            object outBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, outAct != null, InteractableKey, move != null, OnClickKey, move == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, sn, MoveKey, ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(move, ActKey, outAct)));
+            object passBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, passAct != null, InteractableKey, passAct != null, OnClickKey, passAct == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, sn, MoveKey, global::clojure.lang.RT.mapUniqueKeys(ActKey, passAct)));
             links = ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(links, ((global::clojure.lang.IFn)InteractUiVar.getRawRoot()).invoke(outBtn, passBtn)));
         }
         if (!Truthy(bidding))
             links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, InactiveBidViewVar.getRawRoot());
-        if (!Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new global::IsTrumpActPredicate(), acts)))
+        if (!Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(TrumpKey), acts)))
             links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, InactiveTrumpViewVar.getRawRoot());
-        if (!Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new global::IsGiveUpActPredicate(), acts)))
+        if (!Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(GiveUpKey), acts)))
             links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, InactiveGiveUpViewVar.getRawRoot());
-        if (!Truthy(new global::RaiseActLookup().invoke(acts)))
+        if (!Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new global::RaiseActLookup(), allNextActs)))
             links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, InactiveRaiseViewVar.getRawRoot());
         object dbTx = global::clojure.lang.PersistentVector.EMPTY;
         if (outAct != null && !hide)
@@ -897,45 +902,14 @@ public class CardPosMapper : global::clojure.lang.AFunction, global::Magic.Funct
 }
 
 /// <summary>
-/// The act itself when it is a raise.
+/// True when the value equals Value.
 /// </summary>
-public class RaiseActOf : global::clojure.lang.AFunction
+public class KeywordIs : global::clojure.lang.AFunction
 {
-    public override object invoke(object act)
+    internal object Value;
+    public override object invoke(object x)
     {
-        return global::clojure.lang.Util.equiv(RaiseActLookup.RaiseKey, global::clojure.lang.Keyword.intern((string) null, "act").invoke(act)) ? act : null;
-    }
-    public override bool HasArity(int arity)
-    {
-        return arity == 1;
-    }
-}
-
-/// <summary>
-/// The act itself when it puts cards out (out-act).
-/// </summary>
-public class OutActOf : global::clojure.lang.AFunction
-{
-    public override object invoke(object act)
-    {
-        object a = global::clojure.lang.Keyword.intern((string) null, "act").invoke(act);
-        object hit = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-ui", "out-act").getRawRoot()).invoke(a);
-        return (hit is bool ? (bool)hit : hit != null) ? act : null;
-    }
-    public override bool HasArity(int arity)
-    {
-        return arity == 1;
-    }
-}
-
-/// <summary>
-/// The act itself when it is a pass (:pass).
-/// </summary>
-public class PassActOf : global::clojure.lang.AFunction
-{
-    public override object invoke(object act)
-    {
-        return global::clojure.lang.Util.equiv(global::clojure.lang.Keyword.intern((string) null, "pass"), global::clojure.lang.Keyword.intern((string) null, "act").invoke(act)) ? act : null;
+        return global::clojure.lang.Util.equiv(Value, x);
     }
     public override bool HasArity(int arity)
     {
