@@ -219,14 +219,9 @@ namespace clojure.core
                 {
                     if (spec is Keyword) continue;
                     Symbol lib = spec as Symbol ?? (Symbol)RT.first(spec);
-                    // *ns* is read and put back under the load lock, so another thread's load in progress never sees it put back.
-                    Namespace cur;
-                    lock (RT.LoadLock)
-                    {
-                        cur = Compiler.CurrentNamespace;
-                        try { RT.loadLib(lib); }
-                        finally { if (RT.CurrentNSVar.isThreadBound()) RT.CurrentNSVar.set(cur); else RT.CurrentNSVar.bindRoot(cur); }
-                    }
+                    Namespace cur = Compiler.CurrentNamespace;
+                    try { RT.loadLib(lib); }
+                    finally { if (RT.CurrentNSVar.isThreadBound()) RT.CurrentNSVar.set(cur); else RT.CurrentNSVar.bindRoot(cur); }
                     if (spec is Symbol) continue;
                     IPersistentMap opts = PersistentHashMap.create(RT.next(spec));
                     Namespace n = Namespace.findOrCreate(lib);

@@ -53,7 +53,7 @@ namespace clojure.lang
             lock (LoadLock) loadLibLocked(lib);
         }
 
-        internal static readonly object LoadLock = new object();
+        static readonly object LoadLock = new object();
 
         static void loadLibLocked(Symbol lib)
         {
