@@ -36,6 +36,28 @@ public class PlayerVoiceFunction : clojure.lang.AFunction
 	{
 	}
 
+	/// <summary>
+	/// The voice of the user sitting at pos: gender from f-user-gender through f-gender-&gt;audio-tag,
+	/// region from f-user-region-id, except in :gd, whose voices are only those of its default
+	/// region (the region is left nil and the clip lookup falls back to it).
+	/// </summary>
+	public override object invoke(object ctx, object state, object pos, object description)
+	{
+		object ctxIsSeq = ((clojure.lang.IFn)(SeqPredVar.getRawRoot())).invoke(ctx);
+		object ctxMap = (ctxIsSeq is bool ? (bool)ctxIsSeq : ctxIsSeq != null) ?
+ clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(ctx)) :
+ ctx;
+		object subGameType = clojure.lang.RT.get(ctxMap, FSubGameTypeKey);
+		object userGender = clojure.lang.RT.get(ctxMap, FUserGenderKey);
+		object userRegionId = clojure.lang.RT.get(ctxMap, FUserRegionIdKey);
+		object showingGameUserPos = clojure.lang.RT.get(ctxMap, ShowingGameUserPosKey);
+		object genderAudioTag = clojure.lang.RT.get(ctxMap, FGenderAudioTagKey);
+		object user = ((clojure.lang.IFn)showingGameUserPos).invoke(PosKey, pos, UserKey);
+		object region = GdKey == ((clojure.lang.IFn)subGameType).invoke(state) ? null : ((clojure.lang.IFn)userRegionId).invoke(user);
+		object gender = ((clojure.lang.IFn)genderAudioTag).invoke(((clojure.lang.IFn)userGender).invoke(user));
+		return ((clojure.lang.IFn)(PlayerVoiceVar.getRawRoot())).invoke(description, region, gender);
+	}
+
 	public override bool HasArity(int n)
 	{
 		if (n != 4) 

@@ -28,6 +28,42 @@ public class SingleCardMatchFunction : clojure.lang.AFunction
 	{
 	}
 
+	/// <summary>
+	/// The jokers (:r, :b), the 7s and the 2s are always trump; any other card is trump when its
+	/// suit is the main suit.
+	/// </summary>
+	public override object invoke(object card, object mainSuit)
+	{
+		object cardIsSeq = ((clojure.lang.IFn)(SeqPredVar.getRawRoot())).invoke(card);
+		object cardMap = (cardIsSeq is bool ? (bool)cardIsSeq : cardIsSeq != null) ?
+ clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(card)) :
+ card;
+		object suit = clojure.lang.RT.get(cardMap, SuitKey);
+		object num = clojure.lang.RT.get(cardMap, NumKey);
+		clojure.lang.IFn eq = (clojure.lang.IFn)(EqualsVar.getRawRoot());
+		object test = eq.invoke(RKey, num);
+		if (test is bool ? (bool)test : test != null)
+		{
+			return test;
+		}
+		test = eq.invoke(BKey, num);
+		if (test is bool ? (bool)test : test != null)
+		{
+			return test;
+		}
+		test = eq.invoke(SevenKey, num);
+		if (test is bool ? (bool)test : test != null)
+		{
+			return test;
+		}
+		test = eq.invoke(TwoKey, num);
+		if (test is bool ? (bool)test : test != null)
+		{
+			return test;
+		}
+		return eq.invoke(mainSuit, suit);
+	}
+
 	public override bool HasArity(int n)
 	{
 		if (n != 2) 

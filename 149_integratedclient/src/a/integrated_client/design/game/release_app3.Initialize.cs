@@ -54,6 +54,57 @@ public class CardComboFunction : clojure.lang.AFunction
 	}
 
 	/// <summary>
+	/// A single says its card ("大王"/"小王" for the jokers of suit :j), a pair says "对" and its card,
+	/// connected pairs say "三连对" for three pairs and "连对" for more; any other combination says its
+	/// simple-audio-name, and one with no name gives nil (no voice).
+	/// </summary>
+	public override object invoke(object cards, object combi)
+	{
+		object combiIsSeq = ((clojure.lang.IFn)(SeqPredVar.getRawRoot())).invoke(combi);
+		object combiMap = (combiIsSeq is bool ? (bool)combiIsSeq : combiIsSeq != null) ?
+ clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(combi)) :
+ combi;
+		object combiType = clojure.lang.RT.get(combiMap, CombiTypeKey);
+		object cardsCount = clojure.lang.RT.get(combiMap, CardsCountKey);
+		object card = ((clojure.lang.IFn)(FirstVar.getRawRoot())).invoke(cards);
+		object cardIsSeq = ((clojure.lang.IFn)(SeqPredVar.getRawRoot())).invoke(card);
+		object cardMap = (cardIsSeq is bool ? (bool)cardIsSeq : cardIsSeq != null) ?
+ clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(card)) :
+ card;
+		object suit = clojure.lang.RT.get(cardMap, SuitKey);
+		object num = clojure.lang.RT.get(cardMap, NumKey);
+		clojure.lang.IFn eq = (clojure.lang.IFn)(EqualsVar.getRawRoot());
+		object cardName;
+		if (clojure.lang.RT.booleanCast(eq.invoke(JKey, suit)))
+		{
+			cardName = clojure.lang.RT.booleanCast(eq.invoke(RKey, num)) ? "大王" : clojure.lang.RT.booleanCast(eq.invoke(BKey, num)) ? "小王" : null;
+		}
+		else
+		{
+			cardName = clojure.lang.RT.get(NumAudioNameVar.getRawRoot(), num);
+		}
+		if (clojure.lang.RT.booleanCast(eq.invoke(SingleKey, combiType)))
+		{
+			return cardName;
+		}
+		if (clojure.lang.RT.booleanCast(eq.invoke(PairKey, combiType)))
+		{
+			return ((clojure.lang.IFn)(StrVar.getRawRoot())).invoke("对", cardName);
+		}
+		if (clojure.lang.RT.booleanCast(eq.invoke(ConnectedPairsKey, combiType)))
+		{
+			return clojure.lang.RT.booleanCast(eq.invoke(6L, cardsCount)) ? "三连对" : "连对";
+		}
+		object named = ((clojure.lang.IFn)(ContainsVar.getRawRoot())).invoke(SimpleAudioNameVar.getRawRoot(), combiType);
+		if (named is bool ? (bool)named : named != null)
+		{
+			return clojure.lang.RT.get(SimpleAudioNameVar.getRawRoot(), combiType);
+		}
+		// :else
+		return null;
+	}
+
+	/// <summary>
 	/// Only the two-argument form is accepted.
 	/// </summary>
 	public override bool HasArity(int n)
