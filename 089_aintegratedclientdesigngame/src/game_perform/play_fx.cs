@@ -358,6 +358,45 @@ public class PlayFxFactory : AFunction
 
 	internal static Var ConsVar = RT.var("clojure.core", "cons");
 
+	/// <summary>
+	/// The hyperlinks of one play effect: the avatar at the move's pos throws the cards; its events
+	/// fire their fx at pos (the first link also gets the cards-count) and show the new state as a
+	/// play-fx state (no interaction yet), which a missed event and a missing avatar (on-invalid)
+	/// show too; with :card-on-start the cards leave the hand when the throw starts. The :now links
+	/// and the :now-timer timers' links are fired beside the avatar, at pos.
+	/// </summary>
+	public override object invoke(object cfg, object ctx, object stateLink)
+	{
+		object cfgIsSeq = ((IFn)(SeqPVar.getRawRoot())).invoke(cfg);
+		object cfgMap = (cfgIsSeq is bool ? (bool)cfgIsSeq : cfgIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)(SeqVar.getRawRoot())).invoke(cfg)) : cfg;
+		object avatar = RT.get(cfgMap, AvatarKey);
+		object now = RT.get(cfgMap, NowKey);
+		object nowTimer = RT.get(cfgMap, NowTimerKey);
+		object cardOnStart = RT.get(cfgMap, CardOnStartKey);
+		object linkIsSeq = ((IFn)(SeqPVar.getRawRoot())).invoke(stateLink);
+		object linkMap = (linkIsSeq is bool ? (bool)linkIsSeq : linkIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)(SeqVar.getRawRoot())).invoke(stateLink)) : stateLink;
+		object move = RT.get(linkMap, MoveKey);
+		object pos = ((IFn)(PosKey)).invoke(move);
+		object fxState = ((IFn)(AssocVar.getRawRoot())).invoke(stateLink, PlayFxKey, Magic.Constants.True);
+		PositionAssigner assigner = new PositionAssigner();
+		assigner.pos = pos;
+		IFn assignPos = assigner;
+		CardsSplitter splitter = new CardsSplitter();
+		splitter.pos = pos;
+		splitter.move = move;
+		splitter.Extra = fxState;
+		object anim = ((IFn)(UpdateVar.getRawRoot())).invoke(avatar, EventsKey, ((IFn)(PartialVar.getRawRoot())).invoke(MapVar.getRawRoot(), splitter));
+		object onEvent = ((IFn)(NthVar.getRawRoot())).invoke(((IFn)(FirstVar.getRawRoot())).invoke(((IFn)(EventsKey)).invoke(anim)), 1L, null);
+		HyperlinkUpdater timerUpdater = new HyperlinkUpdater();
+		timerUpdater.HyperlinkValue = ((IFn)(PartialVar.getRawRoot())).invoke(MapVar.getRawRoot(), assignPos);
+		anim = ((IFn)(MergeVar.getRawRoot())).invoke(anim, RT.mapUniqueKeys(PosKey, pos,
+			OnStartKey, (cardOnStart is bool ? (bool)cardOnStart : cardOnStart != null) ? RT.vector(fxState) : PersistentVector.EMPTY,
+			OnInvalidKey, onEvent,
+			OnEndKey, PersistentVector.EMPTY));
+		IFn map = (IFn)(MapVar.getRawRoot());
+		return ((IFn)(ConsVar.getRawRoot())).invoke(anim, ((IFn)(ConcatVar.getRawRoot())).invoke(map.invoke(assignPos, now), map.invoke(timerUpdater, nowTimer)));
+	}
+
 	public override bool HasArity(int arity)
 	{
 		if (arity != 3)
@@ -548,6 +587,28 @@ public class TimerEffectBuilder : AFunction
 	internal static Var SeqPVar = RT.var("clojure.core", "seq?");
 
 	internal static Var ConsVar = RT.var("clojure.core", "cons");
+
+	/// <summary>
+	/// [hyperlinks duration] of the user's effect for the scene, or nil when play-effects holds
+	/// none: the entry's :f builds the effect from its :cfg, and a timer shows the plain state link
+	/// after :delay, when the fx is over; :time is the length of the timeline.
+	/// </summary>
+	public override object invoke(object scene, object effect, object ctx, object stateLink)
+	{
+		object entry = ((IFn)(GetInVar.getRawRoot())).invoke(PlayEffectsVar.getRawRoot(), RT.vector(effect, scene));
+		if (!(entry is bool ? (bool)entry : entry != null))
+		{
+			return null;
+		}
+		object entryIsSeq = ((IFn)(SeqPVar.getRawRoot())).invoke(entry);
+		object entryMap = (entryIsSeq is bool ? (bool)entryIsSeq : entryIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)(SeqVar.getRawRoot())).invoke(entry)) : entry;
+		object f = RT.get(entryMap, FKey);
+		object cfg = RT.get(entryMap, CfgKey);
+		object time = RT.get(entryMap, TimeKey);
+		object delay = RT.get(entryMap, DelayKey);
+		object timer = RT.mapUniqueKeys(HyperlinkTypeKey, TimerTypeKey, DelayKey, delay, HyperlinkKey, RT.vector(stateLink));
+		return RT.vector(((IFn)(ConsVar.getRawRoot())).invoke(timer, ((IFn)f).invoke(cfg, ctx, stateLink)), time);
+	}
 
 	public override bool HasArity(int arity)
 	{
