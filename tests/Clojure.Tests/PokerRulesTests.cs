@@ -101,7 +101,7 @@ namespace Clojure.Tests
             IFn cards = Fn("norsavel.poker-utils.card", "str->cards");
             System.Func<string, object> c = s => Fn(Ns, "bt-combination").invoke(cards.invoke(s));
             System.Func<string, string, bool> beats = (a, b) => RT.booleanCast(Fn(Ns, "can-beat?").invoke(c(a), c(b)));
-            var names = new[] { "d3", "single", "s3 h3", "pair", "s3 h3 d3", "triple", "d3 c4 h5 s6 d7", "straight", "h3 h5 h9 hj hk", "flush",
+            var names = new[] { "", "pass", "d3", "single", "s3 h3", "pair", "s3 h3 d3", "triple", "d3 c4 h5 s6 d7", "straight", "h3 h5 h9 hj hk", "flush",
                 "s3 h3 d3 c9 h9", "full-house", "s3 h3 d3 c3 h9", "four-of-a-kind", "h3 h4 h5 h6 h7", "straight-flush" };
             for (int i = 0; i < names.Length; i += 2)
                 Assert.Equal(K(names[i + 1]), Fn(Ns, "combi-name").invoke(c(names[i])));

@@ -23,13 +23,14 @@ namespace a.big_two.combination
     /// <summary>
     /// (def legal-types [...]): every combination type Big Two knows, weakest first within a card
     /// count: :f-all finds a type's combinations in some cards, :f-strength places one in the
-    /// type's strength range.
+    /// type's strength range. :pass is the play of no cards.
     /// </summary>
     public static class type_expr_1
     {
         public static void eval()
         {
             RT.var("norsavel.big-two.combination.type", "legal-types").bindRoot(RT.vector(
+                RT.map(Keyword.intern(null, "name"), Keyword.intern(null, "pass"), Keyword.intern(null, "cards-cnt"), 0L, Keyword.intern(null, "f-all"), ((IFn)RT.var("clojure.core", "constantly").getRawRoot()).invoke(RT.vector(PersistentVector.EMPTY))),
                 RT.map(Keyword.intern(null, "name"), Keyword.intern(null, "single"), Keyword.intern(null, "cards-cnt"), 1L, Keyword.intern(null, "f-all"), new SortedSimplesFn1(), Keyword.intern(null, "f-strength"), RT.var("norsavel.big-two.combination.strength", "single-strength").getRawRoot()),
                 RT.map(Keyword.intern(null, "name"), Keyword.intern(null, "pair"), Keyword.intern(null, "cards-cnt"), 2L, Keyword.intern(null, "f-all"), new SortedSimplesFn2(), Keyword.intern(null, "f-strength"), RT.var("norsavel.big-two.combination.strength", "pair-strength").getRawRoot()),
                 RT.map(Keyword.intern(null, "name"), Keyword.intern(null, "triple"), Keyword.intern(null, "cards-cnt"), 3L, Keyword.intern(null, "f-all"), new SortedSimplesFn3(), Keyword.intern(null, "f-strength"), RT.var("norsavel.big-two.combination.strength", "triple-strength").getRawRoot()),
@@ -82,13 +83,13 @@ namespace a.big_two.combination
     }
 
     /// <summary>
-    /// (def default-types-def [[:single] ...]): every legal type, no flags.
+    /// (def default-types-def [[:pass] [:single] ...]): every legal type, no flags.
     /// </summary>
     public static class type_expr_5
     {
         public static void eval()
         {
-            RT.var("norsavel.big-two.combination.type", "default-types-def").bindRoot(RT.vector(RT.vector(Keyword.intern(null, "single")), RT.vector(Keyword.intern(null, "pair")), RT.vector(Keyword.intern(null, "triple")), RT.vector(Keyword.intern(null, "straight")), RT.vector(Keyword.intern(null, "flush")), RT.vector(Keyword.intern(null, "full-house")), RT.vector(Keyword.intern(null, "four-of-a-kind")), RT.vector(Keyword.intern(null, "straight-flush"))));
+            RT.var("norsavel.big-two.combination.type", "default-types-def").bindRoot(RT.vector(RT.vector(Keyword.intern(null, "pass")), RT.vector(Keyword.intern(null, "single")), RT.vector(Keyword.intern(null, "pair")), RT.vector(Keyword.intern(null, "triple")), RT.vector(Keyword.intern(null, "straight")), RT.vector(Keyword.intern(null, "flush")), RT.vector(Keyword.intern(null, "full-house")), RT.vector(Keyword.intern(null, "four-of-a-kind")), RT.vector(Keyword.intern(null, "straight-flush"))));
         }
     }
 }

@@ -7,12 +7,12 @@ namespace norsavel.big_two.combination
     {
         /// <summary>
         /// The type the cards make: of the types for their count, the strongest (last) whose :f-all
-        /// finds the cards exactly once. No cards, a hidden card, or cards that make no type (a
-        /// whole hand) have none: nil, which no rule counts as beating anything.
+        /// finds the cards exactly once (no cards: the pass). A hidden card, or cards that make no
+        /// type (a whole hand) have none: nil, which no rule counts as beating anything.
         /// </summary>
         public object _type()
         {
-            if (RT.seq(this.cards) == null || RT.booleanCast(((IFn)SomeVar.getRawRoot()).invoke(UnknownCardVar.getRawRoot(), this.cards)))
+            if (RT.booleanCast(((IFn)SomeVar.getRawRoot()).invoke(UnknownCardVar.getRawRoot(), this.cards)))
                 return null;
             object table = ((IFn)TypeTableVar.getRawRoot()).invoke(this);
             object found = null;
@@ -38,10 +38,12 @@ namespace norsavel.big_two.combination
 
         /// <summary>
         /// Where the combination falls in the 0 to 100 strength scale: its type's :f-strength over
-        /// the ranking card's place in the type's range.
+        /// the ranking card's place in the type's range. A pass, with no card, is 0.
         /// </summary>
         public object _strength(object type)
         {
+            if (RT.seq(this.cards) == null)
+                return 0.0;
             object score = ((IFn)RT.var("norsavel.big-two.combination.strength", "card-strength").getRawRoot()).invoke(
                 RT.var("norsavel.big-two.combination.rank", "num-map-2-best").getRawRoot(),
                 RT.var("norsavel.big-two.combination.rank", "suit-map-dchs").getRawRoot(),
