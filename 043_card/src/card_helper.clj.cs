@@ -421,12 +421,15 @@ public class StraightFlushAreaUpdater : clojure.lang.AFunction {
 }
 
 /// <summary>
-/// A move with its :combi read from the move itself when the move is the combi.
+/// A move as {:combi-type combi :cards cards}, its combi being its :combi or, where the move carries
+/// its :combi-type itself, the move.
 /// </summary>
 public class MoveWithCombi : clojure.lang.AFunction {
     internal static Keyword CombiKey = Keyword.intern((string)null, "combi");
+    internal static Keyword CombiTypeKey = Keyword.intern((string)null, "combi-type");
+    internal static Keyword CardsKey = Keyword.intern((string)null, "cards");
     public override object invoke(object move) {
-        return CombiKey.invoke(move) != null ? move : RT.mapUniqueKeys(CombiKey, move, Keyword.intern((string)null, "cards"), Keyword.intern((string)null, "cards").invoke(move));
+        return RT.mapUniqueKeys(CombiTypeKey, CombiKey.invoke(move) ?? move, CardsKey, CardsKey.invoke(move));
     }
     public override bool HasArity(int arity) {
         return arity == 1;
@@ -438,8 +441,10 @@ public class MoveWithCombi : clojure.lang.AFunction {
 /// </summary>
 public class MovesCardIds : clojure.lang.AFunction {
     internal static Var MapcatVar = RT.var("clojure.core", "mapcat");
+    internal static Var MapVar = RT.var("clojure.core", "map");
+    internal static Var CompVar = RT.var("clojure.core", "comp");
     public override object invoke(object moves) {
-        return ((IFn)MapcatVar.getRawRoot()).invoke(new CardIdsOf(), moves);
+        return ((IFn)MapcatVar.getRawRoot()).invoke(((IFn)CompVar.getRawRoot()).invoke(((IFn)RT.var("clojure.core", "partial").getRawRoot()).invoke(MapVar.getRawRoot(), Keyword.intern((string)null, "id")), Keyword.intern((string)null, "cards")), moves);
     }
     public override bool HasArity(int arity) {
         return arity == 1;

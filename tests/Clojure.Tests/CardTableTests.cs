@@ -121,6 +121,14 @@ namespace Clojure.Tests
             hand = Fn(Helper, "area-with-invalid").invoke(ctx, Read("{:state {}}"), hand);
             Assert.Null(RT.get(RT.nth(RT.get(hand, K("cards-entity")), 0), K("invalid-for-out")));
             Assert.Equal(K("impossible-out"), RT.get(RT.nth(RT.get(hand, K("cards-entity")), 1), K("invalid-for-out")));
+            // the straight-flush assistant outlines the straight flush it finds in the hand
+            object sf = Read("[{:id 11 :suit :h :num :9} {:id 12 :suit :h :num :t} {:id 13 :suit :h :num :j} {:id 14 :suit :h :num :q} {:id 15 :suit :h :num :k}]");
+            object sfCtx = RT.map(Keyword.intern("design", "f-user-straight-flush-assistant"), Core("constantly", Keyword.intern("game-assistant.feature", "straight-flush-1")),
+                Keyword.intern("design", "f-cnt->moves-from"), Core("constantly", RT.map(5L, RT.vector(RT.map(K("combi-type"), K("straight-flush"), K("cards"), sf)))));
+            object sfHand = RT.assoc(hand, K("cards-entity"), Core("conj", Core("mapv", Core("partial", Fn("clojure.core", "assoc"), PersistentArrayMap.EMPTY, K("card")), sf), Read("{:card {:id 2 :suit :s :num :5}}")));
+            object outlined = RT.get(Fn(Helper, "area-with-straight-flush").invoke(sfCtx, Read("{:state {}}"), sfHand), K("cards-entity"));
+            Assert.Equal(RT.var(Helper, "sf-color-1").deref(), RT.get(RT.nth(outlined, 0), Keyword.intern("card-effect", "outline-suit")));
+            Assert.Null(RT.get(RT.nth(outlined, 5), Keyword.intern("card-effect", "outline-suit")));
             // colours: selected (gd only), then invalid
             object colored = RT.get(Fn(Effect, "area-with-card-effect").invoke(null, null, hand), K("cards-entity"));
             object color = Keyword.intern("card-effect", "card-color");
