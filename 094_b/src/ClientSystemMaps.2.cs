@@ -3,8 +3,8 @@ using clojure.lang;
 public partial class ClientSystemMaps
 {
     /// <summary>
-    /// mk-system: the loop-frame system of the C# contexts and every system map of the client (the
-    /// data sync over all sync sources, the frame's, the games', the design's), made the default
+    /// mk-system: the loop-frame system of every system map of the client (the frame's, the data
+    /// sync over all sync sources, the games', the design's) and the C# contexts, made the default
     /// system.
     /// </summary>
     public object invokeTyped(ISeq contexts)
@@ -13,16 +13,18 @@ public partial class ClientSystemMaps
             BasicWsSyncSource.getRawRoot(), ReportSyncSource.getRawRoot(), GameServerSyncSource.getRawRoot(),
             GameSseSyncSource.getRawRoot(), PropSyncSource.getRawRoot(), GameServerListSyncSources.getRawRoot(),
             GameSyncSources.getRawRoot(), GameRecordSource.getRawRoot() });
+        // The db context's fun-map goes first: the merge keeps the first map's type, so every computed
+        // entry stays computed on the system.
         object systemMaps = RT.vector(new object[] {
-            ((IFn)DataSyncSystemMap.getRawRoot()).invoke(syncSources),
+            DbContextSystemMap.getRawRoot(), ((IFn)DataSyncSystemMap.getRawRoot()).invoke(syncSources),
             HeartbeatWsSystemMap.getRawRoot(), ServerEventSystemMap.getRawRoot(), HyperlinkSystemMap.getRawRoot(),
-            IndexerSystemMap.getRawRoot(), DbContextSystemMap.getRawRoot(), EntityRenderSystemMap.getRawRoot(),
+            IndexerSystemMap.getRawRoot(), EntityRenderSystemMap.getRawRoot(),
             DynamicUiSystemMap.getRawRoot(), PerformSystemMap.getRawRoot(), TimerSystemMap.getRawRoot(),
             CardGameSystemMap.getRawRoot(), LegacyGameSystemMap.getRawRoot(), GamePerformSystemMap.getRawRoot(),
             RenderRootSystemMap.getRawRoot(),
             // The legacy games' actions are C#'s to handle: the Clojure side answers them with nothing.
             RT.mapUniqueKeys(EventFnsKeyword, RT.mapUniqueKeys(LegacyEventIdKeyword, ((IFn)Constantly.getRawRoot()).invoke(null))) });
-        object system = ((IFn)Apply.getRawRoot()).invoke(LoopFrameMkSystem.getRawRoot(), ((IFn)Concat.getRawRoot()).invoke(contexts, systemMaps, DesignSystemMaps.getRawRoot()));
+        object system = ((IFn)Apply.getRawRoot()).invoke(LoopFrameMkSystem.getRawRoot(), ((IFn)Concat.getRawRoot()).invoke(systemMaps, DesignSystemMaps.getRawRoot(), contexts));
         ((IFn)SetDefaultSystem.getRawRoot()).invoke(system);
         return system;
     }
