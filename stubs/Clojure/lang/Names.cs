@@ -16,7 +16,7 @@ namespace clojure.lang
         // The compiled records switch on keyword hashes fixed at compile time (e.g. :gen is 142575302 in part 129),
         // so the hash is the compiler's own: MurmurHash3 (x86, 32 bit) of the name's UTF-16 units, combined with the
         // namespace's string hash; a keyword adds the golden-ratio constant.
-        static int Murmur(string s)
+        internal static int Murmur(string s)
         {
             uint h = 0;
             for (int i = 1; i < s.Length; i += 2) h = MixH(h, MixK((uint)(s[i - 1] | (s[i] << 16))));

@@ -47,7 +47,7 @@ namespace clojure.lang
             if (o == null) return 0;
             if (o is IHashEq h) return h.hasheq();
             if (IsNumeric(o)) return Numbers.hasheq(o);
-            if (o is string s) return s.GetHashCode();
+            if (o is string s) return Symbol.Murmur(s); // the same in every process, as the compiler's string hash is
             return o.GetHashCode();
         }
 
