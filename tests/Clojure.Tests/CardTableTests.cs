@@ -159,5 +159,47 @@ namespace Clojure.Tests
             // a click on a card no move takes gives no advice
             Assert.Null(Fn(Advisor, "select-advise").invoke(cfg, moves, null, Read("{:card {:id 2}}"), hand, RT.map(Keyword.intern("design", "card-selected-ids"), Read("#{2}"))));
         }
+
+        [Fact(Skip = "pre-out requires game-perform.play-fx (089), not yet in the build")]
+        public void PreOutOfASelectionSendsTheAdvanceRequest()
+        {
+            const string PreOut = "nornerio.integrated-client.design.game.card.pre-out";
+            Require(PreOut);
+            object ctx = RT.map(Keyword.intern("card-game", "f-game-by-id"), Fn("clojure.core", "identity"), Keyword.intern("card-game", "f-game-start-info"), Core("constantly", "http://srv"));
+            object link = Read("{:hyperlink/type :hyperlink.type/game-advancer :game-id 9 :sn 4 :move {:act :play :cards [{:id 1 :suit :s :num :a}]}}");
+            object r = Fn("nornerio.hyperlink", "open-hyperlink").invoke(ctx, RT.map(K("hyperlink"), link));
+            object request = RT.nth(RT.get(r, K("data-sync")), 0);
+            Assert.Equal(Keyword.intern("op-id", "advance-game"), RT.get(request, K("op-id")));
+            Assert.Equal("http://srv", RT.get(request, K("server-url")));
+            Assert.Equal(K("play"), RT.get(request, K("act")));
+            // until the server answers, the played card shows in the pre-out area, out of the hand
+            object preOut = RT.nth(RT.nth(RT.get(r, K("db-tx")), 0), 2);
+            object areas = Read("[{:area-id [:card-area-type/hand 0] :cards-entity [{:entity-id 1 :card {:id 1}} {:entity-id 2 :card {:id 2}}]}]");
+            object shown = Core("vec", Fn(PreOut, "areas-with-per-out-cards").invoke(RT.map(K("db-kv"), RT.map(K("pre-out-cards"), preOut)), Read("{:game-id 9 :sn 3}"), areas));
+            object byArea = Core("zipmap", Core("map", K("area-id"), shown), Core("map", Core("comp", Core("partial", Fn("clojure.core", "mapv"), Core("comp", K("id"), K("card"))), K("cards-entity")), shown));
+            Assert.True(Util.equiv(Read("{[:card-area-type/hand 0] [2] [:card-area-type/pre-out 0] [1]}"), byArea));
+            // once the game has moved on to that sn the pre-out is no longer shown
+            Assert.Equal(areas, Fn(PreOut, "areas-with-per-out-cards").invoke(RT.map(K("db-kv"), RT.map(K("pre-out-cards"), preOut)), Read("{:game-id 9 :sn 4}"), areas));
+        }
+
+        [Fact(Skip = "card-area requires pre-out, which requires game-perform.play-fx (089), not yet in the build")]
+        public void CardAreasRenderTheTable()
+        {
+            const string Area = "nornerio.integrated-client.design.game.card.card-area";
+            Require(Area);
+            object ctx = RT.map(Keyword.intern("design", "f-sub-game-summary"), Core("constantly", Read("{:level-card-num :2}")), Keyword.intern("design", "f-poker-face-style"), Fn("clojure.core", "constantly").invoke(null),
+                K("db-kv"), Read("{}"), K("f-game-time"), Core("constantly", 1000L), Keyword.intern("design", "showing-game-user-pos"), Read("{:first-person-pos 0}"),
+                Keyword.intern("design", "f-next-acts"), Core("constantly", Read("{0 [:play]}")), Keyword.intern("design", "f-user-invalid-card-gray"), Core("constantly", false), Keyword.intern("design", "f-card-combis"), Fn("clojure.core", "constantly").invoke(null));
+            object areas = Read("[{:area-id [:card-area-type/hand 0] :pos 0 :game-type :gd :cards-entity [{:entity-id 1 :card {:id 1 :suit :s :num :a}} {:entity-id 2 :card {:id 2 :suit :h :num :5}}]} {:area-id [:card-area-type/out 1] :pos 1 :game-type :gd :cards-entity [{:entity-id 3 :card {:id 3 :suit :d :num :a}}]}]");
+            object r = Fn(Area, "card-areas->card-render").invoke(ctx, Read("{:state {}}"), areas);
+            object tree = RT.nth(r, 0), entities = RT.nth(r, 1);
+            Assert.Equal(RT.var(Area, "root-tree").deref(), RT.first(tree));
+            // one subtree per area, one node per card
+            Assert.Equal(3, RT.count(tree));
+            Assert.Equal(2, RT.count(RT.next(RT.nth(tree, 1))));
+            Assert.True(Util.equiv(Read("#{1 2 3}"), Core("set", Core("keys", entities))));
+            Assert.NotNull(RT.get(RT.get(entities, 1L), K("position")));
+            Assert.NotNull(RT.get(RT.get(entities, 1L), K("on-click")));
+        }
     }
 }

@@ -767,11 +767,13 @@ public class CardInteractResponse : global::clojure.lang.AFunction
             first.state = state;
             move = first.invoke(((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(matches, moves), selected);
         }
+        // the move is sent for the game's next sn, the one the pre-out is shown under until then
+        object nextSn = sn == null ? null : ((global::clojure.lang.IFn)IncVar.getRawRoot()).invoke(sn);
         object links = ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(global::clojure.lang.RT.vector(stageTips)));
         if (!hide && (outAct != null || passAct != null))
         {
-            object outBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, outAct != null, InteractableKey, move != null, OnClickKey, move == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, sn, MoveKey, ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(move, ActKey, outAct)));
-            object passBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, passAct != null, InteractableKey, passAct != null, OnClickKey, passAct == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, sn, MoveKey, global::clojure.lang.RT.mapUniqueKeys(ActKey, passAct)));
+            object outBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, outAct != null, InteractableKey, move != null, OnClickKey, move == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, nextSn, MoveKey, ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(move, ActKey, outAct)));
+            object passBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, passAct != null, InteractableKey, passAct != null, OnClickKey, passAct == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, nextSn, MoveKey, global::clojure.lang.RT.mapUniqueKeys(ActKey, passAct)));
             links = ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(links, ((global::clojure.lang.IFn)InteractUiVar.getRawRoot()).invoke(outBtn, passBtn)));
         }
         if (!Truthy(bidding))
