@@ -108,6 +108,9 @@ namespace Clojure.Tests
             Assert.Equal(4, RT.count(final));
             Assert.True(Util.equiv(0L, Core("apply", Fn("clojure.core", "+"), final)));
             Assert.True(Numbers.gt(Core("nth", final, w), 0L));
+            // big-two-integration plays the same loop by itself, robots or random plays
+            foreach (string loop in new[] { "play-until-winner-with-robot", "play-until-winner-with-player", "play-until-winner" })
+                Assert.InRange(Util.ConvertToLong(Fn("norsavel.big-two-integration", loop).invoke(Read("{:shuffle? true :start-pos 0}"))), 0L, 3L);
         }
 
         [Fact(Skip = WaitsForTypeNil)]
