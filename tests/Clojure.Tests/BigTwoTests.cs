@@ -7,13 +7,6 @@ namespace Clojure.Tests
 {
     public class BigTwoTests
     {
-        /// <summary>
-        /// These paths ask -type of cards that make no combination (a whole hand in penalty-single?,
-        /// an invalid play, a random table in state-cg); norsavel.big-two.combination (084) throws
-        /// there, where its callers expect nil. They pass with -type returning nil.
-        /// </summary>
-        const string WaitsForTypeNil = "waits for norsavel.big-two.combination/-type to return nil for cards of no type (084)";
-
         static object At(object m, string path) { return Core("get-in", m, Read(path)); }
 
         static object Move(object state, object pos, string cards)
@@ -80,18 +73,16 @@ namespace Clojure.Tests
         }
 
         /// <summary>
-        /// TestBigTwo.Test's path: setup {:shuffle? true}, then robot-play and advance for the next
-        /// seat until a winner. Seat 0 leads (:start-pos): a robot leads with the last of
-        /// hands-single-plays, which is the start card ◆3 only when that seq runs from the highest
-        /// single down.
+        /// The robot loop on {:shuffle? true}: the holder of the start card leads, and a robot leads
+        /// with the last of hands-single-plays, the start card ◆3 as that seq runs from the highest single down.
         /// </summary>
-        [Fact(Skip = WaitsForTypeNil)]
+        [Fact]
         public void RobotsPlayAWholeGameToAWinnerAndItIsScored()
         {
             Require("norsavel.big-two");
             Require("norsavel.big-two-integration");
             IFn robotPlay = Fn("norsavel.big-two", "robot-play"), winner = Fn("norsavel.big-two", "winner");
-            object game = Fn("norsavel.big-two", "setup").invoke(Core("hash-map", K("shuffle?"), true, K("start-pos"), 0L));
+            object game = Fn("norsavel.big-two", "setup").invoke(Core("hash-map", K("shuffle?"), true));
             Assert.Null(Fn("norsavel.big-two", "score").invoke(game));
             for (int moves = 0; winner.invoke(game) == null; moves++)
             {
@@ -110,10 +101,10 @@ namespace Clojure.Tests
             Assert.True(Numbers.gt(Core("nth", final, w), 0L));
             // big-two-integration plays the same loop by itself, robots or random plays
             foreach (string loop in new[] { "play-until-winner-with-robot", "play-until-winner-with-player", "play-until-winner" })
-                Assert.InRange(Util.ConvertToLong(Fn("norsavel.big-two-integration", loop).invoke(Read("{:shuffle? true :start-pos 0}"))), 0L, 3L);
+                Assert.InRange(Util.ConvertToLong(Fn("norsavel.big-two-integration", loop).invoke(Read("{:shuffle? true}"))), 0L, 3L);
         }
 
-        [Fact(Skip = WaitsForTypeNil)]
+        [Fact]
         public void PlaysThatBreakTheRulesAreRefusedAndAPassPassesTheTurn()
         {
             object game = TwoPlayerGame();
@@ -139,7 +130,7 @@ namespace Clojure.Tests
         }
 
         /// <summary>The client's design layer: setup-game :big-two through big-two-api, then the game-protocols functions.</summary>
-        [Fact(Skip = WaitsForTypeNil)]
+        [Fact]
         public void AGameSetUpThroughTheApiAdvancesThroughTheGameProtocol()
         {
             Require("norsavel.big-two-api");
@@ -162,7 +153,7 @@ namespace Clojure.Tests
             Assert.Null(g("-winner").invoke(game));
         }
 
-        [Fact(Skip = WaitsForTypeNil)]
+        [Fact]
         public void TheSpecGeneratorsMakeValidStates()
         {
             Require("norsavel.big-two");
