@@ -16,5 +16,6 @@ public static void Initialize() {
     big_two_integration_expr_6.eval();
     big_two_integration_expr_7.eval();
     big_two_integration_expr_8.eval();
+    big_two_integration_expr_9.eval();
 }
 }

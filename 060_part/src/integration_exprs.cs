@@ -77,3 +77,16 @@ public static void eval() { IntegrationDefs.Def("play-until-winner", new GameBin
 public static class big_two_integration_expr_8 {
 public static void eval() { IntegrationDefs.Fdef("player-move", "cards", "state", "pos"); }
 }
+
+/// <summary>
+/// (require '[norsavel.game-protocols.game :as game])
+/// (extend norsavel.big_two.state.BTGameState game/Game {:-winner state/-winner}):
+/// 066's TestBigTwo, after requiring this namespace, asks game/-winner of the bare state
+/// norsavel.big-two/setup and advance make; the state answers with its own GameState -winner.
+/// </summary>
+public static class big_two_integration_expr_9 {
+public static void eval() {
+((IFn)RT.var("clojure.core", "require").getRawRoot()).invoke(RT.vector(Symbol.intern(null, "norsavel.game-protocols.game"), Keyword.intern(null, "as"), Symbol.intern(null, "game")));
+((IFn)RT.var("clojure.core", "extend").getRawRoot()).invoke(typeof(norsavel.big_two.state.BTGameState), RT.var("norsavel.game-protocols.game", "Game").getRawRoot(), RT.mapUniqueKeys(Keyword.intern(null, "-winner"), RT.var("norsavel.big-two.state", "-winner").getRawRoot()));
+}
+}

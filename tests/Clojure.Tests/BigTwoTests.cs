@@ -73,15 +73,16 @@ namespace Clojure.Tests
         }
 
         /// <summary>
-        /// The robot loop on {:shuffle? true}: the holder of the start card leads, and a robot leads
-        /// with the last of hands-single-plays, the start card ◆3 as that seq runs from the highest single down.
+        /// TestBigTwo.Test's path: require big-two and big-two-integration, setup {:shuffle? true}, then
+        /// game-protocols' -winner, robot-play and advance for the next seat until a winner. The holder
+        /// of the start card leads, with the last of hands-single-plays: ◆3, that seq running strongest first.
         /// </summary>
         [Fact]
         public void RobotsPlayAWholeGameToAWinnerAndItIsScored()
         {
             Require("norsavel.big-two");
             Require("norsavel.big-two-integration");
-            IFn robotPlay = Fn("norsavel.big-two", "robot-play"), winner = Fn("norsavel.big-two", "winner");
+            IFn robotPlay = Fn("norsavel.big-two", "robot-play"), winner = Fn("norsavel.game-protocols.game", "-winner");
             object game = Fn("norsavel.big-two", "setup").invoke(Core("hash-map", K("shuffle?"), true));
             Assert.Null(Fn("norsavel.big-two", "score").invoke(game));
             for (int moves = 0; winner.invoke(game) == null; moves++)
@@ -91,6 +92,7 @@ namespace Clojure.Tests
                 game = Fn("norsavel.big-two", "advance").invoke(Core("hash-map", K("state"), game, K("pos"), pos, K("cards"), robotPlay.invoke(Core("hash-map", K("state"), game, K("pos"), pos))));
             }
             object w = winner.invoke(game);
+            Assert.Equal(w, Fn("norsavel.big-two", "winner").invoke(game));
             Assert.Equal(0, RT.count(Fn("norsavel.big-two", "hand-of").invoke(game, w)));
             Assert.True(RT.booleanCast(Fn("norsavel.big-two", "game-over?").invoke(game)));
             Assert.Equal(K("winner"), At(Fn("norsavel.big-two", "summary").invoke(game), "[:players " + w + " :round-role]"));
