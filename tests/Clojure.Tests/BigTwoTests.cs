@@ -7,13 +7,6 @@ namespace Clojure.Tests
 {
     public class BigTwoTests
     {
-        /// <summary>
-        /// These paths ask -type of cards that make no combination (a whole hand in penalty-single?,
-        /// an invalid play, a random table in state-cg); norsavel.big-two.combination (084) throws
-        /// there, where its callers expect nil. They pass with -type returning nil.
-        /// </summary>
-        const string WaitsForTypeNil = "waits for norsavel.big-two.combination/-type to return nil for cards of no type (084)";
-
         static object At(object m, string path) { return Core("get-in", m, Read(path)); }
 
         static object Move(object state, object pos, string cards)
@@ -80,18 +73,17 @@ namespace Clojure.Tests
         }
 
         /// <summary>
-        /// TestBigTwo.Test's path: setup {:shuffle? true}, then robot-play and advance for the next
-        /// seat until a winner. Seat 0 leads (:start-pos): a robot leads with the last of
-        /// hands-single-plays, which is the start card ◆3 only when that seq runs from the highest
-        /// single down.
+        /// TestBigTwo.Test's path: require big-two and big-two-integration, setup {:shuffle? true}, then
+        /// game-protocols' -winner, robot-play and advance for the next seat until a winner. The holder
+        /// of the start card leads, with the last of hands-single-plays: ◆3, that seq running strongest first.
         /// </summary>
-        [Fact(Skip = WaitsForTypeNil)]
+        [Fact]
         public void RobotsPlayAWholeGameToAWinnerAndItIsScored()
         {
             Require("norsavel.big-two");
             Require("norsavel.big-two-integration");
-            IFn robotPlay = Fn("norsavel.big-two", "robot-play"), winner = Fn("norsavel.big-two", "winner");
-            object game = Fn("norsavel.big-two", "setup").invoke(Core("hash-map", K("shuffle?"), true, K("start-pos"), 0L));
+            IFn robotPlay = Fn("norsavel.big-two", "robot-play"), winner = Fn("norsavel.game-protocols.game", "-winner");
+            object game = Fn("norsavel.big-two", "setup").invoke(Core("hash-map", K("shuffle?"), true));
             Assert.Null(Fn("norsavel.big-two", "score").invoke(game));
             for (int moves = 0; winner.invoke(game) == null; moves++)
             {
@@ -100,6 +92,7 @@ namespace Clojure.Tests
                 game = Fn("norsavel.big-two", "advance").invoke(Core("hash-map", K("state"), game, K("pos"), pos, K("cards"), robotPlay.invoke(Core("hash-map", K("state"), game, K("pos"), pos))));
             }
             object w = winner.invoke(game);
+            Assert.Equal(w, Fn("norsavel.big-two", "winner").invoke(game));
             Assert.Equal(0, RT.count(Fn("norsavel.big-two", "hand-of").invoke(game, w)));
             Assert.True(RT.booleanCast(Fn("norsavel.big-two", "game-over?").invoke(game)));
             Assert.Equal(K("winner"), At(Fn("norsavel.big-two", "summary").invoke(game), "[:players " + w + " :round-role]"));
@@ -108,9 +101,12 @@ namespace Clojure.Tests
             Assert.Equal(4, RT.count(final));
             Assert.True(Util.equiv(0L, Core("apply", Fn("clojure.core", "+"), final)));
             Assert.True(Numbers.gt(Core("nth", final, w), 0L));
+            // big-two-integration plays the same loop by itself, robots or random plays
+            foreach (string loop in new[] { "play-until-winner-with-robot", "play-until-winner-with-player", "play-until-winner" })
+                Assert.InRange(Util.ConvertToLong(Fn("norsavel.big-two-integration", loop).invoke(Read("{:shuffle? true}"))), 0L, 3L);
         }
 
-        [Fact(Skip = WaitsForTypeNil)]
+        [Fact]
         public void PlaysThatBreakTheRulesAreRefusedAndAPassPassesTheTurn()
         {
             object game = TwoPlayerGame();
@@ -136,7 +132,7 @@ namespace Clojure.Tests
         }
 
         /// <summary>The client's design layer: setup-game :big-two through big-two-api, then the game-protocols functions.</summary>
-        [Fact(Skip = WaitsForTypeNil)]
+        [Fact]
         public void AGameSetUpThroughTheApiAdvancesThroughTheGameProtocol()
         {
             Require("norsavel.big-two-api");
@@ -159,7 +155,7 @@ namespace Clojure.Tests
             Assert.Null(g("-winner").invoke(game));
         }
 
-        [Fact(Skip = WaitsForTypeNil)]
+        [Fact]
         public void TheSpecGeneratorsMakeValidStates()
         {
             Require("norsavel.big-two");
