@@ -60,12 +60,12 @@ namespace AppIntegrated
             var render = new OpenParentRenderer(new FunctionRenderer(Create, Sync));
 
             return Map(Keyword("effect-fns"), Map(
-                    Keyword("render"), Fn(new FFunc<object, object, object>(FEffect)), Keyword("mk-renderer"), Fn(new FFunc<object, object, object>(render.CreateRenderer)),
+                    Keyword("render"), Fn(new FFunc<object, object, object>(FEffect))), Keyword("mk-renderer"), Fn(new FFunc<object, object, object>(render.CreateRenderer)),
                     Keyword("re-renderer"), Fn(new FFunc<object, object, object, object>(render.RefreshRenderer)),
                     Keyword("rm-renderer"), Fn(new FFunc<object, object>(render.DestroyRenderer)),
                     Keyword("renderer-parent"), Fn(new FFunc<object, object>(render.GetParent)),
                     Keyword("f-new-entity-id"), Fn(new FFunc<object>(Id.NewId))
-                ));
+                );
 
             // Accepts a render effect and walks its items without acting on them; it always
             // returns nil.

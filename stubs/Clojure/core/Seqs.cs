@@ -22,6 +22,12 @@ namespace clojure.core
             Def("last", 1, 1, a => { object r = null; foreach (object x in Each(a[0])) r = x; return r; });
             Def("butlast", 1, 1, a => { List<object> l = ToList(a[0]); return l.Count <= 1 ? null : RT.seq(l.Take(l.Count - 1).ToArray()); });
             Def("cons", 2, 2, a => RT.cons(a[0], a[1]));
+            Def("list*", 1, -1, a =>
+            {
+                object s = RT.seq(a[a.Length - 1]);
+                for (int i = a.Length - 2; i >= 0; i--) s = RT.cons(a[i], s);
+                return s;
+            });
             Def("concat", 0, -1, a => Lazy(a.SelectMany(Each)));
             Def("map", 2, -1, a => Lazy(MapSeq(Ifn(a[0]), a, 1)));
             Def("mapv", 2, -1, a => Vec(MapSeq(Ifn(a[0]), a, 1).ToList()));
