@@ -31,6 +31,13 @@ namespace Clojure.Tests
             // uncompressed text reads back the same way
             Assert.True(Util.equiv(form, Fn("nornerio.sync-game", "str->edn").invoke(Fn("nornerio.sync-game", "edn->str").invoke(form, false))));
             Assert.Equal("nornerio.gd.combination", Fn("nornerio.sync-game.impl", "cache-record-ns").invoke(Symbol.intern(null, "nornerio.gd.combination.GDCombination")));
+            // a record goes out as its data and class, and comes back as the record, built by its map->Record
+            Require("norsavel.poker-utils.card");
+            object card = Fn("norsavel.poker-utils.card", "->PokerCard").invoke(K("spade"), 12L, 0L, 5L);
+            object cards = Core("vector", card, Read("{:sn 3}"));
+            object cardsBack = Fn("nornerio.sync-game", "str->object").invoke(Fn("nornerio.sync-game", "object->str").invoke(cards));
+            Assert.IsType(card.GetType(), RT.nth(cardsBack, 0));
+            Assert.True(Util.equiv(cards, cardsBack));
         }
 
         [Fact]
@@ -44,26 +51,59 @@ namespace Clojure.Tests
                 "nornerio.data-sync.sync-source.basic-ws.handle-event", "nornerio.data-sync.sync-source.basic-ws",
                 "nornerio.data-sync.sync-source.game", "nornerio.data-sync.sync-source.game-record", "nornerio.data-sync.sync-source.game-server",
                 "nornerio.data-sync.sync-source.game-server-list", "nornerio.data-sync.sync-source.game-sse",
-                "nornerio.data-sync.sync-source.server-event", "nornerio.data-sync.sync-source.report" };
+                "nornerio.data-sync.sync-source.server-event", "nornerio.data-sync.sync-source.report", "nornerio.data-sync.sync-source.prop" };
             foreach (string ns in namespaces)
             {
                 Require(ns);
                 Assert.True(RT.isLibLoaded(Symbol.intern(null, ns)), ns);
             }
+            // a prop reply updates the kept entity where the request's pattern names keys, nested maps key by key
+            object updated = Fn("nornerio.data-sync.sync-source.prop", "pattern-update").invoke(Read("{:a ? :b {:c ?}}"),
+                Read("{:a 1 :b {:c 2 :d 3} :e 5}"), Read("{:a 10 :b {:c 20 :d 30} :e 50}"));
+            Assert.True(Util.equiv(Read("{:a 10 :b {:c 20 :d 3} :e 5}"), updated));
+            object reply = Read("{:sync-result true :sync-data {&? {:prop/buy {:prop/id 1}}} :from-effect {}}");
+            Assert.True(Util.equiv(Read("[{:prop/id 1}]"), Fn("nornerio.data-sync.sync-source.prop", "fetch-resp").invoke(reply, Keyword.intern("prop", "buy"))));
             // each op goes to the one source that supports it, and a source's system map joins the system map
             object sources = RT.vector(RT.var("nornerio.data-sync.sync-source.report", "sync-source").getRawRoot(),
                 RT.var("nornerio.data-sync.sync-source.basic-ws", "sync-source").getRawRoot(),
                 RT.var("nornerio.data-sync.sync-source.game-server-list", "sync-sources").getRawRoot(),
-                RT.var("nornerio.data-sync.sync-source.game-server", "sync-source").getRawRoot());
+                RT.var("nornerio.data-sync.sync-source.game-server", "sync-source").getRawRoot(),
+                RT.var("nornerio.data-sync.sync-source.prop", "sync-source").getRawRoot());
             Require("nornerio.client.db-context");
             object sys = Core("merge", RT.var("nornerio.client.db-context", "system-map").getRawRoot(), Fn("nornerio.data-sync", "system-map").invoke(sources));
             IFn source = (IFn)RT.get(sys, K("f-sync-source"));
             Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "report")), K("support-op")), Keyword.intern("op-id", "report")));
             Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "queue-status")), K("support-op")), Keyword.intern("op-id", "queue-status")));
             Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "advance-game")), K("support-op")), Keyword.intern("op-id", "advance-game")));
+            Assert.NotNull(RT.get(RT.get(source.invoke(Keyword.intern("op-id", "prop-buy")), K("support-op")), Keyword.intern("op-id", "prop-buy")));
             Assert.Null(source.invoke(Keyword.intern("op-id", "no-such-op")));
             Assert.True(RT.booleanCast(Core("contains?", sys, K("ws-subscription"))));
             Assert.True(RT.booleanCast(Core("contains?", RT.get(sys, K("event-fns")), Keyword.intern("raw-op-id", "data-sync-resp"))));
+        }
+
+        [Fact]
+        public void AWebsocketRequestGoesOverTheConnectionOfItsRequestAndReportsEitherWay()
+        {
+            Require("nornerio.data-sync.effect.protocol.ws");
+            var results = new System.Collections.Generic.List<object>();
+            object sent = null;
+            // WebsocketDelegate.SendMessage's shape: (send conn req f-event f-exp), f-event with no argument once sent
+            IFn send = new Fn4((conn, req, fEvent, fExp) =>
+            {
+                sent = conn;
+                ((IFn)fEvent).invoke();
+                ((IFn)fExp).invoke(new InvalidOperationException("not valid for communication"));
+                return conn;
+            });
+            object context = RT.map(K("network-delegate"), RT.map(K("websocket"), RT.map(K("send"), send)),
+                K("f-get-sync-conn"), new Fn1(req => "conn-" + RT.get(req, K("conn-id"))));
+            object req = RT.map(K("network"), K("websocket"), Keyword.intern("network", "op"), K("send"), K("conn-id"), K("basic-ws"));
+            object conn = Fn("nornerio.data-sync.effect.protocol", "execute-sync-req").invoke(req, context, new Fn1(r => { results.Add(r); return null; }));
+            Assert.Equal("conn-:basic-ws", conn);
+            Assert.Equal("conn-:basic-ws", sent);
+            Assert.True(Util.equiv(Read("{:sync-result true}"), results[0]));
+            Assert.Equal(false, RT.get(results[1], K("sync-result")));
+            Assert.Equal("not valid for communication", RT.get(RT.get(results[1], K("sync-data")), K("ex-message")));
         }
 
         /// <summary>What NetworkContext's HttpDelegate does with Best HTTP: (delegate req f-resp f-exp), 200 to f-resp.</summary>
@@ -96,6 +136,20 @@ namespace Clojure.Tests
                 source.Open();
                 return source;
             }
+        }
+
+        sealed class Fn1 : AFunction
+        {
+            readonly Func<object, object> f;
+            public Fn1(Func<object, object> f) { this.f = f; }
+            public override object invoke(object a) { return f(a); }
+        }
+
+        sealed class Fn4 : AFunction
+        {
+            readonly Func<object, object, object, object, object> f;
+            public Fn4(Func<object, object, object, object, object> f) { this.f = f; }
+            public override object invoke(object a, object b, object c, object d) { return f(a, b, c, d); }
         }
 
         sealed class Fn2 : AFunction
@@ -142,8 +196,10 @@ namespace Clojure.Tests
                 K("f-now"), Core("constantly", 1000L),
                 // an api event no one listens to is an :invalid-event for the :exception effect, which the client logs
                 K("effect-fns"), RT.map(K("exception"), new Fn2((_, e) => null)),
+                K("context"), RT.map(K("dispose-delegate"), new Fn1(c => { ((EventSource)c).Close(); return null; })),
                 K("event-fns"), Core("merge", apiEvents, RT.map(Keyword.intern("event-id", "login"),
-                    new Fn2((_, e) => Read("{:db-tx [[:db/assoc-in [:auth] {:oauth \"tok\" :username \"u1\"}]]}")))));
+                    new Fn2((_, e) => Read("{:db-tx [[:db/assoc-in [:auth] {:oauth \"tok\" :username \"u1\"}]]}")),
+                    Keyword.intern("event-id", "stop"), new Fn2((_, e) => RT.map(K("stop-data-sync"), RT.vector(RT.get(e, K("effect"))))))));
             // the db's system map is a fun-map, and first: the merged system stays one
             object system = Fn("nornerio.loop-frame", "mk-system").invoke(RT.var("nornerio.client.db-context", "system-map").getRawRoot(),
                 Fn("nornerio.data-sync", "system-map").invoke(sources), RT.var("nornerio.hyperlink", "system-map").getRawRoot(), contexts);
@@ -218,11 +274,16 @@ namespace Clojure.Tests
             });
             Require("nornerio.data-sync.sync-source.game-sse");
             object system = System(RT.var("nornerio.data-sync.sync-source.game-sse", "sync-source").getRawRoot(), PersistentArrayMap.EMPTY);
-            Sync(system, RT.map(K("op-id"), Keyword.intern("op-id", "register-game-events"), K("url"), url));
+            object effect = RT.map(K("op-id"), Keyword.intern("op-id", "register-game-events"), K("url"), url);
+            Sync(system, effect);
             object status = WaitFor(() => DbKv(system, K("game-status"), "u1"));
             Assert.True(Util.equiv(Read("{:in-games [7] :time 1000}"), status));
             Assert.True(Util.equiv(Read("{:in-queue false :time 1000}"), DbKv(system, K("multi-queue-status"), "u1")));
-            ((EventSource)DbKv(system, K("sync-conn"), Keyword.intern("op-id", "register-game-events"))).Close();
+            // stopping the sync disposes of the stream and forgets it
+            var stream = (EventSource)DbKv(system, K("sync-conn"), Keyword.intern("op-id", "register-game-events"));
+            Fn("nornerio.loop-frame", "dispatch!").invoke(system, RT.map(K("event-id"), Keyword.intern("event-id", "stop"), K("effect"), effect));
+            Assert.True(stream.State >= States.Closing);
+            Assert.Null(DbKv(system, K("sync-conn"), Keyword.intern("op-id", "register-game-events")));
         }
     }
 }

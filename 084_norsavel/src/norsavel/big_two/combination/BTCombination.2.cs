@@ -7,20 +7,18 @@ namespace norsavel.big_two.combination
     {
         /// <summary>
         /// The type the cards make: of the types for their count, the strongest (last) whose :f-all
-        /// finds the cards exactly once. No cards, or a hidden card, have no type; cards that make
-        /// no type throw ex-info.
+        /// finds the cards exactly once (no cards: the pass). A hidden card, or cards that make no
+        /// type (a whole hand) have none: nil, which no rule counts as beating anything.
         /// </summary>
         public object _type()
         {
-            if (RT.seq(this.cards) == null || RT.booleanCast(((IFn)SomeVar.getRawRoot()).invoke(UnknownCardVar.getRawRoot(), this.cards)))
+            if (RT.booleanCast(((IFn)SomeVar.getRawRoot()).invoke(UnknownCardVar.getRawRoot(), this.cards)))
                 return null;
             object table = ((IFn)TypeTableVar.getRawRoot()).invoke(this);
             object found = null;
             for (ISeq s = RT.seq(RT.get(((IFn)CntTypeVar.getRawRoot()).invoke(table), (long)RT.count(this.cards))); s != null; s = s.next())
                 if (RT.count(((IFn)OfTypeVar.getRawRoot()).invoke(this.cards, table, NameKey.invoke(s.first()))) == 1)
                     found = s.first();
-            if (found == null)
-                throw (Exception)((IFn)ExInfoVar.getRawRoot()).invoke("Invalid combination", RT.mapUniqueKeys(CardsKey, this.cards));
             return found;
         }
 
@@ -40,10 +38,12 @@ namespace norsavel.big_two.combination
 
         /// <summary>
         /// Where the combination falls in the 0 to 100 strength scale: its type's :f-strength over
-        /// the ranking card's place in the type's range.
+        /// the ranking card's place in the type's range. A pass, with no card, is 0.
         /// </summary>
         public object _strength(object type)
         {
+            if (RT.seq(this.cards) == null)
+                return 0.0;
             object score = ((IFn)RT.var("norsavel.big-two.combination.strength", "card-strength").getRawRoot()).invoke(
                 RT.var("norsavel.big-two.combination.rank", "num-map-2-best").getRawRoot(),
                 RT.var("norsavel.big-two.combination.rank", "suit-map-dchs").getRawRoot(),
