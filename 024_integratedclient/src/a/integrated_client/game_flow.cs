@@ -324,7 +324,7 @@ namespace a.integrated_client.design.game
 /// interns every keyword it compares against once, so each call reuses the same keyword instances
 /// instead of interning them again.
 /// </summary>
-public class GameFlowControl : global::clojure.lang.AFunction
+public partial class GameFlowControl : global::clojure.lang.AFunction
 {
     internal static global::clojure.lang.Keyword GameIdKey;
     internal static global::clojure.lang.Keyword HyperlinkTypeKey;
