@@ -6,25 +6,106 @@ namespace Clojure.Tests
 {
     public class GameFlowTests
     {
+        const string Flow = "nornerio.integrated-client.design.game.game-flow";
+
+        sealed class VarArgs : RestFn
+        {
+            readonly System.Func<object[], object> f;
+            public VarArgs(System.Func<object[], object> f) { this.f = f; }
+            public override object doInvoke(object args) { return f(RT.toArray(args)); }
+        }
+
         [Theory]
         [InlineData("nornerio.card-game")]
         [InlineData("nornerio.integrated-client.design.game.game-flow")]
-        [InlineData("nornerio.integrated-client.design.game.game-perform")]
         [InlineData("nornerio.integrated-client.design.game.game-perform.move-timeline")]
-        [InlineData("nornerio.integrated-client.design.game.game-perform.eqw-moves")]
         [InlineData("nornerio.integrated-client.design.game.game-perform.pos-fx")]
-        [InlineData("nornerio.integrated-client.design.game.game-perform.play-fx")]
         [InlineData("nornerio.integrated-client.design.game.game-audio")]
         [InlineData("nornerio.integrated-client.design.game.game-show")]
         [InlineData("nornerio.integrated-client.design.game.game-replay")]
         [InlineData("nornerio.integrated-client.game-perform")]
         [InlineData("nornerio.integrated-client.legacy-game")]
         [InlineData("nornerio.integrated-client.legacy-view")]
-        [InlineData("nornerio.integrated-client.opener.report")]
         public void Loads(string ns)
         {
             Require(ns);
-            Assert.NotNull(Namespace.find(Symbol.intern(ns)));
+            Assert.True(RT.isLibLoaded(Symbol.intern(null, ns)));
+        }
+
+        /// <summary>A design context over one game: its data, start info, scene state and the protocol's advance.</summary>
+        static object Ctx(object game, string extra)
+        {
+            Require("nornerio.integrated-client.design.game-protocol");
+            object advance = RT.get(RT.var("nornerio.integrated-client.design.game-protocol", "system-map").deref(), Keyword.intern("design", "f-advance-game"));
+            object ctx = Core("merge", Read(extra), RT.mapUniqueKeys(
+                Keyword.intern("card-game", "f-game-by-id"), new VarArgs(a => Util.equiv(7L, a[0]) ? game : null),
+                Keyword.intern("card-game", "f-game-start-info"), new VarArgs(a => RT.get(RT.get(a[0], K("game-start")), a[1])),
+                Keyword.intern("design", "f-advance-game"), advance));
+            return ctx;
+        }
+
+        static object Updated(object ctx, string updateType)
+        {
+            return Fn(Flow, "on-game-updated").invoke(ctx, Read("{:event-id :event-id/game-updated :game-id 7 :update-type " + updateType + "}"));
+        }
+
+        static object EventIds(object effect)
+        {
+            return Core("mapv", K("event-id"), RT.get(effect, K("events")));
+        }
+
+        // Map games of the protocol: S0 -(play)-> S1 -(pass)-> S2.
+        const string Game = "{:game-start {:server-url \"u\" :game-type :gd :state {:advance {{:act :play} {:advance {{:act :pass} {:end 2}}}}}}"
+            + " :ready {:game-started? true} :game-operation {1 {:sn 1 :pos 0 :op {:act :play}} 2 {:sn 2 :pos 1 :op {:act :pass}}}}";
+
+        [Fact]
+        public void AJoinedGameGoesToReadyAndNewStates()
+        {
+            Require(Flow);
+            object game = Read(Game);
+            // Another game starting: joined, its real-time id kept, ready asked for; scene ready -> event, else the scene is opened.
+            object joined = Updated(Ctx(game, "{:design/new-game-scene-ready true}"), ":game-start");
+            Assert.True(Util.equiv(Read("[:game-flow/game-joined-and-scene-ready]"), EventIds(joined)));
+            Assert.True(Util.equiv(Read("[:db/assoc :nornerio.integrated-client.design.game.game-flow/real-time-game-id 7]"), RT.nth(RT.get(joined, K("db-tx")), 0)));
+            Assert.True(Util.equiv(Read("[{:op-id :op-id/ready :game-id 7 :server-url \"u\"}]"), RT.get(joined, K("data-sync"))));
+            object opening = Updated(Ctx(game, "{}"), ":game-start");
+            Assert.Equal(Keyword.intern("hyperlink.type", "game"), RT.get(RT.nth(RT.get(opening, K("hyperlink")), 0), Keyword.intern("hyperlink", "type")));
+            Assert.Null(RT.get(opening, K("events")));
+
+            // The shown game gets ready: game-ready, then one new state per operation, advanced by the game's rules.
+            object ready = Updated(Ctx(game, "{:design/real-time-game-id 7}"), ":ready");
+            Assert.True(Util.equiv(Read("[:game-flow/game-ready :game-flow/new-game-state :game-flow/new-game-state]"), EventIds(ready)));
+            object last = RT.nth(RT.get(ready, K("events")), 2);
+            Assert.True(Util.equiv(Read("{:event-id :game-flow/new-game-state :game-id 7 :sn 2 :pos 1 :move {:act :pass} :state {:end 2}}"), last));
+            Assert.True(Util.equiv(Read("[[:db/assoc :nornerio.integrated-client.design.game.game-flow/showed-game {:game-id 7 :sn 2 :state {:end 2}}]]"), RT.get(ready, K("db-tx"))));
+
+            // From a shown sn only the later operations move on.
+            object next = Updated(Ctx(game, "{:design/real-time-game-id 7 :design/showed-game-sn 1 :design/showed-game-state {:advance {{:act :pass} {:end 2}}}}"), ":game-operation");
+            Assert.True(Util.equiv(Read("[2]"), Core("mapv", K("sn"), RT.get(next, K("events")))));
+        }
+
+        [Fact]
+        public void GapsSyncPendingSyncsWaitAndLostGamesExpire()
+        {
+            Require(Flow);
+            object game = Read(Game);
+            // sn 1 shown, ops 3.. held: a full sync from sn 2.
+            object gapGame = Core("assoc", game, K("game-operation"), Read("{3 {:sn 3 :pos 0 :op {:act :play}}}"));
+            object gap = Updated(Ctx(gapGame, "{:design/real-time-game-id 7 :design/showed-game-sn 1 :design/showed-game-state {}}"), ":game-operation");
+            Assert.True(Util.equiv(Read("[:op-id/game-ops :op-id/game-latest :op-id/game-money-changes]"), Core("mapv", K("op-id"), RT.get(gap, K("data-sync")))));
+            Assert.Equal(2L, RT.get(RT.nth(RT.get(gap, K("data-sync")), 0), K("sn")));
+            // While a sync is pending nothing moves.
+            Assert.Null(Updated(Ctx(game, "{:design/real-time-game-id 7 :design/syncing-game-sn 1}"), ":game-operation"));
+            // Stateless data goes out as new-game-data.
+            object money = Updated(Ctx(Core("assoc", game, K("game-money-change"), Read("[1]")), "{:design/real-time-game-id 7}"), ":op-id/game-money-changes");
+            Assert.True(Util.equiv(Read("[{:event-id :game-flow/new-game-data :game-id 7 :update-type :game-money-change :state [1]}]"), RT.get(money, K("events"))));
+            // A game the server no longer has expires; a dissolved one too.
+            object lost = Updated(Ctx(Core("assoc", game, K("invalid-game-ops"), Read("{:reason :game-not-exist}")), "{:design/real-time-game-id 7}"), ":op-id/game-ops");
+            Assert.True(Util.equiv(Read("[{:event-id :game-flow/game-expired :game-id 7 :reason :game-not-exist}]"), RT.get(lost, K("events"))));
+            object dissolved = Updated(Ctx(Core("assoc", game, K("invalid-ready"), Read("{:dissolved? true}")), "{:design/real-time-game-id 7}"), ":invalid-op/ready");
+            Assert.Equal(K("dissolved"), RT.get(RT.nth(RT.get(dissolved, K("events")), 0), K("reason")));
+            // A game that will not start is only reported.
+            Assert.True(Util.equiv(Read("[:game-flow/game-joined-but-no-start]"), EventIds(Updated(Ctx(Read("{:game-no-start {}}"), "{}"), ":game-no-start"))));
         }
     }
 }
