@@ -22,7 +22,7 @@ public static class ClientBootstrap {
 /// <summary>
 /// Holds refer and require for the namespace setup step and accepts only the zero-argument call.
 /// </summary>
-public class NamespaceLoader : AFunction {
+public partial class NamespaceLoader : AFunction {
     internal static Var ReferVar;
     internal static Var RequireVar;
 

@@ -26,6 +26,7 @@ namespace Clojure.Tests
         [InlineData("nornerio.integrated-client.game-perform")]
         [InlineData("nornerio.integrated-client.legacy-game")]
         [InlineData("nornerio.integrated-client.legacy-view")]
+        [InlineData("nornerio.integrated-client.opener.report")]
         public void Loads(string ns)
         {
             Require(ns);
@@ -106,6 +107,17 @@ namespace Clojure.Tests
             Assert.Equal(K("dissolved"), RT.get(RT.nth(RT.get(dissolved, K("events")), 0), K("reason")));
             // A game that will not start is only reported.
             Assert.True(Util.equiv(Read("[:game-flow/game-joined-but-no-start]"), EventIds(Updated(Ctx(Read("{:game-no-start {}}"), "{}"), ":game-no-start"))));
+        }
+
+        [Fact]
+        public void AReportHyperlinkBecomesAReportSync()
+        {
+            Require("nornerio.integrated-client.opener.report");
+            object system = RT.mapUniqueKeys(K("f-token"), new VarArgs(a => Util.equiv(K("username"), a[0]) ? "ann" : null),
+                K("context"), RT.mapUniqueKeys(K("f-user-scene-server-name"), new VarArgs(a => "s1"), K("f-user-scene-game-type"), new VarArgs(a => K("gd"))));
+            object effect = Fn("nornerio.hyperlink", "open-hyperlink").invoke(system, Read("{:hyperlink {:hyperlink/type :hyperlink.type/report :action/id :action/app-pause}}"));
+            Assert.True(Util.equiv(Read("[{:op-id :op-id/report :data {:type :action/report :user/name \"ann\" :server/name \"s1\" :game/type :gd"
+                + " :event/content {:hyperlink/type :hyperlink.type/report :action/id :action/app-pause}}}]"), RT.get(effect, K("data-sync"))));
         }
     }
 }
