@@ -5,7 +5,7 @@ using RT = global::clojure.lang.RT;
 /// Effect for a declaration ("bao-pai") message. Its keys check only pdk and pdk15, with no ddz,
 /// unlike the other effects.
 /// </summary>
-public class BaoPaiEffect : global::clojure.lang.AFunction {
+public partial class BaoPaiEffect : global::clojure.lang.AFunction {
 	internal static global::clojure.lang.Keyword EventIdKey;
 	internal static global::clojure.lang.Keyword SyncingLegacyGameKey;
 	internal static global::clojure.lang.Keyword EventsKey;

@@ -6,7 +6,7 @@ using RT = global::clojure.lang.RT;
 /// set of already hinted seat ids, and a first-hint? flag. These let it tell a seat's first hint
 /// apart from repeats.
 /// </summary>
-public class CardCountHintEffect : global::clojure.lang.AFunction {
+public partial class CardCountHintEffect : global::clojure.lang.AFunction {
 	internal static global::clojure.lang.Keyword DbKvKey;
 	internal static global::clojure.lang.Keyword EventIdKey;
 	internal static global::clojure.lang.Keyword SyncingLegacyGameKey;

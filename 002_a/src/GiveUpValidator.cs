@@ -5,7 +5,7 @@ using RT = clojure.lang.RT;
 /// :edh) together with contains?, and the event keys for an :action-type/give-up event with a
 /// :seat-id.
 /// </summary>
-public class GiveUpValidator : clojure.lang.AFunction
+public partial class GiveUpValidator : clojure.lang.AFunction
 {
 	/// <summary>
 	/// Cache the value of reading the keyword :eqw

@@ -5,7 +5,7 @@ using RT = clojure.lang.RT;
 /// :host-type, so a numeric host type id is turned into a keyword. It also caches contains? and the
 /// keywords :sdh, :eqw, :prisavio and :edh, which include no :ddz variant.
 /// </summary>
-public class JiaoZhuValidator : clojure.lang.AFunction
+public partial class JiaoZhuValidator : clojure.lang.AFunction
 {
 	/// <summary>
 	/// Cache the value of reading :action-type/jiao-zhu

@@ -6,7 +6,7 @@ using RT = global::clojure.lang.RT;
 /// resolves are shown here. They suggest it reads seat-id from the message fields and checks game
 /// type against pdk, pdk15 or ddz.
 /// </summary>
-public class NullPaiEffect : global::clojure.lang.AFunction {
+public partial class NullPaiEffect : global::clojure.lang.AFunction {
 	internal static global::clojure.lang.Keyword EventIdKey;
 	internal static global::clojure.lang.Keyword SyncingLegacyGameKey;
 	internal static global::clojure.lang.Keyword EventsKey;

@@ -5,7 +5,7 @@ using RT = clojure.lang.RT;
 /// :edh together with contains?, which fits a membership test on the game type. It also caches the
 /// event keys, :score and :seat-id.
 /// </summary>
-public class JiaoFenValidator : clojure.lang.AFunction
+public partial class JiaoFenValidator : clojure.lang.AFunction
 {
 	/// <summary>
 	/// Cache the value of reading the keyword :eqw
