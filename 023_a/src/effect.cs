@@ -560,3 +560,85 @@ public class ServiceNotifier : AFunction
         return false;
     }
 }
+/// <summary>
+/// Runs a processor's result map: first :call (state api calls, [[api-key [args...]]]), then :publish
+/// ([[topic [records...]]]), then :notify ([{:service :body}]); other keys are ignored.
+/// </summary>
+public class EffectRunner : AFunction
+{
+    static internal Keyword CallKey;
+    static internal Keyword PublishKey;
+    static internal Keyword NotifyKey;
+    static internal Var CallApisVar;
+    static internal Var PublishRecordsVar;
+    static internal Var NotifyVar;
+    static EffectRunner()
+    {
+        CallKey = (Keyword)RT.keyword(null, "call");
+        PublishKey = (Keyword)RT.keyword(null, "publish");
+        NotifyKey = (Keyword)RT.keyword(null, "notify");
+        CallApisVar = (Var)RT.var("nornerio.event.effect","call-apis");
+        PublishRecordsVar = (Var)RT.var("nornerio.event.effect","publish-records");
+        NotifyVar = (Var)RT.var("nornerio.event.effect","notify");
+    }
+    public EffectRunner() {}
+    public override Object invoke(Object context, Object result)
+    {
+        Object calls = RT.get(result, CallKey);
+        if (calls != null)
+        {
+            ((IFn)CallApisVar.getRawRoot()).invoke(context, calls);
+        }
+        Object publishes = RT.get(result, PublishKey);
+        if (publishes != null)
+        {
+            ((IFn)PublishRecordsVar.getRawRoot()).invoke(context, publishes);
+        }
+        Object notifies = RT.get(result, NotifyKey);
+        if (notifies != null)
+        {
+            ((IFn)NotifyVar.getRawRoot()).invoke(context, notifies);
+        }
+        return result;
+    }
+    public override bool HasArity(int arity)
+    {
+        if (arity == 2)
+        {
+            return true;
+        }
+        return false;
+    }
+}
+
+namespace a.@event
+{
+public static class effect_expr_0 {
+    public static void eval() {
+        Var v = RT.var("nornerio.event.effect", "call-apis");
+        v.bindRoot(new ForEachHandler());
+        v.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new object[] {RT.vector(Symbol.intern(null, "context"), Symbol.intern(null, "payload"))}), Keyword.intern(null, "doc"), "Calls, for each [api-key arg-lists] of payload, the context's api-key fn on each arg list"));
+    }
+}
+public static class effect_expr_1 {
+    public static void eval() {
+        Var v = RT.var("nornerio.event.effect", "publish-records");
+        v.bindRoot(new PublishRecordHandler());
+        v.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new object[] {RT.vector(Symbol.intern(null, "config"), Symbol.intern(null, "payload"))}), Keyword.intern(null, "doc"), "Publishes, for each [topic records] of payload, every record on topic through the context's :publish-record"));
+    }
+}
+public static class effect_expr_2 {
+    public static void eval() {
+        Var v = RT.var("nornerio.event.effect", "notify");
+        v.bindRoot(new ServiceNotifier());
+        v.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new object[] {RT.vector(Symbol.intern(null, "config"), Symbol.intern(null, "payload"))}), Keyword.intern(null, "doc"), "Hands each {:service :body} of payload to the context's :notify-handler"));
+    }
+}
+public static class effect_expr_3 {
+    public static void eval() {
+        Var v = RT.var("nornerio.event.effect", "effect");
+        v.bindRoot(new EffectRunner());
+        v.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create((System.Collections.IList)new object[] {RT.vector(Symbol.intern(null, "context"), Symbol.intern(null, "result"))}), Keyword.intern(null, "doc"), "Runs a processor's result in context: :call, then :publish, then :notify"));
+    }
+}
+}

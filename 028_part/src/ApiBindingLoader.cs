@@ -55,6 +55,27 @@ public class ApiBindingLoader : clojure.lang.AFunction
     { }
 
     /// <summary>
+    /// Loads nornerio.event.state.&lt;state-type&gt;, makes its store from the config and binds every
+    /// api of apis, by name, to that namespace's fn partially applied to the store:
+    /// {:store s :get-state (partial get-state s) ...}.
+    /// </summary>
+    public override object invoke(object configArg)
+    {
+        object config = configArg;
+        object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(config);
+        object configMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)config)) : config;
+        object stateType = clojure.lang.RT.@get(configMap, StateTypeKey);
+        string nsStr = (string)((clojure.lang.IFn)StrVar.getRawRoot()).invoke("nornerio.event.state.", (string)((clojure.lang.IFn)NameVar.getRawRoot()).invoke(stateType));
+        ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke((clojure.lang.Symbol)((clojure.lang.IFn)SymbolVar.getRawRoot()).invoke(nsStr));
+        SymbolResolver resolver = new SymbolResolver();
+        resolver.SymbolName = nsStr;
+        object store = ((clojure.lang.IFn)resolver.invoke("mk-store")).invoke(configMap);
+        StoreEntryUpdater updater = new StoreEntryUpdater();
+        updater.nameResolver = resolver;
+        return ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(updater, clojure.lang.RT.mapUniqueKeys(StoreKey, store), ApisVar.getRawRoot());
+    }
+
+    /// <summary>
     /// Accepts exactly one argument.
     /// </summary>
     public override bool HasArity(int ap)

@@ -18,6 +18,14 @@ public class StateVarLookup : clojure.lang.AFunction
     { }
 
     /// <summary>
+    /// Adds nornerio.event.state to *loaded-libs*; commute needs the transaction the caller runs it in.
+    /// </summary>
+    public override object invoke()
+    {
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.@var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "nornerio.event.state"));
+    }
+
+    /// <summary>
     /// Only a zero-argument call is accepted.
     /// </summary>
     public override bool HasArity(int ap)

@@ -1,5 +1,6 @@
 /// <summary>
-/// Holds the URI for a per-app route search but defines no invoke body here.
+/// For one app: the key its :query-state :apis give for the URI, read through the app's :get-state;
+/// null when no route matches.
 /// </summary>
 public class RoutesForUri : clojure.lang.AFunction {
 	internal static clojure.lang.Keyword ConfigKeyword;
@@ -24,6 +25,15 @@ public class RoutesForUri : clojure.lang.AFunction {
 	}
 
 	public RoutesForUri() {
+	}
+
+	public override object invoke(object app) {
+		object appData = app;
+		object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(appData);
+		object appMap = (((isSeq is bool) ? (bool)isSeq : isSeq != default(object)) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(appData)) : appData);
+		object getState = clojure.lang.RT.get(appMap, GetStateKeyword);
+		object key = ((clojure.lang.IFn)(object)ParseRoutesVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)GetInVar.getRawRoot()).invoke(appMap, clojure.lang.RT.vector(ConfigKeyword, QueryStateKeyword, ApisKeyword)), this.uri);
+		return ((key is bool) ? ((bool)key ? ((clojure.lang.IFn)getState).invoke(key) : default(object)) : (key != default(object) ? ((clojure.lang.IFn)getState).invoke(key) : default(object)));
 	}
 
 	public override bool HasArity(int arity) {
@@ -90,7 +100,7 @@ public class FindRouteInApps : clojure.lang.AFunction {
 /// Builds a keyword with the name of :app-type as namespace and :app-name as name, e.g. :web and
 /// "main" give :web/main.
 /// </summary>
-public class AppKeyOf : clojure.lang.AFunction, Magic.Function<clojure.lang.Keyword> {
+public class AppKeyOf : clojure.lang.AFunction, Magic.Function<clojure.lang.Keyword, object> {
 	internal static clojure.lang.Keyword AppNameKeyword;
 	internal static clojure.lang.Keyword AppTypeKeyword;
 	internal static clojure.lang.Var NameVar;

@@ -1,6 +1,6 @@
 /// <summary>
-/// Holds the refer and require vars with an exclude keyword, but has no invoke body, so calling it
-/// with zero arguments does nothing here.
+/// The ns form's :refer-clojure :exclude [load] (the namespace defines its own load) and its :require
+/// of clojure.string, clojure.spec.alpha and the effect, processor and state namespaces.
 /// </summary>
 public class LibraryRequirer : clojure.lang.AFunction {
 	internal static clojure.lang.Keyword ExcludeKeyword;
@@ -14,6 +14,16 @@ public class LibraryRequirer : clojure.lang.AFunction {
 	}
 
 	public LibraryRequirer() {
+	}
+
+	public override object invoke() {
+		clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)(object)clojure.lang.PersistentArrayMap.EMPTY);
+		try {
+			((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(default(string),"clojure.core"), ExcludeKeyword, clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"load")));
+			return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"clojure.string"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"str")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"clojure.spec.alpha"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"s")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"nornerio.event.effect"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"effect")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"nornerio.event.processor"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"processor")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"nornerio.event.state"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"state")));
+		} finally {
+			clojure.lang.Var.popThreadBindings();
+		}
 	}
 
 	public override bool HasArity(int arity) {

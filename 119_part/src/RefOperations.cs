@@ -13,6 +13,13 @@ public class RefOperations: clojure.lang.AFunction {
     ConjVar = clojure.lang.RT.var("clojure.core", "conj");
   }
   
+  /// <summary>
+  /// Adds nornerio.event.processor to *loaded-libs*; commute needs the transaction the caller runs it in.
+  /// </summary>
+  public override object invoke() {
+    return ((clojure.lang.IFn)(CommuteVar.getRawRoot())).invoke(((clojure.lang.IFn)(DerefVar.getRawRoot())).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "nornerio.event.processor"));
+  }
+  
   public override bool HasArity(int arity)
   {
     if ((arity != 0)) return false;
