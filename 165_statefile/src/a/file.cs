@@ -1,0 +1,86 @@
+/// <summary>
+/// Runs the top-level forms of nornerio.event.state.file in order: the ns form, then its defs.
+/// </summary>
+public static class FileBootstrap {
+    public static void Initialize() {
+        a.file_expr_0.eval();
+        a.file_expr_1.eval();
+        a.file_expr_2.eval();
+        a.file_expr_3.eval();
+    }
+}
+/// <summary>
+/// The ns form's refer of clojure.core and its :require clause.
+/// </summary>
+public class FileRequirer : clojure.lang.AFunction {
+    internal static clojure.lang.Var ReferVar;
+    internal static clojure.lang.Var RequireVar;
+    static FileRequirer() {
+        ReferVar = clojure.lang.RT.var("clojure.core", "refer");
+        RequireVar = clojure.lang.RT.var("clojure.core", "require");
+    }
+    public override object invoke() {
+        clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)clojure.lang.PersistentArrayMap.EMPTY);
+        try {
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
+            ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "clojure.edn"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "edn")));
+            return null;
+        } finally {
+            clojure.lang.Var.popThreadBindings();
+        }
+    }
+    public override bool HasArity(int arity) {
+        return arity == 0;
+    }
+}
+/// <summary>
+/// Adds the namespace to *loaded-libs*; run through LockingTransaction.runInTransaction, as commute needs.
+/// </summary>
+public class FileLibRegistrar : clojure.lang.AFunction {
+    internal static clojure.lang.Var CommuteVar;
+    internal static clojure.lang.Var ConjVar;
+    internal static clojure.lang.Var DerefVar;
+    static FileLibRegistrar() {
+        CommuteVar = clojure.lang.RT.var("clojure.core", "commute");
+        ConjVar = clojure.lang.RT.var("clojure.core", "conj");
+        DerefVar = clojure.lang.RT.var("clojure.core", "deref");
+    }
+    public override object invoke() {
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "nornerio.event.state.file"));
+    }
+    public override bool HasArity(int arity) {
+        return arity == 0;
+    }
+}
+namespace a {
+    public static class file_expr_0 {
+        public static void eval() {
+            ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.state.file"));
+            ((clojure.lang.AReference)clojure.lang.Namespace.find(clojure.lang.Symbol.intern(null, "nornerio.event.state.file"))).resetMeta(clojure.lang.RT.map(clojure.lang.Keyword.intern(null, "doc"), "App state kept in the EDN file at the config's :path"));
+            ((clojure.lang.IFn)new FileRequirer()).invoke();
+            clojure.lang.LockingTransaction.runInTransaction((clojure.lang.IFn)new FileLibRegistrar());
+        }
+    }
+
+public static class file_expr_1 {
+    public static void eval() {
+        clojure.lang.Var v = clojure.lang.RT.var("nornerio.event.state.file", "mk-store");
+        v.bindRoot(new FileStoreMaker());
+        v.setMeta((clojure.lang.IPersistentMap)clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)new object[] {clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "config"))}), clojure.lang.Keyword.intern(null, "doc"), "The store of config: its :path and an atom of the state read back from that file, or {}"));
+    }
+}
+public static class file_expr_2 {
+    public static void eval() {
+        clojure.lang.Var v = clojure.lang.RT.var("nornerio.event.state.file", "get-state");
+        v.bindRoot(new FileGetState());
+        v.setMeta((clojure.lang.IPersistentMap)clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)new object[] {clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "store"), clojure.lang.Symbol.intern(null, "k"))}), clojure.lang.Keyword.intern(null, "doc"), "The value the store holds under k"));
+    }
+}
+public static class file_expr_3 {
+    public static void eval() {
+        clojure.lang.Var v = clojure.lang.RT.var("nornerio.event.state.file", "set-state");
+        v.bindRoot(new FileSetState());
+        v.setMeta((clojure.lang.IPersistentMap)clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)new object[] {clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "store"), clojure.lang.Symbol.intern(null, "k"), clojure.lang.Symbol.intern(null, "v"))}), clojure.lang.Keyword.intern(null, "doc"), "Sets k to v and writes the state to the store's file; gives v"));
+    }
+}
+}

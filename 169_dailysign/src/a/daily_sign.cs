@@ -1,0 +1,84 @@
+/// <summary>
+/// Runs the top-level forms of nornerio.event.processor.daily-sign in order: the ns form, then its defs.
+/// </summary>
+public static class DailySignBootstrap {
+    public static void Initialize() {
+        a.daily_sign_expr_0.eval();
+        a.daily_sign_expr_1.eval();
+        a.daily_sign_expr_2.eval();
+        a.daily_sign_expr_3.eval();
+    }
+}
+/// <summary>
+/// The ns form's refer of clojure.core and its :require clause.
+/// </summary>
+public class DailySignRequirer : clojure.lang.AFunction {
+    internal static clojure.lang.Var ReferVar;
+    internal static clojure.lang.Var RequireVar;
+    static DailySignRequirer() {
+        ReferVar = clojure.lang.RT.var("clojure.core", "refer");
+        RequireVar = clojure.lang.RT.var("clojure.core", "require");
+    }
+    public override object invoke() {
+        clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)clojure.lang.PersistentArrayMap.EMPTY);
+        try {
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
+            ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "clojure.spec.alpha"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "s")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.event.processor.core"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "core")));
+            return null;
+        } finally {
+            clojure.lang.Var.popThreadBindings();
+        }
+    }
+    public override bool HasArity(int arity) {
+        return arity == 0;
+    }
+}
+/// <summary>
+/// Adds the namespace to *loaded-libs*; run through LockingTransaction.runInTransaction, as commute needs.
+/// </summary>
+public class DailySignLibRegistrar : clojure.lang.AFunction {
+    internal static clojure.lang.Var CommuteVar;
+    internal static clojure.lang.Var ConjVar;
+    internal static clojure.lang.Var DerefVar;
+    static DailySignLibRegistrar() {
+        CommuteVar = clojure.lang.RT.var("clojure.core", "commute");
+        ConjVar = clojure.lang.RT.var("clojure.core", "conj");
+        DerefVar = clojure.lang.RT.var("clojure.core", "deref");
+    }
+    public override object invoke() {
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "nornerio.event.processor.daily-sign"));
+    }
+    public override bool HasArity(int arity) {
+        return arity == 0;
+    }
+}
+namespace a {
+    public static class daily_sign_expr_0 {
+        public static void eval() {
+            ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.processor.daily-sign"));
+            ((clojure.lang.AReference)clojure.lang.Namespace.find(clojure.lang.Symbol.intern(null, "nornerio.event.processor.daily-sign"))).resetMeta(clojure.lang.RT.map(clojure.lang.Keyword.intern(null, "doc"), "Daily sign-in, once per day"));
+            ((clojure.lang.IFn)new DailySignRequirer()).invoke();
+            clojure.lang.LockingTransaction.runInTransaction((clojure.lang.IFn)new DailySignLibRegistrar());
+        }
+    }
+
+public static class daily_sign_expr_1 {
+    public static void eval() {
+        clojure.lang.Var v = clojure.lang.RT.var("nornerio.event.processor.daily-sign", "process");
+        v.bindRoot(new DailySignProcess());
+        v.setMeta((clojure.lang.IPersistentMap)clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)new object[] {clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "context"), clojure.lang.Symbol.intern(null, "topic"), clojure.lang.Symbol.intern(null, "record"))}), clojure.lang.Keyword.intern(null, "doc"), "Signs the record's user in, once per local day"));
+    }
+}
+public static class daily_sign_expr_2 {
+    public static void eval() {
+        object keys = clojure.lang.RT.vector(clojure.lang.Keyword.intern(null, "input-topics"));
+        ((clojure.lang.IFn)clojure.lang.RT.var("clojure.spec.alpha", "def-impl").getRawRoot()).invoke(clojure.lang.Keyword.intern("nornerio.event.processor.daily-sign", "config"), clojure.lang.RT.list(clojure.lang.Symbol.intern(null, "has-keys"), keys), ((clojure.lang.IFn)clojure.lang.RT.var("nornerio.event.processor.core", "has-keys").getRawRoot()).invoke(keys));
+    }
+}
+public static class daily_sign_expr_3 {
+    public static void eval() {
+        object keys = clojure.lang.RT.vector(clojure.lang.Keyword.intern(null, "username"));
+        ((clojure.lang.IFn)clojure.lang.RT.var("clojure.spec.alpha", "def-impl").getRawRoot()).invoke(clojure.lang.Keyword.intern("nornerio.event.processor.daily-sign", "record"), clojure.lang.RT.list(clojure.lang.Symbol.intern(null, "has-keys"), keys), ((clojure.lang.IFn)clojure.lang.RT.var("nornerio.event.processor.core", "has-keys").getRawRoot()).invoke(keys));
+    }
+}
+}

@@ -1,0 +1,77 @@
+/// <summary>
+/// Runs the top-level forms of nornerio.event.processor.sse in order: the ns form, then its defs.
+/// </summary>
+public static class SseBootstrap {
+    public static void Initialize() {
+        a.sse_expr_0.eval();
+        a.sse_expr_1.eval();
+        a.sse_expr_2.eval();
+    }
+}
+/// <summary>
+/// The ns form's refer of clojure.core and its :require clause.
+/// </summary>
+public class SseRequirer : clojure.lang.AFunction {
+    internal static clojure.lang.Var ReferVar;
+    internal static clojure.lang.Var RequireVar;
+    static SseRequirer() {
+        ReferVar = clojure.lang.RT.var("clojure.core", "refer");
+        RequireVar = clojure.lang.RT.var("clojure.core", "require");
+    }
+    public override object invoke() {
+        clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)clojure.lang.PersistentArrayMap.EMPTY);
+        try {
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
+            ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "clojure.spec.alpha"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "s")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "nornerio.event.processor.core"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "core")));
+            return null;
+        } finally {
+            clojure.lang.Var.popThreadBindings();
+        }
+    }
+    public override bool HasArity(int arity) {
+        return arity == 0;
+    }
+}
+/// <summary>
+/// Adds the namespace to *loaded-libs*; run through LockingTransaction.runInTransaction, as commute needs.
+/// </summary>
+public class SseLibRegistrar : clojure.lang.AFunction {
+    internal static clojure.lang.Var CommuteVar;
+    internal static clojure.lang.Var ConjVar;
+    internal static clojure.lang.Var DerefVar;
+    static SseLibRegistrar() {
+        CommuteVar = clojure.lang.RT.var("clojure.core", "commute");
+        ConjVar = clojure.lang.RT.var("clojure.core", "conj");
+        DerefVar = clojure.lang.RT.var("clojure.core", "deref");
+    }
+    public override object invoke() {
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "nornerio.event.processor.sse"));
+    }
+    public override bool HasArity(int arity) {
+        return arity == 0;
+    }
+}
+namespace a {
+    public static class sse_expr_0 {
+        public static void eval() {
+            ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.processor.sse"));
+            ((clojure.lang.AReference)clojure.lang.Namespace.find(clojure.lang.Symbol.intern(null, "nornerio.event.processor.sse"))).resetMeta(clojure.lang.RT.map(clojure.lang.Keyword.intern(null, "doc"), "Server-sent pushes of the logged-in user"));
+            ((clojure.lang.IFn)new SseRequirer()).invoke();
+            clojure.lang.LockingTransaction.runInTransaction((clojure.lang.IFn)new SseLibRegistrar());
+        }
+    }
+
+public static class sse_expr_1 {
+    public static void eval() {
+        clojure.lang.Var v = clojure.lang.RT.var("nornerio.event.processor.sse", "process");
+        v.bindRoot(new SseProcess());
+        v.setMeta((clojure.lang.IPersistentMap)clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)new object[] {clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "context"), clojure.lang.Symbol.intern(null, "topic"), clojure.lang.Symbol.intern(null, "record"))}), clojure.lang.Keyword.intern(null, "doc"), "Hands the user's :sse records to the :sse service"));
+    }
+}
+public static class sse_expr_2 {
+    public static void eval() {
+        object keys = clojure.lang.RT.vector(clojure.lang.Keyword.intern(null, "username"));
+        ((clojure.lang.IFn)clojure.lang.RT.var("clojure.spec.alpha", "def-impl").getRawRoot()).invoke(clojure.lang.Keyword.intern("nornerio.event.processor.sse", "config"), clojure.lang.RT.list(clojure.lang.Symbol.intern(null, "has-keys"), keys), ((clojure.lang.IFn)clojure.lang.RT.var("nornerio.event.processor.core", "has-keys").getRawRoot()).invoke(keys));
+    }
+}
+}
