@@ -146,7 +146,7 @@ namespace Components.LocalEventSystem
                    :input-topics            {:prop-use     {}
                                              :finish-score {}}}");
             //自动添加任务
-            const string taskEdn = @"{:op/name :data/transact
+            const string taskEdn = @"{:op/name :db/transact
                    :tx-data [{:seed/id ""cdd-duiju-task-1"", 
                               :seed/sale? true, 
                               :seed/price 0, 
