@@ -2,7 +2,7 @@
 /// Takes four arguments. It picks a player's voice from the design-layer user gender, region id and
 /// sub-game type, and uses :gd and the showing-user position when looking these up.
 /// </summary>
-public partial class PlayerVoiceFunction : clojure.lang.AFunction
+public class PlayerVoiceFunction : clojure.lang.AFunction
 {
 
 	internal static clojure.lang.Keyword FSubGameTypeKey;

@@ -160,7 +160,7 @@ namespace Clojure.Tests
             Assert.Null(Fn(Advisor, "select-advise").invoke(cfg, moves, null, Read("{:card {:id 2}}"), hand, RT.map(Keyword.intern("design", "card-selected-ids"), Read("#{2}"))));
         }
 
-        [Fact(Skip = "pre-out requires game-perform.play-fx (089), not yet in the build")]
+        [Fact]
         public void PreOutOfASelectionSendsTheAdvanceRequest()
         {
             const string PreOut = "nornerio.integrated-client.design.game.card.pre-out";
@@ -182,7 +182,7 @@ namespace Clojure.Tests
             Assert.Equal(areas, Fn(PreOut, "areas-with-per-out-cards").invoke(RT.map(K("db-kv"), RT.map(K("pre-out-cards"), preOut)), Read("{:game-id 9 :sn 4}"), areas));
         }
 
-        [Fact(Skip = "card-area requires pre-out, which requires game-perform.play-fx (089), not yet in the build")]
+        [Fact]
         public void CardAreasRenderTheTable()
         {
             const string Area = "nornerio.integrated-client.design.game.card.card-area";

@@ -1,4 +1,4 @@
-public partial class SingleCardMatchFunction : clojure.lang.AFunction
+public class SingleCardMatchFunction : clojure.lang.AFunction
 {
 
 	internal static clojure.lang.Keyword SuitKey;

@@ -3,7 +3,7 @@
 /// and it draws its names from simple-audio-name and num-&gt;audio-name. Both tables are resolved
 /// by var, so they must be bound before the first call, not before this class loads.
 /// </summary>
-public partial class CardComboFunction : clojure.lang.AFunction
+public class CardComboFunction : clojure.lang.AFunction
 {
 
 	internal static clojure.lang.Keyword SuitKey;
