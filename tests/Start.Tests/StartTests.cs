@@ -6,18 +6,18 @@ namespace Start.Tests
     public class StartTests
     {
         /// <summary>
-        /// Boots the chain as the start program does: from scene Main through App.Init() into
-        /// CljSystem.InitSystem(), where requiring nornerio.integrated-client stops with its failure named.
+        /// Boots the chain as the start program does: from scene Main through App.Init() and
+        /// CljSystem.InitSystem(), which builds the Clojure system with nornerio.integrated-client/mk-system.
         /// </summary>
         [Fact]
-        public void BootChainReachesInitSystemOrNamesTheMissingClojurePiece()
+        public void BootChainGetsThroughInitSystem()
         {
             var log = new StringWriter();
             var result = Host.Run(600, 30, log);
             Assert.Contains(result.Reached, step => step.StartsWith("AppController instantiated"));
             Assert.Contains(result.Reached, step => step.StartsWith("App.Init(): submodules and topic apps created, CljSystem.InitSystem() called"));
-            Assert.NotNull(result.Failure);
-            Assert.Matches(@"\(require 'nornerio.integrated-client\) failed: \S", result.Failure);
+            Assert.Contains(result.Reached, step => step.StartsWith("CljSystem.InitSystem() done"));
+            Assert.Null(result.Failure);
         }
     }
 }
