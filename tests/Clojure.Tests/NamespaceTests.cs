@@ -47,5 +47,19 @@ namespace Clojure.Tests
             Assert.Equal(new System.DateTime(2026, 1, 1), beginOf.invoke(Keyword.intern("time.type", "with-year"), dt));
             Assert.Equal(new System.DateTime(2026, 12, 9, 15, 0, 0), beginOf.invoke(Keyword.intern("time.type", "with-hour"), dt));
         }
+
+        [Fact]
+        public void TheClientRootLoadsEveryNamespaceItComposes()
+        {
+            // CljSystem.InitSystem() requires the root, which requires the design, card table, game flow and rules.
+            Require("nornerio.integrated-client");
+            foreach (string ns in new[] { "nornerio.integrated-client.design", "nornerio.integrated-client.design.game.card",
+                "nornerio.integrated-client.design.game.card.card-ui", "nornerio.integrated-client.design.game.game-perform.eqw-moves",
+                "norsavel.big-two.combination.type", "norsavel.big-two.combination.rank", "norsavel.big-two.combination.strength",
+                "norsavel.poker-utils.combination.rank", "nornerio.gd.combination.type", "nornerio.gd.combination.strength",
+                "norsavel.meta-game.utils", "nornerio.data-sync.effect.protocol.http", "nornerio.data-sync.effect.protocol.sse",
+                "nornerio.data-sync.effect.protocol.ws", "nornerio.integrated-client.opener.report", "norsavel.meta-game.tournament" })
+                Assert.True(RT.isLibLoaded(Symbol.intern(null, ns)), ns);
+        }
     }
 }
