@@ -111,5 +111,30 @@ namespace Clojure.Tests
             Assert.Equal(true, RT.nth(result, 0));
             Assert.True(Util.equiv(Read("[3 9 1 2]"), Core("vec", RT.nth(result, 1))));
         }
+
+        [Fact]
+        public void MkSystemHoldsEverySystemMapOfTheClient()
+        {
+            Require("nornerio.integrated-client");
+            var maps = new System.Collections.Generic.List<object> { Fn("nornerio.data-sync", "system-map").invoke(RT.vector()) };
+            foreach (var ns in new[] { "nornerio.client.db-context", "nornerio.data-sync.effect.connection.heartbeat.ws", "nornerio.data-sync.sync-source.server-event", "nornerio.hyperlink", "nornerio.indexer", "nornerio.client.entity-render", "nornerio.dynamic-ui", "nornerio.perform", "nornerio.perform.timer", "nornerio.card-game", "nornerio.integrated-client.legacy-game", "nornerio.integrated-client.game-perform", "nornerio.integrated-client.render-root" })
+                maps.Add(RT.var(ns, "system-map").deref());
+            maps.AddRange((System.Collections.Generic.IEnumerable<object>)RT.var("nornerio.integrated-client.design", "system-maps").deref());
+            // Contexts shaped as C# passes them: plain maps of functions and effect fns.
+            object system = Fn("nornerio.integrated-client", "mk-system").invoke(Read("{:effect-fns {:exception nil}}"), Read("{:context {:design/random 0.5}}"));
+            Assert.Same(system, Core("deref", RT.var("nornerio.loop-frame", "default-system").deref()));
+            object state = Core("deref", system);
+            foreach (object m in maps)
+                // A fun-map's own entries, unworked: its keys are what the system must hold.
+                for (ISeq s = RT.seq(m is zalnotia.fun_map.FunMap fm ? fm.m : m); s != null; s = s.next())
+                {
+                    object k = ((IMapEntry)s.first()).key();
+                    Assert.True(RT.booleanCast(Core("contains?", state, k)), "system lacks " + k);
+                    if (k.Equals(K("event-fns")))
+                        foreach (object id in (System.Collections.Generic.IEnumerable<object>)Core("vec", Core("keys", ((IMapEntry)s.first()).val())))
+                            Assert.True(RT.booleanCast(Core("contains?", RT.get(state, k), id)), "no event fn for " + id);
+                }
+            Assert.Equal(Keyword.intern("ui", "node"), RT.get(((IFn)RT.nth(Fn("nornerio.integrated-client", "ui-root").invoke(), 0)).invoke(), K("entity-type")));
+        }
     }
 }
