@@ -119,5 +119,36 @@ namespace Clojure.Tests
             Assert.True(Util.equiv(Read("[{:op-id :op-id/report :data {:type :action/report :user/name \"ann\" :server/name \"s1\" :game/type :gd"
                 + " :event/content {:hyperlink/type :hyperlink.type/report :action/id :action/app-pause}}}]"), RT.get(effect, K("data-sync"))));
         }
+    
+        [Fact]
+        public void LegacyMessagesReachTheDbAndTheFinishPerforms()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.integrated-client.legacy-game");
+            Require("nornerio.integrated-client.game-perform");
+            Require("nornerio.hyperlink");
+            var seen = new System.Collections.Generic.List<object>();
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"), RT.var("nornerio.integrated-client.legacy-game", "system-map").deref(),
+                RT.var("nornerio.integrated-client.game-perform", "system-map").deref(),
+                RT.mapUniqueKeys(K("current-game-type"), new VarArgs(a => K("ddz")), K("self-username"), "ann",
+                    K("effect-fns"), RT.mapUniqueKeys(K("open-legacy-hyperlink"), new VarArgs(a => { seen.Add(a[1]); return null; }))));
+            IFn listen = new VarArgs(a => { seen.Add(a[1]); return null; });
+            Fn("nornerio.loop-frame", "reg-event-fn!").invoke(system, Keyword.intern("event-id", "legacy-game-action"), listen);
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            foreach (string m in new[] { "[\"<sg_QiJu_ID>\" \"r1\" \"g1\"]", "[\"<sg_JiaoFen>\" \"\" \"1\" \"2\"]", "[\"<sg_Null_Pai>\" \"\" \"0\"]",
+                "[\"<sg_CardCount_Hint>\" \"\" \"2\" \"1\"]", "[\"<sg_CardCount_Hint>\" \"\" \"2\" \"1\"]" })
+                dispatch.invoke(system, RT.mapUniqueKeys(K("event-id"), Keyword.intern("event-id", "legacy-game-message"), K("message"), Read(m)));
+            IFn dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            Assert.NotNull(dbKv.invoke(K("syncing-legacy-game")));
+            Assert.True(Util.equiv(Read("[:action-type/jiao-fen :action-type/null-pai :action-type/card-count-hint :action-type/card-count-hint]"), Core("mapv", K("game-action-type"), RT.seq(seen.ToArray()))));
+            Assert.Equal(2L, RT.get(seen[0], K("score")));
+            Assert.True(Util.equiv(Read("[true false]"), Core("mapv", K("first-hint?"), RT.seq(new[] { seen[2], seen[3] }))));
+            seen.Clear();
+            dispatch.invoke(system, RT.mapUniqueKeys(K("event-id"), Keyword.intern("event-id", "legacy-game-finish")));
+            // The finish perform goes to the host as a legacy hyperlink.
+            Assert.Equal(Keyword.intern("perform-id", "game-finish"), RT.get(seen[0], K("perform-id")));
+        }
     }
 }
