@@ -21,6 +21,7 @@ namespace Clojure.Tests
         [InlineData("nornerio.integrated-client.design.game.game-perform.move-timeline")]
         [InlineData("nornerio.integrated-client.design.game.game-perform.pos-fx")]
         [InlineData("nornerio.integrated-client.design.game.game-audio")]
+        [InlineData("nornerio.integrated-client.design.game.game-perform.eqw-moves")]
         [InlineData("nornerio.integrated-client.design.game.game-show")]
         [InlineData("nornerio.integrated-client.design.game.game-replay")]
         [InlineData("nornerio.integrated-client.game-perform")]
