@@ -81,6 +81,12 @@ namespace Clojure.Tests
             Assert.True(Util.equiv(Read("{:event-id :game-flow/new-game-state :game-id 7 :sn 2 :pos 1 :move {:act :pass} :state {:end 2}}"), last));
             Assert.True(Util.equiv(Read("[[:db/assoc :nornerio.integrated-client.design.game.game-flow/showed-game {:game-id 7 :sn 2 :state {:end 2}}]]"), RT.get(ready, K("db-tx"))));
 
+            // A new state whose move has no timeline of its own shows just the new card state.
+            Require("nornerio.integrated-client.design.game.game-perform.move-timeline");
+            object cardState = Core("assoc", last, Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "card-state"));
+            Assert.True(Util.equiv(RT.mapUniqueKeys(K("duration"), 0L, K("triggers"), RT.vector(RT.mapUniqueKeys(K("hyperlinks"), RT.vector(cardState)))),
+                Fn("nornerio.integrated-client.design.game.game-perform.move-timeline", "move-timeline").invoke(Ctx(game, "{}"), last, cardState)));
+
             // From a shown sn only the later operations move on.
             object next = Updated(Ctx(game, "{:design/real-time-game-id 7 :design/showed-game-sn 1 :design/showed-game-state {:advance {{:act :pass} {:end 2}}}}"), ":game-operation");
             Assert.True(Util.equiv(Read("[2]"), Core("mapv", K("sn"), RT.get(next, K("events")))));
