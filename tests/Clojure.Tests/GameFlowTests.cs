@@ -22,6 +22,8 @@ namespace Clojure.Tests
         [InlineData("nornerio.integrated-client.design.game.game-perform.pos-fx")]
         [InlineData("nornerio.integrated-client.design.game.game-audio")]
         [InlineData("nornerio.integrated-client.design.game.game-perform.eqw-moves")]
+        [InlineData("nornerio.integrated-client.design.game.game-perform.play-fx")]
+        [InlineData("nornerio.integrated-client.design.game.game-perform")]
         [InlineData("nornerio.integrated-client.design.game.game-show")]
         [InlineData("nornerio.integrated-client.design.game.game-replay")]
         [InlineData("nornerio.integrated-client.game-perform")]
