@@ -21,6 +21,9 @@ namespace Clojure.Tests
         [InlineData("nornerio.integrated-client.design.game.game-perform.move-timeline")]
         [InlineData("nornerio.integrated-client.design.game.game-perform.pos-fx")]
         [InlineData("nornerio.integrated-client.design.game.game-audio")]
+        [InlineData("nornerio.integrated-client.design.game.game-perform.eqw-moves")]
+        [InlineData("nornerio.integrated-client.design.game.game-perform.play-fx")]
+        [InlineData("nornerio.integrated-client.design.game.game-perform")]
         [InlineData("nornerio.integrated-client.design.game.game-show")]
         [InlineData("nornerio.integrated-client.design.game.game-replay")]
         [InlineData("nornerio.integrated-client.game-perform")]
@@ -80,6 +83,12 @@ namespace Clojure.Tests
             Assert.True(Util.equiv(Read("{:event-id :game-flow/new-game-state :game-id 7 :sn 2 :pos 1 :move {:act :pass} :state {:end 2}}"), last));
             Assert.True(Util.equiv(Read("[[:db/assoc :nornerio.integrated-client.design.game.game-flow/showed-game {:game-id 7 :sn 2 :state {:end 2}}]]"), RT.get(ready, K("db-tx"))));
 
+            // A new state whose move has no timeline of its own shows just the new card state.
+            Require("nornerio.integrated-client.design.game.game-perform.move-timeline");
+            object cardState = Core("assoc", last, Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "card-state"));
+            Assert.True(Util.equiv(RT.mapUniqueKeys(K("duration"), 0L, K("triggers"), RT.vector(RT.mapUniqueKeys(K("hyperlinks"), RT.vector(cardState)))),
+                Fn("nornerio.integrated-client.design.game.game-perform.move-timeline", "move-timeline").invoke(Ctx(game, "{}"), last, cardState)));
+
             // From a shown sn only the later operations move on.
             object next = Updated(Ctx(game, "{:design/real-time-game-id 7 :design/showed-game-sn 1 :design/showed-game-state {:advance {{:act :pass} {:end 2}}}}"), ":game-operation");
             Assert.True(Util.equiv(Read("[2]"), Core("mapv", K("sn"), RT.get(next, K("events")))));
@@ -118,6 +127,37 @@ namespace Clojure.Tests
             object effect = Fn("nornerio.hyperlink", "open-hyperlink").invoke(system, Read("{:hyperlink {:hyperlink/type :hyperlink.type/report :action/id :action/app-pause}}"));
             Assert.True(Util.equiv(Read("[{:op-id :op-id/report :data {:type :action/report :user/name \"ann\" :server/name \"s1\" :game/type :gd"
                 + " :event/content {:hyperlink/type :hyperlink.type/report :action/id :action/app-pause}}}]"), RT.get(effect, K("data-sync"))));
+        }
+    
+        [Fact]
+        public void LegacyMessagesReachTheDbAndTheFinishPerforms()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.integrated-client.legacy-game");
+            Require("nornerio.integrated-client.game-perform");
+            Require("nornerio.hyperlink");
+            var seen = new System.Collections.Generic.List<object>();
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"), RT.var("nornerio.integrated-client.legacy-game", "system-map").deref(),
+                RT.var("nornerio.integrated-client.game-perform", "system-map").deref(),
+                RT.mapUniqueKeys(K("current-game-type"), new VarArgs(a => K("ddz")), K("self-username"), "ann",
+                    K("effect-fns"), RT.mapUniqueKeys(K("open-legacy-hyperlink"), new VarArgs(a => { seen.Add(a[1]); return null; }))));
+            IFn listen = new VarArgs(a => { seen.Add(a[1]); return null; });
+            Fn("nornerio.loop-frame", "reg-event-fn!").invoke(system, Keyword.intern("event-id", "legacy-game-action"), listen);
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            foreach (string m in new[] { "[\"<sg_QiJu_ID>\" \"r1\" \"g1\"]", "[\"<sg_JiaoFen>\" \"\" \"1\" \"2\"]", "[\"<sg_Null_Pai>\" \"\" \"0\"]",
+                "[\"<sg_CardCount_Hint>\" \"\" \"2\" \"1\"]", "[\"<sg_CardCount_Hint>\" \"\" \"2\" \"1\"]" })
+                dispatch.invoke(system, RT.mapUniqueKeys(K("event-id"), Keyword.intern("event-id", "legacy-game-message"), K("message"), Read(m)));
+            IFn dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            Assert.NotNull(dbKv.invoke(K("syncing-legacy-game")));
+            Assert.True(Util.equiv(Read("[:action-type/jiao-fen :action-type/null-pai :action-type/card-count-hint :action-type/card-count-hint]"), Core("mapv", K("game-action-type"), RT.seq(seen.ToArray()))));
+            Assert.Equal(2L, RT.get(seen[0], K("score")));
+            Assert.True(Util.equiv(Read("[true false]"), Core("mapv", K("first-hint?"), RT.seq(new[] { seen[2], seen[3] }))));
+            seen.Clear();
+            dispatch.invoke(system, RT.mapUniqueKeys(K("event-id"), Keyword.intern("event-id", "legacy-game-finish")));
+            // The finish perform goes to the host as a legacy hyperlink.
+            Assert.Equal(Keyword.intern("perform-id", "game-finish"), RT.get(seen[0], K("perform-id")));
         }
     }
 }
