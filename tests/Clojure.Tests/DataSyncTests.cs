@@ -11,6 +11,8 @@ using static Clojure.Tests.Clj;
 
 namespace Clojure.Tests
 {
+    // One at a time with the other tests that make loop-frame systems: mk-system sets the default system they share.
+    [Collection("loop-frame systems")]
     public class DataSyncTests
     {
         [Fact]

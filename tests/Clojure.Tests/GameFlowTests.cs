@@ -4,6 +4,8 @@ using static Clojure.Tests.Clj;
 
 namespace Clojure.Tests
 {
+    // One at a time with the other tests that make loop-frame systems: mk-system sets the default system they share.
+    [Collection("loop-frame systems")]
     public class GameFlowTests
     {
         const string Flow = "nornerio.integrated-client.design.game.game-flow";
@@ -137,11 +139,14 @@ namespace Clojure.Tests
             Require("nornerio.integrated-client.legacy-game");
             Require("nornerio.integrated-client.game-perform");
             Require("nornerio.hyperlink");
+            Require("nornerio.perform");
             var seen = new System.Collections.Generic.List<object>();
             object system = Fn("nornerio.loop-frame", "mk-system").invoke(
                 Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"), RT.var("nornerio.integrated-client.legacy-game", "system-map").deref(),
-                RT.var("nornerio.integrated-client.game-perform", "system-map").deref(),
-                RT.mapUniqueKeys(K("current-game-type"), new VarArgs(a => K("ddz")), K("self-username"), "ann",
+                RT.var("nornerio.integrated-client.game-perform", "system-map").deref(), RT.var("nornerio.perform", "system-map").deref(),
+                RT.mapUniqueKeys(K("current-game-type"), new VarArgs(a => K("ddz")), K("self-username"), "ann", K("f-game-time"), new VarArgs(a => 0L),
+                    K("f-new-session"), new VarArgs(a => "s1"), K("f-fast-next-game-model"), new VarArgs(a => null),
+                    K("f-new-ui-id"), new VarArgs(a => "ui1"), K("f-ui-time"), new VarArgs(a => 0L),
                     K("effect-fns"), RT.mapUniqueKeys(K("open-legacy-hyperlink"), new VarArgs(a => { seen.Add(a[1]); return null; }))));
             IFn listen = new VarArgs(a => { seen.Add(a[1]); return null; });
             Fn("nornerio.loop-frame", "reg-event-fn!").invoke(system, Keyword.intern("event-id", "legacy-game-action"), listen);
@@ -156,8 +161,9 @@ namespace Clojure.Tests
             Assert.True(Util.equiv(Read("[true false]"), Core("mapv", K("first-hint?"), RT.seq(new[] { seen[2], seen[3] }))));
             seen.Clear();
             dispatch.invoke(system, RT.mapUniqueKeys(K("event-id"), Keyword.intern("event-id", "legacy-game-finish")));
-            // The finish perform goes to the host as a legacy hyperlink.
-            Assert.Equal(Keyword.intern("perform-id", "game-finish"), RT.get(seen[0], K("perform-id")));
+            // The finish perform is opened by nornerio.perform, which records it by its id.
+            dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            Assert.NotNull(RT.get(dbKv.invoke(Keyword.intern("nornerio.perform", "perform")), Keyword.intern("perform-id", "game-finish")));
         }
     }
 }

@@ -4,6 +4,8 @@ using static Clojure.Tests.Clj;
 
 namespace Clojure.Tests
 {
+    // One at a time with the other tests that make loop-frame systems: mk-system sets the default system they share.
+    [Collection("loop-frame systems")]
     public class TopTests
     {
         const string Protocol = "nornerio.integrated-client.design.game-protocol";
