@@ -159,5 +159,27 @@ namespace Clojure.Tests
             // The finish perform goes to the host as a legacy hyperlink.
             Assert.Equal(Keyword.intern("perform-id", "game-finish"), RT.get(seen[0], K("perform-id")));
         }
+    
+        [Fact]
+        public void ANewStateBecomesAPerformOfItsMoveTimeline()
+        {
+            Require(Flow);
+            Require("nornerio.integrated-client.design.game.game-perform");
+            object game = Read(Game.Replace(":act :play", ":act :shuffle"));
+            object ready = Updated(Ctx(game, "{:design/real-time-game-id 7}"), ":ready");
+            object ev = RT.nth(RT.get(ready, K("events")), 1);
+            object protocol = RT.var("nornerio.integrated-client.design.game-protocol", "system-map").deref();
+            object ctx = Core("merge", protocol, Ctx(game, "{}"), RT.mapUniqueKeys(K("db-kv"), new VarArgs(a => null),
+                Keyword.intern("design", "showing-game-user-pos"), new VarArgs(a => null)));
+            object effect = Fn("nornerio.integrated-client.design.game.game-perform", "new-data->perform").invoke(ctx, ev);
+            // The perform holds the op's move timeline (sorted after the countdown reset) and is kept as the last perform.
+            object perform = RT.first(RT.get(effect, K("hyperlink")));
+            object op = RT.get(RT.get(perform, K("timelines")), Keyword.intern("game-timeline", "sn1:op"));
+            Assert.True(Util.equiv(100L, RT.get(op, K("sort-index"))));
+            object link = RT.nth(RT.get(RT.nth(RT.get(op, K("triggers")), 0), K("hyperlinks")), 0);
+            Assert.Equal(Keyword.intern("hyperlink.type", "card-state"), RT.get(link, Keyword.intern("hyperlink", "type")));
+            Assert.True(Util.equiv(RT.get(ev, K("state")), RT.get(link, K("state"))));
+            Assert.True(Util.equiv(perform, RT.nth(RT.nth(RT.get(effect, K("db-tx")), 0), 2)));
+        }
     }
 }
