@@ -60,13 +60,14 @@ namespace Support.Tests
         }
 
         [Fact]
-        public void DuijuTaskStartsOnItsPropCountsRoundsAndRewardsTheFinish()
+        public void DuijuTaskStartsOnItsPropCountsRoundsAndRewardsTheFinishOrTheExpiry()
         {
             ExtendEvent.Load(Edn(TaskStateConfig(Path.Combine(Dir, "tps.edn"))));
+            ExtendEvent.Load(Edn(@"{:app-type :task-expire :app-name ""task-expire"" :state-type :mem :input-topics {:clock {} :task-progress {}}}"));
             ExtendEvent.Load(Edn(@"{:app-type :task-reward :app-name ""task-reward"" :state-type :mem :input-topics {:task-progress {} :task-expired {}}}"));
             ExtendEvent.Load(Edn(@"{:app-type :generate-prop :app-name ""generate-prop"" :state-type :mem :input-topics {:generate-prop {}}}"));
             ExtendEvent.Load(Edn($@"{{:app-type :duiju-task :app-name ""cdd-duiju-task-1"" :games #{{""BT""}} :valid-time 180000 :duiju-count 1
-                :seed-id ""cdd-duiju-task-1"" :reward-seed-ids #{{""r1""}} :state-type :file :path ""{Path.Combine(Dir, "duiju.edn").Replace("\\", "/")}""
+                :seed-id ""cdd-duiju-task-1"" :reward-seed-ids #{{""r1""}} :expired-reward-seed-ids #{{""r2""}} :state-type :file :path ""{Path.Combine(Dir, "duiju.edn").Replace("\\", "/")}""
                 :input-topics {{:prop-use {{}} :finish-score {{}}}}}}"));
             Notified.Clear();
 
@@ -82,6 +83,14 @@ namespace Support.Tests
             var prop = Assert.Single(Notified);
             Assert.Equal(RT.keyword(null, "prop"), prop.Service);
             Assert.Equal("r1", RT.get(prop.Body, RT.keyword("seed", "id")));
+
+            Publish("prop-use", @"{:op-name :prop/use :prop-id ""p8"" :seed-id ""cdd-duiju-task-1"" :username ""gus""}");
+            var late = DateTimeOffset.Now.ToUnixTimeMilliseconds() + 180000;
+            Publish("clock", $"{{:posix {late}}}");
+            Publish("finish-score", $@"{{:game ""BT"" :username ""gus"" :score-at {late}}}");
+            Assert.Equal(2, Notified.Count);
+            Assert.Equal("gus", RT.get(Notified[1].Body, RT.keyword("user", "name")));
+            Assert.Equal("r2", RT.get(Notified[1].Body, RT.keyword("seed", "id")));
         }
 
         [Fact]
