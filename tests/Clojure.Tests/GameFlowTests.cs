@@ -187,5 +187,42 @@ namespace Clojure.Tests
             Assert.True(Util.equiv(RT.get(ev, K("state")), RT.get(link, K("state"))));
             Assert.True(Util.equiv(perform, RT.nth(RT.nth(RT.get(effect, K("db-tx")), 0), 2)));
         }
+    
+
+        [Fact]
+        public void APerformFiresItsMoveTimelinesAsTheTimerTicks()
+        {
+            Require(Flow);
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.integrated-client.design.game.game-perform");
+            Require("nornerio.perform");
+            Require("nornerio.perform.timer");
+            Require("nornerio.integrated-client.design.game.card");
+            object game = Read(Game.Replace(":act :play", ":act :deal"));
+            object ev = RT.nth(RT.get(Updated(Ctx(game, "{:design/real-time-game-id 7}"), ":ready"), K("events")), 1);
+            long clock = 0;
+            var opened = new System.Collections.Generic.List<object>();
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"), RT.var("nornerio.perform", "system-map").deref(),
+                RT.var("nornerio.perform.timer", "system-map").deref(), RT.var("nornerio.integrated-client.design.game.game-perform", "system-map").deref(),
+                RT.var("nornerio.integrated-client.design.game-protocol", "system-map").deref(),
+                Core("merge", Ctx(game, "{}"), RT.mapUniqueKeys(K("f-game-time"), new VarArgs(a => clock), K("f-new-timer-id"), new VarArgs(a => Core("gensym")),
+                    Keyword.intern("design", "showing-game-user-pos"), new VarArgs(a => null),
+                    K("effect-fns"), RT.mapUniqueKeys(K("open-legacy-hyperlink"), new VarArgs(a => { opened.Add(a[1]); return null; })))));
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            dispatch.invoke(system, ev);
+            // The deal opens the new-game-finish perform; its move timeline's first trigger (card state and deal audio) is due at 1800.
+            IFn dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            Assert.NotNull(RT.get(dbKv.invoke(Keyword.intern("nornerio.perform", "perform")), Keyword.intern("perform-id", "new-game-finish")));
+            object audio = Read("{:hyperlink/type :hyperlink.type/audio :audio-id :audio-id/audio-deal-cards}");
+            System.Func<int> heard = () => opened.FindAll(l => Util.equiv(audio, l)).Count;
+            foreach (var (t, n) in new[] { (1000L, 0), (2000L, 1), (2000L, 1), (5000L, 1) })
+            {
+                clock = t;
+                dispatch.invoke(system, RT.mapUniqueKeys(K("event-id"), Keyword.intern("event-id", "trigger-timer")));
+                Assert.Equal(n, heard());
+            }
+        }
     }
 }
