@@ -224,5 +224,53 @@ namespace Clojure.Tests
                 Assert.Equal(n, heard());
             }
         }
+
+        [Fact]
+        public void AGameRecordIsReplayedThroughThePerformPipeline()
+        {
+            Require("nornerio.loop-frame");
+            Require("nornerio.client.db-context");
+            Require("nornerio.integrated-client.design.game.game-replay");
+            Require("nornerio.integrated-client.design.game.game-perform");
+            Require("nornerio.integrated-client.design.game.card");
+            Require("nornerio.perform");
+            Require("nornerio.perform.timer");
+            Require("nornerio.integrated-client.design.game-protocol");
+            object game = Read(Game);
+            long clock = 0;
+            var opened = new System.Collections.Generic.List<object>();
+            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"), RT.var("nornerio.perform", "system-map").deref(),
+                RT.var("nornerio.perform.timer", "system-map").deref(), RT.var("nornerio.integrated-client.design.game.game-perform", "system-map").deref(),
+                RT.var("nornerio.integrated-client.design.game-protocol", "system-map").deref(), RT.var("nornerio.integrated-client.design.game.game-replay", "system-map").deref(),
+                Core("merge", Ctx(game, "{}"), RT.mapUniqueKeys(K("f-game-time"), new VarArgs(a => clock), K("f-new-timer-id"), new VarArgs(a => Core("gensym")),
+                    Keyword.intern("design", "showing-game-user-pos"), new VarArgs(a => null),
+                    K("f-get-decoder"), new VarArgs(a => Util.equiv(K("record-compressed-clojure"), a[0]) ? (object)new VarArgs(b => b[0]) : null),
+                    K("effect-fns"), RT.mapUniqueKeys(K("open-legacy-hyperlink"), new VarArgs(a => { opened.Add(a[1]); return null; })))));
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            // A record: the queue success (field, users), then the game's operations; the first carries its state.
+            dispatch.invoke(system, Read("{:event-id :event-id/start-replay :user \"ann\" :logs [{:event/type :queue-succ :field {:field/id 1 :field/game-type :gd :field/name \"f\"}"
+                + " :users [{:username \"ann\" :balance 10} {:username \"bob\" :balance 10}]}"
+                + " {:event/type :game-operation :game-id 7 :timestamp 5000 :operation {:sn 1 :op :o1 :opts {:act :deal :state {:advance {{:act :pass} {:end 2}}}}}}"
+                + " {:event/type :game-operation :game-id 7 :timestamp 6000 :operation {:sn 2 :op :o2 :opts {:act :pass}}}]}"));
+            // Started: the decoded record kept with each user's start balance, the game opened to play it once its scene is ready.
+            IFn dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            Assert.Equal(10L, RT.get(RT.first(RT.get(RT.get(dbKv.invoke(K("running-replay")), K("record")), K("users"))), K("start-balance")));
+            Assert.Equal(Keyword.intern("hyperlink.type", "game"), RT.get(opened[0], Keyword.intern("hyperlink", "type")));
+            Assert.Equal(true, RT.get(opened[0], K("from-game-replay")));
+            dispatch.invoke(system, RT.mapUniqueKeys(K("event-id"), Keyword.intern("game-flow", "game-joined-and-scene-ready")));
+            // The replay perform holds each operation's move timeline, the later one starting at its offset in the record.
+            dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            object script = RT.get(RT.get(dbKv.invoke(Keyword.intern("nornerio.perform", "perform")), Keyword.intern("perform-id", "game-replay")), K("script"));
+            Assert.True(Util.equiv(Read("{:cond-type :cond-type/after-game-time :game-time 1000}"),
+                RT.get(RT.get(RT.get(script, K("timelines")), Keyword.intern("game-timeline", "sn2:op")), K("start-cond"))));
+            object audio = Read("{:hyperlink/type :hyperlink.type/audio :audio-id :audio-id/audio-deal-cards}");
+            foreach (var (t, n) in new[] { (1000L, 0), (2000L, 1), (9000L, 1) })
+            {
+                clock = t;
+                dispatch.invoke(system, RT.mapUniqueKeys(K("event-id"), Keyword.intern("event-id", "trigger-timer")));
+                Assert.Equal(n, opened.FindAll(l => Util.equiv(audio, l)).Count);
+            }
+        }
     }
 }
