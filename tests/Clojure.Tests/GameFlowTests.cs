@@ -189,27 +189,30 @@ namespace Clojure.Tests
         }
     
 
+        /// <summary>A loop-frame system performing one game's new states on the game clock; hyperlinks no opener takes land in opened.</summary>
+        static object PerformSystem(object game, System.Func<long> clock, System.Collections.Generic.List<object> opened, object more, object ctx)
+        {
+            foreach (string ns in new[] { "nornerio.loop-frame", "nornerio.client.db-context", "nornerio.integrated-client.design.game.game-perform",
+                "nornerio.integrated-client.design.game.card", "nornerio.perform", "nornerio.perform.timer", "nornerio.integrated-client.design.game-protocol" })
+                Require(ns);
+            return Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"), RT.var("nornerio.perform", "system-map").deref(),
+                RT.var("nornerio.perform.timer", "system-map").deref(), RT.var("nornerio.integrated-client.design.game.game-perform", "system-map").deref(),
+                RT.var("nornerio.integrated-client.design.game-protocol", "system-map").deref(), more,
+                Core("merge", Ctx(game, "{}"), ctx, RT.mapUniqueKeys(K("f-game-time"), new VarArgs(a => clock()), K("f-new-timer-id"), new VarArgs(a => Core("gensym")),
+                    Keyword.intern("design", "showing-game-user-pos"), new VarArgs(a => null),
+                    K("effect-fns"), RT.mapUniqueKeys(K("open-legacy-hyperlink"), new VarArgs(a => { opened.Add(a[1]); return null; })))));
+        }
+
         [Fact]
         public void APerformFiresItsMoveTimelinesAsTheTimerTicks()
         {
             Require(Flow);
-            Require("nornerio.loop-frame");
-            Require("nornerio.client.db-context");
-            Require("nornerio.integrated-client.design.game.game-perform");
-            Require("nornerio.perform");
-            Require("nornerio.perform.timer");
-            Require("nornerio.integrated-client.design.game.card");
             object game = Read(Game.Replace(":act :play", ":act :deal"));
             object ev = RT.nth(RT.get(Updated(Ctx(game, "{:design/real-time-game-id 7}"), ":ready"), K("events")), 1);
             long clock = 0;
             var opened = new System.Collections.Generic.List<object>();
-            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
-                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"), RT.var("nornerio.perform", "system-map").deref(),
-                RT.var("nornerio.perform.timer", "system-map").deref(), RT.var("nornerio.integrated-client.design.game.game-perform", "system-map").deref(),
-                RT.var("nornerio.integrated-client.design.game-protocol", "system-map").deref(),
-                Core("merge", Ctx(game, "{}"), RT.mapUniqueKeys(K("f-game-time"), new VarArgs(a => clock), K("f-new-timer-id"), new VarArgs(a => Core("gensym")),
-                    Keyword.intern("design", "showing-game-user-pos"), new VarArgs(a => null),
-                    K("effect-fns"), RT.mapUniqueKeys(K("open-legacy-hyperlink"), new VarArgs(a => { opened.Add(a[1]); return null; })))));
+            object system = PerformSystem(game, () => clock, opened, null, null);
             IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
             dispatch.invoke(system, ev);
             // The deal opens the new-game-finish perform; its move timeline's first trigger (card state and deal audio) is due at 1800.
@@ -228,25 +231,13 @@ namespace Clojure.Tests
         [Fact]
         public void AGameRecordIsReplayedThroughThePerformPipeline()
         {
-            Require("nornerio.loop-frame");
-            Require("nornerio.client.db-context");
             Require("nornerio.integrated-client.design.game.game-replay");
-            Require("nornerio.integrated-client.design.game.game-perform");
-            Require("nornerio.integrated-client.design.game.card");
-            Require("nornerio.perform");
-            Require("nornerio.perform.timer");
-            Require("nornerio.integrated-client.design.game-protocol");
             object game = Read(Game);
             long clock = 0;
             var opened = new System.Collections.Generic.List<object>();
-            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
-                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"), RT.var("nornerio.perform", "system-map").deref(),
-                RT.var("nornerio.perform.timer", "system-map").deref(), RT.var("nornerio.integrated-client.design.game.game-perform", "system-map").deref(),
-                RT.var("nornerio.integrated-client.design.game-protocol", "system-map").deref(), RT.var("nornerio.integrated-client.design.game.game-replay", "system-map").deref(),
-                Core("merge", Ctx(game, "{}"), RT.mapUniqueKeys(K("f-game-time"), new VarArgs(a => clock), K("f-new-timer-id"), new VarArgs(a => Core("gensym")),
-                    Keyword.intern("design", "showing-game-user-pos"), new VarArgs(a => null),
-                    K("f-get-decoder"), new VarArgs(a => Util.equiv(K("record-compressed-clojure"), a[0]) ? (object)new VarArgs(b => b[0]) : null),
-                    K("effect-fns"), RT.mapUniqueKeys(K("open-legacy-hyperlink"), new VarArgs(a => { opened.Add(a[1]); return null; })))));
+            // The record's logs go in plain, so its decoder hands them back as they are.
+            object system = PerformSystem(game, () => clock, opened, RT.var("nornerio.integrated-client.design.game.game-replay", "system-map").deref(),
+                RT.mapUniqueKeys(K("f-get-decoder"), new VarArgs(a => Util.equiv(K("record-compressed-clojure"), a[0]) ? (object)new VarArgs(b => b[0]) : null)));
             IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
             // A record: the queue success (field, users), then the game's operations; the first carries its state.
             dispatch.invoke(system, Read("{:event-id :event-id/start-replay :user \"ann\" :logs [{:event/type :queue-succ :field {:field/id 1 :field/game-type :gd :field/name \"f\"}"
