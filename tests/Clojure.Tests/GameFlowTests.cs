@@ -189,27 +189,30 @@ namespace Clojure.Tests
         }
     
 
+        /// <summary>A loop-frame system performing one game's new states on the game clock; hyperlinks no opener takes land in opened.</summary>
+        static object PerformSystem(object game, System.Func<long> clock, System.Collections.Generic.List<object> opened, object more, object ctx)
+        {
+            foreach (string ns in new[] { "nornerio.loop-frame", "nornerio.client.db-context", "nornerio.integrated-client.design.game.game-perform",
+                "nornerio.integrated-client.design.game.card", "nornerio.perform", "nornerio.perform.timer", "nornerio.integrated-client.design.game-protocol" })
+                Require(ns);
+            return Fn("nornerio.loop-frame", "mk-system").invoke(
+                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"), RT.var("nornerio.perform", "system-map").deref(),
+                RT.var("nornerio.perform.timer", "system-map").deref(), RT.var("nornerio.integrated-client.design.game.game-perform", "system-map").deref(),
+                RT.var("nornerio.integrated-client.design.game-protocol", "system-map").deref(), more,
+                Core("merge", Ctx(game, "{}"), ctx, RT.mapUniqueKeys(K("f-game-time"), new VarArgs(a => clock()), K("f-new-timer-id"), new VarArgs(a => Core("gensym")),
+                    Keyword.intern("design", "showing-game-user-pos"), new VarArgs(a => null),
+                    K("effect-fns"), RT.mapUniqueKeys(K("open-legacy-hyperlink"), new VarArgs(a => { opened.Add(a[1]); return null; })))));
+        }
+
         [Fact]
         public void APerformFiresItsMoveTimelinesAsTheTimerTicks()
         {
             Require(Flow);
-            Require("nornerio.loop-frame");
-            Require("nornerio.client.db-context");
-            Require("nornerio.integrated-client.design.game.game-perform");
-            Require("nornerio.perform");
-            Require("nornerio.perform.timer");
-            Require("nornerio.integrated-client.design.game.card");
             object game = Read(Game.Replace(":act :play", ":act :deal"));
             object ev = RT.nth(RT.get(Updated(Ctx(game, "{:design/real-time-game-id 7}"), ":ready"), K("events")), 1);
             long clock = 0;
             var opened = new System.Collections.Generic.List<object>();
-            object system = Fn("nornerio.loop-frame", "mk-system").invoke(
-                Fn("nornerio.client.db-context", "system-map"), Fn("nornerio.hyperlink", "system-map"), RT.var("nornerio.perform", "system-map").deref(),
-                RT.var("nornerio.perform.timer", "system-map").deref(), RT.var("nornerio.integrated-client.design.game.game-perform", "system-map").deref(),
-                RT.var("nornerio.integrated-client.design.game-protocol", "system-map").deref(),
-                Core("merge", Ctx(game, "{}"), RT.mapUniqueKeys(K("f-game-time"), new VarArgs(a => clock), K("f-new-timer-id"), new VarArgs(a => Core("gensym")),
-                    Keyword.intern("design", "showing-game-user-pos"), new VarArgs(a => null),
-                    K("effect-fns"), RT.mapUniqueKeys(K("open-legacy-hyperlink"), new VarArgs(a => { opened.Add(a[1]); return null; })))));
+            object system = PerformSystem(game, () => clock, opened, null, null);
             IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
             dispatch.invoke(system, ev);
             // The deal opens the new-game-finish perform; its move timeline's first trigger (card state and deal audio) is due at 1800.
@@ -222,6 +225,42 @@ namespace Clojure.Tests
                 clock = t;
                 dispatch.invoke(system, RT.mapUniqueKeys(K("event-id"), Keyword.intern("event-id", "trigger-timer")));
                 Assert.Equal(n, heard());
+            }
+        }
+
+        [Fact]
+        public void AGameRecordIsReplayedThroughThePerformPipeline()
+        {
+            Require("nornerio.integrated-client.design.game.game-replay");
+            object game = Read(Game);
+            long clock = 0;
+            var opened = new System.Collections.Generic.List<object>();
+            // The record's logs go in plain, so its decoder hands them back as they are.
+            object system = PerformSystem(game, () => clock, opened, RT.var("nornerio.integrated-client.design.game.game-replay", "system-map").deref(),
+                RT.mapUniqueKeys(K("f-get-decoder"), new VarArgs(a => Util.equiv(K("record-compressed-clojure"), a[0]) ? (object)new VarArgs(b => b[0]) : null)));
+            IFn dispatch = Fn("nornerio.loop-frame", "dispatch!");
+            // A record: the queue success (field, users), then the game's operations; the first carries its state.
+            dispatch.invoke(system, Read("{:event-id :event-id/start-replay :user \"ann\" :logs [{:event/type :queue-succ :field {:field/id 1 :field/game-type :gd :field/name \"f\"}"
+                + " :users [{:username \"ann\" :balance 10} {:username \"bob\" :balance 10}]}"
+                + " {:event/type :game-operation :game-id 7 :timestamp 5000 :operation {:sn 1 :op :o1 :opts {:act :deal :state {:advance {{:act :pass} {:end 2}}}}}}"
+                + " {:event/type :game-operation :game-id 7 :timestamp 6000 :operation {:sn 2 :op :o2 :opts {:act :pass}}}]}"));
+            // Started: the decoded record kept with each user's start balance, the game opened to play it once its scene is ready.
+            IFn dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            Assert.Equal(10L, RT.get(RT.first(RT.get(RT.get(dbKv.invoke(K("running-replay")), K("record")), K("users"))), K("start-balance")));
+            Assert.Equal(Keyword.intern("hyperlink.type", "game"), RT.get(opened[0], Keyword.intern("hyperlink", "type")));
+            Assert.Equal(true, RT.get(opened[0], K("from-game-replay")));
+            dispatch.invoke(system, RT.mapUniqueKeys(K("event-id"), Keyword.intern("game-flow", "game-joined-and-scene-ready")));
+            // The replay perform holds each operation's move timeline, the later one starting at its offset in the record.
+            dbKv = (IFn)RT.get(Core("deref", system), K("db-kv"));
+            object script = RT.get(RT.get(dbKv.invoke(Keyword.intern("nornerio.perform", "perform")), Keyword.intern("perform-id", "game-replay")), K("script"));
+            Assert.True(Util.equiv(Read("{:cond-type :cond-type/after-game-time :game-time 1000}"),
+                RT.get(RT.get(RT.get(script, K("timelines")), Keyword.intern("game-timeline", "sn2:op")), K("start-cond"))));
+            object audio = Read("{:hyperlink/type :hyperlink.type/audio :audio-id :audio-id/audio-deal-cards}");
+            foreach (var (t, n) in new[] { (1000L, 0), (2000L, 1), (9000L, 1) })
+            {
+                clock = t;
+                dispatch.invoke(system, RT.mapUniqueKeys(K("event-id"), Keyword.intern("event-id", "trigger-timer")));
+                Assert.Equal(n, opened.FindAll(l => Util.equiv(audio, l)).Count);
             }
         }
     }
