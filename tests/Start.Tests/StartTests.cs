@@ -9,8 +9,8 @@ namespace Start.Tests
     {
         /// <summary>
         /// Boots the chain as the start program does: from scene Main through App.Init() and
-        /// CljSystem.InitSystem() (nornerio.integrated-client/mk-system) into the global scenes and through the
-        /// Transfer into scene Home (HomeSceneController, LoginCtrler), with no failure; then an event dispatched from
+        /// CljSystem.InitSystem() (nornerio.integrated-client/mk-system) into the global scenes, where CljSystem.InitUI
+        /// renders ui-root under the root canvas, and through the Transfer into scene Home (HomeSceneController, LoginCtrler), with no failure; then an event dispatched from
         /// C# reaches a ListenEvent handler through the work loop.
         /// </summary>
         [Fact]
@@ -21,6 +21,7 @@ namespace Start.Tests
             Assert.Contains(result.Reached, step => step.StartsWith("App.Init(): submodules and topic apps created, CljSystem.InitSystem() called"));
             Assert.Contains(result.Reached, step => step.StartsWith("CljSystem.InitSystem() done"));
             Assert.Contains(result.Reached, step => step.StartsWith("scene GlobalDefault loaded"));
+            Assert.Contains(result.Reached, step => step.StartsWith("ui-root rendered"));
             Assert.Contains(result.Reached, step => step.StartsWith("LoginCtrler made by HomeSceneController.Init()"));
             Assert.Null(result.Failure);
 
