@@ -44,7 +44,7 @@ namespace PDK
                         // Suggested cards are those in autoCards not already raised; raised cards
                         // outside the suggestion become otherCards.
                         selecetCards = CardsAI.UnsetExcept<TCardNo>(autoCards, upCards);
-                        otherCards = CardsAI.UnsetExcept<TCardNo>(upCards, selecetCards);
+                        otherCards = CardsAI.UnsetExcept<TCardNo>(upCards, autoCards);
                     }
                 }
                 else

@@ -57,9 +57,7 @@ namespace WELBENO.AI
         num = 1;
         card = AIUtils.no2stuno(cards[0]);
       }
-      // Only the first Count cards are compared, so extra ucAnyMore cards beyond Count are not
-      // checked.
-      for (int index = num; index < this.Count; ++index)
+      for (int index = num; index < cards.Length; ++index)
       {
         if (AIUtils.no2stuno(cards[index]) != card)
           return false;
