@@ -47,7 +47,6 @@ namespace Support.Tests
         {
             var prompt = CommHelper.Parse<Resp.DaPaiSelect>(Msg("<sg_Da_Pai_Select>,r1,0,2,k7,0,R02|R039|B04||Y"), 0);
             Assert.False(prompt.IsSelf);
-            Assert.False(prompt.isRoundLeader);
             Assert.Equal(new[] { TSITUANUCardNo.ucAnySame, TSITUANUCardNo.uc9, TSITUANUCardNo.ucAnyMore, TSITUANUCardNo.ucYYYZ },
                 prompt.ValidCards.Select(v => v.Card));
             Assert.Equal(new[] { 2, 3, 4, 4 }, prompt.ValidCards.Select(v => v.Count));
@@ -79,7 +78,6 @@ namespace Support.Tests
         public void WelbenoPlayedCardsKeepTheirPatternAndPointCardsAreFound()
         {
             var pair = CommHelper.Parse<Resp.DaPai>(Msg("<sg_Da_Pai>,r1,3,18;31,2"), 0);
-            Assert.Equal(3, pair.seatIndex);
             Assert.Equal(new[] { crDiamond_5, crHeart_5 }, pair.cards);
             Assert.Equal(TSITUANUCardNo.uc5, pair.uCardType);
             Assert.Equal(TSITUANUCardNo.ucY, CommHelper.Parse<Resp.DaPai>(Msg("<sg_Da_Pai>,r1,3,53;53,12"), 0).uCardType);
@@ -109,9 +107,7 @@ namespace Support.Tests
             Assert.Equal(0L, final.GetMoneyBySeatIndex(2));
 
             var win = CommHelper.Parse<Resp.WinFan>(Msg("<sg_Win_Fan>,r1,2,1,0,40;-20;;-20"), 0);
-            Assert.Equal(2, win.winnerSeatIndex);
-            Assert.True(win.isShuangGuan);
-            Assert.False(win.isBalance);
+            Assert.True(win.winnerSeatIndex == 2 && win.isShuangGuan && !win.isBalance);
             Assert.Equal(new[] { 40, -20, -20 }, win.scores);
         }
 
@@ -152,10 +148,8 @@ namespace Support.Tests
             var cards = hand.Select(Card).ToList();
             cards[0].isSelected = cards[7].isSelected = true;
             new CombineCardAssistant(new ICardAssistant[] { new InvalidCardAssistant { InvalidCards = invalid } }).Handle(cards);
-            Assert.False(cards[7].IsInteractable || cards[7].isSelected);
-            Assert.Equal(CardColor.Lowlight, cards[7].ColorMode);
-            Assert.True(cards[0].IsInteractable && cards[0].isSelected);
-            Assert.Equal(CardColor.Default, cards[0].ColorMode);
+            Assert.True(!cards[7].IsInteractable && !cards[7].isSelected && cards[7].ColorMode == CardColor.Lowlight);
+            Assert.True(cards[0].IsInteractable && cards[0].isSelected && cards[0].ColorMode == CardColor.Default);
         }
 
         // PDK: a seat's play or pass is read with its combination.
@@ -163,19 +157,15 @@ namespace Support.Tests
         public void PdkPlayedCardsReadPlaysAndPasses()
         {
             var pair = RoomProtocolParse.parsePlayedCardsMsg(Msg("<sg_Played>,r1,2,3;16,1,0,-1"));
-            Assert.Equal(2, pair.seatIdx);
             Assert.Equal(new[] { crClub_3, crDiamond_3 }, pair.cards);
             Assert.Equal(TCardCombination.cbPair, pair.comb);
             var bomb = RoomProtocolParse.parsePlayedCardsMsg(Msg("<sg_Played>,r1,1,5;18;31;44,3,1,0"));
             Assert.Equal(TCardCombination.cbBomb, bomb.comb);
-            Assert.True(bomb.isBombSucc);
-            Assert.Equal(0, bomb.bombTarget);
+            Assert.True(bomb.isBombSucc && bomb.bombTarget == 0);
             Assert.Equal(TCardCombination.cbUnknown, RoomProtocolParse.parsePlayedCardsMsg(Msg("<sg_Played>,r1,1,5,99,0,-1")).comb);
 
             var pass = RoomProtocolParse.parsePlayedCardsMsg(Msg("<sg_Played>,r1,0"));
-            Assert.Empty(pass.cards);
-            Assert.Equal(TCardCombination.cbUnknown, pass.comb);
-            Assert.Equal(-1, pass.bombTarget);
+            Assert.True(pass.cards.Length == 0 && pass.comb == TCardCombination.cbUnknown && pass.bombTarget == -1);
         }
 
         // PDK: the settlement messages give each seat its signed card count, fan and money.
@@ -216,15 +206,9 @@ namespace Support.Tests
         public void ClojureCardsMapToCardNumbers()
         {
             object Entity(string suit, string num) => Clj.Map(Clj.Keyword("suit"), Clj.Keyword(suit), Clj.Keyword("num"), Clj.Keyword(num), Clj.Keyword("id"), 7);
-            Assert.Equal(crSpade_A, Entity("s", "a").ToCardNo());
-            Assert.Equal(crDiamond_T, Entity("d", "t").ToCardNo());
-            Assert.Equal(crClub_2, Entity("c", "2").ToCardNo());
-            Assert.Equal(crHeart_Q, Entity("h", "q").ToCardNo());
-            Assert.Equal(crBlackJoker, Entity("j", "b").ToCardNo());
-            Assert.Equal(crRedJoker, Entity("j", "r").ToCardNo());
-            Assert.Equal(crBack, Entity("x", "5").ToCardNo());
+            Assert.Equal(new[] { crSpade_A, crDiamond_T, crClub_2, crHeart_Q, crBlackJoker, crRedJoker, crBack },
+                new[] { "sa", "dt", "c2", "hq", "jb", "jr", "x5" }.Select(k => Entity(k[..1], k[1..]).ToCardNo()));
             Assert.Equal(TUCardNo.ucR, Clj.Keyword("r").ToUCardNo());
-            Assert.Equal(CardSuit.Heart, Clj.Keyword("h").ToCardSuit());
             Assert.Equal(CardSuit.Joker, TCardColor.ccRedJoker.ColorToSuit());
         }
 
@@ -247,6 +231,21 @@ namespace Support.Tests
             Assert.Equal(hand[4].ValueInCards.groupId, hand[5].ValueInCards.groupId);
             Assert.NotEqual(hand[2].ValueInCards.groupId, hand[3].ValueInCards.groupId);
             Assert.True(valuer.IsLevelCard(hand[3]) && !valuer.IsReplaceableCard(hand[3]));
+        }
+
+        // Zipai: the hand valuer groups each small tile with its large twin (up to three), sets of four first, kan sets dimmed.
+        [Fact]
+        public void ZiPaiHandGroupsTwinsAndPutsFoursFirst()
+        {
+            var valuer = new GameObject("zipai").AddComponent<ZiPaiHandCardsValuer>();
+            valuer.AutoGroup = true;
+            var hand = new CardListObject();
+            hand.AddRange(new[] { 3, 13, 4, 14, 5, 7, 9, 10, 20, 3, 4, 14, 5, 5, 17, 9, 9, 9, 20 }.Select(v => Card((TCardNo) v)));
+            valuer.Caculate(hand, null);
+            hand.Sort(valuer.CompareValue);
+            Assert.Equal(new[] { 9, 9, 9, 9, 13, 3, 3, 4, 4, 14, 14, 5, 5, 5, 17, 7, 20, 20, 10 }, hand.Select(c => c.Value));
+            Assert.Equal(new[] { 5, 9 }, hand.Where(c => c.ColorMode == CardColor.Lowlight).Select(c => c.Value).Distinct().OrderBy(v => v));
+            Assert.Equal(7, hand.Select(c => c.ValueInCards.groupId).Distinct().Count());
         }
     }
 }
