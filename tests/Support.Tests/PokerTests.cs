@@ -115,7 +115,7 @@ namespace Support.Tests
         [Fact]
         public void PdkPlayRequestDrivesValidatorAdvisorAndInvalidCards()
         {
-            var request = RoomProtocolParse.parseRequestPlayCardsMsg(Msg("<sg_Request_Play>,r1,0,0,0,33B|S6T"));
+            var request = RoomProtocolParse.parseRequestPlayCardsMsg(Msg("<sg_Da_Pai_Select>,r1,0,0,0,33B|S6T"));
             var valid = new List<List<TPDKUCardNo>>();
             GameImport.strToUCardSetArray(request.combinationsStr, valid);
             Assert.Equal(new[] { TPDKUCardNo.uc3, TPDKUCardNo.uc3, TPDKUCardNo.ucSingle }, valid[0]);
@@ -128,6 +128,7 @@ namespace Support.Tests
             Assert.True(validator(new[] { crHeart_6, crSpade_7, crClub_8, crHeart_9, crSpade_T }));
             Assert.False(validator(new[] { crHeart_6, crSpade_7, crClub_8, crHeart_9, crHeart_K }));
             Assert.False(AIDelegate.GetValidator(true, valid)(new[] { crClub_3, crDiamond_3, crHeart_K }));
+            Assert.Equal(new[] { "<cg_Da_Pai>", "r1", "0", "3;16" }, PDKRoomClntMsgFormat.formatRequestToPlayCards("r1", 0, new[] { crClub_3, crDiamond_3 }));
 
             Assert.Null(AIDelegate.GetAdvisor(hand, valid, null)(new[] { crClub_3, crDiamond_3, crHeart_K }, crBack).needAdd);
 
@@ -156,15 +157,15 @@ namespace Support.Tests
         [Fact]
         public void PdkPlayedCardsReadPlaysAndPasses()
         {
-            var pair = RoomProtocolParse.parsePlayedCardsMsg(Msg("<sg_Played>,r1,2,3;16,1,0,-1"));
+            var pair = RoomProtocolParse.parsePlayedCardsMsg(Msg("<sg_Da_Pai>,r1,2,3;16,1,0,-1"));
             Assert.Equal(new[] { crClub_3, crDiamond_3 }, pair.cards);
             Assert.Equal(TCardCombination.cbPair, pair.comb);
-            var bomb = RoomProtocolParse.parsePlayedCardsMsg(Msg("<sg_Played>,r1,1,5;18;31;44,3,1,0"));
+            var bomb = RoomProtocolParse.parsePlayedCardsMsg(Msg("<sg_Da_Pai>,r1,1,5;18;31;44,3,1,0"));
             Assert.Equal(TCardCombination.cbBomb, bomb.comb);
             Assert.True(bomb.isBombSucc && bomb.bombTarget == 0);
-            Assert.Equal(TCardCombination.cbUnknown, RoomProtocolParse.parsePlayedCardsMsg(Msg("<sg_Played>,r1,1,5,99,0,-1")).comb);
+            Assert.Equal(TCardCombination.cbUnknown, RoomProtocolParse.parsePlayedCardsMsg(Msg("<sg_Da_Pai>,r1,1,5,99,0,-1")).comb);
 
-            var pass = RoomProtocolParse.parsePlayedCardsMsg(Msg("<sg_Played>,r1,0"));
+            var pass = RoomProtocolParse.parsePlayedCardsMsg(Msg("<sg_Null_Pai>,r1,0"));
             Assert.True(pass.cards.Length == 0 && pass.comb == TCardCombination.cbUnknown && pass.bombTarget == -1);
         }
 
@@ -177,7 +178,7 @@ namespace Support.Tests
             infos.minPlayerCount = 3;
             try
             {
-                var done = RoomProtocolParse.parseGameCompletionInfos(Msg("<sg_Game_Completion>,r1,1,0;3;1;0;6,1;0;1;0;0,2;5;2;1;10"));
+                var done = RoomProtocolParse.parseGameCompletionInfos(Msg("<sg_Win_Fan>,r1,1,0;3;1;0;6,1;0;1;0;0,2;5;2;1;10"));
                 Assert.Equal(1, done.winnerIdx);
                 Assert.Equal(new[] { -3, 0, -5 }, done.winFanInfos.Select(f => f.cardCount));
                 Assert.Equal(new[] { -6, 0, -10 }, done.winFanInfos.Select(f => f.sumCardCount));
