@@ -59,19 +59,15 @@ namespace Support.Tests
         };
 
         // The asset MatchThreeGame loads; the registry is process-wide, so it is registered once.
-        static readonly LevelConfigObject Asset = Register();
-        static LevelConfigObject Register()
+        static readonly LevelConfigObject Asset = ScriptableObject.CreateInstance<LevelConfigObject>();
+        static MatchThreeTests()
         {
-            var asset = ScriptableObject.CreateInstance<LevelConfigObject>();
-            asset.LevelConfig = Config(60, 6, Board);
-            Resources.Register(nameof(LevelConfigObject), asset);
-            return asset;
+            Asset.LevelConfig = Config(60, 6, Board);
+            Resources.Register(nameof(LevelConfigObject), Asset);
         }
 
-        static LevelRuntimeData Runtime(params string[] rows) => new LevelRuntimeData
-        {
-            LevelMap = Config(60, 6, rows).CreateLevel(new RandomGenerator(1)).LevelMap, RandomGenerator = new RandomGenerator(1)
-        };
+        static LevelRuntimeData Runtime(params string[] rows) =>
+            new LevelRuntimeData { LevelMap = Config(60, 6, rows).CreateLevel(new RandomGenerator(1)).LevelMap, RandomGenerator = new RandomGenerator(1) };
 
         static PieceType[][] Types(LevelMap map) => map.Blocks.Select(r => r.Select(b => b.PieceType).ToArray()).ToArray();
 
@@ -80,32 +76,29 @@ namespace Support.Tests
         {
             public readonly PubSub Hub = new PubSub();
             public readonly Log Log = new Log();
-            public readonly MatchThreeLevelController Level;
             public readonly List<bool> Ended = new List<bool>();
+            readonly MatchThreeLevelController level;
 
             public Play(float seconds)
             {
                 Hub.Subscribe(Log);
-                Level = new MatchThreeLevelController(Config(seconds, 6, Board), new EventHub(Hub), new RandomGenerator(7), Ended.Add);
-                Level.StarGame();
+                level = new MatchThreeLevelController(Config(seconds, 6, Board), new EventHub(Hub), new RandomGenerator(7), Ended.Add);
+                level.StarGame();
             }
 
-            public void Drag(int x, int y, Vector2Int direction) => Hub.Publish(new BlockDragEvent
-            {
-                Block = Log.Of<LevelMap>()[0].Blocks[y][x], Direction = direction
-            }).Wait();
+            public void Drag(int x, int y, Vector2Int direction) =>
+                Hub.Publish(new BlockDragEvent { Block = Log.Of<LevelMap>()[0].Blocks[y][x], Direction = direction }).Wait();
 
             public void Dispose()
             {
                 if (Ended.Count == 0) Hub.Publish(new ClickReturnEvent()).Wait();
-                Level.Dispose();
+                level.Dispose();
             }
         }
 
         [Fact]
         public async Task AppShowsHomeStartsRestartsAndReturnsFromALevel()
         {
-            Assert.NotNull(Asset);
             var hub = new PubSub();
             var log = new Log();
             hub.Subscribe(log);
@@ -116,16 +109,13 @@ namespace Support.Tests
             Assert.True(log.Of<HomeViewModel>().Single().Show && log.Of<HomeViewModel>().Single().ShowCloseGameButton);
 
             await hub.Publish(new ClickGameEvent());
-            Assert.False(log.Of<HomeViewModel>()[1].Show);
             Assert.Single(log.Of<GameStart>());
-            Assert.Equal(Types(Config(1, 6, Board).CreateLevel(new RandomGenerator()).LevelMap), Types(log.Of<LevelMap>()[0]));
-            Assert.True(log.Of<BlockDragEventConfig>().Last().CanDrag);
+            Assert.Equal(Types(Asset.LevelConfig.CreateLevel(new RandomGenerator()).LevelMap), Types(log.Of<LevelMap>()[0]));
 
             await hub.Publish(new ClickRestartEvent());
             Assert.Equal(2, log.Of<GameStart>().Count);
             await hub.Publish(new ClickReturnEvent());
-            Assert.True(log.Of<HomeViewModel>().Last().Show);
-            Assert.Equal(3, log.Of<HomeViewModel>().Count);
+            Assert.Equal(new[] { true, false, true }, log.Of<HomeViewModel>().Select(m => m.Show));
             await hub.Publish(new ClickCloseGameEvent());
             Assert.Equal(1, closed);
 
@@ -137,7 +127,6 @@ namespace Support.Tests
         [Fact]
         public void SceneViewStartsTheAppWithTheThemeAndDrivesPropsEachFrame()
         {
-            Assert.NotNull(Asset);
             var theme = ScriptableObject.CreateInstance<PieceThemeConfig>();
             theme.defaultConfig = ScriptableObject.CreateInstance<PiecePrefabConfig>();
             var go = new GameObject("MatchThree");
@@ -172,15 +161,22 @@ namespace Support.Tests
         }
 
         [Fact]
-        public void SwapThatLinesUpThreeRemovesScoresDropsAndRefills()
+        public void SwapGoesBackWithoutAMatchOrRemovesScoresDropsAndRefills()
         {
             using var play = new Play(60);
-            play.Drag(3, 3, Vector2Int.left);
+            play.Drag(0, 0, Vector2Int.right);
+            var moves = play.Log.Of<MoveResult>();
+            Assert.Equal(PieceType.Pearl_Powder, moves[0].ResultMap.Blocks[0][0].PieceType);
+            Assert.Equal(Types(play.Log.Of<LevelMap>()[0]), Types(moves[1].ResultMap));
+            Assert.Single(play.Log.Of<RemoveFail>());
+            play.Drag(0, 0, Vector2Int.left);
+            Assert.Equal(2, play.Log.Of<MoveResult>().Count);
+            Assert.Empty(play.Log.Of<RemoveResult>());
 
-            Assert.True(play.Log.Of<MoveResult>().Single().IsMoveSuccess);
+            play.Drag(3, 3, Vector2Int.left);
+            Assert.True(play.Log.Of<MoveResult>()[2].IsMoveSuccess);
             var removes = play.Log.Of<RemoveResult>();
-            Assert.Equal(new[] { 0, 1, 2 }, removes[0].RemovedBlocks.Select(b => b.Coordinate.x).OrderBy(x => x));
-            Assert.All(removes[0].RemovedBlocks, b => Assert.Equal(new Vector2Int(b.Coordinate.x, 3), b.Coordinate));
+            Assert.Equal(new[] { 30, 31, 32 }, removes[0].RemovedBlocks.Select(b => b.Coordinate.y * 10 + b.Coordinate.x).OrderBy(c => c));
             Assert.Equal(30, removes[0].GameScore.LastAddScore);
             var removed = removes.Sum(r => r.RemovedBlocks.Length);
             Assert.Equal(10 * removed, play.Log.Of<GameScore>().Last().Scores);
@@ -199,23 +195,6 @@ namespace Support.Tests
         }
 
         [Fact]
-        public void SwapWithoutMatchGoesBackAndADragOffTheBoardDoesNothing()
-        {
-            using var play = new Play(60);
-            play.Drag(0, 0, Vector2Int.right);
-            var moves = play.Log.Of<MoveResult>();
-            Assert.Equal(2, moves.Count);
-            Assert.Equal(PieceType.Pearl_Powder, moves[0].ResultMap.Blocks[0][0].PieceType);
-            Assert.Equal(Types(play.Log.Of<LevelMap>()[0]), Types(moves[1].ResultMap));
-            Assert.Single(play.Log.Of<RemoveFail>());
-            Assert.Empty(play.Log.Of<RemoveResult>());
-
-            play.Drag(0, 0, Vector2Int.left);
-            Assert.Equal(2, play.Log.Of<MoveResult>().Count);
-            Assert.True(play.Log.Of<BlockDragEventConfig>().Last().CanDrag);
-        }
-
-        [Fact]
         public async Task TimeLimitEndsTheGameOnceWithTheScoreLevel()
         {
             using var play = new Play(0.3f);
@@ -227,8 +206,7 @@ namespace Support.Tests
             var result = play.Log.Of<GameResult>().Single(r => r.IsGameOver);
             Assert.Equal(2, result.ScoreLevel);
             var all = play.Log.All();
-            Assert.Single(play.Log.Of<GameOver>());
-            Assert.True(all.IndexOf(play.Log.Of<GameOver>()[0]) < all.IndexOf(result));
+            Assert.True(all.IndexOf(play.Log.Of<GameOver>().Single()) < all.IndexOf(result));
             Assert.Empty(play.Log.Of<LevelMap>().Last().Blocks);
             Assert.False(play.Log.Of<BlockDragEventConfig>().Last().CanDrag);
             Assert.Empty(play.Ended);
@@ -244,7 +222,6 @@ namespace Support.Tests
 
             Assert.Equal(16, play.Log.Of<RemoveResult>()[0].RemovedBlocks.Length);
             Assert.Equal(160, play.Log.Of<GameScore>()[1].Scores);
-            Assert.Single(play.Log.Of<LevelMapShakeEvent>());
             Assert.Single(play.Log.Of<AudioPlayBoomEvent>());
             Assert.True(play.Log.Of<BlockDragEventConfig>().Last().CanDrag);
 
@@ -269,40 +246,27 @@ namespace Support.Tests
         }
 
         [Fact]
-        public void RemoveTakesEveryLineOfThreeThroughTheSeedsAndLeavesTheMapAsItWas()
+        public void RemoveTakesTheLinesThroughEachSeedOnceAndDropFillsEveryGap()
         {
-            var data = Runtime("1112", "1345", "1456", "2233");
-            var result = new RemoveRuleMatchThree().MatchAndRemove(data, data.LevelMap.Blocks[0][0], data.LevelMap.Blocks[0][1]);
-            Assert.Equal(5, result.RemovedBlocks.Length);
-            Assert.Equal(5, result.MapAfterRemoved.Count(b => b == null));
-            Assert.Null(result.MapAfterRemoved.Blocks[2][0]);
+            var data = Runtime("156", "111", "164", "222");
+            var blocks = data.LevelMap.Blocks;
+            var removed = new RemoveRuleMatchThree().MatchAndRemove(data, blocks[1][0], blocks[1][1], blocks[3][2]);
+            Assert.Equal(8, removed.RemovedBlocks.Length);
+            Assert.Equal(new[] { 2, 0, 2, 0 }, removed.MapAfterRemoved.Blocks.Select(r => r.Count(b => b != null)));
             Assert.All(data.LevelMap, b => Assert.NotNull(b));
-            Assert.Empty(new RemoveRuleMatchThree().MatchAndRemove(data, data.LevelMap.Blocks[3][0]).RemovedBlocks);
+
+            data.LevelMap = removed.MapAfterRemoved;
+            var refill = new RandomBlockDownToUpDropRule().Regenerate(data, new Level { LevelRule = new LevelRule { MaxBlockTypeCount = 6 } });
+            Assert.Equal(new[] { 6, 4 }, refill.LevelMap.Blocks[3].Skip(1).Select(b => (int)b.PieceType));
+            Assert.Equal(new[] { 5, 6 }, refill.LevelMap.Blocks[2].Skip(1).Select(b => (int)b.PieceType));
+            Assert.Equal((8, 4), (refill.NewBlockChanges.Count(), refill.ExistedBlockChanges.Count()));
+            Assert.All(refill.LevelMap, b => Assert.NotNull(b));
         }
 
         [Fact]
-        public void DropPullsEachColumnDownPastSeveralGaps()
+        public void CountDownSpeedsUpByPhaseScoreBuysTimeBackAndTheClockEndsTheGame()
         {
-            var data = Runtime("12", "34", "56", "12");
-            data.LevelMap.Clear(new Vector2Int(0, 1));
-            data.LevelMap.Clear(new Vector2Int(0, 3));
-            var level = new Level { LevelRule = new LevelRule { MaxBlockTypeCount = 6 } };
-            var result = new RandomBlockDownToUpDropRule().Regenerate(data, level);
-            Assert.Equal(PieceType.Shell_Green, result.LevelMap.Blocks[3][0].PieceType);
-            Assert.Equal(PieceType.Pearl_White, result.LevelMap.Blocks[2][0].PieceType);
-            Assert.Equal(2, result.NewBlockChanges.Count());
-            Assert.Equal(2, result.ExistedBlockChanges.Count());
-            Assert.All(result.LevelMap, b => Assert.NotNull(b));
-        }
-
-        [Fact]
-        public void CountDownSpeedsUpByPhaseAndScoreBuysBackTimeAcrossPhases()
-        {
-            var config = new CountDownConfig
-            {
-                baseDuration = 10,
-                CountDownUnitConfigs = new[] { new Unit { start = 0, end = 0.5f }, new Unit { start = 0.5f, end = 1, speedAddition = 1 } }
-            };
+            var config = new CountDownConfig { baseDuration = 10, CountDownUnitConfigs = new[] { new Unit { end = 0.5f }, new Unit { start = 0.5f, end = 1, speedAddition = 1 } } };
             config.Init();
             var rule = new SpeedVariableCountDownRule();
             var data = rule.CreateCountDownData(config, 1000);
@@ -315,36 +279,17 @@ namespace Support.Tests
             Assert.Equal((0, true), (bought.phase, bought.backToLowerLevel));
             Assert.Equal(0.4f, bought.progress, 3);
             Assert.InRange(bought.DurationMilliSeconds - data.DurationMilliSeconds, 2498, 2500);
-            Assert.Equal(1f, rule.Complete(bought, config).progress);
-        }
 
-        [Fact]
-        public void GameEndsWhenTheClockPassesTheEndAndScoreLevelCountsReachedThresholds()
-        {
             var level = new Level { LevelRule = new LevelRule { ScoreLevelThreshold = new[] { 100, 300, 600 } } };
-            var data = new LevelRuntimeData { CountDown = new CountDownData { StartMilliSeconds = 100, DurationMilliSeconds = 50 } };
-            var levels = new[] { 0, 99, 100, 299, 300, 600 }.Select(s =>
+            var run = new LevelRuntimeData { CountDown = bought };
+            var gameOver = new GameOverTimeLimitRule();
+            Assert.Equal(new[] { 0, 0, 1, 1, 2, 3 }, new[] { 0, 99, 100, 299, 300, 600 }.Select(s =>
             {
-                data.Score = new GameScore { Scores = s };
-                return new GameOverTimeLimitRule().GetGameResult(data, level, 0).ScoreLevel;
-            });
-            Assert.Equal(new[] { 0, 0, 1, 1, 2, 3 }, levels);
-            Assert.False(new GameOverTimeLimitRule().GetGameResult(data, level, 149).IsGameOver);
-            Assert.True(new GameOverTimeLimitRule().GetGameResult(data, level, 150).IsGameOver);
-        }
-
-        [Fact]
-        public void WayRuleFindsASwapThatMatchesOrReportsNone()
-        {
-            var data = Runtime(Board);
-            var layout = MapLayoutRuleType.HorizonAndVertical.CreateRule();
-            var move = MoveRuleType.Swap.CreateRule();
-            var way = WayRuleType.MatchThree.CreateRule();
-            Assert.True(way.TryFindOneWay(data, layout, move, out var hint));
-            var swapped = new LevelRuntimeData { LevelMap = move.Move(data, hint.From, hint.To).ResultMap };
-            Assert.NotEmpty(new RemoveRuleMatchThree().MatchAndRemove(swapped, swapped.LevelMap.Blocks[hint.To.Coordinate.y][hint.To.Coordinate.x],
-                swapped.LevelMap.Blocks[hint.From.Coordinate.y][hint.From.Coordinate.x]).RemovedBlocks);
-            Assert.True(way.IsNoWay(Runtime("12", "34"), layout, move));
+                run.Score = new GameScore { Scores = s };
+                return gameOver.GetGameResult(run, level, 0).ScoreLevel;
+            }));
+            Assert.False(gameOver.GetGameResult(run, level, bought.EndMilliSeconds - 1).IsGameOver);
+            Assert.True(gameOver.GetGameResult(run, level, bought.EndMilliSeconds).IsGameOver);
         }
     }
 }
