@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Components;
+using Components.Audio;
 using Components.EventHubSystem;
 using Components.Game.MatchThree;
 using Components.Game.MatchThree.Config;
@@ -107,6 +108,9 @@ namespace Support.Tests
             app.Init();
             app.StartApp(new MatchThreeConfig { CloseGameCallback = () => closed++ });
             Assert.True(log.Of<HomeViewModel>().Single().Show && log.Of<HomeViewModel>().Single().ShowCloseGameButton);
+            Assert.Equal(2, log.Of<AudioGroupOnData>().Count(d => d.IsOn));
+            await hub.Publish(new ClickAudioGroupOnEvent(AudioGroupType.Sound, false));
+            Assert.Equal((AudioGroupType.Sound, false), (log.Of<AudioGroupOnData>().Last().AudioGroupType, log.Of<AudioGroupOnData>().Last().IsOn));
 
             await hub.Publish(new ClickGameEvent());
             Assert.Single(log.Of<GameStart>());
