@@ -201,7 +201,7 @@ namespace Support.Tests
         [Fact]
         public async Task TimeLimitEndsTheGameOnceWithTheScoreLevel()
         {
-            using var play = new Play(0.3f);
+            using var play = new Play(1);
             play.Drag(3, 3, Vector2Int.left);
             for (var i = 0; i < 100 && !play.Log.Of<GameResult>().Any(r => r.IsGameOver); i++)
                 await Task.Delay(50);
