@@ -1,0 +1,327 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using AppIntegrated;
+using clojure.lang;
+using Nornerio.ClojureTool;
+using Nornerio.ResourceManager;
+using Nornerio.ResourceManager.Unity;
+using Nornerio.UI;
+using Nornerio.UI.React;
+using Nornerio.UI.Unity;
+using Nornerio.UI.Unity.Addressable;
+using Nornerio.UI.Unity.Anim;
+using Nornerio.UI.Unity.BasicViews;
+using UnityEngine;
+using Xunit;
+
+namespace Support.Tests
+{
+    /// <summary>
+    /// The Clojure UI as UIContext.BuildReactUI joins it (addressable prefabs over the cached resource provider, the
+    /// Unity adapter, the unity-view syncer as the default) and as CljSystem.InitUI drives it (Render, then Refresh).
+    /// Prefab kinds carry a per-test prefix, so the registered resources of one test never meet another's.
+    /// </summary>
+    [Collection("Unity engine")]
+    public class ReactUITests
+    {
+        static readonly Keyword KType = Clj.Keyword("entity-type"), KId = Clj.Keyword("ui-id"),
+            KChildren = Clj.Keyword("children"), KPosition = Clj.Keyword("position"), KActive = Clj.Keyword("active");
+
+        readonly string _p = "rt" + Guid.NewGuid().ToString("N").Substring(0, 8) + "-";
+        readonly NodeView _root = new GameObject("RootCanvas").AddComponent<NodeView>();
+        readonly List<Exception> _errors = new List<Exception>();
+        readonly CountingProvider _loads = new CountingProvider();
+
+        public ReactUITests()
+        {
+            Clj.Boot(Clj.Mode._JIT);
+        }
+
+        /// <summary>Counts the loads and releases reaching the engine's resources, below the app's shared cache.</summary>
+        class CountingProvider : IResourceProvider
+        {
+            readonly IResourceProvider _inner = new UnityAddressableProvider();
+            public readonly Dictionary<string, int> Loads = new Dictionary<string, int>(), Releases = new Dictionary<string, int>();
+
+            public IResource GetResource(string domain, string id)
+            {
+                Loads[id] = Loads.GetValueOrDefault(id) + 1;
+                return new Res { Inner = _inner.GetResource(domain, id), OnDispose = () => Releases[id] = Releases.GetValueOrDefault(id) + 1 };
+            }
+
+            class Res : IResource
+            {
+                public IResource Inner; public Action OnDispose;
+                public T Resource<T>() => Inner.Resource<T>();
+                public Task<object> ResourceAsync() => Inner.ResourceAsync();
+                public void Dispose() { Inner.Dispose(); OnDispose(); }
+            }
+        }
+
+        /// <summary>A syncer for a kind whose real syncer needs art: records what it is given.</summary>
+        class NodeRecorder : AUISyncer<NodeView>
+        {
+            public string Kind;
+            public readonly List<string> Seen = new List<string>();
+            public override string SupportType => Kind;
+            public override void Sync(object data, NodeView ui) => Seen.Add("sync " + data.Get(KId));
+            protected override void PostSync(object data, NodeView ui) => Seen.Add("post " + data.Get(KId));
+        }
+
+        /// <summary>A blank prefab under "prefab/kind", as start/Host registers the base widgets; "$" in prefab info
+        /// stands for the prefix.</summary>
+        string Prefab(string kind, bool nodeView = false, string childName = null)
+        {
+            var go = new GameObject(_p + kind);
+            go.SetActive(false);
+            if (nodeView) go.AddComponent<NodeView>();
+            if (childName != null) new GameObject(childName).transform.SetParent(go.transform, false);
+            Resources.Register("prefab/" + _p + kind, go);
+            return _p + kind;
+        }
+
+        async Task<ReactUI> BuildUI(string prefabInfo, params IUISyncer[] syncers)
+        {
+            // The layer canvas and shadow UISyncer ask for by their plain ids, registered once for every test.
+            foreach (var id in new[] { "canvas", "shadow-ui" })
+                if (Resources.Load<GameObject>("prefab/" + id) == null) Resources.Register("prefab/" + id, new GameObject(id));
+            Resources.Register(_p + "info", new TextAsset(prefabInfo.Replace("$", _p)));
+            var resGame = new CachedResourceProvider(_loads);
+            var provider = new AddressablePrefabProvider();
+            await provider.Initialize(resGame, _p + "info");
+            var unityViewSyncer = new UnityViewSyncer(ResourceProviderBridge.CreateResourceProvider(resGame), _ => { }, _ => { },
+                _errors.Add, null, UnityViewSessionHub.CreateDefault());
+            return new ReactUI(new UISyncer<UnityView>(new UnityAdapter(), syncers, provider, new UnityView { Comp = _root }, null, unityViewSyncer),
+                _errors.Add, null);
+        }
+
+        IPersistentMap El(string kind, object id, params object[] more) =>
+            Clj.Map(new object[] { KType, Clj.Keyword(_p + kind), KId, id }.Concat(more).ToArray());
+
+        static Transform[] Kids(Transform t) => Enumerable.Range(0, t.childCount).Select(t.GetChild).ToArray();
+        static object[] Ids(Transform t) => Kids(t).Select(c => c.GetComponent<APrefabView>().ID).ToArray();
+
+        [Fact]
+        public async Task RenderBuildsTheComponentTreeAsViewsUnderTheRootCanvas()
+        {
+            Prefab("panel"); Prefab("box", childName: "Label");
+            var ui = await BuildUI("{:ui {}}");
+            IFn item = Clj.Fn(n => El("box", n, KPosition, Clj.Vector(n, 2, 0)));
+            ui.Render(Clj.Vector(Clj.Fn(() => El("panel", 0, KChildren, Clj.Vector(
+                El("box", 1, Clj.Keyword("components"), Clj.Vector(Clj.Vector(Clj.Keyword("name"), "Label",
+                    Clj.Keyword("comp", "game-object"), Clj.Map(KActive, false)))),
+                Clj.Vector(item, 7))))));
+
+            Assert.Empty(_errors);
+            var panel = Assert.Single(Kids(_root.transform));
+            Assert.Equal(new object[] { 1, 7 }, Ids(panel));
+            Assert.False(panel.GetChild(0).Find("Label").gameObject.activeSelf);
+            Assert.True(panel.GetChild(1).Find("Label").gameObject.activeSelf);
+            Assert.Equal(new Vector2(7, 2), (Vector2)panel.GetChild(1).localPosition);
+        }
+
+        [Fact]
+        public async Task RefreshReRendersWhenTheSystemStateChangesUpdatingAddingAndRemovingViews()
+        {
+            Prefab("panel"); Prefab("box"); Prefab("card");
+            var ui = await BuildUI("{:ui {}}");
+            // The reaction and system constructors UIContext hands the script side.
+            var context = UIContext.BuildContext().Get(Clj.Keyword("context"));
+            var system = (ReactAtom)((IFn)context.Get(Clj.Keyword("system-map->system"))).invoke(Clj.Map(KId, Clj.Vector(1, 2), KActive, 0));
+            var items = (IDeref)((IFn)context.Get(Clj.Keyword("make-reaction"))).invoke(system, Clj.Fn(s => s.Get(KId)), KId);
+            var renders = 0;
+            ui.Render(Clj.Vector(Clj.Fn(() =>
+            {
+                renders++;
+                return El("panel", 0, KChildren, Clj.Vector(((IEnumerable<object>)items.deref()).Select(n =>
+                    El((int)n < 0 ? "card" : "box", n, KPosition, Clj.Vector(n, 0, 0))).ToArray()));
+            })));
+            var panel = _root.transform.GetChild(0);
+            var first = Kids(panel);
+
+            system.reset(Clj.Map(KId, Clj.Vector(1, 2), KActive, 1)); // the query's result is unchanged
+            ui.Refresh();
+            Assert.Equal(1, renders);
+
+            system.reset(Clj.Map(KId, Clj.Vector(2, 3, 4)));
+            ui.Refresh();
+            Assert.Equal(2, renders);
+            Assert.Same(panel, _root.transform.GetChild(0));
+            Assert.Equal(new object[] { 2, 3, 4 }, Ids(panel));
+            Assert.Equal(first, Kids(panel).Take(2)); // matched by position, updated in place
+            Assert.Equal(3f, panel.GetChild(1).localPosition.x);
+
+            system.reset(Clj.Map(KId, Clj.Vector(2, -5)));
+            ui.Refresh();
+            Engine.Step();
+            Assert.Equal(new object[] { 2, -5 }, Ids(panel));
+            Assert.Same(first[0], panel.GetChild(0));
+            Assert.StartsWith(_p + "card", panel.GetChild(1).name); // another kind replaces the view in its place
+            Assert.False(first[1]);
+            Assert.Empty(_errors);
+        }
+
+        [Fact]
+        public async Task PrefabInstancesShareOneLoadedResourceReleasedWithTheLastAndUnmountDisposesTheViews()
+        {
+            string panel = Prefab("panel"), box = Prefab("box");
+            var ui = await BuildUI("{:ui {}}");
+            var shown = new ReactAtom(Clj.Vector(1, 2));
+            ui.Render(Clj.Vector(Clj.Fn(() => ((IReactSource)shown).DerefInWatcher() is IPersistentVector ids
+                ? El("panel", 0, KChildren, Clj.Vector(ids.CastEnumerable().Select(n => El("box", n)).ToArray()))
+                : null)));
+            Assert.Equal(1, _loads.Loads[box]);
+
+            shown.reset(Clj.Vector(1));
+            ui.Refresh();
+            Engine.Step();
+            Assert.Equal(0, _loads.Releases.GetValueOrDefault(box));
+
+            shown.reset(null); // the component renders nothing: its views go, and their prefabs with the last of them
+            ui.Refresh();
+            Engine.Step();
+            Assert.Equal(0, _root.transform.childCount);
+            Assert.Equal(1, _loads.Releases[box]);
+            Assert.Equal(1, _loads.Releases[panel]);
+
+            shown.reset(Clj.Vector(3));
+            ui.Refresh();
+            Assert.Equal(new object[] { 3 }, Ids(_root.transform.GetChild(0)));
+            Assert.Equal(2, _loads.Loads[box]);
+            Assert.Empty(_errors);
+        }
+
+        [Fact]
+        public void CachedProviderSharesAResourcePerDomainAndIdAndReleasesItWithTheLastHandle()
+        {
+            var id = Prefab("shared");
+            var cache = new CachedResourceProvider(_loads);
+            var a = cache.GetResource("prefab", id);
+            var b = cache.GetResource("prefab", id);
+            var other = cache.GetResource(null, id);
+            Assert.Equal(2, _loads.Loads[id]); // one per (domain, id)
+            Assert.Same(a.Resource<GameObject>(), b.Resource<GameObject>());
+            Assert.Null(other.Resource<GameObject>()); // no domain: the id alone is the address
+
+            a.Dispose();
+            a.Dispose(); // a handle releases once
+            Assert.Equal(0, _loads.Releases.GetValueOrDefault(id));
+            Assert.NotNull(b.Resource<GameObject>());
+            b.Dispose();
+            Assert.Equal(1, _loads.Releases[id]);
+
+            Assert.NotNull(cache.GetResource("prefab", id).Resource<GameObject>()); // loaded anew after the release
+            Assert.Equal(3, _loads.Loads[id]);
+        }
+
+        [Fact]
+        public void ReactionsRecomputeOnlyAfterAWatchedSourceChanges()
+        {
+            var atom = new ReactAtom(1);
+            var computed = 0;
+            var lazy = new ReactionLazy(Clj.Fn((a, b) => { computed++; return (int)((IReactSource)atom).DerefInWatcher() + (int)a + (int)b; }),
+                Clj.Vector(null, 10, 100));
+            Assert.Equal(111, lazy.deref());
+            Assert.Equal(111, lazy.deref());
+            atom.reset(atom.deref()); // the same value: no watcher is told
+            Assert.Equal(111, lazy.deref());
+            Assert.Equal(1, computed);
+
+            atom.reset(2);
+            Assert.Equal(1, computed); // lazy: nothing runs before the next deref
+            Assert.Equal(112, lazy.deref());
+            Assert.False(atom.compareAndSet(2, 3)); // another boxed 2: compared by reference
+            Assert.Equal(7, atom.swap(Clj.Fn((v, d) => (int)v + (int)d), 5));
+            Assert.Equal(117, lazy.deref());
+            Assert.Equal(3, computed);
+
+            var vector = Clj.Var("clojure.core", "vector"); // more than four arguments go through applyTo
+            Assert.True(Clj.Equiv(Clj.Vector(1, 2, 3, 4, 5, 6), new ReactionLazy(vector, Clj.Vector(vector, 1, 2, 3, 4, 5, 6)).deref()));
+
+            ReactionLazy self = null;
+            self = new ReactionLazy(Clj.Fn(() => self.deref()), null);
+            Assert.Contains("Can't watch self", Assert.ThrowsAny<Exception>(() => self.deref()).Message);
+        }
+
+        [Fact]
+        public async Task SyncersRunChildrenBeforeTheirParentsPostSyncAndEffectFailuresGoToTheHandler()
+        {
+            Prefab("wrap"); Prefab("node", nodeView: true); Prefab("bad");
+            var nodes = new NodeRecorder { Kind = _p + "node" };
+            var ui = await BuildUI("{:ui {}}", nodes, new NodeRecorder { Kind = _p + "bad" });
+            Assert.Contains("Missing component's fn", Assert.ThrowsAny<Exception>(() => ui.Render(Clj.Vector(1))).Message);
+            Assert.Contains("Missing entity-type", Assert.ThrowsAny<Exception>(() => ui.Render(Clj.Vector(Clj.Fn(() => Clj.Map(KId, 1))))).Message);
+
+            ui.Render(Clj.Vector(Clj.Fn(() => El("wrap", 0, KChildren, Clj.Vector(
+                El("node", 1, KChildren, Clj.Vector(El("node", 2), El("node", 3, KActive, false))))))));
+            Assert.Equal(new[] { "sync 1", "sync 2", "post 2", "sync 3", "post 3", "post 1" }, nodes.Seen);
+            var node1 = _root.transform.GetChild(0).GetChild(0);
+            Assert.Equal(new[] { true, false }, Kids(node1).Select(c => c.gameObject.activeSelf));
+            nodes.Seen.Clear();
+            ui.Refresh(); // nothing changed: only the post-syncs run again
+            Assert.Equal(new[] { "post 2", "post 3", "post 1" }, nodes.Seen);
+            Assert.Empty(_errors);
+
+            ui.Render(Clj.Vector(Clj.Fn(() => El("wrap", 0, KChildren, Clj.Vector(El("bad", 4), El("node", 5))))));
+            Assert.Contains(_errors, e => e.Message.Contains("Expected " + typeof(NodeView)));
+            Assert.Contains("sync 5", nodes.Seen);
+        }
+
+        [Fact]
+        public async Task ChildrenStackInDepthBySafetyRadiusAndTransparent3DGetsItsOwnCanvasLayer()
+        {
+            Prefab("root"); Prefab("a"); Prefab("b"); Prefab("m");
+            var ui = await BuildUI("{:ui {5 #{:$a} 3 #{:$b}} :transparent-3d {4 #{:$m}}}");
+            var count = new ReactAtom(4);
+            ui.Render(Clj.Vector(Clj.Fn(() => El("root", 0, Clj.Keyword("is-root"), true, KChildren, Clj.Vector(
+                new[] { El("a", 1), El("b", 2), El("m", 3), El("a", 4) }.Take((int)((IReactSource)count).DerefInWatcher()).ToArray())))));
+            var root = _root.transform.GetChild(0);
+            var views = Kids(root).Take(2).ToArray();
+            Assert.Equal(new[] { -5f, -13f }, views.Select(v => v.localPosition.z));
+
+            // The see-through model and the plain view after it each go into a new canvas layer.
+            Assert.Equal(4, root.childCount);
+            Transform layer3 = root.GetChild(2), layer4 = root.GetChild(3);
+            Assert.Equal(new object[] { 3 }, Ids(layer3));
+            Assert.Equal(new object[] { 4 }, Ids(layer4));
+            Assert.Equal(-20f, layer3.GetChild(0).localPosition.z);
+            Assert.Equal(-29f, layer4.GetChild(0).localPosition.z);
+
+            count.reset(3); // the last view goes, and its layer with it
+            ui.Refresh();
+            Engine.Step();
+            Assert.Equal(new[] { views[0], views[1], layer3 }, Kids(root));
+            Assert.Empty(_errors);
+        }
+
+        [Fact]
+        public async Task UnityViewMethodValuesApplyOncePerSession()
+        {
+            Prefab("box", childName: "Label");
+            var ui = await BuildUI("{:ui {}}");
+            var state = new ReactAtom(Clj.Vector(new object(), 1));
+            ui.Render(Clj.Vector(Clj.Fn(() =>
+            {
+                var s = (IPersistentVector)((IReactSource)state).DerefInWatcher();
+                return El("box", s.nth(1), Clj.Keyword("components"), Clj.Vector(Clj.Vector(Clj.Keyword("name"), "Label",
+                    Clj.Keyword("comp", "game-object"), Clj.Map(Clj.Keyword("method", "SetActive"),
+                        Clj.Map(Clj.Keyword("session"), s.nth(0), Clj.Keyword("method", "args"), Clj.Vector(false))))));
+            })));
+            var label = _root.transform.GetChild(0).Find("Label").gameObject;
+            Assert.False(label.activeSelf);
+
+            label.SetActive(true);
+            state.reset(Clj.Vector(((IPersistentVector)state.deref()).nth(0), 2)); // the same session
+            ui.Refresh();
+            Assert.Equal(2, _root.transform.GetChild(0).GetComponent<APrefabView>().ID);
+            Assert.True(label.activeSelf);
+
+            state.reset(Clj.Vector(new object(), 3));
+            ui.Refresh();
+            Assert.False(label.activeSelf);
+            Assert.Empty(_errors);
+        }
+    }
+}
