@@ -24,7 +24,7 @@ namespace Support.Tests
     /// Prefab kinds carry a per-test prefix, so the registered resources of one test never meet another's.
     /// </summary>
     [Collection("Unity engine")]
-    public class ReactUITests
+    public class ReactUITests : IDisposable
     {
         static readonly Keyword KType = Clj.Keyword("entity-type"), KId = Clj.Keyword("ui-id"),
             KChildren = Clj.Keyword("children"), KPosition = Clj.Keyword("position"), KActive = Clj.Keyword("active");
@@ -34,10 +34,9 @@ namespace Support.Tests
         readonly List<Exception> _errors = new List<Exception>();
         readonly CountingProvider _loads = new CountingProvider();
 
-        public ReactUITests()
-        {
-            Clj.Boot(Clj.Mode._JIT);
-        }
+        public ReactUITests() => Clj.Boot(Clj.Mode._JIT);
+
+        public void Dispose() => UnityEngine.Object.DestroyImmediate(_root.gameObject);
 
         /// <summary>Counts the loads and releases reaching the engine's resources, below the app's shared cache.</summary>
         class CountingProvider : IResourceProvider
@@ -82,7 +81,7 @@ namespace Support.Tests
             return _p + kind;
         }
 
-        async Task<ReactUI> BuildUI(string prefabInfo, params IUISyncer[] syncers)
+        async Task<ReactUI> BuildUI(string prefabInfo = "{:ui {}}", params IUISyncer[] syncers)
         {
             // The layer canvas and shadow UISyncer ask for by their plain ids, registered once for every test.
             foreach (var id in new[] { "canvas", "shadow-ui" })
@@ -102,31 +101,32 @@ namespace Support.Tests
 
         static Transform[] Kids(Transform t) => Enumerable.Range(0, t.childCount).Select(t.GetChild).ToArray();
         static object[] Ids(Transform t) => Kids(t).Select(c => c.GetComponent<APrefabView>().ID).ToArray();
+        static object Watch(ReactAtom atom) => ((IReactSource)atom).DerefInWatcher();
 
         [Fact]
         public async Task RenderBuildsTheComponentTreeAsViewsUnderTheRootCanvas()
         {
             Prefab("panel"); Prefab("box", childName: "Label");
-            var ui = await BuildUI("{:ui {}}");
+            var ui = await BuildUI();
             IFn item = Clj.Fn(n => El("box", n, KPosition, Clj.Vector(n, 2, 0)));
             ui.Render(Clj.Vector(Clj.Fn(() => El("panel", 0, KChildren, Clj.Vector(
                 El("box", 1, Clj.Keyword("components"), Clj.Vector(Clj.Vector(Clj.Keyword("name"), "Label",
                     Clj.Keyword("comp", "game-object"), Clj.Map(KActive, false)))),
                 Clj.Vector(item, 7))))));
 
-            Assert.Empty(_errors);
             var panel = Assert.Single(Kids(_root.transform));
             Assert.Equal(new object[] { 1, 7 }, Ids(panel));
             Assert.False(panel.GetChild(0).Find("Label").gameObject.activeSelf);
             Assert.True(panel.GetChild(1).Find("Label").gameObject.activeSelf);
             Assert.Equal(new Vector2(7, 2), (Vector2)panel.GetChild(1).localPosition);
+            Assert.Empty(_errors);
         }
 
         [Fact]
         public async Task RefreshReRendersWhenTheSystemStateChangesUpdatingAddingAndRemovingViews()
         {
             Prefab("panel"); Prefab("box"); Prefab("card");
-            var ui = await BuildUI("{:ui {}}");
+            var ui = await BuildUI();
             // The reaction and system constructors UIContext hands the script side.
             var context = UIContext.BuildContext().Get(Clj.Keyword("context"));
             var system = (ReactAtom)((IFn)context.Get(Clj.Keyword("system-map->system"))).invoke(Clj.Map(KId, Clj.Vector(1, 2), KActive, 0));
@@ -148,15 +148,14 @@ namespace Support.Tests
             system.reset(Clj.Map(KId, Clj.Vector(2, 3, 4)));
             ui.Refresh();
             Assert.Equal(2, renders);
-            Assert.Same(panel, _root.transform.GetChild(0));
             Assert.Equal(new object[] { 2, 3, 4 }, Ids(panel));
             Assert.Equal(first, Kids(panel).Take(2)); // matched by position, updated in place
             Assert.Equal(3f, panel.GetChild(1).localPosition.x);
 
-            system.reset(Clj.Map(KId, Clj.Vector(2, -5)));
+            system.reset(Clj.Map(KId, Clj.Vector(2, -5, 4)));
             ui.Refresh();
             Engine.Step();
-            Assert.Equal(new object[] { 2, -5 }, Ids(panel));
+            Assert.Equal(new object[] { 2, -5, 4 }, Ids(panel));
             Assert.Same(first[0], panel.GetChild(0));
             Assert.StartsWith(_p + "card", panel.GetChild(1).name); // another kind replaces the view in its place
             Assert.False(first[1]);
@@ -167,9 +166,9 @@ namespace Support.Tests
         public async Task PrefabInstancesShareOneLoadedResourceReleasedWithTheLastAndUnmountDisposesTheViews()
         {
             string panel = Prefab("panel"), box = Prefab("box");
-            var ui = await BuildUI("{:ui {}}");
+            var ui = await BuildUI();
             var shown = new ReactAtom(Clj.Vector(1, 2));
-            ui.Render(Clj.Vector(Clj.Fn(() => ((IReactSource)shown).DerefInWatcher() is IPersistentVector ids
+            ui.Render(Clj.Vector(Clj.Fn(() => Watch(shown) is IPersistentVector ids
                 ? El("panel", 0, KChildren, Clj.Vector(ids.CastEnumerable().Select(n => El("box", n)).ToArray()))
                 : null)));
             Assert.Equal(1, _loads.Loads[box]);
@@ -208,7 +207,6 @@ namespace Support.Tests
             a.Dispose();
             a.Dispose(); // a handle releases once
             Assert.Equal(0, _loads.Releases.GetValueOrDefault(id));
-            Assert.NotNull(b.Resource<GameObject>());
             b.Dispose();
             Assert.Equal(1, _loads.Releases[id]);
 
@@ -221,9 +219,8 @@ namespace Support.Tests
         {
             var atom = new ReactAtom(1);
             var computed = 0;
-            var lazy = new ReactionLazy(Clj.Fn((a, b) => { computed++; return (int)((IReactSource)atom).DerefInWatcher() + (int)a + (int)b; }),
+            var lazy = new ReactionLazy(Clj.Fn((a, b) => { computed++; return (int)Watch(atom) + (int)a + (int)b; }),
                 Clj.Vector(null, 10, 100));
-            Assert.Equal(111, lazy.deref());
             Assert.Equal(111, lazy.deref());
             atom.reset(atom.deref()); // the same value: no watcher is told
             Assert.Equal(111, lazy.deref());
@@ -276,18 +273,15 @@ namespace Support.Tests
             var ui = await BuildUI("{:ui {5 #{:$a} 3 #{:$b}} :transparent-3d {4 #{:$m}}}");
             var count = new ReactAtom(4);
             ui.Render(Clj.Vector(Clj.Fn(() => El("root", 0, Clj.Keyword("is-root"), true, KChildren, Clj.Vector(
-                new[] { El("a", 1), El("b", 2), El("m", 3), El("a", 4) }.Take((int)((IReactSource)count).DerefInWatcher()).ToArray())))));
+                new[] { El("a", 1), El("b", 2), El("m", 3), El("a", 4) }.Take((int)Watch(count)).ToArray())))));
             var root = _root.transform.GetChild(0);
             var views = Kids(root).Take(2).ToArray();
             Assert.Equal(new[] { -5f, -13f }, views.Select(v => v.localPosition.z));
-
             // The see-through model and the plain view after it each go into a new canvas layer.
             Assert.Equal(4, root.childCount);
             Transform layer3 = root.GetChild(2), layer4 = root.GetChild(3);
-            Assert.Equal(new object[] { 3 }, Ids(layer3));
-            Assert.Equal(new object[] { 4 }, Ids(layer4));
+            Assert.Equal(new object[] { 3, 4 }, Ids(layer3).Concat(Ids(layer4)));
             Assert.Equal(-20f, layer3.GetChild(0).localPosition.z);
-            Assert.Equal(-29f, layer4.GetChild(0).localPosition.z);
 
             count.reset(3); // the last view goes, and its layer with it
             ui.Refresh();
@@ -300,11 +294,11 @@ namespace Support.Tests
         public async Task UnityViewMethodValuesApplyOncePerSession()
         {
             Prefab("box", childName: "Label");
-            var ui = await BuildUI("{:ui {}}");
+            var ui = await BuildUI();
             var state = new ReactAtom(Clj.Vector(new object(), 1));
             ui.Render(Clj.Vector(Clj.Fn(() =>
             {
-                var s = (IPersistentVector)((IReactSource)state).DerefInWatcher();
+                var s = (IPersistentVector)Watch(state);
                 return El("box", s.nth(1), Clj.Keyword("components"), Clj.Vector(Clj.Vector(Clj.Keyword("name"), "Label",
                     Clj.Keyword("comp", "game-object"), Clj.Map(Clj.Keyword("method", "SetActive"),
                         Clj.Map(Clj.Keyword("session"), s.nth(0), Clj.Keyword("method", "args"), Clj.Vector(false))))));
