@@ -14,6 +14,7 @@ using Nornerio.UI.Unity.Addressable;
 using Nornerio.UI.Unity.Anim;
 using Nornerio.UI.Unity.BasicViews;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Support.Tests
@@ -30,7 +31,7 @@ namespace Support.Tests
             KChildren = Clj.Keyword("children"), KPosition = Clj.Keyword("position"), KActive = Clj.Keyword("active");
 
         readonly string _p = "rt" + Guid.NewGuid().ToString("N").Substring(0, 8) + "-";
-        readonly NodeView _root = new GameObject("RootCanvas").AddComponent<NodeView>();
+        readonly NodeView _root = new GameObject("RootCanvas", typeof(RectTransform)).AddComponent<NodeView>();
         readonly List<Exception> _errors = new List<Exception>();
         readonly CountingProvider _loads = new CountingProvider();
 
@@ -69,14 +70,14 @@ namespace Support.Tests
             protected override void PostSync(object data, NodeView ui) => Seen.Add("post " + data.Get(KId));
         }
 
-        /// <summary>A blank prefab under "prefab/kind", as start/Host registers the base widgets; "$" in prefab info
-        /// stands for the prefix.</summary>
+        /// <summary>A blank UI prefab under "prefab/kind", as start/Host registers the base widgets; "$" in prefab
+        /// info stands for the prefix.</summary>
         string Prefab(string kind, bool nodeView = false, string childName = null)
         {
-            var go = new GameObject(_p + kind);
+            var go = new GameObject(_p + kind, typeof(RectTransform));
             go.SetActive(false);
             if (nodeView) go.AddComponent<NodeView>();
-            if (childName != null) new GameObject(childName).transform.SetParent(go.transform, false);
+            if (childName != null) new GameObject(childName, typeof(RectTransform)).transform.SetParent(go.transform, false);
             Resources.Register("prefab/" + _p + kind, go);
             return _p + kind;
         }
@@ -118,7 +119,7 @@ namespace Support.Tests
             Assert.Equal(new object[] { 1, 7 }, Ids(panel));
             Assert.False(panel.GetChild(0).Find("Label").gameObject.activeSelf);
             Assert.True(panel.GetChild(1).Find("Label").gameObject.activeSelf);
-            Assert.Equal(new Vector2(7, 2), (Vector2)panel.GetChild(1).localPosition);
+            Assert.Equal(new Vector2(7, 2), ((RectTransform)panel.GetChild(1)).anchoredPosition);
             Assert.Empty(_errors);
         }
 
@@ -150,7 +151,7 @@ namespace Support.Tests
             Assert.Equal(2, renders);
             Assert.Equal(new object[] { 2, 3, 4 }, Ids(panel));
             Assert.Equal(first, Kids(panel).Take(2)); // matched by position, updated in place
-            Assert.Equal(3f, panel.GetChild(1).localPosition.x);
+            Assert.Equal(3f, ((RectTransform)panel.GetChild(1)).anchoredPosition.x);
 
             system.reset(Clj.Map(KId, Clj.Vector(2, -5, 4)));
             ui.Refresh();
@@ -315,6 +316,44 @@ namespace Support.Tests
             state.reset(Clj.Vector(new object(), 3));
             ui.Refresh();
             Assert.False(label.activeSelf);
+            Assert.Empty(_errors);
+        }
+
+        [Fact]
+        public async Task LayoutDataShapesTheRectAndALayoutGroupStopsChildrenStackingInDepth()
+        {
+            Prefab("list"); Prefab("a"); Prefab("b");
+            var ui = await BuildUI("{:ui {5 #{:$a} 3 #{:$b}}}");
+            var layout = new ReactAtom(Clj.Map(Clj.Keyword("child-layout"), Clj.Keyword("vertical"), Clj.Keyword("size-relation"),
+                Clj.Keyword("extend-spacing"), Clj.Keyword("spacing"), Clj.Vector(8), Clj.Keyword("padding"), Clj.Vector(1, 2, 3, 4),
+                Clj.Keyword("child-alignment"), Clj.Keyword("upper-center"), Clj.Keyword("anchor"), Clj.Vector(0.25, 0.5),
+                Clj.Keyword("pivot"), Clj.Vector(0, 1), Clj.Keyword("size"), Clj.Vector(100, 50)));
+            ui.Render(Clj.Vector(Clj.Fn(() => ((IPersistentMap)Watch(layout)).assoc(KType, Clj.Keyword(_p + "list"))
+                .assoc(KChildren, Clj.Vector(El("a", 2), El("b", 3))))));
+            var list = (RectTransform)_root.transform.GetChild(0);
+            Assert.Equal((new Vector2(0.25f, 0.5f), new Vector2(0.25f, 0.5f), new Vector2(0, 1), new Vector2(100, 50)),
+                (list.anchorMin, list.anchorMax, list.pivot, list.sizeDelta));
+            var group = list.GetComponent<VerticalLayoutGroup>();
+            Assert.Equal((8f, 1, 2, 3, 4, TextAnchor.UpperCenter), (group.spacing, group.padding.left, group.padding.right,
+                group.padding.top, group.padding.bottom, group.childAlignment));
+            Assert.Equal((false, false, true, true), (group.childControlHeight, group.childControlWidth,
+                group.childForceExpandHeight, group.childForceExpandWidth));
+            Assert.Equal(new[] { -5f, -3f }, Kids(list).Select(v => v.localPosition.z)); // laid out side by side
+
+            layout.reset(Clj.Map(Clj.Keyword("child-layout"), Clj.Keyword("grid"), Clj.Keyword("cell-size"), Clj.Vector(10, 20),
+                Clj.Keyword("grid-limit"), 3, Clj.Keyword("size-relation"), Clj.Keyword("extend-parent")));
+            ui.Refresh();
+            var grid = list.GetComponent<LayoutGroup>() as GridLayoutGroup;
+            Assert.Equal((new Vector2(10, 20), GridLayoutGroup.Constraint.FixedColumnCount, 3), (grid.cellSize, grid.constraint, grid.constraintCount));
+            Assert.Equal(ContentSizeFitter.FitMode.MinSize, list.GetComponent<ContentSizeFitter>().verticalFit);
+            Assert.Equal((Vector2.zero, Vector2.one), (list.anchorMin, list.anchorMax)); // no anchor: stretched
+
+            layout.reset(Clj.Map(Clj.Keyword("ignore-layout"), true));
+            ui.Refresh();
+            Assert.Null(list.GetComponent<LayoutGroup>());
+            Assert.Null(list.GetComponent<ContentSizeFitter>());
+            Assert.True(list.GetComponent<LayoutElement>().ignoreLayout);
+            Assert.Equal(new[] { -5f, -13f }, Kids(list).Select(v => v.localPosition.z));
             Assert.Empty(_errors);
         }
     }
