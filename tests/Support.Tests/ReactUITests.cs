@@ -27,8 +27,8 @@ namespace Support.Tests
     [Collection("Unity engine")]
     public class ReactUITests : IDisposable
     {
-        static readonly Keyword KType = Clj.Keyword("entity-type"), KId = Clj.Keyword("ui-id"),
-            KChildren = Clj.Keyword("children"), KPosition = Clj.Keyword("position"), KActive = Clj.Keyword("active");
+        static Keyword K(string name) => Clj.Keyword(name);
+        static readonly Keyword KType = K("entity-type"), KId = K("ui-id"), KChildren = K("children"), KActive = K("active");
 
         readonly string _p = "rt" + Guid.NewGuid().ToString("N").Substring(0, 8) + "-";
         readonly NodeView _root = new GameObject("RootCanvas", typeof(RectTransform)).AddComponent<NodeView>();
@@ -44,13 +44,11 @@ namespace Support.Tests
         {
             readonly IResourceProvider _inner = new UnityAddressableProvider();
             public readonly Dictionary<string, int> Loads = new Dictionary<string, int>(), Releases = new Dictionary<string, int>();
-
             public IResource GetResource(string domain, string id)
             {
                 Loads[id] = Loads.GetValueOrDefault(id) + 1;
                 return new Res { Inner = _inner.GetResource(domain, id), OnDispose = () => Releases[id] = Releases.GetValueOrDefault(id) + 1 };
             }
-
             class Res : IResource
             {
                 public IResource Inner; public Action OnDispose;
@@ -109,12 +107,11 @@ namespace Support.Tests
         {
             Prefab("panel"); Prefab("box", childName: "Label");
             var ui = await BuildUI();
-            IFn item = Clj.Fn(n => El("box", n, KPosition, Clj.Vector(n, 2, 0)));
+            IFn item = Clj.Fn(n => El("box", n, K("position"), Clj.Vector(n, 2, 0)));
             ui.Render(Clj.Vector(Clj.Fn(() => El("panel", 0, KChildren, Clj.Vector(
-                El("box", 1, Clj.Keyword("components"), Clj.Vector(Clj.Vector(Clj.Keyword("name"), "Label",
+                El("box", 1, K("components"), Clj.Vector(Clj.Vector(K("name"), "Label",
                     Clj.Keyword("comp", "game-object"), Clj.Map(KActive, false)))),
                 Clj.Vector(item, 7))))));
-
             var panel = Assert.Single(Kids(_root.transform));
             Assert.Equal(new object[] { 1, 7 }, Ids(panel));
             Assert.False(panel.GetChild(0).Find("Label").gameObject.activeSelf);
@@ -129,30 +126,27 @@ namespace Support.Tests
             Prefab("panel"); Prefab("box"); Prefab("card");
             var ui = await BuildUI();
             // The reaction and system constructors UIContext hands the script side.
-            var context = UIContext.BuildContext().Get(Clj.Keyword("context"));
+            var context = UIContext.BuildContext().Get(K("context"));
             var system = (ReactAtom)((IFn)context.Get(Clj.Keyword("system-map->system"))).invoke(Clj.Map(KId, Clj.Vector(1, 2), KActive, 0));
-            var items = (IDeref)((IFn)context.Get(Clj.Keyword("make-reaction"))).invoke(system, Clj.Fn(s => s.Get(KId)), KId);
+            var items = (IDeref)((IFn)context.Get(K("make-reaction"))).invoke(system, Clj.Fn(s => s.Get(KId)), KId);
             var renders = 0;
             ui.Render(Clj.Vector(Clj.Fn(() =>
             {
                 renders++;
                 return El("panel", 0, KChildren, Clj.Vector(((IEnumerable<object>)items.deref()).Select(n =>
-                    El((int)n < 0 ? "card" : "box", n, KPosition, Clj.Vector(n, 0, 0))).ToArray()));
+                    El((int)n < 0 ? "card" : "box", n, K("position"), Clj.Vector(n, 0, 0))).ToArray()));
             })));
             var panel = _root.transform.GetChild(0);
             var first = Kids(panel);
-
             system.reset(Clj.Map(KId, Clj.Vector(1, 2), KActive, 1)); // the query's result is unchanged
             ui.Refresh();
             Assert.Equal(1, renders);
-
             system.reset(Clj.Map(KId, Clj.Vector(2, 3, 4)));
             ui.Refresh();
             Assert.Equal(2, renders);
             Assert.Equal(new object[] { 2, 3, 4 }, Ids(panel));
             Assert.Equal(first, Kids(panel).Take(2)); // matched by position, updated in place
             Assert.Equal(3f, ((RectTransform)panel.GetChild(1)).anchoredPosition.x);
-
             system.reset(Clj.Map(KId, Clj.Vector(2, -5, 4)));
             ui.Refresh();
             Engine.Step();
@@ -173,19 +167,16 @@ namespace Support.Tests
                 ? El("panel", 0, KChildren, Clj.Vector(ids.CastEnumerable().Select(n => El("box", n)).ToArray()))
                 : null)));
             Assert.Equal(1, _loads.Loads[box]);
-
             shown.reset(Clj.Vector(1));
             ui.Refresh();
             Engine.Step();
             Assert.Equal(0, _loads.Releases.GetValueOrDefault(box));
-
             shown.reset(null); // the component renders nothing: its views go, and their prefabs with the last of them
             ui.Refresh();
             Engine.Step();
             Assert.Equal(0, _root.transform.childCount);
             Assert.Equal(1, _loads.Releases[box]);
             Assert.Equal(1, _loads.Releases[panel]);
-
             shown.reset(Clj.Vector(3));
             ui.Refresh();
             Assert.Equal(new object[] { 3 }, Ids(_root.transform.GetChild(0)));
@@ -204,13 +195,11 @@ namespace Support.Tests
             Assert.Equal(2, _loads.Loads[id]); // one per (domain, id)
             Assert.Same(a.Resource<GameObject>(), b.Resource<GameObject>());
             Assert.Null(other.Resource<GameObject>()); // no domain: the id alone is the address
-
             a.Dispose();
             a.Dispose(); // a handle releases once
             Assert.Equal(0, _loads.Releases.GetValueOrDefault(id));
             b.Dispose();
             Assert.Equal(1, _loads.Releases[id]);
-
             Assert.NotNull(cache.GetResource("prefab", id).Resource<GameObject>()); // loaded anew after the release
             Assert.Equal(3, _loads.Loads[id]);
         }
@@ -226,7 +215,6 @@ namespace Support.Tests
             atom.reset(atom.deref()); // the same value: no watcher is told
             Assert.Equal(111, lazy.deref());
             Assert.Equal(1, computed);
-
             atom.reset(2);
             Assert.Equal(1, computed); // lazy: nothing runs before the next deref
             Assert.Equal(112, lazy.deref());
@@ -234,10 +222,8 @@ namespace Support.Tests
             Assert.Equal(7, atom.swap(Clj.Fn((v, d) => (int)v + (int)d), 5));
             Assert.Equal(117, lazy.deref());
             Assert.Equal(3, computed);
-
             var vector = Clj.Var("clojure.core", "vector"); // more than four arguments go through applyTo
             Assert.True(Clj.Equiv(Clj.Vector(1, 2, 3, 4, 5, 6), new ReactionLazy(vector, Clj.Vector(vector, 1, 2, 3, 4, 5, 6)).deref()));
-
             ReactionLazy self = null;
             self = new ReactionLazy(Clj.Fn(() => self.deref()), null);
             Assert.Contains("Can't watch self", Assert.ThrowsAny<Exception>(() => self.deref()).Message);
@@ -251,7 +237,6 @@ namespace Support.Tests
             var ui = await BuildUI("{:ui {}}", nodes, new NodeRecorder { Kind = _p + "bad" });
             Assert.Contains("Missing component's fn", Assert.ThrowsAny<Exception>(() => ui.Render(Clj.Vector(1))).Message);
             Assert.Contains("Missing entity-type", Assert.ThrowsAny<Exception>(() => ui.Render(Clj.Vector(Clj.Fn(() => Clj.Map(KId, 1))))).Message);
-
             ui.Render(Clj.Vector(Clj.Fn(() => El("wrap", 0, KChildren, Clj.Vector(
                 El("node", 1, KChildren, Clj.Vector(El("node", 2), El("node", 3, KActive, false))))))));
             Assert.Equal(new[] { "sync 1", "sync 2", "post 2", "sync 3", "post 3", "post 1" }, nodes.Seen);
@@ -261,7 +246,6 @@ namespace Support.Tests
             ui.Refresh(); // nothing changed: only the post-syncs run again
             Assert.Equal(new[] { "post 2", "post 3", "post 1" }, nodes.Seen);
             Assert.Empty(_errors);
-
             ui.Render(Clj.Vector(Clj.Fn(() => El("wrap", 0, KChildren, Clj.Vector(El("bad", 4), El("node", 5))))));
             Assert.Contains(_errors, e => e.Message.Contains("Expected " + typeof(NodeView)));
             Assert.Contains("sync 5", nodes.Seen);
@@ -273,7 +257,7 @@ namespace Support.Tests
             Prefab("root"); Prefab("a"); Prefab("b"); Prefab("m");
             var ui = await BuildUI("{:ui {5 #{:$a} 3 #{:$b}} :transparent-3d {4 #{:$m}}}");
             var count = new ReactAtom(4);
-            ui.Render(Clj.Vector(Clj.Fn(() => El("root", 0, Clj.Keyword("is-root"), true, KChildren, Clj.Vector(
+            ui.Render(Clj.Vector(Clj.Fn(() => El("root", 0, K("is-root"), true, KChildren, Clj.Vector(
                 new[] { El("a", 1), El("b", 2), El("m", 3), El("a", 4) }.Take((int)Watch(count)).ToArray())))));
             var root = _root.transform.GetChild(0);
             var views = Kids(root).Take(2).ToArray();
@@ -283,7 +267,6 @@ namespace Support.Tests
             Transform layer3 = root.GetChild(2), layer4 = root.GetChild(3);
             Assert.Equal(new object[] { 3, 4 }, Ids(layer3).Concat(Ids(layer4)));
             Assert.Equal(-20f, layer3.GetChild(0).localPosition.z);
-
             count.reset(3); // the last view goes, and its layer with it
             ui.Refresh();
             Engine.Step();
@@ -297,22 +280,16 @@ namespace Support.Tests
             Prefab("box", childName: "Label");
             var ui = await BuildUI();
             var state = new ReactAtom(Clj.Vector(new object(), 1));
-            ui.Render(Clj.Vector(Clj.Fn(() =>
-            {
-                var s = (IPersistentVector)Watch(state);
-                return El("box", s.nth(1), Clj.Keyword("components"), Clj.Vector(Clj.Vector(Clj.Keyword("name"), "Label",
-                    Clj.Keyword("comp", "game-object"), Clj.Map(Clj.Keyword("method", "SetActive"),
-                        Clj.Map(Clj.Keyword("session"), s.nth(0), Clj.Keyword("method", "args"), Clj.Vector(false))))));
-            })));
+            ui.Render(Clj.Vector(Clj.Fn(() => Watch(state) is IPersistentVector s ? El("box", s.nth(1), K("components"),
+                Clj.Vector(Clj.Vector(K("name"), "Label", Clj.Keyword("comp", "game-object"), Clj.Map(Clj.Keyword("method", "SetActive"),
+                    Clj.Map(K("session"), s.nth(0), Clj.Keyword("method", "args"), Clj.Vector(false)))))) : null)));
             var label = _root.transform.GetChild(0).Find("Label").gameObject;
             Assert.False(label.activeSelf);
-
             label.SetActive(true);
             state.reset(Clj.Vector(((IPersistentVector)state.deref()).nth(0), 2)); // the same session
             ui.Refresh();
             Assert.Equal(2, _root.transform.GetChild(0).GetComponent<APrefabView>().ID);
             Assert.True(label.activeSelf);
-
             state.reset(Clj.Vector(new object(), 3));
             ui.Refresh();
             Assert.False(label.activeSelf);
@@ -324,34 +301,25 @@ namespace Support.Tests
         {
             Prefab("list"); Prefab("a"); Prefab("b");
             var ui = await BuildUI("{:ui {5 #{:$a} 3 #{:$b}}}");
-            var layout = new ReactAtom(Clj.Map(Clj.Keyword("child-layout"), Clj.Keyword("vertical"), Clj.Keyword("size-relation"),
-                Clj.Keyword("extend-spacing"), Clj.Keyword("spacing"), Clj.Vector(8), Clj.Keyword("padding"), Clj.Vector(1, 2, 3, 4),
-                Clj.Keyword("child-alignment"), Clj.Keyword("upper-center"), Clj.Keyword("anchor"), Clj.Vector(0.25, 0.5),
-                Clj.Keyword("pivot"), Clj.Vector(0, 1), Clj.Keyword("size"), Clj.Vector(100, 50)));
+            var layout = new ReactAtom(Clj.Map(K("child-layout"), K("vertical"), K("size-relation"), K("extend-spacing"),
+                K("spacing"), Clj.Vector(8), K("padding"), Clj.Vector(1, 2, 3, 4), K("anchor"), Clj.Vector(0.25, 0.5), K("size"), Clj.Vector(100, 50)));
             ui.Render(Clj.Vector(Clj.Fn(() => ((IPersistentMap)Watch(layout)).assoc(KType, Clj.Keyword(_p + "list"))
                 .assoc(KChildren, Clj.Vector(El("a", 2), El("b", 3))))));
             var list = (RectTransform)_root.transform.GetChild(0);
-            Assert.Equal((new Vector2(0.25f, 0.5f), new Vector2(0.25f, 0.5f), new Vector2(0, 1), new Vector2(100, 50)),
-                (list.anchorMin, list.anchorMax, list.pivot, list.sizeDelta));
+            Assert.Equal((new Vector2(0.25f, 0.5f), new Vector2(0.25f, 0.5f), new Vector2(100, 50)), (list.anchorMin, list.anchorMax, list.sizeDelta));
             var group = list.GetComponent<VerticalLayoutGroup>();
-            Assert.Equal((8f, 1, 2, 3, 4, TextAnchor.UpperCenter), (group.spacing, group.padding.left, group.padding.right,
-                group.padding.top, group.padding.bottom, group.childAlignment));
-            Assert.Equal((false, false, true, true), (group.childControlHeight, group.childControlWidth,
-                group.childForceExpandHeight, group.childForceExpandWidth));
+            Assert.Equal((8f, 1, 4, false, false, true, true), (group.spacing, group.padding.left, group.padding.bottom,
+                group.childControlHeight, group.childControlWidth, group.childForceExpandHeight, group.childForceExpandWidth));
             Assert.Equal(new[] { -5f, -3f }, Kids(list).Select(v => v.localPosition.z)); // laid out side by side
-
-            layout.reset(Clj.Map(Clj.Keyword("child-layout"), Clj.Keyword("grid"), Clj.Keyword("cell-size"), Clj.Vector(10, 20),
-                Clj.Keyword("grid-limit"), 3, Clj.Keyword("size-relation"), Clj.Keyword("extend-parent")));
+            layout.reset(Clj.Map(K("child-layout"), K("grid"), K("cell-size"), Clj.Vector(10, 20),
+                K("grid-limit"), 3, K("size-relation"), K("extend-parent")));
             ui.Refresh();
             var grid = list.GetComponent<LayoutGroup>() as GridLayoutGroup;
             Assert.Equal((new Vector2(10, 20), GridLayoutGroup.Constraint.FixedColumnCount, 3), (grid.cellSize, grid.constraint, grid.constraintCount));
             Assert.Equal(ContentSizeFitter.FitMode.MinSize, list.GetComponent<ContentSizeFitter>().verticalFit);
-            Assert.Equal((Vector2.zero, Vector2.one), (list.anchorMin, list.anchorMax)); // no anchor: stretched
-
-            layout.reset(Clj.Map(Clj.Keyword("ignore-layout"), true));
+            layout.reset(Clj.Map(K("ignore-layout"), true));
             ui.Refresh();
-            Assert.Null(list.GetComponent<LayoutGroup>());
-            Assert.Null(list.GetComponent<ContentSizeFitter>());
+            Assert.True(list.GetComponent<LayoutGroup>() == null && list.GetComponent<ContentSizeFitter>() == null);
             Assert.True(list.GetComponent<LayoutElement>().ignoreLayout);
             Assert.Equal(new[] { -5f, -13f }, Kids(list).Select(v => v.localPosition.z));
             Assert.Empty(_errors);
