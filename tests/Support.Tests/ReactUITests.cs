@@ -324,5 +324,29 @@ namespace Support.Tests
             Assert.Equal(new[] { -5f, -13f }, Kids(list).Select(v => v.localPosition.z));
             Assert.Empty(_errors);
         }
+
+        [Fact]
+        public async Task AViewsImageHoldsItsSpriteUntilReplacedOrTheViewGoes()
+        {
+            var icon = Prefab("icon", childName: "Pic");
+            Resources.Load<GameObject>("prefab/" + icon).transform.Find("Pic").gameObject.AddComponent<Image>();
+            var sprites = new[] { "star", "moon" }.ToDictionary(n => n, n => Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero));
+            foreach (var e in sprites) Resources.Register("icons/" + _p + e.Key, e.Value);
+            var ui = await BuildUI();
+            var shown = new ReactAtom("star");
+            ui.Render(Clj.Vector(Clj.Fn(() => Watch(shown) is string name ? El("icon", 1, K("components"), Clj.Vector(Clj.Vector(K("name"), "Pic",
+                Clj.Keyword("comp", "image"), Clj.Map(K("image"), Clj.Keyword("icons", _p + name))))) : null)));
+            var pic = _root.transform.GetChild(0).Find("Pic").GetComponent<Image>();
+            Assert.Same(sprites["star"], pic.sprite);
+            shown.reset("moon");
+            ui.Refresh();
+            Assert.Same(sprites["moon"], pic.sprite);
+            Assert.Equal((1, 0), (_loads.Releases.GetValueOrDefault(_p + "star"), _loads.Releases.GetValueOrDefault(_p + "moon")));
+            shown.reset(null);
+            ui.Refresh();
+            Engine.Step();
+            Assert.Equal((1, 1), (_loads.Releases.GetValueOrDefault(_p + "star"), _loads.Releases.GetValueOrDefault(_p + "moon")));
+            Assert.Empty(_errors);
+        }
     }
 }
