@@ -86,6 +86,8 @@ namespace Support.Tests
             foreach (var id in new[] { "canvas", "shadow-ui" })
                 if (Resources.Load<GameObject>("prefab/" + id) == null) Resources.Register("prefab/" + id, new GameObject(id));
             Resources.Register(_p + "info", new TextAsset(prefabInfo.Replace("$", _p)));
+            // As UIContext.BuildReactUI: the game's cached provider (IntegratedResourceProvider's, over a counting one), the
+            // addressable prefabs, the image bridge and the shared-session unity-view syncer as the default.
             var resGame = new CachedResourceProvider(_loads);
             var provider = new AddressablePrefabProvider();
             await provider.Initialize(resGame, _p + "info");
