@@ -26,6 +26,7 @@ using Unit = Components.Game.MatchThree.Config.CountDownConfig.CountDownUnitConf
 
 namespace Support.Tests
 {
+    [Collection("Unity engine")]
     public class MatchThreeTests
     {
         // y 0 is the top row; a drag of (3,3) to the left lines up three 5s on the bottom row.

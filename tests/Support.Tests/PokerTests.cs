@@ -17,6 +17,7 @@ using static ChinesePokerAI.TCardNo;
 
 namespace Support.Tests
 {
+    [Collection("Unity engine")]
     public class PokerTests
     {
         class FlatMesh : MonoBehaviour, ICardMeshHelper
