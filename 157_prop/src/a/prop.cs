@@ -1,11 +1,100 @@
 /// <summary>
+/// The context's :prop: the prop of an id as the operations check and answer it, with its status
+/// at now and its :prop/seed reference replaced by the seed entity; nil when the db has no such prop.
+/// </summary>
+public class ContextPropFn : clojure.lang.AFunction {
+
+internal static  clojure.lang.Keyword PropIdKey;
+internal static  clojure.lang.Var FillPropVar;
+internal static  clojure.lang.Var ExtractPropSeedVar;
+internal  object entity = null;
+internal  object now = null;
+
+static ContextPropFn () {
+PropIdKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern("prop", "id"));
+FillPropVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.core", "fill-prop"));
+ExtractPropSeedVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.operations", "extract-prop-seed"));
+}
+
+
+public ContextPropFn() {
+}
+
+public override  object invoke (object id) {
+object prop = ((clojure.lang.IFn)entity).invoke((object)clojure.lang.RT.vector(PropIdKey, id));
+return (((prop is bool) ? (bool)prop : prop != null))?((clojure.lang.IFn)(object)(ExtractPropSeedVar.getRawRoot())).invoke(((clojure.lang.IFn)(object)(FillPropVar.getRawRoot())).invoke(prop, null, now), entity):null;
+}
+
+public override  bool HasArity (int d) {
+if (d != 1)
+return false;
+return true;
+}
+}
+
+/// <summary>
+/// The context's :user/info: the user entity of a name (its balance, gems and stores), which
+/// always carries :user/name, also for a user the db holds nothing of yet.
+/// </summary>
+public class ContextUserInfoFn : clojure.lang.AFunction {
+
+internal static  clojure.lang.Keyword UserNameKey;
+internal static  clojure.lang.Var AssocVar;
+internal  object entity = null;
+
+static ContextUserInfoFn () {
+UserNameKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern("user", "name"));
+AssocVar = (clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "assoc"));
+}
+
+
+public ContextUserInfoFn() {
+}
+
+public override  object invoke (object username) {
+return ((clojure.lang.IFn)(object)(AssocVar.getRawRoot())).invoke(((clojure.lang.IFn)entity).invoke((object)clojure.lang.RT.vector(UserNameKey, username)), (object)(UserNameKey), username);
+}
+
+public override  bool HasArity (int d) {
+if (d != 1)
+return false;
+return true;
+}
+}
+
+/// <summary>
+/// The context's :uuid-f, which seed->prop calls for the id of each prop it builds.
+/// </summary>
+public class ContextUuidFn : clojure.lang.AFunction {
+
+public ContextUuidFn() {
+}
+
+public override  object invoke () {
+return (object)System.Guid.NewGuid();
+}
+
+public override  bool HasArity (int d) {
+if (d != 0)
+return false;
+return true;
+}
+}
+
+/// <summary>
 /// The system's :context-fn. Each call builds a fresh context over the db atom's current value at
-/// the current time, and keeps :db-conn and :now in it, which db/effect reads back.
+/// the current time (epoch milliseconds, as the props' times and :system/now are kept), and keeps
+/// :db-conn and :now in it, which db/effect reads back; it adds what the operations read besides
+/// the db lookups: :prop, :user/info and :uuid-f.
 /// </summary>
 public class SystemContextFn : clojure.lang.AFunction {
 
 internal static  clojure.lang.Keyword NowKey;
 internal static  clojure.lang.Keyword DbConnKey;
+internal static  clojure.lang.Keyword EntityKey;
+internal static  clojure.lang.Keyword PropKey;
+internal static  clojure.lang.Keyword UserInfoKey;
+internal static  clojure.lang.Keyword UuidFKey;
 internal static  clojure.lang.Var ContextVar;
 internal static  clojure.lang.Var AssocVar;
 internal  object db_conn = null;
@@ -13,6 +102,10 @@ internal  object db_conn = null;
 static SystemContextFn () {
 NowKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "now"));
 DbConnKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "db-conn"));
+EntityKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "entity"));
+PropKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "prop"));
+UserInfoKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern("user", "info"));
+UuidFKey = (clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "uuid-f"));
 ContextVar = (clojure.lang.Var)(clojure.lang.RT.var("nornerio.prop.db", "context"));
 AssocVar = (clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "assoc"));
 }
@@ -22,9 +115,10 @@ public SystemContextFn() {
 }
 
 public override  object invoke () {
-object now = (object)System.DateTime.Now;
+object now = (object)System.DateTimeOffset.Now.ToUnixTimeMilliseconds();
 object ctx = ((clojure.lang.IFn)(object)(ContextVar.getRawRoot())).invoke((object)((clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(DbConnKey, db_conn, NowKey, now)));
-return ((clojure.lang.IFn)(object)(AssocVar.getRawRoot())).invoke(ctx, (object)(DbConnKey), db_conn, (object)(NowKey), now);
+object entity = clojure.lang.RT.get(ctx, (object)(EntityKey));
+return ((clojure.lang.IFn)(object)(AssocVar.getRawRoot())).invoke(ctx, (object)(DbConnKey), db_conn, (object)(NowKey), now, (object)(PropKey), (object)new ContextPropFn(){ entity=entity, now=now}, (object)(UserInfoKey), (object)new ContextUserInfoFn(){ entity=entity}, (object)(UuidFKey), (object)new ContextUuidFn());
 }
 
 public override  bool HasArity (int d) {

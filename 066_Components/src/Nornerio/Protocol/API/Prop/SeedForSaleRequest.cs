@@ -13,7 +13,7 @@ namespace Nornerio.Protocol.API.Prop
     public class SeedForSaleRequest : APullRequest, ITypedDataResponse<PropertySeed[]>
     {
         public SeedForSaleRequest(Uri requestUri, Edn whereCondition, Edn.EVector body, string token, AcceptType acceptType)
-            : base(requestUri, Edn.Kw("seed", "for-sale") as Edn.EKeyword, Edn.MapOf(Tuple.Create(Edn.Kw("seed", "where"), whereCondition)) as Edn.EMap, body, token, acceptType)
+            : base(requestUri, Edn.Kw("seed", "for-sale") as Edn.EKeyword, Edn.MapOf(Tuple.Create(Edn.Kw("seed", "selector"), whereCondition)) as Edn.EMap, body, token, acceptType)
         {
         }
     }
