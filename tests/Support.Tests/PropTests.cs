@@ -6,9 +6,12 @@ using System.Text;
 using System.Threading.Tasks;
 using clojure.lang;
 using Components;
+using Components.DataCenter;
 using Components.LocalEventSystem;
 using Components.PropSystem;
 using GameBase;
+using Nornerio.CoreData.Prop;
+using Nornerio.CoreData.User;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Pattern.Extends;
@@ -32,7 +35,7 @@ namespace Support.Tests
         static readonly string Dir = Path.Combine(Path.GetTempPath(), "prop-" + Guid.NewGuid().ToString("N"));
         static readonly string DbFile = Path.Combine(Dir, ExtendProp.DefaultDBFilename);
         static readonly Uri Local = new Uri("local://prop.service.example/newprop/");
-        static readonly List<LocalEventPublishTopicEvent> Published = new();
+        static readonly List<object> Published = new();
 
         static PropTests()
         {
@@ -51,8 +54,8 @@ namespace Support.Tests
 
         class Recorder : ISubscriber
         {
-            public Task HandleTopic(object topic) { lock (Published) Published.Add((LocalEventPublishTopicEvent)topic); return Task.CompletedTask; }
-            public IEnumerable<Type> GetSupportTopics() => new[] { typeof(LocalEventPublishTopicEvent) };
+            public Task HandleTopic(object topic) { lock (Published) Published.Add(topic); return Task.CompletedTask; }
+            public IEnumerable<Type> GetSupportTopics() => new[] { typeof(LocalEventPublishTopicEvent), typeof(NewPropEvent) };
         }
 
         static object Req(string edn) => ExtendProp.Request(Clj.Read(edn));
@@ -128,7 +131,7 @@ namespace Support.Tests
             Assert.Empty(Seq(Useable("cal")));
 
             // The log handler tells the local event system of the buy.
-            var record = Published.Last(e => Equals(RT.get(e.Record, Kw(null, "prop-id")), id.ToString())).Record;
+            var record = Published.OfType<LocalEventPublishTopicEvent>().Last(e => Equals(RT.get(e.Record, Kw(null, "prop-id")), id.ToString())).Record;
             Assert.Equal(Kw("prop", "buy"), RT.get(record, Kw(null, "op-name")));
             Assert.Equal("bea", RT.get(record, Kw(null, "username")));
             Assert.Equal("buy-1", RT.get(record, Kw(null, "seed-id")));
@@ -158,7 +161,7 @@ namespace Support.Tests
             Assert.Equal(2L, Get(Req(@"{:op/name :user/info :target/user ""cat""}"), "user", "gem"));
 
             // The prop-use records that start the local tasks.
-            var record = Published.Last(e => Equals(RT.get(e.Record, Kw(null, "prop-id")), box.ToString()));
+            var record = Published.OfType<LocalEventPublishTopicEvent>().Last(e => Equals(RT.get(e.Record, Kw(null, "prop-id")), box.ToString()));
             Assert.Equal(Kw(null, "prop-use"), record.Topic);
             Assert.Equal("use-box", RT.get(record.Record, Kw(null, "seed-id")));
 
@@ -241,6 +244,30 @@ namespace Support.Tests
             Assert.Equal(new object[] { id }, Seq(Useable("hal")).Select(p => Get(p, "prop", "id")));
             Use("hal", id);
             Assert.Equal(1L, Get(Req(@"{:op/name :user/info :target/user ""hal""}"), "user", "gem"));
+        }
+
+        [Fact]
+        public void TheLocalStoreAnnouncesAPropOnlyWhenItIsNewOrChangedHands()
+        {
+            var services = new PropServices(App.database);
+            var local = services.Get(PropServiceId.Local);
+            int Announced() { lock (Published) return Published.OfType<NewPropEvent>().Count(e => e.Prop.propId == "st-1"); }
+            Property Owned(string user) => new Property { propId = "st-1", owner = new UserPropInfo { userName = user } };
+
+            local.WriteToDB(Owned("ivy"), PropSource.Sync);
+            local.WriteToDB(Owned("ivy"), PropSource.Sync);
+            Assert.Equal(1, Announced());
+            local.WriteToDB(Owned("jon"), PropSource.Sync);
+            local.WriteToDB(Owned("jon"), null);
+            Assert.Equal(2, Announced());
+            Assert.Same(local, services.GetByPropId("st-1"));
+            Assert.Same(services.Default, services.GetByPropId("st-none"));
+
+            local.WriteSeedsForSaleForCurrentUserToDB(new[] { new PropertySeed { seedId = "st-a" }, null });
+            local.WriteSeedsForSaleForCurrentUserToDB(new[] { new PropertySeed { seedId = "st-b" } });
+            local.WriteSeedsForSaleForCurrentUserToDB(new PropertySeed[0]);
+            Assert.Null(local.Database.Seeds["st-a"]);
+            Assert.Equal("st-b", Assert.Single(local.Database.SeedsForSale).seedId);
         }
     }
 }
