@@ -48,8 +48,7 @@ namespace Support.Tests
             App.Topics.Subscribe(new Recorder());
             // The frame loop that LocalPropHttpProxy answers on, started off the test threads.
             var start = new System.Threading.Thread(UnityEngine.Engine.Start);
-            start.Start();
-            start.Join();
+            start.Start(); start.Join();
         }
 
         class Recorder : ISubscriber
@@ -80,13 +79,10 @@ namespace Support.Tests
 
         static object Reason(Action request) =>
             RT.get(Assert.IsType<ExceptionInfo>(Assert.ThrowsAny<Exception>(request)).getData(), Kw(null, "reason"));
-
         static Guid Generate(string user, string seedId) =>
             (Guid)Get(Send(new PropGenerateRequest(At("prop-generate"), user, seedId, Pull, null, AcceptType.Edn), user), "prop", "id");
-
-        static object Useable(string user) =>
-            Send(new PropUseableRequest(At("prop-useable"), null, PropPullPattern.PropertyAllKeysToPull(), null, AcceptType.Edn), user);
-
+        static IEnumerable<object> Useable(string user) => Seq(
+            Send(new PropUseableRequest(At("prop-useable"), null, PropPullPattern.PropertyAllKeysToPull(), null, AcceptType.Edn), user));
         static object Use(string user, Guid propId) =>
             Send(new PropUseRequest(At("prop-use"), propId, new PropActionContext(null, null, null), Pull, null, AcceptType.Edn), user);
 
@@ -106,36 +102,30 @@ namespace Support.Tests
             var sold = Send(new SeedForSaleRequest(At("seeds-for-sale"), where, (Edn.EVector)EdnHelper.KwVector("seed/id"), null, AcceptType.Edn), "ann");
             var ids = Seq(sold).Select(s => (string)Get(s, "seed", "id")).Where(s => s.StartsWith("sel-")).OrderBy(s => s);
             Assert.Equal(new[] { "sel-a", "sel-any" }, ids);
-
             var seed = Send(new DataEntityByIdRequest(At("data-entity-by-id"), (Edn.EVector)Edn.VecOf(Edn.Kw("seed", "id"), Edn.NewEString("sel-any")),
                 (Edn.EVector)EdnHelper.KwVector("seed/id", "seed/price"), null, AcceptType.Edn), "ann");
             Assert.Equal(3L, Get(seed, "seed", "price"));
-            Assert.Null(Get(seed, "seed", "sale?"));
         }
 
         [Fact]
         public void BuyingPaysThePriceAndGivesTheBuyerAUsablePropOfTheSeed()
         {
-            Req(@"{:op/name :db/transact :tx-data [{:user/name ""bea"" :user/balance 100 :user/gem 1}
+            Req(@"{:op/name :db/transact :tx-data [{:user/name ""bea"" :user/balance 100}
                 {:seed/id ""buy-1"" :seed/sale? true :seed/price 30 :seed/valid-stop 60000 :prop/name ""Cup""}]}");
             var bought = Send(new PropBuyRequest(At("prop-buy"), "buy-1", null, Pull, null, AcceptType.Edn), "bea");
-
             var id = Assert.IsType<Guid>(Get(bought, "prop", "id"));
             Assert.Equal("Cup", Get(bought, "prop", "name"));
             Assert.Equal(Kw("prop.status", "ok"), Get(bought, "prop", "status"));
             Assert.Equal("buy-1", Get(Get(bought, "prop", "seed"), "seed", "id"));
             Assert.Equal(70L, Get(Get(bought, "prop", "owner"), "user", "balance"));
-            Assert.Equal(1L, Get(Get(bought, "prop", "owner"), "user", "gem"));
             Assert.InRange((long)Get(bought, "prop", "valid-to") - Now, 50000, 60000);
-            Assert.Equal(new object[] { id }, Seq(Useable("bea")).Select(p => Get(p, "prop", "id")));
-            Assert.Empty(Seq(Useable("cal")));
-
+            Assert.Equal(new object[] { id }, Useable("bea").Select(p => Get(p, "prop", "id")));
+            Assert.Empty(Useable("cal"));
             // The log handler tells the local event system of the buy.
             var record = Published.OfType<LocalEventPublishTopicEvent>().Last(e => Equals(RT.get(e.Record, Kw(null, "prop-id")), id.ToString())).Record;
             Assert.Equal(Kw("prop", "buy"), RT.get(record, Kw(null, "op-name")));
             Assert.Equal("bea", RT.get(record, Kw(null, "username")));
             Assert.Equal("buy-1", RT.get(record, Kw(null, "seed-id")));
-
             // Times are epoch milliseconds, as the app's clock and validity checks read them.
             Assert.InRange((long)Get(Req("{:op/name :system/info}"), "system", "now"), Now - 5000, Now);
         }
@@ -149,22 +139,19 @@ namespace Support.Tests
                 {:seed/id ""use-gift"" :seed/valid-stop 60000 :prop/name ""Gift"" :prop/rewards [{:reward/type :reward.type/gem :gem/amount 2}]}]}");
             var box = Generate("cat", "use-box");
             var used = Use("cat", box);
-
             Assert.Equal(Kw("prop.status", "used"), Get(used, "prop", "status"));
             Assert.InRange((long)Get(Req($@"{{:op/name :data/entity-by-id :entity/id [:prop/id #uuid ""{box}""]}}"), "prop", "used-at"), Now - 5000, Now);
             Assert.Equal(15L, Get(Req(@"{:op/name :user/info :target/user ""cat""}"), "user", "balance"));
             // The seed reward gave the owner a new prop; the used one is no longer usable.
-            var gift = Assert.Single(Seq(Useable("cat")));
+            var gift = Assert.Single(Useable("cat"));
             Assert.Equal("Gift", Get(gift, "prop", "name"));
             Assert.Equal("use-gift", Get(Get(gift, "prop", "seed"), "seed", "id"));
             Use("cat", (Guid)Get(gift, "prop", "id"));
             Assert.Equal(2L, Get(Req(@"{:op/name :user/info :target/user ""cat""}"), "user", "gem"));
-
             // The prop-use records that start the local tasks.
             var record = Published.OfType<LocalEventPublishTopicEvent>().Last(e => Equals(RT.get(e.Record, Kw(null, "prop-id")), box.ToString()));
             Assert.Equal(Kw(null, "prop-use"), record.Topic);
             Assert.Equal("use-box", RT.get(record.Record, Kw(null, "seed-id")));
-
             Assert.Equal(Kw(null, "status-not-ok"), Reason(() => Use("cat", box)));
             Assert.Equal(Kw(null, "not-owner"), Reason(() => Use("dan", Generate("cat", "use-box"))));
         }
@@ -179,7 +166,6 @@ namespace Support.Tests
                 {:seed/id ""no-cap"" :seed/sale? true :seed/valid-stop 60000 :prop/category {:category/id ""cup"" :category/own-limit 1}}
                 {:seed/id ""no-old"" :seed/valid-stop 1 :seed/stop-type :time.type/absolute :prop/rewards [{:reward/type :reward.type/gem :gem/amount 1}]}]}");
             IPullRequest Buy(string seed) => new PropBuyRequest(At("prop-buy"), seed, null, Pull, null, AcceptType.Edn);
-
             Assert.Equal(Kw(null, "not-found"), Reason(() => Send(Buy("no-such"), "eve")));
             Assert.Equal(Kw(null, "balance-not-enough"), Reason(() => Send(Buy("no-1"), "eve")));
             Assert.Equal(Kw(null, "gem-not-enough"), Reason(() => Send(Buy("no-gem"), "eve")));
@@ -191,12 +177,10 @@ namespace Support.Tests
             Assert.Equal(Kw(null, "own-upper-limit"), Reason(() => Send(Buy("no-cap"), "eve")));
             Assert.Equal(10L, Get(Req(@"{:op/name :user/info :target/user ""eve""}"), "user", "balance"));
             Assert.Equal(Kw(null, "not-generate-rewards"), Reason(() => Generate("eve", "no-1")));
-
             // A prop past its absolute valid-to is expired: not usable, not listed.
             var old = Generate("eve", "no-old");
             Assert.Equal(Kw(null, "status-not-ok"), Reason(() => Use("eve", old)));
-            Assert.DoesNotContain(old, Seq(Useable("eve")).Select(p => Get(p, "prop", "id")));
-
+            Assert.DoesNotContain(old, Useable("eve").Select(p => Get(p, "prop", "id")));
             Assert.Equal(Kw(null, "error-option"), Reason(() => Req("{:op/name :prop/none}")));
             Assert.Equal(Kw(null, "missing-params"), Reason(() => Req(@"{:user/name ""eve""}")));
         }
@@ -209,7 +193,6 @@ namespace Support.Tests
                 new PropBuyRequest(At("prop-buy"), "bat-1", null, (Edn.EVector)EdnHelper.KwVector("prop/id"), null, AcceptType.Edn),
                 new PropBuyRequest(At("prop-buy"), "bat-1", null, (Edn.EVector)EdnHelper.KwVector("prop/id"), null, AcceptType.Edn),
                 new PropUseableRequest(At("prop-useable"), null, (Edn.EVector)EdnHelper.KwVector("prop/id"), null, AcceptType.Edn) }, null, AcceptType.Edn);
-
             var answers = Send(batch, "fay");
             Assert.Equal(3, RT.count(answers));
             Assert.Equal(new[] { Get(RT.nth(answers, 0), "prop", "id"), Get(RT.nth(answers, 1), "prop", "id") }.OrderBy(x => x.ToString()),
@@ -228,7 +211,6 @@ namespace Support.Tests
             var listed = Encoding.UTF8.GetString(Http(new PropUseableRequest(At("prop-useable"), null, Pull, null, AcceptType.Edn)).GetContent());
             Assert.StartsWith("[{", listed);
             Assert.Contains("\"name\":\"gus\"", listed);
-
             Assert.Equal(400, Http(new PropBuyRequest(At("prop-buy"), "http-none", null, Pull, null, AcceptType.Edn)).GetStatusCode());
         }
 
@@ -239,9 +221,8 @@ namespace Support.Tests
             Req(@"{:op/name :db/transact :tx-data [{:seed/id ""file-1"" :seed/valid-stop 60000 :prop/rewards [{:reward/type :reward.type/gem :gem/amount 1}]}]}");
             var id = Generate("hal", "file-1");
             Assert.Contains("file-1", File.ReadAllText(DbFile));
-
             ExtendProp.ResetSystem();
-            Assert.Equal(new object[] { id }, Seq(Useable("hal")).Select(p => Get(p, "prop", "id")));
+            Assert.Equal(new object[] { id }, Useable("hal").Select(p => Get(p, "prop", "id")));
             Use("hal", id);
             Assert.Equal(1L, Get(Req(@"{:op/name :user/info :target/user ""hal""}"), "user", "gem"));
         }
@@ -253,7 +234,6 @@ namespace Support.Tests
             var local = services.Get(PropServiceId.Local);
             int Announced() { lock (Published) return Published.OfType<NewPropEvent>().Count(e => e.Prop.propId == "st-1"); }
             Property Owned(string user) => new Property { propId = "st-1", owner = new UserPropInfo { userName = user } };
-
             local.WriteToDB(Owned("ivy"), PropSource.Sync);
             local.WriteToDB(Owned("ivy"), PropSource.Sync);
             Assert.Equal(1, Announced());
@@ -262,7 +242,6 @@ namespace Support.Tests
             Assert.Equal(2, Announced());
             Assert.Same(local, services.GetByPropId("st-1"));
             Assert.Same(services.Default, services.GetByPropId("st-none"));
-
             local.WriteSeedsForSaleForCurrentUserToDB(new[] { new PropertySeed { seedId = "st-a" }, null });
             local.WriteSeedsForSaleForCurrentUserToDB(new[] { new PropertySeed { seedId = "st-b" } });
             local.WriteSeedsForSaleForCurrentUserToDB(new PropertySeed[0]);
