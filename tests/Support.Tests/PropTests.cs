@@ -30,6 +30,7 @@ namespace Support.Tests
     /// app's LocalPropLogHandler, answering the app's prop requests (their EDN bodies, or the whole
     /// local HTTP route of LocalPropHttpProxy).
     /// </summary>
+    [Collection("Unity engine")]
     public class PropTests
     {
         static readonly string Dir = Path.Combine(Path.GetTempPath(), "prop-" + Guid.NewGuid().ToString("N"));
