@@ -21,12 +21,15 @@ namespace Support.Tests
             where C : RoomControllerBase, new() where D : RoomCommDataBase, new()
         {
             TOnlineGameInfos.instance().minPlayerCount = 4;
+            var hall = new HallCommDataBase();
+            hall.initWithEntranceDataBase(TLoginInfo.BuildWithPwdMD5("p" + self, ""), new TGameServerBase());
+            hall.m_JoinedRoom.seatIdx = self;
+            hall.m_JoinedRoom.roomName = "r1";
             var data = new D();
-            data.restartGame();
-            data.m_SeatIdx = self;
-            data.m_RoomName = "r1";
             var ctl = new C();
-            ctl.initCommData(data);
+            ctl.initCommData(data, hall);
+            for (var i = 0; i < 4; i++) data.playerJoined(i, "p" + i);
+            data.restartGame();
             var views = new List<object>();
             var sent = new List<object>();
             ctl.pushToView = v => views.Add(v.modelData);
@@ -47,6 +50,7 @@ namespace Support.Tests
         class CsmjRoom : CSMJ.Logic.CSMJRoomController
         {
             public List<PlayerBalanceSecondModel> SecondBalance() => getPlayerBalanceSecondModels();
+            public Mahjong.Balance.BalanceModel Balance() => buildBalanceModel();
         }
 
         class NcmjRoom : NCMJ.NCMJRoomController
@@ -134,6 +138,56 @@ namespace Support.Tests
             Assert.Equal(new[] { ("牌", -8L), ("上精和杠", -2L) }, rows[2].balanceItems.Select(i => (i.name, i.count)));
             Assert.Equal(new[] { ("", 30L) }, rows[1].balanceItems.Select(i => (i.name, i.count)));
             Assert.True(rows[1].isWon);
+        }
+
+        [Fact]
+        public void CsmjChowGoesBackWithItsFlagAndAKongDrawsFromTheFarEndByTheSmallerDie()
+        {
+            var (ctl, data, views, sent) = Room<CSMJ.Logic.CSMJRoomController, CSMJ.Logic.CSMJRoomData>();
+            MResp.useActionKey = MReq.useActionKey = true;
+            ctl.recvSelectAction(Msg<MResp.SelectAction>("<sg_Select_Action>,r1,0,41,15,1,0," + (int) (EatFlag.Middle | EatFlag.Head) + ",,15;0"), 0);
+            var option = Take<TileSelectorModel>(views).selectOption;
+            Assert.Equal(new[] { new[] { 16, 17 }, new[] { 14, 16 } }, option.eatPlans);
+            Assert.Equal(new[] { new GangInfo(15, GangInfo.Type.AfterPeng) }, option.buPlans);
+            option.onEat(new[] { 16, 14 });
+            Assert.Equal(Line("<cg_Eat_Pai>,r1,0,41,15,1"), ((MReq.EatPai) sent.Single()).Assemble(0));
+
+            // The eaten run is shown and kept for the balance as the claimed tile's plan.
+            ctl.recvEatPai(Msg<MResp.EatPai>("<sg_Eat_Pai>,r1,0,15,1"), 0);
+            Assert.Equal(new[] { 15, 14, 16 }, data.GetCharacterBySeatIndex(0).handGroups.Single().tileCodes);
+
+            ctl.recvDiceDrop(Msg<CSMJ.Messages.CSMJResp.DiceDrop>("<sg_Dice_Drop>,r1,0,1234"), 0);
+            var dice = data.dicePoints;
+            Assert.Equal(dice, Take<DiceModel>(views).points);
+            ctl.recvSeizePai(Msg<MResp.SeizePai>("<sg_Seize_Pai>,r1,1,22," + (int) SeizeType.Gang + ",0"), 0);
+            Assert.Equal(-(dice.Min() + 1), Take<TileModel>(views).cmd.drawIndex);
+            ctl.recvSeizePai(Msg<MResp.SeizePai>("<sg_Seize_Pai>,r1,1,23," + (int) SeizeType.Normal + ",0"), 0);
+            Assert.Equal(0, Take<TileModel>(views).cmd.drawIndex);
+        }
+
+        [Fact]
+        public void CsmjBalanceRanksByScoreAndShowsBirdsAndTheOpeningWinApart()
+        {
+            var (ctl, data, views, _) = Room<CsmjRoom, CSMJ.Logic.CSMJRoomData>();
+            ctl.recvWinPai(Msg<MResp.WinPai>("<sg_Win_Pai>,r1,1,22,3"), 0);
+            Assert.Equal((1, 3), (data.winnerSeatIndex, data.loserSeatIndex));
+            ctl.recvWinFan(Msg<CSMJ.Messages.CSMJResp.WinFan>("<sg_Win_Fan>,r1,1,12,4,8,PengPengHu,6,MenQing,2"), 0);
+            foreach (var line in new[] { "0,0,0,0", "2,0,0,0", "3,-12,0,-12" })
+                ctl.recvWinFan(Msg<CSMJ.Messages.CSMJResp.WinFan>("<sg_Win_Fan>,r1," + line), 0);
+            ctl.recvBirdPai(Msg<CSMJ.Messages.CSMJResp.BirdPai>("<sg_Bird_Pai>,r1,17,1," + (int) CSMJ.Messages.BirdType.Winner), 0);
+            ctl.recvBirdPai(Msg<CSMJ.Messages.CSMJResp.BirdPai>("<sg_Bird_Pai>,r1,5,1," + (int) CSMJ.Messages.BirdType.NoEffect), 0);
+
+            var balance = ctl.Balance();
+            Assert.Equal(new[] { 12, 0, 0, -12 }, balance.playerBalances.Select(b => b.gameScore));
+            var winner = (CSMJ.Logic.CSMJPlayerBalance) balance.playerBalances[0];
+            Assert.Equal((TSeatType) 1, winner.seat);
+            Assert.Equal(new[] { ("PengPengHu", "6"), ("MenQing", "2") }, winner.winStyleInfos.Select(w => (w.raw, w.score)));
+            Assert.Equal(new[] { 1, -1 }, winner.birds);
+
+            var row = ctl.SecondBalance()[1];
+            Assert.Equal(new[] { PlayerFlag.Bird1Hit, PlayerFlag.Bird2NoHit }, row.playerFlagDatas.Select(f => f.flag).Where(f => f.ToString().StartsWith("Bird")));
+            Assert.Equal(new[] { ("起手", 4L), ("胡", 8L) }, row.balanceItems.Select(i => (i.name, i.count)));
+            Assert.Equal(new[] { ("", -12L) }, ctl.SecondBalance()[3].balanceItems.Select(i => (i.name, i.count)));
         }
     }
 }
