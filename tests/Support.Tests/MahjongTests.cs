@@ -189,5 +189,32 @@ namespace Support.Tests
             Assert.Equal(new[] { ("起手", 4L), ("胡", 8L) }, row.balanceItems.Select(i => (i.name, i.count)));
             Assert.Equal(new[] { ("", -12L) }, ctl.SecondBalance()[3].balanceItems.Select(i => (i.name, i.count)));
         }
+
+        [Fact]
+        public void ZzmjWinFanLineItemizesTheOwnBalanceAndTheBirdRuleSetsTheRevealAndBigWinBar()
+        {
+            Common.AppController.SetGameSignForTest("3DZZMJ");
+            var (ctl, data, views, _) = Room<ZzmjRoom, ZZMJ.ZZMJRoomData>();
+            ctl.recvBirdRule(Msg<ZZMJ.Comm.Resp.BirdRule>("<sg_Birds_Rule>,1,4"), 0);
+            Assert.Equal((ZZMJ.Comm.BirdRuleType.HighScore10, 4), (data.BirdData.ruleType, data.RemainTileCount));
+            ctl.recvBird(Msg<ZZMJ.Comm.Resp.BirdPai>("<sg_Bird_Pai>,r1,1;5;12,1;5"), 0);
+            ctl.recvWinPai(Msg<MResp.WinPai>("<sg_Win_Pai>,r1,0,22,0"), 0);
+            // Self-drawn, with a clean hand (QingKou) and a seven-pairs bonus, then gang, birds and the tile score.
+            ctl.recvWinFan(Msg<ZZMJ.Comm.Resp.WinFan>("<sg_Win_Fan>,r1,0,12,2,4,ZiMo,6,QingKou,0,QiDui,4,6"), 0);
+            ctl.recvWinFan(Msg<ZZMJ.Comm.Resp.WinFan>("<sg_Win_Fan>,r1,2,-4,0,-2"), 0);
+
+            var rows = ctl.SecondBalance();
+            Assert.Equal(new[] { ("牌(杀鬼)", 6L), ("QiDui", 4L), ("筋", 2L), ("扎鸟", 4L) }, rows[0].balanceItems.Select(i => (i.name, i.count)));
+            Assert.Equal(new[] { ("", -4L) }, rows[2].balanceItems.Select(i => (i.name, i.count)));
+            // 12 is a big win by the game's own bar of 8, but not under the 10-point bird rule's bar of 15.
+            Assert.False(rows[0].isBigWin);
+
+            ctl.didReceiveGameBalance(new TGameBalanceMsg(), 0);
+            var reveal = Take<ZhaNiaoViewModel>(views);
+            Assert.True(reveal.show && reveal.data.isWinner);
+            Assert.Equal(new[] { 1, 5, 12 }, reveal.data.tiles);
+            Assert.Equal(new[] { 1, 5 }, reveal.data.hits);
+            Assert.Equal(4, reveal.data.birdScore);
+        }
     }
 }
