@@ -216,5 +216,58 @@ namespace Support.Tests
             Assert.Equal(new[] { 1, 5 }, reveal.data.hits);
             Assert.Equal(4, reveal.data.birdScore);
         }
+
+        static TCardNo[] Cards(params TCardNo[] cards) => cards;
+
+        [Fact]
+        public void NcgzPlaysAreAdvisedFromTheServersValidPlaysAndNamedWhenPlayed()
+        {
+            var (ctl, data, views, _) = Room<NCGZ.NCGZRoomController, NCGZ.NCGZRoomData>();
+            TCardNo c3 = TCardNo.crClub_3, d3 = TCardNo.crDiamond_3, h5 = TCardNo.crHeart_5, hT = TCardNo.crHeart_T;
+            var kings = Cards(TCardNo.crClub_K, TCardNo.crDiamond_K, TCardNo.crHeart_K, TCardNo.crSpade_K);
+            var hand = Cards(c3, d3, h5, hT).Concat(kings).ToArray();
+            for (var seat = 0; seat < 4; seat++)
+                ctl.didReceiveFaPai(Msg<NCGZ.Comm.Resp.FaPai>("<sg_Fa_Pai>,r1," + seat + "," + string.Join(",", hand.Select(c => (int) c))), 0);
+            Assert.Equal(hand.Length * 4, Take<Components.Card.CardDealerModel>(views).cardCount);
+
+            var select = Msg<NCGZ.Comm.Resp.DaPaiSelect>("<sg_Da_Pai_Select>,r1,0,0,33|KKKK|5");
+            ctl.didReceiveDaPaiSelect(select, 0);
+            Assert.True(Take<Components.Card.CardSelectModel>(views).canSelect);
+            // The advisors and validator the room hands the card selector, from the same valid plays.
+            var valid = Array.ConvertAll(select.validCards, cs => new SDH.CardPointBundle(cs));
+            var follow = NCGZ.NCGZAI.GetNegativeAdvisor(hand, valid);
+            Assert.Equal(new[] { h5 }, follow(new TCardNo[0], TCardNo.crBack).needAdd);
+            Assert.Equal(new[] { d3 }, follow(new[] { c3 }, c3).needAdd);
+            var validator = NCGZ.NCGZAI.GetValidator(valid);
+            Assert.True(validator(new[] { d3, c3 }));
+            Assert.False(validator(new[] { c3, h5 }));
+            // Cancelling a king drops every picked king, as the hand holds a bomb of them; a lone 5 drops nothing.
+            var cancel = NCGZ.NCGZAI.GetAdvisorOfCancel(hand);
+            Assert.Equal(kings.Take(2), cancel(new[] { kings[0], kings[1], h5 }, kings[0]).needRemove);
+            Assert.Null(cancel(new[] { h5 }, h5).needRemove);
+
+            // Seat 1 leads 5 and 10 and then plays again: the 5 and the 10 of its last play go to the points.
+            ctl.didReceiveDaPai(Msg<NCGZ.Comm.Resp.DaPai>("<sg_Da_Pai>,r1,1," + (int) h5 + ";" + (int) hT + ",0,0,0,0,10,490"), 0);
+            ctl.didReceiveDaPai(Msg<NCGZ.Comm.Resp.DaPai>("<sg_Da_Pai>,r1,1," + string.Join(";", kings.Select(c => (int) c)) + ",4,0,0,0,10,490"), 0);
+            var moves = Take<Components.Card.CardCmds>(views).moves;
+            Assert.Equal(new[] { h5, hT }, moves[0].cards);
+            Assert.Equal((int) NCGZ.CardsAlias.Boomb, moves[2].cardsInfo);
+            Assert.Equal(490, data.remainingScore);
+        }
+
+        [Fact]
+        public void NcgzBombsRunFourToSixAndDunsStartAtSevenOrAtFourJokersOfAKind()
+        {
+            TCardNo R = TCardNo.crRedJoker, B = TCardNo.crBlackJoker;
+            var sevens = Cards(TCardNo.crClub_7, TCardNo.crDiamond_7, TCardNo.crHeart_7, TCardNo.crSpade_7, TCardNo.crClub_7, TCardNo.crDiamond_7, TCardNo.crHeart_7);
+            Assert.Equal(NCGZ.CardsAlias.Triple, NCGZ.NCGZAI.Recognize(sevens.Take(3).ToArray()));
+            Assert.Equal(NCGZ.CardsAlias.Boomb, NCGZ.NCGZAI.Recognize(sevens.Take(6).ToArray()));
+            Assert.Equal(NCGZ.CardsAlias.Dun, NCGZ.NCGZAI.Recognize(sevens));
+            Assert.Equal(NCGZ.CardsAlias.Null, NCGZ.NCGZAI.Recognize(Cards(TCardNo.crClub_7, TCardNo.crClub_8, TCardNo.crClub_9, TCardNo.crClub_T)));
+            Assert.Equal(NCGZ.CardsAlias.Boomb, NCGZ.NCGZAI.Recognize(Cards(R, R, B, B)));
+            Assert.Equal(NCGZ.CardsAlias.Dun, NCGZ.NCGZAI.Recognize(Cards(R, R, R, R)));
+            Assert.Equal(NCGZ.CardsAlias.Dun, NCGZ.NCGZAI.Recognize(Cards(R, R, B, B, B)));
+            Assert.Equal(NCGZ.CardsAlias.Null, NCGZ.NCGZAI.Recognize(Cards(R, R, B, TCardNo.crClub_7)));
+        }
     }
 }
