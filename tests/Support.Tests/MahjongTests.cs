@@ -6,6 +6,8 @@ using Components.PerspectiveBalance;
 using GameBase;
 using Mahjong;
 using Mahjong.Model;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using MResp = Mahjong.Messages.Resp;
 using MReq = Mahjong.Messages.Req;
@@ -194,7 +196,16 @@ namespace Support.Tests
         public void ZzmjWinFanLineItemizesTheOwnBalanceAndTheBirdRuleSetsTheRevealAndBigWinBar()
         {
             Common.AppController.SetGameSignForTest("3DZZMJ");
-            var (ctl, data, views, _) = Room<ZzmjRoom, ZZMJ.ZZMJRoomData>();
+            var (ctl, data, views, sent) = Room<ZzmjRoom, ZZMJ.ZZMJRoomData>();
+            MResp.useActionKey = MReq.useActionKey = true;
+            // This game's own offer: key, tile, pung, win, then the kongs; there is no chow.
+            ctl.recvSelectAction(Msg<ZZMJ.Comm.Resp.SelectAction>("<sg_Select_Action>,r1,0,7,22,1,0,22;1"), 0);
+            var option = Take<TileSelectorModel>(views).selectOption;
+            Assert.Equal((true, false, false), (option.canPeng, option.canWin, option.canEat));
+            Assert.Equal(new[] { new GangInfo(22, GangInfo.Type.FromOthers) }, option.gangPlans);
+            option.onPeng();
+            Assert.Equal(Line("<cg_Pen_Pai>,r1,0,7,22"), ((MReq.PengPai) sent.Single()).Assemble(0));
+
             ctl.recvBirdRule(Msg<ZZMJ.Comm.Resp.BirdRule>("<sg_Birds_Rule>,1,4"), 0);
             Assert.Equal((ZZMJ.Comm.BirdRuleType.HighScore10, 4), (data.BirdData.ruleType, data.RemainTileCount));
             ctl.recvBird(Msg<ZZMJ.Comm.Resp.BirdPai>("<sg_Bird_Pai>,r1,1;5;12,1;5"), 0);
@@ -268,6 +279,44 @@ namespace Support.Tests
             Assert.Equal(NCGZ.CardsAlias.Dun, NCGZ.NCGZAI.Recognize(Cards(R, R, R, R)));
             Assert.Equal(NCGZ.CardsAlias.Dun, NCGZ.NCGZAI.Recognize(Cards(R, R, B, B, B)));
             Assert.Equal(NCGZ.CardsAlias.Null, NCGZ.NCGZAI.Recognize(Cards(R, R, B, TCardNo.crClub_7)));
+        }
+
+        static T Ui<T>(GameObject parent) where T : Component
+        {
+            var go = new GameObject(typeof(T).Name);
+            go.transform.SetParent(parent.transform);
+            return go.AddComponent<T>();
+        }
+
+        [Fact]
+        public void PhzMingTangPanelShowsTheTunTimesFanFormulaBeforeTheTotal()
+        {
+            new GameObject("audio").AddComponent<PHZAudioSourceMgr>();
+            var root = new GameObject("mingtang");
+            var view = root.AddComponent<PHZ.WinBalance3D.MingTangListView>();
+            view.MingTangList = Enumerable.Range(0, 3).Select(_ =>
+            {
+                var item = Ui<PHZ.WinBalance3D.MingTangInfoItemView>(root);
+                (item.MingTangTypeName, item.Count, item.UIAnimation) = (Ui<Text>(root), Ui<Text>(root), Ui<Components.UIAnimation.UIAnimationInOutPlaylist>(root));
+                return item;
+            }).ToList();
+            (view.TotalCount, view.UnitText, view.gridLayout) = (Ui<Text>(root), Ui<Text>(root), Ui<GridLayoutGroup>(root));
+            (view.TotalCountAnim, view.UnitTextAnim, view.shareBtnAnim) = (Ui<Components.UIAnimation.UIAnimationInOutPlaylist>(root), Ui<Components.UIAnimation.UIAnimationInOutPlaylist>(root), Ui<Components.UIAnimation.UIAnimationInOutPlaylist>(root));
+            (view.effect, view.FenDing) = (new GameObject("fx"), new GameObject("fending"));
+
+            string Show(string line, bool isZiMo)
+            {
+                view.Clear();
+                var run = view.UpdateMingTang(PHZ.ParseRoomProtocol.ParseWinMingTang(Line(line)), true, 45, "囤", isZiMo, 8);
+                while (run.MoveNext()) { }
+                return view.TotalCount.text;
+            }
+            // A self-draw adds one tun; each side is bracketed only when it has several terms.
+            Assert.Equal("<size=36>(8+1)x(2+3)=</size>45", Show("<sg_Win_MingTang>,r1,5,8,45,0,honghu,0,2,dianhu,0,3", true));
+            Assert.Equal(("红胡", "2"), (view.MingTangList[0].MingTangTypeName.text, view.MingTangList[0].Count.text));
+            Assert.True(view.FenDing.activeSelf);
+            Assert.Equal("<size=36>8x2=</size>45", Show("<sg_Win_MingTang>,r1,2,8,45,0,honghu,0,2", false));
+            Assert.Equal("45", Show("<sg_Win_MingTang>,r1,0,8,45,0", true));
         }
     }
 }
