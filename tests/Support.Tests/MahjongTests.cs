@@ -193,9 +193,9 @@ namespace Support.Tests
         }
 
         [Fact]
-        public void ZzmjWinFanLineItemizesTheOwnBalanceAndTheBirdRuleSetsTheRevealAndBigWinBar()
+        public void HzzzmjOffersPungAndKongAndItsBalanceItemizesTheWinnerUnderTheBirdRulesBigWinBar()
         {
-            Common.AppController.SetGameSignForTest("3DZZMJ");
+            Common.AppController.SetGameSignForTest("3DHZZZMJ");
             var (ctl, data, views, sent) = Room<ZzmjRoom, ZZMJ.ZZMJRoomData>();
             MResp.useActionKey = MReq.useActionKey = true;
             // This game's own offer: key, tile, pung, win, then the kongs; there is no chow.
@@ -205,20 +205,21 @@ namespace Support.Tests
             Assert.Equal(new[] { new GangInfo(22, GangInfo.Type.FromOthers) }, option.gangPlans);
             option.onPeng();
             Assert.Equal(Line("<cg_Pen_Pai>,r1,0,7,22"), ((MReq.PengPai) sent.Single()).Assemble(0));
+            // The red dragon (32) is the wild tile here.
+            ctl.recvSeizePai(Msg<MResp.SeizePai>("<sg_Seize_Pai>,r1,1,32,0,0"), 0);
+            Assert.True(((MahjongContext) Take<TileModel>(views).cmd.tileDataList.Single().context).isLaizi);
 
             ctl.recvBirdRule(Msg<ZZMJ.Comm.Resp.BirdRule>("<sg_Birds_Rule>,1,4"), 0);
             Assert.Equal((ZZMJ.Comm.BirdRuleType.HighScore10, 4), (data.BirdData.ruleType, data.RemainTileCount));
             ctl.recvBird(Msg<ZZMJ.Comm.Resp.BirdPai>("<sg_Bird_Pai>,r1,1;5;12,1;5"), 0);
             ctl.recvWinPai(Msg<MResp.WinPai>("<sg_Win_Pai>,r1,0,22,0"), 0);
-            // Self-drawn, with a clean hand (QingKou) and a seven-pairs bonus, then gang, birds and the tile score.
-            ctl.recvWinFan(Msg<ZZMJ.Comm.Resp.WinFan>("<sg_Win_Fan>,r1,0,12,2,4,ZiMo,6,QingKou,0,QiDui,4,6"), 0);
-            ctl.recvWinFan(Msg<ZZMJ.Comm.Resp.WinFan>("<sg_Win_Fan>,r1,2,-4,0,-2"), 0);
-
+            // Self-drawn with no wild tile (QingKou) and seven pairs, then kong and bird totals, then the tile score.
+            ctl.recvWinFan(Msg<ZZMJ.Comm.Resp.WinFan>("<sg_Win_Fan>,r1,0,16,2,4,ZiMo,6,QingKou,0,QiDui,4,6"), 0);
+            foreach (var seat in new[] { 1, 2, 3 })
+                ctl.recvWinFan(Msg<ZZMJ.Comm.Resp.WinFan>("<sg_Win_Fan>,r1," + seat + ",-6,0,-2"), 0);
             var rows = ctl.SecondBalance();
-            Assert.Equal(new[] { ("牌(杀鬼)", 6L), ("QiDui", 4L), ("筋", 2L), ("扎鸟", 4L) }, rows[0].balanceItems.Select(i => (i.name, i.count)));
-            Assert.Equal(new[] { ("", -4L) }, rows[2].balanceItems.Select(i => (i.name, i.count)));
-            // 12 is a big win by the game's own bar of 8, but not under the 10-point bird rule's bar of 15.
-            Assert.False(rows[0].isBigWin);
+            Assert.Equal(new[] { ("牌(杀鬼)", 6L), ("QiDui", 4L), ("杠", 2L), ("扎鸟", 4L) }, rows[0].balanceItems.Select(i => (i.name, i.count)));
+            Assert.Equal(new[] { ("", -6L) }, rows[2].balanceItems.Select(i => (i.name, i.count)));
 
             ctl.didReceiveGameBalance(new TGameBalanceMsg(), 0);
             var reveal = Take<ZhaNiaoViewModel>(views);
@@ -226,6 +227,12 @@ namespace Support.Tests
             Assert.Equal(new[] { 1, 5, 12 }, reveal.data.tiles);
             Assert.Equal(new[] { 1, 5 }, reveal.data.hits);
             Assert.Equal(4, reveal.data.birdScore);
+            // 16 passes this rule's bar of 15 (the game's own bar is 33), so the winner's first screen follows the birds.
+            reveal.onClose();
+            var first = Take<Components.Balance.BalanceFirstModel>(views);
+            var winner = Assert.IsType<HZZZMJ.Balance.View.HZMJPlayerBalance>(first.balanceInfos[0]);
+            Assert.True(winner.isBigWin && winner.isZimo && winner.isShaGui);
+            Assert.Equal(new[] { ("自摸", "+6"), ("QiDui", "+4"), ("杠", "+2"), ("扎鸟", "+4") }, winner.winStyleInfos.Select(w => (w.name, w.score)));
         }
 
         static TCardNo[] Cards(params TCardNo[] cards) => cards;
