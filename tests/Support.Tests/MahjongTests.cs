@@ -123,23 +123,22 @@ namespace Support.Tests
         }
 
         [Fact]
-        public void NcmjScoreLinesAreFiledBySeatAndTheOwnSeatSeesTilesAndJingApart()
+        public void NcmjScoreLinesAreFiledBySeatAndTheWinnerSeesTilesAndJingApart()
         {
             var (ctl, data, views, _) = Room<NcmjRoom, NCMJ.NCMJRoomData>(self: 2);
-            ctl.recvWinFan(Msg<NCMJ.Comm.NCMJResp.WinFan>("<sg_Win_Fan>,1,x,4,-8;24;-8;;-8,QiDui;2;*;3"), 0);
-            var style = data.BalanceModel.winStyleInfos.Single();
-            Assert.Equal(("QiDui", "2 × 3"), (style.raw, style.score));
-            ctl.recvJingBalance(Msg<NCMJ.Comm.NCMJResp.JingBalance>("<sg_Jing_Balance>,r1,0;0;1;-2,1;0;5;6,0;0;0;-2,0;1;0;-2"), 0);
-            var jing = Take<NCMJ.Model.JingBalanceModel>(views);
-            // Server seat 1 sits right of seat 2 (seat type 3).
-            var right = data.SeatIndexToSeatType(1);
-            Assert.Equal((5, 6, true), (jing.jingBalances[(int) right].jingCount, jing.jingBalances[(int) right].changingValue, jing.jingBalances[(int) right].isBaWang));
-            Assert.Equal(24, data.BalanceModel.PaiScores[(int) right]);
+            ctl.recvWinPai(Msg<MResp.WinPai>("<sg_Win_Pai>,r1,2,22,2," + (int) NCMJ.BalanceModel.BaseWinStyle.ZiMo), 0);
+            ctl.recvWinFan(Msg<NCMJ.Comm.NCMJResp.WinFan>("<sg_Win_Fan>,2,x,4,-8;-8;24;;-8,QiDui;2;*;3"), 0);
+            ctl.recvJingBalance(Msg<NCMJ.Comm.NCMJResp.JingBalance>("<sg_Jing_Balance>,r1,0;0;1;-2,0;0;0;-2,1;0;5;6,0;1;0;-2"), 0);
+            var jing = Take<NCMJ.Model.JingBalanceModel>(views).jingBalances[(int) TSeatType.stBottom];
+            Assert.Equal((5, 6, true), (jing.jingCount, jing.changingValue, jing.isBaWang));
+            // The server sends by seat; seen from seat 2, seat 1 is seat type 3.
+            Assert.Equal(-8, data.BalanceModel.PaiScores[(int) data.SeatIndexToSeatType(1)]);
 
             var rows = ctl.SecondBalance();
-            Assert.Equal(new[] { ("牌", -8L), ("上精和杠", -2L) }, rows[2].balanceItems.Select(i => (i.name, i.count)));
-            Assert.Equal(new[] { ("", 30L) }, rows[1].balanceItems.Select(i => (i.name, i.count)));
-            Assert.True(rows[1].isWon);
+            Assert.Equal(new[] { ("牌", 24L), ("上精和杠", 6L) }, rows[2].balanceItems.Select(i => (i.name, i.count)));
+            Assert.Equal(new[] { ("", -10L) }, rows[1].balanceItems.Select(i => (i.name, i.count)));
+
+            Assert.True(rows[2].isWon);
         }
 
         [Fact]
@@ -271,6 +270,12 @@ namespace Support.Tests
             Assert.Equal(new[] { h5, hT }, moves[0].cards);
             Assert.Equal((int) NCGZ.CardsAlias.Boomb, moves[2].cardsInfo);
             Assert.Equal(490, data.remainingScore);
+
+            // Score updates carry totals; the view is also shown how much each grew since the last one.
+            ctl.didReceiveUpdateScores(Msg<NCGZ.Comm.Resp.UpdateScores>("<sg_Update_Scores>,r1,1;3;1;20"), 0);
+            ctl.didReceiveUpdateScores(Msg<NCGZ.Comm.Resp.UpdateScores>("<sg_Update_Scores>,r1,1;5;1;25"), 0);
+            var shown = Take<NCGZ.View.PlayerGameDataViewModel>(views).singlePlayerGameDatas[1].playerGameData;
+            Assert.Equal((5, 2, 25, 5), (shown.dunCount, shown.changes.dunCount, shown.gotScore, shown.changes.gotScore));
         }
 
         [Fact]
