@@ -32,8 +32,7 @@ namespace Support.Tests
             ctl.initCommData(data, hall);
             for (var i = 0; i < 4; i++) data.playerJoined(i, "p" + i);
             data.restartGame();
-            var views = new List<object>();
-            var sent = new List<object>();
+            var (views, sent) = (new List<object>(), new List<object>());
             ctl.pushToView = v => views.Add(v.modelData);
             ctl.PushToComm = sent.Add;
             return (ctl, data, views, sent);
@@ -48,21 +47,15 @@ namespace Support.Tests
 
         static T Take<T>(List<object> views) => views.OfType<T>().Last();
 
-        /// <summary>Exposes the second balance screen's rows, which the base controller builds when it shows it.</summary>
+        static (string, long)[] Items(PlayerBalanceSecondModel row) => row.balanceItems.Select(i => (i.name, i.count)).ToArray();
+
+        // The balance models the base controller builds when it shows the balance screens.
+        class NcmjRoom : NCMJ.NCMJRoomController { public List<PlayerBalanceSecondModel> SecondBalance() => getPlayerBalanceSecondModels(); }
+        class ZzmjRoom : ZZMJ.ZZMJRoomController { public List<PlayerBalanceSecondModel> SecondBalance() => getPlayerBalanceSecondModels(); }
         class CsmjRoom : CSMJ.Logic.CSMJRoomController
         {
             public List<PlayerBalanceSecondModel> SecondBalance() => getPlayerBalanceSecondModels();
             public Mahjong.Balance.BalanceModel Balance() => buildBalanceModel();
-        }
-
-        class NcmjRoom : NCMJ.NCMJRoomController
-        {
-            public List<PlayerBalanceSecondModel> SecondBalance() => getPlayerBalanceSecondModels();
-        }
-
-        class ZzmjRoom : ZZMJ.ZZMJRoomController
-        {
-            public List<PlayerBalanceSecondModel> SecondBalance() => getPlayerBalanceSecondModels();
         }
 
         [Fact]
@@ -70,10 +63,8 @@ namespace Support.Tests
         {
             var (ctl, data, views, sent) = Room<NCMJ.NCMJRoomController, NCMJ.NCMJRoomData>();
             MResp.useActionKey = MReq.useActionKey = false;
-            var select = new MResp.SelectAction();
             // 28..31 are the winds East..North: the South discard may be eaten leaving out East or leaving out North.
-            select.Parse(Line("<sg_Select_Action>,r1,0,29,0,0," + (int) (EatFlag.WindNoEast | EatFlag.WindNoNorth)), 0);
-            ctl.recvSelectAction(select, 0);
+            ctl.recvSelectAction(Msg<MResp.SelectAction>("<sg_Select_Action>,r1,0,29,0,0," + (int) (EatFlag.WindNoEast | EatFlag.WindNoNorth)), 0);
             var option = Take<TileSelectorModel>(views).selectOption;
             Assert.Equal(new[] { new[] { 30, 31 }, new[] { 28, 30 } }, option.eatPlans);
             option.onEat(new[] { 30, 28 });
@@ -85,8 +76,7 @@ namespace Support.Tests
             Assert.Single(sent);
 
             // A suit tile: 5 eaten with 3,4 (picked in any order) is the tail of its run, with 6,7 the head.
-            select.Parse(Line("<sg_Select_Action>,r1,0,5,0,0," + (int) (EatFlag.Head | EatFlag.Tail)), 0);
-            ctl.recvSelectAction(select, 0);
+            ctl.recvSelectAction(Msg<MResp.SelectAction>("<sg_Select_Action>,r1,0,5,0,0," + (int) (EatFlag.Head | EatFlag.Tail)), 0);
             option = Take<TileSelectorModel>(views).selectOption;
             Assert.Equal(new[] { new[] { 6, 7 }, new[] { 3, 4 } }, option.eatPlans);
             option.onEat(new[] { 4, 3 });
@@ -135,9 +125,8 @@ namespace Support.Tests
             Assert.Equal(-8, data.BalanceModel.PaiScores[(int) data.SeatIndexToSeatType(1)]);
 
             var rows = ctl.SecondBalance();
-            Assert.Equal(new[] { ("牌", 24L), ("上精和杠", 6L) }, rows[2].balanceItems.Select(i => (i.name, i.count)));
-            Assert.Equal(new[] { ("", -10L) }, rows[1].balanceItems.Select(i => (i.name, i.count)));
-
+            Assert.Equal(new[] { ("牌", 24L), ("上精和杠", 6L) }, Items(rows[2]));
+            Assert.Equal(new[] { ("", -10L) }, Items(rows[1]));
             Assert.True(rows[2].isWon);
         }
 
@@ -169,9 +158,15 @@ namespace Support.Tests
         [Fact]
         public void CsmjBalanceRanksByScoreAndShowsBirdsAndTheOpeningWinApart()
         {
-            var (ctl, data, views, _) = Room<CsmjRoom, CSMJ.Logic.CSMJRoomData>();
+            var (ctl, data, views, _) = Room<CsmjRoom, CSMJ.Logic.CSMJRoomData>(self: 1);
+            // Side bets: a player's flag shows only once the room says it supports them, at that player's wind.
+            ctl.recvPiaoStatus(Msg<CSMJ.Messages.CSMJResp.PiaoStatus>("<s_Piao_Status>,p2,1"), 0);
+            Assert.DoesNotContain(true, Take<CSMJ.Room.PiaoStatusView.Model>(views).isShow);
+            ctl.recvPiaoSupport(Msg<CSMJ.Messages.CSMJResp.PiaoSupport>("<s_Piao_Support>,1"), 0);
+            Assert.Equal(new[] { false, true, false, false }, Take<CSMJ.Room.PiaoStatusView.Model>(views).isShow);
+            Assert.True(Take<CSMJ.Room.PiaoView.PiaoModel>(views).show);
+
             ctl.recvWinPai(Msg<MResp.WinPai>("<sg_Win_Pai>,r1,1,22,3"), 0);
-            Assert.Equal((1, 3), (data.winnerSeatIndex, data.loserSeatIndex));
             ctl.recvWinFan(Msg<CSMJ.Messages.CSMJResp.WinFan>("<sg_Win_Fan>,r1,1,12,4,8,PengPengHu,6,MenQing,2"), 0);
             foreach (var line in new[] { "0,0,0,0", "2,0,0,0", "3,-12,0,-12" })
                 ctl.recvWinFan(Msg<CSMJ.Messages.CSMJResp.WinFan>("<sg_Win_Fan>,r1," + line), 0);
@@ -181,14 +176,14 @@ namespace Support.Tests
             var balance = ctl.Balance();
             Assert.Equal(new[] { 12, 0, 0, -12 }, balance.playerBalances.Select(b => b.gameScore));
             var winner = (CSMJ.Logic.CSMJPlayerBalance) balance.playerBalances[0];
-            Assert.Equal((TSeatType) 1, winner.seat);
+            Assert.Equal((TSeatType) TSeatType.stBottom, winner.seat);
             Assert.Equal(new[] { ("PengPengHu", "6"), ("MenQing", "2") }, winner.winStyleInfos.Select(w => (w.raw, w.score)));
             Assert.Equal(new[] { 1, -1 }, winner.birds);
 
             var row = ctl.SecondBalance()[1];
             Assert.Equal(new[] { PlayerFlag.Bird1Hit, PlayerFlag.Bird2NoHit }, row.playerFlagDatas.Select(f => f.flag).Where(f => f.ToString().StartsWith("Bird")));
-            Assert.Equal(new[] { ("起手", 4L), ("胡", 8L) }, row.balanceItems.Select(i => (i.name, i.count)));
-            Assert.Equal(new[] { ("", -12L) }, ctl.SecondBalance()[3].balanceItems.Select(i => (i.name, i.count)));
+            Assert.Equal(new[] { ("起手", 4L), ("胡", 8L) }, Items(row));
+            Assert.Equal(new[] { ("", -12L) }, Items(ctl.SecondBalance()[3]));
         }
 
         [Fact]
@@ -217,15 +212,14 @@ namespace Support.Tests
             foreach (var seat in new[] { 1, 2, 3 })
                 ctl.recvWinFan(Msg<ZZMJ.Comm.Resp.WinFan>("<sg_Win_Fan>,r1," + seat + ",-6,0,-2"), 0);
             var rows = ctl.SecondBalance();
-            Assert.Equal(new[] { ("牌(杀鬼)", 6L), ("QiDui", 4L), ("杠", 2L), ("扎鸟", 4L) }, rows[0].balanceItems.Select(i => (i.name, i.count)));
-            Assert.Equal(new[] { ("", -6L) }, rows[2].balanceItems.Select(i => (i.name, i.count)));
+            Assert.Equal(new[] { ("牌(杀鬼)", 6L), ("QiDui", 4L), ("杠", 2L), ("扎鸟", 4L) }, Items(rows[0]));
+            Assert.Equal(new[] { ("", -6L) }, Items(rows[2]));
 
             ctl.didReceiveGameBalance(new TGameBalanceMsg(), 0);
             var reveal = Take<ZhaNiaoViewModel>(views);
-            Assert.True(reveal.show && reveal.data.isWinner);
+            Assert.Equal((true, true, 4), (reveal.show, reveal.data.isWinner, reveal.data.birdScore));
             Assert.Equal(new[] { 1, 5, 12 }, reveal.data.tiles);
             Assert.Equal(new[] { 1, 5 }, reveal.data.hits);
-            Assert.Equal(4, reveal.data.birdScore);
             // 16 passes this rule's bar of 15 (the game's own bar is 33), so the winner's first screen follows the birds.
             reveal.onClose();
             var first = Take<Components.Balance.BalanceFirstModel>(views);
@@ -235,6 +229,7 @@ namespace Support.Tests
         }
 
         static TCardNo[] Cards(params TCardNo[] cards) => cards;
+        static NCGZ.CardsAlias Name(IEnumerable<TCardNo> cards) => NCGZ.NCGZAI.Recognize(cards.ToArray());
 
         [Fact]
         public void NcgzPlaysAreAdvisedFromTheServersValidPlaysAndNamedWhenPlayed()
@@ -283,14 +278,12 @@ namespace Support.Tests
         {
             TCardNo R = TCardNo.crRedJoker, B = TCardNo.crBlackJoker;
             var sevens = Cards(TCardNo.crClub_7, TCardNo.crDiamond_7, TCardNo.crHeart_7, TCardNo.crSpade_7, TCardNo.crClub_7, TCardNo.crDiamond_7, TCardNo.crHeart_7);
-            Assert.Equal(NCGZ.CardsAlias.Triple, NCGZ.NCGZAI.Recognize(sevens.Take(3).ToArray()));
-            Assert.Equal(NCGZ.CardsAlias.Boomb, NCGZ.NCGZAI.Recognize(sevens.Take(6).ToArray()));
-            Assert.Equal(NCGZ.CardsAlias.Dun, NCGZ.NCGZAI.Recognize(sevens));
-            Assert.Equal(NCGZ.CardsAlias.Null, NCGZ.NCGZAI.Recognize(Cards(TCardNo.crClub_7, TCardNo.crClub_8, TCardNo.crClub_9, TCardNo.crClub_T)));
-            Assert.Equal(NCGZ.CardsAlias.Boomb, NCGZ.NCGZAI.Recognize(Cards(R, R, B, B)));
-            Assert.Equal(NCGZ.CardsAlias.Dun, NCGZ.NCGZAI.Recognize(Cards(R, R, R, R)));
-            Assert.Equal(NCGZ.CardsAlias.Dun, NCGZ.NCGZAI.Recognize(Cards(R, R, B, B, B)));
-            Assert.Equal(NCGZ.CardsAlias.Null, NCGZ.NCGZAI.Recognize(Cards(R, R, B, TCardNo.crClub_7)));
+            Assert.Equal(new[] { NCGZ.CardsAlias.Triple, NCGZ.CardsAlias.Boomb, NCGZ.CardsAlias.Dun },
+                new[] { 3, 6, 7 }.Select(n => Name(sevens.Take(n))));
+            Assert.Equal(NCGZ.CardsAlias.Null, Name(Cards(TCardNo.crClub_7, TCardNo.crClub_8, TCardNo.crClub_9, TCardNo.crClub_T)));
+            // Four jokers are a dun only when all of one colour; five of any colours are a dun; a joker mixed with a 7 is nothing.
+            Assert.Equal(new[] { NCGZ.CardsAlias.Boomb, NCGZ.CardsAlias.Dun, NCGZ.CardsAlias.Dun, NCGZ.CardsAlias.Null },
+                new[] { Cards(R, R, B, B), Cards(R, R, R, R), Cards(R, R, B, B, B), Cards(R, R, B, TCardNo.crClub_7) }.Select(Name));
         }
 
         static T Ui<T>(GameObject parent) where T : Component
