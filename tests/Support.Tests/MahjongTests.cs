@@ -11,6 +11,7 @@ using UnityEngine.UI;
 using Xunit;
 using MResp = Mahjong.Messages.Resp;
 using MReq = Mahjong.Messages.Req;
+using Playlist = Components.UIAnimation.UIAnimationInOutPlaylist;
 
 namespace Support.Tests
 {
@@ -302,12 +303,11 @@ namespace Support.Tests
             view.MingTangList = Enumerable.Range(0, 3).Select(_ =>
             {
                 var item = Ui<PHZ.WinBalance3D.MingTangInfoItemView>(root);
-                (item.MingTangTypeName, item.Count, item.UIAnimation) = (Ui<Text>(root), Ui<Text>(root), Ui<Components.UIAnimation.UIAnimationInOutPlaylist>(root));
+                (item.MingTangTypeName, item.Count, item.UIAnimation) = (Ui<Text>(root), Ui<Text>(root), Ui<Playlist>(root));
                 return item;
             }).ToList();
-            (view.TotalCount, view.UnitText, view.gridLayout) = (Ui<Text>(root), Ui<Text>(root), Ui<GridLayoutGroup>(root));
-            (view.TotalCountAnim, view.UnitTextAnim, view.shareBtnAnim) = (Ui<Components.UIAnimation.UIAnimationInOutPlaylist>(root), Ui<Components.UIAnimation.UIAnimationInOutPlaylist>(root), Ui<Components.UIAnimation.UIAnimationInOutPlaylist>(root));
-            (view.effect, view.FenDing) = (new GameObject("fx"), new GameObject("fending"));
+            (view.TotalCount, view.UnitText, view.gridLayout, view.effect, view.FenDing) = (Ui<Text>(root), Ui<Text>(root), Ui<GridLayoutGroup>(root), new GameObject(), new GameObject());
+            (view.TotalCountAnim, view.UnitTextAnim, view.shareBtnAnim) = (Ui<Playlist>(root), Ui<Playlist>(root), Ui<Playlist>(root));
 
             string Show(string line, bool isZiMo)
             {
