@@ -95,11 +95,17 @@ namespace Support.Tests
             Assert.Equal(new[] { GroupType.GangShown, GroupType.GangHidden }, groups.Select(g => g.type));
             Assert.Equal(new[] { 7, 7, 7, 7 }, groups[0].tileCodes);
 
-            // The jing tiles are revealed at the sum of the dice; a tile drawn afterwards knows whether it is one.
+            // The first roll picks the wind the deal starts from (dealer + 8 - 1 seats on), the second the stack (the
+            // smaller die); 34 tiles stay on the wall. The jing tiles are then revealed at the last roll's sum.
+            data.m_MakerSeatIdx = 2; // as the game-start message leaves it
             ctl.recvDiceDrop(Msg<NCMJ.Comm.NCMJResp.DiceDrop>("<sg_Dice_Drop>,r1,0,3,5"), 0);
+            ctl.recvDiceDrop(Msg<NCMJ.Comm.NCMJResp.DiceDrop>("<sg_Dice_Drop>,r1,0,6,1"), 0);
+            ctl.recvFaPai(Msg<MResp.FaPai>("<sg_Fa_Pai>,r1,0,1,2,3"), 0);
+            var deal = Take<TileModel>(views).cmd;
+            Assert.Equal((TileAction.Deal, WindDirection.North, WindDirection.East, 1, -34), (deal.action, deal.wind, deal.wind2, deal.drawIndex, deal.drawIndex2));
             ctl.recvJing(Msg<NCMJ.Comm.NCMJResp.Jing>("<sg_Jing>,r1,12,13"), 0);
             var reveal = Take<NCMJ.Model.FanJingModel>(views);
-            Assert.Equal((NCMJ.Model.FanJingModel.Operation.Reveal, 8, 12, 13), (reveal.op, reveal.selectIndex, reveal.zhengJing, reveal.fuJing));
+            Assert.Equal((NCMJ.Model.FanJingModel.Operation.Reveal, 7, 12, 13), (reveal.op, reveal.selectIndex, reveal.zhengJing, reveal.fuJing));
             ctl.recvSeizePai(Msg<MResp.SeizePai>("<sg_Seize_Pai>,r1,0,13,0,0"), 0);
             var drawn = Take<TileModel>(views).cmd.tileDataList.Single();
             Assert.True(((NCMJ.NCMJTileContext) drawn.context).checkShangJing(drawn.code));
