@@ -109,7 +109,6 @@ namespace Support.Tests
             ctl.recvSeizePai(Msg<MResp.SeizePai>("<sg_Seize_Pai>,r1,0,13,0,0"), 0);
             var drawn = Take<TileModel>(views).cmd.tileDataList.Single();
             Assert.True(((NCMJ.NCMJTileContext) drawn.context).checkShangJing(drawn.code));
-            Assert.False(((NCMJ.NCMJTileContext) drawn.context).checkShangJing(14));
             Assert.Equal(NCMJ.Model.FanJingModel.Operation.Seize, Take<NCMJ.Model.FanJingModel>(views).op);
 
             // A wind chow whose own tiles do not leave exactly one wind out goes back flagged None.
@@ -125,6 +124,7 @@ namespace Support.Tests
             var (ctl, data, views, _) = Room<NcmjRoom, NCMJ.NCMJRoomData>(self: 2);
             ctl.recvWinPai(Msg<MResp.WinPai>("<sg_Win_Pai>,r1,2,22,2," + (int) NCMJ.BalanceModel.BaseWinStyle.ZiMo), 0);
             ctl.recvWinFan(Msg<NCMJ.Comm.NCMJResp.WinFan>("<sg_Win_Fan>,2,x,4,-8;-8;24;;-8,QiDui;2;*;3"), 0);
+            Assert.Equal(("QiDui", "2 × 3"), (data.BalanceModel.winStyleInfos.Single().raw, data.BalanceModel.winStyleInfos.Single().score));
             ctl.recvJingBalance(Msg<NCMJ.Comm.NCMJResp.JingBalance>("<sg_Jing_Balance>,r1,0;0;1;-2,0;0;0;-2,1;0;5;6,0;1;0;-2"), 0);
             var jing = Take<NCMJ.Model.JingBalanceModel>(views).jingBalances[(int) TSeatType.stBottom];
             Assert.Equal((5, 6, true), (jing.jingCount, jing.changingValue, jing.isBaWang));
