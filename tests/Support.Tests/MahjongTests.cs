@@ -15,6 +15,7 @@ using Playlist = Components.UIAnimation.UIAnimationInOutPlaylist;
 
 namespace Support.Tests
 {
+    [Collection("Unity engine")]
     public class MahjongTests
     {
         static List<string> Line(string s) => s.Split(',').ToList();
