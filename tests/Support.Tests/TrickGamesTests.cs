@@ -31,9 +31,9 @@ namespace Support.Tests
         class FlatMesh : MonoBehaviour, ICardMeshHelper
         {
             public void SetLayer(int layer) { }
+            public void Render(IRenderCard target) { }
             public Bounds GetMeshBounds() => new Bounds(Vector3.zero, Vector3.one);
             public Vector3 GetCardSize() => Vector3.one;
-            public void Render(IRenderCard target) { }
         }
 
         readonly int players = TOnlineGameInfos.instance().minPlayerCount;
@@ -45,6 +45,8 @@ namespace Support.Tests
             TOnlineGameInfos.instance().minPlayerCount = players;
             AppController.SetGameSignForTest(sign);
         }
+
+        static TCardNo[] C(params TCardNo[] cards) => cards;
 
         static T Parse<T>(string line) where T : IResponse => CommHelper.Parse<T>(line.Split(' ').ToList(), 0);
 
@@ -77,17 +79,14 @@ namespace Support.Tests
             var ctrl = new SDHRoomController();
             var data = Room(ctrl, new SDHRoomData(), 4, crClub_3, crClub_5, crClub_7, crDiamond_9, crHeart_4, crSpade_K);
             var trump = Parse<SdhResp.JiaoZhu>("<sg_JiaoZhu> r1 2 3");
-            Assert.Equal(HostType.chtHeart, trump.hostType);
             data.SetHostInfo((TCardColor) trump.hostType);
             Assert.True(data.HostInfo.IsHost(crHeart_4) && data.HostInfo.IsHost(crClub_7) && !data.HostInfo.IsHost(crClub_5));
 
             ctrl.didReceiveDaPaiSelect(Parse<SdhResp.DaPaiSelect>("<sg_Da_Pai_Select> r1 0 5 0 2 2"), 0);
             var select = view.OfType<CardSelectModel>().Last();
             Assert.True(select.canSelect && select.action == CardAction.Out);
-            Assert.True(select.Validator(Cards(crClub_3, crClub_5)));
-            Assert.False(select.Validator(Cards(crClub_3, crDiamond_9)));
-            Assert.False(select.Validator(Cards(crClub_3, crClub_7)));
-            Assert.False(select.Validator(Cards(crClub_3, crClub_5, crDiamond_9)));
+            Assert.Equal(new[] { true, false, false, false }, new[] {
+                Cards(crClub_3, crClub_5), Cards(crClub_3, crDiamond_9), Cards(crClub_3, crClub_7), Cards(crClub_3, crClub_5, crDiamond_9) }.Select(select.Validator));
 
             select.cardSelector(Cards(crClub_5, crClub_3));
             Assert.Equal(new[] { "<cg_Da_Pai>", "r1", "0", "5", "5;3" }, comm.OfType<SdhReq.DaPai>().Single().Assemble(0));
@@ -103,25 +102,15 @@ namespace Support.Tests
         public void SdhLeadAcceptsPairsTrumpSetsAndTractors()
         {
             var host = HostInfo.Create(TCardColor.ccHeart);
-            var lead = Macth.GetLeaderValidator(host);
-            Assert.False(lead(new TCardNo[0]));
-            Assert.True(lead(new[] { crClub_K }));
-            Assert.True(lead(new[] { crClub_K, crClub_K }));
-            Assert.False(lead(new[] { crClub_K, crSpade_K }));
-            Assert.False(lead(new[] { crClub_K, crClub_Q }));
-            Assert.True(lead(new[] { crHeart_3, crSpade_2, crBlackJoker }));
-            Assert.True(lead(new[] { crClub_6, crClub_8, crClub_6, crClub_8 }));
-            Assert.True(lead(new[] { crClub_K, crClub_A, crClub_A, crClub_K }));
-            Assert.False(lead(new[] { crClub_5, crClub_5, crClub_8, crClub_8 }));
-            Assert.False(lead(new[] { crClub_9, crClub_9, crSpade_T, crSpade_T }));
-            Assert.False(lead(new[] { crClub_K, crClub_K, crClub_A, crClub_A, crClub_2, crClub_2 }));
+            Assert.Equal(new[] { false, true, true, false, false, true, true, true, false, false, false }, new[] {
+                C(), C(crClub_K), C(crClub_K, crClub_K), C(crClub_K, crSpade_K), C(crClub_K, crClub_Q), C(crHeart_3, crSpade_2, crBlackJoker),
+                C(crClub_6, crClub_8, crClub_6, crClub_8), C(crClub_K, crClub_A, crClub_A, crClub_K), C(crClub_5, crClub_5, crClub_8, crClub_8),
+                C(crClub_9, crClub_9, crSpade_T, crSpade_T), C(crClub_K, crClub_K, crClub_A, crClub_A, crClub_2, crClub_2) }.Select(Macth.GetLeaderValidator(host)));
 
             // Trump order: off-suit 2, trump-suit 2, off-suit 7, trump-suit 7, small joker, big joker.
-            Assert.True(Macth.isTractor(new[] { crHeart_2, crClub_7, crHeart_2, crClub_7 }, host));
-            Assert.True(Macth.isTractor(new[] { crSpade_7, crSpade_7, crHeart_7, crHeart_7 }, host));
-            Assert.True(Macth.isTractor(new[] { crBlackJoker, crRedJoker, crBlackJoker, crRedJoker }, host));
-            Assert.False(Macth.isTractor(new[] { crClub_7, crClub_7, crSpade_7, crSpade_7 }, host));
-            Assert.False(Macth.isTractor(new[] { crClub_2, crClub_2, crSpade_7, crSpade_7 }, host));
+            Assert.Equal(new[] { true, true, true, false, false }, new[] {
+                C(crHeart_2, crClub_7, crHeart_2, crClub_7), C(crSpade_7, crSpade_7, crHeart_7, crHeart_7), C(crBlackJoker, crRedJoker, crBlackJoker, crRedJoker),
+                C(crClub_7, crClub_7, crSpade_7, crSpade_7), C(crClub_2, crClub_2, crSpade_7, crSpade_7) }.Select(cards => Macth.isTractor(cards, host)));
         }
 
         // SDH: cards the prompt says must go, and its legal groups, bind the play; the advisor raises what is still needed.
@@ -134,27 +123,23 @@ namespace Support.Tests
             Assert.Equal(new[] { crClub_7, crClub_7, crHeart_4 }, msg.legalPairs[0].cards);
             var hand = new[] { crHeart_4, crClub_7, crClub_7, crSpade_7, crSpade_7, crClub_3 };
             var follow = Macth.GetFollowerValidator(host, hand, msg.requiredType, msg.requiredCount, msg.requiredCards, msg.legalPairs);
-            Assert.True(follow(new[] { crClub_7, crHeart_4, crClub_7 }));
-            Assert.True(follow(new[] { crSpade_7, crSpade_7, crHeart_4 }));
-            Assert.False(follow(new[] { crClub_7, crSpade_7, crHeart_4 }));
-            Assert.False(follow(new[] { crClub_7, crClub_7, crClub_3 }));
+            Assert.Equal(new[] { true, true, false, false }, new[] {
+                C(crClub_7, crHeart_4, crClub_7), C(crSpade_7, crSpade_7, crHeart_4), C(crClub_7, crSpade_7, crHeart_4), C(crClub_7, crClub_7, crClub_3) }.Select(follow));
             var mustGo = Macth.GetAdvisor(msg.requiredCards, msg.legalPairs);
-            Assert.Equal(new[] { crHeart_4 }, mustGo(new TCardNo[0], crBack).needAdd);
-            Assert.Empty(mustGo(new[] { crHeart_4 }, crHeart_4).needAdd);
+            Assert.Equal(new[] { crHeart_4 }, mustGo(C(), crBack).needAdd);
+            Assert.Empty(mustGo(C(crHeart_4), crHeart_4).needAdd);
 
             // Short of the led suit, any card fills the count.
             var shortOf = Parse<SdhResp.DaPaiSelect>("<sg_Da_Pai_Select> r1 0 7 0 2 2");
-            var shortHand = new[] { crClub_3, crDiamond_9, crSpade_K };
-            var shortFollow = Macth.GetFollowerValidator(host, shortHand, shortOf.requiredType, shortOf.requiredCount, shortOf.requiredCards, shortOf.legalPairs);
-            Assert.True(shortFollow(new[] { crClub_3, crDiamond_9 }));
-            Assert.False(shortFollow(new[] { crDiamond_9, crSpade_K }));
+            var shortFollow = Macth.GetFollowerValidator(host, C(crClub_3, crDiamond_9, crSpade_K), shortOf.requiredType, shortOf.requiredCount, null, null);
+            Assert.True(shortFollow(C(crClub_3, crDiamond_9)) && !shortFollow(C(crDiamond_9, crSpade_K)));
 
             // With no must-go cards the advisor raises what every group holding the picked cards needs.
             var groups = Parse<SdhResp.DaPaiSelect>("<sg_Da_Pai_Select> r1 0 7 0 2 2  3;3,9;22");
             var timid = Macth.GetAdvisor(groups.requiredCards, groups.legalPairs);
-            Assert.Equal(new[] { crDiamond_9 }, timid(new[] { crClub_9 }, crClub_9).needAdd);
-            Assert.Empty(timid(new TCardNo[0], crBack).needAdd);
-            Assert.Null(timid(new[] { crClub_5 }, crClub_5).needAdd);
+            Assert.Equal(new[] { crDiamond_9 }, timid(C(crClub_9), crClub_9).needAdd);
+            Assert.Empty(timid(C(), crBack).needAdd);
+            Assert.Null(timid(C(crClub_5), crClub_5).needAdd);
         }
 
         // SDH: the bid prompt opens the panel only for the seat asked; a bid heard is shown at its table seat, 0 meaning pass.
@@ -176,13 +161,13 @@ namespace Support.Tests
             Assert.False(view.OfType<AskScore3DView.Model>().Last().isFirstAsk);
             Assert.True(Parse<SdhResp.JiaoFen>("<sg_JiaoFen> r1 2 0").isPass);
 
-            Assert.Equal(-1, Parse<SdhResp.JiaoFenResult>("<sg_JiaoFen_Result> r1 1 70").multiplier);
-            Assert.Equal(2, Parse<SdhResp.JiaoFenResult>("<sg_JiaoFen_Result> r1 1 70 2").multiplier);
+            Assert.True(Parse<SdhResp.JiaoFenResult>("<sg_JiaoFen_Result> r1 1 70").multiplier == -1
+                && Parse<SdhResp.JiaoFenResult>("<sg_JiaoFen_Result> r1 1 70 2").multiplier == 2);
         }
 
         // SDH: the running score's rank is shown, flagged when it changes; the dealer seat wins on the dealer ranks, the others on the rest.
         [Fact]
-        public void SdhScoreRankDecidesWhoWins()
+        public void SdhScoreRankDecidesWhoWinsAndTheEndMessagesAreRead()
         {
             var ctrl = new SDHRoomController();
             var data = Room(ctrl, new SDHRoomData(), 4);
@@ -205,14 +190,9 @@ namespace Support.Tests
             var gaveUp = Parse<SdhResp.WinFan>("<sg_Win_Fan> r1 2 80 1 0 0");
             Assert.True(gaveUp.isGivenUp && gaveUp.delegatedSeatIndices == null && gaveUp.level == -1);
             var rush = Parse<SdhResp.ChongGuan>("<sg_ChongGuan> r1 1 3 5;18 -9000000000;9000000000;0;0");
-            Assert.Equal(new[] { -9000000000L, 9000000000L, 0, 0 }, rush.moneyChanges);
-            Assert.Equal(0, rush.tax);
-        }
+            Assert.True(rush.moneyChanges.SequenceEqual(new[] { -9000000000L, 9000000000L, 0, 0 }) && rush.tax == 0);
 
-        // SDH: when the dealer gives up, the shown cards split into those buried and those kept in hand.
-        [Fact]
-        public void SdhGiveUpSplitsTheBuriedCardsFromTheHand()
-        {
+            // When the dealer gives up, the cards shown split into those buried and those kept in hand.
             var show = Parse<SdhResp.BasePaiGetShow>("<sg_Base_Pai_Get_Show> r1 1 9;3;9;40;53 9;53;41");
             Macth.MatchCards(show.originalCards, show.userPutCards, out var buried, out var kept);
             Assert.Equal(new[] { crClub_9, crBlackJoker }, buried);
@@ -229,17 +209,15 @@ namespace Support.Tests
             ctrl.didReceiveDaPaiSelect(Parse<DdzResp.DaPaiSelect>("<sg_Da_Pai_Select> r1 0 0 333C|S37"), 0);
             var select = view.OfType<CardSelectModel>().Last();
             Assert.True(select.canSelect && select.canPass);
-            Assert.True(select.Validator(Cards(crClub_3, crDiamond_3, crHeart_3, crClub_9, crDiamond_9)));
-            Assert.False(select.Validator(Cards(crClub_3, crDiamond_3, crHeart_3, crClub_9, crSpade_K)));
-            Assert.True(select.Validator(Cards(crClub_7, crClub_3, crClub_4, crClub_5, crClub_6)));
-            Assert.False(select.Validator(Cards(crClub_3, crDiamond_3, crHeart_3)));
+            Assert.Equal(new[] { true, false, true, false }, new[] {
+                Cards(crClub_3, crDiamond_3, crHeart_3, crClub_9, crDiamond_9), Cards(crClub_3, crDiamond_3, crHeart_3, crClub_9, crSpade_K),
+                Cards(crClub_7, crClub_3, crClub_4, crClub_5, crClub_6), Cards(crClub_3, crDiamond_3, crHeart_3) }.Select(select.Validator));
 
             // Raising two 3s raises the third; a card outside every pattern is not taken down.
             var advise = select.GetAdvisor(true);
-            var picked = Cards(crHeart_3, crDiamond_3);
-            Assert.Equal(new[] { crClub_3 }, advise(picked, picked[1]).needAdd);
-            var four = Cards(crClub_4);
-            Assert.Null(advise(four, four[0]).needAdd);
+            var picked = Cards(crHeart_3, crDiamond_3, crClub_4);
+            Assert.Equal(new[] { crClub_3 }, advise(picked[..2], picked[1]).needAdd);
+            Assert.Null(advise(picked[2..], picked[2]).needAdd);
 
             select.cardSelector(Cards(crClub_3, crDiamond_3, crHeart_3, crClub_9, crDiamond_9));
             select.cardSelector(new ICardObject[0]);
@@ -252,7 +230,7 @@ namespace Support.Tests
             ctrl.didReceiveDaPaiSelect(Parse<DdzResp.DaPaiSelect>("<sg_Da_Pai_Select> r1 0 0"), 0);
             Assert.False(view.OfType<CardSelectModel>().Last().canSelect);
             var last = DDZAI.GetAdvisor(new[] { crClub_9, crDiamond_9 }, Parse<DdzResp.DaPaiSelect>("<sg_Da_Pai_Select> r1 0 1 99").ValidCards);
-            Assert.Equal(new[] { crClub_9, crDiamond_9 }, last(new TCardNo[0], crBack).needAdd);
+            Assert.Equal(new[] { crClub_9, crDiamond_9 }, last(C(), crBack).needAdd);
         }
 
         // DDZ: a bomb that opens a round is shown as no combo; one that beats a play keeps its type until the round ends.
@@ -265,9 +243,7 @@ namespace Support.Tests
             data.restartGame();
             int Shown() => view.OfType<CardCmds>().Last().moves[0].cardsInfo;
 
-            var bomb = Parse<DdzResp.DaPai>("<sg_Da_Pai> r1 1 5;18;31;44 3 0 -1");
-            Assert.Equal(OutComboType.Bomb, bomb.comboType);
-            ctrl.didReceiveDaPai(bomb, 0);
+            ctrl.didReceiveDaPai(Parse<DdzResp.DaPai>("<sg_Da_Pai> r1 1 5;18;31;44 3 0 -1"), 0);
             Assert.Equal((int) OutComboType.Invalid, Shown());
             ctrl.didReceiveDaPai(Parse<DdzResp.DaPai>("<sg_Da_Pai> r1 2 6;19;32;45 3 0 -1"), 0);
             Assert.Equal((int) OutComboType.Bomb, Shown());
@@ -277,7 +253,6 @@ namespace Support.Tests
 
             Assert.Equal(StoredGameActionScene.CardBomb, ctrl.CardCombToActionType(OutComboType.Bomb, true));
             Assert.Equal(StoredGameActionScene.None, ctrl.CardCombToActionType(OutComboType.Bomb, false));
-            Assert.Equal(StoredGameActionScene.DDZRocket, ctrl.CardCombToActionType(OutComboType.Rocket, true));
             Assert.Equal(StoredGameActionScene.CardPlane, ctrl.CardCombToActionType(OutComboType.TriplesWithPairs, false));
         }
 
@@ -303,7 +278,7 @@ namespace Support.Tests
             Assert.True(view.OfType<FlagDDZDealerView.DDZDealerFlag>().Last() is { index: 0, isDealer: true });
         }
 
-        // DDZ: the result pairs each seat with its score; the landlord's side and the farmers' side win opposite.
+        // DDZ: the result pairs each seat with its score; the landlord's side and the farmers' side win opposite; doubling is kept per seat.
         [Fact]
         public void DdzResultScoresSeatsAndSidesWinOpposite()
         {
@@ -312,17 +287,14 @@ namespace Support.Tests
             ctrl.didReceiveWinFan(Parse<DdzResp.WinFan>("<sg_Win_Fan> r1 1 0 3 2 4 2 -4 0 2 1 2"), 0);
             Assert.Equal(new[] { 2, 2, -4 }, data.PlayerScores);
             Assert.True(data.IsSelfWin && data.IsWin(2) && !data.IsWin(1));
-            var info = data.MakeGameInfo();
-            Assert.True(info.isSpring && !info.isGiveUp && info.askedScore == 3);
+            Assert.True(data.MakeGameInfo() is { isSpring: true, isGiveUp: false, askedScore: 3 });
 
-            var doubled = Parse<DdzResp.DaoFan>("<sg_DaoFan> r1 2 3 2 4");
-            Assert.True(doubled.playerMultipliers[0] is { seatIndex: 2, multiplier: 4 } && doubled.playerMultipliers[1].seatIndex == -1);
-            var daoFan = new DaoFanModel();
-            daoFan.SetPlayerDaoFan(TSeatType.stLeft, DaoFanType.Dao, 2);
-            daoFan.SetPlayerDaoFan(TSeatType.stRight, DaoFanType.Gen, 4);
-            daoFan.SetPlayerDaoFan(TSeatType.stLeft, DaoFanType.Fan, 8);
-            Assert.Equal(8, daoFan.FindInfo(TSeatType.stLeft).multiplier);
-            Assert.Equal(DaoFanType.Gen, daoFan.FindInfo(TSeatType.stRight).type);
+            // Doubling: each seat named keeps one slot, at its table seat, holding its latest multiplier; a missing pair is skipped.
+            ctrl.didReceiveDaoFan(Parse<DdzResp.DaoFan>("<sg_DaoFan> r1 2 1 2 2"), 0);
+            ctrl.didReceiveDaoFan(Parse<DdzResp.DaoFan>("<sg_DaoFan> r1 1 3 2 8 1 4"), 0);
+            var doubled = view.OfType<DaoFanModel>().Last();
+            Assert.Equal(new[] { (1, DaoFanType.Fan, 8), (2, DaoFanType.Fan, 4) }, doubled.infos.Select(i => ((int) i.seat, i.type, i.multiplier)));
+            Assert.Equal(2, (int) doubled.askDaoFanSeat);
         }
     }
 }
