@@ -7,6 +7,7 @@ using Common.GameModel.Flag.View;
 using Components.Card;
 using DDZ;
 using DDZ.Model;
+using DDZ.View;
 using GameBase;
 using Nornerio.CoreData.StoredItem.Extends.GameAction;
 using PRISAVIO.View;
@@ -295,6 +296,23 @@ namespace Support.Tests
             var doubled = view.OfType<DaoFanModel>().Last();
             Assert.Equal(new[] { (1, DaoFanType.Fan, 8), (2, DaoFanType.Fan, 4) }, doubled.infos.Select(i => ((int) i.seat, i.type, i.multiplier)));
             Assert.Equal(2, (int) doubled.askDaoFanSeat);
+        }
+
+        // DDZ: the big-win screen shows a winner of the winning side with its own score, landlord mark and doubling choice.
+        [Fact]
+        public void DdzBigWinScreenShowsTheWinnersOwnFigures()
+        {
+            AppController.SetGameSignForTest("3DDDZ");
+            var ctrl = new DDZRoomController();
+            Room(ctrl, new DDZRoomData(), 3);
+            ctrl.didReceiveDaoFanSelect(Parse<DdzResp.DaoFanSelect>("<sg_DaoFan_Select> r1 1 1"), 0);
+            ctrl.didReceiveDaoFanSelect(Parse<DdzResp.DaoFanSelect>("<sg_DaoFan_Select> r1 2 2"), 0);
+            ctrl.didReceiveWinFan(Parse<DdzResp.WinFan>("<sg_Win_Fan> r1 1 1 3 1 1 0 -2 1 4 2 -2"), 0);
+            // Internal: the legacy game-finish perform builds it through LegacyGameContext.
+            var build = typeof(DDZRoomController).GetMethod("BuildBalance1Model", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            var winner = ((DDZBalanceModel1) build.Invoke(ctrl, new object[] { null })).winerBalance;
+            Assert.True(winner.seat == 2 && winner.score == 4 && winner.isDiZhu && !winner.isSelfWin && !winner.isBigWin);
+            Assert.Equal(DaoFanType.Dao, winner.daoFanType);
         }
     }
 }

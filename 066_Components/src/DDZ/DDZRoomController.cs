@@ -431,7 +431,7 @@ namespace DDZ
                 isBigWin = isBigWin,
                 isSelfWin = RoomData.IsSelfWin,
                 isDiZhu = RoomData.IsDealer(winerSeatIndex),
-                daoFanType = RoomData.DaoFanModel.opType[winerSeatIndex],
+                daoFanType = RoomData.DaoFanModel.opType[viewSeat],
                 isSpring = RoomData.SpringMultiplier > 1,
                 bombCount = RoomData.BombCount,
                 askScore = RoomData.AskedScore
