@@ -177,17 +177,14 @@ namespace Support.Tests
             ctrl.didReceiveAchievement(Parse<SdhResp.Achievement>("<sg_Achievement> r1 45 3"), 0);
             ctrl.didReceiveAchievement(Parse<SdhResp.Achievement>("<sg_Achievement> r1 45 3"), 0);
             ctrl.didReceiveAchievement(Parse<SdhResp.Achievement>("<sg_Achievement> r1 50 3"), 0);
-            var shown = view.OfType<GotScoreView.Model>().ToArray();
-            Assert.Equal(new[] { 45, 50 }, shown.Select(m => m.score));
-            Assert.Equal(new[] { true, false }, shown.Select(m => m.isRankChanged));
+            Assert.Equal(new[] { (45, true), (50, false) }, view.OfType<GotScoreView.Model>().Select(m => (m.score, m.isRankChanged)));
             Assert.True(data.IsSelfWin && !data.IsPlayerWin(2));
             ctrl.didReceiveAchievement(Parse<SdhResp.Achievement>("<sg_Achievement> r1 30 2"), 0);
             Assert.True(view.OfType<GotScoreView.Model>().Last().isRankChanged);
             Assert.True(data.IsPlayerWin(2) && !data.IsSelfWin);
 
             var win = Parse<SdhResp.WinFan>("<sg_Win_Fan> r1 2 80 0 45 4 1;3 2");
-            Assert.True(win.rank == ScoreRank.PlayerWin2 && win.level == 2);
-            Assert.Equal(new[] { 1, 3 }, win.delegatedSeatIndices);
+            Assert.True(win.rank == ScoreRank.PlayerWin2 && win.level == 2 && win.delegatedSeatIndices.SequenceEqual(new[] { 1, 3 }));
             var gaveUp = Parse<SdhResp.WinFan>("<sg_Win_Fan> r1 2 80 1 0 0");
             Assert.True(gaveUp.isGivenUp && gaveUp.delegatedSeatIndices == null && gaveUp.level == -1);
             var rush = Parse<SdhResp.ChongGuan>("<sg_ChongGuan> r1 1 3 5;18 -9000000000;9000000000;0;0");
