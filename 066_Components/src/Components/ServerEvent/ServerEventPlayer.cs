@@ -78,7 +78,7 @@ namespace Components.ServerEvent
             // event never expires; other values are compared with the server-adjusted time in ms.
             _playList = _playList.Where(topic => topic.RawServerEventData.Show?.ExpiredAt == 0 ||
                                                  topic.RawServerEventData.Show?.ExpiredAt >
-                                                 App.database.DeltaMsWithPropSvr).ToList();
+                                                 App.database.NowMsInPropSvr).ToList();
             // Events matching the new condition are played and then removed; the rest stay parked
             // for a later condition.
             _playList.Where(topic => topic.RawServerEventData.Show.Conditions.Contains(_currentServerEventShowCondition))

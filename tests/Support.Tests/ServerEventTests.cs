@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Components;
+using Components.Cam;
+using Components.ServerEvent;
+using Components.Topic;
+using GameBase;
+using Nornerio.Bamboo.PubSub;
+using Nornerio.Bamboo.UniReport;
+using Nornerio.ClojureTool;
+using Nornerio.CoreData.Events;
+using Nornerio.CoreData.Pattern.Clojure;
+using Nornerio.Protocol.HTTP;
+using Nornerio.Protocol.ResponseProtocol;
+using UniRx;
+using Xunit;
+
+namespace Support.Tests
+{
+    /// <summary>
+    /// The server's pushed events as the app takes them: EDN text through ServerEventCommNew's stream, read into
+    /// ServerEventData the way the legacy SSE context maps it, handed to ServerEventController, played by
+    /// ServerEventPlayer; and the client's own event reports that ride on them.
+    /// </summary>
+    [Collection("Unity engine")]
+    public class ServerEventTests
+    {
+        static readonly List<string> Reports = new();
+
+        static ServerEventTests()
+        {
+            Clj.Boot(Clj.Mode._JIT);
+            Clj.Require("clojure.edn");
+            App.uniReport.Register(new Recorder());
+            // The database App.CreateSubmodules hands the updater (its Init also starts network syncs, left out here).
+            typeof(Components.DataCenter.DataBaseUpdater).GetField("DB", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(App.dataUpdater, App.database);
+        }
+
+        class Recorder : IReporter
+        {
+            public void Report(string[] idPath, float value) { lock (Reports) Reports.Add(string.Join(",", idPath)); }
+            public void Log(string message, Severity severity) { }
+        }
+
+        static string[] ReportsOf(string statisticId) { lock (Reports) return Reports.Where(r => r.Contains("," + statisticId + ",")).ToArray(); }
+
+        /// <summary>No user is logged in, so an upload stops at the token and never reaches a host.</summary>
+        static void NoLogin() => App.database.SetLoginInfo(default);
+
+        /// <summary>
+        /// The pushed EDN text as the stream hands it on, mapped as LegacySSEAndHyperlinkContext maps it (to the
+        /// plain event class: the app's parser has no IServerEvent mapper registered). Pushed while no controller
+        /// lives, since a controller forwards the stream to App.CljSystem, which only App.Init makes.
+        /// </summary>
+        static ServerEventData Pushed(string edn)
+        {
+            var got = new List<object>();
+            using (ServerEventCommNew.EventStream.Subscribe(got.Add)) ServerEventCommNew.DispatchRawEvent(edn);
+            return Assert.Single(got).MapTo<ServerEventData>();
+        }
+
+        static ReceivedServerEventTopic Receive(ServerEventController controller, ServerEventData data)
+        {
+            ReceivedServerEventTopic topic = null;
+            using (App.Topics.Subscribe<ReceivedServerEventTopic>(t => topic = t)) controller.HandleServerEventData(data);
+            return Assert.IsType<ReceivedServerEventTopic>(topic);
+        }
+
+        static ServerEventController Controller() => new ServerEventController(new PubSub());
+
+        [Fact]
+        public void APushedEventIsRecordedAndPublishedWithItsHandlersQueuedView()
+        {
+            NoLogin();
+            var data = Pushed(@"{:event/type :direct :event/effect-type :event.effect-type/basic :event/message ""hello""
+                :event/show {:show/duration 3000 :show/event-replayable true}}");
+            Assert.Equal((ServerEventType.Direct, ServerEventEffectType.Basic, true), (data.Type, data.EffectType, data.Show.IsReplayable));
+            using var controller = Controller();
+            var topic = Receive(controller, data);
+
+            Assert.Same(data, topic.RawServerEventData);
+            Assert.Equal("left-middle", data.Show.PipeId);
+            Assert.Contains(App.dataUpdater.GetReplayServerEvents(), e => e.data == data);
+
+            var task = Assert.Single(topic.GetQueueTasks(data).Result);
+            var model = Assert.IsType<Components.ServerEvent.View.EventSimpleView.Model>(task.Model);
+            Assert.Equal("hello", model.Message);
+            Assert.Equal(3000, model.DurationMs);
+            Assert.Equal("left-middle", task.PipeId);
+            Assert.Equal(EnqueueType.Head, task.EnqueueType);
+        }
+
+        [Fact]
+        public void TheEffectPicksThePipeAndTheEventsShowSettingsOverrideIt()
+        {
+            NoLogin();
+            // Without an effect type the event type decides; an explicit effect wins over it.
+            var expected = new[] { ("{:event/type :task-progress}", "task-and-task-reward"), ("{:event/type :broadcast}", "Broadcast"),
+                ("{:event/type :enter-server}", "DeskCharacter"), ("{:event/type :rank/sign-up}", "full-screen"),
+                ("{:event/type :broadcast :event/effect-type :event.effect-type/drops}", "non-blocking"),
+                ("{:event/type :direct :event/effect-type :event.effect-type/gifts}", "center"), ("{:event/type :direct}", "left-middle"),
+                ("{:event/type :direct :event/effect-type :event.effect-type/reward}", "Reward") };
+            var plain = expected.Select(e => Pushed(e.Item1)).ToArray();
+            // A pipe and an enqueue type sent by the server are kept and reach the queued view; a task of a private
+            // pipe queues behind the others; an empty message queues nothing.
+            var both = Pushed(@"{:event/type :direct :event/effect-type :event.effect-type/basic :event/message ""m""
+                :event/show {:show/pipe-id ""mine"" :show/enqueue-type :enqueue-type/head}}");
+            var own = Pushed(@"{:event/type :direct :event/effect-type :event.effect-type/basic :event/message ""m"" :event/show {:show/pipe-id ""mine""}}");
+            var empty = Pushed("{:event/type :direct :event/effect-type :event.effect-type/basic}");
+            using var controller = Controller();
+
+            Assert.Equal(expected.Select(e => e.Item2), plain.Select(d => Receive(controller, d).RawServerEventData.Show.PipeId));
+            var task = Assert.Single(Receive(controller, both).GetQueueTasks(both).Result);
+            Assert.Equal(("mine", "mine", EnqueueType.Head), (both.Show.PipeId, task.PipeId, task.EnqueueType));
+            Assert.Equal(EnqueueType.Tail, Assert.Single(Receive(controller, own).GetQueueTasks(own).Result).EnqueueType);
+            Assert.Null(Receive(controller, empty).GetQueueTasks(empty).Result);
+        }
+
+        [Fact]
+        public void EventOperationsAreReportedUnderTheEventsStatisticId()
+        {
+            NoLogin();
+            var data = Pushed(@"{:event/type :direct :event/effect-type :event.effect-type/basic :event/message ""m""
+                :event/statistic-id ""st-ops"" :event/show {:show/effect-level 0}}");
+            var plain = Pushed("{:event/type :direct :event/message \"m\"}");
+            using var controller = Controller();
+            var topic = Receive(controller, data);
+            Assert.Equal(new[] { "ServerEvent,st-ops,action_receive-direct-event,Default" }, ReportsOf("st-ops"));
+            topic.GetQueueTasks(data).Wait();
+            Assert.Equal("ServerEvent,st-ops,action_show-direct-event,Default", ReportsOf("st-ops").Last());
+
+            Receive(controller, plain);
+            lock (Reports) Assert.StartsWith("ServerEvent,NoStatisticId,action_receive-direct-event", Reports.Last());
+        }
+
+        [Fact]
+        public void ThePlayerParksEventsUntilTheCameraShowsTheirConditionAndDropsExpiredOnes()
+        {
+            NoLogin();
+            var topics = new PubSub();
+            using var app = new ServerEventPlayer().Init(topics, new PubSub(), App.database, App.dataUpdater);
+            var played = new List<string>();
+            void Push(string edn)
+            {
+                var data = Pushed(edn);
+                topics.Publish(new ReceivedServerEventTopic(data, d =>
+                {
+                    lock (played) played.Add(d.Message);
+                    return Task.FromResult<List<QueueTask>>(null);
+                }));
+            }
+            void Camera(CameraPresetType type) => topics.Publish(new CameraStatus { Preset = new CameraPreset(type) });
+
+            Push("{:event/type :direct :event/message \"now\" :event/show {}}");
+            Push("{:event/type :direct :event/message \"home\" :event/show {:show/conditions [:show.condition/home]}}");
+            Push("{:event/type :direct :event/message \"gone\" :event/show {:show/conditions [:show.condition/home] :show/expired-at 1}}");
+            Push("{:event/type :direct :event/message \"game\" :event/show {:show/conditions [:show.condition/playing-game]}}");
+            Assert.Equal(new[] { "now" }, played);
+
+            Camera(CameraPresetType.RoomAvatarHonor);
+            Assert.Equal(new[] { "now" }, played);
+            Camera(CameraPresetType.Home3D);
+            Assert.Equal(new[] { "now", "home" }, played);
+            Camera(CameraPresetType.RoomMainCamera);
+            Camera(CameraPresetType.Home3D);
+            Assert.Equal(new[] { "now", "home", "game" }, played);
+        }
+
+        [Fact]
+        public void AFailedUploadIsRetriedOnNetworkErrorsOnlyAndReportedByItsCause()
+        {
+            // RetryWhen re-subscribes the source while the strategy allows it.
+            var calls = 0;
+            var source = Observable.Defer(() => ++calls < 3
+                ? Observable.Throw<int>(new NetworkException(NetworkError.ConnectTimeout, "t"))
+                : Observable.Return(calls));
+            (int, Exception) Run(Func<Exception, bool> retry)
+            {
+                (int, Exception) r = default;
+                source.RetryWhen(retry).Subscribe(v => r.Item1 = v, e => r.Item2 = e);
+                return r;
+            }
+            Assert.Equal((3, null), Run(e => e is NetworkException));
+            calls = -10;
+            Assert.IsType<NetworkException>(Run(_ => calls < -8).Item2);
+            Assert.Equal(-8, calls);
+
+            string Last() { lock (Reports) return Reports.Last(); }
+            ClientSendEventComm.OnReportError(new ResponseValidationFailedException(new HttpResponse(502, System.Text.Encoding.UTF8.GetBytes("bad gateway"))));
+            Assert.Equal("ReportFail,502,bad gateway", Last());
+            ClientSendEventComm.OnReportError(new AggregateException(new NetworkException(NetworkError.RequestTimeout, "t")));
+            Assert.Equal("ReportFail,-1,RequestTimeout", Last());
+            ClientSendEventComm.OnReportError(new InvalidOperationException());
+            Assert.Equal("ReportFail,-1,InvalidOperationException", Last());
+            int count; lock (Reports) count = Reports.Count;
+            ClientSendEventComm.OnReportError(new NotSupportedException("No login"));
+            lock (Reports) Assert.Equal(count, Reports.Count);
+        }
+
+        [Fact]
+        public void TheGuideAppHandsOutItsHintsOnlyWhenTheUserChanged()
+        {
+            var topics = new PubSub();
+            var models = new PubSub();
+            var got = new List<Components.Guide.Scripts.GuidePointViewCtrl.Model>();
+            using var sub = models.Subscribe<Components.Guide.Scripts.GuidePointViewCtrl.Model>(got.Add);
+            using var app = new Components.TopicApp.GuideUIApp().Init(topics, models, App.database, App.dataUpdater);
+            topics.Publish(new LoginSuccessTopic(null, "ann"));
+            topics.Publish(new LoginSuccessTopic("ann", "ann"));
+            Assert.Empty(got);
+            topics.Publish(new LoginSuccessTopic("ann", "bob"));
+            Assert.NotNull(Assert.Single(got).HideGuide);
+        }
+    }
+}
