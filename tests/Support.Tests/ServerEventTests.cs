@@ -170,6 +170,34 @@ namespace Support.Tests
         }
 
         [Fact]
+        public void AConfigPushedInAnEventSwitchesTheStreamProtocolAndIsKeptOnDisk()
+        {
+            // DynamicConfig.HandleEvent is what the open stream runs on every event (the stream itself needs a login).
+            var config = typeof(ServerEventCommNew).GetNestedType("DynamicConfig", System.Reflection.BindingFlags.NonPublic);
+            var handle = config.GetMethod("HandleEvent");
+            var cached = config.GetField("_config", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var file = CacheHelper.GetFullPath("_dynamic_config_comm_");
+            object Event(string edn) { object got = null; using (ServerEventCommNew.EventStream.Subscribe(o => got = o)) ServerEventCommNew.DispatchRawEvent(edn); return got; }
+            try
+            {
+                Assert.True(ServerEventCommNew.IsEnableWebsocket());
+                handle.Invoke(null, new[] { Event(@"{:event/type :direct :event/when-received [{:db/update {:dynamic-config {:comm {:event-protocol ""sse""}}}}]}") });
+                Assert.False(ServerEventCommNew.IsEnableWebsocket());
+                handle.Invoke(null, new[] { Event("{:event/type :direct :event/when-received [{:hyperlink/type :x}]}") });
+                Assert.False(ServerEventCommNew.IsEnableWebsocket());
+                // The next run reads it back from the file.
+                cached.SetValue(null, null);
+                Assert.Contains("sse", System.IO.File.ReadAllText(file));
+                Assert.False(ServerEventCommNew.IsEnableWebsocket());
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+                cached.SetValue(null, null);
+            }
+        }
+
+        [Fact]
         public void AFailedUploadIsRetriedOnNetworkErrorsOnlyAndReportedByItsCause()
         {
             // RetryWhen re-subscribes the source while the strategy allows it.
