@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Components;
 using Components.Cam;
@@ -11,6 +12,8 @@ using Nornerio.Bamboo.PubSub;
 using Nornerio.Bamboo.UniReport;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Events;
+using Nornerio.CoreData.Hyperlink;
+using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Nornerio.CoreData.Pattern.Clojure;
 using Nornerio.Protocol.HTTP;
 using Nornerio.Protocol.ResponseProtocol;
@@ -35,8 +38,7 @@ namespace Support.Tests
             Clj.Require("clojure.edn");
             App.uniReport.Register(new Recorder());
             // The database App.CreateSubmodules hands the updater (its Init also starts network syncs, left out here).
-            typeof(Components.DataCenter.DataBaseUpdater).GetField("DB", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .SetValue(App.dataUpdater, App.database);
+            typeof(Components.DataCenter.DataBaseUpdater).GetField("DB", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(App.dataUpdater, App.database);
         }
 
         class Recorder : IReporter
@@ -81,16 +83,12 @@ namespace Support.Tests
             using var controller = Controller();
             var topic = Receive(controller, data);
 
-            Assert.Same(data, topic.RawServerEventData);
-            Assert.Equal("left-middle", data.Show.PipeId);
+            Assert.Equal((data, "left-middle"), (topic.RawServerEventData, data.Show.PipeId));
             Assert.Contains(App.dataUpdater.GetReplayServerEvents(), e => e.data == data);
 
             var task = Assert.Single(topic.GetQueueTasks(data).Result);
             var model = Assert.IsType<Components.ServerEvent.View.EventSimpleView.Model>(task.Model);
-            Assert.Equal("hello", model.Message);
-            Assert.Equal(3000, model.DurationMs);
-            Assert.Equal("left-middle", task.PipeId);
-            Assert.Equal(EnqueueType.Head, task.EnqueueType);
+            Assert.Equal(("hello", 3000, "left-middle", EnqueueType.Head), (model.Message, model.DurationMs, task.PipeId, task.EnqueueType));
         }
 
         [Fact]
@@ -143,15 +141,8 @@ namespace Support.Tests
             var topics = new PubSub();
             using var app = new ServerEventPlayer().Init(topics, new PubSub(), App.database, App.dataUpdater);
             var played = new List<string>();
-            void Push(string edn)
-            {
-                var data = Pushed(edn);
-                topics.Publish(new ReceivedServerEventTopic(data, d =>
-                {
-                    lock (played) played.Add(d.Message);
-                    return Task.FromResult<List<QueueTask>>(null);
-                }));
-            }
+            void Push(string edn) => topics.Publish(new ReceivedServerEventTopic(Pushed(edn), d =>
+                { lock (played) played.Add(d.Message); return Task.FromResult<List<QueueTask>>(null); }));
             void Camera(CameraPresetType type) => topics.Publish(new CameraStatus { Preset = new CameraPreset(type) });
 
             Push("{:event/type :direct :event/message \"now\" :event/show {}}");
@@ -173,9 +164,9 @@ namespace Support.Tests
         public void AConfigPushedInAnEventSwitchesTheStreamProtocolAndIsKeptOnDisk()
         {
             // DynamicConfig.HandleEvent is what the open stream runs on every event (the stream itself needs a login).
-            var config = typeof(ServerEventCommNew).GetNestedType("DynamicConfig", System.Reflection.BindingFlags.NonPublic);
+            var config = typeof(ServerEventCommNew).GetNestedType("DynamicConfig", BindingFlags.NonPublic);
             var handle = config.GetMethod("HandleEvent");
-            var cached = config.GetField("_config", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var cached = config.GetField("_config", BindingFlags.NonPublic | BindingFlags.Static);
             var file = CacheHelper.GetFullPath("_dynamic_config_comm_");
             object Event(string edn) { object got = null; using (ServerEventCommNew.EventStream.Subscribe(o => got = o)) ServerEventCommNew.DispatchRawEvent(edn); return got; }
             try
@@ -190,11 +181,7 @@ namespace Support.Tests
                 Assert.Contains("sse", System.IO.File.ReadAllText(file));
                 Assert.False(ServerEventCommNew.IsEnableWebsocket());
             }
-            finally
-            {
-                System.IO.File.Delete(file);
-                cached.SetValue(null, null);
-            }
+            finally { System.IO.File.Delete(file); cached.SetValue(null, null); }
         }
 
         [Fact]
@@ -228,11 +215,39 @@ namespace Support.Tests
             lock (Reports) Assert.Equal(count, Reports.Count);
         }
 
+        class Opener : IHyperlinkOpener
+        {
+            public readonly List<IHyperlink> Opened = new();
+            public Type Key => typeof(TextHyperlink);
+            public Task<IHyperlink> OpenAsync(IHyperlink link) { Opened.Add(link); return Task.FromResult(link); }
+        }
+
+        [Fact]
+        public void TheTriggerAppOpensTheLinksThatAReceivedEventTriggersOnReceipt()
+        {
+            var opener = new Opener();
+            App.openerHub.RegisterOpener(opener);
+            try
+            {
+                var topics = new PubSub();
+                using var app = new Components.TopicApp.HyperlinkApp.HyperlinkTriggerApp().Init(topics, new PubSub(), App.database, App.dataUpdater);
+                HyperlinkTrigger Trigger(HyperlinkTriggerType on, HyperlinkActionType act, string text) =>
+                    new() { HyperlinkTriggerType = on, HyperlinkActionType = act, Hyperlinks = new IHyperlink[] { new TextHyperlink { text = text }, null } };
+                var data = new ServerEventData { Show = new ServerEventShowData(), HyperlinkTriggers = new[] {
+                    Trigger(HyperlinkTriggerType.EventReceived, HyperlinkActionType.Open, "open"),
+                    Trigger(HyperlinkTriggerType.EventReceived, HyperlinkActionType.OpenOrRequest, "request"),
+                    Trigger(HyperlinkTriggerType.EventReceived, HyperlinkActionType.Unknown, "unknown"),
+                    Trigger(HyperlinkTriggerType.TaskLifetime, HyperlinkActionType.Open, "lifetime") } };
+                topics.Publish(new ReceivedServerEventTopic(data, _ => Task.FromResult<List<QueueTask>>(null)));
+                Assert.Equal(new[] { "open", "request" }, opener.Opened.Select(l => ((TextHyperlink)l).text));
+            }
+            finally { App.openerHub.UnregisterOpener(opener); }
+        }
+
         [Fact]
         public void TheGuideAppHandsOutItsHintsOnlyWhenTheUserChanged()
         {
-            var topics = new PubSub();
-            var models = new PubSub();
+            PubSub topics = new(), models = new();
             var got = new List<Components.Guide.Scripts.GuidePointViewCtrl.Model>();
             using var sub = models.Subscribe<Components.Guide.Scripts.GuidePointViewCtrl.Model>(got.Add);
             using var app = new Components.TopicApp.GuideUIApp().Init(topics, models, App.database, App.dataUpdater);
