@@ -108,6 +108,10 @@ namespace Support.Tests
                 :event/show {:show/pipe-id ""mine"" :show/enqueue-type :enqueue-type/head}}");
             var own = Pushed(@"{:event/type :direct :event/effect-type :event.effect-type/basic :event/message ""m"" :event/show {:show/pipe-id ""mine""}}");
             var empty = Pushed("{:event/type :direct :event/effect-type :event.effect-type/basic}");
+            // The default handler's own pipe (by effect level) is scoped under the event's, except the shared ones;
+            // a non-blocking event keeps all its tasks in its own pipe.
+            var levels = new[] { "{:show/effect-level 5}", "{:show/effect-level 100}", "{:show/effect-level 5 :show/pipe-id \"non-blocking\"}" }
+                .Select(show => Pushed("{:event/type :direct :event/message \"m\" :event/show " + show + "}")).ToArray();
             using var controller = Controller();
 
             Assert.Equal(expected.Select(e => e.Item2), plain.Select(d => Receive(controller, d).RawServerEventData.Show.PipeId));
@@ -115,6 +119,8 @@ namespace Support.Tests
             Assert.Equal(("mine", "mine", EnqueueType.Head), (both.Show.PipeId, task.PipeId, task.EnqueueType));
             Assert.Equal(EnqueueType.Tail, Assert.Single(Receive(controller, own).GetQueueTasks(own).Result).EnqueueType);
             Assert.Null(Receive(controller, empty).GetQueueTasks(empty).Result);
+            Assert.Equal(new[] { "left-middle-center", "non-blocking", "non-blocking" },
+                levels.Select(d => Assert.Single(Receive(controller, d).GetQueueTasks(d).Result).PipeId));
         }
 
         [Fact]
