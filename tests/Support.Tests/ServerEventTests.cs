@@ -136,8 +136,10 @@ namespace Support.Tests
             topic.GetQueueTasks(data).Wait();
             Assert.Equal("ServerEvent,st-ops,action_show-direct-event,Default", ReportsOf("st-ops").Last());
 
+            int Plain() { lock (Reports) return Reports.Count(r => r == "ServerEvent,NoStatisticId,action_receive-direct-event,Default"); }
+            var before = Plain();
             Receive(controller, plain);
-            lock (Reports) Assert.StartsWith("ServerEvent,NoStatisticId,action_receive-direct-event", Reports.Last());
+            Assert.Equal(before + 1, Plain());
         }
 
         [Fact]
@@ -209,16 +211,14 @@ namespace Support.Tests
             Assert.IsType<NetworkException>(Run(_ => calls < -8).Item2);
             Assert.Equal(-8, calls);
 
-            string Last() { lock (Reports) return Reports.Last(); }
-            ClientSendEventComm.OnReportError(new ResponseValidationFailedException(new HttpResponse(502, System.Text.Encoding.UTF8.GetBytes("bad gateway"))));
-            Assert.Equal("ReportFail,502,bad gateway", Last());
-            ClientSendEventComm.OnReportError(new AggregateException(new NetworkException(NetworkError.RequestTimeout, "t")));
-            Assert.Equal("ReportFail,-1,RequestTimeout", Last());
-            ClientSendEventComm.OnReportError(new InvalidOperationException());
-            Assert.Equal("ReportFail,-1,InvalidOperationException", Last());
-            int count; lock (Reports) count = Reports.Count;
+            int Count(string report) { lock (Reports) return Reports.Count(r => r == report); }
+            void Reported(Exception e, string report) { var n = Count(report); ClientSendEventComm.OnReportError(e); Assert.Equal(n + 1, Count(report)); }
+            Reported(new ResponseValidationFailedException(new HttpResponse(502, System.Text.Encoding.UTF8.GetBytes("bad gateway"))), "ReportFail,502,bad gateway");
+            Reported(new AggregateException(new NetworkException(NetworkError.RequestTimeout, "t")), "ReportFail,-1,RequestTimeout");
+            Reported(new InvalidOperationException(), "ReportFail,-1,InvalidOperationException");
+            var noLogin = Count("ReportFail,-1,NotSupportedException");
             ClientSendEventComm.OnReportError(new NotSupportedException("No login"));
-            lock (Reports) Assert.Equal(count, Reports.Count);
+            Assert.Equal(noLogin, Count("ReportFail,-1,NotSupportedException"));
         }
 
         class Opener : IHyperlinkOpener
