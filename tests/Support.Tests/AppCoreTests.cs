@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using Common;
+using Components;
+using Components.DataCenter;
+using Components.Parsers.Json;
+using Components.PropSystem;
+using Components.Topic;
+using Components.Update;
+using GameBase;
+using Nornerio.CoreData.Events.Extends.Legacy;
+using Nornerio.CoreData.Hyperlink.Extends.Types;
+using Nornerio.CoreData.Prop;
+using Nornerio.CoreData.User;
+using UnityEngine;
+using Xunit;
+
+namespace Support.Tests
+{
+    /// <summary>
+    /// The app's data and update core: the data center's login and user data as the updater fills it from the
+    /// server's answers, the file cache, the update decision and its config request, and the product config.
+    /// </summary>
+    [Collection("Unity engine")]
+    public class AppCoreTests
+    {
+        static readonly GlobalDataCenter Db;
+        static readonly DataBaseUpdater Updater = new DataBaseUpdater();
+        static readonly List<object> Published = new();
+
+        static AppCoreTests()
+        {
+            RegisterGameConfig();
+            Db = new GlobalDataCenter();
+            // As App.CreateSubmodules joins them (its config and pay channel pulls fail: no .example host resolves).
+            Updater.Init(Db, App.Topics);
+            App.Topics.Subscribe<UserPropInfoUpdatedTopic>(t => { lock (Published) Published.Add(t); });
+            App.Topics.Subscribe<TaskProgressUpdateTopic>(t => { lock (Published) Published.Add(t); });
+            App.Topics.Subscribe<UpdateVersionTopic>(t => { lock (Published) Published.Add(t); });
+            var start = new System.Threading.Thread(UnityEngine.Engine.Start);
+            start.Start(); start.Join();
+        }
+
+        static void Set(object target, string field, object value) =>
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
+
+        /// <summary>The product config asset: the main product on the official Windows channel, with one game.</summary>
+        static void RegisterGameConfig()
+        {
+            if (Resources.Load<GameConfig>("GameConfig") != null) return;
+            var config = ScriptableObject.CreateInstance<GameConfig>();
+            var app = new GameConfig.AppConfig { GameSign = "3DHJD", Version = "2.3.0" };
+            Set(app, "appDeliveryChannel", AppDeliveryChannel.OfficialWin);
+            Set(app, "subAppConfigs", Enum.GetValues(typeof(AppType)).Cast<AppType>().Select(t => {
+                var sub = new GameConfig.SubAppConfig { appType = t, appName = "Isle" + (int)t };
+                Set(sub, "deliveryConfigs", new[] { new AppDeliveryConfig { Channel = AppDeliveryChannel.OfficialWin,
+                    CustomConfigs = new[] { new GameConfig.PrivateConfig { name = "hotline", value = "sub" + (int)t } } } });
+                return sub;
+            }).ToArray());
+            Set(config, "appConfig", app);
+            var pdk = new GameConfig.ConfigItem { GameSign = "3DPDK", Version = "1.4.0", RoomPlayerCount = 3,
+                privateConfig = new List<GameConfig.PrivateConfig> { new() { name = "bots", value = "true" } } };
+            Set(config, "Item", new List<GameConfig.ConfigItem> { pdk });
+            Resources.Register("GameConfig", config);
+        }
+
+        static T[] Seen<T>() { lock (Published) return Published.OfType<T>().ToArray(); }
+
+        static UserPropInfo FromServer(string json) => JsonSmartParser.Parse<UserPropInfo>(json);
+
+        [Fact]
+        public void LoginSetsTheCurrentUserAndTheUserDataTheServerSendsIsKeptPerUser()
+        {
+            Db.SetLoginInfo(TLoginInfo.BuildWithPwd("Ann", "Secret"));
+            Assert.Equal("ann", Db.CurrentUsername);
+            // The password goes to the auth server as the lower-case MD5 of the lower-cased password.
+            var md5 = Convert.ToHexString(System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes("secret"))).ToLower();
+            Assert.Equal(md5, Db.LoginUser.PasswordMD5);
+            Assert.Null(Db.UserData);
+            Assert.False(Updater.HitInDatabase(new UserHyperlink { username = "ann" }));
+
+            var first = FromServer(@"{""user/name"":""ann"",""user/balance"":120,""user/gem"":3,""user/nick-name"":""Annie""}");
+            Assert.Same(first, Updater.UpdateUserPropInfo(first, PropServiceId.Backend));
+            Assert.Equal(120, Db.Wuxing);
+            Assert.Equal(3, Db.Gem);
+            Assert.Equal("Annie", Db.UserInfo.nickName);
+            Assert.True(Updater.HitInDatabase(new UserHyperlink { username = "ann" }));
+            var second = FromServer(@"{""user/name"":""ann"",""user/balance"":80}");
+            Updater.UpdateUserPropInfo(second, PropServiceId.Backend);
+            Assert.Equal(80, Db.Wuxing);
+            var topic = Seen<UserPropInfoUpdatedTopic>().Last();
+            Assert.Same(first, topic.OldUserInfo);
+            Assert.Same(second, topic.NewUserInfo);
+
+            // Another login sees its own data; the first user's stays in the table.
+            Db.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("Bob", md5));
+            Assert.Equal("bob", Db.CurrentUsername);
+            Assert.Null(Db.UserData);
+            Assert.Equal(0, Db.Wuxing);
+            Assert.Equal(80, Db.UserInfos["ann"].UserInfo.wuxing);
+            // Showing one's own page stores no name to show.
+            Updater.CurrentShowUserName = "bob";
+            Assert.True(Db.IsShowingSelf);
+            Updater.CurrentShowUserName = "ann";
+            Assert.False(Db.IsShowingSelf);
+            Updater.CurrentShowUserName = null;
+        }
+
+        [Fact]
+        public void OnlyTheUserServicesNamedAnswersAreStored()
+        {
+            var local = FromServer(@"{""user/name"":""cal"",""user/balance"":5}");
+            Assert.Same(local, Updater.UpdateUserPropInfo(local, PropServiceId.Local));
+            Assert.Null(Db.UserInfos["cal"]);
+            var count = Seen<UserPropInfoUpdatedTopic>().Length;
+            Updater.UpdateUserPropInfo(FromServer(@"{""user/balance"":5}"), PropServiceId.Backend);
+            Updater.UpdateUserPropInfo(null, PropServiceId.Backend);
+            Assert.Equal(count, Seen<UserPropInfoUpdatedTopic>().Length);
+            // The stored copy is stamped with the prop server's clock.
+            Updater.UpdateUserPropInfo(FromServer(@"{""user/name"":""cal"",""user/balance"":6}"), PropServiceId.Backend);
+            Assert.InRange(Db.UserInfos["cal"].UserInfoVersion.Value, Db.NowMsInPropSvr - 5000, Db.NowMsInPropSvr);
+        }
+
+        [Fact]
+        public void ATokenAskedForBeforeAnyLoginFailsAndLogsNobodyIn()
+        {
+            var db = new GlobalDataCenter();
+            var updater = new DataBaseUpdater();
+            updater.Init(db, App.Topics);
+            Assert.ThrowsAny<Exception>(() => updater.GetUserTokenAsync().GetAwaiter().GetResult());
+            Assert.Null(db.CurrentUsername);
+            Assert.Null(db.LoginUser.userName);
+        }
+
+        [Fact]
+        public void TaskProgressesFromTheServerAreKeptForTheUserLoggedIn()
+        {
+            Db.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("dee", null));
+            var task = JsonSmartParser.Parser.Parse<TaskProgressEvent[]>(LitJson.JsonMapper.ToObject(
+                @"[{""event/app-name"":""tasks"",""task/prop-id"":""t-1"",""task/target"":5,""task/finished"":2}]")).Single();
+            Assert.Equal(2, task.taskFinished);
+            Updater.UpdateSingleTaskProgress(task);
+            Assert.Same(task, Db.TaskProgresses[new TaskProgressEventID("tasks", "t-1")]);
+            Assert.False(Seen<TaskProgressUpdateTopic>().Last().IsExpiredByServer);
+            Assert.Single(Db.GetTaskProgressesByPropId("t-1"));
+            Db.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("eli", null));
+            Assert.Empty(Db.TaskProgresses.Values);
+            Db.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("dee", null));
+            Updater.ExpireSingleTaskProgress(task);
+            Assert.Empty(Db.GetTaskProgressesByPropId("t-1"));
+            Assert.True(Seen<TaskProgressUpdateTopic>().Last().IsExpiredByServer);
+        }
+
+        [Fact]
+        public void ACachedFileIsReadBackByItsUrlsName()
+        {
+            var url = $"https://img.example/avatars/{Guid.NewGuid():N}.png?size=64";
+            var name = CacheHelper.url2CacheName(url);
+            Assert.EndsWith(".png", name);
+            Assert.NotEqual(name, CacheHelper.url2CacheName(url.Replace("64", "32")));
+            Assert.False(CacheHelper.ContainCache(name));
+            Assert.Null(CacheHelper.ReadCache(name));
+            var bytes = new byte[] { 1, 2, 3, 250 };
+            CacheHelper.WriteCache(bytes, name);
+            Assert.True(CacheHelper.ContainCache(name, "cache"));
+            Assert.Equal(bytes, CacheHelper.ReadCache(name, "cache"));
+            Assert.Equal(Path.Combine(Application.persistentDataPath, "cache", name), CacheHelper.GetFullPath(name));
+            Assert.False(CacheHelper.ContainCache(name, "storage"));
+        }
+
+        [Fact]
+        public void TheUpdateConfigDecidesWhetherAndHowTheAppUpdates()
+        {
+            var cur = Configs.AppVersion;
+            var v = new Version(cur);
+            var newer = $"{v.Major}.{v.Minor + 1}.0";
+            var controller = new UpdateController();
+            UpdateController.StatusType Decide(UpdateConfigData data) => controller.CheckWithPrePulledConfig(data, true, false, true);
+            Assert.Equal(UpdateController.StatusType.NoNewVersion, Decide(new UpdateConfigData { version = cur }));
+            Assert.Equal(UpdateController.StatusType.NoNewVersion, Decide(new UpdateConfigData { version = $"{v.Major - 1}.9" }));
+            // A newer version on Windows with no loader installed is fetched through the browser.
+            Assert.Equal(UpdateController.StatusType.ToOpenUrl, Decide(new UpdateConfigData { version = newer, url = "https://updates.example/pkg/setup.exe" }));
+            Assert.Equal(UpdateController.StatusType.ToOpenUrl, Seen<UpdateVersionTopic>().Last().status);
+
+            // Versions compare by number, major.minor.build.
+            Assert.Equal(0, UpdateJob.CompareVersion("1.2", "1.2.0"));
+            Assert.True(UpdateJob.CompareVersion("1.10.0", "1.9.9") > 0);
+            Assert.Equal(0, UpdateJob.CompareVersion("1.2.3.9", "1.2.3"));
+            var job = new UpdateJob("1.2.0", new UpdateConfigData {
+                version = "1.3.0", info = "full", patchInfo = "patch", url = "https://updates.example/pkg/app-1.3.0.exe",
+                patches = @"{""1.2.0"":""p-120-130.patch"",""1.1.0"":""p-110-130.patch""}", patchesChecksum = @"{""1.2.0"":""c120""}",
+                notForcedUpdateVersions = new[] { "1.2" }, useBrowserVersion = "|1.1.0|" });
+            Assert.True(job.canUpdate);
+            Assert.False(job.isForced);
+            Assert.False(job.useBrowser);
+            Assert.Equal("https://updates.example/pkg/p-120-130.patch", job.patchUrl);
+            Assert.Equal("c120", job.patchChecksum);
+            Assert.Equal("full", job.NewVersionInfo);
+            Assert.True(job.isHotUpdateEnable);
+            // A list of versions not forced makes every other version's update forced.
+            Assert.True(new UpdateJob("1.2.0", new UpdateConfigData { version = "1.3", notForcedUpdateVersions = new string[0] }).isForced);
+            Assert.False(new UpdateJob("1.2.0", new UpdateConfigData { version = "1.3" }).isForced);
+            var patchOnly = new UpdateJob("1.1.0", new UpdateConfigData { version = "1.1.1", info = "full", patchInfo = "patch", useBrowserVersion = "|1.0.0|1.1.0|" });
+            Assert.True(patchOnly.useBrowser);
+            Assert.Equal("patch", patchOnly.NewVersionInfo);
+            Assert.False(new UpdateJob("11.1.0", new UpdateConfigData { version = "11.2", useBrowserVersion = "|1.1.0|" }).useBrowser);
+            Assert.False(new UpdateJob("1.2.0", new UpdateConfigData { version = "1.3", supportHotUpdateVersion = "1.2.1" }).isHotUpdateEnable);
+        }
+
+        [Fact]
+        public void AnUnansweredConfigRequestEndsAsNoConfigAndIsNotRepeatedWithinTenMinutes()
+        {
+            var controller = new UpdateController();
+            UpdateController.StatusType Run(bool reset)
+            {
+                var count = Seen<UpdateVersionTopic>().Length;
+                controller.Check(false, false, reset);
+                for (var i = 0; i < 600 && !Seen<UpdateVersionTopic>().Skip(count).Any(t => t.status == UpdateController.StatusType.NoConfig); i++)
+                {
+                    UnityEngine.Engine.Step();
+                    System.Threading.Thread.Sleep(10);
+                }
+                return Seen<UpdateVersionTopic>().Last().status;
+            }
+            Assert.Equal(UpdateController.StatusType.NoConfig, Run(true));
+            Assert.Equal(UpdateController.StatusType.ToPullConfig, Run(false));
+            Assert.Equal(UpdateController.StatusType.NoConfig, Run(true));
+        }
+
+        [Fact]
+        public void TheProductAndChannelConfigsAreReadForTheCurrentBuild()
+        {
+            var config = GameConfig.Instance();
+            Assert.Same(config.App, config.GetConfig("3DHJD"));
+            Assert.Equal("pdk", config.GetConfig("3DPDK").UpdateSign);
+            Assert.Null(config.GetConfig("3DNONE"));
+            Assert.Equal(AppType.NORNERIO, FeatureConfig.AppType);
+            Assert.Equal("Isle0", config.App.GameName);
+            Assert.Equal("Isle0", FeatureConfig.Keyword);
+            Assert.Equal("sub0", config.App.AppDeliveryConfig.GetCustomConfig("hotline"));
+            Assert.Null(config.App.SubConfig.GetDeliveryConfig(AppDeliveryChannel.AppleStore));
+            // The official Windows build is not among the channels that check for updates.
+            Assert.False(App.VersionUpdate.IsNeedCheckDeliveryChannel);
+            Assert.False(App.VersionUpdate.IsCheckWhenLaunch);
+            Configs.syncOnlineGameInfos("3DPDK");
+            Assert.True(Configs.getPrivateConfigBool("bots"));
+            Assert.Null(Configs.getPrivateConfig("none"));
+            // Shared links name the product and the channel a Windows player's friends download from.
+            var url = Db.GetDownloadUrl("ann");
+            Assert.Contains("app-type=nornerio&", url);
+            Assert.Contains("delivery=official-android&", url);
+            Assert.EndsWith("sharer=ann", url);
+            Assert.Contains("sour-delivery=official-win&", Db.GetPropUrl("ann", "p-1"));
+        }
+    }
+}
