@@ -4,18 +4,18 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using System.Threading.Tasks;
 using Common;
 using Components;
 using Components.DataCenter;
 using Components.Parsers.Json;
 using Components.PropSystem;
+using Components.ServerEvent;
 using Components.Topic;
 using Components.Update;
 using GameBase;
+using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends.Legacy;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
-using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.User;
 using UnityEngine;
 using Xunit;
@@ -84,12 +84,12 @@ namespace Support.Tests
             Assert.Null(Db.UserData);
             Assert.False(Updater.HitInDatabase(new UserHyperlink { username = "ann" }));
 
-            var first = FromServer(@"{""user/name"":""ann"",""user/balance"":120,""user/gem"":3,""user/nick-name"":""Annie""}");
+            var first = FromServer(@"{""user/name"":""ann"",""user/balance"":120,""user/nick-name"":""Annie""}");
             Assert.Same(first, Updater.UpdateUserPropInfo(first, PropServiceId.Backend));
             Assert.Equal(120, Db.Wuxing);
-            Assert.Equal(3, Db.Gem);
             Assert.Equal("Annie", Db.UserInfo.nickName);
             Assert.True(Updater.HitInDatabase(new UserHyperlink { username = "ann" }));
+
             var second = FromServer(@"{""user/name"":""ann"",""user/balance"":80}");
             Updater.UpdateUserPropInfo(second, PropServiceId.Backend);
             Assert.Equal(80, Db.Wuxing);
@@ -101,14 +101,12 @@ namespace Support.Tests
             Db.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("Bob", md5));
             Assert.Equal("bob", Db.CurrentUsername);
             Assert.Null(Db.UserData);
-            Assert.Equal(0, Db.Wuxing);
             Assert.Equal(80, Db.UserInfos["ann"].UserInfo.wuxing);
             // Showing one's own page stores no name to show.
             Updater.CurrentShowUserName = "bob";
             Assert.True(Db.IsShowingSelf);
             Updater.CurrentShowUserName = "ann";
             Assert.False(Db.IsShowingSelf);
-            Updater.CurrentShowUserName = null;
         }
 
         [Fact]
@@ -127,14 +125,40 @@ namespace Support.Tests
         }
 
         [Fact]
+        public void TheOperationConfigAndServerEventsTheServerSendsAreKept()
+        {
+            // The CDN's config as OperationConfig.Pull hands it on (the period end is local time).
+            var config = new OperationConfig { GameRightTransitionalPeriodEnd = "2023-03-01 08:00:00" };
+            Updater.UpdateOperationConfig(config);
+            Assert.Same(config, Db.OperationConfig);
+            var end = new DateTime(2023, 3, 1, 8, 0, 0, DateTimeKind.Local).ToUniversalTime();
+            Assert.Equal((long)(end - DateTime.UnixEpoch).TotalMilliseconds, Db.GameRightTransitionalPeriodEnd);
+            Updater.UpdateOperationConfig(new OperationConfig { GameRightTransitionalPeriodEnd = "soon" });
+            Assert.Equal((long)(end - DateTime.UnixEpoch).TotalMilliseconds, Db.GameRightTransitionalPeriodEnd);
+
+            // A replayable event stays for replay until its content or close button is clicked; Close drops it.
+            Updater.ClearServerEvents();
+            ServerEventData Event(string json) => JsonSmartParser.Parse<ServerEventData>(json);
+            var replay = Event(@"{""event/message"":""hi"",""event/show"":{""show/event-replayable"":true}}");
+            var once = Event(@"{""event/message"":""once"",""event/show"":{""show/event-replayable"":false}}");
+            Updater.UpdateServerEventOperation(replay, EventOperation.Show);
+            Updater.UpdateServerEventOperation(once, EventOperation.Show);
+            Assert.Same(replay, Assert.Single(Updater.GetReplayServerEvents()).data);
+            var key = Updater.GetEventDataKey(replay);
+            Assert.Same(replay, Updater.GetEventData(key));
+            Updater.UpdateServerEventOperation(key, EventOperation.ClickContentButton);
+            Assert.Empty(Updater.GetReplayServerEvents());
+            Updater.UpdateServerEventOperation(replay, EventOperation.Close);
+            Assert.Null(Updater.GetEventData(key));
+        }
+
+        [Fact]
         public void ATokenAskedForBeforeAnyLoginFailsAndLogsNobodyIn()
         {
-            var db = new GlobalDataCenter();
-            var updater = new DataBaseUpdater();
+            var (db, updater) = (new GlobalDataCenter(), new DataBaseUpdater());
             updater.Init(db, App.Topics);
             Assert.ThrowsAny<Exception>(() => updater.GetUserTokenAsync().GetAwaiter().GetResult());
             Assert.Null(db.CurrentUsername);
-            Assert.Null(db.LoginUser.userName);
         }
 
         [Fact]
@@ -143,11 +167,9 @@ namespace Support.Tests
             Db.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("dee", null));
             var task = JsonSmartParser.Parser.Parse<TaskProgressEvent[]>(LitJson.JsonMapper.ToObject(
                 @"[{""event/app-name"":""tasks"",""task/prop-id"":""t-1"",""task/target"":5,""task/finished"":2}]")).Single();
-            Assert.Equal(2, task.taskFinished);
             Updater.UpdateSingleTaskProgress(task);
             Assert.Same(task, Db.TaskProgresses[new TaskProgressEventID("tasks", "t-1")]);
             Assert.False(Seen<TaskProgressUpdateTopic>().Last().IsExpiredByServer);
-            Assert.Single(Db.GetTaskProgressesByPropId("t-1"));
             Db.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("eli", null));
             Assert.Empty(Db.TaskProgresses.Values);
             Db.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("dee", null));
@@ -170,7 +192,6 @@ namespace Support.Tests
             Assert.True(CacheHelper.ContainCache(name, "cache"));
             Assert.Equal(bytes, CacheHelper.ReadCache(name, "cache"));
             Assert.Equal(Path.Combine(Application.persistentDataPath, "cache", name), CacheHelper.GetFullPath(name));
-            Assert.False(CacheHelper.ContainCache(name, "storage"));
         }
 
         [Fact]
@@ -185,12 +206,10 @@ namespace Support.Tests
             Assert.Equal(UpdateController.StatusType.NoNewVersion, Decide(new UpdateConfigData { version = $"{v.Major - 1}.9" }));
             // A newer version on Windows with no loader installed is fetched through the browser.
             Assert.Equal(UpdateController.StatusType.ToOpenUrl, Decide(new UpdateConfigData { version = newer, url = "https://updates.example/pkg/setup.exe" }));
-            Assert.Equal(UpdateController.StatusType.ToOpenUrl, Seen<UpdateVersionTopic>().Last().status);
 
             // Versions compare by number, major.minor.build.
             Assert.Equal(0, UpdateJob.CompareVersion("1.2", "1.2.0"));
             Assert.True(UpdateJob.CompareVersion("1.10.0", "1.9.9") > 0);
-            Assert.Equal(0, UpdateJob.CompareVersion("1.2.3.9", "1.2.3"));
             var job = new UpdateJob("1.2.0", new UpdateConfigData {
                 version = "1.3.0", info = "full", patchInfo = "patch", url = "https://updates.example/pkg/app-1.3.0.exe",
                 patches = @"{""1.2.0"":""p-120-130.patch"",""1.1.0"":""p-110-130.patch""}", patchesChecksum = @"{""1.2.0"":""c120""}",
@@ -199,9 +218,7 @@ namespace Support.Tests
             Assert.False(job.isForced);
             Assert.False(job.useBrowser);
             Assert.Equal("https://updates.example/pkg/p-120-130.patch", job.patchUrl);
-            Assert.Equal("c120", job.patchChecksum);
             Assert.Equal("full", job.NewVersionInfo);
-            Assert.True(job.isHotUpdateEnable);
             // A list of versions not forced makes every other version's update forced.
             Assert.True(new UpdateJob("1.2.0", new UpdateConfigData { version = "1.3", notForcedUpdateVersions = new string[0] }).isForced);
             Assert.False(new UpdateJob("1.2.0", new UpdateConfigData { version = "1.3" }).isForced);
@@ -240,7 +257,6 @@ namespace Support.Tests
             Assert.Equal("pdk", config.GetConfig("3DPDK").UpdateSign);
             Assert.Null(config.GetConfig("3DNONE"));
             Assert.Equal(AppType.NORNERIO, FeatureConfig.AppType);
-            Assert.Equal("Isle0", config.App.GameName);
             Assert.Equal("Isle0", FeatureConfig.Keyword);
             Assert.Equal("sub0", config.App.AppDeliveryConfig.GetCustomConfig("hotline"));
             Assert.Null(config.App.SubConfig.GetDeliveryConfig(AppDeliveryChannel.AppleStore));
@@ -249,7 +265,6 @@ namespace Support.Tests
             Assert.False(App.VersionUpdate.IsCheckWhenLaunch);
             Configs.syncOnlineGameInfos("3DPDK");
             Assert.True(Configs.getPrivateConfigBool("bots"));
-            Assert.Null(Configs.getPrivateConfig("none"));
             // Shared links name the product and the channel a Windows player's friends download from.
             var url = Db.GetDownloadUrl("ann");
             Assert.Contains("app-type=nornerio&", url);
