@@ -15,7 +15,9 @@ using Components.Update;
 using GameBase;
 using Nornerio.CoreData.Events;
 using Nornerio.CoreData.Events.Extends.Legacy;
+using Nornerio.ClojureTool;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
+using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.User;
 using UnityEngine;
 using Xunit;
@@ -36,7 +38,14 @@ namespace Support.Tests
         static AppCoreTests()
         {
             RegisterGameConfig();
+            // The prop services the data center holds run the local prop system (nornerio.prop).
+            Clj.Boot(Clj.Mode._JIT);
+            foreach (var ns in new[] { "nornerio.prop", "nornerio.prop.core", "nornerio.prop.operations", "nornerio.prop.db",
+                         "nornerio.prop.effect", "nornerio.prop.effect.impl", "nornerio.prop.utils" })
+                Clj.Require(ns);
             Db = new GlobalDataCenter();
+            // Init's prop services (its scene-load watch needs the scene config, which no test builds).
+            typeof(GlobalDataCenter).GetProperty("PropServices")!.SetValue(Db, new PropServices(Db));
             // As App.CreateSubmodules joins them (its config and pay channel pulls fail: no .example host resolves).
             Updater.Init(Db, App.Topics);
             App.Topics.Subscribe<UserPropInfoUpdatedTopic>(t => { lock (Published) Published.Add(t); });
@@ -107,6 +116,24 @@ namespace Support.Tests
             Assert.True(Db.IsShowingSelf);
             Updater.CurrentShowUserName = "ann";
             Assert.False(Db.IsShowingSelf);
+        }
+
+        [Fact]
+        public void ALinkOpensFromTheDataCenterOnlyWhenItsDataIsHeld()
+        {
+            Db.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("fay", null));
+            var package = new PropPackageHyperlink { propId = "pk-1" };
+            Assert.False(Updater.HitInDatabase(package));
+            // The package the server sends for the user, written as SyncPropSystems writes it.
+            var props = JsonSmartParser.Parse<Property[]>(@"[{""prop/id"":""pk-1"",""prop/status"":""prop.status/ok"",""prop/owner"":{""user/name"":""fay""},
+                ""prop/seed"":{""seed/id"":""sd-1""}}, {""prop/id"":""pk-2"",""prop/status"":""prop.status/used"",""prop/owner"":{""user/name"":""fay""}}]");
+            Db.PropServices.Default.WritePropPackageToDB(props);
+            Assert.Equal(new[] { "pk-1" }, Db.UseableProps.Select(p => p.propId).Where(id => id.StartsWith("pk-")));
+            Assert.True(Updater.HitInDatabase(new PropHyperlink { propId = "pk-2" }));
+            Assert.True(Updater.HitInDatabase(package));
+            Assert.True(Updater.HitInDatabase(new PropPackageHyperlink()));
+            Assert.False(Updater.HitInDatabase(new PropPackageHyperlink { propId = "pk-none" }));
+            Assert.False(Updater.HitInDatabase(new SeedHyperlink { seedId = "sd-none" }));
         }
 
         [Fact]

@@ -182,7 +182,7 @@ namespace Components.DataCenter {
                 }
                 case PropPackageHyperlink packageHyperlink: {
                     return DB.UseableProps.Any() &&
-                           (string.IsNullOrEmpty(packageHyperlink.propId) || DB.GetSeed(packageHyperlink.propId) != null);
+                           (string.IsNullOrEmpty(packageHyperlink.propId) || DB.GetProp(packageHyperlink.propId) != null);
                 }
                 default: return false;
             }
