@@ -206,6 +206,36 @@ namespace Support.Tests
         }
 
         [Fact]
+        public void TheLoginsAreSavedEncryptedAndReadBackAtTheNextStart()
+        {
+            var file = Path.Combine(Application.persistentDataPath, "GameArchive.dat");
+            var kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
+            try
+            {
+                File.Delete(file);
+                var archive = new GameArchive();
+                Assert.Null(archive.LastLoginInfo.userName);
+                archive.onLogined(TLoginInfo.BuildWithPwdMD5("Gil", "abc"));
+                archive.onLogined(TLoginInfo.BuildWithPwdMD5("Hal", "def"));
+                Assert.DoesNotContain("hal", File.ReadAllText(file));
+                var next = new GameArchive();
+                Assert.Equal("hal", next.LastLoginInfo.userName);
+                Assert.Equal(new[] { "gil" }, next.RecentAccounts.Select(a => a.userName));
+                // A PC build stores no password, so the next start has no user to log in by itself.
+                Assert.Null(next.LastLoginInfo.PasswordMD5);
+                Assert.False(next.hasValidOnlineUser());
+                next.onLogined(TLoginInfo.BuildWithPwdMD5("gil", null));
+                Assert.Equal(new[] { "hal" }, new GameArchive().RecentAccounts.Select(a => a.userName));
+                next.deleteRecentAccount(TLoginInfo.BuildWithPwdMD5("hal", null));
+                Assert.Empty(new GameArchive().RecentAccounts);
+            }
+            finally
+            {
+                if (kept != null) File.WriteAllBytes(file, kept); else File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ACachedFileIsReadBackByItsUrlsName()
         {
             var url = $"https://img.example/avatars/{Guid.NewGuid():N}.png?size=64";
@@ -264,6 +294,7 @@ namespace Support.Tests
             {
                 var count = Seen<UpdateVersionTopic>().Length;
                 controller.Check(false, false, reset);
+                Assert.Equal(UpdateController.StatusType.PullingConfig, Seen<UpdateVersionTopic>().Last().status);
                 for (var i = 0; i < 600 && !Seen<UpdateVersionTopic>().Skip(count).Any(t => t.status == UpdateController.StatusType.NoConfig); i++)
                 {
                     UnityEngine.Engine.Step();
@@ -272,7 +303,9 @@ namespace Support.Tests
                 return Seen<UpdateVersionTopic>().Last().status;
             }
             Assert.Equal(UpdateController.StatusType.NoConfig, Run(true));
-            Assert.Equal(UpdateController.StatusType.ToPullConfig, Run(false));
+            // Within ten minutes a check asks nothing and waits to pull.
+            controller.Check(false, false, false);
+            Assert.Equal(UpdateController.StatusType.ToPullConfig, Seen<UpdateVersionTopic>().Last().status);
             Assert.Equal(UpdateController.StatusType.NoConfig, Run(true));
         }
 
