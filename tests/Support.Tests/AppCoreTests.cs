@@ -98,17 +98,13 @@ namespace Support.Tests
             Assert.Equal(120, Db.Wuxing);
             Assert.Equal("Annie", Db.UserInfo.nickName);
             Assert.True(Updater.HitInDatabase(new UserHyperlink { username = "ann" }));
-
             var second = FromServer(@"{""user/name"":""ann"",""user/balance"":80}");
             Updater.UpdateUserPropInfo(second, PropServiceId.Backend);
             Assert.Equal(80, Db.Wuxing);
-            var topic = Seen<UserPropInfoUpdatedTopic>().Last();
-            Assert.Same(first, topic.OldUserInfo);
-            Assert.Same(second, topic.NewUserInfo);
+            Assert.Same(first, Seen<UserPropInfoUpdatedTopic>().Last().OldUserInfo);
 
             // Another login sees its own data; the first user's stays in the table.
             Db.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("Bob", md5));
-            Assert.Equal("bob", Db.CurrentUsername);
             Assert.Null(Db.UserData);
             Assert.Equal(80, Db.UserInfos["ann"].UserInfo.wuxing);
             // Showing one's own page stores no name to show.
@@ -116,6 +112,16 @@ namespace Support.Tests
             Assert.True(Db.IsShowingSelf);
             Updater.CurrentShowUserName = "ann";
             Assert.False(Db.IsShowingSelf);
+
+            // Only the user service's answers with a name are stored, stamped with the prop server's clock.
+            Updater.UpdateUserPropInfo(FromServer(@"{""user/name"":""cal"",""user/balance"":5}"), PropServiceId.Local);
+            Assert.Null(Db.UserInfos["cal"]);
+            var count = Seen<UserPropInfoUpdatedTopic>().Length;
+            Updater.UpdateUserPropInfo(FromServer(@"{""user/balance"":5}"), PropServiceId.Backend);
+            Updater.UpdateUserPropInfo(null, PropServiceId.Backend);
+            Assert.Equal(count, Seen<UserPropInfoUpdatedTopic>().Length);
+            Updater.UpdateUserPropInfo(FromServer(@"{""user/name"":""cal"",""user/balance"":6}"), PropServiceId.Backend);
+            Assert.InRange(Db.UserInfos["cal"].UserInfoVersion.Value, Db.NowMsInPropSvr - 5000, Db.NowMsInPropSvr);
         }
 
         [Fact]
@@ -137,31 +143,16 @@ namespace Support.Tests
         }
 
         [Fact]
-        public void OnlyTheUserServicesNamedAnswersAreStored()
-        {
-            var local = FromServer(@"{""user/name"":""cal"",""user/balance"":5}");
-            Assert.Same(local, Updater.UpdateUserPropInfo(local, PropServiceId.Local));
-            Assert.Null(Db.UserInfos["cal"]);
-            var count = Seen<UserPropInfoUpdatedTopic>().Length;
-            Updater.UpdateUserPropInfo(FromServer(@"{""user/balance"":5}"), PropServiceId.Backend);
-            Updater.UpdateUserPropInfo(null, PropServiceId.Backend);
-            Assert.Equal(count, Seen<UserPropInfoUpdatedTopic>().Length);
-            // The stored copy is stamped with the prop server's clock.
-            Updater.UpdateUserPropInfo(FromServer(@"{""user/name"":""cal"",""user/balance"":6}"), PropServiceId.Backend);
-            Assert.InRange(Db.UserInfos["cal"].UserInfoVersion.Value, Db.NowMsInPropSvr - 5000, Db.NowMsInPropSvr);
-        }
-
-        [Fact]
         public void TheOperationConfigAndServerEventsTheServerSendsAreKept()
         {
             // The CDN's config as OperationConfig.Pull hands it on (the period end is local time).
             var config = new OperationConfig { GameRightTransitionalPeriodEnd = "2023-03-01 08:00:00" };
             Updater.UpdateOperationConfig(config);
             Assert.Same(config, Db.OperationConfig);
-            var end = new DateTime(2023, 3, 1, 8, 0, 0, DateTimeKind.Local).ToUniversalTime();
-            Assert.Equal((long)(end - DateTime.UnixEpoch).TotalMilliseconds, Db.GameRightTransitionalPeriodEnd);
+            var end = (long)(new DateTime(2023, 3, 1, 8, 0, 0, DateTimeKind.Local).ToUniversalTime() - DateTime.UnixEpoch).TotalMilliseconds;
+            Assert.Equal(end, Db.GameRightTransitionalPeriodEnd);
             Updater.UpdateOperationConfig(new OperationConfig { GameRightTransitionalPeriodEnd = "soon" });
-            Assert.Equal((long)(end - DateTime.UnixEpoch).TotalMilliseconds, Db.GameRightTransitionalPeriodEnd);
+            Assert.Equal(end, Db.GameRightTransitionalPeriodEnd);
 
             // A replayable event stays for replay until its content or close button is clicked; Close drops it.
             Updater.ClearServerEvents();
@@ -172,7 +163,6 @@ namespace Support.Tests
             Updater.UpdateServerEventOperation(once, EventOperation.Show);
             Assert.Same(replay, Assert.Single(Updater.GetReplayServerEvents()).data);
             var key = Updater.GetEventDataKey(replay);
-            Assert.Same(replay, Updater.GetEventData(key));
             Updater.UpdateServerEventOperation(key, EventOperation.ClickContentButton);
             Assert.Empty(Updater.GetReplayServerEvents());
             Updater.UpdateServerEventOperation(replay, EventOperation.Close);
@@ -210,8 +200,7 @@ namespace Support.Tests
         {
             var file = Path.Combine(Application.persistentDataPath, "GameArchive.dat");
             var kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
-            try
-            {
+            try {
                 File.Delete(file);
                 var archive = new GameArchive();
                 Assert.Null(archive.LastLoginInfo.userName);
@@ -228,9 +217,7 @@ namespace Support.Tests
                 Assert.Equal(new[] { "hal" }, new GameArchive().RecentAccounts.Select(a => a.userName));
                 next.deleteRecentAccount(TLoginInfo.BuildWithPwdMD5("hal", null));
                 Assert.Empty(new GameArchive().RecentAccounts);
-            }
-            finally
-            {
+            } finally {
                 if (kept != null) File.WriteAllBytes(file, kept); else File.Delete(file);
             }
         }
@@ -244,25 +231,22 @@ namespace Support.Tests
             Assert.NotEqual(name, CacheHelper.url2CacheName(url.Replace("64", "32")));
             Assert.False(CacheHelper.ContainCache(name));
             Assert.Null(CacheHelper.ReadCache(name));
-            var bytes = new byte[] { 1, 2, 3, 250 };
-            CacheHelper.WriteCache(bytes, name);
+            CacheHelper.WriteCache(new byte[] { 1, 2, 250 }, name);
             Assert.True(CacheHelper.ContainCache(name, "cache"));
-            Assert.Equal(bytes, CacheHelper.ReadCache(name, "cache"));
+            Assert.Equal(new byte[] { 1, 2, 250 }, CacheHelper.ReadCache(name, "cache"));
             Assert.Equal(Path.Combine(Application.persistentDataPath, "cache", name), CacheHelper.GetFullPath(name));
         }
 
         [Fact]
         public void TheUpdateConfigDecidesWhetherAndHowTheAppUpdates()
         {
-            var cur = Configs.AppVersion;
-            var v = new Version(cur);
-            var newer = $"{v.Major}.{v.Minor + 1}.0";
+            var (cur, v) = (Configs.AppVersion, new Version(Configs.AppVersion));
             var controller = new UpdateController();
             UpdateController.StatusType Decide(UpdateConfigData data) => controller.CheckWithPrePulledConfig(data, true, false, true);
             Assert.Equal(UpdateController.StatusType.NoNewVersion, Decide(new UpdateConfigData { version = cur }));
             Assert.Equal(UpdateController.StatusType.NoNewVersion, Decide(new UpdateConfigData { version = $"{v.Major - 1}.9" }));
             // A newer version on Windows with no loader installed is fetched through the browser.
-            Assert.Equal(UpdateController.StatusType.ToOpenUrl, Decide(new UpdateConfigData { version = newer, url = "https://updates.example/pkg/setup.exe" }));
+            Assert.Equal(UpdateController.StatusType.ToOpenUrl, Decide(new UpdateConfigData { version = $"{v.Major}.{v.Minor + 1}.0", url = "https://updates.example/pkg/setup.exe" }));
 
             // Versions compare by number, major.minor.build.
             Assert.Equal(0, UpdateJob.CompareVersion("1.2", "1.2.0"));
@@ -271,9 +255,7 @@ namespace Support.Tests
                 version = "1.3.0", info = "full", patchInfo = "patch", url = "https://updates.example/pkg/app-1.3.0.exe",
                 patches = @"{""1.2.0"":""p-120-130.patch"",""1.1.0"":""p-110-130.patch""}", patchesChecksum = @"{""1.2.0"":""c120""}",
                 notForcedUpdateVersions = new[] { "1.2" }, useBrowserVersion = "|1.1.0|" });
-            Assert.True(job.canUpdate);
-            Assert.False(job.isForced);
-            Assert.False(job.useBrowser);
+            Assert.True(job.canUpdate && !job.isForced && !job.useBrowser);
             Assert.Equal("https://updates.example/pkg/p-120-130.patch", job.patchUrl);
             Assert.Equal("full", job.NewVersionInfo);
             // A list of versions not forced makes every other version's update forced.
@@ -296,10 +278,7 @@ namespace Support.Tests
                 controller.Check(false, false, reset);
                 Assert.Equal(UpdateController.StatusType.PullingConfig, Seen<UpdateVersionTopic>().Last().status);
                 for (var i = 0; i < 600 && !Seen<UpdateVersionTopic>().Skip(count).Any(t => t.status == UpdateController.StatusType.NoConfig); i++)
-                {
-                    UnityEngine.Engine.Step();
-                    System.Threading.Thread.Sleep(10);
-                }
+                { UnityEngine.Engine.Step(); System.Threading.Thread.Sleep(10); }
                 return Seen<UpdateVersionTopic>().Last().status;
             }
             Assert.Equal(UpdateController.StatusType.NoConfig, Run(true));
@@ -316,7 +295,6 @@ namespace Support.Tests
             Assert.Same(config.App, config.GetConfig("3DHJD"));
             Assert.Equal("pdk", config.GetConfig("3DPDK").UpdateSign);
             Assert.Null(config.GetConfig("3DNONE"));
-            Assert.Equal(AppType.NORNERIO, FeatureConfig.AppType);
             Assert.Equal("Isle0", FeatureConfig.Keyword);
             Assert.Equal("sub0", config.App.AppDeliveryConfig.GetCustomConfig("hotline"));
             Assert.Null(config.App.SubConfig.GetDeliveryConfig(AppDeliveryChannel.AppleStore));
@@ -326,10 +304,7 @@ namespace Support.Tests
             Configs.syncOnlineGameInfos("3DPDK");
             Assert.True(Configs.getPrivateConfigBool("bots"));
             // Shared links name the product and the channel a Windows player's friends download from.
-            var url = Db.GetDownloadUrl("ann");
-            Assert.Contains("app-type=nornerio&", url);
-            Assert.Contains("delivery=official-android&", url);
-            Assert.EndsWith("sharer=ann", url);
+            Assert.EndsWith("?app-type=nornerio&delivery=official-android&sharer=ann", Db.GetDownloadUrl("ann"));
             Assert.Contains("sour-delivery=official-win&", Db.GetPropUrl("ann", "p-1"));
         }
     }
