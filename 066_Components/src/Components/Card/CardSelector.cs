@@ -278,7 +278,7 @@ namespace Components.Card
                     // To select, look among unselected cards; to unselect, among selected ones.
                     // Ids already in the target state count as no change.
                     var card = this.FindCard(cardArea, selected, (c) => c.isSelected == selected &&
-                                                                        ExtendPokerCard.HasId(c, cardId));
+                                                                        (cardId is TCardNo no ? c.Value == (int) no : ExtendPokerCard.HasId(c, cardId)));
                     if (card != null)
                     {
                         card.isSelected = toSelected;
