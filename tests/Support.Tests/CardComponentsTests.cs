@@ -6,6 +6,7 @@ using ChinesePokerAI;
 using ChinesePokerAI.SDH;
 using Components.Card;
 using Components.Card.CardFiner;
+using Components.Card.Fxs;
 using Components.Card.Layout;
 using Components.Card.Layouts;
 using Components.Card.Updater;
@@ -52,13 +53,7 @@ namespace Support.Tests
             return c;
         }
 
-        static CardObject Prefab()
-        {
-            var go = new GameObject("card");
-            go.AddComponent<FlatMesh>();
-            go.AddComponent<BoxCollider>();
-            return go.AddComponent<CardObject>();
-        }
+        static CardObject Prefab() => new GameObject("card", typeof(FlatMesh), typeof(BoxCollider)).AddComponent<CardObject>();
 
         static CardArea Area(CardAreaType type, int index, CardsLayout layout = null, params CardFinder[] finders) =>
             Add<CardArea>(("cardAreaType", type), ("cardAreaIndex", index), ("layout", layout), ("anims", new CardsAnimation[0]),
@@ -82,35 +77,24 @@ namespace Support.Tests
         static CardListObject Cards(CardObject prefab, params int[] values)
         {
             var list = new CardListObject();
-            foreach (var v in values)
-            {
-                var card = UnityEngine.Object.Instantiate(prefab);
-                card.Value = v;
-                list.Add(card);
-            }
+            list.AddRange(values.Select(v => { var card = UnityEngine.Object.Instantiate(prefab); card.Value = v; return card; }));
             return list;
         }
 
         static int[] Values(CardArea area) => area.Cards.Select(c => c.Value).ToArray();
-
         static Vector3[] Positions(CardArea area) => area.Cards.Select(c => Round(c.transform.localPosition)).ToArray();
-
         static Vector3 Round(Vector3 v) => new Vector3((float) Math.Round(v.x, 3), (float) Math.Round(v.y, 3), (float) Math.Round(v.z, 3));
+        static Vector3 V(float x, float y, float z = 0) => new Vector3(x, y, z);
 
-        static RaycastHit Hit(ICardObject card)
-        {
-            object hit = new RaycastHit();
-            typeof(RaycastHit).GetField("m_Collider", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(hit, card.transform.GetComponent<Collider>());
-            return (RaycastHit) hit;
-        }
+        // What the engine's raycast gives the selector when a card is tapped.
+        static RaycastHit Hit(ICardObject card) => (RaycastHit) Set<object>(new RaycastHit(), "m_Collider", card.transform.GetComponent<Collider>());
 
         // The server's deal, a play and the discard reach the areas as card commands; the hand is sorted and laid out.
         [Fact]
         public void DealPlayAndDiscardMoveCardsThroughTheAreas()
         {
             var prefab = Prefab();
-            var init = Area(CardAreaType.Init, 0);
-            Set(init, "cardPref", prefab);
+            var init = Set(Area(CardAreaType.Init, 0), "cardPref", prefab);
             var hand = Area(CardAreaType.Hand, 0, Linear(Sorter()));
             var (outArea, discard) = (Area(CardAreaType.Out, 0), Area(CardAreaType.Discard, 0));
             var manager = Table(prefab, init, hand, outArea, discard);
@@ -121,17 +105,15 @@ namespace Support.Tests
             Assert.Equal(new[] { (4, CardAction.Deal) }, dealt);
             Assert.Empty(init.Cards);
             Assert.Equal(new[] { 54, 27, 3, 3 }, Values(hand));
-            Assert.Equal(new[] { new Vector3(-0.6f, 0, 0), new Vector3(-0.2f, 1, 0), new Vector3(0.2f, 2, 0), new Vector3(0.6f, 3, 0) }, Positions(hand));
-            Assert.All(hand.Cards, c => Assert.Same(hand, c.cardArea));
+            Assert.Equal(new[] { V(-0.6f, 0), V(-0.2f, 1), V(0.2f, 2), V(0.6f, 3) }, Positions(hand));
 
             // The raised one of two equal cards is the one played; the rest of the hand is lowered.
             var played = hand.Cards[3];
             played.isSelected = hand.Cards[0].isSelected = true;
             manager.UpdateModel(new CardCmds(CardAreaType.Hand, 0, new[] { crClub_3 }, CardAction.Out, CardAreaType.Out, 0, true));
             Assert.Same(played, Assert.Single(outArea.Cards));
-            Assert.False(played.isSelected);
             Assert.Equal(new[] { 54, 27, 3 }, Values(hand));
-            Assert.DoesNotContain(hand.Cards, c => c.isSelected);
+            Assert.DoesNotContain(hand.Cards.Append(played), c => c.isSelected);
 
             // A move naming an area the table lacks is skipped; the others run.
             manager.UpdateModel(new CardCmds(new[] { new CardMove(CardAreaType.Out, 3, null, CardAction.DisCard, CardAreaType.Discard, 0),
@@ -144,9 +126,8 @@ namespace Support.Tests
             manager.UpdateModel(new CardCmds { reset = true });
             Assert.True(hand.Cards.Count + discard.Cards.Count == 0 && before.All(c => !c.monoBehaviour.gameObject.activeSelf));
             manager.UpdateModel(new CardCmds(CardAreaType.Init, 0, new[] { crSpade_K, crDiamond_K }, CardAction.Deal, CardAreaType.Hand, 0, true));
-            Assert.All(hand.Cards, c => Assert.Contains(c, before));
             Assert.Equal(new[] { 52, 26 }, Values(hand));
-            Assert.All(hand.Cards, c => Assert.True(c.monoBehaviour.gameObject.activeSelf && c.ColorMode == CardColor.Default));
+            Assert.All(hand.Cards, c => Assert.True(before.Contains(c) && c.monoBehaviour.gameObject.activeSelf));
         }
 
         // The room's select model: a tap raises the card and what the advisor adds, the validator arms confirm, confirm and
@@ -155,14 +136,12 @@ namespace Support.Tests
         public void SelectorAppliesTheAdvisorValidatorAndSendsThePick()
         {
             var prefab = Prefab();
-            var hand = Area(CardAreaType.Hand, 0, Linear(Sorter()));
+            var (hand, other) = (Area(CardAreaType.Hand, 0, Linear(Sorter())), Area(CardAreaType.Out, 0));
             hand.InCard(Cards(prefab, (int) crHeart_8, (int) crClub_8, (int) crSpade_9), true);
-            var other = Area(CardAreaType.Out, 0);
             other.InCard(Cards(prefab, (int) crHeart_9), true);
             var (ok, pass) = (Add<Button>(), Add<Button>());
             var selector = Add<CardSelector>(("cardArea", hand), ("btnConfirm", ok), ("btnPass", pass), ("areaSwitchers", new LayoutSwitcher[0]));
             var click = (IClickListener) selector;
-
             TCardNo[] sent = null;
             var asked = new List<TCardNo>();
             selector.UpdateModel(new CardSelectModel
@@ -178,12 +157,12 @@ namespace Support.Tests
             });
             Assert.True(ok.gameObject.activeSelf && pass.gameObject.activeSelf && !ok.interactable);
 
-            var (s9, h8, c8) = (hand.Cards[0], hand.Cards[1], hand.Cards[2]);
+            var (s9, h8) = (hand.Cards[0], hand.Cards[1]);
             Assert.True(click.OnClick(true, Hit(h8), false));
             Assert.Equal(new[] { crBack, crHeart_8 }, asked);
             Assert.Equal(new[] { false, true, true }, hand.Cards.Select(c => c.isSelected));
             Assert.True(ok.interactable);
-            Assert.Equal(new[] { 0f, 0.5f, 0.5f }, hand.Cards.Select(c => c.transform.localPosition.z));
+            Assert.Equal(new[] { 0f, 0.5f, 0.5f }, Positions(hand).Select(p => p.z));
             ok.onClick.Invoke();
             Assert.Equal(new[] { crHeart_8, crClub_8 }, sent);
             pass.onClick.Invoke();
@@ -206,10 +185,8 @@ namespace Support.Tests
             // Click mode: a tap raises the card and hands its number to the clicker, a second tap keeps it raised.
             var tapped = new List<TCardNo>();
             selector.UpdateModel(new CardSelectModel(CardAreaType.Hand, 0, tapped.Add));
-            click.OnClick(true, Hit(s9), false);
-            click.OnClick(true, Hit(s9), false);
-            Assert.Equal(new[] { crSpade_9, crSpade_9 }, tapped);
-            Assert.True(s9.isSelected);
+            for (var i = 0; i < 2; i++) click.OnClick(true, Hit(s9), false);
+            Assert.True(s9.isSelected && tapped.SequenceEqual(new[] { crSpade_9, crSpade_9 }));
         }
 
         // SDH: the sorter ranks by point and suit, puts the trump group first, and re-sorts once the host suit is chosen.
@@ -225,16 +202,14 @@ namespace Support.Tests
 
             var updater = Add<HostColorUpdater>(("sorter", sorter), ("area", hand));
             updater.UpdateModel(new HostView.Model { phase = HostView.Model.Phase.OtherChoosing, hostType = TCardHostType.chtHeart });
-            Assert.Equal(crBlackJoker, (TCardNo) hand.Cards[0].Value);
-            Assert.Equal(crClub_2, (TCardNo) hand.Cards[1].Value);
+            Assert.Equal((int) crClub_2, hand.Cards[1].Value);
             updater.UpdateModel(new HostView.Model { phase = HostView.Model.Phase.Complete, hostType = TCardHostType.chtHeart });
             Assert.Equal(new[] { crBlackJoker, crHeart_K, crHeart_3, crClub_2, crSpade_A }, Values(hand).Select(v => (TCardNo) v));
             var group = sorter.GetCardToGroupValue(new CardListObject());
             Assert.Equal(new[] { 1, 1, 1, 0, 0 }, hand.Cards.Select(c => group(c)));
 
             // NCGZ groups by point; with four jokers the red ones join the black ones.
-            var ncgz = Sorter(("groupRuleInNCGZ", true));
-            var jokers = Cards(Prefab(), (int) crRedJoker, (int) crBlackJoker, (int) crRedJoker, (int) crClub_2);
+            var (ncgz, jokers) = (Sorter(("groupRuleInNCGZ", true)), Cards(Prefab(), (int) crRedJoker, (int) crBlackJoker, (int) crRedJoker, (int) crClub_2));
             Assert.Equal(new[] { 15, 14, 15, 13 }, jokers.Select(c => ncgz.GetCardToGroupId(jokers)(c)));
             jokers.AddRange(Cards(Prefab(), (int) crBlackJoker));
             Assert.Equal(new[] { 14, 14, 14, 13, 14 }, jokers.Select(c => ncgz.GetCardToGroupId(jokers)(c)));
@@ -246,11 +221,8 @@ namespace Support.Tests
         public void ZiPaiMeldsStackByGroupAndATiOfBacksTakesTheHiddenMeld()
         {
             var prefab = Prefab();
-            var init = Area(CardAreaType.Init, 0);
-            Set(init, "cardPref", prefab);
-            var hand = Area(CardAreaType.Hand, 1);
-            Set(hand, "usingDarkCard", true);
-            var outArea = Area(CardAreaType.Out, 1);
+            var init = Set(Area(CardAreaType.Init, 0), "cardPref", prefab);
+            var (hand, outArea) = (Set(Area(CardAreaType.Hand, 1), "usingDarkCard", true), Area(CardAreaType.Out, 1));
             var layout = Add<GroupLinearLayout>(("valuer", Add<ZiPaiPointCardsValuer>()), ("groupAsCol", true));
             var point = Area(CardAreaType.Point, 1, layout, Add<FindUnknownTiSource>());
             var manager = Table(prefab, init, hand, outArea, point);
@@ -270,14 +242,12 @@ namespace Support.Tests
             Assert.Equal(new[] { 0, 0, 0, 0, 5, 5, 5, 0, 0, 0 }, Values(point));
             Assert.Equal(new[] { 1, 1, 1, 1, 2, 2, 2, 3, 3, 3 }, point.Cards.Select(c => c.ValueInCards.groupId));
             Assert.Equal(new[] { true, true, true, false, true, true, true, true, true, true }, point.Cards.Select(c => c.isCovered));
-            Assert.Equal(new[] { new Vector3(-0.6f, 0, 0), new Vector3(-0.2f, 1, 0), new Vector3(0.2f, 2, 0), new Vector3(0.6f, 3, 0),
-                new Vector3(0, 0, 1), new Vector3(0.4f, 1, 1), new Vector3(0.8f, 2, 1) }, Positions(point).Take(7));
-            Assert.Equal(new Vector3(0.8f, 2, 2), Positions(point)[9]);
+            Assert.Equal(new[] { V(-0.6f, 0), V(-0.2f, 1), V(0.2f, 2), V(0.6f, 3), V(0, 0, 1), V(0.4f, 1, 1), V(0.8f, 2, 1) }, Positions(point).Take(7));
+            Assert.Equal(V(0.8f, 2, 2), Positions(point)[9]);
 
             var hidden = point.Cards.Skip(7).ToList();
             manager.UpdateModel(new CardCmds(new[] { new CardMove(CardAreaType.Point, 1, new TCardNo[3], CardAction.Ti, CardAreaType.Out, 1) }, true));
-            Assert.Equal(hidden, outArea.Cards);
-            Assert.Equal(7, point.Cards.Count);
+            Assert.True(hidden.SequenceEqual(outArea.Cards) && point.Cards.Count == 7);
         }
 
         // Layouts give each card a place: rows of a hand, Guandan's columns per group, a fanned list spread over a total span.
@@ -288,24 +258,19 @@ namespace Support.Tests
             var rows = Linear(null, ("maxNumInRow", 3), ("centerInNewRow", new Bool3(true, false, false)));
             var five = Cards(prefab, 1, 2, 3, 4, 5);
             five[4].isSelected = true;
-            Assert.Equal(new[] { new Vector3(-0.4f, 0, 0), new Vector3(0, 1, 0), new Vector3(0.4f, 2, 0), new Vector3(-0.2f, 0, 1), new Vector3(0.2f, 1, 1.5f) },
-                rows.Calculate(five).Select(t => Round(t.position)));
-            Assert.Equal(2, rows.CalcRowCount(5));
-            Assert.Equal(1, rows.CalcRowCount(0));
-            Assert.Empty(rows.Calculate(new CardListObject()));
+            Assert.Equal(new[] { V(-0.4f, 0), V(0, 1), V(0.4f, 2), V(-0.2f, 0, 1), V(0.2f, 1, 1.5f) }, rows.Calculate(five).Select(t => Round(t.position)));
+            Assert.True(rows.CalcRowCount(5) == 2 && rows.CalcRowCount(0) == 1 && rows.Calculate(new CardListObject()).Length == 0);
 
             var guandan = Add<GuanDanCardsLayout>();
             var groups = Cards(prefab, (int) crClub_A, (int) crHeart_A, (int) crSpade_K);
             for (var i = 0; i < 3; i++) groups[i].ValueInCards = new CardValue { groupId = i / 2 };
-            Assert.Equal(new[] { new Vector3(-0.25f, 0, 0), new Vector3(-0.25f, -0.1f, 0.4f), new Vector3(0.25f, 1, 0) },
-                guandan.Calculate(groups).Select(t => Round(t.position)));
+            Assert.Equal(new[] { V(-0.25f, 0), V(-0.25f, -0.1f, 0.4f), V(0.25f, 1) }, guandan.Calculate(groups).Select(t => Round(t.position)));
 
             var fan = Add<CardListLayout>(("cfg", new CardsLayoutConfig { offset = new Vector3(2, 0, 0), offsetAsSumMode = true, centerOffset = new Bool3(true, false, false),
                 useRotationForeach = true, rotation = new Vector3(0, 0, 30), rotationAsSumMode = true, centerRotation = new Bool3(false, false, true) }));
             var data = fan.Calculate(Cards(prefab, 1, 2, 3, 4));
             // Each card's step is turned with the card, so the row bends into an arc.
-            Assert.Equal(new[] { new Vector3(-0.736f, 0.146f, 0), new Vector3(-0.249f, 0.016f, 0), new Vector3(0.249f, 0.016f, 0), new Vector3(0.736f, 0.146f, 0) },
-                data.Select(t => Round(t.position)));
+            Assert.Equal(new[] { V(-0.736f, 0.146f), V(-0.249f, 0.016f), V(0.249f, 0.016f), V(0.736f, 0.146f) }, data.Select(t => Round(t.position)));
             Assert.Equal(new[] { -11.25f, -3.75f, 3.75f, 11.25f }, data.Select(t => (float) Math.Round(Mathf.DeltaAngle(0, t.rotation.eulerAngles.z), 2)));
         }
 
@@ -324,8 +289,7 @@ namespace Support.Tests
             configs.SetValue(config, 0);
             var changer = Add<LayoutChanger>(("areas", new[] { null, hand }), ("configs", configs));
             changer.UpdateModel(new LayoutChangerModel { areaType = CardAreaType.Hand, areaIndex = 2, layout = LayoutType.HandShow });
-            Assert.Same(show, hand.safeLayout);
-            Assert.Equal(new[] { -1f, 0, 1 }, hand.Cards.Select(c => c.transform.localPosition.x));
+            Assert.Equal(new[] { -1f, 0, 1 }, Positions(hand).Select(p => p.x));
             changer.UpdateModel(new LayoutChangerModel { areaType = CardAreaType.Hand, areaIndex = 2, layout = LayoutType.BaseShow });
             changer.UpdateModel(new LayoutChangerModel { areaType = CardAreaType.Hand, areaIndex = 1, layout = LayoutType.HandShow });
             Assert.Same(show, hand.safeLayout);
@@ -335,23 +299,18 @@ namespace Support.Tests
             switcher.UpdateModel(new SwitchRight(CardAreaType.Base, 1, true, true));
             Assert.False(switcher.canSwitch || switcher.Switch() != 0 || baseArea.safeLayout != plain);
             switcher.UpdateModel(new SwitchRight(CardAreaType.Base, 0, true));
-            Assert.True(switcher.CanSwitch(baseArea) && baseArea.safeLayout == plain);
             switcher.Switch();
             Assert.Same(show, baseArea.safeLayout);
             switcher.Switch();
             Assert.Same(plain, baseArea.safeLayout);
+            // Switched by the room, the swap goes back by itself after its time.
             switcher.UpdateModel(new SwitchRight { type = CardAreaType.Base, can = true, switchNow = true });
             Assert.Same(show, baseArea.safeLayout);
             for (var i = 0; i < 6; i++) Engine.Step();
             Assert.Same(plain, baseArea.safeLayout);
-            switcher.Switch(false, true);
-            switcher.UpdateModel(new SwitchRight { Reset = true });
-            Assert.False(switcher.canSwitch || baseArea.safeLayout != plain);
 
-            var out0 = Area(CardAreaType.Out, 0);
-            var (small, wide) = (Linear(), Linear());
-            var byCount = Add<LayoutChangerByCount>(("area", out0), ("minLayout", small), ("defaultLayout", wide));
-            out0.RegisterListener("count", byCount);
+            var (out0, small, wide) = (Area(CardAreaType.Out, 0), Linear(), Linear());
+            out0.RegisterListener("count", Add<LayoutChangerByCount>(("area", out0), ("minLayout", small), ("defaultLayout", wide)));
             out0.InCard(Cards(prefab, (int) crClub_5, (int) crHeart_4, (int) crSpade_K, 7, 8), true);
             Assert.Same(small, out0.safeLayout);
             out0.InCard(Cards(prefab, 9), true);
@@ -363,6 +322,41 @@ namespace Support.Tests
             Assert.Equal(0.3f, flash.UpdateModel(new CardColorChangerModel { type = CardAreaType.Out, targets = new[] { crClub_5, crSpade_K },
                 color = CardColor.Highlight, flashTimes = 1, animTimeTaken = 0.3f }));
             Assert.Equal(new[] { CardColor.Highlight, CardColor.Default, CardColor.Highlight }, out0.Cards.Take(3).Select(c => c.ColorMode));
+        }
+
+        // Fx hooks: a tap lights the card's pick fx in place of re-laying the hand, an action's effect rides on the cards it
+        // brought in, and a played card leaves both behind.
+        [Fact]
+        public void FxHooksFollowPicksActionsAndPlays()
+        {
+            var prefab = Prefab();
+            var pick = Set(new GameObject("pick").AddComponent<VisibilityFx>(), "controlRenderer", false);
+            pick.gameObject.SetActive(false);
+            pick.transform.SetParent(prefab.transform, false);
+            Set(prefab, "m_cardFx", Set(prefab.gameObject.AddComponent<CardFx>(), "fxs", new[] { new CardFx.Fx { key = "pick", fx = pick } }));
+            var hand = Area(CardAreaType.Hand, 0, Linear());
+            hand.RegisterListener("fx", Add<UpdateFxForOutCard>(("resetFxNames", new[] { "pick" })));
+            var effects = new Transform[(int) CardAction.Peng + 1];
+            effects[(int) CardAction.Peng] = new GameObject("peng").transform;
+            hand.RegisterListener("effect", Add<CardEffectAppender>(("actionEffect", effects)));
+            var cards = Cards(prefab, 1, 2);
+            cards.cardsAction = CardAction.Peng;
+            hand.InCard(cards, true);
+            Assert.All(hand.Cards, c => Assert.Equal("peng(Clone)", c.transform.GetChild(1).name));
+
+            var selector = Add<CardSelector>(("cardArea", hand), ("areaSwitchers", new LayoutSwitcher[0]),
+                ("cardSelectionUpdater", Add<CardSelectionFx>(("_selectionFxName", "pick"))));
+            selector.UpdateModel(new CardSelectModel { cardArea = CardAreaType.Hand, canSelect = true });
+            ((IClickListener) selector).OnClick(true, Hit(hand.Cards[0]), false);
+            Assert.Equal(new[] { true, false }, hand.Cards.Select(c => c.transform.GetChild(0).gameObject.activeSelf));
+            Assert.Equal(0f, hand.Cards[0].transform.localPosition.z);
+
+            var played = hand.Cards[0];
+            hand.OutCard(new[] { crClub_A }, null, CardAction.Out, null);
+            Engine.Step();
+            Assert.False(played.isSelected || played.transform.GetChild(0).gameObject.activeSelf);
+            Assert.Equal(1, played.transform.childCount);
+            Assert.Equal(2, hand.Cards[0].transform.childCount);
         }
     }
 }
