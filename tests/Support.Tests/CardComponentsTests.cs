@@ -96,22 +96,24 @@ namespace Support.Tests
             var prefab = Prefab();
             var init = Set(Area(CardAreaType.Init, 0), "cardPref", prefab);
             var hand = Area(CardAreaType.Hand, 0, Linear(Sorter()));
-            var (outArea, discard) = (Area(CardAreaType.Out, 0), Area(CardAreaType.Discard, 0));
-            var manager = Table(prefab, init, hand, outArea, discard);
+            var (outArea, discard, temp) = (Area(CardAreaType.Out, 0), Area(CardAreaType.Discard, 0), Area(CardAreaType.Temp, 0));
+            var manager = Table(prefab, init, hand, outArea, discard, temp);
 
             var dealt = new List<(int, CardAction)>();
             manager.UpdateModel(new CardCmds(CardAreaType.Init, 0, new[] { crClub_3, crHeart_A, crClub_3, crRedJoker }, CardAction.Deal,
                 CardAreaType.Hand, 0, true, (cards, action) => dealt.Add((cards.Length, action))));
-            Assert.Equal(new[] { (4, CardAction.Deal) }, dealt);
-            Assert.Empty(init.Cards);
+            Assert.True(dealt.SequenceEqual(new[] { (4, CardAction.Deal) }) && init.Cards.Count == 0);
             Assert.Equal(new[] { 54, 27, 3, 3 }, Values(hand));
             Assert.Equal(new[] { V(-0.6f, 0), V(-0.2f, 1), V(0.2f, 2), V(0.6f, 3) }, Positions(hand));
 
-            // The raised one of two equal cards is the one played; the rest of the hand is lowered.
+            // The raised one of two equal cards is the one played (SDH shows it on the way, in Temp); the rest is lowered.
             var played = hand.Cards[3];
             played.isSelected = hand.Cards[0].isSelected = true;
-            manager.UpdateModel(new CardCmds(CardAreaType.Hand, 0, new[] { crClub_3 }, CardAction.Out, CardAreaType.Out, 0, true));
-            Assert.Same(played, Assert.Single(outArea.Cards));
+            var legs = new CardCmds(CardAreaType.Hand, 0, new[] { crClub_3 }, CardAction.Out, CardAreaType.Out, 0, true).InsertArea(new CardAreaId(CardAreaType.Temp));
+            manager.UpdateModel(legs[0]);
+            Assert.Same(played, Assert.Single(temp.Cards));
+            manager.UpdateModel(legs[1]);
+            Assert.True(legs.Length == 2 && temp.Cards.Count == 0 && outArea.Cards.Single() == played);
             Assert.Equal(new[] { 54, 27, 3 }, Values(hand));
             Assert.DoesNotContain(hand.Cards.Append(played), c => c.isSelected);
 
@@ -147,11 +149,7 @@ namespace Support.Tests
             selector.UpdateModel(new CardSelectModel
             {
                 cardArea = CardAreaType.Hand, action = CardAction.Out, canSelect = true, canPass = true,
-                advisor = (picked, moved) =>
-                {
-                    asked.Add(moved);
-                    return moved == crHeart_8 && picked.Length == 1 ? new AdvisorResult(new[] { crClub_8 }) : AdvisorResult.Empty;
-                },
+                advisor = (picked, moved) => { asked.Add(moved); return moved == crHeart_8 ? new AdvisorResult(new[] { crClub_8 }) : AdvisorResult.Empty; },
                 validator = picked => picked.Length == 2 && picked[0].ToPoint() == picked[1].ToPoint(),
                 selector = picked => sent = picked,
             });
@@ -160,8 +158,7 @@ namespace Support.Tests
             var (s9, h8) = (hand.Cards[0], hand.Cards[1]);
             Assert.True(click.OnClick(true, Hit(h8), false));
             Assert.Equal(new[] { crBack, crHeart_8 }, asked);
-            Assert.Equal(new[] { false, true, true }, hand.Cards.Select(c => c.isSelected));
-            Assert.True(ok.interactable);
+            Assert.True(ok.interactable && hand.Cards.Select(c => c.isSelected).SequenceEqual(new[] { false, true, true }));
             Assert.Equal(new[] { 0f, 0.5f, 0.5f }, Positions(hand).Select(p => p.z));
             ok.onClick.Invoke();
             Assert.Equal(new[] { crHeart_8, crClub_8 }, sent);
@@ -179,8 +176,7 @@ namespace Support.Tests
             s9.ColorMode = CardColor.Lowlight;
             selector.UpdateModel(new CardSelectModel { cardArea = CardAreaType.Hand, banInteract = true, cardAssistant = GameAssistantFactory.ResetCardStatusAssistant });
             Assert.True(s9.IsInteractable && s9.ColorMode == CardColor.Default);
-            Assert.False(ok.gameObject.activeSelf || pass.gameObject.activeSelf);
-            Assert.False(click.OnClick(true, Hit(s9), false));
+            Assert.False(ok.gameObject.activeSelf || pass.gameObject.activeSelf || click.OnClick(true, Hit(s9), false));
 
             // Click mode: a tap raises the card and hands its number to the clicker, a second tap keeps it raised.
             var tapped = new List<TCardNo>();
