@@ -80,6 +80,9 @@ namespace Support.Tests
             var room = new Room();
             // The game start (which needs the running app) leaves the dealer and the dice as the game's messages set them.
             room.data.m_MakerSeatIdx = 2;
+            // Self is asked to roll; the roll goes to the server.
+            room.Recv("<sg_Dice_Select>,r1,1", "<sg_Dice_Select>,r1,0");
+            Assert.Equal(new[] { "<cg_Dice_Select>,r1,0" }, room.Send(room.views.OfType<DiceModel>().Single(d => d.action == DiceModel.Action.Request).onRoll));
             room.data.dicePoints = new[] { 5, 3 };
             room.Recv("<sg_Fa_Pai>,r1,1,1,2,3", "<sg_Fa_Pai>,r1,0,1,1,9,22,27");
             var deal = room.Cmd(TileAction.Deal);
@@ -88,7 +91,7 @@ namespace Support.Tests
             Assert.Equal(new[] { 1, 1, 9, 22, 27 }, deal.tileDataList.Select(t => t.code).OrderBy(c => c));
             Assert.Single(room.views.OfType<TileModel>().Where(m => m.cmd?.action == TileAction.Deal));
 
-            // Seat 1 draws from the wall's end (a top-deck draw from the other end); seat 2 discards.
+            // Seat 1 draws twice, the second a top-deck draw (index -1); both count for the balance. Seat 2 discards.
             room.Recv("<sg_Seize_Pai>,r1,1,22,0,0", "<sg_Seize_Pai>,r1,1,23," + (int) SeizeType.TopDeck + ",0");
             var draw = room.Cmd(TileAction.Draw);
             Assert.Equal((room.data.SeatIndex2Wind(1), -1, "23"), (draw.wind, draw.drawIndex, Codes(draw.tileDataList)));
@@ -100,9 +103,8 @@ namespace Support.Tests
             // The turn passes to self: the previous seat's hand is tidied and self may discard, which goes to the server.
             room.Recv("<sg_Hit_ActivePlayer>,r1,2", "<sg_Hit_ActivePlayer>,r1,0");
             Assert.Equal(room.data.SeatIndex2Wind(2), room.Cmd(TileAction.ArrangeWind).wind);
-            var turn = room.Last<TileSelectorModel>();
-            Assert.True(turn.canPlay);
-            Assert.Equal(new[] { "<cg_Da_Pai>,r1,0,9" }, room.Send(() => turn.onDiscard(9)));
+            Assert.True(room.Last<TileSelectorModel>().canPlay);
+            Assert.Equal(new[] { "<cg_Da_Pai>,r1,0,9" }, room.Send(() => room.Last<TileSelectorModel>().onDiscard(9)));
             room.Recv("<sg_Hit_ActivePlayer>,r1,3");
             Assert.False(room.Last<TileSelectorModel>().canPlay);
         }
@@ -138,6 +140,15 @@ namespace Support.Tests
             Assert.Equal((room.data.SeatIndex2Wind(0), "15"), (pung.wind, Codes(pung.tileDataList)));
             room.Recv("<sg_BuZhang_Pai>,r1,0,15,0", "<sg_Gang_Pai>,r1,0,9,2");
             var groups = room.data.GetCharacterBySeatIndex(0).handGroups;
+            // In the game whose protocol has no action keys, the answers go without one.
+            Mahjong.Messages.Resp.useActionKey = Mahjong.Messages.Req.useActionKey = false;
+            room.Recv("<sg_Select_Action>,r1,0,22,1,0,0");
+            option = room.Last<TileSelectorModel>().selectOption;
+            Assert.Equal(new[] { "<cg_Pen_Pai>,r1,0,22" }, room.Send(option.onPeng));
+            room.Recv("<sg_Select_Action>,r1,0,22,1,0,0");
+            Assert.Equal(new[] { "<cg_Null_Pai>,r1,0" }, room.Send(room.Last<TileSelectorModel>().selectOption.onCancel));
+            Mahjong.Messages.Resp.useActionKey = Mahjong.Messages.Req.useActionKey = true;
+
             Assert.Equal(new[] { (GroupType.GangShown, 15), (GroupType.GangHidden, 9) }, groups.Select(g => (g.type, g.tileCodes.Distinct().Single())));
             Assert.Equal(new[] { 4, 4 }, groups.Select(g => g.tileCodes.Length));
             Assert.Equal((GangInfo.Type.AfterPeng, GangInfo.Type.Hidden), (room.Cmd(TileAction.Bu).gangbuType, room.Cmd(TileAction.Gang).gangbuType));
@@ -202,6 +213,11 @@ namespace Support.Tests
             Assert.True(room.data.GetCharacterBySeatIndex(0).IsZimo);
             Assert.Equal(room.Cmd(TileAction.Win).wind, room.Cmd(TileAction.Win).wind2);
             Assert.DoesNotContain(room.ctl.SecondBalance(), r => r.playerFlagDatas.Any(f => f.flag == Components.PerspectiveBalance.PlayerFlag.FanPao));
+
+            // A drawn hand: the game is over with no winner and the table is reset.
+            room = new Room();
+            room.Recv("<sg_Win_None>,r1,3");
+            Assert.True(room.data.isWinNone && room.Last<GameOverModel>().isDrawGame && room.views.OfType<TileModel>().Last().isReset);
         }
 
         static bool Wins(MahjongRule rule, params int[] codes) => new MahjongCombo(rule, codes).winHands.Length > 0;
