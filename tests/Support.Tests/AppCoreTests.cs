@@ -59,7 +59,7 @@ namespace Support.Tests
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
 
         /// <summary>The product config asset: the main product on the official Windows channel, with one game.</summary>
-        static void RegisterGameConfig()
+        internal static void RegisterGameConfig()
         {
             if (Resources.Load<GameConfig>("GameConfig") != null) return;
             var config = ScriptableObject.CreateInstance<GameConfig>();

@@ -43,8 +43,8 @@ namespace Support.Tests
             App.openerHub.RegisterOpener(new ClipboardHyperlinkOpener(Views));
             App.openerHub.RegisterOpener(new CombineHyperlinkOpener());
             App.openerHub.RegisterOpener(new UrlLinkOpener());
-            // The product config asset the start program registers; this one lists no games.
-            if (GameConfig.Instance() == null) Resources.Register("GameConfig", ScriptableObject.CreateInstance<GameConfig>());
+            // The product config asset, as the start program registers it.
+            AppCoreTests.RegisterGameConfig();
         }
 
         static IHyperlink Link(string edn) => new Nornerio.Bamboo.Parsers.EdnParser.Parser().Parse<IHyperlink>(edn);

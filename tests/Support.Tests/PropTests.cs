@@ -213,6 +213,8 @@ namespace Support.Tests
             Assert.StartsWith("[{", listed);
             Assert.Contains("\"name\":\"gus\"", listed);
             Assert.Equal(400, Http(new PropBuyRequest(At("prop-buy"), "http-none", null, Pull, null, AcceptType.Edn)).GetStatusCode());
+            // Logged out again: with a user logged in, the app's own uploads would ask its servers for a token.
+            App.database.SetLoginInfo(default);
         }
 
         [Fact]

@@ -53,15 +53,15 @@ namespace Support.Tests
         static void NoLogin() => App.database.SetLoginInfo(default);
 
         /// <summary>
-        /// The pushed EDN text as the stream hands it on, mapped as LegacySSEAndHyperlinkContext maps it (to the
-        /// plain event class: the app's parser has no IServerEvent mapper registered). Pushed while no controller
+        /// The pushed EDN text as the stream hands it on, mapped as LegacySSEAndHyperlinkContext maps it (to
+        /// IServerEvent, read as the type its id names, then cast to ServerEventData). Pushed while no controller
         /// lives, since a controller forwards the stream to App.CljSystem, which only App.Init makes.
         /// </summary>
         static ServerEventData Pushed(string edn)
         {
             var got = new List<object>();
             using (ServerEventCommNew.EventStream.Subscribe(got.Add)) ServerEventCommNew.DispatchRawEvent(edn);
-            return Assert.Single(got).MapTo<ServerEventData>();
+            return (ServerEventData)Assert.Single(got).MapTo<IServerEvent>();
         }
 
         static ReceivedServerEventTopic Receive(ServerEventController controller, ServerEventData data)

@@ -3,6 +3,9 @@ using System.Reflection;
 using LitJson;
 using Nornerio.Bamboo.Parsers.JsonParser;
 using Nornerio.CoreData.Pattern;
+using Nornerio.CoreData.Pattern.Extends.Events;
+using Nornerio.CoreData.Pattern.Extends.Hyperlink;
+using Nornerio.CoreData.Pattern.Extends.StoredItem;
 
 namespace Components.Parsers.Json
 {
@@ -13,6 +16,16 @@ namespace Components.Parsers.Json
     public static class JsonSmartParser
     {
         public static readonly Parser Parser = new Parser();
+
+        static JsonSmartParser()
+        {
+            // The interfaces the server's data carries, each read as the type its id field names.
+            RegisterCustomParser<Nornerio.CoreData.Events.IServerEvent>(ServerEventParser.ParseJson);
+            RegisterCustomParser<Nornerio.CoreData.Events.IServerEventButtonAppearance>(ServerEventButtonAppearanceParser.ParseJson);
+            RegisterCustomParser<Nornerio.CoreData.Events.Extends.IGenerateOrigin>(GenerateOriginParser.ParseJson);
+            RegisterCustomParser<Nornerio.CoreData.Hyperlink.IHyperlink>(HyperlinkParser.ParseJson);
+            RegisterCustomParser<Nornerio.CoreData.StoredItem.UserItemSeed.IUserItemSeed>(StoredItemPattern.ParseJson);
+        }
 
         public static T Parse<T>(string json)
         {
