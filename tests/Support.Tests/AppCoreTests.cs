@@ -145,8 +145,9 @@ namespace Support.Tests
         [Fact]
         public void TheOperationConfigAndServerEventsTheServerSendsAreKept()
         {
-            // The CDN's config as OperationConfig.Pull hands it on (the period end is local time).
-            var config = new OperationConfig { GameRightTransitionalPeriodEnd = "2023-03-01 08:00:00" };
+            // The CDN's config as OperationConfig.Pull parses it (the period end is local time).
+            var config = JsonSmartParser.Parse<OperationConfig>(@"{""GameRightTransitionalPeriodEnd"":""2023-03-01 08:00:00"",""IAPProductSeedMap"":{""p1"":""s1""}}");
+            Assert.Equal("s1", config.IAPProductSeedMap["p1"]);
             Updater.UpdateOperationConfig(config);
             Assert.Same(config, Db.OperationConfig);
             var end = (long)(new DateTime(2023, 3, 1, 8, 0, 0, DateTimeKind.Local).ToUniversalTime() - DateTime.UnixEpoch).TotalMilliseconds;

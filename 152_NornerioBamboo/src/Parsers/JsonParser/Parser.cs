@@ -10,8 +10,9 @@ namespace Nornerio.Bamboo.Parsers.JsonParser
 {
     /// <summary>
     /// Reads JSON into typed objects: an object's keys fill the fields and properties whose
-    /// [CommField] key names them, an enum value is its member's CommField key or name, and a
-    /// type with a registered custom parser is read by that parser.
+    /// [CommField] key names them (a public field without one by its name), an enum value is its
+    /// member's CommField key or name, and a type with a registered custom parser is read by that
+    /// parser.
     /// </summary>
     public class Parser : IJsonParser
     {
@@ -150,9 +151,10 @@ namespace Nornerio.Bamboo.Parsers.JsonParser
             foreach (var member in type.GetMembers(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
             {
                 var comm = member.GetCustomAttribute<CommFieldAttribute>();
-                if (comm == null) continue;
-                var found = jsonData.TryGetValue(comm.GetBindName(), out var value);
-                if (!found && comm.GetDefaultValue() == null) continue;
+                // A public field without [CommField] is keyed by its name.
+                if (comm == null && !(member is FieldInfo { IsPublic: true })) continue;
+                var found = jsonData.TryGetValue(comm != null ? comm.GetBindName() : member.Name, out var value);
+                if (!found && comm?.GetDefaultValue() == null) continue;
                 switch (member)
                 {
                     case FieldInfo field:
