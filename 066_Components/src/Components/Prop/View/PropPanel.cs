@@ -1160,8 +1160,8 @@ namespace Components.Prop.View
             selectableRewardListModel = new PropRewardListModel()
             {
                 isShow = true, 
-                datas = itemList.ToArray(),
                 isSelectable = true, 
+                datas = itemList.ToArray(),
                 clickItemCall = OnClickReward
             };
 
