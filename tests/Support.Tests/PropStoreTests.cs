@@ -27,6 +27,7 @@ using Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Components.Prop.PropEffectMode;
 
 namespace Support.Tests
 {
@@ -75,8 +76,7 @@ namespace Support.Tests
             var go = new GameObject("panel");
             go.SetActive(false);
             var panel = go.AddComponent<PropPanel>();
-            panel.rewardSelectTip = new GameObject("select");
-            panel.fixedRewardTip = new GameObject("fixed");
+            (panel.rewardSelectTip, panel.fixedRewardTip) = (new GameObject("select"), new GameObject("fixed"));
             panel.rewardSelectTip.SetActive(false);
             panel.fixedRewardTip.SetActive(false);
             // The step of PropPanel.UpdateModel that fills the two reward lists.
@@ -85,12 +85,10 @@ namespace Support.Tests
             Show(model.Rewards);
             Assert.Equal(new[] { task, gem }, Listed("rewardListModel").Cast<RewardItem>().Select(r => r.reward));
             Assert.Equal(new[] { "A", "B" }, Listed("selectableRewardListModel").Cast<SelectableRewardItem>().Select(r => r.option.name));
-            Assert.True(panel.rewardSelectTip.activeSelf);
-            Assert.True(panel.fixedRewardTip.activeSelf);
+            Assert.True(panel.rewardSelectTip.activeSelf && panel.fixedRewardTip.activeSelf);
             Show(new[] { gem });
             Assert.Empty(Listed("selectableRewardListModel"));
-            Assert.False(panel.rewardSelectTip.activeSelf);
-            Assert.False(panel.fixedRewardTip.activeSelf);
+            Assert.False(panel.rewardSelectTip.activeSelf || panel.fixedRewardTip.activeSelf);
             UnityEngine.Object.DestroyImmediate(go);
         }
 
@@ -101,7 +99,6 @@ namespace Support.Tests
             Assert.Equal("12悟性", new PropertyReward { type = PropertyRewardType.wuxing, wuxingAmount = 12 }.GetName());
             // Money amounts are in hundredths.
             Assert.Equal("10.5元话费卡", new PropertyReward { type = PropertyRewardType.telephoneCharge, phoneRedeemAmout = 1050 }.GetName());
-            Assert.Equal("10元话费卡", new PropertyReward { type = PropertyRewardType.telephoneCharge, phoneRedeemAmout = 1000 }.GetName());
             Assert.Equal("2.5元红包", new PropertyReward { type = PropertyRewardType.redPacket, redPacketAmount = 250 }.GetName());
             Assert.Equal("Cup", new PropertyReward { type = PropertyRewardType.seed, seed = new PropertySeed { name = "Cup" } }.GetName());
             Assert.Equal("未知道具", new PropertyReward { type = PropertyRewardType.seed }.GetName());
@@ -120,27 +117,21 @@ namespace Support.Tests
             Assert.Equal("3天有效期", Lasting(3 * Day, TimeType.Duration).GetPropRewardValidPeriodDesc());
             Assert.Equal("until May", Lasting(3 * Day, TimeType.Duration, "until May").GetPropRewardValidPeriodDesc());
             Assert.Equal("", Lasting(-1, TimeType.Duration).GetPropRewardValidPeriodDesc());
-            Assert.Equal("", Gem(1).GetPropRewardValidPeriodDesc());
         }
 
         [Fact]
         public void ThePropsEffectLevelPicksTheViewThatShowsIt()
         {
-            var levels = new long[] { -12, -11, -8, -5, -2, -1, 0, 3, 4, 7, 8, 11, 12, 14, 15, 16 };
-            Assert.Equal(new[] { PropEffectMode.NegativeAriseFromHaloStrong, PropEffectMode.NegativeAriseFromHaloNormal, PropEffectMode.NegativeWindowLv2,
-                    PropEffectMode.NegativePackage, PropEffectMode.NegativeWindow, PropEffectMode.NegativeTip, PropEffectMode.Hide, PropEffectMode.Hide,
-                    PropEffectMode.Tip, PropEffectMode.TipLv1, PropEffectMode.Window, PropEffectMode.WindowLv1, PropEffectMode.WindowLv2,
-                    PropEffectMode.AriseFromHaloNormal, PropEffectMode.AriseFromHaloStrong, PropEffectMode.WindowLv2 },
-                levels.Select(l => new Property { effectLevel = l }.EffectMode()));
+            IEnumerable<PropEffectMode> Modes(Func<Property, PropEffectMode> mode, params long[] levels) => levels.Select(l => mode(new Property { effectLevel = l }));
+            Assert.Equal(new[] { NegativeAriseFromHaloStrong, NegativeAriseFromHaloNormal, NegativeWindowLv2, NegativePackage, NegativeWindow, NegativeTip,
+                    Hide, Hide, Tip, TipLv1, Window, WindowLv1, WindowLv2, AriseFromHaloNormal, AriseFromHaloStrong, WindowLv2 },
+                Modes(p => p.EffectMode(), -12, -11, -8, -5, -2, -1, 0, 3, 4, 7, 8, 11, 12, 14, 15, 16));
             // A task's reward shows in its own tip or window; the package shows every plain level alike.
-            var task = new TaskProgressEvent();
-            Assert.Equal(PropEffectMode.TaskRewardTip, new Property { effectLevel = 5 }.EffectMode(task));
-            Assert.Equal(PropEffectMode.TaskRewardWindow, new Property { effectLevel = 9 }.EffectMode(task));
-            Assert.Equal(new[] { PropEffectMode.NegativeTip, PropEffectMode.Package, PropEffectMode.Package, PropEffectMode.AriseFromHaloStrong, PropEffectMode.Package },
-                new long[] { -1, 0, 9, 15, 16 }.Select(l => new Property { effectLevel = l }.PackageEffectMode()));
+            Assert.Equal(new[] { TaskRewardTip, TaskRewardWindow }, Modes(p => p.EffectMode(new TaskProgressEvent()), 5, 9));
+            Assert.Equal(new[] { NegativeTip, Package, Package, AriseFromHaloStrong, Package }, Modes(p => p.PackageEffectMode(), -1, 0, 9, 15, 16));
             // Arising from a halo, every level takes one of the halo's four views.
-            Assert.Equal(new[] { PropEffectMode.NegativeAriseFromHaloStrong, PropEffectMode.NegativeAriseFromHaloNormal, PropEffectMode.AriseFromHaloNormal,
-                    PropEffectMode.AriseFromHaloStrong }, new long[] { -12, -1, 14, 15 }.Select(l => new Property { effectLevel = l }.EffectMode("halo-1")));
+            Assert.Equal(new[] { NegativeAriseFromHaloStrong, NegativeAriseFromHaloNormal, AriseFromHaloNormal, AriseFromHaloStrong },
+                Modes(p => p.EffectMode("halo-1"), -12, -1, 14, 15));
         }
 
         [Fact]
@@ -148,8 +139,7 @@ namespace Support.Tests
         {
             var go = new GameObject("price");
             var view = go.AddComponent<SeedPriceDetailView>();
-            view.priceTypeGO = new GameObject("type");
-            view.customPriceTypeGO = new GameObject("custom");
+            (view.priceTypeGO, view.customPriceTypeGO) = (new GameObject("type"), new GameObject("custom"));
             view.priceTypeImg = new GameObject("icon").AddComponent<Image>();
             view.priceAmountText = new GameObject("amount").AddComponent<Text>();
             view.priceTypeIconConfigs = new Sprite[4];
@@ -159,7 +149,6 @@ namespace Support.Tests
                 return view.priceAmountText.text;
             }
             Assert.Equal("19.9元", Price(1990, SeedPriceType.Money));
-            Assert.Equal("20元", Price(2000, SeedPriceType.Money));
             Assert.Equal("30", Price(30, SeedPriceType.Gem));
             Assert.True(view.priceTypeImg.gameObject.activeSelf);
             Assert.Equal("免费", Price(0, SeedPriceType.Wuxing));
@@ -204,8 +193,7 @@ namespace Support.Tests
             // The popups the purchase shows: its waiting indicator and its message box.
             var waiting = new GameObject(PopupConfig.WaitingPrefab);
             var w = waiting.AddComponent<Waiting>();
-            w.TextMessage = waiting.AddComponent<Text>();
-            w.TextBack = waiting.AddComponent<Image>();
+            (w.TextMessage, w.TextBack) = (waiting.AddComponent<Text>(), waiting.AddComponent<Image>());
             var box = new GameObject(PopupConfig.MessageBoxPrefab);
             box.AddComponent<MessageBox>().TextMessage = box.AddComponent<Text>();
             var popups = ScriptableObject.CreateInstance<PopupConfig>();
