@@ -23,6 +23,7 @@ using Nornerio.CoreData.StoredItem.Basic;
 using Nornerio.CoreData.StoredItem.Extends;
 using Nornerio.CoreData.StoredItem.UserItemSeed;
 using Nornerio.CoreData.User;
+using UniRx;
 using Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -170,6 +171,34 @@ namespace Support.Tests
             Assert.Null(bought.ValidFrom(1000));
             Assert.NotNull(bought.ValidTo(4999));
             Assert.Equal("已过期", bought.ValidTo(5000));
+        }
+
+        [Fact]
+        public void UsingAPropFirstAsksForTheNicknameItsRewardsNeedAndACancelStopsIt()
+        {
+            var views = new PubSub();
+            var asked = new List<NickNameInputView.Model>();
+            views.Subscribe<NickNameInputView.Model>(m => asked.Add(m));
+            var steps = new PropPreProcessCtrler { parent = new QueuedModelingViewController(views) };
+            (PropPreProcessData, Exception) Run(PropPreProcessData data, string answer)
+            {
+                (PropPreProcessData, Exception) outcome = default;
+                steps.PreProcess(data).Subscribe(d => outcome.Item1 = d, e => outcome.Item2 = e);
+                if (answer != null) Assert.Single(asked).acceptNickNameCallback(answer);
+                asked.Clear();
+                return outcome;
+            }
+            // As PropUseCtrler.UseProperty starts: a reward that needs no input goes straight on to the use.
+            var plain = new PropPreProcessData { rewards = new[] { Gem(1) } };
+            Assert.Same(plain, Run(plain, null).Item1);
+            // A nickname, also inside a selectable option, is asked for; an empty answer cancels the use.
+            var alias = new PropertyReward { type = PropertyRewardType.nickName };
+            var nested = new PropPreProcessData { rewards = new[] { new PropertyReward { type = PropertyRewardType.select,
+                rewardSelectOptions = new[] { new RewardSelectOption { rewards = new[] { alias } } } } } };
+            Assert.Equal("Ann", Run(nested, "Ann").Item1.nickName);
+            var cancelled = Run(new PropPreProcessData { rewards = new[] { alias } }, "");
+            Assert.Null(cancelled.Item1);
+            Assert.Equal(PropPreProcessErrorResult.noNickName, Assert.IsType<PropPreProcessException>(cancelled.Item2).errorResult);
         }
 
         /// <summary>The billing answer this test sets: every trade is made here, and the pay module answers State.</summary>
