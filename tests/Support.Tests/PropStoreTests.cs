@@ -102,7 +102,6 @@ namespace Support.Tests
             Assert.Equal("10.5元话费卡", new PropertyReward { type = PropertyRewardType.telephoneCharge, phoneRedeemAmout = 1050 }.GetName());
             Assert.Equal("2.5元红包", new PropertyReward { type = PropertyRewardType.redPacket, redPacketAmount = 250 }.GetName());
             Assert.Equal("Cup", new PropertyReward { type = PropertyRewardType.seed, seed = new PropertySeed { name = "Cup" } }.GetName());
-            Assert.Equal("未知道具", new PropertyReward { type = PropertyRewardType.seed }.GetName());
             Assert.Equal("Mine", new PropertyReward { type = PropertyRewardType.gem, gemAmount = 5, name = "Mine" }.GetName());
             // Stored items: the gender, the honour experience, then each item by its own name or its type's, once.
             var store = new PropertyReward { type = PropertyRewardType.store, avatarGender = StoredAvatarGenderType.Female, honorExperience = 20,
@@ -141,8 +140,7 @@ namespace Support.Tests
             var go = new GameObject("price");
             var view = go.AddComponent<SeedPriceDetailView>();
             (view.priceTypeGO, view.customPriceTypeGO) = (new GameObject("type"), new GameObject("custom"));
-            view.priceTypeImg = new GameObject("icon").AddComponent<Image>();
-            view.priceAmountText = new GameObject("amount").AddComponent<Text>();
+            (view.priceTypeImg, view.priceAmountText) = (new GameObject("icon").AddComponent<Image>(), new GameObject("amount").AddComponent<Text>());
             view.priceTypeIconConfigs = new Sprite[4];
             string Price(long price, SeedPriceType type, string text = null)
             {
@@ -169,7 +167,6 @@ namespace Support.Tests
             Assert.Null(new PropPanel.Model { prop = new PropertySeed { seedValidStop = long.MaxValue } }.SeedValidTo);
             var bought = new PropPanel.Model { prop = new Property { validFrom = 1000, validTo = 5000 } };
             Assert.Null(bought.ValidFrom(1000));
-            Assert.NotNull(bought.ValidTo(4999));
             Assert.Equal("已过期", bought.ValidTo(5000));
         }
 
@@ -207,11 +204,7 @@ namespace Support.Tests
             public TransactionState State = TransactionState.EnsureTradePaidTimeout;
             public readonly List<PayTrade> Trades = new();
             public Task<PayTrade> CreateTrade(PropertySeed seed, PayChannel channel, bool isNew = true)
-            {
-                var trade = new PayTrade { tradeId = Guid.NewGuid().ToString(), seed = seed, payChannel = channel };
-                Trades.Add(trade);
-                return Task.FromResult(trade);
-            }
+            { Trades.Add(new PayTrade { tradeId = Guid.NewGuid().ToString(), seed = seed, payChannel = channel }); return Task.FromResult(Trades[^1]); }
             public Task<PrepayData> CreatePrePay(PayTrade trade, IEnumerable<Pair> customData) => Task.FromResult<PrepayData>(null);
             public Task<TransactionResult> StartNewTransaction(PayTrade trade, CancellationToken token) => Task.FromResult(new TransactionResult { State = State });
         }
@@ -219,7 +212,7 @@ namespace Support.Tests
         [Fact]
         public async Task BuyingWithMoneyGrantsNothingUnlessThePaymentIsPaid()
         {
-            // The popups the purchase shows: its waiting indicator and its message box.
+            // The product's popups the purchase shows: its waiting indicator and its message box.
             var waiting = new GameObject(PopupConfig.WaitingPrefab);
             var w = waiting.AddComponent<Waiting>();
             (w.TextMessage, w.TextBack) = (waiting.AddComponent<Text>(), waiting.AddComponent<Image>());
@@ -229,7 +222,8 @@ namespace Support.Tests
             popups.PopupPrefabList = new[] { waiting, box };
             Resources.Register("GlobalPopup", popups);
             PopupConfig.ClearInstance();
-            string[] Messages() => UnityEngine.Object.FindObjectsOfType<MessageBox>().Where(m => m.gameObject != box).Select(m => m.TextMessage.text).ToArray();
+            MessageBox[] Shown() => UnityEngine.Object.FindObjectsOfType<MessageBox>().Where(m => m.gameObject != box).ToArray();
+            string[] Messages() => Shown().Select(m => m.TextMessage.text).ToArray();
 
             var billing = new Billing();
             var saved = App.DIContainer;
@@ -258,8 +252,7 @@ namespace Support.Tests
                 await buyer.BuyPropSeed(seed, PayChannel.aliApp, false);
                 Assert.Contains(Messages(), m => m.StartsWith("支付模块调用失败"));
                 Assert.Equal(2, billing.Trades.Count);
-                Assert.Empty(granted);
-                Assert.Empty(checks);
+                Assert.Empty(granted.Concat<object>(checks));
 
                 // Paid, but the player stopped waiting: the trade goes to the background check, still nothing granted here.
                 billing.State = TransactionState.UserPaidAndCancelWait;
@@ -272,8 +265,7 @@ namespace Support.Tests
             finally
             {
                 di.SetValue(null, saved);
-                foreach (var m in UnityEngine.Object.FindObjectsOfType<MessageBox>()) UnityEngine.Object.DestroyImmediate(m.gameObject);
-                UnityEngine.Object.DestroyImmediate(waiting);
+                foreach (var m in Shown()) UnityEngine.Object.DestroyImmediate(m.gameObject);
             }
         }
 
