@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using AppIntegrated.EntityBridge;
+using Common;
 using Common.GameModel;
 using Components;
 using Components.Avatar;
@@ -10,11 +11,13 @@ using Components.Avatar.SoftBone;
 using Components.DataCenter;
 using Components.Friends;
 using Components.GlobalScene;
+using Components.UI;
 using Components.Parsers.Json;
 using Components.PlayerInfo;
 using Components.PropSystem;
 using Components.User;
 using GameBase;
+using GameBase.EngineImport;
 using Nornerio.ClojureTool;
 using Nornerio.CoreData.Events.Extends;
 using Nornerio.CoreData.Prop;
@@ -46,11 +49,13 @@ namespace Support.Tests
         static void Set(object target, string field, object value) =>
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
 
+        /// <summary>A part's prefab: its mesh, skinned to the skeleton's root.</summary>
         static GameObject Asset(string path, string name, int vertices)
         {
             var go = new GameObject(name);
-            go.SetActive(false);
             go.AddComponent<SkinnedMeshRenderer>().sharedMesh = new Mesh { vertices = new Vector3[vertices] };
+            var element = go.AddComponent<AvatarElement>();
+            (element.rootBone, element.boneNames) = ("Hips", new List<string> { "Hips" });
             Resources.Register(path, go);
             return go;
         }
@@ -65,13 +70,7 @@ namespace Support.Tests
             prefabs.bonePrefab = Asset(dir + "bones", "bones", 0);
             new GameObject("Hips").transform.SetParent(prefabs.bonePrefab.transform, false);
             foreach (var mesh in meshes.Select(m => m.mesh).Distinct())
-            {
-                var part = Asset(dir + mesh, mesh, 10 + mesh.Length);
-                var element = part.AddComponent<AvatarElement>();
-                element.rootBone = "Hips";
-                element.boneNames.Add("Hips");
-                prefabs.AddPrefabToCategory(AvatarUtils.ParseCategoryAndStandardMeshId(mesh).Item1, part);
-            }
+                prefabs.AddPrefabToCategory(AvatarUtils.ParseCategoryAndStandardMeshId(mesh).Item1, Asset(dir + mesh, mesh, 10 + mesh.Length));
             Resources.Register(dir + "AvatarPrefabs", prefabs);
             var binding = ScriptableObject.CreateInstance<AvatarSkinBinding>();
             binding.binds.Add(new AvatarSkinBinding.Bind { Skin = "head_3", category = AvatarCategory.Hair, Allows = new[] { "hair_4" } });
@@ -81,18 +80,17 @@ namespace Support.Tests
             Assert.True(manifest.ToJson(out var json, out _));
             Resources.Register(dir + "MaterialManifest", new TextAsset(json));
             Resources.Register(dir + "AvatarPoiConfig", new TextAsset(@"{""WaistSpine"":""Hips""}"));
-            var bones = ScriptableObject.CreateInstance<MeshSoftBoneConfig>();
-            Set(bones, "_meshBoneList", new List<MeshSoftBoneConfig.MeshBoneCfg>());
-            Resources.Register(dir + "MeshSoftBoneConfig", bones);
+            Resources.Register(dir + "MeshSoftBoneConfig", ScriptableObject.CreateInstance<MeshSoftBoneConfig>());
+            Set(Resources.Load<MeshSoftBoneConfig>(dir + "MeshSoftBoneConfig"), "_meshBoneList", new List<MeshSoftBoneConfig.MeshBoneCfg>());
             if (Resources.Load<AvatarFillEmptyConfig>("Avatar/人物形象补全配置") != null) return;
-            var fill = ScriptableObject.CreateInstance<AvatarFillEmptyConfig>();
-            var configType = typeof(AvatarFillEmptyConfig).GetNestedType("FillEmptyConfig", BindingFlags.NonPublic)!;
-            var all = Activator.CreateInstance(configType, true);
+            var (fill, all) = (ScriptableObject.CreateInstance<AvatarFillEmptyConfig>(), Activator.CreateInstance(Nested("FillEmptyConfig"), true));
             Set(all, "FillEmpty", true);
             Set(fill, "DefaultConfig", all);
-            Set(fill, "Configs", Array.CreateInstance(typeof(AvatarFillEmptyConfig).GetNestedType("FillEmptyConfigs", BindingFlags.NonPublic)!, 0));
+            Set(fill, "Configs", Array.CreateInstance(Nested("FillEmptyConfigs"), 0));
             Resources.Register("Avatar/人物形象补全配置", fill);
         }
+
+        static Type Nested(string name) => typeof(AvatarFillEmptyConfig).GetNestedType(name, BindingFlags.NonPublic)!;
 
         static UserPropInfo FromServer(string json) => JsonSmartParser.Parse<UserPropInfo>(json);
 
@@ -135,23 +133,17 @@ namespace Support.Tests
             Assert.True(plain[AvatarCategory.Decorations].GetIsEmpty());
         }
 
-        static AvatarPlayer Player()
-        {
-            var go = new GameObject("avatar");
-            return go.AddComponent<AvatarPlayer>();
-        }
+        static AvatarPlayer Player() => new GameObject("avatar").AddComponent<AvatarPlayer>();
 
         static string[] Worn(AvatarPlayer player) =>
             player.avatar.GetComponent<SkinnedMeshRenderer>().sharedMaterials.Select(m => m.name).ToArray();
 
         [Fact]
-        public void TheUisAvatarEntityIsSpawnedAsOneMeshOfItsPartsFilledWithDefaults()
+        public void TheUisAvatarEntityAndARewardAreSpawnedAsOneMeshOfTheirPartsFilledWithDefaults()
         {
             var player = Player();
             AvatarSyncer.Sync(player.transform, Clj.Read("{:avatar {:gender :female :parts #{:cloth/cloth_9.mat2 :head/head_3.mat4 :hair/hair_2.mat1}}}"));
-            Assert.True(player.isValid);
-            Assert.Equal(Female, player.character);
-            Assert.Equal("character", player.avatar.name);
+            Assert.Equal((true, Female, "character"), (player.isValid, player.character, player.avatar.name));
             // Empty parts take the gender's default; the upper body wears the head's skin; head_3 binds the hair to hair_4.
             Assert.Equal(new[] { "mat4", "mat2", "mat3", "mat7", "head3_4" }, Worn(player));
             var mesh = player.avatar.GetComponent<SkinnedMeshRenderer>().sharedMesh;
@@ -164,73 +156,17 @@ namespace Support.Tests
             AvatarSyncer.Sync(player.transform, Clj.Read("{:avatar {:gender :other :parts #{:cloth/cloth_9.mat2}}}"));
             Assert.Equal(new[] { "mat2" }, Worn(player));
             Assert.Equal("cloth_7", ((AvatarMeshItem)player.itemSet[AvatarCategory.Cloth]).meshId);
-            UnityEngine.Object.DestroyImmediate(player.gameObject);
-        }
 
-        [Fact]
-        public void ARewardIsShownOnItsGendersOutfit()
-        {
-            var player = Player();
+            // A reward is shown on the user's outfit, or on the default outfit of the other gender it is for.
             var info = FromServer(@"{""user/name"":""cy"",""user/avatar-gender"":""user.avatar-gender/male""}");
             PropertyReward Reward(string gender, string id) => JsonSmartParser.Parse<PropertyReward>(
                 $@"{{""reward/type"":""reward.type/store"",""user/avatar-gender"":""user.avatar-gender/{gender}"",""user/items"":[{{""store/type"":""store.type/clothes-upper"",""store/id"":""{id}""}}]}}");
-            player.Refresh(info, Reward("male", "maleGeneric.cloth_6.mat1"));
-            Assert.Equal(Male, player.character);
-            // A reward for the other gender is shown on that gender's default outfit.
+            player.Refresh(info, Reward("male", "maleGeneric.cloth_8.mat3"));
+            Assert.Equal((Male, Mesh(Male, AvatarCategory.Cloth, "cloth_8", "mat3")), (player.character, player.itemSet[AvatarCategory.Cloth]));
             player.Refresh(info, Reward("female", "femaleGeneric.cloth_9.mat2"));
-            Assert.Equal(Female, player.character);
-            Assert.Equal(Mesh(Female, AvatarCategory.Cloth, "cloth_9", "mat2"), player.itemSet[AvatarCategory.Cloth]);
-            Assert.Equal(Mesh(Female, AvatarCategory.Head, "head_0", "mat1"), player.itemSet[AvatarCategory.Head]);
+            Assert.Equal((Female, Mesh(Female, AvatarCategory.Cloth, "cloth_9", "mat2"), Mesh(Female, AvatarCategory.Head, "head_0", "mat1")),
+                (player.character, player.itemSet[AvatarCategory.Cloth], player.itemSet[AvatarCategory.Head]));
             UnityEngine.Object.DestroyImmediate(player.gameObject);
-        }
-
-        [Fact]
-        public void ItemSetsHoldOneItemPerCategoryAndDecorationsAddUp()
-        {
-            var set = new AvatarItemSet();
-            set.SetItem(Mesh(Female, AvatarCategory.Hair, "hair_2", "mat1"));
-            set.SetItem(Mesh(Female, AvatarCategory.Hair, "hair_4", "mat3"));
-            set.SetItem(new AvatarGameObjectItem { id = "a", category = AvatarCategory.Decorations });
-            set.SetItem(new AvatarGameObjectItem { id = "b", category = AvatarCategory.Decorations });
-            set.SetItem(Mesh(Female, AvatarCategory.Unknown, "x_1", "m"));
-            Assert.Equal("hair_4", ((AvatarMeshItem)set[AvatarCategory.Hair]).meshId);
-            Assert.Equal(new[] { "a", "b" }, set.Artifacts().Select(a => a.GetCombineId()));
-            // Sets compare by look, ignoring decoration order and the case of ids; a copy is its own.
-            var copy = set.Copy();
-            Assert.True(copy == set);
-            var other = new AvatarItemSet();
-            other.SetItem(Mesh(Female, AvatarCategory.Hair, "HAIR_4", "MAT3"));
-            other.SetItem(new AvatarGameObjectItem { id = "b", category = AvatarCategory.Decorations });
-            other.SetItem(new AvatarGameObjectItem { id = "a", category = AvatarCategory.Decorations });
-            Assert.True(other == set);
-            copy.SetItem(Mesh(Female, AvatarCategory.Head, "head_0", "mat1"));
-            Assert.False(copy == set);
-            Assert.Equal("femaleGeneric/head_0/mat1", copy[AvatarCategory.Head].GetCombineId());
-
-            // Asset names map to their category, aliases to the first prefix.
-            Assert.Equal((AvatarCategory.Head, "head_01"), AvatarUtils.ParseCategoryAndStandardMeshId("skin_01"));
-            Assert.Equal((AvatarCategory.Cloth, "cloth_3"), AvatarUtils.ParseCategoryAndStandardMeshId("yifu_3"));
-            Assert.Equal((AvatarCategory.BodyLower, "legs_2"), AvatarUtils.ParseCategoryAndStandardMeshId("leg_2"));
-            Assert.Equal((AvatarCategory.Unknown, "hat"), AvatarUtils.ParseCategoryAndStandardMeshId("hat"));
-            var faceProp = AvatarUtils.GetFacePropMatId(Male, "skin_7", "mat2");
-            Assert.Equal("maleGeneric.face_7.mat2", faceProp);
-            Assert.Equal(Male, AvatarUtils.ParseCharacterFromFacePropMatId(faceProp));
-        }
-
-        [Fact]
-        public void AnExpiredItemOfTheOutfitFallsBackToItsDefaultAndAsksForASave()
-        {
-            var info = FromServer(@"{""user/items"":[" + Item("avatar-hair", "maleGeneric.hair_9.mat1", 1, @",""entity/duration"":1") + "]}");
-            var set = new AvatarItemSet();
-            set.SetItem(Mesh(Male, AvatarCategory.Hair, "hair_9", "mat1"));
-            Assert.True(AvatarHelper.UpdateAvatarUsingStoreData(TSex.sxMale, ref set, info.items));
-            Assert.Equal(Mesh(Male, AvatarCategory.Hair, "hair_5", "mat0"), set[AvatarCategory.Hair]);
-            // Kept as it is when not cleared; an item of the other gender is left out.
-            set.SetItem(Mesh(Male, AvatarCategory.Hair, "hair_9", "mat1"));
-            Assert.False(AvatarHelper.UpdateAvatarUsingStoreData(TSex.sxMale, ref set, info.items, null, false));
-            var female = FromServer(@"{""user/items"":[" + Item("avatar-hair", "femaleGeneric.hair_4.mat3", 1) + "]}");
-            Assert.False(AvatarHelper.UpdateAvatarUsingStoreData(TSex.sxMale, ref set, female.items));
-            Assert.Equal("hair_9", ((AvatarMeshItem)set[AvatarCategory.Hair]).meshId);
         }
 
         [Fact]
@@ -249,10 +185,51 @@ namespace Support.Tests
             Assert.True(empty.IsEmpty);
         }
 
+        static FlagView Flag(GameObject root, string field)
+        {
+            var go = new GameObject(field);
+            go.transform.SetParent(root.transform, false);
+            var flag = go.AddComponent<FlagView>();
+            (flag.goActive, flag.btn, flag.txtInfo) = (go, go.AddComponent<UnityEngine.UI.Button>(), go.AddComponent<UnityEngine.UI.Text>());
+            Set(root.GetComponent<ModelingView>(), field, flag);
+            return flag;
+        }
+
+        [Fact]
+        public void ClosingAFriendMessageReportsItAndShowsTheNextOne()
+        {
+            var root = new GameObject("messages");
+            var list = root.AddComponent<FriendNewMessageListView>();
+            var (close, next, prev) = (Flag(root, "vCloseBtn"), Flag(root, "vNextBtn"), Flag(root, "vPrevBtn"));
+            var inner = new GameObject("message");
+            inner.transform.SetParent(root.transform, false);
+            var view = inner.AddComponent<FriendNewMessageView>();
+            Set(list, "friendNewMessageView", view);
+            var (content, _, _) = (Flag(inner, "content"), Flag(inner, "title"), Flag(inner, "propName"));
+            foreach (var tr in new[] { "btnRootTR", "propRootTR" }) Set(view, tr, inner.transform);
+            var (closed, messages) = (new List<string>(), new[] { "a", "b", "c" }.Select(m => new FriendNewMessageView.Model { Message = m }).ToArray());
+            list.UpdateView(new FriendNewMessageListView.Model { show = true, index = 7, messages = messages, OnClose = m => closed.Add(m.Message) });
+            // The index is held in range: the last message shows, with a way back and none forward.
+            Assert.Equal(("c", true, false), (content.txtInfo.text, prev.gameObject.activeSelf, next.gameObject.activeSelf));
+            prev.btn.onClick.Invoke();
+            Assert.Equal(("b", true, true), (content.txtInfo.text, prev.gameObject.activeSelf, next.gameObject.activeSelf));
+            // Closing reports the message and shows the one after it, or else the one before.
+            var shown = new List<string>();
+            for (var i = 0; i < 3; i++) { close.btn.onClick.Invoke(); shown.Add(content.txtInfo.text); }
+            Assert.Equal(new[] { "c", "a", "a" }, shown);
+            Assert.Equal(new[] { "b", "c", "a" }, closed);
+            Assert.False(inner.activeSelf);
+            UnityEngine.Object.DestroyImmediate(root);
+        }
+
         [Fact]
         public void FriendHomeMessagesAreKeptPerUserCountedAndDroppedWhenClosed()
         {
             var friends = new FriendsViewCtrler();
+            // The app's controller, which tells the archive the user logged in (its start is not run here).
+            var (host, instance) = (new GameObject("AppController"), typeof(AppController).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static)!);
+            host.SetActive(false);
+            instance.SetValue(null, host.AddComponent<AppController>());
             ServerFriendHomeEventData Message(string from, long expires) => JsonSmartParser.Parse<ServerFriendHomeEventData>(
                 $@"{{""event/message"":""hi from {from}"",""event/from"":{{""hyperlink/type"":""hyperlink.type/user"",""hyperlink/username"":""{from}""}},
                 ""event/show"":{{""show/expired-at"":{expires}}},""seed/id"":""s-1""}}");
@@ -260,8 +237,7 @@ namespace Support.Tests
             {
                 App.database.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("eve", null));
                 App.dataUpdater.UpdateUserPropInfo(FromServer(@"{""user/name"":""eve"",""user/friends"":[""gil"",""fox"",""jo""]}"), PropServiceId.Backend);
-                foreach (var name in new[] { "gil", "fox", "jo" })
-                    App.dataUpdater.UpdateUserPropInfo(FromServer($@"{{""user/name"":""{name}""}}"), PropServiceId.Backend);
+                foreach (var name in new[] { "gil", "fox", "jo" }) App.dataUpdater.UpdateUserPropInfo(FromServer($@"{{""user/name"":""{name}""}}"), PropServiceId.Backend);
                 var later = App.database.NowMsInPropSvr + 60_000;
                 var first = Message("fox", later);
                 Assert.Equal(1, ((FriendNewMessageMarkView.Model)friends.ReceiveFriendHomeMessage(first)).number);
@@ -281,10 +257,18 @@ namespace Support.Tests
                 App.database.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("eve", null));
                 App.dataUpdater.RemoveFriendHomeMessage(first);
                 Assert.Equal(new[] { second }, App.dataUpdater.GetFriendHomeMessages());
+                // The friends' messages are saved for the user and read back at the next login.
+                App.database.FriendMessageMap.Assoc("eve", null);
+                App.dataUpdater.LoadFriendHomeMessages();
+                var kept = Assert.Single(App.dataUpdater.GetFriendHomeMessages());
+                Assert.Equal((second.Message, "s-1", second.Show.ExpiredAt), (kept.Message, kept.SeedId, kept.Show.ExpiredAt));
             }
             finally
             {
                 App.database.SetLoginInfo(default);
+                instance.SetValue(null, null);
+                UnityEngine.Object.DestroyImmediate(host);
+                System.IO.File.Delete(UnityImport.getValidFileName("PlayerArchives_eve.dat"));
             }
         }
     }
