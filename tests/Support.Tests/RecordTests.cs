@@ -34,10 +34,16 @@ namespace Support.Tests
 
         static RecordTests()
         {
+            // AppCoreTests' set-up makes the app's prop services, whose local store is set up once per process; the
+            // prop tests' own store must come first, as it does when they run before the config is first registered.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(PropTests).TypeHandle);
             AppCoreTests.RegisterGameConfig();
             Clj.Boot(Clj.Mode._JIT);
             // The database App.CreateSubmodules hands the updater (its Init also starts network syncs, left out here).
             typeof(Components.DataCenter.DataBaseUpdater).GetField("DB", BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(App.dataUpdater, App.database);
+            // The frame loop the replay runs on, started off the test threads.
+            var start = new System.Threading.Thread(Engine.Start);
+            start.Start(); start.Join();
         }
 
         static void Set(object target, string field, object value) =>
