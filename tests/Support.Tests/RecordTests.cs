@@ -105,10 +105,15 @@ namespace Support.Tests
                 Assert.Equal(("room7", 1, user), (record.RoomName, record.SeatIndex, record.Character.m_Name));
                 Assert.Equal(new[] { "<sg_Begin_Play>", "<sg_Play>", "<sg_Win_Balance>" }, record.Messages.Select(m => m.Data[0]));
 
-                // The replay hands each line to the room's dispatcher when its time comes.
+                // The replay's hall is made from the record: its user, character and room; the player hands each line
+                // to the hall's dispatcher when its time comes.
+                var hallComm = new GameRecordHallComm(new TGameServerBase(), record);
+                hallComm.EnterRoom(record.RoomName, record.SeatIndex);
+                Assert.Equal((user, "room7", 1), (hallComm.refDataBase.getSelfName(), hallComm.refDataBase.m_JoinedRoom.roomName, hallComm.refDataBase.m_JoinedRoom.seatIdx));
+                Assert.NotNull(hallComm.refDataBase.m_UserList.findByName(user));
                 var go = new GameObject("replay");
                 var player = GameRecordPlayer.Instance ?? go.AddComponent<GameRecordPlayer>();
-                var room = new DispatchMessage();
+                var room = hallComm.dispatcher;
                 player.SetRecord(record, listed);
                 player.SetDispatcher(room);
                 player.Play();
