@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
-using System.Threading.Tasks;
 using Common;
 using Components;
 using Components.GameEntrance;
@@ -49,7 +48,15 @@ namespace Support.Tests
         static void Set(object target, string field, object value) =>
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
 
-        static List<string> Line(params string[] parts) => parts.ToList();
+
+        /// <summary>The hall's dispatcher holding the server's lines not yet handled, one a second from T0.</summary>
+        static DispatchMessage Hall(params string[][] lines)
+        {
+            var hall = new DispatchMessage();
+            for (var i = 0; i < lines.Length; i++) hall.pushMessage(lines[i].ToList(), T0 + i * TimeSpan.TicksPerSecond);
+            return hall;
+        }
+        static GameRecord Read(GameRecordData data) => App.dataUpdater.LoadRecordContent(data).Result;
 
         /// <summary>A user of its own for each test, logged in while the body runs; its record folders go afterwards.</summary>
         static void AsUser(Action<string> body)
@@ -86,22 +93,15 @@ namespace Support.Tests
         {
             AsUser(user =>
             {
-                var hall = new DispatchMessage();
-                hall.pushMessage(Line("<sg_Begin_Play>", "deal"), T0);
-                hall.pushMessage(Line("<sg_Play>", "3c"), T0 + TimeSpan.TicksPerSecond);
-                hall.pushMessage(Line("<sg_Win_Balance>", "+500"), T0 + 2 * TimeSpan.TicksPerSecond);
-                var recorder = Recorder(user, hall);
+                var recorder = Recorder(user, Hall(new[] { "<sg_Begin_Play>", "deal" }, new[] { "<sg_Play>", "3c" }, new[] { "<sg_Win_Balance>", "+500" }));
                 recorder.Start();
                 recorder.SetGameResult(500);
                 var saved = recorder.Save();
                 recorder.Clear();
-                Assert.NotNull(saved);
 
                 var listed = Assert.Single(Recent(user));
-                Assert.Equal(saved.FilePath, listed.FilePath);
-                Assert.Equal((500L, 100L, "Low field", "3DPDK"), (listed.Score, listed.Multiply, listed.ServerName, listed.GameSign));
-
-                var record = App.dataUpdater.LoadRecordContent(listed).Result;
+                Assert.Equal((saved.FilePath, 500L, 100L, "Low field", "3DPDK"), (listed.FilePath, listed.Score, listed.Multiply, listed.ServerName, listed.GameSign));
+                var record = Read(listed);
                 Assert.Equal(("room7", 1, user), (record.RoomName, record.SeatIndex, record.Character.m_Name));
                 Assert.Equal(new[] { "<sg_Begin_Play>", "<sg_Play>", "<sg_Win_Balance>" }, record.Messages.Select(m => m.Data[0]));
 
@@ -132,30 +132,22 @@ namespace Support.Tests
             AsUser(user =>
             {
                 // Idle traffic is never saved.
-                var idle = new DispatchMessage();
-                idle.pushMessage(Line("<sg_Chat>", "hi"), T0);
-                var quiet = Recorder(user, idle);
+                var quiet = Recorder(user, Hall(new[] { "<sg_Chat>", "hi" }));
                 quiet.Start();
                 Assert.Null(quiet.Save());
 
                 // With AutoSave, the end of a round saves it and starts the next one empty.
-                var hall = new DispatchMessage();
-                hall.pushMessage(Line("<sg_Begin_Play>", "deal"), T0);
-                hall.pushMessage(Line("<sg_Heart>"), T0 + 1);
-                hall.pushMessage(Line("<sg_New_Game_Sub_End_Sync>",
-                    "{:styles [[{:style \"pdk/spring\" :text \"Other\" :weight 1}] [{:style \"pdk/big-win\" :text \"Mine\" :weight 3}]] :sub-game-index 2}"), T0 + 2);
-                hall.pushMessage(Line("<sg_Win_Balance>", "+500"), T0 + 3);
-                hall.pushMessage(Line("<sg_Play>", "next round"), T0 + 4);
-                var recorder = Recorder(user, hall, autoSave: true);
+                var recorder = Recorder(user, Hall(new[] { "<sg_Begin_Play>", "deal" }, new[] { "<sg_Heart>" }, new[] { "<sg_New_Game_Sub_End_Sync>",
+                    "{:styles [[{:style \"pdk/spring\" :text \"Other\" :weight 1}] [{:style \"pdk/big-win\" :text \"Mine\" :weight 3}]] :sub-game-index 2}" },
+                    new[] { "<sg_Win_Balance>", "+500" }, new[] { "<sg_Play>", "next round" }), autoSave: true);
                 recorder.IgnoreHeaders.Add("<sg_Heart>");
                 recorder.Start();
-                Assert.NotNull(recorder.LastSaveRec);
                 Assert.False(recorder.IsDirty);
 
                 var listed = Assert.Single(Recent(user));
-                Assert.Equal(("pdk/big-win", "Mine", 3, 2), (listed.Styles.Single().Style, listed.Styles.Single().Text, listed.Styles.Single().Weight, listed.Header.SubGameIndex));
-                var record = App.dataUpdater.LoadRecordContent(listed).Result;
-                Assert.Equal(new[] { "<sg_Begin_Play>", "<sg_New_Game_Sub_End_Sync>", "<sg_Win_Balance>" }, record.Messages.Select(m => m.Data[0]));
+                var style = Assert.Single(listed.Styles);
+                Assert.Equal((recorder.LastSaveRec.FilePath, "pdk/big-win", "Mine", 3, 2), (listed.FilePath, style.Style, style.Text, style.Weight, listed.Header.SubGameIndex));
+                Assert.Equal(new[] { "<sg_Begin_Play>", "<sg_New_Game_Sub_End_Sync>", "<sg_Win_Balance>" }, Read(listed).Messages.Select(m => m.Data[0]));
             });
         }
 
@@ -168,10 +160,10 @@ namespace Support.Tests
                 GameRecord Round(DateTime at, string line) => new GameRecord
                 {
                     Header = new GameRecordHeader { UserName = user, AppVersion = "2.3.0", GameVersion = "1.4.0", SaveTime = at, GameSign = "3DPDK", ServerName = "Low field", Multiply = 100, Score = -20 },
-                    RoomName = "room3", SeatIndex = 2, Messages = new List<Message> { new() { TimeTicks = T0, Data = Line(line) } },
+                    RoomName = "room3", SeatIndex = 2, Messages = new List<Message> { new() { TimeTicks = T0, Data = new List<string> { line } } },
                     UserMessages = new List<Message>(), Character = new CharacterSnapshot { m_Name = user, m_Avatar = new Components.Avatar.AvatarItemSet() },
                 };
-                var kept = App.dataUpdater.SaveLocalTempRecord(Round(new DateTime(2026, 6, 1, 10, 0, 0), "<sg_Kept>"));
+                App.dataUpdater.SaveLocalTempRecord(Round(new DateTime(2026, 6, 1, 10, 0, 0), "<sg_Kept>"));
                 var broken = App.dataUpdater.SaveLocalTempRecord(Round(new DateTime(2026, 6, 1, 11, 0, 0), "<sg_Broken>"));
                 var bytes = File.ReadAllBytes(broken.FilePath);
                 bytes[^1] ^= 0x55;
@@ -187,10 +179,8 @@ namespace Support.Tests
                 }
 
                 var listed = Recent(user);
-                Assert.Equal(new[] { "<sg_Kept>", "<sg_Old>" }, listed.OrderBy(d => d.SaveTime)
-                    .Select(d => App.dataUpdater.LoadRecordContent(d).Result.Messages.Single().Data[0]).OrderBy(s => s));
-                Assert.DoesNotContain(listed, d => d.FilePath == broken.FilePath);
-                var oldRecord = App.dataUpdater.LoadRecordContent(listed.Single(d => d.FilePath.EndsWith("old.rec"))).Result;
+                Assert.Equal(new[] { "<sg_Kept>", "<sg_Old>" }, listed.Select(d => Read(d).Messages.Single().Data[0]).OrderBy(s => s));
+                var oldRecord = Read(listed.Single(d => d.FilePath.EndsWith("old.rec")));
                 Assert.Equal(("room3", 2, -20L), (oldRecord.RoomName, oldRecord.SeatIndex, oldRecord.Header.Score));
 
                 // A server's new-game video is written to a record file of its own and read back as its game log.
@@ -200,7 +190,7 @@ namespace Support.Tests
                     Upload = new RecordData { gameId = "g-77", recordType = RecordDataType.NewGameVideo, _videoData = "[:deal :play]" },
                     Header = new GameRecordHeader { UserName = user, AppVersion = "4.140", GameVersion = "", SaveTime = new DateTime(2026, 6, 2), GameSign = "3DPDK", ServerName = "Low field", NewGameId = "g-77" },
                 };
-                var game = App.dataUpdater.LoadRecordContent(video).Result;
+                var game = Read(video);
                 Assert.Equal(("[:deal :play]", true), (game.gameLogs, game.IsNewGame));
                 Assert.Contains(Recent(user), d => d.NewGameId == "g-77" && d.FilePath == video.FilePath);
             });
@@ -217,12 +207,9 @@ namespace Support.Tests
             var old = new DateTime(2025, 3, 1);
             var recent = new DateTime(2026, 3, 1);
             // 3DPDK's bar is 64 bets, a tenth below: a score of 639 at bet 10 is a big win, 638 is not.
-            Assert.True(Data("4.140", old, 639).IsBigWin);
-            Assert.False(Data("4.140", old, 638).IsBigWin);
-            Assert.False(Data("4.137", recent, 638).IsBigWin);
+            Assert.Equal((true, false, false), (Data("4.140", old, 639).IsBigWin, Data("4.140", old, 638).IsBigWin, Data("4.137", recent, 638).IsBigWin));
             var styles = new[] { new RecordStyle { Style = "pdk/big-win" }, new RecordStyle { Style = "pdk/spring" } };
-            Assert.True(Data("4.138", recent, 0, styles).IsBigWin);
-            Assert.False(Data("4.138", recent, 10_000, new[] { styles[1] }).IsBigWin);
+            Assert.Equal((true, false), (Data("4.138", recent, 0, styles).IsBigWin, Data("4.138", recent, 10_000, new[] { styles[1] }).IsBigWin));
             Assert.Equal(new[] { "pdk/spring" }, Data("4.138", recent, 0, styles).StylesExceptBigWin.Select(s => s.Style));
             // Without styles in the header, the upload's styles stand.
             Assert.True(Data("4.138", recent, 0, null, new RecordData { styles = styles }).IsBigWin);
@@ -230,8 +217,7 @@ namespace Support.Tests
             // A new game is one with a game id whose upload, if any, is a new-game video.
             Assert.True(new GameRecordData { Header = new GameRecordHeader { NewGameId = "g1" } }.IsNewGame);
             Assert.False(new GameRecordData { Upload = new RecordData { gameId = "g1", recordType = RecordDataType.GameVideo } }.IsNewGame);
-            Assert.Equal("up-9", new GameRecordData { FilePath = "/x/up-9.srec" }.UploadId);
-            Assert.Null(new GameRecordData { FilePath = "/x/up-9.rec" }.UploadId);
+            Assert.Equal(("up-9", null), (new GameRecordData { FilePath = "/x/up-9.srec" }.UploadId, new GameRecordData { FilePath = "/x/up-9.rec" }.UploadId));
         }
 
         [Fact]
@@ -246,8 +232,7 @@ namespace Support.Tests
 
                 // A record's link names its game and record but is no share hyperlink; nor is a link without its id.
                 var recordUrl = ShareSDKWrapper.buildShareRecordUrl("r9", user, "3DPDK");
-                Assert.Contains("rid=r9", recordUrl);
-                Assert.Contains("game=pdk", recordUrl);
+                Assert.Contains("rid=r9&sharer=" + user + "&game=pdk", recordUrl);
                 Assert.Null(ShareController.ParseHyperlinkFromQRCode(recordUrl));
                 Assert.Null(ShareController.ParseHyperlinkFromQRCode("https://open.game.example/s?link-type=prop").Hyperlink);
                 Assert.Null(ShareController.ParseHyperlinkFromQRCode("not a link"));
@@ -281,55 +266,47 @@ namespace Support.Tests
         public void AnEntranceFieldIsReadFromNewOrOldDataAndItsWuxingBoundsCountInBets()
         {
             var field = Clj.Read("{:field/id \"f1\" :field/name \"Low\" :field/game-type :pdk :field/bet-count 100 :field/enter-limit 20 :field/enter-upper 50 :field/global-queue? true :server/name \"ignored\"}");
-            Assert.Equal(("Low", "Low", 2000L, 5000L, true), (field.GetFieldName(), field.GetFieldEntranceName(), field.GetFieldMinWuxing(), field.GetFieldMaxWuxing(), field.CanFieldGlobalQueue()));
-            Assert.Equal("pdk", field.GetFieldGameType().Name);
+            Assert.Equal(("Low", "Low", "pdk", 2000L, 5000L, true), (field.GetFieldName(), field.GetFieldEntranceName(), field.GetFieldGameType().Name, field.GetFieldMinWuxing(), field.GetFieldMaxWuxing(), field.CanFieldGlobalQueue()));
             var old = Clj.Read("{:server/name \"Old\" :server/bet-count 10 :server/enter-room-limit 5 :server/enter-room-upper 800 :server/address \"h\" :server/port 9 :server/max-player 4}");
             Assert.Equal(("Old", 50L, 800L, 4L, false), (old.GetFieldName(), old.GetFieldMinWuxing(), old.GetFieldMaxWuxing(), old.GetFieldPlayerMax(), old.CanFieldGlobalQueue()));
 
             // The bounds themselves pass; a field without them is open to all.
             Assert.Equal((false, true, false, true), (2000L.IsHitMin(2000), 2000L.IsHitMin(1999), 5000L.IsHitMax(5000), 5000L.IsHitMax(5001)));
             var open = Clj.Read("{:server/bet-count 10}");
-            Assert.False(open.GetFieldMinWuxing().IsHitMin(0));
-            Assert.False(open.GetFieldMaxWuxing().IsHitMax(long.MaxValue));
+            Assert.Equal((false, false), (open.GetFieldMinWuxing().IsHitMin(0), open.GetFieldMaxWuxing().IsHitMax(long.MaxValue)));
 
             // Fields are the same by id when both have one, else by host and port.
-            Assert.True(field.IsSameField(Clj.Read("{:field/id \"f1\" :field/name \"Other\"}")));
-            Assert.False(field.IsSameField(Clj.Read("{:field/id \"f2\"}")));
-            Assert.True(old.IsSameField(Clj.Read("{:server/address \"h\" :server/port 9}")));
-            Assert.False(old.IsSameField(Clj.Read("{:server/address \"h\" :server/port 8}")));
+            Assert.Equal((true, false), (field.IsSameField(Clj.Read("{:field/id \"f1\" :field/name \"Other\"}")), field.IsSameField(Clj.Read("{:field/id \"f2\"}"))));
+            Assert.Equal((true, false), (old.IsSameField(Clj.Read("{:server/address \"h\" :server/port 9}")), old.IsSameField(Clj.Read("{:server/address \"h\" :server/port 8}"))));
         }
 
         [Fact]
         public void ABalanceRowShowsOnlyItsFlagsWithSignedNumbersAndPicksToggledFlagsByNumber()
         {
             var root = new GameObject("flags");
-            PlayerFlagDataView View(PlayerFlag flag, bool withNumber = false, int toggles = 0)
+            var number = new GameObject("num").AddComponent<Text>();
+            var toggles = Enumerable.Range(0, 3).Select(i => new GameObject("t" + i)).ToArray();
+            PlayerFlagDataView View(PlayerFlag flag, Text text = null, GameObject[] toggled = null)
             {
-                var go = new GameObject(flag.ToString());
-                go.transform.SetParent(root.transform);
-                var view = go.AddComponent<PlayerFlagDataView>();
+                var view = new GameObject(flag.ToString()).AddComponent<PlayerFlagDataView>();
                 view.flag = flag;
-                if (withNumber) Set(view, "numText", new GameObject("num").AddComponent<Text>());
-                Set(view, "toggleGameObjects", Enumerable.Range(0, toggles).Select(i => new GameObject("t" + i)).ToArray());
+                Set(view, "numText", text);
+                Set(view, "toggleGameObjects", toggled ?? Array.Empty<GameObject>());
                 return view;
             }
-            var bigWin = View(PlayerFlag.BigWin);
-            var piao = View(PlayerFlag.Piao, withNumber: true);
-            var birds = View(PlayerFlag.Bird1Hit, toggles: 3);
+            var (bigWin, piao, birds) = (View(PlayerFlag.BigWin), View(PlayerFlag.Piao, number), View(PlayerFlag.Bird1Hit, null, toggles));
             var manager = root.AddComponent<PlayerFlagDataViewManager>();
             Set(manager, "flagViews", new List<PlayerFlagDataView> { bigWin, piao, birds });
-            Text Num(PlayerFlagDataView v) => (Text)typeof(PlayerFlagDataView).GetField("numText", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(v);
-            GameObject[] Toggles(PlayerFlagDataView v) => (GameObject[])typeof(PlayerFlagDataView).GetField("toggleGameObjects", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(v);
+            (bool, bool, bool) Shown() => (bigWin.gameObject.activeSelf, piao.gameObject.activeSelf, birds.gameObject.activeSelf);
 
             manager.Show(new List<PlayerFlagData> { new(PlayerFlag.BigWin), new(PlayerFlag.Piao, 5) });
-            Assert.Equal((true, true, false), (bigWin.gameObject.activeSelf, piao.gameObject.activeSelf, birds.gameObject.activeSelf));
-            Assert.Equal("+5", Num(piao).text);
+            Assert.Equal(((true, true, false), "+5"), (Shown(), number.text));
 
             // The next round's flags replace the last round's.
             manager.Show(new List<PlayerFlagData> { new(PlayerFlag.Piao, -3), new(PlayerFlag.Bird1Hit, 2) });
-            Assert.Equal((false, true, true), (bigWin.gameObject.activeSelf, piao.gameObject.activeSelf, birds.gameObject.activeSelf));
-            Assert.Equal("-3", Num(piao).text);
-            Assert.Equal(new[] { false, false, true }, Toggles(birds).Select(t => t.activeSelf));
+            Assert.Equal(((false, true, true), "-3"), (Shown(), number.text));
+            Assert.Equal(new[] { false, false, true }, toggles.Select(t => t.activeSelf));
+            foreach (var view in new Component[] { bigWin, piao, birds }) UnityEngine.Object.Destroy(view.gameObject);
             UnityEngine.Object.Destroy(root);
         }
     }
