@@ -37,6 +37,9 @@ namespace Support.Tests
 
         static AppCoreTests()
         {
+            // The app's prop services below set up the local prop store, once per process: the prop tests' own
+            // store comes first, whichever class runs first.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(PropTests).TypeHandle);
             RegisterGameConfig();
             // The prop services the data center holds run the local prop system (nornerio.prop).
             Clj.Boot(Clj.Mode._JIT);

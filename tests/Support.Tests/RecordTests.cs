@@ -33,9 +33,6 @@ namespace Support.Tests
 
         static RecordTests()
         {
-            // AppCoreTests' set-up makes the app's prop services, whose local store is set up once per process; the
-            // prop tests' own store must come first, as it does when they run before the config is first registered.
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(PropTests).TypeHandle);
             AppCoreTests.RegisterGameConfig();
             Clj.Boot(Clj.Mode._JIT);
             // The database App.CreateSubmodules hands the updater (its Init also starts network syncs, left out here).

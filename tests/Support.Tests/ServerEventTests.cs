@@ -80,6 +80,9 @@ namespace Support.Tests
             var data = Pushed(@"{:event/type :direct :event/effect-type :event.effect-type/basic :event/message ""hello""
                 :event/show {:show/duration 3000 :show/event-replayable true}}");
             Assert.Equal((ServerEventType.Direct, ServerEventEffectType.Basic, true), (data.Type, data.EffectType, data.Show.IsReplayable));
+            // An event type with a class of its own is read as it; so is an effect whose handler reads its class.
+            Assert.IsType<Nornerio.CoreData.Events.Extends.ServerBigWinEventData>(Pushed("{:event/type :big-win :event/message \"w\"}"));
+            Assert.IsType<Nornerio.CoreData.Events.Extends.ServerFriendHomeEventData>(Pushed("{:event/type :direct :event/effect-type :event.effect-type/friend-home :event/message \"f\"}"));
             using var controller = Controller();
             var topic = Receive(controller, data);
 

@@ -33,6 +33,18 @@ namespace Nornerio.CoreData.Events
         },
         null
     )]
+    // Events whose handler is chosen by effect type and reads that type's own class; read before event/type.
+    [IdMapper
+    (
+        "event/effect-type",
+        new object[]
+        {
+            ServerEventEffectType.FriendHome,   typeof(ServerFriendHomeEventData),
+            ServerEventEffectType.TableTop,     typeof(ServerTableTopEventData),
+        },
+        null,
+        -1
+    )]
     public interface IServerEvent
     {
     }
