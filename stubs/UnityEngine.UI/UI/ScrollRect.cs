@@ -57,6 +57,8 @@ namespace UnityEngine.UI
             var p = content.anchoredPosition;
             if (axis == 0) p.x = -Mathf.Clamp01(value) * Hidden.x;
             else p.y = (1 - Mathf.Clamp01(value)) * Hidden.y;
+            // As uGUI: a move of 0.01 or less (or NaN, as 0/0 gives when nothing is hidden) leaves the content.
+            if (!(Mathf.Abs(p[axis] - content.anchoredPosition[axis]) > 0.01f)) return;
             SetContentAnchoredPosition(p);
         }
 

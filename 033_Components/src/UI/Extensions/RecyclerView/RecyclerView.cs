@@ -104,7 +104,7 @@ namespace UI.Extensions.RecyclerView
                 adapter.OnBindViewHolder((TViewHolder)Convert.ChangeType(fromPool, typeof(TViewHolder)), fromPool.CurrentIndex);
                 return fromPool;
             }
-            IViewHolderInfo holderInfo = (ViewHolder)Activator.CreateInstance(typeof(TViewHolder), adapter.OnCreateViewHolder());
+            IViewHolderInfo holderInfo = (ViewHolder)Activator.CreateInstance(typeof(TViewHolder), new object[] { adapter.OnCreateViewHolder() });
             holderInfo.Show();
             holderInfo.CurrentIndex = position;
             holderInfo.LastIndex = position;
@@ -240,7 +240,7 @@ namespace UI.Extensions.RecyclerView
             {
                 // The first row is created apart from the loop so that rows pos+1 through
                 // pos+screen size fill the viewport plus one extra row.
-                IViewHolderInfo item = (IViewHolderInfo) Activator.CreateInstance(typeof(TViewHolder), adapter.OnCreateViewHolder());
+                IViewHolderInfo item = (IViewHolderInfo) Activator.CreateInstance(typeof(TViewHolder), new object[] { adapter.OnCreateViewHolder() });
                 item.CurrentIndex = pos;
                 item.LastIndex = pos;
                 item.Status = ViewHolder.Status.SCRAP;
@@ -252,7 +252,7 @@ namespace UI.Extensions.RecyclerView
                     if (i < adapter.GetItemCount())
                     {
                         IViewHolderInfo holderInfo = (IViewHolderInfo) Activator.CreateInstance(typeof(TViewHolder),
-                            adapter.OnCreateViewHolder());
+                            new object[] { adapter.OnCreateViewHolder() });
                         holderInfo.CurrentIndex = i;
                         holderInfo.LastIndex = i;
                         holderInfo.Status = ViewHolder.Status.SCRAP;
