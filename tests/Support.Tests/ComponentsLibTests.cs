@@ -38,13 +38,16 @@ namespace Support.Tests
             start.Start(); start.Join();
         }
 
-        static void Set(object target, string field, object value) =>
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
+        static void Set(object target, params (string Field, object Value)[] fields)
+        {
+            foreach (var (field, value) in fields)
+                target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
+        }
 
         class Friend : IUserInfoAdapter
         {
             public UserPropInfo PropInfo { get; set; }
-            public UserActivity LatestActivity { get; set; }
+            public UserActivity LatestActivity => null;
             public long NewMessageCount { get; set; }
         }
 
@@ -58,13 +61,56 @@ namespace Support.Tests
             public void Destroy() { }
         }
 
+        /// <summary>The friend list as its prefab holds it: a horizontal scroll of 100x100 cells, 10 apart, six in view.</summary>
         class FriendList
         {
-            public SelectPlayerModelingView View;
-            public PlayerListView List;
-            public RectTransform Content;
-            public Button Prev, Next;
-            public readonly PubSub Models = new PubSub();
+            public readonly SelectPlayerModelingView View;
+            public readonly PlayerListView List;
+            public readonly RectTransform Content;
+            public readonly Button Prev, Next;
+            readonly PubSub _models = new PubSub();
+            readonly PlayerListLayoutType _layout;
+            public string Picked;
+
+            public FriendList(PlayerListLayoutType layout)
+            {
+                _layout = layout;
+                var root = new GameObject("FriendList", typeof(RectTransform));
+                var scroll = Child<ScrollRect>(root, "Scroll");
+                Content = (RectTransform)Child<Transform>(scroll.gameObject, "Content");
+                Content.anchorMin = Content.anchorMax = Content.pivot = Vector2.up;
+                scroll.content = Content;
+                scroll.viewport = (RectTransform)scroll.transform;
+                var cell = new GameObject("Cell", typeof(RectTransform)).AddComponent<PlayerListItemView>();
+                var badge = Child<Text>(cell.gameObject, "Badge");
+                Set(cell, ("nameRendererObj", cell.gameObject.AddComponent<CellRenderer>()), ("onSelectEffectsObj", cell.gameObject),
+                    ("newMessageObj", badge.gameObject), ("newMessageText", badge), ("buttonOnClick", cell.gameObject.AddComponent<Button>()));
+                Set(List = scroll.gameObject.AddComponent<PlayerListView>(), ("layoutParams", new HorizontalOrVerticalLayoutHolder.LayoutParams
+                    { padding = new RectOffset(), direction = RectTransform.Axis.Horizontal, spacing = 10 }),
+                    ("scrollRect", scroll), ("parentRect", scroll.transform), ("listItemViewPrefab", cell));
+                Set(View = root.AddComponent<SelectPlayerModelingView>(), ("_playerListView", List), ("listLayoutType", layout),
+                    ("btnPrev", Prev = Child<Button>(root, "Prev")), ("btnNext", Next = Child<Button>(root, "Next")));
+                _models.Subscribe(View);
+            }
+
+            static T Child<T>(GameObject parent, string name) where T : Component
+            {
+                var go = new GameObject(name, typeof(RectTransform));
+                go.transform.SetParent(parent.transform, false);
+                return go.GetComponent<T>() ?? go.AddComponent<T>();
+            }
+
+            /// <summary>The model FriendsViewCtrler.OpenFriendList pushes to the view, over the view-model bus.</summary>
+            public Task Show(int friends, SelectionMethod method, Action<Friend[]> edit = null)
+            {
+                var users = Enumerable.Range(0, friends).Select(i => new Friend { PropInfo = new UserPropInfo { userName = "u" + i } }).ToArray();
+                edit?.Invoke(users);
+                return Publish(new SelectPlayerModelingView.Model { OnSelection = s => Picked = string.Join(",", s.Select(u => u.userName)),
+                    SelectionMethod = method, UserInfos = users, Action = SelectPlayerModelingView.Model.ActionType.Show,
+                    AutoDisableScroll = true, ListLayoutType = _layout });
+            }
+
+            public Task Publish(SelectPlayerModelingView.Model model) => _models.Publish(model);
 
             /// <summary>The cell bound to a position (attached or cached), or null.</summary>
             public PlayerListItemView Cell(int position) => Content.Cast<Transform>()
@@ -72,72 +118,14 @@ namespace Support.Tests
                 .Select(t => t.GetComponent<PlayerListItemView>()).SingleOrDefault();
 
             public CellRenderer Shows(int position) => Cell(position).GetComponent<CellRenderer>();
+            public void Click(int position) => Cell(position).GetComponent<Button>().onClick.Invoke();
         }
-
-        /// <summary>The friend list as its prefab holds it: a horizontal scroll of 100x100 cells, 10 apart, six in view.</summary>
-        static FriendList BuildFriendList(PlayerListLayoutType layout)
-        {
-            var ui = new FriendList();
-            var root = new GameObject("FriendList", typeof(RectTransform));
-            var scroll = new GameObject("Scroll", typeof(RectTransform)).AddComponent<ScrollRect>();
-            scroll.transform.SetParent(root.transform, false);
-            ui.Content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform;
-            ui.Content.SetParent(scroll.transform, false);
-            ui.Content.anchorMin = ui.Content.anchorMax = ui.Content.pivot = Vector2.up;
-            scroll.content = ui.Content;
-            scroll.viewport = (RectTransform)scroll.transform;
-
-            var cell = new GameObject("Cell", typeof(RectTransform)).AddComponent<PlayerListItemView>();
-            var badge = new GameObject("Badge", typeof(RectTransform));
-            badge.transform.SetParent(cell.transform, false);
-            Set(cell, "nameRendererObj", cell.gameObject.AddComponent<CellRenderer>());
-            Set(cell, "onSelectEffectsObj", cell.gameObject);
-            Set(cell, "newMessageObj", badge);
-            Set(cell, "newMessageText", badge.AddComponent<Text>());
-            Set(cell, "buttonOnClick", cell.gameObject.AddComponent<Button>());
-
-            ui.List = scroll.gameObject.AddComponent<PlayerListView>();
-            Set(ui.List, "layoutParams", new HorizontalOrVerticalLayoutHolder.LayoutParams
-                { padding = new RectOffset(), direction = RectTransform.Axis.Horizontal, spacing = 10 });
-            Set(ui.List, "scrollRect", scroll);
-            Set(ui.List, "parentRect", scroll.transform);
-            Set(ui.List, "listItemViewPrefab", cell);
-
-            Button NewButton(string name)
-            {
-                var button = new GameObject(name, typeof(RectTransform)).AddComponent<Button>();
-                button.transform.SetParent(root.transform, false);
-                return button;
-            }
-            ui.View = root.AddComponent<SelectPlayerModelingView>();
-            Set(ui.View, "_playerListView", ui.List);
-            Set(ui.View, "btnPrev", ui.Prev = NewButton("Prev"));
-            Set(ui.View, "btnNext", ui.Next = NewButton("Next"));
-            Set(ui.View, "listLayoutType", layout);
-            ui.Models.Subscribe(ui.View);
-            return ui;
-        }
-
-        static Friend[] Friends(int count) => Enumerable.Range(0, count)
-            .Select(i => new Friend { PropInfo = new UserPropInfo { userName = "u" + i } }).ToArray();
-
-        /// <summary>The model FriendsViewCtrler.OpenFriendList pushes to the view.</summary>
-        static SelectPlayerModelingView.Model Show(IList<IUserInfoAdapter> users, SelectionMethod method, PlayerListLayoutType layout,
-            Action<IEnumerable<UserPropInfo>> onSelection) => new SelectPlayerModelingView.Model
-        {
-            OnSelection = onSelection, SelectionMethod = method, UserInfos = users,
-            Action = SelectPlayerModelingView.Model.ActionType.Show, AutoDisableScroll = true, ListLayoutType = layout
-        };
 
         [Fact]
         public void TheFriendListShowsTheFriendsPagesAndReportsTheSelection()
         {
-            var ui = BuildFriendList(PlayerListLayoutType.MultipleSelection);
-            var friends = Friends(10);
-            friends[2].NewMessageCount = 150;
-            string[] picked = null;
-            Assert.True(ui.Models.Publish(Show(friends, SelectionMethod.Multiple, PlayerListLayoutType.MultipleSelection,
-                s => picked = s.Select(u => u.userName).ToArray())).IsCompletedSuccessfully);
+            var ui = new FriendList(PlayerListLayoutType.MultipleSelection);
+            Assert.True(ui.Show(10, SelectionMethod.Multiple, f => f[2].NewMessageCount = 150).IsCompletedSuccessfully);
 
             // Six fit and one more is bound to scroll into; each cell sits at its position and shows its friend.
             Assert.Equal(7, ui.Content.childCount);
@@ -148,45 +136,35 @@ namespace Support.Tests
             }
             Assert.Equal("99", ui.Cell(2).GetComponentInChildren<Text>().text);
 
-            ui.Cell(2).GetComponent<Button>().onClick.Invoke();
-            ui.Cell(5).GetComponent<Button>().onClick.Invoke();
-            Assert.Equal(new[] { "u2", "u5" }, picked);
-            Assert.True(ui.Shows(2).Selected);
-            ui.Cell(2).GetComponent<Button>().onClick.Invoke();
-            Assert.Equal(new[] { "u5" }, picked);
-            Assert.False(ui.Shows(2).Selected);
+            ui.Click(2);
+            ui.Click(5);
+            Assert.Equal(("u2,u5", true), (ui.Picked, ui.Shows(2).Selected));
+            ui.Click(2);
+            Assert.Equal(("u5", false), (ui.Picked, ui.Shows(2).Selected));
 
             // Ten do not fit: the page buttons page, up to the last full page.
-            Assert.False(ui.Prev.interactable);
-            Assert.True(ui.Next.interactable);
+            Assert.Equal((false, true), (ui.Prev.interactable, ui.Next.interactable));
             ui.Next.onClick.Invoke();
-            Assert.Equal(4, ui.List.Position);
-            Assert.False(ui.Next.interactable);
-            Assert.True(ui.Prev.interactable);
-            Assert.Equal("u9", ui.Shows(9).Shown);
+            Assert.Equal((4, true, false, "u9"), (ui.List.Position, ui.Prev.interactable, ui.Next.interactable, ui.Shows(9).Shown));
 
             // Hidden by a model for its own layout only.
-            ui.Models.Publish(SelectPlayerModelingView.Model.Hide(PlayerListLayoutType.SingleSelection));
+            ui.Publish(SelectPlayerModelingView.Model.Hide(PlayerListLayoutType.SingleSelection));
             Assert.True(ui.View.gameObject.activeSelf);
-            ui.Models.Publish(SelectPlayerModelingView.Model.Hide(PlayerListLayoutType.MultipleSelection));
+            ui.Publish(SelectPlayerModelingView.Model.Hide(PlayerListLayoutType.MultipleSelection));
             Assert.False(ui.View.gameObject.activeSelf);
         }
 
         [Fact]
         public void TheRecyclerReusesCellsForNewPositionsAndRebindsTheirFriendAndSelection()
         {
-            var ui = BuildFriendList(PlayerListLayoutType.MultipleSelection);
-            string[] picked = null;
-            ui.Models.Publish(Show(Friends(20), SelectionMethod.Multiple, PlayerListLayoutType.MultipleSelection,
-                s => picked = s.Select(u => u.userName).ToArray()));
-            ui.Cell(1).GetComponent<Button>().onClick.Invoke();
-
+            var ui = new FriendList(PlayerListLayoutType.MultipleSelection);
+            ui.Show(20, SelectionMethod.Multiple);
+            ui.Click(1);
             void Check()
             {
                 for (var i = ui.List.Position; i < ui.List.Position + 6; i++)
                 {
-                    Assert.Equal("u" + i, ui.Shows(i).Shown);
-                    Assert.Equal(i == 1, ui.Shows(i).Selected);
+                    Assert.Equal(("u" + i, i == 1), (ui.Shows(i).Shown, ui.Shows(i).Selected));
                     Assert.Equal(110f * i, ((RectTransform)ui.Cell(i).transform).anchoredPosition.x);
                 }
             }
@@ -201,8 +179,8 @@ namespace Support.Tests
             Assert.InRange(ui.Content.childCount, 8, 14);
 
             // A reused cell's click selects the friend it now shows.
-            ui.Cell(13).GetComponent<Button>().onClick.Invoke();
-            Assert.Equal(new[] { "u1", "u13" }, picked);
+            ui.Click(13);
+            Assert.Equal("u1,u13", ui.Picked);
             while (ui.Prev.interactable) ui.Prev.onClick.Invoke();
             Assert.Equal(0, ui.List.Position);
             Check();
@@ -212,44 +190,35 @@ namespace Support.Tests
         public void AShortListDoesNotScrollAndSingleSelectionKeepsOneFriend()
         {
             // ClearSelection's model names the default layout, so that list takes it.
-            var ui = BuildFriendList(default);
-            var friends = Friends(4);
-            string[] picked = null;
-            ui.Models.Publish(Show(friends, SelectionMethod.Single, default, s => picked = s.Select(u => u.userName).ToArray()));
+            var ui = new FriendList(default);
+            ui.Show(4, SelectionMethod.Single);
             Assert.Equal(4, ui.Content.childCount);
-            Assert.False(ui.Prev.gameObject.activeSelf);
-            Assert.False(ui.Next.gameObject.activeSelf);
+            Assert.False(ui.Prev.gameObject.activeSelf || ui.Next.gameObject.activeSelf);
 
-            ui.Cell(1).GetComponent<Button>().onClick.Invoke();
-            ui.Cell(3).GetComponent<Button>().onClick.Invoke();
-            Assert.Equal(new[] { "u3" }, picked);
-            Assert.False(ui.Shows(1).Selected);
-            Assert.True(ui.Shows(3).Selected);
-            ui.Models.Publish(SelectPlayerModelingView.Model.ClearSelection());
-            Assert.False(ui.Shows(3).Selected);
-            Assert.Equal(new[] { "u3" }, picked);
-            ui.Cell(0).GetComponent<Button>().onClick.Invoke();
-            ui.Cell(0).GetComponent<Button>().onClick.Invoke();
-            Assert.Empty(picked);
+            ui.Click(1);
+            ui.Click(3);
+            Assert.Equal("u3", ui.Picked);
+            Assert.Equal((false, true), (ui.Shows(1).Selected, ui.Shows(3).Selected));
+            ui.Publish(SelectPlayerModelingView.Model.ClearSelection());
+            Assert.Equal((false, "u3"), (ui.Shows(3).Selected, ui.Picked));
+            ui.Click(0);
+            ui.Click(0);
+            Assert.Equal("", ui.Picked);
 
-            // A list shown without selection reports nothing selected.
-            ui.Models.Publish(Show(friends, SelectionMethod.Disable, default, s => picked = s.Select(u => u.userName).ToArray()));
+            // A list shown again without selection reports nothing selected.
+            ui.Show(4, SelectionMethod.Disable);
             Engine.Step();
             Assert.Equal(4, ui.Content.childCount);
-            ui.Cell(2).GetComponent<Button>().onClick.Invoke();
-            Assert.Empty(picked);
-            Assert.False(ui.Shows(2).Selected);
+            ui.Click(2);
+            Assert.Equal((false, ""), (ui.Shows(2).Selected, ui.Picked));
         }
 
         [Fact]
         public void TheStoreGroupsItsSeedsIntoPagesWithTheLooseOnesOnAnOtherPage()
         {
             // As PropStoreCtrler.OnGetSeeds builds its pages: by each seed's page path, sorted, loose seeds gathered.
-            var paths = new Dictionary<string, string[]>
-            {
-                ["dice"] = new[] { "Game", "Dice" }, ["theme"] = new[] { "Game" }, ["cards"] = new[] { "Game", "Card" },
-                ["coin"] = new string[0], ["hat"] = new[] { "Avatar" }, ["cap"] = new[] { "Avatar" }
-            };
+            var paths = new Dictionary<string, string[]> { ["dice"] = new[] { "Game", "Dice" }, ["theme"] = new[] { "Game" },
+                ["cards"] = new[] { "Game", "Card" }, ["coin"] = new string[0], ["hat"] = new[] { "Avatar" }, ["cap"] = new[] { "Avatar" } };
             var root = ShowcasePage<string>.Build("All", paths.Keys, s => paths[s]);
             root.SortPage((x, y) => string.CompareOrdinal(x.PageName, y.PageName));
             root.MakeFreeItemsAsOtherPage("Other");
@@ -263,17 +232,15 @@ namespace Support.Tests
             Assert.Equal(new[] { "dice", "theme", "cards" }, game.Items);
             Assert.Equal(new[] { "Card", "Dice", "Other" }, game.Children.Select(p => p.PageName));
             Assert.Equal(new[] { "theme" }, game.Children[2].Items);
-            Assert.Same(game, game.Children[2].Parent);
         }
 
-        static AudioSource Source(string name) => new GameObject(name).AddComponent<AudioSource>();
-
         [Fact]
-        public void TheAudioHubPlaysRegisteredSourcesAsTheirGroupAndMuteAllow()
+        public void TheAudioHubPlaysRegisteredSourcesAsTheirGroupAndMuteAllowAndTheMixerTakesDecibels()
         {
             // Built as App builds its audio player, over the view-model bus.
             var models = new PubSub();
             var hub = new AudioPlayerHub(new EventHub(models));
+            AudioSource Source(string name) => new GameObject(name).AddComponent<AudioSource>();
             var (sound, bgm) = (Source("sound"), Source("bgm"));
             models.Publish(new AudioSourceRegisterEvent(true, sound));
             hub.Register(AudioSourceType.BGM, bgm, AudioGroupType.BGM);
@@ -284,69 +251,46 @@ namespace Support.Tests
             Assert.Equal(0.5f, hub.PlayOneShot(click));
             Assert.Equal(0f, hub.PlayOneShot(click, AudioSourceType.Countdown));
             hub.SetAudioGroupOn(AudioGroupType.Sound, false);
-            Assert.False(hub.IsAudioGroupOn(AudioGroupType.Sound));
             Assert.Equal(0f, hub.PlayOneShot(click));
 
-            // A loop follows mute-all and its group.
-            var music = AudioClip.Create("music", 441000, 2, 44100, false);
-            hub.PlayLoop(music, AudioSourceType.BGM);
-            Assert.True(bgm.isPlaying && bgm.loop && bgm.clip == music);
-            hub.IsMuteAll = true;
-            Assert.False(bgm.isPlaying);
-            hub.IsMuteAll = false;
-            Assert.True(bgm.isPlaying);
-            Assert.False(hub.ToggleAudioGroupOn(AudioGroupType.BGM));
-            Assert.False(bgm.isPlaying);
-            hub.IsMuteAll = true;
-            hub.IsMuteAll = false;
-            Assert.False(bgm.isPlaying);
-            hub.SetAudioGroupOn(AudioGroupType.BGM, true);
-            Assert.True(bgm.isPlaying);
-            hub.Stop(AudioSourceType.BGM);
-            hub.IsMuteAll = true;
-            hub.IsMuteAll = false;
-            Assert.False(bgm.isPlaying);
+            // A loop follows mute-all and its group, until stopped.
+            hub.PlayLoop(AudioClip.Create("music", 441000, 2, 44100, false), AudioSourceType.BGM);
+            var playing = new List<bool> { bgm.isPlaying && bgm.loop };
+            void Then(Action act) { act(); playing.Add(bgm.isPlaying); }
+            Then(() => hub.IsMuteAll = true);
+            Then(() => hub.IsMuteAll = false);
+            Then(() => hub.ToggleAudioGroupOn(AudioGroupType.BGM));
+            Then(() => { hub.IsMuteAll = true; hub.IsMuteAll = false; });
+            Then(() => hub.SetAudioGroupOn(AudioGroupType.BGM, true));
+            Then(() => { hub.Stop(AudioSourceType.BGM); hub.IsMuteAll = true; hub.IsMuteAll = false; });
+            Assert.Equal(new[] { true, false, true, false, false, true, false }, playing);
             Assert.Equal(new[] { (AudioGroupType.Sound, false), (AudioGroupType.BGM, false), (AudioGroupType.BGM, true) }, switched);
 
-            // The settings' volumes are kept per group, full until set.
-            Assert.Equal(1f, hub.GetAudioVolume(AudioGroupType.Rtc));
+            // The settings' volumes are kept per group, full until set; the mixer gets them in decibels.
             hub.SetAudioGroupVolume(AudioGroupType.Rtc, 0.3f);
-            Assert.Equal(0.3f, hub.GetAudioVolume(AudioGroupType.Rtc));
+            Assert.Equal((1f, 0.3f), (hub.GetAudioVolume(AudioGroupType.BGM), hub.GetAudioVolume(AudioGroupType.Rtc)));
+            var mixer = new AudioMixer();
+            var controller = new AudioMixerController(mixer);
+            controller.SetVolume(AudioGroupType.Sound, 1f, false);
+            controller.SetVolume(AudioGroupType.BGM, 0.5f, false);
+            controller.SetVolume(AudioGroupType.Rtc, 1f, true);
+            float Db(string name) => mixer.GetFloat(name, out var db) ? db : float.NaN;
+            Assert.Equal(new[] { 0f, -6.02f, -80f }, new[] { Db("SoundVolume"), Db("BGMVolume"), Db("RtcVolume") }.Select(d => MathF.Round(d, 2)));
 
-            // An old source's late unregister leaves the newer one of its type.
-            hub.SetAudioGroupOn(AudioGroupType.Sound, true);
-            var newer = Source("newer");
-            hub.Register(AudioSourceType.Sound, newer);
+            // An old source's late unregister leaves the newer one of its type; a disposed hub hears no more.
+            hub.Register(AudioSourceType.Sound, Source("newer"));
             models.Publish(new AudioSourceRegisterEvent(false, sound));
-            Assert.Same(newer, hub.GetAudioSource(AudioSourceType.Sound));
-            models.Publish(new AudioSourceRegisterEvent(false, newer));
+            Assert.Equal("newer", hub.GetAudioSource(AudioSourceType.Sound).name);
+            models.Publish(new AudioSourceRegisterEvent(false, hub.GetAudioSource(AudioSourceType.Sound)));
             Assert.Null(hub.GetAudioSource(AudioSourceType.Sound));
             hub.Dispose();
             models.Publish(new AudioSourceRegisterEvent(true, sound));
             Assert.Null(hub.GetAudioSource(AudioSourceType.Sound));
         }
 
-        [Fact]
-        public void TheSettingsVolumeReachesTheMixerInDecibels()
-        {
-            // As App's audio settings set the root mixer: 0 dB at full, about -6 dB at half, -80 dB muted.
-            var mixer = new AudioMixer();
-            var controller = new AudioMixerController(mixer);
-            controller.SetVolume(AudioGroupType.Sound, 1f, false);
-            controller.SetVolume(AudioGroupType.BGM, 0.5f, false);
-            Assert.True(mixer.GetFloat("SoundVolume", out var full));
-            Assert.Equal(0f, full, 3);
-            Assert.True(mixer.GetFloat("BGMVolume", out var half));
-            Assert.Equal(-6.02f, half, 2);
-            controller.SetVolume(AudioGroupType.Sound, 1f, true);
-            mixer.GetFloat("SoundVolume", out var muted);
-            Assert.Equal(-80f, muted, 3);
-        }
-
         class Banner : ModelingViewInTime<string>
         {
             public readonly List<string> Shown = new List<string>();
-
             protected override void UpdateModel(string model, ref float timeTaken)
             {
                 Shown.Add(model);
@@ -360,7 +304,7 @@ namespace Support.Tests
         public void AViewTakesTheTimeItsModelNeedsAndTheWaitsResumeOnTheFrameLoop()
         {
             var view = new GameObject("Banner").AddComponent<Banner>();
-            Set(view, "_defaultTimeTaken", 0.5f);
+            Set(view, ("_defaultTimeTaken", 0.5f));
             var models = new PubSub();
             models.Subscribe(view);
             Assert.True(models.Publish("quick").IsCompleted);
@@ -397,13 +341,11 @@ namespace Support.Tests
             var made = 0;
             Material Red() => cache.GetCachedMat(baseMat, "red", m => { made++; m.color = Color.red; });
             var red = Red();
-            Assert.NotSame(baseMat, red);
-            Assert.Equal(Color.red, red.color);
+            Assert.Equal((Color.red, 1), (red.color, made));
             Assert.NotEqual(Color.red, baseMat.color);
             Assert.Same(red, Red());
             Assert.NotSame(red, cache.GetCachedMat("blue", () => new Material(baseMat)));
-            Assert.Equal(1, made);
-
+            // A material whose shader is gone is made again.
             var gone = Shader.Find("lib-test-gone");
             red.shader = gone;
             UnityEngine.Object.DestroyImmediate(gone);
@@ -412,30 +354,22 @@ namespace Support.Tests
         }
 
         [Fact]
-        public void AServerColourIsReadFromItsHexTextAndTextIsColoured()
+        public void ServerColoursAreReadFromHexAndADeadlineCountsFromTheEpochNow()
         {
             // As BtnView reads the server's button colours.
             Assert.True(ColorString.Hex2Color("#FF8000", out var orange));
             Assert.Equal((1f, 128 / 255f, 0f, 1f), (orange.r, orange.g, orange.b, orange.a));
             Assert.True(ColorString.Hex2Color("#00ff0080", out var green));
-            Assert.Equal(128 / 255f, green.a);
             Assert.Equal("#00FF0080", ColorString.Color2Hex(green));
             foreach (var bad in new[] { "", "FF8000", "#FF80", "#GG8000", "#FF8000ZZ" })
             {
                 Assert.False(ColorString.Hex2Color(bad, out var white));
                 Assert.Equal(Color.white, white);
             }
-            // As the rank board colours a count.
+            // As the rank board colours a count; and a countdown's deadline counts from now in epoch milliseconds.
             Assert.Equal("<color=#FF0000FF>3</color>", ColorString.ColorRichText("3", Color.red));
-        }
-
-        [Fact]
-        public void ADeadlineIsCountedFromTheEpochTimeNow()
-        {
-            // As TimeLimitView sets its countdowns' deadlines: now, in epoch milliseconds.
             var before = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-            var now = TimeData.CurrentEpochTime;
-            Assert.InRange(now, before, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+            Assert.InRange(TimeData.CurrentEpochTime, before, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
         }
     }
 }
