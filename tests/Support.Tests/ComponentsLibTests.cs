@@ -6,12 +6,14 @@ using System.Threading;
 using System.Threading.Tasks;
 using Components;
 using Components.Audio;
+using Components.Prop;
 using Components.EventHubSystem;
 using Components.TimeTool;
 using Components.UI.PlayerList;
 using Components.UI.Showcase;
 using Components.User;
 using Nornerio.Bamboo.PubSub;
+using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.User;
 using UI.Extensions.RecyclerView;
 using UnityEngine;
@@ -25,8 +27,9 @@ namespace Support.Tests
 {
     /// <summary>
     /// The Unity library 033 as the app (066) uses it: the friend list (SelectPlayerModelingView over the recycler
-    /// view PlayerListView), the prop store's showcase pages, the audio hub and mixer, the views that take time and
-    /// the awaiters behind them, the material cache, the server colours and the epoch clock.
+    /// view PlayerListView), the prop store's showcase pages, a prop's object from its appearance, the audio hub and
+    /// mixer, the views that take time and the awaiters behind them, the material cache, the server colours and the
+    /// epoch clock.
     /// </summary>
     [Collection("Unity engine")]
     public class ComponentsLibTests
@@ -232,6 +235,51 @@ namespace Support.Tests
             Assert.Equal(new[] { "dice", "theme", "cards" }, game.Items);
             Assert.Equal(new[] { "Card", "Dice", "Other" }, game.Children.Select(p => p.PageName));
             Assert.Equal(new[] { "theme" }, game.Children[2].Items);
+        }
+
+        /// <summary>The prop config's table of addressable bodies (an AddressablePropApprConfigDelegate in the app).</summary>
+        class AddressableBodies : MonoBehaviour, IApprProviderSet
+        {
+            public PropAndRewardObjectConfig.ApprCfg Coin;
+            public bool Contains(string key) => key == Coin.appr;
+            public bool TryGet(string key, out IApprProvider provider) => (provider = Contains(key) ? Coin : null) != null;
+        }
+
+        [Fact]
+        public void APropsObjectIsBuiltFromTheBodyShellLevelAndTagsOfItsAppearance()
+        {
+            PropAndRewardObjectConfig.ApprCfg Body(string key) =>
+                new PropAndRewardObjectConfig.ApprCfg { appr = key, rewardItem = new GameObject(key).AddComponent<PropAndRewardObject>() };
+            var config = ScriptableObject.CreateInstance<PropAndRewardObjectConfig>();
+            config.apprUnknow = Body("unknown");
+            config.apprList = new[] { Body("dice"), Body("red-packet") };
+            config.shellList = new[] { new PropAndRewardObjectConfig.ShellApprCfg { shellAppr = "gold", shell = new GameObject("gold-shell") } };
+            var addressable = new GameObject("addressable").AddComponent<AddressableBodies>();
+            addressable.Coin = Body("coin");
+            var levels = ScriptableObject.CreateInstance<PropAppearanceLevelConfig>();
+            Set(levels, ("levelConfigs", new[] {
+                new PropAppearanceLevelConfig.LevelConfig { apprLevelRange = new IntRange(0, 2), fxPrefab = new GameObject("fx-low") },
+                new PropAppearanceLevelConfig.LevelConfig { apprLevelRange = new IntRange(3, 5), fxPrefab = new GameObject("fx-high") } }));
+            var tags = ScriptableObject.CreateInstance<PropAppearanceShellShows>();
+            tags.shellShows = new[] { new PropAppearanceShellShow { showTagsType = PropertyShowTag.Tournament, prefab = new GameObject("cup") } };
+            Set(config, ("addressableObjectProvider", addressable.gameObject), ("appearanceLevelConfig", levels), ("appearanceShellShows", tags));
+
+            // As the event views create a prop's object under their root.
+            var root = new GameObject("root").transform;
+            var prop = new Property { _appearance = new PropertyAppearance { Body = "appearance.body/dice", Shell = "appearance.shell/gold",
+                Level = 4, ShowTags = new[] { PropertyShowTag.Tournament, PropertyShowTag.DailySignIn } } };
+            var dice = config.CreateProp(prop, root);
+            Assert.Equal((root, prop), (dice.transform.parent, dice.prop));
+            Assert.Equal("dice,gold-shell,fx-high,cup", string.Join(",", new[] { dice.transform }
+                .Concat(dice.transform.Cast<Transform>()).Select(t => t.name.Replace("(Clone)", ""))));
+
+            // A body key from the server is read in EDN style; the addressable table comes first, the unknown body last.
+            string BodyOf(string key) => config.CreateAppearance(new PropertyAppearance { Body = key }).name.Replace("(Clone)", "");
+            Assert.Equal(new[] { "red-packet", "coin", "unknown", "unknown" }, new[] { "RedPacket", "coin", "Nothing", null }.Select(BodyOf));
+            // A package with no body shows the body of its reward sorted highest: a lottery shows as dice.
+            var package = new Property { _rewards = new[] { new PropertyReward { type = PropertyRewardType.goods, sortIndex = 1 },
+                new PropertyReward { type = PropertyRewardType.lottery, sortIndex = 5 } } };
+            Assert.Equal("dice(Clone)", config.CreateProp(package).name);
         }
 
         [Fact]
