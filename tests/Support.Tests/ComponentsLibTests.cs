@@ -21,6 +21,7 @@ using UnityEngine.Audio;
 using UnityEngine.UI;
 using ViewComponents.Async;
 using ViewComponents.Data;
+using ViewComponents.ScreenCapture;
 using Xunit;
 
 namespace Support.Tests
@@ -378,6 +379,22 @@ namespace Support.Tests
             Assert.False(ran);
             Engine.Step();
             Assert.True(ran);
+        }
+
+        [Fact]
+        public void AScreenShotRendersItsCameraAtTheAskedSizeAndItsTextureIsFreedOnDispose()
+        {
+            // As ScreenShotView takes a capture through the room's camera.
+            var camera = new GameObject("RoomCamera").AddComponent<Camera>();
+            camera.depth = 3;
+            (float Depth, RenderTexture Target) during = default;
+            var shot = ScreenShot.Take(new ScreenShotOptions { Width = 320, Height = 200, CameraOptions = new[] { new ScreenShotCameraOption {
+                Camera = camera, Depth = 9, RenderDelegate = c => { during = (c.depth, c.targetTexture); return Task.CompletedTask; } } } }).Result;
+            Assert.Equal((9f, 320, 200), (during.Depth, during.Target.width, during.Target.height));
+            Assert.Equal((3f, false), (camera.depth, (bool)camera.targetTexture));
+            Assert.Equal((320, 200), (shot.Resource.width, shot.Resource.height));
+            shot.Dispose();
+            Assert.False(shot.Resource);
         }
 
         [Fact]
