@@ -75,7 +75,6 @@ namespace Support.Tests
             readonly PubSub _models = new PubSub();
             readonly PlayerListLayoutType _layout;
             public string Picked;
-
             public FriendList(PlayerListLayoutType layout)
             {
                 _layout = layout;
@@ -115,12 +114,10 @@ namespace Support.Tests
             }
 
             public Task Publish(SelectPlayerModelingView.Model model) => _models.Publish(model);
-
             /// <summary>The cell bound to a position (attached or cached), or null.</summary>
             public PlayerListItemView Cell(int position) => Content.Cast<Transform>()
                 .Where(t => t.gameObject.activeSelf && t.name == "Item_" + position)
                 .Select(t => t.GetComponent<PlayerListItemView>()).SingleOrDefault();
-
             public CellRenderer Shows(int position) => Cell(position).GetComponent<CellRenderer>();
             public void Click(int position) => Cell(position).GetComponent<Button>().onClick.Invoke();
         }
@@ -130,7 +127,6 @@ namespace Support.Tests
         {
             var ui = new FriendList(PlayerListLayoutType.MultipleSelection);
             Assert.True(ui.Show(10, SelectionMethod.Multiple, f => f[2].NewMessageCount = 150).IsCompletedSuccessfully);
-
             // Six fit and one more is bound to scroll into; each cell sits at its position and shows its friend.
             Assert.Equal(7, ui.Content.childCount);
             for (var i = 0; i < 7; i++)
@@ -139,18 +135,15 @@ namespace Support.Tests
                 Assert.Equal(new Vector2(110 * i, 0), ((RectTransform)ui.Cell(i).transform).anchoredPosition);
             }
             Assert.Equal("99", ui.Cell(2).GetComponentInChildren<Text>().text);
-
             ui.Click(2);
             ui.Click(5);
             Assert.Equal(("u2,u5", true), (ui.Picked, ui.Shows(2).Selected));
             ui.Click(2);
             Assert.Equal(("u5", false), (ui.Picked, ui.Shows(2).Selected));
-
             // Ten do not fit: the page buttons page, up to the last full page.
             Assert.Equal((false, true), (ui.Prev.interactable, ui.Next.interactable));
             ui.Next.onClick.Invoke();
             Assert.Equal((4, true, false, "u9"), (ui.List.Position, ui.Prev.interactable, ui.Next.interactable, ui.Shows(9).Shown));
-
             // Hidden by a model for its own layout only.
             ui.Publish(SelectPlayerModelingView.Model.Hide(PlayerListLayoutType.SingleSelection));
             Assert.True(ui.View.gameObject.activeSelf);
@@ -181,7 +174,6 @@ namespace Support.Tests
             Engine.Step();
             // Cells in view and one either side, three cached and three pooled: fewer views than friends.
             Assert.InRange(ui.Content.childCount, 8, 14);
-
             // A reused cell's click selects the friend it now shows.
             ui.Click(13);
             Assert.Equal("u1,u13", ui.Picked);
@@ -198,7 +190,6 @@ namespace Support.Tests
             ui.Show(4, SelectionMethod.Single);
             Assert.Equal(4, ui.Content.childCount);
             Assert.False(ui.Prev.gameObject.activeSelf || ui.Next.gameObject.activeSelf);
-
             ui.Click(1);
             ui.Click(3);
             Assert.Equal("u3", ui.Picked);
@@ -208,7 +199,6 @@ namespace Support.Tests
             ui.Click(0);
             ui.Click(0);
             Assert.Equal("", ui.Picked);
-
             // A list shown again without selection reports nothing selected.
             ui.Show(4, SelectionMethod.Disable);
             Engine.Step();
@@ -226,16 +216,10 @@ namespace Support.Tests
             var root = ShowcasePage<string>.Build("All", paths.Keys, s => paths[s]);
             root.SortPage((x, y) => string.CompareOrdinal(x.PageName, y.PageName));
             root.MakeFreeItemsAsOtherPage("Other");
-
-            Assert.Equal(paths.Keys, root.Items);
-            Assert.Equal(new[] { "Avatar", "Game", "Other" }, root.Children.Select(p => p.PageName));
-            Assert.Equal(new[] { "coin" }, root.Children[2].Items);
-            Assert.Empty(root.Children[0].Children);
-            var game = root.Children[1];
-            Assert.Same(root, game.Parent);
-            Assert.Equal(new[] { "dice", "theme", "cards" }, game.Items);
-            Assert.Equal(new[] { "Card", "Dice", "Other" }, game.Children.Select(p => p.PageName));
-            Assert.Equal(new[] { "theme" }, game.Children[2].Items);
+            string Tree(ShowcasePage<string> page) => $"{page.PageName}[{string.Join(",", page.Items)}]" +
+                (page.Children.Count == 0 ? "" : $"({string.Join(" ", page.Children.Select(c => c.Parent == page ? Tree(c) : "?"))})");
+            Assert.Equal("All[dice,theme,cards,coin,hat,cap](Avatar[hat,cap] Game[dice,theme,cards](Card[cards] Dice[dice] Other[theme]) Other[coin])",
+                Tree(root));
         }
 
         /// <summary>The prop config's table of addressable bodies (an AddressablePropApprConfigDelegate in the app).</summary>
@@ -264,7 +248,6 @@ namespace Support.Tests
             var tags = ScriptableObject.CreateInstance<PropAppearanceShellShows>();
             tags.shellShows = new[] { new PropAppearanceShellShow { showTagsType = PropertyShowTag.Tournament, prefab = new GameObject("cup") } };
             Set(config, ("addressableObjectProvider", addressable.gameObject), ("appearanceLevelConfig", levels), ("appearanceShellShows", tags));
-
             // As the event views create a prop's object under their root.
             var root = new GameObject("root").transform;
             var prop = new Property { _appearance = new PropertyAppearance { Body = "appearance.body/dice", Shell = "appearance.shell/gold",
@@ -273,7 +256,6 @@ namespace Support.Tests
             Assert.Equal((root, prop), (dice.transform.parent, dice.prop));
             Assert.Equal("dice,gold-shell,fx-high,cup", string.Join(",", new[] { dice.transform }
                 .Concat(dice.transform.Cast<Transform>()).Select(t => t.name.Replace("(Clone)", ""))));
-
             // A body key from the server is read in EDN style; the addressable table comes first, the unknown body last.
             string BodyOf(string key) => config.CreateAppearance(new PropertyAppearance { Body = key }).name.Replace("(Clone)", "");
             Assert.Equal(new[] { "red-packet", "coin", "unknown", "unknown" }, new[] { "RedPacket", "coin", "Nothing", null }.Select(BodyOf));
@@ -295,13 +277,11 @@ namespace Support.Tests
             hub.Register(AudioSourceType.BGM, bgm, AudioGroupType.BGM);
             var switched = new List<(AudioGroupType, bool)>();
             hub.onSetAudioSourceOn += (group, on) => switched.Add((group, on));
-
             var click = AudioClip.Create("click", 22050, 1, 44100, false);
             Assert.Equal(0.5f, hub.PlayOneShot(click));
             Assert.Equal(0f, hub.PlayOneShot(click, AudioSourceType.Countdown));
             hub.SetAudioGroupOn(AudioGroupType.Sound, false);
             Assert.Equal(0f, hub.PlayOneShot(click));
-
             // A loop follows mute-all and its group, until stopped.
             hub.PlayLoop(AudioClip.Create("music", 441000, 2, 44100, false), AudioSourceType.BGM);
             var playing = new List<bool> { bgm.isPlaying && bgm.loop };
@@ -314,7 +294,6 @@ namespace Support.Tests
             Then(() => { hub.Stop(AudioSourceType.BGM); hub.IsMuteAll = true; hub.IsMuteAll = false; });
             Assert.Equal(new[] { true, false, true, false, false, true, false }, playing);
             Assert.Equal(new[] { (AudioGroupType.Sound, false), (AudioGroupType.BGM, false), (AudioGroupType.BGM, true) }, switched);
-
             // The settings' volumes are kept per group, full until set; the mixer gets them in decibels.
             hub.SetAudioGroupVolume(AudioGroupType.Rtc, 0.3f);
             Assert.Equal((1f, 0.3f), (hub.GetAudioVolume(AudioGroupType.BGM), hub.GetAudioVolume(AudioGroupType.Rtc)));
@@ -325,7 +304,6 @@ namespace Support.Tests
             controller.SetVolume(AudioGroupType.Rtc, 1f, true);
             float Db(string name) => mixer.GetFloat(name, out var db) ? db : float.NaN;
             Assert.Equal(new[] { 0f, -6.02f, -80f }, new[] { Db("SoundVolume"), Db("BGMVolume"), Db("RtcVolume") }.Select(d => MathF.Round(d, 2)));
-
             // An old source's late unregister leaves the newer one of its type; a disposed hub hears no more.
             hub.Register(AudioSourceType.Sound, Source("newer"));
             models.Publish(new AudioSourceRegisterEvent(false, sound));
@@ -363,7 +341,6 @@ namespace Support.Tests
             for (var i = 0; i < 200 && !shown.IsCompleted; i++) Engine.Step();
             Assert.True(shown.IsCompletedSuccessfully);
             Assert.InRange(Time.time - start, 0.5f, 0.5f + 4 * Time.deltaTime);
-
             // A server event's wait ends early once it is closed.
             var close = new CancellationTokenSource();
             var waited = Await(new InterruptibleWaitForSeconds(10, close.Token));
@@ -372,7 +349,6 @@ namespace Support.Tests
             close.Cancel();
             for (var i = 0; i < 3; i++) Engine.Step();
             Assert.True(waited.IsCompletedSuccessfully);
-
             // A task's continuation runs on the frame loop, not where the task ended.
             var ran = false;
             Task.CompletedTask.ContinueWithUnityContext(_ => ran = true).Wait();
