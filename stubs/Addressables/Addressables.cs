@@ -73,6 +73,8 @@ namespace UnityEngine.AddressableAssets
     {
         static Operation Load(object key, Type type)
         {
+            // An AssetReference given as the key loads the asset it refers to.
+            if (key is AssetReference reference) key = reference.RuntimeKey;
             var asset = key == null ? null : Resources.Load(key.ToString(), type);
             return asset != null
                 ? new Operation { result = asset, status = AsyncOperationStatus.Succeeded }

@@ -1,6 +1,6 @@
 // Stands in for the engine's audio module (AudioClip, AudioSource, AudioListener, FFTWindow and UnityEngine.Audio's
 // AudioMixer, AudioMixerGroup): no sound is output. A clip has the length its samples give, a source plays a clip for
-// that length in game time, and a mixer keeps the parameters set on it.
+// that length in game time (a one-shot beside it too), and a mixer keeps the parameters set on it.
 using System;
 using UnityEngine.Audio;
 
@@ -28,6 +28,7 @@ namespace UnityEngine
         [NonSerialized] float startedAt;
         [NonSerialized] float pausedAt = -1f;
         [NonSerialized] bool playing;
+        [NonSerialized] float oneShotsEndAt = -1f;
 
         public AudioClip clip { get; set; }
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
@@ -39,7 +40,7 @@ namespace UnityEngine
         float Elapsed => ((pausedAt >= 0f ? pausedAt : Time.time) - startedAt) * Math.Abs(pitch);
 
         // A source plays while its clip has time left (always, when looping), in game time.
-        public bool isPlaying => playing && pausedAt < 0f && clip && (loop || Elapsed < clip.length);
+        public bool isPlaying => playing && pausedAt < 0f && clip && (loop || Elapsed < clip.length) || Time.time < oneShotsEndAt;
         public float time
         {
             get => !playing || !clip ? 0f : loop && clip.length > 0f ? Elapsed % clip.length : Math.Min(Elapsed, clip.length);
@@ -47,10 +48,11 @@ namespace UnityEngine
         }
 
         public void Play() { playing = true; pausedAt = -1f; startedAt = Time.time; }
-        public void Stop() { playing = false; pausedAt = -1f; }
+        public void Stop() { playing = false; pausedAt = -1f; oneShotsEndAt = -1f; }
         public void Pause() { if (playing && pausedAt < 0f) pausedAt = Time.time; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+        // A one-shot plays beside the source's own clip, for its length.
+        public void PlayOneShot(AudioClip clip) { if (clip) oneShotsEndAt = Math.Max(oneShotsEndAt, Time.time + clip.length); }
+        public void PlayOneShot(AudioClip clip, float volumeScale) => PlayOneShot(clip);
         public void GetSpectrumData(float[] samples, int channel, FFTWindow window) => Array.Clear(samples, 0, samples.Length);
     }
 }
