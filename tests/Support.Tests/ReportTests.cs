@@ -20,6 +20,7 @@ using GameBase;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.Bamboo.UniReport;
 using Nornerio.ClojureTool;
+using Nornerio.CoreData.Prop;
 using UnityEngine;
 using UnityEngine.AddressableAssets;
 using UnityTelemetry;
@@ -28,18 +29,16 @@ using Xunit;
 namespace Support.Tests
 {
     /// <summary>
-    /// The app's reports (UniReport's reporters, the telemetry senders and their config), its audio (the player hub, the
-    /// settings panel's volumes and mutes saved in the archive, the tagged clips AudioManager plays) and its camera
-    /// (CameraManager over the Cinemachine brain, as the camera hyperlink and the global scene's controllers ask).
+    /// The app's reports (UniReport's reporters, the telemetry senders and their config), its audio (the settings
+    /// panel's volumes and mutes in the mixer and the archive, the tagged clips AudioManager plays on their sources), its
+    /// camera (CameraManager over the Cinemachine brain, as the camera hyperlink and the global scene ask) and the
+    /// global scene's prop order.
     /// </summary>
     [Collection("Unity engine")]
     public class ReportTests
     {
-        static ReportTests()
-        {
-            // As scene Main starts: the GA and Unity reporters, and Backtrace outside the editor.
-            App.uniReport.Init();
-        }
+        // As scene Main starts: the GA and Unity reporters, and Backtrace outside the editor.
+        static ReportTests() => App.uniReport.Init();
 
         static void Set(object target, string field, object value) =>
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
@@ -59,11 +58,7 @@ namespace Support.Tests
         [Fact]
         public void AReportReachesGaAndTheLogAndAnExceptionCarriesTheUserToTheCrashReporter()
         {
-            var reporters = App.uniReport.GetReporters().ToArray();
-            Assert.Contains(reporters, r => r is ReporterGA);
-            Assert.Contains(reporters, r => r is ReporterUnity);
-            var backtrace = Assert.Single(reporters.OfType<ReporterBacktrace>());
-
+            Assert.Single(App.uniReport.GetReporters().OfType<ReporterBacktrace>());
             // GAImportUpdate's patch time: a GA design event and a log line, both with the path and the value.
             var lines = Logged(() => App.uniReport.Report(new[] { "Version", "PatchTime" }, 12.5f));
             Assert.Contains(lines, l => l.StartsWith("[GA] design Version:PatchTime = 12.5"));
@@ -74,26 +69,23 @@ namespace Support.Tests
             Assert.Contains(lines, l => l.StartsWith("[Backtrace] Critical zone"));
             Assert.DoesNotContain(Logged(() => App.uniReport.Log("fine", Severity.Info)), l => l.StartsWith("[Backtrace]"));
 
-            // After an auth the crash reports carry the username (BacktraceApp); the login's own attributes are added.
-            using (new BacktraceApp().Init(App.Topics, App.viewModelPubsub, App.database, App.dataUpdater))
-                App.Topics.Publish(new AuthSuccessTopic(null, "ann"));
+            // After an auth the crash reports carry the username (BacktraceApp); the caller's attributes are added.
+            var topics = new PubSub();
+            using (new BacktraceApp().Init(topics, App.viewModelPubsub, App.database, App.dataUpdater))
+                topics.Publish(new AuthSuccessTopic(null, "ann"));
             lines = Logged(() => App.uniReport.Report(new InvalidOperationException("boom"), ("nornerio.step", "login")));
             var crash = Assert.Single(lines, l => l.StartsWith("[Backtrace]"));
-            Assert.Contains("boom", crash);
-            Assert.Contains("nornerio.username=ann", crash);
-            Assert.Contains("nornerio.step=login", crash);
+            Assert.All(new[] { "boom", "nornerio.username=ann", "nornerio.step=login" }, part => Assert.Contains(part, crash));
             Assert.Contains("nornerio.step=login", lines);
-            Assert.NotNull(backtrace);
 
             // A statistics event goes out as one server event, its path joined with commas.
             var seen = new List<ActionStatisticsEventTopic>();
             using (App.Topics.Subscribe<ActionStatisticsEventTopic>(seen.Add))
                 App.uniReport.ReportStatisticsEvent("pay", "buy", "Timeout");
-            var id = Assert.Single(seen).ToEdnKeyValues().First().Item2.ToString();
-            Assert.Contains("pay,buy,Timeout", id);
+            Assert.Contains("pay,buy,Timeout", Assert.Single(seen).ToEdnKeyValues().First().Item2.ToString());
         }
 
-        /// <summary>A local telemetry backend: answers a path's status code and keeps what was posted to it.</summary>
+        /// <summary>A local telemetry backend: answers the status code its path names and keeps what was posted.</summary>
         sealed class Backend : IDisposable
         {
             readonly HttpListener _listener = new();
@@ -104,28 +96,19 @@ namespace Support.Tests
             {
                 var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
                 probe.Start();
-                var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                Root = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
                 probe.Stop();
-                Root = $"http://127.0.0.1:{port}/";
                 _listener.Prefixes.Add(Root);
                 _listener.Start();
-                new Thread(Serve) { IsBackground = true }.Start();
+                new Thread(() => { try { while (true) Answer(_listener.GetContext()); } catch (Exception) { } }) { IsBackground = true }.Start();
             }
 
-            void Serve()
+            void Answer(HttpListenerContext c)
             {
-                try
-                {
-                    while (true)
-                    {
-                        var c = _listener.GetContext();
-                        var body = new StreamReader(c.Request.InputStream).ReadToEnd();
-                        lock (Posts) Posts.Add((c.Request.Url!.AbsolutePath, c.Request.ContentType, body));
-                        c.Response.StatusCode = int.Parse(c.Request.Url.AbsolutePath.Trim('/'));
-                        c.Response.Close();
-                    }
-                }
-                catch (Exception) { }
+                var body = new StreamReader(c.Request.InputStream).ReadToEnd();
+                lock (Posts) Posts.Add((c.Request.Url!.AbsolutePath, c.Request.ContentType, body));
+                c.Response.StatusCode = int.Parse(c.Request.Url.AbsolutePath.Trim('/'));
+                c.Response.Close();
             }
 
             public string[] Paths() { lock (Posts) return Posts.Select(p => p.path).ToArray(); }
@@ -141,8 +124,7 @@ namespace Support.Tests
             SendResult Send(FailoverSender sender, int offset = 0) => sender.SendAsync(data, offset, data.Length - offset, CancellationToken.None).Result;
 
             // A server error moves on to the next backend (and GA hears of it); a success ends the round.
-            List<string> lines = null;
-            lines = Logged(() => Assert.Equal(SendResult.Success, Send(new FailoverSender(Http(500), Http(204), Http(200)), 2)));
+            var lines = Logged(() => Assert.Equal(SendResult.Success, Send(new FailoverSender(Http(500), Http(204), Http(200)), 2)));
             Assert.Equal(new[] { "/500", "/204" }, backend.Paths());
             Assert.All(backend.Posts, p => Assert.Equal(("text/plain", "a:1|c"), (p.type, p.body)));
             Assert.Contains(lines, l => l.StartsWith("[GA] design Reporter:SendFailed:500 = 0"));
@@ -166,15 +148,15 @@ namespace Support.Tests
             var cache = CacheHelper.GetFullPath("telemetry_config.json");
             using var backend = new Backend();
             using var grafana = new ReporterGrafana(new TelemetryConfig());
+            File.Delete(cache);
             try
             {
-                File.Delete(cache);
+                // As TelemetryApp joins them: the provider's changes are applied to the telemetry reporter.
                 var provider = new TelemetryConfigProvider().Init();
                 Assert.Same(TelemetryConfig.Default, provider.Current);
                 var changes = new List<TelemetryConfig>();
                 provider.OnConfigChanged += changes.Add;
                 provider.OnConfigChanged += grafana.Apply;
-
                 // The dynamic config's "telemetry" entry: only HTTP backends carry metrics; a channel off keeps none.
                 var edn = "{:metrics {:backend [{:uri \"" + backend.Root + "204\" :protocol \"http\"} {:uri \"127.0.0.1:9\" :protocol \"udp\"} {:protocol \"http\"}]"
                     + " :flush-interval-s 1 :batch-size 1} :log {:enable false :backend [{:uri \"" + backend.Root + "200\" :protocol \"http\"}]} :count-io? false}";
@@ -195,11 +177,9 @@ namespace Support.Tests
                 grafana.Log(UnityTelemetry.Log.LogLevel.Warning, "slow", new[] { ("module", "network-diagnose") });
                 (string path, string type, string body) Sent() { lock (backend.Posts) return backend.Posts.FirstOrDefault(p => p.body.Contains("conn_message_recv_count")); }
                 for (var i = 0; i < 60 && Sent().body == null; i++) Thread.Sleep(100);
-                var post = Sent();
-                Assert.Equal("/204", post.path);
-                Assert.Contains("conn_message_recv_count:1|c", post.body);
-                Assert.Contains("conn:ws", post.body);
-                Assert.Contains("host:h1", post.body);
+                Assert.Equal("/204", Sent().path);
+                Assert.All(new[] { "conn_message_recv_count:1|c", "conn:ws", "host:h1" }, part => Assert.Contains(part, Sent().body));
+                Assert.DoesNotContain("/200", backend.Paths());
             }
             finally
             {
@@ -210,21 +190,20 @@ namespace Support.Tests
         static readonly UnityEngine.Audio.AudioMixer Mixer = new() { name = "RootAudioMixer" };
         static bool _audioWired;
 
-        /// <summary>The root mixer and the archive's handlers on the player hub, as App.CreateSubmodules joins them.</summary>
-        static void WireAudioSettings()
+        /// <summary>The root mixer and the archive's handlers on the player hub as App.CreateSubmodules joins them, and
+        /// the settings of a first start: every group on at full volume.</summary>
+        static void AudioSettings()
         {
-            if (_audioWired) return;
-            _audioWired = true;
-            typeof(App).GetField("_globalAudioMixer", BindingFlags.Static | BindingFlags.NonPublic)!.SetValue(null, new AudioMixerController(Mixer));
-            T Handler<T>(string name) where T : Delegate =>
-                (T)Delegate.CreateDelegate(typeof(T), typeof(App).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic)!);
-            App.audioPlayer.onSetAudioSourceOn += Handler<Action<AudioGroupType, bool>>("OnAudioMuteConfigChanged");
-            App.audioPlayer.onSetAudioSourceVolume += Handler<Action<AudioGroupType, float>>("OnAudioVolumeConfigChanged");
-        }
-
-        /// <summary>The settings as a first start has them: every group on at full volume.</summary>
-        static void DefaultAudioSettings()
-        {
+            if (!_audioWired)
+            {
+                _audioWired = true;
+                typeof(App).GetField("_globalAudioMixer", BindingFlags.Static | BindingFlags.NonPublic)!.SetValue(null, new AudioMixerController(Mixer));
+                T Handler<T>(string name) where T : Delegate =>
+                    (T)Delegate.CreateDelegate(typeof(T), typeof(App).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic)!);
+                App.audioPlayer.onSetAudioSourceOn += Handler<Action<AudioGroupType, bool>>("OnAudioMuteConfigChanged");
+                App.audioPlayer.onSetAudioSourceVolume += Handler<Action<AudioGroupType, float>>("OnAudioVolumeConfigChanged");
+            }
+            App.audioPlayer.IsMuteAll = false;
             foreach (var group in new[] { AudioGroupType.Sound, AudioGroupType.BGM, AudioGroupType.Rtc })
             {
                 App.audioPlayer.SetAudioGroupOn(group, true);
@@ -232,63 +211,55 @@ namespace Support.Tests
             }
         }
 
-        static float MixerVolume(string name) => Mixer.GetFloat(name, out var value) ? value : float.NaN;
+        static float Decibels(string name) => Mixer.GetFloat(name, out var value) ? value : float.NaN;
+        static float Decibels(float volume) => Mathf.Log10(Mathf.Lerp(0.0001f, 1f, volume)) * 20;
 
         [Fact]
         public void TheSettingsPanelsVolumesAndMutesReachTheMixerAndAreSaved()
         {
-            WireAudioSettings();
-            DefaultAudioSettings();
+            AudioSettings();
             var panel = new SettingPanelCtrler();
             var clicks = new List<ActionClickTopic>();
             try
             {
-                using (App.Topics.Subscribe<ActionClickTopic>(clicks.Add))
-                {
-                    // The panel's volume slider: the group's volume, in the mixer in dB, saved for the next start.
-                    Call(panel, "AudioVolumeChange", AudioGroupType.Sound, 0.5f);
-                    Assert.Equal(0.5f, App.audioPlayer.GetAudioVolume(AudioGroupType.Sound));
-                    Assert.Equal(Mathf.Log10(Mathf.Lerp(0.0001f, 1f, 0.5f)) * 20, MixerVolume("SoundVolume"), 3);
-                    Assert.Equal(0.5f, new Common.GameArchive().soundVolume);
-                    // Its mute switch: the group goes off, the mixer to -80 dB, and the click is reported.
-                    Call(panel, "OnSwitchMute", AudioGroupType.BGM, false);
-                    Assert.False(App.audioPlayer.IsAudioGroupOn(AudioGroupType.BGM));
-                    Assert.Equal(-80f, MixerVolume("BGMVolume"), 3);
-                    Assert.False(new Common.GameArchive().isMusicOpened);
-                    Assert.Equal(ClickId.ClickSettingToggle, Assert.Single(clicks).ClickId);
-                    // A volume set while muted is kept but stays silent until the group is on again.
-                    Call(panel, "AudioVolumeChange", AudioGroupType.BGM, 0.8f);
-                    Assert.Equal(-80f, MixerVolume("BGMVolume"), 3);
-                    Call(panel, "OnSwitchMute", AudioGroupType.BGM, true);
-                    Assert.True(App.audioPlayer.IsAudioGroupOn(AudioGroupType.BGM));
-                    Assert.Equal(Mathf.Log10(Mathf.Lerp(0.0001f, 1f, 0.8f)) * 20, MixerVolume("BGMVolume"), 3);
-                    Assert.Equal((0.8f, true), (new Common.GameArchive().musicVolume, new Common.GameArchive().isMusicOpened));
-                    // Voice chat is not in the mixer: its volume and mute go to the RTC service.
-                    Call(panel, "AudioVolumeChange", AudioGroupType.Rtc, 0.3f);
-                    Call(panel, "OnSwitchMute", AudioGroupType.Rtc, false);
-                    Assert.Equal((0.3f, true), (Components.RTCService.RtcCommon.AudioVol, Components.RTCService.RtcCommon.AudioIsMute));
-                    Assert.Equal((0.3f, false), (new Common.GameArchive().rtcVolume, new Common.GameArchive().isRtcOpened));
-                }
+                using var _ = App.Topics.Subscribe<ActionClickTopic>(clicks.Add);
+                // The panel's volume slider: the group's volume, in the mixer in dB, saved for the next start.
+                Call(panel, "AudioVolumeChange", AudioGroupType.Sound, 0.5f);
+                Assert.Equal(0.5f, App.audioPlayer.GetAudioVolume(AudioGroupType.Sound));
+                Assert.Equal(Decibels(0.5f), Decibels("SoundVolume"), 3);
+                Assert.Equal(0.5f, new Common.GameArchive().soundVolume);
+                // Its mute switch: the group goes off, the mixer to -80 dB, and the click is reported.
+                Call(panel, "OnSwitchMute", AudioGroupType.BGM, false);
+                Assert.False(App.audioPlayer.IsAudioGroupOn(AudioGroupType.BGM));
+                Assert.Equal(-80f, Decibels("BGMVolume"), 3);
+                Assert.False(new Common.GameArchive().isMusicOpened);
+                Assert.Equal(ClickId.ClickSettingToggle, Assert.Single(clicks).ClickId);
+                // A volume set while muted is kept but stays silent until the group is on again.
+                Call(panel, "AudioVolumeChange", AudioGroupType.BGM, 0.8f);
+                Assert.Equal(-80f, Decibels("BGMVolume"), 3);
+                Call(panel, "OnSwitchMute", AudioGroupType.BGM, true);
+                Assert.Equal(Decibels(0.8f), Decibels("BGMVolume"), 3);
+                Assert.Equal((0.8f, true), (new Common.GameArchive().musicVolume, new Common.GameArchive().isMusicOpened));
+                // Voice chat is not in the mixer: its volume and mute go to the RTC service.
+                Call(panel, "AudioVolumeChange", AudioGroupType.Rtc, 0.3f);
+                Call(panel, "OnSwitchMute", AudioGroupType.Rtc, false);
+                Assert.Equal((0.3f, true), (Components.RTCService.RtcCommon.AudioVol, Components.RTCService.RtcCommon.AudioIsMute));
+                Assert.Equal((0.3f, false), (new Common.GameArchive().rtcVolume, new Common.GameArchive().isRtcOpened));
             }
-            finally
-            {
-                DefaultAudioSettings();
-            }
+            finally { AudioSettings(); }
         }
 
         [Fact]
         public void ATaggedClipPlaysOnTheSourceOfItsTypeWhileItsGroupIsOn()
         {
-            WireAudioSettings();
-            DefaultAudioSettings();
-            // The audio database (its clips config) and the clips behind its addresses.
-            var win = AudioClip.Create("win", 2 * 44100, 1, 44100, false);
+            AudioSettings();
+            // The audio database's clips config and the clips at its addresses.
             var bgm = AudioClip.Create("bgm", 60 * 44100, 1, 44100, false);
-            Resources.Register("audio/win", win);
+            Resources.Register("audio/win", AudioClip.Create("win", 2 * 44100, 1, 44100, false));
             Resources.Register("audio/bgm", bgm);
             var config = ScriptableObject.CreateInstance<AudioDatabaseClipsConfig>();
-            config.audioItems.Add(new AudioItem { audioId = "win", tags = new[] { "default", "sound-effect-win" }, audioClip = new AssetReference("audio/win"), length = 2 });
-            config.audioItems.Add(new AudioItem { audioId = "bgm", tags = new[] { "default", "bgm" }, audioClip = new AssetReference("audio/bgm"), length = 60 });
+            config.audioItems.Add(new AudioItem { tags = new[] { "default", "sound-effect-win" }, audioClip = new AssetReference("audio/win"), length = 2 });
+            config.audioItems.Add(new AudioItem { tags = new[] { "default", "bgm" }, audioClip = new AssetReference("audio/bgm"), length = 60 });
             var database = new GameObject("AudioDatabase");
             database.SetActive(false);
             Set(database.AddComponent<AudioDatabase>(), "config", config);
@@ -300,15 +271,13 @@ namespace Support.Tests
                 new AudioSourceCreator.AudioSourceTypePair { sourceType = AudioSourceType.Sound, groupType = AudioGroupType.Sound },
                 new AudioSourceCreator.AudioSourceTypePair { sourceType = AudioSourceType.BGM, groupType = AudioGroupType.BGM } });
             holder.SetActive(true);
-            var sound = App.audioPlayer.GetAudioSource(AudioSourceType.Sound);
-            var music = App.audioPlayer.GetAudioSource(AudioSourceType.BGM);
+            var (sound, music) = (App.audioPlayer.GetAudioSource(AudioSourceType.Sound), App.audioPlayer.GetAudioSource(AudioSourceType.BGM));
             try
             {
                 Assert.Same(holder.transform, sound.transform.parent);
                 Assert.Equal(2f, App.AudioManager.PlayOneShot(AudioTag.SoundEffectWin));
-                Assert.True(sound.isPlaying);
-                Assert.False(music.isPlaying);
-                // With its group off a sound is not played; a loop is set up but waits for the group.
+                Assert.Equal((true, false), (sound.isPlaying, music.isPlaying));
+                // With its group off a sound is not played; a loop is set up but waits for the group, and mute-all.
                 sound.Stop();
                 App.audioPlayer.SetAudioGroupOn(AudioGroupType.Sound, false);
                 App.AudioManager.PlayOneShot(AudioTag.SoundEffectWin);
@@ -325,8 +294,7 @@ namespace Support.Tests
             }
             finally
             {
-                App.audioPlayer.IsMuteAll = false;
-                DefaultAudioSettings();
+                AudioSettings();
                 UnityEngine.Object.DestroyImmediate(holder);
                 UnityEngine.Object.DestroyImmediate(database);
             }
@@ -336,7 +304,7 @@ namespace Support.Tests
 
         static CameraManager _cameras;
 
-        /// <summary>The global scene's camera rig: the main camera with its brain, and the presets' virtual cameras, idle at priority 0.</summary>
+        /// <summary>The global scene's camera rig: the main camera with its brain, and the presets' cameras idle at priority 0.</summary>
         static CameraManager Cameras()
         {
             if (_cameras != null) return _cameras;
@@ -344,10 +312,8 @@ namespace Support.Tests
             start.Start(); start.Join();
             var rig = new GameObject("CameraManager");
             rig.SetActive(false);
-            var mainCam = new GameObject("MainCamera");
+            var mainCam = new GameObject("MainCamera", typeof(Camera), typeof(CinemachineBrain));
             mainCam.transform.SetParent(rig.transform, false);
-            mainCam.AddComponent<Camera>();
-            mainCam.AddComponent<CinemachineBrain>();
             var presets = new GameObject("CameraPresets").AddComponent<CameraPresets>();
             presets.transform.SetParent(rig.transform, false);
             Set(presets, "cams", new[] { CameraPresetHelper.Home3D, CameraPresetHelper.Transfer, CameraPresetHelper.RoomAvatarSlope(1) }.Select(preset =>
@@ -376,38 +342,50 @@ namespace Support.Tests
         public void TheCameraASceneAsksForIsTheOneTheBrainShowsUntilItIsReleased()
         {
             var cm = Cameras();
+            var (home, transfer, slope) = (CameraPresetHelper.Home3D, CameraPresetHelper.Transfer, CameraPresetHelper.RoomAvatarSlope(1));
             var statuses = new List<CameraPreset>();
-            object Link(string edn) => Clj.Read(edn);
             using (App.Topics.Subscribe<CameraStatus>(s => statuses.Add(s.Preset)))
             {
                 // The camera hyperlink (LegacySSEAndHyperlinkContext): the preset and, for a seat's shot, its view index.
-                CameraManager.UpdateCamera(Link("{:camera-preset :Home3D}"));
+                CameraManager.UpdateCamera(Clj.Read("{:camera-preset :Home3D}"));
                 Assert.Equal("CM Home3D-0", Shown());
-                CameraManager.UpdateCamera(Link("{:camera-preset :RoomAvatarSlope :view-idx 1 :camera-action :open}"));
-                Assert.Equal("CM " + CameraPresetHelper.RoomAvatarSlope(1), Shown());
-                Assert.Equal(CameraPresetHelper.RoomAvatarSlope(1), cm.CurrentCameraPreset);
+                CameraManager.UpdateCamera(Clj.Read("{:camera-preset :RoomAvatarSlope :view-idx 1 :camera-action :open}"));
+                Assert.Equal("CM " + slope, Shown());
+                Assert.Equal(slope, cm.CurrentCameraPreset);
                 // Asking again for the camera shown changes nothing.
-                Assert.False(cm.Require(cm.CameraIdHub.GetCamera(CameraPresetHelper.RoomAvatarSlope(1))));
+                Assert.False(cm.Require(cm.CameraIdHub.GetCamera(slope)));
                 // The global scene's inserted look goes on top and its reset gives the screen back.
                 var insert = new InsertCamLookCtrler().Init();
-                insert.PushCam(CameraPresetHelper.Transfer);
+                insert.PushCam(transfer);
                 Assert.Equal("CM Transfer-0", Shown());
                 insert.ResetCam();
                 insert.ResetCam();
-                Assert.Equal("CM " + CameraPresetHelper.RoomAvatarSlope(1), Shown());
-                // Closing the seat's shot returns to the one asked for before it.
-                CameraManager.UpdateCamera(Link("{:camera-preset :RoomAvatarSlope :view-idx 1 :camera-action :close}"));
+                Assert.Equal("CM " + slope, Shown());
+                // Closing the seat's shot returns to the one asked for before it; a shot with a duration closes itself.
+                CameraManager.UpdateCamera(Clj.Read("{:camera-preset :RoomAvatarSlope :view-idx 1 :camera-action :close}"));
                 Assert.Equal("CM Home3D-0", Shown());
-                // A shot with a duration closes itself.
-                CameraManager.UpdateCamera(Link("{:camera-preset :Transfer :duration 30}"));
+                CameraManager.UpdateCamera(Clj.Read("{:camera-preset :Transfer :duration 30}"));
                 Assert.Equal("CM Transfer-0", Shown());
-                for (var i = 0; i < 100 && statuses.Last() != CameraPresetHelper.Home3D; i++) { Thread.Sleep(5); Engine.Step(); }
+                for (var i = 0; i < 100 && statuses.Last() != home; i++) { Thread.Sleep(5); Engine.Step(); }
                 Assert.Equal("CM Home3D-0", Shown());
             }
-            Assert.Equal(new[] { CameraPresetHelper.Home3D, CameraPresetHelper.RoomAvatarSlope(1), CameraPresetHelper.Transfer,
-                CameraPresetHelper.RoomAvatarSlope(1), CameraPresetHelper.Home3D, CameraPresetHelper.Transfer, CameraPresetHelper.Home3D }, statuses);
+            Assert.Equal(new[] { home, slope, transfer, slope, home, transfer, home }, statuses);
             // A preset the scene has no camera for is refused.
             Assert.ThrowsAny<Exception>(() => cm.CameraIdHub.GetCamera(CameraPresetHelper.MatchBoardCloseup));
+        }
+
+        [Fact]
+        public void ThePropsOfTheSceneTheUserIsInComeFirstThenByTheirTypesLevelByLevel()
+        {
+            PropType T(string name, int level, int sortIdx) => new PropType { typeName = name, typeLevel = level, sortIdx = sortIdx };
+            Property P(string id, params PropType[] types) => new Property { propId = id, types = types.Length == 0 ? null : types };
+            // As the package and the store sort: a type matched to the user's scene puts its props on top; then each
+            // level in turn: a type before none, a higher sort index first, then by name.
+            var sorter = new PropTypesSorter(t => t?.typeName == "here");
+            var props = new List<Property> { P("none"), P("card", T("card", 0, 1)), P("card+", T("card", 0, 5)), P("bg", T("bg", 0, 1)),
+                P("here", T("avatar", 0, 1), T("here", 1, 0)), P("card+x", T("card", 0, 5), T("x", 1, 0)) };
+            props.Sort(sorter.SortPropByTypes);
+            Assert.Equal(new[] { "here", "card+x", "card+", "bg", "card", "none" }, props.Select(p => p.propId));
         }
     }
 }
