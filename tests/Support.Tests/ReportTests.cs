@@ -370,6 +370,13 @@ namespace Support.Tests
                 Assert.Equal("CM Home3D-0", Shown());
             }
             Assert.Equal(new[] { home, slope, transfer, slope, home, transfer, home }, statuses);
+            // After very many requests the priorities are packed down to 1..n, in their order.
+            cm.CameraIdHub.GetCamera(home).Priority = int.MaxValue - 1;
+            Assert.True(cm.Require(cm.CameraIdHub.GetCamera(transfer)));
+            Assert.Equal((1, 2), (cm.CameraIdHub.GetCamera(home).Priority, cm.CameraIdHub.GetCamera(transfer).Priority));
+            Assert.Equal("CM Transfer-0", Shown());
+            cm.Dispose(cm.CameraIdHub.GetCamera(transfer));
+            Assert.Equal("CM Home3D-0", Shown());
             // A preset the scene has no camera for is refused.
             Assert.ThrowsAny<Exception>(() => cm.CameraIdHub.GetCamera(CameraPresetHelper.MatchBoardCloseup));
         }
