@@ -68,6 +68,11 @@ namespace Support.Tests
             Assert.Contains(lines, l => l.StartsWith("[GA] design Log:Critical:zone"));
             Assert.Contains(lines, l => l.StartsWith("[Backtrace] Critical zone"));
             Assert.DoesNotContain(Logged(() => App.uniReport.Log("fine", Severity.Info)), l => l.StartsWith("[Backtrace]"));
+            // The store's buy: a design event, and a resource sink for an in-game price only.
+            lines = Logged(() => Components.Prop.GAImportProp.BuyPropSeedSucc("s1", 30, SeedPriceType.Gem));
+            Assert.Contains(lines, l => l.StartsWith("[GA] design prop:store:Buy:True:s1"));
+            Assert.Contains(lines, l => l.StartsWith("[GA] resource Sink 30 gem buy-prop:s1"));
+            Assert.DoesNotContain(Logged(() => Components.Prop.GAImportProp.BuyPropSeedSucc("s1", 6, SeedPriceType.Money)), l => l.StartsWith("[GA] resource"));
 
             // After an auth the crash reports carry the username (BacktraceApp); the caller's attributes are added.
             var topics = new PubSub();
