@@ -321,7 +321,8 @@ namespace Support.Tests
             mainCam.transform.SetParent(rig.transform, false);
             var presets = new GameObject("CameraPresets").AddComponent<CameraPresets>();
             presets.transform.SetParent(rig.transform, false);
-            Set(presets, "cams", new[] { CameraPresetHelper.Home3D, CameraPresetHelper.Transfer, CameraPresetHelper.RoomAvatarSlope(1) }.Select(preset =>
+            Set(presets, "cams", new[] { CameraPresetHelper.Home3D, CameraPresetHelper.Transfer, CameraPresetHelper.RoomAvatarSlope(1),
+                CameraPresetHelper.Home3DAvatarCloseup, CameraPresetHelper.MatchBoardCloseup }.Select(preset =>
             {
                 var vcam = new GameObject("CM " + preset).AddComponent<CinemachineVirtualCamera>();
                 vcam.transform.SetParent(presets.transform, false);
@@ -354,6 +355,7 @@ namespace Support.Tests
                 // The camera hyperlink (LegacySSEAndHyperlinkContext): the preset and, for a seat's shot, its view index.
                 CameraManager.UpdateCamera(Clj.Read("{:camera-preset :Home3D}"));
                 Assert.Equal("CM Home3D-0", Shown());
+                statuses.Clear();
                 CameraManager.UpdateCamera(Clj.Read("{:camera-preset :RoomAvatarSlope :view-idx 1 :camera-action :open}"));
                 Assert.Equal("CM " + slope, Shown());
                 Assert.Equal(slope, cm.CurrentCameraPreset);
@@ -374,7 +376,7 @@ namespace Support.Tests
                 for (var i = 0; i < 100 && statuses.Last() != home; i++) { Thread.Sleep(5); Engine.Step(); }
                 Assert.Equal("CM Home3D-0", Shown());
             }
-            Assert.Equal(new[] { home, slope, transfer, slope, home, transfer, home }, statuses);
+            Assert.Equal(new[] { slope, transfer, slope, home, transfer, home }, statuses);
             // After very many requests the priorities are packed down to 1..n, in their order.
             cm.CameraIdHub.GetCamera(home).Priority = int.MaxValue - 1;
             Assert.True(cm.Require(cm.CameraIdHub.GetCamera(transfer)));
@@ -383,7 +385,33 @@ namespace Support.Tests
             cm.Dispose(cm.CameraIdHub.GetCamera(transfer));
             Assert.Equal("CM Home3D-0", Shown());
             // A preset the scene has no camera for is refused.
-            Assert.ThrowsAny<Exception>(() => cm.CameraIdHub.GetCamera(CameraPresetHelper.MatchBoardCloseup));
+            Assert.ThrowsAny<Exception>(() => cm.CameraIdHub.GetCamera(CameraPresetHelper.WingmanCloseUp(true)));
+        }
+
+        [Fact]
+        public void DoubleClickingTheHomeAvatarTogglesItsCloseupAndACloseupElsewhereHidesTheControl()
+        {
+            var cm = Cameras();
+            cm.Require(cm.CameraIdHub.GetCamera(CameraPresetHelper.Home3D));
+            // The global scene's avatar camera control, its views and the topics it follows.
+            var (views, topics, models) = (new PubSub(), new PubSub(), new List<Home3D.ThemeAvatarTouchUIView.Model>());
+            views.Subscribe<Home3D.ThemeAvatarTouchUIView.Model>(models.Add);
+            var control = new ThemeAvatarCamCtrler { parent = new QueuedModelingViewController(views) };
+            using var _ = control.SubscribeTopics(topics);
+            topics.Publish(new CameraStatus { Preset = cm.CurrentCameraPreset });
+            Assert.True(models.Last().isShow);
+            models.Last().onDoubleClick();
+            Assert.Equal("CM Home3DAvatarCloseup-0", Shown());
+            models.Last().onDoubleClick();
+            Assert.Equal("CM Home3D-0", Shown());
+            // A closeup of something else (the match board) hides the control until the camera leaves it.
+            var board = cm.CameraIdHub.GetCamera(CameraPresetHelper.MatchBoardCloseup);
+            cm.Require(board);
+            topics.Publish(new CameraStatus { Preset = cm.CurrentCameraPreset });
+            Assert.False(models.Last().isShow);
+            cm.Dispose(board);
+            topics.Publish(new CameraStatus { Preset = cm.CurrentCameraPreset });
+            Assert.True(models.Last().isShow);
         }
 
         [Fact]
