@@ -46,6 +46,16 @@ namespace Support.Tests
         static void Call(object target, string method, params object[] args) =>
             target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(target, args);
 
+        /// <summary>A component as a scene holds it: its serialized field set before it wakes.</summary>
+        static GameObject Awoken<T>(string name, string field, object value) where T : Component
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            Set(go.AddComponent<T>(), field, value);
+            go.SetActive(true);
+            return go;
+        }
+
         static List<string> Logged(Action act)
         {
             var lines = new List<string>();
@@ -96,7 +106,6 @@ namespace Support.Tests
             readonly HttpListener _listener = new();
             public readonly List<(string path, string type, string body)> Posts = new();
             public readonly string Root;
-
             public Backend()
             {
                 var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
@@ -107,7 +116,6 @@ namespace Support.Tests
                 _listener.Start();
                 new Thread(() => { try { while (true) Answer(_listener.GetContext()); } catch (Exception) { } }) { IsBackground = true }.Start();
             }
-
             void Answer(HttpListenerContext c)
             {
                 var body = new StreamReader(c.Request.InputStream).ReadToEnd();
@@ -115,7 +123,6 @@ namespace Support.Tests
                 c.Response.StatusCode = int.Parse(c.Request.Url.AbsolutePath.Trim('/'));
                 c.Response.Close();
             }
-
             public string[] Paths() { lock (Posts) return Posts.Select(p => p.path).ToArray(); }
             public void Dispose() => _listener.Close();
         }
@@ -134,17 +141,13 @@ namespace Support.Tests
             Assert.All(backend.Posts, p => Assert.Equal(("text/plain", "a:1|c"), (p.type, p.body)));
             Assert.Contains(lines, l => l.StartsWith("[GA] design Reporter:SendFailed:500 = 0"));
             // A client error means the backend got it: no other backend is tried, nor is it retried.
-            backend.Posts.Clear();
             Assert.Equal(SendResult.Cancelled, Send(new FailoverSender(Http(404), Http(204))));
-            Assert.Equal(new[] { "/404" }, backend.Paths());
+            Assert.Equal(new[] { "/500", "/204", "/404" }, backend.Paths());
             // All failing gives the last one's answer (retried later); none, or shut down, gives up.
-            Assert.Equal(SendResult.RetryableFailure, Send(new FailoverSender(Http(503), Http(502))));
-            Assert.Equal(SendResult.Cancelled, Send(new FailoverSender()));
+            Assert.Equal((SendResult.RetryableFailure, SendResult.Cancelled), (Send(new FailoverSender(Http(503), Http(502))), Send(new FailoverSender())));
             var shut = new FailoverSender(Http(204));
             shut.Shutdown();
-            backend.Posts.Clear();
-            Assert.Equal(SendResult.Cancelled, Send(shut));
-            Assert.Empty(backend.Paths());
+            Assert.Equal((SendResult.Cancelled, 5), (Send(shut), backend.Paths().Length));
         }
 
         [Fact]
@@ -176,7 +179,6 @@ namespace Support.Tests
                 provider.Refresh(null);
                 Assert.Single(changes);
                 Assert.Equal(JsonUtility.ToJson(config), JsonUtility.ToJson(new TelemetryConfigProvider().Init().Current));
-
                 // ConnTelemetryTracker's count reaches the metrics backend with its name and labels; logs go nowhere.
                 grafana.Increment("conn_message_recv_count", new[] { ("conn", "ws") }.With(("host", "h1")));
                 grafana.Log(UnityTelemetry.Log.LogLevel.Warning, "slow", new[] { ("module", "network-diagnose") });
@@ -186,10 +188,7 @@ namespace Support.Tests
                 Assert.All(new[] { "conn_message_recv_count:1|c", "conn:ws", "host:h1" }, part => Assert.Contains(part, Sent().body));
                 Assert.DoesNotContain("/200", backend.Paths());
             }
-            finally
-            {
-                File.Delete(cache);
-            }
+            finally { File.Delete(cache); }
         }
 
         static readonly UnityEngine.Audio.AudioMixer Mixer = new() { name = "RootAudioMixer" };
@@ -265,17 +264,11 @@ namespace Support.Tests
             var config = ScriptableObject.CreateInstance<AudioDatabaseClipsConfig>();
             config.audioItems.Add(new AudioItem { tags = new[] { "default", "sound-effect-win" }, audioClip = new AssetReference("audio/win"), length = 2 });
             config.audioItems.Add(new AudioItem { tags = new[] { "default", "bgm" }, audioClip = new AssetReference("audio/bgm"), length = 60 });
-            var database = new GameObject("AudioDatabase");
-            database.SetActive(false);
-            Set(database.AddComponent<AudioDatabase>(), "config", config);
-            database.SetActive(true);
+            var database = Awoken<AudioDatabase>("AudioDatabase", "config", config);
             // A scene's sources, one per type, each on its group.
-            var holder = new GameObject("Audio");
-            holder.SetActive(false);
-            Set(holder.AddComponent<AudioSourceCreator>(), "audioSourceTypes", new[] {
+            var holder = Awoken<AudioSourceCreator>("Audio", "audioSourceTypes", new[] {
                 new AudioSourceCreator.AudioSourceTypePair { sourceType = AudioSourceType.Sound, groupType = AudioGroupType.Sound },
                 new AudioSourceCreator.AudioSourceTypePair { sourceType = AudioSourceType.BGM, groupType = AudioGroupType.BGM } });
-            holder.SetActive(true);
             var (sound, music) = (App.audioPlayer.GetAudioSource(AudioSourceType.Sound), App.audioPlayer.GetAudioSource(AudioSourceType.BGM));
             try
             {
@@ -290,12 +283,9 @@ namespace Support.Tests
                 App.audioPlayer.SetAudioGroupOn(AudioGroupType.BGM, false);
                 App.AudioManager.PlayLoop(AudioTag.Bgm);
                 Assert.Equal((bgm, true, false), (music.clip, music.loop, music.isPlaying));
-                App.audioPlayer.SetAudioGroupOn(AudioGroupType.BGM, true);
-                Assert.True(music.isPlaying);
-                App.audioPlayer.IsMuteAll = true;
-                Assert.False(music.isPlaying);
-                App.audioPlayer.IsMuteAll = false;
-                Assert.True(music.isPlaying);
+                bool Playing(Action act) { act(); return music.isPlaying; }
+                Assert.Equal((true, false, true), (Playing(() => App.audioPlayer.SetAudioGroupOn(AudioGroupType.BGM, true)),
+                    Playing(() => App.audioPlayer.IsMuteAll = true), Playing(() => App.audioPlayer.IsMuteAll = false)));
             }
             finally
             {
