@@ -145,14 +145,16 @@ namespace UnityEngine
         List<Component> Collect(Type type, bool down, bool up, bool includeInactive)
         {
             List<Component> found = new List<Component>();
-            Gather(type, down, up, includeInactive, found);
+            Gather(type, down, up, includeInactive, found, down);
             return found;
         }
 
-        void Gather(Type type, bool down, bool up, bool includeInactive, List<Component> found)
+        /// <summary>A search down always looks at the object it is called on, active or not (as Unity's
+        /// GetComponentInChildren does); below it only active objects count unless includeInactive.</summary>
+        void Gather(Type type, bool down, bool up, bool includeInactive, List<Component> found, bool self = false)
         {
             if (destroyed) return;
-            if (includeInactive || !(down || up) || activeInHierarchy)
+            if (includeInactive || !(down || up) || activeInHierarchy || self)
             {
                 foreach (Component c in components)
                     if (!c.destroyed && type.IsInstanceOfType(c)) found.Add(c);
