@@ -61,24 +61,32 @@ namespace Support.Tests
             return go;
         }
 
-        static T Wire<T>(T owner, Transform root)
+        static bool Own(Type t) => t.Assembly.GetName().Name.StartsWith("066");
+
+        /// <summary>Fills the null serialized fields: objects and components become children of root, the own
+        /// serializable classes and components are filled in turn.</summary>
+        static T Wire<T>(T owner, Transform root, int depth = 0)
         {
-            for (var type = owner.GetType(); type != null && type.Assembly.GetName().Name.StartsWith("066"); type = type.BaseType)
+            for (var type = owner.GetType(); type != null && Own(type); type = type.BaseType)
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.GetValue(owner) is UnityEngine.Object o && o != null) continue;
+                    var t = f.FieldType;
+                    if (t.IsClass && t.IsSerializable && Own(t) && !typeof(Delegate).IsAssignableFrom(t) && !typeof(UnityEngine.Object).IsAssignableFrom(t)
+                        && t.GetConstructor(Type.EmptyTypes) != null && depth < 2)
+                    {
+                        f.SetValue(owner, Wire(f.GetValue(owner) ?? Activator.CreateInstance(t), root, depth + 1));
+                        continue;
+                    }
+                    if (f.GetValue(owner) is UnityEngine.Object o && o != null || t != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract)) continue;
                     var child = new GameObject(f.Name);
                     child.transform.SetParent(root, false);
                     child.AddComponent(typeof(RectTransform));
-                    if (f.FieldType == typeof(GameObject)) f.SetValue(owner, child);
-                    else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
-                    {
-                        var c = child.AddComponent(f.FieldType);
-                        if (c is Button) child.AddComponent<Text>();
-                        if (c is InputField input) input.image = child.AddComponent<Image>();
-                        f.SetValue(owner, c);
-                    }
-                    else UnityEngine.Object.DestroyImmediate(child);
+                    if (t == typeof(GameObject)) { f.SetValue(owner, child); continue; }
+                    var c = child.AddComponent(t);
+                    if (c is Button) child.AddComponent<Text>();
+                    if (c is InputField input) input.image = child.AddComponent<Image>();
+                    if (Own(t) && depth < 2) Wire(c, child.transform, depth + 1);
+                    f.SetValue(owner, c);
                 }
             return owner;
         }
@@ -205,6 +213,38 @@ namespace Support.Tests
             foreach (var b in Live<ConfirmationBox>()) UnityEngine.Object.DestroyImmediate(b.gameObject);
         });
 
+        static object Field(object owner, string name) => owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.GetValue(owner);
+
+        [Fact]
+        public void TheLoginFormChecksTheAgreementAndBothFieldsBeforeItLogsIn()
+        {
+            var go = new GameObject("login");
+            go.SetActive(false);
+            var view = Wire(go.AddComponent<LoginView>(), go.transform);
+            var sent = new List<(string, string, string)>();
+            view.UpdateModel(new LoginView.Model { isShow = true, isPC = true, onRemberPassword = (_, _, _) => { }, userName = "", password = "", onLogin = (u, p, m) => sent.Add((u, p, m)),
+                onResetPassword = _ => { }, onClose = () => { }, onEditUserName = _ => { }, onEditPassword = () => { }, onRegister = () => { },
+                showAgreePrivacyForLogin = true, onClickPrivacy = () => { }, onClickUserAgreement = () => { } });
+            var (user, password) = ((TInputItem)Field(view, "InputUserName"), (TInputItem)Field(view, "InputPassword"));
+            var result = (Text)Field(view, "TextResult");
+
+            // The agreement first, then the user name (trimmed), then the password.
+            view.OnLoginClicked();
+            Assert.Contains(Live<MessageBox>(), b => b.TextMessage.text == "请先勾选同意用户协议和隐私政策");
+            ((Toggle)Field(Field(view, "loginAgreement"), "toggle")).isOn = true;
+            user.Text = "   ";
+            view.OnLoginClicked();
+            Assert.Equal(GameMsgBase.csRegEmptyUser, result.text);
+            user.Text = " Ann ";
+            view.OnLoginClicked();
+            Assert.Equal(GameMsgBase.csRegEmptyPassword, result.text);
+            Assert.Empty(sent);
+            password.Text = "abc123";
+            view.OnLoginClicked();
+            Assert.Equal(("Ann", "abc123", ""), Assert.Single(sent));
+            UnityEngine.Object.DestroyImmediate(go);
+        }
+
         [Fact]
         public void ThePasswordRuleAndTheRegisterRequestBuilt()
         {
@@ -218,6 +258,17 @@ namespace Support.Tests
             RegisterInfoVerify.Instance.VerifyUserName("   ", (s, m) => said.Add((s, m)));
             RegisterInfoVerify.Instance.VerifyPassword("abc", (s, m) => said.Add((s, m)));
             Assert.Equal(new[] { (DoStatus.Fail, GameMsgBase.csRegEmptyUser), (DoStatus.Fail, GameMsgBase.csRegInvalidPassword) }, said);
+
+            // The password and its confirmation must match; a mismatch says so only once both are typed.
+            var item = Wire(new TPasswordItem(), new GameObject("password").transform);
+            item.Init(null);
+            item.OnConfirmSubmitEvent("abc124");
+            Assert.Equal((false, ""), (item.IsValid, item.TextHint.Hint.text));
+            item.InputFieldItem.text = "abc123";
+            item.OnConfirmSubmitEvent("abc124");
+            Assert.Equal((false, GameMsgBase.csRegNotMatchPasswords), (item.IsValid, item.TextHint.Hint.text));
+            item.OnConfirmSubmitEvent(" abc123 ");
+            Assert.True(item.IsValid);
 
             // The register request as RegisterComm posts it (to a local listener that hangs up: no answer).
             var listener = new TcpListener(IPAddress.Loopback, 0);
