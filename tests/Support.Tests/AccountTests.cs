@@ -40,7 +40,7 @@ namespace Support.Tests
             AppCoreTests.RegisterGameConfig();
             // The product's delivery config lists the login types the form offers.
             var delivery = GameConfig.Instance().App.AppDeliveryConfig;
-            delivery.ValidLoginTypes ??= new[] { LoginType.Official, LoginType.Phone };
+            delivery.ValidLoginTypes ??= new[] { LoginType.Official, LoginType.Phone, LoginType.WeChat };
             // The data center reads the config when it is made; a test run may have made it before the config was there.
             typeof(GlobalDataCenter).GetField("<gameConfig>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic)!
                 .SetValue(App.database, GameConfig.Instance());
@@ -359,26 +359,36 @@ namespace Support.Tests
         }
 
         [Fact]
-        public void APhoneSignUpWaitsForTheSmsFormAndItsCancelReturnsToTheLoginForm()
+        public void AThirdPartySignUpStopsAtTheSignInAndReturnsToTheLoginForm()
         {
             using var home = new Home();
             var sms = new List<PhoneNumberAndSmsVerifyCodeView.Model>();
             using var sub = App.viewModelPubsub.Subscribe<PhoneNumberAndSmsVerifyCodeView.Model>(sms.Add);
             home.Login.ShowLogin();
             var form = home.Last<LoginView.Model>();
-            Assert.NotNull(form.onRegister);
-            var shown = home.Models.Count;
 
-            // The phone sign-up asks for the phone and the SMS code before any account request.
+            // The phone sign-up asks for the phone and the SMS code before any account request; cancelling returns.
             form.onRegisterWithPhone();
             Assert.False(home.Last<LoginView.Model>().isShow);
-            var ask = Assert.Single(sms);
-            Assert.True(ask.IsShow);
-            ask.OnCancel();
+            Assert.True(Assert.Single(sms).IsShow);
+            sms[0].OnCancel();
             Until(() => home.Last<LoginView.Model>().isShow);
             Assert.True(home.Last<LoginView.Model>().isShow);
-            Assert.True(home.Models.Count > shown);
+
+            // WeChat on PC asks the OAuth service for its QR page; the service does not answer, so no account is
+            // made: the failure is shown and its OK brings the login form back.
+            form.onRegisterWithWechat();
+            Until(() => Live<ConfirmationBox>().Any());
+            var box = Assert.Single(Live<ConfirmationBox>());
+            Assert.Contains("room.example", box.TextMessage.text);
+            Until(() => !Live<Waiting>().Any());
             Assert.Empty(Live<Waiting>());
+            var before = home.Models.Count;
+            box.BtnOK.onClick.Invoke();
+            Until(() => home.Models.Count > before);
+            Assert.True(home.Last<LoginView.Model>().isShow);
+            Assert.Null(App.database.CurrentUsername);
+            foreach (var b in Live<ConfirmationBox>()) UnityEngine.Object.DestroyImmediate(b.gameObject);
         }
     }
 }
