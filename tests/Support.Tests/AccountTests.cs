@@ -6,21 +6,22 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Common;
 using Components;
 using Components.DataCenter;
-using Components.Enter;
 using Components.Login;
 using Components.PhoneNumber;
 using Components.Register;
-using Components.Topic;
-using UniRx;
 using Components.ResetPassword;
+using Components.Topic;
+using Components.UI;
 using GameBase;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.Protocol.API.Auth;
+using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -51,14 +52,20 @@ namespace Support.Tests
             PopupConfig.ClearInstance();
         }
 
-        /// <summary>An inactive prefab whose serialized component and object fields hold children of it.</summary>
+        /// <summary>A prefab whose serialized component and object fields hold children of it.</summary>
         static GameObject Prefab<T>(string name) where T : Component
+        {
+            var go = Built<T>(name).gameObject;
+            Resources.Register("AccountTests/" + name, go);
+            return go;
+        }
+
+        /// <summary>An inactive object with the component, its fields wired (it wakes when first shown).</summary>
+        static T Built<T>(string name) where T : Component
         {
             var go = new GameObject(name);
             go.SetActive(false);
-            Wire(go.AddComponent<T>(), go.transform);
-            Resources.Register("AccountTests/" + name, go);
-            return go;
+            return Wire(go.AddComponent<T>(), go.transform);
         }
 
         static bool Own(Type t) => t.Assembly.GetName().Name.StartsWith("066");
@@ -73,11 +80,8 @@ namespace Support.Tests
                     var t = f.FieldType;
                     if (t.IsClass && t.IsSerializable && Own(t) && !typeof(Delegate).IsAssignableFrom(t) && !typeof(UnityEngine.Object).IsAssignableFrom(t)
                         && t.GetConstructor(Type.EmptyTypes) != null && depth < 2)
-                    {
                         f.SetValue(owner, Wire(f.GetValue(owner) ?? Activator.CreateInstance(t), root, depth + 1));
-                        continue;
-                    }
-                    if (f.GetValue(owner) is UnityEngine.Object o && o != null || t != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract)) continue;
+                    else if (f.GetValue(owner) is UnityEngine.Object o && o != null || t != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract)) continue;
                     var child = new GameObject(f.Name);
                     child.transform.SetParent(root, false);
                     child.AddComponent(typeof(RectTransform));
@@ -104,9 +108,10 @@ namespace Support.Tests
         static string Md5(string password) => TLoginInfo.CalPasswordMD5(password);
 
         /// <summary>Runs frames (the app's awaits resume on the frame loop) until the condition holds.</summary>
-        static void Until(Func<bool> done)
+        static bool Until(Func<bool> done)
         {
             for (var i = 0; i < 300 && !done(); i++) { UnityEngine.Engine.Step(); Thread.Sleep(10); }
+            return done();
         }
 
         static T[] Live<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>();
@@ -129,7 +134,13 @@ namespace Support.Tests
                 Reset.loginCtrler = Login;
             }
             public T Last<T>() { lock (Models) return Models.OfType<T>().Last(); }
-            public void Dispose() { _sub.Dispose(); App.database.SetLoginInfo(default); Authing.SetValue(App.dataUpdater, default((string, Task<string>, CancellationTokenSource))); Waiting.ClearInstance(); }
+            public void Dispose()
+            {
+                _sub.Dispose();
+                App.database.SetLoginInfo(default);
+                Authing.SetValue(App.dataUpdater, default((string, Task<string>, CancellationTokenSource)));
+                Waiting.ClearInstance();
+            }
         }
 
         /// <summary>Keeps the archive file the login writes as it was.</summary>
@@ -178,14 +189,11 @@ namespace Support.Tests
 
             // The auth host refuses the password: the saved password (this MD5) is dropped and the form comes back.
             request.SetException(new AuthFailedException(ErrorReason.Unknown, 401, "密码错误"));
-            Until(() => refusals.Count > 0);
-            Assert.Single(refusals);
+            Assert.True(Until(() => refusals.Count == 1));
             Assert.Equal((null, 0, true), (set.userLoginInfos["ann"].pwdMD5, set.userLoginInfos["ann"].pwdLen, set.userLoginInfos["ann"].savePwd));
             Assert.Null(home.Login.GetLoginInfo("ann"));
-            Until(() => !Live<Waiting>().Any());
-            Assert.Empty(Live<Waiting>());
-            var box = Assert.Single(Live<ConfirmationBox>(), b => b.TextMessage.text.Contains("401"));
-            UnityEngine.Object.DestroyImmediate(box.gameObject);
+            Assert.True(Until(() => !Live<Waiting>().Any()));
+            UnityEngine.Object.DestroyImmediate(Assert.Single(Live<ConfirmationBox>(), b => b.TextMessage.text.Contains("401")).gameObject);
         });
 
         [Fact]
@@ -208,7 +216,7 @@ namespace Support.Tests
             form.onLogin("Cal", "New456", Md5("abc123"));
             Assert.Single(Live<Waiting>());
             request.SetException(new AuthFailedException(ErrorReason.Unknown, 401, "密码错误"));
-            Until(() => Live<ConfirmationBox>().Any());
+            Assert.True(Until(() => Live<ConfirmationBox>().Any()));
             Assert.Equal(Md5("abc123"), set.userLoginInfos["cal"].pwdMD5);
             foreach (var b in Live<ConfirmationBox>()) UnityEngine.Object.DestroyImmediate(b.gameObject);
         });
@@ -218,9 +226,7 @@ namespace Support.Tests
         [Fact]
         public void TheLoginFormChecksTheAgreementAndBothFieldsBeforeItLogsIn()
         {
-            var go = new GameObject("login");
-            go.SetActive(false);
-            var view = Wire(go.AddComponent<LoginView>(), go.transform);
+            var view = Built<LoginView>("login");
             var sent = new List<(string, string, string)>();
             view.UpdateModel(new LoginView.Model { isShow = true, isPC = true, onRemberPassword = (_, _, _) => { }, userName = "", password = "", onLogin = (u, p, m) => sent.Add((u, p, m)),
                 onResetPassword = _ => { }, onClose = () => { }, onEditUserName = _ => { }, onEditPassword = () => { }, onRegister = () => { },
@@ -242,18 +248,16 @@ namespace Support.Tests
             password.Text = "abc123";
             view.OnLoginClicked();
             Assert.Equal(("Ann", "abc123", ""), Assert.Single(sent));
-            UnityEngine.Object.DestroyImmediate(go);
+            UnityEngine.Object.DestroyImmediate(view.gameObject);
         }
 
         [Fact]
         public void ThePasswordRuleAndTheRegisterRequestBuilt()
         {
-            var error = "";
-            var rules = new[] { "", "abc12", "abc123", "ABC123", "abcdefghijk1", "abcdefghijkl1", "abcdef", "123456", "abc_12" }
-                .Select(p => (RegisterInfoVerify.IsPasswordValid(p, out error), error)).ToArray();
-            Assert.Equal(new[] { (false, GameMsgBase.csRegEmptyPassword), (false, GameMsgBase.csRegInvalidPassword), (true, ""), (true, ""),
-                (true, ""), (false, GameMsgBase.csRegInvalidPassword), (false, GameMsgBase.csRegInvalidPassword),
-                (false, GameMsgBase.csRegInvalidPassword), (false, GameMsgBase.csRegInvalidPassword) }, rules);
+            // 6 to 12 letters and digits, with at least one of each.
+            string Rule(string p) => RegisterInfoVerify.IsPasswordValid(p, out var e) ? "ok" : e;
+            Assert.Equal(new[] { GameMsgBase.csRegEmptyPassword, "ok", "ok", "ok" }, new[] { "", "abc123", "ABC123", "abcdefghijk1" }.Select(Rule));
+            Assert.All(new[] { "abc12", "abcdefghijkl1", "abcdef", "123456", "abc_12" }, p => Assert.Equal(GameMsgBase.csRegInvalidPassword, Rule(p)));
             var said = new List<(DoStatus, string)>();
             RegisterInfoVerify.Instance.VerifyUserName("   ", (s, m) => said.Add((s, m)));
             RegisterInfoVerify.Instance.VerifyPassword("abc", (s, m) => said.Add((s, m)));
@@ -300,23 +304,11 @@ namespace Support.Tests
         static string Receive(TcpListener listener)
         {
             using var client = listener.AcceptTcpClient();
-            var stream = client.GetStream();
-            var bytes = new List<byte>();
-            var buffer = new byte[4096];
-            while (true)
-            {
-                var text = Encoding.UTF8.GetString(bytes.ToArray());
-                var end = text.IndexOf("\r\n\r\n");
-                if (end >= 0)
-                {
-                    var length = text.Split("\r\n").Where(l => l.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
-                        .Select(l => int.Parse(l.Substring(15).Trim())).FirstOrDefault();
-                    if (Encoding.UTF8.GetByteCount(text) >= Encoding.UTF8.GetByteCount(text.Substring(0, end + 4)) + length) return text;
-                }
-                var n = stream.Read(buffer, 0, buffer.Length);
-                if (n == 0) return text;
-                bytes.AddRange(buffer.Take(n));
-            }
+            var (stream, text, buffer) = (client.GetStream(), "", new byte[65536]);
+            for (int n; !Whole(text) && (n = stream.Read(buffer, 0, buffer.Length)) > 0;) text += Encoding.UTF8.GetString(buffer, 0, n);
+            return text;
+            static bool Whole(string t) => t.IndexOf("\r\n\r\n") is var end and >= 0 && Encoding.UTF8.GetByteCount(t[(end + 4)..]) >=
+                int.Parse(Regex.Match(t, @"Content-Length: *(\d+)", RegexOptions.IgnoreCase) is { Success: true } m ? m.Groups[1].Value : "0");
         }
 
         [Fact]
@@ -325,8 +317,7 @@ namespace Support.Tests
             using var home = new Home();
             home.Reset.FindPassword("dan");
             var byPhone = home.Last<ResetPasswordByRegisterPhoneView.Model>();
-            Assert.True(byPhone.IsShow);
-            Assert.NotNull(byPhone.OnSendSms);
+            Assert.True(byPhone.IsShow && byPhone.OnSendSms != null);
 
             // Switching to the security phone closes the phone form and asks for the user named at the login form.
             byPhone.OnResetBySecurityPhoneNumber();
@@ -353,6 +344,19 @@ namespace Support.Tests
             Assert.Equal(ResetPasswordException.Type.CancelSetNewPassword, Assert.IsType<ResetPasswordException>(failed).ExceptionType);
             Assert.False(home.Last<ResetPasswordNewPassword.Model>().isShow);
 
+            // The new-password form: a mismatch, then an empty password, is refused before anything is sent.
+            var view = Built<ResetPasswordNewPassword>("new password");
+            string chosen = null;
+            view.UpdateModel(new ResetPasswordNewPassword.Model { isShow = true, UserName = "dan", OnNext = p => chosen = p, OnClose = () => { } });
+            var (typed, again) = ((InputField)Field(view, "inputNewPassword"), (InputField)Field(view, "inputConfirmPassword"));
+            string Next(string a, string b) { (typed.text, again.text) = (a, b); ((FlagView)Field(view, "btnNext")).btn.onClick.Invoke(); return ((FlagView)Field(view, "txtErrorTip")).txtInfo.text; }
+            Assert.Equal("密码不一致", Next("abc123", "abc124"));
+            Assert.Equal("密码不能为空", Next("", ""));
+            Assert.Null(chosen);
+            Next("abc123", "abc123");
+            Assert.Equal("abc123", chosen);
+            UnityEngine.Object.DestroyImmediate(view.gameObject);
+
             // A server answer with a message is a failure; only a missing message is success.
             Assert.False(Components.Parsers.Json.JsonSmartParser.Parse<ResetPasswordByPhoneResult>(@"{""msg"":""验证码错误""}").isSucc);
             Assert.True(Components.Parsers.Json.JsonSmartParser.Parse<ResetPasswordByPhoneResult>("{}").isSucc);
@@ -372,21 +376,17 @@ namespace Support.Tests
             Assert.False(home.Last<LoginView.Model>().isShow);
             Assert.True(Assert.Single(sms).IsShow);
             sms[0].OnCancel();
-            Until(() => home.Last<LoginView.Model>().isShow);
-            Assert.True(home.Last<LoginView.Model>().isShow);
+            Assert.True(Until(() => home.Last<LoginView.Model>().isShow));
 
             // WeChat on PC asks the OAuth service for its QR page; the service does not answer, so no account is
             // made: the failure is shown and its OK brings the login form back.
             form.onRegisterWithWechat();
-            Until(() => Live<ConfirmationBox>().Any());
+            Assert.True(Until(() => Live<ConfirmationBox>().Any() && !Live<Waiting>().Any()));
             var box = Assert.Single(Live<ConfirmationBox>());
             Assert.Contains("room.example", box.TextMessage.text);
-            Until(() => !Live<Waiting>().Any());
-            Assert.Empty(Live<Waiting>());
             var before = home.Models.Count;
             box.BtnOK.onClick.Invoke();
-            Until(() => home.Models.Count > before);
-            Assert.True(home.Last<LoginView.Model>().isShow);
+            Assert.True(Until(() => home.Models.Count > before && home.Last<LoginView.Model>().isShow));
             Assert.Null(App.database.CurrentUsername);
             foreach (var b in Live<ConfirmationBox>()) UnityEngine.Object.DestroyImmediate(b.gameObject);
         }
