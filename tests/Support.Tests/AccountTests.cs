@@ -81,7 +81,8 @@ namespace Support.Tests
                     if (t.IsClass && t.IsSerializable && Own(t) && !typeof(Delegate).IsAssignableFrom(t) && !typeof(UnityEngine.Object).IsAssignableFrom(t)
                         && t.GetConstructor(Type.EmptyTypes) != null && depth < 2)
                         f.SetValue(owner, Wire(f.GetValue(owner) ?? Activator.CreateInstance(t), root, depth + 1));
-                    else if (f.GetValue(owner) is UnityEngine.Object o && o != null || t != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract)) continue;
+                    if (f.GetValue(owner) is { } v && (v is not UnityEngine.Object || (UnityEngine.Object)v != null)
+                        || t != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract)) continue;
                     var child = new GameObject(f.Name);
                     child.transform.SetParent(root, false);
                     child.AddComponent(typeof(RectTransform));
