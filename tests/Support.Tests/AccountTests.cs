@@ -126,6 +126,7 @@ namespace Support.Tests
             readonly IDisposable _sub;
             public Home()
             {
+                foreach (var box in Live<ConfirmationBox>()) UnityEngine.Object.DestroyImmediate(box.gameObject);
                 var views = new PubSub();
                 var parent = new QueuedModelingViewController(views);
                 parent.ViewLoadFinish();
