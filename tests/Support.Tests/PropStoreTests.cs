@@ -212,17 +212,10 @@ namespace Support.Tests
         [Fact]
         public async Task BuyingWithMoneyGrantsNothingUnlessThePaymentIsPaid()
         {
-            // The product's popups the purchase shows: its waiting indicator and its message box.
-            var waiting = new GameObject(PopupConfig.WaitingPrefab);
-            var w = waiting.AddComponent<Waiting>();
-            (w.TextMessage, w.TextBack) = (waiting.AddComponent<Text>(), waiting.AddComponent<Image>());
-            var box = new GameObject(PopupConfig.MessageBoxPrefab);
-            box.AddComponent<MessageBox>().TextMessage = box.AddComponent<Text>();
-            var popups = ScriptableObject.CreateInstance<PopupConfig>();
-            popups.PopupPrefabList = new[] { waiting, box };
-            Resources.Register("GlobalPopup", popups);
-            PopupConfig.ClearInstance();
-            MessageBox[] Shown() => UnityEngine.Object.FindObjectsOfType<MessageBox>().Where(m => m.gameObject != box).ToArray();
+            // The product's popups the purchase shows (its waiting indicator and its message box): one config for
+            // every test, registered by AccountTests.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AccountTests).TypeHandle);
+            MessageBox[] Shown() => UnityEngine.Object.FindObjectsOfType<MessageBox>();
             string[] Messages() => Shown().Select(m => m.TextMessage.text).ToArray();
 
             var billing = new Billing();
@@ -266,6 +259,7 @@ namespace Support.Tests
             {
                 di.SetValue(null, saved);
                 foreach (var m in Shown()) UnityEngine.Object.DestroyImmediate(m.gameObject);
+                Waiting.ClearInstance();
             }
         }
 
