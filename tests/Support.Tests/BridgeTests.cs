@@ -5,6 +5,7 @@ using System.Reflection;
 using AppIntegrated;
 using clojure.lang;
 using Components;
+using Components.DataCenter;
 using Nornerio.Bamboo.UniReport;
 using Nornerio.ClojureTool;
 using UnityEngine;
@@ -90,6 +91,26 @@ namespace Support.Tests
             var synced = Assert.Single(events);
             Assert.Equal(K("hyperlink-synced"), RT.get(synced, K("event-id")));
             Assert.Same(raw, RT.get(synced, K("raw-event")));
+        }
+
+        [Fact]
+        public void ALegacyDbLinkSetsTheGameStatusItNames()
+        {
+            var context = LegacySSEAndHyperlinkContext.BuildContext();
+            var before = App.database.CurrentGameStatus;
+            App.database.SetLoginInfo(default);
+            try
+            {
+                foreach (var (name, status) in new[] { ("playing", GameStatus.PlayingGame), ("balance", GameStatus.ShowBalance), ("idle", GameStatus.Idle) })
+                {
+                    Effect(context, K("open-legacy-hyperlink"), Edn("{:hyperlink/type :hyperlink.type/legacy-db :db-key :current-game-status :db-value :" + name + "}"));
+                    Assert.Equal(status, App.database.CurrentGameStatus);
+                }
+                // Another db key leaves the status as it is.
+                Effect(context, K("open-legacy-hyperlink"), Edn("{:hyperlink/type :hyperlink.type/legacy-db :db-key :other :db-value :playing}"));
+                Assert.Equal(GameStatus.Idle, App.database.CurrentGameStatus);
+            }
+            finally { App.database.CurrentGameStatus = before; }
         }
 
         [Fact]
