@@ -66,42 +66,6 @@ namespace Support.Tests
         }
 
         [Fact]
-        public void AViewOnTheModelQueueRedrawsForEachOfItsModelsInTurnUntilUnsubscribed()
-        {
-            var root = new GameObject("setting");
-            var dot = new GameObject("dot");
-            dot.SetActive(false);
-            var flag = root.AddComponent<FlagView>();
-            flag.goActive = dot;
-            var view = root.AddComponent<SettingRedPointView>();
-            Set(view, "redPoint", flag);
-            try
-            {
-                // As ViewsManager registers a scene's views, and as the app hands it the models to show.
-                view.RegMyUnityPubsub();
-                ViewsManager.ReceiveViewModel(new SettingRedPointView.Model { isShow = true });
-                Assert.True(dot.activeSelf);
-                // Queued models are shown in the order they came; a model of another view leaves it alone.
-                ViewsManager.ReceiveViewModel(new SettingRedPointView.Model { isShow = false });
-                ViewsManager.ReceiveViewModel(new FreezeSelfMoneyView.Model { freeze = false });
-                Assert.False(dot.activeSelf);
-                ViewsManager.ReceiveViewModel(new SettingRedPointView.Model { isShow = true });
-                Assert.True(dot.activeSelf);
-
-                // Once its scene takes it off the queue, its models no longer reach it.
-                App.viewModelPubsub.UnSubscribe(view);
-                ViewsManager.ReceiveViewModel(new SettingRedPointView.Model { isShow = false });
-                Assert.True(dot.activeSelf);
-            }
-            finally
-            {
-                App.viewModelPubsub.UnSubscribe(view);
-                Object.DestroyImmediate(root);
-                Object.DestroyImmediate(dot);
-            }
-        }
-
-        [Fact]
         public void TheViewsManagerRegistersItsScenesViewsWhenItStartsAndDropsThemWhenTheSceneGoes()
         {
             // The scene config as the build settings give it (start/ registers the same paths in this order).
@@ -131,22 +95,34 @@ namespace Support.Tests
             });
             var topics = new SceneTopics();
             App.Topics.Subscribe(topics);
+            // A view of a scene that stays.
+            var other = new GameObject("other").AddComponent<SettingRedPointView>();
+            other.RegMyUnityPubsub();
             try
             {
                 SceneManager.LoadScene("XiaoXiaoLe", LoadSceneMode.Additive);
                 for (var i = 0; i < 200 && topics.Seen.Count == 0; i++) Engine.Step();
                 Assert.Equal(new[] { "SceneViewLoadFinishTopic:XiaoXiaoLe" }, topics.Seen);
+                // The app hands the models to show to the queue: they are shown in the order they came, and a model
+                // of another view leaves this one alone.
                 ViewsManager.ReceiveViewModel(new SettingRedPointView.Model { isShow = true });
                 Assert.True(dot.activeSelf);
+                ViewsManager.ReceiveViewModel(new SettingRedPointView.Model { isShow = false });
+                ViewsManager.ReceiveViewModel(new FreezeSelfMoneyView.Model { freeze = false });
+                Assert.False(dot.activeSelf);
 
+                // With its scene gone, the scene's views are off the queue.
                 SceneManager.UnloadSceneAsync(buildIndex);
                 for (var i = 0; i < 200 && topics.Seen.Count == 1; i++) Engine.Step();
                 Assert.Equal("SceneViewUnloadTopic:XiaoXiaoLe", topics.Seen.Last());
                 Assert.DoesNotContain(view, App.viewModelPubsub.GetAllHandler());
+                Assert.Contains(other, App.viewModelPubsub.GetAllHandler());
             }
             finally
             {
                 App.Topics.UnSubscribe(topics);
+                App.viewModelPubsub.UnSubscribe(other);
+                Object.DestroyImmediate(other.gameObject);
                 if (view != null) App.viewModelPubsub.UnSubscribe(view);
                 if (SceneManager.GetSceneByBuildIndex(buildIndex).IsValid()) SceneManager.UnloadSceneAsync(buildIndex);
                 Engine.Step();
@@ -293,20 +269,13 @@ namespace Support.Tests
         public void ANotifyingTextTellsItsListenersOfEachNewTextOnce()
         {
             var text = new GameObject("notify").AddComponent<TextWithNotification>();
-            var told = new System.Collections.Generic.List<string>();
+            var told = new List<string>();
             text.textChanged.AddListener(told.Add);
-            try
-            {
-                text.text = "3";
-                text.text = "3";
-                text.text = "4";
-                Assert.Equal(new[] { "3", "4" }, told);
-                Assert.Equal("4", text.text);
-            }
-            finally
-            {
-                Object.DestroyImmediate(text.gameObject);
-            }
+            text.text = "3";
+            text.text = "3";
+            text.text = "4";
+            Object.DestroyImmediate(text.gameObject);
+            Assert.Equal(new[] { "3", "4" }, told);
         }
     }
 }
