@@ -30,7 +30,7 @@ namespace Components.Extend
         public static T CheckedInstantiate<T>(this T original, Transform parent, bool worldPositionStays = false, bool throwException = true)
             where T : Object
         {
-            return (T)CheckedInstantiate(original, parent, worldPositionStays, throwException);
+            return (T)CheckedInstantiate((Object)original, parent, worldPositionStays, throwException);
         }
         
         /// <summary>
@@ -53,7 +53,7 @@ namespace Components.Extend
             bool throwException = true)
             where T : Object
         {
-            return (T)CheckedInstantiate(original, position, rotation, parent, throwException);
+            return (T)CheckedInstantiate((Object)original, position, rotation, parent, throwException);
         }
         
     }
