@@ -25,7 +25,7 @@ namespace Support.Tests
     /// <summary>
     /// The home's and the player panel's honours: the titles the server sends in the user's items, kept while valid,
     /// shown one entry per priority with the highest title and a count badge, and a title's detail pop-up; the
-    /// emotion atmosphere a server link sets (its effect and music).
+    /// emotion atmosphere a server link sets (its effect); the home's show/hide and top bar models.
     /// </summary>
     [Collection("Unity engine")]
     public class HomeTests
@@ -195,6 +195,32 @@ namespace Support.Tests
             await opener.OpenAsync((EmotionAtmosphereHyperlink)Link("flower-leaf-slow"));
             Engine.Step();
             Assert.Empty(Effects());
+        }
+
+        [Fact]
+        public async Task TheHomesModelsShowItsGroupsAndTopBarEntriesAndLeaveUnsetFlagsAlone()
+        {
+            // The groups Home3DShowHideView switches when the home pushes inHome3D, and the top bar's customer service entry.
+            var home = new GameObject("home");
+            var (shown, hidden) = (Child(home, "home-only"), Child(home, "room-only"));
+            var showHide = home.AddComponent<Home3D.Home3DShowHideView>();
+            Set(showHide, "showGroup", new[] { shown });
+            Set(showHide, "hideGroup", new[] { hidden });
+            var topBar = Child(home, "topbar").AddComponent<Home2.TopBar>();
+            var service = Flag(topBar.gameObject, "service");
+            Set(topBar, "customerService", service);
+            var views = new PubSub();
+            views.Subscribe(showHide);
+            views.Subscribe(topBar);
+
+            await views.Publish(new Home3D.Home3DShowHideView.Model { inHome3D = true });
+            await views.Publish(new Home2.TopBar.Model { ShowCustomerService = false });
+            Assert.Equal((true, false, true, false), (shown.activeSelf, hidden.activeSelf, topBar.gameObject.activeSelf, service.gameObject.activeSelf));
+            await views.Publish(new Home3D.Home3DShowHideView.Model { inHome3D = false });
+            // Hiding the bar leaves the entry's flag as it was; showing the entry leaves the bar hidden.
+            await views.Publish(new Home2.TopBar.Model { IsShow = false });
+            await views.Publish(new Home2.TopBar.Model { ShowCustomerService = true });
+            Assert.Equal((false, true, false, true), (shown.activeSelf, hidden.activeSelf, topBar.gameObject.activeSelf, service.gameObject.activeSelf));
         }
     }
 }
