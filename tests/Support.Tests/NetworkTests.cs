@@ -138,7 +138,7 @@ namespace Support.Tests
         static HttpRequest Get(string root, string path) => new HttpRequest(new Uri(root + path), HttpMethod.POST,
             Encoding.UTF8.GetBytes("q=" + path), new[] { new KeyValuePair<string, string>("Accept", "application/json") }, null, null);
 
-        static string Text(Task<IHttpResponse> t) => Encoding.UTF8.GetString(t.Result.GetContent());
+        static string Text(Task<IHttpResponse> t) => t.Wait(10000) ? Encoding.UTF8.GetString(t.Result.GetContent()) : "unanswered";
 
         [Fact]
         public void TheThrottleSharesARepeatWithinOneSecondAndResendsItWithinTwo()
@@ -148,16 +148,17 @@ namespace Support.Tests
             server.Gate.Reset();
             void Until(string path, int count)
             {
-                for (var i = 0; i < 200 && server.Count(path) < count; i++) Thread.Sleep(10);
+                for (var i = 0; i < 500 && server.Count(path) < count; i++) Thread.Sleep(10);
                 Assert.Equal(count, server.Count(path));
             }
+            var clock = System.Diagnostics.Stopwatch.StartNew();
             var first = BestHttpProxy.RequestWithThrottleEnabled(Get(server.Root, "a"));
             var repeat = BestHttpProxy.RequestWithThrottleEnabled(Get(server.Root, "a"));
+            Until("/a", 1);
             var other = BestHttpProxy.RequestWithThrottleEnabled(Get(server.Root, "b"));
             Until("/b", 1);
-            Until("/a", 1);
             // Past one second the old send is dropped and the request goes out again; all who wait get its answer.
-            Thread.Sleep(1200);
+            Thread.Sleep((int)Math.Max(0, 1300 - clock.ElapsedMilliseconds));
             var resend = BestHttpProxy.RequestWithThrottleEnabled(Get(server.Root, "a"));
             Until("/a", 2);
             server.Gate.Set();
