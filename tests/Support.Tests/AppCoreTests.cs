@@ -21,6 +21,7 @@ using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.User;
 using UnityEngine;
 using Xunit;
+using static Support.Tests.UnityTestHost;
 
 namespace Support.Tests
 {
@@ -54,12 +55,8 @@ namespace Support.Tests
             App.Topics.Subscribe<UserPropInfoUpdatedTopic>(t => { lock (Published) Published.Add(t); });
             App.Topics.Subscribe<TaskProgressUpdateTopic>(t => { lock (Published) Published.Add(t); });
             App.Topics.Subscribe<UpdateVersionTopic>(t => { lock (Published) Published.Add(t); });
-            var start = new System.Threading.Thread(UnityEngine.Engine.Start);
-            start.Start(); start.Join();
+            UnityTestHost.StartEngine();
         }
-
-        static void Set(object target, string field, object value) =>
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
 
         /// <summary>The product config asset: the main product on the official Windows channel, with one game.</summary>
         internal static void RegisterGameConfig()

@@ -24,6 +24,7 @@ using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.User;
 using UnityEngine;
 using Xunit;
+using static Support.Tests.UnityTestHost;
 
 namespace Support.Tests
 {
@@ -45,9 +46,6 @@ namespace Support.Tests
                 ("hair_2", "mat1"), ("hair_4", "mat3"), ("pants_1", "mat7"), ("body_0", "head0_1"), ("body_0", "head3_4"));
             Dress(AvatarCharacter.maleGeneric, ("head_7", "mat2"), ("cloth_6", "mat1"), ("hair_5", "mat0"), ("pants_2", "mat1"));
         }
-
-        static void Set(object target, string field, object value) =>
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
 
         /// <summary>A part's prefab: its mesh, skinned to the skeleton's root.</summary>
         static GameObject Asset(string path, string name, int vertices)

@@ -38,8 +38,7 @@ namespace Support.Tests
         static ComponentsLibTests()
         {
             // The frame loop's thread holds the main-thread context that the async helpers post to.
-            var start = new Thread(Engine.Start);
-            start.Start(); start.Join();
+            UnityTestHost.StartEngine();
         }
 
         static void Set(object target, params (string Field, object Value)[] fields)

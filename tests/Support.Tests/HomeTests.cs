@@ -19,6 +19,7 @@ using Nornerio.CoreData.StoredItem;
 using Nornerio.CoreData.User;
 using UnityEngine;
 using Xunit;
+using static Support.Tests.UnityTestHost;
 
 namespace Support.Tests
 {
@@ -35,9 +36,6 @@ namespace Support.Tests
             AppCoreTests.RegisterGameConfig();
             Clj.Boot(Clj.Mode._JIT);
         }
-
-        static void Set(object target, string field, object value) =>
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
 
         static GameObject Child(GameObject root, string name)
         {

@@ -48,8 +48,7 @@ namespace Support.Tests
             ExtendProp.System(DbFile, logHandler: new LocalPropLogHandler());
             App.Topics.Subscribe(new Recorder());
             // The frame loop that LocalPropHttpProxy answers on, started off the test threads.
-            var start = new System.Threading.Thread(UnityEngine.Engine.Start);
-            start.Start(); start.Join();
+            UnityTestHost.StartEngine();
         }
 
         class Recorder : ISubscriber

@@ -18,6 +18,7 @@ using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Support.Tests.UnityTestHost;
 
 namespace Support.Tests
 {
@@ -38,13 +39,8 @@ namespace Support.Tests
             // The database App.CreateSubmodules hands the updater (its Init also starts network syncs, left out here).
             typeof(Components.DataCenter.DataBaseUpdater).GetField("DB", BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(App.dataUpdater, App.database);
             // The frame loop the replay runs on, started off the test threads.
-            var start = new System.Threading.Thread(Engine.Start);
-            start.Start(); start.Join();
+            UnityTestHost.StartEngine();
         }
-
-        static void Set(object target, string field, object value) =>
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
-
 
         /// <summary>The hall's dispatcher holding the server's lines not yet handled, one a second from T0.</summary>
         static DispatchMessage Hall(params string[][] lines)

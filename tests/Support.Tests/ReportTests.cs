@@ -25,6 +25,7 @@ using UnityEngine;
 using UnityEngine.AddressableAssets;
 using UnityTelemetry;
 using Xunit;
+using static Support.Tests.UnityTestHost;
 
 namespace Support.Tests
 {
@@ -39,9 +40,6 @@ namespace Support.Tests
     {
         // As scene Main starts: the GA and Unity reporters, and Backtrace outside the editor.
         static ReportTests() => App.uniReport.Init();
-
-        static void Set(object target, string field, object value) =>
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
 
         static void Call(object target, string method, params object[] args) =>
             target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(target, args);
@@ -303,8 +301,7 @@ namespace Support.Tests
         static CameraManager Cameras()
         {
             if (_cameras != null) return _cameras;
-            var start = new Thread(Engine.Start);
-            start.Start(); start.Join();
+            UnityTestHost.StartEngine();
             var rig = new GameObject("CameraManager");
             rig.SetActive(false);
             var mainCam = new GameObject("MainCamera", typeof(Camera), typeof(CinemachineBrain));

@@ -14,6 +14,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Support.Tests.UnityTestHost;
 using Object = UnityEngine.Object;
 
 namespace Support.Tests
@@ -29,8 +30,7 @@ namespace Support.Tests
         static UiPartsTests()
         {
             // The frame loop's thread holds the main-thread context that the async helpers post to.
-            var start = new System.Threading.Thread(Engine.Start);
-            start.Start(); start.Join();
+            UnityTestHost.StartEngine();
         }
 
         /// <summary>The scene topics ViewsManager publishes (its topic classes are the app's own, not public).</summary>
@@ -45,9 +45,6 @@ namespace Support.Tests
             public IEnumerable<Type> GetSupportTopics() => new[] { "SceneViewLoadFinishTopic", "SceneViewUnloadTopic" }
                 .Select(n => typeof(ViewsManager).Assembly.GetType("Components." + n, true));
         }
-
-        static void Set(object target, string field, object value) =>
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)!.SetValue(target, value);
 
         static Text NewText(string name, Transform parent = null)
         {
