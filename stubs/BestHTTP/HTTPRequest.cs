@@ -95,6 +95,14 @@ namespace BestHTTP
             cookies.RemoveAll(string.IsNullOrEmpty);
             if (cookies.Count > 0) msg.Headers.TryAddWithoutValidation("Cookie", string.Join("; ", cookies));
             msg.Options.Set(HTTPManager.ConnectTimeoutKey, ConnectTimeout);
+            // The server stand-in's setting: the same request to its address, routed by the original host.
+            var target = StandIn.ServerSetting.Rewrite(Uri);
+            if (!ReferenceEquals(target, Uri))
+            {
+                msg.RequestUri = target;
+                msg.Headers.TryAddWithoutValidation(StandIn.ServerSetting.HostHeader, Uri.Authority);
+                msg.Headers.TryAddWithoutValidation(StandIn.ServerSetting.ProtoHeader, Uri.Scheme);
+            }
             return msg;
         }
 

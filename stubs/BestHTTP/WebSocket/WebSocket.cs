@@ -58,9 +58,10 @@ namespace BestHTTP.WebSocket
                 foreach (var h in InternalRequest.Headers)
                     socket.Options.SetRequestHeader(h.Key, string.Join(",", h.Value));
                 if (StartPingThread) socket.Options.KeepAliveInterval = TimeSpan.FromMilliseconds(PingFrequency);
-                var builder = new UriBuilder(Uri);
+                var builder = new UriBuilder(StandIn.ServerSetting.Rewrite(Uri));
                 if (builder.Scheme == "http") builder.Scheme = "ws";
                 else if (builder.Scheme == "https") builder.Scheme = "wss";
+                if (StandIn.ServerSetting.Base != null) socket.Options.SetRequestHeader(StandIn.ServerSetting.HostHeader, Uri.Authority);
                 using (var connect = CancellationTokenSource.CreateLinkedTokenSource(token))
                 {
                     connect.CancelAfter(InternalRequest.ConnectTimeout);

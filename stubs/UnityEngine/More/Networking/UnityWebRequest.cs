@@ -83,6 +83,14 @@ namespace UnityEngine.Networking
                 using (var msg = new HttpRequestMessage(HttpMethod.Get, url))
                 {
                     foreach (var h in requestHeaders) msg.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                    // The server stand-in's setting: the same request to its address, routed by the original host.
+                    var target = StandIn.ServerSetting.Rewrite(msg.RequestUri);
+                    if (!ReferenceEquals(target, msg.RequestUri))
+                    {
+                        msg.Headers.TryAddWithoutValidation(StandIn.ServerSetting.HostHeader, msg.RequestUri.Authority);
+                        msg.Headers.TryAddWithoutValidation(StandIn.ServerSetting.ProtoHeader, msg.RequestUri.Scheme);
+                        msg.RequestUri = target;
+                    }
                     using (HttpResponseMessage resp = await client.SendAsync(msg, HttpCompletionOption.ResponseHeadersRead, token))
                     {
                         responseCode = (long)resp.StatusCode;

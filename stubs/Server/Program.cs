@@ -1,0 +1,24 @@
+// The server stand-in's console start: `dotnet run --project stubs/Server -- --port 8800` serves on 127.0.0.1 until
+// stopped; the app reaches it through STANDIN_SERVER=http://127.0.0.1:8800 (stubs/UnityEngine/Core/StandInServer.cs).
+using System;
+using System.Globalization;
+using System.Threading;
+
+namespace Server
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            int port = 8800;
+            for (int i = 0; i + 1 < args.Length; i++)
+                if (args[i] == "--port") port = int.Parse(args[++i], CultureInfo.InvariantCulture);
+            using var server = StandIn.Start(port, Console.Out);
+            Console.WriteLine($"stand-in server on {server.Url} (rooms' TCP on 127.0.0.1:{server.TcpPort}); set {StandIn.Variable}={server.Url}");
+            var stop = new ManualResetEventSlim();
+            Console.CancelKeyPress += (_, e) => { e.Cancel = true; stop.Set(); };
+            stop.Wait();
+            return 0;
+        }
+    }
+}
