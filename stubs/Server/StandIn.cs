@@ -66,7 +66,7 @@ namespace Server
         }
 
         /// <summary>
-        /// Routes requests to <paramref name="host"/> (no port; "*" any) with <paramref name="method"/> ("*" any) whose
+        /// Routes requests to <paramref name="host"/> (no port; "*" any; "auth.*" any host whose first label is auth) with <paramref name="method"/> ("*" any) whose
         /// path is <paramref name="path"/>, or starts with it where it ends in '*'. The first route that matches answers.
         /// </summary>
         public void Map(string host, string method, string path, Handler handler)
@@ -107,7 +107,8 @@ namespace Server
             var call = new Call(this, context);
             Handler handler;
             lock (routes)
-                handler = routes.FirstOrDefault(r => (r.host == "*" || string.Equals(r.host, call.Host, StringComparison.OrdinalIgnoreCase))
+                handler = routes.FirstOrDefault(r => (r.host == "*" || string.Equals(r.host, call.Host, StringComparison.OrdinalIgnoreCase)
+                        || r.host.EndsWith(".*") && call.Host.StartsWith(r.host.TrimEnd('*'), StringComparison.OrdinalIgnoreCase))
                     && (r.method == "*" || string.Equals(r.method, call.Method, StringComparison.OrdinalIgnoreCase))
                     && (r.path.EndsWith("*") ? call.Path.StartsWith(r.path.TrimEnd('*'), StringComparison.Ordinal) : call.Path == r.path)).handler;
             try
