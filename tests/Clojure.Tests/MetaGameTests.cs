@@ -1,4 +1,3 @@
-using System.Reflection;
 using clojure.lang;
 using Xunit;
 using static Clojure.Tests.Clj;
@@ -50,47 +49,74 @@ namespace Clojure.Tests
             Assert.True(Util.equiv(Read("[12 -4 -8]"), At(winner, "[:final]")));
         }
 
-        /// <summary>A made two-seat game: a move scores a point for its :pos, and the first point wins.</summary>
-        public class RaceGame : DispatchProxy
-        {
-            object points = Read("[0 0]");
+        static IFn G(string name) { return Fn("norsavel.game-protocols.game", name); }
+        static bool Ended(object game) { return RT.booleanCast(G("-end?").invoke(game)); }
 
-            protected override object Invoke(MethodInfo method, object[] args)
+        /// <summary>A match of Big Two rounds, each round scored by its final score, ending after the given rounds.</summary>
+        static string Match(int seats, int rounds)
+        {
+            return "{:game-type :meta :sub-properties {:game-type :big-two :rules {:nb-players " + seats + " :shuffle? true}}" +
+                " :end-strategy {:type :count :target " + rounds + "} :score-strategy {:rounds [[:sub-game-final]] :final [:rounds-total]}}";
+        }
+
+        /// <summary>The robots' move in the match: a round's robot move, or the admin's setup-next between rounds.</summary>
+        static object RobotMove(object game) { return G("-robot-move").invoke(game, G("-next-pos").invoke(game), null); }
+
+        [Fact]
+        public void AMatchOfBigTwoRoundsScoresEachRoundAndNamesTheWinner()
+        {
+            Require("norsavel.big-two-api");
+            Require("norsavel.meta-game.core");
+            object game = G("setup-game").invoke(Read(Match(4, 3)));
+            var rounds = new System.Collections.Generic.List<object>();
+            for (int moves = 0; !Ended(game); moves++)
             {
-                switch (method.Name)
-                {
-                    case "_advance":
-                        var next = DispatchProxy.Create<norsavel.game_protocols.game.Game, RaceGame>();
-                        ((RaceGame)(object)next).points = Core("update", points, RT.get(args[0], K("pos")), Fn("clojure.core", "inc"));
-                        return next;
-                    case "_end_QMARK_": return Core("boolean", Core("some", Fn("clojure.core", "pos?"), points));
-                    case "_winner": return RT.map(K("final"), RT.vector(Util.equiv(RT.nth(points, 0), 0L) ? 1L : 0L));
-                    case "_score": return points;
-                    default: throw new System.NotImplementedException(method.Name);
-                }
+                Assert.True(moves < 1000);
+                object next = G("-advance").invoke(game, RobotMove(game));
+                if (!Ended(RT.get(game, K("sub-game"))) && Ended(RT.get(next, K("sub-game"))))
+                    rounds.Add(RT.get(G("-score").invoke(RT.get(next, K("sub-game"))), K("final")));
+                game = next;
             }
+            // each round's final score is recorded and the match's is their sum
+            object score = G("-score").invoke(game);
+            Assert.Equal(3, rounds.Count);
+            Assert.True(Util.equiv(RT.vector(rounds.ToArray()), At(score, "[:rounds :records]")));
+            object totals = Core("apply", Fn("clojure.core", "mapv"), Fn("clojure.core", "+"), RT.seq(rounds.ToArray()));
+            Assert.True(Util.equiv(totals, At(score, "[:final]")));
+            // the winners are the seats ahead, highest first
+            IFn total = (IFn)Core("partial", Fn("clojure.core", "nth"), totals);
+            object ahead = Core("vec", Core("sort-by", total, Fn("clojure.core", ">"), Core("filter", Core("comp", Fn("clojure.core", "pos?"), total), Core("range", 4L))));
+            Assert.True(RT.count(ahead) > 0);
+            Assert.True(Util.equiv(ahead, At(G("-winner").invoke(game), "[:final]")));
+            Assert.Equal(K("winner"), At(G("-summary").invoke(game), "[:final :players " + RT.first(ahead) + " :round-role]"));
         }
 
         [Fact]
-        public void ATournamentOfStagesPlaysItsWinnersOnToTheEnd()
+        public void ATournamentOfBigTwoMatchesPlaysItsWinnersOnToAChampion()
         {
+            Require("norsavel.big-two-api");
             Require("norsavel.meta-game.core");
             Require("norsavel.meta-game.tournament");
-            ((MultiFn)Fn("norsavel.game-protocols.game", "setup-game")).addMethod(K("race"), (IFn)Core("constantly", DispatchProxy.Create<norsavel.game_protocols.game.Game, RaceGame>()));
-            IFn advance = Fn("norsavel.game-protocols.game", "-advance"), ended = Fn("norsavel.game-protocols.game", "-end?");
-            object t = Fn("norsavel.game-protocols.game", "setup-game").invoke(Read(
-                "{:game-type :tournament :stages [{:id 0 :game-type :stage :players [:a :b :c :d] :nb-players 2 :sub-properties {:game-type :race}}" +
-                " {:id 1 :game-type :stage :nb-players 2 :sub-properties {:game-type :race}}]}"));
-            t = advance.invoke(t, Read("{:match-id 0 :pos 1}"));
-            Assert.False(RT.booleanCast(ended.invoke(t)));
-            t = advance.invoke(t, Read("{:match-id 1 :pos 0}"));
-            // the first stage ended: its winners :b and :c play the final stage
-            Assert.True(Util.equiv(Read("[:b :c]"), Core("vec", Core("get-in", t, Read("[:stage :players]")))));
-            t = advance.invoke(t, Read("{:match-id 0 :pos 1}"));
-            Assert.True(RT.booleanCast(ended.invoke(t)));
-            Assert.Equal(K("c"), Fn("norsavel.game-protocols.game", "-winner").invoke(t));
-            Assert.True(Util.equiv(Read("{0 [0 1]}"), Fn("norsavel.game-protocols.game", "-score").invoke(t)));
-            var e = Assert.ThrowsAny<System.Exception>(() => advance.invoke(t, Read("{:match-id 0 :pos 0}")));
+            object t = G("setup-game").invoke(Read(
+                "{:game-type :tournament :stages [{:id 0 :game-type :stage :players [:a :b :c :d] :nb-players 2 :sub-properties " + Match(2, 1) + "}" +
+                " {:id 1 :game-type :stage :nb-players 2 :sub-properties " + Match(2, 1) + "}]}"));
+            var winners = new System.Collections.Generic.List<object>();
+            for (int moves = 0; !Ended(t); moves++)
+            {
+                Assert.True(moves < 2000);
+                object match = Core("first", Core("remove", Core("comp", G("-end?"), K("meta-game")), At(t, "[:stage :matches]")));
+                object move = Core("assoc", RobotMove(RT.get(match, K("meta-game"))), K("match-id"), RT.get(match, K("id")));
+                object played = Core("update", match, K("meta-game"), G("-advance"), move);
+                if (Ended(RT.get(played, K("meta-game"))))
+                    winners.Add(Fn("norsavel.meta-game.tournament", "match-winner").invoke(played));
+                t = G("-advance").invoke(t, move);
+            }
+            // the first stage's two match winners play the final, whose winner is the champion
+            Assert.Equal(3, winners.Count);
+            Assert.Subset(new System.Collections.Generic.HashSet<object> { K("a"), K("b"), K("c"), K("d") }, new System.Collections.Generic.HashSet<object>(winners));
+            Assert.True(Util.equiv(RT.vector(winners[0], winners[1]), Core("vec", At(t, "[:stage :players]"))));
+            Assert.Equal(winners[2], G("-winner").invoke(t));
+            var e = Assert.ThrowsAny<System.Exception>(() => G("-advance").invoke(t, Read("{:match-id 0 :pos 0}")));
             Assert.Equal(K("tournament-ended"), RT.get(((IExceptionInfo)e).getData(), K("reason")));
         }
     }

@@ -43,14 +43,18 @@ namespace nornerio.eqw_api
             return ((IFn)WithMetaVar.getRawRoot()).invoke(RT.mapUniqueKeys(StateKeyword, this.state, PropertiesKeyword, this.properties), RT.mapUniqueKeys(CtorKeyword, Symbol.intern(null, "eqw-game")));
         }
 
+        /// <summary>The winners' seats under :final, as the meta game reads them.</summary>
         public object _winner()
         {
-            return ((IFn)WinnerVar.getRawRoot()).invoke(this.state);
+            object winner = ((IFn)WinnerVar.getRawRoot()).invoke(this.state);
+            return winner == null ? null : RT.mapUniqueKeys(FinalKeyword, winner);
         }
 
+        /// <summary>The summary, and the same again under :final for the meta game's round records.</summary>
         public object _summary()
         {
-            return ((IFn)SummaryVar.getRawRoot()).invoke(this.state);
+            object summary = ((IFn)SummaryVar.getRawRoot()).invoke(this.state);
+            return ((IFn)AssocVar.getRawRoot()).invoke(summary, FinalKeyword, summary);
         }
 
         public object _hide_others_hand_cards(object pos)

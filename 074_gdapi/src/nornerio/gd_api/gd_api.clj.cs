@@ -508,13 +508,16 @@ __extmap)).GetEnumerator();
             return @as;
         }
         
+        // The summary, and the same again under :final for the meta game's round records.
         public object _summary() {
-            return ((IFn)GdGame.SummaryVar.getRawRoot()).invoke(this.state);
+            object summary = ((IFn)GdGame.SummaryVar.getRawRoot()).invoke(this.state);
+            return ((IFn)AssocVar.getRawRoot()).invoke(summary, FinalKey, summary);
         }
         
         public object _winner() {
-            // The seats of the camp that went out first, once the hand has a result.
-            return WinnerKey.invoke(((IFn)GdGame.GameResultVar.getRawRoot()).invoke(this.state));
+            // The seats of the camp that went out first under :final, once the hand has a result.
+            object winner = WinnerKey.invoke(((IFn)GdGame.GameResultVar.getRawRoot()).invoke(this.state));
+            return winner == null ? null : RT.mapUniqueKeys(FinalKey, winner);
         }
         
         // The Game protocol's methods that the GdGame record leaves out: as for any method a

@@ -45,14 +45,18 @@ public partial class BTGame
         return ((IFn)RobotPlayFn.getRawRoot()).invoke(RT.mapUniqueKeys(StateKeyword, state, PosKeyword, pos));
     }
 
+    /// <summary>The winner's seat under :final, as the meta game reads it; nil while the game goes on.</summary>
     public object _winner()
     {
-        return ((IFn)WinnerFn.getRawRoot()).invoke(state);
+        object winner = ((IFn)WinnerFn.getRawRoot()).invoke(state);
+        return winner == null ? null : RT.mapUniqueKeys(FinalKeyword, RT.vector(winner));
     }
 
+    /// <summary>The summary, and the same again under :final for the meta game's round records.</summary>
     public object _summary()
     {
-        return ((IFn)SummaryFn.getRawRoot()).invoke(state);
+        object summary = ((IFn)SummaryFn.getRawRoot()).invoke(state);
+        return ((IFn)AssocFn.getRawRoot()).invoke(summary, FinalKeyword, summary);
     }
 
     /// <summary>The game as the player at `pos` may see it when `kind` is :state; any other value is shown as it is.</summary>
