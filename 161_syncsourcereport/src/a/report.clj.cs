@@ -52,7 +52,7 @@ public class RegisterReportLibrary : clojure.lang.AFunction {
 }
 /// <summary>
 /// (fnk [db-kv] ..): the report servers the db keeps under [:data-sync-source :report-source
-/// :servers], as the game server list keeps its own.
+/// :servers], as the game server list keeps its own; while it holds none, the client event collector's host.
 /// </summary>
 public class ReportServers : clojure.lang.AFunction {
     internal static clojure.lang.Keyword DbKvKeyword;
@@ -67,7 +67,8 @@ public class ReportServers : clojure.lang.AFunction {
     }
     public override object invoke(object deps, object k) {
         object dbKv = clojure.lang.RT.get(deps, DbKvKeyword);
-        return ((clojure.lang.IFn)dbKv).invoke(DataSyncSourceKeyword, ReportSourceKeyword, ServersKeyword);
+        return ((clojure.lang.IFn)dbKv).invoke(DataSyncSourceKeyword, ReportSourceKeyword, ServersKeyword)
+            ?? clojure.lang.RT.vector(new object[]{clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern("server", "url"), "https://app.example"})});
     }
     public override bool HasArity(int arity) {
         return arity == 2;

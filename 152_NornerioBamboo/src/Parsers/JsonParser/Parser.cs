@@ -57,6 +57,8 @@ namespace Nornerio.Bamboo.Parsers.JsonParser
 
         public T Parse<T>(string str)
         {
+            // Read as a string, the text is the value (a task query's JSON, the local event system's EDN).
+            if (typeof(T) == typeof(string)) return (T)(object)str;
             return Parse<T>(JsonMapper.ToObject(str));
         }
 

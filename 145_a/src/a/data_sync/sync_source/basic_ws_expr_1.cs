@@ -4,7 +4,7 @@ namespace a.data_sync.sync_source{
 /// <summary>
 /// (def sync-source ..): the basic websocket. :op-id/register-server-events opens the connection
 /// (kept under [:sync-conn :basic-ws]) whose messages are the server's data; :op-id/subscribe-event
-/// sends a (:subscribe :batch [..]) pullable over it. Its system map adds :f-curr-ws-conn and
+/// sends a (:subscribe :batch [..]) pullable over it. Its server is the events host's websocket. Its system map adds :f-curr-ws-conn and
 /// :ws-subscription, the events the current connection has subscribed.
 /// </summary>
 public static class basic_ws_expr_1 {
@@ -27,6 +27,7 @@ public static class basic_ws_expr_1 {
             Var v = RT.var("nornerio.data-sync.sync-source.basic-ws", "sync-source");
             v.bindRoot(RT.mapUniqueKeys(
                 Keyword.intern(null, "support-op"), RT.mapUniqueKeys(Keyword.intern("op-id", "register-server-events"), register, Keyword.intern("op-id", "subscribe-event"), subscribe),
+                Keyword.intern(null, "server"), RT.mapUniqueKeys(Keyword.intern("server", "url"), "wss://sse.gamehub.example/ws"),
                 Keyword.intern(null, "system-map"), systemMap));
             v.setMeta(RT.mapUniqueKeys(Keyword.intern(null, "doc"), "The basic websocket sync source: server events and their subscriptions"));
         }
