@@ -1,0 +1,102 @@
+using System.Collections.Generic;
+using System.Linq;
+using Components;
+using Components.GlobalScene;
+using Components.ServerEvent;
+using Components.Topic;
+using GameBase;
+using Nornerio.CoreData.Events;
+using Nornerio.CoreData.Hyperlink.Extends.Types;
+using UniRx;
+using Xunit;
+
+namespace StandIn.Tests
+{
+    /// <summary>
+    /// Friends, letters, server events and tasks as the app does them against the stand-in: a user's login opens the
+    /// events websocket, what one user sends another through the client event collector reaches the other's event
+    /// handlers, and the task queries fill the task list.
+    /// </summary>
+    [Collection("App over the stand-in")]
+    public class SocialTests
+    {
+        readonly AppOverStandIn app;
+
+        public SocialTests(AppOverStandIn app)
+        {
+            this.app = app;
+            // The login area's token route, where it is in, was mapped at the stand-in's start and answers first.
+            app.Server.Map("auth.*", "POST", "/token", call => call.Plain(200, call.Server.Store.IssueToken(call.Form()["username"])));
+        }
+
+        /// <summary>Logs in through the app's own auth step, making the account first, and ends the login.</summary>
+        void LogIn(string name)
+        {
+            Assert.True(app.Until(() => App.CljSystem?.Inited == true && App.GlobalSceneCtrler != null, 3000));
+            app.Server.Store.Register(name, TLoginInfo.CalPasswordMD5("pw"));
+            string before = App.database.LoginUser.userName;
+            // A login the app starts meanwhile for another user (its saved one) cancels this one, which then gives null.
+            for (int i = 0; i < 3 && App.database.LoginUser.userName != name; i++)
+            {
+                var login = App.dataUpdater.AuthUserAsync(TLoginInfo.BuildWithPwd(name, "pw"));
+                Assert.True(app.Until(() => login.IsCompleted));
+            }
+            var token = App.dataUpdater.GetUserTokenAsync();
+            Assert.True(app.Until(() => token.IsCompleted));
+            Assert.Equal(name, app.Server.Store.UserOf(token.Result));
+            // The login's end, as SyncDataAfterAuthApp publishes it once the user's data and the lobby's are in: it opens
+            // the user's events stream or websocket.
+            App.Topics.Publish(new LoginSuccessTopic(before, name));
+        }
+
+        [Fact]
+        public void ALetterOneUserSendsReachesTheOthersHandlersWhenTheyLogIn()
+        {
+            app.Server.Store.Register("letter-to", TLoginInfo.CalPasswordMD5("pw"));
+            LogIn("letter-from");
+            var sent = ClientSendEventComm.SendLetterEvent("letter-to", "letter-from", "hello").ToTask();
+            Assert.True(app.Until(() => sent.IsCompleted));
+            Assert.True(sent.Result.result);
+
+            var received = new List<ServerEventData>();
+            using (App.Topics.Subscribe<ReceivedServerEventTopic>(t => received.Add(t.RawServerEventData)))
+            {
+                LogIn("letter-to");
+                Assert.True(app.Until(() => received.Count > 0));
+            }
+            Assert.Equal("letter-from", Assert.IsType<UserHyperlink>(received[0].From).username);
+        }
+
+        [Fact]
+        public void AnEventPushedOnTheEventsStreamReachesItsHandler()
+        {
+            // The comm config a server event left in the cache: events come over SSE, and no websocket opens.
+            System.IO.File.WriteAllText(CacheHelper.GetFullPath("_dynamic_config_comm_"), "{:event-protocol \"sse\"}");
+            LogIn("pushed-to");
+            var events = Server.Events.Of(app.Server);
+            Assert.True(app.Until(() => events.Online("pushed-to")));
+            var received = new List<ServerEventData>();
+            using (App.Topics.Subscribe<ReceivedServerEventTopic>(t => received.Add(t.RawServerEventData)))
+            {
+                events.Push("pushed-to", "{:event/type :broadcast :event/message \"news\"}");
+                Assert.True(app.Until(() => received.Any(e => e.Message == "news")));
+            }
+            // Back to the websocket for the next login, as a server switches it.
+            events.Push("pushed-to", "{:event/version 1 :event/when-received [{:hyperlink/type :hyperlink.type/db :db/update {:dynamic-config {:comm {:event-protocol \"ws\"}}}}]}");
+            Assert.True(app.Until(() => ServerEventCommNew.IsEnableWebsocket()));
+        }
+
+        [Fact]
+        public void TheUsersTasksAreQueriedAndListed()
+        {
+            LogIn("task-holder");
+            Server.Events.Of(app.Server).Tasks[("prop-task", "task-holder")] = new List<string>
+            {
+                "{\"event/app-name\":\"rounds\",\"task/prop-id\":\"t1\",\"task/prop-name\":\"three rounds\",\"task/target\":3,\"task/finished\":1,\"task/expired-at\":" + long.MaxValue / 2 + "}"
+            };
+            var tasks = App.GlobalSceneCtrler.taskListCtrler;
+            tasks.PullPropTaskList();
+            Assert.True(app.Until(() => tasks.TaskCount == 1));
+        }
+    }
+}
