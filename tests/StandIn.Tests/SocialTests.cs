@@ -6,6 +6,7 @@ using Components.ServerEvent;
 using Components.Topic;
 using GameBase;
 using Nornerio.CoreData.Events;
+using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using UniRx;
 using Xunit;
@@ -84,6 +85,19 @@ namespace StandIn.Tests
             // Back to the websocket for the next login, as a server switches it.
             events.Push("pushed-to", "{:event/version 1 :event/when-received [{:hyperlink/type :hyperlink.type/db :db/update {:dynamic-config {:comm {:event-protocol \"ws\"}}}}]}");
             Assert.True(app.Until(() => ServerEventCommNew.IsEnableWebsocket()));
+        }
+
+        [Fact]
+        public void AFriendsProfileAndWhereTheyPlayAreFetched()
+        {
+            app.Server.Store.Register("friend-b", TLoginInfo.CalPasswordMD5("pw")).NickName = "Bea";
+            Server.Events.Of(app.Server).Locations["friend-b"] = "{\"game\":\"phz\",\"server\":\"phz-1\"}";
+            LogIn("friend-a");
+            var synced = App.dataUpdater.SyncUsersInfoAndActivity(new[] { "friend-b" }).ToTask();
+            Assert.True(app.Until(() => synced.IsCompleted));
+            var friend = App.database.UserInfos["friend-b"];
+            Assert.Equal("Bea", friend.UserInfo.nickName);
+            Assert.Equal(ServerGameType.PHZ, ((GameHyperlink)friend.LatestActivity.Location).gameType);
         }
 
         [Fact]

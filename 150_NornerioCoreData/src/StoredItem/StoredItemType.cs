@@ -221,34 +221,42 @@ namespace Nornerio.CoreData.StoredItem
         /// <summary>
         /// 个性牌桌
         /// </summary>
+        [CommField("store.type/personality-table", null, PullGroup.Public)]
         PERSONALITY_TABLE,
         /// <summary>
         /// 积分个性牌桌
         /// </summary>
+        [CommField("store.type/points-personality-table", null, PullGroup.Public)]
         POINTS_PERSONALITY_TABLE,
         /// <summary>
         /// 奖杯个性牌桌
         /// </summary>
+        [CommField("store.type/cup-personality-table", null, PullGroup.Public)]
         CUP_PERSONALITY_TABLE,
         /// <summary>
         /// 比赛个性牌桌
         /// </summary>
+        [CommField("store.type/match-personality-table", null, PullGroup.Public)]
         MATCH_PERSONALITY_TABLE,
         /// <summary>
         /// 荣誉奖杯边框
         /// </summary>
+        [CommField("store.type/honor-cup-border", null, PullGroup.Public)]
         HONOR_CUP_BORDER,
         /// <summary>
         /// 荣誉积分牌
         /// </summary>
+        [CommField("store.type/honor-points-board", null, PullGroup.Public)]
         HONOR_POINTS_BOARD,
         /// <summary>
         /// 荣誉限时边框
         /// </summary>
+        [CommField("store.type/honor-time-limit-border", null, PullGroup.Public)]
         HONOR_TIME_LIMIT_BORDER,
         /// <summary>
         /// 游戏主题
         /// </summary>
+        [CommField("store.type/game-theme", null, PullGroup.Public)]
         GAME_THEME
     }
 }
