@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Components;
-using Components.GlobalScene;
 using Components.ServerEvent;
 using Components.Topic;
 using GameBase;
@@ -15,8 +14,9 @@ namespace StandIn.Tests
 {
     /// <summary>
     /// Friends, letters, server events and tasks as the app does them against the stand-in: a user's login opens the
-    /// events websocket, what one user sends another through the client event collector reaches the other's event
-    /// handlers, and the task queries fill the task list.
+    /// events websocket (or the SSE stream, as the cached comm config says), what one user sends another through the
+    /// client event collector reaches the other's event handlers, a friend's profile and place are fetched, and the task
+    /// queries fill the task list.
     /// </summary>
     [Collection("App over the stand-in")]
     public class SocialTests
@@ -101,16 +101,14 @@ namespace StandIn.Tests
         }
 
         [Fact]
-        public void TheUsersTasksAreQueriedAndListed()
+        public void TheUsersTasksAreQueriedAndListedAtLogin()
         {
-            LogIn("task-holder");
             Server.Events.Of(app.Server).Tasks[("prop-task", "task-holder")] = new List<string>
             {
                 "{\"event/app-name\":\"rounds\",\"task/prop-id\":\"t1\",\"task/prop-name\":\"three rounds\",\"task/target\":3,\"task/finished\":1,\"task/expired-at\":" + long.MaxValue / 2 + "}"
             };
-            var tasks = App.GlobalSceneCtrler.taskListCtrler;
-            tasks.PullPropTaskList();
-            Assert.True(app.Until(() => tasks.TaskCount == 1));
+            LogIn("task-holder");
+            Assert.True(app.Until(() => App.GlobalSceneCtrler.taskListCtrler.TaskCount == 1));
         }
     }
 }
