@@ -201,16 +201,15 @@ namespace Support.Tests
         }
 
         [Fact]
-        public void TheLocalRouteAnswersJsonForTheCurrentUserAndRefusalsWith400()
+        public void TheLocalRouteAnswersEdnTheAppReadsForTheCurrentUserAndRefusalsWith400()
         {
             Req(@"{:op/name :db/transact :tx-data [{:seed/id ""http-1"" :seed/valid-stop 60000 :prop/name ""Pin"" :prop/rewards [{:reward/type :reward.type/gem :gem/amount 1}]}]}");
             App.database.SetLoginInfo(TLoginInfo.BuildWithPwdMD5("gus", null));
             var made = Http(new PropGenerateRequest(At("prop-generate"), "someone", "http-1", Pull, null, AcceptType.Edn));
             Assert.Equal(200, made.GetStatusCode());
-            Assert.Contains("\"name\":\"Pin\"", Encoding.UTF8.GetString(made.GetContent()));
-            var listed = Encoding.UTF8.GetString(Http(new PropUseableRequest(At("prop-useable"), null, Pull, null, AcceptType.Edn)).GetContent());
-            Assert.StartsWith("[{", listed);
-            Assert.Contains("\"name\":\"gus\"", listed);
+            Assert.Equal("Pin", new Nornerio.Bamboo.Parsers.EdnParser.Parser().Parse<Property>(Encoding.UTF8.GetString(made.GetContent())).name);
+            var listed = new Nornerio.Bamboo.Parsers.EdnParser.Parser().Parse<Property[]>(Encoding.UTF8.GetString(Http(new PropUseableRequest(At("prop-useable"), null, Pull, null, AcceptType.Edn)).GetContent()));
+            Assert.Equal("gus", Assert.Single(listed, p => p.name == "Pin").owner.userName);
             Assert.Equal(400, Http(new PropBuyRequest(At("prop-buy"), "http-none", null, Pull, null, AcceptType.Edn)).GetStatusCode());
             // Logged out again: with a user logged in, the app's own uploads would ask its servers for a token.
             App.database.SetLoginInfo(default);

@@ -98,7 +98,6 @@ namespace Components.PropSystem
         static LocalPropHttpProxy()
         {
             Require("clojure.edn");
-            Require("clojure.data.json");
         }
 
         /// <summary>
@@ -116,7 +115,7 @@ namespace Components.PropSystem
                 try
                 {
                     var readString = Var("clojure.edn", "read-string");
-                    var writeStr = Var("clojure.data.json", "write-str");
+                    var writeStr = Var("clojure.core", "pr-str");
                     var mapAssoc = Var("clojure.core", "assoc");
                     // A missing body is read as an empty string.
                     var edn = readString.invoke(bdata == null ? "" : Encoding.UTF8.GetString(bdata));
@@ -129,9 +128,8 @@ namespace Components.PropSystem
 
                     var x = ExtendPropRequest(edn);
                     ret = x;
-                    // Unicode is escaped so the JSON body is plain ASCII.
-                    var jsonStr = (string) writeStr.invoke(ret, RT.keyword(null, "escape-unicode"), true);
-                    tcs.SetResult(new HttpResponse(200, jsonStr.ToBytes()));
+                    var ednStr = (string) writeStr.invoke(ret);
+                    tcs.SetResult(new HttpResponse(200, ednStr.ToBytes()));
                 }
                 catch (ExceptionInfo ex)
                 {

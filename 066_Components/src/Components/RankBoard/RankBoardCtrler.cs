@@ -36,6 +36,8 @@ namespace Components.RankBoard
                 startTime = info.startTime,
                 endTime = info.endTime,
                 matchQuota = info.matchQuota,
+                effectLevel = (int) info.effectLevel,
+                userName = App.database.CurrentUsername,
                 onClick = () => ShowRankBoardPIP(data.rankId),
             }));
             return tasks;

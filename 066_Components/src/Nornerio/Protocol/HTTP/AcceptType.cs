@@ -11,9 +11,9 @@ namespace Nornerio.Protocol.HTTP
         Json,
         Edn,
         /// <summary>
-        /// The local Clojure prop service; it answers in JSON.
+        /// The local Clojure prop service; it answers in EDN.
         /// </summary>
-        Clojure = Json,
+        Clojure = Edn,
         /// <summary>
         /// JSON keyed for the C# data classes.
         /// </summary>
