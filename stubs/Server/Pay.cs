@@ -25,7 +25,7 @@ namespace Server
                     case "trade/finish":
                         return call.Json(200, "{\"result\":\"verify-fail\",\"msg\":\"no payment was made\",\"trade-results\":[]}");
                     default:
-                        return call.Json(402, "{\"reason\":\"unpaid\",\"error-msg\":\"no payment was made\"}");
+                        return call.Json(402, "{\"reason\":\"trade-unpaid\",\"error-msg\":\"no payment was made\"}");
                 }
             });
             server.Map(Host, "POST", "/rechargeapi/exchange/*", call =>

@@ -66,7 +66,7 @@ namespace Server
             {
                 if (call.User == null)
                 {
-                    await call.Json(401, "{\"reason\":\"unauthorized\",\"error-msg\":\"no valid token\"}");
+                    await call.Json(401, "{\"reason\":\"not-allow\",\"error-msg\":\"no valid token\"}");
                     return;
                 }
                 try
@@ -100,7 +100,7 @@ namespace Server
                     var entity = RT.get(op, K("entity", "id"));
                     var found = Clj.Equiv(RT.nth(entity, 0), K("seed", "id")) ? SeedOf(RT.nth(entity, 1))
                         : RT.nth(entity, 1) is Guid g ? Held(g) : null;
-                    return found ?? throw new Refused(404, "entity-not-exist", "no such entity");
+                    return found ?? throw new Refused(404, "not-found", "no such entity");
                 case "prop/use":
                     return Act(user, propId, K("prop.status", "ok"), p => p.assoc(K("prop", "status"), K("prop.status", "used")));
                 case "prop/recycle":
@@ -109,18 +109,21 @@ namespace Server
                     return Act(user, propId, K("prop.status", "ok"), p => p.assoc(K("prop", "status"), K("prop.status", "transferring")).assoc(K("prop", "transferring"), true));
                 case "prop/accept-transfer":
                     if (propId is not Guid a || Held(a) is not { } offered || !Clj.Equiv(RT.get(offered, K("prop", "status")), K("prop.status", "transferring")))
-                        throw new Refused(400, "prop-not-transferring", "the prop is not being given");
+                        throw new Refused(400, "not-transferable", "the prop is not being given");
                     return held[a] = offered.assoc(K("prop", "status"), K("prop.status", "ok")).assoc(K("prop", "transferring"), false)
                         .assoc(K("prop", "former-owners"), RT.conj(RT.get(offered, K("prop", "former-owners")) as IPersistentCollection ?? PersistentVector.EMPTY, OwnerOf(offered)))
                         .assoc(K("prop", "owner"), Clj.Map(K("user", "name"), user));
                 case "user/update-property":
                     return UpdateUser(user, op);
                 case "prop/buy":
+                    // A buy with a trade waits on a payment that is never made; one without is paid from a balance nobody has here.
+                    throw RT.get(op, K("trade", "id")) != null ? new Refused(402, "trade-unpaid", "no payment was made")
+                        : new Refused(402, "balance-not-enough", "no balance to pay with");
                 case "prop/prepare-buy":
-                    throw new Refused(402, "unpaid", "no payment was made");
+                    throw new Refused(402, "not-support-money", "no pay channel here");
                 default:
                     // prop/generate mints props and data/third hands out paid links: neither is served here.
-                    throw new Refused(403, "op-refused", "not served: " + name);
+                    throw new Refused(403, "not-allow", "not served: " + name);
             }
         }
 
@@ -128,10 +131,10 @@ namespace Server
         static IPersistentMap Act(string user, object propId, Keyword status, Func<IPersistentMap, IPersistentMap> change)
         {
             if (propId is not Guid id || Held(id) is not { } prop || !string.Equals(OwnerOf(prop), user, StringComparison.OrdinalIgnoreCase))
-                throw new Refused(403, "not-prop-owner", "the prop is not yours");
+                throw new Refused(403, "not-owner", "the prop is not yours");
             var now = RT.get(prop, K("prop", "status"));
             if (status != null ? !Clj.Equiv(now, status) : Clj.Equiv(now, K("prop.status", "used")))
-                throw new Refused(400, "prop-not-useable", "the prop cannot be used now");
+                throw new Refused(400, "status-not-ok", "the prop cannot be used now");
             return held[id] = change(prop);
         }
 
@@ -139,7 +142,7 @@ namespace Server
         static IPersistentMap UpdateUser(string user, object op)
         {
             var name = RT.get(op, K("user", "name")) as string ?? user;
-            if (!string.Equals(name, user, StringComparison.OrdinalIgnoreCase)) throw new Refused(403, "not-self", "only your own data");
+            if (!string.Equals(name, user, StringComparison.OrdinalIgnoreCase)) throw new Refused(403, "not-allow", "only your own data");
             return users.AddOrUpdate(user, _ => Merge(Clj.Map(K("user", "name"), user), op), (_, old) => Merge(old, op));
         }
 

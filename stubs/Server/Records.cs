@@ -37,6 +37,7 @@ namespace Server
         public static void Played(string user, string gameId, long pos, string gameType, string videoData, long score = 0)
         {
             var record = new Record { Owner = user.ToLowerInvariant(), GameId = gameId, Pos = pos, CreatedAt = Now };
+            record.Fields["record/type"] = "record.type/new-game-video";
             record.Fields["game/type"] = "game.type/" + gameType;
             record.Fields["video/data"] = videoData;
             record.Fields["game/score"] = score;
@@ -72,7 +73,7 @@ namespace Server
         {
             var view = (JsonObject)r.Fields.DeepClone();
             if (r.Id != null) view["record/id"] = r.Id;
-            view["record/type"] ??= r.Id == null ? "record.type/new-game-video" : "record.type/game-video";
+            view["record/type"] ??= "record.type/game-video";
             view["record/create-time"] = r.CreatedAt;
             if (r.GameId != null) { view["game/id"] = r.GameId; view["game/pos"] = r.Pos; }
             var counts = new JsonObject();
