@@ -39,6 +39,7 @@ namespace Server
             var record = new Record { Owner = user.ToLowerInvariant(), GameId = gameId, Pos = pos, CreatedAt = Now };
             record.Fields["record/type"] = "record.type/new-game-video";
             record.Fields["game/type"] = "game.type/" + gameType;
+            record.Fields["game/server"] = GameServers.Host;
             record.Fields["video/data"] = videoData;
             record.Fields["game/score"] = score;
             record.Fields["game/player"] = record.Owner;

@@ -102,7 +102,7 @@ namespace StandIn.Tests
             var played = Assert.Single(Await(App.dataUpdater.SyncRecentRecords(user)), r => r.Upload?.gameId == gameId);
             var id = Await(App.dataUpdater.UploadRecord(played)).UploadId;
             Assert.Contains(Await(App.dataUpdater.SyncCollectedRecord(user)), r => r.UploadId == id);
-            Assert.Equal("[{:event :deal}]", Await(GameRecordComm.GetVideoData(played.Upload))._videoData);
+            Assert.Equal("[{:event :deal}]", Await(App.dataUpdater.LoadRecordContent(played)).gameLogs);
         }
 
         [Fact]
