@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using AppIntegrated;
+using clojure.lang;
 using Components;
 using Components.PropSystem;
 using Components.RankBoard;
@@ -8,6 +10,7 @@ using Components.Store;
 using Components.TA;
 using GameBase;
 using Home;
+using Nornerio.ClojureTool;
 using Nornerio.CoreData.Events.Extends;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.SystemContext;
@@ -50,6 +53,20 @@ namespace StandIn.Tests
                 Await(App.dataUpdater.AuthUserAsync(TLoginInfo.BuildWithPwdMD5(name, md5)));
             Assert.Equal(name, App.database.CurrentUsername);
             return name;
+        }
+
+        /// <summary>Opens a data-sync link as the app's hyperlinks do and gives the op's answer.</summary>
+        object Synced(string opId, params object[] args)
+        {
+            object answer = null;
+            using (App.CljSystem.ListenEvent(Clj.Keyword("op-id", opId), (Action<object, object>)((_, evt) => answer = evt)))
+            {
+                HyperlinkContext.OpenHyperlinks(Clj.Map(Clj.Keyword("hyperlink", "type"), Clj.Keyword("hyperlink.type", "data-sync"),
+                    Clj.Keyword("data-sync"), Clj.Vector(Clj.Map(new object[] { Clj.Keyword("op-id"), Clj.Keyword("op-id", opId) }.Concat(args).ToArray()))));
+                Assert.True(app.Until(() => answer != null), "no answer");
+            }
+            Assert.True(RT.booleanCast(RT.get(answer, Clj.Keyword("sync-result"))), Clj.PrnStr(answer));
+            return RT.get(answer, Clj.Keyword("sync-data"));
         }
 
         static PropService Backend => App.database.PropServices.Get(PropServiceId.Backend);
@@ -103,6 +120,16 @@ namespace StandIn.Tests
             var id = Await(App.dataUpdater.UploadRecord(played)).UploadId;
             Assert.Contains(Await(App.dataUpdater.SyncCollectedRecord(user)), r => r.UploadId == id);
             Assert.Equal("[{:event :deal}]", Await(App.dataUpdater.LoadRecordContent(played)).gameLogs);
+        }
+
+        [Fact]
+        public void TheClojurePropAndRecordSourcesReachTheServersTheAppNames()
+        {
+            var user = LogIn("clj-gus");
+            var id = Server.Props.Give(user, "seed-clover");
+            Server.Records.Played(user, "clj-game", 1, "gd", "[]");
+            Assert.Equal(id, RT.get(Assert.Single((System.Collections.IEnumerable)Synced("prop-useable", Clj.Keyword("user", "name"), user)), Clj.Keyword("prop", "id")));
+            Assert.Equal("clj-game", RT.get(RT.first(RT.get(RT.get(Synced("recent-games"), Clj.Keyword("recent-games")), Clj.Keyword("game-infos"))), Clj.Keyword("game-id")));
         }
 
         [Fact]

@@ -32,6 +32,7 @@ namespace AppIntegrated
         public CljDataBaseUpdater(CljSystem system, PubSub topic)
         {
             _system = system;
+            SyncDataSourceServers();
             // Every subscription is kept so Dispose can detach all of them. Without this, the
             // handlers would keep firing after disposal.
             _disposables.Add(topic.Subscribe<SceneViewLoadFinishTopic>(OnSceneLoadFinish));
@@ -68,6 +69,23 @@ namespace AppIntegrated
                 Clj.Vector(Clj.Map(
                     Clj.Keyword("op-id"), 
                     Clj.Keyword("op-id", "in-games")))));
+        }
+
+        /// <summary>
+        /// The prop and game-record sources read their servers from db-kv: the prop backend the app
+        /// itself uses, and the game service for the records of its games.
+        /// </summary>
+        private static void SyncDataSourceServers()
+        {
+            HyperlinkContext.OpenHyperlinks(Clj.Map(
+                Clj.Keyword("hyperlink", "type"),
+                Clj.Keyword("hyperlink.type", "db"),
+                Clj.Keyword("db", "update"),
+                Clj.Map(Clj.Keyword("data-sync-source"), Clj.Map(
+                    Clj.Keyword("prop-source"), Clj.Map(Clj.Keyword("servers"), Clj.Vector(Clj.Map(Clj.Keyword("url"),
+                        App.database.PropServices.Get(Components.PropSystem.PropServiceId.Backend).Uri.AbsoluteUri))),
+                    Clj.Keyword("game-record-source"), Clj.Map(Clj.Keyword("servers"), Clj.Vector(Clj.Map(Clj.Keyword("url"),
+                        "https://" + Components.NetworkDiagnosis.Services.NewGame.Host)))))));
         }
 
         private void HandleLoginSuccessTopic(LoginSuccessTopic t)
