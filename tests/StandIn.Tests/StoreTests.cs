@@ -34,6 +34,8 @@ namespace StandIn.Tests
             return task.GetAwaiter().GetResult();
         }
 
+        void Await(Task task) => Await(task.ContinueWith(t => { t.GetAwaiter().GetResult(); return true; }));
+
         T Await<T>(IObservable<T> answer) => Await(answer.ToTask());
 
         TException Refused<TException>(Task task) where TException : Exception
@@ -90,7 +92,7 @@ namespace StandIn.Tests
         {
             var user = LogIn("prop-bea");
             var id = Server.Props.Give(user, "seed-lantern").ToString();
-            Await(App.dataUpdater.SyncPropSystems().ContinueWith(t => t));
+            Await(App.dataUpdater.SyncPropSystems());
             var lantern = Backend.Database.Props[id];
             Assert.True(lantern.IsUseable(App.database));
             Await(App.dataUpdater.UseProp(lantern));
