@@ -113,6 +113,14 @@ namespace StandIn.Tests
         }
 
         [Fact]
+        public void AnAddressTheUserSavesIsKeptAndEditedInPlace()
+        {
+            var user = LogIn("addr-ivy");
+            var id = Assert.Single(Await(App.dataUpdater.UpdateAddress(user, "Ivy", "5550100", "1 Main St")).addresses).id;
+            Assert.Equal(id, Assert.Single(Await(App.dataUpdater.UpdateAddress(user, "Ivy", "5550100", "2 Main St", id)).addresses).id);
+        }
+
+        [Fact]
         public void AGamePlayedIsListedSavedWithItsLabelAndReplayed()
         {
             var user = LogIn("rec-eve");
