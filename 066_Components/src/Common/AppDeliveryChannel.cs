@@ -32,6 +32,7 @@ namespace Common
 		/// <summary>
 		/// A build made and installed locally, outside every store.
 		/// </summary>
+		[CommField("local-build")]
 		LocalBuild
 	}
 }
