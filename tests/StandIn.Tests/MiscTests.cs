@@ -1,0 +1,136 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using Components;
+using Components.DataCenter;
+using Components.GlobalScene;
+using Components.H5MiniGame;
+using Components.QA;
+using Components.QRCode;
+using Components.RTCService;
+using Components.SensitiveWords;
+using Components.Share;
+using GameBase;
+using Nornerio.CoreData.Hyperlink.Extends.Types;
+using Server;
+using UniRx;
+using UnityEngine;
+using Xunit;
+using ZXing;
+
+namespace StandIn.Tests
+{
+    [Collection("App over the stand-in")]
+    public class MiscTests
+    {
+        readonly AppOverStandIn app;
+        public MiscTests(AppOverStandIn app)
+        {
+            this.app = app;
+            // Each job starts from the home screen.
+            Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 3000));
+        }
+
+        /// <summary>The state a login leaves: the user's login info and the token the stand-in issued, in the updater's cache.</summary>
+        string LogIn(string name)
+        {
+            app.Server.Store.Register(name, TLoginInfo.CalPasswordMD5("pw"));
+            var login = TLoginInfo.BuildWithPwd(name, "pw");
+            App.database.SetLoginInfo(login);
+            var cache = Activator.CreateInstance(typeof(DataBaseUpdater).GetNestedType("TokenCache", BindingFlags.NonPublic),
+                login, app.Server.Store.IssueToken(name), TimeSpan.FromMinutes(30), (Action<CancellationToken>)(_ => { }));
+            typeof(DataBaseUpdater).GetField("_tokenCache", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(App.dataUpdater, cache);
+            return login.userName;
+        }
+
+        T Await<T>(Task<T> task)
+        {
+            Assert.True(app.Until(() => task.IsCompleted, 900), "no answer");
+            return task.Result;
+        }
+
+        int Sent(string hostAndPath) => Regex.Matches(app.Log.ToString(), "POST " + Regex.Escape(hostAndPath) + " ").Count;
+
+        [Fact]
+        public void AShareLinkIsFilledFromTheServersTemplatesShownAsAQrCodeThatReadsBackAndReported()
+        {
+            var user = LogIn("misc-share");
+            // The templates the app fetched at start are the stand-in's.
+            Assert.True(app.Until(() => ShareController.GetShareSeedUrl("s7", user).StartsWith("https://share.game.example/s/seed?")));
+            var url = ShareController.GetShareSeedUrl("s7", user);
+            Assert.Equal(("seed", user, "s7"), (ShareController.ParseHyperlinkFromQRCode(url).LinkType, ShareController.ParseHyperlinkFromQRCode(url).Sharer,
+                ((SeedHyperlink)ShareController.ParseHyperlinkFromQRCode(url).Hyperlink).newSeedId));
+
+            ShareWithQRCodeViewModel shown = null;
+            using var _ = App.viewModelPubsub.Subscribe<ShareWithQRCodeViewModel>(m => shown = m);
+            int reports = Sent("app.example/client-event-collector");
+            Await(App.openerHub.OpenAsync(new ShareHyperlink
+            {
+                Channel = ShareHyperlink.ShareChannel.QRCode,
+                Content = new ShareHyperlink.ShareContent { type = ShareHyperlink.ShareContentType.Webpage, title = "Seed", desc = "Scan", webpage = url },
+            }));
+            // The code drawn for the panel reads back as the link, and the share's result went to the event collector.
+            var qr = QRCodeGenerator.Encode(shown.QRCodeToShare);
+            var pixels = qr.GetPixels32().SelectMany(c => new[] { c.r, c.g, c.b, c.a }).ToArray();
+            Assert.Equal(url, new BarcodeReaderGeneric().Decode(new RGBLuminanceSource(pixels, qr.width, qr.height, RGBLuminanceSource.BitmapFormat.RGBA32)).Text);
+            Assert.True(app.Until(() => Sent("app.example/client-event-collector") > reports));
+        }
+
+        [Fact]
+        public void AnH5GameIsFetchedCheckedAndServedLocallyToTheWebView()
+        {
+            LogIn("misc-h5");
+            var link = new H5MiniGameHyperlink { Url = "https://miniapp.example" + Misc.H5Root + "index.html?from=home" };
+            Assert.Same(link, Await(App.openerHub.OpenAsync(link)));
+            // The web view (a stand-in) got the local server's address, which serves the package's own bytes.
+            var browser = UnityEngine.Object.FindObjectOfType<ZenFulcrum.EmbeddedBrowser.Browser>();
+            Assert.StartsWith("http://127.0.0.1:", browser.Url);
+            Assert.Contains("from=home", browser.Url);
+            using var http = new HttpClient();
+            Assert.Equal(Misc.H5Files["index.html"], Await(http.GetByteArrayAsync(browser.Url)));
+            Assert.Equal(Misc.H5Files["cocos-js/cc.js"], Await(http.GetByteArrayAsync(new Uri(new Uri(browser.Url), "cocos-js/cc.js"))));
+        }
+
+        [Fact]
+        public void ALettersTextComesBackWithItsSensitiveWordsMasked()
+        {
+            LogIn("misc-words");
+            var data = Await(SensitiveWordsComm.SensitiveWordsFilterAsync("no Cheat, no scam"));
+            Assert.Equal((true, "no *****, no ****"), (data.Contains, data.Treated));
+            Assert.Equal(new[] { "cheat", "scam" }, data.SensitiveWords);
+            Assert.False(Await(SensitiveWordsComm.SensitiveWordsFilterAsync("good game")).Contains);
+        }
+
+        [Fact]
+        public void CustomerServiceGetsTheChatPageForTheUser()
+        {
+            var user = LogIn("misc-qa");
+            var url = Await(QAWebComm.GetChatUrl(Uri.EscapeDataString("https://home.example/")).ToTask());
+            Assert.Equal("https://support.example/customer/live800/chat?user=" + user + "&enter-url=https%3A%2F%2Fhome.example%2F", url);
+        }
+
+        [Fact]
+        public void AVoiceRoomTokenNamesTheUserByItsUid()
+        {
+            var user = LogIn("misc-voice");
+            var token = Await(RtcServiceComm.GetToken("room-9").ToTask());
+            Assert.Equal((32, 3600000L), (token.Token.Length, token.Duration));
+            Assert.Equal(user, Await(RtcServiceComm.GetUsername((uint)token.Uid).ToTask()));
+        }
+
+        [Fact]
+        public void TheSettingsDiagnosisReportsTheHostsItCouldNotReach()
+        {
+            int before = Misc.DiagnoseReports.Count;
+            // The settings panel's diagnosis button.
+            var panel = typeof(GlobalSceneController).GetField("_settingPanelCtrler", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(App.controllerHub.GetSceneController(SceneType.GlobalDefault));
+            typeof(SettingPanelCtrler).GetMethod("OnDiagnose", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, null);
+            Assert.True(app.Until(() => Misc.DiagnoseReports.Count > before, 1800));
+            Assert.Contains("user.gamehub.example", Misc.DiagnoseReports.Last());
+        }
+    }
+}
