@@ -7,19 +7,25 @@ using System.Threading;
 using System.Threading.Tasks;
 using Components;
 using Components.DataCenter;
+using Components.Game.MatchThree.LevelData;
+using Components.Game.MatchThree.View.UserInput;
 using Components.GlobalScene;
+using Components.MatchThreeHome.View;
 using Components.H5MiniGame;
 using Components.QA;
 using Components.QRCode;
 using Components.RTCService;
 using Components.SensitiveWords;
 using Components.Share;
+using Game;
 using GameBase;
+using Nornerio.CoreData.Games;
 using Nornerio.CoreData.Hyperlink.Extends.Types;
 using Server;
 using UniRx;
 using UnityEngine;
 using Xunit;
+using ZalnoRa.Runtime.Components.Game.MatchThree.OutData;
 using ZXing;
 
 namespace StandIn.Tests
@@ -38,6 +44,10 @@ namespace StandIn.Tests
         /// <summary>The state a login leaves: the user's login info and the token the stand-in issued, in the updater's cache.</summary>
         string LogIn(string name)
         {
+            // A login the app has under way (the home screen's saved user) ends first: it drops the cached token.
+            var authing = typeof(DataBaseUpdater).GetField("_authingTask", BindingFlags.Instance | BindingFlags.NonPublic);
+            for (int quiet = 0; quiet < 30; app.Frames(1))
+                quiet = ((ValueTuple<string, Task<string>, CancellationTokenSource>)authing.GetValue(App.dataUpdater)).Item2 == null ? quiet + 1 : 0;
             app.Server.Store.Register(name, TLoginInfo.CalPasswordMD5("pw"));
             var login = TLoginInfo.BuildWithPwd(name, "pw");
             App.database.SetLoginInfo(login);
@@ -53,7 +63,16 @@ namespace StandIn.Tests
             return task.Result;
         }
 
+        const string Collector = "app.example/client-event-collector";
         int Sent(string hostAndPath) => Regex.Matches(app.Log.ToString(), "POST " + Regex.Escape(hostAndPath) + " ").Count;
+
+        /// <summary>The event collector's count once the reports under way are in (none for a second).</summary>
+        int Settled()
+        {
+            int seen = -1;
+            for (; seen != Sent(Collector); app.Frames(60)) seen = Sent(Collector);
+            return seen;
+        }
 
         [Fact]
         public void AShareLinkIsFilledFromTheServersTemplatesShownAsAQrCodeThatReadsBackAndReported()
@@ -67,7 +86,7 @@ namespace StandIn.Tests
 
             ShareWithQRCodeViewModel shown = null;
             using var _ = App.viewModelPubsub.Subscribe<ShareWithQRCodeViewModel>(m => shown = m);
-            int reports = Sent("app.example/client-event-collector");
+            int reports = Settled();
             Await(App.openerHub.OpenAsync(new ShareHyperlink
             {
                 Channel = ShareHyperlink.ShareChannel.QRCode,
@@ -77,7 +96,7 @@ namespace StandIn.Tests
             var qr = QRCodeGenerator.Encode(shown.QRCodeToShare);
             var pixels = qr.GetPixels32().SelectMany(c => new[] { c.r, c.g, c.b, c.a }).ToArray();
             Assert.Equal(url, new BarcodeReaderGeneric().Decode(new RGBLuminanceSource(pixels, qr.width, qr.height, RGBLuminanceSource.BitmapFormat.RGBA32)).Text);
-            Assert.True(app.Until(() => Sent("app.example/client-event-collector") > reports));
+            Assert.True(app.Until(() => Sent(Collector) > reports));
         }
 
         [Fact]
@@ -120,6 +139,39 @@ namespace StandIn.Tests
             var token = Await(RtcServiceComm.GetToken("room-9").ToTask());
             Assert.Equal((32, 3600000L), (token.Token.Length, token.Duration));
             Assert.Equal(user, Await(RtcServiceComm.GetUsername((uint)token.Uid).ToTask()));
+        }
+
+        [Fact]
+        public void MatchThreeOpensFromItsLinkAndAMatchingMoveIsReported()
+        {
+            LogIn("misc-match");
+            LevelMap map = null;
+            MatchThreeOutData result = null;
+            int reports = 0;
+            using var maps = App.viewModelPubsub.Subscribe<LevelMap>(m => map ??= m);
+            using var results = App.viewModelPubsub.Subscribe<MatchThreeOutData>(d =>
+            {
+                if (d.MatchHits > 0 && result == null) (result, reports) = (d, Sent(Collector));
+            });
+            _ = App.openerHub.OpenAsync(new GameHyperlink { gameType = ServerGameType.XiaoXiaoLe });
+            Assert.True(app.Until(() => UnityEngine.Object.FindObjectOfType<MatchThreeAppInitView>() != null, 600));
+            app.Frames(2);
+            _ = App.viewModelPubsub.Publish(new ClickGameEvent());
+            Assert.True(app.Until(() => map != null));
+            // The game's start is reported too: its reports are in before the moves.
+            Settled();
+            // The player drags each piece right in turn until one lines up three.
+            for (int i = 0; i < 56 && result == null; i++)
+            {
+                var drag = App.viewModelPubsub.Publish(new BlockDragEvent { Block = map.Blocks[i / 7][i % 7], Direction = Vector2Int.right });
+                Assert.True(app.Until(() => drag.IsCompleted));
+            }
+            Assert.True(result.NowScore > result.LastScore);
+            Assert.True(app.Until(() => Sent(Collector) > reports));
+            // Back to the home screen.
+            App.viewModelPubsub.Publish(new ClickReturnEvent());
+            App.viewModelPubsub.Publish(new ClickCloseGameEvent());
+            Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 600));
         }
 
         [Fact]
