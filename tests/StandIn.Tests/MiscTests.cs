@@ -63,14 +63,14 @@ namespace StandIn.Tests
             return task.Result;
         }
 
-        const string Collector = "app.example/client-event-collector";
-        int Sent(string hostAndPath) => Regex.Matches(app.Log.ToString(), "POST " + Regex.Escape(hostAndPath) + " ").Count;
+        /// <summary>The reports the app has sent to the client event collector so far.</summary>
+        int Sent() => Regex.Matches(app.Log.ToString(), "POST app.example/client-event-collector ").Count;
 
         /// <summary>The event collector's count once the reports under way are in (none for a second).</summary>
         int Settled()
         {
             int seen = -1;
-            for (; seen != Sent(Collector); app.Frames(60)) seen = Sent(Collector);
+            for (; seen != Sent(); app.Frames(60)) seen = Sent();
             return seen;
         }
 
@@ -96,7 +96,7 @@ namespace StandIn.Tests
             var qr = QRCodeGenerator.Encode(shown.QRCodeToShare);
             var pixels = qr.GetPixels32().SelectMany(c => new[] { c.r, c.g, c.b, c.a }).ToArray();
             Assert.Equal(url, new BarcodeReaderGeneric().Decode(new RGBLuminanceSource(pixels, qr.width, qr.height, RGBLuminanceSource.BitmapFormat.RGBA32)).Text);
-            Assert.True(app.Until(() => Sent(Collector) > reports));
+            Assert.True(app.Until(() => Sent() > reports));
         }
 
         [Fact]
@@ -151,7 +151,7 @@ namespace StandIn.Tests
             using var maps = App.viewModelPubsub.Subscribe<LevelMap>(m => map ??= m);
             using var results = App.viewModelPubsub.Subscribe<MatchThreeOutData>(d =>
             {
-                if (d.MatchHits > 0 && result == null) (result, reports) = (d, Sent(Collector));
+                if (d.MatchHits > 0 && result == null) (result, reports) = (d, Sent());
             });
             _ = App.openerHub.OpenAsync(new GameHyperlink { gameType = ServerGameType.XiaoXiaoLe });
             Assert.True(app.Until(() => UnityEngine.Object.FindObjectOfType<MatchThreeAppInitView>() != null, 600));
@@ -167,7 +167,7 @@ namespace StandIn.Tests
                 Assert.True(app.Until(() => drag.IsCompleted));
             }
             Assert.True(result.NowScore > result.LastScore);
-            Assert.True(app.Until(() => Sent(Collector) > reports));
+            Assert.True(app.Until(() => Sent() > reports));
             // Back to the home screen.
             App.viewModelPubsub.Publish(new ClickReturnEvent());
             App.viewModelPubsub.Publish(new ClickCloseGameEvent());
