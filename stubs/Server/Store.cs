@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Server
 {
@@ -15,6 +16,7 @@ namespace Server
             public string PasswordMd5;
             public string Phone;
             public string NickName;
+            public string RealName, IdNumber;
             public readonly List<string> Friends = new List<string>();
         }
 
@@ -29,6 +31,7 @@ namespace Server
 
         public Account Find(string name) => name != null && accounts.TryGetValue(name, out var a) ? a : null;
         public IEnumerable<Account> Accounts => accounts.Values;
+        public Account FindByPhone(string phone) => phone == null ? null : accounts.Values.FirstOrDefault(a => a.Phone == phone);
 
         /// <summary>Makes an account; null when the name is taken.</summary>
         public Account Register(string name, string passwordMd5, string phone = null)

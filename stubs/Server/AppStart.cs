@@ -1,0 +1,37 @@
+// The server stand-in's app-start configs (not the real ones): the operation config (it sets nothing: no game-right
+// period, no product map), the share link templates (pages on the share host), the home config (no local
+// notifications), the update config (the version the client says it has, so no update is offered), the server status
+// (functional, never under maintenance) and the device report (taken, not kept).
+using System.Text.Json;
+
+namespace Server
+{
+    public static class AppStart
+    {
+        public static void Register(StandIn server)
+        {
+            server.Map("activity.example", "GET", "/headline/OperationConfig.json", call => call.Json(200, "{}"));
+            server.Map("share.game.example", "GET", "/client-config/share-urls.json", call =>
+            {
+                string Page(string kind) => "https://" + call.Host + "/share/" + kind + "?app-type={app-type}&delivery={delivery-channel}&sharer={sharer}";
+                return call.Json(200, JsonSerializer.Serialize(new System.Collections.Generic.Dictionary<string, string>
+                {
+                    ["share-record-url"] = Page("game-record") + "&rid={record-id}&game={game}",
+                    ["download-url"] = Page("download"),
+                    ["prop-url"] = Page("prop") + "&pid={prop-id}",
+                    ["seed-url"] = Page("seed") + "&sid={seed-id}",
+                }));
+            });
+            server.Map("vol.app.example", "GET", "/androidApk/HomeConfig.json", call => call.Json(200, "{\"localnotification\":[]}"));
+            server.Map("updates.example", "GET", "/androidApk/*", call =>
+            {
+                var version = call.Query["clientVersion"];
+                return version == null
+                    ? call.Json(400, "{\"reason\":\"no-client-version\"}")
+                    : call.Json(200, JsonSerializer.Serialize(new { version }));
+            });
+            server.Map("status.example", "GET", "/androidApk/ServerStatusConfig.json", call => call.Json(200, "{\"server-status-type\":\"functional\"}"));
+            server.Map("device-report.example", "GET", "/*", call => call.Plain(200, ""));
+        }
+    }
+}
