@@ -405,6 +405,72 @@ public class DbKvAndTokenPath : AFunction
 }
 
 /// <summary>
+/// The user's game fields: the :game-field of the user's game field source.
+/// </summary>
+public class GetGameField : AFunction
+{
+    internal static Keyword GameFieldSourceKeyword;
+    internal static Keyword GameFieldKeyword;
+
+    static GetGameField()
+    {
+        GameFieldSourceKeyword = Keyword.intern(null, "game-field-source");
+        GameFieldKeyword = Keyword.intern(null, "game-field");
+    }
+
+    public GetGameField()
+    {
+    }
+
+    public override object invoke(object deps, object args)
+    {
+        return RT.get(RT.get(deps, GameFieldSourceKeyword), GameFieldKeyword);
+    }
+
+    public override bool HasArity(int arity)
+    {
+        if (arity != 2)
+        {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+/// <summary>
+/// Returns the game field source, the one dependency GetGameField reads.
+/// </summary>
+public class GameFieldSourcePath : AFunction
+{
+    internal static Keyword GameFieldSourceKeyword;
+
+    static GameFieldSourcePath()
+    {
+        GameFieldSourceKeyword = Keyword.intern(null, "game-field-source");
+    }
+
+    public GameFieldSourcePath()
+    {
+    }
+
+    public override object invoke(object inputs)
+    {
+        return RT.vector(RT.get(inputs, GameFieldSourceKeyword));
+    }
+
+    public override bool HasArity(int arity)
+    {
+        if (arity != 1)
+        {
+            return false;
+        }
+
+        return true;
+    }
+}
+
+/// <summary>
 /// Reads the user's in-queue flag from db-kv under :multi-queue-status, the username, then
 /// :in-queue.
 /// </summary>
@@ -898,7 +964,7 @@ namespace a.data_sync.sync_source
     /// <summary>
     /// (def sync-sources ..): the game server list, asked of the server the effect names; the
     /// fields and multi-queue ops, asked of the listed server of the effect's field. :game-field-source and
-    /// :in-multi-queue read the user's fields and queue state back from the db.
+    /// :in-multi-queue read the user's fields and queue state back from the db, :game-field the fields in the former.
     /// </summary>
     public static class game_server_list_expr_1
     {
@@ -923,6 +989,7 @@ namespace a.data_sync.sync_source
                 Keyword.intern(null, "get-server"), RT.var("nornerio.data-sync.sync-source.game-server-list", "find-server-by-id").getRawRoot(),
                 Keyword.intern(null, "system-map"), RT.mapUniqueKeys(
                     Keyword.intern(null, "game-field-source"), Fnk(new GetGameFieldSource(), new DbKvAndTokenPath()),
+                    Keyword.intern(null, "game-field"), Fnk(new GetGameField(), new GameFieldSourcePath()),
                     Keyword.intern(null, "in-multi-queue"), Fnk(new SetMultiQueueStatus(), new DbKvAndTokenKeys())));
             Var v = RT.var("nornerio.data-sync.sync-source.game-server-list", "sync-sources");
             v.bindRoot(RT.vector(list, fields));

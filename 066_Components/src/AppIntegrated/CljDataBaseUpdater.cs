@@ -41,6 +41,24 @@ namespace AppIntegrated
             // script state matches the server afterwards.
             _disposables.Add(topic.Subscribe<EndServerGameTopic>(SyncInGame));
             _disposables.Add(topic.Subscribe<ReconnectServerSuccessEvent>(SyncInGame));
+            SyncGameServerList();
+        }
+
+        /// <summary>
+        /// The game servers' list comes from the game list service at start: the fields, queues and games
+        /// read their servers from it, and the fields are asked for as soon as a user is authed.
+        /// </summary>
+        private static void SyncGameServerList()
+        {
+            HyperlinkContext.OpenHyperlinks(Clj.Map(
+                Clj.Keyword("hyperlink", "type"),
+                Clj.Keyword("hyperlink.type", "data-sync"),
+                Clj.Keyword("data-sync"),
+                Clj.Vector(Clj.Map(
+                    Clj.Keyword("op-id"),
+                    Clj.Keyword("op-id", "game-server-list"),
+                    Clj.Keyword("url"),
+                    "https://" + Components.NetworkDiagnosis.Services.GameList.Host))));
         }
 
         private void OnSceneUnload(SceneViewUnloadTopic topic)
