@@ -194,16 +194,17 @@ public class RunEffectErrorFunction : clojure.lang.AFunction
 
   /// <summary>
   /// Runs one [effect-key value] effect with the effect fn of that key, given the system and the
-  /// value. A failure (a missing effect fn too) is thrown again as an ex-info of reason
-  /// :run-effect-error.
+  /// value; a key no effect fn takes (the :hyperlink/type of a link an event fn gives back as its
+  /// effects) runs nothing. A failure is thrown again as an ex-info of reason :run-effect-error.
   /// </summary>
   public override object invoke(object system, object effectFns, object effect)
   {
     object effectKey = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(effect, 0L, null);
     object value = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(effect, 1L, null);
+    object effectFn = clojure.lang.RT.get(effectFns, effectKey);
     try
     {
-      return ((clojure.lang.IFn)clojure.lang.RT.get(effectFns, effectKey)).invoke(system, value);
+      return effectFn == null ? null : ((clojure.lang.IFn)effectFn).invoke(system, value);
     }
     catch (System.Exception e)
     {
