@@ -6,8 +6,8 @@ using System.Threading.Tasks;
 namespace Nornerio.Bamboo.PubSub
 {
     /// <summary>
-    /// Message bus: a published topic goes to every subscriber that supports its type, in the
-    /// order they subscribed. Subscribing twice keeps one entry.
+    /// Message bus: a published topic goes to every subscriber that supports its own type (not a
+    /// base type of it) or object, in the order they subscribed. Subscribing twice keeps one entry.
     /// </summary>
     public class PubSub : IPub, ISub
     {
@@ -49,7 +49,7 @@ namespace Nornerio.Bamboo.PubSub
                 return Task.CompletedTask;
             List<ISubscriber> receivers;
             lock (_subscribers)
-                receivers = _subscribers.Where(s => s.Value.Any(t => t.IsInstanceOfType(topic))).Select(s => s.Key).ToList();
+                receivers = _subscribers.Where(s => s.Value.Any(t => t == topic.GetType() || t == typeof(object))).Select(s => s.Key).ToList();
             var tasks = new List<Task>(receivers.Count);
             foreach (var receiver in receivers)
             {
