@@ -32,7 +32,6 @@ namespace Common
 		/// <summary>
 		/// A build made and installed locally, outside every store.
 		/// </summary>
-		[CommField("local-build")]
 		LocalBuild
 	}
 }
