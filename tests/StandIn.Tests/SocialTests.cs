@@ -26,8 +26,6 @@ namespace StandIn.Tests
         public SocialTests(AppOverStandIn app)
         {
             this.app = app;
-            // The login area's token route, where it is in, was mapped at the stand-in's start and answers first.
-            app.Server.Map("auth.*", "POST", "/token", call => call.Plain(200, call.Server.Store.IssueToken(call.Form()["username"])));
         }
 
         /// <summary>Logs in through the app's own auth step, making the account first, and ends the login.</summary>
