@@ -11,17 +11,6 @@ namespace Server
         public static void Register(StandIn server)
         {
             server.Map("activity.example", "GET", "/headline/OperationConfig.json", call => call.Json(200, "{}"));
-            server.Map("share.game.example", "GET", "/client-config/share-urls.json", call =>
-            {
-                string Page(string kind) => "https://" + call.Host + "/share/" + kind + "?app-type={app-type}&delivery={delivery-channel}&sharer={sharer}";
-                return call.Json(200, JsonSerializer.Serialize(new System.Collections.Generic.Dictionary<string, string>
-                {
-                    ["share-record-url"] = Page("game-record") + "&rid={record-id}&game={game}",
-                    ["download-url"] = Page("download"),
-                    ["prop-url"] = Page("prop") + "&pid={prop-id}",
-                    ["seed-url"] = Page("seed") + "&sid={seed-id}",
-                }));
-            });
             server.Map("vol.app.example", "GET", "/androidApk/HomeConfig.json", call => call.Json(200, "{\"localnotification\":[]}"));
             server.Map("updates.example", "GET", "/androidApk/*", call =>
             {

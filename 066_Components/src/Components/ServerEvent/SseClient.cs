@@ -436,6 +436,7 @@ namespace Components.ServerEvent
         public void Dispose()
         {
             _telemetry?.OnDisconnected("manual_close");
+            cts?.Cancel();
             cts?.Dispose();
             eventSource?.Close();
             cts = null;
