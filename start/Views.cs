@@ -1,0 +1,201 @@
+// The screens as blank placeholders (no art, no layout values): per scene, the views that its code looks up or
+// publishes its models to, and the popup prefabs the code loads by name. A view is a GameObject with the view's
+// component, whose serialized references to engine and app objects each get a new child holding a component of the
+// field's type, filled the same way to the depth the views read.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+namespace Start
+{
+    static class Views
+    {
+        /// <summary>
+        /// The view types each scene holds, registered with the scene's ViewsManager (autoRegister).
+        /// </summary>
+        static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
+        {
+            ["Home"] = new[]
+            {
+                "Components.Login.LoginView",
+            },
+        };
+
+        /// <summary>
+        /// The popup prefabs of the GlobalPopup config, by the name the code asks for, and the component each holds.
+        /// </summary>
+        static readonly (string name, string type)[] Popups =
+        {
+            ("MessageBoxMobile", "Components.MessageBox"), ("MessageBoxMobileWithTitle", "Components.MessageBox"),
+            ("ConfirmationBoxMobile", "Components.ConfirmationBox"), ("Waiting", "Components.Waiting"),
+            ("CancellableWaiting", "Components.CancellableWaiting"), ("QueueSpriteMobile", "Components.Queue.QueueSprite"),
+            ("Toast", "Toast"), ("ReconnectView", "ReconnectView"), ("NewRegisterScenes", "Components.Register.NewRegisterScenes"),
+            ("RealNameVerifyView", "Components.RealNameVerify.RealNameVerifyView"), ("ProgressBox", "Components.UI.ProgressBox"),
+            ("HoverTipView", "Components.UI.FlagView"), ("InnerBrowser", "Components.Browser.InnerBrowser"),
+            ("StorePopup", "Components.StorePopup"), ("CutScene", "Common.CutScene"),
+        };
+
+        /// <summary>
+        /// Fields that hold the component's own object rather than a child: the flag's shown object and button, a
+        /// selectable's target graphic.
+        /// </summary>
+        static readonly HashSet<string> Own = new HashSet<string>
+        {
+            "Components.UI.FlagView.goActive", "Components.UI.FlagView.btn", "UnityEngine.UI.Selectable.m_TargetGraphic",
+            "Components.Login.LoginView+AgreementView.Root",
+        };
+
+        /// <summary>
+        /// Fields whose object sits one level deeper, because the code shows or hides its parent.
+        /// </summary>
+        static readonly HashSet<string> Deeper = new HashSet<string> { "Components.Login.LoginView.browser" };
+
+        /// <summary>
+        /// The component an abstract field type gets.
+        /// </summary>
+        static readonly Dictionary<Type, Type> Concrete = new Dictionary<Type, Type>
+        {
+            [typeof(Graphic)] = typeof(Image), [typeof(MaskableGraphic)] = typeof(Image), [typeof(Selectable)] = typeof(Button),
+            [typeof(TMPro.TMP_Text)] = typeof(TMPro.TextMeshProUGUI), [typeof(Behaviour)] = typeof(Image),
+        };
+
+        /// <summary>
+        /// Children the code finds by name (Transform.Find), as the engine's default widgets have them.
+        /// </summary>
+        static readonly Dictionary<Type, string> Named = new Dictionary<Type, string> { [typeof(Dropdown)] = "Template" };
+
+        const int Depth = 3;
+
+        /// <summary>
+        /// The scene's views under one canvas, each registered with the ViewsManager.
+        /// </summary>
+        public static void Build(Scene scene, Func<string, Type> type)
+        {
+            if (!Scenes.TryGetValue(scene.name, out var names)) return;
+            var canvas = new GameObject("Canvas", typeof(RectTransform));
+            canvas.AddComponent<Canvas>();
+            foreach (var name in names)
+            {
+                var view = Make(type(name), type(name).Name, canvas.transform, 0);
+                if (view is Components.ModelingView modelingView) modelingView.AutoRegister = true;
+            }
+        }
+
+        /// <summary>
+        /// The GlobalPopup config asset, over its popup prefabs.
+        /// </summary>
+        public static Object PopupConfig(Func<string, Type> type)
+        {
+            var config = ScriptableObject.CreateInstance(type("GameBase.PopupConfig"));
+            var prefabs = new List<GameObject>();
+            foreach (var (name, typeName) in Popups)
+            {
+                var popup = Make(type(typeName), name, null, 0).gameObject;
+                popup.AddComponent<Canvas>();
+                Resources.Register("Popups/" + name, popup);
+                prefabs.Add(popup);
+            }
+            type("GameBase.PopupConfig").GetField("PopupPrefabList").SetValue(config, prefabs.ToArray());
+            return config;
+        }
+
+        /// <summary>
+        /// A new object named name under parent holding a component of type, filled.
+        /// </summary>
+        public static Component Make(Type type, string name, Transform parent, int depth)
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            // A prefab is built inactive, so that no Awake runs on it (Resources.Register makes it an asset).
+            if (parent == null) go.SetActive(false);
+            else go.transform.SetParent(parent, false);
+            return Fill(type == typeof(GameObject) || type == typeof(Transform) || type == typeof(RectTransform) ? go.transform : go.AddComponent(type), depth);
+        }
+
+        static Component Fill(Component component, int depth)
+        {
+            // A button is a text button: its label is its own target graphic (found by GetComponentInChildren, hidden or not).
+            if (component is Button && component.GetComponent<Graphic>() == null) component.gameObject.AddComponent<Text>();
+            foreach (var named in Named)
+                if (named.Key.IsInstanceOfType(component)) Make(typeof(RectTransform), named.Value, component.transform, depth + 1);
+            if (depth < Depth) FillFields(component, component, depth);
+            return component;
+        }
+
+        /// <summary>
+        /// Gives each serialized reference of target (the component or a plain [Serializable] object it holds) that
+        /// is unset a placeholder under the component's object.
+        /// </summary>
+        static void FillFields(Component owner, object target, int depth, int level = 0)
+        {
+            for (var t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    var type = f.FieldType;
+                    var value = f.GetValue(target);
+                    var element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+                    if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Count == 0))
+                    {
+                        var items = Enumerable.Range(0, 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, f.Name + i, element, depth)).ToArray();
+                        var list = type.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(type);
+                        for (int i = 0; i < items.Length; i++)
+                            if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);
+                        f.SetValue(target, list);
+                    }
+                    else if (Placeable(type) && !(value is Object o && o))
+                        f.SetValue(target, Placeholder(owner, t.FullName + "." + f.Name, f.Name, type, depth));
+                    else if (element == null && level < 7 && Holds(type, 0))
+                    {
+                        // A plain object's references sit under an object of its own, named after the field.
+                        if (value == null && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, System.Type.EmptyTypes) != null)
+                            f.SetValue(target, value = Activator.CreateInstance(type, true));
+                        if (value != null) FillFields(Make(typeof(Transform), f.Name, owner.transform, depth), value, depth, level + 1);
+                    }
+                }
+        }
+
+        /// <summary>
+        /// Whether a plain [Serializable] class of the app holds references to place.
+        /// </summary>
+        static bool Holds(Type type, int level) =>
+            level < 3 && type.IsClass && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type)
+            && !typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(type) && type.Assembly != typeof(object).Assembly
+            && type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(f => !f.IsInitOnly && !f.IsNotSerialized
+                && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && (Placeable(f.FieldType) || Holds(f.FieldType, level + 1)));
+
+        static bool Placeable(Type type) =>
+            type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && (!type.IsAbstract || Concrete.ContainsKey(type));
+
+        /// <summary>
+        /// The object a field refers to: the owner's own, or a new child (one level deeper for the Deeper fields; under an
+        /// inactive holder for an item prefab, so that only its copies run).
+        /// </summary>
+        static object Placeholder(Component owner, string field, string name, Type type, int depth)
+        {
+            if (Own.Contains(field))
+                return type == typeof(GameObject) ? owner.gameObject : (object)(owner.GetComponent(type) ?? Fill(owner.gameObject.AddComponent(Concrete.GetValueOrDefault(type, type)), depth + 1));
+            if (Concrete.TryGetValue(type, out var concrete)) type = concrete;
+            var parent = owner.transform;
+            if (Deeper.Contains(field)) parent = new GameObject(name + "Parent", typeof(RectTransform)).transform.Also(p => p.SetParent(owner.transform, false));
+            if (name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                var holder = owner.transform.Find("Prefabs") ?? new GameObject("Prefabs", typeof(RectTransform)).transform.Also(p => p.SetParent(owner.transform, false));
+                holder.gameObject.SetActive(false);
+                parent = holder;
+            }
+            var made = Make(type, name, parent, depth + 1);
+            return type == typeof(GameObject) ? made.gameObject : made;
+        }
+
+        static T Also<T>(this T value, Action<T> act)
+        {
+            act(value);
+            return value;
+        }
+    }
+}
