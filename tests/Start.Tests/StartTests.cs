@@ -1,12 +1,26 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Nornerio.ClojureTool;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Start.Tests
 {
-    public class StartTests
+    public class StartTests : IClassFixture<StartTests.Boot>
     {
+        /// <summary>
+        /// One boot for the class (the engine's state is static): the start program's run of 600 frames.
+        /// </summary>
+        public class Boot
+        {
+            public readonly Host.Result Result = Host.Run(600, 30, new StringWriter());
+        }
+
+        readonly Host.Result result;
+
+        public StartTests(Boot boot) => result = boot.Result;
+
         /// <summary>
         /// Boots the chain as the start program does: from scene Main through App.Init() and
         /// CljSystem.InitSystem() (nornerio.integrated-client/mk-system) into the global scenes, where CljSystem.InitUI
@@ -16,8 +30,6 @@ namespace Start.Tests
         [Fact]
         public void BootChainBuildsTheClojureSystemAndItRunsEventsFromCSharp()
         {
-            var log = new StringWriter();
-            var result = Host.Run(600, 30, log);
             Assert.Contains(result.Reached, step => step.StartsWith("App.Init(): submodules and topic apps created, CljSystem.InitSystem() called"));
             Assert.Contains(result.Reached, step => step.StartsWith("CljSystem.InitSystem() done"));
             Assert.Contains(result.Reached, step => step.StartsWith("scene GlobalDefault loaded"));
@@ -37,6 +49,27 @@ namespace Start.Tests
                 }
             }
             Assert.Equal(1L, ClojureObjectConverter.Get(got, Clj.Keyword("n")));
+        }
+    
+        /// <summary>
+        /// Scene Home shows the login form (LoginCtrler publishes its model to the LoginView start/ builds), and a tap on
+        /// login with empty fields shows the form's check message.
+        /// </summary>
+        [Fact]
+        public void HomeShowsTheLoginFormAndAnEmptyLoginShowsItsCheckMessage()
+        {
+            var view = UnityEngine.Object.FindObjectOfType<Components.Login.LoginView>();
+            Assert.True(view.isActiveAndEnabled);
+            var inputs = view.GetComponentsInChildren<UnityEngine.UI.InputField>();
+            Assert.Equal(2, inputs.Length);
+            Assert.All(inputs, input => Assert.True(input.IsInteractable()));
+            var button = (Components.UI.FlagView)typeof(Components.Login.LoginView).GetField("loginButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            Assert.True(button.btn.isActiveAndEnabled);
+
+            ExecuteEvents.Execute(button.btn.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+            var message = (UnityEngine.UI.Text)typeof(Components.Login.LoginView).GetField("TextResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            Assert.Equal("用户名不能为空。", message.text);
+            Assert.True(message.isActiveAndEnabled);
         }
     }
 }
