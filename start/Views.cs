@@ -22,8 +22,29 @@ namespace Start
         {
             ["Home"] = new[]
             {
-                "Components.Login.LoginView",
+                "Components.Login.LoginView", "Components.PhoneNumber.PhoneNumberAndSmsVerifyCodeView", "Components.PhoneNumber.BindPhoneNumberView",
+                "Components.PhoneNumber.UnbindPhoneView", "Components.BindThirdSetting.BindThirdView", "Components.Authentication.AuthenticationView",
+                "Components.ResetPassword.ResetPasswordInputUserName", "Components.ResetPassword.ResetPasswordInputSMSVerifyCode",
+                "Components.ResetPassword.ResetPasswordByRegisterPhoneView", "Components.ResetPassword.ResetPasswordInputMail",
+                "Components.ResetPassword.ResetPasswordNewPassword",
+                "Components.ResetPassword.ResetPasswordOpenMailTip", "Components.ResetPassword.ResetPasswordSuccByPhoneWindow",
+                "Components.PrivacyPolicy.Script.PrivacyPolicyView", "Components.Update.ManualUpdateView",
+                "Components.GameEntrance.GameEntranceListView", "Components.GameEntrance.GameRightRewardView", "Components.View.StartOrQueueView",
+                "Home2.TopBar", "Home2.UserInfoShowHideView", "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.GameHelpButtonView",
+                "Home3D.GameTitleVersionView", "Home3D.Home3DShowHideView", "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView",
+                "Home3D.ThemeAvatarTouchUIView", "Home3D.ThemeCamRotateView", "Home.GameRecordManageView", "Home.GameRecordWidget",
+                "Home.ContactCustomerServiceView", "Components.Share.ShareSelectView",
             },
+        };
+
+        /// <summary>
+        /// The views on screen from the scene's start; every other view is a window that starts closed (its object
+        /// inactive) and opens itself on its model.
+        /// </summary>
+        static readonly HashSet<string> Shown = new HashSet<string>
+        {
+            "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
+            "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView", "Home3D.ThemeCamRotateView", "Home.ContactCustomerServiceView",
         };
 
         /// <summary>
@@ -56,6 +77,15 @@ namespace Start
         static readonly HashSet<string> Deeper = new HashSet<string> { "Components.Login.LoginView.browser" };
 
         /// <summary>
+        /// A component a field's object also holds, because the code gets it from there.
+        /// </summary>
+        static readonly Dictionary<string, Type> With = new Dictionary<string, Type>
+        {
+            ["Components.ResetPassword.ResetPasswordInputUserName.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
+            ["Components.ResetPassword.ResetPasswordInputMail.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
+        };
+
+        /// <summary>
         /// The component an abstract field type gets.
         /// </summary>
         static readonly Dictionary<Type, Type> Concrete = new Dictionary<Type, Type>
@@ -83,6 +113,7 @@ namespace Start
             {
                 var view = Make(type(name), type(name).Name, canvas.transform, 0);
                 if (view is Components.ModelingView modelingView) modelingView.AutoRegister = true;
+                view.gameObject.SetActive(Shown.Contains(name));
             }
         }
 
@@ -189,6 +220,7 @@ namespace Start
                 parent = holder;
             }
             var made = Make(type, name, parent, depth + 1);
+            if (With.TryGetValue(field, out var with)) made.gameObject.AddComponent(with);
             return type == typeof(GameObject) ? made.gameObject : made;
         }
 
