@@ -35,6 +35,51 @@ namespace Start
                 "Home3D.ThemeAvatarTouchUIView", "Home3D.ThemeCamRotateView", "Home.GameRecordManageView", "Home.GameRecordWidget",
                 "Home.ContactCustomerServiceView", "Components.Share.ShareSelectView",
             },
+            // The global controllers' windows and bars (store, prop bag and use, letters, friends and chat, tasks and
+            // server events, rank boards, settings, share, rewards), over every scene.
+            ["GlobalDefault"] = new[]
+            {
+                "Components.RewardPreview.AudioPreviewView", "Components.Avatar.AvatarPickUpEntityView",
+                "Components.Prop.View.BlindBoxView", "Components.Prop.View.BoxRewardView",
+                "Components.Prop3D.Scripts.Calendar3DView", "Components.Prop.View.ChooseBoxView",
+                "Components.Store.View.CoinToMoneyView", "Components.RankBoard.CommonRankEventView",
+                "Components.common.CommonTipView", "Components.Prop3D.Scripts.DailySignInView",
+                "Components.ServerEvent.View.DirectEventView", "Components.ServerEvent.View.DirectEventView3D",
+                "Components.Audio.Gramophones.Scripts.EntityEnterView", "Components.common.EntranceBarView",
+                "Components.GlobalScene.FriendChatEntryView",
+                "Components.Friends.FriendDoorView", "Components.Friends.FriendNewMessageListView",
+                "Components.Friends.FriendNewMessageMarkView", "Components.Friends.FriendNewMessageView",
+                "Components.Audio.Gramophones.Scripts.FriendReturnView", "Components.Friends.FriendRoomView",
+                "Components.GameRecord.GameRecordPlayerView", "Components.Prop.View.HaloListView",
+                "Components.InteractiveProp.Scripts.InteractiveAcceptAnimView",
+                "Components.InteractiveProp.Scripts.InteractiveSelect3DView",
+                "Components.InteractiveProp.Scripts.InteractiveSendView", "Components.Prop.View.LetterReceiveView",
+                "Components.Prop.View.LetterSendView", "Components.RankBoard.Match3DBoardReturnView",
+                "Components.RankBoard.Match3DBoardView", "Components.RankBoard.Match3DInfoRewardItemView",
+                "Components.RankBoard.Match3DRankTopRankView", "Components.RTCService.MicrophoneView",
+                "Components.Audio.Gramophones.Scripts.MusicReturnView",
+                "Components.Audio.Gramophones.Scripts.MusicRingScroll3DView", "Components.UI.MyInfoView",
+                "Components.Prop.View.NickNameInputView", "Common.Effects.Scripts.ParticleShowView",
+                "Components.Prop.View.PhoneChargeView", "Components.GamePropsStore.Scripts.View.PropBagView",
+                "Components.GamePropsStore.Scripts.View.PropLockView",
+                "Components.Prop.View.PropPackageShortcutBarView", "Components.Prop.View.PropRecyclePanel",
+                "Components.Prop.View.PropRewardListView", "Components.Prop.View.PropShortcutBarLockView",
+                "Components.Prop.View.RedPacketPropShareView", "Components.RewardPreview.RewardPreviewView",
+                "Components.Prop.View.RingItemRewardView", "Components.Friends.RingScrollView",
+                "Components.RTCService.RtcRoomView", "Components.Share.ScreenShotLogoView",
+                "Components.ScreenShot.ScreenshotImageCreatorView", "Components.Friends.SelectHubView",
+                "Components.UI.Setting.SettingButtonView", "Components.UI.Setting.SettingPanelView",
+                "Components.UI.Setting.SettingRedPointView", "Components.Share.ShareScreenShotBtnView",
+                "Components.Share.ShareScreenShotView", "Components.Share.ShareWithQRCodeView",
+                "Components.AddressBookManager.ShippingAddressBookView", "Components.Prop.View.ShortcutPropListView",
+                "Components.GamePropsStore.Scripts.View.StoreHighlightView",
+                "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskEffectShowView",
+                "Components.ServerEvent.TaskListEntranceView", "Components.ServerEvent.TaskListWindow",
+                "Components.ServerEvent.TaskProgressEventView", "Components.TimeLimit.Script.TaskTipView",
+                "Components.Prop.TextHyperlinkView", "Components.TimeLimit.Script.TimeLimitView",
+                "Components.Prop.View.TreasureBoxReturnView", "Components.Prop.View.TreasureBoxView",
+                "Components.ServerEvent.View.UnknownStrongDirectEventView", "Components.Friends.UserStatusChangedView",
+            },
         };
 
         /// <summary>
@@ -45,6 +90,23 @@ namespace Start
         {
             "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
             "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView", "Home3D.ThemeCamRotateView", "Home.ContactCustomerServiceView",
+            "Components.Avatar.AvatarPickUpEntityView", "Components.Prop.View.BlindBoxView",
+            "Components.Prop.View.BoxRewardView", "Components.Prop.View.ChooseBoxView",
+            "Components.Store.View.CoinToMoneyView", "Components.ServerEvent.View.DirectEventView3D",
+            "Components.Audio.Gramophones.Scripts.FriendReturnView",
+            "Components.Prop.View.HaloListView", "Components.InteractiveProp.Scripts.InteractiveAcceptAnimView",
+            "Components.InteractiveProp.Scripts.InteractiveSelect3DView",
+            "Components.InteractiveProp.Scripts.InteractiveSendView", "Components.RankBoard.Match3DBoardReturnView",
+            "Components.RankBoard.Match3DInfoRewardItemView", "Components.RankBoard.Match3DRankTopRankView",
+            "Components.Audio.Gramophones.Scripts.MusicReturnView", "Components.UI.MyInfoView",
+            "Components.GamePropsStore.Scripts.View.PropBagView", "Components.Prop.View.PropShortcutBarLockView",
+            "Components.Prop.View.RingItemRewardView", "Components.Share.ScreenShotLogoView",
+            "Components.ScreenShot.ScreenshotImageCreatorView", "Components.UI.Setting.SettingButtonView",
+            "Components.UI.Setting.SettingRedPointView", "Components.Prop.View.ShortcutPropListView",
+            "Components.GamePropsStore.Scripts.View.StoreHighlightView",
+            "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskListEntranceView",
+            "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
+            "Components.Friends.UserStatusChangedView",
         };
 
         /// <summary>
@@ -144,6 +206,9 @@ namespace Start
             // A prefab is built inactive, so that no Awake runs on it (Resources.Register makes it an asset).
             if (parent == null) go.SetActive(false);
             else go.transform.SetParent(parent, false);
+            // An abstract component the type requires (a graphic) is given as its concrete placeholder first.
+            foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (required.m_Type0 != null && Concrete.TryGetValue(required.m_Type0, out var concrete) && go.GetComponent(required.m_Type0) == null) go.AddComponent(concrete);
             return Fill(type == typeof(GameObject) || type == typeof(Transform) || type == typeof(RectTransform) ? go.transform : go.AddComponent(type), depth);
         }
 
