@@ -80,6 +80,176 @@ namespace Start
                 "Components.Prop.View.TreasureBoxReturnView", "Components.Prop.View.TreasureBoxView",
                 "Components.ServerEvent.View.UnknownStrongDirectEventView", "Components.Friends.UserStatusChangedView",
             },
+            ["RoomTable"] = new[]
+            {
+                "Components.Table.Scripts.RoomTableView", "Components.Table.Scripts.GameSetView",
+                "Components.Table.Scripts.TableLifterView", "Common.RoomInfo",
+            },
+            ["CreateAvatarScene"] = new[] { "Components.Avatar.AvatarChooseView" },
+            // The match-three game: its entry, its configs and the views its event hub finds in the scene.
+            ["XiaoXiaoLe"] = new[]
+            {
+                "Game.MatchThreeAppInitView", "SingleGames.ZalnoRa.MatchThreeConfigs",
+                "Components.MatchThreeHome.View.HomeView", "Components.Game.MatchThree.View.VisibleInGameView",
+                "Components.Game.MatchThree.View.CountDownPhaseChangeAnimView",
+                "Components.Game.MatchThree.View.AudioResPlayerView", "Components.Game.MatchThree.View.GameResultView",
+                "Components.Game.MatchThree.View.LevelMapView", "Components.Game.MatchThree.View.BlockFocusView",
+                "Components.Game.MatchThree.View.ReturnView", "Components.Game.MatchThree.View.CountDownView",
+                "Components.Game.MatchThree.View.AudioResHomeView",
+                "Components.Game.MatchThree.View.CountDownAnimationView",
+                "Components.Game.MatchThree.View.RestartView", "Components.Game.MatchThree.View.ScoreView",
+                "Components.Game.MatchThree.View.UserInput.BlockDragEventView", "SingleGames.ZalnoRa.MatchShareView",
+            },
+            // Every room: the table, seats and players, settlement and the return to Home.
+            ["RoomScene"] = new[]
+            {
+                "Common.GameModel.Flag.View.PlayerStatusFlagView", "Common.GameModel.View.FinalGameScoreBoardView",
+                "Common.GameModel.View.FinalGameScoreItemView", "Common.GameModel.View.FinalGameScoreReturnView",
+                "Common.GameModel.View.FinalGameScoreView", "Common.GameModel.View.MoneyChangeView",
+                "Common.GameModel.View.NewMoneyChangeView", "Common.GameModel.View.PlayerView",
+                "Common.GameModel.View.PlayerViewHub", "Common.GameModel.View.ReturnView", "Common.TrashTalkManager",
+                "Components.Avatar.AvatarCloseup", "Components.Avatar.RandomAnimPlayer",
+                "Components.Balance.BalanceSimple", "Components.Card.CardManager",
+                "Components.Cinematics.GameIntroView", "Components.Game.View.NetworkWeakView",
+                "Components.Game.View.NextGameView", "PokerGames.SDH.Room.View.SwitchByGameType.SwitchByGameTypeView",
+            },
+            // Each room variant's own views (prompts, hands, bidding, settlement), by the scene's folder.
+            ["3DCDD;3DGD/RoomScene"] = new[]
+            {
+                "PokerGames.GD.CardReplaceView", "PokerGames.GD.LevelCardHandView", "PokerGames.GD.TaxView",
+                "PokerGames.GD.ViewCompSwitch", "PokerGames.BT.Script.HandOfBigTwoEffectView",
+                "Mahjong.Balance.MahjongBalanceView", "PokerGames.BT.Script.MetaGameTargetView",
+                "PokerGames.BT.Script.OutCardsEffectView", "PokerGames.BT.Script.VSView",
+                "PHZ.WinBalance3D.WinBalanceView",
+            },
+            ["3DSREQW/RoomScene"] = new[]
+            {
+                "SDH.View.AdvanceBalanceView", "PokerGames.SDH.Room.View.AngleIndexMapper", "SDH.View.AskScoreView",
+                "SDH.View.AskedScoreView", "SDH.View.BasePaiView", "SDH.View.CardHistoryView",
+                "Components.Card.CardSelector", "Components.PlayerInfo.ChairsView", "NCMJ.View.ChongGuanView",
+                "SDH.View.ChooseHostView", "Components.ScriptAnimation.DynamicFlyAnim", "PDK.GameOverView",
+                "Components.Share.GameResultView", "SDH.View.GameStageTipsView", "SDH.View.GiveUpView",
+                "SDH.View.GotScoreView", "Components.GamePropsStore.Scripts.View.Halo.HalosOverTableHub",
+                "Common.GameModel.View.HostCountView", "SDH.JiaoFenOverView", "SDH.JiaoZhuOverView",
+                "Components.GamePropsStore.Scripts.View.OtherAriseFromHaloRewardEffectViewHub",
+                "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
+                "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
+                "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
+            },
+            ["3DEQW/RoomScene"] = new[]
+            {
+                "SDH.View.AdvanceBalanceView", "PokerGames.SDH.Room.View.AngleIndexMapper", "SDH.View.AskScoreView",
+                "SDH.View.AskedScoreView", "SDH.View.BasePaiView", "SDH.View.CardHistoryView",
+                "Components.Card.CardSelector", "Components.PlayerInfo.ChairsView", "NCMJ.View.ChongGuanView",
+                "SDH.View.ChooseHostView", "Components.ScriptAnimation.DynamicFlyAnim", "PDK.GameOverView",
+                "Components.Share.GameResultView", "SDH.View.GameStageTipsView", "SDH.View.GiveUpView",
+                "SDH.View.GotScoreView", "Components.GamePropsStore.Scripts.View.Halo.HalosOverTableHub",
+                "Common.GameModel.View.HostCountView", "SDH.JiaoFenOverView", "SDH.JiaoZhuOverView",
+                "Components.GamePropsStore.Scripts.View.OtherAriseFromHaloRewardEffectViewHub",
+                "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
+                "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
+                "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
+            },
+            ["3DSDH;3DEDH/RoomScene"] = new[]
+            {
+                "SDH.View.AdvanceBalanceView", "PokerGames.SDH.Room.View.AngleIndexMapper", "SDH.View.AskScoreView",
+                "SDH.View.AskedScoreView", "SDH.View.BasePaiView", "SDH.View.CardHistoryView",
+                "Components.Card.CardSelector", "Components.PlayerInfo.ChairsView", "NCMJ.View.ChongGuanView",
+                "SDH.View.ChooseHostView", "Components.ScriptAnimation.DynamicFlyAnim", "PDK.GameOverView",
+                "Components.Share.GameResultView", "SDH.View.GameStageTipsView", "SDH.View.GiveUpView",
+                "SDH.View.GotScoreView", "Components.GamePropsStore.Scripts.View.Halo.HalosOverTableHub",
+                "Common.GameModel.View.HostCountView", "SDH.JiaoFenOverView", "SDH.JiaoZhuOverView",
+                "Components.GamePropsStore.Scripts.View.OtherAriseFromHaloRewardEffectViewHub",
+                "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
+                "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
+                "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
+            },
+            ["3DPDK;3DPDK15/RoomScene"] = new[]
+            {
+                "PDK.View.BalanceFirstView", "Components.Card.CardSelector", "Common.GameModel.DelayTimeView",
+                "Components.PlayerInfo.GameBubbleViewHub", "Components.Card.Updater.LayoutChanger",
+                "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "PokerGames.BT.Script.MetaGameTargetView",
+                "PDK.View.PDKPaiXings3DView", "Common.GameModel.View.ScoreChangeView",
+                "Common.GameModel.View.TaxCostView", "Components.UI.VersusScreen.VersusInfo",
+            },
+            ["3DDDZ/RoomScene"] = new[]
+            {
+                "DDZ.Model.View.CardCountView", "Components.Card.CardSelector", "DDZ.View.DDZBalanceFirstView",
+                "DDZ.View.DDZPaiXings3DView", "Components.PlayerInfo.GameBubbleViewHub", "PDK.GameOverView",
+                "Components.Card.Updater.LayoutChanger", "Mahjong.Balance.MahjongBalanceView",
+                "Components.UI.VersusScreen.VersusInfo",
+            },
+            ["3DSITUAN/RoomScene"] = new[]
+            {
+                "NCMJ.Balance.View.BalanceFirst", "Components.Balance.BalanceSecond",
+                "Components.PerspectiveBalance.BalanceSecondView", "WELBENO.View.CardAreaSelector",
+                "Common.GameModel.DelayTimeView", "Common.DelegateShowHideGroupView",
+                "Components.UI.Money.FreezeSelfMoneyView", "Components.PlayerInfo.GameBubbleViewHub",
+                "Common.GameModel.Chat.View.WELBENO.GameQASelectView", "Common.GameModel.Chat.View.WELBENO.GameQAView",
+                "Common.GameModel.View.LastGameScoreView", "Components.Card.Updater.LayoutChanger",
+                "WELBENO.View.LiangPaiMenu", "MahjongGameOver", "Common.GameModel.View.PlayerScoreView",
+                "NCGZ.View.RoundWinnerView", "NCGZ.View.ScoreBoardView", "Common.GameModel.View.ScoreInTableView",
+                "WELBENO.View.ShowHandCardView", "Common.GameModel.View.TaxCostView",
+                "Common.GameModel.GameResult.View.TeamScoreResult3DView",
+                "Common.GameModel.GameResult.View.TeamScoreResultView",
+            },
+            ["3DNCGZ/RoomScene"] = new[]
+            {
+                "NCMJ.Balance.View.BalanceFirst", "Components.Balance.BalanceSecond",
+                "Components.PerspectiveBalance.BalanceSecondView", "Components.Card.CardSelector",
+                "Components.PlayerInfo.GameBubbleViewHub", "NCGZ.View.PlayerGameDataViewHub",
+                "NCGZ.View.PlayerInfosView", "Common.RoomToolBarView", "NCGZ.View.RoundWinnerView",
+                "NCGZ.View.ScoreBoardView",
+            },
+            ["3DPHZ;3DHGW;3DBYZP/RoomScene"] = new[]
+            {
+                "PHZ.GameBalanceScene", "PHZ.WinBalance3D.PaiXings3DView", "PHZ.WinBalance3D.WinBalanceView",
+            },
+            ["3DCSMJ/RoomScene"] = new[]
+            {
+                "MahjongGames.Common.Balance.BalanceLightManagerView", "Common.GameModel.DelayTimeView",
+                "CSMJ.Room.FreeLookSwitch", "Common.GyroResetView", "Common.GyroSwitchView", "CSMJ.Room.HaiDiView",
+                "Mahjong.Balance.MahjongBalanceView", "CSMJ.Room.PiaoStatusView", "CSMJ.Room.PiaoView",
+                "Common.GameModel.View.PortraitsView", "CSMJ.Room.QiShouHuUiView", "CSMJ.Room.QiShouHuView",
+                "Mahjong.Model.View.TileBubblesView", "Mahjong.Model.View.TileSelector", "CSMJ.Room.ZhaNiaoView",
+                "Components.Avatar.AvatarAnimPlayer", "Common.CountdownView", "Common.DelegatePlayingView",
+                "Mahjong.Model.View.DiceView", "Mahjong.ListenCardView", "MahjongGameOver", "Mahjong.Mo1NiaoView",
+                "NCGZ.View.PlayerInfosView", "Mahjong.TileHighlightView", "Components.UI.VersusScreen.VersusInfo",
+                "Mahjong.WoWoNiaoView",
+            },
+            ["3DNCMJ/RoomScene"] = new[]
+            {
+                "NCMJ.Balance.View.BalanceFirst", "MahjongGames.Common.Balance.BalanceLightManagerView",
+                "NCMJ.Model.View.ChaoZhuangView", "NCMJ.View.ChongGuanView", "Common.GameModel.DelayTimeView",
+                "Mahjong.Model.View.DiceView", "Mahjong.Balance.MahjongBalanceView", "Mahjong.Model.View.TileSelector",
+                "Components.Avatar.AvatarAnimPlayer", "Common.CountdownView", "Common.DelegatePlayingView",
+                "Common.GyroResetView", "Mahjong.ListenCardView", "MahjongGameOver", "Mahjong.Mo1NiaoView",
+                "NCGZ.View.PlayerInfosView", "Common.GameModel.View.PortraitsView",
+                "Mahjong.Model.View.TileBubblesView", "Mahjong.TileHighlightView",
+                "Components.UI.VersusScreen.VersusInfo", "Mahjong.WoWoNiaoView",
+            },
+            ["3DZZMJ/RoomScene"] = new[]
+            {
+                "NCMJ.Balance.View.BalanceFirst", "MahjongGames.Common.Balance.BalanceLightManagerView",
+                "Common.GameModel.DelayTimeView", "Components.Game.View.GameLogoView", "Mahjong.ListenCardView",
+                "Mahjong.Mo1NiaoView", "Mahjong.Model.View.TileBubblesView", "Mahjong.TileHighlightView",
+                "Mahjong.WoWoNiaoView", "Components.Avatar.AvatarAnimPlayer", "Common.CountdownView",
+                "Common.DelegatePlayingView", "Mahjong.Model.View.DiceView", "Common.GyroResetView",
+                "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "NCGZ.View.PlayerInfosView",
+                "Common.GameModel.View.PortraitsView", "Mahjong.Model.View.TileSelector",
+                "Components.UI.VersusScreen.VersusInfo",
+            },
+            ["3DHZZZMJ/RoomScene"] = new[]
+            {
+                "NCMJ.Balance.View.BalanceFirst", "MahjongGames.Common.Balance.BalanceLightManagerView",
+                "Common.GameModel.DelayTimeView", "Components.Game.View.GameLogoView", "Mahjong.ListenCardView",
+                "Mahjong.Mo1NiaoView", "Mahjong.Model.View.TileBubblesView", "Mahjong.TileHighlightView",
+                "Mahjong.WoWoNiaoView", "Components.Avatar.AvatarAnimPlayer", "Common.CountdownView",
+                "Common.DelegatePlayingView", "Mahjong.Model.View.DiceView", "Common.GyroResetView",
+                "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "NCGZ.View.PlayerInfosView",
+                "Common.GameModel.View.PortraitsView", "Mahjong.Model.View.TileSelector",
+                "Components.UI.VersusScreen.VersusInfo",
+            },
         };
 
         /// <summary>
@@ -107,6 +277,50 @@ namespace Start
             "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskListEntranceView",
             "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
             "Components.Friends.UserStatusChangedView",
+                    "CSMJ.Room.FreeLookSwitch", "CSMJ.Room.HaiDiView", "CSMJ.Room.PiaoStatusView", "CSMJ.Room.PiaoView",
+            "CSMJ.Room.QiShouHuUiView", "CSMJ.Room.QiShouHuView", "CSMJ.Room.ZhaNiaoView", "Common.CountdownView",
+            "Common.DelegatePlayingView", "Common.DelegateShowHideGroupView",
+            "Common.GameModel.Chat.View.WELBENO.GameQASelectView", "Common.GameModel.Chat.View.WELBENO.GameQAView",
+            "Common.GameModel.DelayTimeView", "Common.GameModel.Flag.View.PlayerStatusFlagView",
+            "Common.GameModel.GameResult.View.TeamScoreResultView", "Common.GameModel.View.FinalGameScoreBoardView",
+            "Common.GameModel.View.FinalGameScoreItemView", "Common.GameModel.View.FinalGameScoreReturnView",
+            "Common.GameModel.View.HostCountView", "Common.GameModel.View.LastGameScoreView",
+            "Common.GameModel.View.MoneyChangeView", "Common.GameModel.View.NewMoneyChangeView",
+            "Common.GameModel.View.PlayerScoreView", "Common.GameModel.View.PlayerView",
+            "Common.GameModel.View.PlayerViewHub", "Common.GameModel.View.ReturnView",
+            "Common.GameModel.View.ScoreChangeView", "Common.GameModel.View.ScoreInTableView",
+            "Common.GameModel.View.TaxCostView", "Common.GyroResetView", "Common.GyroSwitchView", "Common.RoomInfo",
+            "Common.RoomToolBarView", "Common.TrashTalkManager", "Components.Avatar.AvatarAnimPlayer",
+            "Components.Avatar.AvatarChooseView", "Components.Avatar.AvatarCloseup",
+            "Components.Avatar.RandomAnimPlayer", "Components.Card.CardManager", "Components.Card.CardSelector",
+            "Components.Card.Updater.LayoutChanger", "Components.Cinematics.GameIntroView",
+            "Components.Game.MatchThree.View.AudioResHomeView", "Components.Game.MatchThree.View.AudioResPlayerView",
+            "Components.Game.MatchThree.View.CountDownAnimationView",
+            "Components.Game.MatchThree.View.CountDownPhaseChangeAnimView",
+            "Components.Game.MatchThree.View.RestartView", "Components.Game.MatchThree.View.ReturnView",
+            "Components.Game.MatchThree.View.ScoreView",
+            "Components.Game.MatchThree.View.UserInput.BlockDragEventView", "Components.Game.View.GameLogoView",
+            "Components.Game.View.NetworkWeakView", "Components.GamePropsStore.Scripts.View.Halo.HalosOverTableHub",
+            "Components.GamePropsStore.Scripts.View.OtherAriseFromHaloRewardEffectViewHub",
+            "Components.PlayerInfo.ChairsView", "Components.PlayerInfo.GameBubbleViewHub",
+            "Components.PlayerInfo.PlayerInfosInitView", "Components.RoomStoredItems.TableSwitchView",
+            "Components.ScriptAnimation.DynamicFlyAnim", "Components.Table.Scripts.TableLifterView",
+            "Components.UI.Money.FreezeSelfMoneyView", "DDZ.Model.View.CardCountView", "DDZ.View.DDZPaiXings3DView",
+            "Game.MatchThreeAppInitView", "Mahjong.Balance.MahjongBalanceView", "Mahjong.Mo1NiaoView",
+            "Mahjong.Model.View.DiceView", "Mahjong.Model.View.TileBubblesView", "Mahjong.Model.View.TileSelector",
+            "Mahjong.TileHighlightView", "Mahjong.WoWoNiaoView", "MahjongGameOver",
+            "MahjongGames.Common.Balance.BalanceLightManagerView", "NCGZ.View.PlayerGameDataViewHub",
+            "NCGZ.View.RoundWinnerView", "NCMJ.Model.View.ChaoZhuangView", "NCMJ.View.ChongGuanView",
+            "PDK.View.PDKPaiXings3DView", "PokerGames.BT.Script.HandOfBigTwoEffectView",
+            "PokerGames.BT.Script.OutCardsEffectView", "PokerGames.GD.CardReplaceView",
+            "PokerGames.GD.LevelCardHandView", "PokerGames.GD.ViewCompSwitch",
+            "PokerGames.SDH.Room.View.AngleIndexMapper",
+            "PokerGames.SDH.Room.View.SwitchByGameType.SwitchByGameTypeView", "SDH.JiaoFenOverView",
+            "SDH.JiaoZhuOverView", "SDH.View.AdvanceBalanceView", "SDH.View.AskScoreView", "SDH.View.AskedScoreView",
+            "SDH.View.BasePaiView", "SDH.View.ChooseHostView", "SDH.View.GameStageTipsView", "SDH.View.GiveUpView",
+            "SDH.View.GotScoreView", "SDH.View.OutErrorView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
+            "SingleGames.ZalnoRa.MatchShareView", "SingleGames.ZalnoRa.MatchThreeConfigs",
+            "WELBENO.View.CardAreaSelector", "WELBENO.View.LiangPaiMenu", "WELBENO.View.ShowHandCardView",
         };
 
         /// <summary>
@@ -139,10 +353,11 @@ namespace Start
         static readonly HashSet<string> Deeper = new HashSet<string> { "Components.Login.LoginView.browser" };
 
         /// <summary>
-        /// A component a field's object also holds, because the code gets it from there.
+        /// A component a field's object (or a type's object) also holds, because the code gets it from there.
         /// </summary>
         static readonly Dictionary<string, Type> With = new Dictionary<string, Type>
         {
+            ["Components.Card.CardObject"] = typeof(Components.Card.NewPokerMeshHelper), ["Mahjong.Tile"] = typeof(BoxCollider),
             ["Components.ResetPassword.ResetPasswordInputUserName.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Components.ResetPassword.ResetPasswordInputMail.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
         };
@@ -161,14 +376,17 @@ namespace Start
         /// </summary>
         static readonly Dictionary<Type, string> Named = new Dictionary<Type, string> { [typeof(Dropdown)] = "Template" };
 
-        const int Depth = 3;
+        const int Depth = 5;
 
         /// <summary>
-        /// The scene's views under one canvas, each registered with the ViewsManager.
+        /// The scene's views under one canvas, each registered with the ViewsManager (a ModelingView).
         /// </summary>
-        public static void Build(Scene scene, Func<string, Type> type)
+        public static void Build(string path, Scene scene, Func<string, Type> type)
         {
-            if (!Scenes.TryGetValue(scene.name, out var names)) return;
+            // By the scene's name and, for a room variant, its folder too.
+            var variant = System.IO.Path.ChangeExtension(path, null).Replace("Assets/Scenes/", "");
+            var names = new[] { scene.name, variant }.Distinct().SelectMany(key => Scenes.GetValueOrDefault(key, new string[0])).ToArray();
+            if (names.Length == 0) return;
             var canvas = new GameObject("Canvas", typeof(RectTransform));
             canvas.AddComponent<Canvas>();
             foreach (var name in names)
@@ -216,6 +434,7 @@ namespace Start
         {
             // A button is a text button: its label is its own target graphic (found by GetComponentInChildren, hidden or not).
             if (component is Button && component.GetComponent<Graphic>() == null) component.gameObject.AddComponent<Text>();
+            if (With.TryGetValue(component.GetType().FullName, out var with) && component.GetComponent(with) == null) Fill(component.gameObject.AddComponent(with), depth + 1);
             foreach (var named in Named)
                 if (named.Key.IsInstanceOfType(component)) Make(typeof(RectTransform), named.Value, component.transform, depth + 1);
             if (depth < Depth) FillFields(component, component, depth);
@@ -228,7 +447,7 @@ namespace Start
         /// </summary>
         static void FillFields(Component owner, object target, int depth, int level = 0)
         {
-            for (var t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
+            for (var t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(ScriptableObject) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsInitOnly || f.IsNotSerialized || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
@@ -245,6 +464,15 @@ namespace Start
                     }
                     else if (Placeable(type) && !(value is Object o && o))
                         f.SetValue(target, Placeholder(owner, t.FullName + "." + f.Name, f.Name, type, depth));
+                    else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && value == null && depth < Depth)
+                    {
+                        // A config asset: its references are inert templates under a holder of their own.
+                        var asset = ScriptableObject.CreateInstance(type);
+                        var holder = Make(typeof(Transform), f.Name, owner.transform, depth);
+                        holder.gameObject.SetActive(false);
+                        FillFields(holder, asset, depth + 1);
+                        f.SetValue(target, Host.Serialized(asset));
+                    }
                     else if (element == null && level < 7 && Holds(type, 0))
                     {
                         // A plain object's references sit under an object of its own, named after the field.
