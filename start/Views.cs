@@ -344,7 +344,7 @@ namespace Start
         static readonly HashSet<string> Own = new HashSet<string>
         {
             "Components.UI.FlagView.goActive", "Components.UI.FlagView.btn", "UnityEngine.UI.Selectable.m_TargetGraphic",
-            "Components.Login.LoginView+AgreementView.Root",
+            "Components.Login.LoginView+AgreementView.Root", "Components.Register.NewRegisterScenes.RegWWW",
         };
 
         /// <summary>
