@@ -454,9 +454,14 @@ namespace Start
                     var type = f.FieldType;
                     var value = f.GetValue(target);
                     var element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
-                    if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Count == 0))
+                    // An array labelled by an enum's names has an entry for each; any other array of references four.
+                    var label = f.GetCustomAttributes().FirstOrDefault(a => a.GetType().Name == "ArrayLabelAttribute");
+                    var labels = label?.GetType().GetField("labels").GetValue(label) as string[];
+                    if (type.IsArray && !Placeable(element) && labels != null && (value == null || ((Array)value).Length == 0))
+                        f.SetValue(target, Array.CreateInstance(element, labels.Length));
+                    else if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Count == 0))
                     {
-                        var items = Enumerable.Range(0, 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, f.Name + i, element, depth)).ToArray();
+                        var items = Enumerable.Range(0, labels?.Length ?? 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, f.Name + i, element, depth)).ToArray();
                         var list = type.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(type);
                         for (int i = 0; i < items.Length; i++)
                             if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);
