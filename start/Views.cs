@@ -339,7 +339,8 @@ namespace Start
 
         /// <summary>
         /// Fields that hold the component's own object rather than a child: the flag's shown object and button, a
-        /// selectable's target graphic.
+        /// selectable's target graphic, a plain object's root, the register popup's RegisterComm (createRegister sets
+        /// its URLs on the popup's own).
         /// </summary>
         static readonly HashSet<string> Own = new HashSet<string>
         {
