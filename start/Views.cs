@@ -354,6 +354,12 @@ namespace Start
         static readonly HashSet<string> Deeper = new HashSet<string> { "Components.Login.LoginView.browser" };
 
         /// <summary>
+        /// Fields whose object sits under another field's object: the login form's inputs, buttons and message.
+        /// </summary>
+        static readonly Dictionary<string, string> Under = new[] { "InputUserName", "InputPassword", "TextResult", "loginButton", "resetPasswordButton" }
+            .ToDictionary(f => "Components.Login.LoginView." + f, f => "loginFormGO");
+
+        /// <summary>
         /// A component a field's object (or a type's object) also holds, because the code gets it from there.
         /// </summary>
         static readonly Dictionary<string, Type> With = new Dictionary<string, Type>
@@ -484,7 +490,7 @@ namespace Start
                         // A plain object's references sit under an object of its own, named after the field.
                         if (value == null && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, System.Type.EmptyTypes) != null)
                             f.SetValue(target, value = Activator.CreateInstance(type, true));
-                        if (value != null) FillFields(Make(typeof(Transform), f.Name, owner.transform, depth), value, depth, level + 1);
+                        if (value != null) FillFields(Make(typeof(Transform), f.Name, Parent(owner, t.FullName + "." + f.Name), depth), value, depth, level + 1);
                     }
                 }
         }
@@ -510,7 +516,9 @@ namespace Start
             if (Own.Contains(field))
                 return type == typeof(GameObject) ? owner.gameObject : (object)(owner.GetComponent(type) ?? Fill(owner.gameObject.AddComponent(Concrete.GetValueOrDefault(type, type)), depth + 1));
             if (Concrete.TryGetValue(type, out var concrete)) type = concrete;
-            var parent = owner.transform;
+            var parent = Parent(owner, field);
+            // An object another field's object was put under already.
+            if (type == typeof(GameObject) && parent.Find(name) is Transform made) return made.gameObject;
             if (Deeper.Contains(field)) parent = new GameObject(name + "Parent", typeof(RectTransform)).transform.Also(p => p.SetParent(owner.transform, false));
             if (name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0)
             {
@@ -518,9 +526,18 @@ namespace Start
                 holder.gameObject.SetActive(false);
                 parent = holder;
             }
-            var made = Make(type, name, parent, depth + 1);
-            if (With.TryGetValue(field, out var with)) made.gameObject.AddComponent(with);
-            return type == typeof(GameObject) ? made.gameObject : made;
+            var placeholder = Make(type, name, parent, depth + 1);
+            if (With.TryGetValue(field, out var with)) placeholder.gameObject.AddComponent(with);
+            return type == typeof(GameObject) ? placeholder.gameObject : placeholder;
+        }
+
+        /// <summary>
+        /// Where a field's object goes: under the owner, or under the object of the field Under names.
+        /// </summary>
+        static Transform Parent(Component owner, string field)
+        {
+            if (!Under.TryGetValue(field, out var under)) return owner.transform;
+            return owner.transform.Find(under) ?? new GameObject(under, typeof(RectTransform)).transform.Also(p => p.SetParent(owner.transform, false));
         }
 
         static T Also<T>(this T value, Action<T> act)
