@@ -72,7 +72,8 @@ namespace Start
                 "Components.UI.Setting.SettingRedPointView", "Components.Share.ShareScreenShotBtnView",
                 "Components.Share.ShareScreenShotView", "Components.Share.ShareWithQRCodeView",
                 "Components.AddressBookManager.ShippingAddressBookView", "Components.Prop.View.ShortcutPropListView",
-                "Components.GamePropsStore.Scripts.View.StoreHighlightView",
+                "Components.GamePropsStore.Scripts.View.StoreHighlightView", "Components.Prop.View.PropPanel",
+                "Components.Prop.View.PropRewardEffectView", "Components.ServerEvent.NewPropEventView",
                 "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskEffectShowView",
                 "Components.ServerEvent.TaskListEntranceView", "Components.ServerEvent.TaskListWindow",
                 "Components.ServerEvent.TaskProgressEventView", "Components.TimeLimit.Script.TaskTipView",
@@ -321,6 +322,7 @@ namespace Start
             "SDH.View.GotScoreView", "SDH.View.OutErrorView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
             "SingleGames.ZalnoRa.MatchShareView", "SingleGames.ZalnoRa.MatchThreeConfigs",
             "WELBENO.View.CardAreaSelector", "WELBENO.View.LiangPaiMenu", "WELBENO.View.ShowHandCardView",
+            "Components.ServerEvent.NewPropEventView",
         };
 
         /// <summary>
