@@ -1,0 +1,551 @@
+// The screens as blank placeholders (no art, no layout values): per scene, the views that its code looks up or
+// publishes its models to, and the popup prefabs the code loads by name. A view is a GameObject with the view's
+// component, whose serialized references to engine and app objects each get a new child holding a component of the
+// field's type, filled the same way to the depth the views read.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+namespace Start
+{
+    static class Views
+    {
+        /// <summary>
+        /// The view types each scene holds, registered with the scene's ViewsManager (autoRegister).
+        /// </summary>
+        static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
+        {
+            ["Home"] = new[]
+            {
+                "Components.Login.LoginView", "Components.PhoneNumber.PhoneNumberAndSmsVerifyCodeView", "Components.PhoneNumber.BindPhoneNumberView",
+                "Components.PhoneNumber.UnbindPhoneView", "Components.BindThirdSetting.BindThirdView", "Components.Authentication.AuthenticationView",
+                "Components.ResetPassword.ResetPasswordInputUserName", "Components.ResetPassword.ResetPasswordInputSMSVerifyCode",
+                "Components.ResetPassword.ResetPasswordByRegisterPhoneView", "Components.ResetPassword.ResetPasswordInputMail",
+                "Components.ResetPassword.ResetPasswordNewPassword",
+                "Components.ResetPassword.ResetPasswordOpenMailTip", "Components.ResetPassword.ResetPasswordSuccByPhoneWindow",
+                "Components.PrivacyPolicy.Script.PrivacyPolicyView", "Components.Update.ManualUpdateView",
+                "Components.GameEntrance.GameEntranceListView", "Components.GameEntrance.GameRightRewardView", "Components.View.StartOrQueueView",
+                "Home2.TopBar", "Home2.UserInfoShowHideView", "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.GameHelpButtonView",
+                "Home3D.GameTitleVersionView", "Home3D.Home3DShowHideView", "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView",
+                "Home3D.ThemeAvatarTouchUIView", "Home3D.ThemeCamRotateView", "Home.GameRecordManageView", "Home.GameRecordWidget",
+                "Home.ContactCustomerServiceView", "Components.Share.ShareSelectView",
+            },
+            // The global controllers' windows and bars (store, prop bag and use, letters, friends and chat, tasks and
+            // server events, rank boards, settings, share, rewards), over every scene.
+            ["GlobalDefault"] = new[]
+            {
+                "Components.RewardPreview.AudioPreviewView", "Components.Avatar.AvatarPickUpEntityView",
+                "Components.Prop.View.BlindBoxView", "Components.Prop.View.BoxRewardView",
+                "Components.Prop3D.Scripts.Calendar3DView", "Components.Prop.View.ChooseBoxView",
+                "Components.Store.View.CoinToMoneyView", "Components.RankBoard.CommonRankEventView",
+                "Components.common.CommonTipView", "Components.Prop3D.Scripts.DailySignInView",
+                "Components.ServerEvent.View.DirectEventView", "Components.ServerEvent.View.DirectEventView3D",
+                "Components.Audio.Gramophones.Scripts.EntityEnterView", "Components.common.EntranceBarView",
+                "Components.GlobalScene.FriendChatEntryView",
+                "Components.Friends.FriendDoorView", "Components.Friends.FriendNewMessageListView",
+                "Components.Friends.FriendNewMessageMarkView", "Components.Friends.FriendNewMessageView",
+                "Components.Audio.Gramophones.Scripts.FriendReturnView", "Components.Friends.FriendRoomView",
+                "Components.GameRecord.GameRecordPlayerView", "Components.Prop.View.HaloListView",
+                "Components.InteractiveProp.Scripts.InteractiveAcceptAnimView",
+                "Components.InteractiveProp.Scripts.InteractiveSelect3DView",
+                "Components.InteractiveProp.Scripts.InteractiveSendView", "Components.Prop.View.LetterReceiveView",
+                "Components.Prop.View.LetterSendView", "Components.RankBoard.Match3DBoardReturnView",
+                "Components.RankBoard.Match3DBoardView", "Components.RankBoard.Match3DInfoRewardItemView",
+                "Components.RankBoard.Match3DRankTopRankView", "Components.RTCService.MicrophoneView",
+                "Components.Audio.Gramophones.Scripts.MusicReturnView",
+                "Components.Audio.Gramophones.Scripts.MusicRingScroll3DView", "Components.UI.MyInfoView",
+                "Components.Prop.View.NickNameInputView", "Common.Effects.Scripts.ParticleShowView",
+                "Components.Prop.View.PhoneChargeView", "Components.GamePropsStore.Scripts.View.PropBagView",
+                "Components.GamePropsStore.Scripts.View.PropLockView",
+                "Components.Prop.View.PropPackageShortcutBarView", "Components.Prop.View.PropRecyclePanel",
+                "Components.Prop.View.PropRewardListView", "Components.Prop.View.PropShortcutBarLockView",
+                "Components.Prop.View.RedPacketPropShareView", "Components.RewardPreview.RewardPreviewView",
+                "Components.Prop.View.RingItemRewardView", "Components.Friends.RingScrollView",
+                "Components.RTCService.RtcRoomView", "Components.Share.ScreenShotLogoView",
+                "Components.ScreenShot.ScreenshotImageCreatorView", "Components.Friends.SelectHubView",
+                "Components.UI.Setting.SettingButtonView", "Components.UI.Setting.SettingPanelView",
+                "Components.UI.Setting.SettingRedPointView", "Components.Share.ShareScreenShotBtnView",
+                "Components.Share.ShareScreenShotView", "Components.Share.ShareWithQRCodeView",
+                "Components.AddressBookManager.ShippingAddressBookView", "Components.Prop.View.ShortcutPropListView",
+                "Components.GamePropsStore.Scripts.View.StoreHighlightView", "Components.Prop.View.PropPanel",
+                "Components.Prop.View.PropRewardEffectView", "Components.ServerEvent.NewPropEventView",
+                "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskEffectShowView",
+                "Components.ServerEvent.TaskListEntranceView", "Components.ServerEvent.TaskListWindow",
+                "Components.ServerEvent.TaskProgressEventView", "Components.TimeLimit.Script.TaskTipView",
+                "Components.Prop.TextHyperlinkView", "Components.TimeLimit.Script.TimeLimitView",
+                "Components.Prop.View.TreasureBoxReturnView", "Components.Prop.View.TreasureBoxView",
+                "Components.ServerEvent.View.UnknownStrongDirectEventView", "Components.Friends.UserStatusChangedView",
+            },
+            ["RoomTable"] = new[]
+            {
+                "Components.Table.Scripts.RoomTableView", "Components.Table.Scripts.GameSetView",
+                "Components.Table.Scripts.TableLifterView", "Common.RoomInfo",
+            },
+            ["CreateAvatarScene"] = new[] { "Components.Avatar.AvatarChooseView" },
+            // The match-three game: its entry, its configs and the views its event hub finds in the scene.
+            ["XiaoXiaoLe"] = new[]
+            {
+                "Game.MatchThreeAppInitView", "SingleGames.ZalnoRa.MatchThreeConfigs",
+                "Components.MatchThreeHome.View.HomeView", "Components.Game.MatchThree.View.VisibleInGameView",
+                "Components.Game.MatchThree.View.CountDownPhaseChangeAnimView",
+                "Components.Game.MatchThree.View.AudioResPlayerView", "Components.Game.MatchThree.View.GameResultView",
+                "Components.Game.MatchThree.View.LevelMapView", "Components.Game.MatchThree.View.BlockFocusView",
+                "Components.Game.MatchThree.View.ReturnView", "Components.Game.MatchThree.View.CountDownView",
+                "Components.Game.MatchThree.View.AudioResHomeView",
+                "Components.Game.MatchThree.View.CountDownAnimationView",
+                "Components.Game.MatchThree.View.RestartView", "Components.Game.MatchThree.View.ScoreView",
+                "Components.Game.MatchThree.View.UserInput.BlockDragEventView", "SingleGames.ZalnoRa.MatchShareView",
+            },
+            // Every room: the table, seats and players, settlement and the return to Home.
+            ["RoomScene"] = new[]
+            {
+                "Common.GameModel.Flag.View.PlayerStatusFlagView", "Common.GameModel.View.FinalGameScoreBoardView",
+                "Common.GameModel.View.FinalGameScoreItemView", "Common.GameModel.View.FinalGameScoreReturnView",
+                "Common.GameModel.View.FinalGameScoreView", "Common.GameModel.View.MoneyChangeView",
+                "Common.GameModel.View.NewMoneyChangeView", "Common.GameModel.View.PlayerView",
+                "Common.GameModel.View.PlayerViewHub", "Common.GameModel.View.ReturnView", "Common.TrashTalkManager",
+                "Components.Avatar.AvatarCloseup", "Components.Avatar.RandomAnimPlayer",
+                "Components.Balance.BalanceSimple", "Components.Card.CardManager",
+                "Components.Cinematics.GameIntroView", "Components.Game.View.NetworkWeakView",
+                "Components.Game.View.NextGameView", "PokerGames.SDH.Room.View.SwitchByGameType.SwitchByGameTypeView",
+            },
+            // Each room variant's own views (prompts, hands, bidding, settlement), by the scene's folder.
+            ["3DCDD;3DGD/RoomScene"] = new[]
+            {
+                "PokerGames.GD.CardReplaceView", "PokerGames.GD.LevelCardHandView", "PokerGames.GD.TaxView",
+                "PokerGames.GD.ViewCompSwitch", "PokerGames.BT.Script.HandOfBigTwoEffectView",
+                "Mahjong.Balance.MahjongBalanceView", "PokerGames.BT.Script.MetaGameTargetView",
+                "PokerGames.BT.Script.OutCardsEffectView", "PokerGames.BT.Script.VSView",
+                "PHZ.WinBalance3D.WinBalanceView",
+            },
+            ["3DSREQW/RoomScene"] = new[]
+            {
+                "SDH.View.AdvanceBalanceView", "PokerGames.SDH.Room.View.AngleIndexMapper", "SDH.View.AskScoreView",
+                "SDH.View.AskedScoreView", "SDH.View.BasePaiView", "SDH.View.CardHistoryView",
+                "Components.Card.CardSelector", "Components.PlayerInfo.ChairsView", "NCMJ.View.ChongGuanView",
+                "SDH.View.ChooseHostView", "Components.ScriptAnimation.DynamicFlyAnim", "PDK.GameOverView",
+                "Components.Share.GameResultView", "SDH.View.GameStageTipsView", "SDH.View.GiveUpView",
+                "SDH.View.GotScoreView", "Components.GamePropsStore.Scripts.View.Halo.HalosOverTableHub",
+                "Common.GameModel.View.HostCountView", "SDH.JiaoFenOverView", "SDH.JiaoZhuOverView",
+                "Components.GamePropsStore.Scripts.View.OtherAriseFromHaloRewardEffectViewHub",
+                "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
+                "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
+                "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
+            },
+            ["3DEQW/RoomScene"] = new[]
+            {
+                "SDH.View.AdvanceBalanceView", "PokerGames.SDH.Room.View.AngleIndexMapper", "SDH.View.AskScoreView",
+                "SDH.View.AskedScoreView", "SDH.View.BasePaiView", "SDH.View.CardHistoryView",
+                "Components.Card.CardSelector", "Components.PlayerInfo.ChairsView", "NCMJ.View.ChongGuanView",
+                "SDH.View.ChooseHostView", "Components.ScriptAnimation.DynamicFlyAnim", "PDK.GameOverView",
+                "Components.Share.GameResultView", "SDH.View.GameStageTipsView", "SDH.View.GiveUpView",
+                "SDH.View.GotScoreView", "Components.GamePropsStore.Scripts.View.Halo.HalosOverTableHub",
+                "Common.GameModel.View.HostCountView", "SDH.JiaoFenOverView", "SDH.JiaoZhuOverView",
+                "Components.GamePropsStore.Scripts.View.OtherAriseFromHaloRewardEffectViewHub",
+                "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
+                "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
+                "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
+            },
+            ["3DSDH;3DEDH/RoomScene"] = new[]
+            {
+                "SDH.View.AdvanceBalanceView", "PokerGames.SDH.Room.View.AngleIndexMapper", "SDH.View.AskScoreView",
+                "SDH.View.AskedScoreView", "SDH.View.BasePaiView", "SDH.View.CardHistoryView",
+                "Components.Card.CardSelector", "Components.PlayerInfo.ChairsView", "NCMJ.View.ChongGuanView",
+                "SDH.View.ChooseHostView", "Components.ScriptAnimation.DynamicFlyAnim", "PDK.GameOverView",
+                "Components.Share.GameResultView", "SDH.View.GameStageTipsView", "SDH.View.GiveUpView",
+                "SDH.View.GotScoreView", "Components.GamePropsStore.Scripts.View.Halo.HalosOverTableHub",
+                "Common.GameModel.View.HostCountView", "SDH.JiaoFenOverView", "SDH.JiaoZhuOverView",
+                "Components.GamePropsStore.Scripts.View.OtherAriseFromHaloRewardEffectViewHub",
+                "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
+                "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
+                "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
+            },
+            ["3DPDK;3DPDK15/RoomScene"] = new[]
+            {
+                "PDK.View.BalanceFirstView", "Components.Card.CardSelector", "Common.GameModel.DelayTimeView",
+                "Components.PlayerInfo.GameBubbleViewHub", "Components.Card.Updater.LayoutChanger",
+                "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "PokerGames.BT.Script.MetaGameTargetView",
+                "PDK.View.PDKPaiXings3DView", "Common.GameModel.View.ScoreChangeView",
+                "Common.GameModel.View.TaxCostView", "Components.UI.VersusScreen.VersusInfo",
+            },
+            ["3DDDZ/RoomScene"] = new[]
+            {
+                "DDZ.Model.View.CardCountView", "Components.Card.CardSelector", "DDZ.View.DDZBalanceFirstView",
+                "DDZ.View.DDZPaiXings3DView", "Components.PlayerInfo.GameBubbleViewHub", "PDK.GameOverView",
+                "Components.Card.Updater.LayoutChanger", "Mahjong.Balance.MahjongBalanceView",
+                "Components.UI.VersusScreen.VersusInfo",
+            },
+            ["3DSITUAN/RoomScene"] = new[]
+            {
+                "NCMJ.Balance.View.BalanceFirst", "Components.Balance.BalanceSecond",
+                "Components.PerspectiveBalance.BalanceSecondView", "WELBENO.View.CardAreaSelector",
+                "Common.GameModel.DelayTimeView", "Common.DelegateShowHideGroupView",
+                "Components.UI.Money.FreezeSelfMoneyView", "Components.PlayerInfo.GameBubbleViewHub",
+                "Common.GameModel.Chat.View.WELBENO.GameQASelectView", "Common.GameModel.Chat.View.WELBENO.GameQAView",
+                "Common.GameModel.View.LastGameScoreView", "Components.Card.Updater.LayoutChanger",
+                "WELBENO.View.LiangPaiMenu", "MahjongGameOver", "Common.GameModel.View.PlayerScoreView",
+                "NCGZ.View.RoundWinnerView", "NCGZ.View.ScoreBoardView", "Common.GameModel.View.ScoreInTableView",
+                "WELBENO.View.ShowHandCardView", "Common.GameModel.View.TaxCostView",
+                "Common.GameModel.GameResult.View.TeamScoreResult3DView",
+                "Common.GameModel.GameResult.View.TeamScoreResultView",
+            },
+            ["3DNCGZ/RoomScene"] = new[]
+            {
+                "NCMJ.Balance.View.BalanceFirst", "Components.Balance.BalanceSecond",
+                "Components.PerspectiveBalance.BalanceSecondView", "Components.Card.CardSelector",
+                "Components.PlayerInfo.GameBubbleViewHub", "NCGZ.View.PlayerGameDataViewHub",
+                "NCGZ.View.PlayerInfosView", "Common.RoomToolBarView", "NCGZ.View.RoundWinnerView",
+                "NCGZ.View.ScoreBoardView",
+            },
+            ["3DPHZ;3DHGW;3DBYZP/RoomScene"] = new[]
+            {
+                "PHZ.GameBalanceScene", "PHZ.WinBalance3D.PaiXings3DView", "PHZ.WinBalance3D.WinBalanceView",
+            },
+            ["3DCSMJ/RoomScene"] = new[]
+            {
+                "MahjongGames.Common.Balance.BalanceLightManagerView", "Common.GameModel.DelayTimeView",
+                "CSMJ.Room.FreeLookSwitch", "Common.GyroResetView", "Common.GyroSwitchView", "CSMJ.Room.HaiDiView",
+                "Mahjong.Balance.MahjongBalanceView", "CSMJ.Room.PiaoStatusView", "CSMJ.Room.PiaoView",
+                "Common.GameModel.View.PortraitsView", "CSMJ.Room.QiShouHuUiView", "CSMJ.Room.QiShouHuView",
+                "Mahjong.Model.View.TileBubblesView", "Mahjong.Model.View.TileSelector", "CSMJ.Room.ZhaNiaoView",
+                "Components.Avatar.AvatarAnimPlayer", "Common.CountdownView", "Common.DelegatePlayingView",
+                "Mahjong.Model.View.DiceView", "Mahjong.ListenCardView", "MahjongGameOver", "Mahjong.Mo1NiaoView",
+                "NCGZ.View.PlayerInfosView", "Mahjong.TileHighlightView", "Components.UI.VersusScreen.VersusInfo",
+                "Mahjong.WoWoNiaoView",
+            },
+            ["3DNCMJ/RoomScene"] = new[]
+            {
+                "NCMJ.Balance.View.BalanceFirst", "MahjongGames.Common.Balance.BalanceLightManagerView",
+                "NCMJ.Model.View.ChaoZhuangView", "NCMJ.View.ChongGuanView", "Common.GameModel.DelayTimeView",
+                "Mahjong.Model.View.DiceView", "Mahjong.Balance.MahjongBalanceView", "Mahjong.Model.View.TileSelector",
+                "Components.Avatar.AvatarAnimPlayer", "Common.CountdownView", "Common.DelegatePlayingView",
+                "Common.GyroResetView", "Mahjong.ListenCardView", "MahjongGameOver", "Mahjong.Mo1NiaoView",
+                "NCGZ.View.PlayerInfosView", "Common.GameModel.View.PortraitsView",
+                "Mahjong.Model.View.TileBubblesView", "Mahjong.TileHighlightView",
+                "Components.UI.VersusScreen.VersusInfo", "Mahjong.WoWoNiaoView",
+            },
+            ["3DZZMJ/RoomScene"] = new[]
+            {
+                "NCMJ.Balance.View.BalanceFirst", "MahjongGames.Common.Balance.BalanceLightManagerView",
+                "Common.GameModel.DelayTimeView", "Components.Game.View.GameLogoView", "Mahjong.ListenCardView",
+                "Mahjong.Mo1NiaoView", "Mahjong.Model.View.TileBubblesView", "Mahjong.TileHighlightView",
+                "Mahjong.WoWoNiaoView", "Components.Avatar.AvatarAnimPlayer", "Common.CountdownView",
+                "Common.DelegatePlayingView", "Mahjong.Model.View.DiceView", "Common.GyroResetView",
+                "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "NCGZ.View.PlayerInfosView",
+                "Common.GameModel.View.PortraitsView", "Mahjong.Model.View.TileSelector",
+                "Components.UI.VersusScreen.VersusInfo",
+            },
+            ["3DHZZZMJ/RoomScene"] = new[]
+            {
+                "NCMJ.Balance.View.BalanceFirst", "MahjongGames.Common.Balance.BalanceLightManagerView",
+                "Common.GameModel.DelayTimeView", "Components.Game.View.GameLogoView", "Mahjong.ListenCardView",
+                "Mahjong.Mo1NiaoView", "Mahjong.Model.View.TileBubblesView", "Mahjong.TileHighlightView",
+                "Mahjong.WoWoNiaoView", "Components.Avatar.AvatarAnimPlayer", "Common.CountdownView",
+                "Common.DelegatePlayingView", "Mahjong.Model.View.DiceView", "Common.GyroResetView",
+                "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "NCGZ.View.PlayerInfosView",
+                "Common.GameModel.View.PortraitsView", "Mahjong.Model.View.TileSelector",
+                "Components.UI.VersusScreen.VersusInfo",
+            },
+        };
+
+        /// <summary>
+        /// The views on screen from the scene's start; every other view is a window that starts closed (its object
+        /// inactive) and opens itself on its model.
+        /// </summary>
+        static readonly HashSet<string> Shown = new HashSet<string>
+        {
+            "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
+            "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView", "Home3D.ThemeCamRotateView", "Home.ContactCustomerServiceView",
+            "Components.Avatar.AvatarPickUpEntityView", "Components.Prop.View.BlindBoxView",
+            "Components.Prop.View.BoxRewardView", "Components.Prop.View.ChooseBoxView",
+            "Components.Store.View.CoinToMoneyView", "Components.ServerEvent.View.DirectEventView3D",
+            "Components.Audio.Gramophones.Scripts.FriendReturnView",
+            "Components.Prop.View.HaloListView", "Components.InteractiveProp.Scripts.InteractiveAcceptAnimView",
+            "Components.InteractiveProp.Scripts.InteractiveSelect3DView",
+            "Components.InteractiveProp.Scripts.InteractiveSendView", "Components.RankBoard.Match3DBoardReturnView",
+            "Components.RankBoard.Match3DInfoRewardItemView", "Components.RankBoard.Match3DRankTopRankView",
+            "Components.Audio.Gramophones.Scripts.MusicReturnView", "Components.UI.MyInfoView",
+            "Components.GamePropsStore.Scripts.View.PropBagView", "Components.Prop.View.PropShortcutBarLockView",
+            "Components.Prop.View.RingItemRewardView", "Components.Share.ScreenShotLogoView",
+            "Components.ScreenShot.ScreenshotImageCreatorView", "Components.UI.Setting.SettingButtonView",
+            "Components.UI.Setting.SettingRedPointView", "Components.Prop.View.ShortcutPropListView",
+            "Components.GamePropsStore.Scripts.View.StoreHighlightView",
+            "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskListEntranceView",
+            "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
+            "Components.Friends.UserStatusChangedView",
+                    "CSMJ.Room.FreeLookSwitch", "CSMJ.Room.HaiDiView", "CSMJ.Room.PiaoStatusView", "CSMJ.Room.PiaoView",
+            "CSMJ.Room.QiShouHuUiView", "CSMJ.Room.QiShouHuView", "CSMJ.Room.ZhaNiaoView", "Common.CountdownView",
+            "Common.DelegatePlayingView", "Common.DelegateShowHideGroupView",
+            "Common.GameModel.Chat.View.WELBENO.GameQASelectView", "Common.GameModel.Chat.View.WELBENO.GameQAView",
+            "Common.GameModel.DelayTimeView", "Common.GameModel.Flag.View.PlayerStatusFlagView",
+            "Common.GameModel.GameResult.View.TeamScoreResultView", "Common.GameModel.View.FinalGameScoreBoardView",
+            "Common.GameModel.View.FinalGameScoreItemView", "Common.GameModel.View.FinalGameScoreReturnView",
+            "Common.GameModel.View.HostCountView", "Common.GameModel.View.LastGameScoreView",
+            "Common.GameModel.View.MoneyChangeView", "Common.GameModel.View.NewMoneyChangeView",
+            "Common.GameModel.View.PlayerScoreView", "Common.GameModel.View.PlayerView",
+            "Common.GameModel.View.PlayerViewHub", "Common.GameModel.View.ReturnView",
+            "Common.GameModel.View.ScoreChangeView", "Common.GameModel.View.ScoreInTableView",
+            "Common.GameModel.View.TaxCostView", "Common.GyroResetView", "Common.GyroSwitchView", "Common.RoomInfo",
+            "Common.RoomToolBarView", "Common.TrashTalkManager", "Components.Avatar.AvatarAnimPlayer",
+            "Components.Avatar.AvatarChooseView", "Components.Avatar.AvatarCloseup",
+            "Components.Avatar.RandomAnimPlayer", "Components.Card.CardManager", "Components.Card.CardSelector",
+            "Components.Card.Updater.LayoutChanger", "Components.Cinematics.GameIntroView",
+            "Components.Game.MatchThree.View.AudioResHomeView", "Components.Game.MatchThree.View.AudioResPlayerView",
+            "Components.Game.MatchThree.View.CountDownAnimationView",
+            "Components.Game.MatchThree.View.CountDownPhaseChangeAnimView",
+            "Components.Game.MatchThree.View.RestartView", "Components.Game.MatchThree.View.ReturnView",
+            "Components.Game.MatchThree.View.ScoreView",
+            "Components.Game.MatchThree.View.UserInput.BlockDragEventView", "Components.Game.View.GameLogoView",
+            "Components.Game.View.NetworkWeakView", "Components.GamePropsStore.Scripts.View.Halo.HalosOverTableHub",
+            "Components.GamePropsStore.Scripts.View.OtherAriseFromHaloRewardEffectViewHub",
+            "Components.PlayerInfo.ChairsView", "Components.PlayerInfo.GameBubbleViewHub",
+            "Components.PlayerInfo.PlayerInfosInitView", "Components.RoomStoredItems.TableSwitchView",
+            "Components.ScriptAnimation.DynamicFlyAnim", "Components.Table.Scripts.TableLifterView",
+            "Components.UI.Money.FreezeSelfMoneyView", "DDZ.Model.View.CardCountView", "DDZ.View.DDZPaiXings3DView",
+            "Game.MatchThreeAppInitView", "Mahjong.Balance.MahjongBalanceView", "Mahjong.Mo1NiaoView",
+            "Mahjong.Model.View.DiceView", "Mahjong.Model.View.TileBubblesView", "Mahjong.Model.View.TileSelector",
+            "Mahjong.TileHighlightView", "Mahjong.WoWoNiaoView", "MahjongGameOver",
+            "MahjongGames.Common.Balance.BalanceLightManagerView", "NCGZ.View.PlayerGameDataViewHub",
+            "NCGZ.View.RoundWinnerView", "NCMJ.Model.View.ChaoZhuangView", "NCMJ.View.ChongGuanView",
+            "PDK.View.PDKPaiXings3DView", "PokerGames.BT.Script.HandOfBigTwoEffectView",
+            "PokerGames.BT.Script.OutCardsEffectView", "PokerGames.GD.CardReplaceView",
+            "PokerGames.GD.LevelCardHandView", "PokerGames.GD.ViewCompSwitch",
+            "PokerGames.SDH.Room.View.AngleIndexMapper",
+            "PokerGames.SDH.Room.View.SwitchByGameType.SwitchByGameTypeView", "SDH.JiaoFenOverView",
+            "SDH.JiaoZhuOverView", "SDH.View.AdvanceBalanceView", "SDH.View.AskScoreView", "SDH.View.AskedScoreView",
+            "SDH.View.BasePaiView", "SDH.View.ChooseHostView", "SDH.View.GameStageTipsView", "SDH.View.GiveUpView",
+            "SDH.View.GotScoreView", "SDH.View.OutErrorView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
+            "SingleGames.ZalnoRa.MatchShareView", "SingleGames.ZalnoRa.MatchThreeConfigs",
+            "WELBENO.View.CardAreaSelector", "WELBENO.View.LiangPaiMenu", "WELBENO.View.ShowHandCardView",
+            "Components.ServerEvent.NewPropEventView",
+        };
+
+        /// <summary>
+        /// The popup prefabs of the GlobalPopup config, by the name the code asks for, and the component each holds.
+        /// </summary>
+        static readonly (string name, string type)[] Popups =
+        {
+            ("MessageBoxMobile", "Components.MessageBox"), ("MessageBoxMobileWithTitle", "Components.MessageBox"),
+            ("ConfirmationBoxMobile", "Components.ConfirmationBox"), ("Waiting", "Components.Waiting"),
+            ("CancellableWaiting", "Components.CancellableWaiting"), ("QueueSpriteMobile", "Components.Queue.QueueSprite"),
+            ("Toast", "Toast"), ("ReconnectView", "ReconnectView"), ("NewRegisterScenes", "Components.Register.NewRegisterScenes"),
+            ("RealNameVerifyView", "Components.RealNameVerify.RealNameVerifyView"), ("ProgressBox", "Components.UI.ProgressBox"),
+            ("HoverTipView", "Components.UI.FlagView"), ("InnerBrowser", "Components.Browser.InnerBrowser"),
+            ("StorePopup", "Components.StorePopup"), ("CutScene", "Common.CutScene"),
+        };
+
+        /// <summary>
+        /// Fields that hold the component's own object rather than a child: the flag's shown object and button, a
+        /// selectable's target graphic, a plain object's root, the register popup's RegisterComm (createRegister sets
+        /// its URLs on the popup's own).
+        /// </summary>
+        static readonly HashSet<string> Own = new HashSet<string>
+        {
+            "Components.UI.FlagView.goActive", "Components.UI.FlagView.btn", "UnityEngine.UI.Selectable.m_TargetGraphic",
+            "Components.Login.LoginView+AgreementView.Root", "Components.Register.NewRegisterScenes.RegWWW",
+        };
+
+        /// <summary>
+        /// Fields whose object sits one level deeper, because the code shows or hides its parent.
+        /// </summary>
+        static readonly HashSet<string> Deeper = new HashSet<string> { "Components.Login.LoginView.browser" };
+
+        /// <summary>
+        /// Fields whose object sits under another field's object: the login form's inputs, buttons and message.
+        /// </summary>
+        static readonly Dictionary<string, string> Under = new[] { "InputUserName", "InputPassword", "TextResult", "loginButton", "resetPasswordButton" }
+            .ToDictionary(f => "Components.Login.LoginView." + f, f => "loginFormGO");
+
+        /// <summary>
+        /// A component a field's object (or a type's object) also holds, because the code gets it from there.
+        /// </summary>
+        static readonly Dictionary<string, Type> With = new Dictionary<string, Type>
+        {
+            ["Components.Card.CardObject"] = typeof(Components.Card.NewPokerMeshHelper), ["Mahjong.Tile"] = typeof(BoxCollider),
+            ["Components.ResetPassword.ResetPasswordInputUserName.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
+            ["Components.ResetPassword.ResetPasswordInputMail.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
+        };
+
+        /// <summary>
+        /// The component an abstract field type gets.
+        /// </summary>
+        static readonly Dictionary<Type, Type> Concrete = new Dictionary<Type, Type>
+        {
+            [typeof(Graphic)] = typeof(Image), [typeof(MaskableGraphic)] = typeof(Image), [typeof(Selectable)] = typeof(Button),
+            [typeof(TMPro.TMP_Text)] = typeof(TMPro.TextMeshProUGUI), [typeof(Behaviour)] = typeof(Image),
+        };
+
+        /// <summary>
+        /// Children the code finds by name (Transform.Find), as the engine's default widgets have them.
+        /// </summary>
+        static readonly Dictionary<Type, string> Named = new Dictionary<Type, string> { [typeof(Dropdown)] = "Template" };
+
+        const int Depth = 5;
+
+        /// <summary>
+        /// The scene's views under one canvas, each registered with the ViewsManager (a ModelingView).
+        /// </summary>
+        public static void Build(string path, Scene scene, Func<string, Type> type)
+        {
+            // By the scene's name and, for a room variant, its folder too.
+            var variant = System.IO.Path.ChangeExtension(path, null).Replace("Assets/Scenes/", "");
+            var names = new[] { scene.name, variant }.Distinct().SelectMany(key => Scenes.GetValueOrDefault(key, new string[0])).ToArray();
+            if (names.Length == 0) return;
+            var canvas = new GameObject("Canvas", typeof(RectTransform));
+            canvas.AddComponent<Canvas>();
+            foreach (var name in names)
+            {
+                var view = Make(type(name), type(name).Name, canvas.transform, 0);
+                if (view is Components.ModelingView modelingView) modelingView.AutoRegister = true;
+                view.gameObject.SetActive(Shown.Contains(name));
+            }
+        }
+
+        /// <summary>
+        /// The GlobalPopup config asset, over its popup prefabs.
+        /// </summary>
+        public static Object PopupConfig(Func<string, Type> type)
+        {
+            var config = ScriptableObject.CreateInstance(type("GameBase.PopupConfig"));
+            var prefabs = new List<GameObject>();
+            foreach (var (name, typeName) in Popups)
+            {
+                var popup = Make(type(typeName), name, null, 0).gameObject;
+                popup.AddComponent<Canvas>();
+                Resources.Register("Popups/" + name, popup);
+                prefabs.Add(popup);
+            }
+            type("GameBase.PopupConfig").GetField("PopupPrefabList").SetValue(config, prefabs.ToArray());
+            return config;
+        }
+
+        /// <summary>
+        /// A new object named name under parent holding a component of type, filled.
+        /// </summary>
+        public static Component Make(Type type, string name, Transform parent, int depth)
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            // A prefab is built inactive, so that no Awake runs on it (Resources.Register makes it an asset).
+            if (parent == null) go.SetActive(false);
+            else go.transform.SetParent(parent, false);
+            // An abstract component the type requires (a graphic) is given as its concrete placeholder first.
+            foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (required.m_Type0 != null && Concrete.TryGetValue(required.m_Type0, out var concrete) && go.GetComponent(required.m_Type0) == null) go.AddComponent(concrete);
+            return Fill(type == typeof(GameObject) || type == typeof(Transform) || type == typeof(RectTransform) ? go.transform : go.AddComponent(type), depth);
+        }
+
+        static Component Fill(Component component, int depth)
+        {
+            // A button is a text button: its label is its own target graphic (found by GetComponentInChildren, hidden or not).
+            if (component is Button && component.GetComponent<Graphic>() == null) component.gameObject.AddComponent<Text>();
+            if (With.TryGetValue(component.GetType().FullName, out var with) && component.GetComponent(with) == null) Fill(component.gameObject.AddComponent(with), depth + 1);
+            foreach (var named in Named)
+                if (named.Key.IsInstanceOfType(component)) Make(typeof(RectTransform), named.Value, component.transform, depth + 1);
+            if (depth < Depth) FillFields(component, component, depth);
+            return component;
+        }
+
+        /// <summary>
+        /// Gives each serialized reference of target (the component or a plain [Serializable] object it holds) that
+        /// is unset a placeholder under the component's object.
+        /// </summary>
+        static void FillFields(Component owner, object target, int depth, int level = 0)
+        {
+            for (var t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(ScriptableObject) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    var type = f.FieldType;
+                    var value = f.GetValue(target);
+                    var element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+                    // An array labelled by an enum's names has an entry for each; any other array of references four.
+                    var label = f.GetCustomAttributes().FirstOrDefault(a => a.GetType().Name == "ArrayLabelAttribute");
+                    var labels = label?.GetType().GetField("labels").GetValue(label) as string[];
+                    if (type.IsArray && !Placeable(element) && labels != null && (value == null || ((Array)value).Length == 0))
+                        f.SetValue(target, Array.CreateInstance(element, labels.Length));
+                    else if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Count == 0))
+                    {
+                        var items = Enumerable.Range(0, labels?.Length ?? 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, f.Name + i, element, depth)).ToArray();
+                        var list = type.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(type);
+                        for (int i = 0; i < items.Length; i++)
+                            if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);
+                        f.SetValue(target, list);
+                    }
+                    else if (Placeable(type) && !(value is Object o && o))
+                        f.SetValue(target, Placeholder(owner, t.FullName + "." + f.Name, f.Name, type, depth));
+                    else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && value == null && depth < Depth)
+                    {
+                        // A config asset: its references are inert templates under a holder of their own.
+                        var asset = ScriptableObject.CreateInstance(type);
+                        var holder = Make(typeof(Transform), f.Name, owner.transform, depth);
+                        holder.gameObject.SetActive(false);
+                        FillFields(holder, asset, depth + 1);
+                        f.SetValue(target, Host.Serialized(asset));
+                    }
+                    else if (element == null && level < 7 && Holds(type, 0))
+                    {
+                        // A plain object's references sit under an object of its own, named after the field.
+                        if (value == null && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, System.Type.EmptyTypes) != null)
+                            f.SetValue(target, value = Activator.CreateInstance(type, true));
+                        if (value != null) FillFields(Make(typeof(Transform), f.Name, Parent(owner, t.FullName + "." + f.Name), depth), value, depth, level + 1);
+                    }
+                }
+        }
+
+        /// <summary>
+        /// Whether a plain [Serializable] class of the app holds references to place.
+        /// </summary>
+        static bool Holds(Type type, int level) =>
+            level < 3 && type.IsClass && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type)
+            && !typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(type) && type.Assembly != typeof(object).Assembly
+            && type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(f => !f.IsInitOnly && !f.IsNotSerialized
+                && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && (Placeable(f.FieldType) || Holds(f.FieldType, level + 1)));
+
+        static bool Placeable(Type type) =>
+            type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && (!type.IsAbstract || Concrete.ContainsKey(type));
+
+        /// <summary>
+        /// The object a field refers to: the owner's own, or a new child (one level deeper for the Deeper fields; under an
+        /// inactive holder for an item prefab, so that only its copies run).
+        /// </summary>
+        static object Placeholder(Component owner, string field, string name, Type type, int depth)
+        {
+            if (Own.Contains(field))
+                return type == typeof(GameObject) ? owner.gameObject : (object)(owner.GetComponent(type) ?? Fill(owner.gameObject.AddComponent(Concrete.GetValueOrDefault(type, type)), depth + 1));
+            if (Concrete.TryGetValue(type, out var concrete)) type = concrete;
+            var parent = Parent(owner, field);
+            // An object another field's object was put under already.
+            if (type == typeof(GameObject) && parent.Find(name) is Transform made) return made.gameObject;
+            if (Deeper.Contains(field)) parent = new GameObject(name + "Parent", typeof(RectTransform)).transform.Also(p => p.SetParent(owner.transform, false));
+            if (name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                var holder = owner.transform.Find("Prefabs") ?? new GameObject("Prefabs", typeof(RectTransform)).transform.Also(p => p.SetParent(owner.transform, false));
+                holder.gameObject.SetActive(false);
+                parent = holder;
+            }
+            var placeholder = Make(type, name, parent, depth + 1);
+            if (With.TryGetValue(field, out var with)) placeholder.gameObject.AddComponent(with);
+            return type == typeof(GameObject) ? placeholder.gameObject : placeholder;
+        }
+
+        /// <summary>
+        /// Where a field's object goes: under the owner, or under the object of the field Under names.
+        /// </summary>
+        static Transform Parent(Component owner, string field)
+        {
+            if (!Under.TryGetValue(field, out var under)) return owner.transform;
+            return owner.transform.Find(under) ?? new GameObject(under, typeof(RectTransform)).transform.Also(p => p.SetParent(owner.transform, false));
+        }
+
+        static T Also<T>(this T value, Action<T> act)
+        {
+            act(value);
+            return value;
+        }
+    }
+}
