@@ -106,7 +106,7 @@ namespace StandIn.Tests
             var link = new H5MiniGameHyperlink { Url = "https://miniapp.example" + Misc.H5Root + "index.html?from=home" };
             Assert.Same(link, Await(App.openerHub.OpenAsync(link)));
             // The web view (a stand-in) got the local server's address, which serves the package's own bytes.
-            var browser = UnityEngine.Object.FindObjectOfType<ZenFulcrum.EmbeddedBrowser.Browser>();
+            var browser = Assert.Single(UnityEngine.Object.FindObjectsOfType<ZenFulcrum.EmbeddedBrowser.Browser>(), b => b.Url?.Contains("from=home") == true);
             Assert.StartsWith("http://127.0.0.1:", browser.Url);
             Assert.Contains("from=home", browser.Url);
             using var http = new HttpClient();
