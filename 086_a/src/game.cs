@@ -285,7 +285,7 @@ namespace a.data_sync.sync_source
 
     public static void eval()
     {
-      object inGames = RT.mapUniqueKeys(Keyword.intern("pull-api", "op-name"), Keyword.intern(null, "in-games"));
+      object inGames = RT.mapUniqueKeys(Keyword.intern("pull-api", "op-name"), Keyword.intern(null, "in-games"), Keyword.intern(null, "result-decoder"), Keyword.intern(null, "record-compressed-clojure"));
       object source = RT.mapUniqueKeys(
         Keyword.intern(null, "support-op"), RT.mapUniqueKeys(Keyword.intern("op-id", "in-games"), inGames),
         Keyword.intern(null, "servers"), Fnk(new GameServersLookup(), new TokenKeyPairExtractor()),

@@ -155,6 +155,30 @@ namespace Clojure.Tests
             Assert.Null(g("-winner").invoke(game));
         }
 
+        /// <summary>What the card UI asks of a Big Two game: the seat's acts, the cards' combination, the move of the selected cards.</summary>
+        [Fact]
+        public void TheCardUiGetsTheActsTheCombinationAndTheMoveOfTheSelectedCards()
+        {
+            Require("norsavel.big-two-api");
+            Func<string, object> cards = s => Fn("norsavel.poker-utils.card", "str->cards").invoke(s);
+            Func<string, object[], object> g = (name, args) => Fn("norsavel.game-protocols.game", name).applyTo(RT.seq(args));
+            object game = g("setup-game", new[] { Read("{:game-type :big-two :rules {:nb-players 2 :custom-str-cards \"d3 s6 s7 s8 c3 c4 c5 h9\"}}") });
+            // leading, seat 0 must play (◆3): no pass
+            Assert.True(Util.equiv(Read("{0 [:play]}"), g("-next-acts", new[] { game })));
+            Assert.Equal(K("unplayable"), RT.get(Core("first", g("-combi-types", new[] { game, cards("s6 s8") })), K("combi-type")));
+            Assert.NotEqual(K("unplayable"), RT.get(Core("first", g("-combi-types", new[] { game, cards("s6") })), K("combi-type")));
+            object moves = g("-possible-moves", new[] { game, 0L });
+            object move = Core("first", g("-instantiate-moves", new[] { game, moves, cards("d3") }));
+            Assert.True(Util.equiv(cards("d3"), RT.get(move, K("cards"))));
+            Assert.Null(Core("seq", g("-instantiate-moves", new[] { game, moves, cards("s6") })));
+            // following, seat 1 may play or pass; at the end no one acts
+            game = g("-advance", new[] { game, move });
+            Assert.True(Util.equiv(Read("{1 [:play :pass]}"), g("-next-acts", new[] { game })));
+            while (!RT.booleanCast(g("-end?", new[] { game })))
+                game = g("-advance", new[] { game, g("-robot-move", new[] { game, g("-next-pos", new[] { game }), null }) });
+            Assert.Null(g("-next-acts", new[] { game }));
+        }
+
         [Fact]
         public void TheSpecGeneratorsMakeValidStates()
         {

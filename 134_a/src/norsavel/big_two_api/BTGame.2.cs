@@ -61,23 +61,39 @@ public partial class BTGame
         return Util.equiv(kind, StateKeyword) ? _hide_others_hand_cards(pos) : value;
     }
 
+    /// <summary>{next-pos [next-act]} while the game goes on, with :pass beside it when the seat may pass (a move of no cards); nil at the end.</summary>
     public object _next_acts()
     {
-        throw new NotSupportedException("-next-acts is not a method of norsavel.big_two_api.BTGame");
+        if (RT.booleanCast(((IFn)GameOverFn.getRawRoot()).invoke(state)))
+            return null;
+        object pos = ((IFn)NextPosFn.getRawRoot()).invoke(state);
+        object act = ((IFn)NextActFn.getRawRoot()).invoke(state);
+        bool canPass = false;
+        for (ISeq s = RT.seq(((IFn)PossibleMovesFn.getRawRoot()).invoke(state, pos)); s != null && !canPass; s = s.next())
+            canPass = RT.seq(Keyword.intern(null, "cards").invoke(s.first())) == null;
+        return RT.mapUniqueKeys(pos, canPass ? RT.vector(act, Keyword.intern(null, "pass")) : RT.vector(act));
     }
 
     public object _combi_types(object cards)
     {
-        throw new NotSupportedException("-combi-types is not a method of norsavel.big_two_api.BTGame");
+        return _combi_types(cards, null);
     }
 
+    /// <summary>The one combination the cards make: [{:combi-type t :cards cards}], t :unplayable when they make none. The options are not used.</summary>
     public object _combi_types(object cards, object options)
     {
-        throw new NotSupportedException("-combi-types is not a method of norsavel.big_two_api.BTGame");
+        object type = ((IFn)CombiTypeFn.getRawRoot()).invoke(state, cards);
+        return RT.vector(RT.mapUniqueKeys(Keyword.intern(null, "combi-type"), type ?? Keyword.intern(null, "unplayable"), Keyword.intern(null, "cards"), cards));
     }
 
-    public object _instantiate_moves(object moves, object options)
+    /// <summary>The moves that play exactly the cards (a move of Big Two names its cards already).</summary>
+    public object _instantiate_moves(object moves, object cards)
     {
-        throw new NotSupportedException("-instantiate-moves is not a method of norsavel.big_two_api.BTGame");
+        object wanted = ((IFn)SetFn.getRawRoot()).invoke(cards);
+        IPersistentVector matching = PersistentVector.EMPTY;
+        for (ISeq s = RT.seq(moves); s != null; s = s.next())
+            if (Util.equiv(wanted, ((IFn)SetFn.getRawRoot()).invoke(Keyword.intern(null, "cards").invoke(s.first()))))
+                matching = matching.cons(s.first());
+        return matching;
     }
 }

@@ -12,7 +12,7 @@ namespace a.data_sync.sync_source
             public static void eval()
               {
                 object servers = ((IFn)RT.var("zalnotia.fun-map.wrapper", "cache-wrapper").getRawRoot()).invoke(((IFn)RT.var("zalnotia.fun-map.wrapper", "trace-wrapper").getRawRoot()).invoke(((IFn)RT.var("zalnotia.fun-map.wrapper", "fun-wrapper").getRawRoot()).invoke(new GameSseServers()), null), new GameSseServersDeps());
-                object register = RT.mapUniqueKeys(Keyword.intern(null, "network"), Keyword.intern(null, "sse"), Keyword.intern(null, "api"), "game-events");
+                object register = RT.mapUniqueKeys(Keyword.intern(null, "network"), Keyword.intern(null, "sse"), Keyword.intern(null, "api"), "game-events", Keyword.intern(null, "result-decoder"), Keyword.intern(null, "record-compressed-clojure"));
                 Var v = RT.var(@"nornerio.data-sync.sync-source.game-sse", @"sync-source");
                 v.bindRoot(RT.mapUniqueKeys(Keyword.intern(null, "support-op"), RT.mapUniqueKeys(Keyword.intern(@"op-id", @"register-game-events"), register), Keyword.intern(null, "servers"), servers, Keyword.intern(null, "get-server"), new FirstGameSseServer()));
                 v.setMeta(RT.mapUniqueKeys(Keyword.intern(null, "doc"), "The game event stream sync source"));

@@ -86,6 +86,29 @@ public class ValidInGamesFn : AFunction
     }
 }
 
+/// <summary>
+/// :design/new-games, (fw [] (game-types)): the game types the RoomScene plays with this design (a set, so also a predicate).
+/// </summary>
+public class NewGamesSelector : AFunction
+{
+    internal static Var GameTypesVar;
+
+    static NewGamesSelector()
+    {
+        GameTypesVar = RT.var("nornerio.integrated-client.design.game-context", "game-types");
+    }
+
+    public override object invoke(object inputMap, object key)
+    {
+        return ((IFn)GameTypesVar.getRawRoot()).invoke();
+    }
+
+    public override bool HasArity(int arity)
+    {
+        return arity == 2;
+    }
+}
+
 namespace a.integrated_client.design
 {
     static class GameContextDefs
@@ -175,8 +198,9 @@ namespace a.integrated_client.design
                 Keyword.intern("design", "in-game"), RT.var(GameContextDefs.Ns, "in-game").getRawRoot(),
                 Keyword.intern("design", "in-game-type"), RT.var(GameContextDefs.Ns, "in-game-type").getRawRoot(),
                 Keyword.intern("design", "in-game-field"), RT.var(GameContextDefs.Ns, "in-game-field").getRawRoot(),
-                Keyword.intern("design", "in-game-id"), RT.var(GameContextDefs.Ns, "in-game-id").getRawRoot() }));
-            v.setMeta((IPersistentMap)RT.mapUniqueKeys(new object[] { Keyword.intern((string)null, "doc"), "The game the user is in, from in-games: :design/in-game, its type, field and id." }));
+                Keyword.intern("design", "in-game-id"), RT.var(GameContextDefs.Ns, "in-game-id").getRawRoot(),
+                Keyword.intern("design", "new-games"), ((IFn)RT.var("zalnotia.fun-map.wrapper", "trace-wrapper").getRawRoot()).invoke(((IFn)RT.var("zalnotia.fun-map.wrapper", "fun-wrapper").getRawRoot()).invoke(new NewGamesSelector()), null) }));
+            v.setMeta((IPersistentMap)RT.mapUniqueKeys(new object[] { Keyword.intern((string)null, "doc"), "The game the user is in, from in-games: :design/in-game, its type, field and id; and :design/new-games, the game types set up here." }));
         }
     }
 }

@@ -207,11 +207,17 @@ public class GameSceneLinkFn : AFunction
     internal static Keyword GameTypeKey = Keyword.intern(null, "game-type");
     internal static Keyword FromGameFlowKey = Keyword.intern(null, "from-game-flow");
     internal static Keyword FGameStartInfoKey = Keyword.intern("card-game", "f-game-start-info");
+    internal static Keyword FieldKey = Keyword.intern(null, "field");
+    internal static Keyword GameTypeAttrKey = Keyword.intern("game", "type");
+    internal static Keyword ServerNameKey = Keyword.intern("server", "name");
+    internal static Keyword FieldNameKey = Keyword.intern("field", "name");
 
+    /// <summary>The game's type and field (from its start info) as the game link's opener reads them: :game/type, :server/name, :field.</summary>
     public override object invoke(object ctx, object gameId, object game)
     {
         object gameType = ((IFn)RT.get(ctx, FGameStartInfoKey)).invoke(game, GameTypeKey);
-        return RT.mapUniqueKeys(HyperlinkTypeKey, HyperlinkGameKey, GameIdKey, gameId, GameTypeKey, gameType, FromGameFlowKey, true);
+        object field = ((IFn)RT.get(ctx, FGameStartInfoKey)).invoke(game, FieldKey);
+        return RT.mapUniqueKeys(HyperlinkTypeKey, HyperlinkGameKey, GameIdKey, gameId, GameTypeKey, gameType, GameTypeAttrKey, gameType, ServerNameKey, RT.get(field, FieldNameKey), FieldKey, field, FromGameFlowKey, true);
     }
 
     public override bool HasArity(int n)

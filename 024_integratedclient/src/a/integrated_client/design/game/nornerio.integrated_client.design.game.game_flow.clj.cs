@@ -67,12 +67,12 @@ namespace a.integrated_client.design.game {
             // appended. A result is later accepted only when its sn matches this value.
             object withDbTx = ((IFn)UpdateVar.getRawRoot()).invoke(effect, DbTxKey, ConcatVar.getRawRoot(), RT.vector(new object[]{RT.vector(new object[]{DbAssocKey, SyncingGameSnKey, syncSnFrom})}));
             // Three requests are appended after any existing data-sync entries: game ops from
-            // syncSnFrom, the latest game state, and money changes. Only the ops request carries
-            // the sn. The money request has no server url.
+            // syncSnFrom, the latest game state, and money changes, each of the game's server. Only
+            // the ops request carries the sn.
             return update.invoke(withDbTx, DataSyncKey, ConcatVar.getRawRoot(), RT.vector(new object[]{
                 RT.mapUniqueKeys(new object[]{OpIdKey, GameOpsOpKey, GameIdKey, gameId, ServerUrlKey, url, SnKey, syncSnFrom}),
                 RT.mapUniqueKeys(new object[]{OpIdKey, GameLatestOpKey, GameIdKey, gameId, ServerUrlKey, url}),
-                RT.mapUniqueKeys(new object[]{OpIdKey, GameMoneyChangesOpKey, GameIdKey, gameId})}));
+                RT.mapUniqueKeys(new object[]{OpIdKey, GameMoneyChangesOpKey, GameIdKey, gameId, ServerUrlKey, url})}));
         }
         /// <summary>
         /// Only the four-argument call is accepted. Other arities report false.
