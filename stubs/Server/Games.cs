@@ -42,6 +42,9 @@ namespace Server
             public bool Ready, Over;
         }
 
+        /// <summary>The user's seat: the first; the others are robots.</summary>
+        const long UserSeat = 0;
+
         static long lastGameId;
         static readonly ConcurrentDictionary<long, Game> games = new();
         /// <summary>The game each user is in now.</summary>
@@ -82,7 +85,7 @@ namespace Server
                 bool first = !game.Ready;
                 game.Ready = true;
                 if (first) Task.Run(() => PlayRobots(call.Server, game));
-                return Answer(call, Of("ready", RT.map(K("pos"), (long)Seat(game), K("ready?"), true, K("timestamp"), Now)));
+                return Answer(call, Of("ready", RT.map(K("pos"), UserSeat, K("ready?"), true, K("timestamp"), Now)));
             });
             GameServers.Ops["advance-game"] = Advance;
             GameServers.Ops["game-ops"] = (call, args) => WithGame(call, args, game =>
@@ -91,11 +94,11 @@ namespace Server
                 return Answer(call, Of("ops-from", RT.map(K("operations"), RT.vector(game.Ops.Skip((int)Math.Max(0, from - 1)).ToArray()))));
             });
             GameServers.Ops["game-latest"] = (call, args) => WithGame(call, args, game => Answer(call, Of("latest-game",
-                RT.map(K("latest-op"), game.Ops.LastOrDefault(), K("ready"), RT.map((long)Seat(game), game.Ready), K("managed"), PersistentArrayMap.EMPTY,
+                RT.map(K("latest-op"), game.Ops.LastOrDefault(), K("ready"), RT.map(UserSeat, game.Ready), K("managed"), PersistentArrayMap.EMPTY,
                     K("countdown"), null, K("timestamp"), Now))));
             GameServers.Ops["game-money-changes"] = (call, args) => WithGame(call, args, game => Answer(call, Of("game-money-changes", PersistentVector.EMPTY)));
             GameServers.Ops["managed"] = (call, args) => WithGame(call, args, game => Answer(call, Of("managed",
-                RT.map(K("pos"), (long)Seat(game), K("managed?"), RT.booleanCast(RT.get(args, K("managed"))), K("timestamp"), Now))));
+                RT.map(K("pos"), UserSeat, K("managed?"), RT.booleanCast(RT.get(args, K("managed"))), K("timestamp"), Now))));
         }
 
         /// <summary>The user's game-events stream: kept open with a comment every 5 s until the client goes.</summary>
@@ -145,8 +148,6 @@ namespace Server
             lock (game) return f(game);
         }
 
-        /// <summary>The user's seat: the first; the others are robots.</summary>
-        static int Seat(Game game) => 0;
 
         static object InGame(Game game) => RT.map(K("game-id"), game.Id, K("game-type"), K(game.Type), K("field-id"), game.FieldId, K("field"), game.Field,
             K("server-url"), Url, K("usernames"), game.Usernames, K("state"), game.Initial);
@@ -222,7 +223,7 @@ namespace Server
         {
             if (RT.booleanCast(Gp("-end?", game.State))) return null;
             foreach (var seat in Seats(game))
-                if (!Util.equiv(seat, (long)Seat(game))) return seat;
+                if (!Util.equiv(seat, UserSeat)) return seat;
             return null;
         }
 
@@ -250,7 +251,7 @@ namespace Server
             args = Fn(Sync, "string-in-form->record").invoke(args);
             return WithGame(call, args, game =>
             {
-                object seat = (long)Seat(game);
+                object seat = UserSeat;
                 object move = RT.assoc(RT.get(args, K("move")), K("pos"), seat);
                 object op;
                 try
