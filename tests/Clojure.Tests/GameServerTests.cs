@@ -98,14 +98,14 @@ namespace Clojure.Tests
             // The C# contexts as the app passes them, their UI and user-profile functions answering nothing.
             IFn now = new VarArgs(a => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()), none = new VarArgs(a => null);
             object system = Fn("nornerio.integrated-client", "mk-system").invoke(RT.map(K("http-delegate"), new HttpDelegate { Server = server },
-                K("sse-delegate"), new SseDelegate { Server = server }, K("f-now"), now, K("f-real-time"), now, K("f-load-store"), none,
-                K("f-exception->user-msg"), new VarArgs(a => "refused"), Q("design", "f-user-out-card-effect"), none,
+                K("sse-delegate"), new SseDelegate { Server = server }, K("f-now"), now, K("f-real-time"), now, K("f-game-time"), now, K("f-load-store"), none,
+                K("f-exception->user-msg"), new VarArgs(a => "refused"), Q("design", "f-user-out-card-effect"), none, Q("design", "f-poker-face-style"), new VarArgs(a => Q("poker-face-style.type", "landscape")),
                 Q("design", "f-user-gender"), none, Q("design", "f-user-region-id"), none, Q("design", "f-gender->audio-tag"), none,
                 K("effect-fns"), RT.map(K("open-legacy-hyperlink"), none, K("exception"), none),
                 K("context"), RT.map(K("dispose-delegate"), new VarArgs(a => { ((EventSource)a[0]).Close(); return null; }))));
             IFn loopDispatch = Fn("nornerio.loop-frame", "dispatch!");
             IFn dispatch = new VarArgs(a => { lock (Main) return loopDispatch.invoke(a[0], a[1]); });
-            Func<object[], object> db = path => ((IFn)RT.get(Core("deref", system), K("db-kv"))).applyTo(RT.seq(path));
+            Func<object[], object> db = path => { lock (Main) return ((IFn)RT.get(Core("deref", system), K("db-kv"))).applyTo(RT.seq(path)); };
             Action<string> open = edn => dispatch.invoke(system, RT.map(K("event-id"), Q("event-id", "open-hyperlink"), K("hyperlink"), Read(edn)));
             try
             {
