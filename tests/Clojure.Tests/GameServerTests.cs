@@ -81,8 +81,8 @@ namespace Clojure.Tests
 
         /// <summary>
         /// The client's own system over the stand-in: the user logs in, queues on the field, is matched with robots, the game
-        /// object and each operation are applied by the game flow, the user plays the rules' move on each turn (first a move
-        /// the rules refuse), the robots answer, and the game ends.
+        /// object and each operation are applied by the game flow, the user plays the rules' move on each turn (first one
+        /// out of turn, which is refused), the robots answer, and the game ends.
         /// </summary>
         [Theory]
         [InlineData(1L, "gd")]
