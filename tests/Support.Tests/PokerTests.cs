@@ -28,7 +28,7 @@ namespace Support.Tests
             public void Render(IRenderCard target) { }
         }
 
-        static CardObject Card(TCardNo no)
+        internal static CardObject Card(TCardNo no)
         {
             var go = new GameObject(no.ToString());
             go.AddComponent<FlatMesh>();

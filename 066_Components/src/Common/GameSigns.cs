@@ -127,7 +127,8 @@ namespace Common
         /// </summary>
         public static string FromServerGameType(string serverGameType)
         {
-            return "3D" + serverGameType.ToUpper();
+            // The lobby's welbeno is the room sign 3DSITUAN.
+            return serverGameType.ToUpper() == "WELBENO" ? WELBENO : "3D" + serverGameType.ToUpper();
         }
 
         public static string GetGameSign(ServerGameType serverGameType)
@@ -141,7 +142,7 @@ namespace Common
         /// </summary>
         public static string GetGameSign(GameType gameType)
         {
-            return "3D" + gameType.ToString();
+            return gameType == GameType.WELBENO ? WELBENO : "3D" + gameType.ToString();
         }
 
         /// <summary>

@@ -166,6 +166,8 @@ namespace GameBase
             m_Dispatcher.registerMsgProc(RoomServerMsgType.sgPlayerComeback, (l, t) => PushMsg(new TPlayerComebackMsg { UserName = l[2], SeatIndex = int.Parse(l[3]) }));
             m_Dispatcher.registerMsgProc(RoomServerMsgType.sgGameStarted, (l, t) => PushMsg(new TGameStartMsg { MakerSeatIdx = int.Parse(l[3]), MsMaxPlayingCardTime = int.Parse(l[4]) }));
             m_Dispatcher.registerMsgProc(RoomServerMsgType.sgWinMoneyInfos, (l, t) => PushMsg(new TGameWinMoneyInfoMsg { moneyInfos = l.GetRange(2, l.Count - 2).ConvertAll(long.Parse).ToArray() }));
+            // Held until the room restarts after the balance (RestartGame releases it).
+            m_Dispatcher.registerMsgProc(RoomServerMsgType.sgGameBalance, (l, t) => { retainSuperBlockCount(); PushMsg(new TGameBalanceMsg()); });
             m_Dispatcher.registerMsgProc(RoomServerMsgType.sgPlayerChat, (l, t) => PushMsg(CommHelper.Parse<Responses.ChatInRoom>(l, t)));
             m_Dispatcher.registerMsgProc("<s_Error>", (l, t) => PushMsg(new TRoomErrorMsg { Error = GameBaseFuncs.strListToString(l, 1, "") }));
             m_Dispatcher.registerMsgProc(CommHelper.FetchHeader<TGuideMessage>(), (l, t) => PushMsg(parseGuideMessage(l)));
