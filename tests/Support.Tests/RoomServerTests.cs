@@ -54,7 +54,7 @@ namespace Support.Tests
 
         sealed class Room<TCtl, TComm, TData> where TCtl : RoomControllerBase, new() where TComm : RoomCommBase, new() where TData : RoomCommDataBase, new()
         {
-            public readonly TData data = new TData();
+            public readonly TData data;
             public TCtl ctl;
             public readonly List<object> views = new List<object>();
             public readonly List<string> sent = new List<string>(), received = new List<string>();
@@ -66,6 +66,7 @@ namespace Support.Tests
             {
                 TOnlineGameInfos.instance().minPlayerCount = seats;
                 TOnlineGameInfos.instance().gameSign = sign;
+                data = new TData();
                 var user = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
                 server.Store.Register(user, "");
                 hall.Token = server.Store.IssueToken(user);
