@@ -351,6 +351,11 @@ namespace Start
         };
 
         /// <summary>
+        /// Arrays left empty: the match-three score popups (animated art; the code shows none when it has none).
+        /// </summary>
+        static readonly HashSet<string> Empty = new HashSet<string> { "Components.Game.MatchThree.View.LevelMapView.AnimNumberPrefabs" };
+
+        /// <summary>
         /// Fields whose object sits one level deeper, because the code shows or hides its parent.
         /// </summary>
         static readonly HashSet<string> Deeper = new HashSet<string> { "Components.Login.LoginView.browser" };
@@ -466,11 +471,13 @@ namespace Start
                     // An array labelled by an enum's names has an entry for each; any other array of references four.
                     var label = f.GetCustomAttributes().FirstOrDefault(a => a.GetType().Name == "ArrayLabelAttribute");
                     var labels = label?.GetType().GetField("labels").GetValue(label) as string[];
+                    // A match-three prefab config finds its prefabs by their objects' names: one for each name of its enum.
+                    var keys = t.IsGenericType && t.GetGenericTypeDefinition().FullName == "Components.Game.MatchThree.View.Config.PrefabConfig`2" ? Enum.GetNames(t.GetGenericArguments()[0]) : null;
                     if (type.IsArray && !Placeable(element) && labels != null && (value == null || ((Array)value).Length == 0))
                         f.SetValue(target, Array.CreateInstance(element, labels.Length));
-                    else if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Count == 0))
+                    else if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Count == 0) && !Empty.Contains(t.FullName + "." + f.Name))
                     {
-                        var items = Enumerable.Range(0, labels?.Length ?? 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, f.Name + i, element, depth)).ToArray();
+                        var items = Enumerable.Range(0, keys?.Length ?? labels?.Length ?? 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, keys?[i] ?? f.Name + i, element, depth)).ToArray();
                         var list = type.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(type);
                         for (int i = 0; i < items.Length; i++)
                             if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);

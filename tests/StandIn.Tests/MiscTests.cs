@@ -160,11 +160,15 @@ namespace StandIn.Tests
             Assert.True(app.Until(() => map != null));
             // The game's start is reported too: its reports are in before the moves.
             Settled();
-            // The player drags each piece right in turn until one lines up three.
+            // The player drags each piece right in turn until one lines up three, each once the last is played out
+            // (the drag view publishes only while dragging is enabled).
+            int enabled = 0;
+            using var configs = App.viewModelPubsub.Subscribe<BlockDragEventConfig>(c => enabled += c.CanDrag ? 1 : 0);
             for (int i = 0; i < 56 && result == null; i++)
             {
-                var drag = App.viewModelPubsub.Publish(new BlockDragEvent { Block = map.Blocks[i / 7][i % 7], Direction = Vector2Int.right });
-                Assert.True(app.Until(() => drag.IsCompleted));
+                int before = enabled;
+                _ = App.viewModelPubsub.Publish(new BlockDragEvent { Block = map.Blocks[i / 7][i % 7], Direction = Vector2Int.right });
+                Assert.True(app.Until(() => enabled > before));
             }
             Assert.True(result.NowScore > result.LastScore);
             Assert.True(app.Until(() => Sent() > reports));
