@@ -38,6 +38,8 @@ namespace BestHTTP
 
         CancellationTokenSource cts;
         bool aborted;
+        // Whether the callback for the request's end has been called (on the sender's thread, after State was set).
+        volatile bool delivered;
 
         public HTTPRequest(Uri uri) : this(uri, HTTPMethods.Get, null) { }
         public HTTPRequest(Uri uri, HTTPMethods methodType) : this(uri, methodType, null) { }
@@ -62,6 +64,7 @@ namespace BestHTTP
         public HTTPRequest Send()
         {
             State = HTTPRequestStates.Queued;
+            delivered = false;
             cts = new CancellationTokenSource();
             var context = SynchronizationContext.Current;
             Task.Run(() => Run(context));
@@ -166,17 +169,17 @@ namespace BestHTTP
         void Deliver(SynchronizationContext context, HTTPResponse response, bool wait)
         {
             var callback = Callback;
-            if (callback == null) return;
-            if (context == null) { callback(this, response); return; }
-            if (!wait) { context.Post(_ => callback(this, response), null); return; }
+            if (callback == null) { delivered |= !wait; return; }
+            if (context == null) { callback(this, response); delivered |= !wait; return; }
+            if (!wait) { context.Post(_ => { try { callback(this, response); } finally { delivered = true; } }, null); return; }
             using var done = new ManualResetEventSlim();
             context.Post(_ => { try { callback(this, response); } finally { done.Set(); } }, null);
             done.Wait();
         }
 
-        // Yielded from a coroutine: waits until the request is over.
+        // Yielded from a coroutine: waits until the request is over and its callback has been called.
         public object Current => null;
-        public bool MoveNext() => State < HTTPRequestStates.Finished;
+        public bool MoveNext() => State < HTTPRequestStates.Finished || !delivered;
         public void Reset() { }
 
         public void Dispose() => cts?.Dispose();
