@@ -172,6 +172,7 @@ namespace Start
                 "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "PokerGames.BT.Script.MetaGameTargetView",
                 "PDK.View.PDKPaiXings3DView", "Common.GameModel.View.ScoreChangeView",
                 "Common.GameModel.View.TaxCostView", "Components.UI.VersusScreen.VersusInfo",
+                "RoomCoord",
             },
             ["3DDDZ/RoomScene"] = new[]
             {
@@ -259,6 +260,7 @@ namespace Start
         /// </summary>
         static readonly HashSet<string> Shown = new HashSet<string>
         {
+            "RoomCoord",
             "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
             "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView", "Home3D.ThemeCamRotateView", "Home.ContactCustomerServiceView",
             "Components.Avatar.AvatarPickUpEntityView", "Components.Prop.View.BlindBoxView",

@@ -12,7 +12,7 @@ namespace Components
         /// <summary>
         /// Creates what the topic apps and the scripted core use later: the data center's services and
         /// its updater (before anything reads them), the local event system (on the prop system the
-        /// data center opened), the hyperlink openers, the
+        /// data center opened), the memory manager's frees, the hyperlink openers, the
         /// share client, the realname check and the audio mixer, and wires the audio settings to
         /// the archive. The stored settings are applied last, through the same handlers.
         /// </summary>
@@ -21,6 +21,7 @@ namespace Components
             database.Init();
             dataUpdater.Init(database, Topics);
             LocalEventSystem.LocalEventContext.Init();
+            memoryManager.Init();
             GameHyperlinkOpener = new GameHyperlinkOpener(GameLoader, viewModelPubsub, Topics, dataUpdater);
             GameHyperlinkOpener.AddTo(_disposables);
             uniShare = new UniShareClient();
