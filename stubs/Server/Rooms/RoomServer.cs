@@ -34,6 +34,9 @@ namespace Server.Rooms
                 server.Store.Fields.Enqueue($"{{:field/id {100 + i} :field/name \"{Games[i].type.ToUpperInvariant()}\" :field/game-type :{Games[i].type} " +
                     $":field/global-queue? false :field/bet-count 1 :field/max-player {Games[i].seats} :field/player-count 0 " +
                     $":server/address \"127.0.0.1\" :server/port {server.TcpPort}}}");
+            // The robots are users of their own, whose data the room asks the user service for; no one logs in as them.
+            for (int seat = 1; seat < Games.Max(g => g.seats); seat++)
+                server.Store.Register("robot" + seat, Guid.NewGuid().ToString("N"));
             server.OnTcp = client => new Link(server, client).Run();
         }
 
