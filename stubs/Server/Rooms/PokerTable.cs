@@ -113,6 +113,20 @@ namespace Server.Rooms
             if (Pdk) await Link.Say("<sg_Da_Pai_Select>", 0, lastSeat < 0, "", prompt);
             else if (Welbeno) await Link.Say("<sg_Da_Pai_Select>", 0, 0, "k" + key, lastSeat < 0, prompt);
             else await Link.Say("<sg_Da_Pai_Select>", 0, lastSeat < 0, prompt);
+            _ = Timeout(key);
+        }
+
+        /// <summary>A prompt the user lets pass: the server takes over his turns (telling the room) and plays them as a robot would.</summary>
+        async Task Timeout(int prompted)
+        {
+            await Task.Delay(Delegated ? RoomServer.RobotMs : RoomServer.TurnMs);
+            if (Over || turn != 0 || key != prompted) return;
+            if (!Delegated) await Link.Say("<sg_Svr_Replace>", 0, 1);
+            Delegated = true;
+            var options = Options(0);
+            if (options.Count == 0) await Pass(0);
+            else await Play(0, hands[0].Where(c => Order(c) == options[0].order).Take(options[0].count).ToList());
+            await Turns();
         }
 
         /// <summary>The groups a seat may play, lowest first: any it holds when leading, else as many of a higher rank.</summary>

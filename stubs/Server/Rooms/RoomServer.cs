@@ -25,6 +25,9 @@ namespace Server.Rooms
         /// <summary>How long a robot takes over its move.</summary>
         public static int RobotMs = 150;
 
+        /// <summary>How long the user's turn lasts (the start's turn time) before the server plays for him.</summary>
+        public static int TurnMs = 15000;
+
         /// <summary>The shuffles' seed (none: a new one each table).</summary>
         public static int? Seed;
 
@@ -127,6 +130,7 @@ namespace Server.Rooms
                         await Send("<sg_Qiju_PlayerOut>", Room, User, "0");
                         return;
                     case "<cg_Svr_Replace>":
+                        if (table != null) table.Delegated = f[3] == "1";
                         await Send("<sg_Svr_Replace>", Room, f[2], f[3]);
                         return;
                     case "<ch_Living>": case "<cg_Chat>": case "<ch_Chat>":
@@ -173,6 +177,8 @@ namespace Server.Rooms
             protected readonly Random Rng = Seed == null ? new Random() : new Random(Seed.Value);
             public abstract int Seats { get; }
             public bool Over { get; protected set; }
+            /// <summary>Whether the server plays the user's turns (after a turn let pass, until the user takes them back).</summary>
+            public bool Delegated { get; set; }
 
             protected Table(Link link, string sign)
             {
