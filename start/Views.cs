@@ -172,7 +172,7 @@ namespace Start
                 "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "PokerGames.BT.Script.MetaGameTargetView",
                 "PDK.View.PDKPaiXings3DView", "Common.GameModel.View.ScoreChangeView",
                 "Common.GameModel.View.TaxCostView", "Components.UI.VersusScreen.VersusInfo",
-                "RoomCoord",
+                "RoomCoord", "PDK.GameOverView", "Components.Balance.BalanceSecond", "Components.PerspectiveBalance.BalanceSecondView",
             },
             ["3DDDZ/RoomScene"] = new[]
             {
