@@ -172,6 +172,7 @@ namespace Start
                 "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "PokerGames.BT.Script.MetaGameTargetView",
                 "PDK.View.PDKPaiXings3DView", "Common.GameModel.View.ScoreChangeView",
                 "Common.GameModel.View.TaxCostView", "Components.UI.VersusScreen.VersusInfo",
+                "RoomCoord", "PDK.GameOverView", "Components.Balance.BalanceSecond", "Components.PerspectiveBalance.BalanceSecondView",
             },
             ["3DDDZ/RoomScene"] = new[]
             {
@@ -259,6 +260,7 @@ namespace Start
         /// </summary>
         static readonly HashSet<string> Shown = new HashSet<string>
         {
+            "RoomCoord",
             "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
             "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView", "Home3D.ThemeCamRotateView", "Home.ContactCustomerServiceView",
             "Components.Avatar.AvatarPickUpEntityView", "Components.Prop.View.BlindBoxView",
@@ -449,6 +451,8 @@ namespace Start
             // A button is a text button: its label is its own target graphic (found by GetComponentInChildren, hidden or not).
             if (component is Button && component.GetComponent<Graphic>() == null) component.gameObject.AddComponent<Text>();
             if (With.TryGetValue(component.GetType().FullName, out var with) && component.GetComponent(with) == null) Fill(component.gameObject.AddComponent(with), depth + 1);
+            // A mesh renderer's model has two material slots (a card's back and face), each a blank material.
+            if (component is MeshRenderer renderer && renderer.sharedMaterials.Length == 0) renderer.sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null) };
             foreach (var named in Named)
                 if (named.Key.IsInstanceOfType(component)) Make(typeof(RectTransform), named.Value, component.transform, depth + 1);
             if (depth < Depth) FillFields(component, component, depth);
@@ -485,6 +489,8 @@ namespace Start
                     }
                     else if (Placeable(type) && !(value is Object o && o))
                         f.SetValue(target, Placeholder(owner, t.FullName + "." + f.Name, f.Name, type, depth));
+                    else if (type == typeof(Material) && value == null)
+                        f.SetValue(target, new Material((Shader)null) { name = f.Name });
                     else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && value == null && depth < Depth)
                     {
                         // A config asset: its references are inert templates under a holder of their own.
