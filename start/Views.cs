@@ -444,6 +444,8 @@ namespace Start
             // A button is a text button: its label is its own target graphic (found by GetComponentInChildren, hidden or not).
             if (component is Button && component.GetComponent<Graphic>() == null) component.gameObject.AddComponent<Text>();
             if (With.TryGetValue(component.GetType().FullName, out var with) && component.GetComponent(with) == null) Fill(component.gameObject.AddComponent(with), depth + 1);
+            // A mesh renderer's model has two material slots (a card's back and face), each a blank material.
+            if (component is MeshRenderer renderer && renderer.sharedMaterials.Length == 0) renderer.sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null) };
             foreach (var named in Named)
                 if (named.Key.IsInstanceOfType(component)) Make(typeof(RectTransform), named.Value, component.transform, depth + 1);
             if (depth < Depth) FillFields(component, component, depth);
@@ -478,6 +480,8 @@ namespace Start
                     }
                     else if (Placeable(type) && !(value is Object o && o))
                         f.SetValue(target, Placeholder(owner, t.FullName + "." + f.Name, f.Name, type, depth));
+                    else if (type == typeof(Material) && value == null)
+                        f.SetValue(target, new Material((Shader)null) { name = f.Name });
                     else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && value == null && depth < Depth)
                     {
                         // A config asset: its references are inert templates under a holder of their own.
