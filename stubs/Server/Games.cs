@@ -36,7 +36,7 @@ namespace Server
             public string User;
             public object Field, Usernames, State, Initial;
             public string Type;
-            public long FieldId;
+            public string FieldId;
             /// <summary>The operations applied so far: operation n is Ops[n - 1].</summary>
             public readonly List<object> Ops = new List<object>();
             public bool Ready, Over;
@@ -67,7 +67,7 @@ namespace Server
             foreach (var ns in new[] { Sync, "nornerio.gd-api", "nornerio.gd.robot", "norsavel.big-two-api", "nornerio.eqw-api" })
                 Clj.Require(ns);
             foreach (var kind in Kinds)
-                server.Store.Fields.Enqueue($"{{:field/id {kind.id} :field/name \"{kind.name}\" :field/game-type :{kind.type} :field/global-queue? true"
+                server.Store.Fields.Enqueue($"{{:field/id \"{kind.id}\" :field/name \"{kind.name}\" :field/game-type :{kind.type} :field/global-queue? true"
                     + $" :field/bet-count 1 :field/enter-limit 0 :field/max-player 4 :field/player-count 0 :field/sort-index {kind.id}"
                     + $" :server/address \"127.0.0.1\" :server/port {server.Port} :server/login-auto-queue? false}}");
             server.Map(GameServers.Host, "GET", "/game-events", call => Events(server, call));
@@ -169,8 +169,8 @@ namespace Server
                 return;
             }
             var ids = ((System.Collections.IEnumerable)RT.get(args, Clj.Keyword("field", "ids")) ?? new object[0]).Cast<object>()
-                .Select(f => Util.ConvertToLong(f is IPersistentMap ? RT.get(f, Clj.Keyword("field", "id")) : f)).ToList();
-            var kind = Kinds.FirstOrDefault(k => ids.Contains(k.id));
+                .Select(f => (f is IPersistentMap ? RT.get(f, Clj.Keyword("field", "id")) : f)?.ToString()).ToList();
+            var kind = Kinds.FirstOrDefault(k => ids.Contains(k.id.ToString()));
             if (kind.type == null)
             {
                 await call.Edn(400, "{:reason :field-not-exist}");
@@ -192,9 +192,9 @@ namespace Server
             int count = RT.intCast(Gp("-player-count", state));
             var game = new Game
             {
-                Id = Interlocked.Increment(ref lastGameId), User = user, Type = kind.type, FieldId = kind.id, State = state, Initial = state,
+                Id = Interlocked.Increment(ref lastGameId), User = user, Type = kind.type, FieldId = kind.id.ToString(), State = state, Initial = state,
                 Usernames = RT.vector(Enumerable.Range(0, count).Select(i => (object)(i == 0 ? user : "robot-" + i)).ToArray()),
-                Field = Clj.Read(server.Store.Fields.First(f => f.StartsWith("{:field/id " + kind.id + " "))),
+                Field = Clj.Read(server.Store.Fields.First(f => f.StartsWith("{:field/id \"" + kind.id + "\" "))),
             };
             games[game.Id] = game;
             playing[user] = game;

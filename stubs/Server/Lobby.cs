@@ -16,7 +16,7 @@ namespace Server
         {
             server.Map(Host, "POST", "/", call => GameServers.OpOf(Clj.Read(call.Text)).name == "game-server-list"
                 ? call.Edn(200, "[{:server/url \"https://" + GameServers.Host + "\"}" + string.Concat(call.Server.Store.Fields.Select(f =>
-                    " {:field/id " + RT.get(Clj.Read(f), Clj.Keyword("field", "id")) + " :server/url \"https://" + GameServers.Host + "\"}")) + "]")
+                    " {:field/id " + RT.printString(RT.get(Clj.Read(f), Clj.Keyword("field", "id"))) + " :server/url \"https://" + GameServers.Host + "\"}")) + "]")
                 : call.Edn(404, "{:reason :unknown-op}"));
             GameServers.Ops["fields-by-types"] = (call, args) => call.User == null
                 ? call.Json(401, "{\"reason\":\"not-allow\",\"error-msg\":\"no such token\"}")

@@ -21,7 +21,7 @@ namespace Server
         }
 
         /// <summary>
-        /// The lobby's fields, one EDN map text each (`{:field/id 1 :field/name "..." :field/game-type :gd ...}`), added
+        /// The lobby's fields, one EDN map text each (`{:field/id "1" :field/name "..." :field/game-type :gd ...}`, the id a string as the lobby reads it), added
         /// by the areas that serve their games (the Clojure games' ids from 1, the older rooms' from 100).
         /// </summary>
         public readonly ConcurrentQueue<string> Fields = new();

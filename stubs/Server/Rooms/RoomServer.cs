@@ -31,7 +31,7 @@ namespace Server.Rooms
         public static void Register(StandIn server)
         {
             for (int i = 0; i < Games.Length; i++)
-                server.Store.Fields.Enqueue($"{{:field/id {100 + i} :field/name \"{Games[i].type.ToUpperInvariant()}\" :field/game-type :{Games[i].type} " +
+                server.Store.Fields.Enqueue($"{{:field/id \"{100 + i}\" :field/name \"{Games[i].type.ToUpperInvariant()}\" :field/game-type :{Games[i].type} " +
                     $":field/global-queue? false :field/bet-count 1 :field/max-player {Games[i].seats} :field/player-count 0 " +
                     $":server/address \"127.0.0.1\" :server/port {server.TcpPort}}}");
             server.OnTcp = client => new Link(server, client).Run();
