@@ -21,6 +21,7 @@ namespace Components
             database.Init();
             dataUpdater.Init(database, Topics);
             LocalEventSystem.LocalEventContext.Init();
+            memoryManager.Init();
             GameHyperlinkOpener = new GameHyperlinkOpener(GameLoader, viewModelPubsub, Topics, dataUpdater);
             GameHyperlinkOpener.AddTo(_disposables);
             uniShare = new UniShareClient();
