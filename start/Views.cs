@@ -515,7 +515,7 @@ namespace Start
 
         /// <summary>
         /// The object a field refers to: the owner's own, or a new child (one level deeper for the Deeper fields; under an
-        /// inactive holder for an item prefab, so that only its copies run).
+        /// inactive holder for an item prefab (a field named ...Prefab, ...Pref or ...Template), so that only its copies run).
         /// </summary>
         static object Placeholder(Component owner, string field, string name, Type type, int depth)
         {
@@ -526,7 +526,7 @@ namespace Start
             // An object another field's object was put under already.
             if (type == typeof(GameObject) && parent.Find(name) is Transform made) return made.gameObject;
             if (Deeper.Contains(field)) parent = new GameObject(name + "Parent", typeof(RectTransform)).transform.Also(p => p.SetParent(owner.transform, false));
-            if (name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0)
+            if (name.IndexOf("pref", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 var holder = owner.transform.Find("Prefabs") ?? new GameObject("Prefabs", typeof(RectTransform)).transform.Also(p => p.SetParent(owner.transform, false));
                 holder.gameObject.SetActive(false);
