@@ -80,6 +80,8 @@ namespace Start
                 "Components.Prop.TextHyperlinkView", "Components.TimeLimit.Script.TimeLimitView",
                 "Components.Prop.View.TreasureBoxReturnView", "Components.Prop.View.TreasureBoxView",
                 "Components.ServerEvent.View.UnknownStrongDirectEventView", "Components.Friends.UserStatusChangedView",
+                "Components.RechargeWuxingView", "Components.RechargeGemView", "Components.Prop.View.SeedShowcaseView",
+                "Components.GamePropsStore.Scripts.View.LoadingView",
             },
             ["RoomTable"] = new[]
             {
@@ -278,6 +280,8 @@ namespace Start
             "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskListEntranceView",
             "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
             "Components.Friends.UserStatusChangedView",
+            "Components.RechargeWuxingView", "Components.RechargeGemView", "Components.Prop.View.SeedShowcaseView",
+            "Components.GamePropsStore.Scripts.View.LoadingView",
                     "CSMJ.Room.FreeLookSwitch", "CSMJ.Room.HaiDiView", "CSMJ.Room.PiaoStatusView", "CSMJ.Room.PiaoView",
             "CSMJ.Room.QiShouHuUiView", "CSMJ.Room.QiShouHuView", "CSMJ.Room.ZhaNiaoView", "Common.CountdownView",
             "Common.DelegatePlayingView", "Common.DelegateShowHideGroupView",

@@ -230,6 +230,7 @@ namespace UniRx
             var values = new T[list.Length];
             var fresh = new bool[list.Length];
             var gate = new object();
+            int done = 0;
             var group = new CompositeDisposable();
             for (int i = 0; i < list.Length; i++)
             {
@@ -244,7 +245,7 @@ namespace UniRx
                         if (fresh.All(f => f)) { ready = (T[])values.Clone(); Array.Clear(fresh, 0, fresh.Length); }
                     }
                     if (ready != null) o.OnNext(ready);
-                }, o.OnError, o.OnCompleted));
+                }, o.OnError, () => { if (Interlocked.Increment(ref done) == list.Length) o.OnCompleted(); }));
             }
             return group;
         });
