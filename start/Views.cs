@@ -360,6 +360,11 @@ namespace Start
         static readonly HashSet<string> Deeper = new HashSet<string> { "Components.Login.LoginView.browser" };
 
         /// <summary>
+        /// Fields whose object starts closed, because the code opens it on its model while the view itself stays up.
+        /// </summary>
+        static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView" };
+
+        /// <summary>
         /// Fields whose object sits under another field's object: the login form's inputs, buttons and message.
         /// </summary>
         static readonly Dictionary<string, string> Under = new[] { "InputUserName", "InputPassword", "TextResult", "loginButton", "resetPasswordButton" }
@@ -534,6 +539,7 @@ namespace Start
             }
             var placeholder = Make(type, name, parent, depth + 1);
             if (With.TryGetValue(field, out var with)) placeholder.gameObject.AddComponent(with);
+            if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;
         }
 
