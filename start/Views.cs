@@ -365,6 +365,15 @@ namespace Start
         static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView" };
 
         /// <summary>
+        /// Plain values a field's object is given, because the code tells it apart by them: the friend door's entry, a view of its own.
+        /// </summary>
+        static readonly Dictionary<string, (string field, object value)[]> Values = new Dictionary<string, (string, object)[]>
+        {
+            ["Components.Friends.FriendDoorView.entityEnterView"] = new (string, object)[]
+                { ("entityName", Components.Audio.Gramophones.Scripts.EntityEnterView.EntityName.FriendDoor), ("autoRegister", true) },
+        };
+
+        /// <summary>
         /// Fields whose object sits under another field's object: the login form's inputs, buttons and message.
         /// </summary>
         static readonly Dictionary<string, string> Under = new[] { "InputUserName", "InputPassword", "TextResult", "loginButton", "resetPasswordButton" }
@@ -540,6 +549,9 @@ namespace Start
             var placeholder = Make(type, name, parent, depth + 1);
             if (With.TryGetValue(field, out var with)) placeholder.gameObject.AddComponent(with);
             if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
+            foreach (var (plain, value) in Values.GetValueOrDefault(field, new (string, object)[0]))
+                for (var t = placeholder.GetType(); t != null; t = t.BaseType)
+                    if (t.GetField(plain, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f) { f.SetValue(placeholder, value); break; }
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;
         }
 
