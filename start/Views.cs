@@ -365,12 +365,16 @@ namespace Start
         static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView" };
 
         /// <summary>
-        /// Plain values a field's object is given, because the code tells it apart by them: the friend door's entry, a view of its own.
+        /// Plain values a field's object is given, because the code reads them: the friend door's entry (a view of its own), the
+        /// store's rows (its columns and the band of rows on screen) and tabs (how many a panel shows).
         /// </summary>
         static readonly Dictionary<string, (string field, object value)[]> Values = new Dictionary<string, (string, object)[]>
         {
             ["Components.Friends.FriendDoorView.entityEnterView"] = new (string, object)[]
                 { ("entityName", Components.Audio.Gramophones.Scripts.EntityEnterView.EntityName.FriendDoor), ("autoRegister", true) },
+            ["Components.Prop.View.ShowcaseView.showcaseScrollRectMask"] = new (string, object)[] { ("columnItemCount", 4), ("topDelta", -0.5f), ("bottomDelta", 3f) },
+            ["Components.Prop.View.ShowcaseView.mainTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
+            ["Components.Prop.View.ShowcaseView.subTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
         };
 
         /// <summary>

@@ -21,7 +21,8 @@ namespace Server
         public static readonly IPersistentVector Seeds = (IPersistentVector)Clj.Read(@"[
             {:seed/id ""seed-clover"" :prop/name ""Clover"" :prop/description ""A four-leaf clover for the table."" :seed/price 60 :seed/price-type :price.type/wuxing :seed/sale? true :prop/types [{:type/name ""charm"" :type/level 1}]}
             {:seed/id ""seed-lantern"" :prop/name ""Lantern"" :prop/description ""Lights the player's seat."" :seed/price 120 :seed/price-type :price.type/wuxing :seed/sale? true :prop/types [{:type/name ""charm"" :type/level 1}]}
-            {:seed/id ""seed-scroll"" :prop/name ""Scroll"" :prop/description ""A blank scroll for a letter."" :seed/price 6 :seed/price-type :price.type/money :seed/sale? true :prop/types [{:type/name ""paper"" :type/level 1}]}]");
+            {:seed/id ""seed-scroll"" :prop/name ""Scroll"" :prop/description ""A blank scroll for a letter."" :seed/price 6 :seed/price-type :price.type/money :seed/sale? true :prop/types [{:type/name ""paper"" :type/level 1}]}
+            {:seed/id ""seed-wuxing-pack"" :prop/name ""Wuxing pack"" :prop/description ""Wuxing for the purse, as Home's recharge sells it."" :seed/price 6 :seed/price-type :price.type/money :seed/sale? true :prop/rewards [{:reward/type :reward.type/wuxing :wuxing/amount 60}]}]");
 
         /// <summary>Every prop the stand-in holds, by id.</summary>
         static readonly ConcurrentDictionary<Guid, IPersistentMap> held = new();
