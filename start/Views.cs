@@ -80,6 +80,8 @@ namespace Start
                 "Components.Prop.TextHyperlinkView", "Components.TimeLimit.Script.TimeLimitView",
                 "Components.Prop.View.TreasureBoxReturnView", "Components.Prop.View.TreasureBoxView",
                 "Components.ServerEvent.View.UnknownStrongDirectEventView", "Components.Friends.UserStatusChangedView",
+                "Components.RechargeWuxingView", "Components.RechargeGemView", "Components.Prop.View.SeedShowcaseView",
+                "Components.GamePropsStore.Scripts.View.LoadingView",
             },
             ["RoomTable"] = new[]
             {
@@ -280,6 +282,8 @@ namespace Start
             "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskListEntranceView",
             "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
             "Components.Friends.UserStatusChangedView",
+            "Components.RechargeWuxingView", "Components.RechargeGemView", "Components.Prop.View.SeedShowcaseView",
+            "Components.GamePropsStore.Scripts.View.LoadingView",
                     "CSMJ.Room.FreeLookSwitch", "CSMJ.Room.HaiDiView", "CSMJ.Room.PiaoStatusView", "CSMJ.Room.PiaoView",
             "CSMJ.Room.QiShouHuUiView", "CSMJ.Room.QiShouHuView", "CSMJ.Room.ZhaNiaoView", "Common.CountdownView",
             "Common.DelegatePlayingView", "Common.DelegateShowHideGroupView",
@@ -361,6 +365,24 @@ namespace Start
         /// Fields whose object sits one level deeper, because the code shows or hides its parent.
         /// </summary>
         static readonly HashSet<string> Deeper = new HashSet<string> { "Components.Login.LoginView.browser" };
+
+        /// <summary>
+        /// Fields whose object starts closed, because the code opens it on its model while the view itself stays up.
+        /// </summary>
+        static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView" };
+
+        /// <summary>
+        /// Plain values a field's object is given, because the code reads them: the friend door's entry (a view of its own), the
+        /// store's rows (its columns and the band of rows on screen) and tabs (how many a panel shows).
+        /// </summary>
+        static readonly Dictionary<string, (string field, object value)[]> Values = new Dictionary<string, (string, object)[]>
+        {
+            ["Components.Friends.FriendDoorView.entityEnterView"] = new (string, object)[]
+                { ("entityName", Components.Audio.Gramophones.Scripts.EntityEnterView.EntityName.FriendDoor), ("autoRegister", true) },
+            ["Components.Prop.View.ShowcaseView.showcaseScrollRectMask"] = new (string, object)[] { ("columnItemCount", 4), ("topDelta", -0.5f), ("bottomDelta", 3f) },
+            ["Components.Prop.View.ShowcaseView.mainTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
+            ["Components.Prop.View.ShowcaseView.subTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
+        };
 
         /// <summary>
         /// Fields whose object sits under another field's object: the login form's inputs, buttons and message.
@@ -543,6 +565,10 @@ namespace Start
             }
             var placeholder = Make(type, name, parent, depth + 1);
             if (With.TryGetValue(field, out var with)) placeholder.gameObject.AddComponent(with);
+            if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
+            foreach (var (plain, value) in Values.GetValueOrDefault(field, new (string, object)[0]))
+                for (var t = placeholder.GetType(); t != null; t = t.BaseType)
+                    if (t.GetField(plain, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f) { f.SetValue(placeholder, value); break; }
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;
         }
 
