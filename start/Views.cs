@@ -15,6 +15,22 @@ namespace Start
 {
     static class Views
     {
+        // The EQW family's two room scenes (SREQW, EQW) hold the same views.
+        static readonly string[] EqwRoom =
+        {
+            "SDH.View.AdvanceBalanceView", "PokerGames.SDH.Room.View.AngleIndexMapper", "SDH.View.AskScoreView",
+            "SDH.View.AskedScoreView", "SDH.View.BasePaiView", "SDH.View.CardHistoryView",
+            "Components.Card.CardSelector", "Components.PlayerInfo.ChairsView", "NCMJ.View.ChongGuanView",
+            "SDH.View.ChooseHostView", "Components.ScriptAnimation.DynamicFlyAnim", "PDK.GameOverView",
+            "Components.Share.GameResultView", "SDH.View.GameStageTipsView", "SDH.View.GiveUpView",
+            "SDH.View.GotScoreView", "Components.GamePropsStore.Scripts.View.Halo.HalosOverTableHub",
+            "Common.GameModel.View.HostCountView", "SDH.JiaoFenOverView", "SDH.JiaoZhuOverView",
+            "Components.GamePropsStore.Scripts.View.OtherAriseFromHaloRewardEffectViewHub",
+            "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
+            "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
+            "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
+        };
+
         /// <summary>
         /// The view types each scene holds, registered with the scene's ViewsManager (autoRegister).
         /// </summary>
@@ -125,34 +141,8 @@ namespace Start
                 "PokerGames.BT.Script.OutCardsEffectView", "PokerGames.BT.Script.VSView",
                 "PHZ.WinBalance3D.WinBalanceView",
             },
-            ["3DSREQW/RoomScene"] = new[]
-            {
-                "SDH.View.AdvanceBalanceView", "PokerGames.SDH.Room.View.AngleIndexMapper", "SDH.View.AskScoreView",
-                "SDH.View.AskedScoreView", "SDH.View.BasePaiView", "SDH.View.CardHistoryView",
-                "Components.Card.CardSelector", "Components.PlayerInfo.ChairsView", "NCMJ.View.ChongGuanView",
-                "SDH.View.ChooseHostView", "Components.ScriptAnimation.DynamicFlyAnim", "PDK.GameOverView",
-                "Components.Share.GameResultView", "SDH.View.GameStageTipsView", "SDH.View.GiveUpView",
-                "SDH.View.GotScoreView", "Components.GamePropsStore.Scripts.View.Halo.HalosOverTableHub",
-                "Common.GameModel.View.HostCountView", "SDH.JiaoFenOverView", "SDH.JiaoZhuOverView",
-                "Components.GamePropsStore.Scripts.View.OtherAriseFromHaloRewardEffectViewHub",
-                "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
-                "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
-                "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
-            },
-            ["3DEQW/RoomScene"] = new[]
-            {
-                "SDH.View.AdvanceBalanceView", "PokerGames.SDH.Room.View.AngleIndexMapper", "SDH.View.AskScoreView",
-                "SDH.View.AskedScoreView", "SDH.View.BasePaiView", "SDH.View.CardHistoryView",
-                "Components.Card.CardSelector", "Components.PlayerInfo.ChairsView", "NCMJ.View.ChongGuanView",
-                "SDH.View.ChooseHostView", "Components.ScriptAnimation.DynamicFlyAnim", "PDK.GameOverView",
-                "Components.Share.GameResultView", "SDH.View.GameStageTipsView", "SDH.View.GiveUpView",
-                "SDH.View.GotScoreView", "Components.GamePropsStore.Scripts.View.Halo.HalosOverTableHub",
-                "Common.GameModel.View.HostCountView", "SDH.JiaoFenOverView", "SDH.JiaoZhuOverView",
-                "Components.GamePropsStore.Scripts.View.OtherAriseFromHaloRewardEffectViewHub",
-                "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
-                "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
-                "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
-            },
+            ["3DSREQW/RoomScene"] = EqwRoom,
+            ["3DEQW/RoomScene"] = EqwRoom,
             ["3DSDH;3DEDH/RoomScene"] = new[]
             {
                 "SDH.View.AdvanceBalanceView", "PokerGames.SDH.Room.View.AngleIndexMapper", "SDH.View.AskScoreView",
