@@ -2,8 +2,8 @@
 // client opens its events stream (SSE, POST sse.gamehub.example/<user>) or the basic websocket (sse.gamehub.example/ws,
 // the user known by the bearer token), and go out at once while one is open. The client event collector
 // (app.example/client-event-collector) turns an event one user sends to another into an event of the addressee's,
-// from the sender (`:event/from` a user hyperlink); the queries on app.gamehub.example answer each user's tasks and
-// location held here.
+// from the sender (`:event/from` a user hyperlink); the queries on app.gamehub.example answer each user's location held
+// here and the day's tasks, computed from the user's sign-in and the rounds reported played today.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -34,9 +34,6 @@ namespace Server
         }
 
         readonly ConcurrentDictionary<string, Box> boxes = new(StringComparer.OrdinalIgnoreCase);
-
-        /// <summary>Each user's tasks by query (prop-task, exchange-state, team-task): JSON objects as the task list reads them.</summary>
-        public readonly ConcurrentDictionary<(string query, string user), List<string>> Tasks = new();
 
         /// <summary>Where each user plays (`{"game","server","friend-game":{...}}`), set by the areas whose games seat the user.</summary>
         public readonly ConcurrentDictionary<string, string> Locations = new(StringComparer.OrdinalIgnoreCase);
@@ -203,8 +200,24 @@ namespace Server
                 return call.Plain(200, Locations.TryGetValue(user, out var location) ? location : "");
             if (query != "prop-task" && query != "exchange-state" && query != "team-task")
                 return call.Json(404, "{\"reason\":\"no-such-query\"}");
-            var tasks = Tasks.GetOrAdd((query, user.ToLowerInvariant()), _ => new List<string>());
-            lock (tasks) return call.Json(200, "[" + string.Join(",", tasks) + "]");
+            return call.Json(200, query == "prop-task" ? DailyTasks(call.Server, user) : "[]");
+        }
+
+        /// <summary>
+        /// The user's tasks of the day, which end at midnight UTC: sign in (done once the user has logged in today) and
+        /// play three rounds (the rounds the game servers reported today, Records.Played).
+        /// </summary>
+        static string DailyTasks(StandIn server, string user)
+        {
+            var today = DateTime.UtcNow.Date;
+            long since = new DateTimeOffset(today).ToUnixTimeMilliseconds(), ends = since + 86400000L;
+            bool signed = server.Store.SignedIn.TryGetValue(user, out var at) && at >= today;
+            string Task(string id, string name, string category, long target, long finished) =>
+                "{\"event/app-name\":\"" + id + "\",\"task/prop-id\":\"" + id + "-" + user.ToLowerInvariant() + "-" + since + "\",\"task/prop-name\":\"" + name
+                + "\"," + (category == null ? "" : "\"task/category\":\"" + category + "\",") + "\"task/target\":" + target + ",\"task/finished\":" + Math.Min(finished, target)
+                + ",\"task/start-at\":" + since + ",\"task/expired-at\":" + ends + "}";
+            return "[" + Task("daily-sign", "Sign in today", null, 1, signed ? 1 : 0) + ","
+                + Task("daily-rounds", "Play three rounds today", "duiju-round", 3, Records.PlayedSince(user, since)) + "]";
         }
     }
 }

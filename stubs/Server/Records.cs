@@ -47,6 +47,12 @@ namespace Server
             lock (recent) recent.GetOrAdd(record.Owner, _ => new List<Record>()).Add(record);
         }
 
+        /// <summary>How many games the user played since <paramref name="since"/> (epoch ms), as their servers reported them.</summary>
+        public static int PlayedSince(string user, long since)
+        {
+            lock (recent) return recent.TryGetValue(user, out var list) ? list.Count(r => r.CreatedAt >= since) : 0;
+        }
+
         /// <summary>How many records the user holds (saved or uploaded): what the rank board counts.</summary>
         public static int CountOf(string user) => saved.Values.Count(r => string.Equals(r.Owner, user, StringComparison.OrdinalIgnoreCase));
 

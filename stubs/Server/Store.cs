@@ -26,6 +26,9 @@ namespace Server
         /// </summary>
         public readonly ConcurrentQueue<string> Fields = new();
 
+        /// <summary>When each user last signed in (was handed a token).</summary>
+        public readonly ConcurrentDictionary<string, DateTime> SignedIn = new(StringComparer.OrdinalIgnoreCase);
+
         readonly ConcurrentDictionary<string, Account> accounts = new(StringComparer.OrdinalIgnoreCase);
         readonly ConcurrentDictionary<string, string> tokens = new();
 
@@ -45,6 +48,7 @@ namespace Server
         {
             var token = Guid.NewGuid().ToString("N");
             tokens[token] = Find(name).Name;
+            SignedIn[name] = DateTime.UtcNow;
             return token;
         }
 

@@ -99,14 +99,13 @@ namespace StandIn.Tests
         }
 
         [Fact]
-        public void TheUsersTasksAreQueriedAndListedAtLogin()
+        public void TheDaysTasksAreComputedFromTheSignInAndTheRoundsPlayedAndListedAtLogin()
         {
-            Server.Events.Of(app.Server).Tasks[("prop-task", "task-holder")] = new List<string>
-            {
-                "{\"event/app-name\":\"rounds\",\"task/prop-id\":\"t1\",\"task/prop-name\":\"three rounds\",\"task/target\":3,\"task/finished\":1,\"task/expired-at\":" + long.MaxValue / 2 + "}"
-            };
+            Server.Records.Played("task-holder", "g-1", 0, "gd", "nil");
             LogIn("task-holder");
-            Assert.True(app.Until(() => App.GlobalSceneCtrler.taskListCtrler.TaskCount == 1));
+            Assert.True(app.Until(() => App.GlobalSceneCtrler.taskListCtrler.TaskCount == 2));
+            Assert.Equal(new[] { ("daily-rounds", 1L, 3L), ("daily-sign", 1L, 1L) },
+                App.database.TaskProgresses.Values.Select(t => (t.eventAppName, t.taskFinished, t.taskTarget)).OrderBy(t => t.Item1));
         }
     }
 }

@@ -1729,7 +1729,7 @@ namespace Components.DataCenter {
             _tokenCache = null;
             // Concurrent calls for the same username share one in-flight request; a call for a
             // different user cancels the earlier one, whose result is then discarded as null.
-            if (_authingTask.username != loginInfo.userName) {
+            if (_authingTask.task == null || _authingTask.username != loginInfo.userName) {
                 _authingTask.cancellationTokenSource?.Cancel();
                 var cancellationTokenSource = new CancellationTokenSource();
                 _authingTask = (loginInfo.userName, AuthUserInternal(loginInfo, cancellationTokenSource.Token), cancellationTokenSource);
