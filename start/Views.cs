@@ -270,7 +270,7 @@ namespace Start
             "Components.UI.Setting.SettingRedPointView", "Components.Prop.View.ShortcutPropListView",
             "Components.GamePropsStore.Scripts.View.StoreHighlightView",
             "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskListEntranceView",
-            "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
+            "Components.ServerEvent.TaskListWindow", "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
             "Components.Friends.UserStatusChangedView",
             "Components.RechargeWuxingView", "Components.RechargeGemView", "Components.Prop.View.SeedShowcaseView",
             "Components.GamePropsStore.Scripts.View.LoadingView",
