@@ -140,7 +140,7 @@ namespace Server
             return call.Json(200, JsonSerializer.Serialize(new Dictionary<string, object>
             {
                 ["user/name"] = account.Name, ["user/nick-name"] = account.NickName, ["user/friends"] = account.Friends,
-                ["user/items"] = new object[0], ["user/addresses"] = new object[0],
+                ["user/items"] = new object[0], ["user/addresses"] = new object[0], ["user/avatar-gender"] = account.AvatarGender,
             }));
         }
 

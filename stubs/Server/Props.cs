@@ -1,8 +1,9 @@
 // The server stand-in's prop service (not the real one): prop.service.example/newprop/..., where each op is a POST of one
 // EDN pull map named by its :op/name (a batch holds several under :batch/ops) and answered in EDN. It sells the few seeds
 // it holds but mints no prop: buying, preparing a buy, generating and the third-party data are refused. A user's props are
-// those a test gave with Give; use, recycle, transfer and accept act on those, and user-update-property keeps the
-// addresses and game items a user sent.
+// those a test gave with Give, and the free seeds' (price 0, the avatar creation's genders) a buy takes, which are no
+// purchase; use, recycle, transfer and accept act on those (a used gender seed is the user's avatar gender), and
+// user-update-property keeps the addresses and game items a user sent.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -24,6 +25,11 @@ namespace Server
             {:seed/id ""seed-scroll"" :prop/name ""Scroll"" :prop/description ""A blank scroll for a letter."" :seed/price 6 :seed/price-type :price.type/money :seed/sale? true :prop/types [{:type/name ""paper"" :type/level 1}]}
             {:seed/id ""seed-wuxing-pack"" :prop/name ""Wuxing pack"" :prop/description ""Wuxing for the purse, as Home's recharge sells it."" :seed/price 6 :seed/price-type :price.type/money :seed/sale? true :prop/rewards [{:reward/type :reward.type/wuxing :wuxing/amount 60}]}]");
 
+        /// <summary>The free seeds, not for sale: the avatar creation's two genders (the operation config names them).</summary>
+        public static readonly IPersistentVector FreeSeeds = (IPersistentVector)Clj.Read(@"[
+            {:seed/id ""seed-avatar-male"" :prop/name ""Male avatar"" :prop/description ""The avatar you play as."" :seed/price 0 :seed/price-type :price.type/wuxing :seed/sale? false :user/avatar-gender :user.avatar-gender/male}
+            {:seed/id ""seed-avatar-female"" :prop/name ""Female avatar"" :prop/description ""The avatar you play as."" :seed/price 0 :seed/price-type :price.type/wuxing :seed/sale? false :user/avatar-gender :user.avatar-gender/female}]");
+
         /// <summary>Every prop the stand-in holds, by id.</summary>
         static readonly ConcurrentDictionary<Guid, IPersistentMap> held = new();
         /// <summary>Each user's data kept by user-update-property.</summary>
@@ -38,7 +44,7 @@ namespace Server
 
         static Keyword K(string ns, string name) => Clj.Keyword(ns, name);
 
-        /// <summary>Gives the user a prop of the seed: only a test's own call does this, never a request.</summary>
+        /// <summary>Gives the user a prop of the seed: only a test's own call does this, or the take of a free seed.</summary>
         public static Guid Give(string user, string seedId)
         {
             var seed = SeedOf(seedId) ?? throw new ArgumentException("no such seed: " + seedId);
@@ -57,7 +63,7 @@ namespace Server
 
         static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 
-        static IPersistentMap SeedOf(object id) => Each(Seeds).Cast<IPersistentMap>().FirstOrDefault(s => Clj.Equiv(RT.get(s, K("seed", "id")), id));
+        static IPersistentMap SeedOf(object id) => Each(Seeds).Concat(Each(FreeSeeds)).Cast<IPersistentMap>().FirstOrDefault(s => Clj.Equiv(RT.get(s, K("seed", "id")), id));
 
         static string OwnerOf(IPersistentMap prop) => RT.get(RT.get(prop, K("prop", "owner")), K("user", "name")) as string;
 
@@ -72,7 +78,7 @@ namespace Server
                 }
                 try
                 {
-                    await call.Edn(200, Clj.PrnStr(Answer(call.User, Clj.Read(call.Text))));
+                    await call.Edn(200, Clj.PrnStr(Answer(call.Server, call.User, Clj.Read(call.Text))));
                 }
                 catch (Refused r)
                 {
@@ -81,14 +87,14 @@ namespace Server
             });
         }
 
-        static object Answer(string user, object op)
+        static object Answer(StandIn server, string user, object op)
         {
             var name = RT.get(op, K("op", "name")) as Keyword;
             var propId = RT.get(op, K("prop", "id"));
             switch (name?.Namespace + "/" + name?.Name)
             {
                 case "op/batch":
-                    return RT.vector(Each(RT.get(op, K("batch", "ops"))).Select(o => Answer(user, o)).ToArray());
+                    return RT.vector(Each(RT.get(op, K("batch", "ops"))).Select(o => Answer(server, user, o)).ToArray());
                 case "system/info":
                     return Clj.Map(K("system", "now"), Now);
                 case "prop/useable":
@@ -103,7 +109,10 @@ namespace Server
                         : RT.nth(entity, 1) is Guid g ? Held(g) : null;
                     return found ?? throw new Refused(404, "not-found", "no such entity");
                 case "prop/use":
-                    return Act(user, propId, K("prop.status", "ok"), p => p.assoc(K("prop", "status"), K("prop.status", "used")));
+                    var used = Act(user, propId, K("prop.status", "ok"), p => p.assoc(K("prop", "status"), K("prop.status", "used")));
+                    if (RT.get(SeedOf(RT.get(RT.get(used, K("prop", "seed")), K("seed", "id"))), K("user", "avatar-gender")) is not Keyword gender) return used;
+                    server.Store.Find(user).AvatarGender = gender.Namespace + "/" + gender.Name;
+                    return used.assoc(K("prop", "owner"), Clj.Map(K("user", "name"), user, K("user", "avatar-gender"), gender));
                 case "prop/recycle":
                     return Act(user, propId, null, p => p.assoc(K("prop", "status"), K("prop.status", "used")).assoc(K("prop", "recycle"), Clj.Map(K("recycle", "enable?"), false)));
                 case "prop/transfer":
@@ -117,6 +126,9 @@ namespace Server
                 case "user/update-property":
                     return UpdateUser(user, op);
                 case "prop/buy":
+                    // A free seed is taken, not bought.
+                    if (RT.get(op, K("trade", "id")) == null && SeedOf(RT.get(op, K("seed", "id"))) is { } free && Clj.Equiv(RT.get(free, K("seed", "price")), 0L))
+                        return Held(Give(user, (string)RT.get(free, K("seed", "id"))));
                     // A buy with a trade waits on a payment that is never made; one without is paid from a balance nobody has here.
                     throw RT.get(op, K("trade", "id")) != null ? new Refused(402, "trade-unpaid", "no payment was made")
                         : new Refused(402, "balance-not-enough", "no balance to pay with");

@@ -1,10 +1,13 @@
 // The server stand-in's rank boards (not the real service): app.gamehost.example/rank-board/..., GETs answered in JSON.
 // It holds one board, the records board, whose score for each account is the number of game records the stand-in
-// keeps for it (Records.CountOf); ranks, tops and sign-ups are computed from that on each request.
+// keeps for it (Records.CountOf); ranks, tops and sign-ups are computed from that on each request, and a user whose
+// score changes is sent the board's rank-change event.
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
+using clojure.lang;
+using Nornerio.ClojureTool;
 
 namespace Server
 {
@@ -29,6 +32,24 @@ namespace Server
         {
             ["rank-id"] = BoardId, ["rank-name"] = BoardName, ["sign-at"] = Opened, ["rank-key"] = key,
         };
+
+        /// <summary>The user's rank (from 1) and score on the board, (0, 0) when off it.</summary>
+        public static (long rank, long score) Place(StandIn server, string user)
+        {
+            var board = Board(server);
+            var index = Array.FindIndex(board, u => string.Equals(u.key, user, StringComparison.OrdinalIgnoreCase));
+            return index < 0 ? (0, 0) : (index + 1, board[index].score);
+        }
+
+        /// <summary>Sends the user the rank-change event from the place it had before to the one it has now.</summary>
+        public static void Changed(StandIn server, string user, (long rank, long score) before)
+        {
+            var now = Place(server, user);
+            Events.Of(server).Push(user, Clj.PrnStr(RT.mapUniqueKeys(Clj.Keyword("event", "type"), Clj.Keyword("rank", "rank-change"),
+                Clj.Keyword("rank-id"), BoardId, Clj.Keyword("rank-name"), BoardName, Clj.Keyword("rank-key"), user,
+                Clj.Keyword("rank"), now.rank, Clj.Keyword("last-rank"), before.rank, Clj.Keyword("score"), now.score,
+                Clj.Keyword("last-score"), before.score, Clj.Keyword("total-users"), (long)server.Store.Accounts.Count())));
+        }
 
         public static void Register(StandIn server)
         {

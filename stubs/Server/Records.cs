@@ -136,14 +136,18 @@ namespace Server
                     case "upload-record":
                         var uploaded = new Record { Id = Guid.NewGuid().ToString(), Owner = user, CreatedAt = Now, Fields = (JsonObject)Json(RT.get(p, Clj.Keyword("record"))) };
                         Label(uploaded, user, Each(RT.get(p, K("label", "types"))).Select(Name).Append("label.type/upload"));
+                        var place = Ranks.Place(call.Server, user);
                         saved[uploaded.Id] = uploaded;
+                        Ranks.Changed(call.Server, user, place);
                         return call.Json(200, new JsonObject { ["record/id"] = uploaded.Id }.ToJsonString());
                     case "save-record":
                         var played = Recent(user, RT.get(p, K("game", "id")), RT.get(p, K("game", "pos")));
                         if (played == null) return call.Json(404, "{\"reason\":\"game-not-exist\"}");
                         played.Id ??= Guid.NewGuid().ToString();
                         Label(played, user, Each(RT.get(p, K("label", "types"))).Select(Name));
+                        var before = Ranks.Place(call.Server, user);
                         saved[played.Id] = played;
+                        Ranks.Changed(call.Server, user, before);
                         return call.Json(200, new JsonObject { ["record/id"] = played.Id }.ToJsonString());
                     case "add-label":
                     case "delete-label":

@@ -17,6 +17,8 @@ namespace Server
             public string Phone;
             public string NickName;
             public string RealName, IdNumber;
+            /// <summary>The avatar gender the user chose (`user.avatar-gender/male`...), null before the avatar creation.</summary>
+            public string AvatarGender;
             public readonly List<string> Friends = new List<string>();
         }
 

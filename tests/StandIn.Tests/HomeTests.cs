@@ -1,6 +1,12 @@
 using System;
+using System.Reflection;
+using System.Threading.Tasks;
 using Components;
+using Components.Avatar;
 using GameBase;
+using Nornerio.CoreData.Prop;
+using Nornerio.CoreData.StoredItem.Basic;
+using UniRx;
 using Xunit;
 
 namespace StandIn.Tests
@@ -17,6 +23,29 @@ namespace StandIn.Tests
         public HomeTests(AppOverStandIn app)
         {
             this.app = app;
+        }
+
+        T Await<T>(Task<T> task)
+        {
+            Assert.True(app.Until(() => task.IsCompleted), "no answer");
+            return task.GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void TheAvatarCreationTakesItsFreeSeedAndUsesItAsTheUsersGender()
+        {
+            const string md5 = "0cc175b9c0f1b6a831c399e269772661";
+            Assert.True(app.Until(() => App.GameHyperlinkOpener != null, 3000), "the app did not start");
+            app.Server.Store.Register("avatar-ann", md5);
+            for (var i = 0; i < 3 && App.database.CurrentUsername != "avatar-ann"; i++)
+                Await(App.dataUpdater.AuthUserAsync(TLoginInfo.BuildWithPwdMD5("avatar-ann", md5)));
+            var seed = Await(App.dataUpdater.GetOrSyncSeed("seed-avatar-female").ToTask());
+            // The choice's buy and use, as the creation scene's controller makes them.
+            var buyAndUse = (IObservable<Property>)typeof(AvatarChooseSceneController).GetMethod("BuyAndUseProp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(new AvatarChooseSceneController(App.controllerHub.vmPubsub), new object[] { seed });
+            Assert.Equal("seed-avatar-female", Await(buyAndUse.ToTask()).propSeed.seedId);
+            Assert.Equal(StoredAvatarGenderType.Female, App.database.UserInfo.avatarGender);
+            Assert.Equal("user.avatar-gender/female", app.Server.Store.Find("avatar-ann").AvatarGender);
         }
 
         [Fact]
