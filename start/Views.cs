@@ -104,7 +104,7 @@ namespace Start
                 "Components.Table.Scripts.RoomTableView", "Components.Table.Scripts.GameSetView",
                 "Components.Table.Scripts.TableLifterView", "Common.RoomInfo",
             },
-            ["CreateAvatarScene"] = new[] { "Components.Avatar.AvatarChooseView" },
+            ["CreateAvatarScene"] = new[] { "Components.Avatar.AvatarChooseView", "Components.Effects.Outline.UrpOutlineBridge" },
             // The match-three game: its entry, its configs and the views its event hub finds in the scene.
             ["XiaoXiaoLe"] = new[]
             {
@@ -270,7 +270,7 @@ namespace Start
             "Components.UI.Setting.SettingRedPointView", "Components.Prop.View.ShortcutPropListView",
             "Components.GamePropsStore.Scripts.View.StoreHighlightView",
             "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskListEntranceView",
-            "Components.ServerEvent.TaskListWindow", "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
+            "Components.ServerEvent.TaskListWindow", "Components.Effects.Outline.UrpOutlineBridge", "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
             "Components.Friends.UserStatusChangedView",
             "Components.RechargeWuxingView", "Components.RechargeGemView", "Components.Prop.View.SeedShowcaseView",
             "Components.GamePropsStore.Scripts.View.LoadingView",
