@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Components;
+using Components.RankBoard;
 using Components.ServerEvent;
 using Components.Topic;
 using GameBase;
@@ -96,6 +97,23 @@ namespace StandIn.Tests
             var friend = App.database.UserInfos["friend-b"];
             Assert.Equal("Bea", friend.UserInfo.nickName);
             Assert.Equal(ServerGameType.PHZ, ((GameHyperlink)friend.LatestActivity.Location).gameType);
+        }
+
+        [Fact]
+        public void ARecordSavedSendsTheRankChangeWhoseButtonOpensTheBoard()
+        {
+            LogIn("rank-gil");
+            Server.Records.Played("rank-gil", "rank-g", 0, "gd", "[]");
+            RankEventViewModel shown = null;
+            Match3DBoardViewModel board = null;
+            using var events = App.viewModelPubsub.Subscribe<RankEventViewModel>(m => shown = m);
+            using var boards = App.viewModelPubsub.Subscribe<Match3DBoardViewModel>(m => board = m);
+            _ = Home.GameRecordComm.SaveRecord(new Home.RecordData { gameId = "rank-g", gamePos = 0 }, null).ToTask();
+            Assert.True(app.Until(() => shown != null));
+            Assert.Equal((1, 0, "rank-gil"), (shown.rank, shown.lastRank, shown.rankKey));
+            shown.onClick();
+            Assert.True(app.Until(() => board != null));
+            Assert.Contains(board.currentRank.rawData.board.topBoard, r => r.rankKey == "rank-gil");
         }
 
         [Fact]
