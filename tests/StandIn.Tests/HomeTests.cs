@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Components;
 using Components.Avatar;
+using System.Linq;
 using GameBase;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.StoredItem.Basic;
@@ -31,14 +32,33 @@ namespace StandIn.Tests
             return task.GetAwaiter().GetResult();
         }
 
-        [Fact]
-        public void TheAvatarCreationTakesItsFreeSeedAndUsesItAsTheUsersGender()
+        void LogIn(string name)
         {
             const string md5 = "0cc175b9c0f1b6a831c399e269772661";
             Assert.True(app.Until(() => App.GameHyperlinkOpener != null, 3000), "the app did not start");
-            app.Server.Store.Register("avatar-ann", md5);
-            for (var i = 0; i < 3 && App.database.CurrentUsername != "avatar-ann"; i++)
-                Await(App.dataUpdater.AuthUserAsync(TLoginInfo.BuildWithPwdMD5("avatar-ann", md5)));
+            app.Server.Store.Register(name, md5);
+            for (var i = 0; i < 3 && App.database.CurrentUsername != name; i++)
+                Await(App.dataUpdater.AuthUserAsync(TLoginInfo.BuildWithPwdMD5(name, md5)));
+        }
+
+        [Fact]
+        public void TheFreeTaskSeedOfTheAppsOwnStoreIsTakenListedInTheBagAndUsedForItsReward()
+        {
+            LogIn("bag-bo");
+            // The app's local prop service offers its round task's seed at price 0 beside the stand-in's seeds.
+            var seed = Assert.Single(Await(App.dataUpdater.SyncSeedsForSale().ToTask()), s => s.seedPrice == 0);
+            // The store's take (领取) of a seed bought with no pay channel; the bag lists the prop.
+            App.GlobalSceneCtrler.PropStoreCtrler.GetPropBuyCtrler().BuyPropSeed(seed);
+            Assert.True(app.Until(() => App.database.UseableProps.Any(p => p.propSeed?.seedId == seed.seedId)));
+            var taken = App.database.UseableProps.First(p => p.propSeed?.seedId == seed.seedId);
+            var used = Await(App.dataUpdater.UseProp(taken));
+            Assert.Equal((PropertyRewardType.wuxing, 10L), (Assert.Single(used.FinalRewards).type, used.NewUserPropInfo.wuxing));
+        }
+
+        [Fact]
+        public void TheAvatarCreationTakesItsFreeSeedAndUsesItAsTheUsersGender()
+        {
+            LogIn("avatar-ann");
             var seed = Await(App.dataUpdater.GetOrSyncSeed("seed-avatar-female").ToTask());
             // The choice's buy and use, as the creation scene's controller makes them.
             var buyAndUse = (IObservable<Property>)typeof(AvatarChooseSceneController).GetMethod("BuyAndUseProp", BindingFlags.Instance | BindingFlags.NonPublic)
