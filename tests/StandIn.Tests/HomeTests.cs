@@ -1,9 +1,9 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Components;
 using Components.Avatar;
-using System.Linq;
 using GameBase;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.StoredItem.Basic;
@@ -13,8 +13,8 @@ using Xunit;
 namespace StandIn.Tests
 {
     /// <summary>
-    /// What a user reaches from Home beside the store, friends and records: the login's own edge cases, the avatar
-    /// creation's free seed and the prop it leaves in the bag.
+    /// What a user reaches from Home beside the store, friends and records: a token asked before any login, the free
+    /// seeds (the app's own round task, the avatar creation's gender) and what their use does.
     /// </summary>
     [Collection("App over the stand-in")]
     public class HomeTests
