@@ -4,6 +4,8 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Components;
 using Components.Avatar;
+using Components.Share;
+using Components.UniShare;
 using GameBase;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.StoredItem.Basic;
@@ -53,6 +55,25 @@ namespace StandIn.Tests
             var taken = App.database.UseableProps.First(p => p.propSeed?.seedId == seed.seedId);
             var used = Await(App.dataUpdater.UseProp(taken));
             Assert.Equal((PropertyRewardType.wuxing, 10L), (Assert.Single(used.FinalRewards).type, used.NewUserPropInfo.wuxing));
+        }
+
+        [Fact]
+        public void AGameInTheRecordsIsSharedAsTheQrCodeOfItsLink()
+        {
+            LogIn("share-cy");
+            Server.Records.Played("share-cy", "share-g", 1, "gd", "[]");
+            var record = Assert.Single(Await(App.dataUpdater.SyncRecentRecords("share-cy")));
+            ShareSelectViewModel shown = null;
+            using var _ = App.viewModelPubsub.Subscribe<ShareSelectViewModel>(m => shown = m);
+            // The record's share button opens the platform picker; a platform shares its uploaded link, shown on PC as
+            // the code to scan.
+            string error = "not shared";
+            App.GlobalSceneCtrler.GameRecordCtrler.ShareGameRecord(record, (e, _) => error = e);
+            Assert.True(app.Until(() => shown?.onSelect != null));
+            shown.onSelect(SocialPlatform.WeChat);
+            Assert.True(app.Until(() => shown.toEncodingCode != null));
+            Assert.StartsWith("https://share.game.example/s/record?", shown.toEncodingCode);
+            Assert.Null(error);
         }
 
         [Fact]
