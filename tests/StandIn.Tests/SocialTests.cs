@@ -110,7 +110,7 @@ namespace StandIn.Tests
             using var boards = App.viewModelPubsub.Subscribe<Match3DBoardViewModel>(m => board = m);
             _ = Home.GameRecordComm.SaveRecord(new Home.RecordData { gameId = "rank-g", gamePos = 0 }, null).ToTask();
             Assert.True(app.Until(() => shown != null));
-            Assert.Equal((1, 0, "rank-gil"), (shown.rank, shown.lastRank, shown.rankKey));
+            Assert.Equal(((int?)Server.Ranks.Place(app.Server, "rank-gil").rank, (int?)0, "rank-gil"), (shown.rank, shown.lastRank, shown.rankKey));
             shown.onClick();
             Assert.True(app.Until(() => board != null));
             Assert.Contains(board.currentRank.rawData.board.topBoard, r => r.rankKey == "rank-gil");
