@@ -362,16 +362,19 @@ namespace Start
         static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView" };
 
         /// <summary>
-        /// Plain values a field's object is given, because the code reads them: the friend door's entry (a view of its own), the
-        /// store's rows (its columns and the band of rows on screen) and tabs (how many a panel shows).
+        /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
+        /// its own), the store's rows (its columns and the band of rows on screen), tabs (how many a panel shows) and seeds (an
+        /// icon for each price type), the prop panel's mode (the store's seed detail, which ignores a model of another mode).
         /// </summary>
         static readonly Dictionary<string, (string field, object value)[]> Values = new Dictionary<string, (string, object)[]>
         {
+            ["Components.Prop.View.PropPanel"] = new (string, object)[] { ("supportPropEffectMode", Components.Prop.PropEffectMode.StoreEmbedded) },
             ["Components.Friends.FriendDoorView.entityEnterView"] = new (string, object)[]
                 { ("entityName", Components.Audio.Gramophones.Scripts.EntityEnterView.EntityName.FriendDoor), ("autoRegister", true) },
             ["Components.Prop.View.ShowcaseView.showcaseScrollRectMask"] = new (string, object)[] { ("columnItemCount", 4), ("topDelta", -0.5f), ("bottomDelta", 3f) },
             ["Components.Prop.View.ShowcaseView.mainTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
             ["Components.Prop.View.ShowcaseView.subTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
+            ["Components.Prop.View.ShowcaseView.showcaseView"] = new (string, object)[] { ("priceTypeIconConfigs", new Sprite[4]) },
         };
 
         /// <summary>
@@ -421,6 +424,7 @@ namespace Start
             {
                 var view = Make(type(name), type(name).Name, canvas.transform, 0);
                 if (view is Components.ModelingView modelingView) modelingView.AutoRegister = true;
+                SetValues(view, name);
                 view.gameObject.SetActive(Shown.Contains(name));
             }
         }
@@ -465,6 +469,10 @@ namespace Start
             if (With.TryGetValue(component.GetType().FullName, out var with) && component.GetComponent(with) == null) Fill(component.gameObject.AddComponent(with), depth + 1);
             // A mesh renderer's model has two material slots (a card's back and face), each a blank material.
             if (component is MeshRenderer renderer && renderer.sharedMaterials.Length == 0) renderer.sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null) };
+            // A scroll view that snaps (the store's rows, the rank rows) scrolls, in its viewport, content that says where it snaps.
+            if (component is ViewComponents.Runtime.Script.Prop.ScrollEdgeSnap.ScrollEdgeSnap && component.GetComponent<ScrollRect>() is ScrollRect scroll && scroll.content == null)
+                scroll.content = (RectTransform)Make(typeof(ViewComponents.Runtime.Script.Prop.ScrollEdgeSnap.GridLayoutSnapableContent), "Content",
+                    scroll.viewport = (RectTransform)Make(typeof(RectTransform), "Viewport", component.transform, depth + 1), depth + 1).transform;
             foreach (var named in Named)
                 if (named.Key.IsInstanceOfType(component)) Make(typeof(RectTransform), named.Value, component.transform, depth + 1);
             if (depth < Depth) FillFields(component, component, depth);
@@ -556,10 +564,18 @@ namespace Start
             var placeholder = Make(type, name, parent, depth + 1);
             if (With.TryGetValue(field, out var with)) placeholder.gameObject.AddComponent(with);
             if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
-            foreach (var (plain, value) in Values.GetValueOrDefault(field, new (string, object)[0]))
-                for (var t = placeholder.GetType(); t != null; t = t.BaseType)
-                    if (t.GetField(plain, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f) { f.SetValue(placeholder, value); break; }
+            SetValues(placeholder, field);
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;
+        }
+
+        /// <summary>
+        /// Gives a field's object (or a view, by its type's name) the plain values Values holds for it.
+        /// </summary>
+        static void SetValues(Component component, string key)
+        {
+            foreach (var (plain, value) in Values.GetValueOrDefault(key, new (string, object)[0]))
+                for (var t = component.GetType(); t != null; t = t.BaseType)
+                    if (t.GetField(plain, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f) { f.SetValue(component, value); break; }
         }
 
         /// <summary>
