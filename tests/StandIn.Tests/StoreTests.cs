@@ -8,6 +8,7 @@ using Components.PropSystem;
 using Components.RankBoard;
 using Components.Store;
 using Components.TA;
+using Components.HomeScene;
 using GameBase;
 using Home;
 using Nornerio.ClojureTool;
@@ -85,6 +86,32 @@ namespace StandIn.Tests
             Assert.Equal(PayCenterComm.RespQueryTrade.TradeStatus.unpaid, Await(PayCenterComm.RespQueryTrade.Pull(Guid.NewGuid().ToString())).Status);
             Assert.False(Await(StoreComm.ExchangeCoinToMoney(10)).IsSuccess);
             Assert.Empty(Await(Backend.SyncUseableProps()));
+        }
+
+        [Fact]
+        public void ASeedTappedInTheStoreFromHomeOpensItsDetailWhoseBuyIsRefusedWithNothingGranted()
+        {
+            // Logged in on Home's login form, whose login success sets up Home's recharge buttons; the wuxing one opens the store.
+            Components.Login.LoginView.Model form = null;
+            RechargeWuxingModel? recharge = null;
+            using var views = App.viewModelPubsub.Subscribe<Components.Login.LoginView.Model>(m => form = m);
+            using var buttons = App.viewModelPubsub.Subscribe<RechargeWuxingModel>(m => recharge = m);
+            HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as HomeSceneController;
+            Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
+            app.Server.Store.Register("store-kit", Server.Accounts.Md5("abc123"));
+            Home().loginCtrler.ShowLogin("store-kit");
+            Assert.True(app.Until(() => form?.onLogin != null));
+            form.onLogin("store-kit", "abc123", "");
+            Assert.True(app.Until(() => recharge != null, 1800), "Home's recharge buttons were not set up");
+            recharge.Value.onClick();
+            UnityEngine.UI.Text Shown(string text) => UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.text == text);
+            Assert.True(app.Until(() => Shown("Wuxing pack") != null), "the store lists no wuxing pack");
+            Shown("Wuxing pack").GetComponentInParent<Prop.SeedShowcase.ShowcaseSingleView>().GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+            var panel = UnityEngine.Object.FindObjectOfType<Components.Prop.View.PropPanel>();
+            Assert.True(app.Until(() => panel.vName.txtInfo.text == "Wuxing pack"), "the seed's detail did not open");
+            panel.vBuy.btn.onClick.Invoke();
+            Assert.True(app.Until(() => Shown("您的悟性不足，请前往购买") != null), "the refused buy is not shown");
+            Assert.Equal(0, App.database.Wuxing);
         }
 
         [Fact]
