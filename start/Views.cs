@@ -247,8 +247,9 @@ namespace Start
         };
 
         /// <summary>
-        /// The views on screen from the scene's start; every other view is a window that starts closed (its object
-        /// inactive) and opens itself on its model.
+        /// The views on screen from the scene's start, which the code never activates (a window it shows and hides only by
+        /// its in and out animation, such as the task list, included); every other view is a window that starts closed (its
+        /// object inactive) and opens itself on its model.
         /// </summary>
         static readonly HashSet<string> Shown = new HashSet<string>
         {
@@ -270,7 +271,7 @@ namespace Start
             "Components.UI.Setting.SettingRedPointView", "Components.Prop.View.ShortcutPropListView",
             "Components.GamePropsStore.Scripts.View.StoreHighlightView",
             "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskListEntranceView",
-            "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
+            "Components.ServerEvent.TaskListWindow", "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
             "Components.Friends.UserStatusChangedView",
             "Components.RechargeWuxingView", "Components.RechargeGemView", "Components.Prop.View.SeedShowcaseView",
             "Components.GamePropsStore.Scripts.View.LoadingView",
