@@ -365,11 +365,13 @@ namespace Start
         /// <summary>
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
         /// its own), the store's rows (its columns and the band of rows on screen), tabs (how many a panel shows) and seeds (an
-        /// icon for each price type), the prop panel's mode (the store's seed detail, which ignores a model of another mode).
+        /// icon for each price type), the prop panel's mode (the store's seed detail, which ignores a model of another mode), the
+        /// task list's window heights (one, for any count of rows).
         /// </summary>
         static readonly Dictionary<string, (string field, object value)[]> Values = new Dictionary<string, (string, object)[]>
         {
             ["Components.Prop.View.PropPanel"] = new (string, object)[] { ("supportPropEffectMode", Components.Prop.PropEffectMode.StoreEmbedded) },
+            ["Components.ServerEvent.TaskListWindow"] = new (string, object)[] { ("_windowHeights", new float[1]) },
             ["Components.Friends.FriendDoorView.entityEnterView"] = new (string, object)[]
                 { ("entityName", Components.Audio.Gramophones.Scripts.EntityEnterView.EntityName.FriendDoor), ("autoRegister", true) },
             ["Components.Prop.View.ShowcaseView.showcaseScrollRectMask"] = new (string, object)[] { ("columnItemCount", 4), ("topDelta", -0.5f), ("bottomDelta", 3f) },
