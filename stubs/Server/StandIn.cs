@@ -55,11 +55,12 @@ namespace Server
                 probe.Stop();
             }
             var server = new StandIn(port, log);
+            // The TCP listener starts first, so that the areas' fields name its port (TcpPort).
+            server.tcp.Start();
             foreach (var type in typeof(StandIn).Assembly.GetTypes())
                 type.GetMethod("Register", BindingFlags.Public | BindingFlags.Static, new[] { typeof(StandIn) })?.Invoke(null, new object[] { server });
             server.http.Prefixes.Add(server.Url + "/");
             server.http.Start();
-            server.tcp.Start();
             Task.Run(server.Serve);
             Task.Run(server.Accept);
             return server;

@@ -11,11 +11,12 @@ namespace clojure.lang
         readonly IPersistentMap _meta;
         readonly int hash;
 
-        Symbol(IPersistentMap meta, string ns, string name) { _meta = meta; this.ns = ns; this.name = name; hash = HashCombine(Murmur(name), StringHash(ns)); }
+        Symbol(IPersistentMap meta, string ns, string name) { _meta = meta; this.ns = ns; this.name = name; hash = HashCombine(Murmur(name), ns == null ? 0 : Murmur(ns)); }
 
         // The compiled records switch on keyword hashes fixed at compile time (e.g. :gen is 142575302 in part 129),
         // so the hash is the compiler's own: MurmurHash3 (x86, 32 bit) of the name's UTF-16 units, combined with the
-        // namespace's string hash; a keyword adds the golden-ratio constant.
+        // namespace's, hashed the same way (the compiled cases on :strategy-mode/* and :card-anim/* keywords show it);
+        // a keyword adds the golden-ratio constant.
         internal static int Murmur(string s)
         {
             uint h = 0;
@@ -27,7 +28,6 @@ namespace clojure.lang
         }
         static uint MixK(uint k) { k *= 0xcc9e2d51; k = (k << 15) | (k >> 17); return k * 0x1b873593; }
         static uint MixH(uint h, uint k) { h ^= k; h = (h << 13) | (h >> 19); return h * 5 + 0xe6546b64; }
-        static int StringHash(string s) { int h = 0; if (s != null) foreach (char c in s) h = 31 * h + c; return h; }
         static int HashCombine(int seed, int h) { return seed ^ (int)((uint)h + 0x9e3779b9 + (uint)(seed << 6) + (uint)(seed >> 2)); }
 
         public static Symbol intern(string ns, string name) { return new Symbol(null, ns, name); }

@@ -33,22 +33,25 @@ public class GameTypesFn : AFunction
 }
 
 /// <summary>
-/// Whether the client can play games of game-type: one of game-types.
+/// Whether the client can play games of game-type: one of game-types, or an older room's game, which the RoomScene
+/// plays through its room controller (the game sign 3D... of the field's game type).
 /// </summary>
 public class ValidGamesFn : AFunction
 {
     internal static Var GameTypesVar;
     internal static Var ContainsVar;
+    internal static object LegacyGames;
 
     static ValidGamesFn()
     {
         GameTypesVar = RT.var("nornerio.integrated-client.design.game-context", "game-types");
         ContainsVar = RT.var("clojure.core", "contains?");
+        LegacyGames = PersistentHashSet.create(new object[] { Keyword.intern((string)null, "pdk"), Keyword.intern((string)null, "pdk15"), Keyword.intern((string)null, "ddz"), Keyword.intern((string)null, "ncgz"), Keyword.intern((string)null, "welbeno"), Keyword.intern((string)null, "csmj"), Keyword.intern((string)null, "zzmj"), Keyword.intern((string)null, "hzzzmj"), Keyword.intern((string)null, "ncmj"), Keyword.intern((string)null, "phz"), Keyword.intern((string)null, "hgw"), Keyword.intern((string)null, "byzp") });
     }
 
     public override object invoke(object gameType)
     {
-        return ((IFn)ContainsVar.getRawRoot()).invoke(((IFn)GameTypesVar.getRawRoot()).invoke(), gameType);
+        return RT.booleanCast(((IFn)ContainsVar.getRawRoot()).invoke(LegacyGames, gameType)) ? Magic.Constants.True : ((IFn)ContainsVar.getRawRoot()).invoke(((IFn)GameTypesVar.getRawRoot()).invoke(), gameType);
     }
 
     public override bool HasArity(int arity)

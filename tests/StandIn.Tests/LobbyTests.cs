@@ -1,0 +1,76 @@
+using System.Linq;
+using AppIntegrated;
+using clojure.lang;
+using Components;
+using Components.HomeScene;
+using GameBase;
+using Nornerio.ClojureTool;
+using Xunit;
+
+namespace StandIn.Tests
+{
+    /// <summary>
+    /// The lobby on Home after a login, driven by the links its entrance model hands the entrance list: a game's
+    /// entrance opens its fields, and a chosen field queues (a Clojure game) or opens its room (an older room).
+    /// </summary>
+    [Collection("App over the stand-in")]
+    public class LobbyTests
+    {
+        readonly AppOverStandIn app;
+
+        public LobbyTests(AppOverStandIn app) { this.app = app; }
+
+        static object Ctx(string name) => App.CljSystem.Context.Get(Clj.Keyword("design", name));
+
+        static object Of(object map, string key) => RT.get(map, Clj.Keyword(key));
+
+        static object Open(object link) => ((IFn)Clj.Var("nornerio.hyperlink", "open-hyperlink").getRawRoot()).invoke(App.CljSystem.Context, Clj.Map(Clj.Keyword("hyperlink"), link));
+
+        /// <summary>Logs in on Home's login form and gives the game's entrance once the lobby lists it.</summary>
+        object Entrance(string user, string gameType)
+        {
+            HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as HomeSceneController;
+            Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
+            app.Server.Store.Register(user, TLoginInfo.CalPasswordMD5("pw"));
+            // A login the app starts meanwhile (its saved user) cancels one made at the same time: log in until it holds.
+            for (var i = 0; i < 3 && App.database.CurrentUsername != user; i++)
+            {
+                Home().loginCtrler.LoginEntrance(TLoginInfo.BuildWithPwd(user, "pw"));
+                app.Until(() => App.database.CurrentUsername == user, 600);
+            }
+            object Found() => ClojureObjectConverter.CastEnumerable(Of(Ctx("entrance-model"), "entrances")).FirstOrDefault(e => Clj.Keyword(gameType).Equals(Of(e, "game-type")));
+            Assert.True(app.Until(() => App.database.CurrentUsername == user && Found() != null, 1800), "no " + gameType + " entrance");
+            return Found();
+        }
+
+        /// <summary>The entrance's tap shows its fields; gives the first.</summary>
+        object Fields(object entrance, string gameType)
+        {
+            HyperlinkContext.OpenHyperlinks(Of(entrance, "on-click"));
+            Assert.True(app.Until(() => RT.booleanCast(Of(Ctx("entrance-model"), "show-field")) && Clj.Keyword(gameType).Equals(Of(Ctx("entrance-model"), "top-game-type"))));
+            return RT.first(Of(entrance, "content"));
+        }
+
+        [Fact]
+        public void TheGuandanEntranceShowsItsFieldAndTheChosenFieldQueuesWhenFired()
+        {
+            var field = Fields(Entrance("lobby-gd", "gd"), "gd");
+            HyperlinkContext.OpenHyperlinks(Of(field, "on-click"));
+            Assert.True(app.Until(() => Clj.PrnStr(Ctx("queue-ready-to-fire")) == "(\"1\")"), Clj.PrnStr(Ctx("queue-ready-to-fire")));
+            // The selection's go: what the queue link makes of it, not run here, so that Home stays for the other tests.
+            var effects = Open(Of(Ctx("entrance-model"), "on-fire-selection"));
+            Assert.Equal("[{:op-id :op-id/start-multi-queue, :field/ids ({:field/id \"1\", :field/priority 0})}]", Clj.PrnStr(Of(effects, "data-sync")));
+        }
+
+        [Fact]
+        public void AnOlderRoomsEntranceIsListedAndItsChosenFieldOpensItsRoom()
+        {
+            var field = Fields(Entrance("lobby-pdk", "pdk"), "pdk");
+            var effects = Open(RT.first(Of(field, "on-click")));
+            var room = Of(effects, "hyperlink");
+            Assert.Equal(Clj.Keyword("hyperlink.type", "game"), RT.get(room, Clj.Keyword("hyperlink", "type")));
+            Assert.Equal("100", Of(room, "field-id"));
+            Assert.Equal(Clj.Keyword("pdk"), RT.get(room, Clj.Keyword("game", "type")));
+        }
+    }
+}
