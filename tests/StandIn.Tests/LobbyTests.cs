@@ -2,6 +2,7 @@ using System.Linq;
 using AppIntegrated;
 using clojure.lang;
 using Components;
+using Components.Topic;
 using Components.HomeScene;
 using GameBase;
 using Nornerio.ClojureTool;
@@ -32,14 +33,17 @@ namespace StandIn.Tests
             HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as HomeSceneController;
             Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
             app.Server.Store.Register(user, TLoginInfo.CalPasswordMD5("pw"));
-            // A login the app starts meanwhile (its saved user) cancels one made at the same time: log in until it holds.
-            for (var i = 0; i < 3 && App.database.CurrentUsername != user; i++)
-            {
-                Home().loginCtrler.LoginEntrance(TLoginInfo.BuildWithPwd(user, "pw"));
-                app.Until(() => App.database.CurrentUsername == user, 600);
-            }
+            // The login ends (LoginSuccessTopic) once the user's data and the lobby's fields are in. A login the app
+            // starts meanwhile (its saved user) cancels one made at the same time: log in until it holds.
+            var done = false;
+            using (App.Topics.Subscribe<LoginSuccessTopic>(t => done |= t.NewUsername == user))
+                for (var i = 0; i < 3 && !done; i++)
+                {
+                    Home().loginCtrler.LoginEntrance(TLoginInfo.BuildWithPwd(user, "pw"));
+                    app.Until(() => done, 900);
+                }
             object Found() => ClojureObjectConverter.CastEnumerable(Of(Ctx("entrance-model"), "entrances")).FirstOrDefault(e => Clj.Keyword(gameType).Equals(Of(e, "game-type")));
-            Assert.True(app.Until(() => App.database.CurrentUsername == user && Found() != null, 1800), "no " + gameType + " entrance");
+            Assert.True(done && app.Until(() => Found() != null), "no " + gameType + " entrance");
             return Found();
         }
 
