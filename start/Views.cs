@@ -391,7 +391,7 @@ namespace Start
         /// </summary>
         static readonly Dictionary<string, Type> With = new Dictionary<string, Type>
         {
-            ["Components.Card.CardObject"] = typeof(Components.Card.NewPokerMeshHelper), ["Mahjong.Tile"] = typeof(BoxCollider),
+            ["Components.Card.CardObject"] = typeof(Components.Card.NewPokerMeshHelper), ["Mahjong.Tile"] = typeof(BoxCollider), ["Components.Prop.PropAndRewardObject"] = typeof(MeshRenderer),
             ["Components.ResetPassword.ResetPasswordInputUserName.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Components.ResetPassword.ResetPasswordInputMail.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
         };
@@ -512,6 +512,11 @@ namespace Start
                     }
                     else if (Placeable(type) && !(value is Object o && o))
                         f.SetValue(target, Placeholder(owner, t.FullName + "." + f.Name, f.Name, type, depth));
+                    // A sprite atlas is a plain asset; a prop object's provider, an Object field, is read as its addressable config.
+                    else if (type == typeof(UnityEngine.U2D.SpriteAtlas) && value == null)
+                        f.SetValue(target, new UnityEngine.U2D.SpriteAtlas());
+                    else if (f.Name == "addressableObjectProvider" && value == null)
+                        f.SetValue(target, Host.Serialized(ScriptableObject.CreateInstance<Components.Prop.View.AddressablePropAndRewardObjectConfig>()));
                     else if (type == typeof(Material) && value == null)
                         f.SetValue(target, new Material((Shader)null) { name = f.Name });
                     else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && value == null && depth < Depth)
