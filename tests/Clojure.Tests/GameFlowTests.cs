@@ -78,10 +78,11 @@ namespace Clojure.Tests
             Assert.Equal(Keyword.intern("hyperlink.type", "game"), RT.get(RT.nth(RT.get(opening, K("hyperlink")), 0), Keyword.intern("hyperlink", "type")));
             Assert.Null(RT.get(opening, K("events")));
 
-            // The shown game gets ready: game-ready, then one new state per operation, advanced by the game's rules.
+            // The shown game gets ready: game-ready, its setup from the start state, then one new state per operation, advanced by the game's rules.
             object ready = Updated(Ctx(game, "{:design/real-time-game-id 7}"), ":ready");
-            Assert.True(Util.equiv(Read("[:game-flow/game-ready :game-flow/new-game-state :game-flow/new-game-state]"), EventIds(ready)));
-            object last = RT.nth(RT.get(ready, K("events")), 2);
+            Assert.True(Util.equiv(Read("[:game-flow/game-ready :game-flow/new-game-state :game-flow/new-game-state :game-flow/new-game-state]"), EventIds(ready)));
+            Assert.True(Util.equiv(Read("{:event-id :game-flow/new-game-state :game-id 7 :sn 0 :move {:act :setup} :state {:advance {{:act :play} {:advance {{:act :pass} {:end 2}}}}}}"), RT.nth(RT.get(ready, K("events")), 1)));
+            object last = RT.nth(RT.get(ready, K("events")), 3);
             Assert.True(Util.equiv(Read("{:event-id :game-flow/new-game-state :game-id 7 :sn 2 :pos 1 :move {:act :pass} :state {:end 2}}"), last));
             Assert.True(Util.equiv(Read("[[:db/assoc :nornerio.integrated-client.design.game.game-flow/showed-game {:game-id 7 :sn 2 :state {:end 2}}]]"), RT.get(ready, K("db-tx"))));
 
@@ -173,7 +174,7 @@ namespace Clojure.Tests
             Require("nornerio.integrated-client.design.game.game-perform");
             object game = Read(Game.Replace(":act :play", ":act :shuffle"));
             object ready = Updated(Ctx(game, "{:design/real-time-game-id 7}"), ":ready");
-            object ev = RT.nth(RT.get(ready, K("events")), 1);
+            object ev = RT.nth(RT.get(ready, K("events")), 2);
             object protocol = RT.var("nornerio.integrated-client.design.game-protocol", "system-map").deref();
             object ctx = Core("merge", protocol, Ctx(game, "{}"), RT.mapUniqueKeys(K("db-kv"), new VarArgs(a => null),
                 Keyword.intern("design", "showing-game-user-pos"), new VarArgs(a => null)));
@@ -209,7 +210,7 @@ namespace Clojure.Tests
         {
             Require(Flow);
             object game = Read(Game.Replace(":act :play", ":act :deal"));
-            object ev = RT.nth(RT.get(Updated(Ctx(game, "{:design/real-time-game-id 7}"), ":ready"), K("events")), 1);
+            object ev = RT.nth(RT.get(Updated(Ctx(game, "{:design/real-time-game-id 7}"), ":ready"), K("events")), 2);
             long clock = 0;
             var opened = new System.Collections.Generic.List<object>();
             object system = PerformSystem(game, () => clock, opened, null, null);

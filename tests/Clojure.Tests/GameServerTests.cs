@@ -129,11 +129,10 @@ namespace Clojure.Tests
                     // The shown game catches up with every operation the server sent; then it ends, or it is the user's turn.
                     object shown = Wait(() =>
                     {
-                        // before the first operation the shown game is the start state
-                        object s = Core("merge", RT.map(K("sn"), 0L, K("state"), RT.get(start, K("state"))), db(new object[] { Q(Flow, "showed-game") }));
+                        object s = db(new object[] { Q(Flow, "showed-game") });
                         object ops = db(new object[] { K("game"), gameId, K("game-operation") });
                         object last = Core("apply", Fn("clojure.core", "max"), 0L, Core("keys", ops));
-                        return Numbers.gte(RT.get(s, K("sn")), last) && (RT.booleanCast(Gp("-end?", RT.get(s, K("state"))))
+                        return RT.get(s, K("sn")) != null && Numbers.gte(RT.get(s, K("sn")), last) && (RT.booleanCast(Gp("-end?", RT.get(s, K("state"))))
                             || RT.get(Gp("-next-acts", RT.get(s, K("state"))), 0L) != null) ? s : null;
                     });
                     Assert.NotNull(shown);

@@ -68,8 +68,9 @@ public partial class GameFlowControl
 }
 
 /// <summary>
-/// Body of game-flow-content: advances the shown state over the game's operations that follow the
-/// shown sn, one new-game-state event each. A gap in the sns starts a full sync instead; nothing
+/// Body of game-flow-content: shows a game not shown yet from its start state (its setup, sn 0), then
+/// advances the shown state over the game's operations that follow the shown sn, one new-game-state
+/// event each. A gap in the sns starts a full sync instead; nothing
 /// moves while a sync is pending.
 /// </summary>
 public class SyncGameStep : AFunction
@@ -86,6 +87,8 @@ public class SyncGameStep : AFunction
     internal static Keyword PosKey = Keyword.intern(null, "pos");
     internal static Keyword OpKey = Keyword.intern(null, "op");
     internal static Keyword MoveKey = Keyword.intern(null, "move");
+    internal static Keyword ActKey = Keyword.intern(null, "act");
+    internal static Keyword SetupKey = Keyword.intern(null, "setup");
     internal static Keyword GameIdKey = Keyword.intern(null, "game-id");
     internal static Keyword EventIdKey = Keyword.intern(null, "event-id");
     internal static Keyword EventsKey = Keyword.intern(null, "events");
@@ -120,6 +123,12 @@ public class SyncGameStep : AFunction
         object state = Truthy(showedSn) ? RT.get(ctx, ShowedGameStateKey) : fStartInfo.invoke(game, StateKey);
         object prevSn = showedSn;
         ITransientCollection events = PersistentVector.EMPTY.asTransient();
+        if (!Truthy(showedSn))
+        {
+            // Nothing shown yet: the game is first shown from its start state, as its setup (sn 0).
+            events = events.conj(RT.mapUniqueKeys(EventIdKey, NewGameStateKey, GameIdKey, gameId, SnKey, 0L, MoveKey, RT.mapUniqueKeys(ActKey, SetupKey), StateKey, state));
+            prevSn = 0L;
+        }
         for (ISeq s = RT.seq(((IFn)SortByVar.getRawRoot()).invoke(SnKey, ((IFn)ValsVar.getRawRoot()).invoke(operations))); s != null; s = s.next())
         {
             object op = s.first();
@@ -131,7 +140,7 @@ public class SyncGameStep : AFunction
             if (Truthy(prevSn) && !Truthy(((IFn)EqualsVar.getRawRoot()).invoke(sn, ((IFn)IncVar.getRawRoot()).invoke(prevSn))))
             {
                 // A missing sn: the shown ops stop here; with nothing shown yet, sync from the gap.
-                if (RT.count(events.persistent()) > 0)
+                if (RT.count(events) > 0)
                 {
                     break;
                 }
