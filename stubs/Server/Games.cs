@@ -22,7 +22,7 @@ namespace Server
         /// <summary>The Clojure games' fields: id, game type (as setup-game knows it), name, the props setup-game takes.</summary>
         static readonly (long id, string type, string name, string props)[] Kinds =
         {
-            (1, "gd", "gd-1", "{:game-type :gd :rules {:level-card-num :2}}"),
+            (1, "gd", "gd-1", "{:game-type :gd :rules {:level-card-num :2 :curr-camp #{0 2} :camps-level {#{0 2} :2 #{1 3} :2}}}"),
             (2, "big-two", "big-two-1", "{:game-type :big-two :rules {:nb-players 4 :shuffle? true}}"),
             (3, "eqw", "eqw-1", "{:game-type :eqw}"),
             (4, "sdh", "sdh-1", "{:game-type :sdh}"),
@@ -221,12 +221,13 @@ namespace Server
             return op;
         }
 
-        /// <summary>The seat to act next other than the user's (the user's own only when no other acts), or null at the end.</summary>
+        /// <summary>The seat to act next other than the user's, or the user's when the rules' move for him is labelled :auto
+        /// (a move that is not his to choose, which a game server plays); null at the end.</summary>
         static object NextRobot(Game game)
         {
             if (RT.booleanCast(Gp("-end?", game.State))) return null;
             foreach (var seat in Seats(game))
-                if (!Util.equiv(seat, UserSeat)) return seat;
+                if (!Util.equiv(seat, UserSeat) || Util.equiv(K("auto"), RT.get(Gp("-robot-move", game.State, seat, null), K("label")))) return seat;
             return null;
         }
 
