@@ -42,9 +42,6 @@ namespace Server
             public bool Ready, Over;
         }
 
-        /// <summary>A robot's moment before each move, as a game server's robots take one (the client shows each move as it comes).</summary>
-        const int RobotPause = 30;
-
         /// <summary>The user's seat: the first; the others are robots.</summary>
         const long UserSeat = 0;
 
@@ -241,10 +238,7 @@ namespace Server
                 try
                 {
                     for (object pos; (pos = NextRobot(game)) != null;)
-                    {
-                        Thread.Sleep(RobotPause);
                         Apply(server, game, pos, Gp("-robot-move", game.State, pos, null));
-                    }
                 }
                 catch (Exception e)
                 {

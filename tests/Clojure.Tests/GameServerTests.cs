@@ -92,6 +92,7 @@ namespace Clojure.Tests
         {
             Require("nornerio.integrated-client");
             using var server = Server.StandIn.Start();
+            var queued = new System.Collections.Concurrent.BlockingCollection<object>();
             string user = "games-" + type;
             server.Store.Register(user, "x");
             string token = server.Store.IssueToken(user);
@@ -102,9 +103,12 @@ namespace Clojure.Tests
                 K("f-exception->user-msg"), new VarArgs(a => "refused"), Q("design", "f-user-out-card-effect"), none, Q("design", "f-poker-face-style"), new VarArgs(a => Q("poker-face-style.type", "landscape")),
                 Q("design", "f-user-gender"), none, Q("design", "f-user-region-id"), none, Q("design", "f-gender->audio-tag"), none,
                 K("effect-fns"), RT.map(K("open-legacy-hyperlink"), none, K("exception"), none),
-                K("context"), RT.map(K("dispose-delegate"), new VarArgs(a => { ((EventSource)a[0]).Close(); return null; }))));
+                K("context"), RT.map(K("dispose-delegate"), new VarArgs(a => { ((EventSource)a[0]).Close(); return null; }),
+                    K("dispatch-event"), new VarArgs(a => { queued.Add(a[0]); return null; }))));
             IFn loopDispatch = Fn("nornerio.loop-frame", "dispatch!");
             IFn dispatch = new VarArgs(a => { lock (Main) return loopDispatch.invoke(a[0], a[1]); });
+            // The events an effect dispatches run after the event that gave them, one at a time, as CljSystem's queue runs them.
+            new Thread(() => { foreach (object e in queued.GetConsumingEnumerable()) dispatch.invoke(system, e); }) { IsBackground = true }.Start();
             Func<object[], object> db = path => { lock (Main) return ((IFn)RT.get(Core("deref", system), K("db-kv"))).applyTo(RT.seq(path)); };
             Action<string> open = edn => dispatch.invoke(system, RT.map(K("event-id"), Q("event-id", "open-hyperlink"), K("hyperlink"), Read(edn)));
             try
@@ -158,6 +162,7 @@ namespace Clojure.Tests
             finally
             {
                 dispatch.invoke(system, Read("{:event-id :event-id/auth-update :username \"nobody\" :old-username \"" + user + "\"}"));
+                queued.CompleteAdding();
             }
         }
     }
