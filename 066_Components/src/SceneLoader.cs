@@ -409,7 +409,7 @@ public class ScenesConfig : ScriptableObject
 
             new SceneConfig{path="Assets/Scenes/3DCDD;3DGD/RoomScene.unity",sceneType=SceneType.RoomScene
             , subScenes=new SceneType[]{SceneType.PlayerScene}
-            , gameTypes=new GameType[]{GameType.GD,GameType.PRISAVIO,GameType.EQW,GameType.SDH,GameType.EDH}
+            , gameTypes=new GameType[]{GameType.CDD,GameType.GD,GameType.PRISAVIO,GameType.EQW,GameType.SDH,GameType.EDH}
             },
             new SceneConfig{path="Assets/Scenes/3DSREQW/RoomScene.unity",sceneType=SceneType.RoomScene
             , subScenes=new SceneType[]{SceneType.PlayerScene}

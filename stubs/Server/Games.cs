@@ -246,6 +246,15 @@ namespace Server
                 }
         }
 
+        /// <summary>Whether the rules' possible moves for the seat hold one of the move's act (and combination type, where they name one).</summary>
+        static bool Offered(Game game, object seat, object move)
+        {
+            object combi = RT.get(RT.get(move, K("combi-type")), K("combi-type"));
+            return ((System.Collections.IEnumerable)Gp("-possible-moves", game.State, seat) ?? new object[0]).Cast<object>().Any(m =>
+                Util.equiv(RT.get(m, K("act")), RT.get(move, K("act")))
+                && (RT.get(m, K("combi-type")) == null || Util.equiv(RT.get(RT.get(m, K("combi-type")), K("combi-type")), combi)));
+        }
+
         /// <summary>The user's move: sn must be the next, and the rules must take it; else it is refused (400 :invalid-move).</summary>
         static Task Advance(Call call, object args)
         {
@@ -259,6 +268,8 @@ namespace Server
                 {
                     if (game.Over || !Util.equiv(RT.get(args, K("sn")), (long)game.Ops.Count + 1) || !Seats(game).Any(s => Util.equiv(s, seat)))
                         throw new InvalidOperationException("not the user's turn");
+                    if (!Offered(game, seat, move))
+                        throw new InvalidOperationException("a move the rules do not offer");
                     op = Apply(call.Server, game, seat, move);
                 }
                 catch (Exception e)
