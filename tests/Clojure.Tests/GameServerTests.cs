@@ -130,14 +130,15 @@ namespace Clojure.Tests
                 bool triedRefused = false;
                 for (int turn = 0; turn < 400; turn++)
                 {
-                    // The shown game catches up with every operation the server sent; then it ends, or it is the user's turn.
+                    // The shown game catches up with every operation the server sent; then it ends, or it is the user's turn (a move the rules label :auto the server plays).
                     object shown = Wait(() =>
                     {
                         object s = db(new object[] { Q(Flow, "showed-game") });
                         object ops = db(new object[] { K("game"), gameId, K("game-operation") });
                         object last = Core("apply", Fn("clojure.core", "max"), 0L, Core("keys", ops));
                         return RT.get(s, K("sn")) != null && Numbers.gte(RT.get(s, K("sn")), last) && (RT.booleanCast(Gp("-end?", RT.get(s, K("state"))))
-                            || RT.get(Gp("-next-acts", RT.get(s, K("state"))), 0L) != null) ? s : null;
+                            || RT.get(Gp("-next-acts", RT.get(s, K("state"))), 0L) != null
+                            && !Util.equiv(K("auto"), RT.get(Gp("-robot-move", RT.get(s, K("state")), 0L, null), K("label")))) ? s : null;
                     });
                     Assert.NotNull(shown);
                     object state = RT.get(shown, K("state")), sn = RT.get(shown, K("sn"));
