@@ -22,7 +22,7 @@ namespace Server
         /// <summary>The Clojure games' fields: id, game type (as setup-game knows it), name, the props setup-game takes.</summary>
         static readonly (long id, string type, string name, string props)[] Kinds =
         {
-            (1, "gd", "gd-1", "{:game-type :gd :rules {:level-card-num :2}}"),
+            (1, "gd", "gd-1", "{:game-type :gd :rules {:level-card-num :2 :curr-camp #{0 2} :camps-level {#{0 2} :2 #{1 3} :2}}}"),
             (2, "big-two", "big-two-1", "{:game-type :big-two :rules {:nb-players 4 :shuffle? true}}"),
             (3, "eqw", "eqw-1", "{:game-type :eqw}"),
             (4, "sdh", "sdh-1", "{:game-type :sdh}"),
@@ -41,9 +41,6 @@ namespace Server
             public readonly List<object> Ops = new List<object>();
             public bool Ready, Over;
         }
-
-        /// <summary>A robot's moment before each move, as a game server's robots take one (the client shows each move as it comes).</summary>
-        const int RobotPause = 30;
 
         /// <summary>The user's seat: the first; the others are robots.</summary>
         const long UserSeat = 0;
@@ -221,12 +218,13 @@ namespace Server
             return op;
         }
 
-        /// <summary>The seat to act next other than the user's (the user's own only when no other acts), or null at the end.</summary>
+        /// <summary>The seat to act next other than the user's, or the user's when the rules' move for him is labelled :auto
+        /// (a move that is not his to choose, which a game server plays); null at the end.</summary>
         static object NextRobot(Game game)
         {
             if (RT.booleanCast(Gp("-end?", game.State))) return null;
             foreach (var seat in Seats(game))
-                if (!Util.equiv(seat, UserSeat)) return seat;
+                if (!Util.equiv(seat, UserSeat) || Util.equiv(K("auto"), RT.get(Gp("-robot-move", game.State, seat, null), K("label")))) return seat;
             return null;
         }
 
@@ -240,15 +238,21 @@ namespace Server
                 try
                 {
                     for (object pos; (pos = NextRobot(game)) != null;)
-                    {
-                        Thread.Sleep(RobotPause);
                         Apply(server, game, pos, Gp("-robot-move", game.State, pos, null));
-                    }
                 }
                 catch (Exception e)
                 {
                     server.Log($"game {game.Id}: the robots stopped: {e}");
                 }
+        }
+
+        /// <summary>Whether the rules' possible moves for the seat hold one of the move's act (and combination type, where they name one).</summary>
+        static bool Offered(Game game, object seat, object move)
+        {
+            object combi = RT.get(RT.get(move, K("combi-type")), K("combi-type"));
+            return ((System.Collections.IEnumerable)Gp("-possible-moves", game.State, seat) ?? new object[0]).Cast<object>().Any(m =>
+                Util.equiv(RT.get(m, K("act")), RT.get(move, K("act")))
+                && (RT.get(m, K("combi-type")) == null || Util.equiv(RT.get(RT.get(m, K("combi-type")), K("combi-type")), combi)));
         }
 
         /// <summary>The user's move: sn must be the next, and the rules must take it; else it is refused (400 :invalid-move).</summary>
@@ -264,6 +268,8 @@ namespace Server
                 {
                     if (game.Over || !Util.equiv(RT.get(args, K("sn")), (long)game.Ops.Count + 1) || !Seats(game).Any(s => Util.equiv(s, seat)))
                         throw new InvalidOperationException("not the user's turn");
+                    if (!Offered(game, seat, move))
+                        throw new InvalidOperationException("a move the rules do not offer");
                     op = Apply(call.Server, game, seat, move);
                 }
                 catch (Exception e)
