@@ -366,12 +366,14 @@ namespace Start
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
         /// its own), the store's rows (its columns and the band of rows on screen), tabs (how many a panel shows) and seeds (an
         /// icon for each price type), the prop panel's mode (the store's seed detail, which ignores a model of another mode), the
-        /// task list's window heights (one, for any count of rows).
+        /// task list's window heights (one, for any count of rows), the card faces' grids (one blank cell for every point and suit).
         /// </summary>
         static readonly Dictionary<string, (string field, object value)[]> Values = new Dictionary<string, (string, object)[]>
         {
             ["Components.Prop.View.PropPanel"] = new (string, object)[] { ("supportPropEffectMode", Components.Prop.PropEffectMode.StoreEmbedded) },
             ["Components.ServerEvent.TaskListWindow"] = new (string, object)[] { ("_windowHeights", new float[1]) },
+            ["Components.Card.NewPokerMeshHelper.pointTex"] = new (string, object)[] { ("rowCount", 1), ("colCount", 1), ("indexMap", new int[(int)ChinesePokerAI.TUCardNo.ucSize]) },
+            ["Components.Card.NewPokerMeshHelper.suitTex"] = new (string, object)[] { ("rowCount", 1), ("colCount", 1), ("indexMap", new int[(int)ChinesePokerAI.TCardColor.ccSize]) },
             ["Components.Friends.FriendDoorView.entityEnterView"] = new (string, object)[]
                 { ("entityName", Components.Audio.Gramophones.Scripts.EntityEnterView.EntityName.FriendDoor), ("autoRegister", true) },
             ["Components.Prop.View.ShowcaseView.showcaseScrollRectMask"] = new (string, object)[] { ("columnItemCount", 4), ("topDelta", -0.5f), ("bottomDelta", 3f) },
@@ -479,7 +481,8 @@ namespace Start
             foreach (var named in Named)
                 if (named.Key.IsInstanceOfType(component)) Make(typeof(RectTransform), named.Value, component.transform, depth + 1);
             if (depth < Depth) FillFields(component, component, depth);
-            return component;
+            // What is left null of its serialized fields the player gives as an engine would: empty arrays and strings.
+            return Host.Serialized(component);
         }
 
         /// <summary>
@@ -526,6 +529,7 @@ namespace Start
                         var holder = Make(typeof(Transform), f.Name, owner.transform, depth);
                         holder.gameObject.SetActive(false);
                         FillFields(holder, asset, depth + 1);
+                        SetValues(asset, t.FullName + "." + f.Name);
                         f.SetValue(target, Host.Serialized(asset));
                     }
                     else if (element == null && level < 7 && Holds(type, 0))
@@ -577,13 +581,13 @@ namespace Start
         }
 
         /// <summary>
-        /// Gives a field's object (or a view, by its type's name) the plain values Values holds for it.
+        /// Gives a field's object or config asset (or a view, by its type's name) the plain values Values holds for it.
         /// </summary>
-        static void SetValues(Component component, string key)
+        static void SetValues(object target, string key)
         {
             foreach (var (plain, value) in Values.GetValueOrDefault(key, new (string, object)[0]))
-                for (var t = component.GetType(); t != null; t = t.BaseType)
-                    if (t.GetField(plain, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f) { f.SetValue(component, value); break; }
+                for (var t = target.GetType(); t != null; t = t.BaseType)
+                    if (t.GetField(plain, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f) { f.SetValue(target, value); break; }
         }
 
         /// <summary>
