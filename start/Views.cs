@@ -209,7 +209,7 @@ namespace Start
                 "Components.Avatar.AvatarAnimPlayer", "Common.CountdownView", "Common.DelegatePlayingView",
                 "Mahjong.Model.View.DiceView", "Mahjong.ListenCardView", "MahjongGameOver", "Mahjong.Mo1NiaoView",
                 "NCGZ.View.PlayerInfosView", "Mahjong.TileHighlightView", "Components.UI.VersusScreen.VersusInfo",
-                "Mahjong.WoWoNiaoView",
+                "Mahjong.WoWoNiaoView", "Mahjong.TileInputManager",
             },
             ["3DNCMJ/RoomScene"] = new[]
             {
@@ -252,7 +252,7 @@ namespace Start
         /// </summary>
         static readonly HashSet<string> Shown = new HashSet<string>
         {
-            "RoomCoord",
+            "RoomCoord", "Mahjong.TileInputManager",
             "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
             "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView", "Home3D.ThemeCamRotateView", "Home.ContactCustomerServiceView",
             "Components.Avatar.AvatarPickUpEntityView", "Components.Prop.View.BlindBoxView",

@@ -1,7 +1,8 @@
 // The room stand-in's mahjong table (CSMJ, ZZMJ, HZZZMJ, NCMJ; not the real game server): dice, 13 tiles a seat, then
 // each seat in turn draws and discards. A hand of four sets and a pair (or seven pairs) wins: a robot takes its own draw
-// or a discard, the user is asked (win or pass) on his draw or on a discard. Robots discard their loneliest tile. The
-// winner takes 2 from each seat on his own draw, 3 from the discarder on a discard; a wall drawn out is a draw.
+// or a discard, the user is asked (win or pass) on his draw or on a discard. Robots discard their loneliest tile; a turn
+// or an offer the user lets pass is played for him so, as a game server's trustee does. The winner takes 2 from each
+// seat on his own draw, 3 from the discarder on a discard; a wall drawn out is a draw.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -51,15 +52,36 @@ namespace Server.Rooms
         {
             if (offered >= 0 && (id == "<cg_Win_Pai>" || id == "<cg_Null_Pai>") && f[3] == key.ToString())
             {
-                int tile = offered, from = offeredFrom;
-                offered = offeredFrom = -1;
-                await Link.Say("<sg_Select_Action_Cancel>", 0);
-                if (id == "<cg_Win_Pai>") await Win(0, tile, from);
-                else if (from != 0) await Draw((from + 1) % Seats);
-                return;
+                key++;
+                await Answer(id == "<cg_Win_Pai>");
             }
-            if (id == "<cg_Da_Pai>" && turn == 0 && offered < 0 && hands[0].Contains(int.Parse(f[3])))
+            else if (id == "<cg_Da_Pai>" && turn == 0 && offered < 0 && hands[0].Contains(int.Parse(f[3])))
+            {
+                key++;
                 await Discard(0, int.Parse(f[3]));
+            }
+        }
+
+        async Task Answer(bool win)
+        {
+            int tile = offered, from = offeredFrom;
+            offered = offeredFrom = -1;
+            await Link.Say("<sg_Select_Action_Cancel>", 0);
+            if (win) await Win(0, tile, from);
+            else if (from != 0) await Draw((from + 1) % Seats);
+            else _ = Timeout(++key);
+        }
+
+        /// <summary>A turn or an offer the user lets pass: the server takes over his turns (telling the room) and plays them as a robot would.</summary>
+        async Task Timeout(int prompted)
+        {
+            await Task.Delay(Delegated ? RoomServer.RobotMs : RoomServer.TurnMs);
+            if (Over || key != prompted) return;
+            key++;
+            if (!Delegated) await Link.Say("<sg_Svr_Replace>", 0, 1);
+            Delegated = true;
+            if (offered >= 0) await Answer(true);
+            else await Discard(0, Loneliest(hands[0]));
         }
 
         async Task Draw(int seat)
@@ -79,6 +101,8 @@ namespace Server.Rooms
             if (seat == 0)
             {
                 if (Wins(hands[0])) await Offer(tile, 0);
+                else key++;
+                _ = Timeout(key);
                 return;
             }
             await Robot();
@@ -93,7 +117,12 @@ namespace Server.Rooms
             for (int s = (seat + 1) % Seats; s != seat; s = (s + 1) % Seats)
             {
                 if (!Wins(hands[s].Append(tile).ToList())) continue;
-                if (s == 0) { await Offer(tile, seat); return; }
+                if (s == 0)
+                {
+                    await Offer(tile, seat);
+                    _ = Timeout(key);
+                    return;
+                }
                 hands[s].Add(tile);
                 await Win(s, tile, seat);
                 return;

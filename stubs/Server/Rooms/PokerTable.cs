@@ -1,7 +1,8 @@
 // The room stand-in's shedding-poker table (PDK, PDK15, DDZ, NCGZ, WELBENO; not the real game server): plays are groups
 // of one rank (single, pair, triple, bomb); a follower beats with as many cards of a higher rank or passes. The user is
-// prompted with the groups he holds that may be played; robots lead their lowest group and answer with the lowest that
-// beats, else pass. The first seat out of cards wins; every other seat pays the winner one per card left.
+// prompted with the groups he holds that may be played (PDK's prompt also names the trustee's cards, the move the server
+// makes for him if he lets the turn pass, which the room raises for him); robots lead their lowest group and answer with
+// the lowest that beats, else pass. The first seat out of cards wins; every other seat pays the winner one per card left.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -94,9 +95,9 @@ namespace Server.Rooms
             while (!Over && turn != 0)
             {
                 await Robot();
-                var options = Options(turn);
-                if (options.Count == 0) await Pass(turn);
-                else await Play(turn, hands[turn].Where(c => Order(c) == options[0].order).Take(options[0].count).ToList());
+                var move = Move(turn);
+                if (move == null) await Pass(turn);
+                else await Play(turn, move);
             }
             if (Over) return;
             var mine = Options(0);
@@ -110,7 +111,7 @@ namespace Server.Rooms
                 return;
             }
             key++;
-            if (Pdk) await Link.Say("<sg_Da_Pai_Select>", 0, lastSeat < 0, "", prompt);
+            if (Pdk) await Link.Say("<sg_Da_Pai_Select>", 0, lastSeat < 0, Cards(Move(0)), prompt);
             else if (Welbeno) await Link.Say("<sg_Da_Pai_Select>", 0, 0, "k" + key, lastSeat < 0, prompt);
             else await Link.Say("<sg_Da_Pai_Select>", 0, lastSeat < 0, prompt);
             _ = Timeout(key);
@@ -123,10 +124,17 @@ namespace Server.Rooms
             if (Over || turn != 0 || key != prompted) return;
             if (!Delegated) await Link.Say("<sg_Svr_Replace>", 0, 1);
             Delegated = true;
-            var options = Options(0);
-            if (options.Count == 0) await Pass(0);
-            else await Play(0, hands[0].Where(c => Order(c) == options[0].order).Take(options[0].count).ToList());
+            var move = Move(0);
+            if (move == null) await Pass(0);
+            else await Play(0, move);
             await Turns();
+        }
+
+        /// <summary>The move a robot (or the server, for the user) makes: the lowest group the seat may play, or null to pass.</summary>
+        List<int> Move(int seat)
+        {
+            var options = Options(seat);
+            return options.Count == 0 ? null : hands[seat].Where(c => Order(c) == options[0].order).Take(options[0].count).ToList();
         }
 
         /// <summary>The groups a seat may play, lowest first: any it holds when leading, else as many of a higher rank.</summary>

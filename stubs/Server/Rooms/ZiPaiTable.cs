@@ -1,7 +1,8 @@
 // The room stand-in's ZiPai table (PHZ, HGW, BYZP; not the real game server): 20 cards a seat from four of each small
 // and big 1..10, the dealer (the user) one more; then each seat in turn discards a card from the hand and the next seat
-// draws one face up. No claims are offered. When the wall is drawn out the round goes to the seat whose hand holds the
-// most huxi (three alike, or 1-2-3 or 2-7-10 of one size: 3 small, 6 big), which takes 1 + huxi / 3 from each other seat.
+// draws one face up; a discard the user lets pass is made for him as a robot's, as a game server's trustee does. No
+// claims are offered. When the wall is drawn out the round goes to the seat whose hand holds the most huxi (three
+// alike, or 1-2-3 or 2-7-10 of one size: 3 small, 6 big), which takes 1 + huxi / 3 from each other seat.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -38,8 +39,24 @@ namespace Server.Rooms
         public override async Task Receive(string id, List<string> f)
         {
             if (id == "<cg_Da_Pai>" && turn == 0 && f[4] == key.ToString() && hands[0].Contains(int.Parse(f[3])))
+            {
+                key++;
                 await Discard(0, int.Parse(f[3]));
+            }
         }
+
+        /// <summary>A discard the user lets pass: the server takes over his turns (telling the room) and discards as a robot would.</summary>
+        async Task Timeout(int prompted)
+        {
+            await Task.Delay(Delegated ? RoomServer.RobotMs : RoomServer.TurnMs);
+            if (Over || key != prompted) return;
+            key++;
+            if (!Delegated) await Link.Say("<sg_Svr_Replace>", 0, 1);
+            Delegated = true;
+            await Discard(0, Loneliest(hands[0]));
+        }
+
+        static int Loneliest(List<int> hand) => hand.OrderBy(c => hand.Count(x => x == c)).ThenBy(c => hand.Count(x => x % 10 == c % 10)).First();
 
         /// <summary>Asks the seat for a discard: the user by the prompt, a robot discards its loneliest card.</summary>
         async Task Hit(int seat)
@@ -47,10 +64,13 @@ namespace Server.Rooms
             turn = seat;
             key++;
             await Link.Say("<sg_ChooseHit>", key, seat);
-            if (seat == 0) return;
+            if (seat == 0)
+            {
+                _ = Timeout(key);
+                return;
+            }
             await Robot();
-            var hand = hands[seat];
-            await Discard(seat, hand.OrderBy(c => hand.Count(x => x == c)).ThenBy(c => hand.Count(x => x % 10 == c % 10)).First());
+            await Discard(seat, Loneliest(hands[seat]));
         }
 
         async Task Discard(int seat, int card)
