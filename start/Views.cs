@@ -198,6 +198,7 @@ namespace Start
             ["3DPHZ;3DHGW;3DBYZP/RoomScene"] = new[]
             {
                 "PHZ.GameBalanceScene", "PHZ.WinBalance3D.PaiXings3DView", "PHZ.WinBalance3D.WinBalanceView",
+                "PHZ.ZiPaiGameOverView",
             },
             ["3DCSMJ/RoomScene"] = new[]
             {
@@ -220,7 +221,7 @@ namespace Start
                 "Common.GyroResetView", "Mahjong.ListenCardView", "MahjongGameOver", "Mahjong.Mo1NiaoView",
                 "NCGZ.View.PlayerInfosView", "Common.GameModel.View.PortraitsView",
                 "Mahjong.Model.View.TileBubblesView", "Mahjong.TileHighlightView",
-                "Components.UI.VersusScreen.VersusInfo", "Mahjong.WoWoNiaoView",
+                "Components.UI.VersusScreen.VersusInfo", "Mahjong.WoWoNiaoView", "Mahjong.TileInputManager",
             },
             ["3DZZMJ/RoomScene"] = new[]
             {
@@ -231,7 +232,7 @@ namespace Start
                 "Common.DelegatePlayingView", "Mahjong.Model.View.DiceView", "Common.GyroResetView",
                 "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "NCGZ.View.PlayerInfosView",
                 "Common.GameModel.View.PortraitsView", "Mahjong.Model.View.TileSelector",
-                "Components.UI.VersusScreen.VersusInfo",
+                "Components.UI.VersusScreen.VersusInfo", "Mahjong.TileInputManager",
             },
             ["3DHZZZMJ/RoomScene"] = new[]
             {
@@ -242,7 +243,7 @@ namespace Start
                 "Common.DelegatePlayingView", "Mahjong.Model.View.DiceView", "Common.GyroResetView",
                 "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "NCGZ.View.PlayerInfosView",
                 "Common.GameModel.View.PortraitsView", "Mahjong.Model.View.TileSelector",
-                "Components.UI.VersusScreen.VersusInfo",
+                "Components.UI.VersusScreen.VersusInfo", "Mahjong.TileInputManager",
             },
         };
 

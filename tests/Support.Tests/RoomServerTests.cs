@@ -209,6 +209,14 @@ namespace Support.Tests
             AssertSettled(room.data, room.Money());
         }
 
+        [Fact]
+        public void TheLobbysWelbenoIsTheRoomSignWhoseGameTypeFindsTheRoomScene()
+        {
+            var sign = GameSigns.GetGameSign(Nornerio.CoreData.Games.ServerGameType.WELBENO);
+            Assert.Equal("3DSITUAN", sign);
+            Assert.Equal(GameType.WELBENO, GameSigns.Parse(sign));
+        }
+
         class Seen
         {
             public readonly List<object> All = new List<object>();

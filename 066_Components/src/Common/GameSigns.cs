@@ -87,6 +87,11 @@ namespace Common
                 return null;
             }
             gameSign = gameSign.ToUpper();
+            // The room sign 3DSITUAN is WELBENO's.
+            if (gameSign == WELBENO)
+            {
+                return "WELBENO";
+            }
             if (gameSign.StartsWith("3D", System.StringComparison.OrdinalIgnoreCase))
             {
                 gameSign = gameSign.Substring(2);
