@@ -198,7 +198,7 @@ namespace Start
             ["3DPHZ;3DHGW;3DBYZP/RoomScene"] = new[]
             {
                 "PHZ.GameBalanceScene", "PHZ.WinBalance3D.PaiXings3DView", "PHZ.WinBalance3D.WinBalanceView",
-                "PHZ.ZiPaiGameOverView",
+                "PHZ.ZiPaiGameOverView", "Components.PerspectiveBalance.BalanceSecondView",
             },
             ["3DCSMJ/RoomScene"] = new[]
             {
