@@ -384,6 +384,14 @@ namespace Start
         };
 
         /// <summary>
+        /// Arrays of plain rows and the field that numbers each: the balance screen's row for each seat angle.
+        /// </summary>
+        static readonly Dictionary<string, string> Numbered = new Dictionary<string, string>
+        {
+            ["Components.PerspectiveBalance.BalanceSecondView.playerBalanceSecondViewItems"] = "angleIdx",
+        };
+
+        /// <summary>
         /// Fields whose object sits under another field's object: the login form's inputs, buttons and message.
         /// </summary>
         static readonly Dictionary<string, string> Under = new[] { "InputUserName", "InputPassword", "TextResult", "loginButton", "resetPasswordButton" }
@@ -395,6 +403,7 @@ namespace Start
         static readonly Dictionary<string, Type> With = new Dictionary<string, Type>
         {
             ["Components.Card.CardObject"] = typeof(Components.Card.NewPokerMeshHelper), ["Mahjong.Tile"] = typeof(BoxCollider), ["Components.Prop.PropAndRewardObject"] = typeof(MeshRenderer),
+            ["PDK.View.BalanceFirstView.winnerInfo"] = typeof(Components.UIAnimation.UIAnimationInOutPlaylist),
             ["Components.ResetPassword.ResetPasswordInputUserName.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Components.ResetPassword.ResetPasswordInputMail.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
         };
@@ -532,6 +541,19 @@ namespace Start
                         FillFields(holder, asset, depth + 1);
                         SetValues(asset, t.FullName + "." + f.Name);
                         f.SetValue(target, Host.Serialized(asset));
+                    }
+                    else if (element != null && Numbered.TryGetValue(t.FullName + "." + f.Name, out var number) && (value == null || ((System.Collections.IList)value).Count == 0))
+                    {
+                        // Plain rows the code looks up by their number: four, numbered 0-3, each one's references under an object of its own.
+                        var list = type.IsArray ? Array.CreateInstance(element, 4) : (System.Collections.IList)Activator.CreateInstance(type);
+                        for (int i = 0; i < 4; i++)
+                        {
+                            var item = Activator.CreateInstance(element, true);
+                            element.GetField(number).SetValue(item, i);
+                            FillFields(Make(typeof(Transform), f.Name + i, owner.transform, depth), item, depth, level + 1);
+                            if (type.IsArray) list[i] = item; else list.Add(item);
+                        }
+                        f.SetValue(target, list);
                     }
                     else if (element == null && level < 7 && Holds(type, 0))
                     {
