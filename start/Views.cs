@@ -358,6 +358,12 @@ namespace Start
         static readonly HashSet<string> Deeper = new HashSet<string> { "Components.Login.LoginView.browser" };
 
         /// <summary>
+        /// Item prefabs that sit among their copies, because the code hides the template itself and copies it under its own
+        /// parent: the task list's rows.
+        /// </summary>
+        static readonly HashSet<string> InPlace = new HashSet<string> { "Components.ServerEvent.TaskListWindow._TaskrogressViewPrefab" };
+
+        /// <summary>
         /// Fields whose object starts closed, because the code opens it on its model while the view itself stays up.
         /// </summary>
         static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView" };
@@ -366,12 +372,14 @@ namespace Start
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
         /// its own), the store's rows (its columns and the band of rows on screen), tabs (how many a panel shows) and seeds (an
         /// icon for each price type), the prop panel's mode (the store's seed detail, which ignores a model of another mode), the
-        /// task list's window heights (one, for any count of rows).
+        /// task list's window heights (one, for any count of rows) and its rows' title looks (one blank material, for any nesting).
         /// </summary>
         static readonly Dictionary<string, (string field, object value)[]> Values = new Dictionary<string, (string, object)[]>
         {
             ["Components.Prop.View.PropPanel"] = new (string, object)[] { ("supportPropEffectMode", Components.Prop.PropEffectMode.StoreEmbedded) },
             ["Components.ServerEvent.TaskListWindow"] = new (string, object)[] { ("_windowHeights", new float[1]) },
+            ["Components.ServerEvent.TaskListWindow._TaskrogressViewPrefab"] = new (string, object)[]
+                { ("taskNestedLevelConfig", ScriptableObject.CreateInstance<Components.ServerEvent.TaskNestedLevelConfig>().Also(c => c.taskNameBGMaterials.Add(new Material((Shader)null)))) },
             ["Components.Friends.FriendDoorView.entityEnterView"] = new (string, object)[]
                 { ("entityName", Components.Audio.Gramophones.Scripts.EntityEnterView.EntityName.FriendDoor), ("autoRegister", true) },
             ["Components.Prop.View.ShowcaseView.showcaseScrollRectMask"] = new (string, object)[] { ("columnItemCount", 4), ("topDelta", -0.5f), ("bottomDelta", 3f) },
@@ -558,7 +566,7 @@ namespace Start
             // An object another field's object was put under already.
             if (type == typeof(GameObject) && parent.Find(name) is Transform made) return made.gameObject;
             if (Deeper.Contains(field)) parent = new GameObject(name + "Parent", typeof(RectTransform)).transform.Also(p => p.SetParent(owner.transform, false));
-            if (name.IndexOf("pref", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0)
+            if ((name.IndexOf("pref", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0) && !InPlace.Contains(field))
             {
                 var holder = owner.transform.Find("Prefabs") ?? new GameObject("Prefabs", typeof(RectTransform)).transform.Also(p => p.SetParent(owner.transform, false));
                 holder.gameObject.SetActive(false);

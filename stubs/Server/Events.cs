@@ -3,7 +3,8 @@
 // the user known by the bearer token), and go out at once while one is open. The client event collector
 // (app.example/client-event-collector) turns an event one user sends to another into an event of the addressee's,
 // from the sender (`:event/from` a user hyperlink); the queries on app.gamehub.example answer each user's location held
-// here and the day's tasks, computed from the user's sign-in and the rounds reported played today.
+// here and the day's tasks, computed from the user's sign-in and the rounds reported played today, each task the user's
+// task prop in the prop service.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -213,7 +214,7 @@ namespace Server
             long since = new DateTimeOffset(today).ToUnixTimeMilliseconds(), ends = since + 86400000L;
             bool signed = server.Store.SignedIn.TryGetValue(user, out var at) && at >= today;
             string Task(string id, string name, string category, long target, long finished) =>
-                "{\"event/app-name\":\"" + id + "\",\"task/prop-id\":\"" + id + "-" + user.ToLowerInvariant() + "-" + since + "\",\"task/prop-name\":\"" + name
+                "{\"event/app-name\":\"" + id + "\",\"task/prop-id\":\"" + Props.TaskProp(user, "seed-" + id, ends) + "\",\"task/prop-name\":\"" + name
                 + "\"," + (category == null ? "" : "\"task/category\":\"" + category + "\",") + "\"task/target\":" + target + ",\"task/finished\":" + Math.Min(finished, target)
                 + ",\"task/start-at\":" + since + ",\"task/expired-at\":" + ends + "}";
             return "[" + Task("daily-sign", "Sign in today", null, 1, signed ? 1 : 0) + ","

@@ -1,9 +1,10 @@
 // The server stand-in's prop service (not the real one): prop.service.example/newprop/..., where each op is a POST of one
 // EDN pull map named by its :op/name (a batch holds several under :batch/ops) and answered in EDN. It sells the few seeds
 // it holds but mints no prop: buying, preparing a buy, generating and the third-party data are refused. A user's props are
-// those a test gave with Give, and the free seeds' (price 0, the avatar creation's genders) a buy takes, which are no
-// purchase; use, recycle, transfer and accept act on those (a used gender seed is the user's avatar gender), and
-// user-update-property keeps the addresses and game items a user sent.
+// those a test gave with Give, the free seeds' (price 0, the avatar creation's genders) a buy takes, which are no
+// purchase, and the day's task props (of a task seed, not for sale), which are the tasks' own bookkeeping; use, recycle,
+// transfer and accept act on those (a used gender seed is the user's avatar gender), and user-update-property keeps the
+// addresses and game items a user sent.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -30,8 +31,15 @@ namespace Server
             {:seed/id ""seed-avatar-male"" :prop/name ""Male avatar"" :prop/description ""The avatar you play as."" :seed/price 0 :seed/price-type :price.type/wuxing :seed/sale? false :user/avatar-gender :user.avatar-gender/male}
             {:seed/id ""seed-avatar-female"" :prop/name ""Female avatar"" :prop/description ""The avatar you play as."" :seed/price 0 :seed/price-type :price.type/wuxing :seed/sale? false :user/avatar-gender :user.avatar-gender/female}]");
 
+        /// <summary>The task seeds, not for sale: each of the day's tasks (Events) is the user's prop of one, the task's own bookkeeping.</summary>
+        public static readonly IPersistentVector TaskSeeds = (IPersistentVector)Clj.Read(@"[
+            {:seed/id ""seed-daily-sign"" :prop/name ""Sign in today"" :prop/description ""Log in once today."" :seed/sale? false}
+            {:seed/id ""seed-daily-rounds"" :prop/name ""Play three rounds today"" :prop/description ""Play three rounds today."" :seed/sale? false}]");
+
         /// <summary>Every prop the stand-in holds, by id.</summary>
         static readonly ConcurrentDictionary<Guid, IPersistentMap> held = new();
+        /// <summary>Each user's task props, by user, task seed and the time the task ends.</summary>
+        static readonly Dictionary<string, Guid> tasks = new(StringComparer.OrdinalIgnoreCase);
         /// <summary>Each user's data kept by user-update-property.</summary>
         static readonly ConcurrentDictionary<string, IPersistentMap> users = new(StringComparer.OrdinalIgnoreCase);
 
@@ -44,7 +52,7 @@ namespace Server
 
         static Keyword K(string ns, string name) => Clj.Keyword(ns, name);
 
-        /// <summary>Gives the user a prop of the seed: only a test's own call does this, or the take of a free seed.</summary>
+        /// <summary>Gives the user a prop of the seed: only a test's own call does this, the take of a free seed, or a task's own prop.</summary>
         public static Guid Give(string user, string seedId)
         {
             var seed = SeedOf(seedId) ?? throw new ArgumentException("no such seed: " + seedId);
@@ -56,6 +64,18 @@ namespace Server
             return id;
         }
 
+        /// <summary>The user's prop of the task seed for the task that ends at <paramref name="validTo"/>, made when first asked for.</summary>
+        public static Guid TaskProp(string user, string seedId, long validTo)
+        {
+            lock (tasks)
+            {
+                if (tasks.TryGetValue(user + " " + seedId + " " + validTo, out var id)) return id;
+                id = Give(user, seedId);
+                held[id] = held[id].assoc(K("prop", "valid-to"), validTo);
+                return tasks[user + " " + seedId + " " + validTo] = id;
+            }
+        }
+
         /// <summary>The prop as the stand-in holds it, or null.</summary>
         public static IPersistentMap Held(Guid id) => held.TryGetValue(id, out var p) ? p : null;
 
@@ -63,7 +83,7 @@ namespace Server
 
         static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 
-        static IPersistentMap SeedOf(object id) => Each(Seeds).Concat(Each(FreeSeeds)).Cast<IPersistentMap>().FirstOrDefault(s => Clj.Equiv(RT.get(s, K("seed", "id")), id));
+        static IPersistentMap SeedOf(object id) => Each(Seeds).Concat(Each(FreeSeeds)).Concat(Each(TaskSeeds)).Cast<IPersistentMap>().FirstOrDefault(s => Clj.Equiv(RT.get(s, K("seed", "id")), id));
 
         static string OwnerOf(IPersistentMap prop) => RT.get(RT.get(prop, K("prop", "owner")), K("user", "name")) as string;
 
