@@ -216,6 +216,7 @@ namespace Server
                 game.Over = true;
                 server.Log($"game {game.Id} ({game.Type}) over at operation {game.Ops.Count}");
                 playing.TryRemove(new KeyValuePair<string, Game>(game.User, game));
+                Records.Played(game.User, game.Id.ToString(), UserSeat, game.Type, Clj.PrnStr(RT.map(K("game-id"), game.Id, K("usernames"), game.Usernames, K("state"), game.Initial, K("operations"), RT.vector(game.Ops.ToArray()))));
                 Push(game.User, RT.map(Clj.Keyword("event", "type"), K("game-finish"), K("game-id"), game.Id, K("in-games"), PersistentVector.EMPTY));
             }
             return op;

@@ -68,6 +68,7 @@ namespace Server.Rooms
             if (wall.Count == 0)
             {
                 Over = true;
+                Records.Played(Link.User, System.Guid.NewGuid().ToString("N"), 0, Sign, "nil");
                 await Link.Say("<sg_Win_None>", 0);
                 await Link.Say("<sg_Win_Balance>");
                 return;

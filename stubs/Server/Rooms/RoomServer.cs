@@ -197,6 +197,7 @@ namespace Server.Rooms
             protected async Task Settle(long[] money)
             {
                 Over = true;
+                Records.Played(Link.User, Guid.NewGuid().ToString("N"), 0, Sign, "nil", money[0]);
                 await Link.Say("<sg_Win_MoneyChange>", money.Cast<object>().ToArray());
                 await Link.Say("<sg_Win_Balance>");
             }
