@@ -16,7 +16,7 @@ namespace StandIn.Tests
 {
     /// <summary>
     /// What a user reaches from Home beside the store, friends and records: a token asked before any login, the free
-    /// seeds (the app's own round task, the avatar creation's gender) and what their use does.
+    /// seeds (the app's own round task, the avatar creation's gender) and what their use does, the day's task list.
     /// </summary>
     [Collection("App over the stand-in")]
     public class HomeTests
@@ -55,6 +55,22 @@ namespace StandIn.Tests
             var taken = App.database.UseableProps.First(p => p.propSeed?.seedId == seed.seedId);
             var used = Await(App.dataUpdater.UseProp(taken));
             Assert.Equal((PropertyRewardType.wuxing, 10L), (Assert.Single(used.FinalRewards).type, used.NewUserPropInfo.wuxing));
+        }
+
+        [Fact]
+        public void TheTaskListShowsEachOfTheDaysTasksWithItsTaskProp()
+        {
+            LogIn("tasks-tia");
+            App.Topics.Publish(new Components.Topic.LoginSuccessTopic(null, "tasks-tia"));
+            Assert.True(app.Until(() => App.GlobalSceneCtrler.taskListCtrler.TaskCount == 2));
+            Components.ServerEvent.TaskListWindow.Model shown = null;
+            using var _ = App.viewModelPubsub.Subscribe<Components.ServerEvent.TaskListWindow.Model>(m => shown = m);
+            Assert.True(App.GlobalSceneCtrler.taskListCtrler.ShowTaskProgressListWindow());
+            Assert.True(app.Until(() => shown != null));
+            // Each row's prop is the task's own prop in the prop service, fetched by its id.
+            Assert.Equal(new[] { "seed-daily-rounds", "seed-daily-sign" },
+                shown.taskModels.Select(t => Await(t.GetTaskProp.ToTask()).propSeed.seedId).OrderBy(id => id));
+            Assert.False(Await(shown.IsShowMoreTask()));
         }
 
         [Fact]
