@@ -348,9 +348,10 @@ namespace Start
         };
 
         /// <summary>
-        /// Arrays left empty: the match-three score popups (animated art; the code shows none when it has none).
+        /// Fields left empty: the match-three score popups (animated art; the code shows none when it has none), a toggle's
+        /// group (a group of its own would keep it on whatever the code sets).
         /// </summary>
-        static readonly HashSet<string> Empty = new HashSet<string> { "Components.Game.MatchThree.View.LevelMapView.AnimNumberPrefabs" };
+        static readonly HashSet<string> Empty = new HashSet<string> { "Components.Game.MatchThree.View.LevelMapView.AnimNumberPrefabs", "UnityEngine.UI.Toggle.m_Group" };
 
         /// <summary>
         /// Fields whose object sits one level deeper, because the code shows or hides its parent.
@@ -489,7 +490,7 @@ namespace Start
             for (var t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(ScriptableObject) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (f.IsInitOnly || f.IsNotSerialized || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null || Empty.Contains(t.FullName + "." + f.Name)) continue;
                     var type = f.FieldType;
                     var value = f.GetValue(target);
                     var element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
@@ -500,7 +501,7 @@ namespace Start
                     var keys = t.IsGenericType && t.GetGenericTypeDefinition().FullName == "Components.Game.MatchThree.View.Config.PrefabConfig`2" ? Enum.GetNames(t.GetGenericArguments()[0]) : null;
                     if (type.IsArray && !Placeable(element) && labels != null && (value == null || ((Array)value).Length == 0))
                         f.SetValue(target, Array.CreateInstance(element, labels.Length));
-                    else if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Count == 0) && !Empty.Contains(t.FullName + "." + f.Name))
+                    else if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Count == 0))
                     {
                         var items = Enumerable.Range(0, keys?.Length ?? labels?.Length ?? 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, keys?[i] ?? f.Name + i, element, depth)).ToArray();
                         var list = type.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(type);
