@@ -366,7 +366,7 @@ namespace Start
         /// <summary>
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
         /// its own), the store's rows (its columns and the band of rows on screen), tabs (how many a panel shows) and seeds (an
-        /// icon for each price type), the prop panel's mode (the store's seed detail, which ignores a model of another mode).
+        /// icon for each price type), the records' sort buttons (an icon for each state and two colours), the prop panel's mode (the store's seed detail, which ignores a model of another mode).
         /// </summary>
         static readonly Dictionary<string, (string field, object value)[]> Values = new Dictionary<string, (string, object)[]>
         {
@@ -377,6 +377,7 @@ namespace Start
             ["Components.Prop.View.ShowcaseView.mainTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
             ["Components.Prop.View.ShowcaseView.subTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
             ["Components.Prop.View.ShowcaseView.showcaseView"] = new (string, object)[] { ("priceTypeIconConfigs", new Sprite[4]) },
+            ["Home.GameRecordManageView.m_Title"] = new (string, object)[] { ("m_sortIconSprites", new Sprite[3]), ("m_sortStatusColors", new Color[2]) },
         };
 
         /// <summary>
@@ -393,6 +394,7 @@ namespace Start
             ["Components.Card.CardObject"] = typeof(Components.Card.NewPokerMeshHelper), ["Mahjong.Tile"] = typeof(BoxCollider),
             ["Components.ResetPassword.ResetPasswordInputUserName.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Components.ResetPassword.ResetPasswordInputMail.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
+            ["Home.GameRecordManageView.m_ItemPrefab"] = typeof(Home.GameRecordItemView),
         };
 
         /// <summary>
@@ -564,7 +566,7 @@ namespace Start
                 parent = holder;
             }
             var placeholder = Make(type, name, parent, depth + 1);
-            if (With.TryGetValue(field, out var with)) placeholder.gameObject.AddComponent(with);
+            if (With.TryGetValue(field, out var with)) Fill(placeholder.gameObject.AddComponent(with), depth + 1);
             if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
             SetValues(placeholder, field);
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;

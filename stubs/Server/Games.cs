@@ -217,6 +217,10 @@ namespace Server
                 server.Log($"game {game.Id} ({game.Type}) over at operation {game.Ops.Count}");
                 playing.TryRemove(new KeyValuePair<string, Game>(game.User, game));
                 Push(game.User, RT.map(Clj.Keyword("event", "type"), K("game-finish"), K("game-id"), game.Id, K("in-games"), PersistentVector.EMPTY));
+                // The user's record of it: the queue success with the players, then each operation, as the stream sent them.
+                object users = RT.vector(((System.Collections.IEnumerable)game.Usernames).Cast<object>().Select(u => (object)RT.map(K("username"), u, K("balance"), 0L)).ToArray());
+                Records.Played(game.User, game.Id.ToString(), UserSeat, game.Type, Text(RT.vector(game.Ops.Select(o => (object)RT.map(Clj.Keyword("event", "type"), K("game-operation"), K("game-id"), game.Id,
+                    K("timestamp"), RT.get(o, K("timestamp")), K("operation"), o)).Prepend(RT.assoc(RT.assoc(InGame(game), Clj.Keyword("event", "type"), K("queue-succ")), K("users"), users)).ToArray())));
             }
             return op;
         }
