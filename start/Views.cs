@@ -398,6 +398,11 @@ namespace Start
         };
 
         /// <summary>
+        /// A button's click the prefab wires in the inspector (a persistent call): the owner's method it calls.
+        /// </summary>
+        static readonly Dictionary<string, string> Taps = new Dictionary<string, string> { ["Home.GameRecordItemView.m_PlayBtn"] = "OnClickPlay" };
+
+        /// <summary>
         /// The component an abstract field type gets.
         /// </summary>
         static readonly Dictionary<Type, Type> Concrete = new Dictionary<Type, Type>
@@ -568,6 +573,11 @@ namespace Start
             var placeholder = Make(type, name, parent, depth + 1);
             if (With.TryGetValue(field, out var with)) Fill(placeholder.gameObject.AddComponent(with), depth + 1);
             if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
+            if (Taps.TryGetValue(field, out var tap))
+            {
+                var calls = (System.Collections.IList)typeof(UnityEngine.Events.UnityEventBase).GetField("m_PersistentCalls", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(((Button)placeholder).onClick);
+                calls.Add(Activator.CreateInstance(calls.GetType().GetGenericArguments()[0], true).Also(c => { c.GetType().GetField("target").SetValue(c, owner); c.GetType().GetField("methodName").SetValue(c, tap); }));
+            }
             SetValues(placeholder, field);
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;
         }

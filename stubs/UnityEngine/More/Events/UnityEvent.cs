@@ -1,6 +1,6 @@
 // Stands in for UnityEngine.Events (UnityAction delegates, UnityEventBase, UnityEvent and UnityEvent<T...>):
-// runtime listeners are called in the order they were added; persistent (inspector-set) calls are those a
-// serialized scene would give, and none is loaded here.
+// persistent (inspector-set) calls, those a serialized scene or prefab gives, are called first (a method of no
+// argument on their target), then the runtime listeners in the order they were added.
 using System;
 using System.Collections.Generic;
 
@@ -31,7 +31,12 @@ namespace UnityEngine.Events
 
         protected void AddCall(Delegate call) { if (call != null) m_Calls.Add(call); }
         protected void RemoveCall(Delegate call) { m_Calls.Remove(call); }
-        protected Delegate[] Calls() => m_Calls.ToArray();
+        protected Delegate[] Calls()
+        {
+            foreach (var call in m_PersistentCalls.ToArray())
+                if (call.callState != UnityEventCallState.Off && call.target) call.target.GetType().GetMethod(call.methodName, Type.EmptyTypes)?.Invoke(call.target, null);
+            return m_Calls.ToArray();
+        }
 
         public void RemoveAllListeners() => m_Calls.Clear();
         public int GetPersistentEventCount() => m_PersistentCalls.Count;
