@@ -359,9 +359,10 @@ namespace Start
         static readonly HashSet<string> Deeper = new HashSet<string> { "Components.Login.LoginView.browser" };
 
         /// <summary>
-        /// Fields whose object starts closed, because the code opens it on its model while the view itself stays up.
+        /// Fields whose object starts closed, because the code opens it on its model (the replay's debug panel on its switch) while
+        /// the view itself stays up.
         /// </summary>
-        static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView" };
+        static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView", "Components.GameRecord.GameRecordPlayerView.debugView" };
 
         /// <summary>
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
