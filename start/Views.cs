@@ -366,18 +366,21 @@ namespace Start
 
         /// <summary>
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
-        /// its own), the store's rows (its columns and the band of rows on screen), tabs (how many a panel shows) and seeds (an
-        /// icon for each price type), the records' sort buttons (an icon for each state and two colours), the prop panel's mode (the store's seed detail, which ignores a model of another mode).
+        /// its own, on the friend home's camera), the store's rows (its columns and the band of rows on screen), tabs (how many a panel shows) and seeds (an
+        /// icon for each price type), the records' sort buttons (an icon for each state and two colours), the
+        /// ring of friends (which takes the friend list's models only), the prop panel's mode (the store's seed detail, which ignores a model of another mode).
         /// </summary>
         static readonly Dictionary<string, (string field, object value)[]> Values = new Dictionary<string, (string, object)[]>
         {
             ["Components.Prop.View.PropPanel"] = new (string, object)[] { ("supportPropEffectMode", Components.Prop.PropEffectMode.StoreEmbedded) },
             ["Components.Friends.FriendDoorView.entityEnterView"] = new (string, object)[]
-                { ("entityName", Components.Audio.Gramophones.Scripts.EntityEnterView.EntityName.FriendDoor), ("autoRegister", true) },
+                { ("entityName", Components.Audio.Gramophones.Scripts.EntityEnterView.EntityName.FriendDoor), ("autoRegister", true),
+                  ("camType", Components.Cam.CameraPresetType.FriendHome) },
             ["Components.Prop.View.ShowcaseView.showcaseScrollRectMask"] = new (string, object)[] { ("columnItemCount", 4), ("topDelta", -0.5f), ("bottomDelta", 3f) },
             ["Components.Prop.View.ShowcaseView.mainTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
             ["Components.Prop.View.ShowcaseView.subTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
             ["Components.Prop.View.ShowcaseView.showcaseView"] = new (string, object)[] { ("priceTypeIconConfigs", new Sprite[4]) },
+            ["Components.Friends.RingScrollView"] = new (string, object)[] { ("type", Components.Friends.RingScrollView.Type.FriendList) },
             ["Home.GameRecordManageView.m_Title"] = new (string, object)[] { ("m_sortIconSprites", new Sprite[3]), ("m_sortStatusColors", new Color[2]) },
         };
 

@@ -160,6 +160,25 @@ namespace StandIn.Tests
         }
 
         [Fact]
+        public void AGamePlayedIsListedOnTheRecordsScreenFromHome()
+        {
+            // Logged in on Home's login form, as a user reaches the entrance bar's records button.
+            Components.Login.LoginView.Model form = null;
+            using var views = App.viewModelPubsub.Subscribe<Components.Login.LoginView.Model>(m => form = m);
+            HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as HomeSceneController;
+            Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
+            app.Server.Store.Register("rec-ray", Server.Accounts.Md5("abc123"));
+            Server.Records.Played("rec-ray", Guid.NewGuid().ToString(), 0, "gd", "[]");
+            Home().loginCtrler.ShowLogin("rec-ray");
+            Assert.True(app.Until(() => form?.onLogin != null));
+            form.onLogin("rec-ray", "abc123", "");
+            Assert.True(app.Until(() => App.database.CurrentUsername == "rec-ray", 1800));
+            App.GlobalSceneCtrler.GameRecordCtrler.ShowGameRecordManageView();
+            Assert.True(app.Until(() => UnityEngine.Object.FindObjectsOfType<GameRecordItemView>().Any()), "no record is listed");
+            App.GlobalSceneCtrler.GameRecordCtrler.HideGameRecordManageView();
+        }
+
+        [Fact]
         public void TheClojurePropAndRecordSourcesReachTheServersTheAppNames()
         {
             var user = LogIn("clj-gus");
