@@ -349,9 +349,10 @@ namespace Start
         };
 
         /// <summary>
-        /// Arrays left empty: the match-three score popups (animated art; the code shows none when it has none).
+        /// Fields left empty: the match-three score popups (animated art; the code shows none when it has none), a toggle's
+        /// group (a group of its own would keep it on whatever the code sets).
         /// </summary>
-        static readonly HashSet<string> Empty = new HashSet<string> { "Components.Game.MatchThree.View.LevelMapView.AnimNumberPrefabs" };
+        static readonly HashSet<string> Empty = new HashSet<string> { "Components.Game.MatchThree.View.LevelMapView.AnimNumberPrefabs", "UnityEngine.UI.Toggle.m_Group" };
 
         /// <summary>
         /// Fields whose object sits one level deeper, because the code shows or hides its parent.
@@ -365,31 +366,38 @@ namespace Start
         static readonly HashSet<string> InPlace = new HashSet<string> { "Components.ServerEvent.TaskListWindow._TaskrogressViewPrefab" };
 
         /// <summary>
-        /// Fields whose object starts closed, because the code opens it on its model while the view itself stays up.
+        /// Fields whose object starts closed, because the code opens it on its model (the replay's debug panel on its switch) while
+        /// the view itself stays up.
         /// </summary>
-        static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView" };
+        static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView", "Components.GameRecord.GameRecordPlayerView.debugView" };
 
         /// <summary>
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
-        /// its own), the store's rows (its columns and the band of rows on screen), tabs (how many a panel shows) and seeds (an
-        /// icon for each price type), the prop panel's mode (the store's seed detail, which ignores a model of another mode), the
-        /// task list's window heights (one, for any count of rows) and its rows' title looks (one blank material, for any nesting),
-        /// the card faces' grids (one blank cell for every point and suit).
+        /// its own, on the friend home's camera), the store's rows (its columns and the band of rows on screen), tabs (how many a
+        /// panel shows) and seeds (an icon for each price type), the records' sort buttons (an icon for each state and two colours),
+        /// the ring of friends (which takes the friend list's models only), the prop panel's mode (the store's seed detail, which
+        /// ignores a model of another mode), the task list's window heights (one, for any count of rows) and its rows' title looks
+        /// (one blank material, for any nesting), the card faces' grids (one blank cell for every point and suit), the game
+        /// logos' atlas.
         /// </summary>
         static readonly Dictionary<string, (string field, object value)[]> Values = new Dictionary<string, (string, object)[]>
         {
             ["Components.Prop.View.PropPanel"] = new (string, object)[] { ("supportPropEffectMode", Components.Prop.PropEffectMode.StoreEmbedded) },
             ["Components.ServerEvent.TaskListWindow"] = new (string, object)[] { ("_windowHeights", new float[1]) },
+            ["Components.GameEntrance.GameEntranceListView"] = new (string, object)[] { ("atlasGameLogo", new UnityEngine.U2D.SpriteAtlas()) },
             ["Components.Card.NewPokerMeshHelper.pointTex"] = new (string, object)[] { ("rowCount", 1), ("colCount", 1), ("indexMap", new int[(int)ChinesePokerAI.TUCardNo.ucSize]) },
             ["Components.Card.NewPokerMeshHelper.suitTex"] = new (string, object)[] { ("rowCount", 1), ("colCount", 1), ("indexMap", new int[(int)ChinesePokerAI.TCardColor.ccSize]) },
             ["Components.ServerEvent.TaskListWindow._TaskrogressViewPrefab"] = new (string, object)[]
                 { ("taskNestedLevelConfig", ScriptableObject.CreateInstance<Components.ServerEvent.TaskNestedLevelConfig>().Also(c => c.taskNameBGMaterials.Add(new Material((Shader)null)))) },
             ["Components.Friends.FriendDoorView.entityEnterView"] = new (string, object)[]
-                { ("entityName", Components.Audio.Gramophones.Scripts.EntityEnterView.EntityName.FriendDoor), ("autoRegister", true) },
+                { ("entityName", Components.Audio.Gramophones.Scripts.EntityEnterView.EntityName.FriendDoor), ("autoRegister", true),
+                  ("camType", Components.Cam.CameraPresetType.FriendHome) },
             ["Components.Prop.View.ShowcaseView.showcaseScrollRectMask"] = new (string, object)[] { ("columnItemCount", 4), ("topDelta", -0.5f), ("bottomDelta", 3f) },
             ["Components.Prop.View.ShowcaseView.mainTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
             ["Components.Prop.View.ShowcaseView.subTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
             ["Components.Prop.View.ShowcaseView.showcaseView"] = new (string, object)[] { ("priceTypeIconConfigs", new Sprite[4]) },
+            ["Components.Friends.RingScrollView"] = new (string, object)[] { ("type", Components.Friends.RingScrollView.Type.FriendList) },
+            ["Home.GameRecordManageView.m_Title"] = new (string, object)[] { ("m_sortIconSprites", new Sprite[3]), ("m_sortStatusColors", new Color[2]) },
         };
 
         /// <summary>
@@ -415,7 +423,13 @@ namespace Start
             ["PDK.View.BalanceFirstView.winnerInfo"] = typeof(Components.UIAnimation.UIAnimationInOutPlaylist),
             ["Components.ResetPassword.ResetPasswordInputUserName.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Components.ResetPassword.ResetPasswordInputMail.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
+            ["Home.GameRecordManageView.m_ItemPrefab"] = typeof(Home.GameRecordItemView),
         };
+
+        /// <summary>
+        /// A button's click the prefab wires in the inspector (a persistent call): the owner's method it calls.
+        /// </summary>
+        static readonly Dictionary<string, string> Taps = new Dictionary<string, string> { ["Home.GameRecordItemView.m_PlayBtn"] = "OnClickPlay" };
 
         /// <summary>
         /// The component an abstract field type gets.
@@ -513,7 +527,7 @@ namespace Start
             for (var t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(ScriptableObject) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (f.IsInitOnly || f.IsNotSerialized || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null || Empty.Contains(t.FullName + "." + f.Name)) continue;
                     var type = f.FieldType;
                     var value = f.GetValue(target);
                     var element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
@@ -524,7 +538,7 @@ namespace Start
                     var keys = t.IsGenericType && t.GetGenericTypeDefinition().FullName == "Components.Game.MatchThree.View.Config.PrefabConfig`2" ? Enum.GetNames(t.GetGenericArguments()[0]) : null;
                     if (type.IsArray && !Placeable(element) && labels != null && (value == null || ((Array)value).Length == 0))
                         f.SetValue(target, Array.CreateInstance(element, labels.Length));
-                    else if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Count == 0) && !Empty.Contains(t.FullName + "." + f.Name))
+                    else if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Count == 0))
                     {
                         var items = Enumerable.Range(0, keys?.Length ?? labels?.Length ?? 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, keys?[i] ?? f.Name + i, element, depth)).ToArray();
                         var list = type.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(type);
@@ -534,9 +548,7 @@ namespace Start
                     }
                     else if (Placeable(type) && !(value is Object o && o))
                         f.SetValue(target, Placeholder(owner, t.FullName + "." + f.Name, f.Name, type, depth));
-                    // A sprite atlas is a plain asset; a prop object's provider, an Object field, is read as its addressable config.
-                    else if (type == typeof(UnityEngine.U2D.SpriteAtlas) && value == null)
-                        f.SetValue(target, new UnityEngine.U2D.SpriteAtlas());
+                    // A prop object's provider, an Object field, is read as its addressable config.
                     else if (f.Name == "addressableObjectProvider" && value == null)
                         f.SetValue(target, Host.Serialized(ScriptableObject.CreateInstance<Components.Prop.View.AddressablePropAndRewardObjectConfig>()));
                     else if (type == typeof(Material) && value == null)
@@ -606,8 +618,13 @@ namespace Start
                 parent = holder;
             }
             var placeholder = Make(type, name, parent, depth + 1);
-            if (With.TryGetValue(field, out var with)) placeholder.gameObject.AddComponent(with);
+            if (With.TryGetValue(field, out var with)) Fill(placeholder.gameObject.AddComponent(with), depth + 1);
             if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
+            if (Taps.TryGetValue(field, out var tap))
+            {
+                var calls = (System.Collections.IList)typeof(UnityEngine.Events.UnityEventBase).GetField("m_PersistentCalls", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(((Button)placeholder).onClick);
+                calls.Add(Activator.CreateInstance(calls.GetType().GetGenericArguments()[0], true).Also(c => { c.GetType().GetField("target").SetValue(c, owner); c.GetType().GetField("methodName").SetValue(c, tap); }));
+            }
             SetValues(placeholder, field);
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;
         }

@@ -33,12 +33,15 @@ namespace StandIn.Tests
             var name = "bt" + Guid.NewGuid().ToString("N").Substring(0, 8);
             app.Server.Store.Register(name, global::Server.Accounts.Md5("abc123"));
             LoginView.Model form = null;
+            var done = false;
             using (App.viewModelPubsub.Subscribe<LoginView.Model>(m => form = m))
+            using (App.Topics.Subscribe<Components.Topic.LoginSuccessTopic>(t => done |= t.NewUsername == name))
             {
                 Home().loginCtrler.ShowLogin(name);
                 Assert.True(app.Until(() => form?.onLogin != null));
                 form.onLogin(name, "abc123", "");
-                Assert.True(app.Until(() => Db(Clj.Keyword("sync-conn"), Clj.Keyword("op-id", "register-game-events")) != null, 1800));
+                // The login ends once the user's data and the lobby's are in; the game events are registered for him.
+                Assert.True(app.Until(() => done && Db(Clj.Keyword("sync-conn"), Clj.Keyword("op-id", "register-game-events")) != null, 1800));
             }
 
             HyperlinkContext.OpenHyperlinks(Clj.Read("{:hyperlink/type :hyperlink.type/game-queue :field/ids [{:field/id \"2\" :field/priority 0}]}"));

@@ -60,8 +60,9 @@ namespace StandIn.Tests
         [Fact]
         public void TheTaskListShowsEachOfTheDaysTasksWithItsTaskProp()
         {
+            var before = App.database.CurrentUsername;
             LogIn("tasks-tia");
-            App.Topics.Publish(new Components.Topic.LoginSuccessTopic(null, "tasks-tia"));
+            App.Topics.Publish(new Components.Topic.LoginSuccessTopic(before, "tasks-tia"));
             Assert.True(app.Until(() => App.GlobalSceneCtrler.taskListCtrler.TaskCount == 2));
             Components.ServerEvent.TaskListWindow.Model shown = null;
             using var _ = App.viewModelPubsub.Subscribe<Components.ServerEvent.TaskListWindow.Model>(m => shown = m);
@@ -71,6 +72,7 @@ namespace StandIn.Tests
             Assert.Equal(new[] { "seed-daily-rounds", "seed-daily-sign" },
                 shown.taskModels.Select(t => Await(t.GetTaskProp.ToTask()).propSeed.seedId).OrderBy(id => id));
             Assert.False(Await(shown.IsShowMoreTask()));
+            shown.OnClose();
         }
 
         [Fact]
