@@ -169,10 +169,13 @@ namespace StandIn.Tests
             Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
             app.Server.Store.Register("rec-ray", Server.Accounts.Md5("abc123"));
             Server.Records.Played("rec-ray", Guid.NewGuid().ToString(), 0, "gd", "[]");
+            var done = false;
+            using var logins = App.Topics.Subscribe<Components.Topic.LoginSuccessTopic>(t => done |= t.NewUsername == "rec-ray");
             Home().loginCtrler.ShowLogin("rec-ray");
             Assert.True(app.Until(() => form?.onLogin != null));
             form.onLogin("rec-ray", "abc123", "");
-            Assert.True(app.Until(() => App.database.CurrentUsername == "rec-ray", 1800));
+            // The login ends once the user's data and the lobby's are in.
+            Assert.True(app.Until(() => done && App.database.CurrentUsername == "rec-ray", 1800));
             App.GlobalSceneCtrler.GameRecordCtrler.ShowGameRecordManageView();
             Assert.True(app.Until(() => UnityEngine.Object.FindObjectsOfType<GameRecordItemView>().Any()), "no record is listed");
             App.GlobalSceneCtrler.GameRecordCtrler.HideGameRecordManageView();
