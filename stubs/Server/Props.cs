@@ -67,12 +67,13 @@ namespace Server
         /// <summary>The user's prop of the task seed for the task that ends at <paramref name="validTo"/>, made when first asked for.</summary>
         public static Guid TaskProp(string user, string seedId, long validTo)
         {
+            var key = user + " " + seedId + " " + validTo;
             lock (tasks)
             {
-                if (tasks.TryGetValue(user + " " + seedId + " " + validTo, out var id)) return id;
+                if (tasks.TryGetValue(key, out var id)) return id;
                 id = Give(user, seedId);
                 held[id] = held[id].assoc(K("prop", "valid-to"), validTo);
-                return tasks[user + " " + seedId + " " + validTo] = id;
+                return tasks[key] = id;
             }
         }
 

@@ -51,15 +51,11 @@ namespace AppIntegrated
         /// </summary>
         private static void SyncGameServerList()
         {
-            HyperlinkContext.OpenHyperlinks(Clj.Map(
-                Clj.Keyword("hyperlink", "type"),
-                Clj.Keyword("hyperlink.type", "data-sync"),
-                Clj.Keyword("data-sync"),
-                Clj.Vector(Clj.Map(
-                    Clj.Keyword("op-id"),
-                    Clj.Keyword("op-id", "game-server-list"),
-                    Clj.Keyword("url"),
-                    "https://" + Components.NetworkDiagnosis.Services.GameList.Host))));
+            DataSync(Clj.Map(
+                Clj.Keyword("op-id"),
+                Clj.Keyword("op-id", "game-server-list"),
+                Clj.Keyword("url"),
+                "https://" + Components.NetworkDiagnosis.Services.GameList.Host));
         }
 
         private void OnSceneUnload(SceneViewUnloadTopic topic)
@@ -80,13 +76,19 @@ namespace AppIntegrated
 
         private static void SyncInGame()
         {
+            DataSync(Clj.Map(
+                    Clj.Keyword("op-id"), 
+                    Clj.Keyword("op-id", "in-games")));
+        }
+
+        /// <summary>Opens the data-sync hyperlink for the one op.</summary>
+        private static void DataSync(object op)
+        {
             HyperlinkContext.OpenHyperlinks(Clj.Map(
                 Clj.Keyword("hyperlink", "type"),
                 Clj.Keyword("hyperlink.type", "data-sync"),
                 Clj.Keyword("data-sync"),
-                Clj.Vector(Clj.Map(
-                    Clj.Keyword("op-id"), 
-                    Clj.Keyword("op-id", "in-games")))));
+                Clj.Vector(op)));
         }
 
         /// <summary>
