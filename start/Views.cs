@@ -66,6 +66,7 @@ namespace Start
                 "Components.Friends.FriendDoorView", "Components.Friends.FriendNewMessageListView",
                 "Components.Friends.FriendNewMessageMarkView", "Components.Friends.FriendNewMessageView",
                 "Components.Audio.Gramophones.Scripts.FriendReturnView", "Components.Friends.FriendRoomView",
+                "Components.Friends.FriendTitleView",
                 "Components.GameRecord.GameRecordPlayerView", "Components.Prop.View.HaloListView",
                 "Components.InteractiveProp.Scripts.InteractiveAcceptAnimView",
                 "Components.InteractiveProp.Scripts.InteractiveSelect3DView",
@@ -260,7 +261,7 @@ namespace Start
             "Components.Avatar.AvatarPickUpEntityView", "Components.Prop.View.BlindBoxView",
             "Components.Prop.View.BoxRewardView", "Components.Prop.View.ChooseBoxView",
             "Components.Store.View.CoinToMoneyView", "Components.ServerEvent.View.DirectEventView3D",
-            "Components.Audio.Gramophones.Scripts.FriendReturnView",
+            "Components.Audio.Gramophones.Scripts.FriendReturnView", "Components.Friends.FriendTitleView",
             "Components.Prop.View.HaloListView", "Components.InteractiveProp.Scripts.InteractiveAcceptAnimView",
             "Components.InteractiveProp.Scripts.InteractiveSelect3DView",
             "Components.InteractiveProp.Scripts.InteractiveSendView", "Components.RankBoard.Match3DBoardReturnView",
@@ -375,7 +376,8 @@ namespace Start
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
         /// its own, on the friend home's camera), the store's rows (its columns and the band of rows on screen), tabs (how many a
         /// panel shows) and seeds (an icon for each price type), the records' sort buttons (an icon for each state and two colours),
-        /// the ring of friends (which takes the friend list's models only), the prop panel's mode (the store's seed detail, which
+        /// the ring of friends (which takes the friend list's models only), the friend's home (on the friend home's cameras, which
+        /// keep the ring open), the prop panel's mode (the store's seed detail, which
         /// ignores a model of another mode), the task list's window heights (one, for any count of rows) and its rows' title looks
         /// (one blank material, for any nesting), the card faces' grids (one blank cell for every point and suit), the game
         /// logos' atlas.
@@ -397,6 +399,8 @@ namespace Start
             ["Components.Prop.View.ShowcaseView.subTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
             ["Components.Prop.View.ShowcaseView.showcaseView"] = new (string, object)[] { ("priceTypeIconConfigs", new Sprite[4]) },
             ["Components.Friends.RingScrollView"] = new (string, object)[] { ("type", Components.Friends.RingScrollView.Type.FriendList) },
+            ["Components.Friends.FriendRoomView"] = new (string, object)[]
+                { ("camType", Components.Cam.CameraPresetType.FriendHome), ("camCloseType", Components.Cam.CameraPresetType.FriendHomeClose) },
             ["Home.GameRecordManageView.m_Title"] = new (string, object)[] { ("m_sortIconSprites", new Sprite[3]), ("m_sortStatusColors", new Color[2]) },
         };
 
@@ -432,12 +436,13 @@ namespace Start
         static readonly Dictionary<string, string> Taps = new Dictionary<string, string> { ["Home.GameRecordItemView.m_PlayBtn"] = "OnClickPlay" };
 
         /// <summary>
-        /// The component an abstract field type gets.
+        /// The component an abstract field type gets, and the ring's item (the friend list's, its one kind).
         /// </summary>
         static readonly Dictionary<Type, Type> Concrete = new Dictionary<Type, Type>
         {
             [typeof(Graphic)] = typeof(Image), [typeof(MaskableGraphic)] = typeof(Image), [typeof(Selectable)] = typeof(Button),
             [typeof(TMPro.TMP_Text)] = typeof(TMPro.TextMeshProUGUI), [typeof(Behaviour)] = typeof(Image),
+            [typeof(Components.Friends.RingScrollItemView)] = typeof(Components.Friends.FriendsListItemView),
         };
 
         /// <summary>

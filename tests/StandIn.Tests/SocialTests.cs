@@ -125,5 +125,33 @@ namespace StandIn.Tests
             Assert.Equal(new[] { ("daily-rounds", 1L, 3L), ("daily-sign", 1L, 1L) },
                 App.database.TaskProgresses.Values.Select(t => (t.eventAppName, t.taskFinished, t.taskTarget)).OrderBy(t => t.Item1));
         }
+
+        [Fact]
+        public void TheFriendDoorOpensTheRingOfTheUsersFriendsWhichStaysOpenOnTheFriendsHome()
+        {
+            app.Server.Store.Register("ring-b", TLoginInfo.CalPasswordMD5("pw"));
+            app.Server.Store.Register("ring-a", TLoginInfo.CalPasswordMD5("pw")).Friends.Add("ring-b");
+            // Logged in on Home's login form, as a user reaches the friend door.
+            Components.Login.LoginView.Model form = null;
+            using var views = App.viewModelPubsub.Subscribe<Components.Login.LoginView.Model>(m => form = m);
+            Components.HomeScene.HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as Components.HomeScene.HomeSceneController;
+            Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
+            var done = false;
+            using var logins = App.Topics.Subscribe<LoginSuccessTopic>(t => done |= t.NewUsername == "ring-a");
+            Home().loginCtrler.ShowLogin("ring-a");
+            Assert.True(app.Until(() => form?.onLogin != null));
+            form.onLogin("ring-a", "pw", "");
+            Assert.True(app.Until(() => done, 1800));
+            var door = UnityEngine.Object.FindObjectsOfType<Components.Friends.FriendDoorView>(true).Single();
+            door.GetComponentInChildren<Components.Audio.Gramophones.Scripts.EntityEnterView>(true).GetComponentInChildren<UnityEngine.UI.Button>(true).onClick.Invoke();
+            var ring = UnityEngine.Object.FindObjectsOfType<Components.Friends.RingScrollView>(true).Single();
+            Assert.True(app.Until(() => ring.gameObject.activeSelf));
+            // The door's own cameras are let go after the ring opens; the friend's home keeps the camera on it.
+            app.Frames(120);
+            Assert.True(ring.gameObject.activeSelf);
+            Assert.Equal("ring-b的家", UnityEngine.Object.FindObjectOfType<Components.Friends.FriendTitleView>().GetComponentInChildren<Components.UI.FlagView>().txtInfo.text);
+            UnityEngine.Object.FindObjectOfType<Components.Audio.Gramophones.Scripts.FriendReturnView>().GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.True(app.Until(() => !ring.gameObject.activeSelf));
+        }
     }
 }
