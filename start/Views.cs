@@ -256,7 +256,7 @@ namespace Start
         static readonly HashSet<string> Shown = new HashSet<string>
         {
             "RoomCoord", "Mahjong.TileInputManager",
-            "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
+            "Home2.TopBar", "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
             "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView", "Home3D.ThemeCamRotateView", "Home.ContactCustomerServiceView",
             "Components.Avatar.AvatarPickUpEntityView", "Components.Prop.View.BlindBoxView",
             "Components.Prop.View.BoxRewardView", "Components.Prop.View.ChooseBoxView",
@@ -419,7 +419,8 @@ namespace Start
             .ToDictionary(f => "Components.Login.LoginView." + f, f => "loginFormGO");
 
         /// <summary>
-        /// A component a field's object (or a type's object) also holds, because the code gets it from there.
+        /// A component a field's object (or a type's object) also holds, because the code gets it from there (the in-app
+        /// browser's page, and its return button, which carries the return text).
         /// </summary>
         static readonly Dictionary<string, Type> With = new Dictionary<string, Type>
         {
@@ -428,12 +429,18 @@ namespace Start
             ["Components.ResetPassword.ResetPasswordInputUserName.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Components.ResetPassword.ResetPasswordInputMail.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Home.GameRecordManageView.m_ItemPrefab"] = typeof(Home.GameRecordItemView),
+            ["Components.Browser.InnerBrowser.browserGo"] = typeof(ZenFulcrum.EmbeddedBrowser.Browser), ["Components.Browser.InnerBrowser.txtReturn"] = typeof(Button),
         };
 
         /// <summary>
-        /// A button's click the prefab wires in the inspector (a persistent call): the owner's method it calls.
+        /// A button's click the prefab wires in the inspector (a persistent call): the owner's method it calls (the records'
+        /// play, the top bar's customer service, the in-app browser's return).
         /// </summary>
-        static readonly Dictionary<string, string> Taps = new Dictionary<string, string> { ["Home.GameRecordItemView.m_PlayBtn"] = "OnClickPlay" };
+        static readonly Dictionary<string, string> Taps = new Dictionary<string, string>
+        {
+            ["Home.GameRecordItemView.m_PlayBtn"] = "OnClickPlay", ["Home2.TopBar.customerService"] = "OnCustomerServiceEntryClick",
+            ["Components.Browser.InnerBrowser.txtReturn"] = "OnClickReturn",
+        };
 
         /// <summary>
         /// The component an abstract field type gets, and the ring's item (the friend list's, its one kind).
@@ -627,7 +634,7 @@ namespace Start
             if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
             if (Taps.TryGetValue(field, out var tap))
             {
-                var calls = (System.Collections.IList)typeof(UnityEngine.Events.UnityEventBase).GetField("m_PersistentCalls", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(((Button)placeholder).onClick);
+                var calls = (System.Collections.IList)typeof(UnityEngine.Events.UnityEventBase).GetField("m_PersistentCalls", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(placeholder.GetComponent<Button>().onClick);
                 calls.Add(Activator.CreateInstance(calls.GetType().GetGenericArguments()[0], true).Also(c => { c.GetType().GetField("target").SetValue(c, owner); c.GetType().GetField("methodName").SetValue(c, tap); }));
             }
             SetValues(placeholder, field);

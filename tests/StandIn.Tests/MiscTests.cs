@@ -125,11 +125,15 @@ namespace StandIn.Tests
         }
 
         [Fact]
-        public void CustomerServiceGetsTheChatPageForTheUser()
+        public void CustomerServiceOnTheTopBarOpensTheChatPageForTheUserInTheInAppBrowser()
         {
             var user = LogIn("misc-qa");
-            var url = Await(QAWebComm.GetChatUrl(Uri.EscapeDataString("https://home.example/")).ToTask());
-            Assert.Equal("https://support.example/customer/live800/chat?user=" + user + "&enter-url=https%3A%2F%2Fhome.example%2F", url);
+            UnityEngine.Object.FindObjectOfType<Home2.TopBar>().GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.True(app.Until(() => UnityEngine.Object.FindObjectOfType<Components.Browser.InnerBrowser>() != null));
+            var browser = UnityEngine.Object.FindObjectOfType<Components.Browser.InnerBrowser>();
+            Assert.Equal("https://support.example/customer/live800/chat?user=" + user + "&enter-url=" + Uri.EscapeDataString("http://pay.chat-support.example/?platform=mobile"), browser.Browser.Url);
+            browser.GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.True(app.Until(() => browser == null));
         }
 
         [Fact]
