@@ -185,7 +185,8 @@ namespace Server
             }
         }
 
-        /// <summary>The real-name check (`:op/name :real-name-info`) and verification (`:real-name-auth`): every account here counts as verified, and none must verify.</summary>
+        /// <summary>The real-name check (`:op/name :real-name-info`) and verification (`:real-name-auth`): an account that holds a real name and an ID
+        /// number (the register form's, or the verification's) is verified; one without (a phone sign-in's) is unverified and must verify.</summary>
         static Task RealName(Call call)
         {
             var account = call.Server.Store.Find(call.User);
@@ -195,9 +196,10 @@ namespace Server
             if (op == "real-name-auth")
                 (account.RealName, account.IdNumber) = (RT.get(body, Clj.Keyword("real-name")) as string, RT.get(body, Clj.Keyword("id-num")) as string);
             else if (op != "real-name-info") return Error(call, 404, "not-found", "no such op");
+            bool verified = !string.IsNullOrEmpty(account.RealName) && !string.IsNullOrEmpty(account.IdNumber);
             return call.Json(200, JsonSerializer.Serialize(new Dictionary<string, object>
             {
-                [op] = new Dictionary<string, object> { ["auth-status"] = "verified", ["must-verify?"] = false, ["real-name"] = account.RealName, ["id-num"] = account.IdNumber },
+                [op] = new Dictionary<string, object> { ["auth-status"] = verified ? "verified" : "unverified", ["must-verify?"] = !verified, ["real-name"] = account.RealName, ["id-num"] = account.IdNumber },
             }));
         }
 
