@@ -52,6 +52,11 @@ namespace Server
 
         public static void Register(StandIn server)
         {
+            // The mini-game and match three as entrances among EDH's fields in the lobby: an entrance's tap opens its on-click link.
+            server.Store.Fields.Enqueue("{:field/id \"98\" :field/game-type :entrance :entrance/in-game :edh :field/entrance-name \"H5\""
+                + " :field/on-click [{:hyperlink/type :hyperlink.type/h5-mini-game :url \"https://miniapp.example" + H5Root + "index.html\"}]}");
+            server.Store.Fields.Enqueue("{:field/id \"99\" :field/game-type :entrance :entrance/in-game :edh :field/entrance-name \"XiaoXiaoLe\""
+                + " :field/on-click [{:hyperlink/type :hyperlink.type/game :game/type :xiao-xiao-le}]}");
             server.Map("share.game.example", "GET", "/client-config/share-urls.json", call =>
                 call.Json(200, "{" + string.Join(",", ShareUrls.Select(kv => $"\"{kv.Key}\":\"{kv.Value}\"")) + "}"));
             server.Map("share.game.example", "GET", "/s/*", SharePage);
