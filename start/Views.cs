@@ -89,7 +89,8 @@ namespace Start
                 "Components.Share.ShareScreenShotView", "Components.Share.ShareWithQRCodeView",
                 "Components.AddressBookManager.ShippingAddressBookView", "Components.Prop.View.ShortcutPropListView",
                 "Components.GamePropsStore.Scripts.View.StoreHighlightView", "Components.Prop.View.PropPanel",
-                "Components.Prop.View.PropRewardEffectView", "Components.ServerEvent.NewPropEventView",
+                "Components.Prop.View.PropPanel Package", "Components.Prop.View.PropRewardEffectView",
+                "Components.ServerEvent.NewPropEventView",
                 "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskEffectShowView",
                 "Components.ServerEvent.TaskListEntranceView", "Components.ServerEvent.TaskListWindow",
                 "Components.ServerEvent.TaskProgressEventView", "Components.TimeLimit.Script.TaskTipView",
@@ -375,14 +376,17 @@ namespace Start
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
         /// its own, on the friend home's camera), the store's rows (its columns and the band of rows on screen), tabs (how many a
         /// panel shows) and seeds (an icon for each price type), the records' sort buttons (an icon for each state and two colours),
-        /// the ring of friends (which takes the friend list's models only), the prop panel's mode (the store's seed detail, which
-        /// ignores a model of another mode), the task list's window heights (one, for any count of rows) and its rows' title looks
-        /// (one blank material, for any nesting), the card faces' grids (one blank cell for every point and suit), the game
-        /// logos' atlas.
+        /// the ring of friends (which takes the friend list's models only), the prop panels' modes (the store's seed detail, which
+        /// ignores a model of another mode, and the bag's), the bag's list and its use effect (the bag's mode), the task list's
+        /// window heights (one, for any count of rows) and its rows' title looks (one blank material, for any nesting), the card
+        /// faces' grids (one blank cell for every point and suit), the game logos' atlas.
         /// </summary>
         static readonly Dictionary<string, (string field, object value)[]> Values = new Dictionary<string, (string, object)[]>
         {
             ["Components.Prop.View.PropPanel"] = new (string, object)[] { ("supportPropEffectMode", Components.Prop.PropEffectMode.StoreEmbedded) },
+            ["Components.Prop.View.PropPanel Package"] = new (string, object)[] { ("supportPropEffectMode", Components.Prop.PropEffectMode.Package) },
+            ["Components.Prop.View.ShortcutPropListView"] = new (string, object)[] { ("supportMode", Components.Prop.PropEffectMode.Package) },
+            ["Components.Prop.View.PropRewardEffectView"] = new (string, object)[] { ("showEffectMode", Components.Prop.PropEffectMode.Package) },
             ["Components.ServerEvent.TaskListWindow"] = new (string, object)[] { ("_windowHeights", new float[1]) },
             ["Components.GameEntrance.GameEntranceListView"] = new (string, object)[] { ("atlasGameLogo", new UnityEngine.U2D.SpriteAtlas()) },
             ["Components.Card.NewPokerMeshHelper.pointTex"] = new (string, object)[] { ("rowCount", 1), ("colCount", 1), ("indexMap", new int[(int)ChinesePokerAI.TUCardNo.ucSize]) },
@@ -427,6 +431,15 @@ namespace Start
         };
 
         /// <summary>
+        /// Views a field's object holds as children of its own, because the code finds them there: a grid cell's prop item and
+        /// store entry (the bag's list turns each on for its own kind of cell).
+        /// </summary>
+        static readonly Dictionary<string, Type[]> Holding = new Dictionary<string, Type[]>
+        {
+            ["Components.UI.ScrollGrid.cellPrefab"] = new[] { typeof(Components.Prop.View.Prop3DShowcaseItem), typeof(Components.GamePropsStore.Scripts.View.ShortcutPropStoreView) },
+        };
+
+        /// <summary>
         /// A button's click the prefab wires in the inspector (a persistent call): the owner's method it calls.
         /// </summary>
         static readonly Dictionary<string, string> Taps = new Dictionary<string, string> { ["Home.GameRecordItemView.m_PlayBtn"] = "OnClickPlay" };
@@ -460,7 +473,8 @@ namespace Start
             canvas.AddComponent<Canvas>();
             foreach (var name in names)
             {
-                var view = Make(type(name), type(name).Name, canvas.transform, 0);
+                // A view the scene holds once for each mode it shows is named with its mode after a space.
+                var view = Make(type(name.Split(' ')[0]), type(name.Split(' ')[0]).Name, canvas.transform, 0);
                 if (view is Components.ModelingView modelingView) modelingView.AutoRegister = true;
                 SetValues(view, name);
                 view.gameObject.SetActive(Shown.Contains(name));
@@ -619,6 +633,7 @@ namespace Start
             }
             var placeholder = Make(type, name, parent, depth + 1);
             if (With.TryGetValue(field, out var with)) Fill(placeholder.gameObject.AddComponent(with), depth + 1);
+            foreach (var held in Holding.GetValueOrDefault(field, Type.EmptyTypes)) Make(held, held.Name, placeholder.transform, depth + 1);
             if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
             if (Taps.TryGetValue(field, out var tap))
             {
