@@ -2,11 +2,13 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
+using clojure.lang;
 using Components;
 using Components.Avatar;
 using Components.Share;
 using Components.UniShare;
 using GameBase;
+using Nornerio.ClojureTool;
 using Nornerio.CoreData.Prop;
 using Nornerio.CoreData.StoredItem.Basic;
 using UniRx;
@@ -95,16 +97,50 @@ namespace StandIn.Tests
         }
 
         [Fact]
-        public void TheAvatarCreationTakesItsFreeSeedAndUsesItAsTheUsersGender()
+        public void AUserWithNoGenderCreatesTheAvatarAtLoginAndItIsSaved()
         {
-            LogIn("avatar-ann");
-            var seed = Await(App.dataUpdater.GetOrSyncSeed("seed-avatar-female").ToTask());
-            // The choice's buy and use, as the creation scene's controller makes them.
-            var buyAndUse = (IObservable<Property>)typeof(AvatarChooseSceneController).GetMethod("BuyAndUseProp", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(new AvatarChooseSceneController(App.controllerHub.vmPubsub), new object[] { seed });
-            Assert.Equal("seed-avatar-female", Await(buyAndUse.ToTask()).propSeed.seedId);
-            Assert.Equal(StoredAvatarGenderType.Female, App.database.UserInfo.avatarGender);
-            Assert.Equal("user.avatar-gender/female", app.Server.Store.Find("avatar-ann").AvatarGender);
+            // The operation config names the free gender seeds: a user with none is sent to the avatar creation.
+            Server.AppStart.FreeGenderSeeds = true;
+            try
+            {
+                Await(App.dataUpdater.SyncOperationConfig());
+                var before = App.database.CurrentUsername;
+                LogIn("avatar-ann");
+                App.Topics.Publish(new Components.Topic.LoginSuccessTopic(before, "avatar-ann"));
+                // The scene's two placeholder characters are built (their skeletons' IK), then its confirm takes and uses the seed.
+                AvatarChooseView view = null;
+                Assert.True(app.Until(() => (view = UnityEngine.Object.FindObjectOfType<AvatarChooseView>()) != null && SceneLoader.Instance.NowSceneName == SceneType.CreateAvatarScene));
+                var welcome = (UnityEngine.UI.Text)typeof(AvatarChooseView).GetField("txtWelcome", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                Assert.True(app.Until(() => !string.IsNullOrEmpty(welcome.text)));
+                ((Components.UI.FlagView)typeof(AvatarChooseView).GetField("btnConfirm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).btn.onClick.Invoke();
+                Assert.True(app.Until(() => app.Server.Store.Find("avatar-ann").AvatarGender == "user.avatar-gender/male" && SceneLoader.Instance.NowSceneName == SceneType.Home, 1800));
+                Assert.Equal(StoredAvatarGenderType.Male, App.database.UserInfo.avatarGender);
+            }
+            finally
+            {
+                Server.AppStart.FreeGenderSeeds = false;
+                Await(App.dataUpdater.SyncOperationConfig());
+            }
+        }
+
+        [Fact]
+        public void APropInTheBagIsOpenedAndUsedAndItsEffectShown()
+        {
+            LogIn("bag-ben");
+            var id = Server.Props.Give("bag-ben", "seed-lantern");
+            Components.Prop.View.PropRewardListModel bag = null;
+            Components.Prop.View.PropRewardEffectView.Model effect = null;
+            using var lists = App.viewModelPubsub.Subscribe<Components.Prop.View.PropRewardListModel>(m => bag = m.EffectMode == Components.Prop.PropEffectMode.Package ? m : bag);
+            using var effects = App.viewModelPubsub.Subscribe<Components.Prop.View.PropRewardEffectView.Model>(m => effect = m);
+            Await(App.dataUpdater.SyncUseableProps().ToTask());
+            // The bag's cell for the prop, tapped: the bag's prop panel opens on it, and its use button uses it.
+            Assert.True(app.Until(() => UnityEngine.Object.FindObjectsOfType<Components.Prop.View.Prop3DShowcaseItem>().Any(c => c.vName.txtInfo.text == "Lantern")), "the bag lists no lantern");
+            bag.clickItemCall(bag.datas.OfType<Components.Prop.PropItem>().First(p => p.prop?.propId == id.ToString()));
+            var panel = UnityEngine.Object.FindObjectsOfType<Components.Prop.View.PropPanel>().First(p => p.supportPropEffectMode == Components.Prop.PropEffectMode.Package);
+            Assert.True(app.Until(() => panel.vName.txtInfo.text == "Lantern" && panel.vUse.gameObject.activeInHierarchy), "the bag's prop panel did not open");
+            panel.vUse.btn.onClick.Invoke();
+            Assert.True(app.Until(() => effect != null && UnityEngine.Object.FindObjectOfType<Components.Prop.View.PropRewardEffectView>().gameObject.activeInHierarchy), "the use's effect is not shown");
+            Assert.Equal(Clj.Keyword("prop.status", "used"), RT.get(Server.Props.Held(id), Clj.Keyword("prop", "status")));
         }
 
         [Fact]
