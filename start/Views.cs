@@ -362,9 +362,10 @@ namespace Start
 
         /// <summary>
         /// Item prefabs that sit among their copies, because the code hides the template itself and copies it under its own
-        /// parent: the task list's rows.
+        /// parent: the task list's rows, a server event notice's buttons.
         /// </summary>
-        static readonly HashSet<string> InPlace = new HashSet<string> { "Components.ServerEvent.TaskListWindow._TaskrogressViewPrefab" };
+        static readonly HashSet<string> InPlace = new HashSet<string>
+            { "Components.ServerEvent.TaskListWindow._TaskrogressViewPrefab", "Components.ServerEvent.View.DirectEventView.prefabButton" };
 
         /// <summary>
         /// Fields whose object starts closed, because the code opens it on its model (the replay's debug panel on its switch) while

@@ -65,6 +65,12 @@ namespace StandIn.Tests
                 Assert.True(app.Until(() => received.Count > 0));
             }
             Assert.Equal("letter-from", Assert.IsType<UserHyperlink>(received[0].From).username);
+            // The letter's notice offers its receive button, which opens the letter.
+            UnityEngine.UI.Text receive = null;
+            Assert.True(app.Until(() => (receive = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.text == "接收")) != null), "the letter's notice has no receive button");
+            receive.GetComponentInParent<Components.UI.FlagView>().btn.onClick.Invoke();
+            var letter = UnityEngine.Object.FindObjectsOfType<Components.Prop.View.LetterReceiveView>(true).Single();
+            Assert.True(app.Until(() => letter.gameObject.activeInHierarchy && letter.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "hello")), "the letter is not shown");
         }
 
         [Fact]
