@@ -29,6 +29,7 @@ namespace Start
             "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
             "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
             "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
+            "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
         };
 
         /// <summary>
@@ -139,7 +140,7 @@ namespace Start
                 "PokerGames.GD.ViewCompSwitch", "PokerGames.BT.Script.HandOfBigTwoEffectView",
                 "Mahjong.Balance.MahjongBalanceView", "PokerGames.BT.Script.MetaGameTargetView",
                 "PokerGames.BT.Script.OutCardsEffectView", "PokerGames.BT.Script.VSView",
-                "PHZ.WinBalance3D.WinBalanceView",
+                "PHZ.WinBalance3D.WinBalanceView", "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
             },
             ["3DSREQW/RoomScene"] = EqwRoom,
             ["3DEQW/RoomScene"] = EqwRoom,
@@ -156,6 +157,7 @@ namespace Start
                 "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
                 "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
                 "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
+                "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
             },
             ["3DPDK;3DPDK15/RoomScene"] = new[]
             {
@@ -397,6 +399,9 @@ namespace Start
             ["Components.Prop.View.ShowcaseView.subTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
             ["Components.Prop.View.ShowcaseView.showcaseView"] = new (string, object)[] { ("priceTypeIconConfigs", new Sprite[4]) },
             ["Components.Friends.RingScrollView"] = new (string, object)[] { ("type", Components.Friends.RingScrollView.Type.FriendList) },
+            // The card table's play and pass buttons, simple-id views the card UI addresses by their ids.
+            ["PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮"] = new (string, object)[] { ("viewId", "出牌按钮") },
+            ["PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮"] = new (string, object)[] { ("viewId", "不要按钮") },
             ["Home.GameRecordManageView.m_Title"] = new (string, object)[] { ("m_sortIconSprites", new Sprite[3]), ("m_sortStatusColors", new Color[2]) },
         };
 
@@ -460,7 +465,9 @@ namespace Start
             canvas.AddComponent<Canvas>();
             foreach (var name in names)
             {
-                var view = Make(type(name), type(name).Name, canvas.transform, 0);
+                // A view the code addresses by an id of its own is listed as "type id" and named by its id.
+                var typeName = name.Split(' ')[0];
+                var view = Make(type(typeName), name == typeName ? type(name).Name : name.Substring(typeName.Length + 1), canvas.transform, 0);
                 if (view is Components.ModelingView modelingView) modelingView.AutoRegister = true;
                 SetValues(view, name);
                 view.gameObject.SetActive(Shown.Contains(name));
