@@ -250,12 +250,14 @@ namespace Server
                 }
         }
 
-        /// <summary>Whether the rules' possible moves for the seat hold one of the move's act (and combination type, where they name one).</summary>
+        /// <summary>Whether the rules' possible moves for the seat hold one of the move's act (and combination type, where they name one);
+        /// a pass of no cards is the rules' move of no cards where they offer it only as a next act (Big Two's :pass beside :play).</summary>
         static bool Offered(Game game, object seat, object move)
         {
             object combi = RT.get(RT.get(move, K("combi-type")), K("combi-type"));
+            bool pass = Util.equiv(K("pass"), RT.get(move, K("act"))) && RT.seq(RT.get(move, K("cards"))) == null;
             return ((System.Collections.IEnumerable)Gp("-possible-moves", game.State, seat) ?? new object[0]).Cast<object>().Any(m =>
-                Util.equiv(RT.get(m, K("act")), RT.get(move, K("act")))
+                (Util.equiv(RT.get(m, K("act")), RT.get(move, K("act"))) || pass && RT.get(m, K("act")) != null && RT.seq(RT.get(m, K("cards"))) == null)
                 && (RT.get(m, K("combi-type")) == null || Util.equiv(RT.get(RT.get(m, K("combi-type")), K("combi-type")), combi)));
         }
 

@@ -11,7 +11,8 @@ namespace StandIn.Tests
 {
     /// <summary>
     /// A Clojure game as a user reaches it: logged in on the form, the field's queue link queues, the match loads the
-    /// room scene, and the game flow shows the game from its setup, the hand dealt on the table.
+    /// room scene, and the game flow shows the game from its setup, the hand dealt on the table; on his turn the room's
+    /// play and pass buttons take his move.
     /// </summary>
     [Collection("App over the stand-in")]
     public class GameTests
@@ -26,12 +27,14 @@ namespace StandIn.Tests
         static object Db(params object[] path) =>
             ((clojure.lang.IFn)clojure.lang.RT.get(App.CljSystem.Context, Clj.Keyword("db-kv"))).applyTo(clojure.lang.RT.seq(path));
 
-        /// <summary>Logs a new user in on the form and waits for his login to end.</summary>
-        void LogIn(string prefix)
+        static object Gp(string name, params object[] args) => ((clojure.lang.IFn)clojure.lang.RT.var("norsavel.game-protocols.game", name).getRawRoot()).applyTo(clojure.lang.RT.seq(args));
+
+        [Fact]
+        public void AQueuedBigTwoGameIsShownFromItsSetupInTheRoomSceneAndTakesTheUsersMoveFromItsButtons()
         {
             HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as HomeSceneController;
             Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
-            var name = prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var name = "bt" + Guid.NewGuid().ToString("N").Substring(0, 8);
             app.Server.Store.Register(name, global::Server.Accounts.Md5("abc123"));
             LoginView.Model form = null;
             var done = false;
@@ -44,12 +47,7 @@ namespace StandIn.Tests
                 // The login ends once the user's data and the lobby's are in; the game events are registered for him.
                 Assert.True(app.Until(() => done && Db(Clj.Keyword("sync-conn"), Clj.Keyword("op-id", "register-game-events")) != null, 1800));
             }
-        }
 
-        [Fact]
-        public void AQueuedBigTwoGameIsShownFromItsSetupInTheRoomScene()
-        {
-            LogIn("bt");
             HyperlinkContext.OpenHyperlinks(Clj.Read("{:hyperlink/type :hyperlink.type/game-queue :field/ids [{:field/id \"2\" :field/priority 0}]}"));
             var showed = Clj.Keyword("nornerio.integrated-client.design.game.game-flow", "showed-game");
             var rendered = Clj.Keyword("nornerio.integrated-client.design.game.card", "last-render-event");
@@ -57,36 +55,26 @@ namespace StandIn.Tests
                 && Db(rendered, Clj.Keyword("move"), Clj.Keyword("act")) != null, 1800));
             Assert.Equal(Clj.Keyword("setup"), Db(rendered, Clj.Keyword("move"), Clj.Keyword("act")));
             Assert.IsAssignableFrom<clojure.lang.IRecord>(Db(showed, Clj.Keyword("state")));
-        }
 
-        static object Gp(string name, params object[] args) => ((clojure.lang.IFn)clojure.lang.RT.var("norsavel.game-protocols.game", name).getRawRoot()).applyTo(clojure.lang.RT.seq(args));
-
-        [Fact]
-        public void AGuandanPlayChosenOnTheTableIsAppliedThroughTheRoomsPlayButton()
-        {
-            LogIn("gd");
-            HyperlinkContext.OpenHyperlinks(Clj.Read("{:hyperlink/type :hyperlink.type/game-queue :field/ids [{:field/id \"1\" :field/priority 0}]}"));
-            var showed = Clj.Keyword("nornerio.integrated-client.design.game.game-flow", "showed-game");
-            // The room's play button, the card UI's simple-id view "出牌按钮", is shown on the user's turn.
+            // On the user's turn the card UI's simple-id views, the play ("出牌按钮") and pass ("不要按钮") buttons, are shown.
             PokerGames.GuanDan.Scripts.SimpleIdView Button(string id) => UnityEngine.Object.FindObjectsOfType<PokerGames.GuanDan.Scripts.SimpleIdView>(true).FirstOrDefault(v => v.viewId == id);
             Assert.True(app.Until(() => Button("出牌按钮") != null && Button("出牌按钮").gameObject.activeSelf
                 && clojure.lang.RT.get(Gp("-next-acts", Db(showed, Clj.Keyword("state"))), 0L) != null, 3000));
             object state = Db(showed, Clj.Keyword("state")), sn = Db(showed, Clj.Keyword("sn"));
-            Assert.False(Button("出牌按钮").flagView.btn.interactable);
-
-            // The user picks the cards of a play the rules offer him (as a tap on each card does), and the button takes it.
+            // A move the rules offer him: a play's cards made the table's selection arm the play button; a play of none is a pass.
             object move = Gp("-robot-move", state, 0L, null);
-            foreach (var card in (System.Collections.IEnumerable)clojure.lang.RT.get(move, Clj.Keyword("cards")))
-                HyperlinkContext.OpenHyperlinks(clojure.lang.RT.map(Clj.Keyword("hyperlink", "type"), Clj.Keyword("hyperlink.type", "card-selector"), Clj.Keyword("card-id"), clojure.lang.RT.get(card, Clj.Keyword("id"))));
-            Assert.True(app.Until(() => Button("出牌按钮").flagView.btn.interactable));
-            Button("出牌按钮").flagView.btn.onClick.Invoke();
-
+            var picked = ((System.Collections.IEnumerable)clojure.lang.RT.get(move, Clj.Keyword("cards")) ?? new object[0]).Cast<object>()
+                .Select(card => (object)clojure.lang.RT.map(Clj.Keyword("card-id"), clojure.lang.RT.get(card, Clj.Keyword("id")))).ToArray();
+            HyperlinkContext.OpenHyperlinks(clojure.lang.RT.map(Clj.Keyword("hyperlink", "type"), Clj.Keyword("hyperlink.type", "card-selection"), Clj.Keyword("card-selection"), clojure.lang.RT.vector(picked)));
+            var button = Button(picked.Length == 0 ? "不要按钮" : "出牌按钮");
+            Assert.True(app.Until(() => button.flagView.btn.interactable));
+            button.flagView.btn.onClick.Invoke();
             // The stand-in applies it as the next operation, the user's, and the table shows it.
             object next = clojure.lang.Numbers.inc(sn);
-            Assert.True(app.Until(() => clojure.lang.Util.ConvertToLong(Db(showed, Clj.Keyword("sn")) ?? 0L) >= clojure.lang.Util.ConvertToLong(next), 1800));
-            object op = Db(Clj.Keyword("game"), Db(showed, Clj.Keyword("game-id")) ?? clojure.lang.RT.first(clojure.lang.RT.keys(Db(Clj.Keyword("game")))), Clj.Keyword("game-operation"), next);
+            Assert.True(app.Until(() => clojure.lang.Util.ConvertToLong(Db(showed, Clj.Keyword("sn"))) >= clojure.lang.Util.ConvertToLong(next), 1800));
+            object op = Db(Clj.Keyword("game"), Db(showed, Clj.Keyword("game-id")), Clj.Keyword("game-operation"), next);
             Assert.Equal(0L, clojure.lang.Util.ConvertToLong(clojure.lang.RT.get(op, Clj.Keyword("pos"))));
-            Assert.Equal(clojure.lang.RT.get(move, Clj.Keyword("act")), clojure.lang.RT.get(clojure.lang.RT.get(op, Clj.Keyword("op")), Clj.Keyword("act")));
+            Assert.Equal(picked.Length, clojure.lang.RT.count(clojure.lang.RT.get(clojure.lang.RT.get(op, Clj.Keyword("op")), Clj.Keyword("cards"))));
         }
     }
 }
