@@ -29,6 +29,7 @@ namespace Start
             "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
             "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
             "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
+            "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
         };
 
         /// <summary>
@@ -141,7 +142,7 @@ namespace Start
                 "PokerGames.GD.ViewCompSwitch", "PokerGames.BT.Script.HandOfBigTwoEffectView",
                 "Mahjong.Balance.MahjongBalanceView", "PokerGames.BT.Script.MetaGameTargetView",
                 "PokerGames.BT.Script.OutCardsEffectView", "PokerGames.BT.Script.VSView",
-                "PHZ.WinBalance3D.WinBalanceView",
+                "PHZ.WinBalance3D.WinBalanceView", "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
             },
             ["3DSREQW/RoomScene"] = EqwRoom,
             ["3DEQW/RoomScene"] = EqwRoom,
@@ -158,6 +159,7 @@ namespace Start
                 "SDH.View.OutErrorView", "Components.PlayerInfo.PlayerInfosInitView", "NCGZ.View.PlayerInfosView",
                 "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
                 "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
+                "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
             },
             ["3DPDK;3DPDK15/RoomScene"] = new[]
             {
@@ -406,6 +408,9 @@ namespace Start
             ["Components.Friends.RingScrollView"] = new (string, object)[] { ("type", Components.Friends.RingScrollView.Type.FriendList) },
             ["Components.Friends.FriendRoomView"] = new (string, object)[]
                 { ("camType", Components.Cam.CameraPresetType.FriendHome), ("camCloseType", Components.Cam.CameraPresetType.FriendHomeClose) },
+            // The card table's play and pass buttons, simple-id views the card UI addresses by their ids.
+            ["PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮"] = new (string, object)[] { ("viewId", "出牌按钮") },
+            ["PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮"] = new (string, object)[] { ("viewId", "不要按钮") },
             ["Home.GameRecordManageView.m_Title"] = new (string, object)[] { ("m_sortIconSprites", new Sprite[3]), ("m_sortStatusColors", new Color[2]) },
         };
 
@@ -486,7 +491,7 @@ namespace Start
             canvas.AddComponent<Canvas>();
             foreach (var name in names)
             {
-                // A view the scene holds once for each mode it shows is named with its mode after a space.
+                // A view the scene holds more than once is listed with its mode, or the id the code addresses it by, after a space.
                 var view = Make(type(name.Split(' ')[0]), type(name.Split(' ')[0]).Name, canvas.transform, 0);
                 if (view is Components.ModelingView modelingView) modelingView.AutoRegister = true;
                 SetValues(view, name);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using AppIntegrated;
 using Components;
 using Components.HomeScene;
@@ -10,7 +11,8 @@ namespace StandIn.Tests
 {
     /// <summary>
     /// A Clojure game as a user reaches it: logged in on the form, the field's queue link queues, the match loads the
-    /// room scene, and the game flow shows the game from its setup, the hand dealt on the table.
+    /// room scene, and the game flow shows the game from its setup, the hand dealt on the table; on his turn the room's
+    /// play and pass buttons take his move.
     /// </summary>
     [Collection("App over the stand-in")]
     public class GameTests
@@ -25,8 +27,10 @@ namespace StandIn.Tests
         static object Db(params object[] path) =>
             ((clojure.lang.IFn)clojure.lang.RT.get(App.CljSystem.Context, Clj.Keyword("db-kv"))).applyTo(clojure.lang.RT.seq(path));
 
+        static object Gp(string name, params object[] args) => ((clojure.lang.IFn)clojure.lang.RT.var("norsavel.game-protocols.game", name).getRawRoot()).applyTo(clojure.lang.RT.seq(args));
+
         [Fact]
-        public void AQueuedBigTwoGameIsShownFromItsSetupInTheRoomScene()
+        public void AQueuedBigTwoGameIsShownFromItsSetupInTheRoomSceneAndTakesTheUsersMoveFromItsButtons()
         {
             HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as HomeSceneController;
             Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
@@ -51,6 +55,26 @@ namespace StandIn.Tests
                 && Db(rendered, Clj.Keyword("move"), Clj.Keyword("act")) != null, 1800));
             Assert.Equal(Clj.Keyword("setup"), Db(rendered, Clj.Keyword("move"), Clj.Keyword("act")));
             Assert.IsAssignableFrom<clojure.lang.IRecord>(Db(showed, Clj.Keyword("state")));
+
+            // On the user's turn the card UI's simple-id views, the play ("出牌按钮") and pass ("不要按钮") buttons, are shown.
+            PokerGames.GuanDan.Scripts.SimpleIdView Button(string id) => UnityEngine.Object.FindObjectsOfType<PokerGames.GuanDan.Scripts.SimpleIdView>(true).FirstOrDefault(v => v.viewId == id);
+            Assert.True(app.Until(() => Button("出牌按钮") != null && Button("出牌按钮").gameObject.activeSelf
+                && clojure.lang.RT.get(Gp("-next-acts", Db(showed, Clj.Keyword("state"))), 0L) != null, 3000));
+            object state = Db(showed, Clj.Keyword("state")), sn = Db(showed, Clj.Keyword("sn"));
+            // A move the rules offer him: a play's cards made the table's selection arm the play button; a play of none is a pass.
+            object move = Gp("-robot-move", state, 0L, null);
+            var picked = ((System.Collections.IEnumerable)clojure.lang.RT.get(move, Clj.Keyword("cards")) ?? new object[0]).Cast<object>()
+                .Select(card => (object)clojure.lang.RT.map(Clj.Keyword("card-id"), clojure.lang.RT.get(card, Clj.Keyword("id")))).ToArray();
+            HyperlinkContext.OpenHyperlinks(clojure.lang.RT.map(Clj.Keyword("hyperlink", "type"), Clj.Keyword("hyperlink.type", "card-selection"), Clj.Keyword("card-selection"), clojure.lang.RT.vector(picked)));
+            var button = Button(picked.Length == 0 ? "不要按钮" : "出牌按钮");
+            Assert.True(app.Until(() => button.flagView.btn.interactable));
+            button.flagView.btn.onClick.Invoke();
+            // The stand-in applies it as the next operation, the user's, and the table shows it.
+            object next = clojure.lang.Numbers.inc(sn);
+            Assert.True(app.Until(() => clojure.lang.Util.ConvertToLong(Db(showed, Clj.Keyword("sn"))) >= clojure.lang.Util.ConvertToLong(next), 1800));
+            object op = Db(Clj.Keyword("game"), Db(showed, Clj.Keyword("game-id")), Clj.Keyword("game-operation"), next);
+            Assert.Equal(0L, clojure.lang.Util.ConvertToLong(clojure.lang.RT.get(op, Clj.Keyword("pos"))));
+            Assert.Equal(picked.Length, clojure.lang.RT.count(clojure.lang.RT.get(clojure.lang.RT.get(op, Clj.Keyword("op")), Clj.Keyword("cards"))));
         }
     }
 }
