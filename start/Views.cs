@@ -465,6 +465,17 @@ namespace Start
                 SetValues(view, name);
                 view.gameObject.SetActive(Shown.Contains(name));
             }
+            // The card table's areas, one for each type and seat as the scene mounts them on the card manager, and the card
+            // selector's hand: the self seat's hand area of the table, one object for both.
+            if (canvas.GetComponentInChildren<Components.Card.CardManager>(true) is Components.Card.CardManager table)
+            {
+                var areas = (Components.Card.CardAreaArray[])typeof(Components.Card.CardManager).GetField("areas", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table);
+                for (int t = 0; t < areas.Length; t++)
+                    areas[t] = new Components.Card.CardAreaArray(4) { Array = Enumerable.Range(0, 4).Select(i => (Components.Card.CardArea)Make(typeof(Components.Card.CardArea), (Components.Card.CardAreaType)t + "" + i, table.transform, 1)
+                        .Also(a => { typeof(Components.Card.CardArea).GetField("cardAreaType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(a, (Components.Card.CardAreaType)t); typeof(Components.Card.CardArea).GetField("cardAreaIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(a, i); })).ToArray() };
+                foreach (var selector in canvas.GetComponentsInChildren<Components.Card.CardSelector>(true))
+                    typeof(Components.Card.CardSelector).GetField("cardArea", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(selector, table.GetCardArea(Components.Card.CardAreaType.Hand));
+            }
         }
 
         /// <summary>
