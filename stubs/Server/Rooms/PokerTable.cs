@@ -15,6 +15,7 @@ namespace Server.Rooms
         const string Units = "3456789TJQKA2YZ";
         readonly List<int>[] hands;
         int turn, leader, lastSeat = -1, lastOrder = -1, lastCount, passes, bid = 1, key;
+        bool bidding;
 
         public PokerTable(RoomServer.Link link, string sign) : base(link, sign)
         {
@@ -46,7 +47,9 @@ namespace Server.Rooms
             if (Ddz)
             {
                 hands[0].AddRange(deck.Skip(Seats * size).Take(3));
+                (bidding, key) = (true, key + 1);
                 await Link.Say("<sg_JiaoFen_Select>", 0, 1, 0);
+                _ = Timeout(key);
                 return;
             }
             await Lead(0);
@@ -54,22 +57,12 @@ namespace Server.Rooms
 
         public override async Task Receive(string id, List<string> f)
         {
-            if (id == "<cg_JiaoFen_Select>" && Ddz)
+            if (id == "<cg_JiaoFen_Select>" && bidding)
             {
-                bid = Math.Max(1, int.Parse(f[3]));
-                await Link.Say("<sg_JiaoFen>", 0, f[3]);
-                for (int s = 1; s < Seats; s++)
-                {
-                    await Robot();
-                    await Link.Say("<sg_JiaoFen>", s, 0);
-                }
-                await Link.Say("<sg_JiaoFen_Result>", 0, 0, bid);
-                await Link.Say("<sg_Base_Pai_Get>", 0, Cards(hands[0].Skip(17)));
-                hands[0].Sort((a, b) => Order(a) - Order(b));
-                await Lead(0);
+                await Bid(int.Parse(f[3]));
                 return;
             }
-            if (turn != 0) return;
+            if (turn != 0 || bidding) return;
             if (id == "<cg_Da_Pai>")
             {
                 var cards = f[Welbeno ? 5 : 3].Split(';', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
@@ -79,6 +72,23 @@ namespace Server.Rooms
             else if (id == "<cg_Null_Pai>" && lastSeat >= 0) await Pass(0);
             else return;
             await Turns();
+        }
+
+        /// <summary>The user's bid (the robots pass): the user is the landlord and takes the base cards.</summary>
+        async Task Bid(int score)
+        {
+            bidding = false;
+            bid = Math.Max(1, score);
+            await Link.Say("<sg_JiaoFen>", 0, score);
+            for (int s = 1; s < Seats; s++)
+            {
+                await Robot();
+                await Link.Say("<sg_JiaoFen>", s, 0);
+            }
+            await Link.Say("<sg_JiaoFen_Result>", 0, 0, bid);
+            await Link.Say("<sg_Base_Pai_Get>", 0, Cards(hands[0].Skip(17)));
+            hands[0].Sort((a, b) => Order(a) - Order(b));
+            await Lead(0);
         }
 
         async Task Lead(int seat)
@@ -117,13 +127,18 @@ namespace Server.Rooms
             _ = Timeout(key);
         }
 
-        /// <summary>A prompt the user lets pass: the server takes over his turns (telling the room) and plays them as a robot would.</summary>
+        /// <summary>A prompt (the bid or a turn) the user lets pass: the server takes over his turns (telling the room) and plays them as a robot would.</summary>
         async Task Timeout(int prompted)
         {
             await Task.Delay(Delegated ? RoomServer.RobotMs : RoomServer.TurnMs);
             if (Over || turn != 0 || key != prompted) return;
             if (!Delegated) await Link.Say("<sg_Svr_Replace>", 0, 1);
             Delegated = true;
+            if (bidding)
+            {
+                await Bid(1);
+                return;
+            }
             var move = Move(0);
             if (move == null) await Pass(0);
             else await Play(0, move);
