@@ -2,7 +2,8 @@
 // each seat in turn draws and discards. A hand of four sets and a pair (or seven pairs) wins: a robot takes its own draw
 // or a discard, the user is asked (win or pass) on his draw or on a discard. Robots discard their loneliest tile; a turn
 // or an offer the user lets pass is played for him so, as a game server's trustee does. The winner takes 2 from each
-// seat on his own draw, 3 from the discarder on a discard; a wall drawn out is a draw.
+// seat on his own draw, 3 from the discarder on a discard; a wall drawn out is a draw. CSMJ's win draws two birds, shown
+// with the settlement (they change no money here).
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -157,6 +158,14 @@ namespace Server.Rooms
                 if (s == winner) hand.Remove(tile);
                 await Link.Say("<sg_Hand_Pai>", s, string.Join(";", hand));
             }
+            // CSMJ's birds: two tiles from the wall (the winning tile when it is drawn out), each on the seat its number counts
+            // to from the winner; a bird on the winner or the loser hits.
+            if (Sign == "3DCSMJ")
+                foreach (var bird in Take(2).Concat(new[] { tile, tile }).Take(2))
+                {
+                    int seat = (winner + (bird - 1) % 9) % Seats;
+                    await Link.Say("<sg_Bird_Pai>", bird, seat, seat == winner ? 0 : seat == loser ? 1 : 2);
+                }
             for (int s = 0; s < Seats; s++)
             {
                 if (Ncmj) await Link.Send("<sg_Win_Fan>", s, 0, 1, string.Join(";", money));
