@@ -1,5 +1,6 @@
 using System.Linq;
 using AppIntegrated;
+using Common;
 using clojure.lang;
 using Components;
 using Components.Topic;
@@ -75,6 +76,22 @@ namespace StandIn.Tests
             Assert.Equal(Clj.Keyword("hyperlink.type", "game"), RT.get(room, Clj.Keyword("hyperlink", "type")));
             Assert.Equal("100", Of(room, "field-id"));
             Assert.Equal(Clj.Keyword("pdk"), RT.get(room, Clj.Keyword("game", "type")));
+        }
+
+        [Fact]
+        public void APdkRoomsPromptRaisesItsPlayWhichThePlayButtonSends()
+        {
+            var field = Fields(Entrance("room-pdk", "pdk"), "pdk");
+            HyperlinkContext.OpenHyperlinks(Of(field, "on-click"));
+            // The prompt raises in the hand the cards it names; the selector's play button sends them, and the robots answer.
+            Assert.True(app.Until(() => Components.Card.CardManager.Instance?.GetCardArea(Components.Card.CardAreaType.Hand).selectingCards.Length > 0, 2400));
+            var prompted = app.Log.ToString().Split('\n').Last(l => l.Contains("tcp -> <sg_Da_Pai_Select>r1,0,")).Split(',')[3];
+            var play = UnityEngine.Object.FindObjectOfType<Components.Card.CardSelector>().transform.Find("btnConfirm").GetComponent<UnityEngine.UI.Button>();
+            Assert.True(play.gameObject.activeInHierarchy && play.interactable);
+            play.onClick.Invoke();
+            Assert.True(app.Until(() => app.Log.ToString().Contains("tcp <- <cg_Da_Pai>,r1,0," + prompted + "\n") && app.Log.ToString().Contains("tcp -> <sg_Da_Pai>r1,1,"), 600));
+            AppController.Instance.ExitHallToHome();
+            Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1200));
         }
     }
 }
