@@ -184,6 +184,12 @@ namespace Support.Tests
 
             Assert.NotNull(birds.onFinish);
             AssertSettled(room.data, room.Money());
+            // The bird step shows the server's birds, each kept on its seat for the settlement's flags (a hit is 1, a miss -1).
+            var sent = room.received.Where(l => l.StartsWith("<sg_Bird_Pai>")).Select(l => l.Split(',').Skip(2).Select(int.Parse).ToArray()).ToList();
+            Assert.Equal(2, birds.Birds.Count);
+            Assert.Equal(sent.Select(b => b[0]), birds.Birds.Select(b => b.tileCode));
+            foreach (var seat in sent.GroupBy(b => b[1]))
+                Assert.Equal(seat.Select(b => b[2] == 2 ? -1 : 1), room.data.GetCharacterBySeatIndex<CSMJRoomCharacter>(seat.Key).birds);
         }
 
         [Fact]
