@@ -193,6 +193,23 @@ namespace Support.Tests
         }
 
         [Fact]
+        public void DdzsBidTheUserLetsPassIsBidForHimAndTheRoundIsPlayedOn()
+        {
+            RoomServer.TurnMs = 0;
+            try
+            {
+                var room = new Room<DDZ.DDZRoomController, DDZ.DDZRoomComm, DDZ.DDZRoomData>(server, "3DDDZ", 3);
+                room.Until<DDZ.Model.View.GameOverView.Model>();
+                Assert.Equal(new[] { "<sg_Svr_Replace>,r1,0,1", "<sg_JiaoFen>,r1,0,1" }, room.received.Where(l => l.StartsWith("<sg_Svr_Replace>") || l.StartsWith("<sg_JiaoFen>,r1,0")));
+                AssertSettled(room.data, room.Money());
+            }
+            finally
+            {
+                RoomServer.TurnMs = 15000;
+            }
+        }
+
+        [Fact]
         public void PhzIsDealtDiscardedAgainstTheRobotsAndSettled()
         {
             typeof(Configs).GetField("s_gameConfig", BindingFlags.NonPublic | BindingFlags.Static)!
