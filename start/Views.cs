@@ -594,6 +594,9 @@ namespace Start
                     // A prop object's provider, an Object field, is read as its addressable config.
                     else if (f.Name == "addressableObjectProvider" && value == null)
                         f.SetValue(target, Host.Serialized(ScriptableObject.CreateInstance<Components.Prop.View.AddressablePropAndRewardObjectConfig>()));
+                    // The prop panel's look, an Object field, is read as its default worker.
+                    else if (f.Name == "defaultWorker" && value == null)
+                        f.SetValue(target, Make(typeof(Components.Prop.View.NormalVisualization), f.Name, owner.transform, depth + 1));
                     else if (type == typeof(Material) && value == null)
                         f.SetValue(target, new Material((Shader)null) { name = f.Name });
                     else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && value == null && depth < Depth)
