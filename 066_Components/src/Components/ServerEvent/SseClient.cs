@@ -98,10 +98,13 @@ namespace Components.ServerEvent
 
         /// <summary>
         /// async void, so exceptions cannot reach a caller; failures are logged here and retried by
-        /// calling ReOpen again.
+        /// calling ReOpen again. A disposed client (a heartbeat timeout or a failed open after Dispose) is not reopened: its
+        /// source is gone, and retrying would call ReOpen again without end.
         /// </summary>
         private async void ReOpen(string closeReason = "error")
         {
+            if (cts == null)
+                return;
             _telemetry?.OnDisconnected(closeReason);
             ConnectionState = SseConnectionState.Reconnecting;
 
