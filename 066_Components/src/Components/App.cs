@@ -76,6 +76,8 @@ namespace Components
         {
             InitDIService();
             CreateSubmodules();
+            WorldInputManager.Init();
+            appController.OnUpdate += _ => WorldInputManager.UpdateLoop();
             SubscribeTopics();
             
             CljSystem = new CljSystem();
