@@ -165,6 +165,8 @@ namespace UnityEngine
         static RaycastHit[] Hits(Ray ray, float maxDistance, int layerMask)
         {
             var hits = new List<RaycastHit>();
+            // No layer in the mask: nothing can be hit (the live objects are not walked).
+            if (layerMask == 0) return hits.ToArray();
             foreach (Collider c in Object.FindObjectsOfType<Collider>())
                 if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, out RaycastHit hit, maxDistance)) hits.Add(hit);
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));
