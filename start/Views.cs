@@ -175,7 +175,7 @@ namespace Start
                 "DDZ.Model.View.CardCountView", "Components.Card.CardSelector", "DDZ.View.DDZBalanceFirstView",
                 "DDZ.View.DDZPaiXings3DView", "Components.PlayerInfo.GameBubbleViewHub", "PDK.GameOverView",
                 "Components.Card.Updater.LayoutChanger", "Mahjong.Balance.MahjongBalanceView",
-                "Components.UI.VersusScreen.VersusInfo",
+                "Components.UI.VersusScreen.VersusInfo", "Components.PerspectiveBalance.BalanceSecondView",
             },
             ["3DSITUAN/RoomScene"] = new[]
             {
@@ -214,7 +214,8 @@ namespace Start
                 "Components.Avatar.AvatarAnimPlayer", "Common.CountdownView", "Common.DelegatePlayingView",
                 "Mahjong.Model.View.DiceView", "Mahjong.ListenCardView", "MahjongGameOver", "Mahjong.Mo1NiaoView",
                 "NCGZ.View.PlayerInfosView", "Mahjong.TileHighlightView", "Components.UI.VersusScreen.VersusInfo",
-                "Mahjong.WoWoNiaoView", "Mahjong.TileInputManager",
+                "Mahjong.WoWoNiaoView", "Mahjong.TileInputManager", "Mahjong.TileManager", "Mahjong.Model.View.TileManagerView",
+                "Components.PerspectiveBalance.BalanceSecondView",
             },
             ["3DNCMJ/RoomScene"] = new[]
             {
@@ -412,14 +413,28 @@ namespace Start
             ["PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮"] = new (string, object)[] { ("viewId", "出牌按钮") },
             ["PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮"] = new (string, object)[] { ("viewId", "不要按钮") },
             ["Home.GameRecordManageView.m_Title"] = new (string, object)[] { ("m_sortIconSprites", new Sprite[3]), ("m_sortStatusColors", new Color[2]) },
+            // The seat avatars' camera images, one blank texture for each of the four seats (a player panel shows its seat's).
+            // The tile faces' atlas for each quality: one blank cell for every tile.
+            ["Mahjong.TileManager.tileQualityConfig"] = new (string, object)[] { ("textureSettings", new[] { Mahjong.TileQualityConfig.TextureQuality.High, Mahjong.TileQualityConfig.TextureQuality.Low }
+                .Select(q => new Mahjong.TileQualityConfig.TextureSetting { quality = q, texture = new Texture2D(1, 1), tileTexRowCount = 1, tileTexColCount = 1 }).ToArray()) },
+            ["Components.UI.PlayerPanelView.avatarMgr"] = new (string, object)[] { ("RenderedTextures", Enumerable.Range(0, 4).Select(i => (Texture)new Texture2D(1, 1)).ToArray()) },
         };
 
         /// <summary>
-        /// Arrays of plain rows and the field that numbers each: the balance screen's row for each seat angle.
+        /// Arrays of plain rows, the field that numbers each and the step between numbers: the balance screen's row for each
+        /// seat angle (0, 90, 180, 270 degrees).
         /// </summary>
-        static readonly Dictionary<string, string> Numbered = new Dictionary<string, string>
+        static readonly Dictionary<string, (string field, int step)> Numbered = new Dictionary<string, (string, int)>
         {
-            ["Components.PerspectiveBalance.BalanceSecondView.playerBalanceSecondViewItems"] = "angleIdx",
+            ["Components.PerspectiveBalance.BalanceSecondView.playerBalanceSecondViewItems"] = ("angleIdx", 90),
+        };
+
+        /// <summary>
+        /// Lists of views the code looks up by an enum field of theirs, and that field: the balance rows' flag views, one for each flag.
+        /// </summary>
+        static readonly Dictionary<string, (Type type, string field)> Keyed = new Dictionary<string, (Type, string)>
+        {
+            ["Components.PerspectiveBalance.PlayerFlagDataViewManager.flagViews"] = (typeof(Components.PerspectiveBalance.PlayerFlag), "flag"),
         };
 
         /// <summary>
@@ -579,11 +594,16 @@ namespace Start
                     var labels = label?.GetType().GetField("labels").GetValue(label) as string[];
                     // A match-three prefab config finds its prefabs by their objects' names: one for each name of its enum.
                     var keys = t.IsGenericType && t.GetGenericTypeDefinition().FullName == "Components.Game.MatchThree.View.Config.PrefabConfig`2" ? Enum.GetNames(t.GetGenericArguments()[0]) : null;
+                    // A list of views each standing for one value of an enum field of theirs: one for each value.
+                    var keyed = Keyed.TryGetValue(t.FullName + "." + f.Name, out var key) ? key : default;
+                    keys ??= keyed.type == null ? null : Enum.GetNames(keyed.type);
                     if (type.IsArray && !Placeable(element) && labels != null && (value == null || ((Array)value).Length == 0))
                         f.SetValue(target, Array.CreateInstance(element, labels.Length));
-                    else if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Count == 0))
+                    else if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Cast<object>().All(v => v == null)))
                     {
                         var items = Enumerable.Range(0, keys?.Length ?? labels?.Length ?? 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, keys?[i] ?? f.Name + i, element, depth)).ToArray();
+                        if (keyed.type != null)
+                            for (int i = 0; i < items.Length; i++) element.GetField(keyed.field).SetValue(items[i], Enum.Parse(keyed.type, keys[i]));
                         var list = type.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(type);
                         for (int i = 0; i < items.Length; i++)
                             if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);
@@ -608,12 +628,12 @@ namespace Start
                     }
                     else if (element != null && Numbered.TryGetValue(t.FullName + "." + f.Name, out var number) && (value == null || ((System.Collections.IList)value).Count == 0))
                     {
-                        // Plain rows the code looks up by their number: four, numbered 0-3, each one's references under an object of its own.
+                        // Plain rows the code looks up by their number: four, numbered by the step from 0, each one's references under an object of its own.
                         var list = type.IsArray ? Array.CreateInstance(element, 4) : (System.Collections.IList)Activator.CreateInstance(type);
                         for (int i = 0; i < 4; i++)
                         {
                             var item = Activator.CreateInstance(element, true);
-                            element.GetField(number).SetValue(item, i);
+                            element.GetField(number.field).SetValue(item, i * number.step);
                             FillFields(Make(typeof(Transform), f.Name + i, owner.transform, depth), item, depth, level + 1);
                             if (type.IsArray) list[i] = item; else list.Add(item);
                         }
