@@ -215,7 +215,7 @@ namespace Start
                 "Mahjong.Model.View.DiceView", "Mahjong.ListenCardView", "MahjongGameOver", "Mahjong.Mo1NiaoView",
                 "NCGZ.View.PlayerInfosView", "Mahjong.TileHighlightView", "Components.UI.VersusScreen.VersusInfo",
                 "Mahjong.WoWoNiaoView", "Mahjong.TileInputManager", "Mahjong.TileManager", "Mahjong.Model.View.TileManagerView",
-                "Components.PerspectiveBalance.BalanceSecondView",
+                "Components.PerspectiveBalance.BalanceSecondView", "CSMJ.Room.CSMJAudioSourceManager",
             },
             ["3DNCMJ/RoomScene"] = new[]
             {
@@ -259,7 +259,7 @@ namespace Start
         /// </summary>
         static readonly HashSet<string> Shown = new HashSet<string>
         {
-            "RoomCoord", "Mahjong.TileInputManager",
+            "RoomCoord", "Mahjong.TileInputManager", "Mahjong.TileManager", "Mahjong.Model.View.TileManagerView", "CSMJ.Room.CSMJAudioSourceManager",
             "Home2.TopBar", "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
             "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView", "Home3D.ThemeCamRotateView", "Home.ContactCustomerServiceView",
             "Components.Avatar.AvatarPickUpEntityView", "Components.Prop.View.BlindBoxView",
@@ -366,10 +366,11 @@ namespace Start
 
         /// <summary>
         /// Item prefabs that sit among their copies, because the code hides the template itself and copies it under its own
-        /// parent: the task list's rows, a server event notice's buttons.
+        /// parent: the task list's rows, a server event notice's buttons; and the mahjong tile, whose size the code measures
+        /// from its active renderer.
         /// </summary>
         static readonly HashSet<string> InPlace = new HashSet<string>
-            { "Components.ServerEvent.TaskListWindow._TaskrogressViewPrefab", "Components.ServerEvent.View.DirectEventView.prefabButton" };
+            { "Components.ServerEvent.TaskListWindow._TaskrogressViewPrefab", "Components.ServerEvent.View.DirectEventView.prefabButton", "Mahjong.TileManager.TilePrefab" };
 
         /// <summary>
         /// Fields whose object starts closed, because the code opens it on its model (the replay's debug panel on its switch) while

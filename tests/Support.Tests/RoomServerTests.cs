@@ -170,15 +170,16 @@ namespace Support.Tests
         {
             RoomServer.Seed = 3; // a deal that ends in a win
             var room = new Room<CSMJ.Logic.CSMJRoomController, CSMJ.Logic.CSMJRoomComm, CSMJ.Logic.CSMJRoomData>(server, "3DCSMJ", 4);
-            // The user takes a win when offered, else discards the tile he drew.
+            // The user takes a win when offered, else discards the tile he drew (the dealer's first, the last he was dealt).
             var birds = room.Until<CSMJ.Messages.ZhaNiaoModel>(v =>
             {
                 if (v is not Mahjong.Model.TileSelectorModel selector) return;
+                var took = room.received.Last(l => l.StartsWith("<sg_Seize_Pai>,r1,0,") || l.StartsWith("<sg_Fa_Pai>,r1,0,")).Split(',');
                 if (selector.selectOption.canWin) selector.selectOption.onWin();
-                else if (selector.canPlay == true)
-                    selector.onDiscard(int.Parse(room.received.Last(l => l.StartsWith("<sg_Seize_Pai>,r1,0,")).Split(',')[3]));
+                else if (selector.canPlay == true) selector.onDiscard(int.Parse(took[0] == "<sg_Fa_Pai>" ? took.Last() : took[3]));
             });
-            Assert.Equal(4, room.received.Count(l => l.StartsWith("<sg_Fa_Pai>")));
+            // The dealer (the user) is dealt 14 tiles, the others 13, as the deal's animation counts them.
+            Assert.Equal(new[] { 14, 13, 13, 13 }, room.received.Where(l => l.StartsWith("<sg_Fa_Pai>")).Select(l => l.Split(',').Length - 3));
             Assert.Contains(room.sent, l => l.StartsWith("<cg_Da_Pai>,r1,0,"));
             Assert.Contains(room.received, l => l.StartsWith("<sg_Da_Pai>,r1,1,"));
 

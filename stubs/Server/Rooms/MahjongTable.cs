@@ -1,5 +1,5 @@
-// The room stand-in's mahjong table (CSMJ, ZZMJ, HZZZMJ, NCMJ; not the real game server): dice, 13 tiles a seat, then
-// each seat in turn draws and discards. A hand of four sets and a pair (or seven pairs) wins: a robot takes its own draw
+// The room stand-in's mahjong table (CSMJ, ZZMJ, HZZZMJ, NCMJ; not the real game server): dice, 13 tiles a seat and a
+// 14th to the dealer (the user), who discards first; then each seat in turn draws and discards. A hand of four sets and a pair (or seven pairs) wins: a robot takes its own draw
 // or a discard, the user is asked (win or pass) on his draw or on a discard. Robots discard their loneliest tile; a turn
 // or an offer the user lets pass is played for him so, as a game server's trustee does. The winner takes 2 from each
 // seat on his own draw, 3 from the discarder on a discard; a wall drawn out is a draw. CSMJ's win draws two birds, shown
@@ -35,11 +35,13 @@ namespace Server.Rooms
             }
             else await Link.Say("<sg_Dice_Drop>", 0, Rng.Next(1, 1000));
             for (int s = 0; s < Seats; s++)
-            {
                 hands[s].AddRange(Take(13).OrderBy(t => t));
+            int first = Take(1)[0];
+            hands[0].Add(first);
+            for (int s = 0; s < Seats; s++)
                 await Link.Say("<sg_Fa_Pai>", new object[] { s }.Concat(hands[s].Cast<object>()).ToArray());
-            }
-            await Draw(0);
+            turn = 0;
+            await Turn(0, first);
         }
 
         List<int> Take(int n)
@@ -99,6 +101,12 @@ namespace Server.Rooms
             int tile = Take(1)[0];
             hands[seat].Add(tile);
             await Link.Say("<sg_Seize_Pai>", seat, tile, 0, 0);
+            await Turn(seat, tile);
+        }
+
+        /// <summary>The seat's turn with the tile it took: the user is asked to win or discard, a robot wins or discards.</summary>
+        async Task Turn(int seat, int tile)
+        {
             await Link.Say("<sg_Hit_ActivePlayer>", seat);
             if (seat == 0)
             {
