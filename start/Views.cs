@@ -599,7 +599,13 @@ namespace Start
                     var keyed = Keyed.TryGetValue(t.FullName + "." + f.Name, out var key) ? key : default;
                     keys ??= keyed.type == null ? null : Enum.GetNames(keyed.type);
                     if (type.IsArray && !Placeable(element) && labels != null && (value == null || ((Array)value).Length == 0))
-                        f.SetValue(target, Array.CreateInstance(element, labels.Length));
+                    {
+                        // Each entry of a plain serializable class is an object of its own, as an engine gives it (a seat's bubbles).
+                        var array = Array.CreateInstance(element, labels.Length);
+                        if (element.IsClass && element.IsSerializable && !typeof(Object).IsAssignableFrom(element) && element.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null)
+                            for (int i = 0; i < array.Length; i++) array.SetValue(Host.Serialized(Activator.CreateInstance(element, true)), i);
+                        f.SetValue(target, array);
+                    }
                     else if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Cast<object>().All(v => v == null)))
                     {
                         var items = Enumerable.Range(0, keys?.Length ?? labels?.Length ?? 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, keys?[i] ?? f.Name + i, element, depth)).ToArray();
