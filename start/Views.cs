@@ -175,7 +175,7 @@ namespace Start
                 "DDZ.Model.View.CardCountView", "Components.Card.CardSelector", "DDZ.View.DDZBalanceFirstView",
                 "DDZ.View.DDZPaiXings3DView", "Components.PlayerInfo.GameBubbleViewHub", "PDK.GameOverView",
                 "Components.Card.Updater.LayoutChanger", "Mahjong.Balance.MahjongBalanceView",
-                "Components.UI.VersusScreen.VersusInfo", "Components.PerspectiveBalance.BalanceSecondView",
+                "Components.UI.VersusScreen.VersusInfo", "Components.PerspectiveBalance.BalanceSecondView", "DDZ.Model.View.GameOverView",
             },
             ["3DSITUAN/RoomScene"] = new[]
             {
