@@ -414,10 +414,10 @@ namespace Start
             ["PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮"] = new (string, object)[] { ("viewId", "出牌按钮") },
             ["PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮"] = new (string, object)[] { ("viewId", "不要按钮") },
             ["Home.GameRecordManageView.m_Title"] = new (string, object)[] { ("m_sortIconSprites", new Sprite[3]), ("m_sortStatusColors", new Color[2]) },
-            // The seat avatars' camera images, one blank texture for each of the four seats (a player panel shows its seat's).
             // The tile faces' atlas for each quality: one blank cell for every tile.
             ["Mahjong.TileManager.tileQualityConfig"] = new (string, object)[] { ("textureSettings", new[] { Mahjong.TileQualityConfig.TextureQuality.High, Mahjong.TileQualityConfig.TextureQuality.Low }
                 .Select(q => new Mahjong.TileQualityConfig.TextureSetting { quality = q, texture = new Texture2D(1, 1), tileTexRowCount = 1, tileTexColCount = 1 }).ToArray()) },
+            // The seat avatars' camera images, one blank texture for each of the four seats (a player panel shows its seat's).
             ["Components.UI.PlayerPanelView.avatarMgr"] = new (string, object)[] { ("RenderedTextures", Enumerable.Range(0, 4).Select(i => (Texture)new Texture2D(1, 1)).ToArray()) },
         };
 
