@@ -67,7 +67,7 @@ namespace Start
                 "Components.Friends.FriendDoorView", "Components.Friends.FriendNewMessageListView",
                 "Components.Friends.FriendNewMessageMarkView", "Components.Friends.FriendNewMessageView",
                 "Components.Audio.Gramophones.Scripts.FriendReturnView", "Components.Friends.FriendRoomView",
-                "Components.Friends.FriendTitleView",
+                "Components.Friends.FriendTitleView", "Components.UI.PlayerList.SelectPlayerModelingView",
                 "Components.GameRecord.GameRecordPlayerView", "Components.Prop.View.HaloListView",
                 "Components.InteractiveProp.Scripts.InteractiveAcceptAnimView",
                 "Components.InteractiveProp.Scripts.InteractiveSelect3DView",
@@ -380,7 +380,8 @@ namespace Start
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
         /// its own, on the friend home's camera), the store's rows (its columns and the band of rows on screen), tabs (how many a
         /// panel shows) and seeds (an icon for each price type), the records' sort buttons (an icon for each state and two colours),
-        /// the ring of friends (which takes the friend list's models only), the friend's home (on the friend home's cameras, which
+        /// the ring of friends (which takes the friend list's models only), the chat's friend selection (the single-selection
+        /// list), the friend's home (on the friend home's cameras, which
         /// keep the ring open), the prop panels' modes (the store's seed detail, which ignores a model of another mode, and the
         /// bag's), the bag's list and its use effect (the bag's mode), the task list's window heights (one, for any count of rows)
         /// and its rows' title looks (one blank material, for any nesting), the card faces' grids (one blank cell for every point
@@ -406,6 +407,7 @@ namespace Start
             ["Components.Prop.View.ShowcaseView.subTabGroupView"] = new (string, object)[] { ("tabGroupCount", 4) },
             ["Components.Prop.View.ShowcaseView.showcaseView"] = new (string, object)[] { ("priceTypeIconConfigs", new Sprite[4]) },
             ["Components.Friends.RingScrollView"] = new (string, object)[] { ("type", Components.Friends.RingScrollView.Type.FriendList) },
+            ["Components.UI.PlayerList.SelectPlayerModelingView"] = new (string, object)[] { ("listLayoutType", Components.UI.PlayerList.PlayerListLayoutType.SingleSelection) },
             ["Components.Friends.FriendRoomView"] = new (string, object)[]
                 { ("camType", Components.Cam.CameraPresetType.FriendHome), ("camCloseType", Components.Cam.CameraPresetType.FriendHomeClose) },
             // The card table's play and pass buttons, simple-id views the card UI addresses by their ids.

@@ -26,6 +26,11 @@ namespace Server
         static readonly ConcurrentDictionary<string, bool> checkedSessions = new();
         /// <summary>The SMS code last sent to each phone number.</summary>
         static readonly ConcurrentDictionary<string, string> smsCodes = new();
+        /// <summary>The stored items each user holds (the server's JSON of one owned item each): none unless a test's own call gives one.</summary>
+        static readonly ConcurrentDictionary<string, ConcurrentQueue<string>> items = new(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>Gives the user an owned item (`{"reward/store":{"store/type":...}}`), sent with the user's own data from then on: only a test's own call does this.</summary>
+        public static void GiveItem(string user, string item) => items.GetOrAdd(user, _ => new()).Enqueue(item);
 
         public static void Register(StandIn server)
         {
@@ -130,7 +135,7 @@ namespace Server
                 : call.Plain(200, store.IssueToken(account.Name));
         }
 
-        /// <summary>The user's own data (`{:user/name u :op/name :user/property :op/pull [...]}`): name, nickname and friends; no item, right or balance.</summary>
+        /// <summary>The user's own data (`{:user/name u :op/name :user/property :op/pull [...]}`): name, nickname, friends and the items a test gave; no balance.</summary>
         static Task UserData(Call call)
         {
             var account = call.Server.Store.Find(call.User);
@@ -140,7 +145,7 @@ namespace Server
             return call.Json(200, JsonSerializer.Serialize(new Dictionary<string, object>
             {
                 ["user/name"] = account.Name, ["user/nick-name"] = account.NickName, ["user/friends"] = account.Friends,
-                ["user/items"] = new object[0], ["user/addresses"] = new object[0], ["user/avatar-gender"] = account.AvatarGender,
+                ["user/items"] = items.GetValueOrDefault(account.Name)?.Select(i => JsonDocument.Parse(i).RootElement).ToArray() ?? new JsonElement[0], ["user/addresses"] = new object[0], ["user/avatar-gender"] = account.AvatarGender,
             }));
         }
 

@@ -49,6 +49,21 @@ namespace StandIn.Tests
             App.Topics.Publish(new LoginSuccessTopic(before, name));
         }
 
+        /// <summary>Logs in on Home's login form, as a user does, so that the user's own data is synced first.</summary>
+        void LogInOnTheForm(string name)
+        {
+            Components.Login.LoginView.Model form = null;
+            using var views = App.viewModelPubsub.Subscribe<Components.Login.LoginView.Model>(m => form = m);
+            Components.HomeScene.HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as Components.HomeScene.HomeSceneController;
+            Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
+            var done = false;
+            using var logins = App.Topics.Subscribe<LoginSuccessTopic>(t => done |= t.NewUsername == name);
+            Home().loginCtrler.ShowLogin(name);
+            Assert.True(app.Until(() => form?.onLogin != null));
+            form.onLogin(name, "pw", "");
+            Assert.True(app.Until(() => done, 1800));
+        }
+
         [Fact]
         public void ALetterOneUserSendsReachesTheOthersHandlersWhenTheyLogIn()
         {
@@ -71,6 +86,42 @@ namespace StandIn.Tests
             receive.GetComponentInParent<Components.UI.FlagView>().btn.onClick.Invoke();
             var letter = UnityEngine.Object.FindObjectsOfType<Components.Prop.View.LetterReceiveView>(true).Single();
             Assert.True(app.Until(() => letter.gameObject.activeInHierarchy && letter.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "hello")), "the letter is not shown");
+        }
+
+        [Fact]
+        public void AUserWithAChatRightWritesAFriendALetterFromTheChatEntry()
+        {
+            app.Server.Store.Register("chat-to", TLoginInfo.CalPasswordMD5("pw"));
+            app.Server.Store.Register("chat-from", TLoginInfo.CalPasswordMD5("pw")).Friends.Add("chat-to");
+            Server.Accounts.GiveItem("chat-from", @"{""reward/store"":{""store/type"":""store.type/chat-right"",""store/id"":""chat""}}");
+            LogInOnTheForm("chat-from");
+            var entry = UnityEngine.Object.FindObjectsOfType<Components.GlobalScene.FriendChatEntryView>(true).Single();
+            Assert.True(app.Until(() => entry.gameObject.activeInHierarchy), "the chat entry is hidden");
+            entry.transform.Find("entryButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            var list = UnityEngine.Object.FindObjectsOfType<Components.UI.PlayerList.SelectPlayerModelingView>(true).Single();
+            Assert.True(app.Until(() => list.gameObject.activeInHierarchy), "the friend selection is not shown");
+            Components.UI.PlayerList.PlayerListItemView friend = null;
+            Assert.True(app.Until(() => (friend = list.GetComponentsInChildren<Components.UI.PlayerList.PlayerListItemView>().FirstOrDefault()) != null));
+            friend.transform.Find("buttonOnClick").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            var send = UnityEngine.Object.FindObjectsOfType<Components.Prop.View.LetterSendView>(true).Single();
+            Assert.True(app.Until(() => send.gameObject.activeInHierarchy), "the letter is not opened");
+            var input = send.GetComponentInChildren<UnityEngine.UI.InputField>();
+            input.text = "hi there";
+            input.onEndEdit.Invoke(input.text);
+            var received = new List<ServerEventData>();
+            using (App.Topics.Subscribe<ReceivedServerEventTopic>(t => received.Add(t.RawServerEventData)))
+            {
+                send.transform.Find("BtnSend").GetComponent<Components.UI.FlagView>().btn.onClick.Invoke();
+                Assert.True(app.Until(() => !send.gameObject.activeInHierarchy), "the letter is not sent");
+                LogInOnTheForm("chat-to");
+                Assert.True(app.Until(() => received.Count > 0));
+            }
+            Assert.Equal("chat-from", Assert.IsType<UserHyperlink>(received[0].From).username);
+            UnityEngine.UI.Text receive = null;
+            Assert.True(app.Until(() => (receive = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.text == "接收")) != null));
+            receive.GetComponentInParent<Components.UI.FlagView>().btn.onClick.Invoke();
+            var letter = UnityEngine.Object.FindObjectsOfType<Components.Prop.View.LetterReceiveView>(true).Single();
+            Assert.True(app.Until(() => letter.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "hi there")), "the letter is not shown");
         }
 
         [Fact]
@@ -138,16 +189,7 @@ namespace StandIn.Tests
             app.Server.Store.Register("ring-b", TLoginInfo.CalPasswordMD5("pw"));
             app.Server.Store.Register("ring-a", TLoginInfo.CalPasswordMD5("pw")).Friends.Add("ring-b");
             // Logged in on Home's login form, as a user reaches the friend door.
-            Components.Login.LoginView.Model form = null;
-            using var views = App.viewModelPubsub.Subscribe<Components.Login.LoginView.Model>(m => form = m);
-            Components.HomeScene.HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as Components.HomeScene.HomeSceneController;
-            Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
-            var done = false;
-            using var logins = App.Topics.Subscribe<LoginSuccessTopic>(t => done |= t.NewUsername == "ring-a");
-            Home().loginCtrler.ShowLogin("ring-a");
-            Assert.True(app.Until(() => form?.onLogin != null));
-            form.onLogin("ring-a", "pw", "");
-            Assert.True(app.Until(() => done, 1800));
+            LogInOnTheForm("ring-a");
             var door = UnityEngine.Object.FindObjectsOfType<Components.Friends.FriendDoorView>(true).Single();
             door.GetComponentInChildren<Components.Audio.Gramophones.Scripts.EntityEnterView>(true).GetComponentInChildren<UnityEngine.UI.Button>(true).onClick.Invoke();
             var ring = UnityEngine.Object.FindObjectsOfType<Components.Friends.RingScrollView>(true).Single();
