@@ -76,7 +76,7 @@ namespace StandIn.Tests
             var received = new List<ServerEventData>();
             using (App.Topics.Subscribe<ReceivedServerEventTopic>(t => received.Add(t.RawServerEventData)))
             {
-                LogIn("letter-to");
+                LogInOnTheForm("letter-to");
                 Assert.True(app.Until(() => received.Count > 0));
             }
             Assert.Equal("letter-from", Assert.IsType<UserHyperlink>(received[0].From).username);
@@ -86,6 +86,9 @@ namespace StandIn.Tests
             receive.GetComponentInParent<Components.UI.FlagView>().btn.onClick.Invoke();
             var letter = UnityEngine.Object.FindObjectsOfType<Components.Prop.View.LetterReceiveView>(true).Single();
             Assert.True(app.Until(() => letter.gameObject.activeInHierarchy && letter.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "hello")), "the letter is not shown");
+            // Closed as a user closes it: an open letter holds back the next one.
+            letter.transform.Find("BtnConfirm").GetComponent<Components.UI.FlagView>().btn.onClick.Invoke();
+            Assert.True(app.Until(() => !letter.gameObject.activeInHierarchy));
         }
 
         [Fact]
@@ -122,6 +125,8 @@ namespace StandIn.Tests
             receive.GetComponentInParent<Components.UI.FlagView>().btn.onClick.Invoke();
             var letter = UnityEngine.Object.FindObjectsOfType<Components.Prop.View.LetterReceiveView>(true).Single();
             Assert.True(app.Until(() => letter.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "hi there")), "the letter is not shown");
+            letter.transform.Find("BtnConfirm").GetComponent<Components.UI.FlagView>().btn.onClick.Invoke();
+            Assert.True(app.Until(() => !letter.gameObject.activeInHierarchy));
         }
 
         [Fact]
