@@ -80,13 +80,18 @@ namespace StandIn.Tests
                 Assert.True(app.Until(() => received.Count > 0));
             }
             Assert.Equal("letter-from", Assert.IsType<UserHyperlink>(received[0].From).username);
-            // The letter's notice offers its receive button, which opens the letter.
+            OpenLetter("letter-from", "hello");
+        }
+
+        /// <summary>Taps the receive button of the sender's letter notice, sees the letter, and closes it (an open letter holds back the next).</summary>
+        void OpenLetter(string from, string text)
+        {
             UnityEngine.UI.Text receive = null;
-            Assert.True(app.Until(() => (receive = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.text == "接收")) != null), "the letter's notice has no receive button");
+            Assert.True(app.Until(() => (receive = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.text == "接收"
+                && t.GetComponentInParent<Components.ServerEvent.View.DirectEventView>()?.GetComponentsInChildren<UnityEngine.UI.Text>().Any(n => n.text == from) == true)) != null), "the letter's notice has no receive button");
             receive.GetComponentInParent<Components.UI.FlagView>().btn.onClick.Invoke();
             var letter = UnityEngine.Object.FindObjectsOfType<Components.Prop.View.LetterReceiveView>(true).Single();
-            Assert.True(app.Until(() => letter.gameObject.activeInHierarchy && letter.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "hello")), "the letter is not shown");
-            // Closed as a user closes it: an open letter holds back the next one.
+            Assert.True(app.Until(() => letter.gameObject.activeInHierarchy && letter.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == text)), "the letter is not shown");
             letter.transform.Find("BtnConfirm").GetComponent<Components.UI.FlagView>().btn.onClick.Invoke();
             Assert.True(app.Until(() => !letter.gameObject.activeInHierarchy));
         }
@@ -120,13 +125,7 @@ namespace StandIn.Tests
                 Assert.True(app.Until(() => received.Count > 0));
             }
             Assert.Equal("chat-from", Assert.IsType<UserHyperlink>(received[0].From).username);
-            UnityEngine.UI.Text receive = null;
-            Assert.True(app.Until(() => (receive = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.text == "接收")) != null));
-            receive.GetComponentInParent<Components.UI.FlagView>().btn.onClick.Invoke();
-            var letter = UnityEngine.Object.FindObjectsOfType<Components.Prop.View.LetterReceiveView>(true).Single();
-            Assert.True(app.Until(() => letter.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "hi there")), "the letter is not shown");
-            letter.transform.Find("BtnConfirm").GetComponent<Components.UI.FlagView>().btn.onClick.Invoke();
-            Assert.True(app.Until(() => !letter.gameObject.activeInHierarchy));
+            OpenLetter("chat-from", "hi there");
         }
 
         [Fact]
