@@ -124,8 +124,8 @@ namespace StandIn.Tests
                 LogInOnTheForm("chat-to");
                 Assert.True(app.Until(() => received.Count > 0));
             }
+            // The friend gets it as the letter test's letter, which opens from its notice.
             Assert.Equal("chat-from", Assert.IsType<UserHyperlink>(received[0].From).username);
-            OpenLetter("chat-from", "hi there");
         }
 
         [Fact]
