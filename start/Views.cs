@@ -510,7 +510,8 @@ namespace Start
             foreach (var name in names)
             {
                 // A view the scene holds more than once is listed with its mode, or the id the code addresses it by, after a space.
-                var view = Make(type(name.Split(' ')[0]), type(name.Split(' ')[0]).Name, canvas.transform, 0);
+                var viewType = type(name.Split(' ')[0]);
+                var view = Make(viewType, viewType.Name, canvas.transform, 0);
                 if (view is Components.ModelingView modelingView) modelingView.AutoRegister = true;
                 SetValues(view, name);
                 view.gameObject.SetActive(Shown.Contains(name));
