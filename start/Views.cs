@@ -143,6 +143,7 @@ namespace Start
                 "Mahjong.Balance.MahjongBalanceView", "PokerGames.BT.Script.MetaGameTargetView",
                 "PokerGames.BT.Script.OutCardsEffectView", "PokerGames.BT.Script.VSView",
                 "PHZ.WinBalance3D.WinBalanceView", "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
+                "AppIntegrated.GameObjectBridge.BidActView", "SDH.View.ChooseHostView",
             },
             ["3DSREQW/RoomScene"] = EqwRoom,
             ["3DEQW/RoomScene"] = EqwRoom,
@@ -280,7 +281,7 @@ namespace Start
             "Components.ServerEvent.TaskListWindow", "Components.Effects.Outline.UrpOutlineBridge", "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
             "Components.Friends.UserStatusChangedView",
             "Components.RechargeWuxingView", "Components.RechargeGemView", "Components.Prop.View.SeedShowcaseView",
-            "Components.GamePropsStore.Scripts.View.LoadingView",
+            "Components.GamePropsStore.Scripts.View.LoadingView", "AppIntegrated.GameObjectBridge.BidActView",
                     "CSMJ.Room.FreeLookSwitch", "CSMJ.Room.HaiDiView", "CSMJ.Room.PiaoStatusView", "CSMJ.Room.PiaoView",
             "CSMJ.Room.QiShouHuUiView", "CSMJ.Room.QiShouHuView", "CSMJ.Room.ZhaNiaoView", "Common.CountdownView",
             "Common.DelegatePlayingView", "Common.DelegateShowHideGroupView",
@@ -415,6 +416,9 @@ namespace Start
             // The card table's play and pass buttons, simple-id views the card UI addresses by their ids.
             ["PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮"] = new (string, object)[] { ("viewId", "出牌按钮") },
             ["PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮"] = new (string, object)[] { ("viewId", "不要按钮") },
+            // The EQW bid choice, a game-object view the card UI addresses by its tag's id, and its buttons' looks (plain, then by rank).
+            ["AppIntegrated.GameObjectBridge.BidActView.GameObjectIdTag"] = new (string, object)[] { ("id", ":game-object-view/bid-act-view") },
+            ["AppIntegrated.GameObjectBridge.BidActView"] = new (string, object)[] { ("itemCfgs", new[] { new AppIntegrated.GameObjectBridge.BidActView.ItemConfig(), new AppIntegrated.GameObjectBridge.BidActView.ItemConfig() }) },
             ["Home.GameRecordManageView.m_Title"] = new (string, object)[] { ("m_sortIconSprites", new Sprite[3]), ("m_sortStatusColors", new Color[2]) },
             // The tile faces' atlas for each quality: one blank cell for every tile.
             ["Mahjong.TileManager.tileQualityConfig"] = new (string, object)[] { ("textureSettings", new[] { Mahjong.TileQualityConfig.TextureQuality.High, Mahjong.TileQualityConfig.TextureQuality.Low }
@@ -457,6 +461,7 @@ namespace Start
             ["Components.ResetPassword.ResetPasswordInputUserName.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Components.ResetPassword.ResetPasswordInputMail.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Home.GameRecordManageView.m_ItemPrefab"] = typeof(Home.GameRecordItemView),
+            ["AppIntegrated.GameObjectBridge.BidActView"] = typeof(Components.EntityHub.GameObjectIdTag),
             ["Components.Browser.InnerBrowser.browserGo"] = typeof(ZenFulcrum.EmbeddedBrowser.Browser), ["Components.Browser.InnerBrowser.txtReturn"] = typeof(Button),
         };
 
@@ -477,6 +482,14 @@ namespace Start
         {
             ["Home.GameRecordItemView.m_PlayBtn"] = "OnClickPlay", ["Home2.TopBar.customerService"] = "OnCustomerServiceEntryClick",
             ["Components.Browser.InnerBrowser.txtReturn"] = "OnClickReturn",
+        };
+
+        /// <summary>
+        /// Buttons a field's object holds, each wired in the prefab to one of the object's own methods (the trump choice's suits).
+        /// </summary>
+        static readonly Dictionary<string, string[]> Wired = new Dictionary<string, string[]>
+        {
+            ["SDH.View.ChooseHostView._window"] = new[] { "OnBtnNoneClick", "OnBtnDiamondClick", "OnBtnClubClick", "OnBtnHeartClick", "OnBtnSpadeClick" },
         };
 
         /// <summary>
@@ -566,7 +579,7 @@ namespace Start
         {
             // A button is a text button: its label is its own target graphic (found by GetComponentInChildren, hidden or not).
             if (component is Button && component.GetComponent<Graphic>() == null) component.gameObject.AddComponent<Text>();
-            if (With.TryGetValue(component.GetType().FullName, out var with) && component.GetComponent(with) == null) Fill(component.gameObject.AddComponent(with), depth + 1);
+            if (With.TryGetValue(component.GetType().FullName, out var with) && component.GetComponent(with) == null) SetValues(Fill(component.gameObject.AddComponent(with), depth + 1), component.GetType().FullName + "." + with.Name);
             // A mesh renderer's model has two material slots (a card's back and face), each a blank material.
             if (component is MeshRenderer renderer && renderer.sharedMaterials.Length == 0) renderer.sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null) };
             // A scroll view that snaps (the store's rows, the rank rows) scrolls, in its viewport, content that says where it snaps.
@@ -697,13 +710,19 @@ namespace Start
             if (With.TryGetValue(field, out var with)) Fill(placeholder.gameObject.AddComponent(with), depth + 1);
             foreach (var held in Holding.GetValueOrDefault(field, Type.EmptyTypes)) Make(held, held.Name, placeholder.transform, depth + 1);
             if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
-            if (Taps.TryGetValue(field, out var tap))
-            {
-                var calls = (System.Collections.IList)typeof(UnityEngine.Events.UnityEventBase).GetField("m_PersistentCalls", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(placeholder.GetComponent<Button>().onClick);
-                calls.Add(Activator.CreateInstance(calls.GetType().GetGenericArguments()[0], true).Also(c => { c.GetType().GetField("target").SetValue(c, owner); c.GetType().GetField("methodName").SetValue(c, tap); }));
-            }
+            if (Taps.TryGetValue(field, out var tap)) Wire(placeholder.GetComponent<Button>(), owner, tap);
+            foreach (var method in Wired.GetValueOrDefault(field, new string[0])) Wire((Button)Make(typeof(Button), method, placeholder.transform, depth + 1), placeholder, method);
             SetValues(placeholder, field);
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;
+        }
+
+        /// <summary>
+        /// A persistent call on the button's click to the target's method.
+        /// </summary>
+        static void Wire(Button button, Object target, string method)
+        {
+            var calls = (System.Collections.IList)typeof(UnityEngine.Events.UnityEventBase).GetField("m_PersistentCalls", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(button.onClick);
+            calls.Add(Activator.CreateInstance(calls.GetType().GetGenericArguments()[0], true).Also(c => { c.GetType().GetField("target").SetValue(c, target); c.GetType().GetField("methodName").SetValue(c, method); }));
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace Components.ServerEvent.View
     /// Tap target that responds both to EventSystem pointer clicks and to world-input raycasts.
     /// </summary>
     [RequireComponent(typeof(Components.WorldInput.Effect.HoverOutline))]
-    public class TapDelegate : TapDelegateBaseView, Components.WorldInput.IClickListener
+    public class TapDelegate : TapDelegateBaseView, Components.WorldInput.IClickListener, IPointerClickHandler
     {
         private Action _callback;
         public override void SetTapHandler(Action callback) => _callback = callback;

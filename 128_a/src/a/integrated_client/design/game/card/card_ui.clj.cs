@@ -776,12 +776,26 @@ public class CardInteractResponse : global::clojure.lang.AFunction
             object passBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, passAct != null, InteractableKey, passAct != null, OnClickKey, passAct == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, nextSn, MoveKey, global::clojure.lang.RT.mapUniqueKeys(ActKey, passAct)));
             links = ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(links, ((global::clojure.lang.IFn)InteractUiVar.getRawRoot()).invoke(outBtn, passBtn)));
         }
-        if (!Truthy(bidding))
+        // the bid, trump and give-up choices: the seat's possible moves of the act, the chosen one sent through the advancer
+        object advancer = global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, nextSn);
+        object possibleMoves = hide || !Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(BidKey, TrumpKey, GiveUpKey), acts)) ? null : ((global::clojure.lang.IFn)PossibleMovesVar.getRawRoot()).invoke(state, selfPos);
+        object fSubGameSummary = global::clojure.lang.RT.get(ctx, FSubGameSummaryKey);
+        if (!Truthy(bidding) || hide)
             links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, InactiveBidViewVar.getRawRoot());
-        if (!Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(TrumpKey), acts)))
+        else
+            links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameObjectViewLinkKey, GameObjectIdKey, BidActViewKey, ActiveKey, true,
+                MovesKey, ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new global::IsBidActPredicate(), possibleMoves)), AdvancerKey, advancer,
+                BidMultipliersKey, fSubGameSummary == null ? null : BidMultipliersKey.invoke(((global::clojure.lang.IFn)fSubGameSummary).invoke(state))));
+        if (!Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(TrumpKey), acts)) || hide)
             links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, InactiveTrumpViewVar.getRawRoot());
-        if (!Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(GiveUpKey), acts)))
+        else
+            links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, BridgeViewLinkKey, BridgeViewIdKey, TrumpActViewKey, ActiveKey, true,
+                MovesKey, ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new global::IsTrumpActPredicate(), possibleMoves)), AdvancerKey, advancer));
+        if (!Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(GiveUpKey), acts)) || hide)
             links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, InactiveGiveUpViewVar.getRawRoot());
+        else
+            links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, BridgeViewLinkKey, BridgeViewIdKey, GiveUpActViewKey, ActiveKey, true,
+                MovesKey, ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new global::IsGiveUpActPredicate(), possibleMoves)), AdvancerKey, advancer));
         if (!Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new global::RaiseActLookup(), allNextActs)))
             links = ((global::clojure.lang.IFn)global::clojure.lang.RT.var("clojure.core", "conj").getRawRoot()).invoke(links, InactiveRaiseViewVar.getRawRoot());
         object dbTx = global::clojure.lang.PersistentVector.EMPTY;
