@@ -143,7 +143,7 @@ namespace Start
                 "Mahjong.Balance.MahjongBalanceView", "PokerGames.BT.Script.MetaGameTargetView",
                 "PokerGames.BT.Script.OutCardsEffectView", "PokerGames.BT.Script.VSView",
                 "PHZ.WinBalance3D.WinBalanceView", "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
-                "AppIntegrated.GameObjectBridge.BidActView", "SDH.View.ChooseHostView",
+                "AppIntegrated.GameObjectBridge.BidActView", "SDH.View.ChooseHostView", "SDH.View.GiveUpView",
             },
             ["3DSREQW/RoomScene"] = EqwRoom,
             ["3DEQW/RoomScene"] = EqwRoom,
@@ -356,9 +356,10 @@ namespace Start
 
         /// <summary>
         /// Fields left empty: the match-three score popups (animated art; the code shows none when it has none), a toggle's
-        /// group (a group of its own would keep it on whatever the code sets).
+        /// group (a group of its own would keep it on whatever the code sets), the trump choice's pop-in effect (without it the window shows and
+        /// hides itself).
         /// </summary>
-        static readonly HashSet<string> Empty = new HashSet<string> { "Components.Game.MatchThree.View.LevelMapView.AnimNumberPrefabs", "UnityEngine.UI.Toggle.m_Group" };
+        static readonly HashSet<string> Empty = new HashSet<string> { "Components.Game.MatchThree.View.LevelMapView.AnimNumberPrefabs", "UnityEngine.UI.Toggle.m_Group", "SDH.View.ChooseHostView._effects" };
 
         /// <summary>
         /// Fields whose object sits one level deeper, because the code shows or hides its parent.
@@ -445,10 +446,11 @@ namespace Start
         };
 
         /// <summary>
-        /// Fields whose object sits under another field's object: the login form's inputs, buttons and message.
+        /// Fields whose object sits under another field's object: the login form's inputs, buttons and message; the bid choice's buttons.
         /// </summary>
         static readonly Dictionary<string, string> Under = new[] { "InputUserName", "InputPassword", "TextResult", "loginButton", "resetPasswordButton" }
-            .ToDictionary(f => "Components.Login.LoginView." + f, f => "loginFormGO");
+            .ToDictionary(f => "Components.Login.LoginView." + f, f => "loginFormGO")
+            .Concat(new[] { "itemRoot", "itemPass" }.ToDictionary(f => "AppIntegrated.GameObjectBridge.BidActView." + f, f => "root")).ToDictionary(e => e.Key, e => e.Value);
 
         /// <summary>
         /// A component a field's object (or a type's object) also holds, because the code gets it from there (the in-app
