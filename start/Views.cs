@@ -454,7 +454,8 @@ namespace Start
 
         /// <summary>
         /// A component a field's object (or a type's object) also holds, because the code gets it from there (the in-app
-        /// browser's page, and its return button, which carries the return text).
+        /// browser's page, and its return button, which carries the return text; the bid choice's game-object tag; a fade's
+        /// canvas group).
         /// </summary>
         static readonly Dictionary<string, Type> With = new Dictionary<string, Type>
         {
@@ -463,7 +464,7 @@ namespace Start
             ["Components.ResetPassword.ResetPasswordInputUserName.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Components.ResetPassword.ResetPasswordInputMail.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Home.GameRecordManageView.m_ItemPrefab"] = typeof(Home.GameRecordItemView),
-            ["AppIntegrated.GameObjectBridge.BidActView"] = typeof(Components.EntityHub.GameObjectIdTag),
+            ["AppIntegrated.GameObjectBridge.BidActView"] = typeof(Components.EntityHub.GameObjectIdTag), ["Components.Effects.FadeInOutEffect.target"] = typeof(CanvasGroup),
             ["Components.Browser.InnerBrowser.browserGo"] = typeof(ZenFulcrum.EmbeddedBrowser.Browser), ["Components.Browser.InnerBrowser.txtReturn"] = typeof(Button),
         };
 
