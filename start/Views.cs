@@ -30,6 +30,7 @@ namespace Start
             "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
             "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
             "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
+            "Components.PerspectiveBalance.BalanceSecondView", "Common.CountdownView", "Common.DelegatePlayingView",
         };
 
         /// <summary>
@@ -143,6 +144,7 @@ namespace Start
                 "Mahjong.Balance.MahjongBalanceView", "PokerGames.BT.Script.MetaGameTargetView",
                 "PokerGames.BT.Script.OutCardsEffectView", "PokerGames.BT.Script.VSView",
                 "PHZ.WinBalance3D.WinBalanceView", "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
+                "Components.PerspectiveBalance.BalanceSecondView", "Common.CountdownView", "Common.DelegatePlayingView",
             },
             ["3DSREQW/RoomScene"] = EqwRoom,
             ["3DEQW/RoomScene"] = EqwRoom,
@@ -160,6 +162,7 @@ namespace Start
                 "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
                 "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
                 "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
+                "Components.PerspectiveBalance.BalanceSecondView", "Common.CountdownView", "Common.DelegatePlayingView",
             },
             ["3DPDK;3DPDK15/RoomScene"] = new[]
             {

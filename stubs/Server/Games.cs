@@ -2,7 +2,9 @@
 // queue), a match as soon as the user queues (the other seats are robots), the user's game-events stream, and the game
 // ops. Each game is computed with the project's own rules (setup-game, -next-acts, -advance, -robot-move of
 // norsavel.game-protocols.game); the game object and every move, numbered from 1, go out record-compressed
-// (nornerio.sync-game) as the client decodes them.
+// (nornerio.sync-game) as the client decodes them. On the user's turn his countdown runs; when he lets it pass, the
+// server, his trustee, marks him managed and plays the rules' move for him until he cancels it. At the end each seat's
+// final score goes out as the game's money change.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -39,8 +41,15 @@ namespace Server
             public string FieldId;
             /// <summary>The operations applied so far: operation n is Ops[n - 1].</summary>
             public readonly List<object> Ops = new List<object>();
-            public bool Ready, Over;
+            /// <summary>The money changes pushed (the game's result at its end).</summary>
+            public readonly List<object> Money = new List<object>();
+            public bool Ready, Over, Managed;
+            /// <summary>The countdown of the user's turn now, null when it is not his.</summary>
+            public object Countdown;
         }
+
+        /// <summary>How long the user's turn lasts before the server plays the rules' move for him and marks him managed.</summary>
+        public static int TurnMs = 15000;
 
         /// <summary>The user's seat: the first; the others are robots.</summary>
         const long UserSeat = 0;
@@ -94,11 +103,25 @@ namespace Server
                 return Answer(call, Of("ops-from", RT.map(K("operations"), RT.vector(game.Ops.Skip((int)Math.Max(0, from - 1)).ToArray()))));
             });
             GameServers.Ops["game-latest"] = (call, args) => WithGame(call, args, game => Answer(call, Of("latest-game",
-                RT.map(K("latest-op"), game.Ops.LastOrDefault(), K("ready"), RT.map(UserSeat, game.Ready), K("managed"), PersistentArrayMap.EMPTY,
-                    K("countdown"), null, K("timestamp"), Now))));
-            GameServers.Ops["game-money-changes"] = (call, args) => WithGame(call, args, game => Answer(call, Of("game-money-changes", PersistentVector.EMPTY)));
-            GameServers.Ops["managed"] = (call, args) => WithGame(call, args, game => Answer(call, Of("managed",
-                RT.map(K("pos"), UserSeat, K("managed?"), RT.booleanCast(RT.get(args, K("managed"))), K("timestamp"), Now))));
+                RT.map(K("latest-op"), game.Ops.LastOrDefault(), K("ready"), RT.map(UserSeat, game.Ready), K("managed"), RT.map(UserSeat, game.Managed),
+                    K("countdown"), game.Countdown, K("timestamp"), Now))));
+            GameServers.Ops["game-money-changes"] = (call, args) => WithGame(call, args, game => Answer(call, Of("game-money-changes", RT.vector(game.Money.ToArray()))));
+            GameServers.Ops["managed"] = (call, args) => WithGame(call, args, game =>
+            {
+                // The user takes his turns back (or gives them): told to the stream; a turn of his now gets its countdown anew.
+                bool managed = RT.booleanCast(RT.get(args, K("managed")));
+                object answer = Managed(game, managed);
+                if (!managed && game.Countdown != null) Countdown(call.Server, game);
+                return Answer(call, Of("managed", answer));
+            });
+        }
+
+        static object Managed(Game game, bool managed)
+        {
+            game.Managed = managed;
+            object state = RT.map(K("pos"), UserSeat, K("managed?"), managed, K("timestamp"), Now);
+            Push(game.User, Fn("clojure.core", "merge").invoke(state, RT.map(Clj.Keyword("event", "type"), K("managed"), K("game-id"), game.Id)));
+            return state;
         }
 
         /// <summary>The user's game-events stream: kept open with a comment every 5 s until the client goes.</summary>
@@ -207,8 +230,21 @@ namespace Server
             object op = RT.map(K("sn"), (long)game.Ops.Count + 1, K("pos"), pos, K("op"), move, K("opts"), move, K("timestamp"), Now);
             game.State = next;
             game.Ops.Add(op);
+            game.Countdown = null;
+            bool end = !game.Over && RT.booleanCast(Gp("-end?", next));
+            if (end)
+            {
+                // The result: each seat's final score as its money change (the balances, none held here, stay as they are), pushed
+                // before the last operation so its perform shows it.
+                object final = RT.get(Gp("-score", next), K("final"));
+                object change = RT.map(Clj.Keyword("event", "type"), K("game-money-change"), K("game-id"), game.Id, K("sn"), RT.get(op, K("sn")),
+                    K("score-type"), K("game-finish"), K("timestamp"), Now, K("users-change"), RT.vector(Enumerable.Range(0, RT.count(game.Usernames)).Select(i => (object)RT.map(
+                        K("username"), RT.nth(game.Usernames, i), K("score"), RT.nth(final, i), K("real-delta"), RT.nth(final, i), K("before-balance"), 0L, K("after-balance"), 0L)).ToArray()));
+                game.Money.Add(change);
+                Push(game.User, change);
+            }
             Push(game.User, RT.map(Clj.Keyword("event", "type"), K("game-operation"), K("game-id"), game.Id, K("timestamp"), Now, K("operation"), op));
-            if (!game.Over && RT.booleanCast(Gp("-end?", next)))
+            if (end)
             {
                 game.Over = true;
                 server.Log($"game {game.Id} ({game.Type}) over at operation {game.Ops.Count}");
@@ -243,11 +279,41 @@ namespace Server
                 {
                     for (object pos; (pos = NextRobot(game)) != null;)
                         Apply(server, game, pos, Gp("-robot-move", game.State, pos, null));
+                    if (!game.Over && Seats(game).Any(s => Util.equiv(s, UserSeat))) Countdown(server, game);
                 }
                 catch (Exception e)
                 {
                     server.Log($"game {game.Id}: the robots stopped: {e}");
                 }
+        }
+
+        /// <summary>The user's turn: its countdown pushed (none while he is managed); when it passes with the turn still his, the server marks
+        /// him managed and plays the rules' move for him, then the robots go on.</summary>
+        static void Countdown(StandIn server, Game game)
+        {
+            long now = Now;
+            int ms = game.Managed ? Rooms.RoomServer.RobotMs : TurnMs;
+            object countdown = game.Countdown = RT.map(K("sn"), (long)game.Ops.Count, K("poss"), RT.vector(UserSeat), K("start-at"), now, K("timestamp"), now, K("countdown-ms"), (long)ms);
+            if (!game.Managed) Push(game.User, Fn("clojure.core", "merge").invoke(countdown, RT.map(Clj.Keyword("event", "type"), K("countdown"), K("game-id"), game.Id)));
+            Task.Run(async () =>
+            {
+                await Task.Delay(ms);
+                lock (game)
+                {
+                    if (game.Countdown != countdown) return;
+                    try
+                    {
+                        if (!game.Managed) Managed(game, true);
+                        Apply(server, game, UserSeat, Gp("-robot-move", game.State, UserSeat, null));
+                    }
+                    catch (Exception e)
+                    {
+                        server.Log($"game {game.Id}: the trustee stopped: {e}");
+                        return;
+                    }
+                }
+                PlayRobots(server, game);
+            });
         }
 
         /// <summary>Whether the rules' possible moves for the seat hold one of the move's act (and combination type, where they name one);

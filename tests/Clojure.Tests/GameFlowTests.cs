@@ -109,9 +109,10 @@ namespace Clojure.Tests
             Assert.Equal(2L, RT.get(RT.nth(RT.get(gap, K("data-sync")), 0), K("sn")));
             // While a sync is pending nothing moves.
             Assert.Null(Updated(Ctx(game, "{:design/real-time-game-id 7 :design/syncing-game-sn 1}"), ":game-operation"));
-            // Stateless data goes out as new-game-data.
-            object money = Updated(Ctx(Core("assoc", game, K("game-money-change"), Read("[1]")), "{:design/real-time-game-id 7}"), ":op-id/game-money-changes");
-            Assert.True(Util.equiv(Read("[{:event-id :game-flow/new-game-data :game-id 7 :update-type :game-money-change :state [1]}]"), RT.get(money, K("events"))));
+            // Stateless data goes out as new-game-data, with the update's delta that its perform reads (the countdown's sn).
+            object money = Fn(Flow, "on-game-updated").invoke(Ctx(Core("assoc", game, K("game-money-change"), Read("[1]")), "{:design/real-time-game-id 7}"),
+                Read("{:event-id :event-id/game-updated :game-id 7 :update-type :op-id/game-money-changes :delta {:sn 3}}"));
+            Assert.True(Util.equiv(Read("[{:event-id :game-flow/new-game-data :game-id 7 :update-type :game-money-change :state [1] :delta {:sn 3}}]"), RT.get(money, K("events"))));
             // A game the server no longer has expires; a dissolved one too.
             object lost = Updated(Ctx(Core("assoc", game, K("invalid-game-ops"), Read("{:reason :game-not-exist}")), "{:design/real-time-game-id 7}"), ":op-id/game-ops");
             Assert.True(Util.equiv(Read("[{:event-id :game-flow/game-expired :game-id 7 :reason :game-not-exist}]"), RT.get(lost, K("events"))));

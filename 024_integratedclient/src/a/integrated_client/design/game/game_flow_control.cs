@@ -49,11 +49,12 @@ public partial class GameFlowControl
         {
             return RT.mapUniqueKeys(EventsKey, RT.vector(RT.mapUniqueKeys(EventIdKey, GameExpiredKey, GameIdKey, gameId, ReasonKey, reason)));
         }
-        // Stateless data goes out as it is stored; money changes of both sources share one store key.
+        // Stateless data goes out as it is stored, with the update's delta that the perform reads; money changes of both sources
+        // share one store key.
         object dataKey = Truthy(((IFn)EqualsVar.getRawRoot()).invoke(GameMoneyChangesKey, updateType)) ? GameMoneyChangeKey : updateType;
         if (Truthy(((IFn)EqualsVar.getRawRoot()).invoke(GameMoneyChangeKey, dataKey)) || Truthy(((IFn)EqualsVar.getRawRoot()).invoke(CountdownKey, dataKey)) || Truthy(((IFn)EqualsVar.getRawRoot()).invoke(ManagedKey, dataKey)))
         {
-            return RT.mapUniqueKeys(EventsKey, RT.vector(RT.mapUniqueKeys(EventIdKey, NewGameDataKey, GameIdKey, gameId, UpdateTypeKey, dataKey, StateKey, RT.get(game, dataKey))));
+            return RT.mapUniqueKeys(EventsKey, RT.vector(RT.mapUniqueKeys(EventIdKey, NewGameDataKey, GameIdKey, gameId, UpdateTypeKey, dataKey, StateKey, RT.get(game, dataKey), DeltaKey, RT.get(@event, DeltaKey))));
         }
         object content = ((IFn)GameFlowContentVar.getRawRoot()).invoke(ctx, gameId, game, RT.get(game, GameOperationKey), @event);
         if (Truthy(((IFn)EqualsVar.getRawRoot()).invoke(ReadyKey, updateType)) || Truthy(((IFn)EqualsVar.getRawRoot()).invoke(OpReadyKey, updateType)))
@@ -65,6 +66,7 @@ public partial class GameFlowControl
     }
 
     internal static readonly Keyword InGameKey = Keyword.intern(null, "in-game");
+    internal static readonly Keyword DeltaKey = Keyword.intern(null, "delta");
 }
 
 /// <summary>
