@@ -17,7 +17,7 @@ public class GameMoneyChangesUpdate : AFunction
   }
 
   /// <summary>
-  /// Changes are folded in sequence, so each group lists them newest first. An empty batch returns
+  /// Changes are folded in sequence, so they follow the held ones in order. An empty batch returns
   /// old.
   /// </summary>
   public override Object invoke(Object f, Object old, Object changes)

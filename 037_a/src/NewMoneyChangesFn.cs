@@ -2,7 +2,7 @@ using System;
 using clojure.lang;
 
 /// <summary>
-/// Reducing step that groups money changes by their score type.
+/// Reducing step that adds a money change to the game's changes.
 /// </summary>
 public class NewMoneyChangesFn : AFunction
 {
@@ -32,10 +32,9 @@ public class NewMoneyChangesFn : AFunction
   {
     Object isSeq = (Object) ((IFn) NewMoneyChangesFn.IsSeqVar.getRawRoot()).invoke(changeArg);
     Object change = (isSeq is bool ? (bool) isSeq : isSeq != null) ? PersistentHashMap.create((ISeq) ((IFn) NewMoneyChangesFn.SeqVar.getRawRoot()).invoke((Object) (ISeq) changeArg)) : changeArg;
-    Object scoreType = RT.get(change, (Object) NewMoneyChangesFn.ScoreTypeKey);
-    // Using conj on a missing group makes a list, so the newest change comes first. For example,
-    // nil plus {:score-type 1} gives {1 ({:score-type 1})}.
-    return ((IFn) NewMoneyChangesFn.UpdateVar.getRawRoot()).invoke(changes, scoreType, (Object) NewMoneyChangesFn.ConjVar.getRawRoot(), change);
+    // The changes are kept in arrival order, one vector, as the game's readers take them: each sn's money timelines
+    // (filtered by :sn) and the finish board (the last of score-type :game-finish).
+    return ((IFn) NewMoneyChangesFn.ConjVar.getRawRoot()).invoke(changes ?? PersistentVector.EMPTY, change);
   }
 
   public override bool HasArity(int n)
