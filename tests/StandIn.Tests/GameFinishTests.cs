@@ -10,8 +10,9 @@ using Xunit;
 namespace StandIn.Tests
 {
     /// <summary>
-    /// A Clojure game the user lets run: his turn's countdown passes, the server plays for him and he is shown managed,
-    /// the robots and his trustee play it to its end, and the room shows its result, the balance board.
+    /// A Clojure game the user lets run: his turn's countdown passes, the server plays for him and he is shown managed (his
+    /// cancel gives him his turns back), the robots and his trustee play it to its end, and the room shows its result, the
+    /// balance board.
     /// </summary>
     [Collection("App over the stand-in")]
     public class GameFinishTests
@@ -55,6 +56,10 @@ namespace StandIn.Tests
                 {
                     HyperlinkContext.OpenHyperlinks(Clj.Read("{:hyperlink/type :hyperlink.type/game-queue :field/ids [{:field/id \"2\" :field/priority 0}]}"));
                     // His countdown passes: the server marks him managed, and the room shows it.
+                    Assert.True(app.Until(() => managed?.IsSelfDelegated == true, 3000));
+                    // He cancels it and has his turns back, until he lets a countdown pass again.
+                    managed.onCancel();
+                    Assert.True(app.Until(() => managed?.IsSelfDelegated == false));
                     Assert.True(app.Until(() => managed?.IsSelfDelegated == true, 3000));
                     // The game ends: the balance board shows each seat's score, his among them.
                     Assert.True(app.Until(() => result?.isShow == true, 9000));
