@@ -31,6 +31,8 @@ namespace StandIn.Tests
         public void AUserWhoLetsHisCountdownPassIsManagedAndTheGameEndsWithItsResultShown()
         {
             HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as HomeSceneController;
+            // Home first, where an earlier test left a room open (as the room's return goes).
+            if (App.controllerHub.GetSceneController(SceneType.RoomScene) != null) Common.AppController.Instance.LoadServerScene();
             Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
             var name = "fin" + Guid.NewGuid().ToString("N").Substring(0, 8);
             app.Server.Store.Register(name, global::Server.Accounts.Md5("abc123"));
@@ -62,7 +64,7 @@ namespace StandIn.Tests
                     Assert.True(app.Until(() => managed?.IsSelfDelegated == false));
                     Assert.True(app.Until(() => managed?.IsSelfDelegated == true, 3000));
                     // The game ends: the balance board shows each seat's score, his among them.
-                    Assert.True(app.Until(() => result?.isShow == true, 9000));
+                    Assert.True(app.Until(() => result?.isShow == true && result.playerBalanceSecondModels.Any(p => p.playerModelBeforeBalance.info?.Username == name), 9000));
                 }
             }
             finally
@@ -70,7 +72,7 @@ namespace StandIn.Tests
                 global::Server.Games.TurnMs = turn;
             }
             Assert.Contains(result.playerBalanceSecondModels, p => p.seat.isSelf);
-            Assert.True(UnityEngine.Object.FindObjectsOfType<Components.PerspectiveBalance.BalanceSecondView>().Any(v => v.gameObject.activeSelf));
+            Assert.True(app.Until(() => UnityEngine.Object.FindObjectsOfType<Components.PerspectiveBalance.BalanceSecondView>().Any(v => v.gameObject.activeSelf), 600));
         }
     }
 }
