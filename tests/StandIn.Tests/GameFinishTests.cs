@@ -31,8 +31,12 @@ namespace StandIn.Tests
         public void AUserWhoLetsHisCountdownPassIsManagedAndTheGameEndsWithItsResultShown()
         {
             HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as HomeSceneController;
-            // Home first, where an earlier test left a room open (as the room's return goes).
-            if (App.controllerHub.GetSceneController(SceneType.RoomScene) != null) Common.AppController.Instance.LoadServerScene();
+            // Home first, where an earlier test left a room open: once its game is over, as the room's return goes.
+            if (App.controllerHub.GetSceneController(SceneType.RoomScene) != null)
+            {
+                Assert.True(app.Until(() => App.database.CurrentGameStatus == Components.DataCenter.GameStatus.Idle, 9000));
+                Common.AppController.Instance.LoadServerScene();
+            }
             Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
             var name = "fin" + Guid.NewGuid().ToString("N").Substring(0, 8);
             app.Server.Store.Register(name, global::Server.Accounts.Md5("abc123"));
@@ -73,6 +77,9 @@ namespace StandIn.Tests
             }
             Assert.Contains(result.playerBalanceSecondModels, p => p.seat.isSelf);
             Assert.True(app.Until(() => UnityEngine.Object.FindObjectsOfType<Components.PerspectiveBalance.BalanceSecondView>().Any(v => v.gameObject.activeSelf), 600));
+            // Its return leaves the room for Home.
+            result.onReturn();
+            Assert.True(app.Until(() => Home() != null, 1800));
         }
     }
 }
