@@ -30,6 +30,7 @@ namespace Start
             "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
             "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
             "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
+            "Components.PerspectiveBalance.BalanceSecondView", "Common.CountdownView", "Common.DelegatePlayingView",
         };
 
         /// <summary>
@@ -144,6 +145,7 @@ namespace Start
                 "PokerGames.BT.Script.OutCardsEffectView", "PokerGames.BT.Script.VSView",
                 "PHZ.WinBalance3D.WinBalanceView", "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
                 "AppIntegrated.GameObjectBridge.BidActView", "SDH.View.ChooseHostView", "SDH.View.GiveUpView",
+                "Components.PerspectiveBalance.BalanceSecondView", "Common.CountdownView", "Common.DelegatePlayingView",
             },
             ["3DSREQW/RoomScene"] = EqwRoom,
             ["3DEQW/RoomScene"] = EqwRoom,
@@ -161,6 +163,7 @@ namespace Start
                 "NCGZ.View.RoundWinnerView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
                 "Components.RoomStoredItems.TableSwitchView", "PHZ.WinBalance3D.WinBalanceView",
                 "PokerGames.GuanDan.Scripts.SimpleIdView 出牌按钮", "PokerGames.GuanDan.Scripts.SimpleIdView 不要按钮",
+                "Components.PerspectiveBalance.BalanceSecondView", "Common.CountdownView", "Common.DelegatePlayingView",
             },
             ["3DPDK;3DPDK15/RoomScene"] = new[]
             {
