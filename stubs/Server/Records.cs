@@ -19,7 +19,7 @@ namespace Server
 
         sealed class Record
         {
-            public string Id, Owner, GameId;
+            public string Id, Owner, GameId, GameType;
             public long Pos, CreatedAt;
             /// <summary>The record's fields as the client sent or the game server reported them (JSON values by key).</summary>
             public JsonObject Fields = new JsonObject();
@@ -36,15 +36,32 @@ namespace Server
         /// </summary>
         public static void Played(string user, string gameId, long pos, string gameType, string videoData, long score = 0)
         {
-            var record = new Record { Owner = user.ToLowerInvariant(), GameId = gameId, Pos = pos, CreatedAt = Now };
+            var record = new Record { Owner = user.ToLowerInvariant(), GameId = gameId, GameType = gameType, Pos = pos, CreatedAt = Now };
             record.Fields["record/type"] = "record.type/new-game-video";
-            record.Fields["game/type"] = "game.type/" + gameType;
+            // The records name a game by its sign's letters (RecordData.GameSign): Big Two's is CDD.
+            record.Fields["game/type"] = "game.type/" + (gameType == "big-two" ? "cdd" : gameType);
             record.Fields["game/server"] = GameServers.Host;
-            record.Fields["video/data"] = videoData;
+            record.Fields["video/data"] = WithStartState(videoData);
             record.Fields["game/score"] = score;
             record.Fields["game/player"] = record.Owner;
             record.Fields["game/finish-time"] = record.CreatedAt;
             lock (recent) recent.GetOrAdd(record.Owner, _ => new List<Record>()).Add(record);
+        }
+
+        /// <summary>
+        /// The game's record as the replay reads it (game-replay's log->perform): the first operation's :opts carries the
+        /// state after it (the queue success's state advanced by its move), which the replay starts from.
+        /// </summary>
+        static string WithStartState(string videoData)
+        {
+            object logs = Fn("nornerio.sync-game", "string-in-form->record").invoke(Clj.Read(videoData));
+            object start = RT.get(Each(logs).FirstOrDefault(l => Clj.Equiv(RT.get(l, K("event", "type")), Clj.Keyword("queue-succ"))), Clj.Keyword("state"));
+            int first = Each(logs).TakeWhile(l => !Clj.Equiv(RT.get(l, K("event", "type")), Clj.Keyword("game-operation"))).Count();
+            if (start == null || first == RT.count(logs)) return videoData;
+            object path = RT.vector((long)first, Clj.Keyword("operation"), Clj.Keyword("opts"));
+            object opts = Fn("clojure.core", "get-in").invoke(logs, path);
+            object state = Fn("norsavel.game-protocols.game", "-advance").invoke(start, opts);
+            return Clj.PrnStr(Fn("nornerio.sync-game", "record-in-form->string").invoke(Fn("clojure.core", "assoc-in").invoke(logs, path, RT.assoc(opts, Clj.Keyword("state"), state))));
         }
 
         /// <summary>How many games the user played since <paramref name="since"/> (epoch ms), as their servers reported them.</summary>
@@ -58,6 +75,7 @@ namespace Server
 
         static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         static Keyword K(string ns, string name) => Clj.Keyword(ns, name);
+        static IFn Fn(string ns, string name) => (IFn)RT.var(ns, name).getRawRoot();
         static string Name(object kw) => kw is Keyword k ? (k.Namespace == null ? k.Name : k.Namespace + "/" + k.Name) : kw?.ToString();
         static IEnumerable<object> Each(object coll) => RT.seq(coll) is System.Collections.IEnumerable e ? e.Cast<object>() : Array.Empty<object>();
 
@@ -178,7 +196,7 @@ namespace Server
                 lock (recent) list = recent.TryGetValue(call.User ?? "", out var mine) ? mine.ToList() : new List<Record>();
                 return call.Edn(200, Clj.PrnStr(Clj.Map(Clj.Keyword("recent-games"), Clj.Map(Clj.Keyword("game-infos"),
                     RT.vector(list.Select(r => (object)Clj.Map(Clj.Keyword("game-id"), r.GameId, Clj.Keyword("pos"), r.Pos,
-                        Clj.Keyword("game-type"), Clj.Keyword(((string)r.Fields["game/type"]).Substring("game.type/".Length)), Clj.Keyword("finish-time"), r.CreatedAt)).ToArray())))));
+                        Clj.Keyword("game-type"), Clj.Keyword(r.GameType), Clj.Keyword("finish-time"), r.CreatedAt)).ToArray())))));
             };
             GameServers.Ops["game-record-by-id"] = (call, args) =>
             {
