@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using BestHTTP;
@@ -159,6 +160,27 @@ namespace Clojure.Tests
                 Assert.True(RT.booleanCast(Gp("-end?", end)));
                 // The game-finish leaves the user in no game.
                 Assert.NotNull(Wait(() => Util.equiv(PersistentVector.EMPTY, RT.get(db(new object[] { K("game-status"), user }), K("in-games"))) ? (object)true : null));
+                if (type != "gd") return;
+
+                // The game is in the user's records; replayed from them as the records screen does (the live game left), it starts from the game's state.
+                string video = null;
+                for (int i = 0; i < 20 && video == null; i++)
+                {
+                    // Its record is kept just after the game-finish goes out.
+                    var records = To(server, "https://" + Server.Records.Host + "/", HTTPMethods.Post, (r, resp) => video = (string)System.Text.Json.Nodes.JsonNode.Parse(resp.DataAsText).AsArray().FirstOrDefault()?["video/data"] ?? "");
+                    records.RawData = Encoding.UTF8.GetBytes("{:op :recent-records :params {:target-user/name \"" + user + "\"}}");
+                    records.SetHeader("authorization", "Bearer " + token);
+                    records.Send();
+                    Wait(() => video);
+                    if (video == "") { video = null; Thread.Sleep(200); }
+                }
+                Assert.NotNull(video);
+                dispatch.invoke(system, RT.map(K("event-id"), Q(Flow, "clear-real-time-game-id"), K("game-id"), gameId));
+                dispatch.invoke(system, RT.map(K("event-id"), Q("event-id", "start-replay"), K("user"), user, K("logs"), video));
+                Assert.NotNull(Wait(() => db(new object[] { K("running-replay") })));
+                dispatch.invoke(system, RT.map(K("event-id"), Q("game-flow", "game-joined-and-scene-ready")));
+                // The operations after the first are timed from it, as the replay latches its start on the first state it holds.
+                Assert.Equal(Q("cond-type", "after-game-time"), Wait(() => db(new object[] { Q("nornerio.perform", "perform"), Q("perform-id", "game-replay"), K("script"), K("timelines"), Q("game-timeline", "sn2:op"), K("start-cond"), K("cond-type") }), 5000));
             }
             finally
             {
