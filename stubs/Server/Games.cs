@@ -109,7 +109,7 @@ namespace Server
             GameServers.Ops["managed"] = (call, args) => WithGame(call, args, game =>
             {
                 // The user takes his turns back (or gives them): told to the stream; a turn of his now gets its countdown anew.
-                bool managed = RT.booleanCast(RT.get(args, K("managed")));
+                bool managed = RT.booleanCast(RT.get(args, K("managed?")));
                 object answer = Managed(game, managed);
                 if (!managed && game.Countdown != null) Countdown(call.Server, game);
                 return Answer(call, Of("managed", answer));

@@ -16,7 +16,7 @@ namespace a.data_sync.sync_source {
                 Keyword.intern("op-id", "game-money-changes"), RT.mapUniqueKeys(opName, Keyword.intern(null, "game-money-changes"), with, RT.vector(gameId)),
                 Keyword.intern("op-id", "advance-game"), RT.mapUniqueKeys(opName, Keyword.intern(null, "advance-game"), with, RT.vector(gameId, sn, Keyword.intern(null, "move")), encoder, compressed, decoder, compressed),
                 Keyword.intern("op-id", "ready"), RT.mapUniqueKeys(opName, Keyword.intern(null, "ready"), with, RT.vector(gameId, sn)),
-                Keyword.intern("op-id", "managed"), RT.mapUniqueKeys(opName, Keyword.intern(null, "managed"), with, RT.vector(gameId, Keyword.intern(null, "managed")))});
+                Keyword.intern("op-id", "managed"), RT.mapUniqueKeys(opName, Keyword.intern(null, "managed"), with, RT.vector(gameId, Keyword.intern(null, "managed?")))});
             Var v = RT.var("nornerio.data-sync.sync-source.game-server", "support-op");
             v.bindRoot(ops);
             v.setMeta(RT.mapUniqueKeys(Keyword.intern(null, "doc"), "The ops of a game's own server"));
