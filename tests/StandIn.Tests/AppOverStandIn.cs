@@ -44,6 +44,26 @@ namespace StandIn.Tests
 
         public void Frames(int n) => Until(() => false, n);
 
+        /// <summary>
+        /// Home's login, as a user comes back to it from a room: the room's return loads the server scene, Home logs the
+        /// last user in again, and a test logs its own user in only after that login is done.
+        /// </summary>
+        public Components.Login.LoginCtrler HomeLogin()
+        {
+            Components.HomeScene.HomeSceneController Home() => Components.App.controllerHub.GetSceneController(SceneType.Home) as Components.HomeScene.HomeSceneController;
+            if (Components.App.controllerHub?.GetSceneController(SceneType.RoomScene) != null)
+            {
+                var done = false;
+                using (Components.App.Topics.Subscribe<Components.Topic.LoginSuccessTopic>(t => done = true))
+                {
+                    Common.AppController.Instance.LoadServerScene();
+                    Until(() => done && Home()?.loginCtrler != null, 1800);
+                }
+            }
+            Until(() => Home()?.loginCtrler != null, 3000);
+            return Home()?.loginCtrler;
+        }
+
         public void Dispose()
         {
             Environment.SetEnvironmentVariable(global::Server.StandIn.Variable, null);

@@ -29,8 +29,8 @@ namespace StandIn.Tests
         [Fact]
         public void OnTheUsersBidTurnTheRoomShowsTheBidsAndTheTappedBidIsApplied()
         {
-            HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as HomeSceneController;
-            Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
+            var login = app.HomeLogin();
+            Assert.NotNull(login);
             var name = "eqw" + Guid.NewGuid().ToString("N").Substring(0, 8);
             app.Server.Store.Register(name, global::Server.Accounts.Md5("abc123"));
             LoginView.Model form = null;
@@ -38,7 +38,7 @@ namespace StandIn.Tests
             using (App.viewModelPubsub.Subscribe<LoginView.Model>(m => form = m))
             using (App.Topics.Subscribe<Components.Topic.LoginSuccessTopic>(t => done |= t.NewUsername == name))
             {
-                Home().loginCtrler.ShowLogin(name);
+                login.ShowLogin(name);
                 Assert.True(app.Until(() => form?.onLogin != null));
                 form.onLogin(name, "abc123", "");
                 Assert.True(app.Until(() => done && Db(Clj.Keyword("sync-conn"), Clj.Keyword("op-id", "register-game-events")) != null, 1800));

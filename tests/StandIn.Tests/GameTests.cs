@@ -32,8 +32,8 @@ namespace StandIn.Tests
         [Fact]
         public void AQueuedBigTwoGameIsShownFromItsSetupInTheRoomSceneAndTakesTheUsersMoveFromItsButtons()
         {
-            HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as HomeSceneController;
-            Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
+            var login = app.HomeLogin();
+            Assert.NotNull(login);
             var name = "bt" + Guid.NewGuid().ToString("N").Substring(0, 8);
             app.Server.Store.Register(name, global::Server.Accounts.Md5("abc123"));
             LoginView.Model form = null;
@@ -41,7 +41,7 @@ namespace StandIn.Tests
             using (App.viewModelPubsub.Subscribe<LoginView.Model>(m => form = m))
             using (App.Topics.Subscribe<Components.Topic.LoginSuccessTopic>(t => done |= t.NewUsername == name))
             {
-                Home().loginCtrler.ShowLogin(name);
+                login.ShowLogin(name);
                 Assert.True(app.Until(() => form?.onLogin != null));
                 form.onLogin(name, "abc123", "");
                 // The login ends once the user's data and the lobby's are in; the game events are registered for him.
