@@ -131,7 +131,7 @@ namespace Start
                 "Common.GameModel.View.FinalGameScoreView", "Common.GameModel.View.MoneyChangeView",
                 "Common.GameModel.View.NewMoneyChangeView", "Common.GameModel.View.PlayerView",
                 "Common.GameModel.View.PlayerViewHub", "Common.GameModel.View.ReturnView", "Common.TrashTalkManager",
-                "Components.Avatar.AvatarCloseup", "Components.Avatar.RandomAnimPlayer",
+                "Common.TrashTalkCanvas", "Components.Avatar.AvatarCloseup", "Components.Avatar.RandomAnimPlayer",
                 "Components.Balance.BalanceSimple", "Components.Card.CardManager",
                 "Components.Cinematics.GameIntroView", "Components.Game.View.NetworkWeakView",
                 "Components.Game.View.NextGameView", "PokerGames.SDH.Room.View.SwitchByGameType.SwitchByGameTypeView",
@@ -298,7 +298,7 @@ namespace Start
             "Common.GameModel.View.PlayerViewHub", "Common.GameModel.View.ReturnView",
             "Common.GameModel.View.ScoreChangeView", "Common.GameModel.View.ScoreInTableView",
             "Common.GameModel.View.TaxCostView", "Common.GyroResetView", "Common.GyroSwitchView", "Common.RoomInfo",
-            "Common.RoomToolBarView", "Common.TrashTalkManager", "Components.Avatar.AvatarAnimPlayer",
+            "Common.RoomToolBarView", "Common.TrashTalkManager", "Common.TrashTalkCanvas", "Components.Avatar.AvatarAnimPlayer",
             "Components.Avatar.AvatarChooseView", "Components.Avatar.AvatarCloseup",
             "Components.Avatar.RandomAnimPlayer", "Components.Card.CardManager", "Components.Card.CardSelector",
             "Components.Card.Updater.LayoutChanger", "Components.Cinematics.GameIntroView",
@@ -371,17 +371,18 @@ namespace Start
 
         /// <summary>
         /// Item prefabs that sit among their copies, because the code hides the template itself and copies it under its own
-        /// parent: the task list's rows, a server event notice's buttons; and the mahjong tile, whose size the code measures
-        /// from its active renderer.
+        /// parent: the task list's rows, a server event notice's buttons, a balance row's items; and the mahjong tile, whose size
+        /// the code measures from its active renderer.
         /// </summary>
         static readonly HashSet<string> InPlace = new HashSet<string>
-            { "Components.ServerEvent.TaskListWindow._TaskrogressViewPrefab", "Components.ServerEvent.View.DirectEventView.prefabButton", "Mahjong.TileManager.TilePrefab" };
+            { "Components.ServerEvent.TaskListWindow._TaskrogressViewPrefab", "Components.ServerEvent.View.DirectEventView.prefabButton", "Mahjong.TileManager.TilePrefab",
+              "Components.PerspectiveBalance.BalanceItemViewManager.balanceItemPrefab" };
 
         /// <summary>
         /// Fields whose object starts closed, because the code opens it on its model (the replay's debug panel on its switch) while
-        /// the view itself stays up.
+        /// the view itself stays up (the quick chat's panel on its button).
         /// </summary>
-        static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView", "Components.GameRecord.GameRecordPlayerView.debugView" };
+        static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView", "Components.GameRecord.GameRecordPlayerView.debugView", "Common.TrashTalkCanvas.root" };
 
         /// <summary>
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of

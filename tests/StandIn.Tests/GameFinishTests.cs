@@ -77,9 +77,14 @@ namespace StandIn.Tests
             }
             Assert.Contains(result.playerBalanceSecondModels, p => p.seat.isSelf);
             Assert.True(app.Until(() => UnityEngine.Object.FindObjectsOfType<Components.PerspectiveBalance.BalanceSecondView>().Any(v => v.gameObject.activeSelf), 600));
-            // Its return leaves the room for Home.
+            // Its return leaves the room for Home, and nothing the room holds throws as it goes.
+            var thrown = "";
+            UnityEngine.Application.LogCallback log = (text, stack, type) => thrown += type == UnityEngine.LogType.Exception ? text + "\n" : "";
+            UnityEngine.Application.logMessageReceived += log;
             result.onReturn();
             Assert.True(app.Until(() => Home() != null, 1800));
+            UnityEngine.Application.logMessageReceived -= log;
+            Assert.Equal("", thrown);
         }
     }
 }
