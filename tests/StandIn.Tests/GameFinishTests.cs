@@ -81,6 +81,8 @@ namespace StandIn.Tests
             var thrown = "";
             UnityEngine.Application.LogCallback log = (text, stack, type) => thrown += type == UnityEngine.LogType.Exception ? text + "\n" : "";
             UnityEngine.Application.logMessageReceived += log;
+            // The app turns Unity's log off; it is kept on here, as the start program keeps it.
+            UnityEngine.Debug.unityLogger.logEnabled = true;
             result.onReturn();
             Assert.True(app.Until(() => Home() != null, 1800));
             UnityEngine.Application.logMessageReceived -= log;
