@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using AppIntegrated;
 using Components;
-using Components.HomeScene;
 using Components.Login;
 using Nornerio.ClojureTool;
 using Xunit;
@@ -30,14 +29,8 @@ namespace StandIn.Tests
         [Fact]
         public void AUserWhoLetsHisCountdownPassIsManagedAndTheGameEndsWithItsResultShown()
         {
-            HomeSceneController Home() => App.controllerHub.GetSceneController(SceneType.Home) as HomeSceneController;
-            // Home first, where an earlier test left a room open: once its game is over, as the room's return goes.
-            if (App.controllerHub.GetSceneController(SceneType.RoomScene) != null)
-            {
-                Assert.True(app.Until(() => App.database.CurrentGameStatus == Components.DataCenter.GameStatus.Idle, 9000));
-                Common.AppController.Instance.LoadServerScene();
-            }
-            Assert.True(app.Until(() => Home()?.loginCtrler != null, 3000));
+            var login = app.HomeLogin();
+            Assert.NotNull(login);
             var name = "fin" + Guid.NewGuid().ToString("N").Substring(0, 8);
             app.Server.Store.Register(name, global::Server.Accounts.Md5("abc123"));
             LoginView.Model form = null;
@@ -45,7 +38,7 @@ namespace StandIn.Tests
             using (App.viewModelPubsub.Subscribe<LoginView.Model>(m => form = m))
             using (App.Topics.Subscribe<Components.Topic.LoginSuccessTopic>(t => done |= t.NewUsername == name))
             {
-                Home().loginCtrler.ShowLogin(name);
+                login.ShowLogin(name);
                 Assert.True(app.Until(() => form?.onLogin != null));
                 form.onLogin(name, "abc123", "");
                 Assert.True(app.Until(() => done && Db(Clj.Keyword("sync-conn"), Clj.Keyword("op-id", "register-game-events")) != null, 1800));
@@ -84,7 +77,7 @@ namespace StandIn.Tests
             // The app turns Unity's log off; it is kept on here, as the start program keeps it.
             UnityEngine.Debug.unityLogger.logEnabled = true;
             result.onReturn();
-            Assert.True(app.Until(() => Home() != null, 1800));
+            Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1800));
             UnityEngine.Application.logMessageReceived -= log;
             Assert.Equal("", thrown);
         }
