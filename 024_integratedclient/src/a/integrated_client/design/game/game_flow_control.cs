@@ -37,8 +37,9 @@ public partial class GameFlowControl
             {
                 return null;
             }
+            // The game shown before it leaves no perform behind: the new game's timelines (keyed by sn) start afresh.
             object joined = RT.mapUniqueKeys(
-                DbTxKey, RT.vector(RT.vector(DbAssocKey, RealTimeGameIdNsKey, gameId), RT.vector(DbAssocKey, ShowedGameKey, RT.mapUniqueKeys(GameIdKey, gameId))),
+                DbTxKey, RT.vector(RT.vector(DbAssocKey, RealTimeGameIdNsKey, gameId), RT.vector(DbAssocKey, ShowedGameKey, RT.mapUniqueKeys(GameIdKey, gameId)), RT.vector(DbAssocKey, LastPerformKey, null), RT.vector(DbAssocInKey, RT.vector(PerformKey, NewGameFinishKey), null)),
                 DataSyncKeyword, RT.vector(RT.mapUniqueKeys(OpIdKey, OpReadyKey, GameIdKey, gameId, ServerUrlKey, ((IFn)fGameStartInfo).invoke(game, ServerUrlKey))));
             return Truthy(sceneReady)
                 ? ((IFn)AssocVar.getRawRoot()).invoke(joined, EventsKey, RT.vector(RT.mapUniqueKeys(EventIdKey, GameJoinedAndSceneReadyKey, GameIdKey, gameId, NewGameQueryKey, true)))
@@ -66,6 +67,10 @@ public partial class GameFlowControl
     }
 
     internal static readonly Keyword InGameKey = Keyword.intern(null, "in-game");
+    internal static readonly Keyword LastPerformKey = Keyword.intern("nornerio.integrated-client.design.game.game-perform", "last-perform");
+    internal static readonly Keyword PerformKey = Keyword.intern("nornerio.perform", "perform");
+    internal static readonly Keyword NewGameFinishKey = Keyword.intern("perform-id", "new-game-finish");
+    internal static readonly Keyword DbAssocInKey = Keyword.intern("db", "assoc-in");
     internal static readonly Keyword DeltaKey = Keyword.intern(null, "delta");
 }
 
