@@ -63,12 +63,10 @@ namespace StandIn.Tests
             ContextDataComp[] Hand() => UnityEngine.Object.FindObjectsOfType<ContextDataComp>()
                 .Where(c => clojure.lang.Util.equiv(clojure.lang.RT.get(c.ContextData, Clj.Keyword("raw-area-id")), Clj.Read("[:card-area-type/hand 0]"))).ToArray();
             long Sn() => clojure.lang.Util.ConvertToLong(Db(showed, Clj.Keyword("sn")));
-            // A game he leads from its setup shows him no card on the table (the setup deals none to it, and no move is shown
-            // before his), so there he can pick nothing and the test ends.
-            Assert.True(app.Until(() => clojure.lang.RT.get(Gp("-next-acts", Db(showed, Clj.Keyword("state"))), 0L) != null && (Sn() == 0
-                || Button("出牌按钮").gameObject.activeSelf && Hand().All(c => clojure.lang.RT.get(c.ContextData, Clj.Keyword("on-click")) != null)
-                && clojure.lang.Util.equiv(Db(rendered, Clj.Keyword("move")), clojure.lang.RT.get(Db(Clj.Keyword("game"), Db(showed, Clj.Keyword("game-id")), Clj.Keyword("game-operation"), Sn()), Clj.Keyword("op")))), 3000));
-            if (Sn() == 0) return;
+            // A game he leads from its setup shows his hand once the setup's deal ends.
+            Assert.True(app.Until(() => clojure.lang.RT.get(Gp("-next-acts", Db(showed, Clj.Keyword("state"))), 0L) != null
+                && Button("出牌按钮").gameObject.activeSelf && Hand().Length > 0 && Hand().All(c => clojure.lang.RT.get(c.ContextData, Clj.Keyword("on-click")) != null)
+                && (Sn() == 0 || clojure.lang.Util.equiv(Db(rendered, Clj.Keyword("move")), clojure.lang.RT.get(Db(Clj.Keyword("game"), Db(showed, Clj.Keyword("game-id")), Clj.Keyword("game-operation"), Sn()), Clj.Keyword("op")))), 3000));
             object state = Db(showed, Clj.Keyword("state")), sn = Db(showed, Clj.Keyword("sn"));
             // A move the rules offer him: he taps its cards on the table (the world input casts a ray from the room's camera),
             // and their selection arms the play button; a play of none is a pass.

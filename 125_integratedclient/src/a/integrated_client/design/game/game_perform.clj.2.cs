@@ -361,7 +361,9 @@ public class SetupMoveTimeline : AFn {
 				Rg.mapUniqueKeys(
 					(Obj)HyperlinksKey, Rg.vector(
 						((IFn)AssocVar.getRawRoot()).invoke(i, CardAnimKey, InitDeckKey, InstantMoveKey, Magic.Constants.True),
-						(useBaseScore is bool ? (bool)useBaseScore : useBaseScore != null) ? ((IFn)BaseScoreViewVar.getRawRoot()).invoke(entryMap) : null))));
+						(useBaseScore is bool ? (bool)useBaseScore : useBaseScore != null) ? ((IFn)BaseScoreViewVar.getRawRoot()).invoke(entryMap) : null)),
+				// The dealt state closes the deal, as the :deal timeline does: a game whose rules deal in setup shows its hands.
+				Rg.mapUniqueKeys((Obj)Kw.intern((Str)null, (Str)"start-offset"), 1000L, (Obj)HyperlinksKey, Rg.vector(i))));
 	}
 
 	public override Obj invoke(Obj env, Obj s, Obj i) {
