@@ -93,7 +93,11 @@ namespace StandIn.Tests
                 }
                 Assert.NotEqual(was, Selected(card));
             }
-            foreach (var card in picked) Tap(hand.First(c => Equals(Card(c, "id"), clojure.lang.RT.get(card, Clj.Keyword("id")))));
+            // At his turn's start the card UI selects the cards every move of his needs; he taps each card whose selection
+            // differs from the move's.
+            Assert.True(app.Until(() => clojure.lang.Util.equiv(Db(Clj.Keyword("nornerio.integrated-client.design.game.card.card-ui", "turn-advise-sn")), Sn())));
+            app.Frames(2);
+            foreach (var card in hand.Where(c => Selected(c) != picked.Any(p => Equals(Card(c, "id"), clojure.lang.RT.get(p, Clj.Keyword("id")))))) Tap(card);
             var button = Button(picked.Length == 0 ? "不要按钮" : "出牌按钮");
             Assert.True(app.Until(() => button.flagView.btn.interactable));
             if (picked.Length > 0)
