@@ -120,7 +120,7 @@ namespace Server
         {
             game.Managed = managed;
             object state = RT.map(K("pos"), UserSeat, K("managed?"), managed, K("timestamp"), Now);
-            Push(game.User, Fn("clojure.core", "merge").invoke(state, RT.map(Clj.Keyword("event", "type"), K("managed"), K("game-id"), game.Id)));
+            Push(game, "managed", state);
             return state;
         }
 
@@ -155,6 +155,9 @@ namespace Server
             lock (list) open = list.ToArray();
             foreach (var sse in open) sse.Event(text).Wait();
         }
+
+        /// <summary>Pushes the state to the game's user as an event of the type, with the game's id.</summary>
+        static void Push(Game game, string type, object state) => Push(game.User, RT.assoc(RT.assoc(state, Clj.Keyword("event", "type"), K(type)), K("game-id"), game.Id));
 
         static string Text(object form) => (string)Fn("clojure.core", "pr-str").invoke(Fn(Sync, "record-in-form->string").invoke(form));
 
@@ -220,7 +223,7 @@ namespace Server
             playing[user] = game;
             object entry = InGame(game);
             server.Log($"game {game.Id} ({game.Type}): {user} and {count - 1} robots");
-            Push(user, Fn("clojure.core", "merge").invoke(entry, RT.map(Clj.Keyword("event", "type"), K("queue-succ"), K("in-games"), RT.vector(entry))));
+            Push(game, "queue-succ", RT.assoc(entry, K("in-games"), RT.vector(entry)));
         }
 
         /// <summary>Applies the move as operation sn + 1 and pushes it; at the end, the game-finish.</summary>
@@ -294,7 +297,7 @@ namespace Server
             long now = Now;
             int ms = game.Managed ? Rooms.RoomServer.RobotMs : TurnMs;
             object countdown = game.Countdown = RT.map(K("sn"), (long)game.Ops.Count, K("poss"), RT.vector(UserSeat), K("start-at"), now, K("timestamp"), now, K("countdown-ms"), (long)ms);
-            if (!game.Managed) Push(game.User, Fn("clojure.core", "merge").invoke(countdown, RT.map(Clj.Keyword("event", "type"), K("countdown"), K("game-id"), game.Id)));
+            if (!game.Managed) Push(game, "countdown", countdown);
             Task.Run(async () =>
             {
                 await Task.Delay(ms);
