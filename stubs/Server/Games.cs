@@ -191,9 +191,11 @@ namespace Server
                 await call.Edn(400, Text(RT.map(K("reason"), K("user-in-game-now"), K("in-games"), RT.vector(InGame(now)))));
                 return;
             }
+            // The fields the user queues in, his first choice (the lowest :field/priority) first; he is matched in the first one held.
             var ids = ((System.Collections.IEnumerable)RT.get(args, Clj.Keyword("field", "ids")) ?? new object[0]).Cast<object>()
+                .OrderBy(f => f is IPersistentMap && RT.get(f, Clj.Keyword("field", "priority")) is object p ? Util.ConvertToLong(p) : 0)
                 .Select(f => (f is IPersistentMap ? RT.get(f, Clj.Keyword("field", "id")) : f)?.ToString()).ToList();
-            var kind = Kinds.FirstOrDefault(k => ids.Contains(k.id.ToString()));
+            var kind = ids.Select(id => Kinds.FirstOrDefault(k => k.id.ToString() == id)).FirstOrDefault(k => k.type != null);
             if (kind.type == null)
             {
                 await call.Edn(400, "{:reason :field-not-exist}");
