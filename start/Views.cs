@@ -360,9 +360,10 @@ namespace Start
         /// <summary>
         /// Fields left empty: the match-three score popups (animated art; the code shows none when it has none), a toggle's
         /// group (a group of its own would keep it on whatever the code sets), the trump choice's pop-in effect (without it the window shows and
-        /// hides itself).
+        /// hides itself), a player panel's avatar manager (the room's one, which the code hands it; a panel shows no avatar without).
         /// </summary>
-        static readonly HashSet<string> Empty = new HashSet<string> { "Components.Game.MatchThree.View.LevelMapView.AnimNumberPrefabs", "UnityEngine.UI.Toggle.m_Group", "SDH.View.ChooseHostView._effects" };
+        static readonly HashSet<string> Empty = new HashSet<string> { "Components.Game.MatchThree.View.LevelMapView.AnimNumberPrefabs", "UnityEngine.UI.Toggle.m_Group", "SDH.View.ChooseHostView._effects",
+            "Components.UI.PlayerPanelView.avatarMgr" };
 
         /// <summary>
         /// Fields whose object sits one level deeper, because the code shows or hides its parent.
@@ -428,8 +429,6 @@ namespace Start
             // The tile faces' atlas for each quality: one blank cell for every tile.
             ["Mahjong.TileManager.tileQualityConfig"] = new (string, object)[] { ("textureSettings", new[] { Mahjong.TileQualityConfig.TextureQuality.High, Mahjong.TileQualityConfig.TextureQuality.Low }
                 .Select(q => new Mahjong.TileQualityConfig.TextureSetting { quality = q, texture = new Texture2D(1, 1), tileTexRowCount = 1, tileTexColCount = 1 }).ToArray()) },
-            // The seat avatars' camera images, one blank texture for each of the four seats (a player panel shows its seat's).
-            ["Components.UI.PlayerPanelView.avatarMgr"] = new (string, object)[] { ("RenderedTextures", Enumerable.Range(0, 4).Select(i => (Texture)new Texture2D(1, 1)).ToArray()) },
         };
 
         /// <summary>
@@ -651,11 +650,12 @@ namespace Start
                         f.SetValue(target, new Material((Shader)null) { name = f.Name });
                     else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && value == null && depth < Depth)
                     {
-                        // A config asset: its references are inert templates under a holder of their own.
+                        // A config asset: its references are inert templates under a holder of their own, an asset as the config is
+                        // (not under the view, whose code may clear its own children).
                         var asset = ScriptableObject.CreateInstance(type);
-                        var holder = Make(typeof(Transform), f.Name, owner.transform, depth);
-                        holder.gameObject.SetActive(false);
+                        var holder = Make(typeof(Transform), f.Name, null, depth);
                         FillFields(holder, asset, depth + 1);
+                        Resources.Register("Configs/" + t.FullName + "." + f.Name, holder.gameObject);
                         SetValues(asset, t.FullName + "." + f.Name);
                         f.SetValue(target, Host.Serialized(asset));
                     }

@@ -50,7 +50,7 @@ namespace DG.Tweening
             }
             if (fromUpdate)
                 foreach (var (time, callback) in callbacks.ToArray())
-                    if ((time > lastPosition || (time == 0 && lastPosition < 0)) && time <= p) callback?.Invoke();
+                    if ((time > lastPosition || (time == 0 && lastPosition < 0)) && time <= p) Run(callback);
             lastPosition = p;
         }
     }

@@ -78,14 +78,22 @@ namespace DG.Tweening
             if (loopType == LoopType.Yoyo && loopIndex % 2 == 1) loopPos = duration - loopPos;
             Apply(loopPos, loopType == LoopType.Incremental ? loopIndex : 0, fromUpdate);
             if (!fromUpdate) return;
-            onUpdate?.Invoke();
-            for (int i = prevLoops; i < completedLoops; i++) onStepComplete?.Invoke();
+            Run(onUpdate);
+            for (int i = prevLoops; i < completedLoops; i++) Run(onStepComplete);
             if (isComplete && !wasComplete)
             {
                 isPlaying = false;
-                onComplete?.Invoke();
+                Run(onComplete);
                 completion?.TrySetResult(true);
             }
+        }
+
+        /// <summary>A callback as the frame loop runs it in safe mode (DOTween's default): what it throws is logged as a
+        /// warning and the tweens go on.</summary>
+        internal static void Run(TweenCallback callback)
+        {
+            try { callback?.Invoke(); }
+            catch (Exception e) { UnityEngine.Debug.LogWarning("a tween callback threw, taken care of (safe mode): " + e); }
         }
 
         internal void DoKill()
