@@ -105,7 +105,7 @@ namespace Clojure.Tests
                 Q("design", "f-user-gender"), none, Q("design", "f-user-region-id"), none, Q("design", "f-gender->audio-tag"), none,
                 K("effect-fns"), RT.map(K("open-legacy-hyperlink"), none, K("exception"), none),
                 K("context"), RT.map(K("dispose-delegate"), new VarArgs(a => { ((EventSource)a[0]).Close(); return null; }),
-                    K("dispatch-event"), new VarArgs(a => { if (!queued.IsAddingCompleted) try { queued.Add(a[0]); } catch (InvalidOperationException) { } return null; }))));
+                    K("dispatch-event"), new VarArgs(a => { try { queued.Add(a[0]); } catch (InvalidOperationException) { } return null; }))));
             IFn loopDispatch = Fn("nornerio.loop-frame", "dispatch!");
             IFn dispatch = new VarArgs(a => { lock (Main) return loopDispatch.invoke(a[0], a[1]); });
             // The events an effect dispatches run after the event that gave them, one at a time, as CljSystem's queue runs them.
