@@ -20,7 +20,7 @@ namespace UnityEngine
         internal static readonly List<KeyValuePair<float, Object>> timedDestroy = new List<KeyValuePair<float, Object>>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static int deferAwake;
-        static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> messages = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static bool started;
         static MainThreadContext context;
 
@@ -139,7 +139,7 @@ namespace UnityEngine
         static void SendAll(string message)
         {
             foreach (MonoBehaviour b in behaviours.ToArray())
-                if (b.started && b.Live) Send(b, message);
+                if (b.started && Message(b.GetType(), message, Type.EmptyTypes) != null && b.Live) Send(b, message);
         }
 
         static void RunInvokes()
@@ -177,7 +177,7 @@ namespace UnityEngine
 
         static MethodInfo Message(Type type, string name, Type[] parameters)
         {
-            KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
+            (Type, string) key = (type, name);
             MethodInfo m;
             if (messages.TryGetValue(key, out m)) return m;
             for (Type t = type; t != null && m == null; t = t.BaseType)
@@ -340,15 +340,17 @@ namespace UnityEngine
 
         internal static IEnumerable<Object> Live(Type type, bool includeInactive)
         {
-            foreach (GameObject go in gameObjects.ToArray())
+            // The type first: the walk up for activeInHierarchy only for an object that is wanted.
+            for (int i = 0; i < gameObjects.Count; i++)
             {
-                if (go.destroyed || !(includeInactive || go.activeInHierarchy)) continue;
-                if (type.IsInstanceOfType(go)) yield return go;
-                foreach (Component c in go.components.ToArray())
-                    if (!c.destroyed && type.IsInstanceOfType(c)) yield return c;
+                GameObject go = gameObjects[i];
+                if (go.destroyed) continue;
+                if (type.IsInstanceOfType(go) && (includeInactive || go.activeInHierarchy)) yield return go;
+                for (int j = 0; j < go.components.Count; j++)
+                    if (!go.components[j].destroyed && type.IsInstanceOfType(go.components[j]) && (includeInactive || go.activeInHierarchy)) yield return go.components[j];
             }
-            foreach (Object o in others.ToArray())
-                if (!o.destroyed && type.IsInstanceOfType(o)) yield return o;
+            for (int i = 0; i < others.Count; i++)
+                if (!others[i].destroyed && type.IsInstanceOfType(others[i])) yield return others[i];
         }
     }
 }
