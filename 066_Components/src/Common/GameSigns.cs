@@ -87,10 +87,14 @@ namespace Common
                 return null;
             }
             gameSign = gameSign.ToUpper();
-            // The room sign 3DSITUAN is WELBENO's.
+            // The room signs 3DSITUAN and 3DSREQW are WELBENO's and PRISAVIO's.
             if (gameSign == WELBENO)
             {
                 return "WELBENO";
+            }
+            if (gameSign == PRISAVIO)
+            {
+                return "PRISAVIO";
             }
             if (gameSign.StartsWith("3D", System.StringComparison.OrdinalIgnoreCase))
             {
@@ -132,8 +136,8 @@ namespace Common
         /// </summary>
         public static string FromServerGameType(string serverGameType)
         {
-            // The lobby's welbeno is the room sign 3DSITUAN.
-            return serverGameType.ToUpper() == "WELBENO" ? WELBENO : "3D" + serverGameType.ToUpper();
+            // The lobby's welbeno and prisavio are the room signs 3DSITUAN and 3DSREQW.
+            return serverGameType.ToUpper() == "WELBENO" ? WELBENO : serverGameType.ToUpper() == "PRISAVIO" ? PRISAVIO : "3D" + serverGameType.ToUpper();
         }
 
         public static string GetGameSign(ServerGameType serverGameType)
