@@ -233,12 +233,14 @@ namespace Support.Tests
             AssertSettled(room.data, room.Money());
         }
 
-        [Fact]
-        public void TheLobbysWelbenoIsTheRoomSignWhoseGameTypeFindsTheRoomScene()
+        [Theory]
+        [InlineData(Nornerio.CoreData.Games.ServerGameType.WELBENO, "3DSITUAN", GameType.WELBENO)]
+        [InlineData(Nornerio.CoreData.Games.ServerGameType.PRISAVIO, "3DSREQW", GameType.PRISAVIO)]
+        public void TheLobbysGameTypeIsTheRoomSignWhoseGameTypeFindsTheRoomScene(Nornerio.CoreData.Games.ServerGameType lobby, string room, GameType game)
         {
-            var sign = GameSigns.GetGameSign(Nornerio.CoreData.Games.ServerGameType.WELBENO);
-            Assert.Equal("3DSITUAN", sign);
-            Assert.Equal(GameType.WELBENO, GameSigns.Parse(sign));
+            var sign = GameSigns.GetGameSign(lobby);
+            Assert.Equal(room, sign);
+            Assert.Equal(game, GameSigns.Parse(sign));
         }
 
         class Seen
