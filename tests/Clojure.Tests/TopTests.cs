@@ -115,6 +115,17 @@ namespace Clojure.Tests
         }
 
         [Fact]
+        public void SelectionClearEmptiesTheReadyToFireFields()
+        {
+            const string ns = "nornerio.integrated-client.design.field-queue";
+            Require(ns);
+            object link = RT.get(Fn(ns, "wrap-model-interaction").invoke(Read("{:entrances [] :selection [1 2]}")), K("on-clear-selection"));
+            object effects = Fn(ns, "update-queue-strategy").invoke(Read("{:design/queue-ready-to-fire [1 2] :design/queue-on-going [1 2]}"), link, false);
+            object tx = Core("set", RT.get(effects, K("db-tx")));
+            Assert.True(RT.booleanCast(Core("contains?", tx, Read("[:db/assoc :nornerio.integrated-client.design.field-queue/ready-to-fire []]"))));
+        }
+
+        [Fact]
         public void MkSystemHoldsEverySystemMapOfTheClient()
         {
             Require("nornerio.integrated-client");

@@ -37,8 +37,8 @@ public class WrapModelGameFunction : AFunction
 
 /// <summary>
 /// The entrance model with each game's on-click: the game-entrance link that opens its fields, or,
-/// for the top game while its selection shows, closes them; and the selection's go: the game queue
-/// fired with the ready-to-fire fields.
+/// for the top game while its selection shows, closes them; the selection's go: the game queue
+/// fired with the ready-to-fire fields; and its clear: the ready-to-fire fields replaced by none.
 /// </summary>
 public class WrapModelInteractionFunction : AFunction
 {
@@ -47,7 +47,9 @@ public class WrapModelInteractionFunction : AFunction
     internal static Keyword TopGameTypeKey = Keyword.intern((string)null, "top-game-type");
     internal static Keyword ShowSelectionKey = Keyword.intern((string)null, "show-selection");
     internal static Keyword OnFireSelectionKey = Keyword.intern((string)null, "on-fire-selection");
+    internal static Keyword OnClearSelectionKey = Keyword.intern((string)null, "on-clear-selection");
     internal static object FireLink = RT.mapUniqueKeys(new object[] { Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "game-queue"), Keyword.intern((string)null, "fire-with-ready"), Magic.Constants.True });
+    internal static object ClearLink = RT.mapUniqueKeys(new object[] { Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "game-queue-strategy"), Keyword.intern((string)null, "strategy-target"), Keyword.intern("strategy-target", "ready-to-fire"), Keyword.intern((string)null, "strategy-mode"), Keyword.intern("strategy-mode", "replace"), Keyword.intern("field", "ids"), PersistentVector.EMPTY });
     internal static Var SomeVar = RT.var("clojure.core", "some");
     internal static Var MapVar = RT.var("clojure.core", "mapv");
 
@@ -63,7 +65,7 @@ public class WrapModelInteractionFunction : AFunction
         onClick.IsTopSelection = (topShown is bool ? (bool)topShown : topShown != null) ? RT.get(model, ShowSelectionKey) : null;
         onClick.top = top;
         onClick.selection = RT.get(model, SelectionKey);
-        return RT.assoc(RT.assoc(model, EntrancesKey, ((IFn)MapVar.getRawRoot()).invoke(onClick, entrances)), OnFireSelectionKey, FireLink);
+        return RT.assoc(RT.assoc(RT.assoc(model, EntrancesKey, ((IFn)MapVar.getRawRoot()).invoke(onClick, entrances)), OnFireSelectionKey, FireLink), OnClearSelectionKey, ClearLink);
     }
 
     public override bool HasArity(int arity)
