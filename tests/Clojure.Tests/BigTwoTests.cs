@@ -101,6 +101,10 @@ namespace Clojure.Tests
             Assert.Equal(4, RT.count(final));
             Assert.True(Util.equiv(0L, Core("apply", Fn("clojure.core", "+"), final)));
             Assert.True(Numbers.gt(Core("nth", final, w), 0L));
+            // sent to a player as a game's state is (the sync-game form) and read back, it keeps its rules and scores the same
+            Require("nornerio.sync-game");
+            object sent = Fn("nornerio.sync-game", "string-in-form->record").invoke(Fn("nornerio.sync-game", "record-in-form->string").invoke(game));
+            Assert.True(Util.equiv(Fn("norsavel.big-two", "score").invoke(game), Fn("norsavel.big-two", "score").invoke(sent)));
             // big-two-integration plays the same loop by itself, robots or random plays
             foreach (string loop in new[] { "play-until-winner-with-robot", "play-until-winner-with-player", "play-until-winner" })
                 Assert.InRange(Util.ConvertToLong(Fn("norsavel.big-two-integration", loop).invoke(Read("{:shuffle? true}"))), 0L, 3L);

@@ -26,7 +26,7 @@ public partial class BTGameState {
 
     /// <summary>
     /// The fields as plain data: players and the table combination through datafy, each on-turn
-    /// entry as [(datafy combi) pos]; the rules are left out.
+    /// entry as [(datafy combi) pos].
     /// </summary>
     public object datafy() {
         return RT.mapUniqueKeys(
@@ -35,7 +35,8 @@ public partial class BTGameState {
             OnTurnKey, Call(MapvVar, new global::DatafyFirstMapper(), TurnSeat),
             NextPosKey, NextPos,
             MoveCountKey, MoveCount,
-            GameOverKey, GameOver);
+            GameOverKey, GameOver,
+            RulesKey, rules);
     }
 
     /// <summary>
