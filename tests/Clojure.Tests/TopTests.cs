@@ -126,6 +126,19 @@ namespace Clojure.Tests
         }
 
         [Fact]
+        public void SelectionCloseHidesItAndOnlyMultiFlipsTheFlag()
+        {
+            const string ns = "nornerio.integrated-client.design.field-queue";
+            Require(ns);
+            object model = Fn(ns, "wrap-model-interaction").invoke(Read("{:entrances [] :show-selection true}"));
+            object design = Read("{:design/entrance-model-core {:show-field true :show-selection true}}");
+            IFn open = Fn("nornerio.integrated-client.legacy-view", "open-bridge-view-link");
+            Assert.True(Util.equiv(Read("[[:db/assoc :nornerio.integrated-client.design.field-queue/entrance-model-core {:show-field true :show-selection false}]]"), RT.get(open.invoke(design, RT.get(model, K("on-hide-selection"))), K("db-tx"))));
+            Assert.True(Util.equiv(Read("[[:db/assoc :nornerio.integrated-client.design.field-queue/entrance-model-core {:show-field true :show-selection true :only-global-game? true}]]"), RT.get(open.invoke(design, RT.get(model, K("on-only-global"))), K("db-tx"))));
+            Assert.Equal(false, RT.get(RT.get(Fn(ns, "wrap-model-interaction").invoke(Read("{:entrances [] :only-global-game? true}")), K("on-only-global")), K("only-global-game?")));
+        }
+
+        [Fact]
         public void MkSystemHoldsEverySystemMapOfTheClient()
         {
             Require("nornerio.integrated-client");

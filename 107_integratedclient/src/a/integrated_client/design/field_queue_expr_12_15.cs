@@ -38,7 +38,9 @@ public class WrapModelGameFunction : AFunction
 /// <summary>
 /// The entrance model with each game's on-click: the game-entrance link that opens its fields, or,
 /// for the top game while its selection shows, closes them; the selection's go: the game queue
-/// fired with the ready-to-fire fields; and its clear: the ready-to-fire fields replaced by none.
+/// fired with the ready-to-fire fields; its clear: the ready-to-fire fields replaced by none; its
+/// close: the game-entrance link that hides the selection; and the only-multi toggle: the
+/// game-entrance link that flips only-global-game?.
 /// </summary>
 public class WrapModelInteractionFunction : AFunction
 {
@@ -48,8 +50,13 @@ public class WrapModelInteractionFunction : AFunction
     internal static Keyword ShowSelectionKey = Keyword.intern((string)null, "show-selection");
     internal static Keyword OnFireSelectionKey = Keyword.intern((string)null, "on-fire-selection");
     internal static Keyword OnClearSelectionKey = Keyword.intern((string)null, "on-clear-selection");
+    internal static Keyword OnHideSelectionKey = Keyword.intern((string)null, "on-hide-selection");
+    internal static Keyword OnOnlyGlobalKey = Keyword.intern((string)null, "on-only-global");
+    internal static Keyword OnlyGlobalGameKey = Keyword.intern((string)null, "only-global-game?");
     internal static object FireLink = RT.mapUniqueKeys(new object[] { Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "game-queue"), Keyword.intern((string)null, "fire-with-ready"), Magic.Constants.True });
     internal static object ClearLink = RT.mapUniqueKeys(new object[] { Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "game-queue-strategy"), Keyword.intern((string)null, "strategy-target"), Keyword.intern("strategy-target", "ready-to-fire"), Keyword.intern((string)null, "strategy-mode"), Keyword.intern("strategy-mode", "replace"), Keyword.intern("field", "ids"), PersistentVector.EMPTY });
+    internal static object GameEntranceLink = RT.mapUniqueKeys(new object[] { Keyword.intern("hyperlink", "type"), Keyword.intern("hyperlink.type", "bridge-view"), Keyword.intern((string)null, "bridge-view-id"), Keyword.intern("bridge-view-id", "game-entrance") });
+    internal static object HideLink = RT.assoc(GameEntranceLink, ShowSelectionKey, Magic.Constants.False);
     internal static Var SomeVar = RT.var("clojure.core", "some");
     internal static Var MapVar = RT.var("clojure.core", "mapv");
 
@@ -65,7 +72,8 @@ public class WrapModelInteractionFunction : AFunction
         onClick.IsTopSelection = (topShown is bool ? (bool)topShown : topShown != null) ? RT.get(model, ShowSelectionKey) : null;
         onClick.top = top;
         onClick.selection = RT.get(model, SelectionKey);
-        return RT.assoc(RT.assoc(RT.assoc(model, EntrancesKey, ((IFn)MapVar.getRawRoot()).invoke(onClick, entrances)), OnFireSelectionKey, FireLink), OnClearSelectionKey, ClearLink);
+        object onlyGlobal = RT.booleanCast(RT.get(model, OnlyGlobalGameKey)) ? Magic.Constants.False : Magic.Constants.True;
+        return RT.assoc(RT.assoc(RT.assoc(RT.assoc(RT.assoc(model, EntrancesKey, ((IFn)MapVar.getRawRoot()).invoke(onClick, entrances)), OnFireSelectionKey, FireLink), OnClearSelectionKey, ClearLink), OnHideSelectionKey, HideLink), OnOnlyGlobalKey, RT.assoc(GameEntranceLink, OnlyGlobalGameKey, onlyGlobal));
     }
 
     public override bool HasArity(int arity)
