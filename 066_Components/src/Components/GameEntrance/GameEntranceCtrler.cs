@@ -104,8 +104,7 @@ namespace Components.GameEntrance
                         return null;
                     }))),
                 // The name of the game the user was matched into, shown on the queue's entity in global queue mode.
-                KeyName, Clj.Fn(new FFunc<object, object>(gameType =>
-                    global::Configs.GetGameConfig(ClojureObjectConverter.CastKeyword(gameType).ToServerGameType().ToGameSign())?.ShortGameName)));
+                KeyName, Clj.Fn(new FFunc<object, object>(gameType => ClojureObjectConverter.CastKeyword(gameType).ToServerGameType().ToFriendlyName())));
         }
 
         #endregion
