@@ -87,14 +87,12 @@ namespace Common
                 return null;
             }
             gameSign = gameSign.ToUpper();
-            // The room signs 3DSITUAN and 3DSREQW are WELBENO's and PRISAVIO's.
-            if (gameSign == WELBENO)
+            foreach (var renamed in RoomSigns)
             {
-                return "WELBENO";
-            }
-            if (gameSign == PRISAVIO)
-            {
-                return "PRISAVIO";
+                if (renamed.Value == gameSign)
+                {
+                    return renamed.Key;
+                }
             }
             if (gameSign.StartsWith("3D", System.StringComparison.OrdinalIgnoreCase))
             {
@@ -136,9 +134,15 @@ namespace Common
         /// </summary>
         public static string FromServerGameType(string serverGameType)
         {
-            // The lobby's welbeno and prisavio are the room signs 3DSITUAN and 3DSREQW.
-            return serverGameType.ToUpper() == "WELBENO" ? WELBENO : serverGameType.ToUpper() == "PRISAVIO" ? PRISAVIO : "3D" + serverGameType.ToUpper();
+            serverGameType = serverGameType.ToUpper();
+            return RoomSigns.TryGetValue(serverGameType, out var sign) ? sign : "3D" + serverGameType;
         }
+
+        /// <summary>
+        /// The lobby's game types whose room sign is not "3D" and the type: welbeno's is 3DSITUAN, prisavio's 3DSREQW.
+        /// </summary>
+        private static readonly System.Collections.Generic.Dictionary<string, string> RoomSigns =
+            new System.Collections.Generic.Dictionary<string, string> { ["WELBENO"] = WELBENO, ["PRISAVIO"] = PRISAVIO };
 
         public static string GetGameSign(ServerGameType serverGameType)
         {

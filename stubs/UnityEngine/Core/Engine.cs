@@ -139,7 +139,7 @@ namespace UnityEngine
         static void SendAll(string message)
         {
             foreach (MonoBehaviour b in behaviours.ToArray())
-                if (b.started && Message(b.GetType(), message, Type.EmptyTypes) != null && b.Live) Send(b, message);
+                if (b.started && Message(b.GetType(), message, Type.EmptyTypes) is MethodInfo m && b.Live) Call(m, b, b, null);
         }
 
         static void RunInvokes()
