@@ -201,5 +201,31 @@ namespace Clojure.Tests
             Assert.NotNull(RT.get(RT.get(entities, 1L), K("position")));
             Assert.NotNull(RT.get(RT.get(entities, 1L), K("on-click")));
         }
+
+        [Fact]
+        public void TheTablesPassButtonIsArmedWithTheRulesPassMoveOnlyForASeatThatFollows()
+        {
+            const string G = "norsavel.game-protocols.game", Ui = "nornerio.integrated-client.design.game.card.card-ui";
+            Require("nornerio.gd-api");
+            Require("nornerio.gd.robot");
+            Require(Ui);
+            object ctx = RT.map(Keyword.intern("design", "f-next-acts"), Fn(G, "-next-acts"), Keyword.intern("design", "f-user-pick-card-assistant"), Fn("clojure.core", "constantly").invoke(null));
+            object PassButton(object game)
+            {
+                object pos = RT.first(RT.first(Fn(G, "-next-acts").invoke(game)));
+                object links = RT.get(Fn(Ui, "card-interact-response").invoke(ctx, RT.map(K("state"), game, K("sn"), 3L, K("game-id"), 1L), RT.map(), pos, K("gd")), K("hyperlink"));
+                return Core("first", Core("filter", Core("comp", Core("partial", Fn("clojure.core", "="), "不要按钮"), K("id")), links));
+            }
+            // Guandan's seats all act :play: the leader (after the level and the deal) has no pass, the next seat passes with the rules' :pass move.
+            object game = Fn(G, "setup-game").invoke(Read("{:game-type :gd :rules {:level-card-num :2}}"));
+            object Next(object g) => RT.first(Fn(G, "-next-acts").invoke(g));
+            while (!RT.booleanCast(Core("some", RT.set(K("play")), RT.second(Next(game)))))
+                game = Fn(G, "-advance").invoke(game, Fn(G, "-robot-move").invoke(game, RT.first(Next(game)), null));
+            Assert.False(RT.booleanCast(RT.get(PassButton(game), K("active"))));
+            object lead = Fn(G, "-robot-move").invoke(game, RT.first(Next(game)), null);
+            object pass = PassButton(Fn(G, "-advance").invoke(game, lead));
+            Assert.True(RT.booleanCast(RT.get(pass, K("interactable"))));
+            Assert.Equal(K("pass"), Core("get-in", pass, Read("[:on-click :move :combi-type :combi-type]")));
+        }
     }
 }

@@ -545,6 +545,8 @@ public class CardInteractResponse : global::clojure.lang.AFunction
 
     static global::clojure.lang.Keyword PreOutCardsKey;
 
+    static readonly global::clojure.lang.Keyword PassKey = clojure.lang.Keyword.intern((string) null, "pass"), CombiTypeKey = clojure.lang.Keyword.intern((string) null, "combi-type");
+
     static global::clojure.lang.Keyword CardIdKey;
 
     static global::clojure.lang.Keyword HandKey;
@@ -751,7 +753,11 @@ public class CardInteractResponse : global::clojure.lang.AFunction
         global::CardIdInSet isSelected = new global::CardIdInSet() { Ids = selectedIds };
         object selected = ((global::clojure.lang.IFn)MapVar.getRawRoot()).invoke(CardKey, ((global::clojure.lang.IFn)FilterVar.getRawRoot()).invoke(isSelected, hand));
         object outAct = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(OutActVar.getRawRoot(), acts);
-        object passAct = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(global::clojure.lang.Keyword.intern((string) null, "pass")), acts);
+        object passAct = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(PassKey), acts);
+        // a seat with no :pass act passes with the rules' move of combi-type :pass, where it has one (Guandan's :play of no cards)
+        object passMove = passAct == null ? null : global::clojure.lang.RT.mapUniqueKeys(ActKey, passAct);
+        for (global::clojure.lang.ISeq s = outAct == null || passAct != null ? null : global::clojure.lang.RT.seq(((global::clojure.lang.IFn)PossibleMovesVar.getRawRoot()).invoke(state, selfPos)); s != null && passMove == null; s = s.next())
+            if (global::clojure.lang.Util.equiv(PassKey, global::clojure.lang.RT.get(global::clojure.lang.RT.get(s.first(), CombiTypeKey), CombiTypeKey))) passMove = s.first();
         // the seat's possible moves of its out act, whatever their card count
         object fCntPossiMoves = global::clojure.lang.RT.get(ctx, FCntPossiMovesKey);
         object possible = fCntPossiMoves == null ? null : ((global::clojure.lang.IFn)fCntPossiMoves).invoke(state, selfPos);
@@ -773,7 +779,7 @@ public class CardInteractResponse : global::clojure.lang.AFunction
         if (!hide && (outAct != null || passAct != null))
         {
             object outBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, outAct != null, InteractableKey, move != null, OnClickKey, move == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, nextSn, MoveKey, ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(move, ActKey, outAct)));
-            object passBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, passAct != null, InteractableKey, passAct != null, OnClickKey, passAct == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, nextSn, MoveKey, global::clojure.lang.RT.mapUniqueKeys(ActKey, passAct)));
+            object passBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, passMove != null, InteractableKey, passMove != null, OnClickKey, passMove == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, nextSn, MoveKey, passMove));
             links = ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(links, ((global::clojure.lang.IFn)InteractUiVar.getRawRoot()).invoke(outBtn, passBtn)));
         }
         // the bid, trump and give-up choices: the seat's possible moves of the act, the chosen one sent through the advancer
