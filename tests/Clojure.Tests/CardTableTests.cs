@@ -227,5 +227,26 @@ namespace Clojure.Tests
             Assert.True(RT.booleanCast(RT.get(pass, K("interactable"))));
             Assert.Equal(K("pass"), Core("get-in", pass, Read("[:on-click :move :combi-type :combi-type]")));
         }
+
+        [Fact]
+        public void TheTablesButtonsHideOnceTheSeatHasPlayed()
+        {
+            const string G = "norsavel.game-protocols.game", Ui = "nornerio.integrated-client.design.game.card.card-ui";
+            Require("norsavel.big-two-api");
+            Require(Ui);
+            object ctx = RT.map(Keyword.intern("design", "f-next-acts"), Fn(G, "-next-acts"), Keyword.intern("design", "f-user-pick-card-assistant"), Fn("clojure.core", "constantly").invoke(null));
+            object game = Fn(G, "setup-game").invoke(Read("{:game-type :big-two :rules {:nb-players 4 :shuffle? true}}"));
+            object leader = RT.first(RT.first(Fn(G, "-next-acts").invoke(game)));
+            object Button(object g, string id)
+            {
+                object links = RT.get(Fn(Ui, "card-interact-response").invoke(ctx, RT.map(K("state"), g, K("sn"), 1L, K("game-id"), 1L), RT.map(), leader, K("big-two")), K("hyperlink"));
+                return Core("first", Core("filter", Core("comp", Core("partial", Fn("clojure.core", "="), id), K("id")), links));
+            }
+            Assert.Equal<object>(true, RT.get(Button(game, "出牌按钮"), K("active")));
+            // Big Two's leader has played: on the next seat's turn (as once the game is over) neither button shows, or the last one armed would stay
+            object played = Fn(G, "-advance").invoke(game, Fn(G, "-robot-move").invoke(game, leader, null));
+            Assert.Equal<object>(false, RT.get(Button(played, "出牌按钮"), K("active")));
+            Assert.Equal<object>(false, RT.get(Button(played, "不要按钮"), K("active")));
+        }
     }
 }

@@ -726,9 +726,9 @@ public class CardInteractResponse : global::clojure.lang.AFunction
     /// <summary>
     /// The table's answer to a card interaction, for the seat on screen: the stage tip; the play
     /// and pass buttons (the play button armed with the move the selected hand cards make, both
-    /// hidden while a pre-out is pending or when replaying); the views of the acts the seat does
-    /// not have; the card-pick assistant's selection after a click, and at the start of a turn
-    /// (once per sn, remembered under ::turn-advise-sn).
+    /// hidden while the seat has neither act, a pre-out is pending or when replaying); the views
+    /// of the acts the seat does not have; the card-pick assistant's selection after a click, and
+    /// at the start of a turn (once per sn, remembered under ::turn-advise-sn).
     /// </summary>
     public override object invoke(object ctxArg, object eventArg, object cardEntityMap, object selfPos, object gameType)
     {
@@ -776,12 +776,10 @@ public class CardInteractResponse : global::clojure.lang.AFunction
         // the move is sent for the game's next sn, the one the pre-out is shown under until then
         object nextSn = sn == null ? null : ((global::clojure.lang.IFn)IncVar.getRawRoot()).invoke(sn);
         object links = ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(global::clojure.lang.RT.vector(stageTips)));
-        if (!hide && (outAct != null || passAct != null))
-        {
-            object outBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, outAct != null, InteractableKey, move != null, OnClickKey, move == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, nextSn, MoveKey, ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(move, ActKey, outAct)));
-            object passBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, passMove != null, InteractableKey, passMove != null, OnClickKey, passMove == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, nextSn, MoveKey, passMove));
-            links = ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(links, ((global::clojure.lang.IFn)InteractUiVar.getRawRoot()).invoke(outBtn, passBtn)));
-        }
+        // the buttons are always sent: a seat with neither act (another seat's turn, the game over) gets both hidden
+        object outBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, !hide && outAct != null, InteractableKey, !hide && move != null, OnClickKey, hide || move == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, nextSn, MoveKey, ((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(move, ActKey, outAct)));
+        object passBtn = global::clojure.lang.RT.mapUniqueKeys(ActiveKey, !hide && passMove != null, InteractableKey, !hide && passMove != null, OnClickKey, hide || passMove == null ? null : global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, nextSn, MoveKey, passMove));
+        links = ((global::clojure.lang.IFn)VecVar.getRawRoot()).invoke(((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(links, ((global::clojure.lang.IFn)InteractUiVar.getRawRoot()).invoke(outBtn, passBtn)));
         // the bid, trump and give-up choices: the seat's possible moves of the act, the chosen one sent through the advancer
         object advancer = global::clojure.lang.RT.mapUniqueKeys(HyperlinkTypeKey, GameAdvancerLinkKey, GameIdKey, gameId, SnKey, nextSn);
         object possibleMoves = hide || !Truthy(((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(BidKey, TrumpKey, GiveUpKey), acts)) ? null : ((global::clojure.lang.IFn)PossibleMovesVar.getRawRoot()).invoke(state, selfPos);
