@@ -197,8 +197,9 @@ public class BasicRankCalculator : AFunction
         Object same_suit = ((IFn)EqualsVar.getRawRoot()).invoke(suit,main_suit);
         // The rank packs five fields by weight: trump 10000, number group 1000 each, main-suit
         // match 100, suit order 10 each, then deck id. Example: a trump card of the main suit with
-        // group rank 3, suit rank 2 and deck id 1 gives 10000 + 3000 + 100 + 20 + 1 = 13121. The
-        // fields only stay apart while group rank is below 10, suit rank below 10 and deck id
+        // group rank 3, suit rank 2 and deck id 1 gives 10000 + 3000 + 100 + 20 + 1 = 13121. Within
+        // a group the number leads; a side ace (11000 + suit and deck) still ranks below the
+        // smallest trump, the main suit's 3 (10000 + 1000 + 100), while suit rank and deck id stay
         // below 10.
         Object rank = ((IFn)PlusVar.getRawRoot()).invoke(
             10000L * (trump ? 1L : 0L),

@@ -17,8 +17,8 @@ namespace a.integrated_client.design.game.card.card_area {
     public static class card_rule_expr_2 {
         public static void eval() {
             Var v = RT.var("nornerio.integrated-client.design.game.card.card-area.card-rule", "eqw-num-rank");
-            v.bindRoot(RT.map(Keyword.intern(null, "2"), 1L, Keyword.intern(null, "7"), 2L, Keyword.intern(null, "b"), 3L, Keyword.intern(null, "r"), 4L));
-            v.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "Group rank of the constant main numbers in eqw; other numbers rank 0", Keyword.intern(null, "file"), "nornerio/integrated_client/design/game/card/card_area/card_rule.clj"));
+            v.bindRoot(RT.map(Keyword.intern(null, "3"), 1L, Keyword.intern(null, "4"), 2L, Keyword.intern(null, "5"), 3L, Keyword.intern(null, "6"), 4L, Keyword.intern(null, "8"), 5L, Keyword.intern(null, "9"), 6L, Keyword.intern(null, "t"), 7L, Keyword.intern(null, "j"), 8L, Keyword.intern(null, "q"), 9L, Keyword.intern(null, "k"), 10L, Keyword.intern(null, "a"), 11L, Keyword.intern(null, "2"), 12L, Keyword.intern(null, "7"), 13L, Keyword.intern(null, "b"), 14L, Keyword.intern(null, "r"), 15L));
+            v.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "Number rank in eqw, the rules' order: 3 lowest, the ace above the king, then the constant main numbers 2, 7 and the jokers", Keyword.intern(null, "file"), "nornerio/integrated_client/design/game/card/card_area/card_rule.clj"));
         }
     }
     public static class card_rule_expr_3 {

@@ -51,6 +51,18 @@ namespace Clojure.Tests
         }
 
         [Fact]
+        public void CardAreaRanksAnEqwHandByNumberWhateverItsDeck()
+        {
+            const string Rule = "nornerio.integrated-client.design.game.card.card-area.card-rule";
+            Require(Rule);
+            // hearts are trump: in a suit the ace, then the king, then the three, each of either deck; the club 2 above the heart ace
+            object ctx = RT.map(Keyword.intern("design", "f-sub-game-summary"), Core("constantly", Read("{:main-suit :h}")));
+            object area = Read("{:area-id [:card-area-type/hand 0] :game-type :eqw :cards-entity [{:card {:suit :s :num :3 :deck-id 1}} {:card {:suit :s :num :a :deck-id 0}} {:card {:suit :s :num :k :deck-id 1}} {:card {:suit :h :num :a :deck-id 1}} {:card {:suit :c :num :2 :deck-id 0}}]}");
+            object ranks = Core("mapv", K("card-rank"), RT.get(Fn(Rule, "area-with-card-rule").invoke(ctx, Read("{:state {}}"), area), K("cards-entity")));
+            Assert.True(RT.booleanCast(Core(">", RT.nth(ranks, 4), RT.nth(ranks, 3), RT.nth(ranks, 1), RT.nth(ranks, 2), RT.nth(ranks, 0))));
+        }
+
+        [Fact]
         public void CardAreaLaysOutAGdHandAndMovesAPlayedCard()
         {
             const string Rule = "nornerio.integrated-client.design.game.card.card-area.card-rule", Group = "nornerio.integrated-client.design.game.card.card-area.group";
