@@ -756,7 +756,7 @@ public class CardInteractResponse : global::clojure.lang.AFunction
         object passAct = ((global::clojure.lang.IFn)SomeVar.getRawRoot()).invoke(global::clojure.lang.PersistentHashSet.create(PassKey), acts);
         // a seat with no :pass act passes with the rules' move of combi-type :pass, where it has one (Guandan's :play of no cards)
         object passMove = passAct == null ? null : global::clojure.lang.RT.mapUniqueKeys(ActKey, passAct);
-        for (global::clojure.lang.ISeq s = outAct == null || passAct != null ? null : global::clojure.lang.RT.seq(((global::clojure.lang.IFn)PossibleMovesVar.getRawRoot()).invoke(state, selfPos)); s != null && passMove == null; s = s.next())
+        for (global::clojure.lang.ISeq s = hide || outAct == null || passAct != null ? null : global::clojure.lang.RT.seq(((global::clojure.lang.IFn)PossibleMovesVar.getRawRoot()).invoke(state, selfPos)); s != null && passMove == null; s = s.next())
             if (global::clojure.lang.Util.equiv(PassKey, global::clojure.lang.RT.get(global::clojure.lang.RT.get(s.first(), CombiTypeKey), CombiTypeKey))) passMove = s.first();
         // the seat's possible moves of its out act, whatever their card count
         object fCntPossiMoves = global::clojure.lang.RT.get(ctx, FCntPossiMovesKey);
