@@ -214,28 +214,28 @@ namespace Clojure.Tests
             Assert.NotNull(RT.get(RT.get(entities, 1L), K("on-click")));
         }
 
+        /// <summary>The table button ("出牌按钮" play, "不要按钮" pass) that the card UI's card-interact-response gives the seat for the game.</summary>
+        static object TableButton(object game, object pos, string gameType, string id)
+        {
+            const string Ui = "nornerio.integrated-client.design.game.card.card-ui";
+            Require(Ui);
+            object ctx = RT.map(Keyword.intern("design", "f-next-acts"), Fn("norsavel.game-protocols.game", "-next-acts"), Keyword.intern("design", "f-user-pick-card-assistant"), Fn("clojure.core", "constantly").invoke(null));
+            object links = RT.get(Fn(Ui, "card-interact-response").invoke(ctx, RT.map(K("state"), game, K("sn"), 1L, K("game-id"), 1L), RT.map(), pos, K(gameType)), K("hyperlink"));
+            return Core("first", Core("filter", Core("comp", Core("partial", Fn("clojure.core", "="), id), K("id")), links));
+        }
+
         [Fact]
         public void TheTablesPassButtonIsArmedWithTheRulesPassMoveOnlyForASeatThatFollows()
         {
-            const string G = "norsavel.game-protocols.game", Ui = "nornerio.integrated-client.design.game.card.card-ui";
+            const string G = "norsavel.game-protocols.game";
             Require("nornerio.gd-api");
             Require("nornerio.gd.robot");
-            Require(Ui);
-            object ctx = RT.map(Keyword.intern("design", "f-next-acts"), Fn(G, "-next-acts"), Keyword.intern("design", "f-user-pick-card-assistant"), Fn("clojure.core", "constantly").invoke(null));
-            object PassButton(object game)
-            {
-                object pos = RT.first(RT.first(Fn(G, "-next-acts").invoke(game)));
-                object links = RT.get(Fn(Ui, "card-interact-response").invoke(ctx, RT.map(K("state"), game, K("sn"), 3L, K("game-id"), 1L), RT.map(), pos, K("gd")), K("hyperlink"));
-                return Core("first", Core("filter", Core("comp", Core("partial", Fn("clojure.core", "="), "不要按钮"), K("id")), links));
-            }
+            object Next(object g) => RT.first(RT.first(Fn(G, "-next-acts").invoke(g)));
             // Guandan's seats all act :play: the leader (after the level and the deal) has no pass, the next seat passes with the rules' :pass move.
-            object game = Fn(G, "setup-game").invoke(Read("{:game-type :gd :rules {:level-card-num :2}}"));
-            object Next(object g) => RT.first(Fn(G, "-next-acts").invoke(g));
-            while (!RT.booleanCast(Core("some", RT.set(K("play")), RT.second(Next(game)))))
-                game = Fn(G, "-advance").invoke(game, Fn(G, "-robot-move").invoke(game, RT.first(Next(game)), null));
-            Assert.False(RT.booleanCast(RT.get(PassButton(game), K("active"))));
-            object lead = Fn(G, "-robot-move").invoke(game, RT.first(Next(game)), null);
-            object pass = PassButton(Fn(G, "-advance").invoke(game, lead));
+            object game = GuandanTests.Play(Fn(G, "setup-game").invoke(Read("{:game-type :gd :rules {:level-card-num :2}}")), "play");
+            Assert.False(RT.booleanCast(RT.get(TableButton(game, Next(game), "gd", "不要按钮"), K("active"))));
+            object led = Fn(G, "-advance").invoke(game, Fn(G, "-robot-move").invoke(game, Next(game), null));
+            object pass = TableButton(led, Next(led), "gd", "不要按钮");
             Assert.True(RT.booleanCast(RT.get(pass, K("interactable"))));
             Assert.Equal(K("pass"), Core("get-in", pass, Read("[:on-click :move :combi-type :combi-type]")));
         }
@@ -243,22 +243,15 @@ namespace Clojure.Tests
         [Fact]
         public void TheTablesButtonsHideOnceTheSeatHasPlayed()
         {
-            const string G = "norsavel.game-protocols.game", Ui = "nornerio.integrated-client.design.game.card.card-ui";
+            const string G = "norsavel.game-protocols.game";
             Require("norsavel.big-two-api");
-            Require(Ui);
-            object ctx = RT.map(Keyword.intern("design", "f-next-acts"), Fn(G, "-next-acts"), Keyword.intern("design", "f-user-pick-card-assistant"), Fn("clojure.core", "constantly").invoke(null));
             object game = Fn(G, "setup-game").invoke(Read("{:game-type :big-two :rules {:nb-players 4 :shuffle? true}}"));
             object leader = RT.first(RT.first(Fn(G, "-next-acts").invoke(game)));
-            object Button(object g, string id)
-            {
-                object links = RT.get(Fn(Ui, "card-interact-response").invoke(ctx, RT.map(K("state"), g, K("sn"), 1L, K("game-id"), 1L), RT.map(), leader, K("big-two")), K("hyperlink"));
-                return Core("first", Core("filter", Core("comp", Core("partial", Fn("clojure.core", "="), id), K("id")), links));
-            }
-            Assert.Equal<object>(true, RT.get(Button(game, "出牌按钮"), K("active")));
+            Assert.Equal<object>(true, RT.get(TableButton(game, leader, "big-two", "出牌按钮"), K("active")));
             // Big Two's leader has played: on the next seat's turn (as once the game is over) neither button shows, or the last one armed would stay
             object played = Fn(G, "-advance").invoke(game, Fn(G, "-robot-move").invoke(game, leader, null));
-            Assert.Equal<object>(false, RT.get(Button(played, "出牌按钮"), K("active")));
-            Assert.Equal<object>(false, RT.get(Button(played, "不要按钮"), K("active")));
+            Assert.Equal<object>(false, RT.get(TableButton(played, leader, "big-two", "出牌按钮"), K("active")));
+            Assert.Equal<object>(false, RT.get(TableButton(played, leader, "big-two", "不要按钮"), K("active")));
         }
     }
 }

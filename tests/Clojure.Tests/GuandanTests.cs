@@ -15,7 +15,7 @@ namespace Clojure.Tests
         static object Pr(object x) { return Fn("clojure.core", "pr-str").invoke(x); }
 
         /// <summary>Plays robot moves as the client does (next acts, robot move, advance) until one of stop's acts is next or the game ends.</summary>
-        static object Play(object game, params string[] stop)
+        internal static object Play(object game, params string[] stop)
         {
             for (int i = 0; i < 500 && !RT.booleanCast(Fn(G, "-end?").invoke(game)); i++)
             {
