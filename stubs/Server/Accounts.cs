@@ -135,18 +135,27 @@ namespace Server
                 : call.Plain(200, store.IssueToken(account.Name));
         }
 
-        /// <summary>The user's own data (`{:user/name u :op/name :user/property :op/pull [...]}`): name, nickname, friends and the items a test gave; no balance.</summary>
+        /// <summary>A user's data (`{:user/name u :op/name :user/property :op/pull [...]}`): for the user's own, name, nickname, friends and the items a test gave;
+        /// for another's, what the app's pull for another user (`PullGroup.Max`) reads: name, nickname and the items of the `:store/types` it names. No balance.</summary>
         static Task UserData(Call call)
         {
             var account = call.Server.Store.Find(call.User);
             if (account == null) return Error(call, 401, "not-allow", "no such token");
-            var name = RT.get(Clj.Read(call.Text), Clj.Keyword("user", "name")) as string;
-            if (!string.Equals(name, account.Name, StringComparison.OrdinalIgnoreCase)) return Error(call, 403, "not-allow", "only the user's own data is given here");
-            return call.Json(200, JsonSerializer.Serialize(new Dictionary<string, object>
+            var body = Clj.Read(call.Text);
+            var name = RT.get(body, Clj.Keyword("user", "name")) as string;
+            bool own = string.Equals(name, account.Name, StringComparison.OrdinalIgnoreCase);
+            var shown = own ? account : call.Server.Store.Find(name);
+            if (shown == null) return Error(call, 404, "not-found", "no such user");
+            var types = new HashSet<string>();
+            for (ISeq s = RT.seq(RT.get(body, Clj.Keyword("store", "types"))); s != null; s = s.next()) types.Add(s.first().ToString().Substring(1));
+            var data = new Dictionary<string, object>
             {
-                ["user/name"] = account.Name, ["user/nick-name"] = account.NickName, ["user/friends"] = account.Friends,
-                ["user/items"] = items.GetValueOrDefault(account.Name)?.Select(i => JsonDocument.Parse(i).RootElement).ToArray() ?? new JsonElement[0], ["user/addresses"] = new object[0], ["user/avatar-gender"] = account.AvatarGender,
-            }));
+                ["user/name"] = shown.Name, ["user/nick-name"] = shown.NickName, ["user/avatar-gender"] = shown.AvatarGender,
+                ["user/items"] = items.GetValueOrDefault(shown.Name)?.Select(i => JsonDocument.Parse(i).RootElement)
+                    .Where(i => own || types.Contains(i.GetProperty("reward/store").GetProperty("store/type").GetString())).ToArray() ?? new JsonElement[0],
+            };
+            if (own) (data["user/friends"], data["user/addresses"]) = (account.Friends, new object[0]);
+            return call.Json(200, JsonSerializer.Serialize(data));
         }
 
         /// <summary>The password reset: picture code, the phone bound to the account, its SMS code, the new password; by mail it is refused (no mail is sent here).</summary>
