@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using clojure.lang;
 using Components.LocalEventSystem;
 using Nornerio.ClojureTool;
+using Nornerio.CoreData.Events.Extends;
+using Nornerio.CoreData.Events.Extends.Legacy;
 using Xunit;
 
 namespace Support.Tests
@@ -91,6 +94,18 @@ namespace Support.Tests
             Assert.Equal(2, Notified.Count);
             Assert.Equal("gus", RT.get(Notified[1].Body, RT.keyword("user", "name")));
             Assert.Equal("r2", RT.get(Notified[1].Body, RT.keyword("seed", "id")));
+        }
+
+        [Fact]
+        public void ATaskProgressNotifiedAsAnSseEventCarriesItsAppNameAsAServerTaskEventDoes()
+        {
+            ExtendEvent.Load(Edn(@"{:app-type :task-progress-for-sse :app-name ""for-sse"" :state-type :mem :input-topics {:task-progress {}}}"));
+            Notified.Clear();
+            Publish("task-progress", @"{:event/type :task-progress :event/username ""hal"" :event/app-name ""t"" :task/prop-id ""p3"" :task/target 1}");
+            var body = Notified.Single(n => RT.keyword(null, "sse").Equals(n.Service)).Body;
+            // LocalEventContext's read of an :sse task body, then the task list's conversion of a server task event.
+            var task = new Nornerio.Bamboo.Parsers.EdnParser.Parser().Parse<ServerTaskEventData>(Clj.Var("nornerio.event.utils", "pre-sse-data").invoke(body).ToString()).Convert();
+            Assert.Equal(("t", "p3"), (task.eventAppName, task.taskPropId));
         }
 
         [Fact]

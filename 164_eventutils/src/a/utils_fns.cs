@@ -32,15 +32,20 @@ public class PreEdnData : AFunction {
     }
 }
 /// <summary>
-/// A stored task record as SSE sends it: the :task/* keys move under :event/task, the rest stay.
+/// A stored task record as SSE sends it: the :task/* keys move under :event/task, the rest stay; the
+/// record's :event/app-name goes under :event/task too, as :task/app-name, where a task event's readers take it.
 /// </summary>
 public class PreSseData : AFunction {
     internal static Keyword EventTaskKey;
+    internal static Keyword EventAppNameKey;
+    internal static Keyword TaskAppNameKey;
     internal static Var NamespaceVar;
     internal static Var ReduceKvVar;
 
     static PreSseData() {
         EventTaskKey = Keyword.intern("event", "task");
+        EventAppNameKey = Keyword.intern("event", "app-name");
+        TaskAppNameKey = Keyword.intern("task", "app-name");
         NamespaceVar = RT.var("clojure.core", "namespace");
         ReduceKvVar = RT.var("clojure.core", "reduce-kv");
     }
@@ -54,6 +59,9 @@ public class PreSseData : AFunction {
                 task = task.assoc(e.key(), e.val());
             } else {
                 rest = rest.assoc(e.key(), e.val());
+                if (EventAppNameKey.Equals(e.key())) {
+                    task = task.assoc(TaskAppNameKey, e.val());
+                }
             }
         }
         return RT.count(task) == 0 ? rest : rest.assoc(EventTaskKey, task);
