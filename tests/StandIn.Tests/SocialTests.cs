@@ -81,6 +81,10 @@ namespace StandIn.Tests
             }
             Assert.Equal("letter-from", Assert.IsType<UserHyperlink>(received[0].From).username);
             OpenLetter("letter-from", "hello");
+            // The sender's data, as the event's sync of its From link fetches it (ServerEventHandlerComm.SyncEventData).
+            var sender = App.dataUpdater.SyncUserInfoAsync("letter-from");
+            Assert.True(app.Until(() => sender.IsCompleted));
+            Assert.Equal("letter-from", sender.Result.userName);
         }
 
         /// <summary>Taps the receive button of the sender's letter notice, sees the letter, and closes it (an open letter holds back the next).</summary>
