@@ -75,6 +75,13 @@ namespace StandIn.Tests
         }
 
         [Fact]
+        public void TheAppsMetricsAreSentToTheHttpBackendOfTheTelemetryCache()
+        {
+            // The reporter flushes its metrics (request counts, connection traffic) every 15 s, the cache's FlushIntervalSeconds.
+            Assert.True(app.Until(() => Regex.IsMatch(app.Log.ToString(), @"telemetry: [1-9]\d* metric lines"), 2400), "no metrics batch arrived");
+        }
+
+        [Fact]
         public void AShareLinkIsFilledFromTheServersTemplatesShownAsAQrCodeThatReadsBackAndReported()
         {
             var user = LogIn("misc-share");
