@@ -1,7 +1,7 @@
 // The server stand-in's view of other users (not the real user service): `/prop-for-room` on the user host answers
 // the public data of each user a batch names (friends, players at a table) from the accounts the stand-in holds; the
 // own user's data (`/prop-for-login`) is the login area's. `POST /friends?a=u1&b=u2` on the stand-in's own address
-// (`curl -X POST "http://127.0.0.1:8800/friends?a=ann&b=bob"`) makes two accounts friends, for the person running it.
+// (`curl -d '' "http://127.0.0.1:8800/friends?a=ann&b=bob"`) makes two accounts friends, for the person running it.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
