@@ -249,5 +249,18 @@ namespace Support.Tests
             Assert.Null(local.Database.Seeds["st-a"]);
             Assert.Equal("st-b", Assert.Single(local.Database.SeedsForSale).seedId);
         }
+
+        [Fact]
+        public void APropIsGotByItsIdFromTheServiceThatHoldsIt()
+        {
+            // As the task list reads a task's prop (TaskListCtrler, FastPropPackageCtrler.GetPropPanelModel): by id alone.
+            var services = new PropServices(App.database);
+            typeof(GlobalDataCenter).GetProperty("PropServices")!.SetValue(App.database, services);
+            UnityTestHost.Set(App.dataUpdater, "DB", App.database);
+            var held = services.Get(PropServiceId.Local).WriteToDB(new Property { propId = "held-1" }, PropSource.Sync);
+            var got = UniRx.TaskObservableExtensions.ToTask(App.dataUpdater.GetOrSyncProp("held-1"));
+            for (var i = 0; i < 30 && !got.IsCompleted; i++) UnityEngine.Engine.Step();
+            Assert.Same(held, got.Result);
+        }
     }
 }

@@ -350,7 +350,7 @@ namespace Components.DataCenter {
         }
 
         public IObservable<Property> GetOrSyncProp(string propId, PropServiceId? serviceId = null) {
-            return PropServiceDataSyncer.GetOrSyncProp(getPropService(serviceId), propId).ToObservable()
+            return PropServiceDataSyncer.GetOrSyncProp(serviceId.HasValue ? getPropService(serviceId) : getPropServiceByPropId(propId), propId).ToObservable()
                 .ObserveOnMainThread();
         }
 
