@@ -1,6 +1,7 @@
 // Stands in for Unity's object cloning behind Object.Instantiate (Unity engine): copies a GameObject tree with its
 // components, or a lone asset, copying the fields Unity would serialize (public or [SerializeField], of a
-// serializable type; every field of a stand-in type) and pointing references inside the copied tree at the copies.
+// serializable type; every field of a stand-in type) and pointing references inside the copied tree at the copies;
+// a copied component that receives the serialization callbacks gets OnAfterDeserialize, as a deserialized one does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,7 +37,11 @@ namespace UnityEngine
             {
                 root = CopyTree(source, map);
                 foreach (KeyValuePair<object, object> pair in new List<KeyValuePair<object, object>>(map))
-                    if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map, 0);
+                    if (pair.Key is Component && !(pair.Key is Transform))
+                    {
+                        CopyFields(pair.Key, pair.Value, map, 0);
+                        (pair.Value as ISerializationCallbackReceiver)?.OnAfterDeserialize();
+                    }
                 root.name = source.name + "(Clone)";
                 root.tr.SetParent(parent, worldPositionStays);
             }

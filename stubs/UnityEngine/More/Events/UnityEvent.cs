@@ -1,8 +1,9 @@
 // Stands in for UnityEngine.Events (UnityAction delegates, UnityEventBase, UnityEvent and UnityEvent<T...>):
-// persistent (inspector-set) calls, those a serialized scene or prefab gives, are called first (a method of no
-// argument on their target), then the runtime listeners in the order they were added.
+// persistent (inspector-set) calls, those a serialized scene or prefab gives, are called first (a method of their
+// target's, public or not, of no argument or of one bool the call holds), then the runtime listeners in the order they were added.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -22,6 +23,7 @@ namespace UnityEngine.Events
         {
             public Object target;
             public string methodName;
+            public bool? boolArgument;
             public UnityEventCallState callState = UnityEventCallState.RuntimeOnly;
         }
 
@@ -34,7 +36,9 @@ namespace UnityEngine.Events
         protected Delegate[] Calls()
         {
             foreach (var call in m_PersistentCalls.ToArray())
-                if (call.callState != UnityEventCallState.Off && call.target) call.target.GetType().GetMethod(call.methodName, Type.EmptyTypes)?.Invoke(call.target, null);
+                if (call.callState != UnityEventCallState.Off && call.target)
+                    call.target.GetType().GetMethod(call.methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, call.boolArgument == null ? Type.EmptyTypes : new[] { typeof(bool) }, null)
+                        ?.Invoke(call.target, call.boolArgument == null ? null : new object[] { call.boolArgument.Value });
             return m_Calls.ToArray();
         }
 
