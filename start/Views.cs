@@ -349,12 +349,13 @@ namespace Start
         /// <summary>
         /// Fields that hold the component's own object rather than a child: the flag's shown object and button, a
         /// selectable's target graphic, a plain object's root, the register popup's RegisterComm (createRegister sets
-        /// its URLs on the popup's own).
+        /// its URLs on the popup's own) and its result box (the object that holds the box's parts).
         /// </summary>
         static readonly HashSet<string> Own = new HashSet<string>
         {
             "Components.UI.FlagView.goActive", "Components.UI.FlagView.btn", "UnityEngine.UI.Selectable.m_TargetGraphic",
             "Components.Login.LoginView+AgreementView.Root", "Components.Register.NewRegisterScenes.RegWWW",
+            "Components.Register.TRegisterNotification.NotificationBox",
         };
 
         /// <summary>
@@ -449,11 +450,24 @@ namespace Start
         };
 
         /// <summary>
-        /// Fields whose object sits under another field's object: the login form's inputs, buttons and message; the bid choice's buttons.
+        /// Fields whose object sits under another field's object: the login form's inputs, buttons and message; the bid choice's
+        /// buttons; the register form's fields and buttons on their page, its result box's on its success or failure panel, and a
+        /// field's hint on its hint panel.
         /// </summary>
         static readonly Dictionary<string, string> Under = new[] { "InputUserName", "InputPassword", "TextResult", "loginButton", "resetPasswordButton" }
             .ToDictionary(f => "Components.Login.LoginView." + f, f => "loginFormGO")
-            .Concat(new[] { "itemRoot", "itemPass" }.ToDictionary(f => "AppIntegrated.GameObjectBridge.BidActView." + f, f => "root")).ToDictionary(e => e.Key, e => e.Value);
+            .Concat(new[] { "itemRoot", "itemPass" }.ToDictionary(f => "AppIntegrated.GameObjectBridge.BidActView." + f, f => "root"))
+            .Concat(new[] { "CheckItemUser", "CheckItemPassword", "BtnPrev", "BtnNext", "BtnClose" }.ToDictionary(f => "Components.Register.NewRegisterScenes." + f, f => "PageItems0"))
+            .Concat(new[] { "CheckItemIdentifer", "CheckItemRealName", "CheckItemVerifyCode_Page1", "BtnAgreement", "BtnPrivacy", "ToggleAgreement", "AgreementWarning",
+                "ButtonVerifyCode1", "BtnPrev1", "BtnNext1", "BtnClose1" }.ToDictionary(f => "Components.Register.NewRegisterScenes." + f, f => "PageItems1"))
+            .Concat(new[] { "BtnLogin", "BtnSuccessClose", "TextSuccess" }.ToDictionary(f => "Components.Register.TRegisterNotification." + f, f => "NotificationSuccess"))
+            .Concat(new[] { "BtnRetry", "BtnFailureClose", "TextFailure" }.ToDictionary(f => "Components.Register.TRegisterNotification." + f, f => "NotificationFailure"))
+            .Append(new KeyValuePair<string, string>("Components.Register.THintItem.Hint", "Parent")).ToDictionary(e => e.Key, e => e.Value);
+
+        /// <summary>
+        /// Arrays of references with another count than four: the register form's two pages.
+        /// </summary>
+        static readonly Dictionary<string, int> Counts = new Dictionary<string, int> { ["Components.Register.NewRegisterScenes.PageItems"] = 2 };
 
         /// <summary>
         /// A component a field's object (or a type's object) also holds, because the code gets it from there (the in-app
@@ -488,6 +502,16 @@ namespace Start
         {
             ["Home.GameRecordItemView.m_PlayBtn"] = "OnClickPlay", ["Home2.TopBar.customerService"] = "OnCustomerServiceEntryClick",
             ["Components.Browser.InnerBrowser.txtReturn"] = "OnClickReturn",
+        };
+
+        /// <summary>
+        /// In/out animations whose ends the prefab wires to their owner: the out end calls the owner's method that closes it (the
+        /// confirmation box's Clear, the task list's Close) and the in start opens the owner's object again. Each plays a blank
+        /// interval in and out, so that its ends come.
+        /// </summary>
+        static readonly Dictionary<string, string> OutEnds = new Dictionary<string, string>
+        {
+            ["Components.ConfirmationBox.popAnim"] = "Clear", ["Components.ServerEvent.TaskListWindow.uiAnim"] = "Close",
         };
 
         /// <summary>
@@ -630,7 +654,7 @@ namespace Start
                     }
                     else if (element != null && Placeable(element) && (value == null || ((System.Collections.IList)value).Cast<object>().All(v => v == null)))
                     {
-                        var items = Enumerable.Range(0, keys?.Length ?? labels?.Length ?? 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, keys?[i] ?? f.Name + i, element, depth)).ToArray();
+                        var items = Enumerable.Range(0, keys?.Length ?? labels?.Length ?? Counts.GetValueOrDefault(t.FullName + "." + f.Name, 4)).Select(i => Placeholder(owner, t.FullName + "." + f.Name, keys?[i] ?? f.Name + i, element, depth)).ToArray();
                         if (keyed.type != null)
                             for (int i = 0; i < items.Length; i++) element.GetField(keyed.field).SetValue(items[i], Enum.Parse(keyed.type, keys[i]));
                         var list = type.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(type);
@@ -717,19 +741,26 @@ namespace Start
             if (With.TryGetValue(field, out var with)) Fill(placeholder.gameObject.AddComponent(with), depth + 1);
             foreach (var held in Holding.GetValueOrDefault(field, Type.EmptyTypes)) Make(held, held.Name, placeholder.transform, depth + 1);
             if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
-            if (Taps.TryGetValue(field, out var tap)) Wire(placeholder.GetComponent<Button>(), owner, tap);
-            foreach (var method in Wired.GetValueOrDefault(field, new string[0])) Wire((Button)Make(typeof(Button), method, placeholder.transform, depth + 1), placeholder, method);
+            if (Taps.TryGetValue(field, out var tap)) Wire(placeholder.GetComponent<Button>().onClick, owner, tap);
+            foreach (var method in Wired.GetValueOrDefault(field, new string[0])) Wire(((Button)Make(typeof(Button), method, placeholder.transform, depth + 1)).onClick, placeholder, method);
+            if (OutEnds.TryGetValue(field, out var end) && placeholder is Components.UIAnimation.UIAnimationInOutPlaylist playlist)
+            {
+                foreach (var animations in new[] { playlist._inAnimations, playlist._outAnimations })
+                    playlist.DeserializePlaylist(animations.GetHashCode(), "[UI_Playlist]" + new Components.UIAnimation.UIAnimationInterval().Serialize(), true);
+                Wire(playlist.onInStart, owner.gameObject, "SetActive", true);
+                Wire(playlist.onOutEnd, owner, end);
+            }
             SetValues(placeholder, field);
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;
         }
 
         /// <summary>
-        /// A persistent call on the button's click to the target's method.
+        /// A persistent call on the event (a button's click) to the target's method, with its bool argument if given.
         /// </summary>
-        static void Wire(Button button, Object target, string method)
+        static void Wire(UnityEngine.Events.UnityEventBase e, Object target, string method, bool? argument = null)
         {
-            var calls = (System.Collections.IList)typeof(UnityEngine.Events.UnityEventBase).GetField("m_PersistentCalls", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(button.onClick);
-            calls.Add(Activator.CreateInstance(calls.GetType().GetGenericArguments()[0], true).Also(c => { c.GetType().GetField("target").SetValue(c, target); c.GetType().GetField("methodName").SetValue(c, method); }));
+            var calls = (System.Collections.IList)typeof(UnityEngine.Events.UnityEventBase).GetField("m_PersistentCalls", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(e);
+            calls.Add(Activator.CreateInstance(calls.GetType().GetGenericArguments()[0], true).Also(c => { c.GetType().GetField("target").SetValue(c, target); c.GetType().GetField("methodName").SetValue(c, method); c.GetType().GetField("boolArgument").SetValue(c, argument); }));
         }
 
         /// <summary>
