@@ -257,9 +257,8 @@ namespace Start
         };
 
         /// <summary>
-        /// The views on screen from the scene's start, which the code never activates (a window it shows and hides only by
-        /// its in and out animation, such as the task list, included); every other view is a window that starts closed (its
-        /// object inactive) and opens itself on its model.
+        /// The views on screen from the scene's start, which the code never activates; every other view is a window that starts
+        /// closed (its object inactive) and opens itself on its model (the task list at its in-animation's start).
         /// </summary>
         static readonly HashSet<string> Shown = new HashSet<string>
         {
@@ -281,7 +280,7 @@ namespace Start
             "Components.UI.Setting.SettingRedPointView", "Components.Prop.View.ShortcutPropListView",
             "Components.GamePropsStore.Scripts.View.StoreHighlightView",
             "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskListEntranceView",
-            "Components.ServerEvent.TaskListWindow", "Components.Effects.Outline.UrpOutlineBridge", "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
+            "Components.Effects.Outline.UrpOutlineBridge", "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
             "Components.Friends.UserStatusChangedView",
             "Components.RechargeWuxingView", "Components.RechargeGemView", "Components.Prop.View.SeedShowcaseView",
             "Components.GamePropsStore.Scripts.View.LoadingView", "AppIntegrated.GameObjectBridge.BidActView",
@@ -349,13 +348,14 @@ namespace Start
         /// <summary>
         /// Fields that hold the component's own object rather than a child: the flag's shown object and button, a
         /// selectable's target graphic, a plain object's root, the register popup's RegisterComm (createRegister sets
-        /// its URLs on the popup's own) and its result box (the object that holds the box's parts).
+        /// its URLs on the popup's own) and its result box (the object that holds the box's parts), the phone reset's phone
+        /// and code form (which closes the view on its next or close).
         /// </summary>
         static readonly HashSet<string> Own = new HashSet<string>
         {
             "Components.UI.FlagView.goActive", "Components.UI.FlagView.btn", "UnityEngine.UI.Selectable.m_TargetGraphic",
             "Components.Login.LoginView+AgreementView.Root", "Components.Register.NewRegisterScenes.RegWWW",
-            "Components.Register.TRegisterNotification.NotificationBox",
+            "Components.Register.TRegisterNotification.NotificationBox", "Components.ResetPassword.ResetPasswordByRegisterPhoneView.phoneAndSmsView",
         };
 
         /// <summary>

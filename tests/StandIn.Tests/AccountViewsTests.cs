@@ -17,7 +17,7 @@ namespace StandIn.Tests
 {
     /// <summary>
     /// The account screens as a user works them, on the views the start builds: the register form's two pages and its
-    /// result box, the confirmation box a refused login shows, the task list's close.
+    /// result box, the confirmation box a refused login shows, the phone reset's close, the task list's close.
     /// </summary>
     [Collection("App over the stand-in")]
     public class AccountViewsTests
@@ -83,6 +83,21 @@ namespace StandIn.Tests
             Assert.True(app.Until(() => (box = Object.FindObjectsOfType<ConfirmationBox>().FirstOrDefault(b => b.TextMessage.text == "用户名或密码错误")) != null));
             box.BtnOK.onClick.Invoke();
             Assert.True(app.Until(() => !box, 120));
+        }
+
+        [Fact]
+        public void ThePhoneResetClosesOnItsFormsClose()
+        {
+            var login = app.HomeLogin();
+            LoginView.Model form = null;
+            using var views = App.viewModelPubsub.Subscribe<LoginView.Model>(m => form = m);
+            login.ShowLogin();
+            Assert.True(app.Until(() => form?.onResetPassword != null));
+            form.onResetPassword("");
+            var reset = Object.FindObjectsOfType<Components.ResetPassword.ResetPasswordByRegisterPhoneView>(true).Single();
+            Assert.True(app.Until(() => reset.gameObject.activeSelf, 120));
+            reset.GetComponentsInChildren<Button>().Single(b => b.name == "close").onClick.Invoke();
+            Assert.True(app.Until(() => !reset.gameObject.activeSelf, 60));
         }
 
         [Fact]
