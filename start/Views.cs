@@ -257,8 +257,9 @@ namespace Start
         };
 
         /// <summary>
-        /// The views on screen from the scene's start, which the code never activates; every other view is a window that starts
-        /// closed (its object inactive) and opens itself on its model (the task list at its in-animation's start).
+        /// The views on screen from the scene's start, which the code never activates (the box views inside the treasure box's
+        /// roots, which it opens); every other view is a window that starts closed (its object inactive) and opens itself on its
+        /// model (the task list at its in-animation's start), or a view no model of its own reaches (a box's reward, a ring item).
         /// </summary>
         static readonly HashSet<string> Shown = new HashSet<string>
         {
@@ -266,7 +267,7 @@ namespace Start
             "Home2.TopBar", "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
             "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView", "Home3D.ThemeCamRotateView", "Home.ContactCustomerServiceView",
             "Components.Avatar.AvatarPickUpEntityView", "Components.Prop.View.BlindBoxView",
-            "Components.Prop.View.BoxRewardView", "Components.Prop.View.ChooseBoxView",
+            "Components.Prop.View.ChooseBoxView",
             "Components.Store.View.CoinToMoneyView", "Components.ServerEvent.View.DirectEventView3D",
             "Components.Audio.Gramophones.Scripts.FriendReturnView", "Components.Friends.FriendTitleView",
             "Components.Prop.View.HaloListView", "Components.InteractiveProp.Scripts.InteractiveAcceptAnimView",
@@ -275,7 +276,7 @@ namespace Start
             "Components.RankBoard.Match3DInfoRewardItemView", "Components.RankBoard.Match3DRankTopRankView",
             "Components.Audio.Gramophones.Scripts.MusicReturnView", "Components.UI.MyInfoView",
             "Components.GamePropsStore.Scripts.View.PropBagView", "Components.Prop.View.PropShortcutBarLockView",
-            "Components.Prop.View.RingItemRewardView", "Components.Share.ScreenShotLogoView",
+            "Components.Share.ScreenShotLogoView",
             "Components.ScreenShot.ScreenshotImageCreatorView", "Components.UI.Setting.SettingButtonView",
             "Components.UI.Setting.SettingRedPointView", "Components.Prop.View.ShortcutPropListView",
             "Components.GamePropsStore.Scripts.View.StoreHighlightView",
@@ -382,9 +383,13 @@ namespace Start
 
         /// <summary>
         /// Fields whose object starts closed, because the code opens it on its model (the replay's debug panel on its switch) while
-        /// the view itself stays up (the quick chat's panel on its button).
+        /// the view itself stays up (the quick chat's panel on its button, the halo list's info on a cell, a new prop's buttons,
+        /// the match board's return, the hyperlink's texts).
         /// </summary>
-        static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView", "Components.GameRecord.GameRecordPlayerView.debugView", "Common.TrashTalkCanvas.root" };
+        static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView", "Components.GameRecord.GameRecordPlayerView.debugView", "Common.TrashTalkCanvas.root",
+            "Components.Prop.View.HaloListView.info", "Components.ServerEvent.NewPropEventView.vUse", "Components.ServerEvent.NewPropEventView.vUseDirectly",
+            "Components.ServerEvent.NewPropEventView.vClose", "Components.RankBoard.Match3DBoardReturnView.vClose", "Components.Prop.TextHyperlinkView.vText",
+            "Components.Prop.TextHyperlinkView.vDescriptionText", "Components.Prop.TextHyperlinkView.vSuffix" };
 
         /// <summary>
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
@@ -452,7 +457,7 @@ namespace Start
         /// <summary>
         /// Fields whose object sits under another field's object: the login form's inputs, buttons and message; the bid choice's
         /// buttons; the register form's fields and buttons on their page, its result box's on its success or failure panel, and a
-        /// field's hint on its hint panel.
+        /// field's hint on its hint panel; the halo list's info parts on its info panel.
         /// </summary>
         static readonly Dictionary<string, string> Under = new[] { "InputUserName", "InputPassword", "TextResult", "loginButton", "resetPasswordButton" }
             .ToDictionary(f => "Components.Login.LoginView." + f, f => "loginFormGO")
@@ -462,7 +467,17 @@ namespace Start
                 "ButtonVerifyCode1", "BtnPrev1", "BtnNext1", "BtnClose1" }.ToDictionary(f => "Components.Register.NewRegisterScenes." + f, f => "PageItems1"))
             .Concat(new[] { "BtnLogin", "BtnSuccessClose", "TextSuccess" }.ToDictionary(f => "Components.Register.TRegisterNotification." + f, f => "NotificationSuccess"))
             .Concat(new[] { "BtnRetry", "BtnFailureClose", "TextFailure" }.ToDictionary(f => "Components.Register.TRegisterNotification." + f, f => "NotificationFailure"))
+            .Concat(new[] { "infoName", "infoCountDown", "infoDescription", "buttonRoot", "closeBtn" }.ToDictionary(f => "Components.Prop.View.HaloListView." + f, f => "info"))
             .Append(new KeyValuePair<string, string>("Components.Register.THintItem.Hint", "Parent")).ToDictionary(e => e.Key, e => e.Value);
+
+        /// <summary>
+        /// Views that sit in another view's part, because the code shows them only through it: the box views in the treasure box's
+        /// root for their box type.
+        /// </summary>
+        static readonly Dictionary<string, string> Inside = new Dictionary<string, string>
+        {
+            ["Components.Prop.View.BlindBoxView"] = "TreasureBoxView/boxRoots0", ["Components.Prop.View.ChooseBoxView"] = "TreasureBoxView/boxRoots1",
+        };
 
         /// <summary>
         /// Arrays of references with another count than four: the register form's two pages.
@@ -559,6 +574,8 @@ namespace Start
                 SetValues(view, name);
                 view.gameObject.SetActive(Shown.Contains(name));
             }
+            foreach (var name in names.Where(Inside.ContainsKey))
+                canvas.transform.Find(type(name).Name).SetParent(canvas.transform.Find(Inside[name]), false);
             // The card table's areas, one for each type and seat as the scene mounts them on the card manager, and the card
             // selector's hand: the self seat's hand area of the table, one object for both.
             if (canvas.GetComponentInChildren<Components.Card.CardManager>(true) is Components.Card.CardManager table)

@@ -17,7 +17,8 @@ namespace StandIn.Tests
 {
     /// <summary>
     /// The account screens as a user works them, on the views the start builds: the register form's two pages and its
-    /// result box, the confirmation box a refused login shows, the phone reset's close, the task list's close.
+    /// result box, the confirmation box a refused login shows, the phone reset's close, the hyperlink text shown for its model
+    /// only, the task list's close.
     /// </summary>
     [Collection("App over the stand-in")]
     public class AccountViewsTests
@@ -98,6 +99,18 @@ namespace StandIn.Tests
             Assert.True(app.Until(() => reset.gameObject.activeSelf, 120));
             reset.GetComponentsInChildren<Button>().Single(b => b.name == "close").onClick.Invoke();
             Assert.True(app.Until(() => !reset.gameObject.activeSelf, 60));
+        }
+
+        [Fact]
+        public void TheHyperlinkTextIsShownOnlyForItsModel()
+        {
+            app.HomeLogin();
+            var view = Object.FindObjectsOfType<Components.Prop.TextHyperlinkView>(true).Single();
+            var text = (Components.UI.FlagView)typeof(Components.Prop.TextHyperlinkView).GetField("vText", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            Assert.False(text.gameObject.activeInHierarchy);
+            App.viewModelPubsub.Publish(new Components.Prop.TextHyperlinkView.Model("只有在房间内才可以聊天"));
+            Assert.True(app.Until(() => text.gameObject.activeInHierarchy, 60));
+            Assert.True(app.Until(() => !text.gameObject.activeInHierarchy, 600));
         }
 
         [Fact]
