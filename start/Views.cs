@@ -366,9 +366,11 @@ namespace Start
             "Components.UI.PlayerPanelView.avatarMgr" };
 
         /// <summary>
-        /// Fields whose object sits one level deeper, because the code shows or hides its parent.
+        /// Fields whose object sits one level deeper, because the code shows or hides its parent (the login's page, a record
+        /// row's and the records title's player name, a row's praise count).
         /// </summary>
-        static readonly HashSet<string> Deeper = new HashSet<string> { "Components.Login.LoginView.browser" };
+        static readonly HashSet<string> Deeper = new HashSet<string> { "Components.Login.LoginView.browser",
+            "Home.GameRecordItemView.m_PlayerNameText", "Home.GameRecordItemView.m_PraiseCountText", "Home.RecordTitleView.m_PlayerNameText" };
 
         /// <summary>
         /// Item prefabs that sit among their copies, because the code hides the template itself and copies it under its own
@@ -380,10 +382,11 @@ namespace Start
               "Components.PerspectiveBalance.BalanceItemViewManager.balanceItemPrefab" };
 
         /// <summary>
-        /// Fields whose object starts closed, because the code opens it on its model (the replay's debug panel on its switch) while
-        /// the view itself stays up (the quick chat's panel on its button).
+        /// Fields whose object starts closed, because the code opens it on its model (the replay's debug panel on its switch, the
+        /// records' delete question) while the view itself stays up (the quick chat's panel on its button).
         /// </summary>
-        static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView", "Components.GameRecord.GameRecordPlayerView.debugView", "Common.TrashTalkCanvas.root" };
+        static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView", "Components.GameRecord.GameRecordPlayerView.debugView", "Common.TrashTalkCanvas.root",
+            "Home.GameRecordManageView.m_DeleteAskDlgObj" };
 
         /// <summary>
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
@@ -426,6 +429,16 @@ namespace Start
             ["AppIntegrated.GameObjectBridge.BidActView.GameObjectIdTag"] = new (string, object)[] { ("id", ":game-object-view/bid-act-view") },
             ["AppIntegrated.GameObjectBridge.BidActView"] = new (string, object)[] { ("itemCfgs", new[] { new AppIntegrated.GameObjectBridge.BidActView.ItemConfig(), new AppIntegrated.GameObjectBridge.BidActView.ItemConfig() }) },
             ["Home.GameRecordManageView.m_Title"] = new (string, object)[] { ("m_sortIconSprites", new Sprite[3]), ("m_sortStatusColors", new Color[2]) },
+            // The records' tabs' looks (a sprite and two colours for the selected tab and for the others) and the row ops on
+            // each tab, all in the row: the recent games' collect and share, the saved ones' praise, share and delete, the
+            // shared ones' praise and delete.
+            ["Home.GameRecordManageView"] = new (string, object)[] { ("m_TabBtnSprites", new Sprite[2]), ("m_TabBtnColors", new Color[4]),
+                ("m_latestOpsConfigs", new[] { Op("collect", "收藏"), Op("share", "分享") }), ("m_latestOpsOutCount", 2),
+                ("m_collectedOpsConfigs", new[] { Op("praise", "点赞"), Op("share", "分享"), Op("delete", "删除") }), ("m_collectedOpsOutCount", 3),
+                ("m_sharedOpsConfigs", new[] { Op("praise", "点赞"), Op("delete", "删除") }), ("m_sharedOpsOutCount", 2) },
+            // A record row's game logos' atlas, its score's colours (big win, won, lost) and sizes (big win, other), its praise's looks.
+            ["Home.GameRecordManageView.m_ItemPrefab.GameRecordItemView"] = new (string, object)[]
+                { ("m_LogoAtlas", new UnityEngine.U2D.SpriteAtlas()), ("m_WinValueColors", new Color[3]), ("m_WinValueSizes", new int[2]), ("m_PraiseSprites", new Sprite[2]) },
             // The tile faces' atlas for each quality: one blank cell for every tile.
             ["Mahjong.TileManager.tileQualityConfig"] = new (string, object)[] { ("textureSettings", new[] { Mahjong.TileQualityConfig.TextureQuality.High, Mahjong.TileQualityConfig.TextureQuality.Low }
                 .Select(q => new Mahjong.TileQualityConfig.TextureSetting { quality = q, texture = new Texture2D(1, 1), tileTexRowCount = 1, tileTexColCount = 1 }).ToArray()) },
@@ -458,7 +471,7 @@ namespace Start
         /// <summary>
         /// A component a field's object (or a type's object) also holds, because the code gets it from there (the in-app
         /// browser's page, and its return button, which carries the return text; the bid choice's game-object tag; a fade's
-        /// canvas group).
+        /// canvas group; the records' clear-all and customer service, which are buttons, and their tabs' titles' shadows).
         /// </summary>
         static readonly Dictionary<string, Type> With = new Dictionary<string, Type>
         {
@@ -467,6 +480,8 @@ namespace Start
             ["Components.ResetPassword.ResetPasswordInputUserName.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Components.ResetPassword.ResetPasswordInputMail.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Home.GameRecordManageView.m_ItemPrefab"] = typeof(Home.GameRecordItemView),
+            ["Home.GameRecordManageView.m_ClearAllBtnObj"] = typeof(Button), ["Home.GameRecordManageView.m_customerServiceEntry"] = typeof(Button),
+            ["Home.GameRecordManageView.m_TabBtnTexts"] = typeof(Shadow),
             ["AppIntegrated.GameObjectBridge.BidActView"] = typeof(Components.EntityHub.GameObjectIdTag), ["Components.Effects.FadeInOutEffect.target"] = typeof(CanvasGroup),
             ["Components.Browser.InnerBrowser.browserGo"] = typeof(ZenFulcrum.EmbeddedBrowser.Browser), ["Components.Browser.InnerBrowser.txtReturn"] = typeof(Button),
         };
@@ -482,21 +497,39 @@ namespace Start
 
         /// <summary>
         /// A button's click the prefab wires in the inspector (a persistent call): the owner's method it calls (the records'
-        /// play, the top bar's customer service, the in-app browser's return).
+        /// play, search, clear-all and customer service, the top bar's customer service, the in-app browser's return).
         /// </summary>
         static readonly Dictionary<string, string> Taps = new Dictionary<string, string>
         {
             ["Home.GameRecordItemView.m_PlayBtn"] = "OnClickPlay", ["Home2.TopBar.customerService"] = "OnCustomerServiceEntryClick",
-            ["Components.Browser.InnerBrowser.txtReturn"] = "OnClickReturn",
+            ["Components.Browser.InnerBrowser.txtReturn"] = "OnClickReturn", ["Home.GameRecordManageView.m_SearchAndPlayBtn"] = "OnClickSearch",
+            ["Home.GameRecordManageView.m_ClearAllBtnObj"] = "OnClickClearAllNotCollect", ["Home.GameRecordManageView.m_customerServiceEntry"] = "OnClickContactCustomerService",
         };
 
         /// <summary>
-        /// Buttons a field's object holds, each wired in the prefab to one of the object's own methods (the trump choice's suits).
+        /// Buttons a field's object (or a view, by its type's name) holds, each wired in the prefab to one of the object's own
+        /// methods (the trump choice's suits; the records' return and tabs, the records button).
         /// </summary>
         static readonly Dictionary<string, string[]> Wired = new Dictionary<string, string[]>
         {
             ["SDH.View.ChooseHostView._window"] = new[] { "OnBtnNoneClick", "OnBtnDiamondClick", "OnBtnClubClick", "OnBtnHeartClick", "OnBtnSpadeClick" },
+            ["Home.GameRecordManageView"] = new[] { "OnClickReturn", "OnClickNotCollectedTab", "OnClickCollectedTab", "OnClickPlayerShareTab" },
+            ["Home.GameRecordWidget"] = new[] { "OnClickBtn" },
         };
+
+        /// <summary>
+        /// A list of op views each bound to its op's id, its button wired in the prefab to the method of the view holding the
+        /// list: a record row's built-in ops.
+        /// </summary>
+        static readonly Dictionary<string, (string id, string method)[]> Bound = new Dictionary<string, (string, string)[]>
+        {
+            ["Home.GameRecordItemOps.internalOps"] = new[] { ("collect", "OnClickCollect"), ("share", "OnClickShare"), ("delete", "OnClickDelete"), ("praise", "OnClickPraise") },
+        };
+
+        /// <summary>
+        /// A records tab's row op: its id and its button's text, active.
+        /// </summary>
+        static Home.RecordItemOpConfig Op(string id, string text) => new Home.RecordItemOpConfig(id) { Active = true, Text = text };
 
         /// <summary>
         /// The component an abstract field type gets, and the ring's item (the friend list's, its one kind).
@@ -533,6 +566,7 @@ namespace Start
                 var view = Make(viewType, viewType.Name, canvas.transform, 0);
                 if (view is Components.ModelingView modelingView) modelingView.AutoRegister = true;
                 SetValues(view, name);
+                foreach (var method in Wired.GetValueOrDefault(name, new string[0])) Wire((Button)Make(typeof(Button), method, view.transform, 1), view, method);
                 view.gameObject.SetActive(Shown.Contains(name));
             }
             // The card table's areas, one for each type and seat as the scene mounts them on the card manager, and the card
@@ -633,6 +667,11 @@ namespace Start
                         var items = Enumerable.Range(0, keys?.Length ?? labels?.Length ?? 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, keys?[i] ?? f.Name + i, element, depth)).ToArray();
                         if (keyed.type != null)
                             for (int i = 0; i < items.Length; i++) element.GetField(keyed.field).SetValue(items[i], Enum.Parse(keyed.type, keys[i]));
+                        foreach (var (op, i) in Bound.GetValueOrDefault(t.FullName + "." + f.Name, new (string id, string method)[0]).Select((op, i) => (op, i)))
+                        {
+                            ((Home.RecordItemOpView)items[i]).bindId = op.id;
+                            Wire((Button)typeof(Home.RecordItemOpView).GetField("btn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(items[i]), owner.GetComponentInParent<Home.GameRecordItemView>(true), op.method);
+                        }
                         var list = type.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(type);
                         for (int i = 0; i < items.Length; i++)
                             if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);
@@ -714,7 +753,7 @@ namespace Start
                 parent = holder;
             }
             var placeholder = Make(type, name, parent, depth + 1);
-            if (With.TryGetValue(field, out var with)) Fill(placeholder.gameObject.AddComponent(with), depth + 1);
+            if (With.TryGetValue(field, out var with)) SetValues(Fill(placeholder.gameObject.AddComponent(with), depth + 1), field + "." + with.Name);
             foreach (var held in Holding.GetValueOrDefault(field, Type.EmptyTypes)) Make(held, held.Name, placeholder.transform, depth + 1);
             if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
             if (Taps.TryGetValue(field, out var tap)) Wire(placeholder.GetComponent<Button>(), owner, tap);
