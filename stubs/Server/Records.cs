@@ -45,6 +45,9 @@ namespace Server
             record.Fields["game/score"] = score;
             record.Fields["game/player"] = record.Owner;
             record.Fields["game/finish-time"] = record.CreatedAt;
+            // Its start: the first log's time (the record's length, from begin to finish); a record with no logs has none.
+            record.Fields["game/begin-time"] = Each(Fn("nornerio.sync-game", "string-in-form->record").invoke(Clj.Read(videoData)))
+                .Select(l => RT.get(l, Clj.Keyword("timestamp"))).OfType<long>().DefaultIfEmpty(record.CreatedAt).First();
             lock (recent) recent.GetOrAdd(record.Owner, _ => new List<Record>()).Add(record);
         }
 

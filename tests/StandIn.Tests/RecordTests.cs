@@ -94,5 +94,17 @@ namespace StandIn.Tests
             Assert.True(app.Until(() => Rows.Length == 0), "not deleted");
             Tap(View, "OnClickReturn");
         }
+
+        [Fact]
+        public void AGamesRecordLastsFromItsFirstLogToItsEnd()
+        {
+            var user = LogIn("rec-len");
+            var game = Guid.NewGuid().ToString();
+            Server.Records.Played(user, game, 0, "gd", "[{:event/type :game-operation :timestamp " + (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - 300000) + "}]");
+            var synced = App.dataUpdater.SyncRecentRecords(user);
+            Assert.True(app.Until(() => synced.IsCompleted), "no answer");
+            // What the replay shows as its length: five minutes.
+            Assert.InRange(synced.Result.Single(r => r.NewGameId == game).LengthSeconds, 300, 310);
+        }
     }
 }
