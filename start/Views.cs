@@ -605,7 +605,7 @@ namespace Start
                 var view = Make(viewType, viewType.Name, canvas.transform, 0);
                 if (view is Components.ModelingView modelingView) modelingView.AutoRegister = true;
                 SetValues(view, name);
-                foreach (var method in Wired.GetValueOrDefault(name, new string[0])) Wire((Button)Make(typeof(Button), method, view.transform, 1), view, method);
+                foreach (var method in Wired.GetValueOrDefault(name, new string[0])) Wire(((Button)Make(typeof(Button), method, view.transform, 1)).onClick, view, method);
                 view.gameObject.SetActive(Shown.Contains(name));
             }
             foreach (var name in names.Where(Inside.ContainsKey))
@@ -711,7 +711,7 @@ namespace Start
                         foreach (var (op, i) in Bound.GetValueOrDefault(t.FullName + "." + f.Name, new (string id, string method)[0]).Select((op, i) => (op, i)))
                         {
                             ((Home.RecordItemOpView)items[i]).bindId = op.id;
-                            Wire((Button)typeof(Home.RecordItemOpView).GetField("btn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(items[i]), owner.GetComponentInParent<Home.GameRecordItemView>(true), op.method);
+                            Wire(((Button)typeof(Home.RecordItemOpView).GetField("btn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(items[i])).onClick, owner.GetComponentInParent<Home.GameRecordItemView>(true), op.method);
                         }
                         var list = type.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(type);
                         for (int i = 0; i < items.Length; i++)
