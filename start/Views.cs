@@ -231,6 +231,7 @@ namespace Start
                 "NCGZ.View.PlayerInfosView", "Common.GameModel.View.PortraitsView",
                 "Mahjong.Model.View.TileBubblesView", "Mahjong.TileHighlightView",
                 "Components.UI.VersusScreen.VersusInfo", "Mahjong.WoWoNiaoView", "Mahjong.TileInputManager",
+                "Mahjong.TileManager", "Mahjong.Model.View.TileManagerView",
             },
             ["3DZZMJ/RoomScene"] = new[]
             {
@@ -241,7 +242,8 @@ namespace Start
                 "Common.DelegatePlayingView", "Mahjong.Model.View.DiceView", "Common.GyroResetView",
                 "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "NCGZ.View.PlayerInfosView",
                 "Common.GameModel.View.PortraitsView", "Mahjong.Model.View.TileSelector",
-                "Components.UI.VersusScreen.VersusInfo", "Mahjong.TileInputManager",
+                "Components.UI.VersusScreen.VersusInfo", "Mahjong.TileInputManager", "Mahjong.TileManager",
+                "Mahjong.Model.View.TileManagerView",
             },
             ["3DHZZZMJ/RoomScene"] = new[]
             {
@@ -252,7 +254,8 @@ namespace Start
                 "Common.DelegatePlayingView", "Mahjong.Model.View.DiceView", "Common.GyroResetView",
                 "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "NCGZ.View.PlayerInfosView",
                 "Common.GameModel.View.PortraitsView", "Mahjong.Model.View.TileSelector",
-                "Components.UI.VersusScreen.VersusInfo", "Mahjong.TileInputManager",
+                "Components.UI.VersusScreen.VersusInfo", "Mahjong.TileInputManager", "Mahjong.TileManager",
+                "Mahjong.Model.View.TileManagerView",
             },
         };
 
