@@ -231,7 +231,7 @@ namespace Start
                 "NCGZ.View.PlayerInfosView", "Common.GameModel.View.PortraitsView",
                 "Mahjong.Model.View.TileBubblesView", "Mahjong.TileHighlightView",
                 "Components.UI.VersusScreen.VersusInfo", "Mahjong.WoWoNiaoView", "Mahjong.TileInputManager",
-                "Mahjong.TileManager", "Mahjong.Model.View.TileManagerView",
+                "Mahjong.TileManager", "Mahjong.Model.View.TileManagerView", "NCMJ.Audio.NCMJAudioSourceManager",
             },
             ["3DZZMJ/RoomScene"] = new[]
             {
@@ -243,7 +243,7 @@ namespace Start
                 "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "NCGZ.View.PlayerInfosView",
                 "Common.GameModel.View.PortraitsView", "Mahjong.Model.View.TileSelector",
                 "Components.UI.VersusScreen.VersusInfo", "Mahjong.TileInputManager", "Mahjong.TileManager",
-                "Mahjong.Model.View.TileManagerView",
+                "Mahjong.Model.View.TileManagerView", "ZZMJ.ZZMJAudioSourceManager",
             },
             ["3DHZZZMJ/RoomScene"] = new[]
             {
@@ -255,7 +255,7 @@ namespace Start
                 "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "NCGZ.View.PlayerInfosView",
                 "Common.GameModel.View.PortraitsView", "Mahjong.Model.View.TileSelector",
                 "Components.UI.VersusScreen.VersusInfo", "Mahjong.TileInputManager", "Mahjong.TileManager",
-                "Mahjong.Model.View.TileManagerView",
+                "Mahjong.Model.View.TileManagerView", "ZZMJ.ZZMJAudioSourceManager",
             },
         };
 
@@ -267,6 +267,7 @@ namespace Start
         static readonly HashSet<string> Shown = new HashSet<string>
         {
             "RoomCoord", "Mahjong.TileInputManager", "Mahjong.TileManager", "Mahjong.Model.View.TileManagerView", "CSMJ.Room.CSMJAudioSourceManager",
+            "NCMJ.Audio.NCMJAudioSourceManager", "ZZMJ.ZZMJAudioSourceManager",
             "Home2.TopBar", "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
             "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView", "Home3D.ThemeCamRotateView", "Home.ContactCustomerServiceView",
             "Components.Avatar.AvatarPickUpEntityView", "Components.Prop.View.BlindBoxView",

@@ -1,0 +1,73 @@
+using System.Linq;
+using AppIntegrated;
+using clojure.lang;
+using Common;
+using Components;
+using Components.HomeScene;
+using Components.Topic;
+using GameBase;
+using Mahjong;
+using Nornerio.ClojureTool;
+using UnityEngine;
+using Xunit;
+
+namespace StandIn.Tests
+{
+    /// <summary>
+    /// A mahjong room entered from the lobby: the deal lays the user's hand out, and a tile he points at and taps is his discard.
+    /// </summary>
+    [Collection("App over the stand-in")]
+    public class MahjongRoomTests
+    {
+        readonly AppOverStandIn app;
+
+        public MahjongRoomTests(AppOverStandIn app) { this.app = app; }
+
+        static object Of(object map, string key) => RT.get(map, Clj.Keyword(key));
+
+        static object EntranceModel() => App.CljSystem.Context.Get(Clj.Keyword("design", "entrance-model"));
+
+        /// <summary>Logs the user in on Home and opens the first field of the game's entrance.</summary>
+        void OpenRoom(string user, string gameType)
+        {
+            var login = app.HomeLogin();
+            app.Server.Store.Register(user, TLoginInfo.CalPasswordMD5("pw"));
+            var done = false;
+            using (App.Topics.Subscribe<LoginSuccessTopic>(t => done |= t.NewUsername == user))
+                for (var i = 0; i < 3 && !done; i++)
+                {
+                    login.LoginEntrance(TLoginInfo.BuildWithPwd(user, "pw"));
+                    app.Until(() => done, 900);
+                }
+            object Found() => ClojureObjectConverter.CastEnumerable(Of(EntranceModel(), "entrances")).FirstOrDefault(e => Clj.Keyword(gameType).Equals(Of(e, "game-type")));
+            Assert.True(done && app.Until(() => Found() != null), "no " + gameType + " entrance");
+            HyperlinkContext.OpenHyperlinks(Of(Found(), "on-click"));
+            Assert.True(app.Until(() => Clj.Keyword(gameType).Equals(Of(EntranceModel(), "top-game-type"))));
+            HyperlinkContext.OpenHyperlinks(Of(RT.first(Of(Found(), "content")), "on-click"));
+        }
+
+        [Theory]
+        [InlineData("csmj")]
+        [InlineData("zzmj")]
+        public void TheDealLaysTheHandOutAndATappedTileIsDiscarded(string gameType)
+        {
+            OpenRoom("mahjong-" + gameType, gameType);
+            TileHand Hand() => TileManager.Instance?.Hands?[WindDirection.South];
+            Assert.True(app.Until(() => Hand()?.tiles.Count() == 14 && TileInputManager.Instance.canInteract && TileInputManager.Instance.canPlay, 2400));
+            // The hand's tiles stand side by side, each a tile's width apart.
+            var xs = Hand().tiles.Select(t => t.transform.position.x).OrderBy(x => x).ToArray();
+            Assert.All(xs.Zip(xs.Skip(1)), p => Assert.True(p.Second - p.First >= TileManager.Instance.TileSize.x * 0.99f));
+            // Once the hand is sorted, the pointer moves onto a tile, presses and lets go.
+            app.Frames(60);
+            var tile = Hand().tiles.ElementAt(3);
+            Input.mousePosition = Components.Cam.CameraManager.ActiveCamera.WorldToScreenPoint(tile.transform.position);
+            app.Frames(2);
+            Input.SetMouseButton(0, true);
+            app.Frames(2);
+            Input.SetMouseButton(0, false);
+            Assert.True(app.Until(() => app.Log.ToString().Contains($"tcp <- <cg_Da_Pai>,r1,0,{tile.Code}\n"), 120));
+            AppController.Instance.ExitHallToHome();
+            Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1200));
+        }
+    }
+}
