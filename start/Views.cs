@@ -206,7 +206,7 @@ namespace Start
             ["3DPHZ;3DHGW;3DBYZP/RoomScene"] = new[]
             {
                 "PHZ.GameBalanceScene", "PHZ.WinBalance3D.PaiXings3DView", "PHZ.WinBalance3D.WinBalanceView",
-                "PHZ.ZiPaiGameOverView", "Components.PerspectiveBalance.BalanceSecondView",
+                "PHZ.ZiPaiGameOverView", "Components.PerspectiveBalance.BalanceSecondView", "Components.Card.CardSelector",
             },
             ["3DCSMJ/RoomScene"] = new[]
             {

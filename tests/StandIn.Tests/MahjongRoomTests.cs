@@ -14,7 +14,8 @@ using Xunit;
 namespace StandIn.Tests
 {
     /// <summary>
-    /// A mahjong room entered from the lobby: the deal lays the user's hand out, and a tile he points at and taps is his discard.
+    /// A mahjong or ZiPai room entered from the lobby: the deal lays the user's hand out, and a tile or card he points at and
+    /// taps is his discard.
     /// </summary>
     [Collection("App over the stand-in")]
     public class MahjongRoomTests
@@ -60,14 +61,40 @@ namespace StandIn.Tests
             // Once the hand is sorted, the pointer moves onto a tile, presses and lets go.
             app.Frames(60);
             var tile = Hand().tiles.ElementAt(3);
-            Input.mousePosition = Components.Cam.CameraManager.ActiveCamera.WorldToScreenPoint(tile.transform.position);
+            Tap(tile.transform);
+            Assert.True(app.Until(() => app.Log.ToString().Contains($"tcp <- <cg_Da_Pai>,r1,0,{tile.Code}\n"), 120));
+            Leave();
+        }
+
+        void Leave()
+        {
+            AppController.Instance.ExitHallToHome();
+            Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1200));
+        }
+
+        /// <summary>The pointer on the object, a press and a release, as a mouse gives them.</summary>
+        void Tap(Transform target)
+        {
+            Input.mousePosition = Components.Cam.CameraManager.ActiveCamera.WorldToScreenPoint(target.position);
             app.Frames(2);
             Input.SetMouseButton(0, true);
             app.Frames(2);
             Input.SetMouseButton(0, false);
-            Assert.True(app.Until(() => app.Log.ToString().Contains($"tcp <- <cg_Da_Pai>,r1,0,{tile.Code}\n"), 120));
-            AppController.Instance.ExitHallToHome();
-            Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1200));
+        }
+
+        [Fact]
+        public void APhzHandIsLaidOutInARowAndATappedCardIsDiscarded()
+        {
+            OpenRoom("zipai-phz", "phz");
+            Components.Card.CardArea Hand() => Components.Card.CardManager.Instance?.GetCardArea(Components.Card.CardAreaType.Hand, 0);
+            Assert.True(app.Until(() => Hand()?.Cards.Count == 21 && app.Log.ToString().Contains("tcp -> <sg_ChooseHit>r1,"), 2400));
+            app.Frames(60);
+            var xs = Hand().Cards.Select(c => c.transform.position.x).OrderBy(x => x).ToArray();
+            Assert.All(xs.Zip(xs.Skip(1)), p => Assert.True(p.Second > p.First));
+            var card = Hand().Cards.Last();
+            Tap(card.transform);
+            Assert.True(app.Until(() => app.Log.ToString().Contains($"tcp <- <cg_Da_Pai>,r1,0,{card.Value},"), 120));
+            Leave();
         }
     }
 }
