@@ -207,6 +207,7 @@ namespace Start
             {
                 "PHZ.GameBalanceScene", "PHZ.WinBalance3D.PaiXings3DView", "PHZ.WinBalance3D.WinBalanceView",
                 "PHZ.ZiPaiGameOverView", "Components.PerspectiveBalance.BalanceSecondView", "Components.Card.CardSelector",
+                "PHZAudioSourceMgr",
             },
             ["3DCSMJ/RoomScene"] = new[]
             {
@@ -267,7 +268,7 @@ namespace Start
         static readonly HashSet<string> Shown = new HashSet<string>
         {
             "RoomCoord", "Mahjong.TileInputManager", "Mahjong.TileManager", "Mahjong.Model.View.TileManagerView", "CSMJ.Room.CSMJAudioSourceManager",
-            "NCMJ.Audio.NCMJAudioSourceManager", "ZZMJ.ZZMJAudioSourceManager",
+            "NCMJ.Audio.NCMJAudioSourceManager", "ZZMJ.ZZMJAudioSourceManager", "PHZAudioSourceMgr",
             "Home2.TopBar", "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
             "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView", "Home3D.ThemeCamRotateView", "Home.ContactCustomerServiceView",
             "Components.Avatar.AvatarPickUpEntityView", "Components.Prop.View.BlindBoxView",

@@ -83,7 +83,7 @@ namespace StandIn.Tests
         }
 
         [Fact]
-        public void APhzHandIsLaidOutInARowAndATappedCardIsDiscarded()
+        public void APhzHandIsLaidOutInARowATappedCardIsDiscardedAndTheRoundEndsWithItsSettlement()
         {
             OpenRoom("zipai-phz", "phz");
             Components.Card.CardArea Hand() => Components.Card.CardManager.Instance?.GetCardArea(Components.Card.CardAreaType.Hand, 0);
@@ -94,6 +94,18 @@ namespace StandIn.Tests
             var card = Hand().Cards.Last();
             Tap(card.transform);
             Assert.True(app.Until(() => app.Log.ToString().Contains($"tcp <- <cg_Da_Pai>,r1,0,{card.Value},"), 120));
+            // The server's trustee plays his later turns; the round ends at the wall's end with the settlement, nothing thrown.
+            var turn = global::Server.Rooms.RoomServer.TurnMs;
+            global::Server.Rooms.RoomServer.TurnMs = 100;
+            try
+            {
+                Assert.True(app.Until(() => Object.FindObjectOfType<Components.PerspectiveBalance.BalanceSecondView>() != null, 6000));
+                Assert.Null(app.Boot.Failure);
+            }
+            finally
+            {
+                global::Server.Rooms.RoomServer.TurnMs = turn;
+            }
             Leave();
         }
     }
