@@ -206,7 +206,8 @@ namespace Start
             ["3DPHZ;3DHGW;3DBYZP/RoomScene"] = new[]
             {
                 "PHZ.GameBalanceScene", "PHZ.WinBalance3D.PaiXings3DView", "PHZ.WinBalance3D.WinBalanceView",
-                "PHZ.ZiPaiGameOverView", "Components.PerspectiveBalance.BalanceSecondView",
+                "PHZ.ZiPaiGameOverView", "Components.PerspectiveBalance.BalanceSecondView", "Components.Card.CardSelector",
+                "PHZAudioSourceMgr",
             },
             ["3DCSMJ/RoomScene"] = new[]
             {
@@ -231,6 +232,7 @@ namespace Start
                 "NCGZ.View.PlayerInfosView", "Common.GameModel.View.PortraitsView",
                 "Mahjong.Model.View.TileBubblesView", "Mahjong.TileHighlightView",
                 "Components.UI.VersusScreen.VersusInfo", "Mahjong.WoWoNiaoView", "Mahjong.TileInputManager",
+                "Mahjong.TileManager", "Mahjong.Model.View.TileManagerView", "NCMJ.Audio.NCMJAudioSourceManager",
             },
             ["3DZZMJ/RoomScene"] = new[]
             {
@@ -241,7 +243,8 @@ namespace Start
                 "Common.DelegatePlayingView", "Mahjong.Model.View.DiceView", "Common.GyroResetView",
                 "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "NCGZ.View.PlayerInfosView",
                 "Common.GameModel.View.PortraitsView", "Mahjong.Model.View.TileSelector",
-                "Components.UI.VersusScreen.VersusInfo", "Mahjong.TileInputManager",
+                "Components.UI.VersusScreen.VersusInfo", "Mahjong.TileInputManager", "Mahjong.TileManager",
+                "Mahjong.Model.View.TileManagerView", "ZZMJ.ZZMJAudioSourceManager",
             },
             ["3DHZZZMJ/RoomScene"] = new[]
             {
@@ -252,7 +255,8 @@ namespace Start
                 "Common.DelegatePlayingView", "Mahjong.Model.View.DiceView", "Common.GyroResetView",
                 "Mahjong.Balance.MahjongBalanceView", "MahjongGameOver", "NCGZ.View.PlayerInfosView",
                 "Common.GameModel.View.PortraitsView", "Mahjong.Model.View.TileSelector",
-                "Components.UI.VersusScreen.VersusInfo", "Mahjong.TileInputManager",
+                "Components.UI.VersusScreen.VersusInfo", "Mahjong.TileInputManager", "Mahjong.TileManager",
+                "Mahjong.Model.View.TileManagerView", "ZZMJ.ZZMJAudioSourceManager",
             },
         };
 
@@ -265,6 +269,7 @@ namespace Start
         static readonly HashSet<string> Shown = new HashSet<string>
         {
             "RoomCoord", "Mahjong.TileInputManager", "Mahjong.TileManager", "Mahjong.Model.View.TileManagerView", "CSMJ.Room.CSMJAudioSourceManager",
+            "NCMJ.Audio.NCMJAudioSourceManager", "ZZMJ.ZZMJAudioSourceManager", "PHZAudioSourceMgr",
             "Home2.TopBar", "Home3D.SwitchUserButtonView", "Home3D.QuitAppButtonView", "Home3D.Home3DShowHideView",
             "Home3D.Home3DAvatarShowView", "Home3D.EntraneVisibilityDelegateView", "Home3D.ThemeCamRotateView", "Home.ContactCustomerServiceView",
             "Components.Avatar.AvatarPickUpEntityView", "Components.Prop.View.BlindBoxView",
