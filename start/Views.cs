@@ -173,6 +173,7 @@ namespace Start
                 "PDK.View.PDKPaiXings3DView", "Common.GameModel.View.ScoreChangeView",
                 "Common.GameModel.View.TaxCostView", "Components.UI.VersusScreen.VersusInfo",
                 "RoomCoord", "PDK.GameOverView", "Components.Balance.BalanceSecond", "Components.PerspectiveBalance.BalanceSecondView",
+                "PDK.OutCardEffectView", "Common.DelegatePlayingView",
             },
             ["3DDDZ/RoomScene"] = new[]
             {
@@ -180,6 +181,7 @@ namespace Start
                 "DDZ.View.DDZPaiXings3DView", "Components.PlayerInfo.GameBubbleViewHub", "PDK.GameOverView",
                 "Components.Card.Updater.LayoutChanger", "Mahjong.Balance.MahjongBalanceView",
                 "Components.UI.VersusScreen.VersusInfo", "Components.PerspectiveBalance.BalanceSecondView", "DDZ.Model.View.GameOverView",
+                "PDK.OutCardEffectView", "DDZ.Model.View.ScoreView", "DDZ.View.DDZAudioSourceMgr", "Common.DelegatePlayingView",
             },
             ["3DSITUAN/RoomScene"] = new[]
             {
@@ -193,7 +195,7 @@ namespace Start
                 "NCGZ.View.RoundWinnerView", "NCGZ.View.ScoreBoardView", "Common.GameModel.View.ScoreInTableView",
                 "WELBENO.View.ShowHandCardView", "Common.GameModel.View.TaxCostView",
                 "Common.GameModel.GameResult.View.TeamScoreResult3DView",
-                "Common.GameModel.GameResult.View.TeamScoreResultView",
+                "Common.GameModel.GameResult.View.TeamScoreResultView", "Common.DelegatePlayingView",
             },
             ["3DNCGZ/RoomScene"] = new[]
             {
@@ -201,7 +203,7 @@ namespace Start
                 "Components.PerspectiveBalance.BalanceSecondView", "Components.Card.CardSelector",
                 "Components.PlayerInfo.GameBubbleViewHub", "NCGZ.View.PlayerGameDataViewHub",
                 "NCGZ.View.PlayerInfosView", "Common.RoomToolBarView", "NCGZ.View.RoundWinnerView",
-                "NCGZ.View.ScoreBoardView",
+                "NCGZ.View.ScoreBoardView", "Common.DelegatePlayingView",
             },
             ["3DPHZ;3DHGW;3DBYZP/RoomScene"] = new[]
             {
@@ -329,7 +331,7 @@ namespace Start
             "SDH.View.GotScoreView", "SDH.View.OutErrorView", "SDH.View.ScoredCardPoolView", "SDH.View.ShowHostView",
             "SingleGames.ZalnoRa.MatchShareView", "SingleGames.ZalnoRa.MatchThreeConfigs",
             "WELBENO.View.CardAreaSelector", "WELBENO.View.LiangPaiMenu", "WELBENO.View.ShowHandCardView",
-            "Components.ServerEvent.NewPropEventView",
+            "Components.ServerEvent.NewPropEventView", "PDK.OutCardEffectView", "DDZ.Model.View.ScoreView", "DDZ.View.DDZAudioSourceMgr",
         };
 
         /// <summary>
@@ -432,12 +434,13 @@ namespace Start
         };
 
         /// <summary>
-        /// Arrays of plain rows, the field that numbers each and the step between numbers: the balance screen's row for each
-        /// seat angle (0, 90, 180, 270 degrees).
+        /// Arrays of plain rows (or of views), the field that numbers each and the step between numbers: the balance screen's
+        /// row for each seat angle (0, 90, 180, 270 degrees), DDZ's bid buttons (no bid, then 1 to 3, their index).
         /// </summary>
         static readonly Dictionary<string, (string field, int step)> Numbered = new Dictionary<string, (string, int)>
         {
             ["Components.PerspectiveBalance.BalanceSecondView.playerBalanceSecondViewItems"] = ("angleIdx", 90),
+            ["DDZ.Model.View.ScoreView.buttons"] = ("score", 1),
         };
 
         /// <summary>
@@ -481,13 +484,13 @@ namespace Start
         };
 
         /// <summary>
-        /// A button's click the prefab wires in the inspector (a persistent call): the owner's method it calls (the records'
-        /// play, the top bar's customer service, the in-app browser's return).
+        /// A button's click (or a tap capture's tap) the prefab wires in the inspector (a persistent call): the owner's method it
+        /// calls (the records' play, the top bar's customer service, the in-app browser's return, DDZ's bid buttons).
         /// </summary>
         static readonly Dictionary<string, string> Taps = new Dictionary<string, string>
         {
             ["Home.GameRecordItemView.m_PlayBtn"] = "OnClickPlay", ["Home2.TopBar.customerService"] = "OnCustomerServiceEntryClick",
-            ["Components.Browser.InnerBrowser.txtReturn"] = "OnClickReturn",
+            ["Components.Browser.InnerBrowser.txtReturn"] = "OnClickReturn", ["PokerGames.DDZ.Room.AskScoreButton.uiTapCapture"] = "OnClick",
         };
 
         /// <summary>
@@ -545,7 +548,37 @@ namespace Start
                         .Also(a => { typeof(Components.Card.CardArea).GetField("cardAreaType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(a, (Components.Card.CardAreaType)t); typeof(Components.Card.CardArea).GetField("cardAreaIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(a, i); })).ToArray() };
                 foreach (var selector in canvas.GetComponentsInChildren<Components.Card.CardSelector>(true))
                     typeof(Components.Card.CardSelector).GetField("cardArea", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(selector, table.GetCardArea(Components.Card.CardAreaType.Hand));
+                if (PokerRooms.Contains(variant)) LayPokerTable(table);
             }
+        }
+
+        static readonly string[] PokerRooms = { "3DPDK;3DPDK15/RoomScene", "3DDDZ/RoomScene", "3DNCGZ/RoomScene", "3DSITUAN/RoomScene" };
+
+        /// <summary>
+        /// The shedding-poker rooms' table: each seat's hand and played cards on its side of the table (the user's hand nearest
+        /// the room's main shot, the side seats' turned along it), each area's cards in a row centred on it, a card's width
+        /// apart (the code's list layout); the base and deal piles in the middle, the tricks' discards beyond; the card a
+        /// poker card's size (its mesh's bounds, which the layout reads) and a box on the cards' layer (the card selector's
+        /// world taps hit it).
+        /// </summary>
+        static void LayPokerTable(Components.Card.CardManager table)
+        {
+            var row = new Components.Card.Layout.CardsLayoutConfig { offset = Vector3.right, centerOffset = new Bool3(true, false, false) };
+            var hands = new[] { new Vector3(0f, 0f, 0f), new Vector3(10f, 0f, 5f), new Vector3(0f, 0f, 13f), new Vector3(-10f, 0f, 5f) };
+            var outs = new[] { new Vector3(0f, 0f, 2.5f), new Vector3(3f, 0f, 5f), new Vector3(0f, 0f, 7.5f), new Vector3(-3f, 0f, 5f) };
+            foreach (var area in table.GetComponentsInChildren<Components.Card.CardArea>(true))
+            {
+                var type = area.areaType;
+                area.transform.localPosition = type == Components.Card.CardAreaType.Hand ? hands[area.areaIndex] : type == Components.Card.CardAreaType.Out ? outs[area.areaIndex]
+                    : type == Components.Card.CardAreaType.Discard ? new Vector3(0f, 0f, 18f) : new Vector3(0f, 0f, 5f);
+                if (area.areaIndex % 2 == 1) area.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
+                area.safeLayout = area.gameObject.AddComponent<Components.Card.Layout.CardListLayout>().Also(l => l.cfg = row);
+            }
+            var card = ((Components.Card.CardPool)typeof(Components.Card.CardManager).GetField("cardPool", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table)).defaultPrefab;
+            var mesh = (MeshFilter)typeof(Components.Card.NewPokerMeshHelper).GetField("cardMeshFilter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card.GetComponent<Components.Card.NewPokerMeshHelper>());
+            mesh.sharedMesh = new Mesh { bounds = new Bounds(Vector3.zero, new Vector3(1f, 1.4f, 0f)) };
+            card.gameObject.layer = LayerMask.NameToLayer("Cards");
+            card.gameObject.AddComponent<BoxCollider>().size = new Vector3(1f, 0.01f, 1.4f);
         }
 
         /// <summary>
@@ -633,6 +666,8 @@ namespace Start
                         var items = Enumerable.Range(0, keys?.Length ?? labels?.Length ?? 4).Select(i => Placeholder(owner, t.FullName + "." + f.Name, keys?[i] ?? f.Name + i, element, depth)).ToArray();
                         if (keyed.type != null)
                             for (int i = 0; i < items.Length; i++) element.GetField(keyed.field).SetValue(items[i], Enum.Parse(keyed.type, keys[i]));
+                        if (Numbered.TryGetValue(t.FullName + "." + f.Name, out var numbered))
+                            for (int i = 0; i < items.Length; i++) element.GetField(numbered.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(items[i], i * numbered.step);
                         var list = type.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(type);
                         for (int i = 0; i < items.Length; i++)
                             if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);
@@ -717,18 +752,18 @@ namespace Start
             if (With.TryGetValue(field, out var with)) Fill(placeholder.gameObject.AddComponent(with), depth + 1);
             foreach (var held in Holding.GetValueOrDefault(field, Type.EmptyTypes)) Make(held, held.Name, placeholder.transform, depth + 1);
             if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
-            if (Taps.TryGetValue(field, out var tap)) Wire(placeholder.GetComponent<Button>(), owner, tap);
-            foreach (var method in Wired.GetValueOrDefault(field, new string[0])) Wire((Button)Make(typeof(Button), method, placeholder.transform, depth + 1), placeholder, method);
+            if (Taps.TryGetValue(field, out var tap)) Wire(placeholder.GetComponent<Button>()?.onClick ?? placeholder.GetComponent<Components.UI.UITapCapture>().TapEvent, owner, tap);
+            foreach (var method in Wired.GetValueOrDefault(field, new string[0])) Wire(((Button)Make(typeof(Button), method, placeholder.transform, depth + 1)).onClick, placeholder, method);
             SetValues(placeholder, field);
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;
         }
 
         /// <summary>
-        /// A persistent call on the button's click to the target's method.
+        /// A persistent call on the click (a button's, a tap capture's tap) to the target's method.
         /// </summary>
-        static void Wire(Button button, Object target, string method)
+        static void Wire(UnityEngine.Events.UnityEventBase click, Object target, string method)
         {
-            var calls = (System.Collections.IList)typeof(UnityEngine.Events.UnityEventBase).GetField("m_PersistentCalls", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(button.onClick);
+            var calls = (System.Collections.IList)typeof(UnityEngine.Events.UnityEventBase).GetField("m_PersistentCalls", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(click);
             calls.Add(Activator.CreateInstance(calls.GetType().GetGenericArguments()[0], true).Also(c => { c.GetType().GetField("target").SetValue(c, target); c.GetType().GetField("methodName").SetValue(c, method); }));
         }
 

@@ -88,6 +88,13 @@ namespace Server.Rooms
             await Link.Say("<sg_JiaoFen_Result>", 0, 0, bid);
             await Link.Say("<sg_Base_Pai_Get>", 0, Cards(hands[0].Skip(17)));
             hands[0].Sort((a, b) => Order(a) - Order(b));
+            // The 倒/反 step: each farmer is offered his 倒 (DaoFanType 1) and the robots let it pass (0), so the landlord has no 反.
+            for (int s = 1; s < Seats; s++)
+            {
+                await Link.Say("<sg_DaoFan_Select>", s, 1);
+                await Robot();
+                await Link.Say("<sg_DaoFan_Select>", s, 0);
+            }
             await Lead(0);
         }
 
