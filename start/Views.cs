@@ -466,7 +466,7 @@ namespace Start
         static readonly Dictionary<string, Type> With = new Dictionary<string, Type>
         {
             ["Components.Card.CardObject"] = typeof(Components.Card.NewPokerMeshHelper), ["Mahjong.Tile"] = typeof(BoxCollider), ["Components.Prop.PropAndRewardObject"] = typeof(MeshRenderer),
-            ["PDK.View.BalanceFirstView.winnerInfo"] = typeof(Components.UIAnimation.UIAnimationInOutPlaylist),
+            ["PDK.View.BalanceFirstView.winnerInfo"] = typeof(Components.UIAnimation.UIAnimationInOutPlaylist), ["DDZ.View.DDZBalanceFirstView.winnerInfo"] = typeof(Components.UIAnimation.UIAnimationInOutPlaylist),
             ["Components.ResetPassword.ResetPasswordInputUserName.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Components.ResetPassword.ResetPasswordInputMail.inputFieldVerifyCode"] = typeof(UnityEngine.EventSystems.EventTrigger),
             ["Home.GameRecordManageView.m_ItemPrefab"] = typeof(Home.GameRecordItemView),

@@ -93,5 +93,75 @@ namespace StandIn.Tests
             AppController.Instance.ExitHallToHome();
             Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1200));
         }
+
+        /// <summary>A tap on the hand's card of that number, through the room's main shot, as a finger's press and release.</summary>
+        void Tap(int card)
+        {
+            var hand = Components.Card.CardManager.Instance.GetCardArea(Components.Card.CardAreaType.Hand);
+            var target = hand.Cards.First(c => c.Value == card);
+            string last = null;
+            Assert.True(app.Until(() => last == (last = string.Join(";", hand.Cards.Select(c => c.transform.position))), 600));
+            UnityEngine.Input.mousePosition = Components.Cam.CameraManager.ActiveCamera.WorldToScreenPoint(target.transform.position);
+            UnityEngine.Input.SetMouseButton(0, true);
+            app.Frames(2);
+            UnityEngine.Input.SetMouseButton(0, false);
+            app.Frames(2);
+        }
+
+        [Fact]
+        public void APdkUserPicksHisCardsByTapsAndLeadsWithThePromptedCardAfterHisTwoWonTheTrick()
+        {
+            global::Server.Rooms.RoomServer.Seed = 1;
+            int from = app.Log.ToString().Length;
+            bool Logged(string line) => app.Log.ToString().Substring(from).Contains(line + "\n");
+            try
+            {
+                HyperlinkContext.OpenHyperlinks(Of(Fields(Entrance("room-pdk-taps", "pdk"), "pdk"), "on-click"));
+                var hand = new System.Func<Components.Card.CardArea>(() => Components.Card.CardManager.Instance?.GetCardArea(Components.Card.CardAreaType.Hand));
+                Assert.True(app.Until(() => hand()?.selectingCards.Length > 0, 2400));
+                var play = UnityEngine.Object.FindObjectOfType<Components.Card.CardSelector>().transform.Find("btnConfirm").GetComponent<UnityEngine.UI.Button>();
+                // The prompt raises the 4 of diamonds (17); the user taps it down and taps up his 2 of hearts (28), which no robot beats.
+                Tap(17);
+                Tap(28);
+                Assert.Equal(new[] { 28 }, hand().selectingCards.Select(c => c.Value));
+                play.onClick.Invoke();
+                Assert.True(app.Until(() => Logged("tcp -> <sg_Da_Pai_Result>r1"), 600));
+                // His lead after the won trick: the prompt's card is raised alone, and the play sends it.
+                Assert.True(app.Until(() => hand().selectingCards.Length > 0 && play.gameObject.activeInHierarchy, 600));
+                play.onClick.Invoke();
+                Assert.True(app.Until(() => Logged("tcp <- <cg_Da_Pai>,r1,0,17"), 600), hand().selectingCards.Length + " raised");
+            }
+            finally
+            {
+                global::Server.Rooms.RoomServer.Seed = null;
+                AppController.Instance.ExitHallToHome();
+                Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1200));
+            }
+        }
+
+        [Fact]
+        public void ADdzUserBidsOnTheBidButtonsAndTheTrusteesRoundEndsOnTheGameOverPanelAndTheSettlement()
+        {
+            var turn = global::Server.Rooms.RoomServer.TurnMs;
+            int from = app.Log.ToString().Length;
+            try
+            {
+                HyperlinkContext.OpenHyperlinks(Of(Fields(Entrance("room-ddz", "ddz"), "ddz"), "on-click"));
+                UnityEngine.GameObject bid = null;
+                Assert.True(app.Until(() => (bid = UnityEngine.Object.FindObjectOfType<DDZ.Model.View.ScoreView>()?.transform.Find("buttons3/uiTapCapture")?.gameObject)?.GetComponentInParent<PokerGames.DDZ.Room.AskScoreButton>().Interactable == true, 2400));
+                // The turns after the bid pass at once to the server's trustee, who plays them to the round's end.
+                global::Server.Rooms.RoomServer.TurnMs = 100;
+                bid.GetComponent<Components.UI.UITapCapture>().OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { button = UnityEngine.EventSystems.PointerEventData.InputButton.Left });
+                Assert.True(app.Until(() => app.Log.ToString().Substring(from).Contains("tcp <- <cg_JiaoFen_Select>,r1,0,3\n"), 600));
+                Assert.True(app.Until(() => UnityEngine.Object.FindObjectOfType<DDZ.Model.View.GameOverView>() != null, 3600));
+                Assert.True(app.Until(() => UnityEngine.Object.FindObjectOfType<Components.PerspectiveBalance.BalanceSecondView>() != null, 3600));
+            }
+            finally
+            {
+                global::Server.Rooms.RoomServer.TurnMs = turn;
+                AppController.Instance.ExitHallToHome();
+                Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1200));
+            }
+        }
     }
 }
