@@ -159,7 +159,10 @@ namespace StandIn.Tests
             finally
             {
                 global::Server.Rooms.RoomServer.TurnMs = turn;
-                AppController.Instance.ExitHallToHome();
+                // Back Home as the user goes, by the settlement's return.
+                var back = UnityEngine.Object.FindObjectOfType<Components.PerspectiveBalance.BalanceSecondView>()?.transform.Find("returnBtn/button")?.GetComponent<UnityEngine.UI.Button>();
+                if (back != null) back.onClick.Invoke();
+                else AppController.Instance.ExitHallToHome();
                 Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1200));
             }
         }
