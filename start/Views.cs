@@ -639,9 +639,8 @@ namespace Start
         /// <summary>
         /// The shedding-poker rooms' table: each seat's hand and played cards on its side of the table (the user's hand nearest
         /// the room's main shot, the side seats' turned along it), each area's cards in a row centred on it, a card's width
-        /// apart (the code's list layout); the base and deal piles in the middle, the tricks' discards beyond; the card a
-        /// poker card's size (its mesh's bounds, which the layout reads) and a box on the cards' layer (the card selector's
-        /// world taps hit it).
+        /// apart (the code's list layout); the base and deal piles in the middle, the tricks' discards beyond; the card template
+        /// a card's box (CardBox).
         /// </summary>
         static void LayPokerTable(Components.Card.CardManager table)
         {
@@ -656,11 +655,20 @@ namespace Start
                 if (area.areaIndex % 2 == 1) area.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
                 area.safeLayout = area.gameObject.AddComponent<Components.Card.Layout.CardListLayout>().Also(l => l.cfg = row);
             }
-            var card = ((Components.Card.CardPool)typeof(Components.Card.CardManager).GetField("cardPool", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table)).defaultPrefab;
-            var mesh = (MeshFilter)typeof(Components.Card.NewPokerMeshHelper).GetField("cardMeshFilter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card.GetComponent<Components.Card.NewPokerMeshHelper>());
-            mesh.sharedMesh = new Mesh { bounds = new Bounds(Vector3.zero, new Vector3(1f, 1.4f, 0f)) };
+            CardBox(((Components.Card.CardPool)typeof(Components.Card.CardManager).GetField("cardPool", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table)).defaultPrefab);
+        }
+
+        /// <summary>
+        /// A card template (the poker rooms' and ZiPai's) a poker card's size: a mesh of 1 x 1.4, whose bounds the layouts read,
+        /// and a box of that size on the cards' layer, which the card selector's world taps hit.
+        /// </summary>
+        public static void CardBox(Component card)
+        {
+            var filter = card.gameObject.AddComponent<MeshFilter>();
+            filter.sharedMesh = new Mesh { bounds = new Bounds(Vector3.zero, new Vector3(1f, 1.4f, 0f)) };
+            typeof(Components.Card.NewPokerMeshHelper).GetField("cardMeshFilter", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(card.GetComponent<Components.Card.NewPokerMeshHelper>(), filter);
             card.gameObject.layer = LayerMask.NameToLayer("Cards");
-            card.gameObject.AddComponent<BoxCollider>().size = new Vector3(1f, 0.01f, 1.4f);
+            card.gameObject.AddComponent<BoxCollider>().size = new Vector3(1f, 0.03f, 1.4f);
         }
 
         /// <summary>
