@@ -17,15 +17,15 @@ namespace StandIn.Tests
     {
         public readonly Server.StandIn Server;
         public readonly Host.Result Boot;
-        public readonly StringWriter Log = new StringWriter();
+        public readonly SharedLog Log = new SharedLog();
         readonly SynchronizationContext main;
 
         public AppOverStandIn()
         {
             Environment.SetEnvironmentVariable("TMPDIR", Directory.CreateTempSubdirectory("standin-tests-").FullName);
-            Server = global::Server.StandIn.Start(0, TextWriter.Synchronized(Log));
+            Server = global::Server.StandIn.Start(0, Log);
             Environment.SetEnvironmentVariable(global::Server.StandIn.Variable, Server.Url);
-            Boot = Host.Run(0, double.PositiveInfinity, TextWriter.Synchronized(Log));
+            Boot = Host.Run(0, double.PositiveInfinity, Log);
             main = SynchronizationContext.Current;
         }
 
@@ -73,4 +73,16 @@ namespace StandIn.Tests
 
     [CollectionDefinition("App over the stand-in")]
     public class AppOverStandInCollection : ICollectionFixture<AppOverStandIn> { }
+
+    /// <summary>The stand-in's and the app's log in one text, written from their threads and read by the tests under one lock.</summary>
+    public sealed class SharedLog : TextWriter
+    {
+        readonly System.Text.StringBuilder text = new System.Text.StringBuilder();
+        public override System.Text.Encoding Encoding => System.Text.Encoding.UTF8;
+        public override void Write(char value) { lock (text) text.Append(value); }
+        public override void Write(string value) { lock (text) text.Append(value); }
+        public override void Write(char[] buffer, int index, int count) { lock (text) text.Append(buffer, index, count); }
+        public override void WriteLine(string value) { lock (text) text.Append(value).Append(CoreNewLine); }
+        public override string ToString() { lock (text) return text.ToString(); }
+    }
 }
