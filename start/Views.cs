@@ -263,10 +263,9 @@ namespace Start
         };
 
         /// <summary>
-        /// The views on screen from the scene's start, which the code never activates (a window it shows and hides only by its in
-        /// and out animation, such as the task list, included; the box views inside the treasure box's roots, which it opens);
-        /// every other view is a window that starts closed (its object inactive) and opens itself on its model, or a view no
-        /// model of its own reaches (a box's reward, a ring item).
+        /// The views on screen from the scene's start, which the code never activates (the box views inside the treasure box's
+        /// roots, which it opens); every other view is a window that starts closed (its object inactive) and opens itself on its
+        /// model (the task list at its in-animation's start), or a view no model of its own reaches (a box's reward, a ring item).
         /// </summary>
         static readonly HashSet<string> Shown = new HashSet<string>
         {
@@ -289,7 +288,7 @@ namespace Start
             "Components.UI.Setting.SettingRedPointView", "Components.Prop.View.ShortcutPropListView",
             "Components.GamePropsStore.Scripts.View.StoreHighlightView",
             "Components.ActivatableStoredItem.StoredItemEnableEffect", "Components.ServerEvent.TaskListEntranceView",
-            "Components.ServerEvent.TaskListWindow", "Components.Effects.Outline.UrpOutlineBridge", "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
+            "Components.Effects.Outline.UrpOutlineBridge", "Components.Prop.TextHyperlinkView", "Components.Prop.View.TreasureBoxReturnView",
             "Components.Friends.UserStatusChangedView",
             "Components.RechargeWuxingView", "Components.RechargeGemView", "Components.Prop.View.SeedShowcaseView",
             "Components.GamePropsStore.Scripts.View.LoadingView", "AppIntegrated.GameObjectBridge.BidActView",

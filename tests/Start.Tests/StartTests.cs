@@ -52,7 +52,7 @@ namespace Start.Tests
         }
     
         /// <summary>
-        /// Scene Home shows the login form (LoginCtrler publishes its model to the LoginView start/ builds), and a tap on
+        /// Scene Home shows the login form (LoginCtrler publishes its model to the LoginView start/ builds) with no task list behind it, and a tap on
         /// login with empty fields shows the form's check message.
         /// </summary>
         [Fact]
@@ -60,6 +60,7 @@ namespace Start.Tests
         {
             var view = UnityEngine.Object.FindObjectOfType<Components.Login.LoginView>();
             Assert.True(view.isActiveAndEnabled);
+            Assert.False(Assert.Single(UnityEngine.Object.FindObjectsOfType<Components.ServerEvent.TaskListWindow>(true)).gameObject.activeSelf);
             var inputs = view.GetComponentsInChildren<UnityEngine.UI.InputField>();
             Assert.Equal(2, inputs.Length);
             Assert.All(inputs, input => Assert.True(input.IsInteractable()));
