@@ -546,12 +546,13 @@ namespace Start
 
         /// <summary>
         /// In/out animations whose ends the prefab wires to their owner: the out end calls the owner's method that closes it (the
-        /// confirmation box's Clear, the task list's Close) and the in start opens the owner's object again. Each plays a blank
-        /// interval in and out, so that its ends come.
+        /// confirmation box's Clear, the task list's Close; SetActive: the owner's object is deactivated, as the recycle panel's
+        /// hide does) and the in start opens the owner's object again. Each plays a blank interval in and out, so that its ends come.
         /// </summary>
         static readonly Dictionary<string, string> OutEnds = new Dictionary<string, string>
         {
             ["Components.ConfirmationBox.popAnim"] = "Clear", ["Components.ServerEvent.TaskListWindow.uiAnim"] = "Close",
+            ["Components.Prop.View.PropRecyclePanel.uiAnim"] = "SetActive",
         };
 
         /// <summary>
@@ -853,7 +854,7 @@ namespace Start
                 foreach (var animations in new[] { playlist._inAnimations, playlist._outAnimations })
                     playlist.DeserializePlaylist(animations.GetHashCode(), "[UI_Playlist]" + new Components.UIAnimation.UIAnimationInterval().Serialize(), true);
                 Wire(playlist.onInStart, owner.gameObject, "SetActive", true);
-                Wire(playlist.onOutEnd, owner, end);
+                Wire(playlist.onOutEnd, end == "SetActive" ? owner.gameObject : owner, end, end == "SetActive" ? false : null);
             }
             SetValues(placeholder, field);
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;

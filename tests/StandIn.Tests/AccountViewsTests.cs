@@ -18,7 +18,7 @@ namespace StandIn.Tests
     /// <summary>
     /// The account screens as a user works them, on the views the start builds: the register form's two pages and its
     /// result box, the confirmation box a refused login shows, the phone reset's close, the hyperlink text shown for its model
-    /// only, the task list's close.
+    /// only, the task list's and the recycle panel's close.
     /// </summary>
     [Collection("App over the stand-in")]
     public class AccountViewsTests
@@ -132,6 +132,18 @@ namespace StandIn.Tests
             Assert.True(app.Until(() => !window.gameObject.activeSelf, 120));
             Assert.True(tasks.ShowTaskProgressListWindow());
             Assert.True(app.Until(() => window.gameObject.activeSelf, 120));
+        }
+
+        [Fact]
+        public void TheRecyclePanelClosesOnItsClose()
+        {
+            app.HomeLogin();
+            var panel = Object.FindObjectsOfType<Components.Prop.View.PropRecyclePanel>(true).Single();
+            App.viewModelPubsub.Publish(new Components.Prop.View.PropRecyclePanel.Model
+                { prop = new Nornerio.CoreData.Prop.Property { propRecycle = new Nornerio.CoreData.Prop.PropertyRecycle { enable = true } }, onClose = () => { } });
+            Assert.True(app.Until(() => panel.gameObject.activeSelf, 60));
+            panel.vClose.btn.onClick.Invoke();
+            Assert.True(app.Until(() => !panel.gameObject.activeSelf, 120));
         }
     }
 }
