@@ -394,12 +394,15 @@ namespace Start
         /// <summary>
         /// Fields whose object starts closed, because the code opens it on its model (the replay's debug panel on its switch, the
         /// records' delete question) while the view itself stays up (the quick chat's panel on its button, the halo list's info
-        /// on a cell, a new prop's buttons, the match board's return, the hyperlink's texts).
+        /// on a cell, a new prop's buttons, the match board's return, the hyperlink's texts, the card selectors' play and pass
+        /// buttons on the user's turn).
         /// </summary>
         static readonly HashSet<string> Closed = new HashSet<string> { "Components.Prop.View.SeedShowcaseView._showcaseView", "Components.GameRecord.GameRecordPlayerView.debugView", "Common.TrashTalkCanvas.root",
             "Components.Prop.View.HaloListView.info", "Components.ServerEvent.NewPropEventView.vUse", "Components.ServerEvent.NewPropEventView.vUseDirectly",
             "Components.ServerEvent.NewPropEventView.vClose", "Components.RankBoard.Match3DBoardReturnView.vClose", "Components.Prop.TextHyperlinkView.vText",
-            "Components.Prop.TextHyperlinkView.vDescriptionText", "Components.Prop.TextHyperlinkView.vSuffix", "Home.GameRecordManageView.m_DeleteAskDlgObj" };
+            "Components.Prop.TextHyperlinkView.vDescriptionText", "Components.Prop.TextHyperlinkView.vSuffix", "Home.GameRecordManageView.m_DeleteAskDlgObj",
+            "Components.Card.CardSelector.btnConfirm", "Components.Card.CardSelector.btnPass", "WELBENO.View.CardActionButtonGroup.BtnConfirm",
+            "WELBENO.View.CardActionButtonGroup.BtnCancel" };
 
         /// <summary>
         /// Plain values a field's object (or a view) is given, because the code reads them: the friend door's entry (a view of
@@ -459,11 +462,13 @@ namespace Start
 
         /// <summary>
         /// Arrays of plain rows (or of views), the field that numbers each and the step between numbers: the balance screen's
-        /// row for each seat angle (0, 90, 180, 270 degrees), DDZ's bid buttons (no bid, then 1 to 3, their index).
+        /// row for each seat angle (0, 90, 180, 270 degrees) and its win fireworks' anchor at each, DDZ's bid buttons (no bid,
+        /// then 1 to 3, their index).
         /// </summary>
         static readonly Dictionary<string, (string field, int step)> Numbered = new Dictionary<string, (string, int)>
         {
             ["Components.PerspectiveBalance.BalanceSecondView.playerBalanceSecondViewItems"] = ("angleIdx", 90),
+            ["Components.PerspectiveBalance.FireworksEffectView.fireworksAnchors"] = ("angleIdx", 90),
             ["DDZ.Model.View.ScoreView.buttons"] = ("score", 1),
         };
 
@@ -630,6 +635,12 @@ namespace Start
                         .Also(a => { typeof(Components.Card.CardArea).GetField("cardAreaType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(a, (Components.Card.CardAreaType)t); typeof(Components.Card.CardArea).GetField("cardAreaIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(a, i); })).ToArray() };
                 foreach (var selector in canvas.GetComponentsInChildren<Components.Card.CardSelector>(true))
                     typeof(Components.Card.CardSelector).GetField("cardArea", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(selector, table.GetCardArea(Components.Card.CardAreaType.Hand));
+                // WELBENO's selector likewise, its button group's confirm and cancel wired to its action.
+                foreach (var selector in canvas.GetComponentsInChildren<WELBENO.View.CardAreaSelector>(true))
+                {
+                    typeof(WELBENO.View.CardAreaSelector).GetField("cardArea", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(selector, table.GetCardArea(Components.Card.CardAreaType.Hand));
+                    ((WELBENO.View.CardActionButtonGroup)typeof(WELBENO.View.CardAreaSelector).GetField("buttonGroup", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(selector)).OnClickEvent.AddListener(selector.OnAction);
+                }
                 if (PokerRooms.Contains(variant)) LayPokerTable(table);
             }
         }

@@ -140,29 +140,66 @@ namespace StandIn.Tests
         }
 
         [Fact]
-        public void ADdzUserBidsOnTheBidButtonsAndTheTrusteesRoundEndsOnTheGameOverPanelAndTheSettlement()
+        public void ADdzUserBidsPlaysHisPickedCardAndTheTrusteesRoundEndsOnTheGameOverPanelAndTheSettlementHeWins()
         {
             var turn = global::Server.Rooms.RoomServer.TurnMs;
+            global::Server.Rooms.RoomServer.Seed = 1;
             int from = app.Log.ToString().Length;
             try
             {
                 HyperlinkContext.OpenHyperlinks(Of(Fields(Entrance("room-ddz", "ddz"), "ddz"), "on-click"));
                 UnityEngine.GameObject bid = null;
                 Assert.True(app.Until(() => (bid = UnityEngine.Object.FindObjectOfType<DDZ.Model.View.ScoreView>()?.transform.Find("buttons3/uiTapCapture")?.gameObject)?.GetComponentInParent<PokerGames.DDZ.Room.AskScoreButton>().Interactable == true, 2400));
-                // The turns after the bid pass at once to the server's trustee, who plays them to the round's end.
-                global::Server.Rooms.RoomServer.TurnMs = 100;
+                // 出牌 is not shown before his turn.
+                var play = UnityEngine.Object.FindObjectOfType<Components.Card.CardSelector>().transform.Find("btnConfirm").GetComponent<UnityEngine.UI.Button>();
+                Assert.False(play.gameObject.activeInHierarchy);
                 bid.GetComponent<Components.UI.UITapCapture>().OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { button = UnityEngine.EventSystems.PointerEventData.InputButton.Left });
                 Assert.True(app.Until(() => app.Log.ToString().Substring(from).Contains("tcp <- <cg_JiaoFen_Select>,r1,0,3\n"), 600));
+                // His lead, once 出牌 shows: he taps his 3 of diamonds (17) and plays it.
+                Assert.True(app.Until(() => Components.Card.CardManager.Instance.GetCardArea(Components.Card.CardAreaType.Hand).Cards.Count == 20 && play.gameObject.activeInHierarchy, 1200));
+                Tap(17);
+                play.onClick.Invoke();
+                Assert.True(app.Until(() => app.Log.ToString().Substring(from).Contains("tcp <- <cg_Da_Pai>,r1,0,17\n"), 600));
+                // The turns after it pass at once to the server's trustee, who plays them to the round's end; the settlement
+                // shows his win's fireworks at his row's angle, nothing thrown.
+                global::Server.Rooms.RoomServer.TurnMs = 100;
                 Assert.True(app.Until(() => UnityEngine.Object.FindObjectOfType<DDZ.Model.View.GameOverView>() != null, 3600));
                 Assert.True(app.Until(() => UnityEngine.Object.FindObjectOfType<Components.PerspectiveBalance.BalanceSecondView>() != null, 3600));
+                app.Frames(90);
+                Assert.Null(app.Boot.Failure);
             }
             finally
             {
                 global::Server.Rooms.RoomServer.TurnMs = turn;
+                global::Server.Rooms.RoomServer.Seed = null;
                 // Back Home as the user goes, by the settlement's return.
                 var back = UnityEngine.Object.FindObjectOfType<Components.PerspectiveBalance.BalanceSecondView>()?.transform.Find("returnBtn/button")?.GetComponent<UnityEngine.UI.Button>();
                 if (back != null) back.onClick.Invoke();
                 else AppController.Instance.ExitHallToHome();
+                Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1200));
+            }
+        }
+    
+
+        [Fact]
+        public void AWelbenoUserPlaysTheCardsHePicksWithTheSelectorsConfirm()
+        {
+            global::Server.Rooms.RoomServer.Seed = 1;
+            int from = app.Log.ToString().Length;
+            try
+            {
+                HyperlinkContext.OpenHyperlinks(Of(Fields(Entrance("room-welbeno", "welbeno"), "welbeno"), "on-click"));
+                UnityEngine.GameObject confirm = null;
+                Assert.True(app.Until(() => (confirm = UnityEngine.Object.FindObjectOfType<WELBENO.View.CardActionButtonGroup>()?.transform.Find("BtnConfirm")?.gameObject)?.activeInHierarchy == true, 2400));
+                // His lead: he taps a 3 (29), the advisor adds his other 3 (16), and the confirm sends both.
+                Tap(29);
+                confirm.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                Assert.True(app.Until(() => app.Log.ToString().Substring(from).Contains("tcp <- <cg_Da_Pai>,r1,0,0,k1,29;16\n"), 600));
+            }
+            finally
+            {
+                global::Server.Rooms.RoomServer.Seed = null;
+                AppController.Instance.ExitHallToHome();
                 Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1200));
             }
         }
