@@ -650,12 +650,12 @@ namespace Start
         /// <summary>
         /// The shedding-poker rooms' table: each seat's hand and played cards on its side of the table (the user's hand nearest
         /// the room's main shot, the side seats' turned along it), each area's cards in a row centred on it, a card's width
-        /// apart (the code's list layout); the base and deal piles in the middle, the tricks' discards beyond; the card template
-        /// a card's box (CardBox).
+        /// apart (the code's list layout), the cards at 0.4 of their size (so that WELBENO's 40 and NCGZ's 27 fit the screen);
+        /// the base and deal piles in the middle, the tricks' discards beyond; the card template a card's box (CardBox).
         /// </summary>
         static void LayPokerTable(Components.Card.CardManager table)
         {
-            var row = new Components.Card.Layout.CardsLayoutConfig { offset = Vector3.right, centerOffset = new Bool3(true, false, false) };
+            var row = new Components.Card.Layout.CardsLayoutConfig { cardScale = 0.4f, offset = Vector3.right, centerOffset = new Bool3(true, false, false) };
             var hands = new[] { new Vector3(0f, 0f, 0f), new Vector3(10f, 0f, 5f), new Vector3(0f, 0f, 13f), new Vector3(-10f, 0f, 5f) };
             var outs = new[] { new Vector3(0f, 0f, 2.5f), new Vector3(3f, 0f, 5f), new Vector3(0f, 0f, 7.5f), new Vector3(-3f, 0f, 5f) };
             foreach (var area in table.GetComponentsInChildren<Components.Card.CardArea>(true))

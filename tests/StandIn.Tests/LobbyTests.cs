@@ -191,7 +191,9 @@ namespace StandIn.Tests
                 HyperlinkContext.OpenHyperlinks(Of(Fields(Entrance("room-welbeno", "welbeno"), "welbeno"), "on-click"));
                 UnityEngine.GameObject confirm = null;
                 Assert.True(app.Until(() => (confirm = UnityEngine.Object.FindObjectOfType<WELBENO.View.CardActionButtonGroup>()?.transform.Find("BtnConfirm")?.gameObject)?.activeInHierarchy == true, 2400));
-                // His lead: he taps a 3 (29), the advisor adds his other 3 (16), and the confirm sends both.
+                // His lead: he taps a 3 (29), his hand's first card, on screen; the advisor adds his other 3 (16), and the confirm sends both.
+                var first = Components.Card.CardManager.Instance.GetCardArea(Components.Card.CardAreaType.Hand).Cards.First(c => c.Value == 29);
+                Assert.InRange(Components.Cam.CameraManager.ActiveCamera.WorldToScreenPoint(first.transform.position).x, 0f, UnityEngine.Screen.width);
                 Tap(29);
                 confirm.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
                 Assert.True(app.Until(() => app.Log.ToString().Substring(from).Contains("tcp <- <cg_Da_Pai>,r1,0,0,k1,29;16\n"), 600));
