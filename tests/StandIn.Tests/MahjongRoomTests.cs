@@ -58,7 +58,7 @@ namespace StandIn.Tests
             // The hand's tiles stand side by side, each a tile's width apart.
             var xs = Hand().tiles.Select(t => t.transform.position.x).OrderBy(x => x).ToArray();
             Assert.All(xs.Zip(xs.Skip(1)), p => Assert.True(p.Second - p.First >= TileManager.Instance.TileSize.x * 0.99f));
-            // Once the hand is sorted, the pointer moves onto a tile, presses and lets go.
+            // Once the hand is sorted, a finger touches a tile: the pointer moves onto it and presses at once, and lets go.
             app.Frames(60);
             var tile = Hand().tiles.ElementAt(3);
             Tap(tile.transform);
@@ -72,11 +72,10 @@ namespace StandIn.Tests
             Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1200));
         }
 
-        /// <summary>The pointer on the object, a press and a release, as a mouse gives them.</summary>
+        /// <summary>The pointer on the object with a press, and a release, as a finger gives them.</summary>
         void Tap(Transform target)
         {
             Input.mousePosition = Components.Cam.CameraManager.ActiveCamera.WorldToScreenPoint(target.position);
-            app.Frames(2);
             Input.SetMouseButton(0, true);
             app.Frames(2);
             Input.SetMouseButton(0, false);

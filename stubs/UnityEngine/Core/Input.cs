@@ -1,6 +1,7 @@
 // Stands in for UnityEngine.Input and its KeyCode, Touch, TouchPhase and IMECompositionMode (Unity engine). Nothing
 // is pressed or touched unless the start program sets it (SetKey, SetMouseButton, SetTouches, mousePosition);
-// what it sets shows as down/up in the next frame.
+// what it sets shows as down/up in the next frame. A finger that lands where the pointer was not reaches a Windows
+// build as the pointer's move to it and then the press: a mouse button pressed as the pointer moves shows a frame later.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -24,6 +25,7 @@ namespace UnityEngine
         static readonly HashSet<int> held = new HashSet<int>(), down = new HashSet<int>(), up = new HashSet<int>();
         static readonly Dictionary<int, bool> pending = new Dictionary<int, bool>();
         static Touch[] touches = new Touch[0];
+        static Vector3 lastPosition;
         const int Mouse = 10000;
 
         public static Vector3 mousePosition { get; set; }
@@ -54,12 +56,15 @@ namespace UnityEngine
         {
             down.Clear();
             up.Clear();
-            foreach (KeyValuePair<int, bool> p in pending)
+            bool moved = mousePosition != lastPosition;
+            lastPosition = mousePosition;
+            foreach (KeyValuePair<int, bool> p in new List<KeyValuePair<int, bool>>(pending))
             {
+                if (moved && p.Value && p.Key >= Mouse) continue;
                 if (p.Value && held.Add(p.Key)) down.Add(p.Key);
                 if (!p.Value && held.Remove(p.Key)) up.Add(p.Key);
+                pending.Remove(p.Key);
             }
-            pending.Clear();
         }
     }
 }
