@@ -63,6 +63,8 @@ namespace StandIn.Tests
             var tile = Hand().tiles.ElementAt(3);
             Tap(tile.transform);
             Assert.True(app.Until(() => app.Log.ToString().Contains($"tcp <- <cg_Da_Pai>,r1,0,{tile.Code}\n"), 120));
+            // The next seat's discard lies in its own rows (East's), not in the user's.
+            Assert.True(app.Until(() => TileManager.Instance.Discards.GetComponentsInChildren<Tile>().Any(t => t.atWind == WindDirection.East), 600));
             Leave();
         }
 
