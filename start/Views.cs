@@ -61,6 +61,7 @@ namespace Start
                 "Components.Prop.View.BlindBoxView", "Components.Prop.View.BoxRewardView",
                 "Components.Prop3D.Scripts.Calendar3DView", "Components.Prop.View.ChooseBoxView",
                 "Components.Store.View.CoinToMoneyView", "Components.RankBoard.CommonRankEventView",
+                "Components.RankBoard.CommonRankEventView Strong",
                 "Components.common.CommonTipView", "Components.Prop3D.Scripts.DailySignInView",
                 "Components.ServerEvent.View.DirectEventView", "Components.ServerEvent.View.DirectEventView3D",
                 "Components.Audio.Gramophones.Scripts.EntityEnterView", "Components.common.EntranceBarView",
@@ -418,6 +419,8 @@ namespace Start
             ["Components.Prop.View.PropPanel Package"] = new (string, object)[] { ("supportPropEffectMode", Components.Prop.PropEffectMode.Package) },
             ["Components.Prop.View.ShortcutPropListView"] = new (string, object)[] { ("supportMode", Components.Prop.PropEffectMode.Package) },
             ["Components.Prop.View.PropRewardEffectView"] = new (string, object)[] { ("showEffectMode", Components.Prop.PropEffectMode.Package) },
+            // The rank events of effect levels 10-99 (the records board's) show on the strong event view.
+            ["Components.RankBoard.CommonRankEventView Strong"] = new (string, object)[] { ("effectType", Components.RankBoard.RankEventEffectType.Strong) },
             ["Components.ServerEvent.TaskListWindow"] = new (string, object)[] { ("_windowHeights", new float[1]) },
             ["Components.GameEntrance.GameEntranceListView"] = new (string, object)[] { ("atlasGameLogo", new UnityEngine.U2D.SpriteAtlas()) },
             ["Components.Card.NewPokerMeshHelper.pointTex"] = new (string, object)[] { ("rowCount", 1), ("colCount", 1), ("indexMap", new int[(int)ChinesePokerAI.TUCardNo.ucSize]) },
@@ -534,25 +537,26 @@ namespace Start
 
         /// <summary>
         /// A button's click (or a tap capture's tap) the prefab wires in the inspector (a persistent call): the owner's method it
-        /// calls (the records' play, search, clear-all and customer service, the top bar's customer service, the in-app browser's
-        /// return, DDZ's bid buttons).
+        /// calls (the records' play, search, clear-all and customer service, the replay's play, pause and exit, the top bar's customer
+        /// service, the in-app browser's return, DDZ's bid buttons).
         /// </summary>
         static readonly Dictionary<string, string> Taps = new Dictionary<string, string>
         {
             ["Home.GameRecordItemView.m_PlayBtn"] = "OnClickPlay", ["Home2.TopBar.customerService"] = "OnCustomerServiceEntryClick",
             ["Components.Browser.InnerBrowser.txtReturn"] = "OnClickReturn", ["Home.GameRecordManageView.m_SearchAndPlayBtn"] = "OnClickSearch",
             ["Home.GameRecordManageView.m_ClearAllBtnObj"] = "OnClickClearAllNotCollect", ["Home.GameRecordManageView.m_customerServiceEntry"] = "OnClickContactCustomerService",
-            ["PokerGames.DDZ.Room.AskScoreButton.uiTapCapture"] = "OnClick",
+            ["PokerGames.DDZ.Room.AskScoreButton.uiTapCapture"] = "OnClick", ["Components.GameRecord.GameRecordPlayerView.btnPlay"] = "Continue",
+            ["Components.GameRecord.GameRecordPlayerView.btnPause"] = "Pause", ["Components.GameRecord.GameRecordPlayerView.btnExit"] = "Exit",
         };
 
         /// <summary>
         /// In/out animations whose ends the prefab wires to their owner: the out end calls the owner's method that closes it (the
-        /// confirmation box's Clear, the task list's Close) and the in start opens the owner's object again. Each plays a blank
-        /// interval in and out, so that its ends come.
+        /// confirmation box's Clear, the task list's Close; none for the share picker, whose tweens show and hide it) and the in
+        /// start opens the owner's object again. Each plays a blank interval in and out, so that its ends come.
         /// </summary>
         static readonly Dictionary<string, string> OutEnds = new Dictionary<string, string>
         {
-            ["Components.ConfirmationBox.popAnim"] = "Clear", ["Components.ServerEvent.TaskListWindow.uiAnim"] = "Close",
+            ["Components.ConfirmationBox.popAnim"] = "Clear", ["Components.ServerEvent.TaskListWindow.uiAnim"] = "Close", ["Components.Share.ShareSelectView.anim"] = null,
         };
 
         /// <summary>
@@ -854,7 +858,7 @@ namespace Start
                 foreach (var animations in new[] { playlist._inAnimations, playlist._outAnimations })
                     playlist.DeserializePlaylist(animations.GetHashCode(), "[UI_Playlist]" + new Components.UIAnimation.UIAnimationInterval().Serialize(), true);
                 Wire(playlist.onInStart, owner.gameObject, "SetActive", true);
-                Wire(playlist.onOutEnd, owner, end);
+                if (end != null) Wire(playlist.onOutEnd, owner, end);
             }
             SetValues(placeholder, field);
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;

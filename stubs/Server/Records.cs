@@ -52,8 +52,9 @@ namespace Server
         }
 
         /// <summary>
-        /// The game's record as the replay reads it (game-replay's log->perform): the first operation's :opts carries the
-        /// state after it (the queue success's state advanced by its move), which the replay starts from.
+        /// The game's record as the replay reads it (game-replay's log->perform): before the first operation, the game's setup
+        /// (operation 0, act :setup, as the game flow shows a joined game first), its :opts carrying the queue success's state,
+        /// which the replay starts from; the setup opens the replay's perform, as a deal does (Big Two has no deal act).
         /// </summary>
         static string WithStartState(string videoData)
         {
@@ -61,10 +62,9 @@ namespace Server
             object start = RT.get(Each(logs).FirstOrDefault(l => Clj.Equiv(RT.get(l, K("event", "type")), Clj.Keyword("queue-succ"))), Clj.Keyword("state"));
             int first = Each(logs).TakeWhile(l => !Clj.Equiv(RT.get(l, K("event", "type")), Clj.Keyword("game-operation"))).Count();
             if (start == null || first == RT.count(logs)) return videoData;
-            object path = RT.vector((long)first, Clj.Keyword("operation"), Clj.Keyword("opts"));
-            object opts = Fn("clojure.core", "get-in").invoke(logs, path);
-            object state = Fn("norsavel.game-protocols.game", "-advance").invoke(start, opts);
-            return Clj.PrnStr(Fn("nornerio.sync-game", "record-in-form->string").invoke(Fn("clojure.core", "assoc-in").invoke(logs, path, RT.assoc(opts, Clj.Keyword("state"), state))));
+            object setup = RT.assoc(RT.nth(logs, first), Clj.Keyword("operation"), RT.map(Clj.Keyword("sn"), 0L, Clj.Keyword("op"), RT.map(Clj.Keyword("act"), Clj.Keyword("setup")),
+                Clj.Keyword("opts"), RT.map(Clj.Keyword("act"), Clj.Keyword("setup"), Clj.Keyword("state"), start)));
+            return Clj.PrnStr(Fn("nornerio.sync-game", "record-in-form->string").invoke(RT.vector(Each(logs).Take(first).Append(setup).Concat(Each(logs).Skip(first)).ToArray())));
         }
 
         /// <summary>How many games the user played since <paramref name="since"/> (epoch ms), as their servers reported them.</summary>

@@ -2,11 +2,13 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
+using AppIntegrated;
 using Components;
 using GameBase;
 using Components.RankBoard;
 using Components.Share;
 using Home;
+using Nornerio.ClojureTool;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -81,17 +83,54 @@ namespace StandIn.Tests
             // Collect saves it: the rank change comes, and it leaves the recent games for the saved ones.
             Op(Rows[0], "collect");
             Assert.True(app.Until(() => ranked != null), "no rank change");
+            // The records board's event (effect level 10) shows on the strong event view, whose button opens the board.
+            var rankEvent = UnityEngine.Object.FindObjectsOfType<CommonRankEventView>().Single();
+            rankEvent.transform.Find("detailBtn").GetComponentInChildren<Button>().onClick.Invoke();
+            Assert.True(app.Until(() => UnityEngine.Object.FindObjectsOfType<Match3DBoardView>().Length == 1), "the board did not open");
             Assert.True(app.Until(() => Rows.Length == 0), "not collected");
             Assert.Equal(1, Server.Records.CountOf(user));
             Tap(View, "OnClickCollectedTab");
             Assert.True(app.Until(() => Rows.Length == 1), "the saved record is not listed");
             Op(Rows[0], "share");
-            Assert.True(app.Until(() => share?.onSelect != null), "no share picker");
+            Assert.True(app.Until(() => share?.onSelect != null && UnityEngine.Object.FindObjectsOfType<ShareSelectView>().Length == 1), "no share picker");
             // Delete asks first; its confirm takes the row away.
             Op(Rows[0], "delete");
             Assert.True(View.transform.Find("m_DeleteAskDlgObj").gameObject.activeSelf);
             Tap(View, "m_DeleteAskDlgConfirmBtn");
             Assert.True(app.Until(() => Rows.Length == 0), "not deleted");
+            Tap(View, "OnClickReturn");
+        }
+
+        [Fact]
+        public void ABigTwoGamesReplayPlaysFromItsRowsPlayButtonToItsEndAndItsExitGoesBackToTheRecords()
+        {
+            var user = LogIn("rec-replay");
+            Assert.True(app.Until(() => ((clojure.lang.IFn)clojure.lang.RT.get(App.CljSystem.Context, Clj.Keyword("db-kv"))).invoke(Clj.Keyword("sync-conn"), Clj.Keyword("op-id", "register-game-events")) != null));
+            // He lets the trustee play a Big Two game to its end, and leaves its board for Home.
+            Components.PerspectiveBalance.BalanceSecondModel board = null;
+            var turn = Server.Games.TurnMs;
+            Server.Games.TurnMs = 300;
+            using (App.viewModelPubsub.Subscribe<Components.PerspectiveBalance.BalanceSecondModel>(m => board = m))
+                try
+                {
+                    HyperlinkContext.OpenHyperlinks(Clj.Read("{:hyperlink/type :hyperlink.type/game-queue :field/ids [{:field/id \"2\" :field/priority 0}]}"));
+                    Assert.True(app.Until(() => board?.isShow == true, 9000), "the game did not end");
+                }
+                finally { Server.Games.TurnMs = turn; }
+            var home = false;
+            using (App.Topics.Subscribe<Components.Topic.LoginSuccessTopic>(t => home = true))
+            {
+                board.onReturn();
+                Assert.True(app.Until(() => home, 1800));
+            }
+            App.GlobalSceneCtrler.GameRecordCtrler.ShowGameRecordManageView();
+            Assert.True(app.Until(() => Rows.Length == 1), "the game is not listed");
+            Tap(Rows[0], "m_PlayBtn");
+            // The replay plays to its end, where its play button (to play it again) shows.
+            var player = UnityEngine.Object.FindObjectsOfType<Components.GameRecord.GameRecordPlayerView>(true).Single();
+            Assert.True(app.Until(() => player.GetComponentsInChildren<Button>(true).Single(b => b.name == "btnPlay").gameObject.activeInHierarchy, 9000), "the replay did not end");
+            Tap(player, "btnExit");
+            Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null && UnityEngine.Object.FindObjectsOfType<GameRecordManageView>().Length == 1, 1800), "the records did not open again");
             Tap(View, "OnClickReturn");
         }
 
