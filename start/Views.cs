@@ -465,13 +465,14 @@ namespace Start
         /// <summary>
         /// Arrays of plain rows (or of views), the field that numbers each and the step between numbers: the balance screen's
         /// row for each seat angle (0, 90, 180, 270 degrees) and its win fireworks' anchor at each, DDZ's bid buttons (no bid,
-        /// then 1 to 3, their index).
+        /// then 1 to 3, their index), the share picker's platform buttons (two, one a platform).
         /// </summary>
         static readonly Dictionary<string, (string field, int step)> Numbered = new Dictionary<string, (string, int)>
         {
             ["Components.PerspectiveBalance.BalanceSecondView.playerBalanceSecondViewItems"] = ("angleIdx", 90),
             ["Components.PerspectiveBalance.FireworksEffectView.fireworksAnchors"] = ("angleIdx", 90),
             ["DDZ.Model.View.ScoreView.buttons"] = ("score", 1),
+            ["Components.Share.ShareSelectView.shareBtns"] = ("platformType", 1),
         };
 
         /// <summary>
@@ -510,7 +511,7 @@ namespace Start
         /// <summary>
         /// Arrays of references with another count than four: the register form's two pages.
         /// </summary>
-        static readonly Dictionary<string, int> Counts = new Dictionary<string, int> { ["Components.Register.NewRegisterScenes.PageItems"] = 2 };
+        static readonly Dictionary<string, int> Counts = new Dictionary<string, int> { ["Components.Register.NewRegisterScenes.PageItems"] = 2, ["Components.Share.ShareSelectView.shareBtns"] = 2 };
 
         /// <summary>
         /// A component a field's object (or a type's object) also holds, because the code gets it from there (the in-app
@@ -807,12 +808,14 @@ namespace Start
                     }
                     else if (element != null && Numbered.TryGetValue(t.FullName + "." + f.Name, out var number) && (value == null || ((System.Collections.IList)value).Count == 0))
                     {
-                        // Plain rows the code looks up by their number: four, numbered by the step from 0, each one's references under an object of its own.
-                        var list = type.IsArray ? Array.CreateInstance(element, 4) : (System.Collections.IList)Activator.CreateInstance(type);
-                        for (int i = 0; i < 4; i++)
+                        // Plain rows the code looks up by their number: four (or as Counts has it), numbered by the step from 0, each one's references under an object of its own.
+                        var count = Counts.GetValueOrDefault(t.FullName + "." + f.Name, 4);
+                        var list = type.IsArray ? Array.CreateInstance(element, count) : (System.Collections.IList)Activator.CreateInstance(type);
+                        for (int i = 0; i < count; i++)
                         {
                             var item = Activator.CreateInstance(element, true);
-                            element.GetField(number.field).SetValue(item, i * number.step);
+                            var numberField = element.GetField(number.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                            numberField.SetValue(item, numberField.FieldType.IsEnum ? Enum.ToObject(numberField.FieldType, i * number.step) : i * number.step);
                             FillFields(Make(typeof(Transform), f.Name + i, owner.transform, depth), item, depth, level + 1);
                             if (type.IsArray) list[i] = item; else list.Add(item);
                         }

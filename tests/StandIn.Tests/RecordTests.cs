@@ -93,6 +93,10 @@ namespace StandIn.Tests
             Assert.True(app.Until(() => Rows.Length == 1), "the saved record is not listed");
             Op(Rows[0], "share");
             Assert.True(app.Until(() => share?.onSelect != null && UnityEngine.Object.FindObjectsOfType<ShareSelectView>().Length == 1), "no share picker");
+            // Its platform button shares the record's link, shown on PC as the code to scan.
+            var picker = UnityEngine.Object.FindObjectsOfType<ShareSelectView>().Single();
+            picker.transform.Find("shareBtns0").GetComponentInChildren<Button>().onClick.Invoke();
+            Assert.True(app.Until(() => share.toEncodingCode != null && picker.transform.Find("qrCodeGO").gameObject.activeInHierarchy), "no QR code");
             // Delete asks first; its confirm takes the row away.
             Op(Rows[0], "delete");
             Assert.True(View.transform.Find("m_DeleteAskDlgObj").gameObject.activeSelf);
