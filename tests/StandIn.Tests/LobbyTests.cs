@@ -165,7 +165,7 @@ namespace StandIn.Tests
                 global::Server.Rooms.RoomServer.TurnMs = 100;
                 Assert.True(app.Until(() => UnityEngine.Object.FindObjectOfType<DDZ.Model.View.GameOverView>() != null, 3600));
                 Assert.True(app.Until(() => UnityEngine.Object.FindObjectOfType<Components.PerspectiveBalance.BalanceSecondView>() != null, 3600));
-                app.Frames(90);
+                Assert.True(app.Until(() => UnityEngine.Object.FindObjectsOfType<Components.PerspectiveBalance.FireworksView>().Any(f => f.normalWinFX.activeInHierarchy), 90), "no fireworks");
                 Assert.Null(app.Boot.Failure);
             }
             finally
