@@ -92,7 +92,8 @@ namespace StandIn.Tests
             app.Frames(60);
             var xs = Hand().Cards.Select(c => c.transform.position.x).OrderBy(x => x).ToArray();
             Assert.All(xs.Zip(xs.Skip(1)), p => Assert.True(p.Second > p.First));
-            var card = Hand().Cards.Last();
+            // A card held three times or more (a kan or ti) is not for play: he taps another.
+            var card = Hand().Cards.Last(c => Hand().Cards.Count(o => o.Value == c.Value) < 3);
             Tap(card.transform);
             Assert.True(app.Until(() => app.Log.ToString().Contains($"tcp <- <cg_Da_Pai>,r1,0,{card.Value},"), 120));
             // The server's trustee plays his later turns; the round ends at the wall's end with the settlement, nothing thrown.
