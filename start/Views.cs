@@ -568,13 +568,14 @@ namespace Start
 
         /// <summary>
         /// Buttons a field's object (or a view, by its type's name) holds, each wired in the prefab to one of the object's own
-        /// methods (the trump choice's suits; the records' return and tabs, the records button).
+        /// methods (the trump choice's suits; the records' return and tabs, the records button; the share picker's cancel).
         /// </summary>
         static readonly Dictionary<string, string[]> Wired = new Dictionary<string, string[]>
         {
             ["SDH.View.ChooseHostView._window"] = new[] { "OnBtnNoneClick", "OnBtnDiamondClick", "OnBtnClubClick", "OnBtnHeartClick", "OnBtnSpadeClick" },
             ["Home.GameRecordManageView"] = new[] { "OnClickReturn", "OnClickNotCollectedTab", "OnClickCollectedTab", "OnClickPlayerShareTab" },
             ["Home.GameRecordWidget"] = new[] { "OnClickBtn" },
+            ["Components.Share.ShareSelectView"] = new[] { "Cancel" },
         };
 
         /// <summary>

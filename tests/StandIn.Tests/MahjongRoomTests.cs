@@ -94,6 +94,9 @@ namespace StandIn.Tests
             Assert.All(xs.Zip(xs.Skip(1)), p => Assert.True(p.Second > p.First));
             // A card held three times or more (a kan or ti) is not for play: he taps another.
             var card = Hand().Cards.Last(c => Hand().Cards.Count(o => o.Value == c.Value) < 3);
+            // On PC his pointer rests on the card first; its hover may switch the hand's layout, and he taps the card where it then lies.
+            Input.mousePosition = Components.Cam.CameraManager.ActiveCamera.WorldToScreenPoint(card.transform.position);
+            app.Frames(30);
             Tap(card.transform);
             Assert.True(app.Until(() => app.Log.ToString().Contains($"tcp <- <cg_Da_Pai>,r1,0,{card.Value},"), 120));
             // The server's trustee plays his later turns; the round ends at the wall's end with the settlement, nothing thrown.

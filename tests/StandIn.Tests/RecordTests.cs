@@ -97,6 +97,8 @@ namespace StandIn.Tests
             var picker = UnityEngine.Object.FindObjectsOfType<ShareSelectView>().Single();
             picker.transform.Find("shareBtns0").GetComponentInChildren<Button>().onClick.Invoke();
             Assert.True(app.Until(() => share.toEncodingCode != null && picker.transform.Find("qrCodeGO").gameObject.activeInHierarchy), "no QR code");
+            Tap(picker, "Cancel");
+            Assert.True(app.Until(() => !picker.gameObject.activeSelf), "the share picker did not close");
             // Delete asks first; its confirm takes the row away.
             Op(Rows[0], "delete");
             Assert.True(View.transform.Find("m_DeleteAskDlgObj").gameObject.activeSelf);
