@@ -578,6 +578,12 @@ namespace Start
             ["Components.Share.ShareSelectView"] = new[] { "Cancel" },
         };
 
+        /// <summary>The buttons Wired gives the object under its key, each calling the object's method of its name.</summary>
+        static void WireButtons(Component owner, string key, int depth)
+        {
+            foreach (var method in Wired.GetValueOrDefault(key, new string[0])) Wire(((Button)Make(typeof(Button), method, owner.transform, depth)).onClick, owner, method);
+        }
+
         /// <summary>
         /// A list of op views each bound to its op's id, its button wired in the prefab to the method of the view holding the
         /// list: a record row's built-in ops.
@@ -627,7 +633,7 @@ namespace Start
                 var view = Make(viewType, viewType.Name, canvas.transform, 0);
                 if (view is Components.ModelingView modelingView) modelingView.AutoRegister = true;
                 SetValues(view, name);
-                foreach (var method in Wired.GetValueOrDefault(name, new string[0])) Wire(((Button)Make(typeof(Button), method, view.transform, 1)).onClick, view, method);
+                WireButtons(view, name, 1);
                 view.gameObject.SetActive(Shown.Contains(name));
             }
             foreach (var name in names.Where(Inside.ContainsKey))
@@ -868,7 +874,7 @@ namespace Start
             foreach (var held in Holding.GetValueOrDefault(field, Type.EmptyTypes)) Make(held, held.Name, placeholder.transform, depth + 1);
             if (Closed.Contains(field)) placeholder.gameObject.SetActive(false);
             if (Taps.TryGetValue(field, out var tap)) Wire(placeholder.GetComponent<Button>()?.onClick ?? placeholder.GetComponent<Components.UI.UITapCapture>().TapEvent, owner, tap);
-            foreach (var method in Wired.GetValueOrDefault(field, new string[0])) Wire(((Button)Make(typeof(Button), method, placeholder.transform, depth + 1)).onClick, placeholder, method);
+            WireButtons(placeholder, field, depth + 1);
             if (OutEnds.TryGetValue(field, out var end) && placeholder is Components.UIAnimation.UIAnimationInOutPlaylist playlist)
             {
                 foreach (var animations in new[] { playlist._inAnimations, playlist._outAnimations })
