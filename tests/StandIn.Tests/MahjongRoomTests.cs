@@ -61,7 +61,7 @@ namespace StandIn.Tests
             // Once the hand is sorted, a finger touches a tile: the pointer moves onto it and presses at once, and lets go.
             app.Frames(60);
             var tile = Hand().tiles.ElementAt(3);
-            Tap(tile.transform);
+            Tap(tile.transform.position);
             Assert.True(app.Until(() => app.Log.ToString().Contains($"tcp <- <cg_Da_Pai>,r1,0,{tile.Code}\n"), 120));
             // The next seat's discard lies in its own rows (East's), not in the user's.
             Assert.True(app.Until(() => TileManager.Instance.Discards.GetComponentsInChildren<Tile>().Any(t => t.atWind == WindDirection.East), 600));
@@ -75,9 +75,9 @@ namespace StandIn.Tests
         }
 
         /// <summary>The pointer on the object with a press, and a release, as a finger gives them.</summary>
-        void Tap(Transform target)
+        void Tap(Vector3 at)
         {
-            Input.mousePosition = Components.Cam.CameraManager.ActiveCamera.WorldToScreenPoint(target.position);
+            Input.mousePosition = Components.Cam.CameraManager.ActiveCamera.WorldToScreenPoint(at);
             Input.SetMouseButton(0, true);
             app.Frames(2);
             Input.SetMouseButton(0, false);
@@ -92,12 +92,17 @@ namespace StandIn.Tests
             app.Frames(60);
             var xs = Hand().Cards.Select(c => c.transform.position.x).OrderBy(x => x).ToArray();
             Assert.All(xs.Zip(xs.Skip(1)), p => Assert.True(p.Second > p.First));
-            // A card held three times or more (a kan or ti) is not for play: he taps another.
-            var card = Hand().Cards.Last(c => Hand().Cards.Count(o => o.Value == c.Value) < 3);
-            // On PC his pointer rests on the card first; its hover may switch the hand's layout, and he taps the card where it then lies.
-            Input.mousePosition = Components.Cam.CameraManager.ActiveCamera.WorldToScreenPoint(card.transform.position);
+            // On PC his pointer rests on the hand first; its hover may switch the hand's layout.
+            var cam = Components.Cam.CameraManager.ActiveCamera;
+            Input.mousePosition = cam.WorldToScreenPoint(Hand().Cards[0].transform.position);
             app.Frames(30);
-            Tap(card.transform);
+            // He taps a card on its face's left part, which shows beside the next card (they overlap), one held fewer than
+            // three times (a kan or ti is not for play).
+            Vector3 Face(Components.Card.ICardObject c) => c.transform.position - c.transform.right * 0.3f;
+            bool Shows(Components.Card.ICardObject c) => Physics.Raycast(cam.ScreenPointToRay(cam.WorldToScreenPoint(Face(c))), out var hit)
+                && hit.collider.GetComponentInParent<Components.Card.ICardObject>() == c;
+            var card = Hand().Cards.Last(c => Hand().Cards.Count(o => o.Value == c.Value) < 3 && Shows(c));
+            Tap(Face(card));
             Assert.True(app.Until(() => app.Log.ToString().Contains($"tcp <- <cg_Da_Pai>,r1,0,{card.Value},"), 120));
             // The server's trustee plays his later turns; the round ends at the wall's end with the settlement, nothing thrown.
             var turn = global::Server.Rooms.RoomServer.TurnMs;
