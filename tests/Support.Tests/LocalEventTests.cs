@@ -97,15 +97,16 @@ namespace Support.Tests
         }
 
         [Fact]
-        public void ATaskProgressNotifiedAsAnSseEventCarriesItsAppNameAsAServerTaskEventDoes()
+        public void ATaskProgressNotifiedAsAnSseEventCarriesItsAppNameAndTitleAsAServerTaskEventDoes()
         {
             ExtendEvent.Load(Edn(@"{:app-type :task-progress-for-sse :app-name ""for-sse"" :state-type :mem :input-topics {:task-progress {}}}"));
             Notified.Clear();
-            Publish("task-progress", @"{:event/type :task-progress :event/username ""hal"" :event/app-name ""t"" :task/prop-id ""p3"" :task/target 1}");
+            // A task app's record, as NewTask makes it: the config's :addition under :task/addition.
+            Publish("task-progress", @"{:event/type :task-progress :event/username ""hal"" :event/app-name ""t"" :task/prop-id ""p3"" :task/target 1 :task/addition {:addition/title ""T""}}");
             var body = Notified.Single(n => RT.keyword(null, "sse").Equals(n.Service)).Body;
             // LocalEventContext's read of an :sse task body, then the task list's conversion of a server task event.
             var task = new Nornerio.Bamboo.Parsers.EdnParser.Parser().Parse<ServerTaskEventData>(Clj.Var("nornerio.event.utils", "pre-sse-data").invoke(body).ToString()).Convert();
-            Assert.Equal(("t", "p3"), (task.eventAppName, task.taskPropId));
+            Assert.Equal(("t", "p3", "T"), (task.eventAppName, task.taskPropId, task.taskAddition.title));
         }
 
         [Fact]

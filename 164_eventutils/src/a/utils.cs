@@ -71,7 +71,7 @@ public static class utils_expr_2 {
     public static void eval() {
         clojure.lang.Var v = clojure.lang.RT.var("nornerio.event.utils", "pre-sse-data");
         v.bindRoot(new PreSseData());
-        v.setMeta((clojure.lang.IPersistentMap)clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)new object[] {clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "record"))}), clojure.lang.Keyword.intern(null, "doc"), "A stored task record as SSE sends it: the :task/* keys, and :event/app-name as :task/app-name, under :event/task"));
+        v.setMeta((clojure.lang.IPersistentMap)clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)new object[] {clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "record"))}), clojure.lang.Keyword.intern(null, "doc"), "A stored task record as SSE sends it: the :task/* keys, :event/app-name as :task/app-name and the :addition/* keys of :task/addition as :task/*, under :event/task"));
     }
 }
 }

@@ -33,12 +33,14 @@ public class PreEdnData : AFunction {
 }
 /// <summary>
 /// A stored task record as SSE sends it: the :task/* keys move under :event/task, the rest stay; the
-/// record's :event/app-name goes under :event/task too, as :task/app-name, where a task event's readers take it.
+/// record's :event/app-name goes under :event/task too, as :task/app-name, and each :addition/* key of its
+/// :task/addition as the :task/* key of that name, where a task event's readers take them.
 /// </summary>
 public class PreSseData : AFunction {
     internal static Keyword EventTaskKey;
     internal static Keyword EventAppNameKey;
     internal static Keyword TaskAppNameKey;
+    internal static Keyword TaskAdditionKey;
     internal static Var NamespaceVar;
     internal static Var ReduceKvVar;
 
@@ -46,6 +48,7 @@ public class PreSseData : AFunction {
         EventTaskKey = Keyword.intern("event", "task");
         EventAppNameKey = Keyword.intern("event", "app-name");
         TaskAppNameKey = Keyword.intern("task", "app-name");
+        TaskAdditionKey = Keyword.intern("task", "addition");
         NamespaceVar = RT.var("clojure.core", "namespace");
         ReduceKvVar = RT.var("clojure.core", "reduce-kv");
     }
@@ -57,6 +60,11 @@ public class PreSseData : AFunction {
             IMapEntry e = (IMapEntry)s.first();
             if ("task".Equals(((IFn)NamespaceVar.getRawRoot()).invoke(e.key()))) {
                 task = task.assoc(e.key(), e.val());
+                if (TaskAdditionKey.Equals(e.key())) {
+                    for (ISeq a = RT.seq(e.val()); a != null; a = a.next()) {
+                        task = task.assoc(Keyword.intern("task", ((Keyword)((IMapEntry)a.first()).key()).Name), ((IMapEntry)a.first()).val());
+                    }
+                }
             } else {
                 rest = rest.assoc(e.key(), e.val());
                 if (EventAppNameKey.Equals(e.key())) {
