@@ -646,12 +646,13 @@ namespace Start
                 for (int t = 0; t < areas.Length; t++)
                     areas[t] = new Components.Card.CardAreaArray(4) { Array = Enumerable.Range(0, 4).Select(i => (Components.Card.CardArea)Make(typeof(Components.Card.CardArea), (Components.Card.CardAreaType)t + "" + i, table.transform, 1)
                         .Also(a => { typeof(Components.Card.CardArea).GetField("cardAreaType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(a, (Components.Card.CardAreaType)t); typeof(Components.Card.CardArea).GetField("cardAreaIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(a, i); })).ToArray() };
+                var hand = table.GetCardArea(Components.Card.CardAreaType.Hand);
                 foreach (var selector in canvas.GetComponentsInChildren<Components.Card.CardSelector>(true))
-                    typeof(Components.Card.CardSelector).GetField("cardArea", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(selector, table.GetCardArea(Components.Card.CardAreaType.Hand));
+                    typeof(Components.Card.CardSelector).GetField("cardArea", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(selector, hand);
                 // WELBENO's selector likewise, its button group's confirm and cancel wired to its action.
                 foreach (var selector in canvas.GetComponentsInChildren<WELBENO.View.CardAreaSelector>(true))
                 {
-                    typeof(WELBENO.View.CardAreaSelector).GetField("cardArea", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(selector, table.GetCardArea(Components.Card.CardAreaType.Hand));
+                    typeof(WELBENO.View.CardAreaSelector).GetField("cardArea", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(selector, hand);
                     ((WELBENO.View.CardActionButtonGroup)typeof(WELBENO.View.CardAreaSelector).GetField("buttonGroup", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(selector)).OnClickEvent.AddListener(selector.OnAction);
                 }
                 if (PokerRooms.Contains(variant)) LayPokerTable(table);
@@ -818,10 +819,10 @@ namespace Start
                         // Plain rows the code looks up by their number: four (or as Counts has it), numbered by the step from 0, each one's references under an object of its own.
                         var count = Counts.GetValueOrDefault(t.FullName + "." + f.Name, 4);
                         var list = type.IsArray ? Array.CreateInstance(element, count) : (System.Collections.IList)Activator.CreateInstance(type);
+                        var numberField = element.GetField(number.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                         for (int i = 0; i < count; i++)
                         {
                             var item = Activator.CreateInstance(element, true);
-                            var numberField = element.GetField(number.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                             numberField.SetValue(item, numberField.FieldType.IsEnum ? Enum.ToObject(numberField.FieldType, i * number.step) : i * number.step);
                             FillFields(Make(typeof(Transform), f.Name + i, owner.transform, depth), item, depth, level + 1);
                             if (type.IsArray) list[i] = item; else list.Add(item);
@@ -880,7 +881,8 @@ namespace Start
                 foreach (var animations in new[] { playlist._inAnimations, playlist._outAnimations })
                     playlist.DeserializePlaylist(animations.GetHashCode(), "[UI_Playlist]" + new Components.UIAnimation.UIAnimationInterval().Serialize(), true);
                 Wire(playlist.onInStart, owner.gameObject, "SetActive", true);
-                if (end != null) Wire(playlist.onOutEnd, end == "SetActive" ? owner.gameObject : owner, end, end == "SetActive" ? false : null);
+                if (end == "SetActive") Wire(playlist.onOutEnd, owner.gameObject, end, false);
+                else if (end != null) Wire(playlist.onOutEnd, owner, end);
             }
             SetValues(placeholder, field);
             return type == typeof(GameObject) ? placeholder.gameObject : placeholder;
