@@ -179,7 +179,6 @@ namespace StandIn.Tests
                 Assert.True(app.Until(() => App.controllerHub.GetSceneController(SceneType.Home) != null, 1200));
             }
         }
-    
 
         [Fact]
         public void AWelbenoUserPlaysTheCardsHePicksWithTheSelectorsConfirm()

@@ -42,7 +42,6 @@ public class PreSseData : AFunction {
     internal static Keyword TaskAppNameKey;
     internal static Keyword TaskAdditionKey;
     internal static Var NamespaceVar;
-    internal static Var ReduceKvVar;
 
     static PreSseData() {
         EventTaskKey = Keyword.intern("event", "task");
@@ -50,7 +49,6 @@ public class PreSseData : AFunction {
         TaskAppNameKey = Keyword.intern("task", "app-name");
         TaskAdditionKey = Keyword.intern("task", "addition");
         NamespaceVar = RT.var("clojure.core", "namespace");
-        ReduceKvVar = RT.var("clojure.core", "reduce-kv");
     }
 
     public override object invoke(object record) {
@@ -62,7 +60,8 @@ public class PreSseData : AFunction {
                 task = task.assoc(e.key(), e.val());
                 if (TaskAdditionKey.Equals(e.key())) {
                     for (ISeq a = RT.seq(e.val()); a != null; a = a.next()) {
-                        task = task.assoc(Keyword.intern("task", ((Keyword)((IMapEntry)a.first()).key()).Name), ((IMapEntry)a.first()).val());
+                        IMapEntry addition = (IMapEntry)a.first();
+                        task = task.assoc(Keyword.intern("task", ((Keyword)addition.key()).Name), addition.val());
                     }
                 }
             } else {
