@@ -51,7 +51,9 @@ namespace Components.Game.MatchThree.Effect
                     effect = new MatchThreeEffect(effectData, () => true);
                     goto case MatchThreeEffectType.UnknownStatus;
                 case MatchThreeEffectType.UnknownStatus:
-                    _propQueue.Enqueue(effect);
+                    // UnknownStatus itself has no effect, so nothing is queued for it.
+                    if (effect != null)
+                        _propQueue.Enqueue(effect);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -65,7 +67,6 @@ namespace Components.Game.MatchThree.Effect
             if (_propQueue.Count == 0)
                 return;
             var effect = _propQueue.Peek();
-            // A null head is never dequeued, so the queue stays stuck behind it.
             if (effect == null)
                 return;
             if (!effect.CanUse())
