@@ -96,8 +96,8 @@ namespace Components.Game.MatchThree.LevelData.Rule
         public new RemoveResult MatchAndRemove(LevelRuntimeData runtimeData, params Block[] matchSeeds)
         {
             var removeList = new List<Block>();
-            // Every cell is added, including empty ones, so RemovedBlocks may hold nulls.
-            runtimeData.LevelMap.Blocks.ForEach(bs => { bs.ForEach(b => { removeList.Add(b); }); });
+            // Every occupied cell is added; empty cells are skipped.
+            runtimeData.LevelMap.Blocks.ForEach(bs => { bs.ForEach(b => { if (b != null) removeList.Add(b); }); });
 
             return new RemoveResult
             {
