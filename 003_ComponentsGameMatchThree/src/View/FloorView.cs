@@ -19,9 +19,9 @@ namespace Components.Game.MatchThree.View
 
         public void UpdateData(Floor floor)
         {
-            // _backgroundType is never assigned here, so this check compares against its default
-            // value only.
+            // Skip rebuilding the view when the background type has not changed.
             if (_backgroundType == floor.BackgroundType) return;
+            _backgroundType = floor.BackgroundType;
 
             if (_backgroundView != null)
             {
