@@ -91,6 +91,7 @@ namespace Components.Game.MatchThree.View
             {
                 foreach (var blockView in longView)
                 {
+                    if (blockView == null) continue;
                     blockView.Config = _pieceConfig;
                     blockView.UpdateData(blockView.Block);
                 }
@@ -108,12 +109,12 @@ namespace Components.Game.MatchThree.View
             {
                 foreach (var blockView in longView)
                 {
-                    blockView.gameObject.SetActive(false);
+                    if (blockView != null) blockView.gameObject.SetActive(false);
                 }
             }
 
             // The reveal ripples outward from the grid centre, using integer halves. This assumes
-            // at least one row exists and that no entry in _blocks is null.
+            // at least one row exists; empty cells have no view and are skipped.
             Vector2 startPos = new(_blocks.Length / 2, _blocks[0].Length / 2);
 
             for (int i = 0; i < _blocks.Length; i++)
@@ -126,7 +127,7 @@ namespace Components.Game.MatchThree.View
                     float delayTime = distance * refreshDelayTime;
 
                     // Each DelayShow call is not awaited, so the pieces appear independently.
-                    DelayShow(delayTime, _blocks[i][j].gameObject);
+                    if (_blocks[i][j] != null) DelayShow(delayTime, _blocks[i][j].gameObject);
                 }
             }
         }
@@ -226,12 +227,12 @@ namespace Components.Game.MatchThree.View
             foreach (var block in removedBlocks)
             {
                 var blockView = GetBlockView(block);
-                // Every removed block that has a view also needs at least one entry in matchSeeds
-                // after filtering, because Min() throws on an empty sequence. The per-block delay
-                // grows with the distance to the nearest surviving seed.
+                // When no seed survives filtering, the distance defaults to zero. The per-block
+                // delay grows with the distance to the nearest surviving seed.
                 if (blockView == null) continue;
                 var distance = matchSeeds
-                    .Select(matchSeed => Vector2.Distance(block.Coordinate, matchSeed.Coordinate)).Min();
+                    .Select(matchSeed => Vector2.Distance(block.Coordinate, matchSeed.Coordinate))
+                    .DefaultIfEmpty(0f).Min();
 
                 var delayTime = CalculateDelayRemoveByDistance(distance);
                 // DistanceFromOriginalPoint is measured from the first seed only, or from the
