@@ -12,7 +12,7 @@ public class SupportOpMatcher : AFunction
     internal object SupportOps;
     public override object invoke(object source)
     {
-        // This tests whether the source's :support-op value is a key of SupportOps. For sets it
+        // This tests whether SupportOps is a key of the source's :support-op value. For sets it
         // checks membership, and for vectors it checks an index, not an element.
         return ((IFn)ContainsVar.getRawRoot()).invoke(SupportOpKey.invoke(source), SupportOps);
     }
