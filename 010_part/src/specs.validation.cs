@@ -330,7 +330,7 @@ public class
   invoke(object players, object pos, object plays) {
     ISeq playsSeq = (ISeq)((IFn)SeqVar.getRawRoot()).invoke(plays);
     object result;
-    if ((object)playsSeq == null) {
+    if ((object)playsSeq != null) {
       object player = RT.get(players, pos);
       object hand = ((IFn)CardsKeyword).invoke(
         ((IFn)CombiKeyword).invoke(player));
@@ -339,7 +339,8 @@ public class
         plays);
       result = ((IFn)CardsSubsetVar.getRawRoot()).invoke(playedCards, hand);
     } else {
-      result = playsSeq;
+      // No plays hold no card outside the hand.
+      result = (object)Constants.True;
     }
     return result;
   }
@@ -483,7 +484,7 @@ public class
   public override object 
   invoke(object players, object pos, object cards) {
     object result;
-    if (!(cards is bool ? (bool)cards : cards != null)) {
+    if (cards is bool ? (bool)cards : cards != null) {
       object player = RT.get(players, pos);
       object hand = ((IFn)CardsKeyword).invoke(
         ((IFn)CombiKeyword).invoke(player));
