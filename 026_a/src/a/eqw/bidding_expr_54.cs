@@ -34,9 +34,10 @@ public class OrderByStrength : clojure.lang.AFunction {
     }
     public override object invoke(object _state, object bid_points) {
         // The sort key for nil is one more than the largest real bid, so with bids 80, 90, 100 a
-        // nil ranks as 101 and lands last. If every bid is nil, reduce calls max with no arguments
-        // and fails, so at least one number is needed.
-        object weakest = ((IFn)IncVar.getRawRoot()).invoke(((IFn)ReduceVar.getRawRoot()).invoke(MaxVar.getRawRoot(), ((IFn)FilterVar.getRawRoot()).invoke(SomePredicateVar.getRawRoot(), bid_points)));
+        // nil ranks as 101, the weakest. If every bid is nil, there is no largest bid and reduce
+        // is skipped, since all keys are then equal.
+        object numbers = ((IFn)FilterVar.getRawRoot()).invoke(SomePredicateVar.getRawRoot(), bid_points);
+        object weakest = RT.seq(numbers) == null ? null : ((IFn)IncVar.getRawRoot()).invoke(((IFn)ReduceVar.getRawRoot()).invoke(MaxVar.getRawRoot(), numbers));
         OrDefault strength = new OrDefault();
         strength.Fallback = weakest;
         // Sorting descending by key puts the largest number first; the doc string calls that the
