@@ -39,8 +39,8 @@ public class PossibleMoves : clojure.lang.AFunction {
             return ((IFn)PossibleDeclareDealerVar.getRawRoot()).invoke(state, pos);
         }
         if (next_act == (object)DeclareStartBidKey) {
-            // The only start-bid move names the starting seat, 0 when state has no :start-pos.
-            return (clojure.lang.APersistentVector)RT.vector((object)RT.mapUniqueKeys(StartPosKey, ((IFn)StartPosKey).invoke(state, (object)0L)));
+            // The only start-bid move is the empty move.
+            return (clojure.lang.APersistentVector)RT.vector((object)clojure.lang.PersistentArrayMap.EMPTY);
         }
         // Any other act, including a missing one, falls through to ordinary bidding.
         return ((IFn)PossibleBidsVar.getRawRoot()).invoke(state, pos);
