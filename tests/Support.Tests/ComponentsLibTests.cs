@@ -293,6 +293,14 @@ namespace Support.Tests
             Then(() => { hub.Stop(AudioSourceType.BGM); hub.IsMuteAll = true; hub.IsMuteAll = false; });
             Assert.Equal(new[] { true, false, true, false, false, true, false }, playing);
             Assert.Equal(new[] { (AudioGroupType.Sound, false), (AudioGroupType.BGM, false), (AudioGroupType.BGM, true) }, switched);
+            // A group switched back on under mute-all keeps its loop silent until mute-all is lifted.
+            hub.PlayLoop(AudioClip.Create("music", 441000, 2, 44100, false), AudioSourceType.BGM);
+            hub.IsMuteAll = true;
+            hub.SetAudioGroupOn(AudioGroupType.BGM, false);
+            hub.SetAudioGroupOn(AudioGroupType.BGM, true);
+            Assert.False(bgm.isPlaying);
+            hub.IsMuteAll = false;
+            Assert.True(bgm.isPlaying);
             // The settings' volumes are kept per group, full until set; the mixer gets them in decibels.
             hub.SetAudioGroupVolume(AudioGroupType.Rtc, 0.3f);
             Assert.Equal((1f, 0.3f), (hub.GetAudioVolume(AudioGroupType.BGM), hub.GetAudioVolume(AudioGroupType.Rtc)));

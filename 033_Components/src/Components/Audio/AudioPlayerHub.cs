@@ -160,10 +160,10 @@ namespace Components.Audio
             groups.Assoc(type, new AudioGroupOnData(type, isOn));
             foreach (var data in sources.Values)
             {
-                // Turning a group on plays its loops even while mute-all is set.
+                // Turning a group on plays its loops unless mute-all is set.
                 if (data.groupType == type && data.IsLooping() && lastOn != isOn)
                 {
-                    if (isOn)
+                    if (isOn && !isMuteAll)
                         data.source.Play();
                     else
                         data.source.Stop();
