@@ -57,7 +57,7 @@ namespace Components.Pedometer
                 if (_isCloseGame) return;
                 // Whole seconds, truncated. 1500 ms left gives 1, and under 1000 ms gives 0, which
                 // ends the game.
-                var leftTimeSecond = Math.Abs((int)(_startTime - TimeData.CurrentEpochTime) / 1000);
+                var leftTimeSecond = Math.Max(0, (int)(_startTime - TimeData.CurrentEpochTime) / 1000);
                 _isGameOver = _nowStep >= _targetCount || leftTimeSecond <= 0;
                 // Reaching the target in the last sub-second counts as a loss, because
                 // leftTimeSecond is already 0.
