@@ -172,12 +172,14 @@ namespace Components.Prop
                     {
                         // Rotation hides all badges, waits the hide time, then shows one for the
                         // show time; with the defaults each badge shows for 5 seconds.
-                        foreach (var o in AppearanceFeatures)
+                        var features = AppearanceFeatures;
+                        foreach (var o in features)
                         {
                             // Reads the live list, so a rebuild mid-cycle hides the new badges.
                             AppearanceFeatures?.ForEach(f => f.SetActive(false));
 
                             yield return new WaitForSeconds(featureCarouselHideRate);
+                            if (!ReferenceEquals(features, AppearanceFeatures)) break;
                             o.SetActive(true);
                             yield return new WaitForSeconds(featureCarouselRate);
                         }
