@@ -31,6 +31,7 @@ namespace Components.Prop.View
         [SerializeField, Header("范围 0～255")] private IntRange colorRange_H;
         [SerializeField] private IntRange colorRange_S;
         [SerializeField] private IntRange colorRange_V;
+        private GameObject logoInstance;
 
         /// <summary>
         /// Accepts either a GameObject carrying the provider or the provider object itself.
@@ -69,10 +70,11 @@ namespace Components.Prop.View
 
         private void UpdateGameLogo(IServerDataProvider dataProvider, ServerGameType gameType)
         {
+            if (logoInstance != null) { Destroy(logoInstance); logoInstance = null; }
             var parentGo = dataProvider.GetGameLogoPrefab(gameType);
             if (parentGo == null) { return; }
-            // Each call adds another logo instance under this object.
-            Instantiate(parentGo, transform, false);
+            // Each call replaces the previous logo instance under this object.
+            logoInstance = Instantiate(parentGo, transform, false);
         }
 
         private void UpdateGameName(string name)
@@ -88,8 +90,9 @@ namespace Components.Prop.View
         private void UpdateBetEffect(long bet, IntRange betRange)
         {
             // Places the bet within the range. In 200–1000, a bet of 600 gives 0.5. Equal min and
-            // max divide by zero.
-            var normal = (float)(bet - betRange.Min) / (betRange.Max - betRange.Min);
+            // max give 0.
+            var span = betRange.Max - betRange.Min;
+            var normal = span == 0 ? 0f : (float)(bet - betRange.Min) / span;
             // Range values are 0–255 and get scaled to 0–1 for HSVToRGB.
             var h = Mathf.Lerp(colorRange_H.Min, colorRange_H.Max, normal) / 255;
             var v = Mathf.Lerp(colorRange_V.Min, colorRange_V.Max, normal) / 255;
