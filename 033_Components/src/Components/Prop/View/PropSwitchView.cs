@@ -29,6 +29,8 @@ namespace Components.Prop.View
         [SerializeField]
         private GameObject                    targetRoot;
         
+        private Queue<ShowTarget> _currentQueue;
+        
         private readonly int _opacity = Shader.PropertyToID("_opacity");
         private void Awake()
         {
@@ -122,6 +124,10 @@ namespace Components.Prop.View
                 DebugWrapper.LogError("无符合配置的奖励可展示");
                 return;
             }
+            // Replace any running loop and hide what it was showing.
+            DOTween.Kill(this);
+            _currentQueue?.Where(t => t.obj).ForEach(t => t.obj.gameObject.SetActive(false));
+            _currentQueue = showQueue;
             // One loop step: show the head with the mask fading out, hold for show plus fade time,
             // then hide it and fade the mask back in. With show 2 and fade 0.5, a step lasts 3
             // seconds.
