@@ -11,6 +11,9 @@ namespace Components.Prop.View
         [SerializeField] private Fake3DScrollView            _fake3DScroll;
         [SerializeField] private PropAndRewardObjectConfig   _config;
 
+        private Vector3? _fixRot;
+        private readonly HashSet<Transform> _fixedItems = new HashSet<Transform>();
+
         public class Model
         {
             public IEnumerable<PropertyReward> rewards;
@@ -39,11 +42,16 @@ namespace Components.Prop.View
         /// </summary>
         void FixRewardRot()
         {
-            var oldRot = _fake3DScroll.transform.eulerAngles;
-            _fake3DScroll.transform.localEulerAngles += oldRot;
+            if (_fixRot == null)
+            {
+                _fixRot = _fake3DScroll.transform.eulerAngles;
+                _fake3DScroll.transform.localEulerAngles += _fixRot.Value;
+            }
+            var oldRot = _fixRot.Value;
             foreach (Transform itemTransform in _fake3DScroll.ItemsParent)
             {
-                itemTransform.localEulerAngles -= oldRot;
+                if (_fixedItems.Add(itemTransform))
+                    itemTransform.localEulerAngles -= oldRot;
             }
         }
     }
