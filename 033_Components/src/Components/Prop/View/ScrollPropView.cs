@@ -30,6 +30,7 @@ namespace Components.Prop.View
 
         private void ShowStoredProp(params PropertyReward[] rewards)
         {
+            if (rewardsView == null) return;
             rewardsView.UpdateModel(new ScrollPropRewardsView.Model
             {
                 rewards = rewards
