@@ -50,7 +50,9 @@ namespace Components.Prop.View
                         // The icon is created under the parent supplied by the single view.
                         var icon = _config.CreateProp(seed, parent);
                         return icon.transform;
-                    }, _levelConfig.GetColorConfig(seed.Appearance.Level, PropAppearanceLevelConfig.LevelConfigType.Store));
+                    }, _levelConfig != null
+                        ? _levelConfig.GetColorConfig(seed.Appearance.Level, PropAppearanceLevelConfig.LevelConfigType.Store)
+                        : default);
                 // Restores the highlight for the model's preselected seed when the views are
                 // rebuilt.
                 if (seed == model.SelectedItem)
