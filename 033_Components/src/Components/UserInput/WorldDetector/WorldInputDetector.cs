@@ -30,15 +30,17 @@ namespace Components.UserInput.WorldDetector
             _selectStatus.UpdateStatus();
 
             var mousePos = _selectStatus.GetSelectPosition();
-            // Pointer positions outside the screen are ignored entirely for that frame.
-            if (mousePos.x < 0 || mousePos.x > Screen.width || mousePos.y < 0 || mousePos.y > Screen.height) return;
+            // Pointer positions outside the screen are ignored for that frame, except that a release
+            // there still stops the drags; it clicks nothing.
+            var isOutside = mousePos.x < 0 || mousePos.x > Screen.width || mousePos.y < 0 || mousePos.y > Screen.height;
+            if (isOutside && _selectStatus.GetSelectPhase() != SelectPhase.End) return;
 
             var inputData = new WorldInputData { MousePos = mousePos, Camera = camera };
 
 
             inputData = CheckSelectPhase(_selectStatus.GetSelectPhase(), inputData);
 
-            if (!inputData.CanCheckRaycastHit) return;
+            if (isOutside || !inputData.CanCheckRaycastHit) return;
 
             var eventSystem = EventSystem.current;
             // Listeners get IsOverUI to decide themselves; world hits are still dispatched over
