@@ -17,6 +17,8 @@ public class DynamicFillRewardPropView : PropAndRewardObject {
     [SerializeField]
     private PropAndRewardObjectConfig _config;
 
+    private readonly List<GameObject> _filledInstances = new List<GameObject>();
+
     protected override void UpdatePropAppr( Property prop ) {
         base.UpdatePropAppr( prop );
         string fillByAppr = string.Empty;
@@ -52,6 +54,10 @@ public class DynamicFillRewardPropView : PropAndRewardObject {
         // Returns only when a list is present and empty. A null list passes this check.
         if ( fillNodes?.Count == 0 ) { return; }
         if ( fillNodesRenderer?.Count == 0 ) { return; }
+        foreach ( var filled in _filledInstances ) {
+            if ( filled != null ) { Object.Destroy( filled ); }
+        }
+        _filledInstances.Clear();
         var sourcePrefab = _config.GetApprPrefab( fillByAppr );
 
         // Only index pairs that exist in both lists get filled.
@@ -62,6 +68,7 @@ public class DynamicFillRewardPropView : PropAndRewardObject {
             // instance is parented.
             var tsfSize = fillNodesRenderer[i].bounds.size;
             var instance = sourcePrefab.Instantiate( tsf, false );
+            _filledInstances.Add( instance.transform.gameObject );
             // Rotated 90 degrees about Y on top of the prefab's own rotation.
             instance.transform.localEulerAngles += new Vector3(0f, 90f, 0f);
             var rdr = instance.GetComponentInChildren<Renderer>();
