@@ -149,8 +149,13 @@ namespace Prop.SeedShowcase
             {
                 priceTypeGO.SetActive(false);
                 customPriceTypeGO.SetActive(true);
-                // Each call creates another custom icon; only the latest one is kept in
-                // _customIconObj for visibility toggling.
+                // The previous custom icon is destroyed before a new one is created; the current
+                // one is kept in _customIconObj for visibility toggling.
+                if (_customIconObj != null)
+                {
+                    Destroy(_customIconObj.gameObject);
+                    _customIconObj = null;
+                }
                 _customIconObj = propAndRewardObjectConfig.CreateAppearance(showcaseInfo.priceAppearance, customIconRoot, false);
             }
             else
