@@ -118,7 +118,7 @@ namespace UI.Extensions.RecyclerView
             var padding = layoutParams.padding;
             if (layoutParams.direction == RectTransform.Axis.Horizontal)
             {
-                child.anchoredPosition = new Vector2(padding.left + index * itemSize.width + index * layoutParams.spacing,padding.top);
+                child.anchoredPosition = new Vector2(padding.left + index * itemSize.width + index * layoutParams.spacing,-padding.top);
             }
             else
             {
