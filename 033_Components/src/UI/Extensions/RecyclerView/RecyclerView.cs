@@ -236,6 +236,7 @@ namespace UI.Extensions.RecyclerView
 
             Clear();
             pool = new Pool(PoolSize, CacheSize);
+            _firstPosition = pos;
             if (adapter.GetItemCount() > 0)
             {
                 // The first row is created apart from the loop so that rows pos+1 through
@@ -265,6 +266,7 @@ namespace UI.Extensions.RecyclerView
             }
 
             layoutManager.IsCreating = false;
+            UpdateScrap();
         }
 
         protected interface IAdapter
@@ -304,7 +306,7 @@ namespace UI.Extensions.RecyclerView
             {
                 // The upper bound keeps one full page in view. Example: 20 items with a page of 5
                 // allow first positions 0 through 15.
-                layoutManager.ScrollTo(Mathf.Clamp(position, 0, GetItemCount() - GetViewPortSize()));
+                layoutManager.ScrollTo(Mathf.Clamp(position, 0, Mathf.Max(0, GetItemCount() - GetViewPortSize())));
                 UpdateScrap();
             }
 
