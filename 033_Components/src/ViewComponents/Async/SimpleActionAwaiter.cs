@@ -12,6 +12,7 @@ namespace ViewComponents.Async
         private bool _isDone;
         private Exception _exception;
         private Action _continuation;
+        private readonly object _lock = new object();
 
         public bool IsCompleted => _isDone;
 
@@ -26,24 +27,36 @@ namespace ViewComponents.Async
 
         public void Complete(Exception e)
         {
-            Assert(!_isDone);
+            Action continuation;
+            lock (_lock)
+            {
+                Assert(!_isDone);
 
-            _isDone = true;
-            _exception = e;
+                _isDone = true;
+                _exception = e;
+                continuation = _continuation;
+            }
 
-            // If the continuation is not yet registered, the awaiting code sees IsCompleted and
-            // does not register one.
-            if (_continuation != null)
-                UnitySynchronizationContext.RunOnUnityScheduler(_continuation);
+            // If the continuation is not yet registered, OnCompleted schedules it when it is
+            // registered.
+            if (continuation != null)
+                UnitySynchronizationContext.RunOnUnityScheduler(continuation);
         }
 
         void INotifyCompletion.OnCompleted(Action continuation)
         {
             // A second await on the same instance throws.
-            Assert(_continuation == null);
-            Assert(!_isDone);
+            bool runNow;
+            lock (_lock)
+            {
+                Assert(_continuation == null);
 
-            _continuation = continuation;
+                _continuation = continuation;
+                runNow = _isDone;
+            }
+
+            if (runNow)
+                UnitySynchronizationContext.RunOnUnityScheduler(continuation);
         }
 
         public SimpleActionAwaiter GetAwaiter()
