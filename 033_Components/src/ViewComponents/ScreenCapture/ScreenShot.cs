@@ -63,7 +63,15 @@ namespace ViewComponents.ScreenCapture
             }
             else
             {
-                await CaptureCamerasIntoRenderTexture(options, captureResult);
+                try
+                {
+                    await CaptureCamerasIntoRenderTexture(options, captureResult);
+                }
+                catch
+                {
+                    RenderTexture.ReleaseTemporary(captureResult);
+                    throw;
+                }
             }
 
             options.onCaptureGPUFrame?.Invoke();
@@ -148,14 +156,20 @@ namespace ViewComponents.ScreenCapture
         }
 
         /// <summary>
-        /// Camera depths are swapped in for the capture and swapped back afterwards. This is not in
-        /// try/finally, so if a render delegate throws, the depths stay swapped.
+        /// Camera depths are swapped in for the capture and swapped back afterwards, also when a
+        /// render delegate throws.
         /// </summary>
         private static async Task CaptureCamerasIntoRenderTexture(ScreenShotOptions options, RenderTexture rt)
         {
             StashCameras(ref options);
-            await PrepareRenderTexture(options, rt);
-            RestoreCameras(options);
+            try
+            {
+                await PrepareRenderTexture(options, rt);
+            }
+            finally
+            {
+                RestoreCameras(options);
+            }
         }
 
         /// <summary>
@@ -194,18 +208,23 @@ namespace ViewComponents.ScreenCapture
                 var originalTargetTexture = camera.targetTexture;
                 camera.targetTexture = rt;
 
-                if (option.RenderDelegate == null)
+                try
                 {
-                    camera.Render();
+                    if (option.RenderDelegate == null)
+                    {
+                        camera.Render();
+                    }
+                    else
+                    {
+                        // A custom delegate may await across frames. The camera keeps rt as its target
+                        // until the delegate finishes.
+                        await option.RenderDelegate.Invoke(camera);
+                    }
                 }
-                else
+                finally
                 {
-                    // A custom delegate may await across frames. The camera keeps rt as its target
-                    // until the delegate finishes.
-                    await option.RenderDelegate.Invoke(camera);
+                    camera.targetTexture = originalTargetTexture;
                 }
-
-                camera.targetTexture = originalTargetTexture;
             }
         }
 
