@@ -68,12 +68,12 @@ public class UpdateGameOperationFn : AFunction
             object isPlay = ((IFn)EqualsVar.getRawRoot()).invoke(act, PlayKey);
             // Timeout only applies when the act is play. The result is truthy only if opts carries
             // a truthy timeout? value.
-            timedOut = RT.booleanCast(isPlay) ? TimeoutKey.invoke(opts) : isPlay;
+            timedOut = RT.booleanCast(isPlay) ? TimeoutKey.invoke(optsMap) : isPlay;
         }
         if (RT.booleanCast(timedOut))
             return ((IFn)UpdateTimeoutVar.getRawRoot()).invoke(g, ((IFn)AssocVar.getRawRoot()).invoke(delta, PosKey, pos, TimeoutKey, (object)Constants.True));
         object manual = RT.booleanCast(advancing)
-            ? (!RT.booleanCast(AutoMoveKey.invoke(opts)) ? (object)Constants.True : (object)Constants.False)
+            ? (!RT.booleanCast(AutoMoveKey.invoke(optsMap)) ? (object)Constants.True : (object)Constants.False)
             : advancing;
         // pos is taken from opts. It is assoc'd onto delta because the callee reads it at the top
         // level.
