@@ -71,8 +71,8 @@ namespace Nornerio.UI
             SafetyRadiusChildren = 0;
             HasTransparent3DChild = false;
             LastHandledChild = null;
-            ZMinTransparent3D = 0;
-            ZMinUI = 0;
+            ZMinTransparent3D = float.MaxValue;
+            ZMinUI = float.MaxValue;
             ZMaxUI = 0;
         }
         
