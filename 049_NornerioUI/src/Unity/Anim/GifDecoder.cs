@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -17,6 +18,7 @@ namespace Nornerio.UI.Unity.Anim {
             var frameDelayMs = new List<int>();
             int width = 0;
             int height = 0;
+            try {
             await Task.Run(() => {
                 using var gifStream = new GifStream(data);
                 gifStream.ReadHeader();
@@ -43,6 +45,9 @@ namespace Nornerio.UI.Unity.Anim {
                     }
                 }
             }, token);
+            } catch (OperationCanceledException) when (token.IsCancellationRequested) {
+                return null;
+            }
             if (token.IsCancellationRequested) {
                 return null;
             }
