@@ -19,6 +19,7 @@ namespace Nornerio.UI.Unity.BasicViews
     public class EntityPhotoSyncer : AUISyncer<EntityPhotoView>
     {
         private static readonly Keyword KwEntityId = Clj.Keyword("entity-id");
+        private static long _tmpEntityIdCounter;
         private readonly Func<object, Transform> _entityIndexer;
         private readonly Func<object, Transform, Transform> _entitySubIndexer;
         private readonly EntityHyperlinkWrapper _entityHyperlinkWrapper;
@@ -59,9 +60,9 @@ namespace Nornerio.UI.Unity.BasicViews
             {
                 if (entityId == null)
                 {
-                    // Tick-based ids give each photo without an id its own key, so its open and
-                    // close counts never mix with another view's.
-                    entityId = Clj.Keyword("tmp-entity-id", $"entity-photo-{DateTime.UtcNow.Ticks}");
+                    // Tick- and counter-based ids give each photo without an id its own key, so its
+                    // open and close counts never mix with another view's.
+                    entityId = Clj.Keyword("tmp-entity-id", $"entity-photo-{DateTime.UtcNow.Ticks}-{Interlocked.Increment(ref _tmpEntityIdCounter)}");
                     entityConfig = ClojureObjectConverter.CastMap(entityConfig).assoc(KwEntityId, entityId);
                 }
 
