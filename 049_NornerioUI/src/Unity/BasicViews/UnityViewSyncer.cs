@@ -47,7 +47,7 @@ namespace Nornerio.UI.Unity.BasicViews {
             if (ui is UnityView view) {
                 var root = view.Comp.gameObject;
                 if (ClojureObjectConverter.Get(data, KeyViewRoute) is var route && route != null) {
-                    root = _gameObjectRouter(root, route);
+                    root = _gameObjectRouter?.Invoke(root, route);
                     if (root == null) {
                         _onComponentException?.Invoke(new Exception($"Can't route view for {data}"));
                         return;
