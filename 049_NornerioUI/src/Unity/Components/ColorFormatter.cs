@@ -40,7 +40,7 @@ namespace Nornerio.UI.Unity.Components
                         {
                             if (s.Length >= 8)
                             {
-                                if (!TryParseHex(s, 7, out a)) { return false; }
+                                if (s.Length < 9 || !TryParseHex(s, 7, out a)) { return false; }
                             }
                             // When parsing fails partway, c is left unchanged.
                             c = new Color(r / 255f, g / 255f, b / 255f, a / 255f);
