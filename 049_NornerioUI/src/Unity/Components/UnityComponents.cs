@@ -162,8 +162,8 @@ namespace Nornerio.UI.Unity.Components
         public static void UpdateMethod(UnityEngine.Object comp, string methodName, object methodValue)
         {
             // Overloads are picked by the runtime types of the arguments, so a boxed long will not
-            // match an int parameter. With no args, null types select a parameterless-compatible
-            // lookup.
+            // match an int parameter. With no args, an empty type list selects the parameterless
+            // method.
             var mArgs = ClojureObjectConverter.CastEnumerable(KeyMethodArgs.invoke(methodValue))?.ToArray();
             var argsType = mArgs?.Select(arg => arg.GetType()).ToArray();
             comp.GetType().GetMethod(methodName, argsType).Invoke(comp, mArgs);
