@@ -38,9 +38,11 @@ namespace Nornerio.UI.Unity.Parser
         {
             var childrenCount = root.childCount;
             // parsedChildren holds children already consumed by the parent's own parser, so the
-            // vector is sized to the remaining ones. This assumes every entry in the set is a
-            // direct child of root.
-            var noParsedChildrenCount = childrenCount - parsedChildren.Count;
+            // vector is sized to the remaining ones. Only entries that are direct children of root
+            // are counted.
+            var noParsedChildrenCount = childrenCount;
+            foreach (var parsed in parsedChildren)
+                if (parsed != null && parsed.parent == root) noParsedChildrenCount--;
             // Returning null instead of an empty vector lets the caller leave out the children key
             // entirely.
             if (childrenCount == 0 || noParsedChildrenCount == 0)
