@@ -143,8 +143,9 @@ namespace AppIntegrated.EntityBridge
 			if (needMove)
 			{
 				// A start in the future becomes a tween delay; a start in the past gives zero
-				// delay but the full duration.
+				// delay and the tween resumes from the elapsed part for the remaining duration.
 				var startDelay = Mathf.Max(0, mStartTime - mNow);
+				var elapsed = Mathf.Max(0, mNow - mStartTime);
 				var from = move.Get(KeyFrom).ToTransformValue(tr, !followRot);
 				var lerpRotation = move.Get(KeyLerpRotation);
 				var linearRotation = lerpRotation?.CastKeyword()?.Name switch
@@ -204,7 +205,7 @@ namespace AppIntegrated.EntityBridge
 					};
 					setTr(value, tr);
 				});
-				moveAnim = DOTween.To(setter, 0, 1, mDuration / 1000f).SetEase(Ease.Linear).SetDelay(startDelay / 1000f);
+				moveAnim = DOTween.To(setter, elapsed > 0 ? elapsed / mDuration : 0, 1, (mDuration - elapsed) / 1000f).SetEase(Ease.Linear).SetDelay(startDelay / 1000f);
 			}
 
 			Tween anim;
