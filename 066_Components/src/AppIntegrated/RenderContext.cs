@@ -486,8 +486,8 @@ namespace AppIntegrated
                 var localParent = contextDataComp.EntityRoot.transform.parent;
                 // Local positions are expressed relative to the entity root's parent, the space in
                 // which the game logic places it.
-                var localStart = localParent.InverseTransformPoint(worldStart);
-                var localNow = localParent.InverseTransformPoint(worldNow);
+                var localStart = localParent != null ? localParent.InverseTransformPoint(worldStart) : worldStart;
+                var localNow = localParent != null ? localParent.InverseTransformPoint(worldNow) : worldNow;
                 
                 var hyperlink = HyperlinkContext.MapHyperlink(dragEvent, m => m
                         .assoc(DragScrPoiSt, pointStart.ToEnumerable().ToSeq())
