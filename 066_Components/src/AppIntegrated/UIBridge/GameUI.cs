@@ -217,7 +217,7 @@ namespace AppIntegrated.UIBridge {
                 }
                 items.Add(new DeclareLevelViewModel.Item {
                     Level = campLevel.val(),
-                    IsActive = poss == currCamp,
+                    IsActive = Util.equiv(poss, currCamp),
                     IsSelf = isSelfCamp
                 });
             }
@@ -457,7 +457,7 @@ namespace AppIntegrated.UIBridge {
                 ? "双下" : "";
             var asCampWinner = ClojureObjectConverter
                 .CastEnumerable(ClojureObjectConverter.Get(summary, Clj.Keyword("win-camp")))
-                .Contains(selfPos);
+                .Any(p => ClojureObjectConverter.CastInt(p, -1) == selfPos);
             PushToView(new Game3DTextResultViewModel {
                 Show = ClojureObjectConverter.CastBool(
                     ClojureObjectConverter.Get(data, Clj.Keyword("active")), true),
