@@ -57,6 +57,13 @@ namespace AppIntegrated.UIBridge
             // built under the same transform, so the old and new models never appear together.
             await Task.Yield();
 
+            // Another Sync for this slot may have placed a model while this one waited.
+            var leftover = ui.CurrentObj;
+            if (leftover != null && leftover.gameObject != null)
+            {
+                UnityEngine.Object.Destroy(leftover.gameObject);
+            }
+
             // A config set on the slot itself takes precedence; the shared default is used only
             // when none is assigned.
             propObj = CreateProp(ui.config ? ui.config : _defaultCfg, tf, data);
