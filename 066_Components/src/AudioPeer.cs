@@ -61,7 +61,7 @@ public class AudioPeer
       _band[i] =
               Sample.Skip(count)
                     .Take(sampleStep)
-                    .Aggregate((float t, float n) => (t + (n * (++count))))
+                    .Aggregate(0f, (float t, float n) => (t + (n * (++count))))
             / count;
     }
     return _band;
