@@ -55,13 +55,15 @@ public class AvatarAudioPlayer : MonoBehaviour
     {
       if (item.AudioClip == null)
         return;
-      delayPlayTask = new CancellationTokenSource();
-      playAudio(item, delayPlayTask.Token).ContinueWith(_ =>
+      var playCts = new CancellationTokenSource();
+      delayPlayTask = playCts;
+      playAudio(item, playCts.Token).ContinueWith(_ =>
       {
         // This runs on a task continuation, and a newer play may already have replaced
-        // delayPlayTask, so the continuation can dispose or clear the newer token.
-        delayPlayTask.Dispose();
-        delayPlayTask = null;
+        // delayPlayTask, so the field is only cleared when it still holds this play's token.
+        if (delayPlayTask == playCts)
+          delayPlayTask = null;
+        playCts.Dispose();
       });
     }
   }
