@@ -59,6 +59,12 @@ public class Bubble: ResizeableTextBackground
 
     }
 
+    private void OnDisable()
+    {
+        // Deactivation stops the close coroutine, so the next Popup starts a new showing.
+        IsShowing = false;
+    }
+
     IEnumerator Close()
     {
         // Checked every 0.1 s, so closing can lag the deadline by up to 0.1 s.
