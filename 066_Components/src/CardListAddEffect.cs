@@ -24,8 +24,8 @@ public class CardListAddEffect : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only records which effect to show next; the old one is hidden here, the new one is activated
-    /// later by Update.
+    /// Records which effect to show next; the old one is hidden here, the new one is activated
+    /// here if the delay has already run out, otherwise later by Update.
     /// </summary>
     void ToggleEffect(GameObject effect)
     {
@@ -33,6 +33,9 @@ public class CardListAddEffect : MonoBehaviour {
             m_CurrentEffect.SetActive(false);
         
         m_CurrentEffect = effect;
+
+        if ( isShowing && delayTime < 0 && m_CurrentEffect != null )
+            m_CurrentEffect.SetActive(true);
     }
 
     float delayTime; 
