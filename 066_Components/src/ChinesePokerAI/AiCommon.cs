@@ -1000,11 +1000,12 @@ namespace ChinesePokerAI
 
             int start = (int)lastMaxMainUCard + 1;
             // When following a sequence, starts scanning at the rank just above the lowest card of
-            // the previous run. For single-group types it starts one rank above the previous main
-            // card.
+            // the previous run, whose length comes from its card count. For single-group types it
+            // starts one rank above the previous main card.
             if (lastMaxMainUCard > TPDKUCardNo.ucError && minStraightLength > 1)
             {
-                start = (int)lastMaxMainUCard - minStraightLength + 1 + 1;
+                int lastStraightLength = lastPlayCardsCount / (minRepeatCount + ofCount * ofMinRepeatCount);
+                start = (int)lastMaxMainUCard - lastStraightLength + 1 + 1;
             }
 
             // Single-group types may use ranks up to 15, the jokers. Sequences stop at 12, so a 2
@@ -1089,6 +1090,10 @@ namespace ChinesePokerAI
                                     }
                                     else
                                     {
+                                        for (int k = j; k < (j + straightLength); k++)
+                                        {
+                                            counts[k] += (byte)minRepeatCount;
+                                        }
                                         return true;
                                     }
                                 }

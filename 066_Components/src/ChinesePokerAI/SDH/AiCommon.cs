@@ -863,9 +863,10 @@ namespace ChinesePokerAI.SDH {
             if (lastMaxMainUCard > 0 && minStraightLength > 1)
             {
                 // For multi-rank combinations the search starts one rank after the lowest rank of
-                // a minimal-length straight ending at the previous main rank, so the new straight
-                // ends above it.
-                beginStraightFindIndex = (int)lastMaxMainUCard - minStraightLength + 1 + 1;
+                // a straight of the previous length ending at the previous main rank, so the new
+                // straight ends above it.
+                var lastStraightLength = lastPlayCardsCount / (minRepeatCount + ofCount * ofMinRepeatCount);
+                beginStraightFindIndex = (int)lastMaxMainUCard - lastStraightLength + 1 + 1;
             }
 
             // Ranks are compared by their numeric value, so uc3 through ucZ must stay in ascending
@@ -953,8 +954,11 @@ namespace ChinesePokerAI.SDH {
                                 else
                                 {
                                     // With a null result list the first match returns at once,
-                                    // leaving the removed main ranks subtracted from counts and
-                                    // never restored.
+                                    // after the removed main ranks are added back to counts.
+                                    for (int k = j; k < j + straightLength; k++)
+                                    {
+                                        counts[k] += (byte)minRepeatCount;
+                                    }
                                     return true;
                                 }
                             }
