@@ -317,13 +317,13 @@ namespace ChinesePokerAI
         }
 
         /// <summary>
-        /// When the run shape matches, only the top rank decides and attached cards are ignored.
-        /// Otherwise only a rocket or bomb can win: it beats any other type, and against another
-        /// rocket or bomb the higher mainUCard wins.
+        /// When the type and run shape match, only the top rank decides and attached cards are
+        /// ignored. Otherwise only a rocket or bomb can win: it beats any other type, and against
+        /// another rocket or bomb the higher mainUCard wins.
         /// </summary>
         public bool isBiggerThanSpecialInfoIgnoreSubs(TUCardsInfo info)
         {
-            if ((int)info.straightLength == (int)straightLength && (int)info.repeatCount == (int)repeatCount)
+            if (info.type == type && (int)info.straightLength == (int)straightLength && (int)info.repeatCount == (int)repeatCount)
                 return mainUCard > info.mainUCard;
             return (type == TCardCombination.cbRocket || type == TCardCombination.cbBomb) && (info.type != TCardCombination.cbRocket && info.type != TCardCombination.cbBomb || mainUCard > info.mainUCard);
         }

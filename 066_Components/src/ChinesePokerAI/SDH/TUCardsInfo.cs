@@ -205,7 +205,7 @@ namespace ChinesePokerAI.SDH
         /// </summary>
         public bool isBiggerThanSpecialInfoIgnoreSubs(TUCardsInfo info)
         {
-            if ((info.straightLength == straightLength) && (info.repeatCount == repeatCount))
+            if ((info.type == type) && (info.straightLength == straightLength) && (info.repeatCount == repeatCount))
             {
                 if (mainUCard > info.mainUCard)
                 {
