@@ -479,6 +479,7 @@ namespace ChinesePokerAI
                     DebugWrapper.LogError("hand cards:" +AiCommon.arrayToString(remainCards));
                     DebugWrapper.LogError("suitable:" + AiCommon.arrayToString(suitableHitCardNos));
                     DebugWrapper.LogError("select:" + AiCommon.arrayToString(selectedCards));
+                    return new TCardNo[0];
                 }
                 
                 List<TCardNo> srcCardNos = result.ToList();
