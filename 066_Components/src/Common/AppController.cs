@@ -445,9 +445,9 @@ namespace Common
         public void HandleLaunchParms()
         {
             var url = SystemAPI.getLaunchUrl();
-            // The last handled link is remembered so the same link is not queued twice. The Equals
-            // call throws if the platform returns null.
-            if (!url.Equals(launch_url) && !string.IsNullOrEmpty(url))
+            // The last handled link is remembered so the same link is not queued twice. A null
+            // link from the platform is skipped.
+            if (!string.Equals(url, launch_url) && !string.IsNullOrEmpty(url))
             {
                 if (Uri.TryCreate(url, UriKind.Absolute, out Uri uri))
                 {
