@@ -224,6 +224,23 @@ namespace Support.Tests
         }
 
         [Fact]
+        public void AHighlightTipsShowCountGrowsByOneAShowAndIsReadBackAtTheNextStart()
+        {
+            var file = Path.Combine(Application.persistentDataPath, "GameArchive.dat");
+            var kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
+            try {
+                File.Delete(file);
+                var archive = new GameArchive();
+                archive.AddHighlightShowTimes("tip-1");
+                archive.AddHighlightShowTimes("tip-1");
+                Assert.Equal(2, archive.GetHighlightShowTimes("tip-1"));
+                Assert.Equal(2, new GameArchive().GetHighlightShowTimes("tip-1"));
+            } finally {
+                if (kept != null) File.WriteAllBytes(file, kept); else File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ACachedFileIsReadBackByItsUrlsName()
         {
             var url = $"https://img.example/avatars/{Guid.NewGuid():N}.png?size=64";

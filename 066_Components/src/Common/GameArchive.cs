@@ -188,8 +188,8 @@ namespace Common {
                 UserName = App.database.CurrentUsername,
                 Hyperlink = guideHyperlink
             });
-            // m_Changed is not set here, so this save only writes if some other change is already
-            // pending.
+            // Marks the save dirty so this save always writes the new link.
+            m_Changed = true;
             saveData();
         }
 
@@ -212,8 +212,8 @@ namespace Common {
             var index = _guideArchive.FindIndex(g => g?.Hyperlink?.GuideId != null && g.Hyperlink.GuideId.Contains(guideID));
             if (index != -1) {
                 _guideArchive.RemoveAt(index);
-                // m_Changed is not set here either, so the removal is written only along with
-                // another pending change.
+                // Marks the save dirty so the removal is always written.
+                m_Changed = true;
                 saveData();
                 return true;
             }
@@ -239,11 +239,12 @@ namespace Common {
                 m_HighlightInfo[id] += times;
             }else
                 m_HighlightInfo.Add(id, times);
-            // Needs a pending change to be written, since m_Changed is not set.
+            // Marks the save dirty so the new count is written.
+            m_Changed = true;
             saveData();
         }
         public void AddHighlightShowTimes(string id, int addTimes = 1) => 
-            SetHighlightShowTimes(id, GetHighlightShowTimes(id) + addTimes);
+            SetHighlightShowTimes(id, addTimes);
         public int GetHighlightShowTimes(string id) {
             id = App.database.CurrentUsername + id;
             if (!m_HighlightInfo.ContainsKey(id)) 
