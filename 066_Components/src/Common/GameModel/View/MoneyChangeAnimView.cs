@@ -25,6 +25,8 @@ namespace Common.GameModel.View
         [AllowNone]
         public Text txtMoney;
 
+        int animSerial;
+
         /// <summary>
         /// Deactivating the object when there are no changes also stops any coroutine still running
         /// on it.
@@ -41,6 +43,7 @@ namespace Common.GameModel.View
 
         IEnumerator RunAnim(MoneyChangeAnimModel model)
         {
+            int serial = ++animSerial;
             // The effect is parented under prefSrc and reset to its origin with unit scale.
             GameObject heart = Instantiate(prefFlyAnim);
             heart.transform.SetParent(prefSrc);
@@ -52,9 +55,13 @@ namespace Common.GameModel.View
             }
             yield return new WaitForSeconds(tAnim);
             Destroy(heart);
-            // Deactivation comes after Destroy and before the callbacks; this coroutine keeps
-            // running only because it is already past its final yield.
-            gameObject.SetActive(false);
+            // Deactivation, done only by the most recently started animation, comes after Destroy
+            // and before the callbacks; this coroutine keeps running only because it is already
+            // past its final yield.
+            if (serial == animSerial)
+            {
+                gameObject.SetActive(false);
+            }
             if (txtMoney != null)
             {
                 // Only the first change is applied to txtMoney; any others are only used to decide
