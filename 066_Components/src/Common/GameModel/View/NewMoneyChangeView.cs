@@ -74,12 +74,15 @@ namespace Common.GameModel.View {
             seq.AppendInterval(tDelay -  tWuXingDelta);
             seq.AppendCallback(() => {
                 flyObjs.ForEach(Destroy);
+                flyObjs.Clear();
             });
             timeTaken += tDelay - tWuXingDelta;
             timeTaken += this.PlayeAddMoney(seq,model,txtMoneyList);
             // Final totals are applied only on kill, from after when it is set, else by adding
             // delta. The delta texts are then hidden and moved back to their start positions.
             seq.OnKill(() => {
+                flyObjs.ForEach(Destroy);
+                flyObjs.Clear();
                 for (int i = 0; i < changes.Length; i++) {
                     var idx = changes[i].index;
                     txtDeltaList[idx].transform.position = oldPos[idx];
