@@ -108,6 +108,7 @@ namespace Common
                 // in the same event are not read here.
                 var changeData = moneyChange.Get(":users-change".AsKeyword()).CastEnumerable().FirstOrDefault(uc =>
                     uc.Get(":username".AsKeyword()).CastString() == selfName);
+                if (changeData == null) continue;
                 var beforeBalance = changeData.Get(":before-balance".AsKeyword()).CastLong();
                 var realDelta = changeData.Get(":real-delta".AsKeyword()).CastLong();
                 var afterBalance = changeData.Get(":after-balance".AsKeyword()).CastLong();
@@ -282,8 +283,8 @@ namespace Common
             _lastPlayerCount = players.Length;
             var task = SyncPlayersAndHostRoom(players, gameIntroTask, gameTypee, gameId.ToString()!, shouldShowIntroOnce);
             // The running sync is added to the composite disposable so that disposing this object
-            // also disposes the pending task.
-            _dispose.Add(task);
+            // also disposes the task once it has completed.
+            _dispose.Add(Disposable.Create(() => { if (task.IsCompleted) task.Dispose(); }));
             
             GameEntranceCtrler.HideFieldViews();
             return null;
