@@ -1045,13 +1045,14 @@ namespace Common
 					}
 				},
 				userScores = roomData.m_FinalGameScoreItems
+					.Select((m, seat) => (m.Item1, m.Item2, m.Item3, seat))
 					.OrderByDescending((m) => m.Item1)
 					.Select((m, i) => new FinalGameScoreItemView.Model
 					{
 						style = i == 0 ? (m.Item1 > 0 ? FinalGameScoreItemView.Style.StrongWin : FinalGameScoreItemView.Style.StrongLose)
 							    : (m.Item1 > 0 ? FinalGameScoreItemView.Style.NormalWin : FinalGameScoreItemView.Style.NormalLose),
 						items = new string[] {
-							GetPlayerDisplayName(i),
+							GetPlayerDisplayName(m.seat),
 							$"{m.Item2}赢{m.Item3}输",
 							$"{m.Item1}"
 						}
