@@ -18,7 +18,7 @@ namespace Common
         /// <summary>
         /// Falls back to the shared instance when no avatar manager is assigned in the inspector.
         /// </summary>
-        protected virtual RoomPlayerAvatar avatars => avatarMgr ?? RoomPlayerAvatar.Instance;
+        protected virtual RoomPlayerAvatar avatars => avatarMgr != null ? avatarMgr : RoomPlayerAvatar.Instance;
 
         [SerializeField] private AvatarDetail _avatarDetail;
 
