@@ -44,10 +44,10 @@ namespace Common
             var rt = getTheme(roomType, bet);
             if (rt != null)
             {
-                // This requires RoomPublic.Current to be set and its desk material and logo to be
-                // assigned.
+                // This requires RoomPublic.Current to be set and its desk material to be
+                // assigned; the desk logo is optional.
                 if (rt.OverrideDeskColor) RoomPublic.Current.ImgDesk.color = rt.DeskColor;
-                RoomPublic.Current.ImgDeskLogo.sprite = rt.DeskLogoSprite;
+                if (RoomPublic.Current.ImgDeskLogo != null) RoomPublic.Current.ImgDeskLogo.sprite = rt.DeskLogoSprite;
             }
         }
 
