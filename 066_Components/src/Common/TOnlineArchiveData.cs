@@ -82,8 +82,9 @@ namespace Common {
         public void Write(IniFile iniFile) {
             WriteAccount(iniFile, OnlineGameSection, _latestLoginAccount);
 
-            // Sections are renumbered from 0 on each write. Higher-numbered sections from an
-            // earlier, longer list are not removed here and would be read back by Read.
+            // Sections are renumbered from 0 on each write. GameArchive.saveData passes a fresh,
+            // unread IniFile and rewrites the whole file, so no section of an earlier, longer list
+            // is carried over.
             for (var iRecentAccount = 0; iRecentAccount < m_RecentAccounts.Count; ++iRecentAccount)
                 WriteAccount(iniFile, RecentAccountSection + iRecentAccount, m_RecentAccounts[iRecentAccount]);
         }
