@@ -45,7 +45,7 @@ namespace Common
         {
             lock (this)
             {
-                if (prop.propSeed?.seedId == _playingSeedId)
+                if (_playingSeedId != null && prop.propSeed?.seedId == _playingSeedId)
                 {
                     return;
                 }
