@@ -14,8 +14,9 @@ public static class ComponentExtensions
     /// </summary>
     public static void DestroyChildren(this Transform component)
     {
-        foreach (Transform child in component)
+        for (int i = component.childCount - 1; i >= 0; i--)
         {
+            Transform child = component.GetChild(i);
             // In play mode Destroy is deferred to the end of the frame. Outside play mode Destroy
             // is not allowed, so DestroyImmediate is used.
             if (Application.isPlaying)
@@ -72,7 +73,7 @@ public static class ComponentExtensions
         if (includeSelf)
         {
             var result = parent.GetComponent<T>();
-            if (result != null)
+            if (result != null && !result.Equals(null))
                 results.Add(result);
         }
 
@@ -81,7 +82,7 @@ public static class ComponentExtensions
         foreach (Transform child in parent.transform)
         {
             var result = child.GetComponent<T>();
-            if (result != null)
+            if (result != null && !result.Equals(null))
                 results.Add(result);
             results.AddRange(child.GetComponentsInAllChildren<T>());
         }
