@@ -36,7 +36,7 @@ namespace Components.AddressBookManager
             gameObject.SetActive(true);
             if (addressBook.addresses.Count == 0)
             {
-                ShowAddAddressEditor(false);
+                ShowAddAddressEditor(!_isOnlyEditMode);
             }
             else
             {
