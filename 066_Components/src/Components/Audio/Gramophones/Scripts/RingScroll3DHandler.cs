@@ -94,6 +94,7 @@ namespace Components.Audio.Gramophones.Scripts
             }
 
             _items.Clear();
+            _selectedIndex = -1;
             for (int i = 0; i < model.count; i++)
             {
                 var item = model.InstantiateFunc(i);
