@@ -34,6 +34,7 @@ namespace Components.Avatar
         [SerializeField] private AvatarEmotion _forceExitEmotions;
         
         private AvatarPlayer _player;
+        private GameObject _boundAvatar;
         private AnimatorOverrideController _aocPose;
         private AnimatorOverrideController _aocEmotion;
         
@@ -120,7 +121,8 @@ namespace Components.Avatar
             // A different player object or a different avatar on the same player counts as a
             // change; the event subscription is tied to the avatar's lifetime so it is added only
             // then.
-            bool isAvatarChanged = _player == null || player != _player || _player.avatar != player.avatar;
+            bool isAvatarChanged = _player == null || player != _player || _boundAvatar != player.avatar;
+            _boundAvatar = player.avatar;
             this._player = player;
             LoadConfig(player.character);
             InitAnimators(player.avatar, isAvatarChanged);
@@ -284,6 +286,8 @@ namespace Components.Avatar
             // Stopping the master coroutine leaves any per-layer clip coroutine running, so the
             // current clip can finish visually while no more callbacks arrive for it.
             KillCoroutine(ref _seqMasterCoroutine);
+            if (_poseAnim != null)
+                _poseAnim.speed = 1;
         }
 
         public void ToggleAnimation(bool playAnims)
