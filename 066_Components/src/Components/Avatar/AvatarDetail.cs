@@ -40,6 +40,7 @@ namespace Components.Avatar
         private Common.RoomPlayerAvatar avatars => Common.RoomPlayerAvatar.GetInstance(false);
 
         private Coroutine _cAvatarRndAnim;
+        private Coroutine _cDelayedHide;
 
 
         private IPriorityCamera _currentCamera;
@@ -91,6 +92,12 @@ namespace Components.Avatar
             if (Camera.main == null)
                 return;
 
+            if (_cDelayedHide != null)
+            {
+                StopCoroutine(_cDelayedHide);
+                _cDelayedHide = null;
+            }
+
             _isShowing = true;
             gameObject.SetActive(true);
 
@@ -138,15 +145,20 @@ namespace Components.Avatar
 
             _isShowing = false;
             // The camera release and fade-out wait for delay seconds; avatars are reset at once.
-            StartCoroutine(PureCoroutine.Delay(() =>
+            Action release = () =>
             {
+                _cDelayedHide = null;
                 if (_currentCamera != null)
                 {
                     CameraManager.FindInstance.Dispose(_currentCamera);
                     _currentCamera = null;
                 }
                 DoHide();
-            }, delay));
+            };
+            if (isActiveAndEnabled)
+                _cDelayedHide = StartCoroutine(PureCoroutine.Delay(release, delay));
+            else
+                release();
 
             if (_cAvatarRndAnim != null)
             {
