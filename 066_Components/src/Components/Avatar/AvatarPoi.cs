@@ -51,7 +51,7 @@ namespace Components.Avatar
         /// </summary>
         private Transform FindTarget(Transform node, IEnumerable<string> keywords)
         {
-            keywords = keywords.Select(kw => kw.ToLower()).ToArray();
+            keywords = keywords.Select(kw => kw?.ToLower()).ToArray();
             var remaining = new Queue<Transform>();
             remaining.Enqueue(node);
 
