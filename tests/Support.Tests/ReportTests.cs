@@ -371,6 +371,10 @@ namespace Support.Tests
             Assert.Equal("CM Transfer-0", Shown());
             cm.Dispose(cm.CameraIdHub.GetCamera(transfer));
             Assert.Equal("CM Home3D-0", Shown());
+            // Releasing the last camera asked for leaves the brain's own pick, and a scene can ask again.
+            cm.Dispose(cm.CameraIdHub.GetCamera(home));
+            Assert.True(cm.Require(cm.CameraIdHub.GetCamera(home)));
+            Assert.Equal("CM Home3D-0", Shown());
             // A preset the scene has no camera for is refused.
             Assert.ThrowsAny<Exception>(() => cm.CameraIdHub.GetCamera(CameraPresetHelper.WingmanCloseUp(true)));
         }

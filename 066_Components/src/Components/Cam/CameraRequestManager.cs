@@ -61,14 +61,14 @@ namespace Components.Cam
         public IPriorityCamera GetCurrentCamera => GetMaxPriorityCamera;
 
         /// <summary>
-        /// With no requests this reports Cinemachine's live camera as Unknown. Aggregate throws if
-        /// every record is inactive, for example after all requests are disposed.
+        /// With no active requests, for example after all requests are disposed, this reports
+        /// Cinemachine's live camera as Unknown.
         /// </summary>
         private IPriorityCamera GetMaxPriorityCamera
         {
             get
             {
-                if (_requests.Count == 0)
+                if (!_requests.Values.Any(d => d.IsActive))
                 {
                     var activeVirtualCamera = _cameraHub.ActiveVirtualCamera;
                     return new CameraWithId(new CameraPreset(CameraPresetType.Unknown, 0), activeVirtualCamera);
