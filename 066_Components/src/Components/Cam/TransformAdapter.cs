@@ -114,9 +114,13 @@ namespace Components.Cam
                 return (lowConfig.anchor.position, lowConfig.anchor.rotation, lowConfig.anchor.lossyScale);
             }
 
-            // An exact match makes low and high the same config, so the range is 0 and the rates
-            // below become NaN.
+            // An exact match makes low and high the same config, so the range is 0 and the
+            // config is used as it is.
             float aspectRatioRange = highConfig.aspectRatio - lowConfig.aspectRatio;
+            if (aspectRatioRange == 0f)
+            {
+                return (lowConfig.anchor.position, lowConfig.anchor.rotation, lowConfig.anchor.lossyScale);
+            }
             float lowRate = (highConfig.aspectRatio - wph) / aspectRatioRange;
             // e.g. low 1.5, high 2.0, ratio 1.8: lowRate 0.4, highRate 0.6.
             float highRate = (wph - lowConfig.aspectRatio) / aspectRatioRange;
