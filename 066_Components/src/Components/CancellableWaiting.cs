@@ -13,6 +13,7 @@ namespace Components
 
     private static CancellableWaiting g_Instance = null;
     private static Action cancelCallback = null;
+    private static Sequence pendingSequence = null;
     void OnDestroy () {
       if (g_Instance == this)
         g_Instance = null;
@@ -37,7 +38,9 @@ namespace Components
 
         // The delayed step checks the instance again because it may have been cleared before the
         // delay ends.
-        DOTween.Sequence()
+        if (pendingSequence != null && pendingSequence.IsActive())
+            pendingSequence.Kill();
+        pendingSequence = DOTween.Sequence()
             .AppendInterval(cancellableDelayInSeconds)
             .AppendCallback(() =>
             {
