@@ -103,6 +103,7 @@ namespace Components.Card
                 dragStatus.Clear();
                 return false;
             }
+            dragStatus.Clear();
             if (IsDragging)
             {
                 StopDrag(mousePos);
