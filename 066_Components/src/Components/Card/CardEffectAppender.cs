@@ -49,7 +49,7 @@ namespace Components.Card
             float addTime)
         {
             // Delays under 0.01 s spawn at once. Each delayed card starts a coroutine that later
-            // re-adds effects for the whole inCards list with no delay.
+            // spawns the effect for that card only.
             var instant = addTime < 0.01f;
             foreach (var inCard in inCards)
             {
@@ -63,8 +63,11 @@ namespace Components.Card
                 }
                 else
                 {
+                    var card = inCard;
                     var corout = PureCoroutine.Delay(() => {
-                        AddEffects(pref, inCards, 0f);
+                        var eff = Instantiate(pref);
+                        eff.SetParent(card.transform, false);
+                        caches[card] = new Effect { obj = eff };
                     }, addTime);
                     StartCoroutine(corout);
                     effect.coroutine = corout;
