@@ -174,8 +174,9 @@ namespace Components.Card
                 // The seat index is remapped before lookup when a mapper is set.
                 index = indexMapper[index];
             }
-            // An unknown area type gives null, and the following .Array access throws.
+            // An unknown area type gives null, and the lookup then returns null.
             var arr = areas.SafeGetWithDefault((int)areaType, null);
+            if (arr == null) return null;
             return arr.Array.SafeGetWithDefault(index, null);
         }
 
