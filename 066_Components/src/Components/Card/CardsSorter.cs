@@ -167,9 +167,14 @@ namespace Components.Card
                 case GroupValueType.ElementCount:
                     {
                         Converter<ICardObject, int> CardToGroup = GetCardToGroupId(cards);
-                        // The table has minValueInGroup.Length slots, so a group id from the NCGZ
-                        // rule (a point) or the no-match index must stay below that length.
-                        int[] countTable = new int[minValueInGroup.Length];
+                        // The table is sized to hold every group id, including a point from the
+                        // NCGZ rule and the no-match index.
+                        int tableSize = minValueInGroup.Length + 1;
+                        foreach (var c in cards)
+                        {
+                            tableSize = Math.Max(tableSize, CardToGroup(c) + 1);
+                        }
+                        int[] countTable = new int[tableSize];
                         foreach (var c in cards)
                         {
                             countTable[CardToGroup(c)]++;
