@@ -374,7 +374,7 @@ namespace Components.Card.Layout
                 sum += arrayed[i].Count;
             }
             // The row count is the card total divided by the row size, plus one. 10 cards with a
-            // row size of 5 give 3 rows, the last of which may stay empty.
+            // row size of 5 give 3 rows; rows left empty are dropped before returning.
             int rowCount = sum / maxColCount + 1;
             //用于返回的结果值
             List<List<GroupedCard>> resultArrayed = new List<List<GroupedCard>>(rowCount);
@@ -421,6 +421,7 @@ namespace Components.Card.Layout
                     resultArrayed[minRowIndex].AddRange(arrayed[i]);
                 }
             }
+            resultArrayed.RemoveAll(row => row.Count == 0);
             return resultArrayed;
         }
     }
