@@ -29,10 +29,11 @@ namespace Components.Card.Updater
         System.Collections.IEnumerator doColorChange(ICardObject card, CardColor color, int flashTimes, float flashDuration)
         {
             var dur = new WaitForSeconds(flashDuration);
+            var previousColor = card.ColorMode;
             for (int i = 0; i < flashTimes; i++)
             {
-                // Sets the colour on even steps only and keeps the current mode on odd steps.
-                card.ColorMode = i % 2 == 0 ? color : card.ColorMode;
+                // Sets the colour on even steps only and restores the previous mode on odd steps.
+                card.ColorMode = i % 2 == 0 ? color : previousColor;
                 yield return dur;
             }
         }
