@@ -200,9 +200,9 @@ namespace Components.Card
 
         private Material BuildNewMaterial(Renderer render, int matIndex, ScripCardType.TScripCardNo cardNo , Color color)
         {
-            // Cached per theme, since the source material depends on the theme currently on the
-            // renderer.
-            return MaterialCacheMgr.Get($"ZiPai-{currentTheme}").GetCachedMat($"{cardNo}_{color}", () =>
+            // Cached per theme and card size, since the source material depends on the theme and
+            // size currently on the renderer.
+            return MaterialCacheMgr.Get($"ZiPai-{currentTheme}-{cardSize}").GetCachedMat($"{cardNo}_{color}", () =>
             {
                 //这里是基于预制体下的材质，而不是全新的材质
                 var newMat = new Material(render.sharedMaterials[matIndex]) {name = $"zipai-{currentTheme}-{cardNo}_{color}"};
