@@ -100,9 +100,11 @@ namespace Components {
 						continue;
 					}
 
-					// Delegate creation without a target instance needs a method that is static
-					// and whose signature matches ParseFunc; anything else throws here.
-					m_parserDict.Add (attr.MsgHead, (ParseFunc)Delegate.CreateDelegate (MsgParseFuncType, method));
+					// Static methods are bound without a target, instance methods to this parser;
+					// a signature that does not match ParseFunc throws here.
+					m_parserDict.Add (attr.MsgHead, method.IsStatic
+						? (ParseFunc)Delegate.CreateDelegate (MsgParseFuncType, method)
+						: (ParseFunc)Delegate.CreateDelegate (MsgParseFuncType, this, method));
 				}
 			}
 		}
