@@ -70,14 +70,15 @@ namespace Components
         private bool _useAnim = true;
         
         /// <summary>
-        /// Index 0 is the OK label and index 1 the Cancel label; YesNoClose has no entry, so the
-        /// two-argument ResetBoxButtons throws KeyNotFoundException for it.
+        /// Index 0 is the OK label and index 1 the Cancel label; every button set has an entry for
+        /// the two-argument ResetBoxButtons.
         /// </summary>
         private Dictionary<ConfirmationBoxButtons, string[]> dictButtonTexts = new Dictionary<ConfirmationBoxButtons, string[]>
         {
             {ConfirmationBoxButtons.YesNo, new[] { "是", "否" } },
             {ConfirmationBoxButtons.Yes, new[] { "确定", "" } },
-            {ConfirmationBoxButtons.YesClose, new[] { "确定", "" } }
+            {ConfirmationBoxButtons.YesClose, new[] { "确定", "" } },
+            {ConfirmationBoxButtons.YesNoClose, new[] { "是", "否" } }
         };
 
         /// <summary>
