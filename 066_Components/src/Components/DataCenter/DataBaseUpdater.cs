@@ -81,8 +81,8 @@ namespace Components.DataCenter {
         private const int MaxStoreMessageListLength = 100;
 
         public void AddFriendHomeMessage(ServerFriendHomeEventData eventData) {
-            // With no current user the whole map is replaced; the lines below then use a null key.
-            if (DB.CurrentUsername == null) DB.FriendMessageMap = new FriendMessageMap();
+            // With no current user there is no key to store under.
+            if (DB.CurrentUsername == null) return;
 
             // A user's message list is created on first use, and also when the stored entry is
             // null.
@@ -674,7 +674,7 @@ namespace Components.DataCenter {
                     var info = await SyncRankBoardInfo(ele.rankId);
                     // Expired filtering fetches each board's info one at a time; boards that are
                     // over or failed to start are dropped.
-                    if (info.rankStatus != RankStatus.Over && info.rankStatus != RankStatus.StartFail) {
+                    if (info != null && info.rankStatus != RankStatus.Over && info.rankStatus != RankStatus.StartFail) {
                         filterExpiredRanks.Add(ele);
                     }
                 }
@@ -1954,7 +1954,7 @@ namespace Components.DataCenter {
                     username,
                     null,
                     VecOf(StoredItemPattern.GameStoredItemToEdn(scoreItem)) as EVector,
-                    MapOf(new Tuple<Edn, Edn>(EdnHelper.ParseKw("user/games"), EdnHelper.GeneratePullStr<GameStoredItem>(true))) as EVector,
+                    VecOf(MapOf(new Tuple<Edn, Edn>(EdnHelper.ParseKw("user/games"), EdnHelper.GeneratePullStr<GameStoredItem>(true)))) as EVector,
                     token,
                     svr.AcceptType
                 ),
