@@ -262,6 +262,39 @@ namespace Support.Tests
             }
         }
 
+        // A fade-in asked for while a fade-out runs stays shown, and a fade in and out built as one tween shows, then hides.
+        [Fact]
+        public void AFadeInDuringAFadeOutStaysShownAndAFadeInOutShowsThenHides()
+        {
+            var go = new GameObject("fade", typeof(RectTransform));
+            var group = go.AddComponent<CanvasGroup>();
+            var fx = go.AddComponent<Components.Effects.FadeInOutEffect>();
+            fx.fadeDuration = 0.5f;
+            try
+            {
+                fx.FadeIn();
+                for (var i = 0; i < 60; i++) Engine.Step();
+                fx.FadeOut();
+                for (var i = 0; i < 10; i++) Engine.Step();
+                fx.FadeIn();
+                for (var i = 0; i < 60; i++) Engine.Step();
+                Assert.True(go.activeSelf);
+                Assert.Equal(1f, group.alpha);
+
+                fx.FadeOut();
+                for (var i = 0; i < 60; i++) Engine.Step();
+                fx.FadeInOut(0.5f);
+                var shown = 0f;
+                for (var i = 0; i < 120; i++) { Engine.Step(); shown = Mathf.Max(shown, group.alpha); }
+                Assert.Equal(1f, shown);
+                Assert.False(go.activeSelf);
+            }
+            finally
+            {
+                Object.DestroyImmediate(go);
+            }
+        }
+
         [Fact]
         public void ANotifyingTextTellsItsListenersOfEachNewTextOnce()
         {

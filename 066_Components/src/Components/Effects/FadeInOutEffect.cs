@@ -135,6 +135,7 @@ namespace Components.Effects
             // again on start for sequences started later or nested, as in FadeInOut. It throws if
             // there is no valid target.
             FadeInStart(tween);
+            ResetTween(tween);
             tween.OnStart(() => FadeInStart(tween)).Join(In());
             if (_isWithCanvasGroup)
             {
@@ -215,7 +216,12 @@ namespace Components.Effects
         {
             var tween = DOTween.Sequence();
             tween.OnStart(() => FadeInStart(tween))
-                .Append(FadeIn()).AppendInterval(interval).Append(FadeOut());
+                .Append(FadeIn()).AppendInterval(interval);
+            // The fade-in above is part of this tween, so the fade-out must not kill it, and this
+            // whole tween is the one a later fade kills.
+            _tweenInfo = null;
+            tween.Append(FadeOut());
+            _tweenInfo.tween = tween;
 
             return tween;
         }
@@ -235,8 +241,6 @@ namespace Components.Effects
                 tween?.Kill();
                 throw new UnityException($"Target is not set for {GetType()}");
             }
-
-            ResetTween(tween);
 
             if (showDebugInfo)
             {
@@ -267,12 +271,7 @@ namespace Components.Effects
 
         private void ResetTween(Tween tween)
         {
-            if (_tweenInfo == null)
-            {
-                return;
-            }
-
-            if (target == _tweenInfo.target)
+            if (_tweenInfo != null && target == _tweenInfo.target)
             {
                 if (_tweenInfo.tween != null && _tweenInfo.tween.IsPlaying())
                 {
