@@ -57,6 +57,7 @@ namespace Components.Effects
             // original on kill.
             var mat = new Material(_fxShader);
             Material oldMat = null;
+            Sequence prevTween = _tween;
 
             _tween = DOTween.Sequence()
                 .OnStart(() =>
@@ -66,7 +67,7 @@ namespace Components.Effects
                         _tween.Kill();
                     }
 
-                    if (_tween != null && _tween.IsPlaying()) _tween.Kill();
+                    if (prevTween != null && prevTween.IsPlaying()) prevTween.Kill();
                     //记下原始的material，以便闪烁结束后还原
                     oldMat = g.material;
                     //使用闪烁shader的material
