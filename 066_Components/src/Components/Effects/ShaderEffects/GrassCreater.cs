@@ -152,9 +152,19 @@ namespace Components.Effects.ShaderEffects
         public void Clear()
         {
             MeshFilter filter = grassPanel.GetComponent<MeshFilter>();
+            if (filter == null)
+                return;
             // Object.Destroy is deferred and only valid in play mode.
-            Object.Destroy(filter.sharedMesh);
-            Object.Destroy(filter);
+            if (Application.isPlaying)
+            {
+                Object.Destroy(filter.sharedMesh);
+                Object.Destroy(filter);
+            }
+            else
+            {
+                Object.DestroyImmediate(filter.sharedMesh);
+                Object.DestroyImmediate(filter);
+            }
         }
 
         private void OnDrawGizmos()
