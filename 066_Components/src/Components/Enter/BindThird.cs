@@ -46,9 +46,16 @@ namespace Components.Enter
             {
                 Waiting.CreateInstance("正在请求第三方授权，请稍候...");
             }
-            var bindRequest = await GetAuthDataAsync(type);
-            // Clears the authorization indicator before the lookup raises its own.
-            Waiting.ClearInstance();
+            IOauthData bindRequest;
+            try
+            {
+                bindRequest = await GetAuthDataAsync(type);
+            }
+            finally
+            {
+                // Clears the authorization indicator before the lookup raises its own.
+                Waiting.ClearInstance();
+            }
 
             // The authorization result is cast to IBindRequest, so every IOauthData returned here
             // has to implement it.
