@@ -43,7 +43,7 @@ namespace Components.EntityHub.ExtendUnity
                 case GameObject gameObject:
                     return gameObject;
                 case Component c:
-                    return c.gameObject;
+                    return c != null ? c.gameObject : null;
                 default:
                     // Only GameObject and Component raw objects are supported; anything else
                     // throws.
