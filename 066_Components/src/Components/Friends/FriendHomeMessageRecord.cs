@@ -39,8 +39,10 @@ namespace Components.Friends
                     var r = JsonSmartParser.Parse<FriendHomeMessageRecord>(data);
                     // Legacy data is written to the new storage first and the old key is cleared
                     // after that, so a failed save leaves the old copy.
-                    r.Save();
-                    PlayerArchiveHelper.instance().SetGlobalValue<string>(username, "FriendHomeMessage", string.Empty, true);
+                    if (PlayerArchiveForSSE.Save(username, JsonSmartParser.ToJson(r)))
+                    {
+                        PlayerArchiveHelper.instance().SetGlobalValue<string>(username, "FriendHomeMessage", string.Empty, true);
+                    }
                     return r;
                 }
             }
