@@ -110,6 +110,8 @@ namespace Components.Friends
             this.gameObject.SetActive(model.IsShow);
             if (!model.IsShow)
             {
+                this._views = null;
+                this.config.uiDragCapture.DragEvent.RemoveListener(this.OnDragHook);
                 return Task.CompletedTask;
             }
             var data = model.AllData;
