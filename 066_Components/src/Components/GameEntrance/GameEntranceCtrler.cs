@@ -91,10 +91,10 @@ namespace Components.GameEntrance
                         switch (ClojureObjectConverter.CastKeyword(gsa.Get(Clj.Keyword("action")))?.Name)
                         {
                             case "start-queue":
-                                // The stop branch uses a null-conditional call but this branch
-                                // does not, so starting a queue needs a RoomScene controller of
-                                // type RoomControllerAdapterBase to exist.
-                                RoomAdapter.ReqQueueToCurrentServer(true);
+                                // Like the stop branch, this uses a null-conditional call, so the
+                                // action is ignored when no RoomScene controller of type
+                                // RoomControllerAdapterBase exists.
+                                RoomAdapter?.ReqQueueToCurrentServer(true);
                                 break;
                             case "stop-queue":
                                 RoomAdapter?.ReqQueueToCurrentServer(false);
