@@ -514,7 +514,7 @@ namespace Components.GameEntrance
 
             var idx = _currentFirstServerIndex;
             // Paging restarts at the first room whenever the top game changed.
-            if (entrance.GameType != _lastModel.TopGameType)
+            if (pageDelta == 0 && entrance.GameType != _lastModel.TopGameType)
             {
                 idx = -1;
             }
@@ -529,9 +529,9 @@ namespace Components.GameEntrance
 
             idx += pageDelta * pageServerCnt;
 
-            // With an empty room list the clamp gives 0 or -1. In that case showServerCnt is 0 or
-            // negative, so nothing is shown.
-            idx = Mathf.Clamp(idx, 0, servers.Count - 1);
+            // With an empty room list the clamp gives 0. In that case showServerCnt is 0, so
+            // nothing is shown.
+            idx = Mathf.Clamp(idx, 0, Math.Max(0, servers.Count - 1));
             _currentFirstServerIndex = idx;
 
             var showServerCnt = Math.Min(gameServerCountPerPage, servers.Count - _currentFirstServerIndex);
