@@ -36,8 +36,8 @@ namespace Components.GamePropsStore.Scripts.Ctrler {
                             
                             }
                             // The counter is created once per type, so ConditionValue comes from
-                            // the first player's item. An item of a type with no counter throws at
-                            // the indexer below.
+                            // the first player's item. An item of a type with no counter is
+                            // skipped below.
                             if (!counter.ContainsKey(halo.HaloType) &&
                                 halo.Condition == HaloCondition.DeskMateAccumulate)
                             {
@@ -49,7 +49,10 @@ namespace Components.GamePropsStore.Scripts.Ctrler {
 
                             // The set holds each player's info once, so several items of one type
                             // from one player count once.
-                            counter[halo.HaloType].HitObj(info);
+                            if (counter.TryGetValue(halo.HaloType, out var countData))
+                            {
+                                countData.HitObj(info);
+                            }
                         });
             });
             return counter.ToDictionary(c => c.Key, c => c.Value.isEnabled);
