@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Components.HonorLevel;
 using Components.Prop;
@@ -39,6 +40,8 @@ namespace Components.GamePropsStore.Scripts.View
         [SerializeField]
         private float levelSignMoveSpeed = 18f;
 
+        private readonly List<Components.HonorLevel.LevelSignView> spawnedSigns = new List<Components.HonorLevel.LevelSignView>();
+
         /// <summary>
         /// Signs are placed in this order, so diamonds come first along the arc, then crowns, then
         /// stars.
@@ -63,6 +66,13 @@ namespace Components.GamePropsStore.Scripts.View
             // i.e. -60 to 60 degrees at 30 degrees per step.
             float initAngle = -(signs.Sum() - 1) / 2f;
             var k = 0;
+
+            foreach (var oldSign in spawnedSigns)
+            {
+                if (oldSign != null)
+                    Destroy(oldSign.gameObject);
+            }
+            spawnedSigns.Clear();
             
             foreach (LevelSignType type in Sorter)
             {
@@ -73,6 +83,7 @@ namespace Components.GamePropsStore.Scripts.View
                 for (int i = 0; i < num; i++)
                 {
                     var sign = Instantiate(levelSignPrefab[(int)type], starRootGO);
+                    spawnedSigns.Add(sign);
 
                     float currentAngle = ((k + initAngle) * levelSignAngle + levelSignCenterAngle) * Mathf.Deg2Rad;
                     // Places the sign on a circle of levelSignRadius in the local XZ plane.
