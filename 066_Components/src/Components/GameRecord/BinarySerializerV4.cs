@@ -53,8 +53,8 @@ namespace Components.GameRecord {
             var styles = header.Styles ?? Array.Empty<RecordStyle>();
             writer.Write(styles.Length);
             foreach (var recordStyle in styles) {
-                writer.Write(recordStyle.Style);
-                writer.Write(recordStyle.Text);
+                writer.Write(recordStyle.Style ?? string.Empty);
+                writer.Write(recordStyle.Text ?? string.Empty);
                 writer.Write(recordStyle.Weight);
             }
         }
