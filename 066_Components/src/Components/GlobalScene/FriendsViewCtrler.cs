@@ -302,7 +302,7 @@ namespace Components.GlobalScene
                     {
                         LetterCtrler.SelectReceiver(users.First(), () =>
                         {
-                            HideFriendList(PlayerListLayoutType.MultipleSelection);
+                            HideFriendList(PlayerListLayoutType.SingleSelection);
                             ShowChatEntryView(false, location);
                         });
                     }
