@@ -95,7 +95,7 @@ namespace Components.GlobalScene
             catch (Exception e)
             {
                 DebugWrapper.LogExceptionWithExtraMessage(e,
-                    $"{nameof(ModelPipe)} Push Error! Data Type: {pd.Model.GetType()}");
+                    $"{nameof(ModelPipe)} Push Error! Data Type: {pd.Model?.GetType()}");
             }
             _pendingList.Remove(data);
             // Completion runs even when the publish failed.
