@@ -26,6 +26,15 @@ namespace Components.GlobalScene
             // from the thread that called ReceiveLetter; this must be called from the main thread.
             FriendsViewCtrler.GetAllFriends().ContinueWith(t =>
             {
+                if (t.IsFaulted || t.IsCanceled)
+                {
+                    if (t.Exception != null)
+                    {
+                        DebugWrapper.LogExceptionWithExtraMessage(t.Exception, "获取好友列表失败");
+                    }
+                    ShowReceiveLetter(senderName, textContent, CloseReceiveLetter, "确认");
+                    return;
+                }
                 var friends = t.Result;
                 if (friends.Any())
                 {
@@ -126,13 +135,14 @@ namespace Components.GlobalScene
                 data =>
                 {
                     LetterPropReport.Send();
+                    var sent = false;
                     ClientSendEventComm.SendLetterEvent(_sendEdit.receiver.userName, App.database.UserInfo.userName, data.Treated)
                     .Subscribe(
                         _ =>
                         {
-                            // Only a delivered value plays the send animation; because the draft
-                            // is reset there, the completion handler's later close works on an
-                            // empty draft.
+                            // Only a delivered value plays the send animation; the completion
+                            // handler then skips its own close.
+                            sent = true;
                             CloseSendLetter(callback, true);
                         },
                         e =>
@@ -142,7 +152,10 @@ namespace Components.GlobalScene
                         },
                         () =>
                         {
-                            CloseSendLetter(callback);
+                            if (!sent)
+                            {
+                                CloseSendLetter(callback);
+                            }
                         }
                     );
                 },
