@@ -451,14 +451,15 @@ namespace Components.GlobalScene
             _autoLeaveCancellationTokenSource?.Cancel();
             if (joinedWithHyperlink == null && mute)
             {
-                _autoLeaveCancellationTokenSource = new CancellationTokenSource();
+                var cancellationTokenSource = new CancellationTokenSource();
+                _autoLeaveCancellationTokenSource = cancellationTokenSource;
                 // Only a self-mute outside a hyperlink session arms the timer; any later call
                 // cancels the pending one first, so a quick unmute or a second mute restarts the 5
                 // second wait instead of stacking leaves.
-                await new InterruptibleWaitForSeconds(_autoLeaveSecond, _autoLeaveCancellationTokenSource.Token);
+                await new InterruptibleWaitForSeconds(_autoLeaveSecond, cancellationTokenSource.Token);
                 // The wait can end early through the token, so cancellation is checked again here
                 // before leaving.
-                if (!_autoLeaveCancellationTokenSource.IsCancellationRequested && micStates is { })
+                if (!cancellationTokenSource.IsCancellationRequested && micStates is { })
                 {
                     var needToLeaveRoom = true;
                     foreach (var pair in micStates)
@@ -572,9 +573,9 @@ namespace Components.GlobalScene
                     return;
                 }
 
-                // This indexer throws when the seat has no entry. Receiving volume marks a remote
+                // A seat with no entry is skipped here. Receiving volume marks a remote
                 // mic as opened.
-                if (!micStates[seat].opened)
+                if (micStates.TryGetValue(seat, out var micState) && !micState.opened)
                 {
                     SetOpened(seat, true);
                 }
