@@ -673,10 +673,17 @@ namespace Components.GlobalScene
             // finished or expired tasks show up in the store again.
             _taskProps.Clear();
             var tasks = GetTasks();
-            foreach (var e in tasks.Where(e => e.ExpiredTimeStampMs > App.database.NowMsInPropSvr))
+            foreach (var e in tasks.Where(e => e.ExpiredTimeStampMs > App.database.NowMsInPropSvr && e.GetTaskProp != null))
             {
-                var p = await e.GetTaskProp.ToTask();
-                _taskProps.Add(p);
+                try
+                {
+                    var p = await e.GetTaskProp.ToTask();
+                    _taskProps.Add(p);
+                }
+                catch (Exception exception)
+                {
+                    DebugWrapper.LogExceptionWithExtraMessage(exception, "获取道具信息失败：" + e.PropID);
+                }
             }
         }
 
