@@ -116,7 +116,8 @@ namespace Components.GlobalScene {
                 onHide = () => {
                     // Leaves the avatar closeup when the control hides, but only if that preset is
                     // still the current one, so presets set elsewhere are left alone.
-                    if (Components.Cam.CameraManager.FindInstance.CurrentCameraPreset.type == CameraPresetType.Home3DAvatarCloseup) {
+                    var cam = Components.Cam.CameraManager.FindInstance;
+                    if (cam != null && cam.CurrentCameraPreset.type == CameraPresetType.Home3DAvatarCloseup) {
                         RequireCamera(false, GetThemeCamRotateContext());
                     }
                 }
@@ -149,6 +150,9 @@ namespace Components.GlobalScene {
         }
 
         ThemeCamRotateContext GetThemeCamRotateContext() {
+            if (Cam.CameraManager.FindInstance == null) {
+                return App.database.NowUserScene.IsInGame ? ThemeCamRotateContext.Room : ThemeCamRotateContext.Home;
+            }
             // An inactive main camera means the picture-in-picture view is active, and that check
             // comes before any preset test.
             if (!Cam.CameraManager.FindInstance.IsMainCameraActive) {
