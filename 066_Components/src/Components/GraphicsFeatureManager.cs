@@ -57,12 +57,12 @@ namespace Components
         private static void SetPostProcessingAA(UniversalAdditionalCameraData data, AntialiasingMode mode)
         {
             // FXAA takes priority over SMAA when both flags are set. A mode that has only MSAA, or
-            // no post-processing flag at all, throws here, after MSAA has already been applied.
+            // no post-processing flag at all, turns post-processing anti-aliasing off.
             data.antialiasing = 
                 mode == AntialiasingMode.None ? UnityEngine.Rendering.Universal.AntialiasingMode.None :
                 mode.HasFlag(AntialiasingMode.FXAA) ? UnityEngine.Rendering.Universal.AntialiasingMode.FastApproximateAntialiasing :
                 mode.HasFlag(AntialiasingMode.SMAA) ? UnityEngine.Rendering.Universal.AntialiasingMode.SubpixelMorphologicalAntiAliasing :
-                throw new ArgumentOutOfRangeException();
+                UnityEngine.Rendering.Universal.AntialiasingMode.None;
         }
 
         private static void SetMSAA(Camera camera, bool enable)
