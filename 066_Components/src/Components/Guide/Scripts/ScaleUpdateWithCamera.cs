@@ -30,8 +30,8 @@ namespace Components.Guide.Scripts
                 target = transform;    
             }
 
-            // Uses this transform's starting scale even when a different target is scaled.
-            _originalScale = transform.localScale;
+            // Uses the target's starting scale, which is this transform unless another target is set.
+            _originalScale = target.localScale;
         }
 
         private void LateUpdate()
