@@ -186,7 +186,7 @@ namespace Components.H5MiniGame
             progress?.Report(0.25f);
             // With an archive the whole package comes from the zip and the per-file download path
             // is never used, even though the manifest still lists files.
-            if (context.Manifest.archive != null)
+            if (context.Manifest.archive != null && !string.IsNullOrEmpty(context.Manifest.archive.path))
             {
                 await DownloadArchivePackageAsync(context, knownPathSet,
                     CreateProgressRange(progress, 0.25f, 0.95f));
@@ -621,7 +621,7 @@ namespace Components.H5MiniGame
             if (manifest.files == null || manifest.files.Length == 0)
                 throw new Exception("package manifest files is empty");
 
-            if (manifest.archive != null)
+            if (manifest.archive != null && !string.IsNullOrEmpty(manifest.archive.path))
             {
                 ValidatePackageFileMetadata(manifest.archive, "package manifest archive");
                 // The archive must use the fixed name, so it never collides with a listed file
