@@ -339,6 +339,10 @@ namespace Components.HomeScene
                                             }
                                         });
                             }
+                            else
+                            {
+                                status = Common.TaskPool.Status.Done;
+                            }
                         },
                         err =>
                         {
