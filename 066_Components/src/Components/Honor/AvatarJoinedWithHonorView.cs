@@ -43,6 +43,7 @@ namespace Components.Honor {
                 // ResetView does nothing unless this flag is set, so it must be raised before any
                 // step that can throw.
                 _isPlaying = true;
+                var finishHooked = false;
 
                 try {
                     var angle = TableUtils.ViewSeatToAngleIdx(model.ViewSeatTypeIndex);
@@ -74,6 +75,7 @@ namespace Components.Honor {
                                 ResetView();
                                 model.OnFinishCallback();
                             });
+                        finishHooked = true;
                     }
 
                     var avatar = RoomPlayerAvatar.GetInstance(false).Avatars[model.ViewSeatTypeIndex];
@@ -99,6 +101,7 @@ namespace Components.Honor {
                 }
                 catch (Exception e) {
                     e.LogExceptionWithExtraMessage("展示荣誉和主场玩家时出错");
+                    if (!finishHooked) model.OnFinishCallback();
                 }
                 finally {
                     // Reset runs on success, on an exception and after an early camera-status
