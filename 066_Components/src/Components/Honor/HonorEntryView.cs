@@ -33,10 +33,9 @@ namespace Components.Honor
             }
 
             singleView.Hide();
-            // The cast throws if a seed is not a UserHonorItemSeed. Unlike the other views, there
-            // is no soft as-cast here.
-            var seeds = honors.Select(h => (UserHonorItemSeed)h.Seed).ToArray();
-            var max = seeds.Max(s => s.AppearanceLevel);
+            // Seeds that are missing or not a UserHonorItemSeed are skipped, as in the other views.
+            var seeds = honors.Select(h => h.Seed as UserHonorItemSeed).Where(s => s != null).ToArray();
+            var max = seeds.Select(s => s.AppearanceLevel).DefaultIfEmpty().Max();
             // Ties on AppearanceLevel go to the earliest honor in the array.
             var itemSeed = seeds.FirstOrDefault(h => h.AppearanceLevel == max);
             vHonorEntry.Show(true)
