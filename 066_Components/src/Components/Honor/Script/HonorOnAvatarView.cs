@@ -33,6 +33,10 @@ namespace Components.Honor.Script
             // no titles.
             if (honorRoot != null)
             {
+                if (_infoView != null)
+                {
+                    DOTween.Kill(_infoView);
+                }
                 Destroy(honorRoot.gameObject);
             }
 
