@@ -143,10 +143,11 @@ namespace Components.HyperlinkOpeners
                 // A second delayed link cancels the first waiter; only the latest link jumps when
                 // the round ends.
                 _delayTaskSource?.SetCanceled();
-                _delayTaskSource = new TaskCompletionSource<Unit>();
+                var delaySource = new TaskCompletionSource<Unit>();
+                _delayTaskSource = delaySource;
                 try
                 {
-                    await _delayTaskSource.Task;
+                    await delaySource.Task;
                 }
                 catch (OperationCanceledException e)
                 {
@@ -155,7 +156,8 @@ namespace Components.HyperlinkOpeners
                 }
                 finally
                 {
-                    _delayTaskSource = null;
+                    if (_delayTaskSource == delaySource)
+                        _delayTaskSource = null;
                 }
             }
 
