@@ -63,7 +63,7 @@ namespace Components.HyperlinkOpeners
             switch (hyperlink.action)
             {
                 case RecordHyperlink.Action.Play:
-                    if (record.ID != null)
+                    if (record?.ID != null)
                     {
                         // Play only publishes a text view here; PlayGalleryInline is the case that
                         // starts playback.
