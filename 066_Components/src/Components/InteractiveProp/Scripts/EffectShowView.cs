@@ -82,7 +82,10 @@ namespace Components.InteractiveProp.Scripts
             CreateEffect();
             // Converts milliseconds to seconds, e.g. 2500 becomes 2.5.
             await new WaitForSeconds(model.Duration / 1000f);
-            DestroyEffect();
+            if (ReferenceEquals(_model, model))
+            {
+                DestroyEffect();
+            }
         }
 
         private void CreateEffect()
