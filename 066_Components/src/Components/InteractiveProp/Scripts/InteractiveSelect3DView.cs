@@ -45,10 +45,10 @@ namespace Components.InteractiveProp.Scripts
             }
             else // 自动选择
             {
-                // Seat numbers index the list of valid seats, so they match only when no seat
-                // before them is empty; an index past the end throws here, not at the null check.
-                var from = validSelectors[model.fromUser]; 
-                var to = validSelectors[model.toUser];
+                // Seat numbers are matched against each selector's seat index; a seat without a
+                // valid avatar yields null and is caught by the null check.
+                var from = validSelectors.FirstOrDefault(s => s.index == model.fromUser);
+                var to = validSelectors.FirstOrDefault(s => s.index == model.toUser);
                 if (from == null || to == null)
                 {
                     return Task.CompletedTask;
