@@ -171,7 +171,7 @@ namespace Components.Layout.Responsive
         }
 
         /// <summary>
-        /// Only Auto-sized grids other than the main grid relayout, reusing the current child list.
+        /// Only Inherit-sized grids other than the main grid relayout, reusing the current child list.
         /// </summary>
         private void OnMainGridCellSizeChanged(Vector2 mainGridCellSize)
         {
@@ -179,7 +179,7 @@ namespace Components.Layout.Responsive
             {
                 return;
             }
-            if (cellSizeStrategy != CellSizeStrategy.Auto)
+            if (cellSizeStrategy != CellSizeStrategy.Inherit)
             {
                 return;
             }
@@ -354,7 +354,7 @@ namespace Components.Layout.Responsive
             
             // Flexible grids fit as many whole cells as possible: 300 width with 128 cells gives 2
             // columns; spacing is not counted here.
-            if (dimensionStrategy == DimensionStrategy.Flexible || Dimensions == GridDimensions.flexible)
+            if ((dimensionStrategy == DimensionStrategy.Flexible && !(cellSizeStrategy == CellSizeStrategy.Auto && ParentGrid != null)) || Dimensions == GridDimensions.flexible)
             {
                 var columnCount = Mathf.FloorToInt(ExpectedContentRect.width / finalCellSize.x);
                 var rowCount = Mathf.FloorToInt(ExpectedContentRect.height / finalCellSize.y);
