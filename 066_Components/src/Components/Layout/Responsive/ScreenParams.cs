@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 namespace Components.Layout.Responsive
@@ -35,7 +36,7 @@ namespace Components.Layout.Responsive
                 var ratio = ScreenParams.Width / ScreenParams.Height;
                 // Two decimals are compared as text; any ratio other than the three listed is
                 // reported as 16:10.
-                var ratioStr = ratio.ToString("F2").Substring(0, 4);
+                var ratioStr = ratio.ToString("F2", CultureInfo.InvariantCulture).Substring(0, 4);
                 switch (ratioStr)
                 {
                     case "1.78":
