@@ -53,7 +53,13 @@ namespace Components
                 return;
             }
 
-            var textRead = await File.ReadAllTextAsync(eventArgs.FullPath);
+            string textRead;
+            try {
+                textRead = await File.ReadAllTextAsync(eventArgs.FullPath);
+            } catch (IOException) {
+                // The file is still held open by the writer; a later change event reads it again.
+                return;
+            }
             var content = textRead;
             UnitySynchronizationContext.RunOnUnityScheduler(() =>
             {
