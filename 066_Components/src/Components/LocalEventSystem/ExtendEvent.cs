@@ -156,11 +156,23 @@ namespace Components.LocalEventSystem
                     observer.OnError(new Exception("查询错误：创建Uri对象失败"));
                     return Disposable.Empty;
                 }
-                // Blocks on .Result until the query and any retry waits finish.
-                var data = Query(uri).Result;
-                observer.OnNext(data?.ToString() ?? string.Empty);
-                observer.OnCompleted();
+                // Emits once the query and any retry waits finish.
+                Emit();
                 return Disposable.Empty;
+
+                async void Emit()
+                {
+                    try
+                    {
+                        var data = await Query(uri);
+                        observer.OnNext(data?.ToString() ?? string.Empty);
+                        observer.OnCompleted();
+                    }
+                    catch (Exception e)
+                    {
+                        observer.OnError(e);
+                    }
+                }
             });
     }
 }
