@@ -231,7 +231,7 @@ namespace Components.LocalEventSystem
                     {
                         "prop" => _parser.Parse<ServerPropEventData>(body.ToString()),
                         "task-progress" => _parser.Parse<ServerTaskEventData>(PreSseData.invoke(body).ToString()),
-                        "task/expired" => _parser.Parse<ServerTaskExpiredEventData>(PreSseData.invoke(body).ToString()),
+                        "expired" => _parser.Parse<ServerTaskExpiredEventData>(PreSseData.invoke(body).ToString()),
                         _ => _parser.Parse<ServerEventData>(body.ToString())
                     };
                     App.Topics.Publish(new GenerateSseEvent(data));
