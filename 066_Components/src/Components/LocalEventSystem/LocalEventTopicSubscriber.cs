@@ -64,6 +64,7 @@ namespace Components.LocalEventSystem
                             });
                         break;
                     case GenerateSseEvent e:
+                        EventSubject.OnNext(e);
                         // Task progress goes to the task list; every other server event goes to
                         // the general event controller.
                         if (e.Content is ServerTaskEventData taskData)
