@@ -308,7 +308,7 @@ namespace Components.Login
         {
             CloseLoginView();
             var scenes = NewRegisterScenes.createRegister(defaultGameSign,
-                SysUtils.getUDID(), "http://api.accounts.example/acc/json/invoke", "http://api.accounts.example/vcode/fetch-yzm");
+                SysUtils.getUDID(), "https://api.accounts.example/acc/json/invoke", "https://api.accounts.example/vcode/fetch-yzm");
             scenes.StartEvents.AddListener(didRegisterStart);
             scenes.CancelEvents.AddListener(didRegisterCancel);
             scenes.CompletionEvents.AddListener(didRegisterComplete);

@@ -18,7 +18,7 @@ namespace Components.Register
         private const string csVerifyIdentifer = "valid-id-number?";
         private const string csCheckVercode = "check-vercode";
         private const int csRecommendLength = 0;
-        public string RegisterUrl = "http://api.gamesite.example/acc/json/invoke";
+        public string RegisterUrl = "https://api.gamesite.example/acc/json/invoke";
         private TransactionId m_transactionId = new TransactionId();
         private static RegisterInfoVerify s_instance;
 
