@@ -78,6 +78,8 @@ namespace UniRx
             return group;
         });
 
+        public static IObservable<T> TakeUntilDestroy<T>(this IObservable<T> source, Component target) =>
+            source.TakeUntil(Triggers.ObservableTriggerExtensions.OnDestroyAsObservable(target));
     }
 
     public static partial class DisposableExtensions

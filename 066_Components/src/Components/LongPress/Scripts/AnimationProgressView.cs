@@ -74,7 +74,7 @@ namespace Components.LongPress.Scripts
                     // Stays hidden during DelayShow, so a short press ends before anything is
                     // drawn.
                     root.gameObject.SetActive(false);
-                    _disposable = Observable.Timer(TimeSpan.FromSeconds(model.DelayShow)).Subscribe(_ =>
+                    _disposable = Observable.Timer(TimeSpan.FromSeconds(model.DelayShow)).TakeUntilDestroy(this).Subscribe(_ =>
                     {
                         defaultEffect.gameObject.SetActive(model.ShowDefaultEffect);
                         animator.SetTrigger(Press);
@@ -114,7 +114,7 @@ namespace Components.LongPress.Scripts
                     root.localPosition = pos;
                     // Polled every frame; a null RepeatCheck keeps the ring shown until the next
                     // update.
-                    _repeatCheck = Observable.EveryUpdate().Subscribe(_ =>
+                    _repeatCheck = Observable.EveryUpdate().TakeUntilDestroy(this).Subscribe(_ =>
                     {
                         if (model.RepeatCheck == null)
                         {
