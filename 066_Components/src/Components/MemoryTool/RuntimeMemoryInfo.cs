@@ -98,21 +98,21 @@ namespace Components.MemoryTool
         private class NativeAPI
         {
             /// <summary>
-            /// The fields are 4 bytes each and add up to 40, matching the fixed Size.
+            /// The size fields are pointer-sized, so the struct size follows the process bitness.
             /// </summary>
-            [StructLayout(LayoutKind.Sequential, Size = 40)]
+            [StructLayout(LayoutKind.Sequential)]
             private struct PROCESS_MEMORY_COUNTERS
             {
                 public uint cb;
                 public uint PageFaultCount;
-                public int PeakWorkingSetSize;
-                public int WorkingSetSize;
-                public int QuotaPeakPagedPoolUsage;
-                public int QuotaPagedPoolUsage;
-                public int QuotaPeakNonPagedPoolUsage;
-                public int QuotaNonPagedPoolUsage;
-                public int PagefileUsage;
-                public int PeakPagefileUsage;
+                public UIntPtr PeakWorkingSetSize;
+                public UIntPtr WorkingSetSize;
+                public UIntPtr QuotaPeakPagedPoolUsage;
+                public UIntPtr QuotaPagedPoolUsage;
+                public UIntPtr QuotaPeakNonPagedPoolUsage;
+                public UIntPtr QuotaNonPagedPoolUsage;
+                public UIntPtr PagefileUsage;
+                public UIntPtr PeakPagefileUsage;
             }
             [DllImport("kernel32.dll")]
             private static extern IntPtr GetCurrentProcess();
@@ -121,7 +121,11 @@ namespace Components.MemoryTool
 
             public static long GetMemoryUsing()
             {
-                return GetMemoryWindows();
+                if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
+                {
+                    return GetMemoryWindows();
+                }
+                return GetProcessMemory();
             }
 
             static long GetMemoryWindows()
@@ -130,8 +134,8 @@ namespace Components.MemoryTool
                 mem_counters.cb = (uint)Marshal.SizeOf(typeof(PROCESS_MEMORY_COUNTERS));
                 if (GetProcessMemoryInfo(GetCurrentProcess(), out mem_counters, mem_counters.cb))
                 {
-                    // WorkingSetSize is an int here, so values of 2 GB or more do not fit.
-                    return mem_counters.WorkingSetSize;
+                    // WorkingSetSize is pointer-sized and is widened to long.
+                    return (long)mem_counters.WorkingSetSize.ToUInt64();
                 }
                 else
                 {
