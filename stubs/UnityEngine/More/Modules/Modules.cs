@@ -87,6 +87,7 @@ namespace UnityEngine.AI
         public bool updatePosition { get; set; } = true;
         public bool pathPending => false;
         public float remainingDistance => 0f;
+        public float stoppingDistance { get; set; }
         public Vector3 velocity { get; set; }
         public bool SetDestination(Vector3 target) => false;
     }

@@ -71,7 +71,7 @@ namespace Components.NavMeshMovment.InputEvents
 
         private bool IsAgentMoving()
         {
-            return _agent.remainingDistance > 0 && !_agent.isStopped;
+            return _agent.remainingDistance > _agent.stoppingDistance && !_agent.isStopped;
         }
 
         private bool IsAgentMovingOrPending()
