@@ -121,7 +121,7 @@ namespace Components.Network.Http
             var tempFile = new FileStream(tempName, FileMode.OpenOrCreate);
             // The cast to int limits resumable temp files to int.MaxValue bytes.
             int index = (int)tempFile.Length;
-            if (index > 0 && onProcess != null)
+            if (index > 0 && index <= len && onProcess != null)
             {
                 // Bytes already on disk are fed to onProcess first, so a checksum or progress
                 // consumer sees the whole file.
