@@ -73,10 +73,10 @@ namespace Components.NetworkDelegate
 
             if (query != null && query.count() > 0)
             {
-                // Query keys must be keywords and values are inserted unescaped. Example: {:a 1 :b
+                // Query keys must be keywords and values are URL-encoded. Example: {:a 1 :b
                 // "x"} appends "?a=1&b=x".
                 url += "?" + string.Join("&", query.Cast<IMapEntry>().Select(kv =>
-                    $"{ClojureObjectConverter.CastKeyword(kv.key()).Name}={kv.val()}"));
+                    $"{ClojureObjectConverter.CastKeyword(kv.key()).Name}={Uri.EscapeDataString(kv.val()?.ToString() ?? string.Empty)}"));
             }
 
             var request = new HTTPRequest(new Uri(url), method.ToMethod());
