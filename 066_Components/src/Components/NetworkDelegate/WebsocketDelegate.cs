@@ -135,6 +135,13 @@ namespace Components.NetworkDelegate
                 client.SendAsync(body).ContinueWithUnityContext(t =>
                 {
                     if (t.IsCompletedSuccessfully) ClojureObjectConverter.CastFn(fEvent)?.invoke();
+                    else
+                    {
+                        var ex = t.Exception?.GetBaseException()
+                                 ?? new System.OperationCanceledException("WebSocket send was cancelled.");
+                        ClojureObjectConverter.CastFn(fExp)?.invoke(ex);
+                        connWatcher?.OnError(ex.Message, ex);
+                    }
                 });
                 connWatcher?.OnSend(body);
             }
