@@ -156,14 +156,19 @@ namespace Components.NetworkDiagnosis
         {
             // Cancels the previous run before the shared state is reset. Its pending delays then
             // stop, and UpdateViewProgress drops its late progress.
-            runningDiagnose?.Cancel();
-            progresses = new List<Task>();
-            report = null;
+            var foreground = !topic.Background;
+            if (foreground)
+            {
+                runningDiagnose?.Cancel();
+                progresses = new List<Task>();
+                report = null;
+            }
             // Background runs never show the view and are not stored in runningDiagnose. This
             // means they cannot be cancelled, and the view is never fed from them.
-            showUI = !topic.Background;
+            if (foreground)
+                showUI = true;
             DiagnoseReport newReport;
-            if (showUI)
+            if (foreground)
             {
                 runningDiagnose = new CancellationTokenSource();
                 newReport = await RunDiagnoses(topic.Tasks, onProgress, runningDiagnose.Token);
