@@ -56,6 +56,8 @@ namespace Components.PerspectiveBalance
         {
             // Cancels pending win-effect timers from the last show before anything else.
             _playerAnimDisposable?.Dispose();
+            _skippableBalanceSecondSeq?.Kill();
+            _autoContinueGameSeq?.Kill();
             gameObject.SetActive(model.isShow);
             if (model.isShow)
             {
