@@ -299,6 +299,10 @@ namespace Support.Tests
             manager.Show(new List<PlayerFlagData> { new(PlayerFlag.Piao, -3), new(PlayerFlag.Bird1Hit, 2) });
             Assert.Equal(((false, true, true), "-3"), (Shown(), number.text));
             Assert.Equal(new[] { false, false, true }, toggles.Select(t => t.activeSelf));
+
+            // A flag that no view shows is skipped and the flags after it are still shown.
+            manager.Show(new List<PlayerFlagData> { new(PlayerFlag.Null), new(PlayerFlag.BigWin) });
+            Assert.Equal((true, false, false), Shown());
             foreach (var view in new Component[] { bigWin, piao, birds }) UnityEngine.Object.Destroy(view.gameObject);
             UnityEngine.Object.Destroy(root);
         }

@@ -35,9 +35,10 @@ namespace Components.PerspectiveBalance
                     // 查找对应显隐条件的View
                     if (!flagViewDict.Keys.Contains(flagData.flag))
                     {
-                        // After this error the next line still reads the dictionary and throws for
-                        // the missing flag.
+                        // After this error the missing flag is skipped and the remaining flags
+                        // are still shown.
                         DebugWrapper.LogErrorFormat("配置错误：没有找到类型为 {0} 的配置项, 请将对应的View加到配置项中。", flagData.flag);
+                        continue;
                     }
 
                     // 显示
