@@ -29,7 +29,7 @@ namespace Components.PhoneNumber
             
             // Valid input stores the number; invalid input shows the prompt.
             inputPhoneNumber.UpdateView((string phoneNumber) => { _phoneNumber = phoneNumber; },
-                _ => { errTip.text = strInputNotPhoneNumber; });
+                _ => { _phoneNumber = null; errTip.text = strInputNotPhoneNumber; });
         }
 
         public void Close()
