@@ -134,8 +134,8 @@ namespace Components.PhoneNumber
                         if (result.Result)
                         {
                             CloseUnbindPhone();
-                            // This clears only the local copy of the model. Later Cancel callbacks
-                            // from the bind form therefore show the bound panel with no number.
+                            // This clears only the local copy of the model. Cancelling the bind
+                            // form afterwards closes the whole view.
                             model.boundPhoneNumber = default;
                             ShowBindNewPhone(model);
                         }
@@ -165,7 +165,7 @@ namespace Components.PhoneNumber
             await bindNew.UpdateView(new PhoneNumberAndSmsVerifyCodeView.Model
             {
                 IsShow = true,
-                OnCancel = () => { ShowBound(model); },
+                OnCancel = () => { gameObject.SetActive(false); model.Close?.Invoke(); },
                 OnSendSms = model.onSendSms,
                 OnGotVerifyCode = async (phoneNo, verifyCode) =>
                 {
