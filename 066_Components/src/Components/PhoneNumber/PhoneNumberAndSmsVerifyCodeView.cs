@@ -99,8 +99,9 @@ namespace Components.PhoneNumber
 
             if (close != null)
             {
-                // AddListener is used here rather than a single-listener setter. Each UpdateView
-                // therefore adds one more close handler.
+                // Earlier runtime handlers are removed first, so only one close handler is active
+                // after each UpdateView.
+                close.onClick.RemoveAllListeners();
                 close.onClick.AddListener(() =>
                 {
                     OnClose();
