@@ -97,6 +97,7 @@ namespace Components.PhoneNumber
 
             if (close != null)
             {
+                close.onClick.RemoveAllListeners();
                 close.onClick.AddListener(() =>
                 {
                     OnClose();
