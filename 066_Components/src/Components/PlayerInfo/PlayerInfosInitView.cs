@@ -41,6 +41,7 @@ namespace Components.PlayerInfo
                 PlayerPanelView[] panels = m_PlayerViewHub.panels;
                 for (int i = 0; i < panels?.Length; i++)
                 {
+                    panels[i].transform.SetParent(null);
                     Destroy(panels[i].gameObject);
                 }
             }
