@@ -60,7 +60,7 @@ namespace Components.ProcessComm
 
             foreach (var paramPair in rawSp.Split('&'))
             {
-                var pair = paramPair.Split('=');
+                var pair = paramPair.Split(new[] { '=' }, 2);
                 if (pair.Length < 2)
                 {
                     continue;
