@@ -186,7 +186,11 @@ namespace Components.Prop
                             data.ClearWaiting();
                             data.addressId = respAddr.id;
                             obs.OnNext(data);
-                        }, obs.OnError);
+                        }, err =>
+                        {
+                            data.ClearWaiting();
+                            obs.OnError(err);
+                        });
                 }
                 return UniRx.Disposable.Empty;
             });
@@ -270,6 +274,7 @@ namespace Components.Prop
         /// </summary>
         IObservable<PropUseEffect> RequireRecycle(PropPreProcessData data)
         {
+            data.sensitiveWords = null;
             data.CreateWaiting("回收中...");
             return App.dataUpdater.RecycleProp(
                     data.prop,

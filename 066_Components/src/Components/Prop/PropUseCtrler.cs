@@ -102,6 +102,7 @@ namespace Components.Prop
 
         private IObservable<PropUseEffect> RequireUse(PropPreProcessData data)
         {
+            data.sensitiveWords = null;
             data.CreateWaiting("使用中...");
             return App.dataUpdater.UseProp(
                     data.prop,
