@@ -259,6 +259,10 @@ namespace Components.Prop
 
                                         sub.OnError(new Exception(errMsg));
                                     }
+                                    else
+                                    {
+                                        sub.OnError(err1);
+                                    }
                                 }, err2 => { sub.OnError(err2); });
 
                             DebugWrapper.LogException(err1);
