@@ -69,7 +69,7 @@ namespace Components.Prop.View {
             // Stops the previous group-cycling loop, which is tagged with this view as its id,
             // before items are rebuilt; otherwise it would keep toggling destroyed items.
             DOTween.Kill(this);
-            animator.SetTrigger("idle");
+            if (animator != null) animator.SetTrigger("idle");
             rewardRoot.gameObject.SetActive(true);
             rewardRoot.DestroyAllChildren();
             _items.Clear();
@@ -82,7 +82,7 @@ namespace Components.Prop.View {
             useBtn.Show(true).Show(model.useBtnText ?? this.useBtnText).SetSingleListener(() => {
                 model.onUse?.Invoke(
                     () => {
-                        animator.SetTrigger("opening");
+                        if (animator != null) animator.SetTrigger("opening");
                         useBtn.Show(false);
                         audioPlayer.PlayOneShot(onClickAudioClip, AudioSourceType.Sound);
                     },
@@ -90,7 +90,7 @@ namespace Components.Prop.View {
                         // Each wait below lines up with one animator state; shortening a duration
                         // cuts off that stage of the animation.
                         await ExtYieldObjectAwaiter.GetAwaiter(new WaitForSeconds(animatorDurations[0]));
-                        animator.SetTrigger("open");
+                        if (animator != null) animator.SetTrigger("open");
                         audioPlayer.PlayOneShot(onOpenAudioClip);
                         await ExtYieldObjectAwaiter.GetAwaiter(new WaitForSeconds(animatorDurations[1]));
                         // The cycling rewards are hidden before the drawn one is shown so the two
@@ -99,7 +99,7 @@ namespace Components.Prop.View {
                         ShowReward(reward);
                         await ExtYieldObjectAwaiter.GetAwaiter(new WaitForSeconds(animatorDurations[2]));
                         HideReward();
-                        animator.SetTrigger("close");
+                        if (animator != null) animator.SetTrigger("close");
                         await ExtYieldObjectAwaiter.GetAwaiter(new WaitForSeconds(animatorDurations[3]));
                     }
                 );
@@ -146,10 +146,12 @@ namespace Components.Prop.View {
                 _items[i].transform.localPosition = position;
                 _items[i].gameObject.SetActive(false); //Note: 放在最后，因为DoMove模拟了激活,所以这里在最后使其重置为不显示，避免一闪而过
             }
-            // When everything fits in one group no loop runs, and the items stay hidden as set
-            // above.
+            // When everything fits in one group no loop runs, and all items are shown at once.
             if (_items.Count > maxVisibleRewards) {
                 DoMove();
+            }
+            else {
+                _items.ForEach(item => item.gameObject.SetActive(true));
             }
         }
 
