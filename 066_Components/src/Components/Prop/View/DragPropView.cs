@@ -28,7 +28,7 @@ namespace Components.Prop.View
         /// <summary>
         /// Falls back to the main camera when no canvas is set or the canvas has no world camera.
         /// </summary>
-        Camera RenderCamera => renderCanvas?.worldCamera ?? Camera.main;
+        Camera RenderCamera => renderCanvas != null && renderCanvas.worldCamera != null ? renderCanvas.worldCamera : Camera.main;
 
         public void SetActive(bool isActive)
         {
