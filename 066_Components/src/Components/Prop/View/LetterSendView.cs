@@ -51,6 +51,7 @@ namespace Components.Prop.View
 			}
 			if (!model.IsShow)
 			{
+				ValidTimeTip.DOKill();
 				gameObject.SetActive(false);
 				return;
 			}
