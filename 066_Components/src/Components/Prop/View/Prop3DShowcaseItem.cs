@@ -100,6 +100,16 @@ namespace Components.Prop.View
 			defaultFrameColor = frameImage.color;
 		}
 
+		private void OnDestroy()
+		{
+			_validShowStream?.Dispose();
+			_validShowStream = null;
+			_propExpiredSequence?.Kill();
+			_propExpiredSequence = null;
+			_propExpiredCountDownSequence?.Kill();
+			_propExpiredCountDownSequence = null;
+		}
+
 		/// <summary>
 		/// With a double-tap handler only vTapCapture is wired and vBtn is left untouched; without
 		/// one only vBtn is used. In both cases the first-tap effect runs before the single-click
@@ -250,6 +260,8 @@ namespace Components.Prop.View
 		{
 			_propExpiredSequence?.Kill();
 			_propExpiredSequence = null;
+			_propExpiredCountDownSequence?.Kill();
+			_propExpiredCountDownSequence = null;
 			if (propExpiredFXGO != null) propExpiredFXGO.SetActive(false);
 		}
 
