@@ -835,17 +835,19 @@ namespace Components.Prop.View
                 {
                     model.onRecycle(model.Prop);
                 });
-            // vTransferAnimation is used without a null check even though it may be left
-            // unassigned.
+            // vTransferAnimation may be left unassigned, so it is only driven when present.
             var canAcceptTransfer =  model.canTransfer?.Invoke() ?? true;
             vTransfer.btn.interactable = canAcceptTransfer;
-            if (canAcceptTransfer)
+            if (vTransferAnimation != null)
             {
-                vTransferAnimation.Play("winwinbutton");
-            }
-            else
-            {
-                vTransferAnimation.Stop();
+                if (canAcceptTransfer)
+                {
+                    vTransferAnimation.Play("winwinbutton");
+                }
+                else
+                {
+                    vTransferAnimation.Stop();
+                }
             }
             vTransfer.Show(model.CanTransfer)
                 .SetSingleListener(() =>
