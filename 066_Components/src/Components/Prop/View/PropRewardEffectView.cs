@@ -151,11 +151,11 @@ namespace Components.Prop.View
         
         private IEnumerator PlayPropRewardListAllEffect(Model model, Action onComplete)
         {
+            // Completes any scale tween still running from an earlier call that used this view as
+            // its tween id.
+            DOTween.Kill(this, true);
             gameObject.SetActive(true);
             animator.gameObject.SetActive(true);
-            // Stops any scale tween still running from an earlier call that used this view as its
-            // tween id.
-            DOTween.Kill(this);
             
             if (audioMgr != null && model.isPlayGetRewardSound)
             {
