@@ -62,8 +62,8 @@ namespace Components.Prop.View
                 var count = itemCount;
                 if (useEmptySlot)
                 {
-                    int countRemain = model.datas.Length / itemShowCount;
-                    int countRest   = model.datas.Length % itemShowCount;
+                    int countRemain = itemCount / itemShowCount;
+                    int countRest   = itemCount % itemShowCount;
                     int deltaEmpty  = countRemain > 0 && countRest == 0 ? 0 : itemShowCount - countRest;
                     count += deltaEmpty;
                 }
@@ -74,7 +74,7 @@ namespace Components.Prop.View
         /// Number of steps the window can slide; zero or negative when everything fits on one page,
         /// which Refresh treats as a fixed position.
         /// </summary>
-        protected int moveCount => itemCount - itemShowCount;
+        protected int moveCount => RefreshCount - itemShowCount;
         protected int currentIdx;
 
         private IDisposable refreshTask;
@@ -107,12 +107,6 @@ namespace Components.Prop.View
             // 数据赋值
             this.model = model;
 
-            // 刷新道具列表
-            itemList.Update(UpdateView, RefreshCount, CreateView);
-
-            // 刷新过期时间
-            StartRefreshExpireDesc();
-
             // 重置
             if (!model.usePreIdx)
             {
@@ -120,6 +114,12 @@ namespace Components.Prop.View
                 // new data length.
                 currentIdx = INITIAL_IDX;
             }
+
+            // 刷新道具列表
+            itemList.Update(UpdateView, RefreshCount, CreateView);
+
+            // 刷新过期时间
+            StartRefreshExpireDesc();
 
             if (selectedFXGO != null)
             {
@@ -157,7 +157,7 @@ namespace Components.Prop.View
         {
             view.Reset();
             // Padding slots past the data stay in their reset, empty state.
-            if (idx >= model.datas.Length)
+            if (idx >= itemCount)
             {
                 return;
             }
@@ -397,6 +397,7 @@ namespace Components.Prop.View
             // full page; otherwise it is the start of the partial last page. For example, 7 items
             // with 3 per page gives 6, and 6 items gives 3.
             int rightMaxIdx = countRemain > 0 && countRest == 0 ? itemCount - itemShowCount : itemCount - countRest;
+            rightMaxIdx = Math.Min(rightMaxIdx, Math.Max(leftMaxIdx, moveCount));
             if (currentIdx < leftMaxIdx)
             {
                 currentIdx = leftMaxIdx;
