@@ -142,11 +142,11 @@ namespace Components.Prop.View
 
 		void ShowCloud(bool show, float time)
 		{
-			// Killing by this id also kills the main reveal sequence, which shares the id and so
-			// runs its onKill cleanup early; ShowCloud is called from inside that sequence.
-			DG.Tweening.DOTween.Kill(this);
+			// Cloud tweens use their own id, so killing them leaves the main reveal sequence
+			// running; ShowCloud is called from inside that sequence.
+			DG.Tweening.DOTween.Kill(goFxCloud);
 			DOTween.Sequence()
-				.SetId(this)
+				.SetId(goFxCloud)
 				.SetDelay(time)
 				.AppendCallback(() => goFxCloud.SetActive(show));
 		}
