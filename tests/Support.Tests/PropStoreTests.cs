@@ -155,6 +155,9 @@ namespace Support.Tests
             Assert.Equal("Sale", Price(30, SeedPriceType.Gem, "Sale"));
             view.ShowPriceDetail(null);
             Assert.False(go.activeSelf);
+            // A free seed shown after the hidden one shows the view again.
+            Assert.Equal("免费", Price(0, SeedPriceType.Wuxing));
+            Assert.True(go.activeSelf);
             UnityEngine.Object.DestroyImmediate(go);
 
             // The panel's validity lines for a seed on sale, then for a prop once bought.

@@ -59,12 +59,12 @@ namespace Components.Prop.View
             }
             else
             {
-                // A zero price returns early, so the view is not activated here and stays in
-                // whatever active state it already had.
+                // A zero price returns early, so the view is activated here before returning.
                 if (seed.seedPrice == 0)
                 {
                     priceTypeImg.gameObject.SetActive(false);
                     priceAmountText.text = "免费";
+                    gameObject.SetActive(true);
                     return;
                 }
                 else
