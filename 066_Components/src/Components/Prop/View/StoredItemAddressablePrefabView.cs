@@ -93,6 +93,13 @@ namespace Components.Prop.View
                     return;
                 }
 
+                // A newer request replaced this one while it was loading; its instance is not kept.
+                if (loadingGameObjectOp == null || !loadingGameObjectOp.Value.Equals(loadGameObjectOp))
+                {
+                    go.SafeDestroy();
+                    return;
+                }
+
                 if (trackResLog)
                 {
                     Log($"loaded theme {model?.Id} with instance id {go.GetInstanceID()}");
