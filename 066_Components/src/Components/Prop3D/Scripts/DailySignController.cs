@@ -83,9 +83,9 @@ namespace Components.Prop3D.Scripts {
             var propItemList = new List<PropItem>();
 
             var propsInPackage = GetDailySignInProps(App.database.UseableProps).GroupToPropItems(ExtPropViewItem.PropItemGroupKey);
-            // Iterates propItemList, which is still empty at this point, so the body does not run
-            // and only propsInPackage is added below.
-            foreach (var prop in propItemList) {
+            // Fetches the nested daily-sign rewards of each prop in propsInPackage; the props
+            // themselves are added below.
+            foreach (var prop in propsInPackage) {
                 var rewordProps = await GetPropRewardDeeply(prop, 3);
                 propItemList.AddRange(rewordProps.Select(p => new PropItem(p, 1)));
             }
@@ -145,6 +145,7 @@ namespace Components.Prop3D.Scripts {
                     var seed = await App.dataUpdater.SyncSeed(seedId).ToTask();
                     var props = GetDailySignInProps(new PropertySeed[] { seed });
                     propertySeeds.AddRange(props);
+                    property = seed;
                     continue;
                 }
 
