@@ -39,7 +39,7 @@ namespace Components.Friends
                     var r = JsonSmartParser.Parse<FriendHomeMessageRecord>(data);
                     // Legacy data is written to the new storage first and the old key is cleared
                     // after that, so a failed save leaves the old copy.
-                    if (PlayerArchiveForSSE.Save(username, JsonSmartParser.ToJson(r)))
+                    if (r.Save())
                     {
                         PlayerArchiveHelper.instance().SetGlobalValue<string>(username, "FriendHomeMessage", string.Empty, true);
                     }
@@ -54,16 +54,17 @@ namespace Components.Friends
             return new FriendHomeMessageRecord();
         }
 
-        public void Save()
+        public bool Save()
         {
             try
             {
                 var data = JsonSmartParser.ToJson(this);
-                PlayerArchiveForSSE.Save(username, data);
+                return PlayerArchiveForSSE.Save(username, data);
             }
             catch (System.Exception e)
             {
                 DebugWrapper.LogError("FriendHomeMessageRecord Save Error: " + e);
+                return false;
             }
         }
     }

@@ -162,11 +162,10 @@ namespace Components.NetworkDiagnosis
                 runningDiagnose?.Cancel();
                 progresses = new List<Task>();
                 report = null;
+                showUI = true;
             }
             // Background runs never show the view and are not stored in runningDiagnose. This
             // means they cannot be cancelled, and the view is never fed from them.
-            if (foreground)
-                showUI = true;
             DiagnoseReport newReport;
             if (foreground)
             {
