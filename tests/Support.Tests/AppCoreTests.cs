@@ -196,49 +196,49 @@ namespace Support.Tests
             Assert.True(Seen<TaskProgressUpdateTopic>().Last().IsExpiredByServer);
         }
 
-        [Fact]
-        public void TheLoginsAreSavedEncryptedAndReadBackAtTheNextStart()
+        /// <summary>Runs the body on a fresh archive file and puts back the one there was.</summary>
+        static void WithNewArchiveFile(Action body)
         {
             var file = Path.Combine(Application.persistentDataPath, "GameArchive.dat");
             var kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
             try {
                 File.Delete(file);
-                var archive = new GameArchive();
-                Assert.Null(archive.LastLoginInfo.userName);
-                archive.onLogined(TLoginInfo.BuildWithPwdMD5("Gil", "abc"));
-                archive.onLogined(TLoginInfo.BuildWithPwdMD5("Hal", "def"));
-                Assert.DoesNotContain("hal", File.ReadAllText(file));
-                var next = new GameArchive();
-                Assert.Equal("hal", next.LastLoginInfo.userName);
-                Assert.Equal(new[] { "gil" }, next.RecentAccounts.Select(a => a.userName));
-                // A PC build stores no password, so the next start has no user to log in by itself.
-                Assert.Null(next.LastLoginInfo.PasswordMD5);
-                Assert.False(next.hasValidOnlineUser());
-                next.onLogined(TLoginInfo.BuildWithPwdMD5("gil", null));
-                Assert.Equal(new[] { "hal" }, new GameArchive().RecentAccounts.Select(a => a.userName));
-                next.deleteRecentAccount(TLoginInfo.BuildWithPwdMD5("hal", null));
-                Assert.Empty(new GameArchive().RecentAccounts);
+                body();
             } finally {
                 if (kept != null) File.WriteAllBytes(file, kept); else File.Delete(file);
             }
         }
 
         [Fact]
-        public void AHighlightTipsShowCountGrowsByOneAShowAndIsReadBackAtTheNextStart()
+        public void TheLoginsAreSavedEncryptedAndReadBackAtTheNextStart() => WithNewArchiveFile(() =>
         {
             var file = Path.Combine(Application.persistentDataPath, "GameArchive.dat");
-            var kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
-            try {
-                File.Delete(file);
-                var archive = new GameArchive();
-                archive.AddHighlightShowTimes("tip-1");
-                archive.AddHighlightShowTimes("tip-1");
-                Assert.Equal(2, archive.GetHighlightShowTimes("tip-1"));
-                Assert.Equal(2, new GameArchive().GetHighlightShowTimes("tip-1"));
-            } finally {
-                if (kept != null) File.WriteAllBytes(file, kept); else File.Delete(file);
-            }
-        }
+            var archive = new GameArchive();
+            Assert.Null(archive.LastLoginInfo.userName);
+            archive.onLogined(TLoginInfo.BuildWithPwdMD5("Gil", "abc"));
+            archive.onLogined(TLoginInfo.BuildWithPwdMD5("Hal", "def"));
+            Assert.DoesNotContain("hal", File.ReadAllText(file));
+            var next = new GameArchive();
+            Assert.Equal("hal", next.LastLoginInfo.userName);
+            Assert.Equal(new[] { "gil" }, next.RecentAccounts.Select(a => a.userName));
+            // A PC build stores no password, so the next start has no user to log in by itself.
+            Assert.Null(next.LastLoginInfo.PasswordMD5);
+            Assert.False(next.hasValidOnlineUser());
+            next.onLogined(TLoginInfo.BuildWithPwdMD5("gil", null));
+            Assert.Equal(new[] { "hal" }, new GameArchive().RecentAccounts.Select(a => a.userName));
+            next.deleteRecentAccount(TLoginInfo.BuildWithPwdMD5("hal", null));
+            Assert.Empty(new GameArchive().RecentAccounts);
+        });
+
+        [Fact]
+        public void AHighlightTipsShowCountGrowsByOneAShowAndIsReadBackAtTheNextStart() => WithNewArchiveFile(() =>
+        {
+            var archive = new GameArchive();
+            archive.AddHighlightShowTimes("tip-1");
+            archive.AddHighlightShowTimes("tip-1");
+            Assert.Equal(2, archive.GetHighlightShowTimes("tip-1"));
+            Assert.Equal(2, new GameArchive().GetHighlightShowTimes("tip-1"));
+        });
 
         [Fact]
         public void ACachedFileIsReadBackByItsUrlsName()

@@ -273,16 +273,16 @@ namespace Support.Tests
             try
             {
                 fx.FadeIn();
-                for (var i = 0; i < 60; i++) Engine.Step();
+                Engine.Run(60);
                 fx.FadeOut();
-                for (var i = 0; i < 10; i++) Engine.Step();
+                Engine.Run(10);
                 fx.FadeIn();
-                for (var i = 0; i < 60; i++) Engine.Step();
+                Engine.Run(60);
                 Assert.True(go.activeSelf);
                 Assert.Equal(1f, group.alpha);
 
                 fx.FadeOut();
-                for (var i = 0; i < 60; i++) Engine.Step();
+                Engine.Run(60);
                 fx.FadeInOut(0.5f);
                 var shown = 0f;
                 for (var i = 0; i < 120; i++) { Engine.Step(); shown = Mathf.Max(shown, group.alpha); }
