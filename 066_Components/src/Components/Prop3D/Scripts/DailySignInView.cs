@@ -15,6 +15,8 @@ namespace Components.Prop3D.Scripts {
 
         [SerializeField] private Components.UI.FlagView btnClose;
 
+        private Sequence closeSeq;
+
         protected override void UpdateModel(Model model, ref float timeTaken) {
             if (!model.isShow) {
                 // Deactivates only after the close tween finishes, so the shrink animation stays
@@ -24,7 +26,7 @@ namespace Components.Prop3D.Scripts {
             }
             // Plays the open animation only on the transition from hidden, not on every model
             // update while already shown.
-            if (!gameObject.activeSelf) {
+            if (!gameObject.activeSelf || (closeSeq != null && closeSeq.IsActive())) {
                 gameObject.SetActive(true);
                 Open();
             }
@@ -46,6 +48,7 @@ namespace Components.Prop3D.Scripts {
             // Kills running tweens so a pending close cannot finish after reopening and deactivate
             // the object.
             transform.DOKill();
+            closeSeq?.Kill();
             var seq = DOTween.Sequence();
             seq.Append(transform.DOScale(Vector3.one * 0f, 0f));
             // Overshoots to 1.2 in about 0.083 s, then settles through 1.0 and 1.1 to 1.0 in steps
@@ -59,6 +62,7 @@ namespace Components.Prop3D.Scripts {
 
         private void Close(Action onCloseComplete) {
             var seq = DOTween.Sequence();
+            closeSeq = seq;
             seq.Append(transform.DOScale(Vector3.one * 1f, 0))
                 .Append(transform.DOScale(Vector3.one * 1.2f, 0.25f * 1 / 3f))
                 .Append(transform.DOScale(Vector3.one * 1f, 0.25f * 1 / 3f * 0.4f))
