@@ -47,7 +47,7 @@ namespace Components.PropSystem
         {
             // Path.Combine inserts the platform directory separator, so on Windows a backslash can
             // end up in the URI.
-            return new Uri(Path.Combine(uri.AbsoluteUri,suffix));
+            return new Uri(Path.Combine(uri.AbsoluteUri,suffix.TrimStart('/')));
         }
     }
 
