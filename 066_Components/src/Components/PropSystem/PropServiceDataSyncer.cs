@@ -161,7 +161,7 @@ namespace Components.PropSystem
 				),
 				CommMiddleware.LongTimeout, service.MinGzipSize);
 
-			var respProp = prop.UpdateNewInfoWhenUse(resp);
+			var respProp = prop.UpdateNewInfoWhenRecycle(resp);
 			// If the prop is no longer cached, the passed prop is used as the base so the merge
 			// still yields a value.
 			service.Database.Props.Update(prop.propId, p => (p ?? prop).UpdateNewInfoWhenRecycle(respProp));
