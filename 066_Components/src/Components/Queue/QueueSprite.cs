@@ -72,6 +72,8 @@ namespace Components.Queue
                 if (g_Instance.m_DelayDestroyCor != null)
                 {
                     g_Instance.StopCoroutine(g_Instance.m_DelayDestroyCor);
+                    g_Instance.m_DelayDestroyCor = null;
+                    g_Instance.m_ViewObj.SetActive(true);
                 }
 
                 // Earlier listeners are dropped so a cancel only reaches the latest caller.
