@@ -20,10 +20,10 @@ namespace Components.Queue
         private float _calculatedContentHeight;
 
         /// <summary>
-        /// Searched fresh on each access and includes inactive-self children only if their parents
-        /// are active; each layout pass pays for a hierarchy walk.
+        /// Searched fresh on each access and includes inactive children, even while the layer itself
+        /// is inactive; each layout pass pays for a hierarchy walk.
         /// </summary>
-        private QueueMachineView[] Machines => GetComponentsInChildren<QueueMachineView>();
+        private QueueMachineView[] Machines => GetComponentsInChildren<QueueMachineView>(true);
 
         private QuickQueueMenu ParentMenu => transform.parent ? transform.parent.GetComponent<QuickQueueMenu>() : null;
 
