@@ -24,6 +24,8 @@ namespace Components.Queue
 
         private bool _isLayoutDirty = true;
 
+        private bool _isLayingOut;
+
         private Action<bool> _onAvailabilityChanged;
         private bool _isExpanded;
 
@@ -96,7 +98,7 @@ namespace Components.Queue
 
         #region Layout
 
-        public QuickQueueLayer[] layers => GetComponentsInChildren<QuickQueueLayer>();
+        public QuickQueueLayer[] layers => GetComponentsInChildren<QuickQueueLayer>(true);
 
         private void Update()
         {
@@ -131,6 +133,9 @@ namespace Components.Queue
 
             var totalHeight = 0.0f;
 
+            // Layers notify this menu while they lay out, so an inactive menu must not start
+            // another pass from inside this one.
+            _isLayingOut = true;
             // Layers are stacked from the last upward, each sized to include all layers below it.
             // Example: topPadding 205, bottom layer 100, next 50: sizes 305 and 355.
             for (var i = layers.Length - 1; i >= 0; --i)
@@ -159,6 +164,7 @@ namespace Components.Queue
                     totalHeight = actHeight;
                 }
             }
+            _isLayingOut = false;
 
             _isLayoutDirty = false;
 
@@ -185,7 +191,7 @@ namespace Components.Queue
         public void SetLayoutDirty(bool forceRelayout = false)
         {
             _isLayoutDirty = true;
-            if (!isActiveAndEnabled && forceRelayout)
+            if (!isActiveAndEnabled && forceRelayout && !_isLayingOut)
             {
                 LayoutLayers();
             }
@@ -225,7 +231,7 @@ namespace Components.Queue
             // A machine that locks becomes the active one; unlocking releases the lock.
             ActiveQueueMachine = interactable ? null : senderMachine;
 
-            Log("Changing other layers' interactability (from '{0}', {1} other layers) (inter)", senderLayer.name, layers.Length - 1);
+            Log("Changing other layers' interactability (from '{0}', {1} other layers) (inter)", senderLayer ? senderLayer.name : "null", layers.Length - 1);
 
             foreach (var layer in layers)
             {
