@@ -239,7 +239,8 @@ namespace Components.RTCService
 
         private void JoinRoom(string roomId, bool canSpeak)
         {
-            inputField.text = roomId;
+            if (inputField != null)
+                inputField.text = roomId;
             RtcServiceComm.GetToken(roomId)
                 .Subscribe(rtcToken =>
                 {
@@ -417,6 +418,7 @@ namespace Components.RTCService
             _rtcApplication.OnAudioVolume -= OnAudioVolume;
             _rtcApplication.OnMute -= OnMute;
             _rtcApplication.RefreshToken -= RefreshToken;
+            Initialed = false;
         }
     }
 }
