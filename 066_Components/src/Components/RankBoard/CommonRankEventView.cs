@@ -99,8 +99,8 @@ namespace Components.RankBoard
                 rankDownText.gameObject.SetActive(false);
 
                 // A rank of 0 means no rank, so there is nothing to animate from or to; null
-                // compares unequal to 0 and would pass this check.
-                if (model.rank != 0 && model.lastRank != 0 && model.rank != model.lastRank)
+                // compares unequal to 0, so it is checked for separately.
+                if (model.rank.HasValue && model.lastRank.HasValue && model.rank != 0 && model.lastRank != 0 && model.rank != model.lastRank)
                 {
                     // 排名从数字大的变更为数字小的（变更为第1名）为上升，反之为下降
                     var isAscending = (model.rank < model.lastRank);
