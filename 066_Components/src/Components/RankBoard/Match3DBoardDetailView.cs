@@ -237,7 +237,7 @@ namespace Components.RankBoard
             {
                 // The eliminated note only appears while the match is running.
                 var extra = info.rankStatus == RankStatus.Matching && _rankBoardData.HasFailed ? "\n已被淘汰" : "";
-                var usersText = $"\n参赛人数：{_rankBoardData.board.totalUsers}{extra}";
+                var usersText = $"\n参赛人数：{_rankBoardData.board?.totalUsers}{extra}";
                 _updateTimeCo = StartCoroutine(UpdateTimeCo(info.startTime, info.endTime, model.currentTime, info.rankStatus, usersText));
             }
             propRootParent.SetActive(_signPropertySeed != null);
