@@ -66,6 +66,8 @@ namespace Components.RankBoard
 
         private Coroutine updateTimeCo;
 
+        private int _updateVersion;
+
         [Serializable]
         public class Model
         {
@@ -77,11 +79,12 @@ namespace Components.RankBoard
 
         /// <summary>
         /// Fills the whole cover from one match. It is async void, so a second call can start
-        /// before the first call's image download finishes, and the one whose download finishes
-        /// last sets the background.
+        /// before the first call's image download finishes, and only the latest call sets the
+        /// background.
         /// </summary>
         public async void UpdateView(Model model)
         {
+            var version = ++_updateVersion;
             var match = model.data;
             var data = match.rawData;
             var info = data.info;
@@ -216,6 +219,7 @@ namespace Components.RankBoard
             // Rewards without a seed id are dropped before they reach the hub.
             rewardHubView.UpdateView(info.rewards?.Where(x => x.seedId != null).ToArray(), model.getSeed,info.boardShowReward);
             var materialFromUrl = await _webImageDownloader.GetMaterialFromUrl(_materialCacheMgr, material, info.appearanceImageUrl);
+            if (version != _updateVersion) return;
             Color bgColor = default(Color);
             // A board colour is applied only when the web material differs from the fallback and
             // the hex parses.
