@@ -96,7 +96,7 @@ namespace Components.RankBoard {
             rewardGOList = new List<Match3DInfoRewardItemView>();
 
             // Count is clamped to what is left, e.g. 7 rewards, page 2 takes GetRange(6, 1).
-            var rewards = _allRewards.GetRange(_pageNumber * numberOfBooths, Mathf.Min(numberOfBooths, _allRewards.SafeLength() - _pageNumber * numberOfBooths));
+            var rewards = _allRewards?.GetRange(_pageNumber * numberOfBooths, Mathf.Min(numberOfBooths, _allRewards.SafeLength() - _pageNumber * numberOfBooths)) ?? new List<PropertyReward>();
             
             var currentRewardPosition = firstRewardPosition;
             foreach (var reward in rewards) {
