@@ -31,6 +31,7 @@ namespace Components.RankBoard {
 
         private Vector3 _firstRewardPosition;
         private List<Match3DInfoRewardListView> _rewardGOList = new List<Match3DInfoRewardListView>();
+        private int _rewardsVersion;
 
         public override Task UpdateView(Match3DDetailView.Model model) {
             UpdateInfo(model.rankBoardData?.info);
@@ -66,6 +67,7 @@ namespace Components.RankBoard {
         /// when none remain.
         /// </summary>
         private async void UpdateRewards(RankReward[] rewardArray, System.Func<string, Task<PropertySeed>> getSeed) {
+            var version = ++_rewardsVersion;
             foreach (var reward in _rewardGOList) {
                 Destroy(reward.gameObject);
             }
@@ -81,6 +83,9 @@ namespace Components.RankBoard {
             // All seeds are fetched together; Task.WhenAll keeps result order, so seeds[i] matches
             // rewards[i].
             var seeds = await Task.WhenAll(rewards.Select(x => getSeed(x.seedId)).ToArray());
+            if (version != _rewardsVersion) {
+                return;
+            }
 
             for (var i = 0; i < rewards.SafeLength(); i++) {
                 var reward = rewards[i];
