@@ -35,6 +35,7 @@ namespace Components.RankBoard
             else if(!_visibleScene.Contains(model.scene)
                 || (model.scene == SceneType.RoomScene && AppController.Instance.IsReplay))
             {
+                _switchToInfoViewToken?.Cancel();
                 _viewRoot.SetActive(false);
                 return;
             }
