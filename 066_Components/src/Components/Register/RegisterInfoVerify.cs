@@ -134,6 +134,10 @@ namespace Components.Register
                 TextLog.writeLine(TLogType.ltAssert, GenericRequestUtil.HeaderToString(www.responseHeaders));
             }
             GenericResult<bool, GenericError>.ToObject(www.text, ref data.message, out data.valid);
+            if (this.m_transactionId.GetSectionId("check-vercode") != sectionId)
+            {
+                yield break;
+            }
             if ((verfyAction != null) && (this.m_transactionId.GetSectionId("check-vercode") == sectionId))
             {
                 verfyAction(data.valid.ToDoneOrFail(), data.valid ? "" : GameMsgBase.csRegInvalidCode);
@@ -200,6 +204,10 @@ namespace Components.Register
                     TextLog.writeLine(TLogType.ltError, message);
                 }
             }
+            if (this.m_transactionId.GetSectionId("username-suggests") != secId)
+            {
+                yield break;
+            }
             if ((this.m_transactionId.GetSectionId("username-suggests") == secId) && (verfyAction != null))
             {
                 verfyAction(flag.ToDoneOrFail(), message);
@@ -232,6 +240,10 @@ namespace Components.Register
                     TextLog.writeLine(TLogType.ltError, message);
                 }
             }
+            if (this.m_transactionId.GetSectionId("valid-realname?") != secId)
+            {
+                yield break;
+            }
             if ((this.m_transactionId.GetSectionId("valid-realname?") == secId) && (verfyAction != null))
             {
                 verfyAction(flag.ToDoneOrFail(), message);
@@ -263,6 +275,10 @@ namespace Components.Register
                 {
                     TextLog.writeLine(TLogType.ltError, message);
                 }
+            }
+            if (secId != this.m_transactionId.GetSectionId("valid-id-number?"))
+            {
+                yield break;
             }
             if ((secId == this.m_transactionId.GetSectionId("valid-id-number?")) && (verfyAction != null))
             {
