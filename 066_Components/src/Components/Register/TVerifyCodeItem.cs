@@ -41,7 +41,7 @@ namespace Components.Register
             this.m_SubmitValue = text;
             TCodeData checkData = new TCodeData();
             checkData.code = text;
-            checkData.token = this.m_Data.token;
+            checkData.token = (this.m_Data != null) ? this.m_Data.token : null;
             this.m_Action(checkData, new UnityAction<DoStatus, string>(this.VerifyResultAction));
         }
 
