@@ -46,6 +46,8 @@ namespace Components.ResetPassword
         
         private string _userName;
 
+        private bool _isUserNameViewShown;
+
         /// <summary>
         /// Entry point for the reset flow. It remembers the user name for the security-phone views
         /// and starts on the registered-phone view.
@@ -298,6 +300,7 @@ namespace Components.ResetPassword
 
         private void ShowInputUserNameView(string userName = null, bool isRefresh = false, string errorTip = null)
         {
+            _isUserNameViewShown = true;
             App.Topics.Publish(ExtendGlobalDataCenter.BuildActionClickTopic(App.database, 
                 ActionTopic.ClickId.ClickFindPasswordBySafeMobile));
 
@@ -646,6 +649,7 @@ namespace Components.ResetPassword
         /// </summary>
         private void ShowInputMailView(bool isRefresh = false, string errorTip = null)
         {
+            _isUserNameViewShown = false;
             Action onResetByApple = null;
 
             Action onResetByWechat = null;
@@ -803,7 +807,10 @@ namespace Components.ResetPassword
                 {
                     GA.Report(GADesigns.ResetPassword_RefreshImageVerificationCode,  "false");
                     Waiting.ClearInstance();
-                    ShowInputMailView(true, "验证码刷新异常，请检查网络！");
+                    if (_isUserNameViewShown)
+                        MessageBox.BadNetworkTips();
+                    else
+                        ShowInputMailView(true, "验证码刷新异常，请检查网络！");
                     LogInterfaceException(exp, "CreateVerifyCodeKey");
                 });
         }
