@@ -169,9 +169,9 @@ namespace Components.RewardPreview {
 
         IEnumerable<PropertyReward> PreviewableRewards(Property prop)
         {
-            // Yields null when the prop has no rewards, and Concat is skipped only when there is
+            // Yields an empty sequence when the prop has no rewards, and Concat is skipped only when there is
             // also no optional entry.
-            var rewards = prop._rewards?.Where(x => x.IsPreviewable());
+            var rewards = prop._rewards?.Where(x => x.IsPreviewable()) ?? Enumerable.Empty<PropertyReward>();
             var optionalEnter = prop._rewards?.FirstOrDefault(x => x.type == PropertyRewardType.select);
             if (optionalEnter != null)
             {
