@@ -53,6 +53,9 @@ namespace Components.RoomStoredItems
 
         private bool IsTapEffectValid(HostTapSetting setting)
         {
+            if (!setting.progressAnimator)
+                return true;
+
             var curStateInfo = setting.progressAnimator.GetCurrentAnimatorStateInfo(0);
             var times = setting.progressAnimator.GetInteger(setting.timesParamName);
             // A state with no condition entry gives the default value 0, so any positive count is
