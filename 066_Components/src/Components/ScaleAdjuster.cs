@@ -33,7 +33,7 @@ namespace Components
 
         /// <summary>
         /// The distance from the previous frame with at least two touches; on the first pinch frame
-        /// it can still hold an old value.
+        /// it can still hold an old value, so a frame where a finger begins only stores the distance.
         /// </summary>
         private float oldTwoFingerDistance;
         
@@ -48,7 +48,9 @@ namespace Components
             var twoFingerDistance = (touchZero.position - touchOne.position).magnitude;
             // Only moving fingers change the scale, but the distance is stored every frame so
             // stationary frames do not build up a jump.
-            if (touchZero.phase == TouchPhase.Moved || touchOne.phase == TouchPhase.Moved)
+            if ((touchZero.phase == TouchPhase.Moved || touchOne.phase == TouchPhase.Moved)
+                && touchZero.phase != TouchPhase.Began && touchOne.phase != TouchPhase.Began
+                && oldTwoFingerDistance > 0)
             {
                 // Example: a 20 pixel spread at speed 1 adds 20 to the scale, which is then
                 // clamped to the range maximum.
