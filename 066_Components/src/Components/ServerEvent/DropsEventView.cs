@@ -159,6 +159,7 @@ namespace Components.ServerEvent
             // The click trigger is used for both tap and timeout, so both leave with the same
             // animation.
             item.anim.SetTrigger(_clickHash);
+            item.btn.SetInteractable(false);
             _dropNodes.ReleaseItem(item);
             ClearAppr(item);
         }
