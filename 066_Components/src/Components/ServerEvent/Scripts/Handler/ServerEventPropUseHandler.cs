@@ -38,16 +38,16 @@ namespace Components.ServerEvent.Scripts.Handler
                 userNames = App.database.UserInfo.Friends;
             }
             QueueTask task;
-            // HandleEvent runs in finally so a failed user sync still queues the event; the
-            // exception still propagates after it.
+            // HandleEvent runs after the sync so a failed user sync still queues the event.
             try
             {
                 await App.dataUpdater.SyncUsersStoredInfo(userNames).ToTask();
             }
-            finally
+            catch (Exception)
             {
-                task = HandleEvent(eventData);
+                // The event is still shown with the user info already stored.
             }
+            task = HandleEvent(eventData);
             return task;
         }
         
