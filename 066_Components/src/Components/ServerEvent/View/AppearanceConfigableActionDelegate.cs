@@ -225,12 +225,14 @@ namespace Components.ServerEvent.View
             }
             void Move(Transform target,Transform dest,bool anim,Action<Transform> callback)
             {
+                target.DOKill();
                 if(anim)
                 {
                     // Position and scale tween together; the callback runs after both complete.
                     DOTween.Sequence().Append(target.DOLocalMove(dest.localPosition, AnimSec))
                         .Join(target.DOScale(dest.localScale, AnimSec))
                         .AppendCallback(()=>callback?.Invoke(target))
+                        .SetTarget(target)
                     ;
                 }
                 else
