@@ -33,6 +33,10 @@ namespace Components.ServerEvent.View
             {
                 _mainBody.SetActive(false);
             }
+            else
+            {
+                _mainBody.SetActive(true);
+            }
             // In auto mode the handler fires at once instead of waiting for a tap, and no click
             // wiring is done; with a null handler nothing happens.
             if (auto)
