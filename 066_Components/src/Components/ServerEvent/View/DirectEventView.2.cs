@@ -150,6 +150,8 @@ namespace Components.ServerEvent.View
         [SerializeField]
         private UIAnimation.UIAnimationPlaylist uiAnimationPlaylist;
 
+        private DirectEventViewModel shownModel;
+
         private void OnEnable()
         {
             // Restarts the UI animation playlist each time the object is activated, so every show
@@ -159,6 +161,7 @@ namespace Components.ServerEvent.View
 
         public override async Task UpdateView(Model model)
         {
+            shownModel = model;
             vMainTitleText.Show(model.Title);
             vSubTitle.Show(model.SubTitle);
             vMessage.Show(model.Message, false);
@@ -198,13 +201,18 @@ namespace Components.ServerEvent.View
             var time = model.DurationMs > 0 ? model.DurationMs / 1000f : defaultSeconds;
             gameObject.SetActive(true);
             await new WaitForSeconds(time);
-            // Runs even if a click already closed the view, so OnFinish can fire a second time for
-            // the same model.
+            // Runs even if a click already closed the view; Close ignores a model that is no longer
+            // the one shown.
             Close(model);
         }
 
         private void Close(DirectEventViewModel model)
         {
+            if (shownModel != model)
+            {
+                return;
+            }
+            shownModel = null;
             model.OnFinish?.Invoke();
             gameObject.SetActive(false);
         }
