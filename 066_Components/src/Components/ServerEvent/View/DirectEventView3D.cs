@@ -70,7 +70,8 @@ namespace Components.ServerEvent.View
                 if (model.isShow)
                 {
                     model.OnShow?.Invoke();
-                    _cancellationTokenSource = new CancellationTokenSource();
+                    var cancellationTokenSource = new CancellationTokenSource();
+                    _cancellationTokenSource = cancellationTokenSource;
                     IDirectEventViewDelegate action = actionIniter.ParseComponent<IDirectEventViewDelegate>();
                     IDirectEventViewDelegate view = viewIniter.ParseComponent<IDirectEventViewDelegate>();
                     IniterExtraInit?.Invoke(action, view);
@@ -87,10 +88,13 @@ namespace Components.ServerEvent.View
                     }
 
                     // Runs after a normal end and after a cancellation alike, because the waits
-                    // end on cancellation.
+                    // end on cancellation. The delegates are destroyed only when no newer popup has taken over.
                     model.OnFinish?.Invoke();
-                    action?.DestroyView();
-                    view?.DestroyView();
+                    if (_cancellationTokenSource == cancellationTokenSource)
+                    {
+                        action?.DestroyView();
+                        view?.DestroyView();
+                    }
                     action = null;
                     view = null;
                 }
@@ -109,7 +113,7 @@ namespace Components.ServerEvent.View
             // info, so its length is treated as zero.
             var state = await animator.WaitIntoState(stateShow, 1000, cancellationToken);
             // The timeout is the clip time plus one second; a 2 s clip at speed 1 allows 3000 ms.
-            state = await animator.WaitOutState(stateShow, (int)(state.length * state.speed * 1000 + 1000), cancellationToken);
+            await animator.WaitOutState(stateShow, (int)(state.length * state.speed * 1000 + 1000), cancellationToken);
             // Subtracts the show animation time from the total duration, never going below zero;
             // 5000 ms with a 2 s clip waits 3 s.
             await new InterruptibleWaitForSeconds(Mathf.Max(model.DurationMs * 0.001f - state.length * state.speed, 0.0f),cancellationToken);
