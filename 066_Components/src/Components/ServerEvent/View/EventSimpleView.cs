@@ -43,6 +43,7 @@ namespace Components.ServerEvent.View
         private GameObject btnGO;
         [SerializeField]
         private float defaultSeconds;
+        private object showToken;
         public override async Task UpdateView(Model model)
         {
             vMainTitleText.text = model.Title;
@@ -72,14 +73,24 @@ namespace Components.ServerEvent.View
             }
             // A non-positive DurationMs uses defaultSeconds; 4000 ms gives 4 seconds.
             var time = model.DurationMs > 0 ? model.DurationMs / 1000f : defaultSeconds;
+            var token = new object();
+            showToken = token;
             gameObject.SetActive(true);
             await new WaitForSeconds(time);
-            // This timed close still runs after a manual close, so OnFinish may be called twice.
-            Close(model);
+            // The timed close only runs if this showing is still open.
+            if (showToken == token)
+            {
+                Close(model);
+            }
         }
 
         private void Close(DirectEventViewModel model)
         {
+            if (showToken == null)
+            {
+                return;
+            }
+            showToken = null;
             model.OnFinish?.Invoke();
             gameObject.SetActive(false);
         }
