@@ -58,12 +58,14 @@ namespace Components.ServerEvent.View
         
         private const string DefaultPropName = "";
         private List<GameObject> _btnGOs = new List<GameObject>();
+        private int _showId;
         
         
         public override async Task UpdateView(Model model)
         {
             // Stops a pending close from an earlier call so it cannot hide this one.
             DOTween.Kill( this );
+            var showId = ++_showId;
             vMainTitleText.text = model.Title;
             vMessage.text = model.Message;
             vClose.Show(model.Closeable).SetSingleListener(() =>
@@ -111,9 +113,10 @@ namespace Components.ServerEvent.View
             // The wait also covers closeSeconds.
             await new WaitForSeconds(awaitTime + closeSeconds);
 
-            // After the wait this close runs even if the view was already closed by a button or
-            // the close control.
-            Close( model );
+            // After the wait this close runs only if this call is still the one shown and the view
+            // was not already closed by a button or the close control.
+            if (showId == _showId)
+                Close( model );
         }
         private void CleanUp()
         {
@@ -138,6 +141,7 @@ namespace Components.ServerEvent.View
         {
             // Kills any running close sequence without completing it, then starts a new one.
             DOTween.Kill(this, false);
+            _showId++;
             // OnFinish runs at the start of the close, before the animation plays.
             model.OnFinish?.Invoke();
             DOTween.Sequence()
