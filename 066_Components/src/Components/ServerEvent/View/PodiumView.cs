@@ -40,6 +40,7 @@ namespace Components.ServerEvent.View
 
         private readonly List<GameObject> _btnGOs = new List<GameObject>();
         private readonly List<GameObject> _seedGOs = new List<GameObject>();
+        private int _closeToken;
 
         public override async Task UpdateView(Model model)
         {
@@ -89,8 +90,10 @@ namespace Components.ServerEvent.View
             // 0.75 Close runs after 3.25 s. Zero or less falls back to defaultSeconds.
             var showTotalSeconds = model.DurationMs > 0 ? (float) model.DurationMs / 1000 : defaultSeconds;
             gameObject.SetActive(true);
+            var token = ++_closeToken;
             await new WaitForSeconds(showTotalSeconds + closeSeconds).GetAwaiter();
-            Close(model);
+            if (token == _closeToken)
+                Close(model);
         }
 
         private void CleanUp()
@@ -109,6 +112,7 @@ namespace Components.ServerEvent.View
         {
             // OnFinish fires right away, before the close animation plays.
             DOTween.Kill(this);
+            _closeToken++;
             model.OnFinish?.Invoke();
             // Hide runs after closeSeconds, or earlier if the sequence is killed, so a later
             // Kill(this) also hides the view.
