@@ -149,9 +149,9 @@ namespace Components.ServerEvent.View
             // Waits the same closeSeconds as the sequence, so the showing task finishes about when
             // the view hides.
             await new WaitForSeconds(closeSeconds).GetAwaiter();
-            // SetResult can complete a task only once, so a second Close for the same showing
-            // throws here.
-            _showing.SetResult(null);
+            // The task completes only once, so a later Close for the same showing leaves it as
+            // it is.
+            _showing.TrySetResult(null);
         }
 
         private void Hide() => gameObject.SetActive(false);
