@@ -23,6 +23,7 @@ namespace Components.ServerEvent.WebSocket
         public BestWebSocketClient(SseRequest request)
         {
             this.request = request;
+            reconnectInterval = request.ReconnectDelayInit;
         }
 
         public void Dispose()
