@@ -93,6 +93,12 @@ namespace Components.ServerEvent.WebSocket {
                 // A receive can finish after disposal; its message is dropped instead of
                 // delivered.
                 if (HasDisposed) break;
+                // A null message means the server closed the connection; the reason is named as
+                // BestWebSocketClient names it.
+                if (message == null) {
+                    OnDisconnected?.Invoke(ws.CloseStatus == WebSocketCloseStatus.NormalClosure ? "server_close" : $"close_{(int?)ws.CloseStatus}");
+                    break;
+                }
                 // OnMessage must be set before connecting, or this call throws and forces a
                 // reconnect.
                 OnMessage(message);
@@ -120,7 +126,12 @@ namespace Components.ServerEvent.WebSocket {
                 WebSocketReceiveResult result;
                 do {
                     result = await ws.ReceiveAsync(new ArraySegment<byte>(buffer), cts.Token);
-                    // A zero-byte frame still counts toward EndOfMessage, so a close frame ends
+                    // A close frame completes the close handshake and yields null instead of a message.
+                    if (result.MessageType == WebSocketMessageType.Close) {
+                        await ws.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "Closing", CancellationToken.None);
+                        return null;
+                    }
+                    // A zero-byte data frame still counts toward EndOfMessage, so it can end
                     // the loop with an empty string.
                     if (result.Count == 0) {
                         Logger?.Error?.Log($"receive 0 bytes, state: {ws.State}");
