@@ -149,7 +149,14 @@ namespace Components.Share
             {
                 CameraOptions = _shareScreenShotCtrler.BuildCameraOptions(null)
             });
-            System.IO.File.WriteAllBytes(savePath, rd.Resource.EncodeToJPG());
+            try
+            {
+                System.IO.File.WriteAllBytes(savePath, rd.Resource.EncodeToJPG());
+            }
+            finally
+            {
+                UnityEngine.Object.Destroy(rd.Resource);
+            }
             return savePath;
         }
 
