@@ -49,12 +49,14 @@ namespace Components.TA.Delegates
             {
                 Trade = trade,
             };
+            string storeError = null;
+            var storeState = TransactionState.Failed;
             GetAppDelegate()(order, (succ, err, cancel) =>
             {
-                result.ErrorMessage = err;
-                result.State = succ ? TransactionState.Succeed :
+                storeError = err;
+                storeState = succ ? TransactionState.Succeed :
                     (cancel ? TransactionState.UserCanceled : TransactionState.Failed);
-                waiter.SetResult(succ);
+                waiter.TrySetResult(succ);
             });
             // Cancelling the token completes the wait as UserCanceled, even if the store later
             // reports success.
@@ -63,6 +65,8 @@ namespace Components.TA.Delegates
                 try
                 {
                     await waiter.Task;
+                    result.ErrorMessage = storeError;
+                    result.State = storeState;
                 }
                 catch (TaskCanceledException)
                 {
