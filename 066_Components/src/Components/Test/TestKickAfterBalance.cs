@@ -193,8 +193,12 @@ namespace Components.Test
             else
             {
                 var finishWaiting = new TaskCompletionSource<TestResult>();
+                var finishStarted = false;
                 var endTopic = App.Topics.Subscribe<EndServerGameTopic>(async topic =>
                 {
+                    if (finishStarted)
+                        return;
+                    finishStarted = true;
                     try
                     {
                         finishWaiting.SetResult(await GameFinish());
