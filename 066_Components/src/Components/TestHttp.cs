@@ -103,7 +103,7 @@ namespace Components {
             [ClickMe]
             private void StopTest() {
                 // Nulling the field lets a new run start; a running loop still holds the old
-                // source through its captured reads only if it already fetched the token.
+                // source through the reference it captured when it began.
                 task.Cancel();
                 task = null;
             }
@@ -113,13 +113,13 @@ namespace Components {
             /// loop at once, but a round already in progress runs to completion first.
             /// </summary>
             private async Task LoopTest(Func<Task> work, Action finish) {
-                // Reads the field each pass, so after StopTest nulls it this line throws instead
-                // of leaving cleanly.
-                while (!task.IsCancellationRequested) {
+                // Captures the source once, so StopTest nulling the field does not break this loop.
+                var cts = task;
+                while (!cts.IsCancellationRequested) {
                     await work();
 
                     try {
-                        await Task.Delay(waitingSec * 1000, task.Token);
+                        await Task.Delay(waitingSec * 1000, cts.Token);
                     } catch (TaskCanceledException) {
                         break;
                     }
