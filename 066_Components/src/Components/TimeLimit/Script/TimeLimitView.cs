@@ -132,7 +132,7 @@ namespace Components.TimeLimit.Script
                 .Subscribe(_ =>
                 {
                     UpdateInfo();
-                });
+                }).AddTo(this);
 
             while (true)
             {
@@ -240,7 +240,7 @@ namespace Components.TimeLimit.Script
             models[3].DeadlineTimeStamp = TimeTool.TimeData.CurrentEpochTime + 60 * 1000;
             models[4].DeadlineTimeStamp = TimeTool.TimeData.CurrentEpochTime + 20 * 1000;
 
-            this.UpdateView(models);
+            this.UpdateView(new Model(models));
         }
 
         [ClickMe]
@@ -257,7 +257,7 @@ namespace Components.TimeLimit.Script
             models[0].DeadlineTimeStamp = TimeTool.TimeData.CurrentEpochTime + 10 * 1000;
             models[1].DeadlineTimeStamp = TimeTool.TimeData.CurrentEpochTime + 6 * 1000;
 
-            this.UpdateView(models);
+            this.UpdateView(new Model(models));
         }
     }
 }
