@@ -129,15 +129,15 @@ namespace Components.Timeline.CustomClip
         {
             if (!avatar) return;
 
-            // Picks the first bone entry for either sex or the avatar's character; with no match
-            // the bone name is null and the later lossyScale read depends on what GetBoneById
-            // returns for it.
+            // Picks the first bone entry for either sex or the avatar's character; with no match,
+            // or a bone name GetBoneById does not know, there is no bone and the lossyScale read
+            // is skipped.
             var boneData = supportBones
                 .FirstOrDefault(boneData => boneData.Sex == AvatarCharacter.Unknown || boneData.Sex == avatar.character);
 
-            _boneRoot = avatar.GetBoneById(boneData?.BoneName);
+            _boneRoot = boneData != null ? avatar.GetBoneById(boneData.BoneName) : null;
             _offset = boneData?.Offset ?? default;
-            _entitySpaceOffset = Vector3.Scale(_offset, _boneRoot.lossyScale);
+            _entitySpaceOffset = _boneRoot ? Vector3.Scale(_offset, _boneRoot.lossyScale) : _offset;
             _localEuler = boneData?.LocalEuler ?? default;
         }
 
