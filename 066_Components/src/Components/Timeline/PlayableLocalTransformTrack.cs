@@ -47,8 +47,8 @@ namespace Components.Timeline
             if (m_TrackBinding.localScale != m_AssignedLocalScale)
                 m_DefaultLocalScale = m_TrackBinding.localScale;
             // localEulerAngles is read back from a quaternion, so the value read can differ from
-            // the one written, for example -10 read back as 350. That difference makes the default
-            // refresh.
+            // the one written, for example -10 read back as 350. The read-back value is therefore
+            // what gets stored as the assigned angles.
             if (m_TrackBinding.localEulerAngles != m_AssignedLocalEulerAngles)
                 m_DefaultLocalEulerAngles = m_TrackBinding.localEulerAngles;
 
@@ -68,9 +68,9 @@ namespace Components.Timeline
                 
                 blendedLocalPositions += input.localPosition * inputWeight;
                 blendedLocalScales += input.localScale * inputWeight;
-                // Euler angles are averaged component by component. Blending 350 and 10 at equal
-                // weight gives 180, not 0.
-                blendedLocalEulerAngles += input.localEulerAngles * inputWeight;
+                // Euler angles are taken nearest to the default before averaging, so blending 350
+                // and 10 at equal weight gives 0, not 180.
+                blendedLocalEulerAngles += NearestAngles(m_DefaultLocalEulerAngles, input.localEulerAngles) * inputWeight;
                 
                 totalWeight += inputWeight;
                 
@@ -87,6 +87,15 @@ namespace Components.Timeline
             m_TrackBinding.localScale = m_AssignedLocalScale;
             m_AssignedLocalEulerAngles = blendedLocalEulerAngles + m_DefaultLocalEulerAngles * (1f - totalWeight);
             m_TrackBinding.localEulerAngles = m_AssignedLocalEulerAngles;
+            m_AssignedLocalEulerAngles = m_TrackBinding.localEulerAngles;
+        }
+
+        private static Vector3 NearestAngles(Vector3 reference, Vector3 angles)
+        {
+            return reference + new Vector3(
+                Mathf.DeltaAngle(reference.x, angles.x),
+                Mathf.DeltaAngle(reference.y, angles.y),
+                Mathf.DeltaAngle(reference.z, angles.z));
         }
     }
 }
