@@ -22,9 +22,12 @@ namespace Components.Transportation.Scripts
         public async void PlayOpen(Action completeCallback)
         {
             anim.SetTrigger(Open);
-            // Waits for the length of the state active when the trigger is set, which may still be
-            // the state before the open animation.
-            await new WaitForSeconds(anim.GetCurrentAnimatorStateInfo(0).length);
+            // Evaluate the trigger now so the open state is known, then wait for its length.
+            anim.Update(0f);
+            var openState = anim.IsInTransition(0)
+                ? anim.GetNextAnimatorStateInfo(0)
+                : anim.GetCurrentAnimatorStateInfo(0);
+            await new WaitForSeconds(openState.length);
             completeCallback?.Invoke();
         }
     }
