@@ -123,6 +123,8 @@ namespace Components.Transportation.Scripts
             // Unknown box types fall back to the first prefab; giftBoxPrefabs must hold at least
             // one entry.
             prefab = prefab ? prefab : giftBoxPrefabs[0];
+            if (_nowGiftBox)
+                ExtUnity.SafeDestroy(_nowGiftBox.gameObject);
             _nowGiftBox = Instantiate(prefab, giftBoxParent);
         }
 
@@ -132,6 +134,8 @@ namespace Components.Transportation.Scripts
             IApprProvider apprProvider = string.IsNullOrEmpty(appearanceBody)
                 ? (IApprProvider) defaultApprCfg
                 : appearanceConfig.GetApprPrefab(appearanceBody);
+            if (_mainAppearance)
+                ExtUnity.SafeDestroy(_mainAppearance);
             _mainAppearance = apprProvider.Instantiate(mainParent).gameObject;
         }
 
@@ -214,11 +218,14 @@ namespace Components.Transportation.Scripts
             App.audioPlayer.PlayOneShot(clickAudio);
             // Detached so the box stays in place and finishes opening while the carrier flies
             // away.
-            _nowGiftBox.transform.SetParent(null);
-            _nowGiftBox.PlayOpen(() =>
+            var openingBox = _nowGiftBox;
+            _nowGiftBox = null;
+            openingBox.transform.SetParent(null);
+            openingBox.PlayOpen(() =>
                                  {
                                      afterOpen?.Invoke();
-                                     ExtUnity.SafeDestroy(_nowGiftBox.gameObject);
+                                     if (openingBox)
+                                         ExtUnity.SafeDestroy(openingBox.gameObject);
                                  });
         }
     }
