@@ -164,6 +164,11 @@ namespace Components.UI
                     {
                         Attributes = new Dictionary<string, string>()
                     };
+                const string attrPattern = "(?<key>[\\w-]+)\\s*=\\s*(?:\"(?<value>[^\"]*)\"|'(?<value>[^']*)'|(?<value>[^\\s\"']+))";
+                foreach (Match attr in Regex.Matches(match.Groups["attrs"].Value, attrPattern))
+                {
+                    hyper.Attributes[attr.Groups["key"].Value] = attr.Groups["value"].Value;
+                }
                 // Copies the plain text between the previous match and this one.
                 sb.Append(text.Substring(curPos, match.Index - curPos));
                 sb.Append(string.Format(csColorTagBegin, "#0000ff"));
