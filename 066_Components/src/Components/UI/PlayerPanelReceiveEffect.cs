@@ -32,14 +32,21 @@ namespace Components.UI
         /// </summary>
         public void Receive(Transform rewardTrans, System.Action onFinishReceive)
         {
-            var rewardParticle = Instantiate(trailEffPrefab, rewardTrans);
-            rewardParticle.localPosition = trailEffPrefab.localPosition;
-            rewardParticle.gameObject.SetActive(true);
+            if (trailEffPrefab != null)
+            {
+                var rewardParticle = Instantiate(trailEffPrefab, rewardTrans);
+                rewardParticle.localPosition = trailEffPrefab.localPosition;
+                rewardParticle.gameObject.SetActive(true);
+            }
 
-            var targetScreenPos = anchor.GetRootCanvas().worldCamera
-                .WorldToScreenPoint(anchor.position);
-            var rewardWorldPos = rewardTrans.GetRootCanvas().worldCamera
-                .ScreenToWorldPoint(targetScreenPos);
+            var rewardWorldPos = rewardTrans.position;
+            if (anchor != null)
+            {
+                var targetScreenPos = anchor.GetRootCanvas().worldCamera
+                    .WorldToScreenPoint(anchor.position);
+                rewardWorldPos = rewardTrans.GetRootCanvas().worldCamera
+                    .ScreenToWorldPoint(targetScreenPos);
+            }
             rewardWorldPos.z = rewardTrans.position.z;
             rewardTrans.DOMove(rewardWorldPos, flyDuration)
                 .OnComplete(() =>
@@ -51,10 +58,13 @@ namespace Components.UI
             // The target scale makes the reward's world size match the anchor's. For example, a
             // parent lossy scale of 2 and an anchor lossy scale of 1 gives a local scale of 0.5. A
             // zero scale axis would divide by zero.
-            var parentScale = rewardTrans.lossyScale;
-            var targetScale = anchor.lossyScale;
-            var finalScale = new Vector3(targetScale.x / parentScale.x, targetScale.y / parentScale.y, targetScale.z / parentScale.z);
-            rewardTrans.DOScale(finalScale, flyDuration);
+            if (anchor != null)
+            {
+                var parentScale = rewardTrans.lossyScale;
+                var targetScale = anchor.lossyScale;
+                var finalScale = new Vector3(targetScale.x / parentScale.x, targetScale.y / parentScale.y, targetScale.z / parentScale.z);
+                rewardTrans.DOScale(finalScale, flyDuration);
+            }
 
             // The timeline starts on its own delay, independent of the flight. It can begin before
             // or after the reward arrives.
