@@ -67,8 +67,8 @@ namespace Components.UI
                 _tobj = value;
 
                 //此次系若干设置为true，表示此轮Update需要install
-                _needInstall = _tobj != old;
-                if (_needInstall)
+                var changed = _tobj != old;
+                if (changed)
                 {
                     Uninstall(old);
                     Install(_tobj);
@@ -241,7 +241,8 @@ namespace Components.UI
             }
             else
             {
-                renderCam.targetTexture = _origRtt;
+                if (_origCamSettings != null)
+                    renderCam.targetTexture = _origRtt;
                 if (_origCamSettings != null && renderCam != null) // 因为DoDisable这些方法可能会在Awake之前或不执行Awake，此方法可能渲染不出来。
                     _origCamSettings.ApplyTo(renderCam, null);
             }
@@ -298,6 +299,11 @@ namespace Components.UI
 
             if (isDirty)
             {
+                if (_rtt != null)
+                {
+                    renderCam.targetTexture = null;
+                    Destroy(_rtt);
+                }
                 // The rect size is truncated to whole pixels, so 100.7 wide gives 100.
                 _rtt = new RenderTexture((int)_imgSize.x, (int)_imgSize.y, 16, RenderTextureFormat.ARGB32);
             }
