@@ -180,9 +180,9 @@ namespace Components.UI
 
             if (m_IsAutoPlayAnimations)
             {
-                // Each spawn starts another loop; disabling the object stops coroutines, and
+                // Each spawn restarts the single loop; disabling the object stops coroutines, and
                 // OnEnable restarts it.
-                StartCoroutine(PlaySettedAnimations());
+                RestartIdleLoop();
             }
 
             if (!_IsNeedInitAvatarSize)
@@ -205,8 +205,18 @@ namespace Components.UI
         {
             if (m_IsSpawnComplete && m_IsAutoPlayAnimations)
             {
-                StartCoroutine(PlaySettedAnimations());
+                RestartIdleLoop();
             }
+        }
+
+        private void RestartIdleLoop()
+        {
+            if (m_PlayAnimationsCor != null)
+            {
+                StopCoroutine(m_PlayAnimationsCor);
+            }
+            m_PlayAnimationsCor = PlaySettedAnimations();
+            StartCoroutine(m_PlayAnimationsCor);
         }
 
         private IEnumerator PlaySettedAnimations()
@@ -265,9 +275,9 @@ namespace Components.UI
         {
             CharacterTrans.localScale = _BigScale;
             CharacterTrans.localPosition = _BigLocalPos;
-            // These buttons are optional but are used here without a check.
-            _SmallBtn.SetActive(true);
-            _BigBtn.SetActive(false); 
+            // These buttons are optional, so each is checked before use.
+            if (_SmallBtn != null) _SmallBtn.SetActive(true);
+            if (_BigBtn != null) _BigBtn.SetActive(false); 
 
             SetClickRegionsRectTrans(isSmall: false);
         }
@@ -276,8 +286,8 @@ namespace Components.UI
         {
             CharacterTrans.localScale = _SmallScale;
             CharacterTrans.localPosition = _SmallLocalPos;
-            _SmallBtn.SetActive(false);
-            _BigBtn.SetActive(true);
+            if (_SmallBtn != null) _SmallBtn.SetActive(false);
+            if (_BigBtn != null) _BigBtn.SetActive(true);
 
             SetClickRegionsRectTrans(isSmall: true);
         }
@@ -446,7 +456,7 @@ namespace Components.UI
         {
             yield return _AvatarPlayer.anim.Play(AvatarAnimMix.Make(gesture: gesture), stopPlayingSequence: true).WaitForCompletion();
             // Once the gesture ends, the idle loop starts again from its first step.
-            StartCoroutine(PlaySettedAnimations());
+            RestartIdleLoop();
         }
 
         private IEnumerator PlayAnimations()
