@@ -89,7 +89,9 @@ public class VersusPiece : Graphic {
     Rect FindMeshRect(Vector3[] verts) {
         if (verts == null || verts.Length == 0) {
             // Without verts, the current rect is used as the bounds.
-            return rectTransform.rect;
+            Rect current = rectTransform.rect;
+            current.center = rectTransform.anchoredPosition;
+            return current;
         }
         float xMin = float.MaxValue, yMin = float.MaxValue, xMax = float.MinValue, yMax = float.MinValue;
         foreach (Vector3 v in verts) {
