@@ -32,23 +32,26 @@ namespace Components.UI.VersusScreen
 		}
 		protected override void OnPopulateMesh(VertexHelper vh)
 		{
-			// Without Rebuild there is no geometry, and the previous mesh is left as it was
-			// because Clear is skipped.
+			// Without Rebuild there is no geometry, so the cleared mesh stays empty.
+			vh.Clear();
 			if (_edgeVerts == null)
 			{
 				return;
 			}
-			vh.Clear();
 			var edgeVertsCnt = _edgeVerts.Length;
 			//计算纹理范围
+			var spriteRect = new Rect(0, 0, 1, 1);
+			if (lightSprite != null)
+			{
 			var rect = lightSprite.textureRect;
 			// Shifting by textureRectOffset takes in the sprite's trimmed padding before the rect
 			// is normalized to UV space.
 			rect.center+=lightSprite.textureRectOffset;
 			var spriteSize = new Vector2(lightSprite.texture.width, lightSprite.texture.height);
 			//根据精灵的纹理尺寸和纹理矩形信息，计算出精灵的实际纹理范围。、
-			var spriteRect = new Rect(rect.min.x / spriteSize.x, rect.min.y / spriteSize.y, rect.width / spriteSize.x,
+			spriteRect = new Rect(rect.min.x / spriteSize.x, rect.min.y / spriteSize.y, rect.width / spriteSize.x,
 				 rect.height / spriteSize.y);
+			}
 			//让每个顶点都指向_CenterPos
 			int vertexIndex = 0;
 			for (int i = 0; i < edgeVertsCnt; i++)
