@@ -94,7 +94,7 @@ namespace Components.UIAnimation
                     {
                         sequence.AppendInterval(a.duration);
 
-                        animResult.duration += a.duration;
+                        animResult.duration += maxDuration;
                         maxDuration = a.duration;
                     }
                     else
