@@ -316,12 +316,14 @@ namespace Components.Update
                     string message = Tag + " PatchFile already exist. ToPatch. filePath=" + GetPatchFilePath();
 
                     TextLog.writeLine(TLogType.ltLog, message);
+                    _usePatchFile = true;
                     status = StatusType.ToPatch;
                     BackgroundPatch();
                     return;
                 }
                 else
                 {
+                    _usePatchFile = true;
                     status = StatusType.ToDownloadPatch;
                 }
                 DoStatus();
