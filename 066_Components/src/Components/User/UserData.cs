@@ -113,6 +113,9 @@ namespace Components.User
                     LatestActivity = old?.LatestActivity,
                     IsUserInfoContainsAll = info != null,
                     ConsortiaInfo = old?.ConsortiaInfo ?? default,
+                    BoundPhoneNumber = old?.BoundPhoneNumber,
+                    RealnameStatus = old?.RealnameStatus ?? VerifyStatus.Unverified,
+                    NewMessageCount = old?.NewMessageCount ?? 0,
                 };
             };
         }
