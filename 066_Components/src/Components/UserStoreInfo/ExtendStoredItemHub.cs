@@ -81,7 +81,7 @@ namespace Components.UserStoreInfo {
                 .Where(item => item.Seed?.Type == StoredItemType.hostEffect
                                && item.IsValidOfLiminationCheck(db))
                 .Select(i => i.Seed as UserSimpleItemSeed)
-                .OrderByDescending(i => i.Appearance?.Level ?? 0)
+                .OrderByDescending(i => i?.Appearance?.Level ?? 0)
                 .FirstOrDefault();
         }
 
