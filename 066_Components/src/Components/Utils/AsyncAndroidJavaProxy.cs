@@ -14,16 +14,22 @@ namespace Components.Utils
         private T _result;
         private bool _finish;
         private Action _continuation;
+        private readonly object _gate = new object();
         
         protected AsyncAndroidJavaProxy(string javaInterface) : base(javaInterface) { }
         
         protected void Finish(T result)
         {
             // Only the first Finish counts; later callbacks are ignored.
-            if (_finish) return;
-            _finish = true;
-            _result = result;
-            _continuation?.Invoke();
+            Action continuation;
+            lock (_gate)
+            {
+                if (_finish) return;
+                _result = result;
+                _finish = true;
+                continuation = _continuation;
+            }
+            continuation?.Invoke();
         }
 
         /// <summary>
@@ -32,9 +38,15 @@ namespace Components.Utils
         /// </summary>
         public void OnCompleted(Action continuation)
         {
-            _continuation = continuation;
-            if(_finish) 
-                _continuation?.Invoke();
+            bool runNow;
+            lock (_gate)
+            {
+                runNow = _finish;
+                if (!runNow)
+                    _continuation = continuation;
+            }
+            if(runNow) 
+                continuation?.Invoke();
         }
 
         public AsyncAndroidJavaProxy<T> GetAwaiter()
@@ -45,9 +57,9 @@ namespace Components.Utils
         public T GetResult()
         {
             // Holds the default of T until Finish has been called.
-            return _result;
+            lock (_gate) return _result;
         }
         
-        public bool IsCompleted => _finish;
+        public bool IsCompleted { get { lock (_gate) return _finish; } }
     }
 }
