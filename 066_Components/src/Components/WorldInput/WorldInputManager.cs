@@ -251,7 +251,7 @@ namespace Components.WorldInput
                     if (_clickListeners.TryGetValue(otherLayer, out var listeners))
                     {
                         //捕获第一个命中目标
-                        foreach (var listener in listeners)
+                        foreach (var listener in listeners.ToArray())
                         {
                             try
                             {
@@ -279,7 +279,7 @@ namespace Components.WorldInput
                 }
 
                 //释放其余的click
-                foreach (var listener in _clickListeners.Values.SelectMany(list => list).Where(l => l != hitListener))
+                foreach (var listener in _clickListeners.Values.SelectMany(list => list).Where(l => l != hitListener).ToArray())
                 {
                     listener.OnClick(false, default, isSelectOverUI);
                 }
