@@ -101,17 +101,18 @@ namespace Components.YingYongBao {
         private static AndroidJavaClass api => _api_cache ?? (_api_cache = new AndroidJavaClass(sdkPackageName + "." + "YingYongBaoGameActivity"));
 
         /// <summary>
-        /// Completes only when the SDK calls back; if CallStaticAPI fails or the callback never
-        /// comes, the returned task never finishes.
+        /// Completes when the SDK calls back, or at once with status Fail if CallStaticAPI fails; if
+        /// the callback never comes, the returned task never finishes.
         /// </summary>
         public static async Task<UserLoginResult> Login(int platform=2) {
             TaskCompletionSource<UserLoginResult> tcs = new TaskCompletionSource<UserLoginResult>();
-            CallStaticAPI("Login", new LoginListenerDelegate() {
+            bool called = CallStaticAPI("Login", new LoginListenerDelegate() {
                 OnCompleted = ret => {
                     // TrySetResult ignores any second callback instead of throwing.
                     tcs.TrySetResult(ret);
                 }
             }, platform);
+            if (!called) tcs.TrySetResult(new UserLoginResult() { status = ActionStatus.Fail });
             return await tcs.Task;
         }
 
