@@ -293,6 +293,10 @@ namespace Support.Tests
             var doubled = view.OfType<DaoFanModel>().Last();
             Assert.Equal(new[] { (1, DaoFanType.Fan, 8), (2, DaoFanType.Fan, 4) }, doubled.infos.Select(i => ((int) i.seat, i.type, i.multiplier)));
             Assert.Equal(2, (int) doubled.askDaoFanSeat);
+
+            // A capped seat (封顶) follows the room id, as the other messages' seats do.
+            ctrl.didReceiveFengDing(Parse<DdzResp.FengDing>("<sg_FengDing> r1 2"), 0);
+            Assert.Equal(new[] { false, false, true }, data.IsPlayersFengDing);
         }
 
         // DDZ: the big-win screen shows a winner of the winning side with its own score, landlord mark and doubling choice.

@@ -466,8 +466,8 @@ namespace DDZ.Comm
 
             public void Parse(List<string> strList, long ticks)
             {
-                // The seat is read from index 1, unlike the other messages.
-                seatIndex = int.Parse(strList[1]);
+                // The seat is read from index 2, like the other messages.
+                seatIndex = int.Parse(strList[2]);
             }
         }
     }
