@@ -154,9 +154,10 @@ namespace DDZ
                         //移除掉cardRelations的某个relation里面的所有node
                         if (cardRelations[i].type == ucard)
                         {
-                            // The relations are not rebuilt after this removal, so a later pattern
-                            // removal in the same pass sees the groups as they were before.
+                            // The relations are not rebuilt after this removal; only the used
+                            // relation is dropped, so a later pattern removal sees the other groups.
                             cardRelations[i].cards.ForEach(x => cards.Remove(x));
+                            cardRelations.RemoveAt(i);
                             return true;
                         }
                     }
