@@ -49,9 +49,9 @@ namespace DDZ.Model.View
             {
                 // A hide already in progress is left to finish rather than restarted. Its
                 // completion deactivates all buttons.
+                hideAnim.tween.onComplete = HideAllButtons;
                 if (!hideAnim.tween.IsPlaying())
                 {
-                    hideAnim.tween.onComplete = HideAllButtons;
                     hideAnim.tween.Restart();
                 }
             }
@@ -59,6 +59,7 @@ namespace DDZ.Model.View
             {
                 // All buttons are cleared before showing, so only the requested type is ever
                 // visible. An unknown type leaves every button hidden.
+                hideAnim.tween.onComplete = null;
                 HideAllButtons();
                 var button = buttons.FirstOrDefault(x => x.type == type);
                 if (button == null)
