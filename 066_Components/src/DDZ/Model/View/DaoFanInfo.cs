@@ -40,7 +40,7 @@ namespace DDZ.Model.View
             // multiplier 1 keeps the whole badge hidden even though the child is set active.
             gameObject.SetActive(type > DaoFanType.Disabled && multiplier > 1);
             HideAll();
-            DaoFanGO(type).SetActive(true);
+            DaoFanGO(type)?.SetActive(true);
             return true;
         }
 
