@@ -34,6 +34,7 @@ namespace DDZ.Model.View
         [SerializeField] private UIAnimationPlaylist _giveUpBgAnim;
         [SerializeField] private UIAnimationPlaylist _giveUpTextAnim;
         [SerializeField] private NextGameView _nextGameView;
+        private IDisposable _autoCloseTask;
         
         [TestModel]
         public Model testModel;
@@ -43,6 +44,8 @@ namespace DDZ.Model.View
         // ------------------------------------------------------------------------- 
         protected override void UpdateModel(Model model, ref float timeTaken)
         {
+            _autoCloseTask?.Dispose();
+            _autoCloseTask = null;
             if (model.isReset)
             {
                 // A reset only hides the panel; onFinish is not called.
@@ -62,7 +65,7 @@ namespace DDZ.Model.View
             }
 
             // Auto-close timer. It passes skip false and queueNext false.
-            var task = Observable.Timer(TimeSpan.FromSeconds(_defaultTimeTaken))
+            var task = _autoCloseTask = Observable.Timer(TimeSpan.FromSeconds(_defaultTimeTaken))
                 .Subscribe(_ => Hide(skip: false, queueNext: false));
             
             _nextGameView.UpdateModel(model.nextGameModel.WrapOnClick(queueNext =>
