@@ -95,6 +95,7 @@ namespace Game
             // Disposes the view-model subscription from RegisterEventHub; without it the handler
             // would keep firing after the scene is gone.
             _usePropertyEvent?.Dispose();
+            _avatarAnimDisposable?.Dispose();
             // Reverses the Hide published in Awake and removes any screenshot view left open by
             // OnGameOver.
             App.viewModelPubsub.Publish(RoomTableView.Model.Show);
