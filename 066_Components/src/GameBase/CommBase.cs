@@ -307,7 +307,7 @@ namespace GameBase
                 connectStatus = DoStatus.None;
             }
 
-            onTNetStateInfo!(netStateInfo);
+            onTNetStateInfo?.Invoke(netStateInfo);
         }
     }
 }
