@@ -350,7 +350,7 @@ namespace GameBase {
         public TRegion? Region;
         /// <summary>
         /// New layout: the name is at 1, wuxing at 2, experience at 9 and 10, and grade at 11.
-        /// Region is filled only when more than 13 fields arrived.
+        /// Region is filled only when more than 14 fields arrived.
         /// </summary>
         public void Parse(List<string> strList, long ticks) {
             username = strList[1];
@@ -361,7 +361,7 @@ namespace GameBase {
                 grade = Int32.Parse(strList[11]),
             };
             Region = null;
-            if (strList.Count > 13) {
+            if (strList.Count > 14) {
                 Region = new TRegion {
                     regionID = strList[13],
                     regionName = strList[14],
