@@ -2,9 +2,9 @@ namespace GameBase
 {
     public class ConfigBase
     {
-        public const string csSSOUrl = "http://api.gameportal.example/sso/json/invoke";
-        public const string csRegisterUrl = "http://api.gameportal.example/acc/json/invoke";
-        public const string csFetchCodeUrl = "http://api.gameportal.example/vcode/fetch-yzm";
+        public const string csSSOUrl = "https://api.gameportal.example/sso/json/invoke";
+        public const string csRegisterUrl = "https://api.gameportal.example/acc/json/invoke";
+        public const string csFetchCodeUrl = "https://api.gameportal.example/vcode/fetch-yzm";
         public const string csUpdateConfigsUrlAndroid = "http://vol.gamestudio.example/androidApk/UpdateConfigs.txt";
         public const string csUpdateConfigsUrlPC = "http://vol.gamestudio.example/androidApk/pc_nornerioUpdateConfigs.txt";
         public const string csUpdateConfigsUrlIos = "http://vol.gamestudio.example/androidApk/ios_nornerioUpdateConfigs.txt";
