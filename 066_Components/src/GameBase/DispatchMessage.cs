@@ -135,7 +135,8 @@ namespace GameBase
 
         public void RetainBlockCount(TChannel channel)
         {
-            ++m_ChannelType[channel];
+            m_ChannelType.TryGetValue(channel, out var currentCount);
+            m_ChannelType[channel] = currentCount + 1;
             TextLog.writeLineWithParams(TLogType.ltAssert, "RetainBlockCount: {0}, {1}", channel, m_ChannelType[channel]);
         }
 
