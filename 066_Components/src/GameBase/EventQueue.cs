@@ -90,13 +90,14 @@ namespace GameBase
 
         public void HandleCacheMsg(Type msgType)
         {
-            for (int i = cacheMsgList.Count - 1; i >= 0; --i)
+            for (int i = 0; i < cacheMsgList.Count; ++i)
             {
                 var msg = cacheMsgList[i];
                 if (msg.GetType().Equals(msgType))
                 {
                     PushMsg(msg);
                     cacheMsgList.RemoveAt(i);
+                    --i;
                 }
             }
         }
@@ -119,9 +120,10 @@ namespace GameBase
             if (e == null)
                 return false;
 
+            bool wasDispatching = m_IsDispatching;
             m_IsDispatching = true;
             Dispatch(e);
-            m_IsDispatching = false;
+            m_IsDispatching = wasDispatching;
             return true;
         }
 
