@@ -98,6 +98,7 @@ namespace GameBase
         protected void didReceiveUserLeave(List<string> strList, long receivedTimeTicks)
         {
             bool isSelfLeave = SysImport.strIsEqualIgnoreCase(strList[1], m_CommDataBase.getSelfName());
+            IHallCommBaseDelegate delegateBase = m_DelegateBase;
 
             if (isSelfLeave)
             {
@@ -107,9 +108,9 @@ namespace GameBase
             {
                 m_CommDataBase.m_UserList.deleteUserByName(strList[1]);
             }
-            if (m_DelegateBase != null)
+            if (delegateBase != null)
             {
-                m_DelegateBase.didReceiveExitHall(isSelfLeave, strList[1]);
+                delegateBase.didReceiveExitHall(isSelfLeave, strList[1]);
             }
         }
 
@@ -248,7 +249,10 @@ namespace GameBase
 
         private void didReceiveHyperlink(List<string> strList, long receiveTimeTicks)
         {
-            m_DelegateBase.didReceiveGameMsgWithHyperlink(GameMsgWithHyperlink.Parse(strList), receiveTimeTicks);
+            if (m_DelegateBase != null)
+            {
+                m_DelegateBase.didReceiveGameMsgWithHyperlink(GameMsgWithHyperlink.Parse(strList), receiveTimeTicks);
+            }
         }
 
         protected void testConnectionAlive(string msgId, out bool mustRemove)
