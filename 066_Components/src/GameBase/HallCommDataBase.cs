@@ -41,7 +41,9 @@ namespace GameBase
                 m_QueueInfo = m_QueueInfo,
                 m_Ms_TotalOperationTime = m_Ms_TotalOperationTime,
                 m_Ms_RemainOperationTime = m_Ms_RemainOperationTime,
-                isFriendGame = isFriendGame
+                isFriendGame = isFriendGame,
+                loginInfo = loginInfo,
+                curServer = curServer
 
             };
 
