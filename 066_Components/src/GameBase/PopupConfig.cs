@@ -134,9 +134,9 @@ namespace GameBase {
                 yield return req.progress;
             }
             config = req.asset as PopupConfig;
-            // Add throws if a synchronous Load cached the same name while this request was in
-            // flight.
-            s_instance.Add(name, config);
+            // Overwrites any entry a synchronous Load or another request cached for the same name
+            // while this request was in flight.
+            s_instance[name] = config;
         }
 
         public static IEnumerator LoadSceneAsync(SceneType scene) {
@@ -224,6 +224,9 @@ namespace GameBase {
 
         private static bool TryGetPopupPrefab<T>(string prefName, out T prefab) where T : MonoBehaviour {
             foreach (var config in s_instance.Values) {
+                if (config == null) {
+                    continue;
+                }
                 foreach (var popPrefab in config.PopupPrefabList) {
                     var t = popPrefab.GetComponent<T>();
                     if (t != null) {
@@ -253,7 +256,8 @@ namespace GameBase {
                 if (popup is T) {
                     // Uses a prefix match because instances carry a suffix such as "(Clone)" after
                     // the prefab name.
-                    if (prefName == null || popup.name.StartsWith(prefName, System.StringComparison.Ordinal)) {
+                    if (prefName == null || (popup.name.StartsWith(prefName, System.StringComparison.Ordinal)
+                        && (popup.name.Length == prefName.Length || !char.IsLetterOrDigit(popup.name[prefName.Length])))) {
                         instance = popup as T;
                         return true;
                     }
