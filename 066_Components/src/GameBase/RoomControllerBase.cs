@@ -415,7 +415,7 @@ namespace GameBase
                         continue;
                     }
                     PushToView(m_CommDataBase.GetPlayerModel(i, PlayerModel.Status.Quitted));
-                    m_CommDataBase.playerExit(msg.SeatIndex);
+                    m_CommDataBase.playerExit(i);
                 }
 
                 if (m_CommDataBase.isFriendGame)
