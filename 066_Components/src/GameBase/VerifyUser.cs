@@ -14,8 +14,8 @@ namespace GameBase
    public class VerifyUser:MonoBehaviour
    {
       /// <summary>
-      /// Holds the latest section id per step. A coroutine may only write results while its id is
-      /// still the latest, so newer logins supersede older ones.
+      /// Holds the latest section id per step and user. A coroutine may only write results while its id is
+      /// still the latest, so newer logins for the same user supersede older ones.
       /// </summary>
       private Dictionary<string, int> SectionMap = new Dictionary<string,int>();
       private Dictionary<string, TVerifyUserData> userTokens = new Dictionary<string,TVerifyUserData>();
@@ -90,8 +90,8 @@ namespace GameBase
          if (!userTokens[userName].CheckLogon(userName, password)) {
             TextLog.writeLine(TLogType.ltAssert, "LoginStart");
             userTokens[userName].IsWorking = true;
-            // A fresh section id makes any older login coroutine stop writing results.
-            var sectionID = CreateSection(csLoginStart);
+            // A fresh section id makes any older login coroutine for this user stop writing results.
+            var sectionID = CreateSection(csLoginStart + userName);
             yield return StartCoroutine(doLoginStart(ssoUrl, sectionID, userName, password));
             userTokens[userName].IsWorking = false;
          }
@@ -177,7 +177,7 @@ namespace GameBase
             www = null;
          }
          // Stops here if a newer Authenticate has replaced this section.
-         if ((!isValidToken) && isContinue && sectionID == GetSectionId(csLoginStart)) {
+         if ((!isValidToken) && isContinue && sectionID == GetSectionId(csLoginStart + userName)) {
             string encryption = "";
             string token = "";
             errorString = "";
@@ -216,7 +216,7 @@ namespace GameBase
             www = null;
             // The section is checked again because another login may have started during the
             // request.
-            if ((sectionID == GetSectionId(csLoginStart)) && isValid && isContinue) {
+            if ((sectionID == GetSectionId(csLoginStart + userName)) && isValid && isContinue) {
                yield return StartCoroutine(doLogin(ssoUrl, sectionID, token, userName, password, encryption));
             }
          }
@@ -224,8 +224,8 @@ namespace GameBase
 
       private void resetUserToken(int sectionID, bool isValidToken,
                                   string userName, string password, string token, string encryption) {
-         // Writes nothing unless sectionID is still the latest login-start id.
-         if (sectionID == GetSectionId(csLoginStart)) {
+         // Writes nothing unless sectionID is still the latest login-start id for this user.
+         if (sectionID == GetSectionId(csLoginStart + userName)) {
             userTokens[userName].Clear();
             userTokens[userName].username = userName;
             userTokens[userName].passwordMD5 = password;
