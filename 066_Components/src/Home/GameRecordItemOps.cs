@@ -78,7 +78,7 @@ namespace Home
             if (showAllOpsOnMore)
             {
                 // Built-in ops are cloned here because the originals are already placed in the
-                // row. Custom configs return null and so get new prefab views.
+                // row. Custom configs take an unused custom view, or a new prefab view if none is left.
                 InitViews(configs, moreOpsRoot, config =>
                 {
                     var builtInOp = internalOps.FirstOrDefault(i => i.bindId == config.Id);
@@ -88,7 +88,10 @@ namespace Home
                         internalOpsClones.Add(view);
                         return view;
                     }
-                    return null;
+                    if (index < 0) return null;
+                    var custom = customOps[index];
+                    index--;
+                    return custom;
                 });
             }
             else
