@@ -25,6 +25,7 @@ namespace Home2.UI
         float _deltaAngle = 0;  // 位移角度差
         Vector3 _startAngle;    // 参考位置
         [SerializeField] Vector3 _curAngle; // 当前角度
+        bool _switched = false; // 本次拖拽已触发切换
 
         private void Awake()
         {
@@ -58,8 +59,9 @@ namespace Home2.UI
                     RotateTo(_curAngle, false);
                     // Fires once the drag has turned switchThreshold degrees away from where it
                     // started.
-                    if (Mathf.Abs(_curAngle.x - _startAngle.x) >= switchThreshold)
+                    if (!_switched && Mathf.Abs(_curAngle.x - _startAngle.x) >= switchThreshold)
                     {
+                        _switched = true;
                         InvokeSwitchEvent();
                         if (autoBounceBack)
                         {
@@ -73,6 +75,7 @@ namespace Home2.UI
                 case DragType.Start:
                     _startAngle = target.localEulerAngles;
                     _curAngle = _startAngle;
+                    _switched = false;
                     break;
                 case DragType.Stop:
                     RotateTo(_startAngle, true);
@@ -98,10 +101,10 @@ namespace Home2.UI
 
         private float lenToAngle(float len)
         {
-            // Acos only accepts -1..1; a move that pushes the projected height past the radius
-            // yields NaN. Example: radius 100, angle 60°, len 20 gives acos(0.7) ≈ 45.6°.
+            // Acos only accepts -1..1, so the projected height is clamped to the radius.
+            // Example: radius 100, angle 60°, len 20 gives acos(0.7) ≈ 45.6°.
             // rotateRadius of zero divides by zero.
-            var angle = Mathf.Acos((Mathf.Cos(_curAngle.x * Mathf.Deg2Rad) * rotateRadius + len) / rotateRadius) * Mathf.Rad2Deg;
+            var angle = Mathf.Acos(Mathf.Clamp((Mathf.Cos(_curAngle.x * Mathf.Deg2Rad) * rotateRadius + len) / rotateRadius, -1f, 1f)) * Mathf.Rad2Deg;
             return angle;
         }
 
