@@ -358,7 +358,7 @@ namespace Mahjong.Balance
             _winTypeObjs = new WinType[winInfos.Count];
             _winVocalDurations = new float[winInfos.Count];
 
-            // All duration lookups start at once. Awaiting them in order inside the loop still
+            // All duration lookups start at once. Awaiting them in order in the second loop still
             // lets the loads overlap.
             var durationTasks = winInfos.Select(wi => WinType.GetVocalDuration(wi.raw)).ToArray();
 
@@ -371,6 +371,9 @@ namespace Mahjong.Balance
                 wt.type = wi.raw; 
                 wt.gameObject.SetActive(false);
                 _winTypeObjs[i] = wt;
+            }
+            for (int i = 0; i < winInfos.Count; i++)
+            {
                 _winVocalDurations[i] = await durationTasks[i];
             }
         }
