@@ -66,6 +66,7 @@ namespace Mahjong
 		public void SetLayout(DiscardAreaLayout layout)
 		{
 			tileScale = layout.scale;
+			SetBounds(width, height);
 			showScale = layout.dropingScale * Vector3.one;
 			foreach (var direction in new[] {WindDirection.South, WindDirection.East, WindDirection.North, WindDirection.West})
 			{
