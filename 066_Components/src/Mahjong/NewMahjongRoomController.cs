@@ -397,6 +397,7 @@ namespace Mahjong
                     Data.SeatIndex2Wind(commMsg.seatIndex),
                     TileData.Make(commMsg.tileCode, MakeMJTileContext),
                     null, GangInfo.Type.None),
+                isHistory = isInGameHistroy
             });
         }
 
