@@ -104,7 +104,7 @@ namespace Mahjong.Tests
                 var relativeTr = new TileTransform
                 {
                     position = touchingTileTr.InverseTransformPoint(attachedTileTr.position),
-                    rotation = attachedTileTr.rotation * Quaternion.Inverse(touchingTileTr.rotation),
+                    rotation = Quaternion.Inverse(touchingTileTr.rotation) * attachedTileTr.rotation,
                     scale = new Vector3(attachedTileTr.localScale.x / touchingTileTr.localScale.x, attachedTileTr.localScale.y / touchingTileTr.localScale.y, attachedTileTr.localScale.z / touchingTileTr.localScale.z)
                 };
                 _attachedRelativeTransforms[i] = relativeTr;
