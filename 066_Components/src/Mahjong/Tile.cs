@@ -230,7 +230,15 @@ namespace Mahjong
 
         public void SetRenderStyle(TileRenderStyle style, MaterialSlots slots)
         {
-            // Records the style for each exact slot mask so GetRenderStyle can find it later.
+            // Records the style for its slot mask, trimming overlapping older masks, so GetRenderStyle finds the latest style.
+            foreach (var key in new List<MaterialSlots>(usingStyles.Keys))
+            {
+                var rest = key & ~slots;
+                if (rest == key) continue;
+                var old = usingStyles[key];
+                usingStyles.Remove(key);
+                if (rest != 0) usingStyles[rest] = old;
+            }
             usingStyles[slots] = style;
             TileManager.Instance.FrontRenderStyleManager.SetStyle(frontRenderer, style, slots, tileFrontMatKey,SupportInstancing);
             TileManager.Instance.BackRenderStyleManager.SetStyle(backRenderer, style, slots,tileBackMatKey,SupportInstancing);
