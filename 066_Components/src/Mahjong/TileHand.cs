@@ -474,9 +474,8 @@ namespace Mahjong {
                     }
                 }
                 foreach (var tile in res) {
-                    // This can be null when no tile had the code; the loop would then fail on a
-                    // null element.
-                    tile.GroupId = 0;
+                    // This can be null when no tile had the code, so null elements are skipped.
+                    if (tile != null) tile.GroupId = 0;
                 }
             }
             return res;
