@@ -374,6 +374,7 @@ namespace Mahjong
             OnTouchBegin(mousePos, hit);
             if (_beginTouchPosition.IsNaN())
             {
+                _isDragging = false;
                 return false;
             }
 
@@ -382,7 +383,8 @@ namespace Mahjong
                 OnInvalidTouch();
             }
 
-            return _touchingTile != null;
+            _isDragging = _touchingTile != null;
+            return _isDragging;
         }
 
         void Components.WorldInput.IDragListener.DoDragging(Vector3 mousePos, RaycastHit hit, bool isOverUI)
@@ -400,6 +402,7 @@ namespace Mahjong
         {
             if (!canInteract)
             {
+                _isDragging = false;
                 return false;
             }
 
@@ -728,7 +731,7 @@ namespace Mahjong
                 {
                     tile = _mergedAttachedTiles[i],
                     position = trg.InverseTransformPoint(t.position),
-                    rotation = t.rotation * Quaternion.Inverse(trg.rotation),
+                    rotation = Quaternion.Inverse(trg.rotation) * t.rotation,
                     scale = new Vector3(t.localScale.x / trg.localScale.x, t.localScale.y / trg.localScale.y, t.localScale.z / trg.localScale.z),
                 };
 
