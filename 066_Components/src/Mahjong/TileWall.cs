@@ -37,6 +37,7 @@ namespace Mahjong
         , Action onComplete = null)
         {
             Clear();
+            transform.DetachChildren();
 
             var intervalYield = new WaitForSeconds(interval);
             float xPos = tileSize.x * 0.5f;
