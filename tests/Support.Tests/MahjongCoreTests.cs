@@ -218,6 +218,12 @@ namespace Support.Tests
             room = new Room();
             room.Recv("<sg_Win_None>,r1,3");
             Assert.True(room.data.isWinNone && room.Last<GameOverModel>().isDrawGame && room.views.OfType<TileModel>().Last().isReset);
+
+            // In a three-seat room the seats turn in a ring of three from the player's own: seat 0 sits before seat 1.
+            room = new Room(self: 1);
+            TOnlineGameInfos.instance().minPlayerCount = 3;
+            Assert.Equal(new[] { 2, 0, 1 }, Enumerable.Range(0, 3).Select(i => (int) room.data.SeatIndexToSeatType(i)));
+            TOnlineGameInfos.instance().minPlayerCount = 4;
         }
 
         static bool Wins(MahjongRule rule, params int[] codes) => new MahjongCombo(rule, codes).winHands.Length > 0;

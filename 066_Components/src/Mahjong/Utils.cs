@@ -21,10 +21,10 @@ namespace Mahjong
         // 服务器：0南1东2北3西
         private static readonly int[] mapServerSeatIdx = new int[] { 3, 0, 1, 2 };
         /// <summary>
-        /// Inverse of mapServerSeatIdx: server 0 gives client 3, server 1 gives client 0, and so
+        /// Inverse of mapServerSeatIdx: server 0 gives client 1, server 1 gives client 2, and so
         /// on.
         /// </summary>
-        public static int SeatIdxServer2Client(int serverSeatIdx) { return (serverSeatIdx + 3) % 4; }
+        public static int SeatIdxServer2Client(int serverSeatIdx) { return (serverSeatIdx + 1) % 4; }
         /// <summary>
         /// Accepts only 0..3; any other index throws.
         /// </summary>
