@@ -162,15 +162,20 @@ namespace NCGZ.View
                 short dimensionState = CompareDimensionValue(t.position.x, ref minX);
                 if (dimensionState == -1)
                 {
+                    minY = t.position.y;
+                    minZ = t.position.z;
                     result = index;
                     ++index;
                     continue;
                 }
                 else if (dimensionState == 0)
                 {
-                    dimensionState = CompareDimensionValue(t.position.y, ref minY);
+                    float y = minY;
+                    dimensionState = CompareDimensionValue(t.position.y, ref y);
                     if (dimensionState == 1)
                     {
+                        minY = t.position.y;
+                        minZ = t.position.z;
                         result = index;
                         ++index;
                         continue;
