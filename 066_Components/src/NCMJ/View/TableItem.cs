@@ -56,7 +56,9 @@ namespace NCMJ.View
         /// </summary>
         public void Reset()
         {
-            uiAnim.PlayOut();
+            if(uiAnim != null) {
+                uiAnim.PlayOut();
+            }
         }
     }
 }
