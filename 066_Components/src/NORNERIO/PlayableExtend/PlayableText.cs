@@ -44,7 +44,7 @@ namespace Nornerio.PlayableExtend
                 // Text cannot be blended, so the clip with the highest weight wins; with equal
                 // weights the later clip wins because of <=, and with no inputs the text becomes
                 // empty.
-                if (length <= weight)
+                if (weight > 0 && length <= weight)
                 {
                     length = weight;
                     result = input.Text;
