@@ -179,7 +179,7 @@ namespace Nornerio.PlayableExtend
 
                     if (hasRotation)
                     {
-                        t.eulerAngles = sumRotation;
+                        t.localEulerAngles = sumRotation;
                     }
                 }
             }
