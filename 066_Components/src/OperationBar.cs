@@ -171,7 +171,7 @@ public class OperationBar : Components.ModelingViewInTime<OperationBarModel>
                 this.TxtTime.text = Mathf.CeilToInt(leftTime).ToString();
             }
 
-            yield return new WaitForSeconds(duration);
+            yield return new WaitForSecondsRealtime(duration);
 		}
 	}
 	
