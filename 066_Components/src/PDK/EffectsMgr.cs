@@ -250,11 +250,13 @@ namespace PDK
             // The explosion starts AheadBombEffectTimeSec before the start animation ends, so the
             // two overlap. Total time = animation length - ahead + explosion IdleTime.
             float StartTime = BombStartPrefab.GetComponent<AutoDestroyEffect>().animationLength - AheadBombEffectTimeSec;
-            BombEffectTimeSec = StartTime + BombEffectPrefab.GetComponent<AutoDestroy>().IdleTime;
+            BombEffectTimeSec = StartTime + (BombEffectPrefab != null ? BombEffectPrefab.GetComponent<AutoDestroy>().IdleTime : 0f);
 
             GameObject.Instantiate(BombStartPrefab);
             yield return new WaitForSeconds(StartTime);
-            GameObject.Instantiate(BombEffectPrefab);
+            if (BombEffectPrefab != null) {
+                GameObject.Instantiate(BombEffectPrefab);
+            }
         }
 
 
@@ -424,7 +426,7 @@ namespace PDK
             float strikeTime = BombStartPrefab.GetComponent<AutoDestroyEffect>().animationLength;
             // Unlike the legacy bomb there is no overlap here. The explosion starts only after the
             // full throw, so the length is throw time + IdleTime.
-            float len = strikeTime + BombEffectPrefab.GetComponent<AutoDestroy>().IdleTime;
+            float len = strikeTime + (BombEffectPrefab != null ? BombEffectPrefab.GetComponent<AutoDestroy>().IdleTime : 0f);
             StartCoroutine(doPlayNewBombFx(st, strikeTime));
             return len;
         }
@@ -449,7 +451,9 @@ namespace PDK
             // Other players' cards are blown away at the moment of impact, before the explosion is
             // spawned.
             fxLayoutHelper.BlowAwayOthersOutCards(st);
-            GameObject.Instantiate(BombEffectPrefab);
+            if (BombEffectPrefab != null) {
+                GameObject.Instantiate(BombEffectPrefab);
+            }
         }
 
         /// <summary>
