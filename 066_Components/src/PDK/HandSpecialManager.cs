@@ -82,11 +82,11 @@ namespace PDK
                 var interactable = TCardsMatch.getIsCardsCanHit(cardNos, ev.justHitCards);
                 // A combo that cannot beat the last play as a whole may still hold a smaller
                 // matching part, so the candidate sets are worked out here and kept for the click.
-                if (!interactable && sh is HandCombo)
+                var combo = sh as HandCombo;
+                if (combo != null) combo.SetCandidates(handList, ev.justHitCards);
+                if (!interactable && combo != null)
                 {
-                    var combo = (HandCombo)sh;
-                    combo.SetCandidates(handList, ev.justHitCards);
-                    interactable = combo.candidates.Count > 0;
+                    interactable = combo.candidates != null && combo.candidates.Count > 0;
                 }
 
                 SetButtonInteractable(sh.btn, interactable);
@@ -124,8 +124,10 @@ namespace PDK
                     break;
                 case TCardCombination.cbTriples:
                     // For an airplane, the cards played are picked from the stored candidates
-                    // against the whole hand, not the combo's own cards.
-                    cardNos = TCardsMatch.getSuggestCards(combo.candidates, CardValuesToCardNos(_handCardManager.HandCardList.CardsNo));
+                    // against the whole hand; with no candidates the combo's own cards are played.
+                    cardNos = combo.candidates != null && combo.candidates.Count > 0
+                        ? TCardsMatch.getSuggestCards(combo.candidates, CardValuesToCardNos(_handCardManager.HandCardList.CardsNo))
+                        : selfCards;
                     break;
                 default:
                     DebugWrapper.LogError("Unsupported combo type to discard: " + combo.info.type.ToString(), combo.btn);
