@@ -78,6 +78,7 @@ namespace DDZ.View
             });
             // Any earlier showcase still running is stopped before the new one starts.
             StopAllCoroutines();
+            DOTween.Kill(this);
             StartCoroutine(PlayWinBalanceAnimation(model));
         }
 

@@ -62,6 +62,7 @@ namespace PDK.View
             // A new model restarts the sequence; the button and the tween timer can each call
             // onFinish, so it may run twice.
             StopAllCoroutines();
+            DOTween.Kill(this);
             StartCoroutine(PlayWinBalanceAnimation(model));
         }
 

@@ -87,6 +87,7 @@ namespace PokerGames.BT.Script
             // Stopping earlier coroutines keeps an old result animation from running alongside the
             // new one.
             StopAllCoroutines();
+            DOTween.Kill(this);
             StartCoroutine(PlayWinBalanceAnimation(model));
 
         }
