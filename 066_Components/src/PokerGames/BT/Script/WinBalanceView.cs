@@ -102,6 +102,7 @@ namespace PokerGames.BT.Script
             yield return StartCoroutine(paiXing3DView.ShowCameraMove(model.winerBalance.seat));
 
             PlayEpicVictory((int)model.winerBalance.seat, model.winerBalance.isBigWin);
+            content.SetActive(true);
 
 
             Sequence timeline = DOTween.Sequence().SetId(this);
