@@ -10,6 +10,11 @@ namespace PokerGames.SDH.Room.View.SwitchByGameType
     {
         protected override void Apply(GameObject obj)
         {
+            if (obj == null)
+            {
+                return;
+            }
+
             obj.SetActive(true);
         }
 

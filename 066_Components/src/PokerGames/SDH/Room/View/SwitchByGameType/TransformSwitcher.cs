@@ -15,7 +15,7 @@ namespace PokerGames.SDH.Room.View.SwitchByGameType
 
         protected override void Apply(Transform obj)
         {
-            if (target == null)
+            if (target == null || obj == null)
             {
                 return;
             }
