@@ -44,7 +44,8 @@ public class RoomPlayer : MonoBehaviour
     /// </summary>
     public void HideHandCard(bool isAnim)
     {
-        m_handCardScale = HandCardRoot.transform.localScale;
+        if (HandCardRoot.transform.localScale != Vector3.zero)
+            m_handCardScale = HandCardRoot.transform.localScale;
         HandCardRoot.transform.localScale = Vector3.zero;
     }
 
