@@ -92,7 +92,7 @@ namespace SDH
         }
 
         /// <summary>
-        /// The font size is checked but not assigned, so the result keeps the default of 84. A
+        /// A missing font size keeps the default of 84. A
         /// string without ':' throws IndexOutOfRange at splits[1].
         /// </summary>
         public static RankTextStyle Deserialize(string data)
@@ -105,7 +105,8 @@ namespace SDH
             }
 
 
-            if (rankStr.Length > 1 && !Int32.TryParse(rankStr[1], out var fontSize))
+            var fontSize = 84;
+            if (rankStr.Length > 1 && !Int32.TryParse(rankStr[1], out fontSize))
             {
                 throw new System.InvalidCastException($"Invalid font size: {rankStr[1]}");
             }
@@ -123,6 +124,7 @@ namespace SDH
             return new RankTextStyle
             {
                 rank = (ScoreRank) rankInt,
+                fontSize = fontSize,
                 color1 = color1,
                 color2 = color2,
                 color3 = color3,
