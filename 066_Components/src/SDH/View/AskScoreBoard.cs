@@ -44,13 +44,13 @@ namespace SDH.View {
 
         public float Show(bool playAnim) {
             // Repeat calls while shown return 0 and leave the running animation alone.
-            if(_isShown) return 0;
+            if(_isShown && _showTween == null) return 0;
 
             gameObject.SetActive(true);
             InOutTarget.SetActive(true);
 
+            StopShowTween();
             if(playAnim) {
-                StopShowTween();
                 var anim = _inOutAnims.PlayIn();
                 _showTween = DOTween.Sequence()
                     .Append(anim.tween)
@@ -64,19 +64,21 @@ namespace SDH.View {
         }
 
         void OnShown(bool playAnim) {
+            _showTween = null;
             _isShown = true;
             PlayScoreAnim(playAnim);
         }
 
         public void Hide(bool playAnim) {
-            // An inactive or not-yet-shown board ignores Hide, and its state is left as it is.
-            if(!isActiveAndEnabled || !_isShown) return;
+            // An inactive board, or one neither shown nor showing, ignores Hide, and its state is left as it is.
+            if(!isActiveAndEnabled || (!_isShown && _showTween == null)) return;
+            StopShowTween();
             if(playAnim) {
-                StopShowTween();
                 // Killing the show tween first stops a pending OnShown from marking the board
                 // shown again after it has been hidden.
                 _showTween = _inOutAnims.PlayOut().tween
                     .OnComplete(() => {
+                        _showTween = null;
                         _isShown = false;
                         InOutTarget.SetActive(false);
                         // Hiding the score text means the next show flies the score in again.
