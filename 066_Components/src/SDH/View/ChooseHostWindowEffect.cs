@@ -19,6 +19,7 @@ namespace SDH.View
         [SerializeField] private Ease showEase;
         
         private int pressingIndex = -1;
+        private bool hiding;
 
         private Vector3 rawScale;
         /// <summary>
@@ -32,14 +33,15 @@ namespace SDH.View
 
         public void ResetView()
         {
+            hiding = false;
             viewRoot.gameObject.SetActive(false);
         }
 
         public void Show(bool fast)
         {
-            // An already visible view is left alone, so a repeated Show does not restart the
-            // pop-in.
-            if (viewRoot.gameObject.activeSelf)
+            // An already visible view that is not hiding is left alone, so a repeated Show does
+            // not restart the pop-in.
+            if (viewRoot.gameObject.activeSelf && !hiding)
                 return;
         
             // Kills any running hide tween first, since that tween would deactivate the view
@@ -50,10 +52,14 @@ namespace SDH.View
             if (!fast)
             {
                 viewRoot.localScale = Vector3.zero;
-                // With fast set, no tween runs and the view keeps whatever scale it already has.
+                // With fast set, no tween runs and the view is set straight to its designed scale.
                 viewRoot.DOScale(rawScale, showAnimTimeSec)
                     .SetEase(showEase)
                     .SetId(viewRoot);
+            }
+            else
+            {
+                viewRoot.localScale = rawScale;
             }
         }
 
@@ -64,6 +70,7 @@ namespace SDH.View
             {
                 // ResetView runs from OnKill, so it also fires if a later Show or Hide kills this
                 // tween partway.
+                hiding = true;
                 viewRoot.DOScale(0f, showAnimTimeSec)
                     .OnKill(ResetView)
                     .SetId(viewRoot);
