@@ -413,7 +413,7 @@ namespace SDH.View
                 // index.
                 if (rowIndex > LastRowIndex) // 是一整个新行，因此锚点是锚点到基准点在Row中的相对位置
                 {
-                    var pivotOnRowX = row.GetRowRightEnd(alignment, float.NaN);
+                    var pivotOnRowX = row.GetRowRightEnd(alignment, 0);
                     if (autoPivotX)
                     {
                         pivot.x = pivotOnRowX.x;
