@@ -267,6 +267,7 @@ namespace SDH.View
         /// </summary>
         public void OnClickContinue()
         {
+            StopAllCoroutines();
             m_RankUpParentTrans.DestroyAllChildren();
             m_RankDownParentTrans.DestroyAllChildren();
             m_Model.continueCallback?.Invoke();
