@@ -25,7 +25,7 @@ namespace System
                 return false;
             }
 
-            return array.All(e => other.Contains(e));
+            return array.All(e => other.Contains(e)) && other.All(e => array.Contains(e));
         }
     }
 }
