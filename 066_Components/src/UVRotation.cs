@@ -31,7 +31,7 @@ public class UVRotation : BaseMeshEffect
         {
             // Each vertex takes the UV of corner (c + angleDiv90) mod 4, turning the texture in
             // 90° steps. For example, 1 gives corner 0 the UV of corner 1.
-            stream[i] = setUV(stream[i], uv[(uv_index[(index[i] + angleDiv90) % (uv_index_Length)])]);
+            stream[i] = setUV(stream[i], uv[(i / 6) * 6 + (uv_index[(index[i % 6] + angleDiv90) % (uv_index_Length)])]);
         }
 
         vh.Clear();
