@@ -30,7 +30,12 @@ public class VerticalScrollShowcase : MonoBehaviour
     public void Refresh()
     {
         UpdateActiveItems();
-        // A first item is chosen only while none is current, so a refresh keeps the position.
+        // A first item is chosen only while none is current, so a refresh keeps the position
+        // while it is still within the active list.
+        if (_currentIndex >= _activeItems.Length)
+        {
+            _currentIndex = -1;
+        }
         if (_currentIndex < 0)
         {
             _currentIndex = NextIndex;
