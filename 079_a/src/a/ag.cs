@@ -10,7 +10,7 @@ public class RobotPlayAccurateFunction : Clojure.AFunction {
 
     internal static Clojure.Keyword RetKeyword = Clojure.Keyword.intern(null, "ret");
 
-    internal static Clojure.Keyword RobotPlayKeyword = Clojure.Keyword.intern(null, "robot-play");
+    internal static Clojure.Keyword RobotPlayKeyword = Clojure.Keyword.intern(null, "robot-move");
 
     internal static Clojure.Keyword PosKeyword = Clojure.Keyword.intern(null, "pos");
 
@@ -21,7 +21,7 @@ public class RobotPlayAccurateFunction : Clojure.AFunction {
     internal static Clojure.Var RobotPlayCardsAccurateVar = Clojure.RT.var("norsavel.big-two.specs.validation", "robot-play-cards-accurate?");
 
     public override object invoke(object i) {
-        // Data is read along :args → :robot-play → :state → :players and :args → :robot-play →
+        // Data is read along :args → :robot-move → :state → :players and :args → :robot-move →
         // :pos, with the return value under :ret. The :args key names follow the spec's cat tag,
         // so renaming that tag breaks these lookups and silently turns them into nil.
         return ((Clojure.IFn)RobotPlayCardsAccurateVar.getRawRoot()).invoke(PlayersKeyword.invoke(StateKeyword.invoke(RobotPlayKeyword.invoke(ArgsKeyword.invoke(i)))), PosKeyword.invoke(RobotPlayKeyword.invoke(ArgsKeyword.invoke(i))), RetKeyword.invoke(i));
@@ -75,14 +75,14 @@ namespace a {
                                                 clojure.lang.Symbol.intern("clojure.core", "->"),
                                                 clojure.lang.Symbol.intern(null, "p1__34458#"),
                                                 clojure.lang.Keyword.intern(null, "args"),
-                                                clojure.lang.Keyword.intern(null, "robot-play"),
+                                                clojure.lang.Keyword.intern(null, "robot-move"),
                                                 clojure.lang.Keyword.intern(null, "state"),
                                                 clojure.lang.Keyword.intern(null, "players")}),
                                         clojure.lang.PersistentList.create(new object[] {
                                                 clojure.lang.Symbol.intern("clojure.core", "->"),
                                                 clojure.lang.Symbol.intern(null, "p1__34458#"),
                                                 clojure.lang.Keyword.intern(null, "args"),
-                                                clojure.lang.Keyword.intern(null, "robot-play"),
+                                                clojure.lang.Keyword.intern(null, "robot-move"),
                                                 clojure.lang.Keyword.intern(null, "pos")}),
                                         clojure.lang.PersistentList.create(new object[] {
                                                 clojure.lang.Symbol.intern("clojure.core", "->"),
@@ -124,14 +124,14 @@ namespace a {
                                                 clojure.lang.Symbol.intern("clojure.core", "->"),
                                                 clojure.lang.Symbol.intern(null, "%"),
                                                 clojure.lang.Keyword.intern(null, "args"),
-                                                clojure.lang.Keyword.intern(null, "robot-play"),
+                                                clojure.lang.Keyword.intern(null, "robot-move"),
                                                 clojure.lang.Keyword.intern(null, "state"),
                                                 clojure.lang.Keyword.intern(null, "players")}),
                                         clojure.lang.PersistentList.create(new object[] {
                                                 clojure.lang.Symbol.intern("clojure.core", "->"),
                                                 clojure.lang.Symbol.intern(null, "%"),
                                                 clojure.lang.Keyword.intern(null, "args"),
-                                                clojure.lang.Keyword.intern(null, "robot-play"),
+                                                clojure.lang.Keyword.intern(null, "robot-move"),
                                                 clojure.lang.Keyword.intern(null, "pos")}),
                                         clojure.lang.PersistentList.create(new object[] {
                                                 clojure.lang.Symbol.intern("clojure.core", "->"),
@@ -150,14 +150,14 @@ namespace a {
                                             clojure.lang.Symbol.intern("clojure.core", "->"),
                                             clojure.lang.Symbol.intern(null, "%"),
                                             clojure.lang.Keyword.intern(null, "args"),
-                                            clojure.lang.Keyword.intern(null, "robot-play"),
+                                            clojure.lang.Keyword.intern(null, "robot-move"),
                                             clojure.lang.Keyword.intern(null, "state"),
                                             clojure.lang.Keyword.intern(null, "players")}),
                                     clojure.lang.PersistentList.create(new object[] {
                                             clojure.lang.Symbol.intern("clojure.core", "->"),
                                             clojure.lang.Symbol.intern(null, "%"),
                                             clojure.lang.Keyword.intern(null, "args"),
-                                            clojure.lang.Keyword.intern(null, "robot-play"),
+                                            clojure.lang.Keyword.intern(null, "robot-move"),
                                             clojure.lang.Keyword.intern(null, "pos")}),
                                     clojure.lang.PersistentList.create(new object[] {
                                             clojure.lang.Symbol.intern("clojure.core", "->"),
