@@ -453,10 +453,10 @@ public static class big_two_expr_7
     IFn catImpl = (IFn)RT.var("clojure.spec.alpha", "cat-impl").getRawRoot();
     IFn andSpecImpl = (IFn)RT.var("clojure.spec.alpha", "and-spec-impl").getRawRoot();
 
-    // Registers the spec under the symbol of the setup function. Each spec-impl pairs a quoted
+    // Registers the spec under the namespaced :norsavel.big-two/setup keyword. Each spec-impl pairs a quoted
     // form with its runtime predicate. The nil arguments leave the generator and the remaining
     // options unset.
-    defImpl.invoke(Symbol.intern("norsavel.big-two", "setup"), fspecForm,
+    defImpl.invoke(Keyword.intern("norsavel.big-two", "setup"), fspecForm,
       fspecImpl.invoke(
         specImpl.invoke(catForm, catImpl.invoke(RT.vector(Keyword.intern((string) null, "setup")), RT.vector(setupSpec), RT.vector(setupSpec)), null, null),
         catForm,
