@@ -93,9 +93,9 @@ public class CardsSimpleInfo : CF
         // Groups the real cards by rank, e.g. two 5s and one 6 give {5 [..] 6 [..]}. The number of
         // keys is the count of distinct ranks.
         object normalGroup = ((IFn)GroupByVar.getRawRoot()).invoke(NumKey, normal);
-        // The suit is read from each group entry for the joker test, so a joker among the real
+        // The suit is read from each real card for the joker test, so a joker among the real
         // cards rules out the hand for callers that check it.
-        bool haveKing = RT.booleanCast(((IFn)SomeVar.getRawRoot()).invoke(new JokerCheckFn(), ((IFn)MapVar.getRawRoot()).invoke(SuitKey, normalGroup)));
+        bool haveKing = RT.booleanCast(((IFn)SomeVar.getRawRoot()).invoke(new JokerCheckFn(), ((IFn)MapVar.getRawRoot()).invoke(SuitKey, normal)));
         int groupCount = RT.count(normalGroup);
         // can-a-as-1? lets A also count as the point just below 2. That means the points list may
         // hold more entries than there are distinct ranks.
