@@ -37,6 +37,13 @@ namespace UnityTelemetry
         private long _segmentCounter;
         private string _currentSegmentId;
 
+        // Whether the most recent PerformFlush() committed a non-empty batch.
+        private bool _lastFlushSucceeded;
+
+        // Segments whose items are held in the buffer under an id other than the one a
+        // later flush captures; removed from the persister once a flush commits.
+        private readonly List<string> _retainedSegmentIds = new List<string>();
+
         /// <summary>
         /// Completed once a requested flush has been handled, then replaced with a
         /// fresh source for the next caller (see NotifyFlushWaiters()).
@@ -151,8 +158,12 @@ namespace UnityTelemetry
 
             // The task is captured before the request flag is set, so a worker wake-up that swaps
             // the source in between still completes the task returned here.
-            Task<bool> task = _flushTcs.Task;
-            _flushRequested = true;
+            Task<bool> task;
+            lock (_bufferLock)
+            {
+                task = _flushTcs.Task;
+                _flushRequested = true;
+            }
             _signal.Set();
             return task;
         }
@@ -216,8 +227,12 @@ namespace UnityTelemetry
                 _signal.Reset();
                 // Read once per wake-up rather than per comparison.
                 int batchSize = _options.BatchSize;
-                bool flushRequested = _flushRequested;
-                _flushRequested = false;
+                bool flushRequested;
+                lock (_bufferLock)
+                {
+                    flushRequested = _flushRequested;
+                    _flushRequested = false;
+                }
                 // The interval elapsed without an explicit wake-up from Enqueue/
                 // FlushAsync — leftover buffered items get a flush of their own.
                 bool intervalElapsed = !explicitSignal;
@@ -238,9 +253,9 @@ namespace UnityTelemetry
                     {
                         count = _buffer.Count;
                     }
-                    // Keep flushing until we no longer have a full batch; leftovers
-                    // are picked up by the next signal, flush request or interval.
-                    while (count >= batchSize)
+                    // Keep flushing until we no longer have a full batch or a send does not
+                    // commit; leftovers are picked up by the next signal, flush request or interval.
+                    while (count >= batchSize && _lastFlushSucceeded && !_shutdown)
                     {
                         PerformFlush();
                         lock (_bufferLock)
@@ -271,9 +286,17 @@ namespace UnityTelemetry
                 {
                     Logger(TelemetryLogLevel.Debug, "Shutdown: performing final flush");
                 }
-                // Only one contiguous run is sent, and without retry on a later pass, so items
-                // past the wrap point or from a failed send stay unsent.
-                PerformFlush();
+                // Each pass sends one contiguous run; passes continue while sends commit and
+                // items remain. Items of a send that does not commit stay in their persisted segments.
+                do
+                {
+                    PerformFlush();
+                    lock (_bufferLock)
+                    {
+                        leftover = _buffer.Count;
+                    }
+                }
+                while (leftover > 0 && _lastFlushSucceeded);
             }
 
             NotifyFlushWaiters(); // avoid leaving a caller waiting after shutdown
@@ -281,6 +304,7 @@ namespace UnityTelemetry
 
         private void PerformFlush()
         {
+            _lastFlushSucceeded = false;
             IReadOnlyList<T> batch;
             string segmentId;
             lock (_bufferLock)
@@ -315,9 +339,15 @@ namespace UnityTelemetry
                 if (success)
                 {
                     _buffer.CommitFlush();
+                    _lastFlushSucceeded = true;
                     // The whole segment is removed even when the batch held only part of it,
                     // because it was the first contiguous run.
                     _options.Persister?.Remove(segmentId);
+                    foreach (string retainedId in _retainedSegmentIds)
+                    {
+                        _options.Persister?.Remove(retainedId);
+                    }
+                    _retainedSegmentIds.Clear();
                     if (ShouldLog(TelemetryLogLevel.Debug))
                     {
                         Logger(TelemetryLogLevel.Debug, $"Flush committed. Removed segment {segmentId}");
@@ -326,6 +356,7 @@ namespace UnityTelemetry
                 else
                 {
                     _buffer.AbortFlush();
+                    _retainedSegmentIds.Add(segmentId);
                     // The segment is left in the persister so the batch can be
                     // recovered on the next start.
                     if (ShouldLog(TelemetryLogLevel.Warning))
@@ -344,7 +375,17 @@ namespace UnityTelemetry
         {
             // Replaced before completion, so a FlushAsync() call racing with this gets the new
             // source and waits for the next handled request.
-            TaskCompletionSource<bool> prev = Interlocked.Exchange(ref _flushTcs, new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously));
+            TaskCompletionSource<bool> prev;
+            lock (_bufferLock)
+            {
+                // A request made after this wake-up read the flag is still pending; its source
+                // is completed once the worker has handled it on the next pass.
+                if (_flushRequested && !_shutdown)
+                {
+                    return;
+                }
+                prev = Interlocked.Exchange(ref _flushTcs, new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously));
+            }
             prev.TrySetResult(true);
         }
 
@@ -458,13 +499,12 @@ namespace UnityTelemetry
             _segmentCounter = greatestSegmentId;
             _currentSegmentId = NextSegmentId();
 
-            // The restored items now live in the in-memory buffer, so the loaded
-            // segments are removed from the persister.
+            // The restored items now live in the in-memory buffer; the loaded segments
+            // stay in the persister until a flush commits.
             foreach (PersistedSegment<T> segment in segments)
             {
-                // The restored items now sit in the current segment's id space only in memory;
-                // they are not appended again, so a crash before they are sent loses them.
-                _options.Persister.Remove(segment.SegmentId);
+                // Removed with the next committed flush, so a crash before then keeps them.
+                _retainedSegmentIds.Add(segment.SegmentId);
             }
         }
 
