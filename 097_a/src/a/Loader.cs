@@ -548,6 +548,7 @@ public class ChongGuanScorer : AFunction
             ? player
             : PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((Object)(ISeq)player));
         Object count = RT.get(playerMap, (object)CountKey);
+        if (count == null) return null;
         Object counts = ((IFn)AssocFn.getRawRoot()).invoke(this.Zeros, pos, count);
         Object winPoints = ((IFn)WinPointsVar.getRawRoot()).invoke(this.type, counts);
         // When every win point is zero, for example when count is 0 or missing under the default
