@@ -31,7 +31,9 @@ namespace Nornerio.CoreData.Pattern.Extends
         private bool IsSimpleType(Type tp)
         {
             return tp.IsPrimitive || tp.IsEnum
-                                    || tp == stringType;
+                                    || tp == stringType
+                                    || tp == typeof(decimal) || tp == typeof(DateTime) || tp == typeof(Guid)
+                                    || (Nullable.GetUnderlyingType(tp) != null && IsSimpleType(Nullable.GetUnderlyingType(tp)));
         }
 
         private Edn[] GeneratePullStr(Type type, bool containBaseType, PullGroup pullGroup = PullGroup.All)
@@ -42,8 +44,9 @@ namespace Nornerio.CoreData.Pattern.Extends
                 return builder(pullGroup);
             }
 
-            // The cache key joins the type name with the group, so each group gets its own entry.
-            var fullName = type.FullName + pullGroup.ToString();
+            // The cache key joins the type name with the group and the base-type flag, so each
+            // combination gets its own entry.
+            var fullName = type.FullName + pullGroup.ToString() + containBaseType.ToString();
             if (!typeCache.TryGetValue(fullName, out var data))
             {
                 data = new TypeData();
