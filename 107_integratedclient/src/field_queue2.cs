@@ -441,7 +441,7 @@ public class StrategyQueueRunner : AFunction
 		bool isFieldGame = IsTruthy(fieldGame);
 		
 		object onGoingValue;
-		if (isOnGoingTarget || isReadyToFireTarget)
+		if (isOnGoingTarget)
 		{
 			onGoingValue = newIds;
 		}
