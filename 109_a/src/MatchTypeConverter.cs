@@ -231,7 +231,7 @@ public class MatchTypeConverter : clojure.lang.AFunction {
       } else {
         // The suits of the cards after replacement are compared by collecting them into a set. One
         // distinct suit marks the straight as a straight flush.
-        bool singleSuit = 1L == clojure.lang.RT.count((object) ((clojure.lang.IFn) (object) SetVar.getRawRoot()) .invoke((object) ((clojure.lang.IFn) (object) MapVar .getRawRoot()) .invoke((object) SuitKey, cards, (object) ((clojure.lang.IFn) (object) ConcatVar.getRawRoot()) .invoke((object) ((clojure.lang.IFn) (object) ValsVar.getRawRoot()) .invoke(replacements), (object) ((clojure.lang.IFn) (object) ApplyVar.getRawRoot()) .invoke((object) DisjVar.getRawRoot(), (object) ((clojure.lang.IFn) (object) SetVar.getRawRoot()) .invoke(cards), (object) ((clojure.lang.IFn) (object) KeysVar.getRawRoot()) .invoke(replacements))))));
+        bool singleSuit = 1L == clojure.lang.RT.count((object) ((clojure.lang.IFn) (object) SetVar.getRawRoot()) .invoke((object) ((clojure.lang.IFn) (object) MapVar .getRawRoot()) .invoke((object) SuitKey, (object) ((clojure.lang.IFn) (object) ConcatVar.getRawRoot()) .invoke((object) ((clojure.lang.IFn) (object) ValsVar.getRawRoot()) .invoke(replacements), (object) ((clojure.lang.IFn) (object) ApplyVar.getRawRoot()) .invoke((object) DisjVar.getRawRoot(), (object) ((clojure.lang.IFn) (object) SetVar.getRawRoot()) .invoke(cards), (object) ((clojure.lang.IFn) (object) KeysVar.getRawRoot()) .invoke(replacements))))));
         if (!singleSuit) {
           isFlush = Magic.Constants.False;
         } else {
