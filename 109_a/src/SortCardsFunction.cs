@@ -62,15 +62,15 @@ public class SortCardsFunction : AFunction {
         IFn map = (IFn)MapVar.getRawRoot();
         LevelCardMapper levelCardMapper = new LevelCardMapper();
         levelCardMapper.Target = level_card_num;
-        // nums stays lazy and keeps the same order as cards, which zipmap relies on below.
+        // nums stays lazy and keeps the same order as cards, which the pairing below relies on.
         object nums = map.invoke(levelCardMapper, ((IFn)MapVar.getRawRoot()).invoke(NumKey, cards));
         // can-a-as-1? lets nums->points score an ace low.
         object points = ((IFn)NumsToPointsVar.getRawRoot()).invoke(nums, can_a_as_1_Q);
         // This metadata only records the source position and has no effect on sorting.
         IObj strength = new CardStrengthFunction().withMeta(RT.mapUniqueKeys(LineKey, 110, ColumnKey, 21, SourceSpanKey, RT.mapUniqueKeys(StartLineKey, 110, StartColumnKey, 21, EndLineKey, 111, EndColumnKey, 56)));
-        // zipmap keys on the cards themselves, so equal duplicate cards merge into one and the
-        // result can come back shorter than the input.
-        return ((IFn)MapvVar.getRawRoot()).invoke(FirstVar.getRawRoot(), ((IFn)SortByVar.getRawRoot()).invoke(strength, ((IFn)ZipmapVar.getRawRoot()).invoke(cards, points)));
+        // Each card is paired with its point in a vector, so equal duplicate cards stay separate and
+        // the result has the same length as the input.
+        return ((IFn)MapvVar.getRawRoot()).invoke(FirstVar.getRawRoot(), ((IFn)SortByVar.getRawRoot()).invoke(strength, ((IFn)MapVar.getRawRoot()).invoke(RT.var("clojure.core", "vector").getRawRoot(), cards, points)));
     }
     public override bool HasArity(int arity) {
         return arity == 2 || arity == 3;
