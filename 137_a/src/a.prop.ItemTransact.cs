@@ -50,16 +50,17 @@ public class ItemTransact
         object obj2 = ((IFn) ItemTransact.IsSeqVar.getRawRoot()).invoke(opts);
         object x0_3 = (obj2 is bool ? (bool) obj2 : obj2 != null) ? (object) PersistentHashMap.create((ISeq) ((IFn) ItemTransact.SeqVar.getRawRoot()).invoke((object) (ISeq) opts)) : opts;
         object now = RT.get(x0_3, (object) ItemTransact.NowKey);
-        // The existence check runs against the db before pruning, so an item that has just expired
-        // still counts as existing and keeps its old created-at.
-        object obj3 = ((IFn) ItemTransact.EntityVar.getRawRoot()).invoke(db, (object) (APersistentVector) RT.vector(new object[]{(object) ItemTransact.ItemIdKey, item_id}));
+        // The existence check runs against the db after pruning, so an item that has just expired
+        // counts as new and gets a fresh created-at.
+        object pruned = ((IFn) ItemTransact.UpdateVar.getRawRoot()).invoke(db, (object) ItemTransact.ItemKey, (object) ItemTransact.CleanExpiredItemsFn.getRawRoot(), now);
+        object obj3 = ((IFn) ItemTransact.EntityVar.getRawRoot()).invoke(pruned, (object) (APersistentVector) RT.vector(new object[]{(object) ItemTransact.ItemIdKey, item_id}));
         object x0_4 = x1_1;
         object x0_5 = obj3;
         object x0_6 = !(obj3 is bool ? (bool) x0_5 : x0_5 != null) ? (object) ((IFn) ItemTransact.AssocVar.getRawRoot()).invoke(x0_4, (object) ItemTransact.CreatedAtKey, now) : x0_4;
         // First the :item map is replaced through clean-expired-items with now, then the new item
         // is merged under [:item id]; reversing the order could let pruning remove the item that
         // was just written.
-        object obj4 = ((IFn) ItemTransact.UpdateInVar.getRawRoot()).invoke((object) ((IFn) ItemTransact.UpdateVar.getRawRoot()).invoke(db, (object) ItemTransact.ItemKey, (object) ItemTransact.CleanExpiredItemsFn.getRawRoot(), now), (object) (APersistentVector) RT.vector(new object[]{(object) ItemTransact.ItemKey, item_id}), (object) ItemTransact.MergeVar.getRawRoot(), x0_6);
+        object obj4 = ((IFn) ItemTransact.UpdateInVar.getRawRoot()).invoke(pruned, (object) (APersistentVector) RT.vector(new object[]{(object) ItemTransact.ItemKey, item_id}), (object) ItemTransact.MergeVar.getRawRoot(), x0_6);
         return (object) obj4;
     }
 
