@@ -181,7 +181,7 @@ public class LightningEffectEntry : AFunction {
         object entity = ((IFn)(object)NthVar.getRawRoot()).invoke(pair,1L,null);
         // Lightning uses a fixed duration of 2000 and a fixed scale of 0.2, not the values stored
         // by MkSeatFx.
-        return (APersistentVector)RT.vector(type,RT.mapUniqueKeys(HyperlinkTypeKey, EntityLinkKey, DurationKey, 2000L, EntityKey, ((IFn)(object)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(EntityTypeKey, EffectLightningKey, EntityIdKey, ((IFn)(object)KeywordVar.getRawRoot()).invoke(((IFn)(object)StrVar.getRawRoot()).invoke("throw-card-track-",((IFn)(object)NameVar.getRawRoot()).invoke(type))), ScaleKey, 0.2), entity)));
+        return (APersistentVector)RT.vector(type,RT.mapUniqueKeys(HyperlinkTypeKey, EntityLinkKey, DurationKey, 2000L, EntityKey, ((IFn)(object)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(EntityTypeKey, EffectLightningKey, EntityIdKey, ((IFn)(object)KeywordVar.getRawRoot()).invoke(((IFn)(object)StrVar.getRawRoot()).invoke("lightning-",((IFn)(object)NameVar.getRawRoot()).invoke(type))), ScaleKey, 0.2), entity)));
     }
     
     public override object invoke(object entry){
