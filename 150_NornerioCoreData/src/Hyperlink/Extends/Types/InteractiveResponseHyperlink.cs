@@ -50,8 +50,8 @@ namespace Nornerio.CoreData.Hyperlink.Extends.Types
 
         private bool Equals(InteractiveResponseHyperlink other)
         {
-            // Owner.Equals throws when this Owner is null.
-            return InteractiveType == other.InteractiveType && RespondType == other.RespondType && Duration == other.Duration && Interval == other.Interval && Owner.Equals(other.Owner);
+            // A null Owner is equal only to another null Owner.
+            return InteractiveType == other.InteractiveType && RespondType == other.RespondType && Duration == other.Duration && Interval == other.Interval && Equals(Owner, other.Owner);
         }
 
         public override bool Equals(object obj)
@@ -72,8 +72,8 @@ namespace Nornerio.CoreData.Hyperlink.Extends.Types
                 // harmless for a hash.
                 hashCode = (hashCode * 397) ^ (int)Duration;
                 hashCode = (hashCode *397 ) ^ (int)Interval;
-                // Throws NullReferenceException when Owner is null.
-                hashCode = (hashCode * 397) ^ Owner.GetHashCode();
+                // A null Owner contributes 0.
+                hashCode = (hashCode * 397) ^ (Owner != null ? Owner.GetHashCode() : 0);
                 return hashCode;
             }
         }
