@@ -77,9 +77,9 @@ namespace Nornerio.CoreData.Hyperlink.Extends.Types
 
         protected bool Equals(InteractiveSenderHyperlink other)
         {
-            // DeskMateAvailable and AutoAccept are left out of equality, yet GetHashCode mixes
+            // DeskMateAvailable and AutoAccept take part in equality, as GetHashCode mixes
             // them in.
-            return Duration == other.Duration && ShowEffectType == other.ShowEffectType && InteractiveType == other.InteractiveType && AgreeText == other.AgreeText && DisagreeText == other.DisagreeText && PositionHyperlink == other.PositionHyperlink && To == other.To&& Interval==other.Interval;
+            return DeskMateAvailable == other.DeskMateAvailable && AutoAccept == other.AutoAccept && Duration == other.Duration && ShowEffectType == other.ShowEffectType && InteractiveType == other.InteractiveType && AgreeText == other.AgreeText && DisagreeText == other.DisagreeText && PositionHyperlink == other.PositionHyperlink && To == other.To&& Interval==other.Interval;
         }
 
         public override bool Equals(object obj)
