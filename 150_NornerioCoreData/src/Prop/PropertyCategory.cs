@@ -44,9 +44,9 @@ namespace Nornerio.CoreData.Prop
         [ExcludeFromCodeCoverage]
         public override int GetHashCode()
         {
-            // The hash is the base object's, not one built from categoryId, so equal categories
-            // can hash differently.
-            return base.GetHashCode();
+            // The hash is built from categoryId with ordinal comparison, so equal categories
+            // hash the same.
+            return categoryId == null ? 0 : StringComparer.Ordinal.GetHashCode(categoryId);
         }
     }
 }
