@@ -154,21 +154,17 @@ namespace Components.NetworkDiagnosis
 
         private async System.Threading.Tasks.Task RunTask(NetworkDiagnoseTopic topic)
         {
-            // Cancels the previous run before the shared state is reset. Its pending delays then
-            // stop, and UpdateViewProgress drops its late progress.
-            var foreground = !topic.Background;
-            if (foreground)
+            // Background runs never show the view and are not stored in runningDiagnose. This
+            // means they cannot be cancelled, and the view is never fed from them.
+            DiagnoseReport newReport;
+            if (!topic.Background)
             {
+                // Cancels the previous run before the shared state is reset. Its pending delays then
+                // stop, and UpdateViewProgress drops its late progress.
                 runningDiagnose?.Cancel();
                 progresses = new List<Task>();
                 report = null;
                 showUI = true;
-            }
-            // Background runs never show the view and are not stored in runningDiagnose. This
-            // means they cannot be cancelled, and the view is never fed from them.
-            DiagnoseReport newReport;
-            if (foreground)
-            {
                 runningDiagnose = new CancellationTokenSource();
                 newReport = await RunDiagnoses(topic.Tasks, onProgress, runningDiagnose.Token);
                 report = newReport;
