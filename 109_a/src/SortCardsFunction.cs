@@ -13,7 +13,7 @@ public class SortCardsFunction : AFunction {
     internal static Keyword StartColumnKey;
     internal static Var EqualsVar;
     internal static Var SortByVar;
-    internal static Var ZipmapVar;
+    internal static Var VectorVar;
     internal static Var MultiplyVar;
     internal static Var NthVar;
     internal static Var MapvVar;
@@ -37,7 +37,7 @@ public class SortCardsFunction : AFunction {
         StartColumnKey = Keyword.intern((string)null, "start-column");
         EqualsVar = RT.var("clojure.core", "=");
         SortByVar = RT.var("clojure.core", "sort-by");
-        ZipmapVar = RT.var("clojure.core", "zipmap");
+        VectorVar = RT.var("clojure.core", "vector");
         MultiplyVar = RT.var("clojure.core", "*");
         NthVar = RT.var("clojure.core", "nth");
         MapvVar = RT.var("clojure.core", "mapv");
@@ -70,7 +70,7 @@ public class SortCardsFunction : AFunction {
         IObj strength = new CardStrengthFunction().withMeta(RT.mapUniqueKeys(LineKey, 110, ColumnKey, 21, SourceSpanKey, RT.mapUniqueKeys(StartLineKey, 110, StartColumnKey, 21, EndLineKey, 111, EndColumnKey, 56)));
         // Each card is paired with its point in a vector, so equal duplicate cards stay separate and
         // the result has the same length as the input.
-        return ((IFn)MapvVar.getRawRoot()).invoke(FirstVar.getRawRoot(), ((IFn)SortByVar.getRawRoot()).invoke(strength, ((IFn)MapVar.getRawRoot()).invoke(RT.var("clojure.core", "vector").getRawRoot(), cards, points)));
+        return ((IFn)MapvVar.getRawRoot()).invoke(FirstVar.getRawRoot(), ((IFn)SortByVar.getRawRoot()).invoke(strength, ((IFn)MapVar.getRawRoot()).invoke(VectorVar.getRawRoot(), cards, points)));
     }
     public override bool HasArity(int arity) {
         return arity == 2 || arity == 3;

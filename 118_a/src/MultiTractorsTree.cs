@@ -145,7 +145,7 @@ public class MultiTractorsTree : clojure.lang.AFunction
 		{
 			if (single_longest)
 			{
-				object pair_pool = ((clojure.lang.IFn)ReduceFn.getRawRoot()).invoke(IntoFn.getRawRoot(), clojure.lang.PersistentHashSet.EMPTY, ((clojure.lang.IFn)ConcatFn.getRawRoot()).invoke(tractors_rest, pairs));
+				object pair_pool = ((clojure.lang.IFn)ReduceFn.getRawRoot()).invoke(IntoFn.getRawRoot(), rest_cards, pairs);
 				return ((clojure.lang.IFn)AppendPairsVar.deref()).invoke((clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[] { CardsKey, tractors_first }), pair_pool, 1L);
 			}
 			// When several tractors tie for longest, each tied tractor becomes one option, and its

@@ -116,7 +116,12 @@ namespace Common
         /// <summary>部分与一种牌型匹配</summary>
         public bool PartialMatchAny(IEnumerable<object> pool, object[] cards) => _ruleMap.Any(i => i.Key >= cards.Length && i.Value.Any(r => r.SubMatch(cards, pool, new object[0], NotFilter).Item1));
 
-        public IEnumerable<Move> Matches(IReadOnlyList<object> cards) => _ruleMap.TryGetValue(cards.Count, out List<Move> matchRules) ? matchRules.Where(r => r.Match(cards.ToArray().OrderByObjHash())) : new Move[0];
+        public IEnumerable<Move> Matches(IReadOnlyList<object> cards)
+        {
+            if (!_ruleMap.TryGetValue(cards.Count, out List<Move> matchRules)) return new Move[0];
+            object[] orderedCards = cards.ToArray().OrderByObjHash();
+            return matchRules.Where(r => r.Match(orderedCards));
+        }
 
         /// <summary>
         /// Intersects the cards each matching larger rule still needs beyond the picked ones. Rules

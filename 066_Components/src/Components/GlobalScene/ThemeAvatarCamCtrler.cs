@@ -150,19 +150,20 @@ namespace Components.GlobalScene {
         }
 
         ThemeCamRotateContext GetThemeCamRotateContext() {
-            if (Cam.CameraManager.FindInstance == null) {
-                return App.database.NowUserScene.IsInGame ? ThemeCamRotateContext.Room : ThemeCamRotateContext.Home;
+            var cam = Cam.CameraManager.FindInstance;
+            if (cam != null) {
+                // An inactive main camera means the picture-in-picture view is active, and that
+                // check comes before any preset test.
+                if (!cam.IsMainCameraActive) {
+                    return ThemeCamRotateContext.Pip;
+                }
+                var cameraType = cam.CurrentCameraPreset.type;
+                if (cameraType == CameraPresetType.FriendHome || cameraType == CameraPresetType.FriendHomeClose) {
+                    return ThemeCamRotateContext.Friend;
+                }
             }
-            // An inactive main camera means the picture-in-picture view is active, and that check
-            // comes before any preset test.
-            if (!Cam.CameraManager.FindInstance.IsMainCameraActive) {
-                return ThemeCamRotateContext.Pip;
-            }
-            var cameraType = Cam.CameraManager.FindInstance.CurrentCameraPreset.type;
-            if (cameraType == CameraPresetType.FriendHome || cameraType == CameraPresetType.FriendHomeClose) {
-                return ThemeCamRotateContext.Friend;
-            }
-            // Outside friend presets the scene decides: in a game it is Room, otherwise Home.
+            // Without a camera manager, or outside friend presets, the scene decides: in a game it
+            // is Room, otherwise Home.
             return App.database.NowUserScene.IsInGame ? ThemeCamRotateContext.Room : ThemeCamRotateContext.Home;
         }
     }

@@ -329,7 +329,8 @@ namespace Components.Layout.Responsive
             {
                 this.Dimensions = fixedDimensions;
             }
-            if (cellSizeStrategy == CellSizeStrategy.Auto && dimensionStrategy == DimensionStrategy.Flexible && ParentGrid != null)
+            var rangeDims = cellSizeStrategy == CellSizeStrategy.Auto && dimensionStrategy == DimensionStrategy.Flexible && ParentGrid != null;
+            if (rangeDims)
             {
                 this.Dimensions = new GridDimensions(Range.width, Range.height);
             }
@@ -354,7 +355,7 @@ namespace Components.Layout.Responsive
             
             // Flexible grids fit as many whole cells as possible: 300 width with 128 cells gives 2
             // columns; spacing is not counted here.
-            if ((dimensionStrategy == DimensionStrategy.Flexible && !(cellSizeStrategy == CellSizeStrategy.Auto && ParentGrid != null)) || Dimensions == GridDimensions.flexible)
+            if ((dimensionStrategy == DimensionStrategy.Flexible && !rangeDims) || Dimensions == GridDimensions.flexible)
             {
                 var columnCount = Mathf.FloorToInt(ExpectedContentRect.width / finalCellSize.x);
                 var rowCount = Mathf.FloorToInt(ExpectedContentRect.height / finalCellSize.y);

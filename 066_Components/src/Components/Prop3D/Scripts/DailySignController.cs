@@ -82,7 +82,7 @@ namespace Components.Prop3D.Scripts {
 
             var propItemList = new List<PropItem>();
 
-            var propsInPackage = GetDailySignInProps(App.database.UseableProps).GroupToPropItems(ExtPropViewItem.PropItemGroupKey);
+            var propsInPackage = GetDailySignInProps(App.database.UseableProps).GroupToPropItems(ExtPropViewItem.PropItemGroupKey).ToList();
             // Fetches the nested daily-sign rewards of each prop in propsInPackage; the props
             // themselves are added below.
             foreach (var prop in propsInPackage) {
