@@ -43,6 +43,15 @@ namespace Home
             // so the more-panel continues from where the row left off.
             var index = customOps.Count - 1;
             this.onClickOp = onClickOp;
+            // A config that matches no built-in op takes an unused custom view. If none is left,
+            // InitViews creates one from the prefab.
+            RecordItemOpView TakeCustom() => index < 0 ? null : customOps[index--];
+            RecordItemOpView FindOrTake(RecordItemOpConfig config)
+            {
+                var builtInOp = internalOps.FirstOrDefault(i => i.bindId == config.Id);
+                if (builtInOp != null) return builtInOp;
+                return TakeCustom();
+            }
 
             // All views are hidden and the previous clones destroyed before re-use, so calling
             // Init again does not leave stale buttons.
@@ -55,17 +64,7 @@ namespace Home
             // If only one config would overflow, it is shown inline instead of behind a more
             // button. With outerCount 2, three configs all show inline and four show two.
             var innerCount = configs.Length <= (outerCount + 1) ? configs.Length : outerCount;
-            // A config that matches no built-in op takes an unused custom view. If none is left,
-            // InitViews creates one from the prefab.
-            InitViews(configs[..innerCount], opsRoot, config =>
-            {
-                var builtInOp = internalOps.FirstOrDefault(i => i.bindId == config.Id);
-                if (builtInOp != null) return builtInOp;
-                if (index < 0) return null;
-                var custom = customOps[index];
-                index--;
-                return custom;
-            }, showBtnText);
+            InitViews(configs[..innerCount], opsRoot, FindOrTake, showBtnText);
 
             var hasMore = configs.Length > innerCount;
 
@@ -88,23 +87,12 @@ namespace Home
                         internalOpsClones.Add(view);
                         return view;
                     }
-                    if (index < 0) return null;
-                    var custom = customOps[index];
-                    index--;
-                    return custom;
+                    return TakeCustom();
                 });
             }
             else
             {
-                InitViews(configs[innerCount..], moreOpsRoot, config =>
-                {
-                    var builtInOp = internalOps.FirstOrDefault(i => i.bindId == config.Id);
-                    if (builtInOp != null) return builtInOp;
-                    if (index < 0) return null;
-                    var custom = customOps[index];
-                    index--;
-                    return custom;
-                });
+                InitViews(configs[innerCount..], moreOpsRoot, FindOrTake);
             }
         }
 

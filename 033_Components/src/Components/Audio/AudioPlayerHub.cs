@@ -163,7 +163,7 @@ namespace Components.Audio
                 // Turning a group on plays its loops unless mute-all is set.
                 if (data.groupType == type && data.IsLooping() && lastOn != isOn)
                 {
-                    if (isOn && !isMuteAll)
+                    if (CanPlay(type))
                         data.source.Play();
                     else
                         data.source.Stop();

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using ViewComponents.Runtime.Script.Ext;
 
 namespace Components.PhoneNumber
 {
@@ -101,8 +102,7 @@ namespace Components.PhoneNumber
             {
                 // Earlier runtime handlers are removed first, so only one close handler is active
                 // after each UpdateView.
-                close.onClick.RemoveAllListeners();
-                close.onClick.AddListener(() =>
+                close.onClick.SetListener(() =>
                 {
                     OnClose();
                     model.OnCancel();

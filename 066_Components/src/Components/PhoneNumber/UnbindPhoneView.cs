@@ -5,6 +5,7 @@ using System;
 using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
+using ViewComponents.Runtime.Script.Ext;
 
 namespace Components.PhoneNumber
 {
@@ -97,8 +98,7 @@ namespace Components.PhoneNumber
 
             if (close != null)
             {
-                close.onClick.RemoveAllListeners();
-                close.onClick.AddListener(() =>
+                close.onClick.SetListener(() =>
                 {
                     OnClose();
                     model.OnCancel();

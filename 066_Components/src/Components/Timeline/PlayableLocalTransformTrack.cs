@@ -70,7 +70,7 @@ namespace Components.Timeline
                 blendedLocalScales += input.localScale * inputWeight;
                 // Euler angles are taken nearest to the default before averaging, so blending 350
                 // and 10 at equal weight gives 0, not 180.
-                blendedLocalEulerAngles += NearestAngles(m_DefaultLocalEulerAngles, input.localEulerAngles) * inputWeight;
+                blendedLocalEulerAngles += GameBase.EngineImport.UnityImport.getShortestDeltaDestAngles(m_DefaultLocalEulerAngles, input.localEulerAngles) * inputWeight;
                 
                 totalWeight += inputWeight;
                 
@@ -88,14 +88,6 @@ namespace Components.Timeline
             m_AssignedLocalEulerAngles = blendedLocalEulerAngles + m_DefaultLocalEulerAngles * (1f - totalWeight);
             m_TrackBinding.localEulerAngles = m_AssignedLocalEulerAngles;
             m_AssignedLocalEulerAngles = m_TrackBinding.localEulerAngles;
-        }
-
-        private static Vector3 NearestAngles(Vector3 reference, Vector3 angles)
-        {
-            return reference + new Vector3(
-                Mathf.DeltaAngle(reference.x, angles.x),
-                Mathf.DeltaAngle(reference.y, angles.y),
-                Mathf.DeltaAngle(reference.z, angles.z));
         }
     }
 }
