@@ -37,9 +37,6 @@ namespace UnityTelemetry
         private long _segmentCounter;
         private string _currentSegmentId;
 
-        // Whether the most recent PerformFlush() committed a non-empty batch.
-        private bool _lastFlushSucceeded;
-
         // Segments whose items are held in the buffer under an id other than the one a
         // later flush captures; removed from the persister once a flush commits.
         private readonly List<string> _retainedSegmentIds = new List<string>();
@@ -248,16 +245,16 @@ namespace UnityTelemetry
                 bool batchReady = count >= batchSize;
                 if (count > 0 && (flushRequested || batchReady || intervalElapsed))
                 {
-                    PerformFlush();
+                    bool committed = PerformFlush();
                     lock (_bufferLock)
                     {
                         count = _buffer.Count;
                     }
                     // Keep flushing until we no longer have a full batch or a send does not
                     // commit; leftovers are picked up by the next signal, flush request or interval.
-                    while (count >= batchSize && _lastFlushSucceeded && !_shutdown)
+                    while (count >= batchSize && committed && !_shutdown)
                     {
-                        PerformFlush();
+                        committed = PerformFlush();
                         lock (_bufferLock)
                         {
                             count = _buffer.Count;
@@ -288,23 +285,26 @@ namespace UnityTelemetry
                 }
                 // Each pass sends one contiguous run; passes continue while sends commit and
                 // items remain. Items of a send that does not commit stay in their persisted segments.
+                bool committed;
                 do
                 {
-                    PerformFlush();
+                    committed = PerformFlush();
                     lock (_bufferLock)
                     {
                         leftover = _buffer.Count;
                     }
                 }
-                while (leftover > 0 && _lastFlushSucceeded);
+                while (leftover > 0 && committed);
             }
 
             NotifyFlushWaiters(); // avoid leaving a caller waiting after shutdown
         }
 
-        private void PerformFlush()
+        /// <summary>
+        /// Sends the buffer's first contiguous run; true when a non-empty batch was committed.
+        /// </summary>
+        private bool PerformFlush()
         {
-            _lastFlushSucceeded = false;
             IReadOnlyList<T> batch;
             string segmentId;
             lock (_bufferLock)
@@ -314,7 +314,7 @@ namespace UnityTelemetry
                 batch = _buffer.BeginFlush();
                 if (batch.Count == 0)
                 {
-                    return;
+                    return false;
                 }
                 // Capture this segment's id while still holding the lock, paired with
                 // the batch it describes — Enqueue() may already be appending to a new
@@ -339,7 +339,6 @@ namespace UnityTelemetry
                 if (success)
                 {
                     _buffer.CommitFlush();
-                    _lastFlushSucceeded = true;
                     // The whole segment is removed even when the batch held only part of it,
                     // because it was the first contiguous run.
                     _options.Persister?.Remove(segmentId);
@@ -365,6 +364,7 @@ namespace UnityTelemetry
                     }
                 }
             }
+            return success;
         }
 
         /// <summary>

@@ -400,13 +400,12 @@ namespace Mahjong
 
         bool Components.WorldInput.IDragListener.StopDrag(Vector3 mousePos)
         {
+            _isDragging = false;
             if (!canInteract)
             {
-                _isDragging = false;
                 return false;
             }
 
-            _isDragging = false;
             // The moving flag is read before OnTouchEnd resets it, so the return value tells the
             // caller whether this was a drag rather than a click.
             var movingOnStopDrag = _isMoving;

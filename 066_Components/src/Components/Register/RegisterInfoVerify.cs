@@ -138,7 +138,7 @@ namespace Components.Register
             {
                 yield break;
             }
-            if ((verfyAction != null) && (this.m_transactionId.GetSectionId("check-vercode") == sectionId))
+            if (verfyAction != null)
             {
                 verfyAction(data.valid.ToDoneOrFail(), data.valid ? "" : GameMsgBase.csRegInvalidCode);
             }
@@ -208,7 +208,7 @@ namespace Components.Register
             {
                 yield break;
             }
-            if ((this.m_transactionId.GetSectionId("username-suggests") == secId) && (verfyAction != null))
+            if (verfyAction != null)
             {
                 verfyAction(flag.ToDoneOrFail(), message);
             }
@@ -244,7 +244,7 @@ namespace Components.Register
             {
                 yield break;
             }
-            if ((this.m_transactionId.GetSectionId("valid-realname?") == secId) && (verfyAction != null))
+            if (verfyAction != null)
             {
                 verfyAction(flag.ToDoneOrFail(), message);
             }
@@ -280,7 +280,7 @@ namespace Components.Register
             {
                 yield break;
             }
-            if ((secId == this.m_transactionId.GetSectionId("valid-id-number?")) && (verfyAction != null))
+            if (verfyAction != null)
             {
                 verfyAction(flag.ToDoneOrFail(), message);
             }

@@ -241,10 +241,11 @@ namespace Components.UI
             }
             else
             {
-                if (_origCamSettings != null)
+                if (_origCamSettings != null) // 因为DoDisable这些方法可能会在Awake之前或不执行Awake，此方法可能渲染不出来。
+                {
                     renderCam.targetTexture = _origRtt;
-                if (_origCamSettings != null && renderCam != null) // 因为DoDisable这些方法可能会在Awake之前或不执行Awake，此方法可能渲染不出来。
                     _origCamSettings.ApplyTo(renderCam, null);
+                }
             }
         }
         #endregion Life cycle

@@ -49,9 +49,11 @@ namespace Components.Prop.View
 				AfterSendAnim.SetActive(false);
 				AfterSendAnim.SetActive(true);
 			}
+			// Kill the old countdown first, hidden or shown; without this each refresh would stack
+			// another endless loop writing to the same label.
+			ValidTimeTip.DOKill();
 			if (!model.IsShow)
 			{
-				ValidTimeTip.DOKill();
 				gameObject.SetActive(false);
 				return;
 			}
@@ -86,9 +88,6 @@ namespace Components.Prop.View
 			});
 			TextErrorTip.Show(!string.IsNullOrEmpty(model.ErrorTip)).Show(model.ErrorTip);
 			
-			// Kill the old countdown first; without this each refresh would stack another endless
-			// loop writing to the same label.
-			ValidTimeTip.DOKill();
 			var remainMs = model.GetRemainTime();
 			// A null remaining time hides the countdown and skips creating the tween.
 			if (remainMs == null)

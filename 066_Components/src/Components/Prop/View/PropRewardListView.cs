@@ -391,13 +391,9 @@ namespace Components.Prop.View
         private void ClampCurrentIdx()
         {
             int leftMaxIdx  = INITIAL_IDX;
-            int countRemain = model.datas.Length / itemShowCount;
-            int countRest   = model.datas.Length % itemShowCount;
-            // When the length is an exact multiple of itemShowCount, the right limit is the last
-            // full page; otherwise it is the start of the partial last page. For example, 7 items
-            // with 3 per page gives 6, and 6 items gives 3.
-            int rightMaxIdx = countRemain > 0 && countRest == 0 ? itemCount - itemShowCount : itemCount - countRest;
-            rightMaxIdx = Math.Min(rightMaxIdx, Math.Max(leftMaxIdx, moveCount));
+            // The right limit is the last window start, never below the left limit. For example,
+            // 7 items with 3 per page gives 4, or 6 with useEmptySlot (padded to 9); 6 items gives 3.
+            int rightMaxIdx = Math.Max(leftMaxIdx, moveCount);
             if (currentIdx < leftMaxIdx)
             {
                 currentIdx = leftMaxIdx;

@@ -59,13 +59,11 @@ namespace Components.Prop.View
             }
             else
             {
-                // A zero price returns early, so the view is activated here before returning.
+                // A zero price shows as free; the view is activated below like any other price.
                 if (seed.seedPrice == 0)
                 {
                     priceTypeImg.gameObject.SetActive(false);
                     priceAmountText.text = "免费";
-                    gameObject.SetActive(true);
-                    return;
                 }
                 else
                 {

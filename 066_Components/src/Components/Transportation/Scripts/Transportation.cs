@@ -134,8 +134,7 @@ namespace Components.Transportation.Scripts
             IApprProvider apprProvider = string.IsNullOrEmpty(appearanceBody)
                 ? (IApprProvider) defaultApprCfg
                 : appearanceConfig.GetApprPrefab(appearanceBody);
-            if (_mainAppearance)
-                ExtUnity.SafeDestroy(_mainAppearance);
+            ExtUnity.SafeDestroy(_mainAppearance);
             _mainAppearance = apprProvider.Instantiate(mainParent).gameObject;
         }
 

@@ -37,7 +37,6 @@ namespace Components.ServerEvent.Scripts.Handler
             {
                 userNames = App.database.UserInfo.Friends;
             }
-            QueueTask task;
             // HandleEvent runs after the sync so a failed user sync still queues the event.
             try
             {
@@ -47,8 +46,7 @@ namespace Components.ServerEvent.Scripts.Handler
             {
                 // The event is still shown with the user info already stored.
             }
-            task = HandleEvent(eventData);
-            return task;
+            return HandleEvent(eventData);
         }
         
         private QueueTask HandleEvent(ServerEventData eventData)
