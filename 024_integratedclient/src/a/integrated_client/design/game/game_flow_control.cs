@@ -294,11 +294,11 @@ namespace a.integrated_client.design.game
             Var v = RT.var("nornerio.integrated-client.design.game.game-flow", "system-map");
             v.bindRoot(RT.mapUniqueKeys(
                 Keyword.intern("design", "real-time-game-id"), Query(new global::GetRealTimeGameId(), new global::DbKvKeyVector()),
-                Keyword.intern("design", "new-game-scene-ready"), Query(new global::GetNewGameSceneReady(), new global::DbKvKeyVectorAlt()),
-                Keyword.intern("design", "syncing-game-sn"), Query(new global::GetSyncingGameSn(), new global::DbKvKeyVectorAlt2()),
-                Keyword.intern("design", "showed-game-sn"), Query(new global::GetShowedGameSn(), new global::DbKvKeyVectorAlt3()),
-                Keyword.intern("design", "showed-game-id"), Query(new global::GetShowedGameById(), new global::DbKvKeyVectorAlt4()),
-                Keyword.intern("design", "showed-game-state"), Query(new global::GetShowedGameState(), new global::DbKvKeyVectorAlt5()),
+                Keyword.intern("design", "new-game-scene-ready"), Query(new global::GetNewGameSceneReady(), new global::NewGameSceneReadyInput()),
+                Keyword.intern("design", "syncing-game-sn"), Query(new global::GetSyncingGameSn(), new global::SyncingGameSnInput()),
+                Keyword.intern("design", "showed-game-sn"), Query(new global::GetShowedGameSn(), new global::ShowedGameSnInput()),
+                Keyword.intern("design", "showed-game-id"), Query(new global::GetShowedGameById(), new global::ShowedGameIdInput()),
+                Keyword.intern("design", "showed-game-state"), Query(new global::GetShowedGameState(), new global::ShowedGameStateInput()),
                 Keyword.intern(null, "event-fns"), RT.mapUniqueKeys(
                     Keyword.intern("event-id", "game-updated"), Fn("on-game-updated"),
                     Keyword.intern("nornerio.integrated-client.design.game.game-flow", "check-game-id"), Fn("on-check-game-id"),

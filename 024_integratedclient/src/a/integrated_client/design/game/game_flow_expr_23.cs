@@ -280,7 +280,7 @@ public class GetNewGameSceneReady:AFunction
 /// <summary>
 /// Same context-to-:db-kv reduction as DbKvKeyVector; each query handler has its own copy.
 /// </summary>
-public class DbKvKeyVectorAlt:AFunction
+public class NewGameSceneReadyInput:AFunction
 {
     internal static Keyword DbKvKey;
 
@@ -288,14 +288,14 @@ public class DbKvKeyVectorAlt:AFunction
 
     internal static Var IsSeqVar;
 
-    static DbKvKeyVectorAlt()
+    static NewGameSceneReadyInput()
     {
         DbKvKey = RT.keyword(null, "db-kv");
         SeqVar = RT.var("clojure.core", "seq");
         IsSeqVar = RT.var("clojure.core", "seq?");
     }
 
-    public DbKvKeyVectorAlt()
+    public NewGameSceneReadyInput()
     {
     }
     
@@ -359,7 +359,7 @@ public class GetSyncingGameSn:AFunction
     }
 }
 
-public class DbKvKeyVectorAlt2:AFunction
+public class SyncingGameSnInput:AFunction
 {
     internal static Keyword DbKvKey;
 
@@ -367,14 +367,14 @@ public class DbKvKeyVectorAlt2:AFunction
 
     internal static Var IsSeqVar;
 
-    static DbKvKeyVectorAlt2()
+    static SyncingGameSnInput()
     {
         DbKvKey = RT.keyword(null, "db-kv");
         SeqVar = RT.var("clojure.core", "seq");
         IsSeqVar = RT.var("clojure.core", "seq?");
     }
 
-    public DbKvKeyVectorAlt2()
+    public SyncingGameSnInput()
     {
     }
     
@@ -443,7 +443,7 @@ public class GetShowedGameSn:AFunction
     }
 }
 
-public class DbKvKeyVectorAlt3:AFunction
+public class ShowedGameSnInput:AFunction
 {
     internal static Keyword DbKvKey;
 
@@ -451,14 +451,14 @@ public class DbKvKeyVectorAlt3:AFunction
 
     internal static Var IsSeqVar;
 
-    static DbKvKeyVectorAlt3()
+    static ShowedGameSnInput()
     {
         DbKvKey = RT.keyword(null, "db-kv");
         SeqVar = RT.var("clojure.core", "seq");
         IsSeqVar = RT.var("clojure.core", "seq?");
     }
 
-    public DbKvKeyVectorAlt3()
+    public ShowedGameSnInput()
     {
     }
     
@@ -526,7 +526,7 @@ public class GetShowedGameById:AFunction
     }
 }
 
-public class DbKvKeyVectorAlt4:AFunction
+public class ShowedGameIdInput:AFunction
 {
     internal static Keyword DbKvKey;
 
@@ -534,14 +534,14 @@ public class DbKvKeyVectorAlt4:AFunction
 
     internal static Var IsSeqVar;
 
-    static DbKvKeyVectorAlt4()
+    static ShowedGameIdInput()
     {
         DbKvKey = RT.keyword(null, "db-kv");
         SeqVar = RT.var("clojure.core", "seq");
         IsSeqVar = RT.var("clojure.core", "seq?");
     }
 
-    public DbKvKeyVectorAlt4()
+    public ShowedGameIdInput()
     {
     }
     
@@ -609,7 +609,7 @@ public class GetShowedGameState:AFunction
     }
 }
 
-public class DbKvKeyVectorAlt5:AFunction
+public class ShowedGameStateInput:AFunction
 {
     internal static Keyword DbKvKey;
 
@@ -617,14 +617,14 @@ public class DbKvKeyVectorAlt5:AFunction
 
     internal static Var IsSeqVar;
 
-    static DbKvKeyVectorAlt5()
+    static ShowedGameStateInput()
     {
         DbKvKey = RT.keyword(null, "db-kv");
         SeqVar = RT.var("clojure.core", "seq");
         IsSeqVar = RT.var("clojure.core", "seq?");
     }
 
-    public DbKvKeyVectorAlt5()
+    public ShowedGameStateInput()
     {
     }
     
