@@ -216,7 +216,7 @@ public sealed class MapMergeFn : AFunction
         return arity == 2;
     }
 }
-public sealed class SourceSpanMerger : AFunction
+public sealed class RecursiveMerger : AFunction
 {
     internal static readonly Keyword StartLineKeyword;
     internal static readonly Keyword SourceSpanKeyword;
@@ -227,7 +227,7 @@ public sealed class SourceSpanMerger : AFunction
     internal static readonly Keyword StartColumnKeyword;
     internal static readonly Var MapPredicateVar;
     internal static readonly Var MergeWithVar;
-    static SourceSpanMerger()
+    static RecursiveMerger()
     {
         StartLineKeyword = Keyword.intern(null, "start-line");
         SourceSpanKeyword = Keyword.intern(null, "source-span");
@@ -507,7 +507,7 @@ public sealed class Incrementer : AFunction
         return arity == 0;
     }
 }
-public sealed partial class SourceSpanAtomFn : AFunction, Magic.Function<IObj>
+public sealed partial class EntityIdGeneratorFn : AFunction, Magic.Function<IObj>
 {
     internal static readonly Keyword StartLineKeyword;
     internal static readonly Keyword SourceSpanKeyword;
@@ -519,7 +519,7 @@ public sealed partial class SourceSpanAtomFn : AFunction, Magic.Function<IObj>
     internal static readonly Var IncVar;
     internal static readonly Var SwapVar;
     internal static readonly Var AtomVar;
-    static SourceSpanAtomFn()
+    static EntityIdGeneratorFn()
     {
         StartLineKeyword = Keyword.intern(null, "start-line");
         SourceSpanKeyword = Keyword.intern(null, "source-span");

@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-public sealed partial class SourceSpanAtomFn
+public sealed partial class EntityIdGeneratorFn
 {
     /// <summary>
     /// A new id generator: each call gives the next number, from 1.
@@ -46,7 +46,7 @@ namespace a.client
     }
     public static class db_context_expr_4
     {
-        public static void eval() { DbContextMeta.Def("recursively-merge",new SourceSpanMerger(),new[]{"old","new"},"Merges maps, and maps inside them; otherwise new wins."); }
+        public static void eval() { DbContextMeta.Def("recursively-merge",new RecursiveMerger(),new[]{"old","new"},"Merges maps, and maps inside them; otherwise new wins."); }
     }
     public static class db_context_expr_5
     {
@@ -75,7 +75,7 @@ namespace a.client
     }
     public static class db_context_expr_10
     {
-        public static void eval() { DbContextMeta.Def("mk-entity-id-generator",new SourceSpanAtomFn(),new string[0],"A fn giving 1, 2, 3... on its calls."); }
+        public static void eval() { DbContextMeta.Def("mk-entity-id-generator",new EntityIdGeneratorFn(),new string[0],"A fn giving 1, 2, 3... on its calls."); }
     }
     public static class db_context_expr_11
     {
