@@ -1,6 +1,6 @@
 using clojure.lang;
 
-public partial class SourceMetaKeys
+public partial class AuthKeyLookupFactory
 {
     /// <summary>
     /// The body of :f-token, (fnk [db-kv] ..): a lookup of the given key in the db's :auth map,

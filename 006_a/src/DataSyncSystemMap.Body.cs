@@ -1,6 +1,6 @@
 using clojure.lang;
 
-public partial class StopDataSyncPipeline
+public partial class DataSyncSystemMap
 {
     /// <summary>
     /// (system-map sync-sources & {:keys [http-timeout]}): the data-sync part of a loop-frame
@@ -21,7 +21,7 @@ public partial class StopDataSyncPipeline
         IPersistentMap sysMap = (IPersistentMap)RT.mapUniqueKeys(
             FReqToDbConnPathKey, new SyncConnSelector(),
             FGetSyncConnKey, Fnk(new DbConnPathComposer(), new DbConnPathAndKvSelector()),
-            FTokenKey, Fnk(new SourceMetaKeys(), new DbKvSelector()),
+            FTokenKey, Fnk(new AuthKeyLookupFactory(), new DbKvSelector()),
             DbTxKey, Fnk(new DbTxEffectRunner(), new EffectFnsSelector()),
             FSyncSourceKey, ((IFn)TraceWrapperVar.getRawRoot()).invoke(((IFn)FunWrapperVar.getRawRoot()).invoke(new SyncSourceOfSystem { FirstSource = firstSource }), null),
             FReqTemplateKey, ((IFn)PartialVar.getRawRoot()).invoke(MergeVar.getRawRoot(), httpTimeout),

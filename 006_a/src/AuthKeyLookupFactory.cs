@@ -1,9 +1,9 @@
 using clojure.lang;
 using Magic;
 
-public partial class SourceMetaKeys : AFunction, Function<IObj, object, object>
+public partial class AuthKeyLookupFactory : AFunction, Function<IObj, object, object>
 {
-    static SourceMetaKeys()
+    static AuthKeyLookupFactory()
     {
         DbKvKey = Keyword.intern(null, "db-kv");
         StartLineKey = Keyword.intern(null, "start-line");

@@ -1,8 +1,8 @@
 using clojure.lang;
 
-public partial class StopDataSyncPipeline : RestFn
+public partial class DataSyncSystemMap : RestFn
 {
-    static StopDataSyncPipeline()
+    static DataSyncSystemMap()
     {
         // The op keywords are namespaced under raw-op-id, while the others are unqualified, so
         // lookups must use the same namespace.
