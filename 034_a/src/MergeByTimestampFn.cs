@@ -19,26 +19,26 @@ public class MergeByTimestampFn : AFunction {
     }
 
     public override object invoke(object old, object _new) {
-        object obj1 = ((IFn)TimestampKey).invoke(old);
-        object obj2 = ((IFn)TimestampKey).invoke(_new);
-        object obj3 = ((IFn)NumberPredVar.getRawRoot()).invoke(obj1);
-        object obj4 = (object)obj3;
-        object obj5;
+        object oldTimestamp = ((IFn)TimestampKey).invoke(old);
+        object newTimestamp = ((IFn)TimestampKey).invoke(_new);
+        object oldIsNumber = ((IFn)NumberPredVar.getRawRoot()).invoke(oldTimestamp);
+        object oldIsNumberTest = (object)oldIsNumber;
+        object keepOld;
         // A missing or non-numeric old timestamp short-circuits to keeping new.
-        if (!(obj4 is bool ? (bool)obj4 : obj4 != null)) {
-            obj5 = (object)obj3;
+        if (!(oldIsNumberTest is bool ? (bool)oldIsNumberTest : oldIsNumberTest != null)) {
+            keepOld = (object)oldIsNumber;
         }
         else {
-            object obj6 = ((IFn)NumberPredVar.getRawRoot()).invoke(obj2);
-            object obj7 = (object)obj6;
+            object newIsNumber = ((IFn)NumberPredVar.getRawRoot()).invoke(newTimestamp);
+            object newIsNumberTest = (object)newIsNumber;
             // Equal timestamps fail the strict less-than, so new wins. Example: old 5, new 3 keeps
             // old; old 5, new 5 keeps new.
-            obj5 = !(obj7 is bool ? (bool)obj7 : obj7 != null) ? (object)obj6 : (object)((IFn)LessThanVar.getRawRoot()).invoke(obj2, obj1);
+            keepOld = !(newIsNumberTest is bool ? (bool)newIsNumberTest : newIsNumberTest != null) ? (object)newIsNumber : (object)((IFn)LessThanVar.getRawRoot()).invoke(newTimestamp, oldTimestamp);
         }
 
-        object obj8 = obj5;
-        object obj9 = obj8;
-        return !(obj8 is bool ? (bool)obj9 : obj9 != null) ? _new : old;
+        object keepOldResult = keepOld;
+        object keepOldTest = keepOldResult;
+        return !(keepOldResult is bool ? (bool)keepOldTest : keepOldTest != null) ? _new : old;
     }
 
     public override bool HasArity(int f) {
