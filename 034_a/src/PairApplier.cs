@@ -21,10 +21,10 @@ public class PairApplier : AFunction {
     public APersistentVector invokeTyped(object p__3787) {
         object m = p__3787;
         // nth with a nil default yields nil for missing positions instead of throwing.
-        object obj1 = ((IFn)NthVar.getRawRoot()).invoke(m, 0L, null);
-        object obj2 = ((IFn)NthVar.getRawRoot()).invoke(m, 1L, null);
+        object key = ((IFn)NthVar.getRawRoot()).invoke(m, 0L, null);
+        object value = ((IFn)NthVar.getRawRoot()).invoke(m, 1L, null);
         // args may be null when no extras were given; apply then calls Function with v alone.
-        return (APersistentVector)RT.vector(new object[]{obj1, ((IFn)ApplyVar.getRawRoot()).invoke(Function, obj2, (object)args)});
+        return (APersistentVector)RT.vector(new object[]{key, ((IFn)ApplyVar.getRawRoot()).invoke(Function, value, (object)args)});
 
     }
 

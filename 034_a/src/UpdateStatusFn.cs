@@ -22,17 +22,17 @@ public class UpdateStatusFn : AFunction {
     }
 
     public override object invoke(object type, object game, object delta) {
-        object obj1 = delta;
-        object obj2 = ((IFn)SeqPredVar.getRawRoot()).invoke(obj1);
-        object obj3 = (object)obj2;
+        object deltaArg = delta;
+        object isSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(deltaArg);
+        object isSeqTest = (object)isSeq;
         // A seq delta, such as keyword-arg pairs, is turned into a map just to read :pos; the
         // original delta is what gets merged.
-        object obj4 = !(obj3 is bool ? (bool)obj3 : obj3 != null) ? (object)obj1 :
-            (object)PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)obj1));
-        object obj5 = RT.get(obj4, PosKey);
+        object deltaMap = !(isSeqTest is bool ? (bool)isSeqTest : isSeqTest != null) ? (object)deltaArg :
+            (object)PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)deltaArg));
+        object pos = RT.get(deltaMap, PosKey);
         // A missing :pos stores under a nil key. A nil existing entry has no numeric timestamp, so
         // delta is stored.
-        return ((IFn)UpdateInVar.getRawRoot()).invoke(game, (APersistentVector)RT.vector(new object[]{type, obj5}), MergeByTimestampVar.getRawRoot(), delta);
+        return ((IFn)UpdateInVar.getRawRoot()).invoke(game, (APersistentVector)RT.vector(new object[]{type, pos}), MergeByTimestampVar.getRawRoot(), delta);
     }
 
     public override bool HasArity(int f) {

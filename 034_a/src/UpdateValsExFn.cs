@@ -38,14 +38,14 @@ public class UpdateValsExFn : RestFn {
     /// Example: m {:a 1 :b 2}, f +, args (10) gives {:a 11 :b 12}. An empty or nil m gives {}.
     /// </summary>
     public object invokeTyped(object m, object f, ISeq args) {
-        IFn obj2 = (IFn)IntoVar.getRawRoot();
-        PersistentArrayMap obj3 = PersistentArrayMap.EMPTY;
-        IFn obj4 = (IFn)MapVar.getRawRoot();
-        PairApplier obj5 = new PairApplier();
-        obj5.Function = f;
-        obj5.args = args;
+        IFn intoFn = (IFn)IntoVar.getRawRoot();
+        PersistentArrayMap emptyMap = PersistentArrayMap.EMPTY;
+        IFn mapFn = (IFn)MapVar.getRawRoot();
+        PairApplier applier = new PairApplier();
+        applier.Function = f;
+        applier.args = args;
         // into from an empty array map yields a fresh map; sorted input is not kept sorted.
-        return obj2.invoke(obj3, obj4.invoke(((IObj)(IObj)(IObj)obj5).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new object[]{LineKey, 16, ColumnKey, 10, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new object[]{StartLineKey, 16, StartColumnKey, 10, EndLineKey, 17, EndColumnKey, 32})})), m));
+        return intoFn.invoke(emptyMap, mapFn.invoke(((IObj)(IObj)(IObj)applier).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new object[]{LineKey, 16, ColumnKey, 10, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new object[]{StartLineKey, 16, StartColumnKey, 10, EndLineKey, 17, EndColumnKey, 32})})), m));
     }
 
     public override object doInvoke(object m, object f, object args) {
