@@ -114,11 +114,11 @@ namespace a.integrated_client.design.game.card
       ((global::clojure.lang.IFn) new global::RequireReferLoader()).invoke();
       // Skips recording when the namespace is clojure.core itself. For this namespace the
       // comparison is always false, so the transaction always runs.
-      object obj;
+      object registered;
       if (global::clojure.lang.Symbol.intern((string) null, "nornerio.integrated-client.design.game.card.card-advisor").Equals((object) global::clojure.lang.Symbol.intern((string) null, "clojure.core")))
-        obj = (object) null;
+        registered = (object) null;
       else
-        obj = (object) global::clojure.lang.LockingTransaction.runInTransaction((global::clojure.lang.IFn) new global::MarkLibLoaded());
+        registered = (object) global::clojure.lang.LockingTransaction.runInTransaction((global::clojure.lang.IFn) new global::MarkLibLoaded());
     }
   }
 
@@ -192,9 +192,9 @@ public class CardAdvisorConfigLookup : global::clojure.lang.AFunction
   /// </summary>
   public override object invoke(object opts, object game_type)
   {
-    object obj1 = opts;
-    object obj2 = ((global::clojure.lang.IFn) global::CardAdvisorConfigLookup.SeqPredicateVar.getRawRoot()).invoke(obj1);
-    object c = (obj2 is bool ? (bool) obj2 : obj2 != null) ? (object) global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq) ((global::clojure.lang.IFn) global::CardAdvisorConfigLookup.SeqVar.getRawRoot()).invoke((object) (global::clojure.lang.ISeq) obj1)) : obj1;
+    object optsArg = opts;
+    object isSeq = ((global::clojure.lang.IFn) global::CardAdvisorConfigLookup.SeqPredicateVar.getRawRoot()).invoke(optsArg);
+    object c = (isSeq is bool ? (bool) isSeq : isSeq != null) ? (object) global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq) ((global::clojure.lang.IFn) global::CardAdvisorConfigLookup.SeqVar.getRawRoot()).invoke((object) (global::clojure.lang.ISeq) optsArg)) : optsArg;
     // user_cfg_fn must be present and callable. If it is missing, the cast to IFn yields null and
     // the invoke throws.
     object user_cfg_fn = global::clojure.lang.RT.get(c, (object) global::CardAdvisorConfigLookup.UserPickCardAssistantKey);
@@ -230,8 +230,8 @@ public class CardIdMatcher : global::clojure.lang.AFunction
   public override object invoke(object index, object card)
   {
     // Equality uses clojure =, so a long id and an int id with the same value still match.
-    object obj = ((global::clojure.lang.IFn) global::CardIdMatcher.EqualsVar.getRawRoot()).invoke(((global::clojure.lang.IFn) global::CardIdMatcher.CardIdKey).invoke(card), this.CardId);
-    if (!(obj is bool ? (bool) obj : obj != null))
+    object sameId = ((global::clojure.lang.IFn) global::CardIdMatcher.EqualsVar.getRawRoot()).invoke(((global::clojure.lang.IFn) global::CardIdMatcher.CardIdKey).invoke(card), this.CardId);
+    if (!(sameId is bool ? (bool) sameId : sameId != null))
       return (object) null;
     return index;
   }
@@ -261,18 +261,18 @@ public class RemoveFirstById : global::clojure.lang.AFunction
 
   public override object invoke(object cards, object card_id)
   {
-    global::clojure.lang.IFn ifn1 = (global::clojure.lang.IFn) global::RemoveFirstById.FirstVar.getRawRoot();
-    global::clojure.lang.IFn ifn2 = (global::clojure.lang.IFn) global::RemoveFirstById.KeepIndexedVar.getRawRoot();
+    global::clojure.lang.IFn firstFn = (global::clojure.lang.IFn) global::RemoveFirstById.FirstVar.getRawRoot();
+    global::clojure.lang.IFn keepIndexedFn = (global::clojure.lang.IFn) global::RemoveFirstById.KeepIndexedVar.getRawRoot();
     // A fresh matcher is created per call, so concurrent calls with different ids do not share the
     // CardId field.
     global::CardIdMatcher matcher = new global::CardIdMatcher();
     matcher.CardId = card_id;
     // first of keep-indexed is the lowest matching index. Index 0 is a boxed long and counts as
     // truthy, so a match in the first slot is still removed.
-    object obj = ifn1.invoke(ifn2.invoke((object) matcher, cards));
-    if (!(obj is bool ? (bool) obj : obj != null))
+    object foundIndex = firstFn.invoke(keepIndexedFn.invoke((object) matcher, cards));
+    if (!(foundIndex is bool ? (bool) foundIndex : foundIndex != null))
       return (object) cards;
-    object index = obj;
+    object index = foundIndex;
     // subvec requires cards to be a vector. For example, ids [a b c] with index 1 give subvec 0..1
     // = [a] and subvec 2.. = [c], so the result is [a c].
     return ((global::clojure.lang.IFn) global::RemoveFirstById.IntoVar.getRawRoot()).invoke((object) global::clojure.lang.PersistentVector.EMPTY, ((global::clojure.lang.IFn) global::RemoveFirstById.ConcatVar.getRawRoot()).invoke(((global::clojure.lang.IFn) global::RemoveFirstById.SubvecVar.getRawRoot()).invoke(cards, (object) 0L, index), ((global::clojure.lang.IFn) global::RemoveFirstById.SubvecVar.getRawRoot()).invoke(cards, ((global::clojure.lang.IFn) global::RemoveFirstById.IncVar.getRawRoot()).invoke(index))));
@@ -343,12 +343,12 @@ public class HasMatchForCount : global::clojure.lang.AFunction
 
   public override object invoke(object cards)
   {
-    global::clojure.lang.IFn ifn = (global::clojure.lang.IFn) global::HasMatchForCount.SomeVar.getRawRoot();
+    global::clojure.lang.IFn someFn = (global::clojure.lang.IFn) global::HasMatchForCount.SomeVar.getRawRoot();
     global::MoveContentMatcher matcher = new global::MoveContentMatcher();
     matcher.cards = cards;
     // If CountIndex has no entry for the count, RT.get gives nil, some returns nil, and the call
     // counts as no match. For example, 3 cards check only CountIndex[3].
-    return ifn.invoke((object) matcher, global::clojure.lang.RT.get(this.CountIndex, (object) global::clojure.lang.RT.count(cards)));
+    return someFn.invoke((object) matcher, global::clojure.lang.RT.get(this.CountIndex, (object) global::clojure.lang.RT.count(cards)));
   }
 
   public override bool HasArity(int argcount)
@@ -593,9 +593,9 @@ public class CardAutoSelectorLink : global::clojure.lang.AFunction
   /// </summary>
   public override object invoke(object opts, object cards, object has_rare)
   {
-    object obj1 = opts;
-    object obj2 = ((global::clojure.lang.IFn) global::CardAutoSelectorLink.SeqPredicateVar.getRawRoot()).invoke(obj1);
-    object c = (obj2 is bool ? (bool) obj2 : obj2 != null) ? (object) global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq) ((global::clojure.lang.IFn) global::CardAutoSelectorLink.SeqVar.getRawRoot()).invoke((object) (global::clojure.lang.ISeq) obj1)) : obj1;
+    object optsArg = opts;
+    object isSeq = ((global::clojure.lang.IFn) global::CardAutoSelectorLink.SeqPredicateVar.getRawRoot()).invoke(optsArg);
+    object c = (isSeq is bool ? (bool) isSeq : isSeq != null) ? (object) global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq) ((global::clojure.lang.IFn) global::CardAutoSelectorLink.SeqVar.getRawRoot()).invoke((object) (global::clojure.lang.ISeq) optsArg)) : optsArg;
     object enable = global::clojure.lang.RT.get(c, (object) global::CardAutoSelectorLink.EnableKey);
     object avoid_rare = global::clojure.lang.RT.get(c, (object) global::CardAutoSelectorLink.AvoidRareKey);
     // A missing enable? key counts as disabled. basic-cfg and gd-default both set it to true.
@@ -603,16 +603,16 @@ public class CardAutoSelectorLink : global::clojure.lang.AFunction
       return (object) null;
     // avoid-rare? is forced to a real boolean, so nil is passed as false. The empty vector is
     // passed as the third argument.
-    object obj3 = ((global::clojure.lang.IFn) global::CardAutoSelectorLink.CardsSubmatchAndMustAddVar.getRawRoot()).invoke(cards, global::clojure.lang.RT.booleanCast(avoid_rare) ? (object) global::Magic.Constants.True : (object) global::Magic.Constants.False, (object) global::clojure.lang.PersistentVector.EMPTY, has_rare);
-    if (!(obj3 is bool ? (bool) obj3 : obj3 != null))
+    object submatch = ((global::clojure.lang.IFn) global::CardAutoSelectorLink.CardsSubmatchAndMustAddVar.getRawRoot()).invoke(cards, global::clojure.lang.RT.booleanCast(avoid_rare) ? (object) global::Magic.Constants.True : (object) global::Magic.Constants.False, (object) global::clojure.lang.PersistentVector.EMPTY, has_rare);
+    if (!(submatch is bool ? (bool) submatch : submatch != null))
       return (object) null;
-    object result = obj3;
+    object result = submatch;
     // matched is read but not used. Only the second element of the result decides the link.
     object matched = ((global::clojure.lang.IFn) global::CardAutoSelectorLink.NthVar.getRawRoot()).invoke(result, (object) 0L, (object) null);
-    object obj4 = ((global::clojure.lang.IFn) global::CardAutoSelectorLink.NthVar.getRawRoot()).invoke(result, (object) 1L, (object) null);
+    object selection = ((global::clojure.lang.IFn) global::CardAutoSelectorLink.NthVar.getRawRoot()).invoke(result, (object) 1L, (object) null);
     // An empty or nil selection gives nil rather than a link with nothing to select.
-    if (((global::clojure.lang.IFn) global::CardAutoSelectorLink.SeqVar.getRawRoot()).invoke(obj4) != null)
-      return (object) (global::clojure.lang.APersistentMap) global::clojure.lang.RT.mapUniqueKeys((object) global::CardAutoSelectorLink.HyperlinkTypeKey, (object) global::CardAutoSelectorLink.CardAutoSelectorTypeKey, (object) global::CardAutoSelectorLink.SelectKey, obj4);
+    if (((global::clojure.lang.IFn) global::CardAutoSelectorLink.SeqVar.getRawRoot()).invoke(selection) != null)
+      return (object) (global::clojure.lang.APersistentMap) global::clojure.lang.RT.mapUniqueKeys((object) global::CardAutoSelectorLink.HyperlinkTypeKey, (object) global::CardAutoSelectorLink.CardAutoSelectorTypeKey, (object) global::CardAutoSelectorLink.SelectKey, selection);
     return (object) null;
   }
 
