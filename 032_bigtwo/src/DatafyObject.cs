@@ -44,24 +44,24 @@ public class DatafyObject : clojure.lang.AFunction
 
     public override object invoke(object x)
     {
-        object iFn = ((IFn)(object)DatafyVar.getRawRoot()).invoke(x);
+        object datafied = ((IFn)(object)DatafyVar.getRawRoot()).invoke(x);
         // An identical result means datafy did not change the value, so no metadata is added.
-        if (!(Util.identical(iFn, x)))
+        if (!(Util.identical(datafied, x)))
         {
             // Only IObj values can carry metadata; any other result is returned unchanged.
-            if (!(iFn is IObj))
+            if (!(datafied is IObj))
             {
-                return iFn;
+                return datafied;
             }
             else
             {
-                IFn rawRoot = (IFn)(object)VaryMetaVar.getRawRoot();
-                object obj = iFn;
-                object rawRoot1 = AssocVar.getRawRoot();
-                Keyword keyword = ObjKeyword;
-                object obj1 = x;
-                Keyword keyword1 = ClassKeyword;
-                IFn iFn1 = (IFn)(object)SymbolVar.getRawRoot();
+                IFn varyMetaFn = (IFn)(object)VaryMetaVar.getRawRoot();
+                object datafiedTarget = datafied;
+                object assocFn = AssocVar.getRawRoot();
+                Keyword objKey = ObjKeyword;
+                object original = x;
+                Keyword classKey = ClassKeyword;
+                IFn symbolFn = (IFn)(object)SymbolVar.getRawRoot();
                 // The field is [ThreadStatic], so each thread lazily builds its own call site and
                 // needs no lock.
                 if (FullNameCallSite == null)
@@ -70,12 +70,12 @@ public class DatafyObject : clojure.lang.AFunction
                 }
                 // Metadata gets ::obj set to x and ::class set to the full type name as a symbol,
                 // e.g. a System.Text.StringBuilder gives the symbol System.Text.StringBuilder.
-                return (object)rawRoot.invoke(obj, rawRoot1, keyword, obj1, (object)keyword1, (Symbol)(object)iFn1.invoke((object)FullNameCallSite.Invoke(((IFn)(object)ClassVar.getRawRoot()).invoke(x))));
+                return (object)varyMetaFn.invoke(datafiedTarget, assocFn, objKey, original, (object)classKey, (Symbol)(object)symbolFn.invoke((object)FullNameCallSite.Invoke(((IFn)(object)ClassVar.getRawRoot()).invoke(x))));
             }
         }
         else
         {
-            return iFn;
+            return datafied;
         }
     }
 
