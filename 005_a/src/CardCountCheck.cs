@@ -23,14 +23,14 @@ public class CardCountCheck : clojure.lang.AFunction {
         object combiValue = combi;
         // A null combination counts as zero cards, so it never exceeds the hand.
         int combiCardCount = clojure.lang.RT.count(clojure.lang.Util.identical(combiValue, (object)null) ? null : (object)((clojure.lang.IFn)(object)CardsMinusVar.getRawRoot()).invoke(combiValue));
-        object flag = enabled;
-        object flagTest = flag;
+        object enabledValue = enabled;
+        object enabledTest = enabledValue;
         object result;
-        // When disabled, the flag itself is returned unchanged (false or nil), not a fresh
+        // When disabled, the enabled value itself is returned unchanged (false or nil), not a fresh
         // boolean.
-        if (!(flag is bool ? (bool)flagTest : flagTest != null))
+        if (!(enabledValue is bool ? (bool)enabledTest : enabledTest != null))
         {
-            result = flag;
+            result = enabledValue;
         }
         else
         {
