@@ -53,28 +53,28 @@ public class CardCombiValidator : global::clojure.lang.AFunction {
 		object cards_combine = ((global::clojure.lang.IFn)ConjVar.getRawRoot()).invoke(((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(drag_offset, group_rank), card);
 		// More than eight cards always fails before the combination function runs. Exactly eight
 		// is allowed.
-		bool check1 = global::clojure.lang.Numbers.lte((long)global::clojure.lang.RT.count(cards_combine), 8L);
+		bool at_most_eight = global::clojure.lang.Numbers.lte((long)global::clojure.lang.RT.count(cards_combine), 8L);
 		object result;
 		
-		if (!check1) {
-			// check1 is false on this branch, so the result is always False.
-			result = check1 ? Magic.Constants.True : Magic.Constants.False;
+		if (!at_most_eight) {
+			// at_most_eight is false on this branch, so the result is always False.
+			result = at_most_eight ? Magic.Constants.True : Magic.Constants.False;
 		}
 		else {
-			object check2 = ((global::clojure.lang.IFn)EmptyPredVar.getRawRoot()).invoke(drag_offset);
-			object offset_empty = check2;
+			object is_offset_empty = ((global::clojure.lang.IFn)EmptyPredVar.getRawRoot()).invoke(drag_offset);
+			object offset_empty = is_offset_empty;
 			
-			if (!(check2 is bool ? (bool)offset_empty : offset_empty != null)) {
+			if (!(is_offset_empty is bool ? (bool)offset_empty : offset_empty != null)) {
 				// Only the first combination returned is consulted. Its combi-type is compared
 				// against :unplayable.
 				object card_combi_types = ((global::clojure.lang.IFn)CombiTypeKeyword).invoke(((global::clojure.lang.IFn)FirstVar.getRawRoot()).invoke(((global::clojure.lang.IFn)f_card_combis).invoke(state, ((global::clojure.lang.IFn)MapVar.getRawRoot()).invoke(CardKeyword, cards_combine))));
-				object check3 = ((global::clojure.lang.IFn)NotEqualsVar.getRawRoot()).invoke(UnplayableKeyword, card_combi_types);
-				result = (check3 is bool ? (bool)check3 : check3 != null) ? Magic.Constants.True : Magic.Constants.False;
+				object not_unplayable = ((global::clojure.lang.IFn)NotEqualsVar.getRawRoot()).invoke(UnplayableKeyword, card_combi_types);
+				result = (not_unplayable is bool ? (bool)not_unplayable : not_unplayable != null) ? Magic.Constants.True : Magic.Constants.False;
 			}
 			else {
 				// An empty drag offset returns the empty? result itself, which is true, without
 				// calling f-card-combis.
-				result = check2;
+				result = is_offset_empty;
 			}
 		}
 		return result;

@@ -26,18 +26,18 @@ public class GroupRankStepChecker : global::clojure.lang.AFunction {
 		object card = ((global::clojure.lang.IFn)NthVar.getRawRoot()).invoke(pair, 1L, null);
 		// A zero step or zero line always fails this check. Example: step 1 and line -2 gives -2,
 		// which passes.
-		object check1 = ((global::clojure.lang.IFn)LessVar.getRawRoot()).invoke(((global::clojure.lang.IFn)MultiplyVar.getRawRoot()).invoke(GroupRankStep, src_line), 0L);
-		object step_check = check1;
+		object negative_product = ((global::clojure.lang.IFn)LessVar.getRawRoot()).invoke(((global::clojure.lang.IFn)MultiplyVar.getRawRoot()).invoke(GroupRankStep, src_line), 0L);
+		object step_check = negative_product;
 		object result;
 		
-		if (!(check1 is bool ? (bool)step_check : step_check != null)) {
-			// check1 is false or nil here, and that falsy value is returned unchanged instead of
+		if (!(negative_product is bool ? (bool)step_check : step_check != null)) {
+			// negative_product is false or nil here, and that falsy value is returned unchanged instead of
 			// being converted to False.
-			result = check1;
+			result = negative_product;
 		}
 		else {
-			object check2 = ((global::clojure.lang.IFn)NotEqualsVar.getRawRoot()).invoke(ExpectedGroup, ((global::clojure.lang.IFn)GroupAccessor).invoke(card));
-			result = (check2 is bool ? (bool)check2 : check2 != null) ? Magic.Constants.True : Magic.Constants.False;
+			object group_differs = ((global::clojure.lang.IFn)NotEqualsVar.getRawRoot()).invoke(ExpectedGroup, ((global::clojure.lang.IFn)GroupAccessor).invoke(card));
+			result = (group_differs is bool ? (bool)group_differs : group_differs != null) ? Magic.Constants.True : Magic.Constants.False;
 		}
 		return result;
 	}
