@@ -102,21 +102,21 @@ public class PdkLookupFunction : AFunction {
 namespace a.integrated_client {
 public static class legacy_game_expr_17 {
   public static void eval() {
-    Var v4 = RT.var("nornerio.integrated-client.legacy-game", "parse-win-fan-message");
-    v4.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/legacy_game.clj"));
-    Var v5 = v4;
-    bool b6 = v5.hasRoot();
-    Var v7;
+    Var parseWinFanVar = RT.var("nornerio.integrated-client.legacy-game", "parse-win-fan-message");
+    parseWinFanVar.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/legacy_game.clj"));
+    Var existingVar = parseWinFanVar;
+    bool hasRoot = existingVar.hasRoot();
+    Var multiVar;
     // The multimethod is created only when the var does not already hold a MultiFn. Rebinding it
     // on a reload would drop the methods registered for :default, :ddz and :pdk.
-    if (!(b6 ? ((IDeref)v5).deref() is MultiFn : b6))
+    if (!(hasRoot ? ((IDeref)existingVar).deref() is MultiFn : hasRoot))
       {
-      v7 = RT.var("nornerio.integrated-client.legacy-game", "parse-win-fan-message");
-      v7.bindRoot(new MultiFn("parse-win-fan-message", ((IFn)((IObj)(new PdkLookupFunction())).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "line"), 166, Keyword.intern(null, "column"), 34, Keyword.intern(null, "source-span"), RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 166, Keyword.intern(null, "start-column"), 34, Keyword.intern(null, "end-line"), 168, Keyword.intern(null, "end-column"), 69)))), Keyword.intern(null, "default"), ((IRef)(RT.var("clojure.core", "global-hierarchy")))));
-      v7.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/legacy_game.clj"));
+      multiVar = RT.var("nornerio.integrated-client.legacy-game", "parse-win-fan-message");
+      multiVar.bindRoot(new MultiFn("parse-win-fan-message", ((IFn)((IObj)(new PdkLookupFunction())).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "line"), 166, Keyword.intern(null, "column"), 34, Keyword.intern(null, "source-span"), RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 166, Keyword.intern(null, "start-column"), 34, Keyword.intern(null, "end-line"), 168, Keyword.intern(null, "end-column"), 69)))), Keyword.intern(null, "default"), ((IRef)(RT.var("clojure.core", "global-hierarchy")))));
+      multiVar.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/legacy_game.clj"));
       }
       else
-      { v7 = null; }
+      { multiVar = null; }
 
     }
   }
@@ -193,9 +193,9 @@ public class DdzWinnerSeatFunction : AFunction {
 namespace a.integrated_client {
 public static class legacy_game_expr_19 {
   public static void eval() {
-    Var v0 = RT.var("nornerio.integrated-client.legacy-game", "ddz-winner-seat-id");
-    v0.bindRoot(new DdzWinnerSeatFunction());
-    v0.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] {RT.vector(Symbol.intern(null, "my-seat-id"), Symbol.intern(null, "dealer-seat-id"), Symbol.intern(null, "dealer-win?"))}), Keyword.intern(null, "source-span"), RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 172, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 178, Keyword.intern(null, "end-column"), 20), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 172, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/legacy_game.clj"));
+    Var v = RT.var("nornerio.integrated-client.legacy-game", "ddz-winner-seat-id");
+    v.bindRoot(new DdzWinnerSeatFunction());
+    v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] {RT.vector(Symbol.intern(null, "my-seat-id"), Symbol.intern(null, "dealer-seat-id"), Symbol.intern(null, "dealer-win?"))}), Keyword.intern(null, "source-span"), RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 172, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 178, Keyword.intern(null, "end-column"), 20), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 172, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/legacy_game.clj"));
     }
   }
 }
