@@ -22,18 +22,18 @@ public class MergeByTimestampFn : AFunction {
         object oldTimestamp = ((IFn)TimestampKey).invoke(old);
         object newTimestamp = ((IFn)TimestampKey).invoke(_new);
         object oldIsNumber = ((IFn)NumberPredVar.getRawRoot()).invoke(oldTimestamp);
-        object oldIsNumberTest = (object)oldIsNumber;
+        object oldIsNumberTest = oldIsNumber;
         object keepOld;
         // A missing or non-numeric old timestamp short-circuits to keeping new.
         if (!(oldIsNumberTest is bool ? (bool)oldIsNumberTest : oldIsNumberTest != null)) {
-            keepOld = (object)oldIsNumber;
+            keepOld = oldIsNumber;
         }
         else {
             object newIsNumber = ((IFn)NumberPredVar.getRawRoot()).invoke(newTimestamp);
-            object newIsNumberTest = (object)newIsNumber;
+            object newIsNumberTest = newIsNumber;
             // Equal timestamps fail the strict less-than, so new wins. Example: old 5, new 3 keeps
             // old; old 5, new 5 keeps new.
-            keepOld = !(newIsNumberTest is bool ? (bool)newIsNumberTest : newIsNumberTest != null) ? (object)newIsNumber : (object)((IFn)LessThanVar.getRawRoot()).invoke(newTimestamp, oldTimestamp);
+            keepOld = !(newIsNumberTest is bool ? (bool)newIsNumberTest : newIsNumberTest != null) ? newIsNumber : ((IFn)LessThanVar.getRawRoot()).invoke(newTimestamp, oldTimestamp);
         }
 
         object keepOldResult = keepOld;

@@ -45,7 +45,7 @@ public class UpdateValsExFn : RestFn {
         applier.Function = f;
         applier.args = args;
         // into from an empty array map yields a fresh map; sorted input is not kept sorted.
-        return intoFn.invoke(emptyMap, mapFn.invoke(((IObj)(IObj)(IObj)applier).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new object[]{LineKey, 16, ColumnKey, 10, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new object[]{StartLineKey, 16, StartColumnKey, 10, EndLineKey, 17, EndColumnKey, 32})})), m));
+        return intoFn.invoke(emptyMap, mapFn.invoke(((IObj)applier).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new object[]{LineKey, 16, ColumnKey, 10, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new object[]{StartLineKey, 16, StartColumnKey, 10, EndLineKey, 17, EndColumnKey, 32})})), m));
     }
 
     public override object doInvoke(object m, object f, object args) {
