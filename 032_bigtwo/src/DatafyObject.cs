@@ -44,7 +44,7 @@ public class DatafyObject : clojure.lang.AFunction
 
     public override object invoke(object x)
     {
-        object datafied = ((IFn)(object)DatafyVar.getRawRoot()).invoke(x);
+        object datafied = ((IFn)DatafyVar.getRawRoot()).invoke(x);
         // An identical result means datafy did not change the value, so no metadata is added.
         if (!(Util.identical(datafied, x)))
         {
@@ -55,13 +55,13 @@ public class DatafyObject : clojure.lang.AFunction
             }
             else
             {
-                IFn varyMetaFn = (IFn)(object)VaryMetaVar.getRawRoot();
+                IFn varyMetaFn = (IFn)VaryMetaVar.getRawRoot();
                 object datafiedTarget = datafied;
                 object assocFn = AssocVar.getRawRoot();
                 Keyword objKey = ObjKeyword;
                 object original = x;
                 Keyword classKey = ClassKeyword;
-                IFn symbolFn = (IFn)(object)SymbolVar.getRawRoot();
+                IFn symbolFn = (IFn)SymbolVar.getRawRoot();
                 // The field is [ThreadStatic], so each thread lazily builds its own call site and
                 // needs no lock.
                 if (FullNameCallSite == null)
@@ -70,7 +70,7 @@ public class DatafyObject : clojure.lang.AFunction
                 }
                 // Metadata gets ::obj set to x and ::class set to the full type name as a symbol,
                 // e.g. a System.Text.StringBuilder gives the symbol System.Text.StringBuilder.
-                return (object)varyMetaFn.invoke(datafiedTarget, assocFn, objKey, original, (object)classKey, (Symbol)(object)symbolFn.invoke((object)FullNameCallSite.Invoke(((IFn)(object)ClassVar.getRawRoot()).invoke(x))));
+                return varyMetaFn.invoke(datafiedTarget, assocFn, objKey, original, (object)classKey, (Symbol)symbolFn.invoke((object)FullNameCallSite.Invoke(((IFn)ClassVar.getRawRoot()).invoke(x))));
             }
         }
         else
