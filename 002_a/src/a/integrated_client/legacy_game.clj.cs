@@ -57,8 +57,7 @@ public class SelfWinPredicate : clojure.lang.AFunction {
         // When no game is syncing, the result is nil without calling game-self-win?, so that
         // function never receives a nil game. A nil seat id is still passed through when a game
         // exists.
-        var result = object.ReferenceEquals(game, null) ? null : ((clojure.lang.IFn)SelfWinPredicate.GameSelfWinVar.getRawRoot()).invoke(game, v_self_seat_id);
-        return result;
+        return object.ReferenceEquals(game, null) ? null : ((clojure.lang.IFn)SelfWinPredicate.GameSelfWinVar.getRawRoot()).invoke(game, v_self_seat_id);
     }
     
     /// <summary>
@@ -211,8 +210,7 @@ public class GiveUpPredicate : clojure.lang.AFunction {
         var game = v_syncing_legacy_game;
         // A missing game short-circuits to nil, so game-give-up? is only called with a non-nil
         // game.
-        var result = object.ReferenceEquals(game, null) ? null : ((clojure.lang.IFn)GiveUpPredicate.GameGiveUpVar.getRawRoot()).invoke(game);
-        return result;
+        return object.ReferenceEquals(game, null) ? null : ((clojure.lang.IFn)GiveUpPredicate.GameGiveUpVar.getRawRoot()).invoke(game);
     }
     
     public override bool HasArity(int arg) {
