@@ -256,8 +256,7 @@ public class AdvanceDeclareStartBid : clojure.lang.AFunction
                                                                           }));
             ret = ret_pos;
         }
-        object G__54213 = ret;
-        return G__54213;
+        return ret;
     }
 
     /// <summary>
@@ -709,8 +708,7 @@ public class AdvanceBid : clojure.lang.AFunction
                               }));
             ret = dealer_record;
         }
-        object G__54272 = ret;
-        return G__54272;
+        return ret;
     }
 
     public override bool HasArity(int n)
@@ -834,8 +832,7 @@ public class Advance : clojure.lang.AFunction
         {
             ret = ((clojure.lang.IFn)AdvanceBidFn.getRawRoot()).invoke(state, move);
         }
-        object G__54288 = ret;
-        return G__54288;
+        return ret;
     }
 
     public override bool HasArity(int n)
