@@ -45,7 +45,7 @@ public class UserMatchFilter : AFunction
 /// <summary>
 /// Only the two-argument arity is declared; no invoke body is defined here.
 /// </summary>
-public class MetaKeyIndexer : AFunction
+public class IndexOfFn : AFunction
 {
   internal static Keyword StartLineKey;
   internal static Keyword SourceSpanKey;
@@ -58,7 +58,7 @@ public class MetaKeyIndexer : AFunction
   internal static Var EqualsVar;
   internal static Var KeepIndexedVar;
   
-  static MetaKeyIndexer()
+  static IndexOfFn()
   {
         StartLineKey = Keyword.intern(null, "start-line");
         SourceSpanKey = Keyword.intern(null, "source-span");
@@ -72,7 +72,7 @@ public class MetaKeyIndexer : AFunction
         KeepIndexedVar = RT.var("clojure.core", "keep-indexed");
   }
   
-  public MetaKeyIndexer ()
+  public IndexOfFn ()
   {
   }
   /// <summary>

@@ -18,7 +18,7 @@ public static class utils_expr_0
 {
     public static void eval()
     {
-        UtilsMeta.Def("index-of", new MetaKeyIndexer(), RT.mapUniqueKeys(Keyword.intern(null, "arglists"), UtilsMeta.Args("coll", "x"), Keyword.intern(null, "doc"), "The index of the first item of coll equal to x, or nil."));
+        UtilsMeta.Def("index-of", new IndexOfFn(), RT.mapUniqueKeys(Keyword.intern(null, "arglists"), UtilsMeta.Args("coll", "x"), Keyword.intern(null, "doc"), "The index of the first item of coll equal to x, or nil."));
     }
 }
 public static class utils_expr_1
