@@ -1014,7 +1014,7 @@ public class MemoizedMoveLookup : clojure.lang.AFunction
     /// </summary>
     internal object ComputeFn;
 }
-public partial class SourceLocationReader : clojure.lang.AFunction, Magic.Function<clojure.lang.IObj, object>
+public partial class MemoizeLastFn : clojure.lang.AFunction, Magic.Function<clojure.lang.IObj, object>
 {
     /// <summary>
     /// Passes the argument on to the typed overload without a cast.
@@ -1031,7 +1031,7 @@ public partial class SourceLocationReader : clojure.lang.AFunction, Magic.Functi
         }
         return true;
     }
-    static SourceLocationReader()
+    static MemoizeLastFn()
     {
         StartLineKey = clojure.lang.Keyword.intern(null, "start-line");
         SourceSpanKey = clojure.lang.Keyword.intern(null, "source-span");

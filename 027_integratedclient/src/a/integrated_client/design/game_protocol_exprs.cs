@@ -1,6 +1,6 @@
 using clojure.lang;
 
-public partial class SourceInfoFunction
+public partial class MemoizeByRuleFn
 {
     /// <summary>
     /// memoize-by-rule: wraps loader, a fn of [state cards], in a cache keyed by the state's game
@@ -15,7 +15,7 @@ public partial class SourceInfoFunction
     }
 }
 
-public partial class SourceLocationReader
+public partial class MemoizeLastFn
 {
     /// <summary>
     /// memoize-last: wraps compute, a fn of [state pos], in a one-entry cache that holds the last
@@ -269,7 +269,7 @@ namespace a.integrated_client.design
         public static void eval()
         {
             Var v = RT.var("nornerio.integrated-client.design.game-protocol", "memoize-by-rule");
-            v.bindRoot(new SourceInfoFunction());
+            v.bindRoot(new MemoizeByRuleFn());
             v.setMeta(GameProtocolMeta.Arglists("Memoizes f of [state cards] by the state's game-rule and the set of cards; a nil state clears the cache.", new[] { "f" }));
         }
     }
@@ -279,7 +279,7 @@ namespace a.integrated_client.design
         public static void eval()
         {
             Var v = RT.var("nornerio.integrated-client.design.game-protocol", "memoize-last");
-            v.bindRoot(new SourceLocationReader());
+            v.bindRoot(new MemoizeLastFn());
             v.setMeta(GameProtocolMeta.Arglists("Memoizes f of [state pos] for the last state (by identity) and position.", new[] { "f" }));
         }
     }

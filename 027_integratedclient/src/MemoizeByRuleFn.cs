@@ -1,7 +1,7 @@
 using clojure.lang;
 using Magic;
 
-public partial class SourceInfoFunction: AFunction, Function<IObj, object> {
+public partial class MemoizeByRuleFn: AFunction, Function<IObj, object> {
     /// <summary>
     /// Keys for the source-location details attached to forms; each is interned without a
     /// namespace.
