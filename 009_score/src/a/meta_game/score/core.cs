@@ -626,7 +626,7 @@ public class RoundsDetailAccumulator:AFunction{
         return false;
     }
 }
-public partial class SummaryTransformer:AFunction, Magic.Function<IObj,Object>{
+public partial class ScoreRoundRuleBuilder:AFunction, Magic.Function<IObj,Object>{
     internal static Keyword StartLineKeyword;
     internal static Keyword SourceSpanKeyword;
     internal static Keyword EndColumnKeyword;
@@ -652,7 +652,7 @@ public partial class SummaryTransformer:AFunction, Magic.Function<IObj,Object>{
     internal static Var SeqVar;
     internal static Var LastSubSummaryVar;
     internal static Var UpdateInVar;
-    static SummaryTransformer(){
+    static ScoreRoundRuleBuilder(){
         StartLineKeyword = Keyword.intern(null,"start-line");
         SourceSpanKeyword = Keyword.intern(null,"source-span");
         EndColumnKeyword = Keyword.intern(null,"end-column");

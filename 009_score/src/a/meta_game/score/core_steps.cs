@@ -53,7 +53,7 @@ namespace a.meta_game.score{
 public static class core_expr_9{
     public static void eval(){
         Var fnVar = RT.var("norsavel.meta-game.score.core","mk-score-round-rule");
-        fnVar.bindRoot(new SummaryTransformer());
+        fnVar.bindRoot(new ScoreRoundRuleBuilder());
         fnVar.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null,"arglists"),PersistentList.create((System.Collections.IList)new object[]{RT.vector(Symbol.intern(null,"rule"))})));
     }
 }
@@ -71,7 +71,7 @@ namespace a.meta_game.score{
 public static class core_expr_11{
     public static void eval(){
         Var fnVar = RT.var("norsavel.meta-game.score.core","mk-score-final");
-        fnVar.bindRoot(new CopyPositionMeta());
+        fnVar.bindRoot(new ScoreFinalBuilder());
         fnVar.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null,"arglists"),PersistentList.create((System.Collections.IList)new object[]{RT.vector(Symbol.intern(null,"final-rule"))})));
     }
 }

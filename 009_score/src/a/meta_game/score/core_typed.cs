@@ -2,7 +2,7 @@ using System;
 using clojure.lang;
 
 // The typed bodies of the score makers whose untyped invoke forwards to invokeTyped.
-public partial class SummaryTransformer{
+public partial class ScoreRoundRuleBuilder{
     /// <summary>
     /// mk-score-round-rule: the score function of one round rule ({:type :opts}).
     /// </summary>
@@ -25,7 +25,7 @@ public partial class ScoreRoundBuilder{
         return initializer;
     }
 }
-public partial class CopyPositionMeta{
+public partial class ScoreFinalBuilder{
     /// <summary>
     /// mk-score-final: the final score function of one [type opts] final rule.
     /// </summary>

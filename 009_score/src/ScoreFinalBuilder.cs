@@ -5,7 +5,7 @@ using c=clojure.lang;
 
 
 
-public partial class CopyPositionMeta : c.AFunction, Function<IObj, System.Object>
+public partial class ScoreFinalBuilder : c.AFunction, Function<IObj, System.Object>
 {
     internal static Keyword StartLineKey;
 
@@ -37,26 +37,26 @@ public partial class CopyPositionMeta : c.AFunction, Function<IObj, System.Objec
     /// The position keywords (line, column, span) are interned here so source-position metadata can
     /// be read and written under the same keys.
     /// </summary>
-    static CopyPositionMeta()
+    static ScoreFinalBuilder()
     {
-        CopyPositionMeta.StartLineKey = Keyword.intern((string)null, "start-line");
-        CopyPositionMeta.SourceSpanKey = Keyword.intern((string)null, "source-span");
-        CopyPositionMeta.EndColumnKey = Keyword.intern((string)null, "end-column");
-        CopyPositionMeta.TypeKey = Keyword.intern((string)null, "type");
-        CopyPositionMeta.FinalKey = Keyword.intern((string)null, "final");
-        CopyPositionMeta.ColumnKey = Keyword.intern((string)null, "column");
-        CopyPositionMeta.LineKey = Keyword.intern((string)null, "line");
-        CopyPositionMeta.OptsKey = Keyword.intern((string)null, "opts");
-        CopyPositionMeta.EndLineKey = Keyword.intern((string)null, "end-line");
-        CopyPositionMeta.StartColumnKey = Keyword.intern((string)null, "start-column");
+        ScoreFinalBuilder.StartLineKey = Keyword.intern((string)null, "start-line");
+        ScoreFinalBuilder.SourceSpanKey = Keyword.intern((string)null, "source-span");
+        ScoreFinalBuilder.EndColumnKey = Keyword.intern((string)null, "end-column");
+        ScoreFinalBuilder.TypeKey = Keyword.intern((string)null, "type");
+        ScoreFinalBuilder.FinalKey = Keyword.intern((string)null, "final");
+        ScoreFinalBuilder.ColumnKey = Keyword.intern((string)null, "column");
+        ScoreFinalBuilder.LineKey = Keyword.intern((string)null, "line");
+        ScoreFinalBuilder.OptsKey = Keyword.intern((string)null, "opts");
+        ScoreFinalBuilder.EndLineKey = Keyword.intern((string)null, "end-line");
+        ScoreFinalBuilder.StartColumnKey = Keyword.intern((string)null, "start-column");
         // The final-rule-points var, nth and assoc are bound once here; the metadata copy works
         // against these shared vars rather than resolving them per call.
-        CopyPositionMeta.FinalRulePointsVar = RT.@var("norsavel.meta-game.score.core", "final-rule-points");
-        CopyPositionMeta.NthVar = RT.@var("clojure.core", "nth");
-        CopyPositionMeta.AssocVar = RT.@var("clojure.core", "assoc");
+        ScoreFinalBuilder.FinalRulePointsVar = RT.@var("norsavel.meta-game.score.core", "final-rule-points");
+        ScoreFinalBuilder.NthVar = RT.@var("clojure.core", "nth");
+        ScoreFinalBuilder.AssocVar = RT.@var("clojure.core", "assoc");
     }
 
-    public CopyPositionMeta()
+    public ScoreFinalBuilder()
     {
     }
 
