@@ -726,14 +726,14 @@ namespace a.eqw
         }
     }
 }
-public class RuleTypeSelector2 : AFunction
+public class FinalRuleTypeSelector : AFunction
 {
     internal static Keyword TypeKey;
-    static RuleTypeSelector2()
+    static FinalRuleTypeSelector()
     {
         TypeKey = Keyword.intern((string)null, "type");
     }
-    public RuleTypeSelector2()
+    public FinalRuleTypeSelector()
     {
     }
 
@@ -773,7 +773,7 @@ namespace a.eqw
             {
                 Var rootVar = RT.var("nornerio.eqw.score", "final-rule-points");
                 rootVar.bindRoot((Object)new MultiFn("final-rule-points",
-                    (IFn)((IObj)new RuleTypeSelector2()).withMeta(
+                    (IFn)((IObj)new FinalRuleTypeSelector()).withMeta(
                         (IPersistentMap)(APersistentMap)RT.mapUniqueKeys(new Object[]
                         {
                             Keyword.intern((string)null, "line"), (object)63,
