@@ -121,13 +121,13 @@ public static class core_expr_120 {
 }
 }
 
-public class EffectiveMulFn2 : clojure.lang.AFunction {
+public class EffectiveMulOrZeroFn : clojure.lang.AFunction {
     internal static Var EffectiveMulVar;
     internal object Base;
-    static EffectiveMulFn2() {
+    static EffectiveMulOrZeroFn() {
         EffectiveMulVar = RT.var("nornerio.eqw.core", "effective-mul");
     }
-    public EffectiveMulFn2() {
+    public EffectiveMulOrZeroFn() {
     }
     /// <summary>
     /// The third argument to effective-mul is always 0L. Only the player index varies per call, and
