@@ -72,10 +72,10 @@ public class RefOpsFn : clojure.lang.AFunction {
 /// Returns every single-card combination in the hand, sorted by sort-common-combis. The 1L passed
 /// to simples is the group size.
 /// </summary>
-public class SortedSimplesFn1 : clojure.lang.AFunction {
+public class SortedSinglesFn : clojure.lang.AFunction {
     internal static clojure.lang.Var SimplesVar;
     internal static clojure.lang.Var SortCommonCombisVar;
-    static SortedSimplesFn1() {
+    static SortedSinglesFn() {
         SimplesVar = clojure.lang.RT.var("norsavel.poker-utils.combination", "simples");
         SortCommonCombisVar = clojure.lang.RT.var("norsavel.big-two.combination.rank", "sort-common-combis");
     }
@@ -96,10 +96,10 @@ public class SortedSimplesFn1 : clojure.lang.AFunction {
 /// <summary>
 /// Same as the singles function, but with group size 2, so it yields pairs.
 /// </summary>
-public class SortedSimplesFn2 : clojure.lang.AFunction {
+public class SortedPairsFn : clojure.lang.AFunction {
     internal static clojure.lang.Var SimplesVar;
     internal static clojure.lang.Var SortCommonCombisVar;
-    static SortedSimplesFn2() {
+    static SortedPairsFn() {
         SimplesVar = clojure.lang.RT.var("norsavel.poker-utils.combination", "simples");
         SortCommonCombisVar = clojure.lang.RT.var("norsavel.big-two.combination.rank", "sort-common-combis");
     }
@@ -118,10 +118,10 @@ public class SortedSimplesFn2 : clojure.lang.AFunction {
 /// <summary>
 /// Same as the singles function, but with group size 3, so it yields triples.
 /// </summary>
-public class SortedSimplesFn3 : clojure.lang.AFunction {
+public class SortedTriplesFn : clojure.lang.AFunction {
     internal static clojure.lang.Var SimplesVar;
     internal static clojure.lang.Var SortCommonCombisVar;
-    static SortedSimplesFn3() {
+    static SortedTriplesFn() {
         SimplesVar = clojure.lang.RT.var("norsavel.poker-utils.combination", "simples");
         SortCommonCombisVar = clojure.lang.RT.var("norsavel.big-two.combination.rank", "sort-common-combis");
     }
