@@ -111,7 +111,7 @@ public class GameTypeSelector : AFunction {
 /// <summary>
 /// Same extraction as InGamesExtractor; kept as a separate function instance.
 /// </summary>
-public class InGamesExtractorAlt : AFunction {
+public class InGamesExtractorForInGame : AFunction {
     
     internal static Keyword InGamesKey;
     
@@ -119,7 +119,7 @@ public class InGamesExtractorAlt : AFunction {
     
     internal static Var SeqVar;
     
-    static InGamesExtractorAlt() {
+    static InGamesExtractorForInGame() {
         InGamesKey = Keyword.intern(null, "in-games");
         IsSeqVar = RT.var("clojure.core", "seq?");
         SeqVar = RT.var("clojure.core", "seq");
@@ -178,7 +178,7 @@ public class FirstInGameSelector : AFunction {
 /// <summary>
 /// Identical extraction logic to the other in-games extractors.
 /// </summary>
-public class InGamesExtractorSecond : AFunction {
+public class InGamesExtractorForField : AFunction {
     
     internal static Keyword InGamesKey;
     
@@ -186,7 +186,7 @@ public class InGamesExtractorSecond : AFunction {
     
     internal static Var SeqVar;
     
-    static InGamesExtractorSecond() {
+    static InGamesExtractorForField() {
         InGamesKey = Keyword.intern(null, "in-games");
         IsSeqVar = RT.var("clojure.core", "seq?");
         SeqVar = RT.var("clojure.core", "seq");
@@ -248,7 +248,7 @@ public class GameIdSelector : AFunction {
 /// <summary>
 /// Identical extraction logic to the other in-games extractors.
 /// </summary>
-public class InGamesExtractorThird : AFunction {
+public class InGamesExtractorForGameId : AFunction {
     
     internal static Keyword InGamesKey;
     
@@ -256,7 +256,7 @@ public class InGamesExtractorThird : AFunction {
     
     internal static Var SeqVar;
     
-    static InGamesExtractorThird() {
+    static InGamesExtractorForGameId() {
         InGamesKey = Keyword.intern(null, "in-games");
         IsSeqVar = RT.var("clojure.core", "seq?");
         SeqVar = RT.var("clojure.core", "seq");

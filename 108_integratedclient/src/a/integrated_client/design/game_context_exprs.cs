@@ -164,7 +164,7 @@ namespace a.integrated_client.design
     {
         public static void eval()
         {
-            GameContextDefs.Def("in-game", GameContextDefs.Fnk(new FirstInGameSelector(), new InGamesExtractorAlt()), "The game the user is in: the first of in-games.");
+            GameContextDefs.Def("in-game", GameContextDefs.Fnk(new FirstInGameSelector(), new InGamesExtractorForInGame()), "The game the user is in: the first of in-games.");
         }
     }
 
@@ -180,7 +180,7 @@ namespace a.integrated_client.design
     {
         public static void eval()
         {
-            GameContextDefs.Def("in-game-field", GameContextDefs.Fnk(new FieldIdSelector(), new InGamesExtractorSecond()), "The field id of the game the user is in.");
+            GameContextDefs.Def("in-game-field", GameContextDefs.Fnk(new FieldIdSelector(), new InGamesExtractorForField()), "The field id of the game the user is in.");
         }
     }
 
@@ -188,7 +188,7 @@ namespace a.integrated_client.design
     {
         public static void eval()
         {
-            GameContextDefs.Def("in-game-id", GameContextDefs.Fnk(new GameIdSelector(), new InGamesExtractorThird()), "The game id of the game the user is in.");
+            GameContextDefs.Def("in-game-id", GameContextDefs.Fnk(new GameIdSelector(), new InGamesExtractorForGameId()), "The game id of the game the user is in.");
         }
     }
 
