@@ -132,27 +132,27 @@ public class ServerLookup : global::clojure.lang.AFunction {
     public override object invoke(object source, object effect) {
         // An explicit :server on the source wins outright; the :get-server function is consulted
         // only when no server is set.
-        object obj = ((global::clojure.lang.IFn)(object)global::ServerLookup.ServerKey).invoke(source);
+        object server = ((global::clojure.lang.IFn)(object)global::ServerLookup.ServerKey).invoke(source);
         object result;
         // Clojure truthiness: only nil and false count as absent, so a :server value of false
         // falls through to the lookup exactly like nil.
-        if (!(obj is bool ? (bool)obj : obj != null)) {
-            object obj2 = ((global::clojure.lang.IFn)(object)global::ServerLookup.GetServerKey).invoke(effect);
+        if (!(server is bool ? (bool)server : server != null)) {
+            object effectGetServer = ((global::clojure.lang.IFn)(object)global::ServerLookup.GetServerKey).invoke(effect);
             // The effect's own :get-server takes precedence over the source's, so one effect can
             // override how a server is chosen without changing the source.
-            object obj4 = (obj2 is bool ? (bool)obj2 : obj2 != null) ? obj2 : (object)((global::clojure.lang.IFn)(object)global::ServerLookup.GetServerKey).invoke(source);
+            object getServer = (effectGetServer is bool ? (bool)effectGetServer : effectGetServer != null) ? effectGetServer : (object)((global::clojure.lang.IFn)(object)global::ServerLookup.GetServerKey).invoke(source);
             // With neither a :server nor a :get-server present the result is nil rather than an
             // error; callers must handle a missing server.
-            if (!(obj4 is bool ? (bool)obj4 : obj4 != null)) {
+            if (!(getServer is bool ? (bool)getServer : getServer != null)) {
                 result = (object)null;
             } else {
-                object f = obj4;
+                object f = getServer;
                 // The chosen function receives the source's :servers collection and the whole
                 // effect, in that order, and whatever it returns is used as the server.
                 result = ((global::clojure.lang.IFn)f).invoke((object)((global::clojure.lang.IFn)(object)global::ServerLookup.ServersKey).invoke(source), effect);
             }
         } else {
-            result = obj;
+            result = server;
         }
         return result;
     }
@@ -726,19 +726,19 @@ public class SyncEffectEventMapper : global::clojure.lang.AFunction {
     public override object invoke(object system, object effects) {
         // system is dereferenced to read its configuration, but the undereferenced reference
         // itself is what the :db-tx function receives.
-        object obj = ((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.DerefVar.getRawRoot()).invoke(system);
-        object obj1 = ((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.IsSeqVar.getRawRoot()).invoke(obj);
+        object state = ((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.DerefVar.getRawRoot()).invoke(system);
+        object isSeq = ((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.IsSeqVar.getRawRoot()).invoke(state);
         // A seq holding key/value pairs, as produced by keyword-argument destructuring, is
         // converted to a hash map so that the :db-tx lookup works; a map passes through unchanged.
-        object obj2 = (obj1 is bool ? (bool)obj1 : obj1 != null) ? global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)(object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.SeqVar.getRawRoot()).invoke((object)(global::clojure.lang.ISeq)obj)) : obj;
-        object obj3 = obj2;
+        object stateMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)(object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.SeqVar.getRawRoot()).invoke((object)(global::clojure.lang.ISeq)state)) : state;
+        object obj3 = stateMap;
         // If the state has no :db-tx this is nil, and the map over effects will throw once the
         // first effect is invoked. An empty effects collection never calls it.
-        object obj4 = global::clojure.lang.RT.@get(obj2, (object)global::SyncEffectEventMapper.DbTxKey);
+        object dbTx = global::clojure.lang.RT.@get(stateMap, (object)global::SyncEffectEventMapper.DbTxKey);
         // The inner map converts each effect with the state map bound as its first argument; the
         // outer map calls db-tx with the system reference, then the event. doall forces the lazy
         // sequence so every transaction runs now, not when the result is read.
-        return ((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.DoallVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.MapVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.PartialVar.getRawRoot()).invoke(obj4, system), (object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.MapVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.PartialVar.getRawRoot()).invoke((object)global::SyncEffectEventMapper.SyncEffectToSyncEventVar.getRawRoot(), obj3), effects)));
+        return ((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.DoallVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.MapVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.PartialVar.getRawRoot()).invoke(dbTx, system), (object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.MapVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.PartialVar.getRawRoot()).invoke((object)global::SyncEffectEventMapper.SyncEffectToSyncEventVar.getRawRoot(), obj3), effects)));
     }
 
     public override bool HasArity(int v) {
@@ -822,16 +822,16 @@ public class SupportOpTemplateBuilder : global::clojure.lang.AFunction {
     /// :op-id.
     /// </summary>
     public override object invoke(object effect) {
-        object obj = ((global::clojure.lang.IFn)(object)global::SupportOpTemplateBuilder.OpIdKey).invoke(effect);
+        object opId = ((global::clojure.lang.IFn)(object)global::SupportOpTemplateBuilder.OpIdKey).invoke(effect);
         object f = this.SupportOpLookup;
         // SupportOpLookup must be set to a function before invoke is called; its result is called
         // with the op id and is expected to hold a :support-op map.
-        object result1 = ((global::clojure.lang.IFn)f).invoke((object)obj);
+        object opConfig = ((global::clojure.lang.IFn)f).invoke((object)opId);
         // get-in returns nil when the op id has no entry, and req-template then gets nil for the
         // op definition.
-        object result2 = ((global::clojure.lang.IFn)(object)global::SupportOpTemplateBuilder.GetInVar.getRawRoot()).invoke(result1, (object)(global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{global::SupportOpTemplateBuilder.SupportOpKey, obj}));
+        object opDefinition = ((global::clojure.lang.IFn)(object)global::SupportOpTemplateBuilder.GetInVar.getRawRoot()).invoke(opConfig, (object)(global::clojure.lang.APersistentVector)(object)global::clojure.lang.RT.vector(new object[]{global::SupportOpTemplateBuilder.SupportOpKey, opId}));
         // merge puts the template last, so its keys overwrite matching keys already in the effect.
-        return ((global::clojure.lang.IFn)(object)global::SupportOpTemplateBuilder.MergeVar.getRawRoot()).invoke(effect, (object)((global::clojure.lang.IFn)(object)global::SupportOpTemplateBuilder.ReqTemplateVar.getRawRoot()).invoke(result1, result2));
+        return ((global::clojure.lang.IFn)(object)global::SupportOpTemplateBuilder.MergeVar.getRawRoot()).invoke(effect, (object)((global::clojure.lang.IFn)(object)global::SupportOpTemplateBuilder.ReqTemplateVar.getRawRoot()).invoke(opConfig, opDefinition));
     }
 
     public override bool HasArity(int v) {
