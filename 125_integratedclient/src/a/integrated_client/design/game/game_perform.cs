@@ -13,10 +13,7 @@ namespace a.integrated_client.design.game
         public static void eval()
         {
         {
-                var temp_var =
-                 new ShowHandCardsTimeline
-                 ();
-                ((MultiFn)RT.var("nornerio.integrated-client.design.game.game-perform", "move-timeline").getRawRoot()).addMethod(Keyword.intern(null, "show-hand-cards"),temp_var);
+                ((MultiFn)RT.var("nornerio.integrated-client.design.game.game-perform", "move-timeline").getRawRoot()).addMethod(Keyword.intern(null, "show-hand-cards"),new ShowHandCardsTimeline());
             }
         }
     }

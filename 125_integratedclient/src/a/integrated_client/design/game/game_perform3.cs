@@ -12,10 +12,7 @@ namespace a.integrated_client.design.game
         public static void eval()
         {
         {
-                var temp_var =
-                 new DeclareResultTimeline
-                 ();
-                ((MultiFn)RT.var("nornerio.integrated-client.design.game.game-perform", "move-timeline").getRawRoot()).addMethod(Keyword.intern(null, "declare-result"),temp_var);
+                ((MultiFn)RT.var("nornerio.integrated-client.design.game.game-perform", "move-timeline").getRawRoot()).addMethod(Keyword.intern(null, "declare-result"),new DeclareResultTimeline());
             }
         }
     }

@@ -11,10 +11,7 @@ namespace a.integrated_client.design.game
         public static void eval()
         {
         {
-                var temp_var =
-                 new DissolveTimeline
-                 ();
-                ((MultiFn)RT.var("nornerio.integrated-client.design.game.game-perform", "move-timeline").getRawRoot()).addMethod(Keyword.intern(null, "dissolve"),temp_var);
+                ((MultiFn)RT.var("nornerio.integrated-client.design.game.game-perform", "move-timeline").getRawRoot()).addMethod(Keyword.intern(null, "dissolve"),new DissolveTimeline());
             }
         }
     }
