@@ -192,11 +192,10 @@ public class FirstAvailableServer : global::clojure.lang.AFunction {
     }
 
     public override object invoke(object server, object v) {
-        object obj = server;
         // map calls server on each element of v; filter some? drops nil results, so an entry that
         // yields false still counts as found. take 1 stops the lazy sequence after the first hit,
         // so later elements are never evaluated. An empty or all-nil v gives nil.
-        return (obj is bool ? (bool)obj : obj != null) ? (object)((global::clojure.lang.IFn)(object)global::FirstAvailableServer.FirstVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::FirstAvailableServer.TakeVar.getRawRoot()).invoke((object)1L, (object)((global::clojure.lang.IFn)(object)global::FirstAvailableServer.FilterVar.getRawRoot()).invoke((object)global::FirstAvailableServer.IsSomeVar.getRawRoot(), (object)((global::clojure.lang.IFn)(object)global::FirstAvailableServer.MapVar.getRawRoot()).invoke(server, v)))) : (object)null;
+        return (server is bool ? (bool)server : server != null) ? (object)((global::clojure.lang.IFn)(object)global::FirstAvailableServer.FirstVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::FirstAvailableServer.TakeVar.getRawRoot()).invoke((object)1L, (object)((global::clojure.lang.IFn)(object)global::FirstAvailableServer.FilterVar.getRawRoot()).invoke((object)global::FirstAvailableServer.IsSomeVar.getRawRoot(), (object)((global::clojure.lang.IFn)(object)global::FirstAvailableServer.MapVar.getRawRoot()).invoke(server, v)))) : (object)null;
     }
 
     public override bool HasArity(int v) {
@@ -237,8 +236,7 @@ public class BodyEncoderResolver : global::clojure.lang.AFunction {
     }
 
     public override object invoke(object encoder) {
-        object obj = encoder;
-        object encoderType = (obj is bool ? (bool)obj : obj != null) ? encoder : (object)global::BodyEncoderResolver.StringKey;
+        object encoderType = (encoder is bool ? (bool)encoder : encoder != null) ? encoder : (object)global::BodyEncoderResolver.StringKey;
         // Keywords are interned, so reference equality is a valid comparison here; a string or
         // symbol with the same name will not match and ends up in the exception branch.
         if (encoderType == (object)global::BodyEncoderResolver.StringKey) {
@@ -304,8 +302,7 @@ public class BodyDecoderResolver : global::clojure.lang.AFunction {
     }
 
     public override object invoke(object decoder) {
-        object obj = decoder;
-        object decoderType = (obj is bool ? (bool)obj : obj != null) ? decoder : (object)global::BodyDecoderResolver.ClojureKey;
+        object decoderType = (decoder is bool ? (bool)decoder : decoder != null) ? decoder : (object)global::BodyDecoderResolver.ClojureKey;
         if (decoderType == (object)global::BodyDecoderResolver.ClojureKey) {
             return (object)global::BodyDecoderResolver.ReadStringVar.getRawRoot();
         }
@@ -731,14 +728,13 @@ public class SyncEffectEventMapper : global::clojure.lang.AFunction {
         // A seq holding key/value pairs, as produced by keyword-argument destructuring, is
         // converted to a hash map so that the :db-tx lookup works; a map passes through unchanged.
         object stateMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? global::clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)(object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.SeqVar.getRawRoot()).invoke((object)(global::clojure.lang.ISeq)state)) : state;
-        object obj3 = stateMap;
         // If the state has no :db-tx this is nil, and the map over effects will throw once the
         // first effect is invoked. An empty effects collection never calls it.
         object dbTx = global::clojure.lang.RT.@get(stateMap, (object)global::SyncEffectEventMapper.DbTxKey);
         // The inner map converts each effect with the state map bound as its first argument; the
         // outer map calls db-tx with the system reference, then the event. doall forces the lazy
         // sequence so every transaction runs now, not when the result is read.
-        return ((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.DoallVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.MapVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.PartialVar.getRawRoot()).invoke(dbTx, system), (object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.MapVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.PartialVar.getRawRoot()).invoke((object)global::SyncEffectEventMapper.SyncEffectToSyncEventVar.getRawRoot(), obj3), effects)));
+        return ((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.DoallVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.MapVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.PartialVar.getRawRoot()).invoke(dbTx, system), (object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.MapVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)global::SyncEffectEventMapper.PartialVar.getRawRoot()).invoke((object)global::SyncEffectEventMapper.SyncEffectToSyncEventVar.getRawRoot(), stateMap), effects)));
     }
 
     public override bool HasArity(int v) {
