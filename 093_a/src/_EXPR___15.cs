@@ -17,7 +17,7 @@ public class PathSplitter : clojure.lang.AFunction {
 	}
 
 	public override object invoke(object path) {
-		return ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(NotEmptyVar.getRawRoot(), ((clojure.lang.IFn)(object)SplitVar.getRawRoot()).invoke(path, (System.Text.RegularExpressions.Regex)new System.Text.RegularExpressions.Regex("/")));
+		return ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(NotEmptyVar.getRawRoot(), ((clojure.lang.IFn)(object)SplitVar.getRawRoot()).invoke(path, new System.Text.RegularExpressions.Regex("/")));
 	}
 
 	public override bool HasArity(int arity) {
