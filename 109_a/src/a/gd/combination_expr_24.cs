@@ -120,7 +120,7 @@ public class SortCombis : AFunction
         return
             ((IFn)((Var)ReverseVar).getRawRoot()).invoke((
                 (Object)((IFn)((Var)SortByVar).getRawRoot()).invoke(
-                    (Object)(((IObj)(IObj)new StrengthOrderPoint()).withMeta(
+                    (Object)(((IObj)new StrengthOrderPoint()).withMeta(
                         (IPersistentMap)(APersistentMap)RT.mapUniqueKeys(
                             LineKey, (Object)272, ColumnKey, (Object)18, SourceSpanKey, RT.mapUniqueKeys(StartLineKey, 
                                 (Object)272, StartColumnKey, (Object)18, EndLineKey, (Object)272, EndColumnKey, (Object)70))) as 
@@ -292,7 +292,7 @@ public class CombisToCombiTypes : AFunction
         // the caller's order. mapv always returns a vector, even for empty input.
         return ((IFn)((Var)MapvVar).getRawRoot()).invoke(
             (Object)
-            (((IObj)(IObj)new CombiTypeMapper()).withMeta(
+            (((IObj)new CombiTypeMapper()).withMeta(
                 (IPersistentMap)(APersistentMap)RT.mapUniqueKeys(
                     LineKey, (Object)280, ColumnKey, (Object)15, SourceSpanKey, RT.mapUniqueKeys(StartLineKey, (Object)280, 
                         StartColumnKey, (Object)15, EndLineKey, (Object)284, EndColumnKey, 
