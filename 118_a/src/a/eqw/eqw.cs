@@ -46,7 +46,7 @@ public class NTractorFinder : clojure.lang.AFunction{
 		v1.Selector = c;
 		// The selector is wrapped so the rank function c is applied to the first card of each pair
 		// rather than to the pair itself.
-		IObj v2 = ((IObj)(IObj)v1).withMeta((IPersistentMap)(IPersistentMap)RT.mapUniqueKeys(new Object[] {LineKey, 774, ColumnKey, 20, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new Object[] {StartLineKey, 774, StartColumnKey, 20, EndLineKey, 774, EndColumnKey, 51})}));
+		IObj v2 = ((IObj)v1).withMeta((IPersistentMap)RT.mapUniqueKeys(new Object[] {LineKey, 774, ColumnKey, 20, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new Object[] {StartLineKey, 774, StartColumnKey, 20, EndLineKey, 774, EndColumnKey, 51})}));
 		// Pairs are grouped by the rank that c gives their first element, then sorted by that rank
 		// so neighbouring groups are adjacent ranks. For example, pairs at ranks 3, 4, 4 and 7
 		// give groups 3, 4 and 7 in that order.
@@ -54,7 +54,7 @@ public class NTractorFinder : clojure.lang.AFunction{
 		// Candidate runs are every window of n consecutive rank groups, stepping by one; partition
 		// drops a trailing window shorter than n, so n larger than the number of distinct ranks
 		// yields nothing.
-		return ((IFn)MapcatVar.getRawRoot()).invoke(((IObj)(IObj)((ConsecutiveWindowsFn)new ConsecutiveWindowsFn())).withMeta((IPersistentMap)(IPersistentMap)RT.mapUniqueKeys(new Object[] {LineKey, 781, ColumnKey, 19, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new Object[] {StartLineKey, 781, StartColumnKey, 19, EndLineKey, 787, EndColumnKey, 49})})), ((IFn)FilterVar.getRawRoot()).invoke(((IObj)(IObj)((ConsecutiveNumsCheck)new ConsecutiveNumsCheck())).withMeta((IPersistentMap)(IPersistentMap)RT.mapUniqueKeys(new Object[] {LineKey, 780, ColumnKey, 19, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new Object[] {StartLineKey, 780, StartColumnKey, 19, EndLineKey, 780, EndColumnKey, 70})})), ((IFn)PartitionVar.getRawRoot()).invoke(n, 1L, v3)));
+		return ((IFn)MapcatVar.getRawRoot()).invoke(((IObj)new ConsecutiveWindowsFn()).withMeta((IPersistentMap)RT.mapUniqueKeys(new Object[] {LineKey, 781, ColumnKey, 19, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new Object[] {StartLineKey, 781, StartColumnKey, 19, EndLineKey, 787, EndColumnKey, 49})})), ((IFn)FilterVar.getRawRoot()).invoke(((IObj)new ConsecutiveNumsCheck()).withMeta((IPersistentMap)RT.mapUniqueKeys(new Object[] {LineKey, 780, ColumnKey, 19, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new Object[] {StartLineKey, 780, StartColumnKey, 19, EndLineKey, 780, EndColumnKey, 70})})), ((IFn)PartitionVar.getRawRoot()).invoke(n, 1L, v3)));
 	}
 	public override bool HasArity(int c) {
 		if (c != 3)
@@ -454,7 +454,7 @@ public class FirstTypeCards : clojure.lang.AFunction{
 		v1.RankFn = RankSelector;
 		v1.Cards = c;
 		// Because into fills a map, a type that appears twice keeps only its last entry.
-		return ((IFn)IntoVar.getRawRoot()).invoke((object)PersistentArrayMap.EMPTY, (object)((IFn)KeepVar.getRawRoot()).invoke((object)((IObj)(IObj)v1).withMeta((IPersistentMap)(IPersistentMap)RT.mapUniqueKeys(new Object[] {LineKey, 891, ColumnKey, 29, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new Object[] {StartLineKey, 891, StartColumnKey, 29, EndLineKey, 892, EndColumnKey, 55})})), (object)((IFn)AllFirstTypesVar.getRawRoot()).invoke((object)((IFn)CardOrderKey).invoke(state))));
+		return ((IFn)IntoVar.getRawRoot()).invoke((object)PersistentArrayMap.EMPTY, (object)((IFn)KeepVar.getRawRoot()).invoke((object)((IObj)v1).withMeta((IPersistentMap)RT.mapUniqueKeys(new Object[] {LineKey, 891, ColumnKey, 29, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new Object[] {StartLineKey, 891, StartColumnKey, 29, EndLineKey, 892, EndColumnKey, 55})})), (object)((IFn)AllFirstTypesVar.getRawRoot()).invoke((object)((IFn)CardOrderKey).invoke(state))));
 	}
 	public override bool HasArity(int c) {
 		if (c != 1)
@@ -541,7 +541,7 @@ public class AllTypesCards : clojure.lang.AFunction{
 		v8.cards = cards;
 		// Per-suit maps are merged with concat, so a hand type found in several suits ends up with
 		// all of their groups in one sequence. When no suit is valid, merge-with returns nil.
-		return ((IFn)ApplyVar.getRawRoot()).invoke(MergeWithVar.getRawRoot(), ConcatVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(((IObj)(IObj)v7).withMeta((IPersistentMap)(IPersistentMap)RT.mapUniqueKeys(new Object[] {LineKey, 889, ColumnKey, 16, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new Object[] {StartLineKey, 889, StartColumnKey, 16, EndLineKey, 893, EndColumnKey, 33})})), ((IFn)MapVar.getRawRoot()).invoke(v8, v5)));
+		return ((IFn)ApplyVar.getRawRoot()).invoke(MergeWithVar.getRawRoot(), ConcatVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(((IObj)v7).withMeta((IPersistentMap)RT.mapUniqueKeys(new Object[] {LineKey, 889, ColumnKey, 16, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(new Object[] {StartLineKey, 889, StartColumnKey, 16, EndLineKey, 893, EndColumnKey, 33})})), ((IFn)MapVar.getRawRoot()).invoke(v8, v5)));
 	}
 	public override bool HasArity(int c) {
 		if (c != 2)
