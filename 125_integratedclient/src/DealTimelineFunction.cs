@@ -135,7 +135,7 @@ public class DealTimelineFunction : clojure.lang.AFunction
             // Reduces the player indices into a map of hand areas, starting from nil. The attached
             // metadata records a source position and has no effect on behaviour.
             object handAreas = ((global::clojure.lang.IFn)(object)ReduceVar.getRawRoot()).invoke((object)
-                ((clojure.lang.IObj)(clojure.lang.IObj)(object)new HandAreaAssocFunction()).withMeta((clojure.lang.IPersistentMap)(clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, 76, ColumnKey, 35, SourceSpanKey, (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, 76, StartColumnKey, 35, EndLineKey, 78, EndColumnKey, 87})})), null, ((global::clojure.lang.IFn)(object)RangeVar.getRawRoot()).invoke((object)playerCount));
+                ((clojure.lang.IObj)(object)new HandAreaAssocFunction()).withMeta((clojure.lang.IPersistentMap)(clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, 76, ColumnKey, 35, SourceSpanKey, (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, 76, StartColumnKey, 35, EndLineKey, 78, EndColumnKey, 87})})), null, ((global::clojure.lang.IFn)(object)RangeVar.getRawRoot()).invoke((object)playerCount));
             // Triggers fire at 1800 (init-deck animation plus deal sound), 2300 (all hand areas),
             // 3300 (hand areas without player 0's hand) and 3400 (the plain state link). The total
             // duration of 4400 runs past the last trigger.
