@@ -58,8 +58,7 @@ public class DeclareThrowFailedMove : AFunction {
 		object view = RT.vector(RT.mapUniqueKeys(HyperlinkTypeKey, BridgeViewTypeKey, BridgeViewIdKey, ThrowFailedViewKey, PosKey, ((IFn)TargetPosKey).invoke(move)));
 		// conj adds the voice after the view, so the view is linked first; a nil voice leaves just
 		// the view.
-		APersistentMap views = (APersistentMap)RT.mapUniqueKeys(DurationKey, skip_ms, TriggersKey, RT.vector(RT.mapUniqueKeys(HyperlinksKey, (voice is bool ? (bool)voice : voice != null) ? ((IFn)ConjVar.getRawRoot()).invoke(view, voice) : view)));
-		return views;
+		return (APersistentMap)RT.mapUniqueKeys(DurationKey, skip_ms, TriggersKey, RT.vector(RT.mapUniqueKeys(HyperlinksKey, (voice is bool ? (bool)voice : voice != null) ? ((IFn)ConjVar.getRawRoot()).invoke(view, voice) : view)));
 	}
 	
 	public override Object invoke(Object design, Object info, Object id) {
@@ -134,8 +133,7 @@ public class DeclareBottomMove : AFunction {
 		object skip_ms = ((in_game_history_QMARK_ is bool ? (bool)in_game_history_QMARK_ : in_game_history_QMARK_ != null) ? 0L : 500L);
 		// The db write comes before id in the hyperlinks, so the expanded flag is set before id's
 		// link runs.
-		APersistentMap views = (APersistentMap)RT.mapUniqueKeys(DurationKey, skip_ms, TriggersKey, RT.vector(RT.mapUniqueKeys(HyperlinksKey, RT.vector(temp_tx, id))));
-		return views;
+		return (APersistentMap)RT.mapUniqueKeys(DurationKey, skip_ms, TriggersKey, RT.vector(RT.mapUniqueKeys(HyperlinksKey, RT.vector(temp_tx, id))));
 	}
 	
 	public override Object invoke(Object design, Object info, Object id) {
@@ -293,8 +291,7 @@ public class DeclareChongGuanMove : AFunction {
 		APersistentMap gesture_fx = (APersistentMap)RT.mapUniqueKeys(HyperlinkTypeKey, AvatarAnimTypeKey, PosKey, poss, GestureKey, WinGameGestureKey, GestureKeyProp, FinishGestureKey, OnInvalidKey, RT.vector(((IFn)span).invoke(OutAreaKey), id, base_fx), OnStartKey, RT.vector(((IFn)span).invoke(OutInFingerAreaKey), id, RT.mapUniqueKeys(HyperlinkTypeKey, PosFxTypeKey, FxTypeKey, ThrowCardTrackKey, PosKey, poss)), EventsKey, RT.vector(RT.vector("PDK_ShuaiPaiFinish", RT.vector(((IFn)span).invoke(OutAreaKey), id, base_fx), null)), OnEndKey, PersistentVector.EMPTY);
 		// A fixed 3300 ms covers the win gesture, whatever the card count. The chong-guan audio is
 		// passed as the var's root value and is not called here.
-		APersistentMap views = (APersistentMap)RT.mapUniqueKeys(DurationKey, 3300L, TriggersKey, RT.vector(RT.mapUniqueKeys(HyperlinksKey, RT.vector(gesture_fx, AudioChongGuanVar.getRawRoot()))));
-		return views;
+		return (APersistentMap)RT.mapUniqueKeys(DurationKey, 3300L, TriggersKey, RT.vector(RT.mapUniqueKeys(HyperlinksKey, RT.vector(gesture_fx, AudioChongGuanVar.getRawRoot()))));
 	}
 	
 	public override Object invoke(Object design, Object info, Object id) {
@@ -456,8 +453,7 @@ public class HintMainCardsMove : AFunction {
 		object main_count = RT.get(move_map, MainCountKey);
 		object main_pair_count = RT.get(move_map, MainPairCountKey);
 		// Duration 0 so the hint adds no wait to the timeline.
-		APersistentMap views = (APersistentMap)RT.mapUniqueKeys(DurationKey, 0L, TriggersKey, RT.vector(RT.mapUniqueKeys(HyperlinksKey, RT.vector(RT.mapUniqueKeys(HyperlinkTypeKey, BridgeViewTypeKey, BridgeViewIdKey, HostCountInfoKey, PosKey, pos0, MainCountKey, main_count, MainPairCountKey, main_pair_count), id))));
-		return views;
+		return (APersistentMap)RT.mapUniqueKeys(DurationKey, 0L, TriggersKey, RT.vector(RT.mapUniqueKeys(HyperlinksKey, RT.vector(RT.mapUniqueKeys(HyperlinkTypeKey, BridgeViewTypeKey, BridgeViewIdKey, HostCountInfoKey, PosKey, pos0, MainCountKey, main_count, MainPairCountKey, main_pair_count), id))));
 	}
 	
 	public override Object invoke(Object design, Object info, Object id) {
