@@ -42,8 +42,7 @@ isSeq != null)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar
 object fromKey = RT.get(optsMap,FromKey);
 // The opts name the key to read from the detail. A missing key, or a missing :from, gives 0
 // points.
-object points = RT.get(detail,fromKey,0L);
-return points;
+return RT.get(detail,fromKey,0L);
 }
 public override bool HasArity(int i){
 if(i!=2){
@@ -75,8 +74,7 @@ object bottomScore = RT.get(detailMap,BottomScoreKey);
 // A missing dig-multiplier defaults to 0, which makes the bonus 0. A missing bottom-score gives
 // nil, and * throws on nil.
 object digMultiplier = RT.get(detailMap,DigMultiplierKey,0L);
-object points = ((IFn)MultiplyVar.getRawRoot()).invoke(bottomScore,digMultiplier);
-return points;
+return ((IFn)MultiplyVar.getRawRoot()).invoke(bottomScore,digMultiplier);
 }
 public override bool HasArity(int i){
 if(i!=2){
@@ -150,8 +148,7 @@ isSeq != null)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar
 .getRawRoot()).invoke((ISeq)bidding)) : bidding;
 object dealerBid = RT.get(biddingMap,DealerBidKey);
 // find-multiplier is called with the rule's opts and the dealer's bid.
-object multiplier = ((IFn)FindMultiplierVar.getRawRoot()).invoke(opts,dealerBid);
-return multiplier;
+return ((IFn)FindMultiplierVar.getRawRoot()).invoke(opts,dealerBid);
 }
 public override bool HasArity(int i){
 if(i!=3){
