@@ -18,8 +18,7 @@ public class FlattenToSet : AFunction
   }
   
   public override object invoke(object cards){
-    var cards_set = ((IFn)SetVar.getRawRoot()).invoke(((IFn)MapcatVar.getRawRoot()).invoke(IdentityVar.getRawRoot(), cards));
-    return cards_set;
+    return ((IFn)SetVar.getRawRoot()).invoke(((IFn)MapcatVar.getRawRoot()).invoke(IdentityVar.getRawRoot(), cards));
   }
 
   public override bool HasArity(int arity) {

@@ -44,8 +44,7 @@ public class SimpleStrength : AFunction
     // Empty cards make reduce call + with no arguments, which gives 0, so the result is just the
     // pair bonus. For example, two pairs among cards of strength 3, 3, 5 and 5 give 16 + 200 =
     // 216.
-    object val = ((IFn)AddVar.getRawRoot()).invoke(((IFn)ReduceVar.getRawRoot()).invoke(AddVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(strength_map, cards)), pair_count * 100L);
-    return val;
+    return ((IFn)AddVar.getRawRoot()).invoke(((IFn)ReduceVar.getRawRoot()).invoke(AddVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(strength_map, cards)), pair_count * 100L);
   }
 
   public override bool HasArity(int arity) {

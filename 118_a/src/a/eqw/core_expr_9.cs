@@ -34,8 +34,7 @@ public class AdminEndPhasePredicate : clojure.lang.AFunction, Magic.Function<boo
     /// move.
     /// </summary>
     public bool invokeTyped(object __state){
-        bool _ =  true;
-    return _;
+    return true;
     }
     public override object invoke(object __state){
         return invokeTyped(__state) ? Magic.Constants.True : Magic.Constants.False;
