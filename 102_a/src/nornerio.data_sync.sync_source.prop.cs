@@ -21,7 +21,7 @@ public class MapLookup : AFunction {
 		return true;
 	}
 }
-public partial class SourceLocationMetaCopier : AFunction, Function<IObj, object, object> {
+public partial class PropInfoFn : AFunction, Function<IObj, object, object> {
 	internal static Keyword StartLine;
 	internal static Keyword SourceSpan;
 	internal static Keyword EndColumn;
@@ -31,7 +31,7 @@ public partial class SourceLocationMetaCopier : AFunction, Function<IObj, object
 	internal static Keyword EndLine;
 	internal static Keyword StartColumn;
 
-	static SourceLocationMetaCopier() {
+	static PropInfoFn() {
 		StartLine = Keyword.intern(null, "start-line");
 		SourceSpan = Keyword.intern(null, "source-span");
 		EndColumn = Keyword.intern(null, "end-column");
@@ -170,7 +170,7 @@ public class UserLookup : AFunction {
 		return true;
 	}
 }
-public partial class UserMapMetaCopier : AFunction, Function<IObj, object, object> {
+public partial class UserInfoFn : AFunction, Function<IObj, object, object> {
 	internal static Keyword StartLine;
 	internal static Keyword SourceSpan;
 	internal static Keyword EndColumn;
@@ -180,7 +180,7 @@ public partial class UserMapMetaCopier : AFunction, Function<IObj, object, objec
 	internal static Keyword EndLine;
 	internal static Keyword StartColumn;
 
-	static UserMapMetaCopier() {
+	static UserInfoFn() {
 		StartLine = Keyword.intern(null, "start-line");
 		SourceSpan = Keyword.intern(null, "source-span");
 		EndColumn = Keyword.intern(null, "end-column");
@@ -251,7 +251,7 @@ public class SourceLookup : AFunction {
 		return true;
 	}
 }
-public partial class SeedMapMetaCopier : AFunction, Function<IObj, object, object> {
+public partial class SeedInfoFn : AFunction, Function<IObj, object, object> {
 	internal static Keyword StartLine;
 	internal static Keyword SourceSpan;
 	internal static Keyword SeedMap;
@@ -261,7 +261,7 @@ public partial class SeedMapMetaCopier : AFunction, Function<IObj, object, objec
 	internal static Keyword EndLine;
 	internal static Keyword StartColumn;
 
-	static SeedMapMetaCopier() {
+	static SeedInfoFn() {
 		StartLine = Keyword.intern(null, "start-line");
 		SourceSpan = Keyword.intern(null, "source-span");
 		SeedMap = Keyword.intern(null, "seed-map");
@@ -386,7 +386,7 @@ public class OwnerMatchFilter : AFunction {
 		return true;
 	}
 }
-public partial class OwnerMetaCopier : AFunction, Function<IObj, object, object> {
+public partial class PropsOfOwnerFn : AFunction, Function<IObj, object, object> {
 	internal static Keyword StartLine;
 	internal static Keyword SourceSpan;
 	internal static Keyword EndColumn;
@@ -402,7 +402,7 @@ public partial class OwnerMetaCopier : AFunction, Function<IObj, object, object>
 	internal static Var EqualsFn;
 	internal static Var GetInFn;
 
-	static OwnerMetaCopier() {
+	static PropsOfOwnerFn() {
 		StartLine = Keyword.intern(null, "start-line");
 		SourceSpan = Keyword.intern(null, "source-span");
 		EndColumn = Keyword.intern(null, "end-column");

@@ -1,7 +1,7 @@
 using clojure.lang;
 using Magic;
 
-public partial class SourceLocationMetaCopier {
+public partial class PropInfoFn {
 	/// <summary>
 	/// The body of :f-prop-info, (fnk [prop-map] ..): a prop's kept info by :prop/id.
 	/// </summary>
@@ -10,7 +10,7 @@ public partial class SourceLocationMetaCopier {
 	}
 }
 
-public partial class UserMapMetaCopier {
+public partial class UserInfoFn {
 	/// <summary>
 	/// The body of :f-user-info, (fnk [user-map] ..): a user's kept info by :user/name.
 	/// </summary>
@@ -19,7 +19,7 @@ public partial class UserMapMetaCopier {
 	}
 }
 
-public partial class SeedMapMetaCopier {
+public partial class SeedInfoFn {
 	/// <summary>
 	/// The body of :f-seed-info, (fnk [seed-map] ..): a seed's kept info by :seed/id.
 	/// </summary>
@@ -28,7 +28,7 @@ public partial class SeedMapMetaCopier {
 	}
 }
 
-public partial class OwnerMetaCopier {
+public partial class PropsOfOwnerFn {
 	/// <summary>
 	/// The body of :f-props-of-owner, (fnk [prop-map] ..): the kept props a user owns, by name.
 	/// </summary>

@@ -118,10 +118,10 @@ namespace a.data_sync.sync_source {
 				Keyword.intern(null, "user-map"), Fnk(new UsersLookup(), new DbKvResolver()),
 				Keyword.intern(null, "seed-map"), Fnk(new SeedsLookup(), new DbKvValueExtractor()),
 				Keyword.intern(null, "system-info"), Fnk(new SystemInfoLookup(), new PropMapReader()),
-				Keyword.intern(null, "f-prop-info"), Fnk(new SourceLocationMetaCopier(), new PropMapExtractor()),
-				Keyword.intern(null, "f-user-info"), Fnk(new UserMapMetaCopier(), new UserMapExtractor()),
-				Keyword.intern(null, "f-seed-info"), Fnk(new SeedMapMetaCopier(), new SeedMapExtractor()),
-				Keyword.intern(null, "f-props-of-owner"), Fnk(new OwnerMetaCopier(), new PropMapResolver()),
+				Keyword.intern(null, "f-prop-info"), Fnk(new PropInfoFn(), new PropMapExtractor()),
+				Keyword.intern(null, "f-user-info"), Fnk(new UserInfoFn(), new UserMapExtractor()),
+				Keyword.intern(null, "f-seed-info"), Fnk(new SeedInfoFn(), new SeedMapExtractor()),
+				Keyword.intern(null, "f-props-of-owner"), Fnk(new PropsOfOwnerFn(), new PropMapResolver()),
 				Keyword.intern(null, "seeds-for-sale"), Fnk(new SaleSeedFilter(), new SeedMapResolver())});
 			Var v = RT.var("nornerio.data-sync.sync-source.prop", "sync-source");
 			v.bindRoot(RT.mapUniqueKeys(new object[]{
