@@ -290,16 +290,16 @@ namespace a.big_two.specs
 /// <summary>
 /// Wraps clojure.core/map? as a one-argument predicate. The wrapper returns whatever map? returns.
 /// </summary>
-public class MapPredicate1 : AFunction
+public class SetupMapPredicate : AFunction
 {
     internal static Var MapPredicateVar1;
 
-    static MapPredicate1()
+    static SetupMapPredicate()
     {
         MapPredicateVar1 = RT.var("clojure.core", "map?");
     }
 
-    public MapPredicate1()
+    public SetupMapPredicate()
     {
     }
 
@@ -318,16 +318,16 @@ public class MapPredicate1 : AFunction
     }
 }
 
-public class MapPredicate2 : AFunction
+public class SetupKeysPredicate : AFunction
 {
     internal static Var MapPredicateVar2;
 
-    static MapPredicate2()
+    static SetupKeysPredicate()
     {
         MapPredicateVar2 = RT.var("clojure.core", "map?");
     }
 
-    public MapPredicate2()
+    public SetupKeysPredicate()
     {
     }
 
@@ -365,16 +365,16 @@ namespace a.big_two.specs
     }
 }
 
-public class MapPredicate3 : AFunction
+public class MoveMapPredicate : AFunction
 {
     internal static Var MapPredicateVar3;
 
-    static MapPredicate3()
+    static MoveMapPredicate()
     {
         MapPredicateVar3 = RT.var("clojure.core", "map?");
     }
 
-    public MapPredicate3()
+    public MoveMapPredicate()
     {
     }
 
@@ -555,16 +555,16 @@ public class ValidPlayerMoveCheck : AFunction
     }
 }
 
-public class MapPredicate4 : AFunction
+public class RobotMoveMapPredicate : AFunction
 {
     internal static Var MapPredicateVar5;
 
-    static MapPredicate4()
+    static RobotMoveMapPredicate()
     {
         MapPredicateVar5 = RT.var("clojure.core", "map?");
     }
 
-    public MapPredicate4()
+    public RobotMoveMapPredicate()
     {
     }
 
@@ -583,25 +583,25 @@ public class MapPredicate4 : AFunction
     }
 }
 
-public class HasStateKeyCheck2 : AFunction
+public class RobotMoveHasStateKeyCheck : AFunction
 {
     internal static Keyword StateKey3;
 
     internal static Var ContainsFn6;
 
-    static HasStateKeyCheck2()
+    static RobotMoveHasStateKeyCheck()
     {
-        HasStateKeyCheck2.StateKey3 = Keyword.intern(null, "state");
-        HasStateKeyCheck2.ContainsFn6 = RT.var("clojure.core", "contains?");
+        RobotMoveHasStateKeyCheck.StateKey3 = Keyword.intern(null, "state");
+        RobotMoveHasStateKeyCheck.ContainsFn6 = RT.var("clojure.core", "contains?");
     }
 
-    public HasStateKeyCheck2()
+    public RobotMoveHasStateKeyCheck()
     {
     }
 
     public override object invoke(object value)
     {
-        return ((IFn)HasStateKeyCheck2.ContainsFn6.getRawRoot()).invoke(value, HasStateKeyCheck2.StateKey3);
+        return ((IFn)RobotMoveHasStateKeyCheck.ContainsFn6.getRawRoot()).invoke(value, RobotMoveHasStateKeyCheck.StateKey3);
     }
 
     public override bool HasArity(int arity)
@@ -614,25 +614,25 @@ public class HasStateKeyCheck2 : AFunction
     }
 }
 
-public class HasPosKeyCheck2 : AFunction
+public class RobotMoveHasPosKeyCheck : AFunction
 {
     internal static Keyword PosKey3;
 
     internal static Var ContainsFn7;
 
-    static HasPosKeyCheck2()
+    static RobotMoveHasPosKeyCheck()
     {
-        HasPosKeyCheck2.PosKey3 = Keyword.intern(null, "pos");
-        HasPosKeyCheck2.ContainsFn7 = RT.var("clojure.core", "contains?");
+        RobotMoveHasPosKeyCheck.PosKey3 = Keyword.intern(null, "pos");
+        RobotMoveHasPosKeyCheck.ContainsFn7 = RT.var("clojure.core", "contains?");
     }
 
-    public HasPosKeyCheck2()
+    public RobotMoveHasPosKeyCheck()
     {
     }
 
     public override object invoke(object value)
     {
-        return ((IFn)HasPosKeyCheck2.ContainsFn7.getRawRoot()).invoke(value, HasPosKeyCheck2.PosKey3);
+        return ((IFn)RobotMoveHasPosKeyCheck.ContainsFn7.getRawRoot()).invoke(value, RobotMoveHasPosKeyCheck.PosKey3);
     }
 
     public override bool HasArity(int arity)
@@ -707,16 +707,16 @@ namespace a.big_two.specs
     }
 }
 
-public class MapPredicate5 : AFunction
+public class SummaryPlayerMapPredicate : AFunction
 {
     internal static Var MapPredicateVar7;
 
-    static MapPredicate5()
+    static SummaryPlayerMapPredicate()
     {
         MapPredicateVar7 = RT.var("clojure.core", "map?");
     }
 
-    public MapPredicate5()
+    public SummaryPlayerMapPredicate()
     {
     }
 
@@ -885,16 +885,16 @@ public class IsCollectionCheck : AFunction
     }
 }
 
-public class MapPredicate6 : AFunction
+public class SummaryMapPredicate : AFunction
 {
     internal static Var MapPredicateVar9;
 
-    static MapPredicate6()
+    static SummaryMapPredicate()
     {
         MapPredicateVar9 = RT.var("clojure.core", "map?");
     }
 
-    public MapPredicate6()
+    public SummaryMapPredicate()
     {
     }
 
@@ -992,16 +992,16 @@ public class ValidPlayersMapCheck : AFunction
     }
 }
 
-public class IsCollectionCheck2 : AFunction
+public class FinalScoreCollectionCheck : AFunction
 {
     internal static Var CollVar2;
 
-    static IsCollectionCheck2()
+    static FinalScoreCollectionCheck()
     {
         CollVar2 = RT.var("clojure.core", "coll?");
     }
 
-    public IsCollectionCheck2()
+    public FinalScoreCollectionCheck()
     {
     }
 
@@ -1047,16 +1047,16 @@ namespace a.big_two.specs
     }
 }
 
-public class MapPredicate7 : AFunction
+public class ScoreMapPredicate : AFunction
 {
     internal static Var MapPredicateVar11;
 
-    static MapPredicate7()
+    static ScoreMapPredicate()
     {
         MapPredicateVar11 = RT.var("clojure.core", "map?");
     }
 
-    public MapPredicate7()
+    public ScoreMapPredicate()
     {
     }
 
@@ -1075,16 +1075,16 @@ public class MapPredicate7 : AFunction
     }
 }
 
-public class MapPredicate8 : AFunction
+public class ScoreKeysPredicate : AFunction
 {
     internal static Var MapPredicateVar12;
 
-    static MapPredicate8()
+    static ScoreKeysPredicate()
     {
         MapPredicateVar12 = RT.var("clojure.core", "map?");
     }
 
-    public MapPredicate8()
+    public ScoreKeysPredicate()
     {
     }
 

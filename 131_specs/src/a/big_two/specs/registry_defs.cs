@@ -227,7 +227,7 @@ namespace a.big_two.specs
         public static void eval()
         {
             object[] opt = { RegistryDefs.K("setup", "shuffle?"), RegistryDefs.K("setup", "nb-players"), RegistryDefs.K("setup", "start-pos"), RegistryDefs.K("setup", "deck"), RegistryDefs.K("setup", "on-table-cards"), RegistryDefs.K("setup", "on-turn-cards"), RegistryDefs.K("setup", "types-def"), RegistryDefs.K("setup", "start-card"), RegistryDefs.K("setup", "penalty-card") };
-            object keys = RegistryDefs.Keys(new object[0], opt, new object[] { new MapPredicate1() }, new MapPredicate2());
+            object keys = RegistryDefs.Keys(new object[0], opt, new object[] { new SetupMapPredicate() }, new SetupKeysPredicate());
             RegistryDefs.Def(RegistryDefs.K(RegistryDefs.R, "setup"), RegistryDefs.Form(RegistryDefs.S("with-gen"), RegistryDefs.KeysForm(new object[0], opt), RegistryDefs.Form(Symbol.intern("clojure.core", "constantly"), Symbol.intern("norsavel.big-two.specs.generators", "setup-cg"))),
                 RegistryDefs.WithGen(keys, RegistryDefs.Generator("setup-cg")));
         }
@@ -239,7 +239,7 @@ namespace a.big_two.specs
         {
             object[] req = { RegistryDefs.K(RegistryDefs.R, "state"), RegistryDefs.K("move", "pos"), RegistryDefs.K("move", "cards") };
             RegistryDefs.Def(RegistryDefs.K(RegistryDefs.R, "move"), RegistryDefs.KeysForm(req, new object[0]),
-                RegistryDefs.Keys(req, new object[0], new object[] { new MapPredicate3(), new HasStateKeyCheck(), new HasPosKeyCheck(), new HasCardsKeyCheck() }, new ValidPlayerMoveCheck()));
+                RegistryDefs.Keys(req, new object[0], new object[] { new MoveMapPredicate(), new HasStateKeyCheck(), new HasPosKeyCheck(), new HasCardsKeyCheck() }, new ValidPlayerMoveCheck()));
         }
     }
 
@@ -249,7 +249,7 @@ namespace a.big_two.specs
         {
             object[] req = { RegistryDefs.K(RegistryDefs.R, "state"), RegistryDefs.K("move", "pos") };
             RegistryDefs.Def(RegistryDefs.K(RegistryDefs.R, "robot-move"), RegistryDefs.KeysForm(req, new object[0]),
-                RegistryDefs.Keys(req, new object[0], new object[] { new MapPredicate4(), new HasStateKeyCheck2(), new HasPosKeyCheck2() }, new ValidPosStateCheck()));
+                RegistryDefs.Keys(req, new object[0], new object[] { new RobotMoveMapPredicate(), new RobotMoveHasStateKeyCheck(), new RobotMoveHasPosKeyCheck() }, new ValidPosStateCheck()));
         }
     }
 
@@ -259,7 +259,7 @@ namespace a.big_two.specs
         {
             object[] req = { RegistryDefs.K(RegistryDefs.R, "remain-cards-count"), RegistryDefs.K("player", "penalty-single?") };
             RegistryDefs.Def(RegistryDefs.K("summary", "player"), RegistryDefs.KeysForm(req, new object[0]),
-                RegistryDefs.Keys(req, new object[0], new object[] { new MapPredicate5(), new HasRemainCardsKeyCheck(), new HasPenaltySingleKeyCheck() }, new ValidPenaltyMapCheck()));
+                RegistryDefs.Keys(req, new object[0], new object[] { new SummaryPlayerMapPredicate(), new HasRemainCardsKeyCheck(), new HasPenaltySingleKeyCheck() }, new ValidPenaltyMapCheck()));
         }
     }
 
@@ -278,7 +278,7 @@ namespace a.big_two.specs
         {
             object[] req = { RegistryDefs.K("summary", "players") };
             RegistryDefs.Def(RegistryDefs.K(RegistryDefs.R, "summary"), RegistryDefs.KeysForm(req, new object[0]),
-                RegistryDefs.Keys(req, new object[0], new object[] { new MapPredicate6(), new HasPlayersKeyCheck() }, new ValidPlayersMapCheck()));
+                RegistryDefs.Keys(req, new object[0], new object[] { new SummaryMapPredicate(), new HasPlayersKeyCheck() }, new ValidPlayersMapCheck()));
         }
     }
 
@@ -286,7 +286,7 @@ namespace a.big_two.specs
     {
         public static void eval()
         {
-            RegistryDefs.Def(RegistryDefs.K("score", "final"), Symbol.intern("clojure.core", "coll?"), new IsCollectionCheck2());
+            RegistryDefs.Def(RegistryDefs.K("score", "final"), Symbol.intern("clojure.core", "coll?"), new FinalScoreCollectionCheck());
         }
     }
 
@@ -297,7 +297,7 @@ namespace a.big_two.specs
             object[] opt = { RegistryDefs.K("score", "rounds"), RegistryDefs.K("score", "final"), RegistryDefs.K("score", "last-round-detail"), RegistryDefs.K("score", "independence") };
             object keysForm = RegistryDefs.KeysForm(new object[0], opt);
             RegistryDefs.Def(RegistryDefs.K(RegistryDefs.R, "score"), RegistryDefs.Form(RegistryDefs.S("nilable"), keysForm),
-                ((IFn)RT.var("clojure.spec.alpha", "nilable-impl").getRawRoot()).invoke(keysForm, RegistryDefs.Keys(new object[0], opt, new object[] { new MapPredicate7() }, new MapPredicate8()), null));
+                ((IFn)RT.var("clojure.spec.alpha", "nilable-impl").getRawRoot()).invoke(keysForm, RegistryDefs.Keys(new object[0], opt, new object[] { new ScoreMapPredicate() }, new ScoreKeysPredicate()), null));
         }
     }
 }
