@@ -146,7 +146,7 @@ namespace a.big_two.specs
         public static void eval()
         {
             Keyword player = RegistryDefs.K(RegistryDefs.R, "player");
-            RegistryDefs.Def(RegistryDefs.K(RegistryDefs.R, "players"), RegistryDefs.Form(RegistryDefs.S("coll-of"), player), RegistryDefs.CollOf(player, player, new CollectionCheckB()));
+            RegistryDefs.Def(RegistryDefs.K(RegistryDefs.R, "players"), RegistryDefs.Form(RegistryDefs.S("coll-of"), player), RegistryDefs.CollOf(player, player, new PlayersCollectionCheck()));
         }
     }
 
@@ -178,7 +178,7 @@ namespace a.big_two.specs
             Keyword cards = RegistryDefs.K(RegistryDefs.R, "cards"), pos = RegistryDefs.K(RegistryDefs.R, "pos");
             object cat = RegistryDefs.Form(RegistryDefs.S("spec"), RegistryDefs.Form(RegistryDefs.S("cat"), Keyword.intern(null, "cards"), cards, Keyword.intern(null, "pos"), pos));
             RegistryDefs.Def(RegistryDefs.K("state", "on-turn-cards"), RegistryDefs.Form(RegistryDefs.S("coll-of"), cat),
-                RegistryDefs.CollOf(cat, RegistryDefs.Cat(Keyword.intern(null, "cards"), cards, Keyword.intern(null, "pos"), pos), new CollectionCheckC()));
+                RegistryDefs.CollOf(cat, RegistryDefs.Cat(Keyword.intern(null, "cards"), cards, Keyword.intern(null, "pos"), pos), new OnTurnCardsCollectionCheck()));
         }
     }
 
@@ -189,7 +189,7 @@ namespace a.big_two.specs
             Keyword combi = RegistryDefs.K(RegistryDefs.R, "combi"), pos = RegistryDefs.K(RegistryDefs.R, "pos");
             object cat = RegistryDefs.Form(RegistryDefs.S("spec"), RegistryDefs.Form(RegistryDefs.S("cat"), Keyword.intern(null, "combi"), combi, Keyword.intern(null, "pos"), pos));
             RegistryDefs.Def(RegistryDefs.K("state", "on-turn"), RegistryDefs.Form(RegistryDefs.S("coll-of"), cat),
-                RegistryDefs.CollOf(cat, RegistryDefs.Cat(Keyword.intern(null, "combi"), combi, Keyword.intern(null, "pos"), pos), new CollectionCheckD()));
+                RegistryDefs.CollOf(cat, RegistryDefs.Cat(Keyword.intern(null, "combi"), combi, Keyword.intern(null, "pos"), pos), new OnTurnCollectionCheck()));
         }
     }
 

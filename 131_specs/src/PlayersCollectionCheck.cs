@@ -1,12 +1,12 @@
 /// <summary>
-/// Same coll? test as the other collection checks.
+/// coll? check; an empty collection passes.
 /// </summary>
-public class CollectionCheckD : clojure.lang.AFunction {
+public class PlayersCollectionCheck : clojure.lang.AFunction {
     internal static clojure.lang.Var Coll;
-    static CollectionCheckD() {
+    static PlayersCollectionCheck() {
         Coll = clojure.lang.RT.var("clojure.core", "coll?");
     }
-    public CollectionCheckD() {
+    public PlayersCollectionCheck() {
     }
     public override object invoke(object value) {
         return ((clojure.lang.IFn)Coll.getRawRoot()).invoke(value);

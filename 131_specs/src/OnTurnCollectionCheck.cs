@@ -1,12 +1,12 @@
 /// <summary>
-/// coll? check; empty collections pass.
+/// Same coll? test as the other collection checks.
 /// </summary>
-public class CollectionCheckC : clojure.lang.AFunction {
+public class OnTurnCollectionCheck : clojure.lang.AFunction {
     internal static clojure.lang.Var Coll;
-    static CollectionCheckC() {
+    static OnTurnCollectionCheck() {
         Coll = clojure.lang.RT.var("clojure.core", "coll?");
     }
-    public CollectionCheckC() {
+    public OnTurnCollectionCheck() {
     }
     public override object invoke(object value) {
         return ((clojure.lang.IFn)Coll.getRawRoot()).invoke(value);

@@ -1,12 +1,12 @@
 /// <summary>
-/// coll? check; an empty collection passes.
+/// coll? check; empty collections pass.
 /// </summary>
-public class CollectionCheckB : clojure.lang.AFunction {
+public class OnTurnCardsCollectionCheck : clojure.lang.AFunction {
     internal static clojure.lang.Var Coll;
-    static CollectionCheckB() {
+    static OnTurnCardsCollectionCheck() {
         Coll = clojure.lang.RT.var("clojure.core", "coll?");
     }
-    public CollectionCheckB() {
+    public OnTurnCardsCollectionCheck() {
     }
     public override object invoke(object value) {
         return ((clojure.lang.IFn)Coll.getRawRoot()).invoke(value);
