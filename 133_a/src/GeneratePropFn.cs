@@ -4,7 +4,7 @@ using System.Numerics;
 using clojure.lang;
 using Magic;
 
-public partial class BuyPropFn : clojure.lang.AFunction {
+public partial class GeneratePropFn : clojure.lang.AFunction {
     // :response
     internal static Keyword KwResponse;
     // :db/eid
@@ -52,7 +52,7 @@ public partial class BuyPropFn : clojure.lang.AFunction {
     /// <summary>
     /// Keywords and vars are resolved once, when the type is initialized.
     /// </summary>
-    static BuyPropFn() {
+    static GeneratePropFn() {
         KwResponse = Keyword.intern((string)null, "response");
         KwDbEid = Keyword.intern("db", "eid");
         KwInEffectUsedProps = Keyword.intern((string)null, "in-effect-used-props");
@@ -76,7 +76,7 @@ public partial class BuyPropFn : clojure.lang.AFunction {
         IsSeqVar = RT.var("clojure.core", "seq?");
         AssertExVar = RT.var("nornerio.prop.operations", "assert-ex");
     }
-    public BuyPropFn() {}
+    public GeneratePropFn() {}
 
     /// <summary>
     /// Takes a context and a request and passes both to the typed implementation.

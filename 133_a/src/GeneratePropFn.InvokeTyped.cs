@@ -4,7 +4,7 @@ using System.Numerics;
 using clojure.lang;
 using Magic;
 
-public partial class BuyPropFn : clojure.lang.AFunction {
+public partial class GeneratePropFn : clojure.lang.AFunction {
     /// <summary>
     /// Generates a prop of the seed :seed/id for :user/name without payment: the seed must exist,
     /// the owner must be under the category's own limit and the prop must have rewards. The prop is
