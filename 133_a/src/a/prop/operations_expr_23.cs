@@ -8,7 +8,7 @@ namespace a.prop
       public static void eval()
       {
           clojure.lang.Var v = clojure.lang.RT.var("nornerio.prop.operations", "buy");
-          v.bindRoot(new a.prop.SeedPriceValidator());
+          v.bindRoot(new a.prop.BuyPropHandler());
           v.setMeta(clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern(null, "arglists"), clojure.lang.PersistentList.create(new object[]{clojure.lang.RT.vector(clojure.lang.Symbol.intern(null, "context"), clojure.lang.Symbol.intern(null, "params"))}), clojure.lang.Keyword.intern(null, "doc"), "Buys a prop from the seed :seed/id for :user/name, paying its price"}));
       }
   }

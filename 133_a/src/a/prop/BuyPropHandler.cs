@@ -1,11 +1,11 @@
 namespace a.prop
 {
 	/// <summary>
-	/// The Vars and keywords listed here show what this validator draws on. It reads the seed's
+	/// The Vars and keywords listed here show what this handler draws on. It reads the seed's
 	/// price type and price, checks the sale flag and the limit, applies the price rule, deducts
 	/// the user's balance or gems, and turns the seed into a prop.
 	/// </summary>
-	public class SeedPriceValidator : clojure.lang.AFunction
+	public class BuyPropHandler : clojure.lang.AFunction
 	{
 		internal static readonly global::clojure.lang.Keyword Response = global::clojure.lang.Keyword.intern((string) null, "response");
 
@@ -92,7 +92,7 @@ namespace a.prop
 
 		internal static readonly global::clojure.lang.Var LessThanVar = global::clojure.lang.RT.var("clojure.core", "<");
 
-		public SeedPriceValidator() : base()
+		public BuyPropHandler() : base()
 		{
 		}
 
@@ -131,7 +131,7 @@ namespace a.prop
 		}
 
 		/// <summary>
-		/// The only shown entry point for this validator takes two arguments.
+		/// The only shown entry point for this handler takes two arguments.
 		/// </summary>
 		override public bool HasArity(int arity)
 		{
