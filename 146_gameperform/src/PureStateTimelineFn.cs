@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-public partial class ReadTimelineState : AFunction
+public partial class PureStateTimelineFn : AFunction
 {
     /// <summary>
     /// These are the keys read from a state: its duration, triggers and hyperlinks.
@@ -9,7 +9,7 @@ public partial class ReadTimelineState : AFunction
     internal static Keyword DurationKey;
     internal static Keyword TriggersKey;
     internal static Keyword HyperlinksKey;
-    static ReadTimelineState()
+    static PureStateTimelineFn()
     { 
         DurationKey = (Keyword)Keyword.intern(null, "duration");
         TriggersKey = (Keyword)Keyword.intern(null, "triggers");

@@ -1,6 +1,6 @@
 using System;
 using clojure.lang;
-public partial class ReadTimelineState
+public partial class PureStateTimelineFn
 {
     /// <summary>
     /// pure-state-timeline: a timeline of no duration whose one trigger opens the card-state
