@@ -8,13 +8,13 @@ using Magic;
 /// Spec predicate that tests whether a value is a map, by calling clojure.core map? through its
 /// var.
 /// </summary>
-public class IsMapFn1 : clojure.lang.AFunction {
+public class PropParamsIsMapFn : clojure.lang.AFunction {
     // 'clojure.core/map?
     internal static Var MapPredVar;
-    static IsMapFn1() {
+    static PropParamsIsMapFn() {
         MapPredVar = RT.var("clojure.core", "map?");
     }
-    public IsMapFn1() {}
+    public PropParamsIsMapFn() {}
 
     public override Object invoke(Object value) {
     return ((IFn)(Object)MapPredVar.getRawRoot()).invoke(value);

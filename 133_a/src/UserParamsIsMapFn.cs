@@ -8,13 +8,13 @@ using Magic;
 /// Spec predicate that tests whether a value is a map, by calling clojure.core map? through its
 /// var.
 /// </summary>
-public class IsMapFn4 : clojure.lang.AFunction {
+public class UserParamsIsMapFn : clojure.lang.AFunction {
     // 'clojure.core/map?
     internal static Var MapPredVar;
-    static IsMapFn4() {
+    static UserParamsIsMapFn() {
         MapPredVar = RT.var("clojure.core", "map?");
     }
-    public IsMapFn4() {}
+    public UserParamsIsMapFn() {}
 
     public override Object invoke(Object value) {
     return ((IFn)(Object)MapPredVar.getRawRoot()).invoke(value);

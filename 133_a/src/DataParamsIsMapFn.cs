@@ -8,13 +8,13 @@ using Magic;
 /// Spec predicate that tests whether a value is a map, by calling clojure.core map? through its
 /// var.
 /// </summary>
-public class IsMapFn2 : clojure.lang.AFunction {
+public class DataParamsIsMapFn : clojure.lang.AFunction {
     // 'clojure.core/map?
     internal static Var MapPredVar;
-    static IsMapFn2() {
+    static DataParamsIsMapFn() {
         MapPredVar = RT.var("clojure.core", "map?");
     }
-    public IsMapFn2() {}
+    public DataParamsIsMapFn() {}
 
     public override Object invoke(Object value) {
     return ((IFn)(Object)MapPredVar.getRawRoot()).invoke(value);

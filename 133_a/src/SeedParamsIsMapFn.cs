@@ -8,13 +8,13 @@ using Magic;
 /// Spec predicate that tests whether a value is a map, by calling clojure.core map? through its
 /// var.
 /// </summary>
-public class IsMapFn3 : clojure.lang.AFunction {
+public class SeedParamsIsMapFn : clojure.lang.AFunction {
     // 'clojure.core/map?
     internal static Var MapPredVar;
-    static IsMapFn3() {
+    static SeedParamsIsMapFn() {
         MapPredVar = RT.var("clojure.core", "map?");
     }
-    public IsMapFn3() {}
+    public SeedParamsIsMapFn() {}
 
     public override Object invoke(Object value) {
     return ((IFn)(Object)MapPredVar.getRawRoot()).invoke(value);
