@@ -35,11 +35,11 @@ public class CombisGenerator : clojure.lang.AFunction {
     }
     public override object invoke(object combis) {
         clojure.lang.IFn bind = ((clojure.lang.IFn) BindVar.getRawRoot());
-        // butlast drops the final element, which OnTableGenerator2 reads with last. For combis [a
+        // butlast drops the final element, which OnTableBindGenerator reads with last. For combis [a
         // b c], players-cg sees (a b) and on-table-cg sees c. With a single element, butlast gives
         // nil.
         object gen = ((clojure.lang.IFn) PlayersGenVar.getRawRoot()).invoke(((clojure.lang.IFn) ButlastVar.getRawRoot()).invoke(combis));
-        OnTableGenerator2 nextFn = new OnTableGenerator2();
+        OnTableBindGenerator nextFn = new OnTableBindGenerator();
         // The whole combis is kept, not just its tail, so that last can be taken later.
         nextFn.combis = combis;
         // Chain order: players, then on-table, then the next position, then on-turn, then the move

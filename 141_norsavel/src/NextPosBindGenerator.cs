@@ -30,7 +30,7 @@ public class NextPosBindGenerator : clojure.lang.AFunction {
         object gen = ((clojure.lang.IFn) NextPosGenVar.getRawRoot()).invoke(this.players);
         // A new continuation per sample keeps concurrent or repeated samples from sharing captured
         // fields.
-        OnTurnGenerator2 nextFn = new OnTurnGenerator2();
+        OnTurnBindGenerator nextFn = new OnTurnBindGenerator();
         nextFn.Seat = seat;
         nextFn.players = this.players;
         return bind.invoke(gen, nextFn);

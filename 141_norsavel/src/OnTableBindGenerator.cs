@@ -2,7 +2,7 @@
 /// Second step of state-cg. It holds the full combis sequence and receives the players drawn from
 /// all but its last element.
 /// </summary>
-public class OnTableGenerator2 : clojure.lang.AFunction {
+public class OnTableBindGenerator : clojure.lang.AFunction {
     internal static clojure.lang.Var LastVar;
     internal static clojure.lang.Var BindVar;
     internal static clojure.lang.Var OnTurnGenVar;
@@ -15,7 +15,7 @@ public class OnTableGenerator2 : clojure.lang.AFunction {
     internal static clojure.lang.Var OnTableGenVar;
     internal static clojure.lang.Var ReturnVar;
     internal object combis;
-    static OnTableGenerator2() {
+    static OnTableBindGenerator() {
         LastVar = clojure.lang.RT.var("clojure.core", "last");
         BindVar = clojure.lang.RT.var("clojure.test.check.generators", "bind");
         OnTurnGenVar = clojure.lang.RT.var("norsavel.big-two.specs.generators", "on-turn-cg");
@@ -28,7 +28,7 @@ public class OnTableGenerator2 : clojure.lang.AFunction {
         OnTableGenVar = clojure.lang.RT.var("norsavel.big-two.specs.generators", "on-table-cg");
         ReturnVar = clojure.lang.RT.var("clojure.test.check.generators", "return");
     }
-    public OnTableGenerator2() {
+    public OnTableBindGenerator() {
     }
     public override object invoke(object players) {
         clojure.lang.IFn bind = ((clojure.lang.IFn) BindVar.getRawRoot());

@@ -1,7 +1,7 @@
 /// <summary>
 /// Receives the value produced by next-pos-cg as its argument, named hands here.
 /// </summary>
-public class OnTurnGenerator2 : clojure.lang.AFunction {
+public class OnTurnBindGenerator : clojure.lang.AFunction {
     internal static clojure.lang.Var BindVar;
     internal static clojure.lang.Var OnTurnGenVar;
     internal static clojure.lang.Var IsGeneratorVar;
@@ -11,7 +11,7 @@ public class OnTurnGenerator2 : clojure.lang.AFunction {
     internal static clojure.lang.Var ReturnVar;
     internal object Seat;
     internal object players;
-    static OnTurnGenerator2() {
+    static OnTurnBindGenerator() {
         BindVar = clojure.lang.RT.var("clojure.test.check.generators", "bind");
         OnTurnGenVar = clojure.lang.RT.var("norsavel.big-two.specs.generators", "on-turn-cg");
         IsGeneratorVar = clojure.lang.RT.var("clojure.test.check.generators", "generator?");
@@ -20,7 +20,7 @@ public class OnTurnGenerator2 : clojure.lang.AFunction {
         ReturnSpecVar = clojure.lang.RT.var("clojure.spec.gen.alpha", "return");
         ReturnVar = clojure.lang.RT.var("clojure.test.check.generators", "return");
     }
-    public OnTurnGenerator2() {
+    public OnTurnBindGenerator() {
     }
     public override object invoke(object hands) {
         clojure.lang.IFn bind = ((clojure.lang.IFn) BindVar.getRawRoot());
