@@ -50,57 +50,57 @@ public class GameStateCheck : AFunction
     {
         // map? comes first so that contains? is never called on something that isn't a map.
         // Without this guard, nil and non-map values could give misleading answers or throw.
-        object obj = ((IFn)GameStateCheck.MapPredicateFn.getRawRoot()).invoke(value);
-        object obj2;
-        if (RT.booleanCast(obj))
+        object isMap = ((IFn)GameStateCheck.MapPredicateFn.getRawRoot()).invoke(value);
+        object result;
+        if (RT.booleanCast(isMap))
         {
             // Keys are checked in this fixed order: players, on-table, on-turn, next-pos,
             // game-over?, rules. The first missing key ends the check, so later keys are not
             // looked at.
-            object obj3 = ((IFn)GameStateCheck.ContainsFn.getRawRoot()).invoke(value, GameStateCheck.PlayersKey);
-            if (RT.booleanCast(obj3))
+            object hasPlayers = ((IFn)GameStateCheck.ContainsFn.getRawRoot()).invoke(value, GameStateCheck.PlayersKey);
+            if (RT.booleanCast(hasPlayers))
             {
-                object obj4 = ((IFn)GameStateCheck.ContainsFn.getRawRoot()).invoke(value, GameStateCheck.OnTableKey);
-                if (RT.booleanCast(obj4))
+                object hasOnTable = ((IFn)GameStateCheck.ContainsFn.getRawRoot()).invoke(value, GameStateCheck.OnTableKey);
+                if (RT.booleanCast(hasOnTable))
                 {
                     // contains? tests whether the key is present, not its value. A map holding
                     // :on-turn nil or :game-over? false still passes this step.
-                    object obj5 = ((IFn)GameStateCheck.ContainsFn.getRawRoot()).invoke(value, GameStateCheck.OnTurnKey);
-                    if (RT.booleanCast(obj5))
+                    object hasOnTurn = ((IFn)GameStateCheck.ContainsFn.getRawRoot()).invoke(value, GameStateCheck.OnTurnKey);
+                    if (RT.booleanCast(hasOnTurn))
                     {
-                        object obj6 = ((IFn)GameStateCheck.ContainsFn.getRawRoot()).invoke(value, GameStateCheck.NextPosKey);
-                        if (RT.booleanCast(obj6))
+                        object hasNextPos = ((IFn)GameStateCheck.ContainsFn.getRawRoot()).invoke(value, GameStateCheck.NextPosKey);
+                        if (RT.booleanCast(hasNextPos))
                         {
-                            object obj7 = ((IFn)GameStateCheck.ContainsFn.getRawRoot()).invoke(value, GameStateCheck.GameOverKey);
+                            object hasGameOver = ((IFn)GameStateCheck.ContainsFn.getRawRoot()).invoke(value, GameStateCheck.GameOverKey);
                             // :rules is the last key checked, so its contains? result becomes the
                             // result of the whole check.
-                            obj2 = (RT.booleanCast(obj7) ? ((IFn)GameStateCheck.ContainsFn.getRawRoot()).invoke(value, GameStateCheck.RulesKey) : obj7);
+                            result = (RT.booleanCast(hasGameOver) ? ((IFn)GameStateCheck.ContainsFn.getRawRoot()).invoke(value, GameStateCheck.RulesKey) : hasGameOver);
                         }
                         else
                         {
-                            obj2 = obj6;
+                            result = hasNextPos;
                         }
                     }
                     else
                     {
-                        obj2 = obj5;
+                        result = hasOnTurn;
                     }
                 }
                 else
                 {
-                    obj2 = obj4;
+                    result = hasOnTable;
                 }
             }
             else
             {
-                obj2 = obj3;
+                result = hasPlayers;
             }
         }
         else
         {
-            obj2 = obj;
+            result = isMap;
         }
-        return obj2;
+        return result;
     }
 
     /// <summary>
@@ -521,28 +521,28 @@ public class ValidPlayerMoveCheck : AFunction
     /// </summary>
     public override object invoke(object value)
     {
-        object obj = ((IFn)ValidPlayerMoveCheck.MapPredicateVar4.getRawRoot()).invoke(value);
-        object obj2;
-        if (RT.booleanCast(obj))
+        object isMap = ((IFn)ValidPlayerMoveCheck.MapPredicateVar4.getRawRoot()).invoke(value);
+        object result;
+        if (RT.booleanCast(isMap))
         {
-            object obj3 = ((IFn)ValidPlayerMoveCheck.ContainsFn5.getRawRoot()).invoke(value, ValidPlayerMoveCheck.StateKey2);
-            if (RT.booleanCast(obj3))
+            object hasState = ((IFn)ValidPlayerMoveCheck.ContainsFn5.getRawRoot()).invoke(value, ValidPlayerMoveCheck.StateKey2);
+            if (RT.booleanCast(hasState))
             {
-                object obj4 = ((IFn)ValidPlayerMoveCheck.ContainsFn5.getRawRoot()).invoke(value, ValidPlayerMoveCheck.PosKey2);
+                object hasPos = ((IFn)ValidPlayerMoveCheck.ContainsFn5.getRawRoot()).invoke(value, ValidPlayerMoveCheck.PosKey2);
                 // The :cards key only has to be present. It may hold nil, which fits the nilable
                 // move cards spec above.
-                obj2 = (RT.booleanCast(obj4) ? ((IFn)ValidPlayerMoveCheck.ContainsFn5.getRawRoot()).invoke(value, ValidPlayerMoveCheck.CardsKey2) : obj4);
+                result = (RT.booleanCast(hasPos) ? ((IFn)ValidPlayerMoveCheck.ContainsFn5.getRawRoot()).invoke(value, ValidPlayerMoveCheck.CardsKey2) : hasPos);
             }
             else
             {
-                obj2 = obj3;
+                result = hasState;
             }
         }
         else
         {
-            obj2 = obj;
+            result = isMap;
         }
-        return obj2;
+        return result;
     }
 
     public override bool HasArity(int arity)
@@ -672,18 +672,18 @@ public class ValidPosStateCheck : AFunction
     /// </summary>
     public override object invoke(object value)
     {
-        object obj = ((IFn)ValidPosStateCheck.MapPredicateVar6.getRawRoot()).invoke(value);
-        object obj2;
-        if (RT.booleanCast(obj))
+        object isMap = ((IFn)ValidPosStateCheck.MapPredicateVar6.getRawRoot()).invoke(value);
+        object result;
+        if (RT.booleanCast(isMap))
         {
-            object obj3 = ((IFn)ValidPosStateCheck.ContainsFn8.getRawRoot()).invoke(value, ValidPosStateCheck.StateKey4);
-            obj2 = (RT.booleanCast(obj3) ? ((IFn)ValidPosStateCheck.ContainsFn8.getRawRoot()).invoke(value, ValidPosStateCheck.PosKey4) : obj3);
+            object hasState = ((IFn)ValidPosStateCheck.ContainsFn8.getRawRoot()).invoke(value, ValidPosStateCheck.StateKey4);
+            result = (RT.booleanCast(hasState) ? ((IFn)ValidPosStateCheck.ContainsFn8.getRawRoot()).invoke(value, ValidPosStateCheck.PosKey4) : hasState);
         }
         else
         {
-            obj2 = obj;
+            result = isMap;
         }
-        return obj2;
+        return result;
     }
 
     public override bool HasArity(int arity)
@@ -829,18 +829,18 @@ public class ValidPenaltyMapCheck : AFunction
     /// </summary>
     public override object invoke(object value)
     {
-        object obj = ((IFn)ValidPenaltyMapCheck.MapPredicateVar8.getRawRoot()).invoke(value);
-        object obj2;
-        if (RT.booleanCast(obj))
+        object isMap = ((IFn)ValidPenaltyMapCheck.MapPredicateVar8.getRawRoot()).invoke(value);
+        object result;
+        if (RT.booleanCast(isMap))
         {
-            object obj3 = ((IFn)ValidPenaltyMapCheck.ContainsFn11.getRawRoot()).invoke(value, ValidPenaltyMapCheck.RemainCardsKey2);
-            obj2 = (RT.booleanCast(obj3) ? ((IFn)ValidPenaltyMapCheck.ContainsFn11.getRawRoot()).invoke(value, ValidPenaltyMapCheck.PenaltySingleKey2) : obj3);
+            object hasRemainCards = ((IFn)ValidPenaltyMapCheck.ContainsFn11.getRawRoot()).invoke(value, ValidPenaltyMapCheck.RemainCardsKey2);
+            result = (RT.booleanCast(hasRemainCards) ? ((IFn)ValidPenaltyMapCheck.ContainsFn11.getRawRoot()).invoke(value, ValidPenaltyMapCheck.PenaltySingleKey2) : hasRemainCards);
         }
         else
         {
-            obj2 = obj;
+            result = isMap;
         }
-        return obj2;
+        return result;
     }
 
     public override bool HasArity(int arity)
@@ -969,17 +969,17 @@ public class ValidPlayersMapCheck : AFunction
     /// </summary>
     public override object invoke(object value)
     {
-        object obj = ((IFn)ValidPlayersMapCheck.MapPredicateVar10.getRawRoot()).invoke(value);
-        object obj2;
-        if (RT.booleanCast(obj))
+        object isMap = ((IFn)ValidPlayersMapCheck.MapPredicateVar10.getRawRoot()).invoke(value);
+        object result;
+        if (RT.booleanCast(isMap))
         {
-            obj2 = ((IFn)ValidPlayersMapCheck.ContainsFn13.getRawRoot()).invoke(value, ValidPlayersMapCheck.PlayersKey3);
+            result = ((IFn)ValidPlayersMapCheck.ContainsFn13.getRawRoot()).invoke(value, ValidPlayersMapCheck.PlayersKey3);
         }
         else
         {
-            obj2 = obj;
+            result = isMap;
         }
-        return obj2;
+        return result;
     }
 
     public override bool HasArity(int arity)
