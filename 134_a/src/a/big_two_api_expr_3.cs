@@ -41,20 +41,20 @@ public class GameSetupFunction : AFunction
     /// </summary>
     public override object invoke(object options)
     {
-        object obj = options;
-        object obj2 = obj;
-        object obj3 = SeqPredicateVar.getRawRoot();
-        object obj4 = SeqVar.getRawRoot();
-        object obj5 = SetupVar.getRawRoot();
-        object obj6 = BtGameVar.getRawRoot();
-        object obj7 = RT.booleanCast(((IFn)obj3).invoke(obj2)) ? PersistentHashMap.create((ISeq)((IFn)obj4).invoke(obj2)) : obj2;
-        object obj8 = obj7;
-        object obj9 = RulesKeyword;
+        object arg = options;
+        object rawOptions = arg;
+        object isSeqFn = SeqPredicateVar.getRawRoot();
+        object seqFn = SeqVar.getRawRoot();
+        object setupFn = SetupVar.getRawRoot();
+        object btGameFn = BtGameVar.getRawRoot();
+        object optionsMap = RT.booleanCast(((IFn)isSeqFn).invoke(rawOptions)) ? PersistentHashMap.create((ISeq)((IFn)seqFn).invoke(rawOptions)) : rawOptions;
+        object properties = optionsMap;
+        object rulesKey = RulesKeyword;
         // A missing :rules entry gives null, which is passed on to setup unchanged.
-        object obj10 = RT.get(obj7, obj9);
-        object obj11 = ((IFn)obj5).invoke(obj10);
+        object rules = RT.get(optionsMap, rulesKey);
+        object state = ((IFn)setupFn).invoke(rules);
         // The normalised options map, not the raw argument, becomes the record's properties.
-        return ((IFn)obj6).invoke(obj11, obj8);
+        return ((IFn)btGameFn).invoke(state, properties);
     }
 
     public override bool HasArity(int num)
