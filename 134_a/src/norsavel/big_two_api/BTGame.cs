@@ -215,28 +215,28 @@ public partial class BTGame : IRecord, IHashEq, IKeywordLookup, ILookup, IPersis
     /// </summary>
     IPersistentMap IPersistentMap.assoc(object k, object v)
     {
-        object obj = k;
-        object obj2 = IdenticalFn.getRawRoot();
-        object x = StateKeyword;
-        BTGame result = (!RT.booleanCast(((IFn)obj2).invoke(x, obj))) ? (RT.booleanCast(((IFn)obj2).invoke(PropertiesKeyword, obj)) ? new BTGame(state, v, __meta, __extmap) : new BTGame(state, properties, __meta, ((IFn)AssocFn.getRawRoot()).invoke(__extmap, k, v))) : new BTGame(v, properties, __meta, __extmap);
+        object key = k;
+        object identicalFn = IdenticalFn.getRawRoot();
+        object stateKey = StateKeyword;
+        BTGame result = (!RT.booleanCast(((IFn)identicalFn).invoke(stateKey, key))) ? (RT.booleanCast(((IFn)identicalFn).invoke(PropertiesKeyword, key)) ? new BTGame(state, v, __meta, __extmap) : new BTGame(state, properties, __meta, ((IFn)AssocFn.getRawRoot()).invoke(__extmap, k, v))) : new BTGame(v, properties, __meta, __extmap);
         return result;
     }
 
     public int hasheq()
     {
-        int num = __hasheq;
+        int cached = __hasheq;
         int result;
-        if (!Numbers.isZero(num))
+        if (!Numbers.isZero(cached))
         {
-            result = num;
+            result = cached;
         }
         else
         {
             // The constant is mixed into the map hash, so this record hashes differently from a
             // plain map with the same entries.
-            int num2 = unchecked((int)Numbers.xor(1533548539L, APersistentMap.mapHasheq(this)));
-            __hasheq = num2;
-            result = num2;
+            int computed = unchecked((int)Numbers.xor(1533548539L, APersistentMap.mapHasheq(this)));
+            __hasheq = computed;
+            result = computed;
         }
         return result;
     }
@@ -279,9 +279,9 @@ public partial class BTGame : IRecord, IHashEq, IKeywordLookup, ILookup, IPersis
     /// </summary>
     public bool equiv(object obj)
     {
-        bool flag = Util.identical(this, obj);
+        bool identical = Util.identical(this, obj);
         object result;
-        if (!flag)
+        if (!identical)
         {
             if (!Util.identical(((IFn)ClassFn.getRawRoot()).invoke(this), ((IFn)ClassFn.getRawRoot()).invoke(obj)))
             {
@@ -304,7 +304,7 @@ public partial class BTGame : IRecord, IHashEq, IKeywordLookup, ILookup, IPersis
         }
         else
         {
-            result = flag ? Magic.Constants.True : Magic.Constants.False;
+            result = identical ? Magic.Constants.True : Magic.Constants.False;
         }
         return RT.booleanCast(result);
     }
@@ -366,17 +366,17 @@ public partial class BTGame : IRecord, IHashEq, IKeywordLookup, ILookup, IPersis
     /// </summary>
     public object valAt(object k, object val)
     {
-        object obj = k;
-        switch (Util.hasheq(obj) & 1)
+        object key = k;
+        switch (Util.hasheq(key) & 1)
         {
             case 0:
-                if (obj == (object)PropertiesKeyword)
+                if (key == (object)PropertiesKeyword)
                 {
                     return properties;
                 }
                 break;
             case 1:
-                if (obj == (object)StateKeyword)
+                if (key == (object)StateKeyword)
                 {
                     return state;
                 }
@@ -402,21 +402,21 @@ public partial class BTGame : IRecord, IHashEq, IKeywordLookup, ILookup, IPersis
     /// </summary>
     public ILookupThunk getLookupThunk(Keyword k)
     {
-        object obj = ((IFn)ClassFn.getRawRoot()).invoke(this);
-        object obj2 = k;
+        object recordClass = ((IFn)ClassFn.getRawRoot()).invoke(this);
+        object key = k;
         object result = null;
-        switch (Util.hasheq(obj2) & 1)
+        switch (Util.hasheq(key) & 1)
         {
             case 0:
-                if (obj2 == (object)PropertiesKeyword)
+                if (key == (object)PropertiesKeyword)
                 {
-                    result = new PropertiesLookupThunk(obj);
+                    result = new PropertiesLookupThunk(recordClass);
                 }
                 break;
             case 1:
-                if (obj2 == (object)StateKeyword)
+                if (key == (object)StateKeyword)
                 {
-                    result = new StateLookupThunk(obj);
+                    result = new StateLookupThunk(recordClass);
                 }
                 break;
         }
@@ -425,17 +425,17 @@ public partial class BTGame : IRecord, IHashEq, IKeywordLookup, ILookup, IPersis
 
     public override int GetHashCode()
     {
-        int num = __hash;
+        int cached = __hash;
         int result;
-        if (!Numbers.isZero(num))
+        if (!Numbers.isZero(cached))
         {
-            result = num;
+            result = cached;
         }
         else
         {
-            int num2 = APersistentMap.mapHash(this);
-            __hash = num2;
-            result = num2;
+            int computed = APersistentMap.mapHash(this);
+            __hash = computed;
+            result = computed;
         }
         return result;
     }
@@ -606,10 +606,10 @@ public partial class BTGame : IRecord, IHashEq, IKeywordLookup, ILookup, IPersis
 
     Associative Associative.assoc(object k, object v)
     {
-        object obj = k;
-        object obj2 = IdenticalFn.getRawRoot();
-        object x = StateKeyword;
-        BTGame result = (!RT.booleanCast(((IFn)obj2).invoke(x, obj))) ? (RT.booleanCast(((IFn)obj2).invoke(PropertiesKeyword, obj)) ? new BTGame(state, v, __meta, __extmap) : new BTGame(state, properties, __meta, ((IFn)AssocFn.getRawRoot()).invoke(__extmap, k, v))) : new BTGame(v, properties, __meta, __extmap);
+        object key = k;
+        object identicalFn = IdenticalFn.getRawRoot();
+        object stateKey = StateKeyword;
+        BTGame result = (!RT.booleanCast(((IFn)identicalFn).invoke(stateKey, key))) ? (RT.booleanCast(((IFn)identicalFn).invoke(PropertiesKeyword, key)) ? new BTGame(state, v, __meta, __extmap) : new BTGame(state, properties, __meta, ((IFn)AssocFn.getRawRoot()).invoke(__extmap, k, v))) : new BTGame(v, properties, __meta, __extmap);
         return (Associative)result;
     }
 
