@@ -22,7 +22,7 @@ public sealed class KeywordLookupThunk : IObj, ILookupThunk
 
 	public object get(object c)
 	{
-		return Util.identical(((IFn) clojure.test.check.generators.Generator.hl.getRawRoot()).invoke(c), this.gclass) ? ((clojure.test.check.generators.Generator) c).gen : (object) this;
+		return Util.identical(((IFn) clojure.test.check.generators.Generator.ClassVar.getRawRoot()).invoke(c), this.gclass) ? ((clojure.test.check.generators.Generator) c).gen : (object) this;
 	}
 
 	public IObj withMeta(IPersistentMap c)

@@ -14,47 +14,47 @@ namespace clojure.test.check.generators
 
 		public int __hasheq;
 
-		private Magic.CallsiteInstanceMethod02 hm;
+		private Magic.CallsiteInstanceMethod02 assocCallsite;
 
-		internal static readonly Keyword gs;
+		internal static readonly Keyword GenKey;
 
-		internal static readonly Var gt;
+		internal static readonly Var ContainsVar;
 
-		internal static readonly Var gu;
+		internal static readonly Var EqualsVar;
 
-		internal static readonly Var gv;
+		internal static readonly Var SetVar;
 
-		internal static readonly Var gw;
+		internal static readonly Var StrVar;
 
-		internal static readonly Var gx;
+		internal static readonly Var CountVar;
 
-		internal static readonly Var gy;
+		internal static readonly Var NotVar;
 
-		internal static readonly Var gz;
+		internal static readonly Var ValsVar;
 
-		internal static readonly Var ha;
+		internal static readonly Var KeysVar;
 
-		internal static readonly Var hb;
+		internal static readonly Var DissocVar;
 
-		internal static readonly Var hc;
+		internal static readonly Var ConcatVar;
 
-		internal static readonly Var hd;
+		internal static readonly Var NotEmptyVar;
 
-		internal static readonly Var he;
+		internal static readonly Var WithMetaVar;
 
-		internal static readonly Var hf;
+		internal static readonly Var IdenticalVar;
 
-		internal static readonly Var hg;
+		internal static readonly Var AddVar;
 
-		internal static readonly Var hh;
+		internal static readonly Var IntVar;
 
-		internal static readonly Var hi;
+		internal static readonly Var IntoVar;
 
-		internal static readonly Var hj;
+		internal static readonly Var AssocVar;
 
-		internal static readonly Var hk;
+		internal static readonly Var SeqVar;
 
-		internal static readonly Var hl;
+		internal static readonly Var ClassVar;
 
 		/// <summary>
 		/// Removing :gen cannot keep the record shape, so the result is a plain map that keeps the
@@ -62,8 +62,8 @@ namespace clojure.test.check.generators
 		/// </summary>
 		public IPersistentMap without(object c)
 		{
-			object obj0 = ((IFn) gt.getRawRoot()).invoke((object) (IPersistentSet) RT.set(new object[] { gs }), c);
-			return (IPersistentMap) (object) (RT.booleanCast(obj0) ? ((IFn) hb.getRawRoot()).invoke(((IFn) he.getRawRoot()).invoke(((IFn) hi.getRawRoot()).invoke((object) PersistentArrayMap.EMPTY, (object) this), this.__meta), c) : (object) new clojure.test.check.generators.Generator(this.gen, this.__meta, ((IFn) hd.getRawRoot()).invoke(((IFn) hb.getRawRoot()).invoke(this.__extmap, c))));
+			object obj0 = ((IFn) ContainsVar.getRawRoot()).invoke((object) (IPersistentSet) RT.set(new object[] { GenKey }), c);
+			return (IPersistentMap) (object) (RT.booleanCast(obj0) ? ((IFn) DissocVar.getRawRoot()).invoke(((IFn) WithMetaVar.getRawRoot()).invoke(((IFn) IntoVar.getRawRoot()).invoke((object) PersistentArrayMap.EMPTY, (object) this), this.__meta), c) : (object) new clojure.test.check.generators.Generator(this.gen, this.__meta, ((IFn) NotEmptyVar.getRawRoot()).invoke(((IFn) DissocVar.getRawRoot()).invoke(this.__extmap, c))));
 		}
 	}
 }

@@ -13,26 +13,26 @@ namespace clojure.test.check.generators
 		/// </summary>
 		static  Generator()
 		{
-			gs = Keyword.intern((string) null, "gen");
-			gt = RT.@var("clojure.core", "contains?");
-			gu = RT.@var("clojure.core", "=");
-			gv = RT.@var("clojure.core", "set");
-			gw = RT.@var("clojure.core", "str");
-			gx = RT.@var("clojure.core", "count");
-			gy = RT.@var("clojure.core", "not");
-			gz = RT.@var("clojure.core", "vals");
-			ha = RT.@var("clojure.core", "keys");
-			hb = RT.@var("clojure.core", "dissoc");
-			hc = RT.@var("clojure.core", "concat");
-			hd = RT.@var("clojure.core", "not-empty");
-			he = RT.@var("clojure.core", "with-meta");
-			hf = RT.@var("clojure.core", "identical?");
-			hg = RT.@var("clojure.core", "+");
-			hh = RT.@var("clojure.core", "int");
-			hi = RT.@var("clojure.core", "into");
-			hj = RT.@var("clojure.core", "assoc");
-			hk = RT.@var("clojure.core", "seq");
-			hl = RT.@var("clojure.core", "class");
+			GenKey = Keyword.intern((string) null, "gen");
+			ContainsVar = RT.@var("clojure.core", "contains?");
+			EqualsVar = RT.@var("clojure.core", "=");
+			SetVar = RT.@var("clojure.core", "set");
+			StrVar = RT.@var("clojure.core", "str");
+			CountVar = RT.@var("clojure.core", "count");
+			NotVar = RT.@var("clojure.core", "not");
+			ValsVar = RT.@var("clojure.core", "vals");
+			KeysVar = RT.@var("clojure.core", "keys");
+			DissocVar = RT.@var("clojure.core", "dissoc");
+			ConcatVar = RT.@var("clojure.core", "concat");
+			NotEmptyVar = RT.@var("clojure.core", "not-empty");
+			WithMetaVar = RT.@var("clojure.core", "with-meta");
+			IdenticalVar = RT.@var("clojure.core", "identical?");
+			AddVar = RT.@var("clojure.core", "+");
+			IntVar = RT.@var("clojure.core", "int");
+			IntoVar = RT.@var("clojure.core", "into");
+			AssocVar = RT.@var("clojure.core", "assoc");
+			SeqVar = RT.@var("clojure.core", "seq");
+			ClassVar = RT.@var("clojure.core", "class");
 		}
 
 		/// <summary>
@@ -86,13 +86,13 @@ namespace clojure.test.check.generators
 		}
 
 		IPersistentMap IPersistentMap.assoc(object c, object d) {
-			object obj0 = hf.getRawRoot();
+			object obj0 = IdenticalVar.getRawRoot();
 			object fn = (object) c;
 			// Only an identical :gen key replaces the generation function; any other key goes into
 			// the extension map, leaving gen unchanged.
-			bool obj1 = !RT.booleanCast(((IFn) obj0).invoke((object) gs, fn)) ?
+			bool obj1 = !RT.booleanCast(((IFn) obj0).invoke((object) GenKey, fn)) ?
 			true : false;
-			return (IPersistentMap)(object)(!obj1 ? (object) new clojure.test.check.generators.Generator(d, this.__meta, this.__extmap) : (object) new clojure.test.check.generators.Generator(this.gen, this.__meta, ((IFn) hj.getRawRoot()).invoke(this.__extmap, (object) c, (object) d)));
+			return (IPersistentMap)(object)(!obj1 ? (object) new clojure.test.check.generators.Generator(d, this.__meta, this.__extmap) : (object) new clojure.test.check.generators.Generator(this.gen, this.__meta, ((IFn) AssocVar.getRawRoot()).invoke(this.__extmap, (object) c, (object) d)));
 		}
 
 		public virtual int hasheq()
@@ -123,9 +123,9 @@ namespace clojure.test.check.generators
 			object obj1;
 			if (!obj0)
 			{
-				object obj2 = ((IFn) hl.getRawRoot()).invoke((object) this);
+				object obj2 = ((IFn) ClassVar.getRawRoot()).invoke((object) this);
 				object fn = (object) c;
-				object obj3 = ((IFn) hl.getRawRoot()).invoke(fn);
+				object obj3 = ((IFn) ClassVar.getRawRoot()).invoke(fn);
 				object obj4;
 				if (!Util.identical(obj2, obj3))
 				{
@@ -134,12 +134,12 @@ namespace clojure.test.check.generators
 				else
 				{
 					clojure.test.check.generators.Generator obj5 = (clojure.test.check.generators.Generator) (object) c;
-					object obj6 = ((IFn) gu.getRawRoot()).invoke(this.gen, (object) obj5.gen);
+					object obj6 = ((IFn) EqualsVar.getRawRoot()).invoke(this.gen, (object) obj5.gen);
 					object obj7 = obj6;
 					// Clojure truthiness: only false and null count as false, so the extension
 					// maps are compared only when gen matched.
 					bool obj8 = obj7 is bool ? (bool) obj7 : obj7 != null;
-					obj4 = (object) (!obj8 ? obj6 : ((IFn) gu.getRawRoot()).invoke((object) this.__extmap, (object) obj5.__extmap));
+					obj4 = (object) (!obj8 ? obj6 : ((IFn) EqualsVar.getRawRoot()).invoke((object) this.__extmap, (object) obj5.__extmap));
 				}
 				object obj9 = obj4;
 				obj1 = obj9;
@@ -164,12 +164,12 @@ namespace clojure.test.check.generators
 			// replacing.
 			if (!((Associative) this).containsKey(c))
 			{
-				if (this.hm == null)
+				if (this.assocCallsite == null)
 				{
 					// The call site is built lazily on the first insert and then reused.
-					this.hm = new Magic.CallsiteInstanceMethod02("assoc");
+					this.assocCallsite = new Magic.CallsiteInstanceMethod02("assoc");
 				}
-				obj0 = this.hm.Invoke((object) this, (object) c, (object) d);
+				obj0 = this.assocCallsite.Invoke((object) this, (object) c, (object) d);
 			}
 			else
 			{
@@ -180,7 +180,7 @@ namespace clojure.test.check.generators
 
 		public System.Collections.ICollection Keys
 		{
-			get { return (System.Collections.ICollection) (object)((IFn) gv.getRawRoot()).invoke((object)((IFn)ha.getRawRoot()).invoke((object) this)); }
+			get { return (System.Collections.ICollection) (object)((IFn) SetVar.getRawRoot()).invoke((object)((IFn)KeysVar.getRawRoot()).invoke((object) this)); }
 		}
 
 		public void CopyTo(System.Array array, int index)
@@ -199,9 +199,9 @@ namespace clojure.test.check.generators
 		{
 			// :gen always comes first in the sequence, followed by the extension entries in their
 			// own order.
-			return (ISeq) (object) ((IFn) hk.getRawRoot()).invoke((object) ((IFn) hc.getRawRoot()).invoke((object) (APersistentVector) (object) RT.vector(new object[]
+			return (ISeq) (object) ((IFn) SeqVar.getRawRoot()).invoke((object) ((IFn) ConcatVar.getRawRoot()).invoke((object) (APersistentVector) (object) RT.vector(new object[]
 			                                                                                                                                                       {
-			                                                                                                                                                           MapEntry.create((object) gs, this.gen)
+			                                                                                                                                                           MapEntry.create((object) GenKey, this.gen)
 			                                                                                                                                                       }), (object) this.__extmap));
 		}
 
@@ -214,7 +214,7 @@ namespace clojure.test.check.generators
 			switch (Util.hasheq(obj0))
 			{
 				case 142575302:
-					if (obj0 == (object) gs)
+					if (obj0 == (object) GenKey)
 					{
 						obj1 = this.gen;
 						break;
@@ -251,7 +251,7 @@ namespace clojure.test.check.generators
 
 		public ILookupThunk getLookupThunk(Keyword k)
 		{
-			object obj0 = ((IFn) hl.getRawRoot()).invoke((object) this);
+			object obj0 = ((IFn) ClassVar.getRawRoot()).invoke((object) this);
 			object obj1 = k;
 			object obj2;
 			switch (Util.hasheq(obj1))
@@ -259,7 +259,7 @@ namespace clojure.test.check.generators
 				// Only :gen gets a thunk that reads the field directly; other keywords return null
 				// so the caller takes the normal lookup route.
 				case 142575302:
-					if (obj1 == (object) gs)
+					if (obj1 == (object) GenKey)
 					{
 						obj2 = (object) new KeywordLookupThunk(obj0);
 						break;
@@ -288,7 +288,7 @@ namespace clojure.test.check.generators
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
 		{
-			return (System.Collections.IEnumerator) (object) new RecordEnumerable((ILookup) (object) this, (IPersistentVector) (APersistentVector) (object) RT.vector(new object[] { gs }), RT.iter(this.__extmap)).GetEnumerator();
+			return (System.Collections.IEnumerator) (object) new RecordEnumerable((ILookup) (object) this, (IPersistentVector) (APersistentVector) (object) RT.vector(new object[] { GenKey }), RT.iter(this.__extmap)).GetEnumerator();
 		}
 
 		public void Remove(object key)
@@ -358,7 +358,7 @@ namespace clojure.test.check.generators
 
 		public System.Collections.ICollection Values
 		{
-			get { return (System.Collections.ICollection) (object) ((IFn) gv.getRawRoot()).invoke((object)((IFn) gz.getRawRoot()).invoke((object) this)); }
+			get { return (System.Collections.ICollection) (object) ((IFn) SetVar.getRawRoot()).invoke((object)((IFn) ValsVar.getRawRoot()).invoke((object) this)); }
 		}
 
 		public IPersistentMap meta()
@@ -379,11 +379,11 @@ namespace clojure.test.check.generators
 
 		Associative Associative.assoc(object c, object d)
 		{
-			object obj0 = hf.getRawRoot();
+			object obj0 = IdenticalVar.getRawRoot();
 			object fn = (object) c;
-			bool obj1 = !RT.booleanCast(((IFn) obj0).invoke((object) gs, fn)) ?
+			bool obj1 = !RT.booleanCast(((IFn) obj0).invoke((object) GenKey, fn)) ?
 			true : false;
-			return (Associative) (object) (!obj1 ? (object) new clojure.test.check.generators.Generator(d, this.__meta, this.__extmap) : (object) new clojure.test.check.generators.Generator(this.gen, this.__meta, ((IFn) hj.getRawRoot()).invoke(this.__extmap, (object) c, (object) d)));
+			return (Associative) (object) (!obj1 ? (object) new clojure.test.check.generators.Generator(d, this.__meta, this.__extmap) : (object) new clojure.test.check.generators.Generator(this.gen, this.__meta, ((IFn) AssocVar.getRawRoot()).invoke(this.__extmap, (object) c, (object) d)));
 		}
 
 		public IObj withMeta(IPersistentMap meta)
