@@ -86,13 +86,13 @@ namespace clojure.test.check.generators
 		}
 
 		IPersistentMap IPersistentMap.assoc(object c, object d) {
-			object obj0 = IdenticalVar.getRawRoot();
+			object identicalFn = IdenticalVar.getRawRoot();
 			object fn = (object) c;
 			// Only an identical :gen key replaces the generation function; any other key goes into
 			// the extension map, leaving gen unchanged.
-			bool obj1 = !RT.booleanCast(((IFn) obj0).invoke((object) GenKey, fn)) ?
+			bool isOtherKey = !RT.booleanCast(((IFn) identicalFn).invoke((object) GenKey, fn)) ?
 			true : false;
-			return (IPersistentMap)(object)(!obj1 ? (object) new clojure.test.check.generators.Generator(d, this.__meta, this.__extmap) : (object) new clojure.test.check.generators.Generator(this.gen, this.__meta, ((IFn) AssocVar.getRawRoot()).invoke(this.__extmap, (object) c, (object) d)));
+			return (IPersistentMap)(object)(!isOtherKey ? (object) new clojure.test.check.generators.Generator(d, this.__meta, this.__extmap) : (object) new clojure.test.check.generators.Generator(this.gen, this.__meta, ((IFn) AssocVar.getRawRoot()).invoke(this.__extmap, (object) c, (object) d)));
 		}
 
 		public virtual int hasheq()
@@ -119,47 +119,47 @@ namespace clojure.test.check.generators
 		/// </summary>
 		public virtual bool equiv(object c)
 		{
-			bool obj0 = Util.identical((object) this, (object) c);
-			object obj1;
-			if (!obj0)
+			bool identical = Util.identical((object) this, (object) c);
+			object result;
+			if (!identical)
 			{
-				object obj2 = ((IFn) ClassVar.getRawRoot()).invoke((object) this);
+				object thisClass = ((IFn) ClassVar.getRawRoot()).invoke((object) this);
 				object fn = (object) c;
-				object obj3 = ((IFn) ClassVar.getRawRoot()).invoke(fn);
-				object obj4;
-				if (!Util.identical(obj2, obj3))
+				object otherClass = ((IFn) ClassVar.getRawRoot()).invoke(fn);
+				object fieldsEqual;
+				if (!Util.identical(thisClass, otherClass))
 				{
-					obj4 = null;
+					fieldsEqual = null;
 				}
 				else
 				{
-					clojure.test.check.generators.Generator obj5 = (clojure.test.check.generators.Generator) (object) c;
-					object obj6 = ((IFn) EqualsVar.getRawRoot()).invoke(this.gen, (object) obj5.gen);
-					object obj7 = obj6;
+					clojure.test.check.generators.Generator other = (clojure.test.check.generators.Generator) (object) c;
+					object gensEqual = ((IFn) EqualsVar.getRawRoot()).invoke(this.gen, (object) other.gen);
+					object gensEqualValue = gensEqual;
 					// Clojure truthiness: only false and null count as false, so the extension
 					// maps are compared only when gen matched.
-					bool obj8 = obj7 is bool ? (bool) obj7 : obj7 != null;
-					obj4 = (object) (!obj8 ? obj6 : ((IFn) EqualsVar.getRawRoot()).invoke((object) this.__extmap, (object) obj5.__extmap));
+					bool gensMatch = gensEqualValue is bool ? (bool) gensEqualValue : gensEqualValue != null;
+					fieldsEqual = (object) (!gensMatch ? gensEqual : ((IFn) EqualsVar.getRawRoot()).invoke((object) this.__extmap, (object) other.__extmap));
 				}
-				object obj9 = obj4;
-				obj1 = obj9;
+				object sameClassResult = fieldsEqual;
+				result = sameClassResult;
 			}
 			else
 			{
-				bool obj10 = obj0;
-				obj1 = obj10 ? (object) true : (object) false;
+				bool isIdentical = identical;
+				result = isIdentical ? (object) true : (object) false;
 			}
-			return RT.booleanCast(obj1);
+			return RT.booleanCast(result);
 		}
 
-		public void Add(object obj0, object obj1)
+		public void Add(object key, object value)
 		{
 			throw new System.NotSupportedException();
 		}
 
 		public IPersistentMap assocEx(object c, object d)
 		{
-			object obj0;
+			object result;
 			// assocEx refuses to overwrite: an existing key, including :gen, throws instead of
 			// replacing.
 			if (!((Associative) this).containsKey(c))
@@ -169,13 +169,13 @@ namespace clojure.test.check.generators
 					// The call site is built lazily on the first insert and then reused.
 					this.assocCallsite = new Magic.CallsiteInstanceMethod02("assoc");
 				}
-				obj0 = this.assocCallsite.Invoke((object) this, (object) c, (object) d);
+				result = this.assocCallsite.Invoke((object) this, (object) c, (object) d);
 			}
 			else
 			{
 				throw new System.Exception("Key already present");
 			}
-			return (IPersistentMap) obj0;
+			return (IPersistentMap) result;
 		}
 
 		public System.Collections.ICollection Keys
@@ -207,75 +207,75 @@ namespace clojure.test.check.generators
 
 		public object valAt(object key, object defaultValue)
 		{
-			object obj0 = key;
-			object obj1;
+			object k = key;
+			object result;
 			// The hash switch is a fast path; the identity check still guards against another key
 			// sharing the hash of :gen.
-			switch (Util.hasheq(obj0))
+			switch (Util.hasheq(k))
 			{
 				case 142575302:
-					if (obj0 == (object) GenKey)
+					if (k == (object) GenKey)
 					{
-						obj1 = this.gen;
+						result = this.gen;
 						break;
 					}
 					else
 					{
-						obj1 = RT.get(this.__extmap, key, defaultValue);
+						result = RT.get(this.__extmap, key, defaultValue);
 						break;
 					}
 				default:
-					obj1 = RT.get(this.__extmap, key, defaultValue);
+					result = RT.get(this.__extmap, key, defaultValue);
 					break;
 			}
-			return obj1;
+			return result;
 		}
 
 		public IMapEntry entryAt(object key)
 		{
 			// Using this as the sentinel distinguishes a missing key, which yields null, from a
 			// key whose value is null.
-			object obj0 = ((ILookup) this).valAt(key, (object) this);
-			object obj1;
-			if (Util.identical((object) this, obj0))
+			object value = ((ILookup) this).valAt(key, (object) this);
+			object result;
+			if (Util.identical((object) this, value))
 			{
-				obj1 = (object) null;
+				result = (object) null;
 			}
 			else
 			{
-				MapEntry mapEntry = MapEntry.create(key, obj0);
-				obj1 = (object) mapEntry;
+				MapEntry mapEntry = MapEntry.create(key, value);
+				result = (object) mapEntry;
 			}
-			return (IMapEntry) obj1;
+			return (IMapEntry) result;
 		}
 
 		public ILookupThunk getLookupThunk(Keyword k)
 		{
-			object obj0 = ((IFn) ClassVar.getRawRoot()).invoke((object) this);
-			object obj1 = k;
-			object obj2;
-			switch (Util.hasheq(obj1))
+			object recordClass = ((IFn) ClassVar.getRawRoot()).invoke((object) this);
+			object key = k;
+			object result;
+			switch (Util.hasheq(key))
 			{
 				// Only :gen gets a thunk that reads the field directly; other keywords return null
 				// so the caller takes the normal lookup route.
 				case 142575302:
-					if (obj1 == (object) GenKey)
+					if (key == (object) GenKey)
 					{
-						obj2 = (object) new KeywordLookupThunk(obj0);
+						result = (object) new KeywordLookupThunk(recordClass);
 						break;
 					}
 					else
 					{
-						obj2 = null;
+						result = null;
 						break;
 					}
 				default:
 				{
-					obj2 = null;
+					result = null;
 					break;
 				}
 			}
-			return (ILookupThunk) obj2;
+			return (ILookupThunk) result;
 		}
 
 		public override int GetHashCode()
@@ -379,11 +379,11 @@ namespace clojure.test.check.generators
 
 		Associative Associative.assoc(object c, object d)
 		{
-			object obj0 = IdenticalVar.getRawRoot();
+			object identicalFn = IdenticalVar.getRawRoot();
 			object fn = (object) c;
-			bool obj1 = !RT.booleanCast(((IFn) obj0).invoke((object) GenKey, fn)) ?
+			bool isOtherKey = !RT.booleanCast(((IFn) identicalFn).invoke((object) GenKey, fn)) ?
 			true : false;
-			return (Associative) (object) (!obj1 ? (object) new clojure.test.check.generators.Generator(d, this.__meta, this.__extmap) : (object) new clojure.test.check.generators.Generator(this.gen, this.__meta, ((IFn) AssocVar.getRawRoot()).invoke(this.__extmap, (object) c, (object) d)));
+			return (Associative) (object) (!isOtherKey ? (object) new clojure.test.check.generators.Generator(d, this.__meta, this.__extmap) : (object) new clojure.test.check.generators.Generator(this.gen, this.__meta, ((IFn) AssocVar.getRawRoot()).invoke(this.__extmap, (object) c, (object) d)));
 		}
 
 		public IObj withMeta(IPersistentMap meta)
