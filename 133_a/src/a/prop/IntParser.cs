@@ -22,7 +22,7 @@ namespace a.prop
 
 		override public bool HasArity(int arity)
 		{
-			if (((int) arity) != 1)
+			if (arity != 1)
 			{
 				return false;
 			}

@@ -25,7 +25,7 @@ namespace a.prop
 
 		override public bool HasArity(int arity)
 		{
-			if (((int) arity) != 2)
+			if (arity != 2)
 			{
 				return false;
 			}

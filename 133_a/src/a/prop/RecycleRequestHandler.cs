@@ -95,7 +95,7 @@ namespace a.prop
 		/// </summary>
 		override public bool HasArity(int arity)
 		{
-			if (((int) arity) != 2)
+			if (arity != 2)
 			{
 				return false;
 			}

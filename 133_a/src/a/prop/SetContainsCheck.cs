@@ -20,7 +20,7 @@ namespace a.prop
 
 		override public bool HasArity(int arity)
 		{
-			if (((int) arity) != 3)
+			if (arity != 3)
 			{
 				return false;
 			}
