@@ -11,9 +11,9 @@ public partial class PureStateTimelineFn : AFunction
     internal static Keyword HyperlinksKey;
     static PureStateTimelineFn()
     { 
-        DurationKey = (Keyword)Keyword.intern(null, "duration");
-        TriggersKey = (Keyword)Keyword.intern(null, "triggers");
-        HyperlinksKey = (Keyword)Keyword.intern(null, "hyperlinks");
+        DurationKey = Keyword.intern(null, "duration");
+        TriggersKey = Keyword.intern(null, "triggers");
+        HyperlinksKey = Keyword.intern(null, "hyperlinks");
 
     }
     /// <summary>

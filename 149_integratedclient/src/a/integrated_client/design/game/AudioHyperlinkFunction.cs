@@ -11,9 +11,9 @@ public partial class AudioHyperlinkFunction : clojure.lang.AFunction
 	/// </summary>
 	static AudioHyperlinkFunction()
 	{
-		TagsKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "tags")));
-		HyperlinkTypeKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern("hyperlink", "type")));
-		HyperlinkTypeAudioKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern("hyperlink.type", "audio")));
+		TagsKey = clojure.lang.Keyword.intern(null, "tags");
+		HyperlinkTypeKey = clojure.lang.Keyword.intern("hyperlink", "type");
+		HyperlinkTypeAudioKey = clojure.lang.Keyword.intern("hyperlink.type", "audio");
 	}
 
 	public AudioHyperlinkFunction()

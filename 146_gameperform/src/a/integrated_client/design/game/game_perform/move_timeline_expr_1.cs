@@ -5,7 +5,7 @@ namespace a.integrated_client.design.game.game_perform
     {
         public static void eval()
         {
-            Var timelineVar = (Var)RT.var("nornerio.integrated-client.design.game.game-perform.move-timeline", "pure-state-timeline");
+            Var timelineVar = RT.var("nornerio.integrated-client.design.game.game-perform.move-timeline", "pure-state-timeline");
             timelineVar.bindRoot(new PureStateTimelineFn());
             timelineVar.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] { RT.vector(Symbol.intern(null, "card-state-hyperlink")) }), Keyword.intern(null, "doc"), "A timeline that only opens the card-state hyperlink."));
         }
