@@ -218,8 +218,7 @@ public partial class BTGame : IRecord, IHashEq, IKeywordLookup, ILookup, IPersis
         object key = k;
         object identicalFn = IdenticalFn.getRawRoot();
         object stateKey = StateKeyword;
-        BTGame result = (!RT.booleanCast(((IFn)identicalFn).invoke(stateKey, key))) ? (RT.booleanCast(((IFn)identicalFn).invoke(PropertiesKeyword, key)) ? new BTGame(state, v, __meta, __extmap) : new BTGame(state, properties, __meta, ((IFn)AssocFn.getRawRoot()).invoke(__extmap, k, v))) : new BTGame(v, properties, __meta, __extmap);
-        return result;
+        return (!RT.booleanCast(((IFn)identicalFn).invoke(stateKey, key))) ? (RT.booleanCast(((IFn)identicalFn).invoke(PropertiesKeyword, key)) ? new BTGame(state, v, __meta, __extmap) : new BTGame(state, properties, __meta, ((IFn)AssocFn.getRawRoot()).invoke(__extmap, k, v))) : new BTGame(v, properties, __meta, __extmap);
     }
 
     public int hasheq()

@@ -69,8 +69,7 @@ namespace clojure.test.check.generators
 			Keyword keyword = Keyword.intern((string) null, "gen");
 			object d = ((ILookup) c).valAt((object) keyword, (object) null);
 			c = c.without((object) keyword);
-			Generator generator = new Generator(d, (object) null, RT.seqOrElse((object) c));
-			return generator;
+			return new Generator(d, (object) null, RT.seqOrElse((object) c));
 		}
 
 		public virtual bool containsKey(object c)

@@ -287,8 +287,7 @@ public class CardsEntityUpdater : AFunction
     /// </summary>
     public override object invoke(object ctx, object @event, object cardArea)
     {
-        var result = ((clojure.lang.IFn)(object)UpdateVar.getRawRoot()).invoke(cardArea, CardsEntityKey, NewCards);
-        return result;
+        return ((clojure.lang.IFn)(object)UpdateVar.getRawRoot()).invoke(cardArea, CardsEntityKey, NewCards);
     }
 
     public override bool HasArity(int arity)
