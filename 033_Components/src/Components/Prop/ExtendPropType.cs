@@ -33,8 +33,8 @@ namespace Components.Prop
         {
             var aSortedTypes = GetSortedTypes(a);
             var bSortedTypes = GetSortedTypes(b);
-            int num = Mathf.Max(aSortedTypes.Length, bSortedTypes.Length);
-            for (int i = 0; i < num; i++)
+            int slotCount = Mathf.Max(aSortedTypes.Length, bSortedTypes.Length);
+            for (int i = 0; i < slotCount; i++)
             {
                 // The shorter array reads as null past its end.
                 PropType aType = aSortedTypes.SafeGetWithDefault(i, null);
