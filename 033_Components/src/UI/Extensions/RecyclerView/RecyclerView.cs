@@ -560,18 +560,18 @@ namespace UI.Extensions.RecyclerView
                 // Corners are checked against the full screen rectangle in world space, which
                 // matches screen pixels only for an overlay canvas.
                 Rect screen = new Rect(0f, 0f, Screen.width, Screen.height);
-                Vector3[] array = new Vector3[4];
-                rectTransform.GetWorldCorners(array);
-                int num = 0;
-                for (int i = 0; i < array.Length; i++)
+                Vector3[] corners = new Vector3[4];
+                rectTransform.GetWorldCorners(corners);
+                int visibleCorners = 0;
+                for (int i = 0; i < corners.Length; i++)
                 {
-                    if (screen.Contains(array[i]))
+                    if (screen.Contains(corners[i]))
                     {
-                        num++;
+                        visibleCorners++;
                     }
                 }
 
-                return num;
+                return visibleCorners;
             }
 
             /// <summary>
