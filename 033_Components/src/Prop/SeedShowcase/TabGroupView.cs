@@ -46,12 +46,12 @@ namespace Prop.SeedShowcase
             }
             
             var pos = new Rect[tabs.Count];
-            for (var index1 = 0; index1 < tabs.Count; index1++)
+            for (var tabIndex = 0; tabIndex < tabs.Count; tabIndex++)
             {
-                var tab = tabs[index1];
-                var view = CreateTabView(tabName(tab), () => onClickTab(tab), index1 == index);
+                var tab = tabs[tabIndex];
+                var view = CreateTabView(tabName(tab), () => onClickTab(tab), tabIndex == index);
                 _tabViews.Add(view);
-                pos[index1] = view.GetComponent<RectTransform>().rect;
+                pos[tabIndex] = view.GetComponent<RectTransform>().rect;
             }
 
             // BeforeMove clears and locks the toggles while a page tween runs;
