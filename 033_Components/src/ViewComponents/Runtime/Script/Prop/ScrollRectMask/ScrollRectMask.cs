@@ -118,21 +118,21 @@ namespace ViewComponents.Runtime.Script.Prop.ScrollRectMask
                     return;
                 }
 
-                var rect2 = scrollRect.viewport
+                var paddedViewport = scrollRect.viewport
                     .GetRectInWorld(ExpandRect(scrollRect.viewport.rect, padding));
                 if (infx)
                 {
-                    Gizmos.DrawLine(new Vector3(rect2.xMin, rect2.yMin, offset.z),
-                        new Vector3(rect2.xMax, rect2.yMin, offset.z));
-                    Gizmos.DrawLine(new Vector3(rect2.xMin, rect2.yMax, offset.z),
-                        new Vector3(rect2.xMax, rect2.yMax, offset.z));
+                    Gizmos.DrawLine(new Vector3(paddedViewport.xMin, paddedViewport.yMin, offset.z),
+                        new Vector3(paddedViewport.xMax, paddedViewport.yMin, offset.z));
+                    Gizmos.DrawLine(new Vector3(paddedViewport.xMin, paddedViewport.yMax, offset.z),
+                        new Vector3(paddedViewport.xMax, paddedViewport.yMax, offset.z));
                 }
                 else
                 {
-                    Gizmos.DrawLine(new Vector3(rect2.xMin, rect2.yMin, offset.z),
-                        new Vector3(rect2.xMin, rect2.yMax, offset.z));
-                    Gizmos.DrawLine(new Vector3(rect2.xMax, rect2.yMin, offset.z),
-                        new Vector3(rect2.xMax, rect2.yMax, offset.z));
+                    Gizmos.DrawLine(new Vector3(paddedViewport.xMin, paddedViewport.yMin, offset.z),
+                        new Vector3(paddedViewport.xMin, paddedViewport.yMax, offset.z));
+                    Gizmos.DrawLine(new Vector3(paddedViewport.xMax, paddedViewport.yMin, offset.z),
+                        new Vector3(paddedViewport.xMax, paddedViewport.yMax, offset.z));
                 }
             }
         }
