@@ -28,12 +28,12 @@ namespace Nornerio.Render
             var (renderer, dispose) = _create(parentCreated, data);
             // Sync runs right after create, so a new renderer is configured exactly as a later
             // refresh would configure it.
-            var dispose2 = _sync?.Invoke(renderer, parentCreated, data);
+            var disposeSync = _sync?.Invoke(renderer, parentCreated, data);
             return new InnerRenderer()
             {
                 CreatedRenderer = renderer, 
                 DisposeCreate = dispose,
-                DisposeSync = dispose2,
+                DisposeSync = disposeSync,
             };
         }
 
