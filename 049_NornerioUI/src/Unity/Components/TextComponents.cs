@@ -42,11 +42,11 @@ namespace Nornerio.UI.Unity.Components
             }
             else
             {
-                var color1 = data.Get(UIField.Color).CastString();
-                if (color1 != null)
+                var colorText = data.Get(UIField.Color).CastString();
+                if (colorText != null)
                 {
                     text.enableVertexGradient = false;
-                    (text as Graphic).color = ((string)color1).ToColor(fill ? color : (text as Graphic).color);
+                    (text as Graphic).color = ((string)colorText).ToColor(fill ? color : (text as Graphic).color);
                     text.colorGradient = new VertexGradient();
                 }
                 else if (fill)
