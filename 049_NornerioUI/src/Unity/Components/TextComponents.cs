@@ -46,7 +46,7 @@ namespace Nornerio.UI.Unity.Components
                 if (colorText != null)
                 {
                     text.enableVertexGradient = false;
-                    (text as Graphic).color = ((string)colorText).ToColor(fill ? color : (text as Graphic).color);
+                    (text as Graphic).color = colorText.ToColor(fill ? color : (text as Graphic).color);
                     text.colorGradient = new VertexGradient();
                 }
                 else if (fill)
