@@ -25,11 +25,11 @@ namespace Nornerio.UI.Unity.Parser
         }
 
         /// <summary>
-        /// Keeps each entry of map1 whose value is null or differs from the default in map. For
+        /// Keeps each entry of data whose value is null or differs from the default in map. For
         /// example, with the default {:a 1 :b 2} and {:a 1 :b 3}, the result is {:b 3}. Comparison
         /// uses Equals, so vectors compare by value.
         /// </summary>
-        internal static object RemoveDuplicate(object map, object map1) =>
+        internal static object RemoveDuplicate(object map, object data) =>
             Clj.Var("clojure.core", "reduce-kv").invoke(Clj.Fn((object init, object key, object value) =>
             {
                 var get = Clj.Var("clojure.core", "get");
@@ -40,7 +40,7 @@ namespace Nornerio.UI.Unity.Parser
                     : // don't assoc value.
                     init;
             }), Clj.Map(), 
-                map1);
+                data);
         
 
         private struct CreationContext
