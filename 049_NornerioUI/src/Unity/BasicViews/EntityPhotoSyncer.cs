@@ -135,8 +135,7 @@ namespace Nornerio.UI.Unity.BasicViews
 
         private Camera CreateCamera()
         {
-            var camera = new GameObject("photo-camera").AddComponent<Camera>();
-            return camera;
+            return new GameObject("photo-camera").AddComponent<Camera>();
         }
 
         /// <summary>
