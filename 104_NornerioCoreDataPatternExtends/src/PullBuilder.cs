@@ -78,8 +78,7 @@ namespace Nornerio.CoreData.Pattern.Extends
             }
             else
             {
-                var baseTypeFields = GeneratePullStr(type.BaseType, containBaseType, pullGroup);
-                baseTypeFieldsInfo = baseTypeFields;
+                baseTypeFieldsInfo = GeneratePullStr(type.BaseType, containBaseType, pullGroup);
             }
 
             return data
