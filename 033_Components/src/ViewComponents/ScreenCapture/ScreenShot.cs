@@ -180,8 +180,7 @@ namespace ViewComponents.ScreenCapture
         {
             foreach (var option in options.CameraOptions)
             {
-                var c = option;
-                (c.Depth, option.Camera.depth) = (option.Camera.depth, option.Depth);
+                (option.Depth, option.Camera.depth) = (option.Camera.depth, option.Depth);
             }
         }
 
