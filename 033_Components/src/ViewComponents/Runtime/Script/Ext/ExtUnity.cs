@@ -89,10 +89,10 @@ namespace ViewComponents.Runtime.Script.Ext
         public static Rect GetRectInWorld(this RectTransform rectTransform, Rect rect)
         {
             Matrix4x4 localToWorld = rectTransform.localToWorldMatrix;
-            Vector3 v1 = localToWorld.MultiplyPoint(rect.max);
-            Vector3 v2 = localToWorld.MultiplyPoint(rect.min);
-            return new Rect(Mathf.Min(v1.x, v2.x), Mathf.Min(v1.y, v2.y), Mathf.Abs(v1.x - v2.x),
-                Mathf.Abs(v1.y - v2.y));
+            Vector3 worldMax = localToWorld.MultiplyPoint(rect.max);
+            Vector3 worldMin = localToWorld.MultiplyPoint(rect.min);
+            return new Rect(Mathf.Min(worldMax.x, worldMin.x), Mathf.Min(worldMax.y, worldMin.y), Mathf.Abs(worldMax.x - worldMin.x),
+                Mathf.Abs(worldMax.y - worldMin.y));
         }
 
         /// <summary>
