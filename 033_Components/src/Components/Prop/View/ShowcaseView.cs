@@ -73,7 +73,7 @@ namespace Components.Prop.View
             // ★ store根节点，里面包含了所有的主标签和道具 ★
             var rootPage = model.RootItemPage;
             var selectedPage = model.SelectedPage ?? rootPage;
-            ShowcasePage<T> showcasePage1, showcasePage2, showcasePageForView;
+            ShowcasePage<T> mainTabPage, subTabPage, showcasePageForView;
             if (selectedPage.Parent == null)
             //  ★ 选中的是根节点
             {
@@ -81,47 +81,47 @@ namespace Components.Prop.View
                 // the first main tab is chosen, plus its first sub tab if it has one.
                 if (selectedPage.Children.Count == 0)
                 {
-                    showcasePage1 = rootPage;
-                    showcasePage2 = null;
+                    mainTabPage = rootPage;
+                    subTabPage = null;
                     showcasePageForView = rootPage;
                 }
                 else
                 {
                     //根节点第一个主标签
                     selectedPage = rootPage.Children[0];
-                    showcasePage1 = selectedPage;
+                    mainTabPage = selectedPage;
                     //选择的单个主标签的子标签
-                    if (showcasePage1.Children.Count > 0)
+                    if (mainTabPage.Children.Count > 0)
                     {
-                        showcasePage2 = showcasePage1.Children[0];
-                        showcasePageForView = showcasePage2;
+                        subTabPage = mainTabPage.Children[0];
+                        showcasePageForView = subTabPage;
                     }
                     else
                     {
-                        showcasePage2 = null;
-                        showcasePageForView = showcasePage1;
+                        subTabPage = null;
+                        showcasePageForView = mainTabPage;
                     }
                 }
             }
             else if (selectedPage.Parent == rootPage)
             {
-                showcasePage1 = selectedPage;
-                if (showcasePage1.Children.Count > 0)
+                mainTabPage = selectedPage;
+                if (mainTabPage.Children.Count > 0)
                 {
-                    showcasePage2 = showcasePage1.Children[0];
-                    showcasePageForView = showcasePage2;
+                    subTabPage = mainTabPage.Children[0];
+                    showcasePageForView = subTabPage;
                 }
                 else
                 {
-                    showcasePage2 = null;
-                    showcasePageForView = showcasePage1;
+                    subTabPage = null;
+                    showcasePageForView = mainTabPage;
                 }
             }
             else if (selectedPage.Parent.Parent == rootPage)
             {
                 // The selected page is a sub tab, so its parent is the main tab.
-                showcasePage1 = selectedPage.Parent;
-                showcasePage2 = selectedPage;
+                mainTabPage = selectedPage.Parent;
+                subTabPage = selectedPage;
                 showcasePageForView = selectedPage;
             }
             else
@@ -134,19 +134,19 @@ namespace Components.Prop.View
             UpdateShowcasesViews(showcasePageForView.Items, updateSingleView);
 
             //★ 创建主标签（1种）
-            mainTabGroupView.ShowGroup(showcasePage1.Parent?.Children ?? new List<ShowcasePage<T>>() {showcasePage1},
-                showcasePage1,
+            mainTabGroupView.ShowGroup(mainTabPage.Parent?.Children ?? new List<ShowcasePage<T>>() {mainTabPage},
+                mainTabPage,
                 model.OnSwitchPage,
                 page => page.PageName);
 
-            var showSubTabs = showcasePage2 != null;
+            var showSubTabs = subTabPage != null;
             if (showSubTabs)
             {
                 //★ 创建副标签（可有多种）
                 subTabGroupView.gameObject.SetActive(true);
                 // The sub tab row lists the siblings of the chosen sub tab.
-                subTabGroupView.ShowGroup(showcasePage2.Parent.Children,
-                    showcasePage2,
+                subTabGroupView.ShowGroup(subTabPage.Parent.Children,
+                    subTabPage,
                     model.OnSwitchPage,
                     page => page.PageName);
             }
