@@ -251,9 +251,9 @@ namespace Components.Audio
             var data = sources[type];
             // One-shots respect mute and group state. They return 0 when blocked or when the type
             // is not registered.
-            var b = data != null && CanPlay(data.groupType) && audioClip != null;
-            _logger?.Log($"{TAG}, {type}, PlayOneShot={b}, {audioClip} (mute={isMuteAll})");
-            return b ? data.PlayOneShot(audioClip) : 0;
+            var willPlay = data != null && CanPlay(data.groupType) && audioClip != null;
+            _logger?.Log($"{TAG}, {type}, PlayOneShot={willPlay}, {audioClip} (mute={isMuteAll})");
+            return willPlay ? data.PlayOneShot(audioClip) : 0;
         }
 
         public void PlayLoop(AudioClip audioClip, AudioSourceType type = AudioSourceType.BGM)
@@ -261,10 +261,10 @@ namespace Components.Audio
             var data = sources[type];
             // The looping clip is assigned even while muted, so unmuting or turning the group on
             // can start it later.
-            var b = data != null && audioClip != null;
-            if (b)
+            var willLoop = data != null && audioClip != null;
+            if (willLoop)
                 data.SetLoop(audioClip, CanPlay(data.groupType));
-            _logger?.Log($"{TAG}, {type}, PlayLoop={b}, {audioClip} (mute={isMuteAll})");
+            _logger?.Log($"{TAG}, {type}, PlayLoop={willLoop}, {audioClip} (mute={isMuteAll})");
         }
 
         #region IAudioPlayer
