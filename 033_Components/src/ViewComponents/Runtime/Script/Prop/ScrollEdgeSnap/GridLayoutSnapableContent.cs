@@ -23,10 +23,8 @@ namespace ViewComponents.Runtime.Script.Prop.ScrollEdgeSnap
 
         public int GetLines(Direction direction)
         {
-            // The variable names are swapped: spacing holds cellSize and cellSize holds spacing.
-            // The formula below is written against the swapped names.
-            var spacing = LayoutGroup.cellSize;
-            var cellSize = LayoutGroup.spacing;
+            var cellSize = LayoutGroup.cellSize;
+            var spacing = LayoutGroup.spacing;
             var temprect = LayoutGroup.transform as RectTransform; //获取自身Rect size
             var rectSize = temprect
                 ? temprect.rect.size
@@ -35,8 +33,8 @@ namespace ViewComponents.Runtime.Script.Prop.ScrollEdgeSnap
             // Counts cells along an axis from the rect size. For example, a width of 500 with
             // cells of 100 and spacing of 10 gives round(400/110)+1, which is 5.
             return Mathf.RoundToInt(
-                       (direction == Direction.Horizontal ? (rectSize.x - spacing.x) / (spacing.x + cellSize.x) :
-                           (rectSize.y - spacing.y) / (spacing.y + cellSize.y))
+                       (direction == Direction.Horizontal ? (rectSize.x - cellSize.x) / (cellSize.x + spacing.x) :
+                           (rectSize.y - cellSize.y) / (cellSize.y + spacing.y))
                    ) + 1;
         }
 
