@@ -25,9 +25,9 @@ namespace ViewComponents.Runtime.Script.Prop.ScrollEdgeSnap
         {
             var cellSize = LayoutGroup.cellSize;
             var spacing = LayoutGroup.spacing;
-            var temprect = LayoutGroup.transform as RectTransform; //获取自身Rect size
-            var rectSize = temprect
-                ? temprect.rect.size
+            var rectTransform = LayoutGroup.transform as RectTransform; //获取自身Rect size
+            var rectSize = rectTransform
+                ? rectTransform.rect.size
                 : new Vector2(LayoutGroup.preferredWidth, LayoutGroup.preferredHeight);
 
             // Counts cells along an axis from the rect size. For example, a width of 500 with
