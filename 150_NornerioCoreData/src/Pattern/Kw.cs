@@ -152,12 +152,12 @@ namespace Nornerio.CoreData.Pattern {
         }
 
         /// <summary>
-        /// The value of ContractName is "address/contact-name", so that is the wire string any peer
+        /// The value of ContactName is "address/contact-name", so that is the wire string any peer
         /// must use.
         /// </summary>
         public static class NsAddress {
             public const string Id = "address/id";
-            public const string ContractName = "address/contact-name";
+            public const string ContactName = "address/contact-name";
             public const string Phone = "address/phone";
             public const string Street = "address/street";
         }
