@@ -141,7 +141,7 @@ namespace Nornerio.UI.Unity.Components
             mat.SetColor(ShaderUtilities.ID_UnderlayColor, (shadow?.Get(UIField.Color)).CastString().ToColor(fill ? new Color(0, 0, 0, 0.5f) : underlayColor));
             mat.SetFloat(ShaderUtilities.ID_UnderlayDilate, shadow?.Get(UIField.Width)?.CastFloat(0).ToDilate() ?? (fill ? 0f : mat.GetFloat(ShaderUtilities.ID_UnderlayDilate)));
             // Fill default offsets the shadow right and down by half a unit.
-            var offset = (((object)shadow?.Get(UIField.Offset)).CastVector2(fill ? new Vector2(0.5f, -0.5f) : new Vector2(mat.GetFloat(ShaderUtilities.ID_UnderlayOffsetX), mat.GetFloat(ShaderUtilities.ID_UnderlayOffsetY))));
+            var offset = ((shadow?.Get(UIField.Offset)).CastVector2(fill ? new Vector2(0.5f, -0.5f) : new Vector2(mat.GetFloat(ShaderUtilities.ID_UnderlayOffsetX), mat.GetFloat(ShaderUtilities.ID_UnderlayOffsetY))));
             mat.SetFloat(ShaderUtilities.ID_UnderlayOffsetX, offset.x);
             mat.SetFloat(ShaderUtilities.ID_UnderlayOffsetY, offset.y);
             mat.SetFloat(ShaderUtilities.ID_UnderlaySoftness, ((float)(shadow?.Get(UIField.Softness)).CastFloat(fill ? 0f : mat.GetFloat(ShaderUtilities.ID_UnderlaySoftness))));
