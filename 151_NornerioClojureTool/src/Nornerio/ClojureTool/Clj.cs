@@ -85,7 +85,7 @@ namespace Nornerio.ClojureTool
         /// <summary>
         /// Keys and values in turn; a repeated key throws, as in RT.map.
         /// </summary>
-        public static IPersistentMap Map(params object[] keyvals) => (IPersistentMap)RT.map(keyvals);
+        public static IPersistentMap Map(params object[] keyvals) => RT.map(keyvals);
 
         public static IPersistentVector Vector(params object[] items) => RT.vector(items);
 
