@@ -123,13 +123,13 @@ namespace Components.Card
                 var currentGroup = lists[i];
                 foreach (var e in currentGroup)
                 {
-                    var value1 = e.Value;
-                    var value2 = e.ValueInCards;
-                    value2.faceValue = value1;
-                    value2.groupId = i;
-                    value2.groupValue = index;
+                    var pt = e.Value;
+                    var valueInCards = e.ValueInCards;
+                    valueInCards.faceValue = pt;
+                    valueInCards.groupId = i;
+                    valueInCards.groupValue = index;
 
-                    e.ValueInCards = value2;
+                    e.ValueInCards = valueInCards;
                 }
             }
         }
