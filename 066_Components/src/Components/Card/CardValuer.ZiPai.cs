@@ -59,7 +59,7 @@ namespace Components.Card
         private void CalAutoGroup(CardListObject cards)
         {
             var ptCount = 21;
-            System.Collections.Generic.List<ICardObject>[] value = new System.Collections.Generic.List<ICardObject>[ptCount];
+            System.Collections.Generic.List<ICardObject>[] buckets = new System.Collections.Generic.List<ICardObject>[ptCount];
             for (int i = 0; i < cards.Count; i++)
             {
                 var card = cards[i];
@@ -74,18 +74,18 @@ namespace Components.Card
                     index = 1 + (face - 1) * 2 + (IsDaZi(pt) ? 1 : 0);
                 }
 
-                if (value[index] == null)
+                if (buckets[index] == null)
                 {
-                    value[index] = new System.Collections.Generic.List<ICardObject>();
+                    buckets[index] = new System.Collections.Generic.List<ICardObject>();
                 }
-                value[index].Add(card);
+                buckets[index].Add(card);
             }
 
             var lists = new System.Collections.Generic.List<System.Collections.Generic.List<ICardObject>>();
             for (int i = 1; i < ptCount; i+=2)
             {
-                var v1 = value[i];
-                var v2 = value[i + 1];
+                var v1 = buckets[i];
+                var v2 = buckets[i + 1];
                 SetKanTiCardIfNeed(v1);
                 SetKanTiCardIfNeed(v2);
                 var c1 = (v1 == null) ? 0 : v1.Count;
@@ -95,13 +95,13 @@ namespace Components.Card
                 if (c1 > 0 && c2 > 0 && c1 + c2 <= 3)
                 {
                     v1.AddRange(v2);
-                    value[i] = v1;
-                    value[i + 1] = null;
+                    buckets[i] = v1;
+                    buckets[i + 1] = null;
                 }
             }
             for (int i = 1; i < ptCount; i++)
             {
-                System.Collections.Generic.List<ICardObject> cs = value[i];
+                System.Collections.Generic.List<ICardObject> cs = buckets[i];
                 if(cs != null)
                 {
                     if(cs.Count == 4)
