@@ -37,9 +37,9 @@ namespace Components {
 
             private void AppendItem(string msg) {
                 // The prefab may be inactive in the scene, so each copy is switched on by hand.
-                var obj = Instantiate(_txtLogItemPrefab, _logListView.content);
-                obj.text = msg;
-                obj.gameObject.SetActive(true);
+                var item = Instantiate(_txtLogItemPrefab, _logListView.content);
+                item.text = msg;
+                item.gameObject.SetActive(true);
             }
 
             private System.Collections.IEnumerator ScrollToBottom(ScrollRect scrollRect) {
