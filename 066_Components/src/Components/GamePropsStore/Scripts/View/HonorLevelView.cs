@@ -79,8 +79,8 @@ namespace Components.GamePropsStore.Scripts.View
                 int typeId = (int)type;
 
                 // The sign counts are indexed by the enum's integer value, as is levelSignPrefab.
-                long num = signs[typeId];
-                for (int i = 0; i < num; i++)
+                long signCount = signs[typeId];
+                for (int i = 0; i < signCount; i++)
                 {
                     var sign = Instantiate(levelSignPrefab[(int)type], starRootGO);
                     spawnedSigns.Add(sign);
