@@ -504,8 +504,7 @@ namespace Components.Avatar
                     return null;
                 }
 
-                var processedName = string.Format("{0}_{1}", match.Groups[1].Value, match.Groups[3].Value);
-                return processedName;
+                return string.Format("{0}_{1}", match.Groups[1].Value, match.Groups[3].Value);
             }
         }
 
