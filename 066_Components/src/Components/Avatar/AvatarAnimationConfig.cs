@@ -27,8 +27,7 @@ namespace Components.Avatar
             // Loaded from "Avatar/<characterId>/AvatarAnimations"; the result can be null if
             // missing.
             var path = $"Avatar/{characterId}/" + "AvatarAnimations";
-            var config = loader.Load<AvatarAnimationConfig>(path);
-            return config;
+            return loader.Load<AvatarAnimationConfig>(path);
         }
     }
     
