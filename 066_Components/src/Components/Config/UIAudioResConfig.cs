@@ -16,8 +16,7 @@ namespace Components.Config
 
         public AudioClip GetAudio(SelectableUIType btnType = SelectableUIType.UI)
         {
-            AudioClip result = getAudioCollection(btnType);
-            return result;
+            return getAudioCollection(btnType);
         }
 
         private AudioClip getAudioCollection(SelectableUIType type)
