@@ -1799,8 +1799,7 @@ namespace Components.DataCenter {
                 GetUserRequest(username, token),
                 CommMiddleware.LongTimeout, IsLocalUserData ? -1 : 0);
             GA.Report(GADesigns.DB_SyncUserInfoSuccess);
-            var ret = UpdateUserPropInfo(u, UserRequester.TargetPropService);
-            return ret;
+            return UpdateUserPropInfo(u, UserRequester.TargetPropService);
         }
 
         public IObservable<UserPropInfo> SyncUserInfo(string username = null) {
@@ -1940,8 +1939,7 @@ namespace Components.DataCenter {
             };
             updatedInfo.addresses = addresses;
 
-            var ret = UpdateUserPropInfo(updatedInfo, UserRequester.TargetPropService);
-            return ret;
+            return UpdateUserPropInfo(updatedInfo, UserRequester.TargetPropService);
         }
 
         public async Task<UserPropInfo> UpdateGameScore(string username, GameStoredItem scoreItem) {
@@ -1964,8 +1962,7 @@ namespace Components.DataCenter {
                 userName = username
             };
             updatedInfo.gameStoredItem = storedItems;
-            var ret = UpdateUserPropInfo(updatedInfo, UserRequester.TargetPropService);
-            return ret;
+            return UpdateUserPropInfo(updatedInfo, UserRequester.TargetPropService);
         }
 
         public void UpdateUserBoundPhoneNumber(string phoneNumber) {
