@@ -674,8 +674,7 @@ namespace Components.GameEntrance
 
         GameServerView CreateGameServerView()
         {
-            var view = Instantiate(gameServerPrefab, gameServerRoot);
-            return view;
+            return Instantiate(gameServerPrefab, gameServerRoot);
         }
 
         void OnClickGameServer(GameServerData server, bool isMultiSelect)
