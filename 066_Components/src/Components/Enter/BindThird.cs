@@ -19,13 +19,11 @@ namespace Components.Enter
             {
                 case ThirdOauthType.WeChat:
                     {
-                        var result = await WX.Auth();
-                        return result;
+                        return await WX.Auth();
                     }
                 case ThirdOauthType.PhoneNumber:
                     {
-                        var result = await Phone.Auth();
-                        return result;
+                        return await Phone.Auth();
                     }
                 default:
                     {
