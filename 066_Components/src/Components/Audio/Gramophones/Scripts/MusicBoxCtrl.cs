@@ -234,7 +234,7 @@ namespace Components.Audio.Gramophones.Scripts
 		public void ShowMusicDiscView(PropUseEffect useEffect) {
 			var reward = useEffect.FinalRewards?.FirstOrDefault();
 			if (_isShowing && reward != null && reward.type == Nornerio.CoreData.Prop.PropertyRewardType.store) {
-				var userItem = (((StoredItemSeedHub)reward).itemSeeds?.FirstOrDefault()) as UserAudioRightItemSeed;
+				var userItem = (reward.itemSeeds?.FirstOrDefault()) as UserAudioRightItemSeed;
 				if (userItem != null) {
 					_viewPubSub.Publish(new MusicRingScroll3DView.Model()
 					{
@@ -286,7 +286,7 @@ namespace Components.Audio.Gramophones.Scripts
 				// audio item is tagged bgm.
 				var reward = seed?.rewards?.FirstOrDefault();
 				if (reward != null && reward.type == Nornerio.CoreData.Prop.PropertyRewardType.store) {
-					var userItem = (((StoredItemSeedHub)reward).itemSeeds?.FirstOrDefault()) as UserAudioRightItemSeed;
+					var userItem = (reward.itemSeeds?.FirstOrDefault()) as UserAudioRightItemSeed;
 					if (userItem != null) {
 						var audioData = AudioDatabase.Instance.GetAudioItem((userItem.AudioId).GetBindName());
 						return audioData?.tags?.Contains("bgm") == true;
