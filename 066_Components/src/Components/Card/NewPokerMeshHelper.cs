@@ -126,7 +126,7 @@ namespace Components.Card
             // A suit colour from the context overrides the red or black choice.
             var suitColor = ClojureObjectConverter.Get(ctx, KeySuitColor)?.CastString()?.ToColor() ?? (cardColor.IsRed() ? redColor : blackColor);
             var color = suitColor * modeColor;
-            var st = (Vector4) suitTex.GetScaleAndOffset((int)cardColor);
+            var st = suitTex.GetScaleAndOffset((int)cardColor);
 
             var olSuitColor = ClojureObjectConverter.Get(ctx, KeyOutlineSuit)?.CastString()?.ToColor();
             if (olSuitColor != null)
@@ -224,7 +224,7 @@ namespace Components.Card
                 //计算tLocalIndex
                 var tLocalIndex = (int)tPoint;
 
-                var validSt = (Vector4)pointTex.GetScaleAndOffset(tLocalIndex);
+                var validSt = pointTex.GetScaleAndOffset(tLocalIndex);
 
                 //上一次使用MaterialPropertyBlock写入了None,所以显示花色前需要重新设置Point
                 foreach (var mRend in pointRenderer)
