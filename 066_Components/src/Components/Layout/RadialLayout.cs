@@ -169,7 +169,7 @@ namespace Components.Layout
         private Vector2 getBasePivot()
         {
             int childAlignment = (int)base.childAlignment;
-            return new Vector2((childAlignment % 3) * 0.5f, 1 - ((int)(childAlignment / 3)) * 0.5f);
+            return new Vector2((childAlignment % 3) * 0.5f, 1 - (childAlignment / 3) * 0.5f);
         }
 
         public enum SymmetryType
