@@ -55,9 +55,7 @@ namespace Components.Enter
                 Waiting.ClearInstance();
             }
 
-            // The authorization result is cast to IBindRequest, so every IOauthData returned here
-            // has to implement it.
-            var bindResult = await GetBindAccountAsync((IBindRequest)bindRequest);
+            var bindResult = await GetBindAccountAsync(bindRequest);
             return new BindInfo
             {
                 BindRequest = bindRequest,
