@@ -299,9 +299,9 @@ namespace Components.GameEntrance
                 else
                 {
                     gameLogo = Instantiate(config.ItemPrefab, config.ItemRoot);
-                    var obj = gameLogo.config.CreateAppearance(new PropertyAppearance { Body = gameType.ToString() });
-                    obj.transform.SetParent(gameLogo.propRoot, false);
-                    gameLogo.propMesh = obj.GetComponentInChildren<MeshRenderer>();
+                    var appearance = gameLogo.config.CreateAppearance(new PropertyAppearance { Body = gameType.ToString() });
+                    appearance.transform.SetParent(gameLogo.propRoot, false);
+                    gameLogo.propMesh = appearance.GetComponentInChildren<MeshRenderer>();
                 }
 
                 item.GameLogo = gameLogo;
