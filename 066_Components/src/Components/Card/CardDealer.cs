@@ -49,10 +49,10 @@ namespace Components.Card
             }
         }
 
-        void CreateCards(int num)
+        void CreateCards(int count)
         {
             CardManager.Instance.UpdateModel(
-                new CardCmds(cardAreaId.type, cardAreaId.idx, new ChinesePokerAI.TCardNo[num], CardAction.Deal,
+                new CardCmds(cardAreaId.type, cardAreaId.idx, new ChinesePokerAI.TCardNo[count], CardAction.Deal,
                     cardAreaId.type, cardAreaId.idx, true, null));
         }
 
