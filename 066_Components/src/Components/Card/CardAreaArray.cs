@@ -19,9 +19,9 @@ namespace Components.Card
             set => Array[index] = value;
         }
 
-        public CardAreaArray(int num)
+        public CardAreaArray(int count)
         {
-            Array = new CardArea[num];
+            Array = new CardArea[count];
         }
     }
 }
