@@ -84,18 +84,18 @@ namespace Components.Card
             var lists = new System.Collections.Generic.List<System.Collections.Generic.List<ICardObject>>();
             for (int i = 1; i < ptCount; i+=2)
             {
-                var v1 = buckets[i];
-                var v2 = buckets[i + 1];
-                SetKanTiCardIfNeed(v1);
-                SetKanTiCardIfNeed(v2);
-                var c1 = (v1 == null) ? 0 : v1.Count;
-                var c2 = (v2 == null) ? 0 : v2.Count;
+                var small = buckets[i];
+                var large = buckets[i + 1];
+                SetKanTiCardIfNeed(small);
+                SetKanTiCardIfNeed(large);
+                var smallCount = (small == null) ? 0 : small.Count;
+                var largeCount = (large == null) ? 0 : large.Count;
                 // A small and a large bucket of the same face are merged only while the total
                 // stays at three or fewer.
-                if (c1 > 0 && c2 > 0 && c1 + c2 <= 3)
+                if (smallCount > 0 && largeCount > 0 && smallCount + largeCount <= 3)
                 {
-                    v1.AddRange(v2);
-                    buckets[i] = v1;
+                    small.AddRange(large);
+                    buckets[i] = small;
                     buckets[i + 1] = null;
                 }
             }
