@@ -59,10 +59,10 @@ namespace Components.GamePropsStore.Scripts.View.Halo
                 );
                 return;
             }
-            var temp = model.status != PlayerModel.Status.Quitted ? HaloController.BuildHaloList(model.info.UserInfo) : 
+            var haloList = model.status != PlayerModel.Status.Quitted ? HaloController.BuildHaloList(model.info.UserInfo) : 
                 new HaloListModel() { isShow = false };
-            temp.isTable = isTable;
-            _halos?[viewIdx]?.UpdateHalos(temp, rootCfgs.First(c => c.Angle == _angleIdxLookupTable[viewIdx]).Transform);
+            haloList.isTable = isTable;
+            _halos?[viewIdx]?.UpdateHalos(haloList, rootCfgs.First(c => c.Angle == _angleIdxLookupTable[viewIdx]).Transform);
         }
 
         public Transform GetHaloAttachRoot(PlayerSeatModel seatModel, int seatType)
