@@ -144,7 +144,7 @@ namespace Components.Register
         private IEnumerator DoRegister(TRegisterData data, string actionKey, object[] parameters, UnityAction<TRegisterResult> action)
         {
             string message = "";
-            bool flag = false;
+            bool succeeded = false;
             string genericPostUrl = GenericRequestUtil.GetGenericPostUrl(RegisterUrl, data.Token);
             using (GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(genericPostUrl, actionKey, parameters, true))
             {
@@ -156,7 +156,7 @@ namespace Components.Register
                         TextLog.writeLine(TLogType.ltAssert, GenericRequestUtil.HeaderToString(www.responseHeaders));
                     }
                     TextLog.writeLine(TLogType.ltAssert, www.text);
-                    GenericResult<bool, GenericError>.ToObject(www.text, ref message, out flag);
+                    GenericResult<bool, GenericError>.ToObject(www.text, ref message, out succeeded);
                 }
                 else
                 {
@@ -170,10 +170,10 @@ namespace Components.Register
             if (action != null)
             {
                 TRegisterResult result = new TRegisterResult();
-                result.isSucc = flag;
+                result.isSucc = succeeded;
                 result.userName = data.UserName;
                 result.password = data.Password;
-                result.message = flag ? string.Format(GameMsgBase.csRegSuccHint, data.UserName, Common.GameConfig.Instance().App.GameName) : message;
+                result.message = succeeded ? string.Format(GameMsgBase.csRegSuccHint, data.UserName, Common.GameConfig.Instance().App.GameName) : message;
                 action(result);
             }
         }
@@ -181,13 +181,13 @@ namespace Components.Register
         public void Register(TRegisterData data, UnityAction<TRegisterResult> action)
         {
             string extendInfo = this.getExtendInfo();
-            string str2 = MD5Standard.ToMD5Str(data.Password.ToLower());
+            string passwordMd5 = MD5Standard.ToMD5Str(data.Password.ToLower());
             TextLog.writeLineWithParams(TLogType.ltAssert, "Register: {0}, {1}, {2}, {3}, {4}, {5}, {6}", new object[] { data.UserName, "******", data.RealName, data.Identifer, data.RegionCode, data.Sex, extendInfo });
             object[] parameters = null;
             string actionKey = "";
 
             actionKey = csRegister;
-            parameters = new object[] { data.UserName, str2, data.RealName, data.Identifer, extendInfo };
+            parameters = new object[] { data.UserName, passwordMd5, data.RealName, data.Identifer, extendInfo };
 
             this.StartCoroutine(this.DoRegister(data, actionKey, parameters, action));
         }
@@ -202,8 +202,8 @@ namespace Components.Register
         public bool RefreshVerifyCode(UnityAction<TCodeData> action)
         {
             TextLog.writeLine(TLogType.ltAssert, "RefreshVerifyCode");
-            bool flag = (this.m_LastRefreshVerCodeTime == 0f) || ((Time.time - this.m_LastRefreshVerCodeTime) >= this.RefreshCodeIntervalInSceconds);
-            if (!flag)
+            bool canRefresh = (this.m_LastRefreshVerCodeTime == 0f) || ((Time.time - this.m_LastRefreshVerCodeTime) >= this.RefreshCodeIntervalInSceconds);
+            if (!canRefresh)
             {
                 return false;
             }
