@@ -28,8 +28,8 @@ namespace Components.Register
             {
                 if (s_instance == null)
                 {
-                    GameObject obj2 = new GameObject("RegisterInfoVerify");
-                    s_instance = obj2.AddComponent<RegisterInfoVerify>();
+                    GameObject host = new GameObject("RegisterInfoVerify");
+                    s_instance = host.AddComponent<RegisterInfoVerify>();
                 }
                 return s_instance;
             }
@@ -66,12 +66,12 @@ namespace Components.Register
                 return false;
             }
             string strCmp = password.ToLower();
-            bool flag = Regex.IsMatch(strCmp, @"^[a-z0-9]{6,12}$") && (Regex.IsMatch(strCmp, @"\d") && Regex.IsMatch(strCmp, "[a-z]"));
-            if (!flag)
+            bool isValid = Regex.IsMatch(strCmp, @"^[a-z0-9]{6,12}$") && (Regex.IsMatch(strCmp, @"\d") && Regex.IsMatch(strCmp, "[a-z]"));
+            if (!isValid)
             {
                 error = GameMsgBase.csRegInvalidPassword;
             }
-            return flag;
+            return isValid;
         }
 
         public void VerifyPassword(string password, UnityAction<DoStatus, string> verfyAction)
@@ -151,7 +151,7 @@ namespace Components.Register
         private IEnumerator DoVerifyUserName(int secId, string userName, UnityAction<DoStatus, string> verfyAction)
         {
             string message = "";
-            bool flag = false;
+            bool available = false;
             using (GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "username-suggests", new object[] { userName, 0.ToString() }, true))
             {
                 verfyAction(DoStatus.Doing, "");
@@ -175,8 +175,8 @@ namespace Components.Register
                             }
                             else
                             {
-                                flag = result.error.data.available;
-                                if (flag == false)
+                                available = result.error.data.available;
+                                if (available == false)
                                 {
                                     message = result.error.message;
                                 }
@@ -210,7 +210,7 @@ namespace Components.Register
             }
             if (verfyAction != null)
             {
-                verfyAction(flag.ToDoneOrFail(), message);
+                verfyAction(available.ToDoneOrFail(), message);
             }
             else
             {
@@ -221,7 +221,7 @@ namespace Components.Register
         private IEnumerator DoVerifyRealName(int secId, string realName, UnityAction<DoStatus, string> verfyAction)
         {
             string message = "";
-            bool flag = false;
+            bool isValid = false;
             using (GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "valid-realname?", new object[] { realName }, false))
             {
                 verfyAction(DoStatus.Doing, "");
@@ -229,7 +229,7 @@ namespace Components.Register
                 if (www.error == null)
                 {
                     TextLog.writeLine(TLogType.ltAssert, www.text);
-                    GenericResult<bool, GenericError>.ToObject(www.text, ref message, out flag);
+                    GenericResult<bool, GenericError>.ToObject(www.text, ref message, out isValid);
                 }
                 else
                 {
@@ -246,7 +246,7 @@ namespace Components.Register
             }
             if (verfyAction != null)
             {
-                verfyAction(flag.ToDoneOrFail(), message);
+                verfyAction(isValid.ToDoneOrFail(), message);
             }
             else
             {
@@ -257,7 +257,7 @@ namespace Components.Register
         private IEnumerator DoVerifyIdentifer(int secId, string id, UnityAction<DoStatus, string> verfyAction)
         {
             string message = "";
-            bool flag = false;
+            bool isValid = false;
             using (GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "valid-id-number?", new object[] { id }, false))
             {
                 verfyAction(DoStatus.Doing, "");
@@ -265,7 +265,7 @@ namespace Components.Register
                 if (www.error == null)
                 {
                     TextLog.writeLine(TLogType.ltAssert, www.text);
-                    GenericResult<bool, GenericError>.ToObject(www.text, ref message, out flag);
+                    GenericResult<bool, GenericError>.ToObject(www.text, ref message, out isValid);
                 }
                 else
                 {
@@ -282,7 +282,7 @@ namespace Components.Register
             }
             if (verfyAction != null)
             {
-                verfyAction(flag.ToDoneOrFail(), message);
+                verfyAction(isValid.ToDoneOrFail(), message);
             }
             else
             {
