@@ -152,7 +152,7 @@ namespace Components.Register
         {
             string message = "";
             bool available = false;
-            using (GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "username-suggests", new object[] { userName, 0.ToString() }, true))
+            using (GameBase.Http.WWW www = GenericRequestUtil.GetGenericPostWWW(this.RegisterUrl, "username-suggests", new object[] { userName, csRecommendLength.ToString() }, true))
             {
                 verfyAction(DoStatus.Doing, "");
                 yield return www;
