@@ -61,12 +61,12 @@ namespace Components
         {
             get
             {
-                int num = 0;
+                int total = 0;
                 foreach (var value in dict.Values)
                 {
-                    num += value.Count;
+                    total += value.Count;
                 }
-                return num;
+                return total;
             }
         }
         public bool IsEmpty
