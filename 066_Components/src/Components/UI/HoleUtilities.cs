@@ -56,12 +56,12 @@ namespace Components.UI
         /// </summary>
         public static int GetStencilDepth(Transform transform, Transform stopAfter)
         {
-            int num = 0;
+            int depth = 0;
             // Returns 0 when transform is stopAfter. The walk starts at the parent, so Holes on
             // transform itself never count.
             if (transform == stopAfter)
             {
-                return num;
+                return depth;
             }
 
             List<Hole> list = new List<Hole>();
@@ -75,7 +75,7 @@ namespace Components.UI
                 {
                     if (list[i] != null && list[i].MaskEnabled() && list[i].graphic.IsActive())
                     {
-                        num++;
+                        depth++;
                         break;
                     }
                 }
@@ -90,7 +90,7 @@ namespace Components.UI
                 parent = parent.parent;
             }
 
-            return num;
+            return depth;
         }
     }
 }
