@@ -126,8 +126,7 @@ namespace Components.PropSystem
                         edn = mapAssoc.invoke(edn, RT.keyword("user", "name"), App.database.CurrentUsername);
                     }
 
-                    var x = ExtendPropRequest(edn);
-                    ret = x;
+                    ret = ExtendPropRequest(edn);
                     var ednStr = (string) writeStr.invoke(ret);
                     tcs.SetResult(new HttpResponse(200, ednStr.ToBytes()));
                 }
