@@ -89,8 +89,8 @@ namespace Components.ServerEvent
             ScrollItemView scrollItemView = Instantiate(_itemPrefab, _parent).GetComponent<ScrollItemView>();
             scrollItemView.UpdateView(item, _propScale);
             //辅助调试
-            Transform transform1 = scrollItemView.transform;
-            transform1.name = transform1.GetSiblingIndex() + item.name;
+            Transform itemTransform = scrollItemView.transform;
+            itemTransform.name = itemTransform.GetSiblingIndex() + item.name;
 
             return scrollItemView;
         }
