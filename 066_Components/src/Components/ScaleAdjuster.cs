@@ -62,11 +62,11 @@ namespace Components
 
         public void OnScroll(PointerEventData eventData) 
         {
-            var val = eventData.scrollDelta.y;
+            var scrollY = eventData.scrollDelta.y;
             // Zero deltas are skipped so a scroll event with no vertical movement never reapplies
             // the clamp.
-            if (val == 0) return;
-            scale += scrollSpeed * val;
+            if (scrollY == 0) return;
+            scale += scrollSpeed * scrollY;
         }
     }
 }
