@@ -81,8 +81,8 @@ namespace Components.WorldInput
 
         public static float CalPreDragPixelSqr(float pixelThreshold = 5f)
         {
-            var val = CalPreDragPixel(pixelThreshold);
-            return val * val;
+            var pixels = CalPreDragPixel(pixelThreshold);
+            return pixels * pixels;
         }
 
         public override string ToString()
