@@ -157,7 +157,7 @@ namespace Components.Prop.Extension
                 case PropertyRewardType.wuxing:
                     return string.Format("{0}悟性", propReward.wuxingAmount);
                 case PropertyRewardType.gem:
-                    return string.Format("{0}宝石", (object) propReward.gemAmount);
+                    return string.Format("{0}宝石", propReward.gemAmount);
                 case PropertyRewardType.store:
                     // A HashSet drops duplicate names, so two seeds that resolve to the same name
                     // are listed only once.
