@@ -712,7 +712,7 @@ namespace Components.Prop.View
                             OnClick = () => {
                                 if (interaction.onClick?.GetType() != null)
                                 {
-                                    App.Topics.Publish((object)ExtendGlobalDataCenter.BuildActionClickTopic(App.database,
+                                    App.Topics.Publish(ExtendGlobalDataCenter.BuildActionClickTopic(App.database,
                                         ActionTopic.ClickId.ClickCustomizeSeedButton, model.PropSeed?.seedId, null, interaction.title));
                                     App.openerHub.OpenAsync(interaction.onClick);
                                     if (model.autoCloseAfterClickBuy)
@@ -1065,7 +1065,7 @@ namespace Components.Prop.View
                 {
                     if (interaction.onClick?.GetType() != null)
                     {
-                        App.Topics.Publish((object) ExtendGlobalDataCenter.BuildActionClickTopic(App.database,
+                        App.Topics.Publish(ExtendGlobalDataCenter.BuildActionClickTopic(App.database,
                             ActionTopic.ClickId.ClickCustomizePropButton, model.Prop?.propId, null, interaction.title));
                         App.openerHub.OpenAsync(interaction.onClick);
                         if (model.autoCloseAfterClickBuy)
