@@ -206,7 +206,7 @@ namespace Components.PropSystem
                     propId = ePropId.ToString(), name = ePropName,
                     propSeed = new Nornerio.CoreData.Prop.PropertySeed
                     {
-                        seedId = (string) ePropSeedId
+                        seedId = ePropSeedId
                     }
                 }, 0);
             App.Topics.Publish(evt);
