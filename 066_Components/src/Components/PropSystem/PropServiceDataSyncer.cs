@@ -64,7 +64,7 @@ namespace Components.PropSystem
 			var syncedProp = await CommMiddleware.StandardRequireWithType<Property>(new DataEntityByIdRequest(
 				requestUri: service.Uri.WithSuffix("data-entity-by-id"),
 				pkAndId: VecOf(EdnHelper.ToKw("prop/id"), NewEUuid(Guid.Parse(propId))) as EVector,
-				body: PropPullPattern.PropertyAllKeysToPull() as EVector,
+				body: PropPullPattern.PropertyAllKeysToPull(),
 				token: token,
 				acceptType: service.AcceptType
 			), CommMiddleware.ShortTimeout, service.MinGzipSize);
@@ -194,7 +194,7 @@ namespace Components.PropSystem
 					requestUri: service.Uri.WithSuffix("prop-buy"),
 					seedId: seed.seedId,
 					tradeId: trade != null ? Guid.Parse(trade.tradeId) : new Guid?(),
-					body: PropPullPattern.PropertyAllKeysToPull(true) as EVector,
+					body: PropPullPattern.PropertyAllKeysToPull(true),
 					token: token,
 					acceptType: service.AcceptType
 				),
@@ -234,7 +234,7 @@ namespace Components.PropSystem
 			var respProp = await CommMiddleware.StandardRequire<Property>(new PropTransferRequest(
 				requestUri: service.Uri.WithSuffix("prop-transfer"),
 				propId: Guid.Parse(propId),
-				body: PropPullPattern.PropertyAllKeysToPull() as EVector,
+				body: PropPullPattern.PropertyAllKeysToPull(),
 				token: token,
 				acceptType: service.AcceptType
 			), CommMiddleware.ShortTimeout, service.MinGzipSize);
@@ -250,7 +250,7 @@ namespace Components.PropSystem
 				new PropAcceptTransferRequest(
 					requestUri: service.Uri.WithSuffix("prop-accept"),
 					propId: Guid.Parse(propId),
-					body: PropPullPattern.PropertyAllKeysToPull() as EVector,
+					body: PropPullPattern.PropertyAllKeysToPull(),
 					token: token,
 					acceptType: service.AcceptType
 				),
@@ -265,7 +265,7 @@ namespace Components.PropSystem
 				requestUri: service.Uri.WithSuffix("prop-generate"),
 				username: username,
 				seedId: seedId,
-				body: PropPullPattern.PropertyAllKeysToPull(true) as EVector,
+				body: PropPullPattern.PropertyAllKeysToPull(true),
 				token: token,
 				acceptType: service.AcceptType
 			), CommMiddleware.ShortTimeout, service.MinGzipSize);
@@ -281,7 +281,7 @@ namespace Components.PropSystem
 			return new DataEntityByIdRequest(
 				requestUri: service.Uri.WithSuffix("data-entity-by-id"),
 				pkAndId: VecOf(EdnHelper.ToKw("seed/id"), NewEString(seedId)) as EVector,
-				body: PropPullPattern.PropertySeedAllKeysToPull() as EVector,
+				body: PropPullPattern.PropertySeedAllKeysToPull(),
 				token: token,
 				acceptType: service.AcceptType
 			);
@@ -351,7 +351,7 @@ namespace Components.PropSystem
 			var resp = await CommMiddleware.StandardRequire<PropertySeed[]>(new SeedForSaleRequest(
 				requestUri: service.Uri.WithSuffix("seeds-for-sale"),
 				whereCondition: whereCondition,
-				body: PropPullPattern.PropertySeedAllKeysToPull() as EVector,
+				body: PropPullPattern.PropertySeedAllKeysToPull(),
 				token: token,
 				acceptType: service.AcceptType
 			), CommMiddleware.LongTimeout, service.MinGzipSize);
@@ -368,7 +368,7 @@ namespace Components.PropSystem
 			{
 				var db = service.Database;
 
-				((IEnumerable<PropertySeed>) db.SeedsForSale).ForEach(s => { db.Seeds.Dissoc(s.seedId); });
+				db.SeedsForSale.ForEach(s => { db.Seeds.Dissoc(s.seedId); });
 				// Null seeds and seeds without an id are filtered out, since they cannot be keyed
 				// in the store.
 				db.SeedsForSale = seeds.Where(s => s != null && s.seedId != null).ToArray();
