@@ -20,10 +20,10 @@ namespace Components.RoomStoredItems
             // nothing.
             if (setting.tapLock)
             {
-                ((Nornerio.Bamboo.UniReport.UniReport) App.uniReport).Report(new[] { HOST_ROOM_TAP, objectName, TAP_WHEN_LOCK }, 0f);
+                App.uniReport.Report(new[] { HOST_ROOM_TAP, objectName, TAP_WHEN_LOCK }, 0f);
                 return;
             }
-            ((Nornerio.Bamboo.UniReport.UniReport) App.uniReport).Report(new[] { HOST_ROOM_TAP, objectName, TAP_WHEN_FREE }, 0f);
+            App.uniReport.Report(new[] { HOST_ROOM_TAP, objectName, TAP_WHEN_FREE }, 0f);
             IncreaseTapCount(setting);
             RandomPlay(setting);
         }
