@@ -272,7 +272,7 @@ namespace Components.ServerEvent
                     showTime = GetShowTime(showTime),
                     eventInteraction = GetInteraction("查看", interactionWithProp)
                 },
-                Tuple.Create(EdnHelper.ParseKw("event/prop-ids"), (Edn)Edn.VecOf(Edn.NewEString(prop.propId)))
+                Tuple.Create(EdnHelper.ParseKw("event/prop-ids"), Edn.VecOf(Edn.NewEString(prop.propId)))
             );
             // The message expires at the prop's own validTo, an absolute timestamp, rather than
             // after a fixed duration.
@@ -425,7 +425,7 @@ namespace Components.ServerEvent
         {
             var uploadContent = new List<Tuple<Edn, Edn>>()
             {
-                Tuple.Create((Edn)Keyword.Type, clientEventType),
+                Tuple.Create(Keyword.Type, clientEventType),
                 Tuple.Create(Keyword.Event.StatisticId, Edn.NewEString(statisticId))
             };
             if (button != null)
