@@ -71,7 +71,7 @@ namespace Components.UniReport.Reporter {
                 var logRaw = raw.Get(Clj.Keyword("log"));
                 if (logRaw != null) c.Log = ParseChannelConfig(logRaw);
                 // An absent count-io? flag reads as true.
-                c.CountIo = ((object)raw.Get(Clj.Keyword("count-io?"))).CastBool(true);
+                c.CountIo = raw.Get(Clj.Keyword("count-io?")).CastBool(true);
                 return c;
             } catch(Exception e) {
                 DebugWrapper.LogError($"{Tag} 解析配置失败: {e.Message}");
@@ -82,20 +82,20 @@ namespace Components.UniReport.Reporter {
         static TelemetryChannelConfig ParseChannelConfig(object raw) {
             var ch = new TelemetryChannelConfig();
             // An absent enable flag reads as true.
-            ch.Enable = ((object)raw.Get(Clj.Keyword("enable"))).CastBool(true);
+            ch.Enable = raw.Get(Clj.Keyword("enable")).CastBool(true);
             var backendRaw = raw.Get(Clj.Keyword("backend"));
             if (backendRaw != null) {
-                ch.Backends = ((IEnumerable<object>)backendRaw.CastEnumerable())
+                ch.Backends = backendRaw.CastEnumerable()
                     .Select(b => new TelemetryBackend {
-                        Uri = ((object)b.Get(Clj.Keyword("uri"))).CastString(null),
-                        Protocol = ((object)b.Get(Clj.Keyword("protocol"))).CastString(null)
+                        Uri = b.Get(Clj.Keyword("uri")).CastString(null),
+                        Protocol = b.Get(Clj.Keyword("protocol")).CastString(null)
                     })
                     .Where(b => !string.IsNullOrEmpty(b.Uri))
                     .ToArray();
             }
             // Missing flush interval or batch size become 0, not the Default values.
-            ch.FlushIntervalSeconds = ((object)raw.Get(Clj.Keyword("flush-interval-s"))).CastInt(0);
-            ch.BatchSize = ((object)raw.Get(Clj.Keyword("batch-size"))).CastInt(0);
+            ch.FlushIntervalSeconds = raw.Get(Clj.Keyword("flush-interval-s")).CastInt(0);
+            ch.BatchSize = raw.Get(Clj.Keyword("batch-size")).CastInt(0);
             return ch;
         }
 
