@@ -896,7 +896,7 @@ namespace Components.Update
                 }
                 finally
                 {
-                    OnGetDownloadSize((long)size, existSize);
+                    OnGetDownloadSize(size, existSize);
                 }
             });
         }
