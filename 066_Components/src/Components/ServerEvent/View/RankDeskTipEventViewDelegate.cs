@@ -27,8 +27,7 @@ namespace Components.ServerEvent.View
 
         protected override AvatarEventExtraCfg[] Cfgs()
         {
-            AvatarEventExtraCfg[] cfg = _cfgs;
-            return cfg;
+            return _cfgs;
         }
 
         public override void InitView(DirectEventViewModel model, Action onClose)
