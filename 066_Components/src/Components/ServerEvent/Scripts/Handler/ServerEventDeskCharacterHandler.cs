@@ -84,8 +84,7 @@ namespace Components.ServerEvent.Scripts.Handler {
             PushCam(CameraPresetHelper.DeskCharacterCloseup);
         }
         internal async Task<QueueTask> HandleEventData(ServerEventData data) {
-            var qt = await HandleServerEventDataAndGetQueueTask(data);
-            return qt;
+            return await HandleServerEventDataAndGetQueueTask(data);
         }
 
         internal static QueueTask SyncAndHandleRankDeskCharacterEvent(ServerEventData data, System.Action<RankDeskTipEventView.Model> handleModel) {
