@@ -29,8 +29,7 @@ namespace Components.RealNameVerify
         /// </summary>
         public static Edn AllKeysToPull()
         {
-            var pull = EdnHelper.GeneratePullStrForSimpleFields<VerifyResult>();
-            return pull;
+            return EdnHelper.GeneratePullStrForSimpleFields<VerifyResult>();
         }
     }
 
