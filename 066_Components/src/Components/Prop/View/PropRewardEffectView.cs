@@ -279,8 +279,7 @@ namespace Components.Prop.View
 
         private FlagView CreateButton()
         {
-            var ret = Instantiate(prefabButton, buttonRoot);
-            return ret;
+            return Instantiate(prefabButton, buttonRoot);
         }
         
         
