@@ -28,52 +28,44 @@ namespace Components.RankBoard
             // Awaiting the observable yields its last value, so the parsed object arrives only
             // after the request completes; a failed request surfaces as an exception from the
             // await.
-            var jsonStr = await ObservableHttp.GetJson($"{Url}/info/{rankId.EscapeURL()}").Select(JsonSmartParser.Parse<RankBoardInfo>);
-            return jsonStr;
+            return await ObservableHttp.GetJson($"{Url}/info/{rankId.EscapeURL()}").Select(JsonSmartParser.Parse<RankBoardInfo>);
         }
         
         public static async Task<TopRanks> GetRankBoard(string rankId)
         {
-            var jsonStr = await ObservableHttp.GetJson($"{Url}/top/{rankId.EscapeURL()}").Select(JsonSmartParser.Parse<TopRanks>);
-            return jsonStr;
+            return await ObservableHttp.GetJson($"{Url}/top/{rankId.EscapeURL()}").Select(JsonSmartParser.Parse<TopRanks>);
         }
         
         public static async Task<RankUser[]> GetRankBoardUsers(string rankId)
         {
-            var jsonStr = await ObservableHttp.GetJson($"{Url}/users/{rankId.EscapeURL()}").Select(JsonSmartParser.Parse<RankUser[]>);
-            return jsonStr;
+            return await ObservableHttp.GetJson($"{Url}/users/{rankId.EscapeURL()}").Select(JsonSmartParser.Parse<RankUser[]>);
         }
         
         public static async Task<SignUpInfo[]> GetSignInfos(string rankKey)
         {
-            var jsonStr = await ObservableHttp.GetJson($"{Url}/user/{rankKey.EscapeURL()}").Select(JsonSmartParser.Parse<SignUpInfo[]>);
-            return jsonStr;
+            return await ObservableHttp.GetJson($"{Url}/user/{rankKey.EscapeURL()}").Select(JsonSmartParser.Parse<SignUpInfo[]>);
         }
         
         public static async Task<Rank> GetRankInfoOfUser(string rankId, string rankKey)
         {
-            var jsonStr = await ObservableHttp.GetJson($"{Url}/rank-user/{rankId.EscapeURL()}/{rankKey.EscapeURL()}").Select(JsonSmartParser.Parse<Rank>);
-            return jsonStr;
+            return await ObservableHttp.GetJson($"{Url}/rank-user/{rankId.EscapeURL()}/{rankKey.EscapeURL()}").Select(JsonSmartParser.Parse<Rank>);
         }
         
         public static async Task<Rank[]> GetRankInfoOfIndex(string rankId, long rankIndex)
         {
             // The index is a long and goes in unescaped, as its decimal text, e.g. 42 gives
             // "rank-index/{id}/42".
-            var jsonStr = await ObservableHttp.GetJson($"{Url}/rank-index/{rankId.EscapeURL()}/{rankIndex}").Select(JsonSmartParser.Parse<Rank[]>);
-            return jsonStr;
+            return await ObservableHttp.GetJson($"{Url}/rank-index/{rankId.EscapeURL()}/{rankIndex}").Select(JsonSmartParser.Parse<Rank[]>);
         }
 
         public static async Task<SignUpInfo[]> GetAllSellingRankBoards()
         {
-            var jsonStr = await ObservableHttp.GetJson($"{Url}/ranks").Select(JsonSmartParser.Parse<SignUpInfo[]>);
-            return jsonStr;
+            return await ObservableHttp.GetJson($"{Url}/ranks").Select(JsonSmartParser.Parse<SignUpInfo[]>);
         }
         
         public static async Task<RankIdInfo> GetRankIdInfo(string rankId, string rankKey)
         {
-            var jsonStr = await ObservableHttp.GetJson($"{Url}/sub-rank-id/{rankId.EscapeURL()}/{rankKey.EscapeURL()}").Select(JsonSmartParser.Parse<RankIdInfo>);
-            return jsonStr;
+            return await ObservableHttp.GetJson($"{Url}/sub-rank-id/{rankId.EscapeURL()}/{rankKey.EscapeURL()}").Select(JsonSmartParser.Parse<RankIdInfo>);
         }
     }
 }
