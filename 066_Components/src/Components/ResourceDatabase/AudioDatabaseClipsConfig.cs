@@ -83,8 +83,7 @@ namespace Components.ResourceDatabase
         public IEnumerable<AudioItem> GetAudioItemsWithoutDefault(IEnumerable<string> tags)
         {
             // Same match with no default fallback, so callers can tell when nothing matched.
-            var items = audioItems.Where(x => tags.All(y => x.tags.Contains(y)));
-            return items;
+            return audioItems.Where(x => tags.All(y => x.tags.Contains(y)));
         }
 
         public IEnumerable<AudioItem> GetDefaultAudioClips(IEnumerable<string> tags)
