@@ -103,8 +103,7 @@ namespace Components.WorldInput
 
         private bool CheckHit(Vector3 screenPos, Camera cam, int layerMask, out RaycastHit hit)
         {
-            var target = Physics.Raycast(cam.ScreenPointToRay(screenPos), out hit, 1000, layerMask);
-            return target;
+            return Physics.Raycast(cam.ScreenPointToRay(screenPos), out hit, 1000, layerMask);
         }
     }
 }

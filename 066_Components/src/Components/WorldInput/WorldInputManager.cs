@@ -304,8 +304,7 @@ namespace Components.WorldInput
 
         private bool CheckHit(Vector3 screenPos, Camera cam, int layerMask, out RaycastHit hit)
         {
-            var target = Physics.Raycast(cam.ScreenPointToRay(screenPos), out hit, MaxDistance, layerMask);
-            return target;
+            return Physics.Raycast(cam.ScreenPointToRay(screenPos), out hit, MaxDistance, layerMask);
         }
 
         private int GetLayerMask(int presets, IEnumerable<int> add)
