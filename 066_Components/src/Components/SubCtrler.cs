@@ -31,8 +31,7 @@ namespace Components
             if (subscriptions is null)
                 return Disposable.Empty;
 
-            IDisposable compositeDisposable = new CompositeDisposable(subscriptions);
-            return compositeDisposable;
+            return new CompositeDisposable(subscriptions);
         }
 
         /// <summary>
