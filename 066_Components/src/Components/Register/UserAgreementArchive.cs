@@ -17,13 +17,13 @@ namespace Components.Register
         {
             this.m_Version = 1;
             this.m_Agreement = "";
-            string rvalue = "1";
+            string versionText = "1";
             string outError = "";
-            if (!TextFile.readFile(UnityImport.getValidFileName("registration-agreement-version.txt"), out rvalue, out outError))
+            if (!TextFile.readFile(UnityImport.getValidFileName("registration-agreement-version.txt"), out versionText, out outError))
             {
                 TextLog.writeLine(TLogType.ltError, outError);
             }
-            int.TryParse(rvalue, out this.m_Version);
+            int.TryParse(versionText, out this.m_Version);
             if (!TextFile.readFile(UnityImport.getValidFileName("registration-agreement.txt"), out this.m_Agreement, out outError))
             {
                 TextLog.writeLine(TLogType.ltError, outError);
