@@ -65,11 +65,11 @@ namespace Components.ServerEvent
             listView.Update(
                 (TaskProgressView view, int i) =>
                 {
-                    var model_1 = model.taskModels[i];
-                    view.name = model_1.Title;
-                    model_1.scrollRectContainer = _scrollRectContainer;
-                    model_1.detailAnchor = detailPanelAnchor;
-                    view.UpdateView(model_1);
+                    var taskModel = model.taskModels[i];
+                    view.name = taskModel.Title;
+                    taskModel.scrollRectContainer = _scrollRectContainer;
+                    taskModel.detailAnchor = detailPanelAnchor;
+                    view.UpdateView(taskModel);
                 },
                 model.taskModels.Count,
                 CreateProgressTaskView);
