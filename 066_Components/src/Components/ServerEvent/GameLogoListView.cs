@@ -50,17 +50,17 @@ namespace Components.ServerEvent
 				}
 				else
 				{
-					var t0 = item.PosIdx.Value;
-					var d1 = Mathf.Abs(t0 - posIdx);
+					var fromPosIdx = item.PosIdx.Value;
+					var distance = Mathf.Abs(fromPosIdx - posIdx);
 					// Duration scales with slots travelled but is capped at two slots, e.g. moving
 					// 5 slots with moveTime 0.3 takes 0.6.
-					float moveTimeItem = (d1 >= 2 ? 2 : d1) * moveTime;
+					float moveTimeItem = (distance >= 2 ? 2 : distance) * moveTime;
 
 					DOTween.To((t) =>
 					{
 						GetTransformConfig(t).SetTransformAsLocalConfig(tr);
 						item.PosIdx = t;
-					}, t0, posIdx, moveTimeItem).SetEase(config.MoveEase).SetId(tr);
+					}, fromPosIdx, posIdx, moveTimeItem).SetEase(config.MoveEase).SetId(tr);
 				}
 			}
 			int cnt = 0;
@@ -85,10 +85,10 @@ namespace Components.ServerEvent
 			}
 			else
 			{
-				float angle1 = config.Angle * posIdx;
-				angle1 *= Mathf.Deg2Rad;
+				float angle = config.Angle * posIdx;
+				angle *= Mathf.Deg2Rad;
 				// Inside three slots items lie on a circle; slot 0 is at z = -1, the front.
-				position = new Vector3(Mathf.Sin(angle1), 0, -Mathf.Cos(angle1));
+				position = new Vector3(Mathf.Sin(angle), 0, -Mathf.Cos(angle));
 			}
 			pRange = config.Scale1To0Range;
 			// Scale is 1 at z = Scale1To0Range.x and 0 at .y, clamped at 0; with defaults (-1, 1)
