@@ -62,8 +62,8 @@ namespace Components.Prop.View
             
             // A null halo falls back to the default UI type value.
             var haloType = halo?.HaloUiType ?? default;
-            var obj = Instantiate(TryGetValue(haloType, out var value) ? value : defaultItem, parent);
-            return obj.transform;
+            var item = Instantiate(TryGetValue(haloType, out var value) ? value : defaultItem, parent);
+            return item.transform;
         }
 
         public GameObject GetEnabledMark(bool enableFlag)
