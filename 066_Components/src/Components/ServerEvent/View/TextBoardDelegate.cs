@@ -123,9 +123,9 @@ namespace Components.ServerEvent.View
             // Uses the same centering rule as the buttons, based on how many buttons have an
             // appearance.
             Vector3 localPosition = _propMidPoint - (_propInterval * (buttonModels.Length - 1)/2);
-            foreach ( var model1 in buttonModels )
+            foreach ( var buttonModel in buttonModels )
             {
-                var go = model1.Appearance.InstantiateApprObject( _apprConfig, _propRoot );
+                var go = buttonModel.Appearance.InstantiateApprObject( _apprConfig, _propRoot );
                 go.transform.localPosition = localPosition;
                 go.transform.localRotation = Quaternion.Euler( _propRotation );
                 localPosition += _propInterval;
