@@ -74,11 +74,11 @@ namespace ChinesePokerAI
         {
             for (int i = deleteCardNos.Count - 1; i >= 0; i--)
             {
-                int num = srcCardNos.IndexOf(deleteCardNos[i]);
-                if (num >= 0)
+                int index = srcCardNos.IndexOf(deleteCardNos[i]);
+                if (index >= 0)
                 {
                     deleteCardNos.RemoveAt(i);
-                    srcCardNos.RemoveAt(num);
+                    srcCardNos.RemoveAt(index);
                 }
             }
             if (deleteCardNos.Count > 0)
