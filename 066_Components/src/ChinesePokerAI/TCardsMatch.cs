@@ -116,10 +116,10 @@ namespace ChinesePokerAI
         {
             for (int i = matchingRealUCardNos.Count - 1; i >= 0; i--)
             {
-                int num = srcUCardNos.IndexOf(matchingRealUCardNos[i]);
-                if (num >= 0)
+                int index = srcUCardNos.IndexOf(matchingRealUCardNos[i]);
+                if (index >= 0)
                 {
-                    delUCardNo(srcUCardNos,num);
+                    delUCardNo(srcUCardNos,index);
                 }
                 else
                 {
