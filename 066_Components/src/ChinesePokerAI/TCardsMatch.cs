@@ -222,11 +222,11 @@ namespace ChinesePokerAI
             {
                 if (isRealUCardNo(desTPDKUCardNos[i]))
                 {
-                    int num = srcUCards.IndexOf(desTPDKUCardNos[i]);
-                    if (num >= 0)
+                    int index = srcUCards.IndexOf(desTPDKUCardNos[i]);
+                    if (index >= 0)
                     {
                         list.Add(desTPDKUCardNos[i]);
-                        delUCardNo(srcUCards, num);
+                        delUCardNo(srcUCards, index);
                         delUCardNo(desTPDKUCardNos, i);
                     }
                 }
