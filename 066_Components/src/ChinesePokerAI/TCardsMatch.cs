@@ -247,18 +247,18 @@ namespace ChinesePokerAI
             }
             List<TPDKUCardNo> realUCardNos = getRealUCardNos(justHitSet[0]);
             List<TPDKUCardNo> list = null;
-            bool flag = true;
+            bool allIntersect = true;
             for (int i = 1; i < count; i++)
             {
                 list = intersectCards(realUCardNos, new List<TPDKUCardNo>(justHitSet[i]));
                 if (list.Count == 0)
                 {
-                    flag = false;
+                    allIntersect = false;
                     break;
                 }
                 realUCardNos = list;
             }
-            if (flag)
+            if (allIntersect)
             {
                 return realUCardNos;
             }
