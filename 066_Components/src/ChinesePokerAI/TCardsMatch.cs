@@ -290,27 +290,27 @@ namespace ChinesePokerAI
             {
                 return null;
             }
-            int num = 0;
-            int num2 = 0;
+            int bestCount = 0;
+            int bestValue = 0;
             TCardNo[] array = null;
             for (int i = 0; i < justHitSet.Count; i++)
             {
                 TCardNo[] minCardsWithType = getMinCardsWithType(justHitSet[i], remainCards);
-                int num3 = minCardsWithType.Length;
-                if (num3 > num)
+                int count = minCardsWithType.Length;
+                if (count > bestCount)
                 {
                     array = minCardsWithType;
-                    num = num3;
-                    num2 = getCardValue(minCardsWithType);
+                    bestCount = count;
+                    bestValue = getCardValue(minCardsWithType);
                 }
-                else if (num3 == num)
+                else if (count == bestCount)
                 {
                     int cardValue = getCardValue(minCardsWithType);
-                    if (cardValue < num2)
+                    if (cardValue < bestValue)
                     {
                         array = minCardsWithType;
-                        num = num3;
-                        num2 = cardValue;
+                        bestCount = count;
+                        bestValue = cardValue;
                     }
                 }
             }
