@@ -400,12 +400,12 @@ namespace ChinesePokerAI
 
         static int getCardValue(IEnumerable<TCardNo> cardList)
         {
-            int num = 0;
+            int sum = 0;
             foreach (TCardNo no in cardList)
             {
-                num += (int)CardsCommon.cardNoToUCardNo[(int)no];
+                sum += (int)CardsCommon.cardNoToUCardNo[(int)no];
             }
-            return num;
+            return sum;
         }
 
         /// <summary>
