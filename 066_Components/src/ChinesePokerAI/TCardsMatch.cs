@@ -415,27 +415,27 @@ namespace ChinesePokerAI
         public static bool isSuitableHitCardNos(List<TPDKUCardNo> matchingUCardNos, List<TPDKUCardNo> selectedUCards)
         {
             List<TPDKUCardNo> list = new List<TPDKUCardNo>(matchingUCardNos);
-            int num = 0;
-            List<TPDKUCardNo> list2 = new List<TPDKUCardNo>();
+            int fillerCount = 0;
+            List<TPDKUCardNo> matched = new List<TPDKUCardNo>();
             for (int i = selectedUCards.Count - 1; i >= 0; i--)
             {
-                int num2 = list.IndexOf(selectedUCards[i]);
-                if (num2 >= 0)
+                int index = list.IndexOf(selectedUCards[i]);
+                if (index >= 0)
                 {
-                    list2.Add(selectedUCards[i]);
-                    delUCardNo(list, num2);
+                    matched.Add(selectedUCards[i]);
+                    delUCardNo(list, index);
                 }
                 else
                 {
-                    if (list2.IndexOf(selectedUCards[i]) != -1)
+                    if (matched.IndexOf(selectedUCards[i]) != -1)
                     {
                         return false;
                     }
-                    num++;
+                    fillerCount++;
                 }
             }
             // Example: pattern [7,7,ucSingle] and selection [7,7,3] gives one filler, and 1 <= 1.
-            return num <= getCardCount(matchingUCardNos);
+            return fillerCount <= getCardCount(matchingUCardNos);
         }
 
         public static List<TPDKUCardNo> getSuitableHitCardNos(List<List<TPDKUCardNo>> justHitSet, List<TPDKUCardNo> selectedUCards)
