@@ -499,21 +499,21 @@ namespace ChinesePokerAI
             foreach (List<TPDKUCardNo> current in justHitSets)
             {
                 List<TPDKUCardNo> dUCards = new List<TPDKUCardNo>(current);
-                bool flag = true;
+                bool containsAll = true;
                 for (int i = realUCardNos.Count - 1; i >= 0; i--)
                 {
-                    int num = dUCards.IndexOf(realUCardNos[i]);
-                    if (num >= 0)
+                    int index = dUCards.IndexOf(realUCardNos[i]);
+                    if (index >= 0)
                     {
-                        dUCards.RemoveAt(num);
+                        dUCards.RemoveAt(index);
                     }
                     else
                     {
-                        flag = false;
+                        containsAll = false;
                         break;
                     }
                 }
-                if (flag)
+                if (containsAll)
                 {
                     list.Add(current);
                 }
