@@ -156,15 +156,15 @@ namespace ChinesePokerAI
                 // taken two at a time from the lowest end and must be equal.
                 var list=PickWildUCardNos(matchingUCardNos);
                 var wildButt = list.Where(w => w == TPDKUCardNo.ucButt);
-                int num = wildButt.Count();
-                List<TPDKUCardNo> list4 = selectedCardNos.OrderBy(a => a).ToList();
-                for (int i = 0; i < num; i++)
+                int pairSlotCount = wildButt.Count();
+                List<TPDKUCardNo> sortedLeftovers = selectedCardNos.OrderBy(a => a).ToList();
+                for (int i = 0; i < pairSlotCount; i++)
                 {
                     // Assumes at least two leftovers remain; the count check above ensures that
                     // when ucButt slots exist.
-                    if (list4[0] == list4[1])
+                    if (sortedLeftovers[0] == sortedLeftovers[1])
                     {
-                        list4.RemoveRange(0, 2);
+                        sortedLeftovers.RemoveRange(0, 2);
                     }
                     else
                     {
@@ -172,7 +172,7 @@ namespace ChinesePokerAI
                     }
                 }
                 // Whatever remains after the pairs must exactly fill the other wildcard slots.
-                return getCardCount(list.Where(w => w != TPDKUCardNo.ucButt).ToList()) == list4.Count;
+                return getCardCount(list.Where(w => w != TPDKUCardNo.ucButt).ToList()) == sortedLeftovers.Count;
             }
             return true;
         }
