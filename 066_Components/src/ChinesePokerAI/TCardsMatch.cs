@@ -323,17 +323,17 @@ namespace ChinesePokerAI
         static TCardNo[] getMinCardsWithType(List<TPDKUCardNo> cardList, TCardNo[] remainCards)
         {
             List<TPDKUCardNo> m_cardList =cardList.ToList();
-            List<TCardNo> list2 = remainCards.ToList();
-            List<TCardNo> list3 = new List<TCardNo>();
+            List<TCardNo> unused = remainCards.ToList();
+            List<TCardNo> picked = new List<TCardNo>();
             for (int i = 0; i < m_cardList.Count; i++)
             {
                 if ((int)m_cardList[i] < 16)
                 {
-                    int num = list2.FindIndex((TCardNo cardNo) => AiCommon.cardNoToUCardNo[(int)cardNo] == m_cardList[i]);
-                    if (num > -1)
+                    int position = unused.FindIndex((TCardNo cardNo) => AiCommon.cardNoToUCardNo[(int)cardNo] == m_cardList[i]);
+                    if (position > -1)
                     {
-                        list3.Add(list2[num]);
-                        list2.RemoveAt(num);
+                        picked.Add(unused[position]);
+                        unused.RemoveAt(position);
                         m_cardList.RemoveAt(i);
                         // Steps back because RemoveAt shifted the next slot into index i.
                         i--;
@@ -344,39 +344,39 @@ namespace ChinesePokerAI
             {
                 while (enumerator.MoveNext())
                 {
-                    int num2 = 0;
+                    int slotSize = 0;
                     switch (enumerator.Current)
                     {
                         case TPDKUCardNo.ucSingle:
-                            num2 = 1;
+                            slotSize = 1;
                             break;
                         case TPDKUCardNo.ucButt:
-                            num2 = 2;
+                            slotSize = 2;
                             break;
                         case TPDKUCardNo.ucButt3:
-                            num2 = 3;
+                            slotSize = 3;
                             break;
                         case TPDKUCardNo.ucButt4:
-                            num2 = 4;
+                            slotSize = 4;
                             break;
                     }
                     // A slot that the hand cannot fill is skipped, so the result can be shorter
                     // than the pattern.
-                    int num3 = findCountType(list2, num2);
-                    if (num3 > -1)
+                    int start = findCountType(unused, slotSize);
+                    if (start > -1)
                     {
-                        for (int j = num3; j < num3 + num2; j++)
+                        for (int j = start; j < start + slotSize; j++)
                         {
-                            list3.Add(list2[j]);
+                            picked.Add(unused[j]);
                         }
-                        for (int k = 0; k < num2; k++)
+                        for (int k = 0; k < slotSize; k++)
                         {
-                            list2.RemoveAt(num3);
+                            unused.RemoveAt(start);
                         }
                     }
                 }
             }
-            return list3.ToArray();
+            return picked.ToArray();
         }
 
         /// <summary>
