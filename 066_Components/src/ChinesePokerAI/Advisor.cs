@@ -37,41 +37,41 @@ namespace ChinesePokerAI
         public static Advisor GetTimidAdvisor(CardsBundle[] legalCards)
         {
             // The returned advisor sorts the caller's selected cards in place before filtering, so
-            // the caller's array order changes.
+            // the caller's candidates order changes.
             return delegate(TCardNo[] cards, TCardNo movedCard)
             {
                 // With no legal plays known, nothing is suggested.
                 if (legalCards != null && legalCards.Length != 0)
                 {
-                    CardsBundle[] array = legalCards;
+                    CardsBundle[] candidates = legalCards;
                     if (cards.Length != 0)
                     {
                         Array.Sort<TCardNo>(cards);
                         // Keeps only the legal plays that contain every selected card; an empty
                         // selection keeps them all.
-                        array = Array.FindAll<CardsBundle>(legalCards, delegate(CardsBundle cb)
+                        candidates = Array.FindAll<CardsBundle>(legalCards, delegate(CardsBundle cb)
                         {
                             return CardsAI.SortedContains<TCardNo>(cb.cards, cards);
                         });
                     }
-                    if (array.Length == 0)
+                    if (candidates.Length == 0)
                     {
                         return AdvisorResult.Empty;
                     }
                     // Folds the surviving plays into their multiset intersection: the cards every
                     // remaining legal play needs.
-                    TCardNo[] array2 = array[0].cards;
-                    for (int i = 1; i < array.Length; i++)
+                    TCardNo[] needed = candidates[0].cards;
+                    for (int i = 1; i < candidates.Length; i++)
                     {
-                        array2 = CardsAI.UnsetIntersect<TCardNo>(array[i].cards, array2);
+                        needed = CardsAI.UnsetIntersect<TCardNo>(candidates[i].cards, needed);
                     }
                     if (cards.Length != 0)
                     {
                         // Drops cards already selected, so the result lists only what still has to
                         // be added.
-                        array2 = CardsAI.UnsetExcept<TCardNo>(array2, cards);
+                        needed = CardsAI.UnsetExcept<TCardNo>(needed, cards);
                     }
-                    return new AdvisorResult(array2);
+                    return new AdvisorResult(needed);
                 }
                 else
                 {
