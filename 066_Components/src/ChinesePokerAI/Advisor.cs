@@ -123,28 +123,28 @@ namespace ChinesePokerAI
 
         public static void CountJoker(TCardNo[] cards, out int redJokerCount, out int blackJokerCount)
         {
-            int num = 0, num2 = 0;
+            int redCount = 0, blackCount = 0;
             foreach (TCardNo tCardNo in cards)
             {
                 if (tCardNo == TCardNo.crBlackJoker)
                 {
-                    num2++;
+                    blackCount++;
                 }
                 else if (tCardNo == TCardNo.crRedJoker)
                 {
-                    num++;
+                    redCount++;
                 }
             }
-            redJokerCount = num;
-            blackJokerCount = num2;
+            redJokerCount = redCount;
+            blackJokerCount = blackCount;
         }
 
         public static int CountJoker(TCardNo[] cards)
         {
-            int num;
-            int num2;
-            CardsAI.CountJoker(cards, out num, out num2);
-            return num + num2;
+            int redCount;
+            int blackCount;
+            CardsAI.CountJoker(cards, out redCount, out blackCount);
+            return redCount + blackCount;
         }
 
         protected static T[] SetToArray<T>(HashSet<T> s)
