@@ -150,11 +150,11 @@ namespace ChinesePokerAI
         protected static T[] SetToArray<T>(HashSet<T> s)
         {
             T[] array = new T[s.Count];
-            int num = 0;
+            int index = 0;
             foreach (T t in s)
             {
-                array[num] = t;
-                num++;
+                array[index] = t;
+                index++;
             }
             return array;
         }
