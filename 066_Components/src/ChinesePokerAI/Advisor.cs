@@ -166,12 +166,12 @@ namespace ChinesePokerAI
         protected static T[] UnsetIntersect<T>(T[] dataA, T[] dataB)
         {
             List<T> list = new List<T>(dataA);
-            List<T> list2 = new List<T>(dataB);
+            List<T> unmatchedB = new List<T>(dataB);
             foreach (T t in dataA)
             {
-                if (list2.Contains(t))
+                if (unmatchedB.Contains(t))
                 {
-                    list2.Remove(t);
+                    unmatchedB.Remove(t);
                 }
                 else
                 {
