@@ -202,18 +202,18 @@ namespace ChinesePokerAI
         public static bool SortedContains<T>(T[] data, T[] subset)
         {
             Comparer<T> comparer = Comparer<T>.Default;
-            int num = 0;
+            int position = 0;
             foreach (T t in subset)
             {
-                while (num < data.Length && comparer.Compare(data[num], t) < 0)
+                while (position < data.Length && comparer.Compare(data[position], t) < 0)
                 {
-                    num++;
+                    position++;
                 }
-                if (num >= data.Length || comparer.Compare(data[num], t) != 0)
+                if (position >= data.Length || comparer.Compare(data[position], t) != 0)
                 {
                     return false;
                 }
-                num++;
+                position++;
             }
             return true;
         }
