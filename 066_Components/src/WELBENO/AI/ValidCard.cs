@@ -49,15 +49,15 @@ namespace WELBENO.AI
       // Only ucAnyMore accepts more cards than Count. All other patterns need an exact length.
       if (this.Card != TSITUANUCardNo.ucAnyMore && cards.Length != this.Count)
         return false;
-      int num = 0;
+      int startIndex = 0;
       TSITUANUCardNo card = this.Card;
       // For the "any" patterns, the first card fixes the unit, and checking starts from index 1.
       if (this.Card == TSITUANUCardNo.ucAnyMore || this.Card == TSITUANUCardNo.ucAnySame)
       {
-        num = 1;
+        startIndex = 1;
         card = AIUtils.no2stuno(cards[0]);
       }
-      for (int index = num; index < cards.Length; ++index)
+      for (int index = startIndex; index < cards.Length; ++index)
       {
         if (AIUtils.no2stuno(cards[index]) != card)
           return false;
