@@ -270,19 +270,19 @@ namespace WELBENO.Comm
       {
         this.seatIndex = int.Parse(strList[2]);
         this.cards = GameImport.stringToCardNoArray(strList[3]);
-        int num = int.Parse(strList[4]);
-        if (num < 12)
+        int patternCode = int.Parse(strList[4]);
+        if (patternCode < 12)
         {
           this.uCardType = AIUtils.no2stuno(this.cards[0]);
         }
         else
         {
-          if (num == 12)
+          if (patternCode == 12)
           {
             this.uCardType = TSITUANUCardNo.ucY;
             return;
           }
-          if (num != 13)
+          if (patternCode != 13)
             throw new Exception("Parse Failed!");
           this.uCardType = TSITUANUCardNo.ucYYYZ;
         }
