@@ -275,11 +275,11 @@ namespace Mahjong.Model.View
                 {
                     // Right after the walls are built, the four walls together must hold every
                     // tile. Any other sum is reported but does not stop the deal.
-                    int num = new[] {WindDirection.South, WindDirection.East, WindDirection.North, WindDirection.West}
+                    int wallTileCount = new[] {WindDirection.South, WindDirection.East, WindDirection.North, WindDirection.West}
                         .Sum(w => tm.Walls[w].TileCount);
-                    if (num != tm.TotalTileCount)
+                    if (wallTileCount != tm.TotalTileCount)
                     {
-                        ReportActionError("牌墙检查", "数量错误", $"{num} != {tm.TotalTileCount}");
+                        ReportActionError("牌墙检查", "数量错误", $"{wallTileCount} != {tm.TotalTileCount}");
                     }
                     break;
                 }
