@@ -48,18 +48,18 @@ namespace Common.Card.SDH
             if (card1.Point != card2.Point)
             {
                 //先主后副
-                var isHost1 = Array.IndexOf(hostInfo.hostPoints, CardsCommon.cardNoToUCardNo[card1.Value]);
-                var isHost2 = Array.IndexOf(hostInfo.hostPoints, CardsCommon.cardNoToUCardNo[card2.Value]);
-                if (isHost1 != -1 && isHost2 != -1)
+                var hostIndex1 = Array.IndexOf(hostInfo.hostPoints, CardsCommon.cardNoToUCardNo[card1.Value]);
+                var hostIndex2 = Array.IndexOf(hostInfo.hostPoints, CardsCommon.cardNoToUCardNo[card2.Value]);
+                if (hostIndex1 != -1 && hostIndex2 != -1)
                 {
-                    return isHost1 - isHost2;
+                    return hostIndex1 - hostIndex2;
                 }
-                if (isHost1 == -1 && isHost2 == -1)
+                if (hostIndex1 == -1 && hostIndex2 == -1)
                 {
                     return card2.Point - card1.Point;
                 }
 
-                if (isHost1 == -1)
+                if (hostIndex1 == -1)
                     return 1;
 
                 return -1;
