@@ -227,7 +227,7 @@ namespace PokerGames.Common.Generic
 
 
             // 2. 没有悟性道具，告诉玩家可以将道具种子变成悟性道具
-            var tips2 = tips ?? ($"悟性不足{finalWuxing}，请充值");
+            var rechargeTips = tips ?? ($"悟性不足{finalWuxing}，请充值");
 
 
             var orderedSeeds = result.SuggestSeeds
@@ -244,7 +244,7 @@ namespace PokerGames.Common.Generic
             // 3. 种子购买引导
             if (seedResult is PropertySeed buySeed)
             {
-                App.openerHub.OpenAsync(new Types.SeedHyperlink {seedId = buySeed.seedId, text = tips2});
+                App.openerHub.OpenAsync(new Types.SeedHyperlink {seedId = buySeed.seedId, text = rechargeTips});
 
                 _guideDisposable?.Dispose();
                 _guideDisposable = App.Topics.Subscribe<NewPropEvent>(e =>
@@ -291,7 +291,7 @@ namespace PokerGames.Common.Generic
             globalScene.PropStoreCtrler.Show(new PropStoreCtrler.Option
                 {
                     Filter = s => s.AnyReward(r => r.type == PropertyRewardType.wuxing),
-                    CustomTitle = tips2,
+                    CustomTitle = rechargeTips,
                     OnClose = () => finish?.Invoke(GuideType.Store)
                 })
                .ForceRun();
