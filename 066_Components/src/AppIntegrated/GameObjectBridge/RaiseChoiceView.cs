@@ -124,9 +124,9 @@ namespace AppIntegrated.GameObjectBridge
                 var currentValObj = ClojureObjectConverter.Get(entryMap, KeyResult);
                 var hasResultForEntry = currentValObj != null;
                 // The :muls vector is expected to hold at least two items, cur and next.
-                var muls2 = ClojureObjectConverter.CastEnumerable(ClojureObjectConverter.Get(entryMap, KeyMuls)).ToArray();
-                var cur = muls2[0];
-                var next = muls2[1];
+                var entryMuls = ClojureObjectConverter.CastEnumerable(ClojureObjectConverter.Get(entryMap, KeyMuls)).ToArray();
+                var cur = entryMuls[0];
+                var next = entryMuls[1];
 
                 var curLong = cur == null ? (long?)null : ClojureObjectConverter.CastLong(cur);
                 var nextLong = next == null ? (long?)null : ClojureObjectConverter.CastLong(next);
