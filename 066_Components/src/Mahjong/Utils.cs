@@ -46,11 +46,11 @@ namespace Mahjong
             if (color != null)
             {
 
-                var color2 = digitSprite.GetComponent<Components.UI.TextVerticalGradientColor>();
-                if(color2 != null)
+                var gradient = digitSprite.GetComponent<Components.UI.TextVerticalGradientColor>();
+                if(gradient != null)
                 {
-                    color2.colorTop = color.topColor;
-                    color2.colorBottom = color.bottomColor; 
+                    gradient.colorTop = color.topColor;
+                    gradient.colorBottom = color.bottomColor; 
                 }
                 else
                 {
