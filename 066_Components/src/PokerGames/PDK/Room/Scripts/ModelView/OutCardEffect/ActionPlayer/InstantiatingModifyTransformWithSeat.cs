@@ -13,15 +13,15 @@ namespace PokerGames.PDK.Room.Scripts.ModelView.OutCardEffect.ActionPlayer
 
         protected override GameObject ApplyTransformModify(GameObject gameObject, OutCardEffectModel model)
         {
-            var transform1 = gameObject.transform;
+            var effectTransform = gameObject.transform;
             // viewSeat is used as an array index, so there must be one root per seat the model can
             // report.
-            transform1.SetParent(transformRootForSeat[(int) model.viewSeat], true);
-            transform1.localPosition = Vector3.zero;
-            transform1.localRotation = Quaternion.identity;
+            effectTransform.SetParent(transformRootForSeat[(int) model.viewSeat], true);
+            effectTransform.localPosition = Vector3.zero;
+            effectTransform.localRotation = Quaternion.identity;
             // The scale is reset here from the prefab or the override. The card-count factor is
             // then multiplied on top of it.
-            transform1.localScale = overrideScale ? scale : prefab.transform.localScale;
+            effectTransform.localScale = overrideScale ? scale : prefab.transform.localScale;
             return gameObject;
         }
     }
