@@ -43,7 +43,7 @@ namespace WELBENO.AI
     {
       // The ucYYYZ pattern needs exactly four cards: three ucY and one ucZ.
       if (this.Card == TSITUANUCardNo.ucYYYZ)
-        return cards.Length == 4 && Enumerable.Count<TCardNo>((IEnumerable<TCardNo>) cards, (Func<TCardNo, bool>) (c => AIUtils.no2stuno(c) == TSITUANUCardNo.ucZ)) == 1 && Enumerable.Count<TCardNo>((IEnumerable<TCardNo>) cards, (Func<TCardNo, bool>) (c => AIUtils.no2stuno(c) == TSITUANUCardNo.ucY)) == 3;
+        return cards.Length == 4 && Enumerable.Count<TCardNo>(cards, c => AIUtils.no2stuno(c) == TSITUANUCardNo.ucZ) == 1 && Enumerable.Count<TCardNo>(cards, c => AIUtils.no2stuno(c) == TSITUANUCardNo.ucY) == 3;
       if (cards.Length < this.Count)
         return false;
       // Only ucAnyMore accepts more cards than Count. All other patterns need an exact length.
