@@ -517,7 +517,7 @@ namespace WELBENO.Comm
         this.isBalance = SysImport.strToBool(strList[4]);
         // Score entries are split on GameImport.csCardsSeparators with empty entries removed, so
         // an empty field gives an empty array.
-        this.scores = Enumerable.ToArray<int>(Enumerable.Select<string, int>((IEnumerable<string>) strList[5].Split(GameImport.csCardsSeparators, StringSplitOptions.RemoveEmptyEntries), (Func<string, int>) (s => int.Parse(s))));
+        this.scores = Enumerable.ToArray<int>(Enumerable.Select<string, int>(strList[5].Split(GameImport.csCardsSeparators, StringSplitOptions.RemoveEmptyEntries), s => int.Parse(s)));
       }
     }
 
