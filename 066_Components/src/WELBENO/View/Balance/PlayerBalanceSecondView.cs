@@ -45,7 +45,7 @@ namespace WELBENO.View.Balance
       // Takes the old money and the change, not the new total. For example, old 1000 with change
       // -200 shows a move to 800.
       this.moneyUpdater.UpdateMoney(playerInfoModel.changes.oldMoney, playerInfoModel.changes.moneyChange);
-      yield return (object) null;
+      yield return null;
     }
 
     /// <summary>
