@@ -55,7 +55,7 @@ namespace WELBENO.Comm
     protected override void didReceiveCountdown(List<string> strList, long receivedTimeTicks)
     {
       // Countdown messages are unpacked with both flags false and pushed to the message queue.
-      this.PushMsg((object) TUpdateAllPlayerCountdownMsg.Unpack(strList, false, false));
+      this.PushMsg(TUpdateAllPlayerCountdownMsg.Unpack(strList, false, false));
     }
   }
 }
