@@ -130,10 +130,10 @@ namespace WELBENO.View
         Bounds getCardBounds(ICardObject card)
         {
             // Cards that are not a CardObject contribute a zero-size box at their position.
-            var obj = card.monoBehaviour as CardObject;
-            if (obj == null)
+            var cardObject = card.monoBehaviour as CardObject;
+            if (cardObject == null)
                 return new Bounds(card.transform.position, Vector3.zero);
-            return obj.MeshBounds;
+            return cardObject.MeshBounds;
         }
 
         /// <summary>
