@@ -398,12 +398,12 @@ namespace CSMJ.Logic
             PushToComm(req);
         }
 
-        protected override void reqEat(int[] obj)
+        protected override void reqEat(int[] tileCodes)
         {
             // Sorting puts the two chosen tiles low to high, so comparing them to the action tile
             // fixes the flag: e.g. action 5 with 6,7 gives Head, 3,4 gives Tail, 4,6 gives Middle.
-            Array.Sort(obj);
-            var eatFlag = obj[0] > Data.actionTile ? EatFlag.Head : obj[1] < Data.actionTile ? EatFlag.Tail : EatFlag.Middle;
+            Array.Sort(tileCodes);
+            var eatFlag = tileCodes[0] > Data.actionTile ? EatFlag.Head : tileCodes[1] < Data.actionTile ? EatFlag.Tail : EatFlag.Middle;
             var reqEat = new Mahjong.Messages.Req.EatPai
             {
                 actionKey = Data.actionKey,
