@@ -366,8 +366,7 @@ namespace Common
             IsReplay = isReplay;
             IsLegacyReplay = isLegacyReplay;
             SetJoinGameData(gameSign, joinedServer, roomType);
-            var asyncOp = SceneLoader.Instance.Load(SceneType.RoomScene, true);
-            return asyncOp;
+            return SceneLoader.Instance.Load(SceneType.RoomScene, true);
         }
 
         public void SetJoinGameData(string gameSign, TGameServerBase joinedServer, RoomType roomType)
