@@ -361,8 +361,7 @@ namespace Common.SpeedMode
         {
             if (_fieldInfos == null)
                 return null;
-            var field = _fieldInfos.FirstOrDefault(f => f.level == level);
-            return field;
+            return _fieldInfos.FirstOrDefault(f => f.level == level);
         }
 
         void Log(string fmt, params object[] args)
