@@ -64,8 +64,7 @@ namespace Mahjong
 
         public Tile InstantiateTile()
         {
-            var tile = TilePrefab.Instantiate();
-            return tile;
+            return TilePrefab.Instantiate();
         }
 
         public void ApplyTheme(TileTheme tileTheme)
