@@ -104,8 +104,7 @@ namespace Home2.UI
             // Acos only accepts -1..1, so the projected height is clamped to the radius.
             // Example: radius 100, angle 60°, len 20 gives acos(0.7) ≈ 45.6°.
             // rotateRadius of zero divides by zero.
-            var angle = Mathf.Acos(Mathf.Clamp((Mathf.Cos(_curAngle.x * Mathf.Deg2Rad) * rotateRadius + len) / rotateRadius, -1f, 1f)) * Mathf.Rad2Deg;
-            return angle;
+            return Mathf.Acos(Mathf.Clamp((Mathf.Cos(_curAngle.x * Mathf.Deg2Rad) * rotateRadius + len) / rotateRadius, -1f, 1f)) * Mathf.Rad2Deg;
         }
 
         private void InvokeSwitchEvent()
