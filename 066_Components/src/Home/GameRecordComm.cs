@@ -195,8 +195,7 @@ namespace Home
             {
                 // The result is true only if every entry reports success. An empty ids array
                 // yields true.
-                var succ = JsonMapper.ToObject<LegacyResp[]>(r).All(a => a.Succ);
-                return succ;
+                return JsonMapper.ToObject<LegacyResp[]>(r).All(a => a.Succ);
             });
         }
 
@@ -212,8 +211,7 @@ namespace Home
                 pairs);
             return RootTokenComm.PostEdnRequest(host, pull, timeoutOption: shortTimeoutOption).Select(r =>
             {
-                var succ = JsonMapper.ToObject<LegacyResp>(r).Succ;
-                return succ;
+                return JsonMapper.ToObject<LegacyResp>(r).Succ;
             });
         }
 
