@@ -169,8 +169,7 @@ namespace Home
 
         GameRecordItemView CreateResultItemView(GameObject prefab)
         {
-            GameRecordItemView itemView = GameObject.Instantiate<GameObject>(prefab).GetComponent<GameRecordItemView>();
-            return itemView;
+            return GameObject.Instantiate<GameObject>(prefab).GetComponent<GameRecordItemView>();
         }
         
         protected override void UpdateModel(Model model, ref float timeTaken)
