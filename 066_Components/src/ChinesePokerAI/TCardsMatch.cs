@@ -182,8 +182,8 @@ namespace ChinesePokerAI
             List<TPDKUCardNo> list = new List<TPDKUCardNo>();
             foreach (var ucardNo in ucardNos)
             {
-                // Values of 16 and above are the wildcard slots.
-                if ((int)ucardNo >= 16)
+                // Values from ucSingle (16) up are the wildcard slots.
+                if ((int)ucardNo >= (int)TPDKUCardNo.ucSingle)
                 {
                     list.Add(ucardNo);
                 }
@@ -327,7 +327,7 @@ namespace ChinesePokerAI
             List<TCardNo> picked = new List<TCardNo>();
             for (int i = 0; i < m_cardList.Count; i++)
             {
-                if ((int)m_cardList[i] < 16)
+                if ((int)m_cardList[i] < (int)TPDKUCardNo.ucSingle)
                 {
                     int position = unused.FindIndex((TCardNo cardNo) => AiCommon.cardNoToUCardNo[(int)cardNo] == m_cardList[i]);
                     if (position > -1)
