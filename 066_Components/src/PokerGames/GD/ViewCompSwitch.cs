@@ -97,8 +97,8 @@ namespace PokerGames.GD
 
         void SwitchCardGroupsEffect(object config)
         {
-            var str = config.Get(Clj.Keyword("card-groups")).CastString();
-            CardGroupsView groupsView = GetComponent<CardGroupsView>(str);
+            var groupsViewName = config.Get(Clj.Keyword("card-groups")).CastString();
+            CardGroupsView groupsView = GetComponent<CardGroupsView>(groupsViewName);
             if (groupsView != null)
             {
                 handCardFxUpdater.SetCardGroupsView(groupsView);
@@ -108,8 +108,8 @@ namespace PokerGames.GD
 
         void SwitchCardPool(object config)
         {
-            var str = config.Get(Clj.Keyword("card-pool")).CastString();
-            var comp = GetComponent<CardPoolComponent>(str);
+            var poolName = config.Get(Clj.Keyword("card-pool")).CastString();
+            var comp = GetComponent<CardPoolComponent>(poolName);
             if (comp != null)
             {
                 var cardManager = CardManager.Instance;
