@@ -45,12 +45,12 @@ namespace PokerGames.SDH.Room.View
             {
                 // runtimeIndexes stays null until the first UpdateView. After that, an index
                 // outside the item count throws.
-                var index1 = runtimeIndexes?[index];
-                if (index1 == null)
+                var runtimeIndex = runtimeIndexes?[index];
+                if (runtimeIndex == null)
                 {
                     return beforeInitDlg(index);
                 }
-                return index1.Value;
+                return runtimeIndex.Value;
             }
         }
     }
