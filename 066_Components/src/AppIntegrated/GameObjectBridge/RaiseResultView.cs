@@ -111,8 +111,8 @@ namespace AppIntegrated.GameObjectBridge
         private void ShowResult(SeatText st, long result)
         {
             // 拼接文案 加倍x4
-            var num = $"{result}";
-            st.text.text = "加倍x" + num;
+            var resultText = $"{result}";
+            st.text.text = "加倍x" + resultText;
             // With no thresholds configured, the prefab's own colours are left untouched.
             if (colorThresholds != null && colorThresholds.Length > 0)
             {
