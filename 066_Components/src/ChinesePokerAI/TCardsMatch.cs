@@ -53,16 +53,16 @@ namespace ChinesePokerAI
 
         static List<TPDKUCardNo> getRealUCardNos(List<TPDKUCardNo> srcUCards)
         {
-            List<TPDKUCardNo> list = new List<TPDKUCardNo>();
+            List<TPDKUCardNo> realCards = new List<TPDKUCardNo>();
             // Walks backwards, so the concrete ranks come out in reverse of the pattern's order.
             for (int i = srcUCards.Count - 1; i >= 0; i--)
             {
                 if (isRealUCardNo(srcUCards[i]))
                 {
-                    list.Add(srcUCards[i]);
+                    realCards.Add(srcUCards[i]);
                 }
             }
-            return list;
+            return realCards;
         }
 
         /// <summary>
