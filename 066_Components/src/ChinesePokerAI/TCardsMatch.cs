@@ -100,12 +100,12 @@ namespace ChinesePokerAI
 
         public static List<TPDKUCardNo> cardNosToUCardNos(IEnumerable<TCardNo> cardNos)
         {
-            List<TPDKUCardNo> list = new List<TPDKUCardNo>();
+            List<TPDKUCardNo> uCardNos = new List<TPDKUCardNo>();
             foreach (TCardNo no in cardNos)
             {
-                list.Add(AiCommon.cardNoToUCardNo[(int)no]);
+                uCardNos.Add(AiCommon.cardNoToUCardNo[(int)no]);
             }
-            return list;
+            return uCardNos;
         }
 
         /// <summary>
