@@ -154,8 +154,8 @@ namespace ChinesePokerAI
             {
                 // Here each ucButt slot must be filled by a real pair: the sorted leftovers are
                 // taken two at a time from the lowest end and must be equal.
-                var list=PickWildUCardNos(matchingUCardNos);
-                var wildButt = list.Where(w => w == TPDKUCardNo.ucButt);
+                var wildSlots=PickWildUCardNos(matchingUCardNos);
+                var wildButt = wildSlots.Where(w => w == TPDKUCardNo.ucButt);
                 int pairSlotCount = wildButt.Count();
                 List<TPDKUCardNo> sortedLeftovers = selectedCardNos.OrderBy(a => a).ToList();
                 for (int i = 0; i < pairSlotCount; i++)
@@ -172,7 +172,7 @@ namespace ChinesePokerAI
                     }
                 }
                 // Whatever remains after the pairs must exactly fill the other wildcard slots.
-                return getCardCount(list.Where(w => w != TPDKUCardNo.ucButt).ToList()) == sortedLeftovers.Count;
+                return getCardCount(wildSlots.Where(w => w != TPDKUCardNo.ucButt).ToList()) == sortedLeftovers.Count;
             }
             return true;
         }
