@@ -179,17 +179,17 @@ namespace ChinesePokerAI
         
         static List<TPDKUCardNo> PickWildUCardNos(List<TPDKUCardNo> ucardNos)
         {
-            List<TPDKUCardNo> list = new List<TPDKUCardNo>();
+            List<TPDKUCardNo> wildSlots = new List<TPDKUCardNo>();
             foreach (var ucardNo in ucardNos)
             {
                 // Values from ucSingle (16) up are the wildcard slots.
                 if ((int)ucardNo >= (int)TPDKUCardNo.ucSingle)
                 {
-                    list.Add(ucardNo);
+                    wildSlots.Add(ucardNo);
                 }
             }
-            list.Sort();
-            return list;
+            wildSlots.Sort();
+            return wildSlots;
         }
         
         
