@@ -217,7 +217,7 @@ namespace ChinesePokerAI
         /// </summary>
         static List<TPDKUCardNo> intersectCards(List<TPDKUCardNo> srcUCards, List<TPDKUCardNo> desTPDKUCardNos)
         {
-            List<TPDKUCardNo> list = new List<TPDKUCardNo>();
+            List<TPDKUCardNo> common = new List<TPDKUCardNo>();
             for (int i = desTPDKUCardNos.Count - 1; i >= 0; i--)
             {
                 if (isRealUCardNo(desTPDKUCardNos[i]))
@@ -225,13 +225,13 @@ namespace ChinesePokerAI
                     int index = srcUCards.IndexOf(desTPDKUCardNos[i]);
                     if (index >= 0)
                     {
-                        list.Add(desTPDKUCardNos[i]);
+                        common.Add(desTPDKUCardNos[i]);
                         delUCardNo(srcUCards, index);
                         delUCardNo(desTPDKUCardNos, i);
                     }
                 }
             }
-            return list;
+            return common;
         }
 
         /// <summary>
