@@ -246,17 +246,17 @@ namespace ChinesePokerAI
                 return new List<TPDKUCardNo>();
             }
             List<TPDKUCardNo> realUCardNos = getRealUCardNos(justHitSet[0]);
-            List<TPDKUCardNo> list = null;
+            List<TPDKUCardNo> intersection = null;
             bool allIntersect = true;
             for (int i = 1; i < count; i++)
             {
-                list = intersectCards(realUCardNos, new List<TPDKUCardNo>(justHitSet[i]));
-                if (list.Count == 0)
+                intersection = intersectCards(realUCardNos, new List<TPDKUCardNo>(justHitSet[i]));
+                if (intersection.Count == 0)
                 {
                     allIntersect = false;
                     break;
                 }
-                realUCardNos = list;
+                realUCardNos = intersection;
             }
             if (allIntersect)
             {
