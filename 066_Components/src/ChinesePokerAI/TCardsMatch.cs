@@ -414,16 +414,16 @@ namespace ChinesePokerAI
         /// </summary>
         public static bool isSuitableHitCardNos(List<TPDKUCardNo> matchingUCardNos, List<TPDKUCardNo> selectedUCards)
         {
-            List<TPDKUCardNo> list = new List<TPDKUCardNo>(matchingUCardNos);
+            List<TPDKUCardNo> unmatchedPattern = new List<TPDKUCardNo>(matchingUCardNos);
             int fillerCount = 0;
             List<TPDKUCardNo> matched = new List<TPDKUCardNo>();
             for (int i = selectedUCards.Count - 1; i >= 0; i--)
             {
-                int index = list.IndexOf(selectedUCards[i]);
+                int index = unmatchedPattern.IndexOf(selectedUCards[i]);
                 if (index >= 0)
                 {
                     matched.Add(selectedUCards[i]);
-                    delUCardNo(list, index);
+                    delUCardNo(unmatchedPattern, index);
                 }
                 else
                 {
