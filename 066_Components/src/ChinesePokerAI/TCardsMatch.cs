@@ -440,23 +440,23 @@ namespace ChinesePokerAI
 
         public static List<TPDKUCardNo> getSuitableHitCardNos(List<List<TPDKUCardNo>> justHitSet, List<TPDKUCardNo> selectedUCards)
         {
-            List<List<TPDKUCardNo>> list = new List<List<TPDKUCardNo>>();
+            List<List<TPDKUCardNo>> suitableSets = new List<List<TPDKUCardNo>>();
             for (int i = 0; i < justHitSet.Count; i++)
             {
                 List<TPDKUCardNo> matchingUCardNos = new List<TPDKUCardNo>(justHitSet[i]);
                 if (isSuitableHitCardNos(matchingUCardNos, selectedUCards))
                 {
-                    list.Add(matchingUCardNos);
+                    suitableSets.Add(matchingUCardNos);
                 }
             }
-            int count = list.Count;
+            int count = suitableSets.Count;
             if (count == 1)
             {
-                return getRealUCardNos(list[0]);
+                return getRealUCardNos(suitableSets[0]);
             }
             if (count >= 2)
             {
-                return getIntersectCardNos(list);
+                return getIntersectCardNos(suitableSets);
             }
             return new List<TPDKUCardNo>();
         }
