@@ -495,7 +495,7 @@ namespace ChinesePokerAI
             // A pattern qualifies only if it contains every concrete rank of the base cards, with
             // multiplicity.
             List<TPDKUCardNo> realUCardNos = getRealUCardNos(AiCommon.toUCardNos(baseCardNos).ToList());
-            List<List<TPDKUCardNo>> list = new List<List<TPDKUCardNo>>();
+            List<List<TPDKUCardNo>> matchingSets = new List<List<TPDKUCardNo>>();
             foreach (List<TPDKUCardNo> current in justHitSets)
             {
                 List<TPDKUCardNo> dUCards = new List<TPDKUCardNo>(current);
@@ -515,10 +515,10 @@ namespace ChinesePokerAI
                 }
                 if (containsAll)
                 {
-                    list.Add(current);
+                    matchingSets.Add(current);
                 }
             }
-            return list;
+            return matchingSets;
         }
             
         /// <summary>
