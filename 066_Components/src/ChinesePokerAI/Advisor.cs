@@ -165,7 +165,7 @@ namespace ChinesePokerAI
         /// </summary>
         protected static T[] UnsetIntersect<T>(T[] dataA, T[] dataB)
         {
-            List<T> list = new List<T>(dataA);
+            List<T> intersection = new List<T>(dataA);
             List<T> unmatchedB = new List<T>(dataB);
             foreach (T t in dataA)
             {
@@ -175,10 +175,10 @@ namespace ChinesePokerAI
                 }
                 else
                 {
-                    list.Remove(t);
+                    intersection.Remove(t);
                 }
             }
-            return list.ToArray();
+            return intersection.ToArray();
         }
 
         /// <summary>
