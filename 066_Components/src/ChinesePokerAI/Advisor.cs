@@ -187,12 +187,12 @@ namespace ChinesePokerAI
         /// </summary>
         public static T[] UnsetExcept<T>(T[] original, T[] needRemove)
         {
-            List<T> list = new List<T>(original);
+            List<T> remaining = new List<T>(original);
             foreach (T t in needRemove)
             {
-                list.Remove(t);
+                remaining.Remove(t);
             }
-            return list.ToArray();
+            return remaining.ToArray();
         }
 
         /// <summary>
