@@ -106,7 +106,7 @@ public class BidActView : MonoBehaviour, IGameObjectView {
         var column_num = (totalCount + 3) / 4;
         // Spreads the columns across the width of column-1 base steps. For example, with column 7
         // and 2 columns, the second sits 6 * spacing.x away.
-        var sp2 = column_num > 1 ? spacing.x * (column - 1) / (column_num - 1) : spacing.x;
+        var columnSpacing = column_num > 1 ? spacing.x * (column - 1) / (column_num - 1) : spacing.x;
         foreach (var (bg_point, mul) in bg) {
             var x = index % column_num;
             var y = index / column_num;
@@ -119,7 +119,7 @@ public class BidActView : MonoBehaviour, IGameObjectView {
             }
 
             // Rows go toward negative z, so later rows are placed further back.
-            item.transform.localPosition = new Vector3(x * sp2, 0, -y * spacing.y);
+            item.transform.localPosition = new Vector3(x * columnSpacing, 0, -y * spacing.y);
             var itemCanMove = moves.TryGetValue(bg_point, out var move);
             var muls_index = Array.FindIndex(muls, m => m == mul) + 1;
             ItemConfig cfg;
