@@ -272,8 +272,8 @@ namespace AppIntegrated
             {
                 // When similar voices are not allowed, prefer ids whose dash-separated parts
                 // contain the description itself. Otherwise keep the broader match.
-                string[] temp2 = Filter(ids, voiceDescription);
-                ids = temp2.Any() ? temp2 : ids;
+                string[] descriptionMatches = Filter(ids, voiceDescription);
+                ids = descriptionMatches.Any() ? descriptionMatches : ids;
             }
 
             if (ids.Length == 0)
