@@ -280,15 +280,15 @@ namespace a.gd.combination {
 /// Checks one candidate set as a straight against the game context; the result is concatenated by
 /// mapcat, so it must be a sequence, which may be empty.
 /// </summary>
-public class StraightVerifier2 : clojure.lang.AFunction {
+public class StraightCandidateVerifier : clojure.lang.AFunction {
     internal static clojure.lang.Keyword StraightKey;
     internal static clojure.lang.Var VerifyCardsTypesVar;
     internal object Context;
-    static StraightVerifier2() {
+    static StraightCandidateVerifier() {
         StraightKey = clojure.lang.Keyword.intern((string)null, "straight");
         VerifyCardsTypesVar = clojure.lang.RT.@var("nornerio.gd.combination.type", "verify-cards-types");
     }
-    public StraightVerifier2() {
+    public StraightCandidateVerifier() {
     }
     public override object invoke(object cards) {
         return ((clojure.lang.IFn)(object)VerifyCardsTypesVar.getRawRoot()).invoke((object)StraightKey, cards, Context);
@@ -322,7 +322,7 @@ public class StraightFinder : clojure.lang.AFunction {
     public override object invoke(object cardType, object options, object context) {
         clojure.lang.IFn distinct = (clojure.lang.IFn)(object)DistinctVar.getRawRoot();
         clojure.lang.IFn mapcat = (clojure.lang.IFn)(object)MapcatVar.getRawRoot();
-        StraightVerifier2 verifier = new StraightVerifier2();
+        StraightCandidateVerifier verifier = new StraightCandidateVerifier();
         verifier.Context = context;
         // distinct is applied again after verification because separate candidate sets can check
         // out to the same result.
