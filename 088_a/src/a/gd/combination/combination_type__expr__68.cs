@@ -209,7 +209,7 @@ public class PairConditionMapper : clojure.lang.AFunction
         return true;
     }
 }
-public class FullHouseMatcher2 : clojure.lang.AFunction
+public class FullHouseTriplePairMatcher : clojure.lang.AFunction
 {
     internal static clojure.lang.Keyword FullHouseKeyword;
     internal static clojure.lang.Keyword NumKeyword;
@@ -247,7 +247,7 @@ public class FullHouseMatcher2 : clojure.lang.AFunction
     internal static clojure.lang.Var SeqVar;
     internal static clojure.lang.Var NotEqualVar;
 
-    static FullHouseMatcher2()
+    static FullHouseTriplePairMatcher()
     {
         FullHouseKeyword = clojure.lang.Keyword.intern((string)null, "full-house");
         NumKeyword = clojure.lang.Keyword.intern((string)null, "num");
@@ -341,7 +341,7 @@ namespace a.gd.combination
     {
         public static void eval()
         {
-            ((clojure.lang.MultiFn)(object)clojure.lang.RT.@var("nornerio.gd.combination.type", "find-type-matches").getRawRoot()).addMethod((object)clojure.lang.Keyword.intern((string)null, "full-house"), (clojure.lang.IFn)new FullHouseMatcher2());
+            ((clojure.lang.MultiFn)(object)clojure.lang.RT.@var("nornerio.gd.combination.type", "find-type-matches").getRawRoot()).addMethod((object)clojure.lang.Keyword.intern((string)null, "full-house"), (clojure.lang.IFn)new FullHouseTriplePairMatcher());
         }
     }
 }
