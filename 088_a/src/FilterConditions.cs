@@ -15,7 +15,7 @@ public class FilterConditions : clojure.lang.AFunction{
         // The two filters split conds exactly, so nothing is lost or duplicated. For example, with
         // Expected a, (b a c a) becomes (a a b c).
         object matching = ((IFn)(FilterVar.getRawRoot())).invoke(((IObj)new EqualsPredicate { Expected = Expected }).withMeta((IPersistentMap)RT.mapUniqueKeys(new object[]{ LineKey, 707, ColumnKey, 59, SourceSpanKey, RT.mapUniqueKeys(new object[]{ StartLineKey, 707, StartColumnKey, 59, EndLineKey, 707, EndColumnKey, 89 }) })), conds);
-        object others = ((IFn)(FilterVar.getRawRoot())).invoke(((IObj)new NotEqualsPredicate2 { Expected = Expected }).withMeta((IPersistentMap)RT.mapUniqueKeys(new object[]{ LineKey, 708, ColumnKey, 59, SourceSpanKey, RT.mapUniqueKeys(new object[]{ StartLineKey, 708, StartColumnKey, 59, EndLineKey, 708, EndColumnKey, 92 }) })), conds);
+        object others = ((IFn)(FilterVar.getRawRoot())).invoke(((IObj)new NotEqualsConditionPredicate { Expected = Expected }).withMeta((IPersistentMap)RT.mapUniqueKeys(new object[]{ LineKey, 708, ColumnKey, 59, SourceSpanKey, RT.mapUniqueKeys(new object[]{ StartLineKey, 708, StartColumnKey, 59, EndLineKey, 708, EndColumnKey, 92 }) })), conds);
         // concat is lazy. conds is walked twice, so it must be a collection that can be re-read,
         // not a one-shot seq.
         return ((IFn)(ConcatVar.getRawRoot())).invoke(matching, others);

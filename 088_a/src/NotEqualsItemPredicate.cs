@@ -3,7 +3,7 @@ using RT = clojure.lang.RT;
 using clojure.lang;
 using Magic;
 /// <summary>
-/// Like NotEqualsPredicate2, but the arguments are passed to not= in reverse order. For not= the
+/// Like NotEqualsConditionPredicate, but the arguments are passed to not= in reverse order. For not= the
 /// result is the same.
 /// </summary>
 public class NotEqualsItemPredicate : clojure.lang.AFunction, Magic.Function<bool, Object>{

@@ -5,8 +5,8 @@ using Magic;
 /// <summary>
 /// The complement of EqualsPredicate. invokeTyped gives a raw bool, and invoke boxes it.
 /// </summary>
-public class NotEqualsPredicate2 : clojure.lang.AFunction, Magic.Function<bool, Object>{
-    static NotEqualsPredicate2()
+public class NotEqualsConditionPredicate : clojure.lang.AFunction, Magic.Function<bool, Object>{
+    static NotEqualsConditionPredicate()
     {
     }
     public bool invokeTyped(Object cond)
