@@ -131,7 +131,7 @@ public class RepayTributeAdvance : AFunction {
         // Completion is reached when the count of pay entries equals the count of return entries
         // in the whole history. For example, 2 pays and 1 return keep waiting, and the second
         // return gives 2 = 2.
-        bool allRepaid = RT.count(((IFn)FilterFn.getRawRoot()).invoke(new IsPayTributeAct(), newOnTurn)) == RT.count(((IFn)FilterFn.getRawRoot()).invoke(new IsRepayTributeAct2(), newOnTurn));
+        bool allRepaid = RT.count(((IFn)FilterFn.getRawRoot()).invoke(new IsPayTributeAct(), newOnTurn)) == RT.count(((IFn)FilterFn.getRawRoot()).invoke(new IsRepayTributeAct(), newOnTurn));
         // The admin seat is read from rules here, and only :declare-repay-tribute is offered to
         // it.
         object newNextActs = allRepaid

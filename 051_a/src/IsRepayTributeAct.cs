@@ -4,7 +4,7 @@ using clojure.lang;
 /// Predicate over one turn entry. It is true when its :act is :repay-tribute. RepayTributeAdvance
 /// uses it to count the returns made so far.
 /// </summary>
-public class IsRepayTributeAct2 : AFunction {
+public class IsRepayTributeAct : AFunction {
     
     internal static Keyword RepayTribute;
     
@@ -12,13 +12,13 @@ public class IsRepayTributeAct2 : AFunction {
     
     internal static Var EqualsFn;
     
-    static IsRepayTributeAct2() {
+    static IsRepayTributeAct() {
         RepayTribute = Keyword.intern(null, "repay-tribute");
         Act = Keyword.intern(null, "act");
         EqualsFn = RT.var("clojure.core", "=");
     }
     
-    public IsRepayTributeAct2() {
+    public IsRepayTributeAct() {
     }
     
     public override object invoke(object turn) {
