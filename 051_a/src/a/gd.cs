@@ -326,8 +326,8 @@ public class SummaryCacheFactory : clojure.lang.AFunction {
 /// <summary>
 /// Direct implementation of the legal-moves query for a seat, passed as pos.
 /// </summary>
-public class PossibleMovesFn2 : clojure.lang.AFunction, Magic.Function<object, nornerio.gd.GameState, object> {
-        public PossibleMovesFn2() {
+public class PossibleMovesImplFn : clojure.lang.AFunction, Magic.Function<object, nornerio.gd.GameState, object> {
+        public PossibleMovesImplFn() {
         }
 
         public object invokeTyped(nornerio.gd.GameState game, object pos) {
@@ -396,7 +396,7 @@ public class PossibleMovesCacheFactory : clojure.lang.AFunction {
         }
 
         public override clojure.lang.AFunction invokeTyped(object cache) {
-            clojure.lang.IFn implFn = new PossibleMovesFn2();
+            clojure.lang.IFn implFn = new PossibleMovesImplFn();
             return new PossibleMovesDispatch() { ImplFn = implFn, __methodImplCache = ((clojure.lang.MethodImplCache)(cache)) };
         }
 
