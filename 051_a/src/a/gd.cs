@@ -752,8 +752,8 @@ public class RobotMoveCacheFactory : clojure.lang.AFunction {
 /// Direct implementation of the query for the moves that can be formed from a given collection of
 /// cards.
 /// </summary>
-public class MovesFromFn2 : clojure.lang.AFunction, Magic.Function<object, nornerio.gd.GameState, object> {
-        public MovesFromFn2() {
+public class MovesFromImplFn : clojure.lang.AFunction, Magic.Function<object, nornerio.gd.GameState, object> {
+        public MovesFromImplFn() {
         }
 
         public object invokeTyped(nornerio.gd.GameState game, object cards) {
@@ -818,7 +818,7 @@ public class MovesFromCacheFactory : clojure.lang.AFunction {
         }
 
         public override clojure.lang.AFunction invokeTyped(object cache) {
-            clojure.lang.IFn implFn = new MovesFromFn2();
+            clojure.lang.IFn implFn = new MovesFromImplFn();
             return new MovesFromDispatch() { ImplFn = implFn, __methodImplCache = ((clojure.lang.MethodImplCache)(cache)) };
         }
 
