@@ -66,7 +66,7 @@ public class SameSuitNotPriorityCheck : AFunction {
 		// to share one suit.
 		object leaderCards = ((IFn)CardsKey).invoke(((IFn)LeaderMoveFunc.getRawRoot()).invoke(currentRound));
 		object leadSuit = ((IFn)suitOf).invoke(((IFn)FirstFunc.getRawRoot()).invoke(leaderCards));
-		SuitCardCounter2 countSuitCards = new SuitCardCounter2();
+		LeadSuitCardCounter countSuitCards = new LeadSuitCardCounter();
 		countSuitCards.state = state;
 		countSuitCards.LeadCard = leadSuit;
 		object playerCards = ((IFn)GetInFunc.getRawRoot()).invoke(state, RT.vector(PlayerCardsKey, pos));

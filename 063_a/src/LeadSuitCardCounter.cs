@@ -4,17 +4,17 @@ using clojure.lang;
 /// Counts how many of the given cards belong to the suit held in LeadCard, using suit-cards with
 /// the captured state.
 /// </summary>
-public class SuitCardCounter2 : AFunction, Function<int, object> {
+public class LeadSuitCardCounter : AFunction, Function<int, object> {
 	internal static Var SuitCardsFunc;
 	internal static Var CountFunc;
 	internal object state;
 	internal object LeadCard;
-	static SuitCardCounter2()
+	static LeadSuitCardCounter()
 	{
 		SuitCardsFunc = RT.var("nornerio.eqw.core", "suit-cards");
 		CountFunc = RT.var("clojure.core", "count");
 	}
-	public SuitCardCounter2() : base()
+	public LeadSuitCardCounter() : base()
 	{
 	}
 	public int invokeTyped(object i)
