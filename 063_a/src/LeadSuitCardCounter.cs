@@ -1,14 +1,14 @@
 using Magic;
 using clojure.lang;
 /// <summary>
-/// Counts how many of the given cards belong to the suit held in LeadCard, using suit-cards with
+/// Counts how many of the given cards belong to the suit held in LeadSuit, using suit-cards with
 /// the captured state.
 /// </summary>
 public class LeadSuitCardCounter : AFunction, Function<int, object> {
 	internal static Var SuitCardsFunc;
 	internal static Var CountFunc;
 	internal object state;
-	internal object LeadCard;
+	internal object LeadSuit;
 	static LeadSuitCardCounter()
 	{
 		SuitCardsFunc = RT.var("nornerio.eqw.core", "suit-cards");
@@ -19,7 +19,7 @@ public class LeadSuitCardCounter : AFunction, Function<int, object> {
 	}
 	public int invokeTyped(object i)
 	{
-		return RT.count(((IFn)SuitCardsFunc.getRawRoot()).invoke(state, i, LeadCard));
+		return RT.count(((IFn)SuitCardsFunc.getRawRoot()).invoke(state, i, LeadSuit));
 	}
 	public override object invoke(object i)
 	{

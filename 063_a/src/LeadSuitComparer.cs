@@ -1,11 +1,11 @@
 using clojure.lang;
 /// <summary>
-/// Predicate that is true when SuitMapper maps a card to the suit stored in LeadCard; used with
+/// Predicate that is true when SuitMapper maps a card to the suit stored in LeadSuit; used with
 /// every? over the played cards.
 /// </summary>
 public class LeadSuitComparer : AFunction {
 	internal static Var EqualsFunc;
-	internal object LeadCard;
+	internal object LeadSuit;
 	internal object SuitMapper;
 	static LeadSuitComparer()
 	{
@@ -16,7 +16,7 @@ public class LeadSuitComparer : AFunction {
 	}
 	public override object invoke(object i)
 	{
-		return ((IFn)EqualsFunc.getRawRoot()).invoke(LeadCard, ((IFn)SuitMapper).invoke(i));
+		return ((IFn)EqualsFunc.getRawRoot()).invoke(LeadSuit, ((IFn)SuitMapper).invoke(i));
 	}
 	public override bool HasArity(int i)
 	{

@@ -68,7 +68,7 @@ public class SameSuitNotPriorityCheck : AFunction {
 		object leadSuit = ((IFn)suitOf).invoke(((IFn)FirstFunc.getRawRoot()).invoke(leaderCards));
 		LeadSuitCardCounter countSuitCards = new LeadSuitCardCounter();
 		countSuitCards.state = state;
-		countSuitCards.LeadCard = leadSuit;
+		countSuitCards.LeadSuit = leadSuit;
 		object playerCards = ((IFn)GetInFunc.getRawRoot()).invoke(state, RT.vector(PlayerCardsKey, pos));
 		// The leader is never checked here; passed stays truthy and null is returned.
 		object passed = ((IFn)FirstInRoundFunc.getRawRoot()).invoke(currentRound, playersNum);
@@ -80,7 +80,7 @@ public class SameSuitNotPriorityCheck : AFunction {
 			if (!RT.booleanCast(unknown))
 			{
 				LeadSuitComparer sameSuit = new LeadSuitComparer();
-				sameSuit.LeadCard = leadSuit;
+				sameSuit.LeadSuit = leadSuit;
 				sameSuit.SuitMapper = suitOf;
 				bool allSameSuit = RT.booleanCast(((IFn)EveryFunc.getRawRoot()).invoke(sameSuit, cards));
 				// A mixed play passes only if it used every lead-suit card held. Example: hand
