@@ -17,13 +17,13 @@ public class LeadSuitCardCounter : AFunction, Function<int, object> {
 	public LeadSuitCardCounter() : base()
 	{
 	}
-	public int invokeTyped(object i)
+	public int invokeTyped(object cards)
 	{
-		return RT.count(((IFn)SuitCardsFunc.getRawRoot()).invoke(state, i, LeadSuit));
+		return RT.count(((IFn)SuitCardsFunc.getRawRoot()).invoke(state, cards, LeadSuit));
 	}
-	public override object invoke(object i)
+	public override object invoke(object cards)
 	{
-		return invokeTyped(i);
+		return invokeTyped(cards);
 	}
 	public override bool HasArity(int i)
 	{

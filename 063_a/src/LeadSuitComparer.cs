@@ -14,9 +14,9 @@ public class LeadSuitComparer : AFunction {
 	public LeadSuitComparer() : base()
 	{
 	}
-	public override object invoke(object i)
+	public override object invoke(object card)
 	{
-		return ((IFn)EqualsFunc.getRawRoot()).invoke(LeadSuit, ((IFn)SuitMapper).invoke(i));
+		return ((IFn)EqualsFunc.getRawRoot()).invoke(LeadSuit, ((IFn)SuitMapper).invoke(card));
 	}
 	public override bool HasArity(int i)
 	{
