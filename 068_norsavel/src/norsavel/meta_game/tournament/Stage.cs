@@ -519,7 +519,7 @@ namespace norsavel.meta_game.tournament {
                 {
                     if (key == norsavel.meta_game.tournament.Stage.IdKey)
                     {
-                        result = new global::IdLookupThunk2(gclass);
+                        result = new global::StageIdLookupThunk(gclass);
                     }
                     else
                     {
@@ -599,17 +599,17 @@ public sealed class MatchesLookupThunk : global::clojure.lang.IObj, global::cloj
     }
 }
 
-public sealed class IdLookupThunk2 : global::clojure.lang.IObj, global::clojure.lang.ILookupThunk {
+public sealed class StageIdLookupThunk : global::clojure.lang.IObj, global::clojure.lang.ILookupThunk {
     
     private readonly object gclass;
 
     private readonly global::clojure.lang.IPersistentMap __meta;
 
-    public IdLookupThunk2(object gclass) {
+    public StageIdLookupThunk(object gclass) {
         this.gclass = gclass;
     }
     
-    public IdLookupThunk2(global::clojure.lang.IPersistentMap meta, object gclass) : 
+    public StageIdLookupThunk(global::clojure.lang.IPersistentMap meta, object gclass) : 
             this(gclass) {
         this.__meta = meta;
     }
@@ -619,7 +619,7 @@ public sealed class IdLookupThunk2 : global::clojure.lang.IObj, global::clojure.
     }
     
     public global::clojure.lang.IObj withMeta(global::clojure.lang.IPersistentMap meta) {
-        return new IdLookupThunk2(meta, this.gclass);
+        return new StageIdLookupThunk(meta, this.gclass);
     }
     
     public global::clojure.lang.IPersistentMap meta() {
