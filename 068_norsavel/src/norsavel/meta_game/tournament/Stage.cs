@@ -532,7 +532,7 @@ namespace norsavel.meta_game.tournament {
                 {
                     if (key == norsavel.meta_game.tournament.Stage.PropertiesKey)
                     {
-                        result = new global::PropertiesLookupThunk2(gclass);
+                        result = new global::StagePropertiesLookupThunk(gclass);
                     }
                     else
                     {
@@ -627,17 +627,17 @@ public sealed class StageIdLookupThunk : global::clojure.lang.IObj, global::cloj
     }
 }
 
-public sealed class PropertiesLookupThunk2 : global::clojure.lang.IObj, global::clojure.lang.ILookupThunk {
+public sealed class StagePropertiesLookupThunk : global::clojure.lang.IObj, global::clojure.lang.ILookupThunk {
     
     private readonly object gclass;
 
     private readonly global::clojure.lang.IPersistentMap __meta;
 
-    public PropertiesLookupThunk2(object gclass) {
+    public StagePropertiesLookupThunk(object gclass) {
         this.gclass = gclass;
     }
     
-    public PropertiesLookupThunk2(global::clojure.lang.IPersistentMap meta, object gclass) : 
+    public StagePropertiesLookupThunk(global::clojure.lang.IPersistentMap meta, object gclass) : 
             this(gclass) {
         this.__meta = meta;
     }
@@ -647,7 +647,7 @@ public sealed class PropertiesLookupThunk2 : global::clojure.lang.IObj, global::
     }
     
     public global::clojure.lang.IObj withMeta(global::clojure.lang.IPersistentMap meta) {
-        return new PropertiesLookupThunk2(meta, this.gclass);
+        return new StagePropertiesLookupThunk(meta, this.gclass);
     }
     
     public global::clojure.lang.IPersistentMap meta() {
