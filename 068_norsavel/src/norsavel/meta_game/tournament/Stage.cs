@@ -545,7 +545,7 @@ namespace norsavel.meta_game.tournament {
                 {
                     if (key == norsavel.meta_game.tournament.Stage.PlayersKey)
                     {
-                        result = new global::PlayersLookupThunk2(gclass);
+                        result = new global::StagePlayersLookupThunk(gclass);
                     }
                     else
                     {
@@ -655,17 +655,17 @@ public sealed class StagePropertiesLookupThunk : global::clojure.lang.IObj, glob
     }
 }
 
-public sealed class PlayersLookupThunk2 : global::clojure.lang.IObj, global::clojure.lang.ILookupThunk {
+public sealed class StagePlayersLookupThunk : global::clojure.lang.IObj, global::clojure.lang.ILookupThunk {
     
     private readonly object gclass;
 
     private readonly global::clojure.lang.IPersistentMap __meta;
 
-    public PlayersLookupThunk2(object gclass) {
+    public StagePlayersLookupThunk(object gclass) {
         this.gclass = gclass;
     }
     
-    public PlayersLookupThunk2(global::clojure.lang.IPersistentMap meta, object gclass) : 
+    public StagePlayersLookupThunk(global::clojure.lang.IPersistentMap meta, object gclass) : 
             this(gclass) {
         this.__meta = meta;
     }
@@ -675,7 +675,7 @@ public sealed class PlayersLookupThunk2 : global::clojure.lang.IObj, global::clo
     }
     
     public global::clojure.lang.IObj withMeta(global::clojure.lang.IPersistentMap meta) {
-        return new PlayersLookupThunk2(meta, this.gclass);
+        return new StagePlayersLookupThunk(meta, this.gclass);
     }
     
     public global::clojure.lang.IPersistentMap meta() {
