@@ -6,7 +6,7 @@ public partial class AppendToPath {
     /// Appends value at path with as-set-when-append and gives the fn that takes it out again.
     /// </summary>
     public clojure.lang.IObj invokeTyped(object system, object path, object value) {
-        ((clojure.lang.IFn)(((clojure.lang.Var)SwapVar).getRawRoot())).invoke(system, ((clojure.lang.Var)UpdateInVar).getRawRoot(), path, ((clojure.lang.Var)AsSetWhenAppendVar).getRawRoot(), value);
+        ((clojure.lang.IFn)(SwapVar.getRawRoot())).invoke(system, UpdateInVar.getRawRoot(), path, AsSetWhenAppendVar.getRawRoot(), value);
         UpdateAppendPath unappend = new UpdateAppendPath();
         unappend.system = system;
         unappend.path = path;
@@ -22,11 +22,11 @@ public partial class MergeSystemMaps {
     /// strategy of key->merge-f.
     /// </summary>
     public object invokeTyped(clojure.lang.ISeq systemMaps) {
-        object merged = ((clojure.lang.IFn)(((clojure.lang.Var)ApplyVar).getRawRoot())).invoke(((clojure.lang.Var)MergeVar).getRawRoot(), systemMaps);
+        object merged = ((clojure.lang.IFn)(ApplyVar.getRawRoot())).invoke(MergeVar.getRawRoot(), systemMaps);
         MergeKeyValues mergeKey = new MergeKeyValues();
         mergeKey.entries = systemMaps;
         object keys = clojure.lang.RT.vector(EffectFnsKeyword, DbKeyword, ContextKeyword, EventFnsKeyword, QueryFnsKeyword);
-        return ((clojure.lang.IFn)(((clojure.lang.Var)IntoVar).getRawRoot())).invoke(merged, ((clojure.lang.IFn)(((clojure.lang.Var)MapVar).getRawRoot())).invoke(mergeKey, keys));
+        return ((clojure.lang.IFn)(IntoVar.getRawRoot())).invoke(merged, ((clojure.lang.IFn)(MapVar.getRawRoot())).invoke(mergeKey, keys));
     }
 }
 
