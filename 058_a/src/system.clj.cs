@@ -335,7 +335,7 @@ public partial class AppendToPath : clojure.lang.AFunction, Function<clojure.lan
     /// to it.
     /// </summary>
     public override  object invoke(object system, object path, object value) {
-        return ((AppendToPath)(this)).invokeTyped(system, path, value);
+        return this.invokeTyped(system, path, value);
     }
     public override  bool HasArity(int arity) {
         if (arity != 3) {
@@ -423,7 +423,7 @@ public class ThrowFunction : clojure.lang.AFunction {
     /// This never returns normally; the null return only satisfies the IFn signature.
     /// </summary>
     public override  object invoke(object system, object exp) {
-        ((ThrowFunction)(this)).invokeTyped(system, exp);
+        this.invokeTyped(system, exp);
         return ((object)null);
     }
     public override  bool HasArity(int arity) {
@@ -730,7 +730,7 @@ public partial class MergeSystemMaps : clojure.lang.RestFn {
     /// invokeTyped must accept that.
     /// </summary>
     public override  object doInvoke(object args) {
-        return ((MergeSystemMaps)(this)).invokeTyped(((clojure.lang.ISeq)(args)));
+        return this.invokeTyped(((clojure.lang.ISeq)(args)));
     }
     public override  bool HasArity(int arity) {
         if (arity < 0) {
