@@ -40,10 +40,10 @@ public class RequireSetLibrary : clojure.lang.AFunction {
         Var.pushThreadBindings(
         PersistentArrayMap.EMPTY);
         try {
-            ((clojure.lang.IFn)(((clojure.lang.Var)ReferVar).getRawRoot())).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
+            ((clojure.lang.IFn)(ReferVar.getRawRoot())).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
             // After this call clojure.set can be referred to through the alias set within this
             // namespace.
-            return ((clojure.lang.IFn)(((clojure.lang.Var)RequireVar).getRawRoot())).invoke(clojure.lang.RT.vector(
+            return ((clojure.lang.IFn)(RequireVar.getRawRoot())).invoke(clojure.lang.RT.vector(
                         clojure.lang.Symbol.intern(null, "clojure.set"), clojure.lang.Keyword.intern(null, "as"), clojure.lang.Symbol.intern(null, "set")));
         }finally {
             Var.popThreadBindings();
@@ -74,8 +74,8 @@ public class RegisterSystemNamespace : clojure.lang.AFunction {
     /// apply this without retrying on conflict.
     /// </summary>
     public override  object invoke() {
-        return ((clojure.lang.IFn)(((clojure.lang.Var)CommuteVar).getRawRoot())).invoke((((clojure.lang.IFn)(((clojure.lang.Var)DerefVar).getRawRoot())).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*"))),
-         ((clojure.lang.Var)ConjVar).getRawRoot(), clojure.lang.Symbol.intern(null, "nornerio.loop-frame.system"));
+        return ((clojure.lang.IFn)(CommuteVar.getRawRoot())).invoke((((clojure.lang.IFn)(DerefVar.getRawRoot())).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*"))),
+         ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "nornerio.loop-frame.system"));
     }
     public override  bool HasArity(int arity) {
         if (arity != 0) {
@@ -115,7 +115,7 @@ public class AssocSystemPath : clojure.lang.AFunction {
     /// Returns the new state.
     /// </summary>
     public override  object invoke(object system, object path, object value) {
-        return ((clojure.lang.IFn)(((clojure.lang.Var)SwapVar).getRawRoot())).invoke(system, ((clojure.lang.Var)AssocInVar).getRawRoot(), path, value);
+        return ((clojure.lang.IFn)(SwapVar.getRawRoot())).invoke(system, AssocInVar.getRawRoot(), path, value);
     }
     public override  bool HasArity(int arity) {
         if (arity != 3) {
@@ -138,7 +138,7 @@ public class ResetSystem : clojure.lang.AFunction {
     /// is kept.
     /// </summary>
     public override  object invoke(object system, object newState) {
-        return ((clojure.lang.IFn)(((clojure.lang.Var)ResetVar).getRawRoot())).invoke(system, newState);
+        return ((clojure.lang.IFn)(ResetVar.getRawRoot())).invoke(system, newState);
     }
     public override  bool HasArity(int arity) {
         if (arity != 2) {
@@ -170,11 +170,11 @@ public class AppendGuard : clojure.lang.AFunction {
         if (held == null) {
             return item;
         }
-        object isColl = ((clojure.lang.IFn)(((clojure.lang.Var)CollPredVar).getRawRoot())).invoke(held);
+        object isColl = ((clojure.lang.IFn)(CollPredVar.getRawRoot())).invoke(held);
         if ((isColl is bool ? (bool)isColl : isColl != null)) {
-            return ((clojure.lang.IFn)(((clojure.lang.Var)ConjVar).getRawRoot())).invoke(held, item);
+            return ((clojure.lang.IFn)(ConjVar.getRawRoot())).invoke(held, item);
         }
-        object differs = ((clojure.lang.IFn)(((clojure.lang.Var)NotVar).getRawRoot())).invoke(((clojure.lang.IFn)(((clojure.lang.Var)EqualsVar).getRawRoot())).invoke(held, item));
+        object differs = ((clojure.lang.IFn)(NotVar.getRawRoot())).invoke(((clojure.lang.IFn)(EqualsVar.getRawRoot())).invoke(held, item));
         return (differs is bool ? (bool)differs : differs != null) ? (object)clojure.lang.RT.set(held, item) : held;
     }
     public override  bool HasArity(int arity) {
@@ -205,19 +205,19 @@ public class RemoveAppendedItem : clojure.lang.AFunction {
     /// a set. Example: #{f g} with f gives #{g}; f with f gives nil.
     /// </summary>
     public override  object invoke(object appended, object item) {
-        object isColl = ((clojure.lang.IFn)(((clojure.lang.Var)CollPredVar).getRawRoot())).invoke(item);
+        object isColl = ((clojure.lang.IFn)(CollPredVar.getRawRoot())).invoke(item);
         object result;
         // A non-boolean result counts as true unless it is null, matching Clojure truthiness,
         // where only nil and false are false.
         if (!((isColl is bool ? (bool)isColl : isColl != null))) {
-            object isEqual = ((clojure.lang.IFn)(((clojure.lang.Var)EqualsVar).getRawRoot())).invoke(item, appended);
+            object isEqual = ((clojure.lang.IFn)(EqualsVar.getRawRoot())).invoke(item, appended);
             // An unequal scalar is returned as is, so removing a handler that was never registered
             // leaves the stored one in place.
             result = ((isEqual is bool ? (bool)isEqual : isEqual != null) ? ((object)null) : item);
         }else {
             // disj on nil returns nil, but a vector or list here would raise an error because disj
             // only works on sets.
-            result = ((clojure.lang.IFn)(((clojure.lang.Var)DisjVar).getRawRoot())).invoke(item, appended);
+            result = ((clojure.lang.IFn)(DisjVar.getRawRoot())).invoke(item, appended);
         }
         return result;
     }
@@ -252,9 +252,9 @@ public class ThrowConflictError : clojure.lang.AFunction {
     /// ex-info with :reason :conflict-value and both values.
     /// </summary>
     public override  object invoke(object held, object item) {
-        object differs = ((clojure.lang.IFn)(((clojure.lang.Var)NotVar).getRawRoot())).invoke(((clojure.lang.IFn)(((clojure.lang.Var)EqualsVar).getRawRoot())).invoke(held, item));
+        object differs = ((clojure.lang.IFn)(NotVar.getRawRoot())).invoke(((clojure.lang.IFn)(EqualsVar.getRawRoot())).invoke(held, item));
         if ((differs is bool ? (bool)differs : differs != null)) {
-            throw (Exception)((clojure.lang.IFn)(((clojure.lang.Var)ExInfoVar).getRawRoot())).invoke("conflict value when merging system maps", clojure.lang.RT.mapUniqueKeys(ReasonKeyword, ConflictValueKeyword, ValuesKeyword, clojure.lang.RT.vector(held, item)));
+            throw (Exception)((clojure.lang.IFn)(ExInfoVar.getRawRoot())).invoke("conflict value when merging system maps", clojure.lang.RT.mapUniqueKeys(ReasonKeyword, ConflictValueKeyword, ValuesKeyword, clojure.lang.RT.vector(held, item)));
         }
         return held;
     }
@@ -289,7 +289,7 @@ public class UpdateAppendPath : clojure.lang.AFunction {
     /// passed in as an argument.
     /// </summary>
     public override  object invoke() {
-        return ((clojure.lang.IFn)(((clojure.lang.Var)SwapVar).getRawRoot())).invoke(this.system, ((clojure.lang.Var)UpdateInVar).getRawRoot(), this.path, (((clojure.lang.IFn)(((clojure.lang.Var)PartialVar).getRawRoot())).invoke(((clojure.lang.Var)UnAppendVar).getRawRoot(), this.value)));
+        return ((clojure.lang.IFn)(SwapVar.getRawRoot())).invoke(this.system, UpdateInVar.getRawRoot(), this.path, (((clojure.lang.IFn)(PartialVar.getRawRoot())).invoke(UnAppendVar.getRawRoot(), this.value)));
     }
     public override  bool HasArity(int arity) {
         if (arity != 0) {
@@ -360,7 +360,7 @@ public class UpdateDbState : clojure.lang.AFunction {
     /// replaced, not merged.
     /// </summary>
     public override  object invoke(object system, object value) {
-        return ((clojure.lang.IFn)(((clojure.lang.Var)UpdateSystemVar).getRawRoot())).invoke(system, clojure.lang.RT.vector(
+        return ((clojure.lang.IFn)(UpdateSystemVar.getRawRoot())).invoke(system, clojure.lang.RT.vector(
                     DbKeyword), value);
     }
     public override  bool HasArity(int arity) {
@@ -394,12 +394,12 @@ public class DispatchEvents : clojure.lang.AFunction {
     /// event is sent, so a dispatcher swapped in while events run is not used for this batch.
     /// </summary>
     public override  object invoke(object system, object events) {
-        object dispatchEvent = ((clojure.lang.IFn)(((clojure.lang.Var)GetInVar).getRawRoot())).invoke((((clojure.lang.IFn)(((clojure.lang.Var)DerefVar).getRawRoot())).invoke(system)), clojure.lang.RT.vector(
+        object dispatchEvent = ((clojure.lang.IFn)(GetInVar.getRawRoot())).invoke((((clojure.lang.IFn)(DerefVar.getRawRoot())).invoke(system)), clojure.lang.RT.vector(
                         ContextKeyword, DispatchEventKeyword));
         // doall forces the lazy map at once, so every event is dispatched before this returns; the
         // dispatcher results come back as a realised sequence. If the dispatcher is nil, the error
         // only appears when the first event is dispatched.
-        return ((clojure.lang.IFn)(((clojure.lang.Var)DocAllVar).getRawRoot())).invoke((((clojure.lang.IFn)(((clojure.lang.Var)MapVar).getRawRoot())).invoke(dispatchEvent, events)));
+        return ((clojure.lang.IFn)(DocAllVar.getRawRoot())).invoke((((clojure.lang.IFn)(MapVar.getRawRoot())).invoke(dispatchEvent, events)));
     }
     public override  bool HasArity(int arity) {
         if (arity != 2) {
@@ -467,9 +467,9 @@ public class UpdateWithDefault : clojure.lang.AFunction {
     /// </summary>
     public override  object invoke(object map, object pathAndDefault) {
         object pair = pathAndDefault;
-        object path = ((clojure.lang.IFn)(((clojure.lang.Var)NthVar).getRawRoot())).invoke(pair, 0L, ((object)null));
-        object defaultValue = ((clojure.lang.IFn)(((clojure.lang.Var)NthVar).getRawRoot())).invoke(pair, 1L, ((object)null));
-        clojure.lang.IFn updateIn = ((clojure.lang.IFn)(((clojure.lang.Var)UpdateInVar).getRawRoot()));
+        object path = ((clojure.lang.IFn)(NthVar.getRawRoot())).invoke(pair, 0L, ((object)null));
+        object defaultValue = ((clojure.lang.IFn)(NthVar.getRawRoot())).invoke(pair, 1L, ((object)null));
+        clojure.lang.IFn updateIn = ((clojure.lang.IFn)(UpdateInVar.getRawRoot()));
         object target = map;
         object targetPath = path;
         // A fresh DefaultIfNil per call holds this pair's default, so the defaults for different
@@ -536,11 +536,11 @@ public class DefaultSystemMap : clojure.lang.AFunction {
     /// </summary>
     public override  object invoke(object systemMap, object dispatchEvent) {
         object defaults = clojure.lang.RT.vector(
-            clojure.lang.RT.vector(clojure.lang.RT.vector(EffectFnsKeyword, DbKeyword), ((clojure.lang.Var)DefaultDbTransactorVar).getRawRoot()),
-            clojure.lang.RT.vector(clojure.lang.RT.vector(EffectFnsKeyword, EventsKeyword), ((clojure.lang.Var)DefaultEventsDispatcherVar).getRawRoot()),
-            clojure.lang.RT.vector(clojure.lang.RT.vector(EffectFnsKeyword, ExceptionKeyword), ((clojure.lang.Var)DefaultExceptionThrowerVar).getRawRoot()),
+            clojure.lang.RT.vector(clojure.lang.RT.vector(EffectFnsKeyword, DbKeyword), DefaultDbTransactorVar.getRawRoot()),
+            clojure.lang.RT.vector(clojure.lang.RT.vector(EffectFnsKeyword, EventsKeyword), DefaultEventsDispatcherVar.getRawRoot()),
+            clojure.lang.RT.vector(clojure.lang.RT.vector(EffectFnsKeyword, ExceptionKeyword), DefaultExceptionThrowerVar.getRawRoot()),
             clojure.lang.RT.vector(clojure.lang.RT.vector(ContextKeyword, DispatchEventKeyword), dispatchEvent));
-        return ((clojure.lang.IFn)(((clojure.lang.Var)ReduceVar).getRawRoot())).invoke(new UpdateWithDefault(), systemMap, defaults);
+        return ((clojure.lang.IFn)(ReduceVar.getRawRoot())).invoke(new UpdateWithDefault(), systemMap, defaults);
     }
     public override  bool HasArity(int arity) {
         if (arity != 2) {
@@ -579,8 +579,8 @@ public class CreateSystemAtom : clojure.lang.AFunction {
     /// </summary>
     public override  object invoke(object systemMapArg, object defaultComp) {
         object systemMapInput = systemMapArg;
-        object isSeq = ((clojure.lang.IFn)(((clojure.lang.Var)SeqPredVar).getRawRoot())).invoke(systemMapInput);
-        object systemMap = ((isSeq is bool ? (bool)isSeq : isSeq != null)) ? ((object)(clojure.lang.PersistentHashMap.create(((clojure.lang.ISeq)(((clojure.lang.IFn)(((clojure.lang.Var)SeqVar).getRawRoot())).invoke(((clojure.lang.ISeq)(systemMapInput))))))))
+        object isSeq = ((clojure.lang.IFn)(SeqPredVar.getRawRoot())).invoke(systemMapInput);
+        object systemMap = ((isSeq is bool ? (bool)isSeq : isSeq != null)) ? ((object)(clojure.lang.PersistentHashMap.create(((clojure.lang.ISeq)(((clojure.lang.IFn)(SeqVar.getRawRoot())).invoke(((clojure.lang.ISeq)(systemMapInput))))))))
                 : systemMapInput;
         object initialState = systemMap;
         object context = clojure.lang.RT.get(systemMap, ContextKeyword);
@@ -589,11 +589,11 @@ public class CreateSystemAtom : clojure.lang.AFunction {
         // it.
         object customFactory = ((clojure.lang.IFn)(SystemMapToSystemKeyword)).invoke(context);
         object factoryTest = customFactory;
-        object factory = ((customFactory is bool ? (bool)factoryTest : factoryTest != null) ? customFactory : ((clojure.lang.Var)AtomVar).getRawRoot());
+        object factory = ((customFactory is bool ? (bool)factoryTest : factoryTest != null) ? customFactory : AtomVar.getRawRoot());
         // The container is built from the map before defaultComp is bound, because the partial
         // below needs the finished system.
         object system = ((clojure.lang.IFn)(factory)).invoke(initialState);
-        ((clojure.lang.IFn)(((clojure.lang.Var)SwapVar).getRawRoot())).invoke(system, ((clojure.lang.Var)AppendDefaultCompIfNilVar).getRawRoot(), (((clojure.lang.IFn)(((clojure.lang.Var)PartialVar).getRawRoot())).invoke(defaultComp, system)));
+        ((clojure.lang.IFn)(SwapVar.getRawRoot())).invoke(system, AppendDefaultCompIfNilVar.getRawRoot(), (((clojure.lang.IFn)(PartialVar.getRawRoot())).invoke(defaultComp, system)));
         // append-default-comp-if-nil gets defaultComp already applied to the system, so the stored
         // component can reach the container it sits in.
         return system;
@@ -625,9 +625,9 @@ public class SelectAppendStrategy : clojure.lang.AFunction {
     /// key uses the strategy that throws when a value is appended again.
     /// </summary>
     public override  object invoke(object key) {
-        object isEventFns = ((clojure.lang.IFn)(((clojure.lang.Var)EqualsVar).getRawRoot())).invoke(EventFnsKeyword, key);
-        return ((isEventFns is bool ? (bool)isEventFns : isEventFns != null) ? (((object)(((clojure.lang.Var)AsSetWhenAppendVar).getRawRoot())))
-                : (((object)(((clojure.lang.Var)ThrowExceptionWhenAppendVar).getRawRoot())))) ;
+        object isEventFns = ((clojure.lang.IFn)(EqualsVar.getRawRoot())).invoke(EventFnsKeyword, key);
+        return ((isEventFns is bool ? (bool)isEventFns : isEventFns != null) ? (((object)(AsSetWhenAppendVar.getRawRoot())))
+                : (((object)(ThrowExceptionWhenAppendVar.getRawRoot())))) ;
     }
     public override  bool HasArity(int arity) {
         if (arity != 1) {
@@ -657,11 +657,11 @@ public class MergeKeyValues : clojure.lang.AFunction {
     /// with entries ({:db {:a 1}} {:db {:b 2}}) gives [:db {:a 1 :b 2}].
     /// </summary>
     public override  object invoke(object key) {
-        object mergeFn = ((clojure.lang.IFn)(((clojure.lang.Var)KeyToMergeFVar).getRawRoot())).invoke(key);
+        object mergeFn = ((clojure.lang.IFn)(KeyToMergeFVar.getRawRoot())).invoke(key);
         // map uses the keyword key as a lookup function, so an entry without the key adds nil,
         // which merge-with skips.
-        object values = ((clojure.lang.IFn)(((clojure.lang.Var)MapVar).getRawRoot())).invoke(key, entries);
-        object merged = ((clojure.lang.IFn)(((clojure.lang.Var)ApplyVar).getRawRoot())).invoke(((clojure.lang.Var)MergeWithVar).getRawRoot(), mergeFn, values);
+        object values = ((clojure.lang.IFn)(MapVar.getRawRoot())).invoke(key, entries);
+        object merged = ((clojure.lang.IFn)(ApplyVar.getRawRoot())).invoke(MergeWithVar.getRawRoot(), mergeFn, values);
         object mergedTest = merged;
         clojure.lang.APersistentVector result;
         // When no entry holds the key, merged is nil and this returns nil instead of a pair, so
@@ -760,7 +760,7 @@ public class GetDb : clojure.lang.AFunction {
     /// Reads :db from the current state; a missing :db key gives nil, not an error.
     /// </summary>
     public override  object invoke(object system) {
-        return ((clojure.lang.IFn)(DbKeyword)).invoke(((clojure.lang.IFn)(((clojure.lang.Var)DerefVar).getRawRoot())).invoke(system));
+        return ((clojure.lang.IFn)(DbKeyword)).invoke(((clojure.lang.IFn)(DerefVar.getRawRoot())).invoke(system));
     }
     public override  bool HasArity(int arity) {
         if (arity != 1) {
