@@ -11,9 +11,9 @@ public class SecondFlopSwapper : AFunction
 	{
 		// The seat count comes from the number of hands rather than from the rules. For example,
 		// four hands give the partner for four seats.
-		int num = RT.count(playerCards);
+		int seatCount = RT.count(playerCards);
 		object firstPos = PosKeyword.invoke(((IFn)FirstVar.getRawRoot()).invoke(flopCards));
-		object partnerPos = ((IFn)PartnerPosVar.getRawRoot()).invoke(num, firstPos);
+		object partnerPos = ((IFn)PartnerPosVar.getRawRoot()).invoke(seatCount, firstPos);
 		object secondPos = PosKeyword.invoke(((IFn)LastVar.getRawRoot()).invoke(flopCards));
 		// The hands are settled when the twin is at the starter's seat or already at the partner's
 		// seat.
