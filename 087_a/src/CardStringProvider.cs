@@ -17,8 +17,7 @@ public class CardStringProvider : global::clojure.lang.AFunction, global::Magic.
     /// </summary>
     public override string invokeTyped(object remove6)
     {
-        object flag = remove6;
-        if (!global::clojure.lang.RT.booleanCast(flag))
+        if (!global::clojure.lang.RT.booleanCast(remove6))
         {
             return "0s3 0h3 0c3 0d3 1s3 1h3 1c3 1d3 0s4 0h4 0c4 0d4 1s4 1h4 1c4 1d4";
         }
