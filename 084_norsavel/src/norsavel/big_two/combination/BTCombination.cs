@@ -247,10 +247,10 @@ namespace norsavel.big_two.combination
 
         public int hasheq()
         {
-            int num = this.__hasheq;
+            int cached = this.__hasheq;
             // The record hash is the map hash xored with a fixed per-type constant. Records with
             // the same entries but a different record type therefore rarely collide.
-            return !Numbers.isZero((long)num) ? num : (this.__hasheq = (int)Numbers.xor(803483074L, (long)APersistentMap.mapHasheq((IPersistentMap)this)));
+            return !Numbers.isZero((long)cached) ? cached : (this.__hasheq = (int)Numbers.xor(803483074L, (long)APersistentMap.mapHasheq((IPersistentMap)this)));
         }
 
         public bool IsFixedSize => true;
@@ -396,9 +396,9 @@ namespace norsavel.big_two.combination
 
         public override int GetHashCode()
         {
-            int num = this.__hash;
+            int cached = this.__hash;
             // Cached like hasheq, using the plain map hash with no type constant mixed in.
-            return !Numbers.isZero((long)num) ? num : (this.__hash = APersistentMap.mapHash((IPersistentMap)this));
+            return !Numbers.isZero((long)cached) ? cached : (this.__hash = APersistentMap.mapHash((IPersistentMap)this));
         }
 
         /// <summary>
