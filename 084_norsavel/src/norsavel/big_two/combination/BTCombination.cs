@@ -99,14 +99,14 @@ namespace norsavel.big_two.combination
         public static BTCombination create(IPersistentMap map)
         {
             Keyword keyword1 = Keyword.intern((string)null, "types-def");
-            object obj1 = ((ILookup)map).valAt((object)keyword1, (object)null);
+            object typesDef = ((ILookup)map).valAt((object)keyword1, (object)null);
             IPersistentMap restMap1 = map.without((object)keyword1);
             Keyword keyword2 = Keyword.intern((string)null, "cards");
-            object obj2 = ((ILookup)restMap1).valAt((object)keyword2, (object)null);
+            object cards = ((ILookup)restMap1).valAt((object)keyword2, (object)null);
             IPersistentMap restMap2 = restMap1.without((object)keyword2);
             // seqOrElse turns an empty remainder into null, so __extmap stays null when there are
             // no extra keys. Hashes start uncomputed at 0.
-            return new BTCombination(obj1, obj2, (object)null, (object)RT.seqOrElse((object)restMap2), 0, 0);
+            return new BTCombination(typesDef, cards, (object)null, (object)RT.seqOrElse((object)restMap2), 0, 0);
         }
 
         public readonly object TypesDef;
@@ -341,24 +341,24 @@ namespace norsavel.big_two.combination
 
         public object valAt(object k, object @else)
         {
-            object obj1 = k;
-            object obj2;
+            object key = k;
+            object value;
             // Bit 3 of the key hash splits the two basis keys into separate branches, so each
             // lookup does at most one identity comparison. Keys that are neither fall through to
             // __extmap.
-            switch (Util.hasheq(obj1) >> 3 & 1)
+            switch (Util.hasheq(key) >> 3 & 1)
             {
                 case 0:
-                    obj2 = obj1 != (object)CardsKey ? RT.get(this.__extmap, k, @else) : this.cards;
+                    value = key != (object)CardsKey ? RT.get(this.__extmap, k, @else) : this.cards;
                     break;
                 case 1:
-                    obj2 = obj1 != (object)TypesDefKey ? RT.get(this.__extmap, k, @else) : this.TypesDef;
+                    value = key != (object)TypesDefKey ? RT.get(this.__extmap, k, @else) : this.TypesDef;
                     break;
                 default:
-                    obj2 = RT.get(this.__extmap, k, @else);
+                    value = RT.get(this.__extmap, k, @else);
                     break;
             }
-            return obj2;
+            return value;
         }
 
         public IMapEntry entryAt(object key)
@@ -376,22 +376,22 @@ namespace norsavel.big_two.combination
         public ILookupThunk getLookupThunk(Keyword k)
         {
             // The class is captured now so the thunk can check later targets against it.
-            object obj1 = ((IFn)(object)ClassVar.getRawRoot()).invoke((object)this);
-            object obj2 = k;
-            object obj3;
-            switch (Util.hasheq(obj2) >> 3 & 1)
+            object gclass = ((IFn)(object)ClassVar.getRawRoot()).invoke((object)this);
+            object key = k;
+            object thunk;
+            switch (Util.hasheq(key) >> 3 & 1)
             {
                 case 0:
-                    obj3 = obj2 != (object)CardsKey ? (object)null : (object)new CardsLookupThunk(obj1);
+                    thunk = key != (object)CardsKey ? (object)null : (object)new CardsLookupThunk(gclass);
                     break;
                 case 1:
-                    obj3 = obj2 != (object)TypesDefKey ? (object)null : (object)new CombiGhLookup(obj1);
+                    thunk = key != (object)TypesDefKey ? (object)null : (object)new CombiGhLookup(gclass);
                     break;
                 default:
-                    obj3 = (object)null;
+                    thunk = (object)null;
                     break;
             }
-            return (ILookupThunk)obj3;
+            return (ILookupThunk)thunk;
         }
 
         public override int GetHashCode()
