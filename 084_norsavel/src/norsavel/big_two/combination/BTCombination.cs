@@ -260,8 +260,8 @@ namespace norsavel.big_two.combination
         /// </summary>
         public object ComputeRank()
         {
-            object type1 = ((IFn)(object)TypeVar.getRawRoot()).invoke((object)this);
-            return ((IFn)(object)RankVar.getRawRoot()).invoke((object)this, type1);
+            object type = ((IFn)(object)TypeVar.getRawRoot()).invoke((object)this);
+            return ((IFn)(object)RankVar.getRawRoot()).invoke((object)this, type);
         }
 
         public bool IsSynchronized => true;
@@ -413,8 +413,8 @@ namespace norsavel.big_two.combination
         /// </summary>
         public object _strength()
         {
-            object type1 = ((IFn)(object)TypeVar.getRawRoot()).invoke((object)this);
-            return ((IFn)(object)StrengthVar.getRawRoot()).invoke((object)this, type1);
+            object type = ((IFn)(object)TypeVar.getRawRoot()).invoke((object)this);
+            return ((IFn)(object)StrengthVar.getRawRoot()).invoke((object)this, type);
         }
 
         public bool IsReadOnly => true;
