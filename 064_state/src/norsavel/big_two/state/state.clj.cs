@@ -256,12 +256,12 @@ public class DatafyFirstMapper : AFunction
 	public override APersistentVector invokeTyped(object entry)
 	{
 		object obj = entry;
-		object obj2 = ((IFn)DatafyFirstMapper.NthVar.getRawRoot()).invoke(obj, 0L, null);
-		object obj3 = ((IFn)DatafyFirstMapper.NthVar.getRawRoot()).invoke(obj, 1L, null);
+		object key = ((IFn)DatafyFirstMapper.NthVar.getRawRoot()).invoke(obj, 0L, null);
+		object value = ((IFn)DatafyFirstMapper.NthVar.getRawRoot()).invoke(obj, 1L, null);
 		return (APersistentVector)RT.vector(new object[]
 		{
-			((IFn)DatafyFirstMapper.DatafyVar.getRawRoot()).invoke(obj2),
-			obj3
+			((IFn)DatafyFirstMapper.DatafyVar.getRawRoot()).invoke(key),
+			value
 		});
 	}
 
@@ -418,13 +418,13 @@ public class CombinationFromRules : AFunction
 	public override APersistentVector invokeTyped(object entry)
 	{
 		object obj = entry;
-		object obj2 = ((IFn)CombinationFromRules.NthVar.getRawRoot()).invoke(obj, 0L, null);
-		object obj3 = ((IFn)CombinationFromRules.NthVar.getRawRoot()).invoke(obj, 1L, null);
-		object obj4 = ((IFn)CombinationFromRules.TypesDefKeyword).invoke(this.rules);
+		object key = ((IFn)CombinationFromRules.NthVar.getRawRoot()).invoke(obj, 0L, null);
+		object value = ((IFn)CombinationFromRules.NthVar.getRawRoot()).invoke(obj, 1L, null);
+		object typesDef = ((IFn)CombinationFromRules.TypesDefKeyword).invoke(this.rules);
 		return (APersistentVector)RT.vector(new object[]
 		{
-			((IFn)CombinationFromRules.BtCombinationVar.getRawRoot()).invoke(obj4, obj2),
-			obj3
+			((IFn)CombinationFromRules.BtCombinationVar.getRawRoot()).invoke(typesDef, key),
+			value
 		});
 	}
 
