@@ -22,12 +22,12 @@ public class HideOthersCardsFunction : AFunction
 	}
 	public override object invoke(object i, object player)
 	{
-		object obj;
+		object isOwnSeat;
 		// Clojure `=` compares numbers by value across boxed integer types, so an int index
 		// matches a long seat.
-		obj = ((IFn)EqualsVar.getRawRoot()).invoke(i, pos);
+		isOwnSeat = ((IFn)EqualsVar.getRawRoot()).invoke(i, pos);
 		// Follows Clojure truthiness: a non-boolean result counts as true unless it is null.
-		return (!(obj is bool) ? obj != null : (bool)obj) ? player : ((IFn)HidePlayerCardsVar.getRawRoot()).invoke(player);
+		return (!(isOwnSeat is bool) ? isOwnSeat != null : (bool)isOwnSeat) ? player : ((IFn)HidePlayerCardsVar.getRawRoot()).invoke(player);
 	}
 	public override bool HasArity(int i)
 	{
