@@ -22,24 +22,24 @@ public class DbKvLookup : AFunction
 
     public override APersistentVector invokeTyped(object p__7986)
     {
-        object obj;
-        object obj1 = p__7986;
-        object obj2 = ((IFn) SeqPredicateVar.getRawRoot()).invoke(obj1);
+        object argMap;
+        object arg = p__7986;
+        object isSeq = ((IFn) SeqPredicateVar.getRawRoot()).invoke(arg);
         // Only a seq triggers map conversion. A map, nil or any other value is passed to RT.get
         // unchanged.
-        if (!((obj2 is bool ? (bool) obj2 : obj2 != null)))
+        if (!((isSeq is bool ? (bool) isSeq : isSeq != null)))
         {
-            obj = obj1;
+            argMap = arg;
         }
         else
         {
             // A seq argument is read as alternating keys and values, the keyword-argument form,
             // and turned into a map so that :db-kv can be looked up either way.
-            obj = PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke((object) (ISeq) obj1));
+            argMap = PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke((object) (ISeq) arg));
         }
         // The result is a one-element vector holding only the :db-kv value, or nil when that key
         // is absent. Inputs that differ only in other keys produce the same vector.
-        return (APersistentVector) RT.vector(new object[] { RT.get(obj, DbKvKey) });
+        return (APersistentVector) RT.vector(new object[] { RT.get(argMap, DbKvKey) });
     }
 
     public override object invoke(object p__7986)
