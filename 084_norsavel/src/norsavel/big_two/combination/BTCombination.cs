@@ -98,12 +98,12 @@ namespace norsavel.big_two.combination
         /// </summary>
         public static BTCombination create(IPersistentMap map)
         {
-            Keyword keyword1 = Keyword.intern((string)null, "types-def");
-            object typesDef = ((ILookup)map).valAt((object)keyword1, (object)null);
-            IPersistentMap restMap1 = map.without((object)keyword1);
-            Keyword keyword2 = Keyword.intern((string)null, "cards");
-            object cards = ((ILookup)restMap1).valAt((object)keyword2, (object)null);
-            IPersistentMap restMap2 = restMap1.without((object)keyword2);
+            Keyword typesDefKey = Keyword.intern((string)null, "types-def");
+            object typesDef = ((ILookup)map).valAt((object)typesDefKey, (object)null);
+            IPersistentMap restMap1 = map.without((object)typesDefKey);
+            Keyword cardsKey = Keyword.intern((string)null, "cards");
+            object cards = ((ILookup)restMap1).valAt((object)cardsKey, (object)null);
+            IPersistentMap restMap2 = restMap1.without((object)cardsKey);
             // seqOrElse turns an empty remainder into null, so __extmap stays null when there are
             // no extra keys. Hashes start uncomputed at 0.
             return new BTCombination(typesDef, cards, (object)null, (object)RT.seqOrElse((object)restMap2), 0, 0);
@@ -365,8 +365,8 @@ namespace norsavel.big_two.combination
         {
             // Uses the same self-sentinel as containsKey, so an entry is returned even when its
             // stored value is null.
-            object obj = ((ILookup)this).valAt(key, (object)this);
-            return (IMapEntry)(!Util.identical((object)this, obj) ? MapEntry.create(key, obj) : (object)null);
+            object found = ((ILookup)this).valAt(key, (object)this);
+            return (IMapEntry)(!Util.identical((object)this, found) ? MapEntry.create(key, found) : (object)null);
         }
 
         /// <summary>
