@@ -143,11 +143,10 @@ public class ClearInvalidFlag : AFunction
 	/// </summary>
 	public override object invoke(object card)
 	{
-		object obj1 = ClearInvalidFlag.DissocVar.getRawRoot();
+		object dissocFn = ClearInvalidFlag.DissocVar.getRawRoot();
 		object obj2 = card;
 		Keyword keyword = ClearInvalidFlag.InvalidForOutKey;
-		object obj3 = ((IFn) obj1).invoke(obj2, (object) keyword);
-		return obj3;
+		return ((IFn) dissocFn).invoke(obj2, (object) keyword);
 	}
 
 	public override bool HasArity(int arity)
@@ -175,14 +174,13 @@ public class MarkInvalidFromOther : AFunction
 
 	public override object invoke(object card)
 	{
-		object obj1 = MarkInvalidFromOther.AssocVar.getRawRoot();
+		object assocFn = MarkInvalidFromOther.AssocVar.getRawRoot();
 		object obj2 = card;
 		Keyword keyword1 = MarkInvalidFromOther.InvalidForOutKey;
 		Keyword keyword2 = MarkInvalidFromOther.FromOtherKey;
 		// The flag value is the keyword :from-other, which tells this case apart from
 		// :impossible-out in the same key.
-		object obj3 = ((IFn) obj1).invoke(obj2, (object) keyword1, (object) keyword2);
-		return obj3;
+		return ((IFn) assocFn).invoke(obj2, (object) keyword1, (object) keyword2);
 	}
 
 	public override bool HasArity(int arity)
@@ -221,7 +219,7 @@ public class MarkImpossibleOut : AFunction
 
 	public override object invoke(object card)
 	{
-		object obj1 = MarkImpossibleOut.AssocVar.getRawRoot();
+		object assocFn = MarkImpossibleOut.AssocVar.getRawRoot();
 		object obj2 = card;
 		Keyword keyword1 = MarkImpossibleOut.InvalidForOutKey;
 		// The card id sits one level down, under :card :id. A card without a :card map yields a
@@ -232,9 +230,8 @@ public class MarkImpossibleOut : AFunction
 		object contained = ((IFn) MarkImpossibleOut.ContainsVar.getRawRoot()).invoke(this.invalid, cardId);
 		// The key is always set, to nil when the id is not contained. The :invalid-for-out key
 		// therefore stays present after this call, unlike ClearInvalidFlag, which removes it.
-		object obj6 = RT.booleanCast(contained) ? MarkImpossibleOut.ImpossibleOutKey : null;
-		object obj7 = ((IFn) obj1).invoke(obj2, (object) keyword1, obj6);
-		return obj7;
+		object flagValue = RT.booleanCast(contained) ? MarkImpossibleOut.ImpossibleOutKey : null;
+		return ((IFn) assocFn).invoke(obj2, (object) keyword1, flagValue);
 	}
 
 	public override bool HasArity(int arity)
