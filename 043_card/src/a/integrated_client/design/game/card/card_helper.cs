@@ -571,15 +571,14 @@ public class IsStraightFlush : AFunction
 	public override object invoke(object move)
 	{
 		object obj1 = IsStraightFlush.CombiTypeKey;
-		object obj3 = ((IFn) IsStraightFlush.CombiKey).invoke(move);
-		object obj4 = obj3;
-		object obj5 = ((IFn) obj1).invoke(obj4);
-		object obj6 = IsStraightFlush.EqualsVar.getRawRoot();
-		object obj7 = obj5;
+		object moveCombi = ((IFn) IsStraightFlush.CombiKey).invoke(move);
+		object obj4 = moveCombi;
+		object combiType = ((IFn) obj1).invoke(obj4);
+		object equalsFn = IsStraightFlush.EqualsVar.getRawRoot();
+		object obj7 = combiType;
 		Keyword keyword = IsStraightFlush.StraightFlushKey;
 		object obj8 = keyword;
-		object obj9 = ((IFn) obj6).invoke(obj7, obj8);
-		return obj9;
+		return ((IFn) equalsFn).invoke(obj7, obj8);
 	}
 
 	static IsStraightFlush()
@@ -614,13 +613,12 @@ public class IsStraightFlushNested : AFunction
 	{
 		object obj1 = IsStraightFlushNested.CombiTypeKey;
 		object obj2 = ((IFn) obj1).invoke((object) combi);
-		object obj3 = ((IFn) obj1).invoke(obj2);
-		object obj4 = IsStraightFlushNested.EqualsVar.getRawRoot();
-		object obj5 = obj3;
+		object combiType = ((IFn) obj1).invoke(obj2);
+		object equalsFn = IsStraightFlushNested.EqualsVar.getRawRoot();
+		object obj5 = combiType;
 		Keyword keyword = IsStraightFlushNested.StraightFlushKey;
 		object obj6 = keyword;
-		object obj7 = ((IFn) obj4).invoke(obj5, obj6);
-		return obj7;
+		return ((IFn) equalsFn).invoke(obj5, obj6);
 	}
 
 	static IsStraightFlushNested()
