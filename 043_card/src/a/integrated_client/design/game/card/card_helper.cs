@@ -668,27 +668,26 @@ public class ComputeSuitRankOffset : AFunction
 		object obj3 = obj1;
 		object obj4 = (object) 0L;
 		object obj5 = (object) null;
-		object obj6 = ((IFn) obj2).invoke(obj3, obj4, obj5);
+		object suit = ((IFn) obj2).invoke(obj3, obj4, obj5);
 		object obj7 = ComputeSuitRankOffset.NthVar.getRawRoot();
 		object obj8 = obj1;
 		object obj9 = (object) 1L;
 		object obj10 = (object) null;
-		object obj11 = ((IFn) obj7).invoke(obj8, obj9, obj10);
-		object obj12 = ComputeSuitRankOffset.MinusVar.getRawRoot();
+		object cards = ((IFn) obj7).invoke(obj8, obj9, obj10);
+		object minusFn = ComputeSuitRankOffset.MinusVar.getRawRoot();
 		long num1 = 0L;
 		checked
 		{
 			// checked makes an overflowing product throw OverflowException instead of wrapping.
-			long num2 = 10L * RT.count(obj11);
+			long countPart = 10L * RT.count(cards);
 			object obj13 = (object) ComputeSuitRankOffset.SuitRankDefaultVar.getRawRoot();
-			object obj14 = obj6;
+			object obj14 = suit;
 			object obj15 = (object) 0L;
-			object obj16 = RT.get(obj13, obj14, obj15);
+			object defaultRank = RT.get(obj13, obj14, obj15);
 			// The result is 0 - 10*count - default rank, where a suit missing from
 			// suit-rank-default counts as 0. For example, 3 cards of a suit with default rank 2
 			// give -32, so sorting ascending puts the larger groups first.
-			object obj17 = ((IFn) obj12).invoke((object) num1, (object) num2, obj16);
-			return obj17;
+			return ((IFn) minusFn).invoke((object) num1, (object) countPart, defaultRank);
 		}
 	}
 
@@ -717,11 +716,10 @@ public class MatchesTarget : AFunction
 	/// </summary>
 	public override object invoke(object value)
 	{
-		object obj1 = MatchesTarget.EqualsVar.getRawRoot();
+		object equalsFn = MatchesTarget.EqualsVar.getRawRoot();
 		object obj2 = this.Target;
 		object obj3 = value;
-		object obj4 = ((IFn) obj1).invoke(obj2, obj3);
-		return obj4;
+		return ((IFn) equalsFn).invoke(obj2, obj3);
 	}
 
 	public override bool HasArity(int arity)
@@ -757,8 +755,7 @@ public class CardIdsOf : AFunction
 	{
 		// Returns a lazy seq of the id under each element's :card. A nil or missing :cards gives
 		// an empty seq.
-		object obj1 = ((IFn) CardIdsOf.MapVar.getRawRoot()).invoke((object) ((IFn) CardIdsOf.CompVar.getRawRoot()).invoke((object) CardIdsOf.IdKey, (object) CardIdsOf.CardKey), (object) ((IFn) CardIdsOf.CardsKey).invoke(entity));
-		return obj1;
+		return ((IFn) CardIdsOf.MapVar.getRawRoot()).invoke((object) ((IFn) CardIdsOf.CompVar.getRawRoot()).invoke((object) CardIdsOf.IdKey, (object) CardIdsOf.CardKey), (object) ((IFn) CardIdsOf.CardsKey).invoke(entity));
 	}
 
 	public override bool HasArity(int arity)
@@ -793,8 +790,7 @@ public class SuitIndexPair : AFunction
 
 	public override object invoke(object idx, object suit)
 	{
-		object obj1 = this.invokeTyped(idx, suit);
-		return obj1;
+		return this.invokeTyped(idx, suit);
 	}
 
 	public override bool HasArity(int arity)
