@@ -864,40 +864,39 @@ public class OutlineSuitStyle : AFunction
 
 	public override object invoke(object card)
 	{
-		object obj1 = OutlineSuitStyle.CardKey.invoke(card);
-		object obj3;
-		if (RT.booleanCast(((IFn) OutlineSuitStyle.IsSeqVar.getRawRoot()).invoke(obj1)))
-			obj3 = PersistentHashMap.create((ISeq) ((IFn) OutlineSuitStyle.SeqVar.getRawRoot()).invoke(obj1));
+		object cardInfo = OutlineSuitStyle.CardKey.invoke(card);
+		object cardMap;
+		if (RT.booleanCast(((IFn) OutlineSuitStyle.IsSeqVar.getRawRoot()).invoke(cardInfo)))
+			cardMap = PersistentHashMap.create((ISeq) ((IFn) OutlineSuitStyle.SeqVar.getRawRoot()).invoke(cardInfo));
 		else
-			obj3 = obj1;
-		object obj12 = RT.get(obj3, OutlineSuitStyle.IdKey);
-		object obj15 = RT.get(obj3, OutlineSuitStyle.SuitKey);
-		APersistentVector obj24;
+			cardMap = cardInfo;
+		object id = RT.get(cardMap, OutlineSuitStyle.IdKey);
+		object suit = RT.get(cardMap, OutlineSuitStyle.SuitKey);
+		APersistentVector colorAndRank;
 		// Membership in the first set is checked before the second, so an id in both sets gets
 		// sf-color-0 with a nil rank.
-		if (RT.booleanCast(((IFn) this.IsFirstSetMember).invoke(obj12)))
+		if (RT.booleanCast(((IFn) this.IsFirstSetMember).invoke(id)))
 		{
-			obj24 = (APersistentVector) RT.vector(OutlineSuitStyle.SfColor0Var.getRawRoot(), null);
+			colorAndRank = (APersistentVector) RT.vector(OutlineSuitStyle.SfColor0Var.getRawRoot(), null);
 		}
-		else if (RT.booleanCast(((IFn) this.IsSecondSetMember).invoke(obj12)))
+		else if (RT.booleanCast(((IFn) this.IsSecondSetMember).invoke(id)))
 		{
-			object obj25 = OutlineSuitStyle.MultiplyVar.getRawRoot();
-			object obj26 = OutlineSuitStyle.SfSuitRankMulVar.getRawRoot();
+			object multiplyFn = OutlineSuitStyle.MultiplyVar.getRawRoot();
+			object rankMul = OutlineSuitStyle.SfSuitRankMulVar.getRawRoot();
 			// A replaceable card ignores its own suit. It takes the first entry of colors and a
 			// fixed rank of 5 times sf-suit-rank-mul.
 			if (RT.booleanCast(OutlineSuitStyle.ReplaceableCardKey.invoke(card)))
-				obj24 = (APersistentVector) RT.vector(((IFn) OutlineSuitStyle.FirstVar.getRawRoot()).invoke(this.colors), ((IFn) obj25).invoke(5L, obj26));
+				colorAndRank = (APersistentVector) RT.vector(((IFn) OutlineSuitStyle.FirstVar.getRawRoot()).invoke(this.colors), ((IFn) multiplyFn).invoke(5L, rankMul));
 			else
-				obj24 = (APersistentVector) RT.vector(RT.get(this.SuitColors, obj15), ((IFn) obj25).invoke(RT.get(this.SuitRanks, obj15, 0L), obj26));
+				colorAndRank = (APersistentVector) RT.vector(RT.get(this.SuitColors, suit), ((IFn) multiplyFn).invoke(RT.get(this.SuitRanks, suit, 0L), rankMul));
 		}
 		else
-			obj24 = null;
+			colorAndRank = null;
 		// When neither set holds the id, the pair is nil and nth yields nil for both slots. Both
 		// keys are then assoc'd with nil values rather than removed.
-		object obj36 = ((IFn) OutlineSuitStyle.NthVar.getRawRoot()).invoke(obj24, 0L, null);
-		object obj40 = ((IFn) OutlineSuitStyle.NthVar.getRawRoot()).invoke(obj24, 1L, null);
-		object obj66 = ((IFn) OutlineSuitStyle.AssocVar.getRawRoot()).invoke(card, OutlineSuitStyle.OutlineSuitKey, obj36, OutlineSuitStyle.PossibleStraightFlushRankKey, obj40);
-		return obj66;
+		object color = ((IFn) OutlineSuitStyle.NthVar.getRawRoot()).invoke(colorAndRank, 0L, null);
+		object rank = ((IFn) OutlineSuitStyle.NthVar.getRawRoot()).invoke(colorAndRank, 1L, null);
+		return ((IFn) OutlineSuitStyle.AssocVar.getRawRoot()).invoke(card, OutlineSuitStyle.OutlineSuitKey, color, OutlineSuitStyle.PossibleStraightFlushRankKey, rank);
 	}
 
 	public override bool HasArity(int arity)
