@@ -355,16 +355,16 @@ public partial class PossibleMovesCalculator : AFunction, Magic.Function<IObj, o
 	/// </summary>
 	public IObj invokeTyped(object design, object context, object area)
 	{
-		object ctx = RT.booleanCast(((IFn) IsSeqVar.getRawRoot()).invoke(design)) ? PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke(design)) : design;
-		object ev = RT.booleanCast(((IFn) IsSeqVar.getRawRoot()).invoke(context)) ? PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke(context)) : context;
-		object a = RT.booleanCast(((IFn) IsSeqVar.getRawRoot()).invoke(area)) ? PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke(area)) : area;
-		object cntToMoves = ((IFn) RT.get(ctx, FCntPossiMovesKey)).invoke(RT.get(ev, StateKey), RT.get(a, PosKey));
+		object designMap = RT.booleanCast(((IFn) IsSeqVar.getRawRoot()).invoke(design)) ? PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke(design)) : design;
+		object contextMap = RT.booleanCast(((IFn) IsSeqVar.getRawRoot()).invoke(context)) ? PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke(context)) : context;
+		object areaMap = RT.booleanCast(((IFn) IsSeqVar.getRawRoot()).invoke(area)) ? PersistentHashMap.create((ISeq) ((IFn) SeqVar.getRawRoot()).invoke(area)) : area;
+		object cntToMoves = ((IFn) RT.get(designMap, FCntPossiMovesKey)).invoke(RT.get(contextMap, StateKey), RT.get(areaMap, PosKey));
 		object moves = ((IFn) MapcatVar.getRawRoot()).invoke(ValVar.getRawRoot(), ((IFn) SortByVar.getRawRoot()).invoke(KeyVar.getRawRoot(), ((IFn) FilterVar.getRawRoot()).invoke(((IFn) CompVar.getRawRoot()).invoke(IsPosVar.getRawRoot(), KeyVar.getRawRoot()), cntToMoves)));
-		object cards = ((IFn) MapVar.getRawRoot()).invoke(CardKey, RT.get(a, CardsEntityKey));
+		object cards = ((IFn) MapVar.getRawRoot()).invoke(CardKey, RT.get(areaMap, CardsEntityKey));
 		object invalid = ((IFn) ApplyVar.getRawRoot()).invoke(HashSetVar.getRawRoot(), ((IFn) MapVar.getRawRoot()).invoke(IdKey, ((IFn) InvalidCardsForMovesVar.getRawRoot()).invoke(moves, cards)));
-		MarkImpossibleOut f = new MarkImpossibleOut();
-		f.invalid = invalid;
-		return f;
+		MarkImpossibleOut marker = new MarkImpossibleOut();
+		marker.invalid = invalid;
+		return marker;
 	}
 	public override bool HasArity(int arity)
 	{
