@@ -455,9 +455,9 @@ public class UpdateAreaInvalidCards : AFunction
 		}
 		else
 			obj4 = obj1;
-		object obj7 = obj4;
-		object obj10 = RT.get(obj7, UpdateAreaInvalidCards.NextActsKey);
-		object obj13 = RT.get(obj7, UpdateAreaInvalidCards.UserInvalidGrayKey);
+		object designMap = obj4;
+		object nextActsFn = RT.get(designMap, UpdateAreaInvalidCards.NextActsKey);
+		object userInvalidGrayFn = RT.get(designMap, UpdateAreaInvalidCards.UserInvalidGrayKey);
 		object obj14 = context;
 		object obj15 = UpdateAreaInvalidCards.IsSeqVar.getRawRoot();
 		object obj16 = obj14;
@@ -470,8 +470,8 @@ public class UpdateAreaInvalidCards : AFunction
 		}
 		else
 			obj17 = obj14;
-		object obj20 = obj17;
-		object obj23 = RT.get(obj20, UpdateAreaInvalidCards.StateKey);
+		object contextMap = obj17;
+		object state = RT.get(contextMap, UpdateAreaInvalidCards.StateKey);
 		object obj24 = area;
 		object obj25 = UpdateAreaInvalidCards.IsSeqVar.getRawRoot();
 		object obj26 = obj24;
@@ -484,19 +484,19 @@ public class UpdateAreaInvalidCards : AFunction
 		}
 		else
 			obj27 = obj24;
-		object obj30 = obj27;
-		object obj33 = RT.get(obj30, UpdateAreaInvalidCards.AreaIdKey);
-		object obj36 = RT.get(obj30, UpdateAreaInvalidCards.PosKey);
-		object obj39 = RT.get(obj30, UpdateAreaInvalidCards.UsernameKey);
-		object obj40 = UpdateAreaInvalidCards.UpdateAreaCardsVar.getRawRoot();
-		object obj45 = UpdateAreaInvalidCards.EqualsVar.getRawRoot();
+		object areaMap = obj27;
+		object areaId = RT.get(areaMap, UpdateAreaInvalidCards.AreaIdKey);
+		object pos = RT.get(areaMap, UpdateAreaInvalidCards.PosKey);
+		object username = RT.get(areaMap, UpdateAreaInvalidCards.UsernameKey);
+		object updateAreaCards = UpdateAreaInvalidCards.UpdateAreaCardsVar.getRawRoot();
+		object equalsFn = UpdateAreaInvalidCards.EqualsVar.getRawRoot();
 		// Hand-specific flagging only applies to the area whose id equals [:card-area-type/hand
 		// 0]. For any other area this comparison is false, and the chain falls through to the
 		// share check below.
-		object obj48 = ((IFn) obj45).invoke(obj33, RT.vector(UpdateAreaInvalidCards.HandAreaTypeKey, 0L));
+		object isHandArea = ((IFn) equalsFn).invoke(areaId, RT.vector(UpdateAreaInvalidCards.HandAreaTypeKey, 0L));
 		object obj49;
-		if (!RT.booleanCast(obj48))
-			obj49 = obj48;
+		if (!RT.booleanCast(isHandArea))
+			obj49 = isHandArea;
 		else
 		{
 			object canPlay = ((IFn) UpdateAreaInvalidCards.PartialVar.getRawRoot()).invoke(UpdateAreaInvalidCards.EqualsVar.getRawRoot(), UpdateAreaInvalidCards.PlayKey);
@@ -504,46 +504,45 @@ public class UpdateAreaInvalidCards : AFunction
 			// indexing the result by pos. Only if one of them equals :play is the
 			// user-invalid-gray function asked about the username. If any step is falsey,
 			// impossible-out marking is skipped.
-			object obj50 = ((IFn) UpdateAreaInvalidCards.SomeVar.getRawRoot()).invoke(canPlay, RT.get(((IFn) obj10).invoke(obj23), obj36));
+			object obj50 = ((IFn) UpdateAreaInvalidCards.SomeVar.getRawRoot()).invoke(canPlay, RT.get(((IFn) nextActsFn).invoke(state), pos));
 			object obj51;
 			if (RT.booleanCast(obj50))
-				obj51 = ((IFn) obj13).invoke(obj39);
+				obj51 = ((IFn) userInvalidGrayFn).invoke(username);
 			else
 				obj51 = obj50;
 			obj49 = obj51;
 		}
-		object obj55;
+		object impossibleOutUpdater;
 		// The per-card function from mk-set-invalid-impossible-out is built only when all three
 		// conditions hold. If it returns nil or false, the next branch treats it as absent and
 		// picks another updater.
 		if (RT.booleanCast(obj49))
-			obj55 = ((IFn) UpdateAreaInvalidCards.MkSetInvalidImpossibleOutVar.getRawRoot()).invoke(obj7, obj20, obj30);
+			impossibleOutUpdater = ((IFn) UpdateAreaInvalidCards.MkSetInvalidImpossibleOutVar.getRawRoot()).invoke(designMap, contextMap, areaMap);
 		else
-			obj55 = null;
-		object obj67;
-		if (RT.booleanCast(obj55))
-			obj67 = obj55;
+			impossibleOutUpdater = null;
+		object cardUpdater;
+		if (RT.booleanCast(impossibleOutUpdater))
+			cardUpdater = impossibleOutUpdater;
 		else
 		{
 			// Only the first element of the area id is compared. Any area whose id starts with
 			// :card-area-type/hand-for-share gets every card flagged as from another player.
-			object obj63 = ((IFn) UpdateAreaInvalidCards.EqualsVar.getRawRoot()).invoke(UpdateAreaInvalidCards.HandForShareKey, ((IFn) UpdateAreaInvalidCards.FirstVar.getRawRoot()).invoke(obj33));
-			object obj65;
-			if (RT.booleanCast(obj63))
-				obj65 = UpdateAreaInvalidCards.SetInvalidFromOtherVar.getRawRoot();
+			object isShareArea = ((IFn) UpdateAreaInvalidCards.EqualsVar.getRawRoot()).invoke(UpdateAreaInvalidCards.HandForShareKey, ((IFn) UpdateAreaInvalidCards.FirstVar.getRawRoot()).invoke(areaId));
+			object fromOtherUpdater;
+			if (RT.booleanCast(isShareArea))
+				fromOtherUpdater = UpdateAreaInvalidCards.SetInvalidFromOtherVar.getRawRoot();
 			else
-				obj65 = null;
+				fromOtherUpdater = null;
 			// reset-invalid is the fallback, so an area that matches neither case has its invalid
 			// flag cleared rather than left unchanged.
-			if (RT.booleanCast(obj65))
-				obj67 = obj65;
+			if (RT.booleanCast(fromOtherUpdater))
+				cardUpdater = fromOtherUpdater;
 			else
-				obj67 = UpdateAreaInvalidCards.ResetInvalidVar.getRawRoot();
+				cardUpdater = UpdateAreaInvalidCards.ResetInvalidVar.getRawRoot();
 		}
 		// Exactly one per-card function is passed to update-area-cards, so the three flag states
 		// never combine within one pass.
-		object obj68 = ((IFn) obj40).invoke(obj30, obj67);
-		return obj68;
+		return ((IFn) updateAreaCards).invoke(areaMap, cardUpdater);
 	}
 
 	public override bool HasArity(int arity)
