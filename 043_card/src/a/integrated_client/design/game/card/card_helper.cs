@@ -10,11 +10,11 @@ namespace a.integrated_client.design.game.card
 		/// </summary>
 		public static void eval()
 		{
-			object obj2 = RT.var("clojure.core", "in-ns").getRawRoot();
-			object obj4 = Symbol.intern(null, "nornerio.integrated-client.design.game.card.card-area.card-helper");
-			((IFn)obj2).invoke(obj4);
-			object obj5 = new RequireCoreNamespaces();
-			((IFn)obj5).invoke();
+			object inNs = RT.var("clojure.core", "in-ns").getRawRoot();
+			object nsName = Symbol.intern(null, "nornerio.integrated-client.design.game.card.card-area.card-helper");
+			((IFn)inNs).invoke(nsName);
+			object requireNamespaces = new RequireCoreNamespaces();
+			((IFn)requireNamespaces).invoke();
 			Symbol symbol1 = Symbol.intern(null, "nornerio.integrated-client.design.game.card.card-area.card-helper");
 			Symbol symbol2 = Symbol.intern(null, "clojure.core");
 			// The names differ here, so the namespace is always recorded as loaded. Being recorded
