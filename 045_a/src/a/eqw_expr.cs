@@ -9,7 +9,7 @@ public static class eqw_expr_81 {
 	// arglists and doc shown to callers.
 	possibleMovesVar.bindRoot(new PossibleMoves());
 	possibleMovesVar.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern((string)null, "arglists"), PersistentList.create((System.Collections.IList)(object)new object[]{
-		(APersistentVector)(object)RT.vector((APersistentMap)(object)RT.mapUniqueKeys(Keyword.intern((string)null, "keys"), (APersistentVector)(object)RT.vector(Symbol.intern((string)null, "can-raise?")), Keyword.intern((string)null, "as"), Symbol.intern((string)null, "state")), Symbol.intern((string)null, "pos"))}), Keyword.intern((string)null, "doc"), "Returns the possible moves of the player at `pos`.", Keyword.intern((string)null, "source-span"), (APersistentMap)(object)RT.mapUniqueKeys(Keyword.intern((string)null, "start-line"), (object)(object)981, Keyword.intern((string)null, "start-column"), (object)(object)2, Keyword.intern((string)null, "end-line"), (object)(object)995, Keyword.intern((string)null, "end-column"), (object)(object)53), Keyword.intern((string)null, "column"), (object)(object)2, Keyword.intern((string)null, "line"), (object)(object)981, Keyword.intern((string)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw.cljc"
+		(APersistentVector)(object)RT.vector((APersistentMap)(object)RT.mapUniqueKeys(Keyword.intern((string)null, "keys"), (APersistentVector)(object)RT.vector(Symbol.intern((string)null, "can-raise?")), Keyword.intern((string)null, "as"), Symbol.intern((string)null, "state")), Symbol.intern((string)null, "pos"))}), Keyword.intern((string)null, "doc"), "Returns the possible moves of the player at `pos`.", Keyword.intern((string)null, "source-span"), (APersistentMap)(object)RT.mapUniqueKeys(Keyword.intern((string)null, "start-line"), (object)981, Keyword.intern((string)null, "start-column"), (object)2, Keyword.intern((string)null, "end-line"), (object)995, Keyword.intern((string)null, "end-column"), (object)53), Keyword.intern((string)null, "column"), (object)2, Keyword.intern((string)null, "line"), (object)981, Keyword.intern((string)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw.cljc"
 	));
 	return ;
 	}
@@ -214,7 +214,7 @@ filter.Pattern = pattern;
 // some walks the set in its own order. When several cards satisfy the pattern, which one is
 // removed is not fixed. A broad pattern used first can take a card that a narrower later pattern
 // needed, so the order of patterns matters.
-object found = some.invoke((object)((IObj)(object)(IObj)(object)filter).withMeta((IPersistentMap)(object)(APersistentMap)(object)RT.mapUniqueKeys(new object[]{Line, (object)(object)1006, Column, (object)(object)44, SourceSpan, (object)(object)RT.mapUniqueKeys(new object[]{StartLine, (object)(object)1006, StartColumn, (object)(object)44, EndLine, (object)(object)1006, EndColumn, (object)(object)87})})), remaining);
+object found = some.invoke((object)((IObj)(object)filter).withMeta((IPersistentMap)(object)(APersistentMap)(object)RT.mapUniqueKeys(new object[]{Line, (object)1006, Column, (object)44, SourceSpan, (object)RT.mapUniqueKeys(new object[]{StartLine, (object)1006, StartColumn, (object)44, EndLine, (object)1006, EndColumn, (object)87})})), remaining);
 object foundValue = found;
 object result;
 if(!(found is bool ? (bool)foundValue : foundValue != null))
@@ -371,24 +371,24 @@ else
 {
 IFn isEmpty = (IFn)(object)IsEmpty.getRawRoot();
 IFn reduce = (IFn)(object)Reduce.getRawRoot();
-IObj remover = (IObj)(object)(IObj)(object)new RemoveMatchingCard();
+IObj remover = (IObj)(object)new RemoveMatchingCard();
 object[] meta = new object[6];
 meta[0] = Line;
-meta[1] = (object)(object)1005;
+meta[1] = (object)1005;
 meta[2] = Column;
-meta[3] = (object)(object)22;
+meta[3] = (object)22;
 meta[4] = SourceSpan;
 object[] metaEntries = meta;
 int spanIndex = 5;
 object[] span = new object[8];
 span[0] = StartLine;
-span[1] = (object)(object)1005;
+span[1] = (object)1005;
 span[2] = StartColumn;
-span[3] = (object)(object)22;
+span[3] = (object)22;
 span[4] = EndLine;
-span[5] = (object)(object)1009;
+span[5] = (object)1009;
 span[6] = EndColumn;
-span[7] = (object)(object)49;
+span[7] = (object)49;
 metaEntries[spanIndex] = (APersistentMap)(object)RT.mapUniqueKeys(span);
 // Turns the cards into a set and feeds in at most as many patterns as there are cards. Each
 // pattern removes one matching card, and the cards match only when none are left. Two equal cards
@@ -415,7 +415,7 @@ public static class eqw_expr_82 {
 	// several cards together.
 	cardsMatchVar.bindRoot(new CardsMatch());
 	cardsMatchVar.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern((string)null, "arglists"), PersistentList.create((System.Collections.IList)(object)new object[]{
-		(APersistentVector)(object)RT.vector(Symbol.intern((string)null, "cards"), Symbol.intern((string)null, "filter"), Symbol.intern((string)null, "cards-count"))}), Keyword.intern((string)null, "doc"), "判断传入的 cards 和 filter 是否匹配\n   非甩牌时 cards-count 值为 nil", Keyword.intern((string)null, "source-span"), (APersistentMap)(object)RT.mapUniqueKeys(Keyword.intern((string)null, "start-line"), (object)(object)997, Keyword.intern((string)null, "start-column"), (object)(object)2, Keyword.intern((string)null, "end-line"), (object)(object)1011, Keyword.intern((string)null, "end-column"), (object)(object)22), Keyword.intern((string)null, "column"), (object)(object)2, Keyword.intern((string)null, "line"), (object)(object)997, Keyword.intern((string)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw.cljc"
+		(APersistentVector)(object)RT.vector(Symbol.intern((string)null, "cards"), Symbol.intern((string)null, "filter"), Symbol.intern((string)null, "cards-count"))}), Keyword.intern((string)null, "doc"), "判断传入的 cards 和 filter 是否匹配\n   非甩牌时 cards-count 值为 nil", Keyword.intern((string)null, "source-span"), (APersistentMap)(object)RT.mapUniqueKeys(Keyword.intern((string)null, "start-line"), (object)997, Keyword.intern((string)null, "start-column"), (object)2, Keyword.intern((string)null, "end-line"), (object)1011, Keyword.intern((string)null, "end-column"), (object)22), Keyword.intern((string)null, "column"), (object)2, Keyword.intern((string)null, "line"), (object)997, Keyword.intern((string)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw.cljc"
 	));
 	return ;
 	}
@@ -464,11 +464,11 @@ object suitOrderValue = configuredOrder;
 object suitOrderCheck = suitOrderValue;
 // A nil or false :suit-order falls back to the default order {:s 0 :h 1 :c 2 :d 3}. A configured
 // map is used as given. A suit missing from it yields nil, and compare puts nil before any number.
-object suitOrder = (suitOrderValue is bool ? (bool)suitOrderCheck : suitOrderCheck != null) ? suitOrderValue : (object)(APersistentMap)(object)RT.mapUniqueKeys(new object[]{SpadeKey, (object)(object)0L, HeartKey, (object)(object)1L, ClubKey, (object)(object)2L, DiamondKey, (object)(object)3L});
+object suitOrder = (suitOrderValue is bool ? (bool)suitOrderCheck : suitOrderCheck != null) ? suitOrderValue : (object)(APersistentMap)(object)RT.mapUniqueKeys(new object[]{SpadeKey, (object)0L, HeartKey, (object)1L, ClubKey, (object)2L, DiamondKey, (object)3L});
 object isMain = ((IFn)(object)IsMainCard.getRawRoot()).invoke(state, card);
 // Both branches call card-rank with the state, so the trump test and the rank always refer to the
 // same state.
-return (isMain is bool ? (bool)isMain : isMain != null) ? (APersistentVector)(object)RT.vector(new object[]{(object)(object)0L, ((IFn)(object)CardRank.getRawRoot()).invoke(state, card)}) : (APersistentVector)(object)RT.vector(new object[]{(object)(object)1L, ((IFn)(object)suitOrder).invoke((object)((IFn)(object)Suit).invoke(card)), ((IFn)(object)CardRank.getRawRoot()).invoke(state, card)});
+return (isMain is bool ? (bool)isMain : isMain != null) ? (APersistentVector)(object)RT.vector(new object[]{(object)0L, ((IFn)(object)CardRank.getRawRoot()).invoke(state, card)}) : (APersistentVector)(object)RT.vector(new object[]{(object)1L, ((IFn)(object)suitOrder).invoke((object)((IFn)(object)Suit).invoke(card)), ((IFn)(object)CardRank.getRawRoot()).invoke(state, card)});
 }
 public override object invoke(object stateArg, object card){
 return invokeTyped(stateArg, card);
@@ -489,7 +489,7 @@ public static class eqw_expr_84 {
 	// call it.
 	displayCardRankVar.bindRoot(new DisplayCardRank());
 	displayCardRankVar.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern((string)null, "private"), Magic.Constants.True, Keyword.intern((string)null, "arglists"), PersistentList.create((System.Collections.IList)(object)new object[]{
-		(APersistentVector)(object)RT.vector((APersistentMap)(object)RT.mapUniqueKeys(Keyword.intern((string)null, "keys"), (APersistentVector)(object)RT.vector(Symbol.intern((string)null, "suit-order")), Keyword.intern((string)null, "as"), Symbol.intern((string)null, "state")), Symbol.intern((string)null, "card"))}), Keyword.intern((string)null, "doc"), "返回用于显示排序的复合排序键。主牌在前按牌力排，副牌按花色分组、组内按牌力排。\n   花色顺序通过 :suit-order 配置，缺失时使用默认顺序 {:s 0 :h 1 :c 2 :d 3}。\n   兼容说明：:suit-order 是 1.8.0 新增字段，灰度发布期间 game-operation 需同时处理新旧数据。", Keyword.intern((string)null, "source-span"), (APersistentMap)(object)RT.mapUniqueKeys(Keyword.intern((string)null, "start-line"), (object)(object)1029, Keyword.intern((string)null, "start-column"), (object)(object)2, Keyword.intern((string)null, "end-line"), (object)(object)1037, Keyword.intern((string)null, "end-column"), (object)(object)67), Keyword.intern((string)null, "column"), (object)(object)2, Keyword.intern((string)null, "line"), (object)(object)1029, Keyword.intern((string)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw.cljc"
+		(APersistentVector)(object)RT.vector((APersistentMap)(object)RT.mapUniqueKeys(Keyword.intern((string)null, "keys"), (APersistentVector)(object)RT.vector(Symbol.intern((string)null, "suit-order")), Keyword.intern((string)null, "as"), Symbol.intern((string)null, "state")), Symbol.intern((string)null, "card"))}), Keyword.intern((string)null, "doc"), "返回用于显示排序的复合排序键。主牌在前按牌力排，副牌按花色分组、组内按牌力排。\n   花色顺序通过 :suit-order 配置，缺失时使用默认顺序 {:s 0 :h 1 :c 2 :d 3}。\n   兼容说明：:suit-order 是 1.8.0 新增字段，灰度发布期间 game-operation 需同时处理新旧数据。", Keyword.intern((string)null, "source-span"), (APersistentMap)(object)RT.mapUniqueKeys(Keyword.intern((string)null, "start-line"), (object)1029, Keyword.intern((string)null, "start-column"), (object)2, Keyword.intern((string)null, "end-line"), (object)1037, Keyword.intern((string)null, "end-column"), (object)67), Keyword.intern((string)null, "column"), (object)2, Keyword.intern((string)null, "line"), (object)1029, Keyword.intern((string)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw.cljc"
 	));
 	return ;
 	}
@@ -530,7 +530,7 @@ public static class eqw_expr_85 {
 	// Registers sort-cards as a private var.
 	sortCardsVar.bindRoot(new SortCards());
 	sortCardsVar.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern((string)null, "private"), Magic.Constants.True, Keyword.intern((string)null, "arglists"), PersistentList.create((System.Collections.IList)(object)new object[]{
-		(APersistentVector)(object)RT.vector(Symbol.intern((string)null, "state"), Symbol.intern((string)null, "cards"))}), Keyword.intern((string)null, "doc"), "按显示顺序排序一组牌，返回 vector。", Keyword.intern((string)null, "source-span"), (APersistentMap)(object)RT.mapUniqueKeys(Keyword.intern((string)null, "start-line"), (object)(object)1039, Keyword.intern((string)null, "start-column"), (object)(object)2, Keyword.intern((string)null, "end-line"), (object)(object)1042, Keyword.intern((string)null, "end-column"), (object)(object)59), Keyword.intern((string)null, "column"), (object)(object)2, Keyword.intern((string)null, "line"), (object)(object)1039, Keyword.intern((string)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw.cljc"
+		(APersistentVector)(object)RT.vector(Symbol.intern((string)null, "state"), Symbol.intern((string)null, "cards"))}), Keyword.intern((string)null, "doc"), "按显示顺序排序一组牌，返回 vector。", Keyword.intern((string)null, "source-span"), (APersistentMap)(object)RT.mapUniqueKeys(Keyword.intern((string)null, "start-line"), (object)1039, Keyword.intern((string)null, "start-column"), (object)2, Keyword.intern((string)null, "end-line"), (object)1042, Keyword.intern((string)null, "end-column"), (object)59), Keyword.intern((string)null, "column"), (object)2, Keyword.intern((string)null, "line"), (object)1039, Keyword.intern((string)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw.cljc"
 	));
 	return ;
 	}
