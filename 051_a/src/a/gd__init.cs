@@ -559,7 +559,7 @@ public class DeclarePayTributeMovesFn : RestFn
 		object onTurn = RT.get(stateMap, (object)OnTurnKey);
 		// mapv makes directs a vector of {:to-pos :from-pos :card} maps in the same order as
 		// pay-tribute-directs returns them.
-		return ((IFn)VectorVar.getRawRoot()).invoke((object)((IFn)AssocVar.getRawRoot()).invoke((object)RT.mapUniqueKeys((object)PosKey, pos, (object)ActKey, (object)DeclarePayTributeKey, (object)LabelKey, (object)AutoKey), (object)DirectsKey, (object)((IFn)MapvVar.getRawRoot()).invoke((object)((IObj)(IObj)(object)new DirectMapperFn()).withMeta((IPersistentMap)RT.mapUniqueKeys((object)LineKey, (object)468, (object)ColumnKey, (object)15, (object)SourceSpanKey, RT.mapUniqueKeys((object)StartLineKey, (object)468, (object)StartColumnKey, (object)15, (object)EndLineKey, (object)469, (object)EndColumnKey, (object)63))), ((IFn)PayTributeDirectsVar.getRawRoot()).invoke(rules, onTurn))));
+		return ((IFn)VectorVar.getRawRoot()).invoke((object)((IFn)AssocVar.getRawRoot()).invoke((object)RT.mapUniqueKeys((object)PosKey, pos, (object)ActKey, (object)DeclarePayTributeKey, (object)LabelKey, (object)AutoKey), (object)DirectsKey, (object)((IFn)MapvVar.getRawRoot()).invoke((object)((IObj)(object)new DirectMapperFn()).withMeta((IPersistentMap)RT.mapUniqueKeys((object)LineKey, (object)468, (object)ColumnKey, (object)15, (object)SourceSpanKey, RT.mapUniqueKeys((object)StartLineKey, (object)468, (object)StartColumnKey, (object)15, (object)EndLineKey, (object)469, (object)EndColumnKey, (object)63))), ((IFn)PayTributeDirectsVar.getRawRoot()).invoke(rules, onTurn))));
 	}
 
 	public override object doInvoke(object p__48245, object pos, object i, object @as)
