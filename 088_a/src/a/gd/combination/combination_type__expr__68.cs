@@ -196,7 +196,7 @@ public class PairConditionMapper : clojure.lang.AFunction
     {
         // Returns a lazy sequence holding one merged candidate per pair for this triple. When
         // pairs is empty the sequence is empty.
-        return ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)new ConditionPairMerger{triple = triple
+        return ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)new ConditionPairMerger{triple = triple
 		}).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)693, ColumnKeyword, (object)26, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)693, StartColumnKeyword, (object)26, EndLineKeyword, (object)695, EndColumnKeyword, (object)129})})), pairs);
     }
 
@@ -304,7 +304,7 @@ public class FullHouseTriplePairMatcher : clojure.lang.AFunction
         object triples = ((clojure.lang.IFn)(object)FindTypeMatchesVar.getRawRoot()).invoke((object)TripleKeyword, expr, universalCards);
         object pairs = ((clojure.lang.IFn)(object)FindTypeMatchesVar.getRawRoot()).invoke((object)PairKeyword, expr, universalCards);
         clojure.lang.IFn outerMap = (clojure.lang.IFn)(object)MapVar.getRawRoot();
-        clojure.lang.IObj fullHouseMatcher = ((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)new FullHouseMatcher()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)709, ColumnKeyword, (object)16, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)709, StartColumnKeyword, (object)16, EndLineKeyword, (object)710, EndColumnKeyword, (object)68})}));
+        clojure.lang.IObj fullHouseMatcher = ((clojure.lang.IObj)(object)new FullHouseMatcher()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)709, ColumnKeyword, (object)16, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)709, StartColumnKeyword, (object)16, EndLineKeyword, (object)710, EndColumnKeyword, (object)68})}));
         clojure.lang.IFn innerMap = (clojure.lang.IFn)(object)MapVar.getRawRoot();
         FilterConditionsUpdater updater = new FilterConditionsUpdater();
         updater.Expected = universalMatch;
@@ -313,7 +313,7 @@ public class FullHouseTriplePairMatcher : clojure.lang.AFunction
         UniversalCountCheck countCheck = new UniversalCountCheck();
         countCheck.Limit = universalCount;
         countCheck.Cards = universalMatch;
-        clojure.lang.IObj countCheckWithMeta = ((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)countCheck).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)698, ColumnKeyword, (object)19, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)698, StartColumnKeyword, (object)19, EndLineKeyword, (object)704, EndColumnKeyword, (object)49})}));
+        clojure.lang.IObj countCheckWithMeta = ((clojure.lang.IObj)(object)countCheck).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)698, ColumnKeyword, (object)19, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)698, StartColumnKeyword, (object)19, EndLineKeyword, (object)704, EndColumnKeyword, (object)49})}));
         clojure.lang.IFn mapcat = (clojure.lang.IFn)(object)MapcatVar.getRawRoot();
         PairConditionMapper pairMapper = new PairConditionMapper();
         pairMapper.pairs = pairs;
@@ -323,7 +323,7 @@ public class FullHouseTriplePairMatcher : clojure.lang.AFunction
         // result is finally shaped by FullHouseMatcher. Filtering before deduplication means
         // duplicates of rejected candidates never reach the dedupe step. Every step is lazy, so
         // nothing runs until the result is consumed.
-        return outerMap.invoke((object)fullHouseMatcher, (object)innerMap.invoke((object)updater, (object)deduplicate.invoke((object)filterFn.invoke((object)countCheckWithMeta, (object)mapcat.invoke((object)((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)pairMapper).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)692, ColumnKeyword, (object)19, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)692, StartColumnKeyword, (object)19, EndLineKeyword, (object)696, EndColumnKeyword, (object)32})})), triples)))));
+        return outerMap.invoke((object)fullHouseMatcher, (object)innerMap.invoke((object)updater, (object)deduplicate.invoke((object)filterFn.invoke((object)countCheckWithMeta, (object)mapcat.invoke((object)((clojure.lang.IObj)(object)pairMapper).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)692, ColumnKeyword, (object)19, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)692, StartColumnKeyword, (object)19, EndLineKeyword, (object)696, EndColumnKeyword, (object)32})})), triples)))));
     }
 
     public override bool HasArity(int arity)

@@ -251,14 +251,14 @@ public class MultiConnectMaybeCardsFunction : clojure.lang.AFunction {
         clojure.lang.IFn mapConcat = (clojure.lang.IFn)(object)MapVar.getRawRoot();
         ConcatAllFunction concatAll = new ConcatAllFunction();
         clojure.lang.IFn mapcat = (clojure.lang.IFn)(object)MapcatVar.getRawRoot();
-        clojure.lang.IObj cartesianProduct = ((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)new CartesianProductOfFunction()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)425, ColumnKey, (object)19, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)425, StartColumnKey, (object)19, EndLineKey, (object)425, EndColumnKey, (object)67})}));
+        clojure.lang.IObj cartesianProduct = ((clojure.lang.IObj)(object)new CartesianProductOfFunction()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)425, ColumnKey, (object)19, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)425, StartColumnKey, (object)19, EndLineKey, (object)425, EndColumnKey, (object)67})}));
         clojure.lang.IFn mapCombinations = (clojure.lang.IFn)(object)MapVar.getRawRoot();
         CombinationsPerGroupFunction combinationsPerGroup = new CombinationsPerGroupFunction();
         combinationsPerGroup.Source = eachPointCnt;
         // The pipeline runs from the innermost call outward: windows of connect-len points, then
         // each point group cut to every choice of each-point-cnt cards, then the cartesian product
         // across the points, then flattening, conversion to sets, distinct, and a count filter.
-        return filter.invoke((object)countMatches, (object)distinct.invoke((object)mapToSets.invoke(toSet, (object)mapConcat.invoke((object)concatAll, (object)mapcat.invoke((object)cartesianProduct, (object)mapCombinations.invoke((object)((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)combinationsPerGroup).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)424, ColumnKey, (object)16, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)424, StartColumnKey, (object)16, EndLineKey, (object)424, EndColumnKey, (object)77})})), (object)((clojure.lang.IFn)(object)PointIntervalCardsVar.getRawRoot()).invoke(pointsCards, connectLen)))))));
+        return filter.invoke((object)countMatches, (object)distinct.invoke((object)mapToSets.invoke(toSet, (object)mapConcat.invoke((object)concatAll, (object)mapcat.invoke((object)cartesianProduct, (object)mapCombinations.invoke((object)((clojure.lang.IObj)(object)combinationsPerGroup).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)424, ColumnKey, (object)16, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)424, StartColumnKey, (object)16, EndLineKey, (object)424, EndColumnKey, (object)77})})), (object)((clojure.lang.IFn)(object)PointIntervalCardsVar.getRawRoot()).invoke(pointsCards, connectLen)))))));
     }
     public override bool HasArity(int arity) {
         if (arity != 3) {
@@ -484,7 +484,7 @@ public class StraightFlushFinder : clojure.lang.AFunction {
         suitCandidates.Context = context;
         suitCandidates.PointsSource = straightCandidates;
         suitCandidates.universal = universal;
-        clojure.lang.IObj suitCandidatesWithMeta = ((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)suitCandidates).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)441, ColumnKey, (object)23, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)441, StartColumnKey, (object)23, EndLineKey, (object)444, EndColumnKey, (object)95})}));
+        clojure.lang.IObj suitCandidatesWithMeta = ((clojure.lang.IObj)(object)suitCandidates).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)441, ColumnKey, (object)23, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)441, StartColumnKey, (object)23, EndLineKey, (object)444, EndColumnKey, (object)95})}));
         // The candidates of all suits are joined. This step does no distinct of its own, unlike
         // the straight finder.
         return ((clojure.lang.IFn)(object)MapcatVar.getRawRoot()).invoke((object)suitCandidatesWithMeta, suitGroups);

@@ -23,7 +23,7 @@ namespace a.gd.combination {
       {
         Var v = RT.var("nornerio.gd.combination.type", "find-types-cards");
         v.bindRoot(new FindTypesCardsFunction());
-        v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] { (APersistentVector)(APersistentVector)RT.vector(Symbol.intern(null, "cards"), Symbol.intern(null, "combi-types"), Symbol.intern(null, "universal-cards")) }), Keyword.intern(null, "doc"), "从一组牌中找出指定一组牌型的所有组合牌", Keyword.intern(null, "source-span"), (APersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 474, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 480, Keyword.intern(null, "end-column"), 33), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 474, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd/combination/type.cljc"));
+        v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] { (APersistentVector)RT.vector(Symbol.intern(null, "cards"), Symbol.intern(null, "combi-types"), Symbol.intern(null, "universal-cards")) }), Keyword.intern(null, "doc"), "从一组牌中找出指定一组牌型的所有组合牌", Keyword.intern(null, "source-span"), (APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 474, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 480, Keyword.intern(null, "end-column"), 33), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 474, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd/combination/type.cljc"));
       }
     }
   }
@@ -58,7 +58,7 @@ public class UniversalMatcher:AFunction
   {
 	// select-keys omits absent keys rather than adding nil, so a card without :suit yields a map
 	// with :num only.
-	object ai = ((IFn)SelectKeysVar.getRawRoot()).invoke(((IFn)FirstVar.getRawRoot()).invoke(card), (APersistentVector)(APersistentVector)RT.vector(NumKey, SuitKey));
+	object ai = ((IFn)SelectKeysVar.getRawRoot()).invoke(((IFn)FirstVar.getRawRoot()).invoke(card), (APersistentVector)RT.vector(NumKey, SuitKey));
 	return ai;
   }
 
@@ -80,7 +80,7 @@ namespace a.gd.combination {
       {
         Var v = RT.var("nornerio.gd.combination.type", "universal-match");
         v.bindRoot(new UniversalMatcher());
-        v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] { (APersistentVector)(APersistentVector)RT.vector(Symbol.intern(null, "universal-cards")) }), Keyword.intern(null, "doc"), "一张万能牌的匹配", Keyword.intern(null, "source-span"), (APersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 484, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 487, Keyword.intern(null, "end-column"), 54), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 484, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd/combination/type.cljc"));
+        v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] { (APersistentVector)RT.vector(Symbol.intern(null, "universal-cards")) }), Keyword.intern(null, "doc"), "一张万能牌的匹配", Keyword.intern(null, "source-span"), (APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 484, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 487, Keyword.intern(null, "end-column"), 54), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 484, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd/combination/type.cljc"));
       }
     }
   }
@@ -247,7 +247,7 @@ public class GenPointNumCardsFunction:AFunction
 	// cards never take part in runs. Every remaining point gets an entry even if it has no cards.
 	// A num mapped from two points, such as an ace as both low and high, is grouped twice. The
 	// metadata only records the source span.
-	return ((IFn)SortByVar.getRawRoot()).invoke(FirstVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(((IObj)builder).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(LineKey, 498, ColumnKey, 14, SourceSpanKey, (APersistentMap)(APersistentMap)RT.mapUniqueKeys(StartLineKey, 498, StartColumnKey, 14, EndLineKey, 498, EndColumnKey, 76))), ((IFn)DissocVar.getRawRoot()).invoke(PointToNumVar.getRawRoot(), -1L, 16L, 17L)));
+	return ((IFn)SortByVar.getRawRoot()).invoke(FirstVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(((IObj)builder).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(LineKey, 498, ColumnKey, 14, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(StartLineKey, 498, StartColumnKey, 14, EndLineKey, 498, EndColumnKey, 76))), ((IFn)DissocVar.getRawRoot()).invoke(PointToNumVar.getRawRoot(), -1L, 16L, 17L)));
   }
 
   public override bool HasArity(int arity)
@@ -268,7 +268,7 @@ namespace a.gd.combination {
       {
         Var v = RT.var("nornerio.gd.combination.type", "gen-point-num-cards");
         v.bindRoot(new GenPointNumCardsFunction());
-        v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] { (APersistentVector)(APersistentVector)RT.vector(Symbol.intern(null, "cards")) }), Keyword.intern(null, "doc"), "给定一组牌，构造所有牌点数值、牌点num、牌点下的牌组的三元组列表，并按牌点数值排序\n    不包括不能与其他牌连接的王牌和未知牌\n    如果有 A ，则 A 同时作为牌点为1的牌和其本义的牌去参与分组\n    每个牌点都加入分组，没有该牌点的牌相应的牌列表为[]\n    级牌（包括万能牌）以其牌面点数去算，不按级牌点数算\n   返回值为 [point num cards] 三元组列表，并以 point 值升序排列", Keyword.intern(null, "source-span"), (APersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 489, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 499, Keyword.intern(null, "end-column"), 25), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 489, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd/combination/type.cljc"));
+        v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] { (APersistentVector)RT.vector(Symbol.intern(null, "cards")) }), Keyword.intern(null, "doc"), "给定一组牌，构造所有牌点数值、牌点num、牌点下的牌组的三元组列表，并按牌点数值排序\n    不包括不能与其他牌连接的王牌和未知牌\n    如果有 A ，则 A 同时作为牌点为1的牌和其本义的牌去参与分组\n    每个牌点都加入分组，没有该牌点的牌相应的牌列表为[]\n    级牌（包括万能牌）以其牌面点数去算，不按级牌点数算\n   返回值为 [point num cards] 三元组列表，并以 point 值升序排列", Keyword.intern(null, "source-span"), (APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 489, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 499, Keyword.intern(null, "end-column"), 25), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 489, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd/combination/type.cljc"));
       }
     }
   }
@@ -396,7 +396,7 @@ public class ConnectLacksFunction:AFunction
 	LackCountCalculator calculator = new LackCountCalculator
     {
 	  EachPointCnt = eachPointCnt};
-	object triples = ((IFn)MapVar.getRawRoot()).invoke(((IObj)calculator).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(LineKey, 507, ColumnKey, 33, SourceSpanKey, (APersistentMap)(APersistentMap)RT.mapUniqueKeys(StartLineKey, 507, StartColumnKey, 33, EndLineKey, 508, EndColumnKey, 87))), pointNumCardsList);
+	object triples = ((IFn)MapVar.getRawRoot()).invoke(((IObj)calculator).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(LineKey, 507, ColumnKey, 33, SourceSpanKey, (APersistentMap)RT.mapUniqueKeys(StartLineKey, 507, StartColumnKey, 33, EndLineKey, 508, EndColumnKey, 87))), pointNumCardsList);
 	// With an empty list, apply + over nothing gives a total of 0.
 	return (APersistentMap)RT.mapUniqueKeys(LacksTripleKey, triples, EachPointCntKey, eachPointCnt, TotalLackKey, ((IFn)ApplyVar.getRawRoot()).invoke(AddVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(LastVar.getRawRoot(), triples)));
   }
@@ -424,7 +424,7 @@ namespace a.gd.combination {
       {
         Var v = RT.var("nornerio.gd.combination.type", "connect-lacks");
         v.bindRoot(new ConnectLacksFunction());
-        v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] { (APersistentVector)(APersistentVector)RT.vector(Symbol.intern(null, "point-num-cards-list"), Symbol.intern(null, "each-point-cnt")) }), Keyword.intern(null, "doc"), "查找要凑点数相连的牌时个牌点num缺牌的数量\n   参数 point-num-cards 为[point num cards] 三元组列表，约定点数是有序连续逐一递增的，列表元素的个数不限，比如：\n      用来查找3连对时传3个元素的列表，查找顺子时传5个元素的列表", Keyword.intern(null, "source-span"), (APersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 501, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 511, Keyword.intern(null, "end-column"), 58), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 501, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd/combination/type.cljc"));
+        v.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create(new object[] { (APersistentVector)RT.vector(Symbol.intern(null, "point-num-cards-list"), Symbol.intern(null, "each-point-cnt")) }), Keyword.intern(null, "doc"), "查找要凑点数相连的牌时个牌点num缺牌的数量\n   参数 point-num-cards 为[point num cards] 三元组列表，约定点数是有序连续逐一递增的，列表元素的个数不限，比如：\n      用来查找3连对时传3个元素的列表，查找顺子时传5个元素的列表", Keyword.intern(null, "source-span"), (APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 501, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 511, Keyword.intern(null, "end-column"), 58), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 501, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd/combination/type.cljc"));
       }
     }
   }
