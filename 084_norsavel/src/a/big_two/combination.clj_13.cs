@@ -2,7 +2,7 @@ using System.IO;
 using clojure.lang;
 using Magic;
 
-public sealed class CombiGhLookup : IObj, ILookupThunk {
+public sealed class TypesDefLookupThunk : IObj, ILookupThunk {
     readonly object gclass;
     readonly IPersistentMap __meta;
 
@@ -10,11 +10,11 @@ public sealed class CombiGhLookup : IObj, ILookupThunk {
     /// Captures the class that get() checks its argument against; a thunk never changes class, so a
     /// new one is needed for another class.
     /// </summary>
-    public CombiGhLookup(object x) {
+    public TypesDefLookupThunk(object x) {
         gclass = x;
     }
 
-    public CombiGhLookup(IPersistentMap x, object @as)
+    public TypesDefLookupThunk(IPersistentMap x, object @as)
       : this(@as) {
         __meta = x;
     }
@@ -31,7 +31,7 @@ public sealed class CombiGhLookup : IObj, ILookupThunk {
     public IObj withMeta(IPersistentMap x) {
         // Keeps the same class but takes the new metadata; the original instance is left
         // unchanged.
-        return new CombiGhLookup(x, gclass);
+        return new TypesDefLookupThunk(x, gclass);
     }
 
     public IPersistentMap meta() {

@@ -385,7 +385,7 @@ namespace norsavel.big_two.combination
                     thunk = key != (object)CardsKey ? (object)null : (object)new CardsLookupThunk(gclass);
                     break;
                 case 1:
-                    thunk = key != (object)TypesDefKey ? (object)null : (object)new CombiGhLookup(gclass);
+                    thunk = key != (object)TypesDefKey ? (object)null : (object)new TypesDefLookupThunk(gclass);
                     break;
                 default:
                     thunk = (object)null;
