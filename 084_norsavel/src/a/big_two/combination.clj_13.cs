@@ -10,28 +10,28 @@ public sealed class TypesDefLookupThunk : IObj, ILookupThunk {
     /// Captures the class that get() checks its argument against; a thunk never changes class, so a
     /// new one is needed for another class.
     /// </summary>
-    public TypesDefLookupThunk(object x) {
-        gclass = x;
+    public TypesDefLookupThunk(object gclass) {
+        this.gclass = gclass;
     }
 
-    public TypesDefLookupThunk(IPersistentMap x, object @as)
-      : this(@as) {
-        __meta = x;
+    public TypesDefLookupThunk(IPersistentMap meta, object gclass)
+      : this(gclass) {
+        __meta = meta;
     }
 
-    public object get(object x) {
+    public object get(object target) {
         // Follows the lookup-thunk rule: when the target's class is not the one this thunk was
         // made for, it returns itself to mark a miss, so the caller must compare the result by
         // identity against the thunk and not treat it as a value. Only on a class match is the
         // argument cast and its TypesDef returned.
-        return !Util.identical(((IFn)norsavel.big_two.combination.BTCombination.ClassVar.getRawRoot()).invoke(x),
-          gclass) ? (object)(this) : ((norsavel.big_two.combination.BTCombination)x).TypesDef;
+        return !Util.identical(((IFn)norsavel.big_two.combination.BTCombination.ClassVar.getRawRoot()).invoke(target),
+          gclass) ? (object)(this) : ((norsavel.big_two.combination.BTCombination)target).TypesDef;
     }
 
-    public IObj withMeta(IPersistentMap x) {
+    public IObj withMeta(IPersistentMap meta) {
         // Keeps the same class but takes the new metadata; the original instance is left
         // unchanged.
-        return new TypesDefLookupThunk(x, gclass);
+        return new TypesDefLookupThunk(meta, gclass);
     }
 
     public IPersistentMap meta() {
