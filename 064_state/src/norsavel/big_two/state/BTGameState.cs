@@ -452,7 +452,7 @@ case 6:
 if(candidate==(object)NextPosKey){thunk=new HsLookupThunk(cls);}
 break;
 case 7:
-if(candidate==(object)GameOverKey){thunk=new HuLookupThunk(cls);}
+if(candidate==(object)GameOverKey){thunk=new GameOverLookupThunk(cls);}
 break;}
 return (ILookupThunk)thunk;}
 public void Remove(object key){throw new NotSupportedException();}}

@@ -25,11 +25,11 @@ namespace norsavel.big_two.state
 /// Keyword-lookup cache for the GameOver field of BTGameState; it is valid only while the target's
 /// class is identical to the class captured at construction.
 /// </summary>
-public sealed class HuLookupThunk : IObj, ILookupThunk
+public sealed class GameOverLookupThunk : IObj, ILookupThunk
 {
 	private readonly object gclass;
 	private readonly IPersistentMap metadata;
-	public HuLookupThunk(object targetClass) : base()
+	public GameOverLookupThunk(object targetClass) : base()
 	{
 		this.gclass = targetClass;
 		return;
@@ -38,7 +38,7 @@ public sealed class HuLookupThunk : IObj, ILookupThunk
 	/// <summary>
 	/// Keeps the cached class and only adds metadata, so withMeta yields an equivalent thunk.
 	/// </summary>
-	public HuLookupThunk(IPersistentMap meta, object targetClass) : this(targetClass)
+	public GameOverLookupThunk(IPersistentMap meta, object targetClass) : this(targetClass)
 	{
 		this.metadata = meta;
 		return;
@@ -54,7 +54,7 @@ public sealed class HuLookupThunk : IObj, ILookupThunk
 
 	public IObj withMeta(IPersistentMap meta)
 	{
-		return new HuLookupThunk(meta, this.gclass);
+		return new GameOverLookupThunk(meta, this.gclass);
 	}
 
 	public IPersistentMap meta()
