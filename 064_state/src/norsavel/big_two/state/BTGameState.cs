@@ -437,7 +437,7 @@ switch(Util.hasheq(candidate)>>22 & 7){case 0:
 if(candidate==(object)OnTurnKey){thunk=new OnTurnLookupThunk(cls);}
 break;
 case 1:
-if(candidate==(object)MoveCountKey){thunk=new HtLookupThunk(cls);}
+if(candidate==(object)MoveCountKey){thunk=new MoveCountLookupThunk(cls);}
 break;
 case 2:
 if(candidate==(object)OnTableKey){thunk=new HqLookupThunk(cls);}

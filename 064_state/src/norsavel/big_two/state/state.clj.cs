@@ -66,17 +66,17 @@ public sealed class GameOverLookupThunk : IObj, ILookupThunk
 /// <summary>
 /// Keyword-lookup cache for the MoveCount field; same class-identity rule as the other thunks.
 /// </summary>
-public sealed class HtLookupThunk : IObj, ILookupThunk
+public sealed class MoveCountLookupThunk : IObj, ILookupThunk
 {
 	private readonly object gclass;
 	private readonly IPersistentMap metadata;
-	public HtLookupThunk(object targetClass) : base()
+	public MoveCountLookupThunk(object targetClass) : base()
 	{
 		this.gclass = targetClass;
 		return;
 	}
 
-	public HtLookupThunk(IPersistentMap meta, object targetClass) : this(targetClass)
+	public MoveCountLookupThunk(IPersistentMap meta, object targetClass) : this(targetClass)
 	{
 		this.metadata = meta;
 		return;
@@ -89,7 +89,7 @@ public sealed class HtLookupThunk : IObj, ILookupThunk
 
 	public IObj withMeta(IPersistentMap meta)
 	{
-		return new HtLookupThunk(meta, this.gclass);
+		return new MoveCountLookupThunk(meta, this.gclass);
 	}
 
 	public IPersistentMap meta()
