@@ -440,7 +440,7 @@ case 1:
 if(candidate==(object)MoveCountKey){thunk=new MoveCountLookupThunk(cls);}
 break;
 case 2:
-if(candidate==(object)OnTableKey){thunk=new HqLookupThunk(cls);}
+if(candidate==(object)OnTableKey){thunk=new OnTableLookupThunk(cls);}
 break;
 case 3:
 if(candidate==(object)PlayersKey){thunk=new PlayersLookupThunk(cls);}

@@ -136,17 +136,17 @@ public sealed class RulesLookupThunk : IObj, ILookupThunk
 /// <summary>
 /// Keyword-lookup cache for the TableCards field; same class-identity rule as the other thunks.
 /// </summary>
-public sealed class HqLookupThunk : IObj, ILookupThunk
+public sealed class OnTableLookupThunk : IObj, ILookupThunk
 {
 	private readonly object gclass;
 	private readonly IPersistentMap metadata;
-	public HqLookupThunk(object targetClass) : base()
+	public OnTableLookupThunk(object targetClass) : base()
 	{
 		this.gclass = targetClass;
 		return;
 	}
 
-	public HqLookupThunk(IPersistentMap meta, object targetClass) : this(targetClass)
+	public OnTableLookupThunk(IPersistentMap meta, object targetClass) : this(targetClass)
 	{
 		this.metadata = meta;
 		return;
@@ -159,7 +159,7 @@ public sealed class HqLookupThunk : IObj, ILookupThunk
 
 	public IObj withMeta(IPersistentMap meta)
 	{
-		return new HqLookupThunk(meta, this.gclass);
+		return new OnTableLookupThunk(meta, this.gclass);
 	}
 
 	public IPersistentMap meta()
