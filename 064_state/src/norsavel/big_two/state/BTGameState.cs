@@ -449,7 +449,7 @@ case 5:
 if(candidate==(object)RulesKey){thunk=new RulesLookupThunk(cls);}
 break;
 case 6:
-if(candidate==(object)NextPosKey){thunk=new HsLookupThunk(cls);}
+if(candidate==(object)NextPosKey){thunk=new NextPosLookupThunk(cls);}
 break;
 case 7:
 if(candidate==(object)GameOverKey){thunk=new GameOverLookupThunk(cls);}

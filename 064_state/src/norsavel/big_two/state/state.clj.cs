@@ -171,17 +171,17 @@ public sealed class OnTableLookupThunk : IObj, ILookupThunk
 /// <summary>
 /// Keyword-lookup cache for the NextPos field; same class-identity rule as the other thunks.
 /// </summary>
-public sealed class HsLookupThunk : IObj, ILookupThunk
+public sealed class NextPosLookupThunk : IObj, ILookupThunk
 {
 	private readonly object gclass;
 	private readonly IPersistentMap metadata;
-	public HsLookupThunk(object targetClass) : base()
+	public NextPosLookupThunk(object targetClass) : base()
 	{
 		this.gclass = targetClass;
 		return;
 	}
 
-	public HsLookupThunk(IPersistentMap meta, object targetClass) : this(targetClass)
+	public NextPosLookupThunk(IPersistentMap meta, object targetClass) : this(targetClass)
 	{
 		this.metadata = meta;
 		return;
@@ -194,7 +194,7 @@ public sealed class HsLookupThunk : IObj, ILookupThunk
 
 	public IObj withMeta(IPersistentMap meta)
 	{
-		return new HsLookupThunk(meta, this.gclass);
+		return new NextPosLookupThunk(meta, this.gclass);
 	}
 
 	public IPersistentMap meta()
