@@ -456,14 +456,14 @@ namespace a.gd.combination {
         }
     }
 }
-public class KeyANotEqualsPredicate : AFunction, Magic.Function<bool, object> {
+public class NotAcePredicate : AFunction, Magic.Function<bool, object> {
     internal static Keyword AKeyword;
     internal static Var NotEqualsVar;
-    static KeyANotEqualsPredicate() {
+    static NotAcePredicate() {
         AKeyword = Keyword.intern(null, "a");
         NotEqualsVar = RT.@var("clojure.core", "not=");
     }
-    public KeyANotEqualsPredicate() {
+    public NotAcePredicate() {
     }
     /// <summary>
     /// This is true for any value other than the keyword :a, including nil.

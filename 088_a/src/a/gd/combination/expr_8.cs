@@ -81,7 +81,7 @@ public class NumsToPointsFn : AFunction
         {
             // Points are worked out from the non-ace cards only, so the ace itself cannot decide
             // whether it plays low.
-            object others = ((IFn)FilterVar.getRawRoot()).invoke((object)new KeyANotEqualsPredicate(), nums);
+            object others = ((IFn)FilterVar.getRawRoot()).invoke((object)new NotAcePredicate(), nums);
             object otherPoints = ((IFn)MapVar.getRawRoot()).invoke((object)NumToPointVar.getRawRoot(), others);
             ISeq otherSeq = (ISeq)((IFn)SeqVar.getRawRoot()).invoke(otherPoints);
             // Only the first non-ace point is tested, in input order, not the smallest. A hand of
