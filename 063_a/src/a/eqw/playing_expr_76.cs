@@ -48,12 +48,12 @@ public class ApplyHintMainCards : AFunction
         Object leader_move = ((IFn)first_move).invoke(current_round);
         Object leader_map;
         {
-            var p19 = SeqPredFnVar.getRawRoot();
-            var r10 = ((IFn)p19).invoke(leader_move);
-            if (r10 is bool b8 ? b8 : r10 != null)
+            var seqPred = SeqPredFnVar.getRawRoot();
+            var isSeq = ((IFn)seqPred).invoke(leader_move);
+            if (isSeq is bool b8 ? b8 : isSeq != null)
             {
-                var l11 = SeqFnVar.getRawRoot();
-                leader_map = PersistentHashMap.create((ISeq)((IFn)l11).invoke((ISeq)leader_move));
+                var seqFn = SeqFnVar.getRawRoot();
+                leader_map = PersistentHashMap.create((ISeq)((IFn)seqFn).invoke((ISeq)leader_move));
             }
             else
             {
@@ -85,11 +85,11 @@ public class ApplyHintMainCards : AFunction
         }
         else
         {
-            var l13 = LastRoundPredVar.getRawRoot();
-            var r13 = ((IFn)l13).invoke(state);
+            var lastRoundPred = LastRoundPredVar.getRawRoot();
+            var isLastRound = ((IFn)lastRoundPred).invoke(state);
             // Prompts are skipped in the last round and whenever any info entry is truthy under
             // :unknown?, since per the doc string hand counts can't be judged then.
-            bool check = !(r13 is bool b13 ? b13 : r13 != null);
+            bool check = !(isLastRound is bool b13 ? b13 : isLastRound != null);
             if (check)
             {
                 var some_r = SomeVar.getRawRoot();
