@@ -57,11 +57,11 @@ namespace a {
         /// </summary>
         public static void AttachHandOfMetadata() {
             #pragma warning disable 219
-            var s0 = clojure.lang.RT.var("norsavel.big-two", "hand-of");
-            s0.bindRoot(new HandOfFunction());
+            var handOfVar = clojure.lang.RT.var("norsavel.big-two", "hand-of");
+            handOfVar.bindRoot(new HandOfFunction());
             // setMeta replaces the existing map rather than merging into it. Any metadata key
             // needed on the var has to be listed here.
-            s0.setMeta(((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(new object[] {
+            handOfVar.setMeta(((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(new object[] {
                 clojure.lang.Keyword.intern(null, "arglists"), 
                 clojure.lang.PersistentList.create(((System.Collections.IList)(new object[] {
                         ((clojure.lang.APersistentVector)(clojure.lang.RT.vector(new object[] {

@@ -87,9 +87,9 @@ namespace a {
         /// </summary>
         public static void AttachCardsMetadata() {
             #pragma warning disable 219
-            var s0 = clojure.lang.RT.var("norsavel.big-two", "cards");
-            s0.bindRoot(new CardsFunction());
-            s0.setMeta(((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(new object[] {
+            var cardsVar = clojure.lang.RT.var("norsavel.big-two", "cards");
+            cardsVar.bindRoot(new CardsFunction());
+            cardsVar.setMeta(((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(new object[] {
                 clojure.lang.Keyword.intern(null, "arglists"), 
                 clojure.lang.PersistentList.create(((System.Collections.IList)(new object[] {
                         ((clojure.lang.APersistentVector)(clojure.lang.RT.vector(new object[] {
