@@ -96,8 +96,7 @@ public class NetworkKeyExtractor : RestFn
         // map; otherwise it is used as the map directly. For example, (:network "main") becomes
         // {:network "main"}. Any trailing rest arguments are ignored here.
         object map = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)args)) : args;
-        object network = RT.get(map, NetworkKeyword);
-        return network;
+        return RT.get(map, NetworkKeyword);
     }
     public override object doInvoke(object options, object rest)
     {
