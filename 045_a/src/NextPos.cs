@@ -20,8 +20,7 @@ public class NextPos : clojure.lang.AFunction {
         object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(arg);
         // A seq argument becomes a map, matching Clojure's {:keys [...]} destructuring of a seq.
         object state = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)arg)) : arg;
-        object nextPos = clojure.lang.RT.@get(state, (object)NextPosKey);
-        return nextPos;
+        return clojure.lang.RT.@get(state, (object)NextPosKey);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
