@@ -27,8 +27,7 @@ public class CardPairBuilder : AFunction
 		object found = ((IFn)SomeVar.getRawRoot()).invoke(((IObj)matcher).withMeta
 			((IPersistentMap)RT.mapUniqueKeys(LineKeyword, 305, ColumnKeyword, 41, SourceSpanKeyword, RT.mapUniqueKeys(StartLineKeyword, 305, StartColumnKeyword, 41, EndLineKeyword, 309, EndColumnKeyword, 53))), cards);
 		// found is a card map or falsy. Only a truthy match yields a pair.
-		var res = !(object.ReferenceEquals(found, null) || found.Equals(false)) ? RT.vector(pos, found) : null;
-		return res;
+		return !(object.ReferenceEquals(found, null) || found.Equals(false)) ? RT.vector(pos, found) : null;
 	}
 
 	public override bool HasArity(int i)

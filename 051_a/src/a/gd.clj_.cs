@@ -671,8 +671,7 @@ public class DefaultActRule : clojure.lang.RestFn
             }
 
             // An allowed act without its own handler produces no automatic follow-up moves.
-            clojure.lang.PersistentVector empty = clojure.lang.PersistentVector.EMPTY;
-            return empty;
+            return clojure.lang.PersistentVector.EMPTY;
         }
     }
 
