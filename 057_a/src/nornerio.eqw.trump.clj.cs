@@ -184,8 +184,7 @@ public class CardsMismatchFn : clojure.lang.AFunction
         object mismatch = ((IFn)NotEqVar.getRawRoot()).invoke(((IFn)CardIdSetVar.getRawRoot()).invoke(cards), ((IFn)CardIdSetVar.getRawRoot()).invoke(bottomCards));
         // Returns the :cards-mismatch keyword as the error when the sets differ and null when they
         // match, so a null result means the check passed.
-        object result = (mismatch is bool ? (bool)mismatch : mismatch != null) ? CardsMismatchKey : null;
-        return result;
+        return (mismatch is bool ? (bool)mismatch : mismatch != null) ? CardsMismatchKey : null;
     }
 
     public override bool HasArity(int arity)
@@ -236,8 +235,7 @@ public class SuitInvalidFn : clojure.lang.AFunction
         // (no error), while a missing suit, including a null suit, yields :suit-invalid. Since
         // contains? is used, :valid-suits has to be a set or map keyed by suit for this lookup to
         // behave as intended.
-        object result = (isValid is bool ? (bool)isValid : isValid != null) ? null : SuitInvalidKey;
-        return result;
+        return (isValid is bool ? (bool)isValid : isValid != null) ? null : SuitInvalidKey;
     }
 
     public override bool HasArity(int arity)
@@ -275,8 +273,7 @@ public class AlreadyTrumpFn : clojure.lang.AFunction
         // Only the presence of the :main-suit key is tested, not its value, so a state holding
         // :main-suit mapped to nil still counts as already declared.
         object hasMainSuit = ((IFn)ContainsVar.getRawRoot()).invoke(state, MainSuitKey);
-        object result = (hasMainSuit is bool ? (bool)hasMainSuit : hasMainSuit != null) ? AlreadyTrumpKey : null;
-        return result;
+        return (hasMainSuit is bool ? (bool)hasMainSuit : hasMainSuit != null) ? AlreadyTrumpKey : null;
     }
 
     public override bool HasArity(int arity)
@@ -403,8 +400,7 @@ public class TakeBottomRaiseFn : clojure.lang.AFunction
         // open-raise-window receives the state before :next-act was set, and its map is merged
         // over nextState, so any key it returns, including :next-act, wins over the :take-bottom
         // just assigned.
-        object result = (fromTrump is bool ? (bool)fromTrump : fromTrump != null) ? ((IFn)MergeVar.getRawRoot()).invoke(nextState, ((IFn)OpenRaiseWindowVar.getRawRoot()).invoke(state)) : nextState;
-        return result;
+        return (fromTrump is bool ? (bool)fromTrump : fromTrump != null) ? ((IFn)MergeVar.getRawRoot()).invoke(nextState, ((IFn)OpenRaiseWindowVar.getRawRoot()).invoke(state)) : nextState;
     }
 
     public override bool HasArity(int arity)
@@ -443,8 +439,7 @@ public class IsMainSuitSetFn : clojure.lang.AFunction
 
     public override object invoke(object state)
     {
-        object result = ((IFn)ContainsVar.getRawRoot()).invoke(state, MainSuitKey);
-        return result;
+        return ((IFn)ContainsVar.getRawRoot()).invoke(state, MainSuitKey);
     }
 
     public override bool HasArity(int arity)
@@ -481,8 +476,7 @@ public class ValidatorFn : clojure.lang.AFunction
         // The dealer check runs first; a truthy result from not-boss? is returned as the error and
         // the card comparison is skipped. Only when the player is the dealer are the taken cards
         // compared with the bottom cards.
-        object result = (notBoss is bool ? (bool)notBoss : notBoss != null) ? notBoss : ((IFn)CardsMismatchPredVar.getRawRoot()).invoke(state, move);
-        return result;
+        return (notBoss is bool ? (bool)notBoss : notBoss != null) ? notBoss : ((IFn)CardsMismatchPredVar.getRawRoot()).invoke(state, move);
     }
 
     public override bool HasArity(int arity)
@@ -584,8 +578,7 @@ public class ValidateTakeBottomFn : clojure.lang.AFunction
         object isTakeBottom = ((IFn)EqualsVar.getRawRoot()).invoke(nextAct, TakeBottomKey);
         // Validator keywords in :trump-validators need to be keys in validator-map for
         // run-validators to find their check functions.
-        object result = (isTakeBottom is bool ? (bool)isTakeBottom : isTakeBottom != null) ? ((IFn)ValidateTakeBottomVar.getRawRoot()).invoke(state, move) : ((IFn)RunValidatorsVar.getRawRoot()).invoke(ValidatorMapVar.getRawRoot(), validators, state, move);
-        return result;
+        return (isTakeBottom is bool ? (bool)isTakeBottom : isTakeBottom != null) ? ((IFn)ValidateTakeBottomVar.getRawRoot()).invoke(state, move) : ((IFn)RunValidatorsVar.getRawRoot()).invoke(ValidatorMapVar.getRawRoot(), validators, state, move);
     }
 
     public override bool HasArity(int arity)
@@ -634,8 +627,7 @@ public class DealBottomFn : clojure.lang.AFunction
         // take-bottom-cards runs first on the full state. Then :bottom-cards is emptied to a set,
         // the original bottom cards are kept under :dealt-bottom-cards, and :next-act is removed,
         // which ends the take-bottom step.
-        object result = ((IFn)DissocVar.getRawRoot()).invoke(((IFn)AssocVar.getRawRoot()).invoke(((IFn)TakeBottomCardsVar.getRawRoot()).invoke(state, move), BottomCardsKey, PersistentHashSet.EMPTY, DealtBottomCardsKey, bottomCards), NextActKey);
-        return result;
+        return ((IFn)DissocVar.getRawRoot()).invoke(((IFn)AssocVar.getRawRoot()).invoke(((IFn)TakeBottomCardsVar.getRawRoot()).invoke(state, move), BottomCardsKey, PersistentHashSet.EMPTY, DealtBottomCardsKey, bottomCards), NextActKey);
     }
 
     public override bool HasArity(int arity)
