@@ -52,8 +52,7 @@ public class CompensateHintMainCards : clojure.lang.AFunction {
         object roundWinnerPos = ((clojure.lang.IFn) (RoundWinnerPosKey)).invoke(state);
         // The move's pos becomes the next player to act, and the queue is reset to empty, so any
         // queued hints already in the state are dropped.
-        object result = assoc.invoke(target, nextActKey, nextActValue, nextPosKey, nextPosValue, queueKey, queueValue, savedKey, (roundWinnerPos is bool ? (bool) roundWinnerPos : roundWinnerPos != null) ? ((clojure.lang.IFn) (AssocVar.getRawRoot())).invoke(savedWithAct, RoundWinnerPosKey, ((clojure.lang.IFn) (RoundWinnerPosKey)).invoke(state)) : savedWithAct);
-        return result;
+        return assoc.invoke(target, nextActKey, nextActValue, nextPosKey, nextPosValue, queueKey, queueValue, savedKey, (roundWinnerPos is bool ? (bool) roundWinnerPos : roundWinnerPos != null) ? ((clojure.lang.IFn) (AssocVar.getRawRoot())).invoke(savedWithAct, RoundWinnerPosKey, ((clojure.lang.IFn) (RoundWinnerPosKey)).invoke(state)) : savedWithAct);
     }
     public override bool HasArity(int i) {
         if (i != 2) {

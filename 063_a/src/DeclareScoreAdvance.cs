@@ -11,8 +11,7 @@ public class DeclareScoreAdvance : clojure.lang.AFunction {
     public DeclareScoreAdvance() {
     }
     public override object invoke(object state, object move) {
-        var result = ((clojure.lang.IFn) (DeclareScoreVar.getRawRoot())).invoke(state, move);
-        return result;
+        return ((clojure.lang.IFn) (DeclareScoreVar.getRawRoot())).invoke(state, move);
     }
     public override bool HasArity(int i) {
         if (i != 2) {

@@ -74,8 +74,7 @@ public class DefaultAdvance : clojure.lang.AFunction {
         object throwFailure = smallerCards;
         object throwFailureValue = throwFailure;
         // Both branches receive the state that already has the boss flag set.
-        object result = ((throwFailure is bool ? (bool)throwFailureValue : throwFailureValue != null) ? ((clojure.lang.IFn)(object)AdvanceThrowFailedVar.getRawRoot()).invoke(nextState, move, throwFailure) : ((clojure.lang.IFn)(object)AdvanceNormalPlayVar.getRawRoot()).invoke(nextState, move));
-        return result;
+        return ((throwFailure is bool ? (bool)throwFailureValue : throwFailureValue != null) ? ((clojure.lang.IFn)(object)AdvanceThrowFailedVar.getRawRoot()).invoke(nextState, move, throwFailure) : ((clojure.lang.IFn)(object)AdvanceNormalPlayVar.getRawRoot()).invoke(nextState, move));
     }
     public override bool HasArity(int i) {
         if (i != 2) {

@@ -65,8 +65,7 @@ public class HintMainCardsAdvance : clojure.lang.AFunction {
         // With a queue such as [{pos 2} {pos 3}], next-pos becomes 2 and the queue shrinks to
         // [{pos 3}]. With no queue, the hint keys are removed and after-hint-main-cards is merged
         // back, which restores the saved next-pos and the other stored values.
-        var result = ((pendingSeq is bool ? (bool) pendingSeq : pendingSeq != null) ? ((clojure.lang.IFn) (AssocVar.getRawRoot())).invoke(updated, HintMainCardsQueueKey, ((clojure.lang.IFn) (VecVar.getRawRoot())).invoke(((clojure.lang.IFn) (RestVar.getRawRoot())).invoke(pending)), NextPosKey, ((clojure.lang.IFn) (PosKey)).invoke(((clojure.lang.IFn) (FirstVar.getRawRoot())).invoke(pending))) : ((clojure.lang.IFn) (MergeVar.getRawRoot())).invoke(((clojure.lang.IFn) (DissocVar.getRawRoot())).invoke(updated, HintMainCardsQueueKey, AfterHintMainCardsKey, NextActKey), afterHint));
-        return result;
+        return ((pendingSeq is bool ? (bool) pendingSeq : pendingSeq != null) ? ((clojure.lang.IFn) (AssocVar.getRawRoot())).invoke(updated, HintMainCardsQueueKey, ((clojure.lang.IFn) (VecVar.getRawRoot())).invoke(((clojure.lang.IFn) (RestVar.getRawRoot())).invoke(pending)), NextPosKey, ((clojure.lang.IFn) (PosKey)).invoke(((clojure.lang.IFn) (FirstVar.getRawRoot())).invoke(pending))) : ((clojure.lang.IFn) (MergeVar.getRawRoot())).invoke(((clojure.lang.IFn) (DissocVar.getRawRoot())).invoke(updated, HintMainCardsQueueKey, AfterHintMainCardsKey, NextActKey), afterHint));
     }
     public override bool HasArity(int i) {
         if (i != 2) {

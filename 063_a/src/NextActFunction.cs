@@ -10,8 +10,7 @@ public class NextActFunction : clojure.lang.AFunction {
     public NextActFunction() {
     }
     public override object invoke(object state, object pos) {
-        var result = ((clojure.lang.IFn) (object) NextActKey).invoke(state);
-        return result;
+        return ((clojure.lang.IFn) (object) NextActKey).invoke(state);
     }
     public override bool HasArity(int i) {
         if (i != 2) {

@@ -109,8 +109,7 @@ public class NormalPlayAdvance : clojure.lang.AFunction {
         object withLastRound = (isLastRound is bool ? (bool) isLastRound : isLastRound != null) ? ((clojure.lang.IFn) (object) AssocVar.getRawRoot()).invoke(merged, LastRoundKey, currentRound) : merged;
         // Hint handling always runs last, and it receives the finished flag and admin-pos from the
         // state as it was before this play.
-        object result = ((clojure.lang.IFn) (object) ApplyHintMainCardsVar.getRawRoot()).invoke(withLastRound, pos, roundFinished, adminPos);
-        return result;
+        return ((clojure.lang.IFn) (object) ApplyHintMainCardsVar.getRawRoot()).invoke(withLastRound, pos, roundFinished, adminPos);
     }
     /// <summary>
     /// Only the (state, move) arity is accepted.

@@ -9,8 +9,7 @@ public class OrderByStrengthFunction : clojure.lang.AFunction {
     public OrderByStrengthFunction() {
     }
     public override object invoke(object state, object cardsVec) {
-        object result = ((clojure.lang.IFn) (object) OrderByStrengthVar.getRawRoot()).invoke(state, cardsVec);
-        return result;
+        return ((clojure.lang.IFn) (object) OrderByStrengthVar.getRawRoot()).invoke(state, cardsVec);
     }
     public override bool HasArity(int i) {
         if (i != 2) {

@@ -39,8 +39,7 @@ public class ScoreCardsFn : AFunction
         var score_cardsr = ScoreCardsVar.getRawRoot();
         // The partial is built per call; callers pass it to advance-round, which supplies the
         // remaining arguments.
-        var invokeCardsr = ((IFn)partialr).invoke(score_cardsr, cards_score);
-        return invokeCardsr;
+        return ((IFn)partialr).invoke(score_cardsr, cards_score);
     }
 
     /// <summary>
