@@ -58,8 +58,7 @@ public class UniversalMatcher:AFunction
   {
 	// select-keys omits absent keys rather than adding nil, so a card without :suit yields a map
 	// with :num only.
-	object ai = ((IFn)SelectKeysVar.getRawRoot()).invoke(((IFn)FirstVar.getRawRoot()).invoke(card), (APersistentVector)RT.vector(NumKey, SuitKey));
-	return ai;
+	return ((IFn)SelectKeysVar.getRawRoot()).invoke(((IFn)FirstVar.getRawRoot()).invoke(card), (APersistentVector)RT.vector(NumKey, SuitKey));
   }
 
   public override bool HasArity(int arity)
@@ -453,8 +452,7 @@ public class RepeatTripleMapper:AFunction
 	object point = ((IFn)NthVar.getRawRoot()).invoke(triple, 0L, null);
 	object num = ((IFn)NthVar.getRawRoot()).invoke(triple, 1L, null);
 	object lack = ((IFn)NthVar.getRawRoot()).invoke(triple, 2L, null);
-	object ai = ((IFn)RepeatVar.getRawRoot()).invoke(lack, num);
-	return ai;
+	return ((IFn)RepeatVar.getRawRoot()).invoke(lack, num);
   }
 
   public override bool HasArity(int arity)
@@ -555,8 +553,7 @@ public class LackPaddingFunction:AFunction
 	object hasLack = ((IFn)NotEqualsVar.getRawRoot()).invoke(0L, lack);
 	// The lack is assumed to be ≤ Size, otherwise the first repeat count goes negative and
 	// produces nothing.
-	object ai = (hasLack is bool ? (bool)hasLack : hasLack != null) ? ((IFn)ConcatVar.getRawRoot()).invoke(((IFn)RepeatVar.getRawRoot()).invoke(((IFn)SubtractVar.getRawRoot()).invoke(Size, lack), RT.mapUniqueKeys(NumKey, num)), ((IFn)RepeatVar.getRawRoot()).invoke(lack, Element)) : ((IFn)RepeatVar.getRawRoot()).invoke(Size, RT.mapUniqueKeys(NumKey, num));
-	return ai;
+	return (hasLack is bool ? (bool)hasLack : hasLack != null) ? ((IFn)ConcatVar.getRawRoot()).invoke(((IFn)RepeatVar.getRawRoot()).invoke(((IFn)SubtractVar.getRawRoot()).invoke(Size, lack), RT.mapUniqueKeys(NumKey, num)), ((IFn)RepeatVar.getRawRoot()).invoke(lack, Element)) : ((IFn)RepeatVar.getRawRoot()).invoke(Size, RT.mapUniqueKeys(NumKey, num));
   }
 
   public override bool HasArity(int arity)

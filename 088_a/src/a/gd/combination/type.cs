@@ -372,8 +372,7 @@ public class AppendSingleReplace : CF
         object pair = entry;
         object num = ((IFn)NthVar.getRawRoot()).invoke(pair, 0L, null);
         object groupCards = ((IFn)NthVar.getRawRoot()).invoke(pair, 1L, null);
-        object result = 1L == RT.count(groupCards) ? ((IFn)ConcatVar.getRawRoot()).invoke(res, ((IFn)GenReplaceCardsVar.getRawRoot()).invoke(((IFn)FirstVar.getRawRoot()).invoke(groupCards), 1L)) : res;
-        return result;
+        return 1L == RT.count(groupCards) ? ((IFn)ConcatVar.getRawRoot()).invoke(res, ((IFn)GenReplaceCardsVar.getRawRoot()).invoke(((IFn)FirstVar.getRawRoot()).invoke(groupCards), 1L)) : res;
     }
 
     public override bool HasArity(int arity)
