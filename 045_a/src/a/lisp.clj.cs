@@ -62,7 +62,7 @@ namespace a {
         }
     }
 }
-public class AdvanceMoveFunction : AFunction {
+public class AdvanceNewVersionMoveFunction : AFunction {
     readonly static Keyword MissingEffectsKey = Keyword.intern(null, "missing-compatible-effects");
     readonly static Keyword ActKey = Keyword.intern(null, "act");
     readonly static Keyword AllowActsKey = Keyword.intern(null, "allow-acts");
@@ -110,7 +110,7 @@ namespace a {
     public static class eqw_expr_17 {
         public static void eval() {
             Var functionVar = RT.var("nornerio.eqw", "advance-new-version-move");
-            functionVar.bindRoot((object) new AdvanceMoveFunction());
+            functionVar.bindRoot((object) new AdvanceNewVersionMoveFunction());
             functionVar.setMeta((IPersistentMap) (APersistentMap) RT.mapUniqueKeys(new object[] { Keyword.intern(null, "arglists"), PersistentList.create(new object[] { (APersistentVector) RT.vector(new object[] { Symbol.intern(null, "state"), (APersistentMap) RT.mapUniqueKeys(new object[] { Keyword.intern(null, "keys"), (APersistentVector) RT.vector(new object[] { Symbol.intern(null, "act"), Symbol.intern(null, "compatible-effects") }) }) }) }), Keyword.intern(null, "doc"), "使用新版本的 move 推进游戏。跳过 multimethod，直接用 compatible-effects 更新。", Keyword.intern(null, "source-span"), (APersistentMap) RT.mapUniqueKeys(new object[] { Keyword.intern(null, "start-line"), 109, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 116, Keyword.intern(null, "end-column"), 48 }), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 109, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw.cljc" }));
         }
     }
