@@ -118,40 +118,40 @@ public partial class StraightFlushCardGrouper : clojure.lang.AFunction, Magic.Fu
         // this file interns it the same way, so all of them read and write one and the same entry
         // on the card map.
         StraightFlushCardGrouper.OutlineSuitKey = clojure.lang.Keyword.intern("card-effect", "outline-suit");
-        StraightFlushCardGrouper.MapcatVar = (Var)RT.var("clojure.core", "mapcat");
-        StraightFlushCardGrouper.EqualVar = (Var)RT.var("clojure.core", "=");
-        StraightFlushCardGrouper.SortByVar = (Var)RT.var("clojure.core", "sort-by");
-        StraightFlushCardGrouper.ZipmapVar = (Var)RT.var("clojure.core", "zipmap");
-        StraightFlushCardGrouper.SfColor0Var = (Var)RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "sf-color-0");
-        StraightFlushCardGrouper.TakeVar = (Var)RT.var("clojure.core", "take");
-        StraightFlushCardGrouper.MinusVar = (Var)RT.var("clojure.core", "-");
-        StraightFlushCardGrouper.CountVar = (Var)RT.var("clojure.core", "count");
-        StraightFlushCardGrouper.NotVar = (Var)RT.var("clojure.core", "not");
-        StraightFlushCardGrouper.MultiplyVar = (Var)RT.var("clojure.core", "*");
-        StraightFlushCardGrouper.KeyVar = (Var)RT.var("clojure.core", "key");
-        StraightFlushCardGrouper.NthVar = (Var)RT.var("clojure.core", "nth");
-        StraightFlushCardGrouper.SameSuitColorsVar = (Var)RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "same-suit?->colors");
+        StraightFlushCardGrouper.MapcatVar = RT.var("clojure.core", "mapcat");
+        StraightFlushCardGrouper.EqualVar = RT.var("clojure.core", "=");
+        StraightFlushCardGrouper.SortByVar = RT.var("clojure.core", "sort-by");
+        StraightFlushCardGrouper.ZipmapVar = RT.var("clojure.core", "zipmap");
+        StraightFlushCardGrouper.SfColor0Var = RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "sf-color-0");
+        StraightFlushCardGrouper.TakeVar = RT.var("clojure.core", "take");
+        StraightFlushCardGrouper.MinusVar = RT.var("clojure.core", "-");
+        StraightFlushCardGrouper.CountVar = RT.var("clojure.core", "count");
+        StraightFlushCardGrouper.NotVar = RT.var("clojure.core", "not");
+        StraightFlushCardGrouper.MultiplyVar = RT.var("clojure.core", "*");
+        StraightFlushCardGrouper.KeyVar = RT.var("clojure.core", "key");
+        StraightFlushCardGrouper.NthVar = RT.var("clojure.core", "nth");
+        StraightFlushCardGrouper.SameSuitColorsVar = RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "same-suit?->colors");
         // The default suit rank comes from the utils namespace, while the rank multiplier comes
         // from card-helper. Both are read through their vars when used.
-        StraightFlushCardGrouper.SuitRankDefaultVar = (Var)RT.var("nornerio.integrated-client.design.game.card.card-area.utils", "suit-rank-default");
-        StraightFlushCardGrouper.ComplementVar = (Var)RT.var("clojure.core", "complement");
-        StraightFlushCardGrouper.FilterVar = (Var)RT.var("clojure.core", "filter");
-        StraightFlushCardGrouper.SfSuitRankMulVar = (Var)RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "sf-suit-rank-mul");
-        StraightFlushCardGrouper.SfColor1Var = (Var)RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "sf-color-1");
-        StraightFlushCardGrouper.HashSetVar = (Var)RT.var("clojure.core", "hash-set");
-        StraightFlushCardGrouper.SeqPredVar = (Var)RT.var("clojure.core", "seq?");
-        StraightFlushCardGrouper.DropVar = (Var)RT.var("clojure.core", "drop");
-        StraightFlushCardGrouper.MapVar = (Var)RT.var("clojure.core", "map");
-        StraightFlushCardGrouper.ComposeVar = (Var)RT.var("clojure.core", "comp");
-        StraightFlushCardGrouper.ApplyVar = (Var)RT.var("clojure.core", "apply");
+        StraightFlushCardGrouper.SuitRankDefaultVar = RT.var("nornerio.integrated-client.design.game.card.card-area.utils", "suit-rank-default");
+        StraightFlushCardGrouper.ComplementVar = RT.var("clojure.core", "complement");
+        StraightFlushCardGrouper.FilterVar = RT.var("clojure.core", "filter");
+        StraightFlushCardGrouper.SfSuitRankMulVar = RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "sf-suit-rank-mul");
+        StraightFlushCardGrouper.SfColor1Var = RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "sf-color-1");
+        StraightFlushCardGrouper.HashSetVar = RT.var("clojure.core", "hash-set");
+        StraightFlushCardGrouper.SeqPredVar = RT.var("clojure.core", "seq?");
+        StraightFlushCardGrouper.DropVar = RT.var("clojure.core", "drop");
+        StraightFlushCardGrouper.MapVar = RT.var("clojure.core", "map");
+        StraightFlushCardGrouper.ComposeVar = RT.var("clojure.core", "comp");
+        StraightFlushCardGrouper.ApplyVar = RT.var("clojure.core", "apply");
         // Cards ruled out for the current moves are supplied by the card-logic namespace.
-        StraightFlushCardGrouper.InvalidCardsForMovesVar = (Var)RT.var("nornerio.integrated-client.design.game.card.card-logic", "invalid-cards-for-moves");
-        StraightFlushCardGrouper.MapIndexedVar = (Var)RT.var("clojure.core", "map-indexed");
-        StraightFlushCardGrouper.GroupByVar = (Var)RT.var("clojure.core", "group-by");
-        StraightFlushCardGrouper.IntoVar = (Var)RT.var("clojure.core", "into");
-        StraightFlushCardGrouper.FirstVar = (Var)RT.var("clojure.core", "first");
-        StraightFlushCardGrouper.AssocVar = (Var)RT.var("clojure.core", "assoc");
-        StraightFlushCardGrouper.SeqVar = (Var)RT.var("clojure.core", "seq");
+        StraightFlushCardGrouper.InvalidCardsForMovesVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "invalid-cards-for-moves");
+        StraightFlushCardGrouper.MapIndexedVar = RT.var("clojure.core", "map-indexed");
+        StraightFlushCardGrouper.GroupByVar = RT.var("clojure.core", "group-by");
+        StraightFlushCardGrouper.IntoVar = RT.var("clojure.core", "into");
+        StraightFlushCardGrouper.FirstVar = RT.var("clojure.core", "first");
+        StraightFlushCardGrouper.AssocVar = RT.var("clojure.core", "assoc");
+        StraightFlushCardGrouper.SeqVar = RT.var("clojure.core", "seq");
     }
     public StraightFlushCardGrouper() : base() {
     }
@@ -222,8 +222,8 @@ public class MarkPossibleStraightFlush : clojure.lang.AFunction {
         // This must stay the same namespace and name as in the other classes. Keywords are
         // interned, so a different spelling would silently become a separate key.
         MarkPossibleStraightFlush.OutlineSuitKey = clojure.lang.Keyword.intern("card-effect", "outline-suit");
-        MarkPossibleStraightFlush.SfColor0Var = (Var)RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "sf-color-0");
-        MarkPossibleStraightFlush.AssocVar = (Var)RT.var("clojure.core", "assoc");
+        MarkPossibleStraightFlush.SfColor0Var = RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "sf-color-0");
+        MarkPossibleStraightFlush.AssocVar = RT.var("clojure.core", "assoc");
     }
     public MarkPossibleStraightFlush() : base() {
     }
@@ -284,11 +284,11 @@ public class StraightFlushComboMatcher : clojure.lang.AFunction {
         StraightFlushComboMatcher.EndLineKey = clojure.lang.Keyword.intern((string)null, "end-line");
         StraightFlushComboMatcher.StartColumnKey = clojure.lang.Keyword.intern((string)null, "start-column");
         StraightFlushComboMatcher.OutlineSuitKey = clojure.lang.Keyword.intern("card-effect", "outline-suit");
-        StraightFlushComboMatcher.EqualVar = (Var)RT.var("clojure.core", "=");
-        StraightFlushComboMatcher.SfColor0Var = (Var)RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "sf-color-0");
-        StraightFlushComboMatcher.SeqPredVar = (Var)RT.var("clojure.core", "seq?");
-        StraightFlushComboMatcher.AssocVar = (Var)RT.var("clojure.core", "assoc");
-        StraightFlushComboMatcher.SeqVar = (Var)RT.var("clojure.core", "seq");
+        StraightFlushComboMatcher.EqualVar = RT.var("clojure.core", "=");
+        StraightFlushComboMatcher.SfColor0Var = RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "sf-color-0");
+        StraightFlushComboMatcher.SeqPredVar = RT.var("clojure.core", "seq?");
+        StraightFlushComboMatcher.AssocVar = RT.var("clojure.core", "assoc");
+        StraightFlushComboMatcher.SeqVar = RT.var("clojure.core", "seq");
     }
     public StraightFlushComboMatcher() : base() {
     }
@@ -325,7 +325,7 @@ public class ClearStraightFlushMark : clojure.lang.AFunction {
         // Same pair of keys as in MarkPossibleStraightFlush. A mismatch here would leave marks
         // behind after a clear.
         ClearStraightFlushMark.OutlineSuitKey = clojure.lang.Keyword.intern("card-effect", "outline-suit");
-        ClearStraightFlushMark.DissocVar = (Var)RT.var("clojure.core", "dissoc");
+        ClearStraightFlushMark.DissocVar = RT.var("clojure.core", "dissoc");
     }
     public ClearStraightFlushMark() : base() {
     }
@@ -380,14 +380,14 @@ public class StraightFlushAreaUpdater : clojure.lang.AFunction {
         StraightFlushAreaUpdater.GdKey = clojure.lang.Keyword.intern((string)null, "gd");
         StraightFlushAreaUpdater.OutInFingerKey = clojure.lang.Keyword.intern("card-area-type", "out-in-finger");
         StraightFlushAreaUpdater.OutAreaTypeKey = clojure.lang.Keyword.intern("card-area-type", "out");
-        StraightFlushAreaUpdater.EqualVar = (Var)RT.var("clojure.core", "=");
-        StraightFlushAreaUpdater.UpdateAreaCardsVar = (Var)RT.var("nornerio.integrated-client.design.game.card.card-area.utils", "update-area-cards");
-        StraightFlushAreaUpdater.StraightFlushHandUpdaterVar = (Var)RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "straight-flush-hand-updater");
-        StraightFlushAreaUpdater.SeqPredVar = (Var)RT.var("clojure.core", "seq?");
-        StraightFlushAreaUpdater.FirstVar = (Var)RT.var("clojure.core", "first");
-        StraightFlushAreaUpdater.SeqVar = (Var)RT.var("clojure.core", "seq");
-        StraightFlushAreaUpdater.ResetSfSuitVar = (Var)RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "reset-sf-suit");
-        StraightFlushAreaUpdater.StraightFlushOutUpdaterVar = (Var)RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "straight-flush-out-updater");
+        StraightFlushAreaUpdater.EqualVar = RT.var("clojure.core", "=");
+        StraightFlushAreaUpdater.UpdateAreaCardsVar = RT.var("nornerio.integrated-client.design.game.card.card-area.utils", "update-area-cards");
+        StraightFlushAreaUpdater.StraightFlushHandUpdaterVar = RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "straight-flush-hand-updater");
+        StraightFlushAreaUpdater.SeqPredVar = RT.var("clojure.core", "seq?");
+        StraightFlushAreaUpdater.FirstVar = RT.var("clojure.core", "first");
+        StraightFlushAreaUpdater.SeqVar = RT.var("clojure.core", "seq");
+        StraightFlushAreaUpdater.ResetSfSuitVar = RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "reset-sf-suit");
+        StraightFlushAreaUpdater.StraightFlushOutUpdaterVar = RT.var("nornerio.integrated-client.design.game.card.card-area.card-helper", "straight-flush-out-updater");
     }
     public StraightFlushAreaUpdater() : base() {
     }
