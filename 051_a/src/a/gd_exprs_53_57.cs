@@ -525,7 +525,7 @@ namespace a
     {
         public static void eval()
         {
-            ((MultiFn)((Var)clojure.lang.RT.var("nornerio.gd", "advance")).getRawRoot()).addMethod((object)Keyword.intern((string)null, "flop"), (IFn)new FlopAdvanceFn());
+            ((MultiFn)(clojure.lang.RT.var("nornerio.gd", "advance")).getRawRoot()).addMethod((object)Keyword.intern((string)null, "flop"), (IFn)new FlopAdvanceFn());
         }
     }
 }
