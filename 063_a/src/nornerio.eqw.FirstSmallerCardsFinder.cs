@@ -63,17 +63,17 @@ public class FirstSmallerCardsFinder : clojure.lang.AFunction
 	TractorsKey=clojure.lang.Keyword.intern((string)null, "tractors");
 	SinglesKey=clojure.lang.Keyword.intern((string)null, "singles");
 	PairsKey=clojure.lang.Keyword.intern((string)null, "pairs");
-	CardRankVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.core", "card-rank"));
-	GroupCardsTypeVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.core", "group-cards-type"));
-	SmallerPairVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-pair"));
-	BeatVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.playing", "beat?"));
-	CardsTypeVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.core", "cards-type"));
-	PartialVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "partial"));
-	SeqVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "seq"));
-	FindCardsVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.core", "find-cards"));
-	SmallerTractorVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-tractor"));
-	IsSeqVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "seq?"));
-	SmallerCardsVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-cards?"));
-	SmallerSingleVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-single"));
+	CardRankVar=(clojure.lang.RT.@var("nornerio.eqw.core", "card-rank"));
+	GroupCardsTypeVar=(clojure.lang.RT.@var("nornerio.eqw.core", "group-cards-type"));
+	SmallerPairVar=(clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-pair"));
+	BeatVar=(clojure.lang.RT.@var("nornerio.eqw.playing", "beat?"));
+	CardsTypeVar=(clojure.lang.RT.@var("nornerio.eqw.core", "cards-type"));
+	PartialVar=(clojure.lang.RT.@var("clojure.core", "partial"));
+	SeqVar=(clojure.lang.RT.@var("clojure.core", "seq"));
+	FindCardsVar=(clojure.lang.RT.@var("nornerio.eqw.core", "find-cards"));
+	SmallerTractorVar=(clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-tractor"));
+	IsSeqVar=(clojure.lang.RT.@var("clojure.core", "seq?"));
+	SmallerCardsVar=(clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-cards?"));
+	SmallerSingleVar=(clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-single"));
     }
 }

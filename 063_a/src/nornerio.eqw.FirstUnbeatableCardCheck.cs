@@ -45,7 +45,7 @@ public class FirstUnbeatableCardCheck : clojure.lang.AFunction
 	LineKey=((clojure.lang.Keyword)(object)clojure.lang.Keyword.intern((string)null, "line"));
 	EndLineKey=((clojure.lang.Keyword)(object)clojure.lang.Keyword.intern((string)null, "end-line"));
 	StartColumnKey=((clojure.lang.Keyword)(object)clojure.lang.Keyword.intern((string)null, "start-column"));
-	NthVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "nth"));
-	EveryVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "every?"));
+	NthVar=(clojure.lang.RT.@var("clojure.core", "nth"));
+	EveryVar=(clojure.lang.RT.@var("clojure.core", "every?"));
     }
 }

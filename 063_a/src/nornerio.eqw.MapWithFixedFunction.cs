@@ -20,6 +20,6 @@ public class MapWithFixedFunction : clojure.lang.AFunction
     }
     static MapWithFixedFunction()
     {
-	MapVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "map"));
+	MapVar=(clojure.lang.RT.@var("clojure.core", "map"));
     }
 }

@@ -19,6 +19,6 @@ public class PositionFilter : clojure.lang.AFunction
     }
     static PositionFilter()
     {
-	EqualsVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "="));
+	EqualsVar=(clojure.lang.RT.@var("clojure.core", "="));
     }
 }

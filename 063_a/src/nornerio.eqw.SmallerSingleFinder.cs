@@ -58,12 +58,12 @@ public class SmallerSingleFinder : clojure.lang.AFunction
 	LineKey=((clojure.lang.Keyword)(object)clojure.lang.Keyword.intern((string)null, "line"));
 	EndLineKey=((clojure.lang.Keyword)(object)clojure.lang.Keyword.intern((string)null, "end-line"));
 	StartColumnKey=((clojure.lang.Keyword)(object)clojure.lang.Keyword.intern((string)null, "start-column"));
-	NthVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "nth"));
-	SortByVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "sort-by"));
-	FirstVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "first"));
-	SortVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "sort"));
-	SomeVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "some"));
-	MapVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "map"));
-	EveryVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "every?"));
+	NthVar=(clojure.lang.RT.@var("clojure.core", "nth"));
+	SortByVar=(clojure.lang.RT.@var("clojure.core", "sort-by"));
+	FirstVar=(clojure.lang.RT.@var("clojure.core", "first"));
+	SortVar=(clojure.lang.RT.@var("clojure.core", "sort"));
+	SomeVar=(clojure.lang.RT.@var("clojure.core", "some"));
+	MapVar=(clojure.lang.RT.@var("clojure.core", "map"));
+	EveryVar=(clojure.lang.RT.@var("clojure.core", "every?"));
     }
 }

@@ -90,18 +90,18 @@ public class SmallerThrowCardsFinder : clojure.lang.AFunction
 	CardsKey=((clojure.lang.Keyword)(object)clojure.lang.Keyword.intern((string)null, "cards"));
 	EndLineKey=((clojure.lang.Keyword)(object)clojure.lang.Keyword.intern((string)null, "end-line"));
 	StartColumnKey=((clojure.lang.Keyword)(object)clojure.lang.Keyword.intern((string)null, "start-column"));
-	ZeroVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "zero?"));
-	SuitCardsVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.core", "suit-cards"));
-	FirstSmallerCardsVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.playing", "first-smaller-cards"));
-	HasUnknownCardsVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.core", "has-unknown-cards?"));
-	SomeVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "some"));
-	SeqVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "seq"));
-	MapVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "map"));
-	FilterVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "filter"));
-	CountVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "count"));
-	NotEveryVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "not-every?"));
-	EqualsVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "="));
-	IsSeqVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "seq?"));
-	KeepIndexedVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "keep-indexed"));
+	ZeroVar=(clojure.lang.RT.@var("clojure.core", "zero?"));
+	SuitCardsVar=(clojure.lang.RT.@var("nornerio.eqw.core", "suit-cards"));
+	FirstSmallerCardsVar=(clojure.lang.RT.@var("nornerio.eqw.playing", "first-smaller-cards"));
+	HasUnknownCardsVar=(clojure.lang.RT.@var("nornerio.eqw.core", "has-unknown-cards?"));
+	SomeVar=(clojure.lang.RT.@var("clojure.core", "some"));
+	SeqVar=(clojure.lang.RT.@var("clojure.core", "seq"));
+	MapVar=(clojure.lang.RT.@var("clojure.core", "map"));
+	FilterVar=(clojure.lang.RT.@var("clojure.core", "filter"));
+	CountVar=(clojure.lang.RT.@var("clojure.core", "count"));
+	NotEveryVar=(clojure.lang.RT.@var("clojure.core", "not-every?"));
+	EqualsVar=(clojure.lang.RT.@var("clojure.core", "="));
+	IsSeqVar=(clojure.lang.RT.@var("clojure.core", "seq?"));
+	KeepIndexedVar=(clojure.lang.RT.@var("clojure.core", "keep-indexed"));
     }
 }

@@ -24,7 +24,7 @@ public class SuitCardCounter : clojure.lang.AFunction, Magic.Function<int, objec
     }
     static SuitCardCounter()
     {
-	SuitCardsVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.core", "suit-cards"));
-	CountVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "count"));
+	SuitCardsVar=(clojure.lang.RT.@var("nornerio.eqw.core", "suit-cards"));
+	CountVar=(clojure.lang.RT.@var("clojure.core", "count"));
     }
 }

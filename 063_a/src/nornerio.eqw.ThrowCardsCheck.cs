@@ -20,7 +20,7 @@ public class ThrowCardsCheck : clojure.lang.AFunction
     static ThrowCardsCheck()
     {
 	ThrowKey=((clojure.lang.Keyword)(object)clojure.lang.Keyword.intern((string)null, "throw"));
-	CardsTypeVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.core", "cards-type"));
-	EqualsVar=((clojure.lang.Var)(object)clojure.lang.RT.@var("clojure.core", "="));
+	CardsTypeVar=(clojure.lang.RT.@var("nornerio.eqw.core", "cards-type"));
+	EqualsVar=(clojure.lang.RT.@var("clojure.core", "="));
     }
 }

@@ -6,7 +6,7 @@ public static class playing_expr_21
     {
 	// Binds the finder to the smaller-pair name so callers that look it up by name get this
 	// implementation. Rebinding the root replaces it for every later lookup.
-	clojure.lang.Var __cs_var0=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-pair"));
+	clojure.lang.Var __cs_var0=(clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-pair"));
 	// A single shared instance is bound. The pair finder holds no per-call state, so sharing it
 	// across calls is fine.
 	__cs_var0.bindRoot((object)new SmallerPairFinder());
@@ -25,7 +25,7 @@ public static class playing_expr_22
     {
 	// Binds SmallerSingleFinder as smaller-single. FirstSmallerCardsFinder looks this name up as
 	// its last fallback.
-	clojure.lang.Var __cs_var0=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-single"));
+	clojure.lang.Var __cs_var0=(clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-single"));
 	__cs_var0.bindRoot((object)new SmallerSingleFinder());
 	// The metadata declares three arguments (rank function, singles, others' hands) to match
 	// SmallerSingleFinder.HasArity. Keep the two in step if the signature changes.
@@ -41,7 +41,7 @@ public static class playing_expr_23
     {
 	// Binds FirstSmallerCardsFinder as first-smaller-cards. SmallerThrowCardsFinder looks this
 	// name up to test a multi-card lead.
-	clojure.lang.Var __cs_var0=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.playing", "first-smaller-cards"));
+	clojure.lang.Var __cs_var0=(clojure.lang.RT.@var("nornerio.eqw.playing", "first-smaller-cards"));
 	__cs_var0.bindRoot((object)new FirstSmallerCardsFinder());
 	// The declared arguments (state, cards, others' hands) match the three-argument invoke. A nil
 	// result means every combination in the cards beats the others.
@@ -65,7 +65,7 @@ public static class playing_expr_25
     {
 	// Binds SmallerThrowCardsFinder as smaller-cards-in-throw. The metadata marks it private to
 	// this namespace.
-	clojure.lang.Var __cs_var0=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-cards-in-throw"));
+	clojure.lang.Var __cs_var0=(clojure.lang.RT.@var("nornerio.eqw.playing", "smaller-cards-in-throw"));
 	__cs_var0.bindRoot((object)new SmallerThrowCardsFinder());
 	// The arglists show both arguments are destructured as maps. The first is the state, read for
 	// main-suit and player-cards. The second is the play, read for pos and cards.
@@ -88,7 +88,7 @@ public static class playing_expr_27
     public static void eval()
     {
 	// Binds ThrowCardsCheck as throw-cards?. It answers whether a set of cards forms a throw.
-	clojure.lang.Var __cs_var0=((clojure.lang.Var)(object)clojure.lang.RT.@var("nornerio.eqw.playing", "throw-cards?"));
+	clojure.lang.Var __cs_var0=(clojure.lang.RT.@var("nornerio.eqw.playing", "throw-cards?"));
 	__cs_var0.bindRoot((object)new ThrowCardsCheck());
 	// The metadata declares two arguments, state and cards, matching ThrowCardsCheck.HasArity.
 	__cs_var0.setMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((string)null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)(object)new object[]{(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "state"), clojure.lang.Symbol.intern((string)null, "cards")})}), clojure.lang.Keyword.intern((string)null, "doc"), "检查 `cards` 是否是甩牌", clojure.lang.Keyword.intern((string)null, "source-span"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((string)null, "start-line"), 314, clojure.lang.Keyword.intern((string)null, "start-column"), 2, clojure.lang.Keyword.intern((string)null, "end-line"), 317, clojure.lang.Keyword.intern((string)null, "end-column"), 44}), clojure.lang.Keyword.intern((string)null, "column"), 2, clojure.lang.Keyword.intern((string)null, "line"), 314, clojure.lang.Keyword.intern((string)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw/playing.cljc"}));
