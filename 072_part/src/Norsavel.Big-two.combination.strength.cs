@@ -37,7 +37,7 @@ public class ReferCoreFn : AFunction{
 	internal static Var ReferVar;
 
 	static ReferCoreFn() {
-		ReferVar = (Var)RT.var("clojure.core", "refer");
+		ReferVar = RT.var("clojure.core", "refer");
 	}
 
 	public ReferCoreFn() {
@@ -69,9 +69,9 @@ public class CoreVarHolder : AFunction{
 	internal static Var ConjVar;
 
 	static CoreVarHolder() {
-		DerefVar = (Var)RT.var("clojure.core", "deref");
-		CommuteVar = (Var)RT.var("clojure.core", "commute");
-		ConjVar = (Var)RT.var("clojure.core", "conj");
+		DerefVar = RT.var("clojure.core", "deref");
+		CommuteVar = RT.var("clojure.core", "commute");
+		ConjVar = RT.var("clojure.core", "conj");
 	}
 
 	public CoreVarHolder() {
@@ -95,7 +95,7 @@ public class AssocNameFn : AFunction{
 
 	static AssocNameFn() {
 		NameKeyword = (Keyword)Keyword.intern((string)null, "name");
-		AssocVar = (Var)RT.var("clojure.core", "assoc");
+		AssocVar = RT.var("clojure.core", "assoc");
 	}
 
 	public AssocNameFn() {
@@ -122,8 +122,8 @@ public class MinPercentileFn : AFunction, Magic.Function<double, object> {
 
 	static MinPercentileFn() {
 		MinKeyword = (Keyword)Keyword.intern((string)null, "min");
-		PercentileNameRangeVar = (Var)RT.var("norsavel.big-two.combination.strength", "percentile-name-range");
-		DoubleVar = (Var)RT.var("clojure.core", "double");
+		PercentileNameRangeVar = RT.var("norsavel.big-two.combination.strength", "percentile-name-range");
+		DoubleVar = RT.var("clojure.core", "double");
 	}
 
 	public MinPercentileFn() {
@@ -152,8 +152,8 @@ public class MaxPercentileFn : AFunction, Magic.Function<double, object> {
 
 	static MaxPercentileFn() {
 		MaxKeyword = (Keyword)Keyword.intern((string)null, "max");
-		PercentileNameRangeVar = (Var)RT.var("norsavel.big-two.combination.strength", "percentile-name-range");
-		DoubleVar = (Var)RT.var("clojure.core", "double");
+		PercentileNameRangeVar = RT.var("norsavel.big-two.combination.strength", "percentile-name-range");
+		DoubleVar = RT.var("clojure.core", "double");
 	}
 
 	public MaxPercentileFn() {
@@ -184,8 +184,8 @@ public class PercentileRangeFn : AFunction{
 	static PercentileRangeFn() {
 		MinKeyword = (Keyword)Keyword.intern((string)null, "min");
 		MaxKeyword = (Keyword)Keyword.intern((string)null, "max");
-		PercentileNameRangeVar = (Var)RT.var("norsavel.big-two.combination.strength", "percentile-name-range");
-		SubtractVar = (Var)RT.var("clojure.core", "-");
+		PercentileNameRangeVar = RT.var("norsavel.big-two.combination.strength", "percentile-name-range");
+		SubtractVar = RT.var("clojure.core", "-");
 	}
 
 	public PercentileRangeFn() {
@@ -226,11 +226,11 @@ public class WeightedCardScoreFn : AFunction, Magic.Function<double, object, obj
 		ScoreKeyword = (Keyword)Keyword.intern((string)null, "s");
 		TwoKeyword = (Keyword)Keyword.intern((string)null, "2");
 		AceKeyword = (Keyword)Keyword.intern((string)null, "a");
-		PercRangeVar = (Var)RT.var("norsavel.big-two.combination.strength", "perc-range");
-		DivideVar = (Var)RT.var("clojure.core", "/");
-		DoubleVar = (Var)RT.var("clojure.core", "double");
-		AddVar = (Var)RT.var("clojure.core", "+");
-		MultiplyVar = (Var)RT.var("clojure.core", "*");
+		PercRangeVar = RT.var("norsavel.big-two.combination.strength", "perc-range");
+		DivideVar = RT.var("clojure.core", "/");
+		DoubleVar = RT.var("clojure.core", "double");
+		AddVar = RT.var("clojure.core", "+");
+		MultiplyVar = RT.var("clojure.core", "*");
 	}
 
 	public WeightedCardScoreFn() {
@@ -276,8 +276,8 @@ public class FlushStrengthFn : AFunction {
 
 	static FlushStrengthFn() {
 		FlushKeyword = (Keyword)Keyword.intern((string)null, "flush");
-		PercMinVar = (Var)RT.var("norsavel.big-two.combination.strength", "perc-min");
-		AddVar = (Var)RT.var("clojure.core", "+");
+		PercMinVar = RT.var("norsavel.big-two.combination.strength", "perc-min");
+		AddVar = RT.var("clojure.core", "+");
 	}
 
 	public FlushStrengthFn() {
@@ -306,8 +306,8 @@ public class FullHouseStrengthFn : AFunction {
 
 	static FullHouseStrengthFn() {
 		FullHouseKeyword = (Keyword)Keyword.intern((string)null, "full-house");
-		PercMinVar = (Var)RT.var("norsavel.big-two.combination.strength", "perc-min");
-		AddVar = (Var)RT.var("clojure.core", "+");
+		PercMinVar = RT.var("norsavel.big-two.combination.strength", "perc-min");
+		AddVar = RT.var("clojure.core", "+");
 	}
 
 	public FullHouseStrengthFn() {
@@ -336,8 +336,8 @@ public class FourOfAKindStrengthFn : AFunction {
 
 	static FourOfAKindStrengthFn() {
 		FourOfAKindKeyword = (Keyword)Keyword.intern((string)null, "four-of-a-kind");
-		PercMinVar = (Var)RT.var("norsavel.big-two.combination.strength", "perc-min");
-		AddVar = (Var)RT.var("clojure.core", "+");
+		PercMinVar = RT.var("norsavel.big-two.combination.strength", "perc-min");
+		AddVar = RT.var("clojure.core", "+");
 	}
 
 	public FourOfAKindStrengthFn() {
@@ -366,8 +366,8 @@ public class StraightFlushStrengthFn : AFunction {
 
 	static StraightFlushStrengthFn() {
 		StraightFlushKeyword = (Keyword)Keyword.intern((string)null, "straight-flush");
-		PercMinVar = (Var)RT.var("norsavel.big-two.combination.strength", "perc-min");
-		AddVar = (Var)RT.var("clojure.core", "+");
+		PercMinVar = RT.var("norsavel.big-two.combination.strength", "perc-min");
+		AddVar = RT.var("clojure.core", "+");
 	}
 
 	public StraightFlushStrengthFn() {
