@@ -16,8 +16,8 @@ static RequireNamespaces()
 {
     // Vars are looked up once in the static constructor and dereferenced with getRawRoot at call
     // time, so a later redefinition of the root value is still picked up.
-    RefershVar = (Var)RT.var(@"clojure.core", @"refer");
-    RequireVar = (Var)RT.var(@"clojure.core", @"require");
+    RefershVar = RT.var(@"clojure.core", @"refer");
+    RequireVar = RT.var(@"clojure.core", @"require");
 }
 
 public RequireNamespaces() {}
@@ -68,9 +68,9 @@ public class RefFunctions : AFunction
 
 static RefFunctions()
 {
-    CommuteVar = (Var)RT.var(@"clojure.core", @"commute");
-    ConjVar = (Var)RT.var(@"clojure.core", @"conj");
-    DerefVar = (Var)RT.var(@"clojure.core", @"deref");
+    CommuteVar = RT.var(@"clojure.core", @"commute");
+    ConjVar = RT.var(@"clojure.core", @"conj");
+    DerefVar = RT.var(@"clojure.core", @"deref");
 }
 
 public RefFunctions() {}
@@ -134,7 +134,7 @@ public class RankCacheFn: AFunction {
 
 static RankCacheFn()
 {
-    CacheProtocolFnVar = (Var)RT.var(@"clojure.core", @"-cache-protocol-fn");
+    CacheProtocolFnVar = RT.var(@"clojure.core", @"-cache-protocol-fn");
 }
 
 internal IFn RankImpl;
@@ -170,7 +170,7 @@ public class RankDispatchFactory: AFunction {
 
 static RankDispatchFactory()
 {
-    CacheProtocolFnVar = (Var)RT.var(@"clojure.core", @"-cache-protocol-fn");
+    CacheProtocolFnVar = RT.var(@"clojure.core", @"-cache-protocol-fn");
 }
 
 public RankDispatchFactory() {}
@@ -222,7 +222,7 @@ public class TypeCacheFn: AFunction {
 
 static TypeCacheFn()
 {
-    CacheProtocolFnVar = (Var)RT.var(@"clojure.core", @"-cache-protocol-fn");
+    CacheProtocolFnVar = RT.var(@"clojure.core", @"-cache-protocol-fn");
 }
 
 internal IFn TypeImpl;
@@ -245,7 +245,7 @@ public class TypeDispatchFactory: AFunction {
 
 static TypeDispatchFactory()
 {
-    CacheProtocolFnVar = (Var)RT.var(@"clojure.core", @"-cache-protocol-fn");
+    CacheProtocolFnVar = RT.var(@"clojure.core", @"-cache-protocol-fn");
 }
 
 public TypeDispatchFactory() {}
@@ -308,7 +308,7 @@ public class StrengthCacheFn: AFunction {
 
 static StrengthCacheFn()
 {
-    CacheProtocolFnVar = (Var)RT.var(@"clojure.core", @"-cache-protocol-fn");
+    CacheProtocolFnVar = RT.var(@"clojure.core", @"-cache-protocol-fn");
 }
 
 internal IFn StrengthImpl;
@@ -335,7 +335,7 @@ public class StrengthDispatchFactory: AFunction {
 
 static StrengthDispatchFactory()
 {
-    CacheProtocolFnVar = (Var)RT.var(@"clojure.core", @"-cache-protocol-fn");
+    CacheProtocolFnVar = RT.var(@"clojure.core", @"-cache-protocol-fn");
 }
 
 public StrengthDispatchFactory() {}
@@ -384,7 +384,7 @@ public class TypeTableCacheFn: AFunction {
 
 static TypeTableCacheFn()
 {
-    CacheProtocolFnVar = (Var)RT.var(@"clojure.core", @"-cache-protocol-fn");
+    CacheProtocolFnVar = RT.var(@"clojure.core", @"-cache-protocol-fn");
 }
 
 internal IFn TypeTableImpl;
@@ -407,7 +407,7 @@ public class TypeTableDispatchFactory: AFunction {
 
 static TypeTableDispatchFactory()
 {
-    CacheProtocolFnVar = (Var)RT.var(@"clojure.core", @"-cache-protocol-fn");
+    CacheProtocolFnVar = RT.var(@"clojure.core", @"-cache-protocol-fn");
 }
 
 public TypeTableDispatchFactory() {}
@@ -457,7 +457,7 @@ public class HandContainsCacheFn: AFunction {
 
 static HandContainsCacheFn()
 {
-    CacheProtocolFnVar = (Var)RT.var(@"clojure.core", @"-cache-protocol-fn");
+    CacheProtocolFnVar = RT.var(@"clojure.core", @"-cache-protocol-fn");
 }
 
 internal IFn ContainsImpl;
@@ -484,7 +484,7 @@ public class HandContainsDispatchFactory: AFunction {
 
 static HandContainsDispatchFactory()
 {
-    CacheProtocolFnVar = (Var)RT.var(@"clojure.core", @"-cache-protocol-fn");
+    CacheProtocolFnVar = RT.var(@"clojure.core", @"-cache-protocol-fn");
 }
 
 public HandContainsDispatchFactory() {}
@@ -534,7 +534,7 @@ public class HandMinusCacheFn: AFunction {
 
 static HandMinusCacheFn()
 {
-    CacheProtocolFnVar = (Var)RT.var(@"clojure.core", @"-cache-protocol-fn");
+    CacheProtocolFnVar = RT.var(@"clojure.core", @"-cache-protocol-fn");
 }
 
 internal IFn MinusImpl;
@@ -557,7 +557,7 @@ public class HandMinusDispatchFactory: AFunction {
 
 static HandMinusDispatchFactory()
 {
-    CacheProtocolFnVar = (Var)RT.var(@"clojure.core", @"-cache-protocol-fn");
+    CacheProtocolFnVar = RT.var(@"clojure.core", @"-cache-protocol-fn");
 }
 
 public HandMinusDispatchFactory() {}
@@ -586,7 +586,7 @@ internal static readonly Var CompareNumVar;
 
 static NumComparer()
 {
-    CompareNumVar = (Var)(RT.var("norsavel.big-two.combination.rank", "compare-num"));
+    CompareNumVar = (RT.var("norsavel.big-two.combination.rank", "compare-num"));
 }
 
 public NumComparer() {}
@@ -633,8 +633,8 @@ static OnmapOfCompare()
     KeyLine = Keyword.intern(null, "line");
     KeyEndLine = Keyword.intern(null, "end-line");
     KeyStartColumn = Keyword.intern(null, "start-column");
-    OnmapOfVar = (Var)RT.var(@"norsavel.poker-utils.combination", @"onmap-of");
-    CompareNumVar = (Var)RT.var(@"norsavel.big-two.combination.rank", @"compare-num");
+    OnmapOfVar = RT.var(@"norsavel.poker-utils.combination", @"onmap-of");
+    CompareNumVar = RT.var(@"norsavel.big-two.combination.rank", @"compare-num");
 }
 
 public OnmapOfCompare() {}
@@ -667,8 +667,8 @@ internal static readonly Var OnmapOfVar;
 static CardNumsOnmap()
 {
     NumKey = Keyword.intern(null, "num");
-    MapVar = (Var)RT.var(@"clojure.core", @"map");
-    OnmapOfVar = (Var)RT.var(@"norsavel.big-two.combination", @"onmap-of");
+    MapVar = RT.var(@"clojure.core", @"map");
+    OnmapOfVar = RT.var(@"norsavel.big-two.combination", @"onmap-of");
 }
 
 public CardNumsOnmap() {}
@@ -709,10 +709,10 @@ static InvalidCombinationError()
     FAllKey = Keyword.intern(null, "f-all");
     CardsKey = Keyword.intern(null, "cards");
     TypeNameKey = Keyword.intern(null, "type-name");
-    NameTypeVar = (Var)RT.var(@"norsavel.big-two.combination.type", @"name-type");
-    SeqPredVar = (Var)RT.var(@"clojure.core", @"seq?");
-    ExInfoVar = (Var)RT.var(@"clojure.core", @"ex-info");
-    SeqVar = (Var)RT.var(@"clojure.core", @"seq");
+    NameTypeVar = RT.var(@"norsavel.big-two.combination.type", @"name-type");
+    SeqPredVar = RT.var(@"clojure.core", @"seq?");
+    ExInfoVar = RT.var(@"clojure.core", @"ex-info");
+    SeqVar = RT.var(@"clojure.core", @"seq");
 }
 
 public InvalidCombinationError() {}
@@ -749,7 +749,7 @@ internal object freq2;
 
 static FrequencyAtMost()
 {
-    NthVar = (Var)RT.var(@"clojure.core", @"nth");
+    NthVar = RT.var(@"clojure.core", @"nth");
 }
 
 public FrequencyAtMost() {}
@@ -810,9 +810,9 @@ static FrequencySubset()
     KeyLine = Keyword.intern(null, "line");
     KeyEndLine = Keyword.intern(null, "end-line");
     KeyStartColumn = Keyword.intern(null, "start-column");
-    EveryVar = (Var)RT.var(@"clojure.core", @"every?");
-    NthVar = (Var)RT.var(@"clojure.core", @"nth");
-    FrequenciesVar = (Var)RT.var(@"clojure.core", @"frequencies");
+    EveryVar = RT.var(@"clojure.core", @"every?");
+    NthVar = RT.var(@"clojure.core", @"nth");
+    FrequenciesVar = RT.var(@"clojure.core", @"frequencies");
 }
 
 public FrequencySubset() {}
@@ -842,8 +842,8 @@ internal static readonly Var NthVar;
 
 static RepeatByCount()
 {
-    RepeatVar = (Var)RT.var(@"clojure.core", @"repeat");
-    NthVar = (Var)RT.var(@"clojure.core", @"nth");
+    RepeatVar = RT.var(@"clojure.core", @"repeat");
+    NthVar = RT.var(@"clojure.core", @"nth");
 }
 
 public RepeatByCount() {}
@@ -885,8 +885,8 @@ internal object freq2;
 
 static RemainingFrequency()
 {
-    MinusVar = (Var)RT.var(@"clojure.core", @"-");
-    NthVar = (Var)RT.var(@"clojure.core", @"nth");
+    MinusVar = RT.var(@"clojure.core", @"-");
+    NthVar = RT.var(@"clojure.core", @"nth");
 }
 
 public RemainingFrequency() {}
@@ -947,12 +947,12 @@ static ExpandFrequencies()
     KeyLine = Keyword.intern(null, "line");
     KeyEndLine = Keyword.intern(null, "end-line");
     KeyStartColumn = Keyword.intern(null, "start-column");
-    MapcatVar = (Var)RT.var(@"clojure.core", @"mapcat");
-    MinusVar = (Var)RT.var(@"clojure.core", @"-");
-    RepeatVar = (Var)RT.var(@"clojure.core", @"repeat");
-    NthVar = (Var)RT.var(@"clojure.core", @"nth");
-    FrequenciesVar = (Var)RT.var(@"clojure.core", @"frequencies");
-    MapVar = (Var)RT.var(@"clojure.core", @"map");
+    MapcatVar = RT.var(@"clojure.core", @"mapcat");
+    MinusVar = RT.var(@"clojure.core", @"-");
+    RepeatVar = RT.var(@"clojure.core", @"repeat");
+    NthVar = RT.var(@"clojure.core", @"nth");
+    FrequenciesVar = RT.var(@"clojure.core", @"frequencies");
+    MapVar = RT.var(@"clojure.core", @"map");
 }
 
 public ExpandFrequencies() {}
