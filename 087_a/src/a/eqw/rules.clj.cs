@@ -8,7 +8,7 @@ namespace a.eqw {
 /// </summary>
 public static class rules_expr_17 {
 public static void eval() {
-var f = (clojure.lang.Var)(object)clojure.lang.RT.var("nornerio.eqw.rules", "eqw-default-style-details");
+var f = clojure.lang.RT.var("nornerio.eqw.rules", "eqw-default-style-details");
 // This set adds the numbered challenger-great-slam levels (4 to 8 and super) on top of the keys
 // shared with the ndh set. Keys passed to mapUniqueKeys must be distinct.
 f.bindRoot((clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "boss-small-slam"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "小光"}), clojure.lang.Keyword.intern((String)null, "challenger-small-slam"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "2级"}), clojure.lang.Keyword.intern((String)null, "challenger-great-slam"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "3级"}), clojure.lang.Keyword.intern((String)null, "challenger-win"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "1级"}), clojure.lang.Keyword.intern((String)null, "challenger-great-slam-7"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "7级"}), clojure.lang.Keyword.intern((String)null, "boss-great-slam"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "大光"}), clojure.lang.Keyword.intern((String)null, "dig-bottom-tractor"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "四扣"}), clojure.lang.Keyword.intern((String)null, "challenger-great-slam-8"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "8级"}), clojure.lang.Keyword.intern((String)null, "challenger-great-slam-5"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "5级"}), clojure.lang.Keyword.intern((String)null, "dig-bottom-single"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "单扣"}), clojure.lang.Keyword.intern((String)null, "challenger-great-slam-4"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "4级"}), clojure.lang.Keyword.intern((String)null, "challenger-great-slam-super"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "8+级"}), clojure.lang.Keyword.intern((String)null, "challenger-great-slam-6"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "6级"}), clojure.lang.Keyword.intern((String)null, "dig-bottom-pair"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "双扣"}), clojure.lang.Keyword.intern((String)null, "boss-win"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "过庄"})}));
@@ -21,7 +21,7 @@ f.setMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(obj
 /// </summary>
 public static class rules_expr_18 {
 public static void eval() {
-var f = (clojure.lang.Var)(object)clojure.lang.RT.var("nornerio.eqw.rules", "ndh-default-style-details");
+var f = clojure.lang.RT.var("nornerio.eqw.rules", "ndh-default-style-details");
 // Several keys shared with the eqw set carry different names here, for example boss-small-slam and
 // challenger-small-slam. Code that reads a name must use the set for the right variant.
 f.bindRoot((clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "boss-small-slam"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "光头"}), clojure.lang.Keyword.intern((String)null, "challenger-small-slam"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "小光"}), clojure.lang.Keyword.intern((String)null, "challenger-great-slam"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "大光"}), clojure.lang.Keyword.intern((String)null, "challenger-win"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "垮庄"}), clojure.lang.Keyword.intern((String)null, "boss-great-slam"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "清光"}), clojure.lang.Keyword.intern((String)null, "dig-bottom-tractor"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "四扣"}), clojure.lang.Keyword.intern((String)null, "dig-bottom-single"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "单扣"}), clojure.lang.Keyword.intern((String)null, "dig-bottom-pair"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "双扣"}), clojure.lang.Keyword.intern((String)null, "boss-win"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "name"), "过庄"})}));
@@ -55,13 +55,13 @@ return true;
 namespace a.eqw {
 public static class rules_expr_19 {
 public static void eval() {
-clojure.lang.Var baseRulesVar = (clojure.lang.Var)(object)clojure.lang.RT.var("nornerio.eqw.rules", "->base-rules");
+clojure.lang.Var baseRulesVar = clojure.lang.RT.var("nornerio.eqw.rules", "->base-rules");
 baseRulesVar.setMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "doc"), "构造 type 类型的二七王游戏默认规则", clojure.lang.Keyword.intern((String)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw/rules.cljc"}));
 bool hasRoot = baseRulesVar.hasRoot();
 // The multimethod is created only if the Var does not already hold one. This keeps methods added
 // earlier when the namespace is loaded again, as defmulti does. Rebinding here would drop them.
 if (!(hasRoot && ((clojure.lang.IDeref)(object)baseRulesVar).deref() is clojure.lang.MultiFn)) {
-clojure.lang.Var defVar = (clojure.lang.Var)(object)clojure.lang.RT.var("nornerio.eqw.rules", "->base-rules");
+clojure.lang.Var defVar = clojure.lang.RT.var("nornerio.eqw.rules", "->base-rules");
 // Dispatch uses the global hierarchy, with :default as the fallback dispatch value.
 defVar.bindRoot((clojure.lang.MultiFn)(object)(new MultiFn("->base-rules", (clojure.lang.IFn)(object)((clojure.lang.IObj)(object)new BaseRulesDispatchFn()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "line"), 195, clojure.lang.Keyword.intern((String)null, "column"), 4, clojure.lang.Keyword.intern((String)null, "source-span"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "start-line"), 195, clojure.lang.Keyword.intern((String)null, "start-column"), 4, clojure.lang.Keyword.intern((String)null, "end-line"), 195, clojure.lang.Keyword.intern((String)null, "end-column"), 25})})), (Object)clojure.lang.Keyword.intern((String)null, "default"), (IRef)clojure.lang.RT.var("clojure.core", "global-hierarchy"))));
 defVar.setMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "doc"), "构造 type 类型的二七王游戏默认规则", clojure.lang.Keyword.intern((String)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw/rules.cljc"}));
@@ -92,7 +92,7 @@ public static class rules_expr_20 {
 public static void eval() {
 // This must run after the multimethod exists. The raw root is cast to MultiFn, and that cast fails
 // if the Var is unbound or holds something else.
-clojure.lang.Var baseRulesVar = (clojure.lang.Var)(object)clojure.lang.RT.var("nornerio.eqw.rules", "->base-rules");
+clojure.lang.Var baseRulesVar = clojure.lang.RT.var("nornerio.eqw.rules", "->base-rules");
 ((MultiFn)(object)baseRulesVar.getRawRoot()).addMethod((Object)clojure.lang.Keyword.intern((String)null, "default"), (clojure.lang.IFn)(object)new DefaultBaseRulesFn());
 }
 }
@@ -150,7 +150,7 @@ public static class rules_expr_21 {
 public static void eval() {
 // ->rules is bound to a new function on every load, unlike the multimethod above, so any earlier
 // binding is replaced.
-var f = (clojure.lang.Var)(object)clojure.lang.RT.var("nornerio.eqw.rules", "->rules");
+var f = clojure.lang.RT.var("nornerio.eqw.rules", "->rules");
 f.bindRoot((clojure.lang.IFn)(object)new RulesFn());
 // The arglists entry records a single map argument destructured into rule and rule-opts.
 f.setMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "arglists"), clojure.lang.PersistentList.create((System.Collections.IList)(object)new Object[]{(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[]{(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "keys"), (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[]{Symbol.intern((String)null, "rule"), Symbol.intern((String)null, "rule-opts")}), clojure.lang.Keyword.intern((String)null, "as"), Symbol.intern((String)null, "rules")})})}), clojure.lang.Keyword.intern((String)null, "doc"), "构造二七王游戏规则", clojure.lang.Keyword.intern((String)null, "source-span"), (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((String)null, "start-line"), 199, clojure.lang.Keyword.intern((String)null, "start-column"), 2, clojure.lang.Keyword.intern((String)null, "end-line"), 205, clojure.lang.Keyword.intern((String)null, "end-column"), 17}), clojure.lang.Keyword.intern((String)null, "column"), 2, clojure.lang.Keyword.intern((String)null, "line"), 199, clojure.lang.Keyword.intern((String)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw/rules.cljc"}));
@@ -277,7 +277,7 @@ public static class rules_expr_22 {
 public static void eval() {
 // Adds the prisavio method to ->base-rules. This needs the multimethod to have been created
 // beforehand.
-var baseRulesVar = (clojure.lang.Var)(object)clojure.lang.RT.var("nornerio.eqw.rules", "->base-rules");
+var baseRulesVar = clojure.lang.RT.var("nornerio.eqw.rules", "->base-rules");
 ((MultiFn)(object)baseRulesVar.getRawRoot()).addMethod((Object)clojure.lang.Keyword.intern((String)null, "prisavio"), (clojure.lang.IFn)(object)new PrisavioRulesFn());
 }
 }
