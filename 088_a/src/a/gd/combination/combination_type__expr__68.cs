@@ -424,7 +424,7 @@ namespace a.gd.combination
     {
         public static void eval()
         {
-            clojure.lang.Var typesMatchesVar = (clojure.lang.Var)(object)(clojure.lang.RT.var("nornerio.gd.combination.type", "find-types-matches") as clojure.lang.Var);
+            clojure.lang.Var typesMatchesVar = (clojure.lang.RT.var("nornerio.gd.combination.type", "find-types-matches") as clojure.lang.Var);
             // bindRoot replaces any earlier root of find-types-matches. Callers that hold the var
             // pick up the new function on their next call.
             typesMatchesVar.bindRoot((object)new TypesMatchFinder());
