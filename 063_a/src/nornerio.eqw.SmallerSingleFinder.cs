@@ -21,9 +21,9 @@ public class SmallerSingleFinder : clojure.lang.AFunction
     public override object invoke(object fCardRank, object singles, object othersHandCards)
     {
 	clojure.lang.IFn outerMap=((clojure.lang.IFn)(object)MapVar.getRawRoot());
-	object first=((clojure.lang.Var)FirstVar).getRawRoot();
+	object first=FirstVar.getRawRoot();
 	clojure.lang.IFn middleMap=((clojure.lang.IFn)(object)MapVar.getRawRoot());
-	object sort=((clojure.lang.Var)SortVar).getRawRoot();
+	object sort=SortVar.getRawRoot();
 	clojure.lang.IFn innerMap=((clojure.lang.IFn)(object)MapVar.getRawRoot());
 	MapWithFixedFunction rankMapper=new MapWithFixedFunction();
 	rankMapper.Items=fCardRank;
@@ -36,7 +36,7 @@ public class SmallerSingleFinder : clojure.lang.AFunction
 	check.Candidate=lowestOtherRanks;
 	clojure.lang.IObj checkWithMeta=((clojure.lang.IObj)check).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, 230, ColumnKey, 17, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, 230, StartColumnKey, 17, EndLineKey, 232, EndColumnKey, 28})}));
 	clojure.lang.IFn sortBy=((clojure.lang.IFn)(object)SortByVar.getRawRoot());
-	object firstKey=((clojure.lang.Var)FirstVar).getRawRoot();
+	object firstKey=FirstVar.getRawRoot();
 	clojure.lang.IFn pairMap=((clojure.lang.IFn)(object)MapVar.getRawRoot());
 	KeyedCardPair keyedPair=new KeyedCardPair();
 	keyedPair.KeySelector=fCardRank;
