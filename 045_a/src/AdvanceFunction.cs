@@ -79,7 +79,7 @@ public class AdvanceFunction : AFunction
         // Every later check and advance uses the compensated state, never the raw input.
         object compensated = ((IFn)AdvanceFunction.CompensateStateVar.getRawRoot()).invoke(state, move);
         ((IFn)AdvanceFunction.ValidateActVar.getRawRoot()).invoke(compensated, move);
-        object act = (object)((Keyword)AdvanceFunction.ActKey).invoke(move);
+        object act = (object)AdvanceFunction.ActKey.invoke(move);
         object result;
         // The hash bit test is a quick filter: :raise is expected with bit 3 clear and :give-up
         // with it set. The identity comparison decides, because keywords are interned.
@@ -99,7 +99,7 @@ public class AdvanceFunction : AFunction
         {
             // An act listed in allow-acts takes the known-act path. Any other act, including a nil
             // act, goes to advance-new-version-move.
-            object allowed = RT.get((object)AdvanceFunction.AllowActsVar.getRawRoot(), (object)((Keyword)AdvanceFunction.ActKey).invoke((object)move));
+            object allowed = RT.get((object)AdvanceFunction.AllowActsVar.getRawRoot(), (object)AdvanceFunction.ActKey.invoke((object)move));
             result = RT.booleanCast(allowed) ? ((IFn)AdvanceFunction.AdvanceKnownActVar.getRawRoot()).invoke(compensated, move) : ((IFn)AdvanceFunction.AdvanceNewVersionMoveVar.getRawRoot()).invoke(compensated, move);
         }
         return result;

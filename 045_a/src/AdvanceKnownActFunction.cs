@@ -43,7 +43,7 @@ public class AdvanceKnownActFunction : AFunction
         object advanced = ((IFn)AdvanceKnownActFunction.AdvanceStateVar.getRawRoot()).invoke(state, move);
         // A truthy :next-act means the current phase still expects input, so the advanced state is
         // returned without checking for the end of the phase.
-        object nextAct = (object)((Keyword)AdvanceKnownActFunction.NextActKey).invoke((object)advanced);
+        object nextAct = (object)AdvanceKnownActFunction.NextActKey.invoke((object)advanced);
         object result;
         if (RT.booleanCast(nextAct))
         {

@@ -24,7 +24,7 @@ public class AdvanceWithCompatibleFunction : AFunction
     {
         // The advance runs first, so any invalid move throws before the effects are looked at.
         object advanced = ((IFn)AdvanceWithCompatibleFunction.AdvanceVar.getRawRoot()).invoke(state, move);
-        object effects = (object)((Keyword)AdvanceWithCompatibleFunction.PostCompatibleEffectsKey).invoke(move);
+        object effects = (object)AdvanceWithCompatibleFunction.PostCompatibleEffectsKey.invoke(move);
         object result;
         // A missing, nil or false :post-compatible-effects returns the advanced state unchanged.
         if (!RT.booleanCast(effects))
