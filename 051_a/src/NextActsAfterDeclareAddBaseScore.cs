@@ -92,7 +92,7 @@ public class NextActsAfterDeclareAddBaseScore : AFunction
         object cards = RT.get(lastPlayMap, Cards);
 
         // players here comes from the state, so the state must already reflect that play.
-        object remainingCards = ((Keyword) Cards).invoke(((IFn) Nth.getRawRoot()).invoke(players, pos, null));
+        object remainingCards = Cards.invoke(((IFn) Nth.getRawRoot()).invoke(players, pos, null));
 
         object noCardsLeft = ((IFn) IsEmpty.getRawRoot()).invoke(remainingCards);
 

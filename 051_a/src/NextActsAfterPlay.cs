@@ -91,7 +91,7 @@ public class NextActsAfterPlay : AFunction
 
         // Looks up the playing player's remaining hand in the post-play players vector, by the
         // move's pos.
-        object remainingCards = ((Keyword) Cards).invoke(((IFn) Nth.getRawRoot()).invoke(playersAfterPlay, pos, null));
+        object remainingCards = Cards.invoke(((IFn) Nth.getRawRoot()).invoke(playersAfterPlay, pos, null));
 
         // can-add-base-score must return a number; any value above 0 sends control to the admin
         // position to declare the addition. This is checked before the empty-hand test.

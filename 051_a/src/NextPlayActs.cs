@@ -51,16 +51,16 @@ public class NextPlayActs : AFunction
         {
             // The winner is the player at the pos of the last real play on the turn. players is
             // indexed by that pos, and nth returns nil when the pos is out of range.
-            object winnerPos = ((Keyword) Pos).invoke(((IFn) TurnLastPlay.getRawRoot()).invoke(onTurn));
+            object winnerPos = Pos.invoke(((IFn) TurnLastPlay.getRawRoot()).invoke(onTurn));
 
-            object winnerFinished = ((Keyword) IsFinish).invoke(((IFn) Nth.getRawRoot()).invoke(players, winnerPos, null));
+            object winnerFinished = IsFinish.invoke(((IFn) Nth.getRawRoot()).invoke(players, winnerPos, null));
 
             // A finished winner cannot lead, so the admin position declares a take-over. Otherwise
             // the winner leads the next turn.
             acts = (winnerFinished is bool ? (bool) winnerFinished : winnerFinished != null)
                 ? (APersistentMap) RT.mapUniqueKeys(new object[]
                 {
-                    ((Keyword)AdminPos).invoke(rules), RT.vector(new object[] {DeclareTakeOver})
+                    AdminPos.invoke(rules), RT.vector(new object[] {DeclareTakeOver})
                 })
                 : (APersistentMap) RT.mapUniqueKeys(new object[]
                 {

@@ -33,7 +33,7 @@ public class PlayedCards : AFunction
         // A move that is not a play returns the false result of the equality test. A play with no
         // cards returns nil from not-empty, so it counts as a pass.
         return (isPlay is bool ? (bool) test : test != null)
-            ? ((IFn) NotEmpty.getRawRoot()).invoke(((Keyword) Cards).invoke(move))
+            ? ((IFn) NotEmpty.getRawRoot()).invoke(Cards.invoke(move))
             : isPlay;
     }
 
