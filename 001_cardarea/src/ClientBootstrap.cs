@@ -9,11 +9,11 @@ public static class ClientBootstrap
     /// </summary>
     public static void Initialize()
     {
-        c.integrated_client.design.game.card.card_area.utils_expr_0.eval();
-        c.integrated_client.utils_expr_0.eval();
-        c.integrated_client.utils_expr_1.eval();
-        c.integrated_client.utils_expr_2.eval();
-        c.integrated_client.utils_expr_3.eval();
-        c.integrated_client.utils_expr_4.eval();
+        nornerio.integrated_client.design.game.card.card_area.utils_expr_0.eval();
+        nornerio.integrated_client.utils_expr_0.eval();
+        nornerio.integrated_client.utils_expr_1.eval();
+        nornerio.integrated_client.utils_expr_2.eval();
+        nornerio.integrated_client.utils_expr_3.eval();
+        nornerio.integrated_client.utils_expr_4.eval();
     }
 }

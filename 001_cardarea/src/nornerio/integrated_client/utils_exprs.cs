@@ -1,6 +1,6 @@
 using System;
 using clojure.lang;
-namespace c.integrated_client {
+namespace nornerio.integrated_client {
 static class UtilsMeta
 {
     internal static void Def(string name, object root, IPersistentMap meta)

@@ -1,6 +1,6 @@
 using System;
 using clojure.lang;
-namespace c.integrated_client.design.game.card.card_area {
+namespace nornerio.integrated_client.design.game.card.card_area {
 public static class utils_expr_0
 {
     public static void eval()
