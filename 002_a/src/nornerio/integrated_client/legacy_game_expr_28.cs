@@ -1,0 +1,17 @@
+using RT = clojure.lang.RT;
+
+namespace nornerio.integrated_client
+{
+	public static class legacy_game_expr_28
+	{
+		/// <summary>
+		/// Adds the :ddz method to parse-da-pai.
+		/// </summary>
+		public static void eval()
+		{
+			((clojure.lang.MultiFn)RT.var("nornerio.integrated-client.legacy-game", "parse-da-pai").getRawRoot()).addMethod(
+				(clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "ddz"),
+				(clojure.lang.IFn)new DdzDaPaiHandler());
+		}
+	}
+}

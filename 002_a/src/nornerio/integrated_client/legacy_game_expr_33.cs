@@ -1,0 +1,17 @@
+using RT = clojure.lang.RT;
+
+namespace nornerio.integrated_client
+{
+	public static class legacy_game_expr_33
+	{
+		/// <summary>
+		/// Bound to the "&lt;sg_GiveUp&gt;" tag.
+		/// </summary>
+		public static void eval()
+		{
+			((clojure.lang.MultiFn)RT.var("nornerio.integrated-client.legacy-game", "message->effect").getRawRoot()).addMethod(
+				"<sg_GiveUp>",
+				(clojure.lang.IFn)new GiveUpValidator());
+		}
+	}
+}

@@ -1,0 +1,20 @@
+namespace nornerio.integrated_client
+{
+	
+	
+	using RT = global::clojure.lang.RT;
+	
+	
+	public static class legacy_game_expr_39
+	{
+		
+		public static void eval()
+		{
+			// Defines the private game-give-up? predicate over a game map with :win-fan and
+			// :jiao-fen-result keys.
+			global::clojure.lang.Var definedVar = RT.var("nornerio.integrated-client.legacy-game", "game-give-up?");
+			definedVar.bindRoot(new GameGiveUpPredicate());
+			definedVar.setMeta(RT.mapUniqueKeys(global::clojure.lang.Keyword.intern((string)null, "private"), (object)global::Magic.Constants.True, global::clojure.lang.Keyword.intern((string)null, "arglists"), global::clojure.lang.PersistentList.create((global::System.Collections.IList)new object[] { RT.vector(RT.mapUniqueKeys(global::clojure.lang.Keyword.intern((string)null, "keys"), RT.vector(global::clojure.lang.Symbol.intern((string)null, "win-fan"), global::clojure.lang.Symbol.intern((string)null, "jiao-fen-result")))) }), global::clojure.lang.Keyword.intern((string)null, "source-span"), RT.mapUniqueKeys(global::clojure.lang.Keyword.intern((string)null, "start-line"), (object)354L, global::clojure.lang.Keyword.intern((string)null, "start-column"), (object)2L, global::clojure.lang.Keyword.intern((string)null, "end-line"), (object)358L, global::clojure.lang.Keyword.intern((string)null, "end-column"), (object)24L), global::clojure.lang.Keyword.intern((string)null, "column"), (object)2L, global::clojure.lang.Keyword.intern((string)null, "line"), (object)354L, global::clojure.lang.Keyword.intern((string)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/legacy_game.clj"));
+		}
+	}
+}
