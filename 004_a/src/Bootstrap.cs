@@ -6,9 +6,9 @@ public static class Bootstrap
     {
         // The namespace must exist and be current before the ruleset expressions below evaluate
         // their definitions in it.
-        a.big_two_expr_1.EvaluateNamespace();
-        a.big_two.ruleset_expr_0.eval();
-        a.big_two.ruleset_expr_1.eval();
-        a.big_two.ruleset_expr_2.eval();
+        norsavel.big_two_expr_1.EvaluateNamespace();
+        norsavel.big_two.ruleset_expr_0.eval();
+        norsavel.big_two.ruleset_expr_1.eval();
+        norsavel.big_two.ruleset_expr_2.eval();
     }
 }

@@ -33,7 +33,7 @@ public partial class GameOptionsFn
     }
 }
 
-namespace a.big_two
+namespace norsavel.big_two
 {
     public static class ruleset_expr_0
     {

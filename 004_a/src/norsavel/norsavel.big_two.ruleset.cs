@@ -98,7 +98,7 @@ public class RegisterRulesetLibFn : AFunction
     #endregion
 }
 
-namespace a
+namespace norsavel
 {
     public static class big_two_expr_1
     {
