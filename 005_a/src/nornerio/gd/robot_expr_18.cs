@@ -1,4 +1,4 @@
-namespace a.gd;
+namespace nornerio.gd;
 
 public static class robot_expr_18{
 public static void eval(){

@@ -1,4 +1,4 @@
-namespace a.gd;
+namespace nornerio.gd;
 
 /// <summary>
 /// Makes IncludeNeverRule the fallback for unknown types.

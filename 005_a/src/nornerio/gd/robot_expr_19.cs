@@ -1,4 +1,4 @@
-namespace a.gd;
+namespace nornerio.gd;
 
 /// <summary>
 /// Makes SplitNeverRule the fallback for unknown split types.

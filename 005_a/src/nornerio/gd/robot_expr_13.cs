@@ -1,4 +1,4 @@
-namespace a.gd;
+namespace nornerio.gd;
 
 /// <summary>
 /// Installs the doc and dispatcher for match-split-one-type-cards?.

@@ -1,4 +1,4 @@
-namespace a.gd;
+namespace nornerio.gd;
 
 /// <summary>
 /// Registers the bomb rule under :bomb.

@@ -1,4 +1,4 @@
-namespace a.gd;
+namespace nornerio.gd;
 
 public static class robot_expr_9{
 public static void eval(){

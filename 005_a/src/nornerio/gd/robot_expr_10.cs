@@ -1,4 +1,4 @@
-namespace a.gd;
+namespace nornerio.gd;
 
 /// <summary>
 /// Registers the full-house rule under :full-house-with-king-pair.

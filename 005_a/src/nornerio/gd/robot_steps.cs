@@ -46,7 +46,7 @@ public class MatchToValidMoves : AFunction
     }
 }
 
-namespace a.gd
+namespace nornerio.gd
 {
     static class RobotDefs
     {
