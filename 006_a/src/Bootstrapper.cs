@@ -6,7 +6,7 @@ public static class Bootstrapper
     {
         // The namespace is switched and its dependencies required before the stop-sync definition
         // is evaluated, so the vars that definition resolves already exist.
-        a.integrated_client_expr_4.Evaluate();
-        a.data_sync_expr_2.eval();
+        nornerio.integrated_client_expr_4.Evaluate();
+        nornerio.data_sync_expr_2.eval();
     }
 }
