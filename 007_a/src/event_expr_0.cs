@@ -7,12 +7,12 @@ public static class LoopFrameInitializer
     #line hidden
     // Runs first so the namespace exists, refers clojure.core and is marked loaded before the
     // later steps define and look up vars in it.
-    a.loop_frame_expr_1.eval();
+    nornerio.loop_frame_expr_1.eval();
     // The three event steps run in this order; later steps may resolve vars that earlier steps
     // define, so reordering can leave a var unbound when it is first called.
-    a.loop_frame.event_expr_0.eval();
-    a.loop_frame.event_expr_1.eval();
-    a.loop_frame.event_expr_2.eval();
+    nornerio.loop_frame.event_expr_0.eval();
+    nornerio.loop_frame.event_expr_1.eval();
+    nornerio.loop_frame.event_expr_2.eval();
   }
 }
 public class CoreReferFunction : clojure.lang.AFunction
@@ -90,7 +90,7 @@ public class MarkEventLoadedFunction : clojure.lang.AFunction
     return true;
   }
 }
-namespace a
+namespace nornerio
 {
   public static class loop_frame_expr_1
   {

@@ -1,4 +1,4 @@
-namespace a.loop_frame
+namespace nornerio.loop_frame
 {
   public static class event_expr_0
   {
