@@ -12,12 +12,12 @@ public static class StartupInitializer {
   /// register functions that refer to those aliases.
   /// </summary>
   public static void Initialize() {
-    a.integrated_client.design_expr_2.eval();
-    a.integrated_client.design.game.card_expr_2.eval();
-    a.integrated_client.design.game.card_expr_3.RegisterGameToRender();
-    a.integrated_client.design.game.card_expr_4.RegisterWrapGameState();
-    a.integrated_client.design.game.card_expr_5.Register();
-    a.integrated_client.design.game.card_expr_6.Apply();
+    nornerio.integrated_client.design_expr_2.eval();
+    nornerio.integrated_client.design.game.card_expr_2.eval();
+    nornerio.integrated_client.design.game.card_expr_3.RegisterGameToRender();
+    nornerio.integrated_client.design.game.card_expr_4.RegisterWrapGameState();
+    nornerio.integrated_client.design.game.card_expr_5.Register();
+    nornerio.integrated_client.design.game.card_expr_6.Apply();
   }
 }
 public class NamespaceLoader : AFunction {

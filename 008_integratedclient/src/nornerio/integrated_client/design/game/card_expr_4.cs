@@ -137,7 +137,7 @@ public class GameStateWrapper : AFunction, Magic.Function<IObj, Object>
 
 
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
   public static class card_expr_4
     {

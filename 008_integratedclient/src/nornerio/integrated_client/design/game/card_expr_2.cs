@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     /// <summary>
     /// Binds out-cards, the acts whose cards game->render lays on the table as the seat's out cards.
     /// </summary>

@@ -45,7 +45,7 @@ public class CardStateHyperlinkHandler : AFunction {
     }
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class card_expr_5 {
         /// <summary>
         /// Adds the handler to the open-hyperlink multimethod. Registering the same dispatch value
@@ -174,7 +174,7 @@ public class CardRenderSelector : AFunction {
     }
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class card_expr_6 {
         /// <summary>
         /// Replaces the whole root of system-map, so any keys added to it earlier are dropped on

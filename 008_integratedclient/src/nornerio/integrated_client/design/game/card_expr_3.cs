@@ -557,7 +557,7 @@ public class GameToRender : AFunction {
 
 
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
   public static class card_expr_3
     {
