@@ -7,23 +7,23 @@ public static class RuleLoader{
         // each Register call looks up round-rule-points or final-rule-points by name and casts its
         // root to MultiFn. If a Register call runs before the eval that defines its multimethod,
         // the root is unbound and the cast throws.
-        a.meta_game.core_expr_1.eval();
-        a.meta_game.score.core_expr_0.eval();
-        a.meta_game.score.core_expr_1.eval();
-        a.meta_game.score.core_expr_2.Register();
-        a.meta_game.score.core_expr_3.Register();
-        a.meta_game.score.core_expr_4.Register();
+        norsavel.meta_game.core_expr_1.eval();
+        norsavel.meta_game.score.core_expr_0.eval();
+        norsavel.meta_game.score.core_expr_1.eval();
+        norsavel.meta_game.score.core_expr_2.Register();
+        norsavel.meta_game.score.core_expr_3.Register();
+        norsavel.meta_game.score.core_expr_4.Register();
         // This step sits between the round-rule and final-rule registrations, so any definitions
         // the final-rule methods depend on exist before core_expr_6 to core_expr_8 register them.
-        a.meta_game.score.core_expr_5.eval();
-        a.meta_game.score.core_expr_6.Register();
-        a.meta_game.score.core_expr_7.Register();
-        a.meta_game.score.core_expr_8.Register();
-        a.meta_game.score.core_expr_9.eval();
-        a.meta_game.score.core_expr_10.eval();
-        a.meta_game.score.core_expr_11.eval();
-        a.meta_game.score.core_expr_12.eval();
-        a.meta_game.score.core_expr_13.eval();
+        norsavel.meta_game.score.core_expr_5.eval();
+        norsavel.meta_game.score.core_expr_6.Register();
+        norsavel.meta_game.score.core_expr_7.Register();
+        norsavel.meta_game.score.core_expr_8.Register();
+        norsavel.meta_game.score.core_expr_9.eval();
+        norsavel.meta_game.score.core_expr_10.eval();
+        norsavel.meta_game.score.core_expr_11.eval();
+        norsavel.meta_game.score.core_expr_12.eval();
+        norsavel.meta_game.score.core_expr_13.eval();
     }
 }
 public class NamespaceReferrer:AFunction{
@@ -137,7 +137,7 @@ public class WinOrderRoundPoints:AFunction{
         return false;
     }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_2{
     public static void Register(){
         ((MultiFn)(RT.var("norsavel.meta-game.score.core","round-rule-points").getRawRoot())).addMethod(Keyword.intern(null,"win-order"),(IFn)(new WinOrderRoundPoints()));
@@ -161,7 +161,7 @@ public class SubGameTotalRoundPoints:AFunction{
         return false;
     }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_3{
     public static void Register(){
         ((MultiFn)(RT.var("norsavel.meta-game.score.core","round-rule-points").getRawRoot())).addMethod(Keyword.intern(null,"sub-game-total"),(IFn)(new SubGameTotalRoundPoints()));
@@ -183,7 +183,7 @@ public class SubGameFinalPoints:AFunction{
         return false;
     }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_4{
     public static void Register(){
         ((MultiFn)(RT.var("norsavel.meta-game.score.core","round-rule-points").getRawRoot())).addMethod(Keyword.intern(null,"sub-game-final"),(IFn)(new SubGameFinalPoints()));
@@ -282,7 +282,7 @@ public class BeatEachOtherPoints:AFunction{
         return false;
     }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_6{
     public static void Register(){
         ((MultiFn)(RT.var("norsavel.meta-game.score.core","final-rule-points").getRawRoot())).addMethod(Keyword.intern(null,"beat-each-other"),(IFn)(new BeatEachOtherPoints()));
@@ -476,7 +476,7 @@ public class WinnerBeatOthersPoints:AFunction{
         return false;
     }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_7{
     public static void Register(){
         ((MultiFn)(RT.var("norsavel.meta-game.score.core","final-rule-points").getRawRoot())).addMethod(Keyword.intern(null,"winner-beat-others"),(IFn)(new WinnerBeatOthersPoints()));
@@ -503,7 +503,7 @@ public class RoundsTotalPoints:AFunction{
         return false;
     }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_8{
     public static void Register(){
         ((MultiFn)(RT.var("norsavel.meta-game.score.core","final-rule-points").getRawRoot())).addMethod(Keyword.intern(null,"rounds-total"),(IFn)(new RoundsTotalPoints()));

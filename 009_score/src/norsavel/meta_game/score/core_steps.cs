@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.meta_game{
+namespace norsavel.meta_game{
 /// <summary>
 /// The ns form of norsavel.meta-game.score.core: enters the namespace, refers clojure.core and adds
 /// it to *loaded-libs*.
@@ -16,7 +16,7 @@ public static class core_expr_1{
     }
 }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_0{
     public static void eval(){
         Var fnVar = RT.var("norsavel.meta-game.score.core","last-sub-summary");
@@ -25,7 +25,7 @@ public static class core_expr_0{
     }
 }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_1{
     public static void eval(){
         Var fnVar = RT.var("norsavel.meta-game.score.core","round-rule-points");
@@ -37,7 +37,7 @@ public static class core_expr_1{
     }
 }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_5{
     public static void eval(){
         Var fnVar = RT.var("norsavel.meta-game.score.core","final-rule-points");
@@ -49,7 +49,7 @@ public static class core_expr_5{
     }
 }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_9{
     public static void eval(){
         Var fnVar = RT.var("norsavel.meta-game.score.core","mk-score-round-rule");
@@ -58,7 +58,7 @@ public static class core_expr_9{
     }
 }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_10{
     public static void eval(){
         Var fnVar = RT.var("norsavel.meta-game.score.core","mk-score-round");
@@ -67,7 +67,7 @@ public static class core_expr_10{
     }
 }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_11{
     public static void eval(){
         Var fnVar = RT.var("norsavel.meta-game.score.core","mk-score-final");
@@ -76,7 +76,7 @@ public static class core_expr_11{
     }
 }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_12{
     public static void eval(){
         Var fnVar = RT.var("norsavel.meta-game.score.core","score-independence");
@@ -85,7 +85,7 @@ public static class core_expr_12{
     }
 }
 }
-namespace a.meta_game.score{
+namespace norsavel.meta_game.score{
 public static class core_expr_13{
     public static void eval(){
         Var fnVar = RT.var("norsavel.meta-game.score.core","mk-score");
