@@ -1,6 +1,6 @@
 using clojure.lang;
 using Magic;
-using a.big_two.specs;
+using norsavel.big_two.specs;
 
 /// <summary>
 /// Runs the registry expression first and then the validation expressions in ascending order, one

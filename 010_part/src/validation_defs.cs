@@ -18,7 +18,7 @@ public class OnTableAdvanceCheck : AFunction {
   }
 }
 
-namespace a.big_two.specs {
+namespace norsavel.big_two.specs {
   public static class registry_expr_1 {
     public static void eval() {
       Symbol nsName = Symbol.intern(null, "norsavel.big-two.specs.validation");
