@@ -4,20 +4,20 @@ public static class Bootstrap {
     public static void Initialize() {
         // Namespace setup must run before any utils expression, because every later var resolves
         // against the namespace this switches into and registers.
-        a.eqw_api_expr_0.eval();
-        a.eqw.utils_expr_0.eval();
-        a.eqw.utils_expr_1.eval();
-        a.eqw.utils_expr_2.eval();
-        a.eqw.utils_expr_3.eval();
-        a.eqw.utils_expr_4.eval();
-        a.eqw.utils_expr_5.eval();
-        a.eqw.utils_expr_6.eval();
-        a.eqw.utils_expr_7.eval();
-        a.eqw.utils_expr_8.eval();
-        a.eqw.utils_expr_9.eval();
-        a.eqw.utils_expr_10.eval();
-        a.eqw.utils_expr_11.eval();
-        a.eqw.utils_expr_12.eval();
+        nornerio.eqw_api_expr_0.eval();
+        nornerio.eqw.utils_expr_0.eval();
+        nornerio.eqw.utils_expr_1.eval();
+        nornerio.eqw.utils_expr_2.eval();
+        nornerio.eqw.utils_expr_3.eval();
+        nornerio.eqw.utils_expr_4.eval();
+        nornerio.eqw.utils_expr_5.eval();
+        nornerio.eqw.utils_expr_6.eval();
+        nornerio.eqw.utils_expr_7.eval();
+        nornerio.eqw.utils_expr_8.eval();
+        nornerio.eqw.utils_expr_9.eval();
+        nornerio.eqw.utils_expr_10.eval();
+        nornerio.eqw.utils_expr_11.eval();
+        nornerio.eqw.utils_expr_12.eval();
     }
 }
 /// <summary>
@@ -77,7 +77,7 @@ public class LoadedLibsRegistrar : clojure.lang.AFunction {
         }
     }
 }
-namespace a {
+namespace nornerio {
     public static class eqw_api_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)(object)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke((object)clojure.lang.Symbol.intern(null, "nornerio.eqw.utils"));
@@ -316,7 +316,7 @@ public class SpanCombinationSeqBuilder : clojure.lang.AFunction {
         }
     }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
     public static class utils_expr_2 {
         public static void eval() {
         }
@@ -371,7 +371,7 @@ public class CombiSpecChecker : clojure.lang.AFunction {
         }
     }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
     public static class utils_expr_4 {
         public static void eval() {
         }
@@ -536,7 +536,7 @@ public class MoveResolver : clojure.lang.AFunction {
         }
     }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
     public static class utils_expr_8 {
         public static void eval() {
         }
@@ -611,7 +611,7 @@ public class MapSubsetPredicate : clojure.lang.AFunction, Magic.Function<bool, o
         }
     }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
     public static class utils_expr_10 {
         public static void eval() {
         }
@@ -699,7 +699,7 @@ public class SpanMatchFinder : clojure.lang.AFunction {
         }
     }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
     public static class utils_expr_12 {
         public static void eval() {
         }

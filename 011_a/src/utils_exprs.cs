@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.eqw {
+namespace nornerio.eqw {
     /// <summary>
     /// Binds datafy, which keeps the object and its class as metadata when datafy changes it.
     /// </summary>
