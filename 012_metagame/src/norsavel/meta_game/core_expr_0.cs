@@ -1,7 +1,7 @@
 using System;
 
 
-namespace a.meta_game
+namespace norsavel.meta_game
 {
 	public static class core_expr_0
 	{
