@@ -14,8 +14,8 @@ using MultiFn = clojure.lang.MultiFn;
 /// </summary>
 public static class ClientBootstrap {
     public static void Initialize() {
-        a.integrated_client_expr_24.eval();
-        a.integrated_client.opener.report_expr_0.eval();
+        nornerio.integrated_client_expr_24.eval();
+        nornerio.integrated_client.opener.report_expr_0.eval();
     }
 }
 
@@ -139,7 +139,7 @@ public partial class ReportHyperlinkHandler : AFunction {
     }
 }
 
-namespace a {
+namespace nornerio {
     public static class integrated_client_expr_24 {
         public static void eval() {
             ((IFn)((Var)RT.var("clojure.core", "in-ns")).getRawRoot()).invoke((object)((Symbol)Symbol.intern(null, "nornerio.integrated-client.opener.report")));
@@ -155,7 +155,7 @@ namespace a {
     }
 }
 
-namespace a.integrated_client.opener {
+namespace nornerio.integrated_client.opener {
     public static class report_expr_0 {
         public static void eval() {
             ((MultiFn)RT.var("nornerio.hyperlink", "open-hyperlink").getRawRoot()).addMethod((Object)Keyword.intern("hyperlink.type", "report"), (IFn)new ReportHyperlinkHandler());
