@@ -4,8 +4,8 @@ public static class EventsBootstrap
     {
         // Order matters: the namespace must exist and be current before the hyperlink method is
         // registered into it.
-        a.integrated_client_expr_19.Evaluate();
-        a.hyperlink.events_expr_0.Evaluate();
+        nornerio.integrated_client_expr_19.Evaluate();
+        nornerio.hyperlink.events_expr_0.Evaluate();
     }
 }
 public class RequireLoader : clojure.lang.AFunction
@@ -90,7 +90,7 @@ public class LoadedLibsRegistrar : clojure.lang.AFunction
     {
     }
 }
-namespace a
+namespace nornerio
 {
     public static class integrated_client_expr_19
     {
@@ -152,7 +152,7 @@ public class OpenHyperlinkMethod : clojure.lang.AFunction
         return clojure.lang.RT.mapUniqueKeys(OpenHyperlinkMethod.EventsKeyword, OpenHyperlinkMethod.EventsKeyword.invoke(OpenHyperlinkMethod.HyperlinkKeyword.invoke(@event)));
     }
 }
-namespace a.hyperlink
+namespace nornerio.hyperlink
 {
     public static class events_expr_0
     {
