@@ -11,14 +11,14 @@ public static class Bootstrapper
     public static void Initialize()
     {
         // Switches into game-server-list, loads its dependencies and marks it as loaded.
-        global::a.integrated_client_expr_9.Eval();
-        global::a.data_sync.sync_source.game_server_list_expr_0.eval();
-        global::a.data_sync.sync_source.game_server_list_expr_1.eval();
-        global::a.data_sync.sync_source.game_server_list_expr_2.eval();
-        global::a.data_sync.sync_source.game_server_list_expr_3.eval();
-        global::a.data_sync.sync_source.game_server_list_expr_4.eval();
-        global::a.data_sync.sync_source.game_server_list_expr_5.eval();
-        global::a.data_sync.sync_source.game_server_list_expr_6.eval();
+        global::nornerio.integrated_client_expr_9.Eval();
+        global::nornerio.data_sync.sync_source.game_server_list_expr_0.eval();
+        global::nornerio.data_sync.sync_source.game_server_list_expr_1.eval();
+        global::nornerio.data_sync.sync_source.game_server_list_expr_2.eval();
+        global::nornerio.data_sync.sync_source.game_server_list_expr_3.eval();
+        global::nornerio.data_sync.sync_source.game_server_list_expr_4.eval();
+        global::nornerio.data_sync.sync_source.game_server_list_expr_5.eval();
+        global::nornerio.data_sync.sync_source.game_server_list_expr_6.eval();
     }
 }
 
@@ -104,7 +104,7 @@ public class RegisterGameServerListLib : AFunction
     }
 }
 
-namespace a
+namespace nornerio
 {
     public static class integrated_client_expr_9
     {
@@ -619,7 +619,7 @@ public class GameServerListEffect : AFunction
     }
 }
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     public static class game_server_list_expr_2
     {
@@ -696,7 +696,7 @@ public class FieldsByTypesEffect : AFunction
     }
 }
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     public static class game_server_list_expr_3
     {
@@ -789,7 +789,7 @@ public class StartMultiQueueEffect : AFunction
     }
 }
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     public static class game_server_list_expr_4
     {
@@ -860,7 +860,7 @@ public class CancelMultiQueueEffect : AFunction
     }
 }
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     public static class game_server_list_expr_5
     {
@@ -938,7 +938,7 @@ public class QueueStatusEffect : AFunction
     }
 }
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     public static class game_server_list_expr_6
     {
@@ -949,7 +949,7 @@ namespace a.data_sync.sync_source
     }
 }
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     public static class game_server_list_expr_0
     {
