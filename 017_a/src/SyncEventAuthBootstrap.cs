@@ -6,13 +6,13 @@ public static class SyncEventAuthBootstrap
 {
  public static void Initialize()
  {
-  global::a.integrated_client.design_expr_15.Evaluate();
-  global::a.integrated_client.design.sync_event_after_auth_expr_1.eval();
-  global::a.integrated_client.design.sync_event_after_auth_expr_2.eval();
-  global::a.integrated_client.design.sync_event_after_auth_expr_3.eval();
-  global::a.integrated_client.design.sync_event_after_auth_expr_4.eval();
-  global::a.integrated_client.design.sync_event_after_auth_expr_5.eval();
-  global::a.integrated_client.design.sync_event_after_auth_expr_6.eval();
-  global::a.integrated_client.design.sync_event_after_auth_expr_7.eval();
+  global::nornerio.integrated_client.design_expr_15.Evaluate();
+  global::nornerio.integrated_client.design.sync_event_after_auth_expr_1.eval();
+  global::nornerio.integrated_client.design.sync_event_after_auth_expr_2.eval();
+  global::nornerio.integrated_client.design.sync_event_after_auth_expr_3.eval();
+  global::nornerio.integrated_client.design.sync_event_after_auth_expr_4.eval();
+  global::nornerio.integrated_client.design.sync_event_after_auth_expr_5.eval();
+  global::nornerio.integrated_client.design.sync_event_after_auth_expr_6.eval();
+  global::nornerio.integrated_client.design.sync_event_after_auth_expr_7.eval();
  }
 }

@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a {
+namespace nornerio {
     namespace integrated_client {
         /// <summary>
         /// Initialization code for namespace: "nornerio.integrated-client.design.sync-event-after-auth"

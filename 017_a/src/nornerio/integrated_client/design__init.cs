@@ -51,7 +51,7 @@ public class LibraryRegistrar : AFunction {
 	}
 }
 
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
 	/// <summary>
 	/// Switches the current namespace, runs the loader, then records the library as loaded.
