@@ -1,4 +1,4 @@
-namespace a.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
   public static class card_advisor_expr_3
   {

@@ -13,18 +13,18 @@ public static class GameBootstrap
   {
     // Switches into the card-advisor namespace and records the lib as loaded. The var bindings
     // that follow are created under that namespace name.
-    global::a.integrated_client.design.game.card.card_ui_expr_0.Evaluate();
-    global::a.integrated_client.design.game.card.card_advisor_expr_0.Evaluate();
-    global::a.integrated_client.design.game.card.card_advisor_expr_1.Evaluate();
-    global::a.integrated_client.design.game.card.card_advisor_expr_2.Evaluate();
+    global::nornerio.integrated_client.design.game.card.card_ui_expr_0.Evaluate();
+    global::nornerio.integrated_client.design.game.card.card_advisor_expr_0.Evaluate();
+    global::nornerio.integrated_client.design.game.card.card_advisor_expr_1.Evaluate();
+    global::nornerio.integrated_client.design.game.card.card_advisor_expr_2.Evaluate();
     // These calls use a lowercase eval method, unlike the Evaluate calls above. A rename in either
     // set breaks only its own group.
-    global::a.integrated_client.design.game.card.card_advisor_expr_3.eval();
-    global::a.integrated_client.design.game.card.card_advisor_expr_4.eval();
-    global::a.integrated_client.design.game.card.card_advisor_expr_5.eval();
-    global::a.integrated_client.design.game.card.card_advisor_expr_6.eval();
-    global::a.integrated_client.design.game.card.card_advisor_expr_7.eval();
-    global::a.integrated_client.design.game.card.card_advisor_expr_8.eval();
+    global::nornerio.integrated_client.design.game.card.card_advisor_expr_3.eval();
+    global::nornerio.integrated_client.design.game.card.card_advisor_expr_4.eval();
+    global::nornerio.integrated_client.design.game.card.card_advisor_expr_5.eval();
+    global::nornerio.integrated_client.design.game.card.card_advisor_expr_6.eval();
+    global::nornerio.integrated_client.design.game.card.card_advisor_expr_7.eval();
+    global::nornerio.integrated_client.design.game.card.card_advisor_expr_8.eval();
   }
 }
 
@@ -104,7 +104,7 @@ public class MarkLibLoaded : global::clojure.lang.AFunction
   }
 }
 
-namespace a.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
   public static class card_ui_expr_0
   {
