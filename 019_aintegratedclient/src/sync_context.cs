@@ -4,10 +4,10 @@ public static class Startup
     {
         // Order matters: design_expr_14 switches into the namespace and loads fun-map before the
         // later expressions define members in it.
-        a.integrated_client.design_expr_14.eval();
-        a.integrated_client.design.sync_context_expr_0.eval();
-        a.integrated_client.design.sync_context_expr_1.eval();
-        a.integrated_client.design.sync_context_expr_2.eval();
+        nornerio.integrated_client.design_expr_14.eval();
+        nornerio.integrated_client.design.sync_context_expr_0.eval();
+        nornerio.integrated_client.design.sync_context_expr_1.eval();
+        nornerio.integrated_client.design.sync_context_expr_2.eval();
     }
 }
 public class FunMapLoader : clojure.lang.AFunction
@@ -74,7 +74,7 @@ public class SyncContextRegistrar : clojure.lang.AFunction
         return true;
     }
 }
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
     public static class design_expr_14
     {
