@@ -5,19 +5,19 @@
 /// </summary>
 public static class CardAreaInitializer {
 	public static void Initialize() {
-		a.integrated_client.design.game.card.card_area_expr_5.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_1.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_2.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_3.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_4.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_5.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_6.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_7.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_8.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_9.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_10.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_11.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_12.eval();
-		a.integrated_client.design.game.card.card_area.interact_expr_13.eval();
+		nornerio.integrated_client.design.game.card.card_area_expr_5.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_1.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_2.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_3.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_4.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_5.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_6.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_7.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_8.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_9.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_10.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_11.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_12.eval();
+		nornerio.integrated_client.design.game.card.card_area.interact_expr_13.eval();
 	}
 }

@@ -1,4 +1,4 @@
-namespace a.integrated_client.design.game.card.card_area {
+namespace nornerio.integrated_client.design.game.card.card_area {
 	public static class interact_expr_1 {
 		public static void eval() {
 			global::clojure.lang.Var v = global::clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.interact", "self-is-dealer?");

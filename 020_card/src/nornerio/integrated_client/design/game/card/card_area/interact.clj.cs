@@ -404,7 +404,7 @@ public class CardAreaClickHandler : AFunction
 	}
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
 	public static class interact_expr_11
 	{

@@ -1,4 +1,4 @@
-namespace a.integrated_client.design.game.card {
+namespace nornerio.integrated_client.design.game.card {
 	/// <summary>
 	/// Switches to the interact namespace, loads its dependencies, then registers it as loaded.
 	/// </summary>
