@@ -1,0 +1,12 @@
+namespace nornerio.eqw
+{
+    public static class ending_expr_54
+    {
+        /// <summary>
+        /// This eval has no effect.
+        /// </summary>
+        public static void eval()
+        {
+        }
+    }
+}
