@@ -7,10 +7,10 @@ public static class ClojureBootstrap
     {
         // The namespace expression runs first: it switches the current namespace and registers the
         // library before the design_expr steps evaluate their forms in it.
-        global::a.integrated_client_expr_21.Evaluate();
-        global::a.integrated_client.design_expr_18.eval();
-        global::a.integrated_client.design_expr_19.eval();
-        global::a.integrated_client.design_expr_20.eval();
+        global::nornerio.integrated_client_expr_21.Evaluate();
+        global::nornerio.integrated_client.design_expr_18.eval();
+        global::nornerio.integrated_client.design_expr_19.eval();
+        global::nornerio.integrated_client.design_expr_20.eval();
     }
 }
 public class RequireCoreLibs : AFunction
@@ -117,7 +117,7 @@ public class RegisterLoadedLib : AFunction
 }
 
 
-namespace a
+namespace nornerio
 {
     public static class integrated_client_expr_21
     {

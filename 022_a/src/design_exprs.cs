@@ -25,7 +25,7 @@ public partial class DynamicUiSubscriber
     }
 }
 
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
     public static class design_expr_18
     {
