@@ -7,11 +7,11 @@ static public class EffectBootstrap
     {
         // Order matters: the namespace must exist, carry its metadata and refer clojure.core
         // before the expression classes that define its vars are evaluated.
-        global::a.event_expr_1.Run();
-        global::a.@event.effect_expr_0.eval();
-        global::a.@event.effect_expr_1.eval();
-        global::a.@event.effect_expr_2.eval();
-        global::a.@event.effect_expr_3.eval();
+        global::nornerio.event_expr_1.Run();
+        global::nornerio.@event.effect_expr_0.eval();
+        global::nornerio.@event.effect_expr_1.eval();
+        global::nornerio.@event.effect_expr_2.eval();
+        global::nornerio.@event.effect_expr_3.eval();
     }
 }
 
@@ -78,7 +78,7 @@ public class RegisterLoadedLibFunction : AFunction
     }
 }
 
-namespace a
+namespace nornerio
 {
     static public class event_expr_1
     {
@@ -611,7 +611,7 @@ public class EffectRunner : AFunction
     }
 }
 
-namespace a.@event
+namespace nornerio.@event
 {
 public static class effect_expr_0 {
     public static void eval() {
