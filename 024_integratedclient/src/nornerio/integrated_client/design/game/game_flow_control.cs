@@ -242,7 +242,7 @@ public class GameSceneLinkFn : AFunction
     }
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     public static class game_flow_expr_5
     {

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class game_flow_expr_8 {
         public static void eval() {
             // The content step is stored with rettag metadata set to nil.
@@ -22,7 +22,7 @@ namespace a.integrated_client.design.game {
         }
     }
 }
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     /// <summary>
     /// Builds the full-sync effect for one game and marks its sn as pending.
     /// </summary>
@@ -85,7 +85,7 @@ namespace a.integrated_client.design.game {
         }
     }
 }
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class game_flow_expr_9 {
         public static void eval() {
             Var syncGameFullVar = RT.var("nornerio.integrated-client.design.game.game-flow", "sync-game-full");
@@ -100,7 +100,7 @@ namespace a.integrated_client.design.game {
         }
     }
 }
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     /// <summary>
     /// Handles a finished game-ops sync. It ignores results that are not current, clears the
     /// pending marker, and then either retries or refreshes the in-game list.
@@ -252,7 +252,7 @@ namespace a.integrated_client.design.game {
         }
     }
 }
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class game_flow_expr_10 {
         public static void eval() {
             Var onSyncGameOpsVar = RT.var("nornerio.integrated-client.design.game.game-flow", "on-sync-game-ops");
@@ -305,7 +305,7 @@ namespace a.integrated_client.design.game {
         }
     }
 }
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     /// <summary>
     /// Reacts to sse state changes. It writes the status, shows or hides the reconnect notice, and
     /// re-syncs the game after recovery.
@@ -421,7 +421,7 @@ namespace a.integrated_client.design.game {
         }
     }
 }
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class game_flow_expr_13 {
         public static void eval() {
             Var onSseConnectionStateChangeVar = RT.var("nornerio.integrated-client.design.game.game-flow", "on-sse-connection-state-change");

@@ -4,7 +4,7 @@ using Magic;
 using Clojure = clojure.lang;
 
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class game_flow_expr_22 {
 
         public static void eval() {

@@ -10,34 +10,34 @@ public static class GameFlowBootstrap
     {
         // Must stay first. It switches the current namespace and requires fun-map, and every later
         // step interns vars into that namespace.
-        a.integrated_client.design_expr_4.eval();
+        nornerio.integrated_client.design_expr_4.eval();
         // game-flow-control is only declared here, with no root bound. Both handlers deref it on
         // every call, so whatever root is bound later is the one they use.
-        a.integrated_client.design.game.game_flow_expr_0.eval();
-        a.integrated_client.design.game.game_flow_expr_1.eval();
-        a.integrated_client.design.game.game_flow_expr_2.eval();
-        a.integrated_client.design.game.game_flow_expr_3.eval();
-        a.integrated_client.design.game.game_flow_expr_4.eval();
-        a.integrated_client.design.game.game_flow_expr_5.eval();
-        a.integrated_client.design.game.game_flow_expr_6.eval();
-        a.integrated_client.design.game.game_flow_expr_7.eval();
-        a.integrated_client.design.game.game_flow_expr_8.eval();
-        a.integrated_client.design.game.game_flow_expr_9.eval();
-        a.integrated_client.design.game.game_flow_expr_10.eval();
-        a.integrated_client.design.game.game_flow_expr_11.eval();
-        a.integrated_client.design.game.game_flow_expr_12.eval();
-        a.integrated_client.design.game.game_flow_expr_13.eval();
-        a.integrated_client.design.game.game_flow_expr_14.eval();
-        a.integrated_client.design.game.game_flow_expr_15.eval();
-        a.integrated_client.design.game.game_flow_expr_16.eval();
-        a.integrated_client.design.game.game_flow_expr_17.eval();
-        a.integrated_client.design.game.game_flow_expr_18.eval();
-        a.integrated_client.design.game.game_flow_expr_19.eval();
-        a.integrated_client.design.game.game_flow_expr_20.eval();
-        a.integrated_client.design.game.game_flow_expr_21.eval();
-        a.integrated_client.design.game.game_flow_expr_22.eval();
-        a.integrated_client.design.game.game_flow_expr_23.eval();
-        a.integrated_client.design.game.game_flow_expr_24.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_0.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_1.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_2.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_3.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_4.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_5.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_6.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_7.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_8.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_9.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_10.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_11.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_12.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_13.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_14.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_15.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_16.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_17.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_18.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_19.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_20.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_21.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_22.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_23.eval();
+        nornerio.integrated_client.design.game.game_flow_expr_24.eval();
     }
 }
 
@@ -114,7 +114,7 @@ public class GameFlowNamespaceDefiner : global::clojure.lang.AFunction
     }
 }
 
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
     /// <summary>
     /// Namespace setup: switch into the game-flow namespace, attach its doc, require fun-map, then
@@ -139,7 +139,7 @@ namespace a.integrated_client
         }
     }
 }
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     public static class game_flow_expr_0
     {
@@ -152,7 +152,7 @@ namespace a.integrated_client.design.game
         }
     }
 }
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     public static class game_flow_expr_1
     {
@@ -164,7 +164,7 @@ namespace a.integrated_client.design.game
         }
     }
 }
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     public static class game_flow_expr_2
     {
@@ -229,7 +229,7 @@ public class GameUpdatedHandler : global::clojure.lang.AFunction
     }
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     public static class game_flow_expr_3
     {
@@ -304,7 +304,7 @@ public class CheckGameIdHandler : global::clojure.lang.AFunction
     }
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     public static class game_flow_expr_4
     {
