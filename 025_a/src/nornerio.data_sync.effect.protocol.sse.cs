@@ -7,7 +7,7 @@ public static class SyncBootstrap
     {
         // The namespace setup must run before the method is registered, so the handler is added
         // while the module's namespace is current.
-        a.integrated_client_expr_6.eval();
-        a.data_sync.effect.protocol.sse_expr_0.eval();
+        nornerio.integrated_client_expr_6.eval();
+        nornerio.data_sync.effect.protocol.sse_expr_0.eval();
     }
 }

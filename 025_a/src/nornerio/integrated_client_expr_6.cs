@@ -63,7 +63,7 @@ return true;
 }
 
 }
-namespace a
+namespace nornerio
 {
 public static class integrated_client_expr_6
 {

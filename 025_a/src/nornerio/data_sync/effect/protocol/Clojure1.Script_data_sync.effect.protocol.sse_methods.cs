@@ -138,7 +138,7 @@ return true;
 }
 
 }
-namespace a.data_sync.effect.protocol
+namespace nornerio.data_sync.effect.protocol
 {
 public static class sse_expr_0
 {
