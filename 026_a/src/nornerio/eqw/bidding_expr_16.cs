@@ -1,0 +1,14 @@
+using clojure.lang;
+
+namespace nornerio.eqw
+{
+    public static class bidding_expr_16
+    {
+        /// <summary>
+        /// This is intentionally empty and does no work when called.
+        /// </summary>
+        public static void Reserve()
+        {
+        }
+    }
+}
