@@ -155,7 +155,7 @@ public class CntMovesFn : AFunction
     }
 }
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
     static class GameProtocolMeta
     {

@@ -4,16 +4,16 @@ public static class ProtocolInitializer
     {
         // Namespace setup must run first, because the later expressions resolve vars in this
         // namespace and in the required ones.
-        a.integrated_client.design_expr_1.Evaluate();
-        a.integrated_client.design.game_protocol_expr_2.eval();
-        a.integrated_client.design.game_protocol_expr_3.eval();
-        a.integrated_client.design.game_protocol_expr_4.eval();
-        a.integrated_client.design.game_protocol_expr_5.eval();
-        a.integrated_client.design.game_protocol_expr_6.eval();
-        a.integrated_client.design.game_protocol_expr_7.eval();
-        a.integrated_client.design.game_protocol_expr_8.eval();
-        a.integrated_client.design.game_protocol_expr_9.eval();
-        a.integrated_client.design.game_protocol_expr_10.eval();
+        nornerio.integrated_client.design_expr_1.Evaluate();
+        nornerio.integrated_client.design.game_protocol_expr_2.eval();
+        nornerio.integrated_client.design.game_protocol_expr_3.eval();
+        nornerio.integrated_client.design.game_protocol_expr_4.eval();
+        nornerio.integrated_client.design.game_protocol_expr_5.eval();
+        nornerio.integrated_client.design.game_protocol_expr_6.eval();
+        nornerio.integrated_client.design.game_protocol_expr_7.eval();
+        nornerio.integrated_client.design.game_protocol_expr_8.eval();
+        nornerio.integrated_client.design.game_protocol_expr_9.eval();
+        nornerio.integrated_client.design.game_protocol_expr_10.eval();
     }
 }
 public class NamespaceImporter : clojure.lang.AFunction, Magic.Function<System.Type>
@@ -82,7 +82,7 @@ public class LoadedLibsRegistrar : clojure.lang.AFunction
     internal static clojure.lang.Var CommuteVar;
     internal static clojure.lang.Var ConjVar;
 }
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
     public static class design_expr_1
     {
