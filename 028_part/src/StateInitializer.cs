@@ -6,13 +6,13 @@ public static class StateInitializer
     /// </summary>
     public static void Initialize()
     {
-        a.event_expr_0.eval();
-        a.@event.state_expr_0.eval();
-        a.@event.state_expr_1.eval();
+        nornerio.event_expr_0.eval();
+        nornerio.@event.state_expr_0.eval();
+        nornerio.@event.state_expr_1.eval();
     }
 }
 
-namespace a
+namespace nornerio
 {
     public static class event_expr_0
     {
@@ -24,7 +24,7 @@ namespace a
         }
     }
 }
-namespace a.@event
+namespace nornerio.@event
 {
     public static class state_expr_0
     {
@@ -36,7 +36,7 @@ namespace a.@event
         }
     }
 }
-namespace a.@event
+namespace nornerio.@event
 {
 public static class state_expr_1 {
     public static void eval() {
