@@ -10,20 +10,20 @@ public static class ClientInitializer
 {
     public static void Initialize()
     {
-        a.integrated_client.design.field_queue_expr_0.Register();
-        a.integrated_client.legacy_view_expr_0.Register();
-        a.integrated_client.legacy_view_expr_1.Register();
-        a.integrated_client.legacy_view_expr_2.Register();
-        a.integrated_client.legacy_view_expr_3.Register();
-        a.integrated_client.legacy_view_expr_4.Register();
-        a.integrated_client.legacy_view_expr_5.Register();
-        a.integrated_client.legacy_view_expr_6.Register();
-        a.integrated_client.legacy_view_expr_7.Register();
-        a.integrated_client.legacy_view_expr_8.Register();
+        nornerio.integrated_client.design.field_queue_expr_0.Register();
+        nornerio.integrated_client.legacy_view_expr_0.Register();
+        nornerio.integrated_client.legacy_view_expr_1.Register();
+        nornerio.integrated_client.legacy_view_expr_2.Register();
+        nornerio.integrated_client.legacy_view_expr_3.Register();
+        nornerio.integrated_client.legacy_view_expr_4.Register();
+        nornerio.integrated_client.legacy_view_expr_5.Register();
+        nornerio.integrated_client.legacy_view_expr_6.Register();
+        nornerio.integrated_client.legacy_view_expr_7.Register();
+        nornerio.integrated_client.legacy_view_expr_8.Register();
         // legacy_view_expr_9 and legacy_view_expr_10 are run through eval rather than Register, so
         // reordering them ahead of the steps above changes what they see.
-        a.integrated_client.legacy_view_expr_9.eval();
-        a.integrated_client.legacy_view_expr_10.eval();
+        nornerio.integrated_client.legacy_view_expr_9.eval();
+        nornerio.integrated_client.legacy_view_expr_10.eval();
     }
 }
 
@@ -97,7 +97,7 @@ public class LoadedLibsRegistration : AFunction
     }
 }
 
-namespace a
+namespace nornerio
 {
     namespace integrated_client
     {

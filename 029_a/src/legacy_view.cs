@@ -416,7 +416,7 @@ public class GameResultViewMethod : AFunction
     }
 }
 
-namespace a
+namespace nornerio
 {
     namespace integrated_client
     {

@@ -72,7 +72,7 @@ public class BigWinViewBuilder : AFunction {
         return true;
     }
 }
-namespace a.integrated_client {
+namespace nornerio.integrated_client {
     public static class legacy_view_expr_9 {
         /// <summary>
         /// Registers the big-win builder as the legacy-view-link-&gt;ui multimethod implementation
@@ -159,7 +159,7 @@ public class GameBalanceViewBuilder : AFunction {
         return true;
     }
 }
-namespace a.integrated_client {
+namespace nornerio.integrated_client {
     public static class legacy_view_expr_10 {
         /// <summary>
         /// Registers the game-balance builder under :legacy-view-id/game-balance. A later addMethod
