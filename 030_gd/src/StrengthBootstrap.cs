@@ -7,27 +7,27 @@ using clojure.lang;
 /// </summary>
 public static class StrengthBootstrap{
 	public	static	void	Initialize(){
-	a.gd.combination_expr_1.InitNamespace();
-	a.gd.combination.strength_expr_0.Define();
-	a.gd.combination.strength_expr_1.Define();
-	a.gd.combination.strength_expr_2.Define();
-	a.gd.combination.strength_expr_3.eval();
-	a.gd.combination.strength_expr_4.eval();
-	a.gd.combination.strength_expr_5.eval();
-	a.gd.combination.strength_expr_6.Define();
-	a.gd.combination.strength_expr_7.Define();
-	a.gd.combination.strength_expr_8.Define();
-	a.gd.combination.strength_expr_9.eval();
-	a.gd.combination.strength_expr_10.eval();
-	a.gd.combination.strength_expr_11.eval();
-	a.gd.combination.strength_expr_12.eval();
-	a.gd.combination.strength_expr_13.eval();
-	a.gd.combination.strength_expr_14.eval();
-	a.gd.combination.strength_expr_15.eval();
-	a.gd.combination.strength_expr_16.eval();
-	a.gd.combination.strength_expr_17.eval();
-	a.gd.combination.strength_expr_18.eval();
-	a.gd.combination.strength_expr_19.eval();
-	a.gd.combination.strength_expr_20.eval();
+	nornerio.gd.combination_expr_1.InitNamespace();
+	nornerio.gd.combination.strength_expr_0.Define();
+	nornerio.gd.combination.strength_expr_1.Define();
+	nornerio.gd.combination.strength_expr_2.Define();
+	nornerio.gd.combination.strength_expr_3.eval();
+	nornerio.gd.combination.strength_expr_4.eval();
+	nornerio.gd.combination.strength_expr_5.eval();
+	nornerio.gd.combination.strength_expr_6.Define();
+	nornerio.gd.combination.strength_expr_7.Define();
+	nornerio.gd.combination.strength_expr_8.Define();
+	nornerio.gd.combination.strength_expr_9.eval();
+	nornerio.gd.combination.strength_expr_10.eval();
+	nornerio.gd.combination.strength_expr_11.eval();
+	nornerio.gd.combination.strength_expr_12.eval();
+	nornerio.gd.combination.strength_expr_13.eval();
+	nornerio.gd.combination.strength_expr_14.eval();
+	nornerio.gd.combination.strength_expr_15.eval();
+	nornerio.gd.combination.strength_expr_16.eval();
+	nornerio.gd.combination.strength_expr_17.eval();
+	nornerio.gd.combination.strength_expr_18.eval();
+	nornerio.gd.combination.strength_expr_19.eval();
+	nornerio.gd.combination.strength_expr_20.eval();
 }
 }

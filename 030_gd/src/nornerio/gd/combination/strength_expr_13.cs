@@ -57,7 +57,7 @@ public class OneSameCardStrength : clojure.lang.AFunction {
     }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class strength_expr_13 {
         public static void eval() {
             ((clojure.lang.MultiFn) clojure.lang.RT.var("nornerio.gd.combination.strength", "cards-strength").getRawRoot()).addMethod((object) clojure.lang.Keyword.intern((string) null, "one-same-card"), (clojure.lang.IFn) new OneSameCardStrength());

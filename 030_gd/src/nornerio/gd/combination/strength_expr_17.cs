@@ -77,7 +77,7 @@ public class FullHouseStrength : clojure.lang.AFunction {
         internal static clojure.lang.Var SecondFn;
     }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class strength_expr_17 {
         /// <summary>
         /// Registers the method for ordinary bombs.

@@ -83,7 +83,7 @@ public class ManySameCardStrength : clojure.lang.AFunction {
         internal static clojure.lang.Var NotEqualFn;
     }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class strength_expr_15 {
         /// <summary>
         /// Registers the full-house method on the cards-strength dispatch.

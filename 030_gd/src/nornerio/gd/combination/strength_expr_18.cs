@@ -95,7 +95,7 @@ public class StraightStrength : clojure.lang.AFunction {
         internal static clojure.lang.Var LevelsVar;
     }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class strength_expr_18 {
         /// <summary>
         /// Registers the method for the joker bomb.

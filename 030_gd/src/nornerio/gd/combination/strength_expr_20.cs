@@ -135,7 +135,7 @@ public class UnplayableStrength : clojure.lang.AFunction {
         internal static clojure.lang.Var LevelsVar;
     }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class strength_expr_20 {
         /// <summary>
         /// Registers the method for unplayable combinations. Like every registration, it expects

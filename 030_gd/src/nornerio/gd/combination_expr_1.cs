@@ -3,7 +3,7 @@ using clojure.lang;
 using Symbol = clojure.lang.Symbol;
 using Keyword = clojure.lang.Keyword;
 using RT = clojure.lang.RT;
-namespace a.gd{
+namespace nornerio.gd{
 /// <summary>
 /// Switches the current namespace to nornerio.gd.combination.strength, attaches its doc metadata,
 /// and records it as loaded.

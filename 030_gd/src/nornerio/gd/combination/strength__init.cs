@@ -3,7 +3,7 @@ using clojure.lang;
 using Symbol = clojure.lang.Symbol;
 using Keyword = clojure.lang.Keyword;
 using RT = clojure.lang.RT;
-namespace a.gd.combination{
+namespace nornerio.gd.combination{
 /// <summary>
 /// Spec for :strength/type: a set of allowed keywords. The set holds :pass and :straight-flush as
 /// well as the types named in the doc string.

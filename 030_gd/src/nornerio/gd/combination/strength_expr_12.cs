@@ -63,7 +63,7 @@ public class StrengthCategoryMapper : clojure.lang.AFunction {
     }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class strength_expr_12 {
         /// <summary>
         /// Sets up the cards-strength multimethod. The methods are attached by the later eval

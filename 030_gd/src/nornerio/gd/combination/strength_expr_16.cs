@@ -29,7 +29,7 @@ public class SecondIsThreeFn : clojure.lang.AFunction {
         internal static clojure.lang.Var SecondFn;
     }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class strength_expr_16 {
         /// <summary>
         /// Registers the straight method. Straight flushes reach it too, through the dispatch

@@ -81,7 +81,7 @@ public class BombStrength : clojure.lang.AFunction {
         internal static clojure.lang.Var FirstFn;
     }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class strength_expr_19 {
         /// <summary>
         /// Registers the method for a pass.

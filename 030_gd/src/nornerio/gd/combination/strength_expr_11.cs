@@ -1,4 +1,4 @@
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class strength_expr_11 {
         public static void eval() {
             clojure.lang.Var levels = clojure.lang.RT.var("nornerio.gd.combination.strength", "levels");

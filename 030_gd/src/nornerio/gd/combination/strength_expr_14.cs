@@ -34,7 +34,7 @@ public class NotAPredicate : clojure.lang.AFunction, Magic.Function<bool, object
         internal static clojure.lang.Var NotEqualFn;
     }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class strength_expr_14 {
         /// <summary>
         /// Registers the many-same-card method. It relies on the MultiFn set up by strength_expr_12

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     /// <summary>
     /// Spec for ::strength: a map holding :type, :level and :point (s/keys :req-un), each checked by
