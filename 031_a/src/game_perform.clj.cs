@@ -8,16 +8,16 @@ public static class GamePerformLoader {
  // fun-map libraries before any var below is bound. The functions look up the other vars when
  // called, so the order of the remaining bindings among themselves does not matter for
  // correctness.
- a.integrated_client_expr_22.eval(); 
- a.integrated_client.game_perform_expr_0.eval(); 
- a.integrated_client.game_perform_expr_1.eval(); 
- a.integrated_client.game_perform_expr_2.eval(); 
- a.integrated_client.game_perform_expr_3.eval(); 
- a.integrated_client.game_perform_expr_4.eval(); 
- a.integrated_client.game_perform_expr_5.eval(); 
- a.integrated_client.game_perform_expr_6.eval(); 
- a.integrated_client.game_perform_expr_7.eval(); 
- a.integrated_client.game_perform_expr_8.eval(); } }
+ nornerio.integrated_client_expr_22.eval(); 
+ nornerio.integrated_client.game_perform_expr_0.eval(); 
+ nornerio.integrated_client.game_perform_expr_1.eval(); 
+ nornerio.integrated_client.game_perform_expr_2.eval(); 
+ nornerio.integrated_client.game_perform_expr_3.eval(); 
+ nornerio.integrated_client.game_perform_expr_4.eval(); 
+ nornerio.integrated_client.game_perform_expr_5.eval(); 
+ nornerio.integrated_client.game_perform_expr_6.eval(); 
+ nornerio.integrated_client.game_perform_expr_7.eval(); 
+ nornerio.integrated_client.game_perform_expr_8.eval(); } }
 
 public class CoreRequireLoader : AFunction {
 	internal static Var Refer;
@@ -64,7 +64,7 @@ public class RegisterLoadedLib : AFunction {
         }
 }
 
-namespace a {
+namespace nornerio {
 public static class integrated_client_expr_22 {
 		public static void eval() {
 			((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.integrated-client.game-perform"));
@@ -159,7 +159,7 @@ public class RuleFinishTimelineFn : AFunction {
         }
 }
 
-namespace a.integrated_client {
+namespace nornerio.integrated_client {
 public static class game_perform_expr_0 {
 		public static void eval() {
 			// Binds the result-timeline builder. The metadata records the argument names for
@@ -288,7 +288,7 @@ public class GameBigWinFn : AFunction {
         }
 }
 
-namespace a.integrated_client {
+namespace nornerio.integrated_client {
 public static class game_perform_expr_4 {
 		public static void eval() {
 			// Public predicate over all players' scores; see GameBigWinFn for the nil and empty
