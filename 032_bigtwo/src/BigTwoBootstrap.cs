@@ -6,8 +6,8 @@ public static class BigTwoBootstrap
 {
     public static void Initialize()
     {
-        a.big_two.combination_expr_0.Evaluate();
-        a.big_two.utils_expr_0.eval();
+        norsavel.big_two.combination_expr_0.Evaluate();
+        norsavel.big_two.utils_expr_0.eval();
     }
 }
 

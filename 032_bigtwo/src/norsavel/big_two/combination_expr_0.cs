@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using clojure.lang;
 
-namespace a.big_two
+namespace norsavel.big_two
 {
     public static class combination_expr_0
     {

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.big_two
+namespace norsavel.big_two
 {
     /// <summary>
     /// (defn datafy [x]): clojure.datafy/datafy, the value as data with ::obj and ::class in its
