@@ -1,9 +1,0 @@
-using clojure.lang;
-
-namespace a.card_game {
-    public static class core_expr_1 {
-        public static void eval() {
-            ((MultiFn)RT.var("nornerio.card-game.core", "update-game").getRawRoot()).addMethod(Keyword.intern(null, "default"), (IFn)new DefaultUpdateHandler());
-        }
-    }
-}

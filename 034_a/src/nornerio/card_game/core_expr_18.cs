@@ -1,0 +1,18 @@
+namespace nornerio.card_game;
+
+using System.Collections;
+using clojure.lang;
+
+public static class core_expr_18
+{
+    /// <summary>
+    /// Registers the var at load time, giving arglists game and delta. The game-money-change
+    /// multimethod branch resolves it through this var.
+    /// </summary>
+    public static void Define()
+    {
+        Var v = RT.var("nornerio.card-game.core", "update-game-money-change");
+        v.bindRoot(new UpdateGameMoneyChangeFn());
+        v.setMeta((IPersistentMap)((APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "arglists"), PersistentList.create((IList)new object[]{RT.vector(Symbol.intern(null, "game"), Symbol.intern(null, "delta"))}), Keyword.intern(null, "doc"), "更新 game-money-change，追加到 flat list，保持接收顺序。", Keyword.intern(null, "source-span"), (APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 103, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 106, Keyword.intern(null, "end-column"), 57), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 103, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/card-game-master/src/nornerio/card_game/core.clj")));
+    }
+}
