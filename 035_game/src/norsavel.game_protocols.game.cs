@@ -9,9 +9,9 @@ public static class ProtocolLoader {
   /// runs them again, so it is meant to be called during startup.
   /// </summary>
   public static void Initialize() {
-    b.integrated_client.design.game_protocol_expr_0.eval();
-    a.game_protocols.game_expr_0.eval();
-    a.game_protocols.game_expr_1.eval();
+    nornerio.integrated_client.design.game_protocol_expr_0.eval();
+    norsavel.game_protocols.game_expr_0.eval();
+    norsavel.game_protocols.game_expr_1.eval();
   }
 }
 public class CoreReferFn:clojure.lang.AFunction{

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using clojure.lang;
 
-namespace a.game_protocols {
+namespace norsavel.game_protocols {
 
 /// <summary>
 /// (defprotocol Game ...): the protocol every game record implements. Each method var gets the

@@ -1,4 +1,4 @@
-namespace a.game_protocols {
+namespace norsavel.game_protocols {
     /// <summary>
     /// (defmulti setup-game :game-type): builds a game from its properties map, by the map's
     /// :game-type. Each game's api namespace adds its method; :default falls to the global hierarchy.

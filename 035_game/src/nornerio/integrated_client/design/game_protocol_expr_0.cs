@@ -1,4 +1,4 @@
-namespace b.integrated_client.design {
+namespace nornerio.integrated_client.design {
     /// <summary>
     /// (ns norsavel.game-protocols.game): first required by nornerio.integrated-client.design.game-protocol,
     /// hence the class name. Refers clojure.core and adds the namespace to *loaded-libs*.
