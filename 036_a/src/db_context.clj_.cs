@@ -10,18 +10,18 @@ public static class ClientStartup
 		// Namespace setup must run first: it switches to the namespace and loads fun-map, so the
 		// later expressions find their vars. The eval calls after it depend on one another and
 		// must stay in this order.
-		a.integrated_client_expr_0.Run();
-		a.client.db_context_expr_1.eval();
-		a.client.db_context_expr_2.eval();
-		a.client.db_context_expr_3.eval();
-		a.client.db_context_expr_4.eval();
-		a.client.db_context_expr_5.eval();
-		a.client.db_context_expr_6.eval();
-		a.client.db_context_expr_7.eval();
-		a.client.db_context_expr_8.eval();
-		a.client.db_context_expr_9.eval();
-		a.client.db_context_expr_10.eval();
-		a.client.db_context_expr_11.eval();
+		nornerio.integrated_client_expr_0.Run();
+		nornerio.client.db_context_expr_1.eval();
+		nornerio.client.db_context_expr_2.eval();
+		nornerio.client.db_context_expr_3.eval();
+		nornerio.client.db_context_expr_4.eval();
+		nornerio.client.db_context_expr_5.eval();
+		nornerio.client.db_context_expr_6.eval();
+		nornerio.client.db_context_expr_7.eval();
+		nornerio.client.db_context_expr_8.eval();
+		nornerio.client.db_context_expr_9.eval();
+		nornerio.client.db_context_expr_10.eval();
+		nornerio.client.db_context_expr_11.eval();
 	}
 }
 
@@ -79,7 +79,7 @@ public sealed class LoadedLibsRegistrar : AFunction
     }
 }
 
-namespace a
+namespace nornerio
 {
     public static class integrated_client_expr_0
     {

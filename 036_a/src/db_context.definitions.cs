@@ -14,7 +14,7 @@ public sealed partial class EntityIdGeneratorFn
     }
 }
 
-namespace a.client
+namespace nornerio.client
 {
     static class DbContextMeta
     {
