@@ -14,8 +14,8 @@ nornerio.integrated_client.design.game.sync_backup_after_queue_expr_3.eval();
 nornerio.integrated_client.design.game.sync_backup_after_queue_expr_4.eval();
 nornerio.integrated_client.design.game.sync_backup_after_queue_expr_5.eval();
 nornerio.integrated_client.design.game.sync_backup_after_queue_expr_6.eval();
-a.integrated_client.design.game.sync_backup_after_queue_expr_7.eval();
-a.integrated_client.design.game.sync_backup_after_queue_expr_8.eval();
-a.integrated_client.design.game.sync_backup_after_queue_expr_9.eval();
+nornerio.integrated_client.design.game.sync_backup_after_queue_expr_7.eval();
+nornerio.integrated_client.design.game.sync_backup_after_queue_expr_8.eval();
+nornerio.integrated_client.design.game.sync_backup_after_queue_expr_9.eval();
 }
 }

@@ -102,7 +102,7 @@ public class CheckQueueStatusFunction : AFunction {
     }
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class sync_backup_after_queue_expr_7 {
 
         public static void eval() {
@@ -217,7 +217,7 @@ public class AuthUpdateFunction : AFunction {
     }
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class sync_backup_after_queue_expr_8 {
 
         public static void eval() {
@@ -336,7 +336,7 @@ public class DbKvDependencies : AFunction {
     }
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class sync_backup_after_queue_expr_9 {
 
         public static void eval() {

@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.integrated_client {
+namespace nornerio.integrated_client {
     /// <summary>
     /// Mirrors the ns form of the namespace
     /// nornerio.integrated-client.design.game.sync-backup-after-queue; its doc string notes
