@@ -5,9 +5,9 @@ using clojure.lang;
 /// </summary>
 public static class Bootstrap {
   public static void Initialize(){
-    a.integrated_client_expr_5.Evaluate();
-    a.data_sync.effect.protocol.http_expr_0.eval();
-    a.data_sync.effect.protocol.http_expr_1.eval();
-    a.data_sync.effect.protocol.http_expr_2.Evaluate();
+    nornerio.integrated_client_expr_5.Evaluate();
+    nornerio.data_sync.effect.protocol.http_expr_0.eval();
+    nornerio.data_sync.effect.protocol.http_expr_1.eval();
+    nornerio.data_sync.effect.protocol.http_expr_2.Evaluate();
   }
 }

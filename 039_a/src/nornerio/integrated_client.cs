@@ -1,7 +1,7 @@
 using System;
 using System.Dynamic;
 using clojure.lang;
-namespace a {
+namespace nornerio {
   /// <summary>
   /// Switches into the http namespace, runs its loader, then records the namespace as loaded.
   /// </summary>

@@ -121,7 +121,7 @@ public class HttpSyncRequestHandler : AFunction {
     return arity == 3;
   }
 }
-namespace a.data_sync.effect.protocol {
+namespace nornerio.data_sync.effect.protocol {
   public static class http_expr_0{
     public static void eval(){
       Var v = RT.var("nornerio.data-sync.effect.protocol.http", "exp->data");
