@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a
+namespace nornerio
 {
     public static class integrated_client_expr_29
     {

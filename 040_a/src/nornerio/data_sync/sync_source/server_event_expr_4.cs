@@ -31,7 +31,7 @@ public partial class DeleteVisibleFields {
     }
 }
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     public static class server_event_expr_4
     {

@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     public static class server_event_expr_1
     {
