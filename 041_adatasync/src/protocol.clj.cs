@@ -8,9 +8,9 @@ public static class EffectInitializer
     {
         // The order is significant: the namespace must be entered and clojure.core referred before
         // the protocol expressions evaluate.
-        a.data_sync.effect_expr_0.eval();
-        a.data_sync.effect.protocol_expr_0.eval();
-        a.data_sync.effect.protocol_expr_1.eval();
+        nornerio.data_sync.effect_expr_0.eval();
+        nornerio.data_sync.effect.protocol_expr_0.eval();
+        nornerio.data_sync.effect.protocol_expr_1.eval();
     }
 }
 
@@ -63,7 +63,7 @@ public class LoadedLibsRegistrar : AFunction
     }
 }
 
-namespace a.data_sync
+namespace nornerio.data_sync
 {
     public static class effect_expr_0
     {

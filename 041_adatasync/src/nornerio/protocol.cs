@@ -21,7 +21,7 @@ public class UnsupportedNetworkMethod : AFunction
     }
 }
 
-namespace a.data_sync.effect
+namespace nornerio.data_sync.effect
 {
     public static class protocol_expr_0
     {
