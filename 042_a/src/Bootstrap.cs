@@ -1,5 +1,5 @@
 using clojure.lang;
-using a.data_sync.sync_source;
+using nornerio.data_sync.sync_source;
 
 public static class Bootstrap
 {
@@ -9,7 +9,7 @@ public static class Bootstrap
     /// </summary>
     public static void Initialize()
     {
-        a.integrated_client_expr_15.Apply();
+        nornerio.integrated_client_expr_15.Apply();
         game_record_expr_0.eval();
         game_record_expr_1.Apply();
         game_record_expr_2.Apply();

@@ -27,7 +27,7 @@ public class FirstGameRecordServer : AFunction
     public override bool HasArity(int arity){switch(arity){ case 2:{return true;}}return false;}
 }
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     /// <summary>
     /// (def game-record-source ..): the user's recent games and a game's record by :game-id, from

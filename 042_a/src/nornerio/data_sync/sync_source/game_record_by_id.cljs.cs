@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     /// <summary>
     /// Registers the single-record handler under op-id/game-record-by-id; registering again

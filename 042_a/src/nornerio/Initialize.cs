@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a
+namespace nornerio
 {
     /// <summary>
     /// Runs the namespace header: switch to the game-record namespace, load its dependencies, then

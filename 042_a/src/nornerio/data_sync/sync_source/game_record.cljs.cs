@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     /// <summary>
     /// Registers the recent-games handler under the op-id/recent-games dispatch value.
