@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
 	public static class card_area_expr_2
 	{
@@ -33,20 +33,20 @@ public static class CardAreaLoader
 	/// </summary>
 	public static void Initialize()
 	{
-		a.integrated_client.design.game.card.card_area_expr_2.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_0.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_1.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_2.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_3.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_4.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_5.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_6.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_7.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_8.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_9.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_10.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_11.eval();
-		a.integrated_client.design.game.card.card_area.card_helper_expr_12.eval();
+		nornerio.integrated_client.design.game.card.card_area_expr_2.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_0.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_1.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_2.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_3.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_4.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_5.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_6.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_7.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_8.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_9.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_10.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_11.eval();
+		nornerio.integrated_client.design.game.card.card_area.card_helper_expr_12.eval();
 	}
 }
 
