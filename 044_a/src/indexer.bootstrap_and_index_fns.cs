@@ -9,12 +9,12 @@ public static class IndexerBootstrap
 {
     public static void Initialize()
     {
-        a.indexer_expr_0.eval();
-        a.indexer_expr_1.eval();
-        a.indexer_expr_2.eval();
-        a.indexer_expr_3.eval();
-        a.indexer_expr_4.eval();
-        a.indexer_expr_5.BindSystemMap();
+        nornerio.indexer_expr_0.eval();
+        nornerio.indexer_expr_1.eval();
+        nornerio.indexer_expr_2.eval();
+        nornerio.indexer_expr_3.eval();
+        nornerio.indexer_expr_4.eval();
+        nornerio.indexer_expr_5.BindSystemMap();
     }
 }
 
@@ -271,7 +271,7 @@ public class DbKvTagLookup : AFunction
     }
 }
 
-namespace a
+namespace nornerio
 {
     static class IndexerMeta
     {

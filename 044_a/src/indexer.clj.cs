@@ -57,7 +57,7 @@ public class DbKvLookup : AFunction
         return true;
     }
 }
-namespace a
+namespace nornerio
 {
     [Serializable]
     public static class indexer_expr_5
