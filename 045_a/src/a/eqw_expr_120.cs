@@ -1,9 +1,0 @@
-namespace a {
-    public static class eqw_expr_120 {
-        /// <summary>
-        /// This expression evaluates nothing and binds no var.
-        /// </summary>
-        public static void eval() {
-        }
-    }
-}

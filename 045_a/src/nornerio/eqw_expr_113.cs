@@ -1,0 +1,9 @@
+namespace nornerio {
+    public static class eqw_expr_113 {
+        /// <summary>
+        /// This expression evaluates nothing and binds no var.
+        /// </summary>
+        public static void eval() {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace nornerio
+{
+    using clojure.lang;
+
+    public static class eqw_expr_43
+    {
+        /// <summary>
+        /// This step binds and registers nothing, so running it has no effect.
+        /// </summary>
+        public static void eval()
+        {
+        }
+    }
+}

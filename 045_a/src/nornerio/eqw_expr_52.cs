@@ -1,0 +1,15 @@
+namespace nornerio
+{
+    using clojure.lang;
+
+    public static class eqw_expr_52
+    {
+        /// <summary>
+        /// Adds the :trump method to the existing init-phase multimethod.
+        /// </summary>
+        public static void eval()
+        {
+            ((MultiFn)RT.var("nornerio.eqw", "init-phase").getRawRoot()).addMethod(RT.keyword((string)null, "trump"), (IFn)new TrumpInitPhaseFunction());
+        }
+    }
+}

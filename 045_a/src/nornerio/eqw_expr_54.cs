@@ -1,0 +1,15 @@
+namespace nornerio
+{
+    using clojure.lang;
+
+    public static class eqw_expr_54
+    {
+        /// <summary>
+        /// Adds the :trump method to the existing validate-move multimethod.
+        /// </summary>
+        public static void eval()
+        {
+            ((MultiFn)RT.var("nornerio.eqw", "validate-move").getRawRoot()).addMethod(RT.keyword((string)null, "trump"), (IFn)new TrumpValidateMoveFunction());
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace nornerio
+{
+    using clojure.lang;
+
+    public static class eqw_expr_59
+    {
+        /// <summary>
+        /// Adds the :bury method to the existing advance-state multimethod.
+        /// </summary>
+        public static void eval()
+        {
+            ((MultiFn)RT.var("nornerio.eqw", "advance-state").getRawRoot()).addMethod(RT.keyword((string)null, "bury"), (IFn)new BuryingAdvanceFunction());
+        }
+    }
+}
