@@ -2,7 +2,7 @@ using System;
 using System.Reflection.Emit;
 using clojure.lang;
 
-namespace a
+namespace nornerio
 {
     public static class loop_frame_expr_2
     {
@@ -570,11 +570,11 @@ public static class SubscriptionBootstrap
     {
         // The namespace switch and refer must run first; the later expressions use the
         // clojure.core vars that refer makes available.
-        a.loop_frame_expr_2.eval();
-        a.loop_frame.subscribe_expr_0.eval();
-        a.loop_frame.subscribe_expr_1.eval();
-        a.loop_frame.subscribe_expr_2.eval();
-        a.loop_frame.subscribe_expr_3.eval();
-        a.loop_frame.subscribe_expr_4.eval();
+        nornerio.loop_frame_expr_2.eval();
+        nornerio.loop_frame.subscribe_expr_0.eval();
+        nornerio.loop_frame.subscribe_expr_1.eval();
+        nornerio.loop_frame.subscribe_expr_2.eval();
+        nornerio.loop_frame.subscribe_expr_3.eval();
+        nornerio.loop_frame.subscribe_expr_4.eval();
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.loop_frame
+namespace nornerio.loop_frame
 {
     static class SubscribeMeta
     {
