@@ -13,22 +13,22 @@ public static class GameSyncBootstrap
 	/// </summary>
 	public static void Initialize()
 	{
-		a.sync_game_expr_1.eval();
-		a.sync_game.impl_expr_0.eval();
-		a.sync_game.impl_expr_1.eval();
-		a.sync_game.impl_expr_2.eval();
-		a.sync_game.impl_expr_3.eval();
-		a.sync_game.impl_expr_4.eval();
-		a.sync_game.impl_expr_5.eval();
-		a.sync_game.impl_expr_6.eval();
-		a.sync_game.impl_expr_7.eval();
-		a.sync_game.impl_expr_8.eval();
-		a.sync_game.impl_expr_9.eval();
-		a.sync_game.impl_expr_10.eval();
-		a.sync_game.impl_expr_11.eval();
-		a.sync_game.impl_expr_12.eval();
-		a.sync_game.impl_expr_13.eval();
-		a.sync_game.impl_expr_14.eval();
+		nornerio.sync_game_expr_1.eval();
+		nornerio.sync_game.impl_expr_0.eval();
+		nornerio.sync_game.impl_expr_1.eval();
+		nornerio.sync_game.impl_expr_2.eval();
+		nornerio.sync_game.impl_expr_3.eval();
+		nornerio.sync_game.impl_expr_4.eval();
+		nornerio.sync_game.impl_expr_5.eval();
+		nornerio.sync_game.impl_expr_6.eval();
+		nornerio.sync_game.impl_expr_7.eval();
+		nornerio.sync_game.impl_expr_8.eval();
+		nornerio.sync_game.impl_expr_9.eval();
+		nornerio.sync_game.impl_expr_10.eval();
+		nornerio.sync_game.impl_expr_11.eval();
+		nornerio.sync_game.impl_expr_12.eval();
+		nornerio.sync_game.impl_expr_13.eval();
+		nornerio.sync_game.impl_expr_14.eval();
 	}
 }
 
@@ -102,7 +102,7 @@ public class RegisterLoadedLib : AFunction
 	}
 }
 
-namespace a {
+namespace nornerio {
 	public static class sync_game_expr_1 {
 		public static void eval() {
 			((IFn) RT.var("clojure.core", "in-ns").getRawRoot()).invoke((object) Symbol.intern(null, "nornerio.sync-game.impl"));

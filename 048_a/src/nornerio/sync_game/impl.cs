@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.sync_game {
+namespace nornerio.sync_game {
     public static class impl_expr_0 {
         const string NS = "nornerio.sync-game.impl";
         public static void eval() {
