@@ -55,7 +55,7 @@ public class StartSwipeFunction : AFunction {
     }
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class card_interaction_expr_7 {
         public static void eval() {
             Var var = RT.var("nornerio.integrated-client.design.game.card-interaction", "start-swipe");
@@ -112,7 +112,7 @@ public class ToggleHitFunction : AFunction {
     }
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class card_interaction_expr_9 {
         public static void eval() {
             Var var = RT.var("nornerio.integrated-client.design.game.card-interaction", "toggle-hit");
@@ -229,7 +229,7 @@ public class CardSwipeSelectorHandler : AFunction {
     }
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class card_interaction_expr_11 {
         public static void eval() {
             ((MultiFn)(RT.var("nornerio.hyperlink", "open-hyperlink").getRawRoot())).addMethod((object)Keyword.intern("hyperlink.type", "card-swipe-selector"), (IFn)new CardSwipeSelectorHandler());
@@ -319,7 +319,7 @@ public class CardAreaToggleHandler : AFunction {
     }
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class card_interaction_expr_13 {
         public static void eval() {
             ((MultiFn)(RT.var("nornerio.hyperlink", "open-hyperlink").getRawRoot())).addMethod((object)Keyword.intern("hyperlink.type", "card-area-toggle"), (IFn)new CardAreaToggleHandler());

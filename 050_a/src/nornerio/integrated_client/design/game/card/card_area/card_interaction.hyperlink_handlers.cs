@@ -9,27 +9,27 @@ public static class CardInteractionInitializer {
 public static void Initialize() {
 // Namespace setup must run first: it switches into the card-interaction namespace and loads the
 // hyperlink library, whose open-hyperlink multimethod the later steps extend.
-a.integrated_client.design.game.card.card_area.interact_expr_0.eval();
+nornerio.integrated_client.design.game.card.card_area.interact_expr_0.eval();
 // The remaining steps follow source order. The handlers can register in any order, but each var is
 // bound only once its step has run.
-a.integrated_client.design.game.card_interaction_expr_0.eval();
-a.integrated_client.design.game.card_interaction_expr_1.eval();
-a.integrated_client.design.game.card_interaction_expr_2.eval();
-a.integrated_client.design.game.card_interaction_expr_3.eval();
-a.integrated_client.design.game.card_interaction_expr_4.eval();
-a.integrated_client.design.game.card_interaction_expr_5.eval();
-a.integrated_client.design.game.card_interaction_expr_6.eval();
-a.integrated_client.design.game.card_interaction_expr_7.eval();
-a.integrated_client.design.game.card_interaction_expr_8.eval();
-a.integrated_client.design.game.card_interaction_expr_9.eval();
-a.integrated_client.design.game.card_interaction_expr_10.eval();
-a.integrated_client.design.game.card_interaction_expr_11.eval();
-a.integrated_client.design.game.card_interaction_expr_12.eval();
-a.integrated_client.design.game.card_interaction_expr_13.eval();
-a.integrated_client.design.game.card_interaction_expr_14.eval();
-a.integrated_client.design.game.card_interaction_expr_15.eval();
-a.integrated_client.design.game.card_interaction_expr_16.eval();
-a.integrated_client.design.game.card_interaction_expr_17.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_0.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_1.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_2.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_3.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_4.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_5.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_6.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_7.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_8.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_9.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_10.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_11.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_12.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_13.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_14.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_15.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_16.eval();
+nornerio.integrated_client.design.game.card_interaction_expr_17.eval();
 }
 }
 
@@ -86,7 +86,7 @@ internal static Var CommuteVar;
 internal static Var ConjVar;
 }
 
-namespace a.integrated_client.design.game.card.card_area {
+namespace nornerio.integrated_client.design.game.card.card_area {
 public static class interact_expr_0 {
 public static void eval() {
 ((IFn)RT.var("clojure.core","in-ns").getRawRoot()).invoke(Symbol.intern(null,"nornerio.integrated-client.design.game.card-interaction"));
@@ -164,7 +164,7 @@ internal static Var SeqVar;
 internal static Var SeqPredVar;
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
 public static class card_interaction_expr_0 {
 public static void eval() {
 ((MultiFn)RT.var("nornerio.hyperlink","open-hyperlink").getRawRoot()).addMethod(Keyword.intern("hyperlink.type","card-selector"),new CardSelectorHyperlinkHandler());
@@ -311,7 +311,7 @@ internal static Var SeqPredVar;
 internal static Var VecVar;
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
 public static class card_interaction_expr_1 {
 public static void eval() {
 ((MultiFn)RT.var("nornerio.hyperlink","open-hyperlink").getRawRoot()).addMethod(Keyword.intern("hyperlink.type","card-auto-selector"),new CardAutoSelectorHyperlinkHandler());
@@ -390,7 +390,7 @@ internal static Var SeqPredVar;
 internal static Var VecVar;
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
 public static class card_interaction_expr_2 {
 public static void eval() {
 ((MultiFn)RT.var("nornerio.hyperlink","open-hyperlink").getRawRoot()).addMethod(Keyword.intern("hyperlink.type","card-selection"),new CardSelectionHyperlinkHandler());
@@ -441,7 +441,7 @@ internal static Var FilterVar;
 internal static Var OddPredVar;
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
 public static class card_interaction_expr_3 {
 public static void eval() {
 {
@@ -520,7 +520,7 @@ internal static Var SeqVar;
 internal static Var SeqPredVar;
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
 public static class card_interaction_expr_4 {
 public static void eval() {
 ((MultiFn)RT.var("nornerio.hyperlink","open-hyperlink").getRawRoot()).addMethod(Keyword.intern("hyperlink.type","card-drag"),new CardDragHyperlinkHandler());
@@ -551,7 +551,7 @@ return false;
 internal static Keyword DragStopKey;
 }
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
 public static class card_interaction_expr_5 {
 public static void eval() {
 {

@@ -35,7 +35,7 @@ return false;
 return true;
 }
 }
-namespace a.integrated_client.design.game{
+namespace nornerio.integrated_client.design.game{
 public static class card_interaction_expr_17{
 public static void eval() {
 Var @as=RT.var("nornerio.integrated-client.design.game.card-interaction","system-map");
