@@ -1,0 +1,8 @@
+namespace nornerio { using System;
+/// <summary>
+/// Binds nornerio.gd/next-tribute-acts to a NextTributeActsFn. The arglist is one destructured map
+/// with :rules and :players keys, matching the single-argument invoke that pulls those two keys out
+/// of its options.
+/// </summary>
+public static class gd_expr_49{public static void eval(){clojure.lang.Var fnVar = clojure.lang.RT.var("nornerio.gd", "next-tribute-acts");
+fnVar.bindRoot(new NextTributeActsFn());fnVar.setMeta(clojure.lang.RT.mapUniqueKeys(new Object[]{clojure.lang.Keyword.intern((string)null, "arglists"), clojure.lang.PersistentList.create(new Object[]{clojure.lang.RT.vector(new Object[]{clojure.lang.RT.mapUniqueKeys(new Object[]{clojure.lang.Keyword.intern((string)null, "keys"), clojure.lang.RT.vector(new Object[]{clojure.lang.Symbol.intern((string)null, "rules"), clojure.lang.Symbol.intern((string)null, "players")})})})}), clojure.lang.Keyword.intern((string)null, "doc"), "下一步要进贡相关的acts, 包括进贡 :pay-tribute 和抗贡 :refuse-tribute", clojure.lang.Keyword.intern((string)null, "source-span"), clojure.lang.RT.mapUniqueKeys(new Object[]{clojure.lang.Keyword.intern((string)null, "start-line"), 645, clojure.lang.Keyword.intern((string)null, "start-column"), 2, clojure.lang.Keyword.intern((string)null, "end-line"), 656, clojure.lang.Keyword.intern((string)null, "end-column"), 25}), clojure.lang.Keyword.intern((string)null, "column"), 2, clojure.lang.Keyword.intern((string)null, "line"), 645, clojure.lang.Keyword.intern((string)null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd.cljc"}));}}}
