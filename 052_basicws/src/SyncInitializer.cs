@@ -1,6 +1,6 @@
 using System.Runtime;
 using clojure.lang;
-using a.data_sync.sync_source.basic_ws;
+using nornerio.data_sync.sync_source.basic_ws;
 
 public static class SyncInitializer
 {

@@ -1,7 +1,7 @@
 using System.Runtime;
 using clojure.lang;
 
-namespace a.data_sync.sync_source.basic_ws
+namespace nornerio.data_sync.sync_source.basic_ws
 {
     public static class handle_event_expr_0
     {
