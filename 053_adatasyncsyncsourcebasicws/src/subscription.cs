@@ -9,13 +9,13 @@ public static class SyncSourceBootstrap
 public static void Initialize(){
 	// The namespace switch and refer must run first, so every later expression is evaluated with
 	// clojure.core referred into the subscription namespace.
-	a.data_sync.sync_source.basic_ws.pull_response_expr_0.eval();
-	a.data_sync.sync_source.basic_ws.subscription_expr_0.eval();
-	a.data_sync.sync_source.basic_ws.subscription_expr_1.eval();
-	a.data_sync.sync_source.basic_ws.subscription_expr_2.eval();
-	a.data_sync.sync_source.basic_ws.subscription_expr_3.eval();
-	a.data_sync.sync_source.basic_ws.subscription_expr_4.eval();
-	a.data_sync.sync_source.basic_ws.subscription_expr_5.eval();
+	nornerio.data_sync.sync_source.basic_ws.pull_response_expr_0.eval();
+	nornerio.data_sync.sync_source.basic_ws.subscription_expr_0.eval();
+	nornerio.data_sync.sync_source.basic_ws.subscription_expr_1.eval();
+	nornerio.data_sync.sync_source.basic_ws.subscription_expr_2.eval();
+	nornerio.data_sync.sync_source.basic_ws.subscription_expr_3.eval();
+	nornerio.data_sync.sync_source.basic_ws.subscription_expr_4.eval();
+	nornerio.data_sync.sync_source.basic_ws.subscription_expr_5.eval();
 
 }
 }
@@ -72,7 +72,7 @@ public override bool HasArity(int args) {
 }
 
 
-namespace a.data_sync.sync_source.basic_ws
+namespace nornerio.data_sync.sync_source.basic_ws
 {
 public static class pull_response_expr_0 {
    public static void eval() {
@@ -315,7 +315,7 @@ public override bool HasArity(int args) {
         return args == 2;
     }
 }
-namespace a.data_sync.sync_source.basic_ws
+namespace nornerio.data_sync.sync_source.basic_ws
 {
 public static class subscription_expr_0 {
    public static void eval() {
