@@ -1,4 +1,4 @@
-namespace a {
+namespace nornerio {
     public static class integrated_client_expr_1 {
         public static void eval() {
             ((clojure.lang.IFn)(object)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "nornerio.client.db-context.opener"));
@@ -13,7 +13,7 @@ namespace a {
         }
     }
 }
-namespace a.client.db_context {
+namespace nornerio.client.db_context {
     public static class opener_expr_1 {
         public static void eval() {
             ((clojure.lang.MultiFn)(object)clojure.lang.RT.var("nornerio.hyperlink", "open-hyperlink").getRawRoot()).addMethod((object)clojure.lang.Keyword.intern("hyperlink.type", "db"), (clojure.lang.IFn)new HyperlinkSpanTransformer());
@@ -26,8 +26,8 @@ public static class Bootstrap {
     /// and the second reads that namespace's open-hyperlink var, which has to exist by then.
     /// </summary>
     public static void Initialize() {
-        a.integrated_client_expr_1.eval();
-        a.client.db_context.opener_expr_1.eval();
+        nornerio.integrated_client_expr_1.eval();
+        nornerio.client.db_context.opener_expr_1.eval();
     }
 }
 public class HyperlinkRequirer : clojure.lang.AFunction {
