@@ -1,5 +1,5 @@
 using clojure.lang;
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
 	public static class design_expr_17
 	{

@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a
+namespace nornerio
 {
     static class LoopFrameMeta
     {

@@ -14,40 +14,40 @@ public static class SystemBootstrap
         #region eval
         // Switches the current namespace with in-ns and refers core before any other definition
         // runs.
-        a.integrated_client.design_expr_19.Evaluate();
+        nornerio.integrated_client.design_expr_19.Evaluate();
         #endregion
         #region eval
-        a.loop_frame_expr_3.eval();
+        nornerio.loop_frame_expr_3.eval();
         #endregion
         #region eval
-        a.loop_frame_expr_4.eval();
+        nornerio.loop_frame_expr_4.eval();
         #endregion
         #region eval
-        a.loop_frame_expr_5.eval();
+        nornerio.loop_frame_expr_5.eval();
         #endregion
         #region eval
-        a.loop_frame_expr_6.eval();
+        nornerio.loop_frame_expr_6.eval();
         #endregion
         #region eval
-        a.loop_frame_expr_7.eval();
+        nornerio.loop_frame_expr_7.eval();
         #endregion
         #region eval
-        a.loop_frame_expr_8.eval();
+        nornerio.loop_frame_expr_8.eval();
         #endregion
         #region eval
-        a.loop_frame_expr_9.eval();
+        nornerio.loop_frame_expr_9.eval();
         #endregion
         #region eval
-        a.loop_frame_expr_10.eval();
+        nornerio.loop_frame_expr_10.eval();
         #endregion
         #region eval
-        a.loop_frame_expr_11.eval();
+        nornerio.loop_frame_expr_11.eval();
         #endregion
         #region eval
-        a.loop_frame_expr_12.eval();
+        nornerio.loop_frame_expr_12.eval();
         #endregion
         #region eval
-        a.loop_frame_expr_13.eval();
+        nornerio.loop_frame_expr_13.eval();
         #endregion
     }
 }
@@ -137,7 +137,7 @@ public class RegisterLoopFrameLib : AFunction
     }
     #endregion
 }
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
     #region design-expr-19
     public static class design_expr_19
