@@ -8,27 +8,27 @@ public static class ModuleInitializer
     {
         // The namespace has to be created and registered first, because the expressions after it
         // define vars inside that namespace. The later expressions then run in their listed order.
-        a.eqw_expr_6.eval();
-        a.eqw.trump_expr_0.eval();
-        a.eqw.trump_expr_1.eval();
-        a.eqw.trump_expr_2.eval();
-        a.eqw.trump_expr_3.eval();
-        a.eqw.trump_expr_4.eval();
-        a.eqw.trump_expr_5.eval();
-        a.eqw.trump_expr_6.eval();
-        a.eqw.trump_expr_7.eval();
-        a.eqw.trump_expr_8.eval();
-        a.eqw.trump_expr_9.eval();
-        a.eqw.trump_expr_10.eval();
-        a.eqw.trump_expr_11.eval();
-        a.eqw.trump_expr_12.eval();
-        a.eqw.trump_expr_13.eval();
-        a.eqw.trump_expr_14.eval();
-        a.eqw.trump_expr_15.eval();
-        a.eqw.trump_expr_16.eval();
-        a.eqw.trump_expr_17.eval();
-        a.eqw.trump_expr_18.eval();
-        a.eqw.trump_expr_19.eval();
+        nornerio.eqw_expr_6.eval();
+        nornerio.eqw.trump_expr_0.eval();
+        nornerio.eqw.trump_expr_1.eval();
+        nornerio.eqw.trump_expr_2.eval();
+        nornerio.eqw.trump_expr_3.eval();
+        nornerio.eqw.trump_expr_4.eval();
+        nornerio.eqw.trump_expr_5.eval();
+        nornerio.eqw.trump_expr_6.eval();
+        nornerio.eqw.trump_expr_7.eval();
+        nornerio.eqw.trump_expr_8.eval();
+        nornerio.eqw.trump_expr_9.eval();
+        nornerio.eqw.trump_expr_10.eval();
+        nornerio.eqw.trump_expr_11.eval();
+        nornerio.eqw.trump_expr_12.eval();
+        nornerio.eqw.trump_expr_13.eval();
+        nornerio.eqw.trump_expr_14.eval();
+        nornerio.eqw.trump_expr_15.eval();
+        nornerio.eqw.trump_expr_16.eval();
+        nornerio.eqw.trump_expr_17.eval();
+        nornerio.eqw.trump_expr_18.eval();
+        nornerio.eqw.trump_expr_19.eval();
     }
 }
 
@@ -102,7 +102,7 @@ public class RegisterTrumpLib : clojure.lang.AFunction
     }
 }
 
-namespace a
+namespace nornerio
 {
     public static class eqw_expr_6
     {
@@ -285,7 +285,7 @@ public class AlreadyTrumpFn : clojure.lang.AFunction
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class trump_expr_3
     {
@@ -340,7 +340,7 @@ public class UnionPlayerCardsFn : clojure.lang.AFunction
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class trump_expr_5
     {
@@ -412,7 +412,7 @@ public class TakeBottomRaiseFn : clojure.lang.AFunction
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class trump_expr_7
     {
@@ -488,7 +488,7 @@ public class ValidatorFn : clojure.lang.AFunction
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class trump_expr_10
     {
@@ -725,7 +725,7 @@ public class AdvanceTakeBottomFn : clojure.lang.AFunction
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class trump_expr_14
     {
@@ -800,7 +800,7 @@ public class SortByFrequencyFn : clojure.lang.AFunction
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class trump_expr_17
     {
@@ -927,7 +927,7 @@ public class ExpressionMetaFn : clojure.lang.AFunction
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class trump_expr_19
     {
