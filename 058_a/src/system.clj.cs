@@ -6,21 +6,21 @@ public static class SystemInitializer {
     public static void Initialize() {
         // The namespace must be entered first; each later expression defines a var in it, and
         // several classes below resolve those vars by name in their static constructors.
-        a.loop_frame_expr_0.eval();
-        a.loop_frame.system_expr_0.eval();
-        a.loop_frame.system_expr_1.eval();
-        a.loop_frame.system_expr_2.eval();
-        a.loop_frame.system_expr_3.eval();
-        a.loop_frame.system_expr_4.eval();
-        a.loop_frame.system_expr_5.eval();
-        a.loop_frame.system_expr_6.eval();
-        a.loop_frame.system_expr_7.eval();
-        a.loop_frame.system_expr_8.eval();
-        a.loop_frame.system_expr_9.eval();
-        a.loop_frame.system_expr_10.eval();
-        a.loop_frame.system_expr_11.eval();
-        a.loop_frame.system_expr_12.eval();
-        a.loop_frame.system_expr_13.eval();
+        nornerio.loop_frame_expr_0.eval();
+        nornerio.loop_frame.system_expr_0.eval();
+        nornerio.loop_frame.system_expr_1.eval();
+        nornerio.loop_frame.system_expr_2.eval();
+        nornerio.loop_frame.system_expr_3.eval();
+        nornerio.loop_frame.system_expr_4.eval();
+        nornerio.loop_frame.system_expr_5.eval();
+        nornerio.loop_frame.system_expr_6.eval();
+        nornerio.loop_frame.system_expr_7.eval();
+        nornerio.loop_frame.system_expr_8.eval();
+        nornerio.loop_frame.system_expr_9.eval();
+        nornerio.loop_frame.system_expr_10.eval();
+        nornerio.loop_frame.system_expr_11.eval();
+        nornerio.loop_frame.system_expr_12.eval();
+        nornerio.loop_frame.system_expr_13.eval();
     }
 }
 
@@ -85,7 +85,7 @@ public class RegisterSystemNamespace : clojure.lang.AFunction {
     }
 }
 
-namespace a {
+namespace nornerio {
     public static class loop_frame_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)((clojure.lang.RT.var("clojure.core", "in-ns")).getRawRoot())).invoke(clojure.lang.Symbol.intern(null, "nornerio.loop-frame.system"));

@@ -30,7 +30,7 @@ public partial class MergeSystemMaps {
     }
 }
 
-namespace a.loop_frame {
+namespace nornerio.loop_frame {
     static class SystemMeta {
         internal static void Def(string name, object root, object arglists, string doc) {
             Var v = RT.var("nornerio.loop-frame.system", name);
