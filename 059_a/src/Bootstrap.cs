@@ -6,8 +6,8 @@ public static class Bootstrap {
     /// to the multimethod.
     /// </summary>
     public static void Initialize() {
-        a.integrated_client_expr_7.Evaluate();
-        a.data_sync.effect.protocol.ws_expr_0.eval();
-        a.data_sync.effect.protocol.ws_expr_1.Evaluate();
+        nornerio.integrated_client_expr_7.Evaluate();
+        nornerio.data_sync.effect.protocol.ws_expr_0.eval();
+        nornerio.data_sync.effect.protocol.ws_expr_1.Evaluate();
     }
 }

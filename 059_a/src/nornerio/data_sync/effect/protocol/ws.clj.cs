@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.data_sync.effect.protocol {
+namespace nornerio.data_sync.effect.protocol {
     public static class ws_expr_0 {
         public static void eval() {
             Var v = RT.var("nornerio.data-sync.effect.protocol.ws", "ex-message");

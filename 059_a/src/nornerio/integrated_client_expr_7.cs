@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a {
+namespace nornerio {
     public static class integrated_client_expr_7 {
         public static void Evaluate() {
             ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.data-sync.effect.protocol.ws"));
