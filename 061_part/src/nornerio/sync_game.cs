@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.data_sync {
+namespace nornerio.data_sync {
     /// <summary>
     /// The ns form of nornerio.sync-game: in-ns, the requires, and the entry in *loaded-libs*.
     /// </summary>
@@ -13,7 +13,7 @@ namespace a.data_sync {
     }
 }
 
-namespace a {
+namespace nornerio {
     /// <summary>
     /// (declare object->str str->object): the walkers before their definitions call them.
     /// </summary>
