@@ -10,8 +10,8 @@ public static class Bootstrapper
     /// </summary>
     public static void Initialize()
     {
-        a.integrated_client_expr_11.eval();
-        a.data_sync.sync_source.game_sse_expr_0.eval();
-        a.data_sync.sync_source.game_sse_expr_1.eval();
+        nornerio.integrated_client_expr_11.eval();
+        nornerio.data_sync.sync_source.game_sse_expr_0.eval();
+        nornerio.data_sync.sync_source.game_sse_expr_1.eval();
     }
 }

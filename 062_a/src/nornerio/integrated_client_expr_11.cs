@@ -1,6 +1,6 @@
 using System;
 using clojure.lang;
-namespace a {
+namespace nornerio {
     [Serializable]
     public static class integrated_client_expr_11
         {

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using clojure.lang;
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     /// <summary>
     /// (def sync-source ..): :op-id/register-game-events opens the user's game event stream (SSE)
