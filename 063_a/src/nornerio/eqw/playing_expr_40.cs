@@ -1,0 +1,10 @@
+namespace nornerio.eqw
+{
+    /// <summary>
+    /// Empty evaluation step; it runs as a no-op.
+    /// </summary>
+    public static class playing_expr_40
+    {
+        public static void eval() { }
+    }
+}
