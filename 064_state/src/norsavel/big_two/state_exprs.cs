@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a
+namespace norsavel
 {
     public static class big_two_expr_2
     {
@@ -17,7 +17,7 @@ namespace a
     }
 }
 
-namespace a.big_two
+namespace norsavel.big_two
 {
     /// <summary>
     /// What the def steps of norsavel.big-two.state share: binding a var of the namespace with its
