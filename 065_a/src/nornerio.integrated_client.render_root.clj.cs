@@ -5,11 +5,11 @@ public static void Initialize()
 {
 // Namespace setup must run before the expressions below, since they resolve vars in this
 // namespace.
-a.integrated_client_expr_26.Evaluate();
-a.integrated_client.render_root_expr_0.eval();
-a.integrated_client.render_root_expr_1.eval();
-a.integrated_client.render_root_expr_2.eval();
-a.integrated_client.render_root_expr_3.eval();
+nornerio.integrated_client_expr_26.Evaluate();
+nornerio.integrated_client.render_root_expr_0.eval();
+nornerio.integrated_client.render_root_expr_1.eval();
+nornerio.integrated_client.render_root_expr_2.eval();
+nornerio.integrated_client.render_root_expr_3.eval();
 }
 }
 public class FunMapLoader : AFunction
@@ -72,7 +72,7 @@ public override bool HasArity(int arity)
     return false;
 }
 }
-namespace a
+namespace nornerio
 {
 public static class integrated_client_expr_26
 {
