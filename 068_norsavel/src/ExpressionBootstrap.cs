@@ -4,14 +4,14 @@
 /// </summary>
 public static class ExpressionBootstrap {
     public static void Initialize() {
-        b.integrated_client_expr_36.eval();
-        a.meta_game.tournament_expr_0.eval();
-        a.meta_game.tournament_expr_1.eval();
-        a.meta_game.tournament_expr_2.eval();
-        a.meta_game.tournament_expr_3.eval();
-        a.meta_game.tournament_expr_4.eval();
-        a.meta_game.tournament_expr_5.eval();
-        a.meta_game.tournament_expr_6.eval();
-        a.meta_game.tournament_expr_7.eval();
+        nornerio.integrated_client_expr_36.eval();
+        norsavel.meta_game.tournament_expr_0.eval();
+        norsavel.meta_game.tournament_expr_1.eval();
+        norsavel.meta_game.tournament_expr_2.eval();
+        norsavel.meta_game.tournament_expr_3.eval();
+        norsavel.meta_game.tournament_expr_4.eval();
+        norsavel.meta_game.tournament_expr_5.eval();
+        norsavel.meta_game.tournament_expr_6.eval();
+        norsavel.meta_game.tournament_expr_7.eval();
     }
 }

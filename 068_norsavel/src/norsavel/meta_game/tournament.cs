@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using clojure.lang;
 
-namespace a.meta_game {
+namespace norsavel.meta_game {
     
     public static class tournament_expr_4 {
         
@@ -200,7 +200,7 @@ public class WinnerAssigner : AFunction {
     }
 }
 
-namespace a.meta_game {
+namespace norsavel.meta_game {
     
     public static class tournament_expr_7 {
         

@@ -1,4 +1,4 @@
-namespace b {
+namespace nornerio {
     /// <summary>
     /// The ns form of norsavel.meta-game.tournament: enters the namespace, loads its libraries and
     /// adds it to *loaded-libs*.
@@ -13,7 +13,7 @@ namespace b {
         }
     }
 }
-namespace a.meta_game {
+namespace norsavel.meta_game {
     /// <summary>
     /// defrecord Match: a bracket's players and the game they play.
     /// </summary>
