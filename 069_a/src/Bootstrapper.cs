@@ -4,10 +4,10 @@ public static class Bootstrapper
     {
         // Order matters: the namespace must exist before the multimethod is defined, its default
         // method added, and the registry built from it.
-        a.client.db_context.opener_expr_0.eval();
-        a.hyperlink_expr_0.eval();
-        a.hyperlink_expr_1.eval();
-        a.hyperlink_expr_2.eval();
-        a.hyperlink_expr_3.eval();
+        nornerio.client.db_context.opener_expr_0.eval();
+        nornerio.hyperlink_expr_0.eval();
+        nornerio.hyperlink_expr_1.eval();
+        nornerio.hyperlink_expr_2.eval();
+        nornerio.hyperlink_expr_3.eval();
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.client.db_context
+namespace nornerio.client.db_context
 {
     public static class opener_expr_0
     {
