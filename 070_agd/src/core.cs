@@ -185,7 +185,7 @@ public class GameResultFunction : AFunction {
 	}
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	
 	public static class core_expr_34 {
 		
@@ -324,7 +324,7 @@ public class RefuseTributePredicate : AFunction, Function<bool, Object, Object> 
 	}
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	
 	public static class core_expr_35 {
 		
@@ -400,7 +400,7 @@ public partial class TurnFinishPredicate : AFunction, Function<bool, Object> {
 	}
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	
 	public static class core_expr_36 {
 		
@@ -491,7 +491,7 @@ public class SubMapPredicate : AFunction, Function<bool, Object, Object> {
 	}
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	
 	public static class core_expr_37 {
 		
@@ -572,7 +572,7 @@ public class PossibleCombiTypesFunction : AFunction {
 	}
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	
 	public static class core_expr_38 {
 		

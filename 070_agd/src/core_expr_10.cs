@@ -1,4 +1,4 @@
-namespace a.gd
+namespace nornerio.gd
 {
     public static class core_expr_10
     {

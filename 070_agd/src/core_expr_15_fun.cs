@@ -63,7 +63,7 @@ public class OnHandCheck : clojure.lang.AFunction, Magic.Function<bool,object,ob
         return true;
     }
 };
-namespace a.gd
+namespace nornerio.gd
 {
     public static class core_expr_15
     {

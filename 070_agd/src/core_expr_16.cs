@@ -47,7 +47,7 @@ public class NextFinishOrder : clojure.lang.AFunction
         return true;
     }
 };
-namespace a.gd
+namespace nornerio.gd
 {
     public static class core_expr_16
     {

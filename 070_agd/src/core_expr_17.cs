@@ -33,7 +33,7 @@ public class FinishOrders : clojure.lang.AFunction
         return true;
     }
 };
-namespace a.gd
+namespace nornerio.gd
 {
     public static class core_expr_17
     {

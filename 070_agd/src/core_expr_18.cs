@@ -35,7 +35,7 @@ public class FinishOrderToPos : clojure.lang.AFunction
         return true;
     }
 };
-namespace a.gd
+namespace nornerio.gd
 {
     public static class core_expr_18
     {

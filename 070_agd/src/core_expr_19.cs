@@ -30,7 +30,7 @@ public class FirstFinishPos : clojure.lang.AFunction
         return true;
     }
 };
-namespace a.gd
+namespace nornerio.gd
 {
     public static class core_expr_19
     {

@@ -31,7 +31,7 @@ public class LastFinishPos : clojure.lang.AFunction
         return true;
     }
 };
-namespace a.gd
+namespace nornerio.gd
 {
     public static class core_expr_20
     {

@@ -72,7 +72,7 @@ public class DoubleDownCheck : clojure.lang.AFunction
         return true;
     }
 };
-namespace a.gd
+namespace nornerio.gd
 {
     public static class core_expr_21
     {

@@ -51,7 +51,7 @@ public class HintCardsCount : clojure.lang.AFunction
         return true;
     }
 };
-namespace a.gd
+namespace nornerio.gd
 {
     public static class core_expr_22
     {

@@ -76,7 +76,7 @@ public class HasUnknownCard : clojure.lang.AFunction, Magic.Function<bool,object
         return true;
     }
 };
-namespace a.gd
+namespace nornerio.gd
 {
     public static class core_expr_23
     {

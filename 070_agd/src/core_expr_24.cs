@@ -62,7 +62,7 @@ public partial class WinPoints : clojure.lang.AFunction, Magic.Function<long,obj
         return true;
     }
 };
-namespace a.gd
+namespace nornerio.gd
 {
     public static class core_expr_24
     {

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.gd
+namespace nornerio.gd
 {
     /// <summary>
     /// Level ranks in ascending order, from 2 to ace. Positions in this vector are the level

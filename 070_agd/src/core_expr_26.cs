@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.gd
+namespace nornerio.gd
 {
     /// <summary>
     /// Maps each level keyword to its index so levels can be compared and added: :2 is 0, :t is 8,

@@ -64,7 +64,7 @@ public class IncLevelsFunction : clojure.lang.AFunction {
   }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
   public static class core_expr_28 {
     
     public static void eval() {

@@ -61,7 +61,7 @@ public class NextLevelFunction : clojure.lang.AFunction {
   }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
   
   public static class core_expr_29 {
     

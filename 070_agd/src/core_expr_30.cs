@@ -49,7 +49,7 @@ public class CanPassAceFunction : clojure.lang.AFunction {
   }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
   
   public static class core_expr_30 {
     

@@ -52,7 +52,7 @@ public class BaseScoreFunction : clojure.lang.AFunction {
   }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
   
   public static class core_expr_31 {
     

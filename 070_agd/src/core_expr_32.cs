@@ -57,7 +57,7 @@ public class SubBaseScoresFunction : clojure.lang.AFunction {
   }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
   
   public static class core_expr_32 {
     

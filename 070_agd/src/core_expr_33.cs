@@ -121,7 +121,7 @@ public class CanAddBaseScoreFunction : clojure.lang.AFunction {
   }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
   
   public static class core_expr_33 {
     

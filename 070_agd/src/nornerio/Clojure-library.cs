@@ -5,46 +5,46 @@
 /// </summary>
 public static class CoreInitializer {
 	public static void Initialize() {
-		a.gd_expr_1.eval();
-		a.gd.core_expr_0.eval();
-		a.gd.core_expr_1.eval();
-		a.gd.core_expr_2.eval();
-		a.gd.core_expr_3.eval();
-		a.gd.core_expr_4.eval();
-		a.gd.core_expr_5.eval();
-		a.gd.core_expr_6.eval();
-		a.gd.core_expr_7.eval();
-		a.gd.core_expr_8.eval();
-		a.gd.core_expr_9.eval();
-		a.gd.core_expr_10.eval();
-		a.gd.core_expr_11.eval();
-		a.gd.core_expr_12.eval();
-		a.gd.core_expr_13.eval();
-		a.gd.core_expr_14.eval();
-		a.gd.core_expr_15.eval();
-		a.gd.core_expr_16.eval();
-		a.gd.core_expr_17.eval();
-		a.gd.core_expr_18.eval();
-		a.gd.core_expr_19.eval();
-		a.gd.core_expr_20.eval();
-		a.gd.core_expr_21.eval();
-		a.gd.core_expr_22.eval();
-		a.gd.core_expr_23.eval();
-		a.gd.core_expr_24.eval();
-		a.gd.core_expr_25.eval();
-		a.gd.core_expr_26.eval();
-		a.gd.core_expr_27.eval();
-		a.gd.core_expr_28.eval();
-		a.gd.core_expr_29.eval();
-		a.gd.core_expr_30.eval();
-		a.gd.core_expr_31.eval();
-		a.gd.core_expr_32.eval();
-		a.gd.core_expr_33.eval();
-		a.gd.core_expr_34.eval();
-		a.gd.core_expr_35.eval();
-		a.gd.core_expr_36.eval();
-		a.gd.core_expr_37.eval();
-		a.gd.core_expr_38.eval();
+		nornerio.gd_expr_1.eval();
+		nornerio.gd.core_expr_0.eval();
+		nornerio.gd.core_expr_1.eval();
+		nornerio.gd.core_expr_2.eval();
+		nornerio.gd.core_expr_3.eval();
+		nornerio.gd.core_expr_4.eval();
+		nornerio.gd.core_expr_5.eval();
+		nornerio.gd.core_expr_6.eval();
+		nornerio.gd.core_expr_7.eval();
+		nornerio.gd.core_expr_8.eval();
+		nornerio.gd.core_expr_9.eval();
+		nornerio.gd.core_expr_10.eval();
+		nornerio.gd.core_expr_11.eval();
+		nornerio.gd.core_expr_12.eval();
+		nornerio.gd.core_expr_13.eval();
+		nornerio.gd.core_expr_14.eval();
+		nornerio.gd.core_expr_15.eval();
+		nornerio.gd.core_expr_16.eval();
+		nornerio.gd.core_expr_17.eval();
+		nornerio.gd.core_expr_18.eval();
+		nornerio.gd.core_expr_19.eval();
+		nornerio.gd.core_expr_20.eval();
+		nornerio.gd.core_expr_21.eval();
+		nornerio.gd.core_expr_22.eval();
+		nornerio.gd.core_expr_23.eval();
+		nornerio.gd.core_expr_24.eval();
+		nornerio.gd.core_expr_25.eval();
+		nornerio.gd.core_expr_26.eval();
+		nornerio.gd.core_expr_27.eval();
+		nornerio.gd.core_expr_28.eval();
+		nornerio.gd.core_expr_29.eval();
+		nornerio.gd.core_expr_30.eval();
+		nornerio.gd.core_expr_31.eval();
+		nornerio.gd.core_expr_32.eval();
+		nornerio.gd.core_expr_33.eval();
+		nornerio.gd.core_expr_34.eval();
+		nornerio.gd.core_expr_35.eval();
+		nornerio.gd.core_expr_36.eval();
+		nornerio.gd.core_expr_37.eval();
+		nornerio.gd.core_expr_38.eval();
 	}
 }
 
@@ -109,7 +109,7 @@ public class RegisterLibsFn : clojure.lang.AFunction {
 	internal static clojure.lang.Var ConjVar;
 }
 
-namespace a {
+namespace nornerio {
 	public static class gd_expr_1 {
 		public static void eval() {
 			((clojure.lang.IFn)(object)clojure.lang.RT.@var("clojure.core", "in-ns").getRawRoot()).invoke((object)(clojure.lang.Symbol)(object)((clojure.lang.IObj)(object)clojure.lang.Symbol.intern((string)null, "nornerio.gd.core")).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[] {clojure.lang.Keyword.intern((string)null, "doc"), "核心函数"})));
@@ -151,7 +151,7 @@ public class UpPosFn : clojure.lang.AFunction {
 	internal static clojure.lang.Var DecVar;
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	public static class core_expr_0 {
 		public static void eval() {
 			clojure.lang.Var fnVar = clojure.lang.RT.var("nornerio.gd.core", "up-pos");
@@ -191,7 +191,7 @@ public class DownPosFn : clojure.lang.AFunction {
 	internal static clojure.lang.Var AddVar;
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	public static class core_expr_1 {
 		public static void eval() {
 			clojure.lang.Var fnVar = clojure.lang.RT.var("nornerio.gd.core", "down-pos");
@@ -226,7 +226,7 @@ public class PartnerPosFn : clojure.lang.AFunction {
 	internal static clojure.lang.Var AddVar;
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	public static class core_expr_2 {
 		public static void eval() {
 			clojure.lang.Var fnVar = clojure.lang.RT.var("nornerio.gd.core", "partner-pos");
@@ -295,7 +295,7 @@ public class NextUnfinishedPosFn : clojure.lang.AFunction {
 	internal static clojure.lang.Var CountVar;
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	public static class core_expr_3 {
 		public static void eval() {
 			clojure.lang.Var fnVar = clojure.lang.RT.var("nornerio.gd.core", "next-unfinished-pos");
@@ -336,7 +336,7 @@ public class UpUnfinishedPosFn : clojure.lang.AFunction {
 	internal static clojure.lang.Var NextUnfinishedPosVar;
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	public static class core_expr_4 {
 		public static void eval() {
 			clojure.lang.Var fnVar = clojure.lang.RT.var("nornerio.gd.core", "up-unfinished-pos");
@@ -375,7 +375,7 @@ public class DownUnfinishedPosFn : clojure.lang.AFunction {
 	internal static clojure.lang.Var NextUnfinishedPosVar;
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	public static class core_expr_5 {
 		public static void eval() {
 			clojure.lang.Var fnVar = clojure.lang.RT.var("nornerio.gd.core", "down-unfinished-pos");
@@ -458,7 +458,7 @@ public class CanPlayFinishFn : clojure.lang.AFunction {
 	internal static clojure.lang.Var SeqPredVar;
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	public static class core_expr_6 {
 		public static void eval() {
 			clojure.lang.Var fnVar = clojure.lang.RT.var("nornerio.gd.core", "can-play-finish?");
@@ -506,7 +506,7 @@ public class PartnerFinishFn : clojure.lang.AFunction, global::Magic.Function<bo
 	internal static clojure.lang.Var CountVar;
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 	public static class core_expr_7 {
 		public static void eval() {
 			clojure.lang.Var fnVar = clojure.lang.RT.var("nornerio.gd.core", "partner-finish?");
