@@ -7,17 +7,17 @@ public static class ExpressionLoader
     {
         // The order is significant. Each eval registers Vars or multimethod methods that later
         // loaded code looks up by name, so run these once at startup before any game is set up.
-        a.integrated_client_expr_34.eval();
-        a.eqw_api_expr_2.eval();
-        a.eqw_api_expr_3.eval();
-        a.eqw_api_expr_4.eval();
-        a.eqw_api_expr_5.eval();
-        a.eqw_api_expr_6.eval();
-        a.eqw_api_expr_7.eval();
-        a.eqw_api_expr_8.eval();
-        a.eqw_api_expr_9.eval();
-        a.eqw_api_expr_10.eval();
-        a.eqw_api_expr_11.eval();
+        nornerio.integrated_client_expr_34.eval();
+        nornerio.eqw_api_expr_2.eval();
+        nornerio.eqw_api_expr_3.eval();
+        nornerio.eqw_api_expr_4.eval();
+        nornerio.eqw_api_expr_5.eval();
+        nornerio.eqw_api_expr_6.eval();
+        nornerio.eqw_api_expr_7.eval();
+        nornerio.eqw_api_expr_8.eval();
+        nornerio.eqw_api_expr_9.eval();
+        nornerio.eqw_api_expr_10.eval();
+        nornerio.eqw_api_expr_11.eval();
     }
 }
 

@@ -34,7 +34,7 @@ public class SdhSetupGameFunction : clojure.lang.AFunction
     internal static Var SetupGameVar;
 }
 
-namespace a
+namespace nornerio
 {
 
     public static class eqw_api_expr_7

@@ -1,7 +1,7 @@
 using clojure.lang;
 using Magic;
 
-namespace a
+namespace nornerio
 {
 
     public static class eqw_api_expr_5
