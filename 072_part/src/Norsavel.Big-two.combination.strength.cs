@@ -7,27 +7,27 @@ public static class CombinationStrengthInit
 		// Evaluates the namespace's top-level forms in sequence; type_expr_0 comes first and the
 		// strength forms follow in index order, since each form resolves vars by name when it runs
 		// and a later form may look up a var an earlier one defined.
-		a.big_two.combination.type_expr_0.eval();
-		a.big_two.combination.strength_expr_0.eval();
-		a.big_two.combination.strength_expr_1.eval();
-		a.big_two.combination.strength_expr_2.eval();
-		a.big_two.combination.strength_expr_3.eval();
-		a.big_two.combination.strength_expr_4.eval();
-		a.big_two.combination.strength_expr_5.eval();
-		a.big_two.combination.strength_expr_6.eval();
-		a.big_two.combination.strength_expr_7.eval();
-		a.big_two.combination.strength_expr_8.eval();
-		a.big_two.combination.strength_expr_9.eval();
-		a.big_two.combination.strength_expr_10.eval();
-		a.big_two.combination.strength_expr_11.eval();
-		a.big_two.combination.strength_expr_12.eval();
-		a.big_two.combination.strength_expr_13.eval();
-		a.big_two.combination.strength_expr_14.eval();
-		a.big_two.combination.strength_expr_15.eval();
-		a.big_two.combination.strength_expr_16.eval();
-		a.big_two.combination.strength_expr_17.eval();
-		a.big_two.combination.strength_expr_18.eval();
-		a.big_two.combination.strength_expr_19.eval();
+		norsavel.big_two.combination.type_expr_0.eval();
+		norsavel.big_two.combination.strength_expr_0.eval();
+		norsavel.big_two.combination.strength_expr_1.eval();
+		norsavel.big_two.combination.strength_expr_2.eval();
+		norsavel.big_two.combination.strength_expr_3.eval();
+		norsavel.big_two.combination.strength_expr_4.eval();
+		norsavel.big_two.combination.strength_expr_5.eval();
+		norsavel.big_two.combination.strength_expr_6.eval();
+		norsavel.big_two.combination.strength_expr_7.eval();
+		norsavel.big_two.combination.strength_expr_8.eval();
+		norsavel.big_two.combination.strength_expr_9.eval();
+		norsavel.big_two.combination.strength_expr_10.eval();
+		norsavel.big_two.combination.strength_expr_11.eval();
+		norsavel.big_two.combination.strength_expr_12.eval();
+		norsavel.big_two.combination.strength_expr_13.eval();
+		norsavel.big_two.combination.strength_expr_14.eval();
+		norsavel.big_two.combination.strength_expr_15.eval();
+		norsavel.big_two.combination.strength_expr_16.eval();
+		norsavel.big_two.combination.strength_expr_17.eval();
+		norsavel.big_two.combination.strength_expr_18.eval();
+		norsavel.big_two.combination.strength_expr_19.eval();
 	}
 
 }

@@ -17,7 +17,7 @@ public class TypeStrengthFn : AFunction {
 	}
 }
 
-namespace a.big_two.combination {
+namespace norsavel.big_two.combination {
 	/// <summary>
 	/// (ns norsavel.big-two.combination.strength): first required by
 	/// norsavel.big-two.combination.type, hence the class name.
