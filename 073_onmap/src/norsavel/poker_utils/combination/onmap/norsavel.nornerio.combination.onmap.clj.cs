@@ -12,25 +12,25 @@ public static class CombinationInitializer
 	/// </summary>
 	public static void Initialize()
 	{
-		b.poker_utils.combination_expr_0.eval();
-		b.poker_utils.combination.onmap_expr_0.eval();
-		b.poker_utils.combination.onmap_expr_1.eval();
-		b.poker_utils.combination.onmap_expr_2.eval();
-		b.poker_utils.combination.onmap_expr_3.eval();
-		b.poker_utils.combination.onmap_expr_4.eval();
-		b.poker_utils.combination.onmap_expr_5.eval();
-		b.poker_utils.combination.onmap_expr_6.eval();
-		b.poker_utils.combination.onmap_expr_7.eval();
-		b.poker_utils.combination.onmap_expr_8.eval();
-		b.poker_utils.combination.onmap_expr_9.eval();
-		b.poker_utils.combination.onmap_expr_10.eval();
-		b.poker_utils.combination.onmap_expr_11.eval();
-		b.poker_utils.combination.onmap_expr_12.eval();
-		b.poker_utils.combination.onmap_expr_13.eval();
-		b.poker_utils.combination.onmap_expr_14.eval();
-		b.poker_utils.combination.onmap_expr_15.eval();
-		b.poker_utils.combination.onmap_expr_16.eval();
-		b.poker_utils.combination.onmap_expr_17.eval();
+		norsavel.poker_utils.combination_expr_0.eval();
+		norsavel.poker_utils.combination.onmap_expr_0.eval();
+		norsavel.poker_utils.combination.onmap_expr_1.eval();
+		norsavel.poker_utils.combination.onmap_expr_2.eval();
+		norsavel.poker_utils.combination.onmap_expr_3.eval();
+		norsavel.poker_utils.combination.onmap_expr_4.eval();
+		norsavel.poker_utils.combination.onmap_expr_5.eval();
+		norsavel.poker_utils.combination.onmap_expr_6.eval();
+		norsavel.poker_utils.combination.onmap_expr_7.eval();
+		norsavel.poker_utils.combination.onmap_expr_8.eval();
+		norsavel.poker_utils.combination.onmap_expr_9.eval();
+		norsavel.poker_utils.combination.onmap_expr_10.eval();
+		norsavel.poker_utils.combination.onmap_expr_11.eval();
+		norsavel.poker_utils.combination.onmap_expr_12.eval();
+		norsavel.poker_utils.combination.onmap_expr_13.eval();
+		norsavel.poker_utils.combination.onmap_expr_14.eval();
+		norsavel.poker_utils.combination.onmap_expr_15.eval();
+		norsavel.poker_utils.combination.onmap_expr_16.eval();
+		norsavel.poker_utils.combination.onmap_expr_17.eval();
 	}
 }
 
@@ -1029,7 +1029,7 @@ public class PrintOnmapFn : AFunction
 	}
 }
 
-namespace b.poker_utils.combination
+namespace norsavel.poker_utils.combination
 {
 	public static class onmap_expr_3
 	{

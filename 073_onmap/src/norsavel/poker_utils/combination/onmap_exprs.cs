@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using clojure.lang;
 using norsavel.poker_utils.combination.onmap;
 
-namespace b.poker_utils
+namespace norsavel.poker_utils
 {
 	/// <summary>
 	/// (ns norsavel.poker-utils.combination.onmap (:refer-clojure :exclude [empty])): first required
@@ -19,7 +19,7 @@ namespace b.poker_utils
 	}
 }
 
-namespace b.poker_utils.combination
+namespace norsavel.poker_utils.combination
 {
 	/// <summary>
 	/// (defprotocol Onmap ...): an onmap counts how often each num is held ("occurrence map").
