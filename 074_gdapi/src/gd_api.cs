@@ -7,16 +7,16 @@ public static class Bootstrap{
 	public static void Initialize(){
 		// Order matters: each expression defines vars that later ones resolve through RT.var, so
 		// the client expression and the namespace requires must run first.
-		a.integrated_client_expr_33.eval();
-		a.gd_api_expr_2.eval();
-		a.gd_api_expr_3.eval();
-		a.gd_api_expr_4.eval();
-		a.gd_api_expr_5.eval();
-		a.gd_api_expr_6.eval();
-		a.gd_api_expr_7.eval();
-		a.gd_api_expr_8.eval();
-		a.gd_api_expr_9.eval();
-		a.gd_api_expr_10.eval();
+		nornerio.integrated_client_expr_33.eval();
+		nornerio.gd_api_expr_2.eval();
+		nornerio.gd_api_expr_3.eval();
+		nornerio.gd_api_expr_4.eval();
+		nornerio.gd_api_expr_5.eval();
+		nornerio.gd_api_expr_6.eval();
+		nornerio.gd_api_expr_7.eval();
+		nornerio.gd_api_expr_8.eval();
+		nornerio.gd_api_expr_9.eval();
+		nornerio.gd_api_expr_10.eval();
 	}
 }
 public class RequireNamespaces : AFunction{

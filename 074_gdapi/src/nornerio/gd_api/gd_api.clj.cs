@@ -958,7 +958,7 @@ public class GameRulesBuilder : clojure.lang.AFunction {
     }
 }
 
-namespace a { 
+namespace nornerio { 
     
     public static class gd_api_expr_9 {
         
@@ -973,7 +973,7 @@ namespace a {
         }
     }
 }
-namespace a { 
+namespace nornerio { 
     
     public static class gd_api_expr_10 {
         

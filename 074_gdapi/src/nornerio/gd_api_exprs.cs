@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a
+namespace nornerio
 {
     /// <summary>
     /// The ns form of nornerio.gd-api (first required by the integrated client): enters the
