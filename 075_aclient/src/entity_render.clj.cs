@@ -9,12 +9,12 @@ public static class EntityRenderBootstrap
 {
     public static void Initialize()
     {
-        a.client.entity_render_expr_0.eval();
-        a.client.entity_render_expr_1.eval();
-        a.client.entity_render_expr_2.eval();
-        a.client.entity_render_expr_3.eval();
-        a.client.entity_render_expr_4.eval();
-        a.client.entity_render_expr_5.eval();
+        nornerio.client.entity_render_expr_0.eval();
+        nornerio.client.entity_render_expr_1.eval();
+        nornerio.client.entity_render_expr_2.eval();
+        nornerio.client.entity_render_expr_3.eval();
+        nornerio.client.entity_render_expr_4.eval();
+        nornerio.client.entity_render_expr_5.eval();
     }
 }
 
@@ -233,7 +233,7 @@ public class IdEffectCombiner : AFunction
     }
 }
 
-namespace a.client
+namespace nornerio.client
 {
     public static class entity_render_expr_0
     {

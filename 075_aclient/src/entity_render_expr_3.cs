@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using clojure.lang;
 
-namespace a.client
+namespace nornerio.client
 {
     public static class entity_render_expr_3
     {

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.client
+namespace nornerio.client
 {
     public static class entity_render_expr_5
     {
