@@ -4,8 +4,8 @@
 /// </summary>
 public static class SyncBootstrap {
     public static void Initialize() {
-        a.integrated_client_expr_16.Evaluate();
-        a.data_sync.hyperlink_opener.data_sync_expr_0.Register();
+        nornerio.integrated_client_expr_16.Evaluate();
+        nornerio.data_sync.hyperlink_opener.data_sync_expr_0.Register();
     }
 }
 public class RequireLibsFn : clojure.lang.AFunction {
@@ -59,7 +59,7 @@ public class RegisterLibFn : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a {
+namespace nornerio {
     public static class integrated_client_expr_16 {
         public static void Evaluate() {
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.data-sync.hyperlink-opener.data-sync"));
@@ -101,7 +101,7 @@ public class HyperlinkTypeDispatch : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.data_sync.hyperlink_opener {
+namespace nornerio.data_sync.hyperlink_opener {
     public static class data_sync_expr_0 {
         /// <summary>
         /// Binds the :hyperlink.type/data-sync dispatch value; registering again replaces the
