@@ -1,4 +1,4 @@
-using a.integrated_client;
+using nornerio.integrated_client;
 using Clojure = clojure.lang;
 
 public static class SyncQueueInitializer {
@@ -8,12 +8,12 @@ public static class SyncQueueInitializer {
     /// </summary>
     public static void Initialize() {
         
-        a.integrated_client.design_expr_11.Evaluate();
+        nornerio.integrated_client.design_expr_11.Evaluate();
         
-        a.integrated_client.design.game.sync_after_queue_expr_0.eval();
+        nornerio.integrated_client.design.game.sync_after_queue_expr_0.eval();
         
-        a.integrated_client.design.game.sync_after_queue_expr_1.eval();
+        nornerio.integrated_client.design.game.sync_after_queue_expr_1.eval();
         
-        a.integrated_client.design.game.sync_after_queue_expr_2.eval();
+        nornerio.integrated_client.design.game.sync_after_queue_expr_2.eval();
     }
 }

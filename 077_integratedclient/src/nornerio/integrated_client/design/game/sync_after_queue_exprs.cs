@@ -1,6 +1,6 @@
 using Clojure = clojure.lang;
 
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class sync_after_queue_expr_0 {
         public static void eval() {
             Clojure.Var v = Clojure.RT.var("nornerio.integrated-client.design.game.sync-after-queue", "field-min-wuxing");

@@ -1,6 +1,6 @@
 using System;
 using Clojure = clojure.lang;
-namespace a.integrated_client {
+namespace nornerio.integrated_client {
     public static class design_expr_11 {
         /// <summary>
         /// Switches *ns* to the sync-after-queue namespace, creating it if needed, with the doc
