@@ -6,9 +6,9 @@ public static class Startup {
     public static void Initialize() {
         // The namespace must be entered and core referred before the namespace's own expressions
         // run, so this call stays first.
-        a.integrated_client_expr_10.Evaluate();
-        a.data_sync.sync_source.game_server_expr_0.eval();
-        a.data_sync.sync_source.game_server_expr_1.eval();
-        a.data_sync.sync_source.game_server_expr_2.eval();
+        nornerio.integrated_client_expr_10.Evaluate();
+        nornerio.data_sync.sync_source.game_server_expr_0.eval();
+        nornerio.data_sync.sync_source.game_server_expr_1.eval();
+        nornerio.data_sync.sync_source.game_server_expr_2.eval();
     }
 }

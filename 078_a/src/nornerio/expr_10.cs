@@ -53,7 +53,7 @@ public class LoadedLibsUpdater : AFunction {
     }
 }
 
-namespace a {
+namespace nornerio {
     public static class integrated_client_expr_10 {
         
         public static void Evaluate() {

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.data_sync.sync_source {
+namespace nornerio.data_sync.sync_source {
     /// <summary>
     /// (def support-op ..): the ops a game's own server answers. Each names the game by :game-id; a
     /// move and the game's operations may hold records, so they travel record-compressed.
