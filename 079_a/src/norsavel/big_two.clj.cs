@@ -2,7 +2,7 @@ using clojure.lang;
 using Magic;
 using System;
 
-namespace a
+namespace norsavel
 {
 	public static class big_two_expr_16
 	{
@@ -107,7 +107,7 @@ public class PossiblePlaysFn : AFunction
 		return true;
 	}
 }
-namespace a
+namespace norsavel
 {
 	public static class big_two_expr_17
 	{
@@ -229,7 +229,7 @@ public class PossibleMovesFn : AFunction
 		return true;
 	}
 }
-namespace a
+namespace norsavel
 {
 	public static class big_two_expr_18
 	{
@@ -291,7 +291,7 @@ public class PlaysFromFn : AFunction
 		return true;
 	}
 }
-namespace a
+namespace norsavel
 {
 	public static class big_two_expr_19
 	{

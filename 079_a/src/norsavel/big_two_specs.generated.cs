@@ -98,7 +98,7 @@ public class SetupFunction : AFunction {
         return true;
     }
 }
-namespace a
+namespace norsavel
 {
     public static class big_two_expr_8
     {

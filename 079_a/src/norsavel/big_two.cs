@@ -9,51 +9,51 @@ public static class BigTwoBootstrap
     // Order matters. This call creates the namespace and loads the required modules. Later steps
     // bind vars inside it and resolve functions from the validation and spec namespaces, which
     // must already be loaded by then.
-    a.big_two_api_expr_0.eval();
-    a.big_two_expr_5.eval();
-    a.big_two_expr_6.eval();
-    a.big_two_expr_7.eval();
-    a.big_two_expr_8.Register();
-    a.big_two_expr_9.Register();
-    a.big_two_expr_10.DeclareAdvanceVar();
-    a.big_two_expr_11.DefineGameOverSpec();
-    a.big_two_expr_12.DeclareGameOverVar();
-    a.big_two_expr_13.DefineNextActSpec();
-    a.big_two_expr_14.DeclareNextActVar();
-    a.big_two_expr_15.DeclarePossiblePlaysCombiVar();
-    a.big_two_expr_16.DefinePossiblePlaysSpec();
-    a.big_two_expr_17.BindPossiblePlays();
-    a.big_two_expr_18.BindPossibleMoves();
-    a.big_two_expr_19.BindPlaysFrom();
-    a.big_two_expr_20.eval();
-    a.big_two_expr_21.eval();
-    a.big_two_expr_22.eval();
-    a.big_two_expr_23.eval();
-    a.big_two_expr_24.eval();
-    a.big_two_expr_25.eval();
-    a.big_two_expr_26.eval();
-    a.big_two_expr_27.eval();
-    a.big_two_expr_28.eval();
-    a.big_two_expr_29.eval();
-    a.big_two_expr_30.eval();
-    a.big_two_expr_31.eval();
-    a.big_two_expr_32.eval();
-    a.big_two_expr_33.eval();
-    a.big_two_expr_34.eval();
-    a.big_two_expr_35.eval();
-    a.big_two_expr_36.eval();
-    a.big_two_expr_37.eval();
-    a.big_two_expr_38.eval();
-    a.big_two_expr_39.eval();
-    a.big_two_expr_40.eval();
-    a.big_two_expr_41.eval();
-    a.big_two_expr_42.eval();
-    a.big_two_expr_43.eval();
-    a.big_two_expr_44.eval();
-    a.big_two_expr_45.eval();
-    a.big_two_expr_46.DefineHandOfSpec();
-    a.big_two_expr_47.AttachHandOfMetadata();
-    a.big_two_expr_48.AttachCardsMetadata();
+    norsavel.big_two_api_expr_0.eval();
+    norsavel.big_two_expr_5.eval();
+    norsavel.big_two_expr_6.eval();
+    norsavel.big_two_expr_7.eval();
+    norsavel.big_two_expr_8.Register();
+    norsavel.big_two_expr_9.Register();
+    norsavel.big_two_expr_10.DeclareAdvanceVar();
+    norsavel.big_two_expr_11.DefineGameOverSpec();
+    norsavel.big_two_expr_12.DeclareGameOverVar();
+    norsavel.big_two_expr_13.DefineNextActSpec();
+    norsavel.big_two_expr_14.DeclareNextActVar();
+    norsavel.big_two_expr_15.DeclarePossiblePlaysCombiVar();
+    norsavel.big_two_expr_16.DefinePossiblePlaysSpec();
+    norsavel.big_two_expr_17.BindPossiblePlays();
+    norsavel.big_two_expr_18.BindPossibleMoves();
+    norsavel.big_two_expr_19.BindPlaysFrom();
+    norsavel.big_two_expr_20.eval();
+    norsavel.big_two_expr_21.eval();
+    norsavel.big_two_expr_22.eval();
+    norsavel.big_two_expr_23.eval();
+    norsavel.big_two_expr_24.eval();
+    norsavel.big_two_expr_25.eval();
+    norsavel.big_two_expr_26.eval();
+    norsavel.big_two_expr_27.eval();
+    norsavel.big_two_expr_28.eval();
+    norsavel.big_two_expr_29.eval();
+    norsavel.big_two_expr_30.eval();
+    norsavel.big_two_expr_31.eval();
+    norsavel.big_two_expr_32.eval();
+    norsavel.big_two_expr_33.eval();
+    norsavel.big_two_expr_34.eval();
+    norsavel.big_two_expr_35.eval();
+    norsavel.big_two_expr_36.eval();
+    norsavel.big_two_expr_37.eval();
+    norsavel.big_two_expr_38.eval();
+    norsavel.big_two_expr_39.eval();
+    norsavel.big_two_expr_40.eval();
+    norsavel.big_two_expr_41.eval();
+    norsavel.big_two_expr_42.eval();
+    norsavel.big_two_expr_43.eval();
+    norsavel.big_two_expr_44.eval();
+    norsavel.big_two_expr_45.eval();
+    norsavel.big_two_expr_46.DefineHandOfSpec();
+    norsavel.big_two_expr_47.AttachHandOfMetadata();
+    norsavel.big_two_expr_48.AttachCardsMetadata();
   }
 }
 
@@ -119,7 +119,7 @@ static RegisterLoadedLib()
   public override Object invoke()
   {
     //source: (clojure.core/commute (clojure.core/deref (var clojure.core/*loaded-libs*)) clojure.core/conj (quote norsavel.big-two))
-    return ((IFn)(CommuteVar.getRawRoot())).invoke(((IFn)(DerefVar.getRawRoot())).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), a.big_two_api_expr_0.NamespaceName());
+    return ((IFn)(CommuteVar.getRawRoot())).invoke(((IFn)(DerefVar.getRawRoot())).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), norsavel.big_two_api_expr_0.NamespaceName());
   }
 
   public override bool HasArity(int i)
@@ -354,7 +354,7 @@ static NbPlayersValidator()
   }
 }
 
-namespace a
+namespace norsavel
 {
 public static class big_two_api_expr_0
 {

@@ -1,6 +1,6 @@
 using Clojure = clojure.lang;
 
-namespace a {
+namespace norsavel {
     public static class big_two_expr_22 {
         
         public static void eval() {

@@ -1,6 +1,6 @@
 using Clojure = clojure.lang;
 
-namespace a {
+namespace norsavel {
     /// <summary>
     /// Registers the definition of norsavel.big-two/moves-from at load time; the value bound here
     /// is what callers of that var receive.

@@ -132,7 +132,7 @@ public class PlayerCountFn : AFunction
   }
 }
 
-namespace a
+namespace norsavel
 {
   /// <summary>The defs and fdefs of norsavel.big-two after `summary` (source lines 339-403).</summary>
   internal static class BigTwoDefs

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a
+namespace norsavel
 {
 	/// <summary>
 	/// Registers the argument and return spec for last-play?.

@@ -45,7 +45,7 @@ public class OrderByStrengthFunction : Clojure.AFunction {
     }
 }
 
-namespace a {
+namespace norsavel {
     /// <summary>
     /// Binds order-by-strength; its doc says the ordering is by set first and then by strength,
     /// which is delegated to the combination namespace.

@@ -331,7 +331,7 @@ public class ScoreFn : AFunction {
     }
 }
 
-namespace a {
+namespace norsavel {
     public static class big_two_expr_30 {
         public static void eval() {
             Var var = RT.var("norsavel.big-two", "hide-others-hand-cards");

@@ -43,7 +43,7 @@ public class HandOfFunction
     }
 }
 
-namespace a {
+namespace norsavel {
     using System.Collections;
     using System.Dynamic;
     using clojure.lang;

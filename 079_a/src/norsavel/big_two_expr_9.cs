@@ -1,4 +1,4 @@
-namespace a {
+namespace norsavel {
     using System.Runtime;
     using clojure.lang;
     

@@ -1,4 +1,4 @@
-namespace a {
+namespace norsavel {
     using System;
     using System.Collections;
     using System.Dynamic;

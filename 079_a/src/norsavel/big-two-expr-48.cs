@@ -73,7 +73,7 @@ public class CardsFunction
     }
 }
 
-namespace a {
+namespace norsavel {
     using System.Collections;
     using System.Dynamic;
     using clojure.lang;

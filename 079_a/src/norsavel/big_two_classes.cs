@@ -1,7 +1,7 @@
-using a;
+using norsavel;
 using Magic;
 
-namespace a {
+namespace norsavel {
     public static class big_two_expr_10 {
         public static void DeclareAdvanceVar() {
             // Binds advance to a new function object and attaches its arglists and docstring; it
@@ -13,7 +13,7 @@ namespace a {
     }
 }
 
-namespace a {
+namespace norsavel {
     public static class big_two_expr_11 {
         /// <summary>
         /// Registers the spec for game-over?: one :state argument conforming to the registry state
@@ -64,7 +64,7 @@ public class GameOverFunction : clojure.lang.AFunction, Magic.Function<bool, obj
     }
 }
 
-namespace a {
+namespace norsavel {
     public static class big_two_expr_12 {
         /// <summary>
         /// The root is bound before the metadata is set, so the var already carries the function
@@ -78,7 +78,7 @@ namespace a {
     }
 }
 
-namespace a {
+namespace norsavel {
     public static class big_two_expr_13 {
         /// <summary>
         /// Registers the spec for next-act: one :state argument and a return that must conform to
@@ -130,7 +130,7 @@ public class NextActFunction : clojure.lang.AFunction {
     }
 }
 
-namespace a {
+namespace norsavel {
     public static class big_two_expr_14 {
         /// <summary>
         /// Binds next-act after game-over? has been declared; NextActFunction reads the game-over?
@@ -265,7 +265,7 @@ public class PossiblePlaysCombiFunction : clojure.lang.AFunction {
     }
 }
 
-namespace a {
+namespace norsavel {
     public static class big_two_expr_15 {
         /// <summary>
         /// Declared private; it is reached through its var, which lists both the two and three

@@ -40,7 +40,7 @@ public class RobotPlayAccurateFunction : Clojure.AFunction {
     }
 }
 
-namespace a {
+namespace norsavel {
     /// <summary>
     /// Registers the function spec for robot-play: one robot-move argument, a cards result, and a
     /// :fn check that ties the result to the players and position.

@@ -1,6 +1,6 @@
 using Clojure = clojure.lang;
 
-namespace a {
+namespace norsavel {
     /// <summary>
     /// Registers a clojure.spec function spec for combi-type: arguments are a registry state plus
     /// cards, and the result is a combination type or nil.
