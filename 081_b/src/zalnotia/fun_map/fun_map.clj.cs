@@ -8,16 +8,16 @@ using clojure.lang;
 /// </summary>
 public static class FunMapBootstrap {
     public static void Initialize() {
-        b.fun_map_expr_0.eval();
-        b.fun_map_expr_1.eval();
-        b.fun_map_expr_2.eval();
-        b.fun_map_expr_3.eval();
-        b.fun_map_expr_4.eval();
-        b.fun_map_expr_5.eval();
-        b.fun_map_expr_6.eval();
-        b.fun_map_expr_7.eval();
-        b.fun_map_expr_8.eval();
-        b.fun_map_expr_9.eval();
+        zalnotia.fun_map_expr_0.eval();
+        zalnotia.fun_map_expr_1.eval();
+        zalnotia.fun_map_expr_2.eval();
+        zalnotia.fun_map_expr_3.eval();
+        zalnotia.fun_map_expr_4.eval();
+        zalnotia.fun_map_expr_5.eval();
+        zalnotia.fun_map_expr_6.eval();
+        zalnotia.fun_map_expr_7.eval();
+        zalnotia.fun_map_expr_8.eval();
+        zalnotia.fun_map_expr_9.eval();
     }
 }
 
@@ -161,7 +161,7 @@ public class FwMacro : RestFn {
     }
 }
 
-namespace b
+namespace zalnotia
 {
     public static class fun_map_expr_0 {
         public static void eval() {

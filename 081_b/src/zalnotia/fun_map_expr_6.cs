@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace b
+namespace zalnotia
 {
     public static class fun_map_expr_6
     {
@@ -21,10 +21,10 @@ namespace b
 
 public class HaltFn : AFunction {
     public override object invoke(object m) {
-        if ((object)b.fun_map_expr_6.MapExprCallSite == null) {
-            b.fun_map_expr_6.MapExprCallSite = new Magic.CallSiteZeroArityMember("halt_BANG_");
+        if ((object)zalnotia.fun_map_expr_6.MapExprCallSite == null) {
+            zalnotia.fun_map_expr_6.MapExprCallSite = new Magic.CallSiteZeroArityMember("halt_BANG_");
         }
-        return b.fun_map_expr_6.MapExprCallSite.Invoke(m);
+        return zalnotia.fun_map_expr_6.MapExprCallSite.Invoke(m);
     }
     public override bool HasArity(int arity) {
         return arity == 1;

@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace b
+namespace zalnotia
 {
     public static class fun_map_expr_9
     {
@@ -21,10 +21,10 @@ namespace b
 
 public class TouchFn : AFunction {
     public override object invoke(object m) {
-        if ((object)b.fun_map_expr_9.MapExprRetryCallSite == null) {
-            b.fun_map_expr_9.MapExprRetryCallSite = new Magic.CallSiteZeroArityMember("touch");
+        if ((object)zalnotia.fun_map_expr_9.MapExprRetryCallSite == null) {
+            zalnotia.fun_map_expr_9.MapExprRetryCallSite = new Magic.CallSiteZeroArityMember("touch");
         }
-        return b.fun_map_expr_9.MapExprRetryCallSite.Invoke(m);
+        return zalnotia.fun_map_expr_9.MapExprRetryCallSite.Invoke(m);
     }
     public override bool HasArity(int arity) {
         return arity == 1;
