@@ -5,10 +5,10 @@ public static class DesignExpressionLoader {
     /// definitions made by earlier ones.
     /// </summary>
     public static void Initialize() {
-        a.integrated_client.design_expr_9.eval();
-        a.integrated_client.design.game.queue_length_expr_0.eval();
-        a.integrated_client.design.game.queue_length_expr_1.eval();
-        a.integrated_client.design.game.queue_length_expr_2.eval();
-        a.integrated_client.design.game.queue_length_expr_3.eval();
+        nornerio.integrated_client.design_expr_9.eval();
+        nornerio.integrated_client.design.game.queue_length_expr_0.eval();
+        nornerio.integrated_client.design.game.queue_length_expr_1.eval();
+        nornerio.integrated_client.design.game.queue_length_expr_2.eval();
+        nornerio.integrated_client.design.game.queue_length_expr_3.eval();
     }
 }

@@ -14,7 +14,7 @@ public partial class SourceSpanMapper
     }
 }
 
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
     public static class design_expr_9
     {
@@ -30,7 +30,7 @@ namespace a.integrated_client
     }
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     static class QueueLengthDefs
     {
