@@ -7,15 +7,15 @@ using System;
 public static class CardAreaInitializer
 {public static void Initialize()
 {
-a.integrated_client.design.game.card.card_area_expr_1.eval();
-a.integrated_client.design.game.card.card_area.card_effect_expr_0.eval();
-a.integrated_client.design.game.card.card_area.card_effect_expr_1.eval();
-a.integrated_client.design.game.card.card_area.card_effect_expr_2.eval();
-a.integrated_client.design.game.card.card_area.card_effect_expr_3.eval();
-a.integrated_client.design.game.card.card_area.card_effect_expr_4.eval();
-a.integrated_client.design.game.card.card_area.card_effect_expr_5.eval();
-a.integrated_client.design.game.card.card_area.card_effect_expr_6.eval();
-a.integrated_client.design.game.card.card_area.card_effect_expr_7.eval();
+nornerio.integrated_client.design.game.card.card_area_expr_1.eval();
+nornerio.integrated_client.design.game.card.card_area.card_effect_expr_0.eval();
+nornerio.integrated_client.design.game.card.card_area.card_effect_expr_1.eval();
+nornerio.integrated_client.design.game.card.card_area.card_effect_expr_2.eval();
+nornerio.integrated_client.design.game.card.card_area.card_effect_expr_3.eval();
+nornerio.integrated_client.design.game.card.card_area.card_effect_expr_4.eval();
+nornerio.integrated_client.design.game.card.card_area.card_effect_expr_5.eval();
+nornerio.integrated_client.design.game.card.card_area.card_effect_expr_6.eval();
+nornerio.integrated_client.design.game.card.card_area.card_effect_expr_7.eval();
 }
 }
 public class ReferRequireFunction : clojure.lang.AFunction{
@@ -67,7 +67,7 @@ public override bool HasArity(int n)
 {if(n==0)
 {return true;}
 {return false;}}}
-namespace a.integrated_client.design.game.card.card_area{
+namespace nornerio.integrated_client.design.game.card.card_area{
 public static class card_effect_expr_0
 {public static void eval()
 {
@@ -200,14 +200,14 @@ public override bool HasArity(int n)
 {if(n==3)
 {return true;}
 {return false;}}}
-namespace a.integrated_client.design.game.card.card_area{
+namespace nornerio.integrated_client.design.game.card.card_area{
 public static class card_effect_expr_7
 {public static void eval()
 {
 }
 }
 }
-namespace a.integrated_client.design.game.card.card_area{
+namespace nornerio.integrated_client.design.game.card.card_area{
 public static class card_effect_expr_1
 {public static void eval()
 {clojure.lang.Var v = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.card-effect","selected-color");
@@ -251,7 +251,7 @@ v.setMeta(clojure.lang.RT.mapUniqueKeys(clojure.lang.Keyword.intern(null,"arglis
 }
 }
 }
-namespace a.integrated_client.design.game.card{
+namespace nornerio.integrated_client.design.game.card{
 public static class card_area_expr_1
 {public static void eval()
 {((clojure.lang.IFn)clojure.lang.RT.var("clojure.core","in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null,"nornerio.integrated-client.design.game.card.card-area.card-effect"));
