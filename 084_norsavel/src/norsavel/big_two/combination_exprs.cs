@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using clojure.lang;
 
-namespace a
+namespace norsavel
 {
     /// <summary>
     /// (ns norsavel.big-two.combination (:require ...)): first required by norsavel.big-two, hence
@@ -18,7 +18,7 @@ namespace a
     }
 }
 
-namespace a.big_two
+namespace norsavel.big_two
 {
     /// <summary>
     /// What a defprotocol form does: the protocol map with its sigs and method builders, each

@@ -290,7 +290,7 @@ public class CombinationFromMap
     }
 }
 
-namespace a.big_two {
+namespace norsavel.big_two {
     public static class combination_expr_13 {
         /// <summary>
         /// Registers the printer with the print-method multimethod for BTCombination; until this
