@@ -92,7 +92,7 @@ public class PlayRecordFunction : AFunction {
         return true;
     }
 }
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
 /// <summary>
 /// <para>Source: /Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_replay.clj</para></summary>
 public static class game_replay_expr_5 {
@@ -127,7 +127,7 @@ public class ReplayUsersFunction : AFunction {
         return true;
     }
 }
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
 /// <summary>
 /// <para>Source: /Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_replay.clj</para></summary>
 public static class game_replay_expr_6 {
@@ -164,7 +164,7 @@ public class FirstPersonPosFunction : AFunction {
         return true;
     }
 }
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
 /// <summary>
 /// <para>Source: /Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_replay.clj</para></summary>
 public static class game_replay_expr_7 {

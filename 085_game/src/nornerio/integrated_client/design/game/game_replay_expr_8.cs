@@ -1,7 +1,7 @@
 using System.Collections;
 using clojure.lang;
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
   public static class game_replay_expr_8
   {

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
   public static class game_replay_expr_11
   {

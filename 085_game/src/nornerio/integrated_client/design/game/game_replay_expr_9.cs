@@ -169,7 +169,7 @@ public class ReplayPlayerHyperlink : AFunction
   }
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
   public static class game_replay_expr_9
   {

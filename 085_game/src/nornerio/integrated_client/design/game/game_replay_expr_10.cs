@@ -36,7 +36,7 @@ public class TimeScaleHyperlink : AFunction
   }
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
   public static class game_replay_expr_10
   {

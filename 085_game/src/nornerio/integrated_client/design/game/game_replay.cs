@@ -1,5 +1,5 @@
 using clojure.lang;
-namespace a.integrated_client.design.game;
+namespace nornerio.integrated_client.design.game;
 /// <summary>
 /// <para>Source: /Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_replay.clj</para></summary>
 public static class game_replay_expr_2 {

@@ -9,19 +9,19 @@ public static class ReplayLoader
 	public static void Initialize()
 	{
 		// The namespace must be set up first so the later definitions bind their vars into it.
-		a.integrated_client.design.game.game_show_expr_0.eval();
-		a.integrated_client.design.game.game_replay_expr_0.eval();
-		a.integrated_client.design.game.game_replay_expr_1.eval();
-		a.integrated_client.design.game.game_replay_expr_2.eval();
-		a.integrated_client.design.game.game_replay_expr_3.eval();
-		a.integrated_client.design.game.game_replay_expr_4.eval();
-		a.integrated_client.design.game.game_replay_expr_5.eval();
-		a.integrated_client.design.game.game_replay_expr_6.eval();
-		a.integrated_client.design.game.game_replay_expr_7.eval();
-		a.integrated_client.design.game.game_replay_expr_8.eval();
-		a.integrated_client.design.game.game_replay_expr_9.eval();
-		a.integrated_client.design.game.game_replay_expr_10.eval();
-		a.integrated_client.design.game.game_replay_expr_11.eval();
+		nornerio.integrated_client.design.game.game_show_expr_0.eval();
+		nornerio.integrated_client.design.game.game_replay_expr_0.eval();
+		nornerio.integrated_client.design.game.game_replay_expr_1.eval();
+		nornerio.integrated_client.design.game.game_replay_expr_2.eval();
+		nornerio.integrated_client.design.game.game_replay_expr_3.eval();
+		nornerio.integrated_client.design.game.game_replay_expr_4.eval();
+		nornerio.integrated_client.design.game.game_replay_expr_5.eval();
+		nornerio.integrated_client.design.game.game_replay_expr_6.eval();
+		nornerio.integrated_client.design.game.game_replay_expr_7.eval();
+		nornerio.integrated_client.design.game.game_replay_expr_8.eval();
+		nornerio.integrated_client.design.game.game_replay_expr_9.eval();
+		nornerio.integrated_client.design.game.game_replay_expr_10.eval();
+		nornerio.integrated_client.design.game.game_replay_expr_11.eval();
 	}
 }
 
@@ -82,7 +82,7 @@ public class MarkLibsLoaded : clojure.lang.AFunction
 	}
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
 	public static class game_show_expr_0
 	{
@@ -234,7 +234,7 @@ public class BalanceChangeEntry : clojure.lang.AFunction
 	}
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
 	public class StartReplayFn : clojure.lang.AFunction
 	{
@@ -445,7 +445,7 @@ namespace a.integrated_client.design.game
 	}
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
 	public static class game_replay_expr_0
 	{
@@ -544,7 +544,7 @@ public class WithTimeStartCond : clojure.lang.AFunction
 	}
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
 	public static class game_replay_expr_1
 	{
