@@ -6,9 +6,9 @@ public static class Bootstrap
   {
     // Order matters: the namespace must be entered and its requires loaded before the later steps
     // add to it.
-    a.integrated_client_expr_13.eval();
-    a.data_sync.sync_source.game_expr_0.eval();
-    a.data_sync.sync_source.game_expr_1.eval();
+    nornerio.integrated_client_expr_13.eval();
+    nornerio.data_sync.sync_source.game_expr_0.eval();
+    nornerio.data_sync.sync_source.game_expr_1.eval();
   }
 }
 
@@ -270,7 +270,7 @@ public class FirstGameServer : AFunction
   }
 }
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
   /// <summary>
   /// (def sync-sources ..): :op-id/in-games asked of the first game server; :in-games in the system

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a
+namespace nornerio
 {
   public static class integrated_client_expr_13
   {
