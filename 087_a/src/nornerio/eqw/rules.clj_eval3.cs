@@ -3,7 +3,7 @@ using System.Collections;
 using clojure.lang;
 
 
-namespace a.eqw
+namespace nornerio.eqw
 {
   /// <summary>
   /// Binds the root of `increased-count-&gt;score`. This must run before the sdh rule method is

@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.eqw {
+namespace nornerio.eqw {
 /// <summary>
 /// Binds the default outcome names for one variant. Each outcome keyword maps to a one-entry map
 /// holding :name.
@@ -52,7 +52,7 @@ return true;
 }
 
 }
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class rules_expr_19 {
 public static void eval() {
 clojure.lang.Var baseRulesVar = clojure.lang.RT.var("nornerio.eqw.rules", "->base-rules");
@@ -87,7 +87,7 @@ return true;
 }
 
 }
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class rules_expr_20 {
 public static void eval() {
 // This must run after the multimethod exists. The raw root is cast to MultiFn, and that cast fails
@@ -145,7 +145,7 @@ return true;
 }
 
 }
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class rules_expr_21 {
 public static void eval() {
 // ->rules is bound to a new function on every load, unlike the multimethod above, so any earlier
@@ -272,7 +272,7 @@ return true;
 }
 
 }
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class rules_expr_22 {
 public static void eval() {
 // Adds the prisavio method to ->base-rules. This needs the multimethod to have been created

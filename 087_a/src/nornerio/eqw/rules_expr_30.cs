@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class rules_expr_30
     {

@@ -1,4 +1,4 @@
-namespace a.eqw
+namespace nornerio.eqw
 {
     /// <summary>
     /// Binds default-rules, the rules every game type starts from: four players dealt two decks

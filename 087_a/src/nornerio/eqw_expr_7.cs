@@ -1,4 +1,4 @@
-namespace a
+namespace nornerio
 {
     public static class eqw_expr_7
     {
