@@ -2,7 +2,7 @@ using System;
 using clojure.lang;
 using Magic;
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
 public static class type_expr_21
 {

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     /// <summary>
     /// Registers nums-&gt;points under nornerio.gd.combination.type with its arglists and doc

@@ -1,7 +1,7 @@
 using clojure.lang;
 using Magic;
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
   /// <summary>
   /// Registers the full-house method on the find-type-cards multimethod under the :full-house key.
@@ -14,7 +14,7 @@ namespace a.gd.combination
     }
   }
 }
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
   /// <summary>
   /// Binds the several-type search and attaches doc and arglist metadata for REPL tooling.
   /// </summary>
@@ -73,7 +73,7 @@ public class UniversalMatcher:AFunction
   }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
   public static class type_expr_48 {
     public static void Register() {
       {
@@ -261,7 +261,7 @@ public class GenPointNumCardsFunction:AFunction
   }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
   public static class type_expr_49 {
     public static void Register() {
       {
@@ -417,7 +417,7 @@ public class ConnectLacksFunction:AFunction
   }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
   public static class type_expr_50 {
     public static void Register() {
       {

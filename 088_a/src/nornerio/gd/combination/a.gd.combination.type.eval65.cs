@@ -1,7 +1,7 @@
 using RT = clojure.lang.RT;
 using clojure.lang;
 using Magic;
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     public static class type_expr_66
     {

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     /// <summary>
     /// Sets up the verify-cards-types multimethod, dispatching on the combination type.

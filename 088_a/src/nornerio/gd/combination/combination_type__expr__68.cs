@@ -335,7 +335,7 @@ public class FullHouseTriplePairMatcher : clojure.lang.AFunction
         return true;
     }
 }
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     public static class type_expr_68
     {
@@ -418,7 +418,7 @@ public class TypesMatchFinder : clojure.lang.AFunction
         return true;
     }
 }
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     public static class type_expr_69
     {

@@ -48,7 +48,7 @@ public class PointIntervalCardsFunction : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class type_expr_40 {
         public static void eval() {
             clojure.lang.Var pointIntervalCards = clojure.lang.RT.@var("nornerio.gd.combination.type", "point-interval-cards");
@@ -267,7 +267,7 @@ public class MultiConnectMaybeCardsFunction : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class type_expr_41 {
         public static void eval() {
             clojure.lang.Var multiConnectMaybeCards = clojure.lang.RT.@var("nornerio.gd.combination.type", "multi-connect-maybe-cards");
@@ -335,7 +335,7 @@ public class StraightFinder : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class type_expr_42 {
         public static void eval() {
             ((clojure.lang.MultiFn)(object)clojure.lang.RT.@var("nornerio.gd.combination.type", "find-type-cards").getRawRoot()).addMethod((object)clojure.lang.Keyword.intern((string)null, "straight"), (clojure.lang.IFn)new StraightFinder());
@@ -496,7 +496,7 @@ public class StraightFlushFinder : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class type_expr_43 {
         public static void eval() {
             ((clojure.lang.MultiFn)(object)clojure.lang.RT.@var("nornerio.gd.combination.type", "find-type-cards").getRawRoot()).addMethod((object)clojure.lang.Keyword.intern((string)null, "straight-flush"), (clojure.lang.IFn)new StraightFlushFinder());
@@ -555,7 +555,7 @@ public class ConnectedPairsFinder : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class type_expr_44 {
         public static void eval() {
             ((clojure.lang.MultiFn)(object)clojure.lang.RT.@var("nornerio.gd.combination.type", "find-type-cards").getRawRoot()).addMethod((object)clojure.lang.Keyword.intern((string)null, "connected-pairs"), (clojure.lang.IFn)new ConnectedPairsFinder());
@@ -614,7 +614,7 @@ public class ConnectedTriplesFinder : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class type_expr_45 {
         public static void eval() {
             ((clojure.lang.MultiFn)(object)clojure.lang.RT.@var("nornerio.gd.combination.type", "find-type-cards").getRawRoot()).addMethod((object)clojure.lang.Keyword.intern((string)null, "connected-triples"), (clojure.lang.IFn)new ConnectedTriplesFinder());

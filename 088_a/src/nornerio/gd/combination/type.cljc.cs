@@ -81,7 +81,7 @@ public class SameNumCombi : clojure.lang.AFunction {
     }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     
     public static class type_expr_31 {
         
@@ -259,7 +259,7 @@ public class SameNumWithUniversal : clojure.lang.AFunction {
     }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     
     public static class type_expr_32 {
         
@@ -293,7 +293,7 @@ public class FirstArg : clojure.lang.AFunction {
     }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     
     public static class type_expr_33 {
         
@@ -345,7 +345,7 @@ public class PassMethod : clojure.lang.AFunction {
     }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     
     public static class type_expr_34 {
         
@@ -425,7 +425,7 @@ public class SingleMethod : clojure.lang.AFunction {
     }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     
     public static class type_expr_35 {
         
@@ -501,7 +501,7 @@ public class PairMethod : clojure.lang.AFunction {
     }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     
     public static class type_expr_36 {
         
@@ -573,7 +573,7 @@ public class TripleMethod : clojure.lang.AFunction {
     }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     
     public static class type_expr_37 {
         
@@ -680,7 +680,7 @@ public class BombMethod : clojure.lang.AFunction {
     }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     
     public static class type_expr_38 {
         
@@ -731,7 +731,7 @@ public class KingBombMethod : clojure.lang.AFunction {
     }
 }
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     
     public static class type_expr_39 {
         

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     /// <summary>
     /// Registers find-connects. It takes a hand map with :universal and :normal-without-king, a

@@ -33,7 +33,7 @@ public class KingBombMatcher : clojure.lang.AFunction{
     static internal Var GenMatchVar = RT.var("nornerio.gd.combination.type", "gen-match");
     static internal Var SeqVar = RT.var("clojure.core", "seq");
 }
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     public static class type_expr_67
     {

@@ -2,7 +2,7 @@ using System;
 using clojure.lang;
 using Magic;
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
 /// <summary>
 /// Registers the :connected-triples method on the verify-cards-types multimethod. It takes effect

@@ -144,7 +144,7 @@ public class BombTypeVerifier : clojure.lang.AFunction
     }
 }
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     public static class type_expr_25
     {
@@ -280,7 +280,7 @@ public class KingBombTypeVerifier : clojure.lang.AFunction
     }
 }
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     public static class type_expr_26
     {
@@ -326,7 +326,7 @@ public class DefaultTypeVerifier : clojure.lang.AFunction
     }
 }
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     public static class type_expr_27
     {
@@ -663,7 +663,7 @@ public class PointsMaybeCardsFn : clojure.lang.AFunction
     }
 }
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     public static class type_expr_29
     {
@@ -1050,7 +1050,7 @@ public class PreProcessCardsFn : clojure.lang.AFunction
     }
 }
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     public static class type_expr_30
     {

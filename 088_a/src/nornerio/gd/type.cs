@@ -6,76 +6,76 @@ public static class ExpressionLoader {
         // Order matters here. The namespace must be created and its dependencies required first,
         // and gen-card must be bound before anything that looks it up at call time. num->point
         // must come after the require that loads num-map-poker.
-        a.gd.combination_expr_0.Evaluate();
-        a.gd.combination.type_expr_1.Evaluate();
-        a.gd.combination.type_expr_2.Evaluate();
-        a.gd.combination.type_expr_3.Evaluate();
-        a.gd.combination.type_expr_4.Evaluate();
-        a.gd.combination.type_expr_5.Evaluate();
-        a.gd.combination.type_expr_6.Evaluate();
-        a.gd.combination.type_expr_7.Evaluate();
-        a.gd.combination.type_expr_8.Register();
-        a.gd.combination.type_expr_9.Register();
-        a.gd.combination.type_expr_10.Register();
-        a.gd.combination.type_expr_11.Register();
-        a.gd.combination.type_expr_12.Register();
-        a.gd.combination.type_expr_13.Register();
-        a.gd.combination.type_expr_14.Register();
-        a.gd.combination.type_expr_15.Register();
-        a.gd.combination.type_expr_16.Bind();
-        a.gd.combination.type_expr_17.Bind();
-        a.gd.combination.type_expr_18.Bind();
-        a.gd.combination.type_expr_19.eval();
-        a.gd.combination.type_expr_20.eval();
-        a.gd.combination.type_expr_21.eval();
-        a.gd.combination.type_expr_22.Register();
-        a.gd.combination.type_expr_23.Register();
-        a.gd.combination.type_expr_24.Register();
-        a.gd.combination.type_expr_25.Register();
-        a.gd.combination.type_expr_26.Register();
-        a.gd.combination.type_expr_27.Register();
-        a.gd.combination.type_expr_28.Register();
-        a.gd.combination.type_expr_29.Register();
-        a.gd.combination.type_expr_30.Register();
-        a.gd.combination.type_expr_31.Register();
-        a.gd.combination.type_expr_32.Register();
-        a.gd.combination.type_expr_33.Register();
-        a.gd.combination.type_expr_34.Register();
-        a.gd.combination.type_expr_35.Register();
-        a.gd.combination.type_expr_36.Register();
-        a.gd.combination.type_expr_37.Register();
-        a.gd.combination.type_expr_38.Register();
-        a.gd.combination.type_expr_39.Register();
-        a.gd.combination.type_expr_40.eval();
-        a.gd.combination.type_expr_41.eval();
-        a.gd.combination.type_expr_42.eval();
-        a.gd.combination.type_expr_43.eval();
-        a.gd.combination.type_expr_44.eval();
-        a.gd.combination.type_expr_45.eval();
-        a.gd.combination.type_expr_46.Register();
-        a.gd.combination.type_expr_47.Register();
-        a.gd.combination.type_expr_48.Register();
-        a.gd.combination.type_expr_49.Register();
-        a.gd.combination.type_expr_50.Register();
+        nornerio.gd.combination_expr_0.Evaluate();
+        nornerio.gd.combination.type_expr_1.Evaluate();
+        nornerio.gd.combination.type_expr_2.Evaluate();
+        nornerio.gd.combination.type_expr_3.Evaluate();
+        nornerio.gd.combination.type_expr_4.Evaluate();
+        nornerio.gd.combination.type_expr_5.Evaluate();
+        nornerio.gd.combination.type_expr_6.Evaluate();
+        nornerio.gd.combination.type_expr_7.Evaluate();
+        nornerio.gd.combination.type_expr_8.Register();
+        nornerio.gd.combination.type_expr_9.Register();
+        nornerio.gd.combination.type_expr_10.Register();
+        nornerio.gd.combination.type_expr_11.Register();
+        nornerio.gd.combination.type_expr_12.Register();
+        nornerio.gd.combination.type_expr_13.Register();
+        nornerio.gd.combination.type_expr_14.Register();
+        nornerio.gd.combination.type_expr_15.Register();
+        nornerio.gd.combination.type_expr_16.Bind();
+        nornerio.gd.combination.type_expr_17.Bind();
+        nornerio.gd.combination.type_expr_18.Bind();
+        nornerio.gd.combination.type_expr_19.eval();
+        nornerio.gd.combination.type_expr_20.eval();
+        nornerio.gd.combination.type_expr_21.eval();
+        nornerio.gd.combination.type_expr_22.Register();
+        nornerio.gd.combination.type_expr_23.Register();
+        nornerio.gd.combination.type_expr_24.Register();
+        nornerio.gd.combination.type_expr_25.Register();
+        nornerio.gd.combination.type_expr_26.Register();
+        nornerio.gd.combination.type_expr_27.Register();
+        nornerio.gd.combination.type_expr_28.Register();
+        nornerio.gd.combination.type_expr_29.Register();
+        nornerio.gd.combination.type_expr_30.Register();
+        nornerio.gd.combination.type_expr_31.Register();
+        nornerio.gd.combination.type_expr_32.Register();
+        nornerio.gd.combination.type_expr_33.Register();
+        nornerio.gd.combination.type_expr_34.Register();
+        nornerio.gd.combination.type_expr_35.Register();
+        nornerio.gd.combination.type_expr_36.Register();
+        nornerio.gd.combination.type_expr_37.Register();
+        nornerio.gd.combination.type_expr_38.Register();
+        nornerio.gd.combination.type_expr_39.Register();
+        nornerio.gd.combination.type_expr_40.eval();
+        nornerio.gd.combination.type_expr_41.eval();
+        nornerio.gd.combination.type_expr_42.eval();
+        nornerio.gd.combination.type_expr_43.eval();
+        nornerio.gd.combination.type_expr_44.eval();
+        nornerio.gd.combination.type_expr_45.eval();
+        nornerio.gd.combination.type_expr_46.Register();
+        nornerio.gd.combination.type_expr_47.Register();
+        nornerio.gd.combination.type_expr_48.Register();
+        nornerio.gd.combination.type_expr_49.Register();
+        nornerio.gd.combination.type_expr_50.Register();
         nornerio.gd.combination.type_expr_51.eval();
         nornerio.gd.combination.type_expr_52.eval();
         nornerio.gd.combination.type_expr_53.eval();
-        a.gd.combination.type_expr_54.eval();
-        a.gd.combination.type_expr_55.eval();
-        a.gd.combination.type_expr_56.eval();
-        a.gd.combination.type_expr_57.eval();
-        a.gd.combination.type_expr_58.eval();
-        a.gd.combination.type_expr_59.Register();
-        a.gd.combination.type_expr_60.Register();
-        a.gd.combination.type_expr_61.Register();
-        a.gd.combination.type_expr_62.Register();
-        a.gd.combination.type_expr_63.Register();
-        a.gd.combination.type_expr_64.Register();
-        a.gd.combination.type_expr_65.Register();
-        a.gd.combination.type_expr_66.eval();
-        a.gd.combination.type_expr_67.eval();
-        a.gd.combination.type_expr_68.eval();
-        a.gd.combination.type_expr_69.eval();
+        nornerio.gd.combination.type_expr_54.eval();
+        nornerio.gd.combination.type_expr_55.eval();
+        nornerio.gd.combination.type_expr_56.eval();
+        nornerio.gd.combination.type_expr_57.eval();
+        nornerio.gd.combination.type_expr_58.eval();
+        nornerio.gd.combination.type_expr_59.Register();
+        nornerio.gd.combination.type_expr_60.Register();
+        nornerio.gd.combination.type_expr_61.Register();
+        nornerio.gd.combination.type_expr_62.Register();
+        nornerio.gd.combination.type_expr_63.Register();
+        nornerio.gd.combination.type_expr_64.Register();
+        nornerio.gd.combination.type_expr_65.Register();
+        nornerio.gd.combination.type_expr_66.eval();
+        nornerio.gd.combination.type_expr_67.eval();
+        nornerio.gd.combination.type_expr_68.eval();
+        nornerio.gd.combination.type_expr_69.eval();
     }
 }
 public class LibraryRequirer : AFunction {
@@ -133,7 +133,7 @@ public class LoadedLibsUpdater : AFunction {
         return arity == 0;
     }
 }
-namespace a.gd {
+namespace nornerio.gd {
     public static class combination_expr_0 {
         public static void Evaluate() {
             IPersistentMap nsMeta = RT.mapUniqueKeys(new object[]{Keyword.intern(null, "doc"), "牌组合的牌型"});
@@ -173,7 +173,7 @@ public class PokerCardFactory : AFunction {
         return arity == 3;
     }
 }
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class type_expr_1 {
         public static void Evaluate() {
             Var genCard = RT.@var("nornerio.gd.combination.type", "gen-card");
@@ -275,7 +275,7 @@ public class GenReplaceCards : AFunction {
         return arity == 2 || arity == 3;
     }
 }
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class type_expr_2 {
         public static void Evaluate() {
             Var genReplaceCards = RT.@var("nornerio.gd.combination.type", "gen-replace-cards");
@@ -344,7 +344,7 @@ public class GroupCardsFunction : AFunction {
         return arity == 2;
     }
 }
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class type_expr_3 {
         public static void Evaluate() {
             Var groupCards = RT.@var("nornerio.gd.combination.type", "group-cards");
@@ -388,7 +388,7 @@ public class CardsNumCountFunction : AFunction, Magic.Function<int, object> {
         return arity == 1;
     }
 }
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
     public static class type_expr_4 {
         public static void Evaluate() {
             Var cardsNumCount = RT.@var("nornerio.gd.combination.type", "cards-num-cnt");

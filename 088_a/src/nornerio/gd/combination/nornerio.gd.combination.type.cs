@@ -587,7 +587,7 @@ return true;
 
 
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
 public static class type_expr_22{
 /// <summary>
 /// Binds verify-straight to a StraightVerifier and attaches its private flag, arglists and doc
@@ -632,7 +632,7 @@ return true;
 
 
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
 public static class type_expr_23{
 /// <summary>
 /// The verify-cards-types multimethod must already exist, because its root is cast to MultiFn.
@@ -672,7 +672,7 @@ return true;
 
 
 
-namespace a.gd.combination {
+namespace nornerio.gd.combination {
 public static class type_expr_24{
 public static void Register(){
 ((clojure.lang.MultiFn)(object)clojure.lang.RT.var("nornerio.gd.combination.type", "verify-cards-types").getRawRoot()).addMethod(clojure.lang.Keyword.intern(null, "straight-flush"), new StraightFlushTypeVerifier());

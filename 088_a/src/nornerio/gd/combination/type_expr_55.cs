@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     /// <summary>
     /// Registers gen-match with two arities; with two arguments it behaves as if replace-conds were

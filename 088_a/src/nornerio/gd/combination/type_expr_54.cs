@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     /// <summary>
     /// Registers fill-match-conds in the Clojure namespace; the arglists metadata records that the

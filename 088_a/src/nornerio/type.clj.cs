@@ -274,7 +274,7 @@ public class StraightMatcher : clojure.lang.AFunction {
     }
 }
 
-namespace a {
+namespace nornerio {
     namespace gd {
         namespace combination {
             /// <summary>
@@ -296,7 +296,7 @@ namespace a {
         }
     }
 }
-namespace a {
+namespace nornerio {
     namespace gd {
         namespace combination {
             public static class type_expr_60
@@ -314,7 +314,7 @@ namespace a {
         }
     }
 }
-namespace a {
+namespace nornerio {
     namespace gd {
         namespace combination {
             public static class type_expr_61
@@ -332,7 +332,7 @@ namespace a {
         }
     }
 }
-namespace a {
+namespace nornerio {
     namespace gd {
         namespace combination {
             public static class type_expr_62
@@ -350,7 +350,7 @@ namespace a {
         }
     }
 }
-namespace a {
+namespace nornerio {
     namespace gd {
         namespace combination {
             public static class type_expr_63
@@ -368,7 +368,7 @@ namespace a {
         }
     }
 }
-namespace a {
+namespace nornerio {
     namespace gd {
         namespace combination {
             public static class type_expr_64
@@ -386,7 +386,7 @@ namespace a {
         }
     }
 }
-namespace a {
+namespace nornerio {
     namespace gd {
         namespace combination {
             public static class type_expr_65

@@ -140,7 +140,7 @@ public class CardsSimpleInfo : CF
     }
 }
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     /// <summary>
     /// 函数cards-simple-info的定义
@@ -300,7 +300,7 @@ public class UniversalPairIn3Pair : CF
     }
 }
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     /// <summary>
     /// 函数universal-pair-in-3-pair的定义
@@ -538,7 +538,7 @@ public class VerifyConnectedPairs : CF
     }
 }
 
-namespace a.gd.combination
+namespace nornerio.gd.combination
 {
     /// <summary>
     /// 函数verify-cards-types对connected-pairs的实现
