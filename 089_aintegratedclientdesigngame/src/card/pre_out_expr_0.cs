@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
 	/// <summary>
 	/// Switches the current namespace to the play-fx namespace, refers clojure.core into it and

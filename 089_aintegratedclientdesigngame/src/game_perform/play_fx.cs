@@ -8,35 +8,35 @@ public static class ClientBootstrap
 	/// </summary>
 	public static void Initialize()
 	{
-		a.integrated_client.design.game.card.pre_out_expr_0.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_0.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_1.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_2.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_3.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_4.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_5.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_6.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_7.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_8.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_9.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_10.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_11.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_12.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_13.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_14.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_15.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_16.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_17.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_18.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_19.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_20.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_21.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_22.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_23.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_24.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_25.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_26.eval();
-		a.integrated_client.design.game.game_perform.play_fx_expr_27.eval();
+		nornerio.integrated_client.design.game.card.pre_out_expr_0.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_0.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_1.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_2.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_3.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_4.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_5.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_6.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_7.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_8.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_9.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_10.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_11.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_12.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_13.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_14.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_15.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_16.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_17.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_18.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_19.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_20.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_21.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_22.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_23.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_24.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_25.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_26.eval();
+		nornerio.integrated_client.design.game.game_perform.play_fx_expr_27.eval();
 	}
 }
 
@@ -622,7 +622,7 @@ public class TimerEffectBuilder : AFunction
 
 }
 
-namespace a.integrated_client.design.game.game_perform
+namespace nornerio.integrated_client.design.game.game_perform
 {
 	public static class play_fx_expr_25
 	{

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game.game_perform
+namespace nornerio.integrated_client.design.game.game_perform
 {
 	/// <summary>
 	/// What the steps of play-fx share: its namespace name and the meta they set.
