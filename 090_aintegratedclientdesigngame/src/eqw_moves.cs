@@ -5,49 +5,49 @@
 /// </summary>
 public static class GameBootstrap {
     public static void Initialize() {
-        a.integrated_client.design.game.game_perform_expr_0.Evaluate();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_1.Evaluate();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_2.Register();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_3.Evaluate();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_4.Evaluate();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_5.Register();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_6.Evaluate();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_7.Evaluate();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_8.Register();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_9.Evaluate();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_10.Evaluate();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_11.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_12.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_13.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_14.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_15.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_16.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_17.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_18.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_19.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_20.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_21.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_22.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_23.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_24.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_25.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_26.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_27.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_28.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_29.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_30.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_31.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_32.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_33.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_34.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_35.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_36.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_37.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_38.eval();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_39.Evaluate();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_40.Evaluate();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_41.Register();
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_42.Evaluate();
+        nornerio.integrated_client.design.game.game_perform_expr_0.Evaluate();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_1.Evaluate();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_2.Register();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_3.Evaluate();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_4.Evaluate();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_5.Register();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_6.Evaluate();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_7.Evaluate();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_8.Register();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_9.Evaluate();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_10.Evaluate();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_11.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_12.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_13.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_14.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_15.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_16.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_17.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_18.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_19.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_20.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_21.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_22.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_23.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_24.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_25.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_26.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_27.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_28.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_29.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_30.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_31.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_32.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_33.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_34.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_35.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_36.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_37.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_38.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_39.Evaluate();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_40.Evaluate();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_41.Register();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_42.Evaluate();
     }
 }
 public class NamespaceRequirer : clojure.lang.AFunction {
@@ -122,7 +122,7 @@ public class RegisterLoadedLibs : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.integrated_client.design.game {
+namespace nornerio.integrated_client.design.game {
     public static class game_perform_expr_0 {
         public static void Evaluate() {
             ((clojure.lang.IFn)(object)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke((object)(clojure.lang.Symbol) (object)((clojure.lang.IObj)(object)clojure.lang.Symbol.intern((string)null, "nornerio.integrated-client.design.game.game-perform.eqw-moves")).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((string)null, "doc"), "二七王类游戏特有的move扩展"})));
@@ -135,7 +135,7 @@ namespace a.integrated_client.design.game {
         }
     }
 }
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
     public static class eqw_moves_expr_1 {
         public static void Evaluate() {
         }
@@ -281,7 +281,7 @@ public class BidMoveHandler : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
     public static class eqw_moves_expr_2 {
         /// <summary>
         /// Registers the bid handler on the move-timeline multimethod under the dispatch value
@@ -376,7 +376,7 @@ public class RaiseMoveHandler : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
     public static class eqw_moves_expr_5 {
         public static void Register() {
             ((clojure.lang.MultiFn)(object)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-perform.move-timeline", "move-timeline").getRawRoot()).addMethod((object)clojure.lang.Keyword.intern((string)null, "raise"), (clojure.lang.IFn)new RaiseMoveHandler());
@@ -483,7 +483,7 @@ public class DeclareDealerMoveHandler : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
     public static class eqw_moves_expr_8 {
         public static void Register() {
             ((clojure.lang.MultiFn)(object)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-perform.move-timeline", "move-timeline").getRawRoot()).addMethod((object)clojure.lang.Keyword.intern((string)null, "declare-dealer"), (clojure.lang.IFn)new DeclareDealerMoveHandler());

@@ -77,7 +77,7 @@ public class DeclareThrowFailedMove : AFunction {
 
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_26 {
 	/// <summary>
 	/// Registers the method for :declare-throw-failed on the move-timeline multimethod when this
@@ -89,14 +89,14 @@ public static class eqw_moves_expr_26 {
 }
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_27 {
 	public static void eval() {
 	}
 }
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_28 {
 	public static void eval() {
 	}
@@ -149,7 +149,7 @@ public class DeclareBottomMove : AFunction {
 
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_29 {
 	public static void eval() {
 		((MultiFn)RT.var("nornerio.integrated-client.design.game.game-perform.move-timeline", "move-timeline").getRawRoot()).addMethod(Keyword.intern(null, "declare-bottom"), new DeclareBottomMove());
@@ -157,14 +157,14 @@ public static class eqw_moves_expr_29 {
 }
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_30 {
 	public static void eval() {
 	}
 }
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_31 {
 	public static void eval() {
 	}
@@ -307,7 +307,7 @@ public class DeclareChongGuanMove : AFunction {
 
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_32 {
 	public static void eval() {
 		((MultiFn)RT.var("nornerio.integrated-client.design.game.game-perform.move-timeline", "move-timeline").getRawRoot()).addMethod(Keyword.intern(null, "declare-chong-guan"), new DeclareChongGuanMove());
@@ -315,14 +315,14 @@ public static class eqw_moves_expr_32 {
 }
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_33 {
 	public static void eval() {
 	}
 }
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_34 {
 	public static void eval() {
 	}
@@ -399,7 +399,7 @@ public class DeclareTakeBottomMove : AFunction {
 
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_35 {
 	public static void eval() {
 		((MultiFn)RT.var("nornerio.integrated-client.design.game.game-perform.move-timeline", "move-timeline").getRawRoot()).addMethod(Keyword.intern(null, "declare-take-bottom"), new DeclareTakeBottomMove());
@@ -407,14 +407,14 @@ public static class eqw_moves_expr_35 {
 }
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_36 {
 	public static void eval() {
 	}
 }
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_37 {
 	public static void eval() {
 	}
@@ -469,7 +469,7 @@ public class HintMainCardsMove : AFunction {
 
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
 public static class eqw_moves_expr_38 {
 	public static void eval() {
 		((MultiFn)RT.var("nornerio.integrated-client.design.game.game-perform.move-timeline", "move-timeline").getRawRoot()).addMethod(Keyword.intern(null, "hint-main-cards"), new HintMainCardsMove());

@@ -1,4 +1,4 @@
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
     public static class eqw_moves_expr_11 {
         /// <summary>
         /// Registers this handler under the :trump dispatch value of the move-timeline multimethod;
@@ -105,7 +105,7 @@ public class TrumpMove : global::clojure.lang.AFunction {
     internal static  global::clojure.lang.Var IsSeqVar;
     internal static  global::clojure.lang.Var ConjVar;
 }
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
     public static class eqw_moves_expr_14 {
         public static void eval() {
             ((global::clojure.lang.MultiFn)global::clojure.lang.RT.@var("nornerio.integrated-client.design.game.game-perform.move-timeline", "move-timeline").getRawRoot()).addMethod(global::clojure.lang.Keyword.intern((string)null, "give-up"), new global::GiveUpMove());
@@ -195,7 +195,7 @@ public class GiveUpMove : global::clojure.lang.AFunction {
     internal static  global::clojure.lang.Var IsSeqVar;
     internal static  global::clojure.lang.Var ConjVar;
 }
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
     public static class eqw_moves_expr_17 {
         public static void eval() {
             ((global::clojure.lang.MultiFn)global::clojure.lang.RT.@var("nornerio.integrated-client.design.game.game-perform.move-timeline", "move-timeline").getRawRoot()).addMethod(global::clojure.lang.Keyword.intern((string)null, "take-bottom"), new global::TakeBottomMove());
@@ -319,7 +319,7 @@ public class TakeBottomMove : global::clojure.lang.AFunction {
     internal static  global::clojure.lang.Var EqualVar;
     internal static  global::clojure.lang.Var IsSeqVar;
 }
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
     public static class eqw_moves_expr_20 {
         public static void eval() {
             ((global::clojure.lang.MultiFn)global::clojure.lang.RT.@var("nornerio.integrated-client.design.game.game-perform.move-timeline", "move-timeline").getRawRoot()).addMethod(global::clojure.lang.Keyword.intern((string)null, "bury"), new global::BuryMove());
@@ -382,7 +382,7 @@ public class BuryMove : global::clojure.lang.AFunction {
     internal static  global::clojure.lang.Var SeqVar;
     internal static  global::clojure.lang.Var IsSeqVar;
 }
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
     public static class eqw_moves_expr_23 {
         public static void eval() {
             ((global::clojure.lang.MultiFn)global::clojure.lang.RT.@var("nornerio.integrated-client.design.game.game-perform.move-timeline", "move-timeline").getRawRoot()).addMethod(global::clojure.lang.Keyword.intern((string)null, "declare-score"), new global::DeclareScoreMove());

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game.game_perform
+namespace nornerio.integrated_client.design.game.game_perform
 {
     public static class eqw_moves_expr_39
     {
@@ -10,7 +10,7 @@ namespace a.integrated_client.design.game.game_perform
     }
 }
 
-namespace a.integrated_client.design.game.game_perform
+namespace nornerio.integrated_client.design.game.game_perform
 {
     public static class eqw_moves_expr_40
     {
@@ -85,7 +85,7 @@ public class DeclareEarlyEndFunction : AFunction
     }
 }
 
-namespace a.integrated_client.design.game.game_perform
+namespace nornerio.integrated_client.design.game.game_perform
 {
     public static class eqw_moves_expr_41
     {
@@ -100,7 +100,7 @@ namespace a.integrated_client.design.game.game_perform
     }
 }
 
-namespace a.integrated_client.design.game.game_perform
+namespace nornerio.integrated_client.design.game.game_perform
 {
     public static class eqw_moves_expr_42
     {
