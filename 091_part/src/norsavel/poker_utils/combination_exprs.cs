@@ -7,9 +7,9 @@ public static class PokerCombinationBootstrap
 {
     public static void Initialize()
     {
-        a.big_two.combination_expr_1.eval();
-        for (int i = 0; i < a.poker_utils.combination_expr.Defs.Length; i++)
-            a.poker_utils.combination_expr.eval(i);
+        norsavel.big_two.combination_expr_1.eval();
+        for (int i = 0; i < norsavel.poker_utils.combination_expr.Defs.Length; i++)
+            norsavel.poker_utils.combination_expr.eval(i);
     }
 }
 
@@ -157,7 +157,7 @@ public class OnmapsToCardsFn : AFunction
     public override bool HasArity(int arity) { return arity == 2; }
 }
 
-namespace a.big_two
+namespace norsavel.big_two
 {
     /// <summary>
     /// (ns norsavel.poker-utils.combination (:require [...onmap :as om] [...rank :as rank])): first
@@ -174,7 +174,7 @@ namespace a.big_two
     }
 }
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
     /// <summary>
     /// The namespace's defs, in source order: each binds its var to the fn and sets its arglists.
