@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a
+namespace nornerio
 {
 public static class event_expr_3 {
     public static void eval() {

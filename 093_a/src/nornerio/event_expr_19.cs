@@ -739,7 +739,7 @@ public class QueryStateFunction : AFunction {
     }
 }
 
-namespace a
+namespace nornerio
 {
 public static class event_expr_19 {
     public static void eval() {

@@ -1,6 +1,6 @@
 using System;
 
-namespace b {
+namespace nornerio {
     /// <summary>
     /// Namespace setup: enter nornerio.event, set its doc metadata, run the requirer, then record
     /// the library as loaded.
