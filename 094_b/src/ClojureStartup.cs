@@ -8,8 +8,8 @@ public static class ClojureStartup
     {
         // Switches the current namespace and loads its dependencies first, so the two later steps
         // run against a namespace that already exists.
-        global::b.core_expr_27.eval();
-        global::a.integrated_client_expr_36.eval();
-        global::a.integrated_client_expr_37.eval();
+        global::nornerio.core_expr_27.eval();
+        global::nornerio.integrated_client_expr_36.eval();
+        global::nornerio.integrated_client_expr_37.eval();
     }
 }

@@ -48,7 +48,7 @@ public class UiRootFn : AFunction
     }
 }
 
-namespace a
+namespace nornerio
 {
     public static class integrated_client_expr_36
     {

@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace b
+namespace nornerio
 {
     public static class core_expr_27
     {
