@@ -177,7 +177,7 @@ public class IndependenceFunctionFactory : AFunction, Magic.Function<IObj, Objec
 
 }
 
-namespace a.eqw {
+namespace nornerio.eqw {
 	public static class score_expr_24 {
 
 		public static  void DefineIndependenceScore() {
@@ -237,7 +237,7 @@ public class RuleTypeSelector : AFunction {
 
 }
 
-namespace a.eqw {
+namespace nornerio.eqw {
 
 	public static class score_expr_26 {
 
@@ -471,7 +471,7 @@ public class ApplyRaiseMuls : AFunction {
 
 }
 
-namespace a.eqw {
+namespace nornerio.eqw {
 
 	public static class score_expr_27 {
 

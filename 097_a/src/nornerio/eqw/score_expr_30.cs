@@ -4,7 +4,7 @@ using System.Security;
 using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_30
     {

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_31
     {

@@ -9,45 +9,45 @@ public static class ScoreBootstrap
 
         // Must run first: it switches the current namespace to nornerio.eqw.score and loads the
         // utils dependency before any var below is defined in it.
-        a.eqw_expr_4.Evaluate();
+        nornerio.eqw_expr_4.Evaluate();
         // Each multimethod is created (expr_0, _4, _7) before the steps that add methods to it
         // (expr_1, _2, _5, _8), because addMethod casts the var's root to MultiFn.
-        a.eqw.score_expr_0.Evaluate();
-        a.eqw.score_expr_1.Evaluate();
-        a.eqw.score_expr_2.Evaluate();
-        a.eqw.score_expr_3.Evaluate();
-        a.eqw.score_expr_4.Evaluate();
-        a.eqw.score_expr_5.Evaluate();
-        a.eqw.score_expr_6.Evaluate();
-        a.eqw.score_expr_7.Evaluate();
-        a.eqw.score_expr_8.Evaluate();
-        a.eqw.score_expr_9.Evaluate();
-        a.eqw.score_expr_10.Register();
-        a.eqw.score_expr_11.Register();
-        a.eqw.score_expr_12.Register();
-        a.eqw.score_expr_13.Register();
-        a.eqw.score_expr_14.Register();
-        a.eqw.score_expr_15.Register();
-        a.eqw.score_expr_16.Register();
-        a.eqw.score_expr_17.Register();
-        a.eqw.score_expr_18.Register();
-        a.eqw.score_expr_19.Register();
-        a.eqw.score_expr_20.Register();
-        a.eqw.score_expr_21.Register();
-        a.eqw.score_expr_22.Register();
-        a.eqw.score_expr_23.Register();
-        a.eqw.score_expr_24.DefineIndependenceScore();
-        a.eqw.score_expr_25.Placeholder();
-        a.eqw.score_expr_26.DefineSingleRulePoints();
-        a.eqw.score_expr_27.DefineApplyRaiseMuls();
-        a.eqw.score_expr_28.Placeholder();
-        a.eqw.score_expr_29.eval();
-        a.eqw.score_expr_30.eval();
-        a.eqw.score_expr_31.eval();
-        a.eqw.score_expr_32.eval();
-        a.eqw.score_expr_33.RegisterMkScoreRound();
-        a.eqw.score_expr_34.RegisterMkScore();
-        a.eqw.score_expr_35.Initialize();
+        nornerio.eqw.score_expr_0.Evaluate();
+        nornerio.eqw.score_expr_1.Evaluate();
+        nornerio.eqw.score_expr_2.Evaluate();
+        nornerio.eqw.score_expr_3.Evaluate();
+        nornerio.eqw.score_expr_4.Evaluate();
+        nornerio.eqw.score_expr_5.Evaluate();
+        nornerio.eqw.score_expr_6.Evaluate();
+        nornerio.eqw.score_expr_7.Evaluate();
+        nornerio.eqw.score_expr_8.Evaluate();
+        nornerio.eqw.score_expr_9.Evaluate();
+        nornerio.eqw.score_expr_10.Register();
+        nornerio.eqw.score_expr_11.Register();
+        nornerio.eqw.score_expr_12.Register();
+        nornerio.eqw.score_expr_13.Register();
+        nornerio.eqw.score_expr_14.Register();
+        nornerio.eqw.score_expr_15.Register();
+        nornerio.eqw.score_expr_16.Register();
+        nornerio.eqw.score_expr_17.Register();
+        nornerio.eqw.score_expr_18.Register();
+        nornerio.eqw.score_expr_19.Register();
+        nornerio.eqw.score_expr_20.Register();
+        nornerio.eqw.score_expr_21.Register();
+        nornerio.eqw.score_expr_22.Register();
+        nornerio.eqw.score_expr_23.Register();
+        nornerio.eqw.score_expr_24.DefineIndependenceScore();
+        nornerio.eqw.score_expr_25.Placeholder();
+        nornerio.eqw.score_expr_26.DefineSingleRulePoints();
+        nornerio.eqw.score_expr_27.DefineApplyRaiseMuls();
+        nornerio.eqw.score_expr_28.Placeholder();
+        nornerio.eqw.score_expr_29.eval();
+        nornerio.eqw.score_expr_30.eval();
+        nornerio.eqw.score_expr_31.eval();
+        nornerio.eqw.score_expr_32.eval();
+        nornerio.eqw.score_expr_33.RegisterMkScoreRound();
+        nornerio.eqw.score_expr_34.RegisterMkScore();
+        nornerio.eqw.score_expr_35.Initialize();
     }
 }
 public class UtilsLoader : AFunction
@@ -127,7 +127,7 @@ public class ScoreLibRegistrar : AFunction
         return true;
     }
 }
-namespace a
+namespace nornerio
 {
     public static class eqw_expr_4
     {
@@ -164,7 +164,7 @@ public class TypeSelector : AFunction
         return true;
     }
 }
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_0
     {
@@ -320,7 +320,7 @@ public class BeatEachOtherPoints : AFunction
         return true;
     }
 }
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_1
     {
@@ -352,7 +352,7 @@ public class DefaultWinPoints : AFunction
         return true;
     }
 }
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_2
     {
@@ -363,7 +363,7 @@ namespace a.eqw
         }
     }
 }
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_3
     {
@@ -402,7 +402,7 @@ public class FirstOfPair : AFunction
         return true;
     }
 }
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_4
     {
@@ -706,7 +706,7 @@ public class ChongGuanIndependence : AFunction
         return true;
     }
 }
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_5
     {
@@ -717,7 +717,7 @@ namespace a.eqw
         }
     }
 }
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_6
     {
@@ -752,7 +752,7 @@ public class FinalRuleTypeSelector : AFunction
         return true;
     }
 }
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_7
     {
@@ -834,7 +834,7 @@ public class RoundsTotalPoints : AFunction
         return true;
     }
 }
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_8
     {
@@ -846,7 +846,7 @@ namespace a.eqw
         }
     }
 }
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_9
     {

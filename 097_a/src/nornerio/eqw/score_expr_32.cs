@@ -1,4 +1,4 @@
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_32
     {

@@ -1,7 +1,7 @@
 using System.Linq;
 using clojure.lang;
 
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_10{static public void Register(){
 RT.var("nornerio.eqw.score", "camp-points").setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"),"Calculate a camp get points from a single rule,\n   the rule is a tuple of `[type opts]`",Keyword.intern(null, "file"),"/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw/score.cljc"));
 Var campPointsVar = RT.var("nornerio.eqw.score", "camp-points");
@@ -50,7 +50,7 @@ return false;}
 return true;
 }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_11{static public void Register(){
 ((MultiFn)RT.var("nornerio.eqw.score", "camp-points").getRawRoot()).addMethod(Keyword.intern(null, "simple"),(IFn)new SimpleRuleScorer());
     }
@@ -82,14 +82,14 @@ return false;}
 return true;
 }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_12{static public void Register(){
 ((MultiFn)RT.var("nornerio.eqw.score", "camp-points").getRawRoot()).addMethod(Keyword.intern(null, "bottom-bonus"),(IFn)new BottomBonusScorer());
     }
 }
 }
 
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_13{static public void Register(){
     }
 }
@@ -112,7 +112,7 @@ return false;}
 return true;
 }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_14{static public void Register(){
 RT.var("nornerio.eqw.score", "round-multiplier").setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"),"Calculate multiplier base on a single rule,\n   the rule is a tuple `[type opts]`",Keyword.intern(null, "file"),"/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/eqw-master/src/nornerio/eqw/score.cljc"));
 Var roundMultiplierVar = RT.var("nornerio.eqw.score", "round-multiplier");
@@ -156,7 +156,7 @@ return false;}
 return true;
 }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_15{static public void Register(){
 ((MultiFn)RT.var("nornerio.eqw.score", "round-multiplier").getRawRoot()).addMethod(Keyword.intern(null, "bid"),(IFn)new BidMultiplierRule());
     }
@@ -199,7 +199,7 @@ return false;}
 return true;
 }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_16{static public void Register(){
 ((MultiFn)RT.var("nornerio.eqw.score", "round-multiplier").getRawRoot()).addMethod(Keyword.intern(null, "boss-win"),(IFn)new BossWinMultiplierRule());
     }
@@ -253,7 +253,7 @@ return false;}
 return true;
 }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_17{static public void Register(){
 ((MultiFn)RT.var("nornerio.eqw.score", "round-multiplier").getRawRoot()).addMethod(Keyword.intern(null, "challenger-win"),(IFn)new ChallengerWinMultiplierRule());
     }
@@ -291,14 +291,14 @@ return false;}
 return true;
 }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_18{static public void Register(){
 ((MultiFn)RT.var("nornerio.eqw.score", "round-multiplier").getRawRoot()).addMethod(Keyword.intern(null, "give-up"),(IFn)new GiveUpMultiplierRule());
     }
 }
 }
 
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_19{static public void Register(){
     }
 }
@@ -360,7 +360,7 @@ return false;}
 return true;
 }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_20{static public void Register(){
 Var totalMultiplierVar = RT.var("nornerio.eqw.score", "total-multiplier");
 totalMultiplierVar.bindRoot((object)new TotalMultiplierFunction());
@@ -369,7 +369,7 @@ totalMultiplierVar.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null,
 }
 }
 
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_21{static public void Register(){
     }
 }
@@ -435,7 +435,7 @@ return true;
 }
 }
 
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_22{static public void Register(){
 Var mkScoreFinalVar =
 RT.var("nornerio.eqw.score", "mk-score-final");
@@ -445,7 +445,7 @@ mkScoreFinalVar.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "a
 }
 }
 
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class score_expr_23{static public void Register(){
     }
 }

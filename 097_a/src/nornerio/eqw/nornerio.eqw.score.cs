@@ -113,7 +113,7 @@ public class RoundScoreFunction : clojure.lang.AFunction, Magic.Function<clojure
         return true;
     }
 }
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_33
     {
@@ -275,7 +275,7 @@ public class ScoreFunction : clojure.lang.AFunction, Magic.Function<clojure.lang
         return true;
     }
 }
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class score_expr_34
     {
