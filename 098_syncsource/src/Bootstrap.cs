@@ -19,8 +19,8 @@ using PersistentVector = clojure.lang.PersistentVector;
 using LazilyPersistentVector = clojure.lang.LazilyPersistentVector;
 using Reflector = clojure.lang.Reflector;
 using AFunction = clojure.lang.AFunction;
-using a.data_sync.sync_source;
-using a.data_sync.sync_source.basic_ws;
+using nornerio.data_sync.sync_source;
+using nornerio.data_sync.sync_source.basic_ws;
 
 public static class Bootstrap
 {

@@ -19,19 +19,18 @@ using PersistentVector = clojure.lang.PersistentVector;
 using LazilyPersistentVector = clojure.lang.LazilyPersistentVector;
 using Reflector = clojure.lang.Reflector;
 using AFunction = clojure.lang.AFunction;
-namespace a.data_sync.sync_source.basic_ws
+namespace nornerio.data_sync.sync_source.basic_ws
 {
 /// <summary>
-/// Registers the method for :subscribe events. The cast to MultiFn fails unless handle_event_expr_2
-/// has already run.
+/// Registers the :pull method, which merges the results of every pulled path into one effect map.
 /// </summary>
-public static class handle_event_expr_5
+public static class handle_event_expr_6
 {
 public static void eval() {
 
 
 
-        ((clojure.lang.MultiFn)RT.var("nornerio.data-sync.sync-source.basic-ws.handle-event", "handle-server-data").getRawRoot()).addMethod(Keyword.intern(null, "subscribe"), new SubscribeHandler());
+        ((clojure.lang.MultiFn)RT.var("nornerio.data-sync.sync-source.basic-ws.handle-event", "handle-server-data").getRawRoot()).addMethod(Keyword.intern(null, "pull"), new PullResponseMerger());
 
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Reflection.Emit;
 using System.Dynamic;
 using Runtime = clojure.lang.Runtime;
@@ -20,30 +19,19 @@ using PersistentVector = clojure.lang.PersistentVector;
 using LazilyPersistentVector = clojure.lang.LazilyPersistentVector;
 using Reflector = clojure.lang.Reflector;
 using AFunction = clojure.lang.AFunction;
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source.basic_ws
 {
 /// <summary>
-/// Loads the handle-event namespace: switches into it, pulls in its dependencies, then records it
-/// as loaded.
+/// Registers the method for events of :type :data. It needs the multimethod created by
+/// handle_event_expr_2 to exist first.
 /// </summary>
-public static class basic_ws_expr_0
+public static class handle_event_expr_4
 {
 public static void eval() {
 
 
-        ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern("nornerio.data-sync.sync-source.basic-ws.handle-event"));
 
-        // Must run after in-ns so the refer and require land in the handle-event namespace rather
-        // than the caller's.
-        new RequireNamespaces().invoke();
-
-        if(!(Symbol.intern("nornerio.data-sync.sync-source.basic-ws.handle-event").Equals(Symbol.intern("clojure.core"))))
-        {
-            // Adds the namespace to the loaded-libs set inside a transaction, because commute on
-            // that ref is only valid in one.
-            clojure.lang.LockingTransaction.runInTransaction(new RegisterLoadedLib());
-
-        }
+        ((clojure.lang.MultiFn)RT.var("nornerio.data-sync.sync-source.basic-ws.handle-event", "handle-server-data").getRawRoot()).addMethod(Keyword.intern(null, "data"), new DataEventHandler());
 
     }
 }

@@ -19,18 +19,19 @@ using PersistentVector = clojure.lang.PersistentVector;
 using LazilyPersistentVector = clojure.lang.LazilyPersistentVector;
 using Reflector = clojure.lang.Reflector;
 using AFunction = clojure.lang.AFunction;
-namespace a.data_sync.sync_source.basic_ws
+namespace nornerio.data_sync.sync_source.basic_ws
 {
 /// <summary>
-/// Registers the :pull method, which merges the results of every pulled path into one effect map.
+/// Registers the fallback method. Any event whose :type matches no other method, including a
+/// missing type, goes here and yields nil.
 /// </summary>
-public static class handle_event_expr_6
+public static class handle_event_expr_3
 {
 public static void eval() {
 
 
 
-        ((clojure.lang.MultiFn)RT.var("nornerio.data-sync.sync-source.basic-ws.handle-event", "handle-server-data").getRawRoot()).addMethod(Keyword.intern(null, "pull"), new PullResponseMerger());
+        ((clojure.lang.MultiFn)RT.var("nornerio.data-sync.sync-source.basic-ws.handle-event", "handle-server-data").getRawRoot()).addMethod(Keyword.intern(null, "default"), new DefaultHandler());
 
     }
 }

@@ -21,7 +21,7 @@ using PersistentVector = clojure.lang.PersistentVector;
 using LazilyPersistentVector = clojure.lang.LazilyPersistentVector;
 using Reflector = clojure.lang.Reflector;
 using AFunction = clojure.lang.AFunction;
-namespace a.data_sync.sync_source.basic_ws
+namespace nornerio.data_sync.sync_source.basic_ws
 {
 public static class handle_event_expr_1
 {

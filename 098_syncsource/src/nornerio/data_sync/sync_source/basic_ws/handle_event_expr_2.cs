@@ -22,7 +22,7 @@ using AFunction = clojure.lang.AFunction;
 using MultiFn = clojure.lang.MultiFn;
 using IRef = clojure.lang.IRef;
 using IDeref = clojure.lang.IDeref;
-namespace a.data_sync.sync_source.basic_ws
+namespace nornerio.data_sync.sync_source.basic_ws
 {
 public static class handle_event_expr_2
 {
