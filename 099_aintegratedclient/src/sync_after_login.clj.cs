@@ -8,9 +8,9 @@ public static class Startup
     /// </summary>
     public static void Initialize()
     {
-        a.integrated_client.design_expr_10.RegisterNamespace();
-        a.integrated_client.design.game.sync_after_login_expr_0.BindOnLoginSuccess();
-        a.integrated_client.design.game.sync_after_login_expr_1.BindSystemMap();
+        nornerio.integrated_client.design_expr_10.RegisterNamespace();
+        nornerio.integrated_client.design.game.sync_after_login_expr_0.BindOnLoginSuccess();
+        nornerio.integrated_client.design.game.sync_after_login_expr_1.BindSystemMap();
     }
 }
 
@@ -103,7 +103,7 @@ public class RegisterLibFn : clojure.lang.AFunction
     }
 }
 
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
 
     public static class design_expr_10
@@ -233,7 +233,7 @@ public class OnLoginSuccessFn : clojure.lang.AFunction
     }
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
 
     public static class sync_after_login_expr_0
