@@ -2,7 +2,7 @@ using System;
 using clojure.lang;
 using System.Collections.Concurrent;
 
-namespace a.meta_game {
+namespace norsavel.meta_game {
     public static class core_expr_7 {
         public static void eval() {
             ((MultiFn)RT.var("norsavel.meta-game.core", "mk-setup-next").getRawRoot()).addMethod(Keyword.intern((string)null, "winner-first"), new WinnerFirstSetup());

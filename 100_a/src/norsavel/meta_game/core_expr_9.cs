@@ -3,7 +3,7 @@ using clojure.lang;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 
-namespace a.meta_game {
+namespace norsavel.meta_game {
     public static class core_expr_9 {
         public static void eval() {
             Var next_cyclic_var = RT.var("norsavel.meta-game.core", "next-cyclic");

@@ -2,7 +2,7 @@ using System;
 using clojure.lang;
 using System.Collections.Concurrent;
 
-namespace a.meta_game {
+namespace norsavel.meta_game {
     public static class core_expr_14 {
         public static void eval() {
             ((MultiFn)RT.var("norsavel.meta-game.core", "mk-setup-next").getRawRoot()).addMethod(Keyword.intern((string)null, "random"), new RandomSetupNext());

@@ -2,7 +2,7 @@ using System;
 using clojure.lang;
 using System.Collections.Concurrent;
 
-namespace a.meta_game {
+namespace norsavel.meta_game {
     public static class core_expr_6 {
         public static void eval() {
             Var setup_next_var = RT.var("norsavel.meta-game.core", "mk-setup-next");

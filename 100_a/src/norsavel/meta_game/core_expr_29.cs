@@ -97,7 +97,7 @@ public class NormalAdvance : c.AFunction
     }
 }
 
-namespace a.meta_game
+namespace norsavel.meta_game
 {
     public static class core_expr_29
     {

@@ -7,37 +7,37 @@ public static class Bootstrap
     {
         // The namespace must be created and its requires loaded before any mk-end? expression
         // runs, since those resolve vars in norsavel.game-protocols.game and clojure.core.
-        global::b.integrated_client_expr_35.eval();
+        global::nornerio.integrated_client_expr_35.eval();
         // mk-end? must be defined as a multimethod before the expressions that add :count, :score
         // and :sub-game-suggest methods to it; otherwise the getRawRoot cast to MultiFn fails.
-        global::a.meta_game.core_expr_2.eval();
-        global::a.meta_game.core_expr_3.eval();
-        global::a.meta_game.core_expr_4.eval();
-        global::a.meta_game.core_expr_5.eval();
-        global::a.meta_game.core_expr_6.eval();
-        global::a.meta_game.core_expr_7.eval();
-        global::a.meta_game.core_expr_8.eval();
-        global::a.meta_game.core_expr_9.eval();
-        global::a.meta_game.core_expr_10.eval();
-        global::a.meta_game.core_expr_11.eval();
-        global::a.meta_game.core_expr_12.eval();
-        global::a.meta_game.core_expr_13.eval();
-        global::a.meta_game.core_expr_14.eval();
-        global::a.meta_game.core_expr_15.eval();
-        global::a.meta_game.core_expr_16.eval();
-        global::a.meta_game.core_expr_17.eval();
-        global::a.meta_game.core_expr_18.eval();
-        global::a.meta_game.core_expr_19.eval();
-        global::a.meta_game.core_expr_20.eval();
-        global::a.meta_game.core_expr_21.eval();
-        global::a.meta_game.core_expr_22.eval();
-        global::a.meta_game.core_expr_23.eval();
-        global::a.meta_game.core_expr_24.eval();
-        global::a.meta_game.core_expr_25.eval();
-        global::a.meta_game.core_expr_26.eval();
-        global::a.meta_game.core_expr_27.eval();
-        global::a.meta_game.core_expr_28.eval();
-        global::a.meta_game.core_expr_29.eval();
+        global::norsavel.meta_game.core_expr_2.eval();
+        global::norsavel.meta_game.core_expr_3.eval();
+        global::norsavel.meta_game.core_expr_4.eval();
+        global::norsavel.meta_game.core_expr_5.eval();
+        global::norsavel.meta_game.core_expr_6.eval();
+        global::norsavel.meta_game.core_expr_7.eval();
+        global::norsavel.meta_game.core_expr_8.eval();
+        global::norsavel.meta_game.core_expr_9.eval();
+        global::norsavel.meta_game.core_expr_10.eval();
+        global::norsavel.meta_game.core_expr_11.eval();
+        global::norsavel.meta_game.core_expr_12.eval();
+        global::norsavel.meta_game.core_expr_13.eval();
+        global::norsavel.meta_game.core_expr_14.eval();
+        global::norsavel.meta_game.core_expr_15.eval();
+        global::norsavel.meta_game.core_expr_16.eval();
+        global::norsavel.meta_game.core_expr_17.eval();
+        global::norsavel.meta_game.core_expr_18.eval();
+        global::norsavel.meta_game.core_expr_19.eval();
+        global::norsavel.meta_game.core_expr_20.eval();
+        global::norsavel.meta_game.core_expr_21.eval();
+        global::norsavel.meta_game.core_expr_22.eval();
+        global::norsavel.meta_game.core_expr_23.eval();
+        global::norsavel.meta_game.core_expr_24.eval();
+        global::norsavel.meta_game.core_expr_25.eval();
+        global::norsavel.meta_game.core_expr_26.eval();
+        global::norsavel.meta_game.core_expr_27.eval();
+        global::norsavel.meta_game.core_expr_28.eval();
+        global::norsavel.meta_game.core_expr_29.eval();
     }
 }
 public class NamespaceLoader : global::clojure.lang.AFunction
@@ -120,7 +120,7 @@ public class LibsRegistrar : global::clojure.lang.AFunction
 
     }
 }
-namespace b
+namespace nornerio
 {
 public static class integrated_client_expr_35
 {
@@ -178,7 +178,7 @@ public class TypeOf : global::clojure.lang.AFunction
 
     }
 }
-namespace a.meta_game
+namespace norsavel.meta_game
 {
 public static class core_expr_2
 {
@@ -318,7 +318,7 @@ public class CountEndFactory : global::clojure.lang.AFunction, global::Magic.Fun
 
     }
 }
-namespace a.meta_game
+namespace norsavel.meta_game
 {
 public static class core_expr_3
 {
@@ -453,7 +453,7 @@ public class ScoreEndFactory : global::clojure.lang.AFunction, global::Magic.Fun
 
     }
 }
-namespace a.meta_game
+namespace norsavel.meta_game
 {
 public static class core_expr_4
 {
@@ -604,7 +604,7 @@ public class SubGameSuggestFactory : global::clojure.lang.AFunction, global::Mag
 
     }
 }
-namespace a.meta_game
+namespace norsavel.meta_game
 {
 public static class core_expr_5
 {

@@ -1,4 +1,4 @@
-namespace a.meta_game
+namespace norsavel.meta_game
 {
 public static class core_expr_19
 {

@@ -3,7 +3,7 @@ using clojure.lang;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 
-namespace a.meta_game {
+namespace norsavel.meta_game {
     public static class core_expr_13 {
         public static void eval() {
             Var setup_next_game_var = RT.var("norsavel.meta-game.core", "mk-setup-next-game");

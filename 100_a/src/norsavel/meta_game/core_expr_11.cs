@@ -1,7 +1,7 @@
 using clojure.lang;
 using System.Collections.Concurrent;
 
-namespace a.meta_game {
+namespace norsavel.meta_game {
     /// <summary>
     /// This load step defines nothing.
     /// </summary>

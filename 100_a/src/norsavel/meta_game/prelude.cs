@@ -169,7 +169,7 @@ public class UpdateSummaryFinal : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.meta_game {
+namespace norsavel.meta_game {
     public static class core_expr_26 {
         /// <summary>
         /// Binds update-summary-final to a single shared instance and attaches its argument list
@@ -255,7 +255,7 @@ public class UpdateScore : clojure.lang.AFunction
         return true;
     }
 }
-namespace a.meta_game {
+namespace norsavel.meta_game {
     public static class core_expr_27 {
         public static void eval() {
             // Binds update-score to a single shared instance and attaches its argument list and
@@ -539,7 +539,7 @@ public class UpdateWinner : clojure.lang.AFunction
         return true;
     }
 }
-namespace a.meta_game {
+namespace norsavel.meta_game {
     public static class core_expr_28 {
         public static void eval() {
             // Binds update-winner to a single shared instance and attaches its argument list and

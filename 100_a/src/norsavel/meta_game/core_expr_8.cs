@@ -2,7 +2,7 @@ using System;
 using clojure.lang;
 using System.Collections.Concurrent;
 
-namespace a.meta_game {
+namespace norsavel.meta_game {
     /// <summary>
     /// The :sub-game-suggest rule registers SubGameSuggestSetup, which in turn builds an
     /// UpgradeProgressSetup.
