@@ -5,16 +5,16 @@
 public static class EqwStartup {
   public static void Initialize()
   {
-  a.eqw_expr_5.eval();
-  a.eqw.starting_expr_0.eval();
-  a.eqw.starting_expr_1.eval();
-  a.eqw.starting_expr_2.eval();
-  a.eqw.starting_expr_3.eval();
-  a.eqw.starting_expr_4.eval();
-  a.eqw.starting_expr_5.eval();
-  a.eqw.starting_expr_6.eval();
-  a.eqw.starting_expr_7.eval();
-  a.eqw.starting_expr_8.eval();
-  a.eqw.starting_expr_9.eval();
+  nornerio.eqw_expr_5.eval();
+  nornerio.eqw.starting_expr_0.eval();
+  nornerio.eqw.starting_expr_1.eval();
+  nornerio.eqw.starting_expr_2.eval();
+  nornerio.eqw.starting_expr_3.eval();
+  nornerio.eqw.starting_expr_4.eval();
+  nornerio.eqw.starting_expr_5.eval();
+  nornerio.eqw.starting_expr_6.eval();
+  nornerio.eqw.starting_expr_7.eval();
+  nornerio.eqw.starting_expr_8.eval();
+  nornerio.eqw.starting_expr_9.eval();
   }
 }

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a {
+namespace nornerio {
     public static class eqw_expr_5 {
         /// <summary>
         /// Enters nornerio.eqw.starting, loads what it requires and records it as loaded.
@@ -12,7 +12,7 @@ namespace a {
         }
     }
 }
-namespace a.eqw {
+namespace nornerio.eqw {
     public static class starting_expr_0 {
         /// <summary>
         /// Binds default-rules, the deal defaults under the state: two decks, four players, eight

@@ -1,5 +1,5 @@
 using clojure.lang;
-namespace a.eqw { public static class starting_expr_9 {
+namespace nornerio.eqw { public static class starting_expr_8 {
   /// <summary>
   /// This expression evaluates to nothing; Initialize still calls it to keep the order.
   /// </summary>
