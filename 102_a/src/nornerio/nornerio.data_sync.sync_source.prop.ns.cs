@@ -8,33 +8,33 @@ public static class SyncSourceBootstrap {
 	public static void Initialize() {
 		// Must run first: it switches the current namespace and requires the event namespace and
 		// fun-map, which the later forms depend on.
-		a.integrated_client_expr_14.eval();
-		a.data_sync.sync_source.prop_expr_0.eval();
-		a.data_sync.sync_source.prop_expr_1.eval();
-		a.data_sync.sync_source.prop_expr_2.eval();
-		a.data_sync.sync_source.prop_expr_3.eval();
-		a.data_sync.sync_source.prop_expr_4.eval();
-		a.data_sync.sync_source.prop_expr_5.eval();
-		a.data_sync.sync_source.prop_expr_6.eval();
-		a.data_sync.sync_source.prop_expr_7.eval();
-		a.data_sync.sync_source.prop_expr_8.eval();
-		a.data_sync.sync_source.prop_expr_9.eval();
-		a.data_sync.sync_source.prop_expr_10.eval();
-		a.data_sync.sync_source.prop_expr_11.eval();
-		a.data_sync.sync_source.prop_expr_12.eval();
-		a.data_sync.sync_source.prop_expr_13.eval();
-		a.data_sync.sync_source.prop_expr_14.eval();
-		a.data_sync.sync_source.prop_expr_15.eval();
-		a.data_sync.sync_source.prop_expr_16.eval();
-		a.data_sync.sync_source.prop_expr_17.eval();
-		a.data_sync.sync_source.prop_expr_18.eval();
-		a.data_sync.sync_source.prop_expr_19.eval();
-		a.data_sync.sync_source.prop_expr_20.eval();
-		a.data_sync.sync_source.prop_expr_21.eval();
+		nornerio.integrated_client_expr_14.eval();
+		nornerio.data_sync.sync_source.prop_expr_0.eval();
+		nornerio.data_sync.sync_source.prop_expr_1.eval();
+		nornerio.data_sync.sync_source.prop_expr_2.eval();
+		nornerio.data_sync.sync_source.prop_expr_3.eval();
+		nornerio.data_sync.sync_source.prop_expr_4.eval();
+		nornerio.data_sync.sync_source.prop_expr_5.eval();
+		nornerio.data_sync.sync_source.prop_expr_6.eval();
+		nornerio.data_sync.sync_source.prop_expr_7.eval();
+		nornerio.data_sync.sync_source.prop_expr_8.eval();
+		nornerio.data_sync.sync_source.prop_expr_9.eval();
+		nornerio.data_sync.sync_source.prop_expr_10.eval();
+		nornerio.data_sync.sync_source.prop_expr_11.eval();
+		nornerio.data_sync.sync_source.prop_expr_12.eval();
+		nornerio.data_sync.sync_source.prop_expr_13.eval();
+		nornerio.data_sync.sync_source.prop_expr_14.eval();
+		nornerio.data_sync.sync_source.prop_expr_15.eval();
+		nornerio.data_sync.sync_source.prop_expr_16.eval();
+		nornerio.data_sync.sync_source.prop_expr_17.eval();
+		nornerio.data_sync.sync_source.prop_expr_18.eval();
+		nornerio.data_sync.sync_source.prop_expr_19.eval();
+		nornerio.data_sync.sync_source.prop_expr_20.eval();
+		nornerio.data_sync.sync_source.prop_expr_21.eval();
 	}
 }
 
-namespace a {
+namespace nornerio {
 	public static class integrated_client_expr_14 {
 		public static void eval() {
 			((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.data-sync.sync-source.prop"));

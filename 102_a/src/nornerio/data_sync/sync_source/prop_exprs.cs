@@ -26,7 +26,7 @@ public class FirstPropServer : AFunction {
 	}
 }
 
-namespace a.data_sync.sync_source {
+namespace nornerio.data_sync.sync_source {
 	public static class prop_expr_0 {
 		public static void eval() {
 			Var v = RT.var("nornerio.data-sync.sync-source.prop", "not-error");

@@ -1,4 +1,4 @@
-namespace a.data_sync.sync_source {
+namespace nornerio.data_sync.sync_source {
     using clojure.lang;
 
     /// <summary>

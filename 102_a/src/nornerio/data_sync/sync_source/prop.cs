@@ -164,7 +164,7 @@ public class PropMultiFunction : AFunction
     }
 }
 
-namespace a.data_sync.sync_source
+namespace nornerio.data_sync.sync_source
 {
     public static class prop_expr_20
     {
