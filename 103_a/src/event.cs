@@ -4,18 +4,18 @@ public static class ClojureBootstrap
 {
     public static void Initialize()
     {
-        a.data_sync_expr_1.Evaluate();
-        a.data_sync.event_expr_0.eval();
+        nornerio.data_sync_expr_1.Evaluate();
+        nornerio.data_sync.event_expr_0.eval();
         // Steps run in a fixed order. Each MultiFn is created before event_expr_3, 5 and 7 cast
         // its root to MultiFn and add methods to it. Reversing that order would make the cast fail
         // on an unbound or non-MultiFn root.
-        a.data_sync.event_expr_1.Evaluate();
-        a.data_sync.event_expr_2.eval();
-        a.data_sync.event_expr_3.Evaluate();
-        a.data_sync.event_expr_4.Evaluate();
-        a.data_sync.event_expr_5.Evaluate();
-        a.data_sync.event_expr_6.Evaluate();
-        a.data_sync.event_expr_7.Evaluate();
+        nornerio.data_sync.event_expr_1.Evaluate();
+        nornerio.data_sync.event_expr_2.eval();
+        nornerio.data_sync.event_expr_3.Evaluate();
+        nornerio.data_sync.event_expr_4.Evaluate();
+        nornerio.data_sync.event_expr_5.Evaluate();
+        nornerio.data_sync.event_expr_6.Evaluate();
+        nornerio.data_sync.event_expr_7.Evaluate();
     }
 }
 
@@ -89,7 +89,7 @@ public class LoadedLibsCommuteFunction: clojure.lang.AFunction
     }
 }
 
-namespace a {
+namespace nornerio {
             public static class data_sync_expr_1 {
             public static void Evaluate() {
                 ((clojure.lang.IFn)clojure.lang.RT.@var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "nornerio.data-sync.event"));
@@ -138,7 +138,7 @@ public class OpIdSelectorFunction : clojure.lang.AFunction
     }
 }
 
-namespace a.data_sync {
+namespace nornerio.data_sync {
             public static class event_expr_0
             {
             public static void eval() {
@@ -247,7 +247,7 @@ public partial class SyncRespEventHandler : clojure.lang.AFunction
     }
 }
 
-namespace a.data_sync {
+namespace nornerio.data_sync {
             public static class event_expr_2
             {
             public static void eval() {
@@ -305,7 +305,7 @@ public class NoOpEffectHandler : clojure.lang.AFunction
     }
 }
 
-namespace a.data_sync {
+namespace nornerio.data_sync {
             public static class event_expr_5
             {
             public static void Evaluate() {
@@ -354,7 +354,7 @@ public class NoOpStopEffectHandler : clojure.lang.AFunction
     }
 }
 
-namespace a.data_sync {
+namespace nornerio.data_sync {
             public static class event_expr_7
             {
             public static void Evaluate() {
