@@ -6,20 +6,20 @@
 /// </summary>
 public static class DataSyncStartup {
     public static void Initialize() {
-        global::a.data_sync_expr_0.eval();
-        global::a.data_sync.effect_expr_3.eval();
-        global::a.data_sync.effect_expr_4.eval();
-        global::a.data_sync.effect_expr_5.eval();
-        global::a.data_sync.effect_expr_6.eval();
-        global::a.data_sync.effect_expr_7.eval();
-        global::a.data_sync.effect_expr_8.eval();
-        global::a.data_sync.effect_expr_9.eval();
-        global::a.data_sync.effect_expr_10.eval();
-        global::a.data_sync.effect_expr_11.eval();
+        global::nornerio.data_sync_expr_0.eval();
+        global::nornerio.data_sync.effect_expr_3.eval();
+        global::nornerio.data_sync.effect_expr_4.eval();
+        global::nornerio.data_sync.effect_expr_5.eval();
+        global::nornerio.data_sync.effect_expr_6.eval();
+        global::nornerio.data_sync.effect_expr_7.eval();
+        global::nornerio.data_sync.effect_expr_8.eval();
+        global::nornerio.data_sync.effect_expr_9.eval();
+        global::nornerio.data_sync.effect_expr_10.eval();
+        global::nornerio.data_sync.effect_expr_11.eval();
     }
 }
 
-namespace a {
+namespace nornerio {
     /// <summary>
     /// Moves into the nornerio.data-sync.effect namespace and loads its requirements before any of
     /// the later definitions are evaluated.
@@ -988,7 +988,7 @@ public class SyncConnectionDisposer : global::clojure.lang.AFunction {
     }
 }
 
-namespace a.data_sync {
+namespace nornerio.data_sync {
     public static class effect_expr_3 {
         public static void eval() {
             global::clojure.lang.Var v = global::clojure.lang.RT.@var("nornerio.data-sync.effect", "url-keys");
