@@ -14,13 +14,13 @@ public static class ClientBootstrap {
     /// or select-duration before this would get an unbound var.
     /// </summary>
     public static void Initialize() {
-        a.integrated_client.design.game.card.card_area_expr_7.Evaluate();
-        a.integrated_client.design.game.card.card_area.move_anim_expr_0.DefineMoveOutOther();
-        a.integrated_client.design.game.card.card_area.move_anim_expr_1.eval();
-        a.integrated_client.design.game.card.card_area.move_anim_expr_2.eval();
-        a.integrated_client.design.game.card.card_area.move_anim_expr_3.eval();
-        a.integrated_client.design.game.card.card_area.move_anim_expr_4.DefineSelectDuration();
-        a.integrated_client.design.game.card.card_area.move_anim_expr_5.eval();
+        nornerio.integrated_client.design.game.card.card_area_expr_7.Evaluate();
+        nornerio.integrated_client.design.game.card.card_area.move_anim_expr_0.DefineMoveOutOther();
+        nornerio.integrated_client.design.game.card.card_area.move_anim_expr_1.eval();
+        nornerio.integrated_client.design.game.card.card_area.move_anim_expr_2.eval();
+        nornerio.integrated_client.design.game.card.card_area.move_anim_expr_3.eval();
+        nornerio.integrated_client.design.game.card.card_area.move_anim_expr_4.DefineSelectDuration();
+        nornerio.integrated_client.design.game.card.card_area.move_anim_expr_5.eval();
     }
 }
 
@@ -113,7 +113,7 @@ public class LoadedLibsRegistrar : clojure.lang.AFunction {
     }
 }
 
-namespace a.integrated_client.design.game.card {
+namespace nornerio.integrated_client.design.game.card {
     public static class card_area_expr_7 {
         
         public static void Evaluate() {

@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using clojure.lang;
 
-namespace a.integrated_client.design.game.card.card_area {
+namespace nornerio.integrated_client.design.game.card.card_area {
     /// <summary>
     /// Defines move-out-other, the default sub-move for cards leaving to another area. Both
     /// position-z and rotation follow named bezier curves, and there is no plain duration.

@@ -1,5 +1,5 @@
 using clojure.lang;
-namespace a.integrated_client.design.game.card.card_area {
+namespace nornerio.integrated_client.design.game.card.card_area {
     public static class move_anim_expr_1 {
         public static void eval() {
             Var v = RT.var("nornerio.integrated-client.design.game.card.card-area.move-anim", "select-interact-types");
