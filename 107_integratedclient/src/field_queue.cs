@@ -8,35 +8,35 @@ public static class ExprBootstrap
     /// </summary>
     public static void Initialize()
     {
-        a.integrated_client.design_expr_13.eval();
-        a.integrated_client.design.field_queue_expr_1.eval();
-        a.integrated_client.design.field_queue_expr_2.eval();
-        a.integrated_client.design.field_queue_expr_3.eval();
-        a.integrated_client.design.field_queue_expr_4.eval();
-        a.integrated_client.design.field_queue_expr_5.eval();
-        a.integrated_client.design.field_queue_expr_6.eval();
-        a.integrated_client.design.field_queue_expr_7.eval();
-        a.integrated_client.design.field_queue_expr_8.eval();
-        a.integrated_client.design.field_queue_expr_9.eval();
-        a.integrated_client.design.field_queue_expr_10.eval();
-        a.integrated_client.design.field_queue_expr_11.eval();
-        a.integrated_client.design.field_queue_expr_12.DefineWrapModelGame();
-        a.integrated_client.design.field_queue_expr_13.DefineWrapModelInteraction();
-        a.integrated_client.design.field_queue_expr_14.DefineInsertId();
-        a.integrated_client.design.field_queue_expr_15.DefineIdToPriorityField();
-        a.integrated_client.design.field_queue_expr_16.Register();
-        a.integrated_client.design.field_queue_expr_17.Register();
-        a.integrated_client.design.field_queue_expr_18.eval();
-        a.integrated_client.design.field_queue_expr_19.eval();
-        a.integrated_client.design.field_queue_expr_20.eval();
-        a.integrated_client.design.field_queue_expr_21.eval();
-        a.integrated_client.design.field_queue_expr_22.eval();
-        a.integrated_client.design.field_queue_expr_23.eval();
-        a.integrated_client.design.field_queue_expr_24.eval();
-        a.integrated_client.design.field_queue_expr_25.eval();
-        a.integrated_client.design.field_queue_expr_26.eval();
-        a.integrated_client.design.field_queue_expr_27.eval();
-        a.integrated_client.design.field_queue_expr_28.Initialize();
+        nornerio.integrated_client.design_expr_13.eval();
+        nornerio.integrated_client.design.field_queue_expr_1.eval();
+        nornerio.integrated_client.design.field_queue_expr_2.eval();
+        nornerio.integrated_client.design.field_queue_expr_3.eval();
+        nornerio.integrated_client.design.field_queue_expr_4.eval();
+        nornerio.integrated_client.design.field_queue_expr_5.eval();
+        nornerio.integrated_client.design.field_queue_expr_6.eval();
+        nornerio.integrated_client.design.field_queue_expr_7.eval();
+        nornerio.integrated_client.design.field_queue_expr_8.eval();
+        nornerio.integrated_client.design.field_queue_expr_9.eval();
+        nornerio.integrated_client.design.field_queue_expr_10.eval();
+        nornerio.integrated_client.design.field_queue_expr_11.eval();
+        nornerio.integrated_client.design.field_queue_expr_12.DefineWrapModelGame();
+        nornerio.integrated_client.design.field_queue_expr_13.DefineWrapModelInteraction();
+        nornerio.integrated_client.design.field_queue_expr_14.DefineInsertId();
+        nornerio.integrated_client.design.field_queue_expr_15.DefineIdToPriorityField();
+        nornerio.integrated_client.design.field_queue_expr_16.Register();
+        nornerio.integrated_client.design.field_queue_expr_17.Register();
+        nornerio.integrated_client.design.field_queue_expr_18.eval();
+        nornerio.integrated_client.design.field_queue_expr_19.eval();
+        nornerio.integrated_client.design.field_queue_expr_20.eval();
+        nornerio.integrated_client.design.field_queue_expr_21.eval();
+        nornerio.integrated_client.design.field_queue_expr_22.eval();
+        nornerio.integrated_client.design.field_queue_expr_23.eval();
+        nornerio.integrated_client.design.field_queue_expr_24.eval();
+        nornerio.integrated_client.design.field_queue_expr_25.eval();
+        nornerio.integrated_client.design.field_queue_expr_26.eval();
+        nornerio.integrated_client.design.field_queue_expr_27.eval();
+        nornerio.integrated_client.design.field_queue_expr_28.Initialize();
     }
 }
 

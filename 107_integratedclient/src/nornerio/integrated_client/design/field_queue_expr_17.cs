@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
 	/// <summary>
 	/// Binds the update-queue-ids var that StrategyQueueRunner resolves by name, so this must run

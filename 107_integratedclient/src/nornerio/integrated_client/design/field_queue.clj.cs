@@ -138,7 +138,7 @@ public class FieldToFieldView : AFunction
     }
 }
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
     public static class field_queue_expr_9
     {
@@ -212,7 +212,7 @@ public class EntranceToFieldView : AFunction
     }
 }
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
     public static class field_queue_expr_10
     {
@@ -270,7 +270,7 @@ public class IsEntrancesFunction : AFunction
     }
 }
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
     public static class field_queue_expr_11
     {

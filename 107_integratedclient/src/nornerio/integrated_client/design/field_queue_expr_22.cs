@@ -1,7 +1,7 @@
 using clojure.lang;
 #pragma warning disable 109,1591
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
 	public static class field_queue_expr_22
 	{

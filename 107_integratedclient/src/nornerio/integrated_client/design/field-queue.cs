@@ -251,7 +251,7 @@ return false;
 
 }
 
-namespace a.integrated_client.design{
+namespace nornerio.integrated_client.design{
 public static class field_queue_expr_28{
 
 /// <summary>

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
     public static class field_queue_expr_4
     {

@@ -2,7 +2,7 @@ using clojure.lang;
 using Magic;
 #pragma warning disable 109,1591
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
 	public static class field_queue_expr_19
 	{

@@ -133,7 +133,7 @@ public class IdToPriorityFieldFunction : AFunction
     }
 }
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
     static class FieldQueueDefs
     {

@@ -1,7 +1,7 @@
 using Magic;
 using clojure.lang;
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
     public static class field_queue_expr_3
     {

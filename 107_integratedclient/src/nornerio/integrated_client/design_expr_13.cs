@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
     /// <summary>
     /// Switches into the field-queue namespace with its doc metadata, pulls in its dependencies,

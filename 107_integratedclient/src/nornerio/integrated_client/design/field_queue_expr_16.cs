@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
 	/// <summary>
 	/// Binds the updated-field-history var and attaches arglists and source metadata, so Clojure
