@@ -5,14 +5,14 @@ public static class DesignInitializer {
     /// definitions rely on.
     /// </summary>
     public static void Initialize() {
-        a.integrated_client.design_expr_0.Evaluate();
-        a.integrated_client.design.game_context_expr_1.eval();
-        a.integrated_client.design.game_context_expr_2.eval();
-        a.integrated_client.design.game_context_expr_3.eval();
-        a.integrated_client.design.game_context_expr_4.eval();
-        a.integrated_client.design.game_context_expr_5.eval();
-        a.integrated_client.design.game_context_expr_6.eval();
-        a.integrated_client.design.game_context_expr_7.eval();
-        a.integrated_client.design.game_context_expr_8.eval();
+        nornerio.integrated_client.design_expr_0.Evaluate();
+        nornerio.integrated_client.design.game_context_expr_1.eval();
+        nornerio.integrated_client.design.game_context_expr_2.eval();
+        nornerio.integrated_client.design.game_context_expr_3.eval();
+        nornerio.integrated_client.design.game_context_expr_4.eval();
+        nornerio.integrated_client.design.game_context_expr_5.eval();
+        nornerio.integrated_client.design.game_context_expr_6.eval();
+        nornerio.integrated_client.design.game_context_expr_7.eval();
+        nornerio.integrated_client.design.game_context_expr_8.eval();
     }
 }

@@ -112,7 +112,7 @@ public class NewGamesSelector : AFunction
     }
 }
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
     static class GameContextDefs
     {

@@ -1,4 +1,4 @@
-namespace a.integrated_client {
+namespace nornerio.integrated_client {
     using System;
     using clojure.lang;
     
