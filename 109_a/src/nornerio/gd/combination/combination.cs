@@ -766,7 +766,7 @@ public class CombinationMapFactory : AFunction, Magic.Function<nornerio.gd.combi
     }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
     public static class combination_expr_3 {
         public static void eval() {
             RT.var("nornerio.gd.combination", "->GDCombination").setMeta((IPersistentMap) (APersistentMap) RT.mapUniqueKeys(Keyword.intern(null, "declared"), Magic.Constants.True, Keyword.intern(null, "file"), "/Users/builder/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd/combination.cljc"));

@@ -1,4 +1,4 @@
-namespace a.gd {
+namespace nornerio.gd {
   public static class combination_expr_22 {
     /// <summary>
     /// Installs the validator as the root of valid-cards-of-match?, so callers that look up this

@@ -1,4 +1,4 @@
-namespace a.gd {
+namespace nornerio.gd {
     /// <summary>
     /// Runs the namespace form: switches to the namespace, loads its requirements, then records it
     /// as loaded. The steps must run in this order, since the require and the loaded mark both act

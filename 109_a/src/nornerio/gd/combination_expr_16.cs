@@ -65,7 +65,7 @@ return false;
 }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 public static class combination_expr_16 {
 public static void eval() {
 // Installs the function as the root of nornerio.gd.combination/find-combis and attaches arglists

@@ -45,7 +45,7 @@ return false;
 }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 public static class combination_expr_19 {
 public static void eval() {
 // Installs the function as match-strength with its metadata.

@@ -1,4 +1,4 @@
-namespace a.gd {
+namespace nornerio.gd {
     using clojure.lang;
 
     public static class combination_expr_8 {

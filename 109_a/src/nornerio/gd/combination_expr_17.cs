@@ -49,7 +49,7 @@ return false;
 }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 public static class combination_expr_17 {
 public static void eval() {
 // Installs the function as the root of nornerio.gd.combination/find-combi-matches with its

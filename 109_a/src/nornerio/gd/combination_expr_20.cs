@@ -32,7 +32,7 @@ return false;
 }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 public static class combination_expr_20 {
 public static void eval() {
 // Installs the function as match-higher? with its metadata.

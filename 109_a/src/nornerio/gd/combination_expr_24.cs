@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.gd
+namespace nornerio.gd
 {
     /// <summary>
     /// Each Register method binds a function object to the root of a var in the
@@ -136,7 +136,7 @@ public class SortCombis : AFunction
     }
 }
 
-namespace a.gd
+namespace nornerio.gd
 {
     public static class combination_expr_25
     {
@@ -308,7 +308,7 @@ public class CombisToCombiTypes : AFunction
     }
 }
 
-namespace a.gd
+namespace nornerio.gd
 {
     public static class combination_expr_26
     {

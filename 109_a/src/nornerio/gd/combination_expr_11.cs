@@ -1,4 +1,4 @@
-namespace a.gd {
+namespace nornerio.gd {
     public static class combination_expr_11 {
         /// <summary>
         /// Evaluates nothing. It is kept so the sequence of top-level forms stays in step.

@@ -1,4 +1,4 @@
-namespace a.gd {
+namespace nornerio.gd {
     using System.Collections;
     using clojure.lang;
 

@@ -68,7 +68,7 @@ return false;
 }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 public static class combination_expr_21 {
 public static void eval() {
 // Installs the function as sub-map? with its metadata.

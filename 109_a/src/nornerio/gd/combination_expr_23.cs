@@ -1,4 +1,4 @@
-namespace a.gd {
+namespace nornerio.gd {
   public static class combination_expr_23 {
     public static void eval() {
       // Installs the converter as match-type->enum-type.

@@ -1,4 +1,4 @@
-namespace a.gd
+namespace nornerio.gd
 {
     public static class combination_expr_2 // nornerio.gd.combination
     {

@@ -122,7 +122,7 @@ return false;
 }
 }
 
-namespace a.gd {
+namespace nornerio.gd {
 public static class combination_expr_18 {
 public static void eval() {
 // Installs the function as match-type->as-cards-nums with its metadata.
