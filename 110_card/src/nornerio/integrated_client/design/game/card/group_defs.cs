@@ -1,4 +1,4 @@
-namespace a.integrated_client.design.game.card.card_area {
+namespace nornerio.integrated_client.design.game.card.card_area {
     public static class group_expr_1 {
         static clojure.lang.Keyword K(string n) { return clojure.lang.Keyword.intern((string)null, n); }
         public static void eval() {

@@ -1,4 +1,4 @@
-namespace a.integrated_client.design.game.card {
+namespace nornerio.integrated_client.design.game.card {
     public static class card_area_expr_4 {
         public static void eval() {
             // The doc text defines the three rank keys. :group-rank equal on two cards means same
@@ -26,16 +26,16 @@ public static class CardAreaInitializer {
     /// unbound roots.
     /// </summary>
     public static void Initialize(){
-        a.integrated_client.design.game.card.card_area_expr_4.eval();
-        a.integrated_client.design.game.card.card_area.group_expr_0.eval();
-        a.integrated_client.design.game.card.card_area.group_expr_1.eval();
-        a.integrated_client.design.game.card.card_area.group_expr_2.eval();
-        a.integrated_client.design.game.card.card_area.group_expr_3.eval();
-        a.integrated_client.design.game.card.card_area.group_expr_4.eval();
-        a.integrated_client.design.game.card.card_area.group_expr_5.eval();
-        a.integrated_client.design.game.card.card_area.group_expr_6.eval();
-        a.integrated_client.design.game.card.card_area.group_expr_7.eval();
-        a.integrated_client.design.game.card.card_area.group_expr_8.eval();
+        nornerio.integrated_client.design.game.card.card_area_expr_4.eval();
+        nornerio.integrated_client.design.game.card.card_area.group_expr_0.eval();
+        nornerio.integrated_client.design.game.card.card_area.group_expr_1.eval();
+        nornerio.integrated_client.design.game.card.card_area.group_expr_2.eval();
+        nornerio.integrated_client.design.game.card.card_area.group_expr_3.eval();
+        nornerio.integrated_client.design.game.card.card_area.group_expr_4.eval();
+        nornerio.integrated_client.design.game.card.card_area.group_expr_5.eval();
+        nornerio.integrated_client.design.game.card.card_area.group_expr_6.eval();
+        nornerio.integrated_client.design.game.card.card_area.group_expr_7.eval();
+        nornerio.integrated_client.design.game.card.card_area.group_expr_8.eval();
     }
 }
 
@@ -88,7 +88,7 @@ public class LoadedLibsRegistrar : clojure.lang.AFunction {
     }
 }
 
-namespace a.integrated_client.design.game.card.card_area {
+namespace nornerio.integrated_client.design.game.card.card_area {
     public static class group_expr_0 {
         public static void eval() {
             clojure.lang.Var maxGroupCountVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.group", "max-group-cnt-to-split-heart-level");
@@ -224,7 +224,7 @@ public class GroupRankMapper : clojure.lang.AFunction {
     }
 }
 
-namespace a.integrated_client.design.game.card.card_area {
+namespace nornerio.integrated_client.design.game.card.card_area {
     public static class group_expr_3 {
         public static void eval() {
             clojure.lang.Var gameTypeRankVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.card.card-area.group", "game-type->f-group-rank");
