@@ -11,20 +11,20 @@ public static class RequestEffectBootstrap
     {
         // Evaluated first so the enclosing namespace exists before the request expressions intern
         // into it.
-        a.data_sync.effect_expr_1.eval();
-        a.data_sync.effect.request_expr_0.eval();
-        a.data_sync.effect.request_expr_1.eval();
-        a.data_sync.effect.request_expr_2.eval();
-        a.data_sync.effect.request_expr_3.eval();
-        a.data_sync.effect.request_expr_4.eval();
-        a.data_sync.effect.request_expr_5.eval();
-        a.data_sync.effect.request_expr_6.eval();
-        a.data_sync.effect.request_expr_7.eval();
-        a.data_sync.effect.request_expr_8.eval();
-        a.data_sync.effect.request_expr_9.eval();
-        a.data_sync.effect.request_expr_10.eval();
-        a.data_sync.effect.request_expr_11.eval();
-        a.data_sync.effect.request_expr_12.eval();
-        a.data_sync.effect.request_expr_13.eval();
+        nornerio.data_sync.effect_expr_1.eval();
+        nornerio.data_sync.effect.request_expr_0.eval();
+        nornerio.data_sync.effect.request_expr_1.eval();
+        nornerio.data_sync.effect.request_expr_2.eval();
+        nornerio.data_sync.effect.request_expr_3.eval();
+        nornerio.data_sync.effect.request_expr_4.eval();
+        nornerio.data_sync.effect.request_expr_5.eval();
+        nornerio.data_sync.effect.request_expr_6.eval();
+        nornerio.data_sync.effect.request_expr_7.eval();
+        nornerio.data_sync.effect.request_expr_8.eval();
+        nornerio.data_sync.effect.request_expr_9.eval();
+        nornerio.data_sync.effect.request_expr_10.eval();
+        nornerio.data_sync.effect.request_expr_11.eval();
+        nornerio.data_sync.effect.request_expr_12.eval();
+        nornerio.data_sync.effect.request_expr_13.eval();
     }
 }

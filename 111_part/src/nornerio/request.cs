@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.data_sync {
+namespace nornerio.data_sync {
     /// <summary>
     /// The ns form of nornerio.data-sync.effect.request: in-ns, clojure.string as s, and the entry
     /// in *loaded-libs*.
@@ -14,7 +14,7 @@ namespace a.data_sync {
     }
 }
 
-namespace a.data_sync.effect {
+namespace nornerio.data_sync.effect {
     public static class request_expr_0 {
         public static void eval() {
             Var v = RT.var("nornerio.data-sync.effect.request", "req-template");
