@@ -1,6 +1,6 @@
 using System;
 using clojure.lang;
-namespace a.big_two.specs
+namespace norsavel.big_two.specs
 {
   public static class registry_expr_0
   {
@@ -25,14 +25,14 @@ public static class SpecLoader
   /// </summary>
   public static void Initialize()
   {
-    a.big_two.specs.registry_expr_0.Evaluate();
-    a.big_two.specs.utils_expr_0.eval();
-    a.big_two.specs.utils_expr_1.eval();
-    a.big_two.specs.utils_expr_2.eval();
-    a.big_two.specs.utils_expr_3.eval();
-    a.big_two.specs.utils_expr_4.eval();
-    a.big_two.specs.utils_expr_5.eval();
-    a.big_two.specs.utils_expr_6.eval();
+    norsavel.big_two.specs.registry_expr_0.Evaluate();
+    norsavel.big_two.specs.utils_expr_0.eval();
+    norsavel.big_two.specs.utils_expr_1.eval();
+    norsavel.big_two.specs.utils_expr_2.eval();
+    norsavel.big_two.specs.utils_expr_3.eval();
+    norsavel.big_two.specs.utils_expr_4.eval();
+    norsavel.big_two.specs.utils_expr_5.eval();
+    norsavel.big_two.specs.utils_expr_6.eval();
   }
 }
 public class NamespaceSetup : AFunction

@@ -1,5 +1,5 @@
 using clojure.lang;
-namespace a.big_two.specs
+namespace norsavel.big_two.specs
 {
   /// <summary>
   /// The def steps of norsavel.big-two.specs.utils: the player and card-count bounds the specs and
