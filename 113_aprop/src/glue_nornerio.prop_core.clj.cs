@@ -3,18 +3,18 @@ public static class ExpressionLoader {
     // Each expression registers definitions or methods on shared vars, so the order matters: the
     // operations expression runs first, then the core expressions in number order. A method
     // registered later on the same multimethod dispatch value replaces an earlier one.
-    a.prop.operations_expr_0.eval();
-    a.prop.core_expr_0.eval();
-    a.prop.core_expr_1.eval();
-    a.prop.core_expr_2.eval();
-    a.prop.core_expr_3.eval();
-    a.prop.core_expr_4.eval();
-    a.prop.core_expr_5.eval();
-    a.prop.core_expr_6.eval();
-    a.prop.core_expr_7.eval();
-    a.prop.core_expr_8.eval();
-    a.prop.core_expr_9.eval();
-    a.prop.core_expr_10.eval();
+    nornerio.prop.operations_expr_0.eval();
+    nornerio.prop.core_expr_0.eval();
+    nornerio.prop.core_expr_1.eval();
+    nornerio.prop.core_expr_2.eval();
+    nornerio.prop.core_expr_3.eval();
+    nornerio.prop.core_expr_4.eval();
+    nornerio.prop.core_expr_5.eval();
+    nornerio.prop.core_expr_6.eval();
+    nornerio.prop.core_expr_7.eval();
+    nornerio.prop.core_expr_8.eval();
+    nornerio.prop.core_expr_9.eval();
+    nornerio.prop.core_expr_10.eval();
     }
   }
 public class UtilsNamespaceLoader : clojure.lang.AFunction {
@@ -489,7 +489,7 @@ public class PropAttrDefaultMethod : clojure.lang.AFunction {
     return true;
     }
   }
-namespace a.prop {
+namespace nornerio.prop {
   public static class core_expr_4 {
     public static void eval() {
       ((clojure.lang.MultiFn)clojure.lang.RT.@var("nornerio.prop.core", "seed-attr->prop").getRawRoot()).addMethod(clojure.lang.Keyword.intern((string)null, "default"), new PropAttrDefaultMethod());
@@ -614,7 +614,7 @@ public class ValidFromAttrBuilder : clojure.lang.AFunction {
     return true;
     }
   }
-namespace a.prop {
+namespace nornerio.prop {
   public static class core_expr_6 {
     public static void eval() {
       ((clojure.lang.MultiFn)clojure.lang.RT.@var("nornerio.prop.core", "seed-attr->prop").getRawRoot()).addMethod(clojure.lang.Keyword.intern("seed", "valid-start"), new ValidFromAttrBuilder());
@@ -673,7 +673,7 @@ public class ValidToAttrBuilder : clojure.lang.AFunction {
     return true;
     }
   }
-namespace a.prop {
+namespace nornerio.prop {
   public static class core_expr_7 {
     public static void eval() {
       ((clojure.lang.MultiFn)clojure.lang.RT.@var("nornerio.prop.core", "seed-attr->prop").getRawRoot()).addMethod(clojure.lang.Keyword.intern("seed", "valid-stop"), new ValidToAttrBuilder());
@@ -705,7 +705,7 @@ public class RewardsAttrBuilder : clojure.lang.AFunction {
     return true;
     }
   }
-namespace a.prop {
+namespace nornerio.prop {
   public static class core_expr_8 {
     public static void eval() {
       ((clojure.lang.MultiFn)clojure.lang.RT.@var("nornerio.prop.core", "seed-attr->prop").getRawRoot()).addMethod(clojure.lang.Keyword.intern("prop", "rewards"), new RewardsAttrBuilder());
@@ -737,7 +737,7 @@ public class CategoryAttrBuilder : clojure.lang.AFunction {
     return true;
     }
   }
-namespace a.prop {
+namespace nornerio.prop {
   public static class core_expr_9 {
     public static void eval() {
       ((clojure.lang.MultiFn)clojure.lang.RT.@var("nornerio.prop.core", "seed-attr->prop").getRawRoot()).addMethod(clojure.lang.Keyword.intern("prop", "category"), new CategoryAttrBuilder());

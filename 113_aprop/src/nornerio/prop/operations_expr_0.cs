@@ -1,4 +1,4 @@
-namespace a.prop {
+namespace nornerio.prop {
   /// <summary>
   /// The ns form of nornerio.prop.core: enters the namespace, loads nornerio.prop.utils and adds
   /// the namespace to *loaded-libs*.

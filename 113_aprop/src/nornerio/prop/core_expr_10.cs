@@ -1,4 +1,4 @@
-namespace a.prop {
+namespace nornerio.prop {
   public static class core_expr_10 {
     public static void eval() {
       clojure.lang.Var fnVar = clojure.lang.RT.@var("nornerio.prop.core", "seed->prop");
