@@ -3,7 +3,7 @@
 /// </summary>
 public static class Startup {
   public static void Initialize() {
-    a.integrated_client_expr_18.Execute();
-    a.dynamic_ui.submit_opener_expr_0.Register();
+    nornerio.integrated_client_expr_18.Execute();
+    nornerio.dynamic_ui.submit_opener_expr_0.Register();
   }
 }

@@ -1,6 +1,6 @@
 using System;
 
-namespace a {
+namespace nornerio {
   public static class integrated_client_expr_18 {
     public static void Execute() {
       ((clojure.lang.IFn)(object)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke((object)clojure.lang.Symbol.intern((String) null, "nornerio.dynamic-ui.submit-opener"));

@@ -1,4 +1,4 @@
-namespace a.dynamic_ui {
+namespace nornerio.dynamic_ui {
   public static class submit_opener_expr_0 {
     /// <summary>
     /// Dispatch value :hyperlink.type/submit routes submit hyperlinks to this handler; registering
