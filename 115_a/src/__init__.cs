@@ -9,28 +9,28 @@ public static class BuryingInitializer
     {
         // This namespace setup must run first. It creates the namespace and loads the core alias,
         // and every later step binds vars inside that namespace or reads core vars.
-        a.eqw_expr_1.eval();
-        a.eqw.burying_expr_0.eval();
-        a.eqw.burying_expr_1.eval();
-        a.eqw.burying_expr_2.eval();
-        a.eqw.burying_expr_3.eval();
-        a.eqw.burying_expr_4.eval();
-        a.eqw.burying_expr_5.eval();
-        a.eqw.burying_expr_6.eval();
+        nornerio.eqw_expr_1.eval();
+        nornerio.eqw.burying_expr_0.eval();
+        nornerio.eqw.burying_expr_1.eval();
+        nornerio.eqw.burying_expr_2.eval();
+        nornerio.eqw.burying_expr_3.eval();
+        nornerio.eqw.burying_expr_4.eval();
+        nornerio.eqw.burying_expr_5.eval();
+        nornerio.eqw.burying_expr_6.eval();
         // This step must stay after burying_expr_0 and burying_expr_1. The validator map copies
         // the current root values of those vars when it is built, so a check bound later, or
         // rebound afterwards, is not seen by validation.
-        a.eqw.burying_expr_7.eval();
-        a.eqw.burying_expr_8.eval();
-        a.eqw.burying_expr_9.eval();
-        a.eqw.burying_expr_10.eval();
-        a.eqw.burying_expr_11.eval();
-        a.eqw.burying_expr_12.eval();
-        a.eqw.burying_expr_13.eval();
-        a.eqw.burying_expr_14.eval();
-        a.eqw.burying_expr_15.eval();
-        a.eqw.burying_expr_16.eval();
-        a.eqw.burying_expr_17.eval();
+        nornerio.eqw.burying_expr_7.eval();
+        nornerio.eqw.burying_expr_8.eval();
+        nornerio.eqw.burying_expr_9.eval();
+        nornerio.eqw.burying_expr_10.eval();
+        nornerio.eqw.burying_expr_11.eval();
+        nornerio.eqw.burying_expr_12.eval();
+        nornerio.eqw.burying_expr_13.eval();
+        nornerio.eqw.burying_expr_14.eval();
+        nornerio.eqw.burying_expr_15.eval();
+        nornerio.eqw.burying_expr_16.eval();
+        nornerio.eqw.burying_expr_17.eval();
     }
 }
 
@@ -105,7 +105,7 @@ public class RegisterBuryingLib : AFunction
     }
 }
 
-namespace a
+namespace nornerio
 {
     public static class eqw_expr_1
     {
@@ -180,7 +180,7 @@ public class BottomCardsInvalidCheck : AFunction
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class burying_expr_0
     {
@@ -233,7 +233,7 @@ public class AlreadyBuriedCheck : AFunction
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class burying_expr_1
     {
@@ -306,7 +306,7 @@ public class InitPhaseFunction : AFunction
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class burying_expr_3
     {
@@ -358,7 +358,7 @@ public class EndPhaseCheck : AFunction, Magic.Function<bool, object>
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class burying_expr_5
     {
@@ -427,7 +427,7 @@ public class ValidateMoveFunction : AFunction
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class burying_expr_7
     {
@@ -499,7 +499,7 @@ public class AdvanceFunction : AFunction
     }
 }
 
-namespace a.eqw
+namespace nornerio.eqw
 {
     public static class burying_expr_8
     {

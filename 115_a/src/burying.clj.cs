@@ -117,7 +117,7 @@ public class SortCardsFunction : clojure.lang.AFunction {
     }
 }
 
-namespace a {
+namespace nornerio {
     namespace eqw {
         public static class burying_expr_10 {
             public static void eval() {
@@ -428,7 +428,7 @@ public class KoBaseCards : clojure.lang.AFunction {
     }
 }
 
-namespace a {
+namespace nornerio {
     namespace eqw {
         public static class burying_expr_12 {
             public static void eval() {
@@ -501,7 +501,7 @@ public class PossibleMovesFunction : clojure.lang.AFunction {
     }
 }
 
-namespace a {
+namespace nornerio {
     namespace eqw {
         public static class burying_expr_14 {
             public static void eval() {
@@ -576,7 +576,7 @@ public class RobotMoveFunction : clojure.lang.AFunction {
     }
 }
 
-namespace a {
+namespace nornerio {
     namespace eqw {
         public static class burying_expr_16 {
             public static void eval() {
