@@ -6,25 +6,25 @@ static public class CardBootstrap
 	{
 		// These calls run in order, and card_expr_6 registers the print method for PokerCard. That
 		// registration has to happen before any card is printed.
-		b.integrated_client.legacy_game_expr_0.eval();
-		a.poker_utils.card_expr_0.eval();
-		a.poker_utils.card_expr_1.eval();
-		a.poker_utils.card_expr_2.eval();
-		a.poker_utils.card_expr_3.eval();
-		a.poker_utils.card_expr_4.eval();
-		a.poker_utils.card_expr_5.eval();
-		a.poker_utils.card_expr_6.eval();
-		a.poker_utils.card_expr_7.eval();
-		a.poker_utils.card_expr_8.eval();
-		a.poker_utils.card_expr_9.eval();
-		a.poker_utils.card_expr_10.eval();
-		a.poker_utils.card_expr_11.eval();
-		a.poker_utils.card_expr_12.eval();
-		a.poker_utils.card_expr_13.eval();
-		a.poker_utils.card_expr_14.eval();
-		a.poker_utils.card_expr_15.eval();
-		a.poker_utils.card_expr_16.eval();
-		a.poker_utils.card_expr_17.eval();
+		nornerio.integrated_client.legacy_game_expr_0.eval();
+		norsavel.poker_utils.card_expr_0.eval();
+		norsavel.poker_utils.card_expr_1.eval();
+		norsavel.poker_utils.card_expr_2.eval();
+		norsavel.poker_utils.card_expr_3.eval();
+		norsavel.poker_utils.card_expr_4.eval();
+		norsavel.poker_utils.card_expr_5.eval();
+		norsavel.poker_utils.card_expr_6.eval();
+		norsavel.poker_utils.card_expr_7.eval();
+		norsavel.poker_utils.card_expr_8.eval();
+		norsavel.poker_utils.card_expr_9.eval();
+		norsavel.poker_utils.card_expr_10.eval();
+		norsavel.poker_utils.card_expr_11.eval();
+		norsavel.poker_utils.card_expr_12.eval();
+		norsavel.poker_utils.card_expr_13.eval();
+		norsavel.poker_utils.card_expr_14.eval();
+		norsavel.poker_utils.card_expr_15.eval();
+		norsavel.poker_utils.card_expr_16.eval();
+		norsavel.poker_utils.card_expr_17.eval();
 	}
 }
 
@@ -736,7 +736,7 @@ public class PokerCardPrintMethod : AFunction
 	}
 }
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
 	static public class card_expr_6
 	{

@@ -1,4 +1,4 @@
-namespace b.integrated_client
+namespace nornerio.integrated_client
 {
 	/// <summary>
 	/// (ns norsavel.poker-utils.card (:require [clojure.string :as str])): first required by

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
 	/// <summary>
 	/// (defrecord PokerCard [suit num deck-id id]): imports the record class and binds its two
