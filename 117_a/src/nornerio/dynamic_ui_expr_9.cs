@@ -2,7 +2,7 @@ using System;
 using System.Dynamic;
 using Microsoft.CSharp.RuntimeBinder;
 using System.Runtime.CompilerServices;
-namespace a {
+namespace nornerio {
 /// <summary>
 /// Installs the system map whose entries are computed on demand, and which routes UI time and input
 /// end-edit events to their handlers.

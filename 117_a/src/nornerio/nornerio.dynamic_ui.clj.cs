@@ -61,7 +61,7 @@ DerefVar = ((clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "deref")));
     public override bool HasArity(int m){if (m==0) return true;return false;}
 }
 
-namespace a 
+namespace nornerio 
 {
     public static class integrated_client_expr_17 
     {
@@ -79,7 +79,7 @@ namespace a
     }
 }
 
-namespace a 
+namespace nornerio 
 {
     public static class dynamic_ui_expr_0 
     {
@@ -190,7 +190,7 @@ SeqVar = ((clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "seq")));
     public override bool HasArity(int m){if (m==2) return true;return false;}
 }
 
-namespace a 
+namespace nornerio 
 {
     public static class dynamic_ui_expr_1 
     {
@@ -249,7 +249,7 @@ SeqVar = ((clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "seq")));
     public override bool HasArity(int m){if (m==2) return true;return false;}
 }
 
-namespace a 
+namespace nornerio 
 {
     public static class dynamic_ui_expr_2 
     {
@@ -339,7 +339,7 @@ AssocInVar = ((clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "assoc-in")
     public override bool HasArity(int m){if (m==3) return true;return false;}
 }
 
-namespace a 
+namespace nornerio 
 {
     public static class dynamic_ui_expr_3 
     {

@@ -138,7 +138,7 @@ public class RecordEffectFunction : AFunction {
         return true;
     }
 }
-namespace a {
+namespace nornerio {
     /// <summary>
     /// Binds record-effect as a private var. Its metadata carries the arglists and the source
     /// position.
@@ -212,7 +212,7 @@ public class ClearInvalidEntityFunction : AFunction {
         return true;
     }
 }
-namespace a {
+namespace nornerio {
     public static class dynamic_ui_expr_5 {
         public static void eval() {
             Var clearInvalidEntity = RT.var("nornerio.dynamic-ui", "clear-invalid-entity");
@@ -255,7 +255,7 @@ public class EndEditDispatchFunction : AFunction {
         return true;
     }
 }
-namespace a {
+namespace nornerio {
     public static class dynamic_ui_expr_7 {
         public static void eval() {
             Var endEditVar = RT.var("nornerio.dynamic-ui", "on-input-end-edit");
@@ -334,7 +334,7 @@ public class InputEndEditDefaultFunction : AFunction {
         return true;
     }
 }
-namespace a {
+namespace nornerio {
     public static class dynamic_ui_expr_8 {
         public static void eval() {
             ((MultiFn)RT.var("nornerio.dynamic-ui", "on-input-end-edit").getRawRoot()).addMethod(Keyword.intern(null, "default"), new InputEndEditDefaultFunction());

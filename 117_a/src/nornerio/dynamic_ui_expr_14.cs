@@ -3,7 +3,7 @@ using System.Dynamic;
 using Microsoft.CSharp.RuntimeBinder;
 using System.Runtime.CompilerServices;
 using clojure.lang;
-namespace a {
+namespace nornerio {
 public static class dynamic_ui_expr_14 {
 public static void RegisterUiUpdater()
 {
