@@ -1,0 +1,12 @@
+namespace nornerio.eqw
+{
+    public static class core_expr_82
+    {
+        /// <summary>
+        /// Has no effect. It is kept as an empty step in the load sequence.
+        /// </summary>
+        public static void ApplyNothingB()
+        {
+        }
+    }
+}
