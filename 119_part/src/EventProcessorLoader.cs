@@ -4,14 +4,14 @@
 /// </summary>
 public static class EventProcessorLoader {
   public static void Initialize() {
-    a.event_expr_2.eval();
-    a.@event.processor_expr_0.eval();
-    a.@event.processor_expr_1.eval();
-    a.@event.processor_expr_2.eval();
+    nornerio.event_expr_2.eval();
+    nornerio.@event.processor_expr_0.eval();
+    nornerio.@event.processor_expr_1.eval();
+    nornerio.@event.processor_expr_2.eval();
   }
 }
 
-namespace a
+namespace nornerio
 {
   public static class event_expr_2 {
     public static void eval() {
@@ -21,7 +21,7 @@ namespace a
     }
   }
 }
-namespace a.@event
+namespace nornerio.@event
 {
 public static class processor_expr_0 {
     public static void eval() {
