@@ -5,12 +5,12 @@
 /// </summary>
 public static class CombinationLoader {
     public static void Initialize() {
-        a.big_two.combination_expr_3.eval();
-        a.big_two.combination.type_expr_1.eval();
-        a.big_two.combination.type_expr_2.eval();
-        a.big_two.combination.type_expr_3.eval();
-        a.big_two.combination.type_expr_4.eval();
-        a.big_two.combination.type_expr_5.eval();
+        norsavel.big_two.combination_expr_3.eval();
+        norsavel.big_two.combination.type_expr_1.eval();
+        norsavel.big_two.combination.type_expr_2.eval();
+        norsavel.big_two.combination.type_expr_3.eval();
+        norsavel.big_two.combination.type_expr_4.eval();
+        norsavel.big_two.combination.type_expr_5.eval();
     }
 }
 

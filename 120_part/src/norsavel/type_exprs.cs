@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.big_two
+namespace norsavel.big_two
 {
     /// <summary>
     /// (ns norsavel.big-two.combination.type (:require [norsavel.poker-utils.combination :as
@@ -18,7 +18,7 @@ namespace a.big_two
     }
 }
 
-namespace a.big_two.combination
+namespace norsavel.big_two.combination
 {
     /// <summary>
     /// (def legal-types [...]): every combination type Big Two knows, weakest first within a card
