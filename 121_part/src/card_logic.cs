@@ -1,6 +1,6 @@
 using clojure.lang;
 //design/game/card/card_logic.clj
-namespace a.integrated_client.design {
+namespace nornerio.integrated_client.design {
     /// <summary>
     /// The ns form of card-logic: in-ns, the refer/require loader (clojure.set) and the *loaded-libs* entry.
     /// </summary>
@@ -13,7 +13,7 @@ namespace a.integrated_client.design {
         }
     }
 }
-namespace a.integrated_client.design.game.card {
+namespace nornerio.integrated_client.design.game.card {
     public static class card_logic_expr_0 {
         public static void eval() {
             Var v = RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-id?");
