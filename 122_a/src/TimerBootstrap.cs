@@ -4,13 +4,13 @@
 /// </summary>
 public static class TimerBootstrap {
     public static void Initialize() {
-        a.integrated_client_expr_28.eval();
-        a.perform.timer_expr_0.eval();
-        a.perform.timer_expr_1.eval();
-        a.perform.timer_expr_2.eval();
-        a.perform.timer_expr_3.eval();
-        a.perform.timer_expr_4.eval();
-        a.perform.timer_expr_5.eval();
-        a.perform.timer_expr_6.eval();
+        nornerio.integrated_client_expr_28.eval();
+        nornerio.perform.timer_expr_0.eval();
+        nornerio.perform.timer_expr_1.eval();
+        nornerio.perform.timer_expr_2.eval();
+        nornerio.perform.timer_expr_3.eval();
+        nornerio.perform.timer_expr_4.eval();
+        nornerio.perform.timer_expr_5.eval();
+        nornerio.perform.timer_expr_6.eval();
     }
 }

@@ -43,7 +43,7 @@ public class DbKvDependency : AFunction {
     }
 }
 
-namespace a.perform {
+namespace nornerio.perform {
 public static class timer_expr_6 {
     public static void eval() {
         Var systemMapVar = RT.var("nornerio.perform.timer", "system-map");

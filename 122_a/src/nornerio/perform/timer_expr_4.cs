@@ -39,7 +39,7 @@ public class NewTimerLink : AFunction {
     }
 }
 
-namespace a.perform {
+namespace nornerio.perform {
 public static class timer_expr_4 {
     public static void eval() {
         ((MultiFn)RT.var("nornerio.hyperlink", "open-hyperlink").getRawRoot()).addMethod(Keyword.intern("hyperlink.type", "timer"), new NewTimerLink());

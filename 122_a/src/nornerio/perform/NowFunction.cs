@@ -33,7 +33,7 @@ public class NowFunction : clojure.lang.AFunction {
         return arity == 2;
     }
 }
-namespace a.perform {
+namespace nornerio.perform {
     public static class timer_expr_0 {
         public static void eval() {
             clojure.lang.Var nowVar = clojure.lang.RT.@var("nornerio.perform.timer", "now");

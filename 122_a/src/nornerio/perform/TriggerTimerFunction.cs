@@ -297,7 +297,7 @@ public class TriggerTimerFunction : clojure.lang.AFunction {
         return arity == 2;
     }
 }
-namespace a.perform {
+namespace nornerio.perform {
     public static class timer_expr_2 {
         public static void eval() {
             clojure.lang.Var triggerTimerVar = clojure.lang.RT.@var("nornerio.perform.timer", "trigger-timer");

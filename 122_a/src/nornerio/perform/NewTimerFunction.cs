@@ -61,7 +61,7 @@ public class NewTimerFunction : clojure.lang.AFunction {
         return arity == 2;
     }
 }
-namespace a.perform {
+namespace nornerio.perform {
     public static class timer_expr_1 {
         public static void eval() {
             clojure.lang.Var newTimerVar = clojure.lang.RT.@var("nornerio.perform.timer", "new-timer");

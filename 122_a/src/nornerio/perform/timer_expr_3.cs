@@ -85,7 +85,7 @@ public class CancelTimer : AFunction {
     }
 }
 
-namespace a.perform {
+namespace nornerio.perform {
 public static class timer_expr_3 {
     public static void eval() {
         // Binding the root here replaces any earlier cancel-timer, so links and event maps that

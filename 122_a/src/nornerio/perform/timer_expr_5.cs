@@ -40,7 +40,7 @@ public class CancelTimerLink : AFunction {
     }
 }
 
-namespace a.perform {
+namespace nornerio.perform {
 public static class timer_expr_5 {
     public static void eval() {
         ((MultiFn)RT.var("nornerio.hyperlink", "open-hyperlink").getRawRoot()).addMethod(Keyword.intern("hyperlink.type", "timer-closer"), new CancelTimerLink());

@@ -22,7 +22,7 @@ public class RegisterLoadedLib : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class integrated_client_expr_28 {
         public static void eval() {
             ((clojure.lang.IFn)clojure.lang.RT.@var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "nornerio.perform.timer"));
