@@ -29,7 +29,7 @@ public static class CardAreaInitializer { // nornerio.integrated_client.design.g
 		global::nornerio.integrated_client.design.game.card.card_area_expr_25.eval();
 		global::nornerio.integrated_client.design.game.card.card_area_expr_26.eval();
 		// This last form is run through Evaluate rather than eval, unlike the forms before it.
-		global::a.integrated_client.design.game.card.card_area_expr_27.Evaluate();
+		global::nornerio.integrated_client.design.game.card.card_area_expr_27.Evaluate();
     }
 }
 

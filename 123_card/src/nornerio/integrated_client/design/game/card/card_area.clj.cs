@@ -505,7 +505,7 @@ public partial class CardAnimTreeBuilder : AFunction {
 
 
 
-namespace a.integrated_client.design.game.card {
+namespace nornerio.integrated_client.design.game.card {
 	public static class card_area_expr_27 {
 		
 		public static void Evaluate() {
