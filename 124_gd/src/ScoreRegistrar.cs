@@ -7,14 +7,14 @@ public static class ScoreRegistrar
     /// multimethods, so the forms that define those multimethods must run before them.
     /// </summary>
     public static void Initialize() {
-        a.gd_expr_2.eval();
-        a.gd.score_expr_0.eval();
-        a.gd.score_expr_1.Register();
-        a.gd.score_expr_2.eval();
-        a.gd.score_expr_3.Register();
-        a.gd.score_expr_4.eval();
-        a.gd.score_expr_5.eval();
-        a.gd.score_expr_6.eval();
-        a.gd.score_expr_7.eval();
+        nornerio.gd_expr_2.eval();
+        nornerio.gd.score_expr_0.eval();
+        nornerio.gd.score_expr_1.Register();
+        nornerio.gd.score_expr_2.eval();
+        nornerio.gd.score_expr_3.Register();
+        nornerio.gd.score_expr_4.eval();
+        nornerio.gd.score_expr_5.eval();
+        nornerio.gd.score_expr_6.eval();
+        nornerio.gd.score_expr_7.eval();
     }
 }

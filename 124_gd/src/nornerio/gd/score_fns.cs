@@ -51,7 +51,7 @@ public partial class RoundsScoreBuilder
     }
 }
 
-namespace a
+namespace nornerio
 {
     public static class gd_expr_2
     {
@@ -64,7 +64,7 @@ namespace a
     }
 }
 
-namespace a.gd
+namespace nornerio.gd
 {
     static class ScoreMeta
     {

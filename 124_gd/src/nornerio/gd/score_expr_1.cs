@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.gd
+namespace nornerio.gd
 {
     public static class score_expr_1
     {
