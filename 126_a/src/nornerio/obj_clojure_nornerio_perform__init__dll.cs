@@ -169,7 +169,7 @@ public class CloseTimelineFunction : AFunction {
 	}
 }
 
-namespace a
+namespace nornerio
 {
     static public class perform_expr_6
     {
@@ -291,7 +291,7 @@ public class ClosePerformFunction : AFunction {
 	}
 }
 
-namespace a
+namespace nornerio
 {
     static public class perform_expr_7
     {
@@ -384,7 +384,7 @@ public class RegisterTimelineFunction : AFunction {
 	}
 }
 
-namespace a
+namespace nornerio
 {
     static public class perform_expr_8
     {
@@ -458,7 +458,7 @@ public class OpenPerformHyperlinkHandler : AFunction {
 	}
 }
 
-namespace a
+namespace nornerio
 {
     static public class perform_expr_9
     {
@@ -495,7 +495,7 @@ public class ClosePerformHyperlinkHandler : AFunction {
 	}
 }
 
-namespace a
+namespace nornerio
 {
     static public class perform_expr_10
     {
@@ -533,7 +533,7 @@ public class OpenTimelineHyperlinkHandler : AFunction {
 	}
 }
 
-namespace a
+namespace nornerio
 {
     static public class perform_expr_11
     {
@@ -570,7 +570,7 @@ public class CloseTimelineHyperlinkHandler : AFunction {
 	}
 }
 
-namespace a
+namespace nornerio
 {
     static public class perform_expr_12
     {
@@ -608,7 +608,7 @@ public class RegisterTimelineHyperlinkHandler : AFunction {
 	}
 }
 
-namespace a
+namespace nornerio
 {
     static public class perform_expr_13
     {

@@ -8,22 +8,22 @@ public static class PerformBootstrap
   {
     // Order matters: the namespace and its dependencies are set up before any expression defines
     // vars in it.
-    a.integrated_client_expr_27.eval();
-    a.perform_expr_0.eval();
-    a.perform_expr_1.eval();
-    a.perform_expr_2.Register();
-    a.perform_expr_3.Register();
-    a.perform_expr_4.Register();
-    a.perform_expr_5.Register();
-    a.perform_expr_6.eval();
-    a.perform_expr_7.eval();
-    a.perform_expr_8.eval();
-    a.perform_expr_9.eval();
-    a.perform_expr_10.eval();
-    a.perform_expr_11.eval();
-    a.perform_expr_12.eval();
-    a.perform_expr_13.eval();
-    a.perform_expr_14.eval();
+    nornerio.integrated_client_expr_27.eval();
+    nornerio.perform_expr_0.eval();
+    nornerio.perform_expr_1.eval();
+    nornerio.perform_expr_2.Register();
+    nornerio.perform_expr_3.Register();
+    nornerio.perform_expr_4.Register();
+    nornerio.perform_expr_5.Register();
+    nornerio.perform_expr_6.eval();
+    nornerio.perform_expr_7.eval();
+    nornerio.perform_expr_8.eval();
+    nornerio.perform_expr_9.eval();
+    nornerio.perform_expr_10.eval();
+    nornerio.perform_expr_11.eval();
+    nornerio.perform_expr_12.eval();
+    nornerio.perform_expr_13.eval();
+    nornerio.perform_expr_14.eval();
   }
 
 }
@@ -97,7 +97,7 @@ public class RegisterPerformLib : AFunction
 }
 
 
-namespace a
+namespace nornerio
 {
   public static class integrated_client_expr_27
   {
@@ -212,7 +212,7 @@ public class NormalizePerformFn : AFunction
     public override bool HasArity(int arity) { return arity == 1; }
 }
 
-namespace a
+namespace nornerio
 {
   public static class perform_expr_1
   {

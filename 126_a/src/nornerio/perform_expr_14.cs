@@ -67,7 +67,7 @@ public class TimelineDbKvSelector : clojure.lang.AFunction {
     }
 }
 
-namespace a {
+namespace nornerio {
 public static class perform_expr_14 {
     public static void eval() {
         clojure.lang.Var r =

@@ -1,4 +1,4 @@
-namespace a
+namespace nornerio
 {
     using System.Collections;
     using clojure.lang;
