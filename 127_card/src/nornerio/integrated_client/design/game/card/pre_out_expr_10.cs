@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace b.integrated_client.design.game.card {
+namespace nornerio.integrated_client.design.game.card {
     /// <summary>
     /// Registers PreOutUpdater as the handler for the pre-out-updater hyperlink type on the
     /// open-hyperlink multimethod; running this again replaces the earlier method for that key.

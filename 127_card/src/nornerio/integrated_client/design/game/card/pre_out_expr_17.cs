@@ -3,7 +3,7 @@ using System;
 using clojure.lang;
 #pragma warning disable 109
 
-namespace b.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
 	public static class pre_out_expr_17
 	{

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace b.integrated_client.design.game.card {
+namespace nornerio.integrated_client.design.game.card {
     public static class pre_out_expr_13 {
         public static void eval() {
             // Binds pre-out-miss? to a new PreOutMissFn. Unlike its siblings it takes a third

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace b.integrated_client.design.game.card {
+namespace nornerio.integrated_client.design.game.card {
     public static class pre_out_expr_15 {
         public static void eval() {
             // Binds show-pre-out-card? to a new ShowPreOutCardFn. PreOutCardsUpdateFn looks this

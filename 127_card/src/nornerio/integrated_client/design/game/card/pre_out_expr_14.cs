@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace b.integrated_client.design.game.card {
+namespace nornerio.integrated_client.design.game.card {
     public static class pre_out_expr_14 {
         public static void eval() {
             // Binds hide-interact-ui? to a new HideInteractUiFn, which depends on valid-pre-out?

@@ -34,7 +34,7 @@ public class LoadedLibsMarker
         return true;
     }
 }
-namespace b.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
     
     public static class card_area_expr_8
@@ -228,7 +228,7 @@ public class GameAdvancerHandler
         return true;
     }
 }
-namespace b.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
     
     public static class pre_out_expr_1
@@ -328,7 +328,7 @@ public class NetworkTipFactory
         return true;
     }
 }
-namespace b.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
     
     public static class pre_out_expr_6
@@ -492,7 +492,7 @@ public class OnAdvanceGameHandler
         return true;
     }
 }
-namespace b.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
     
     public static class pre_out_expr_9

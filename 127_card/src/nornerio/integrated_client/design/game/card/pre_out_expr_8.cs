@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace b.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
     /// <summary>
     /// Binds ignored-reason, the fail reasons of an advance-game sync that on-advance-game takes as

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace b.integrated_client.design.game.card {
+namespace nornerio.integrated_client.design.game.card {
     public static class pre_out_expr_12 {
         public static void eval() {
             // Binds valid-pre-out? to a new ValidPreOutFn. hide-interact-ui? and
