@@ -1,6 +1,6 @@
 #pragma warning disable 109
 
-namespace a.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
     public static class card_ui_expr_11
     {
@@ -838,7 +838,7 @@ public class CardInteractResponse : global::clojure.lang.AFunction
     }
 }
 
-namespace a.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
     public static class card_ui_expr_13
     {
@@ -970,7 +970,7 @@ public class CardIdInSet : global::clojure.lang.AFunction
     }
 }
 
-namespace a.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
     /// <summary>
     /// Binds out-act, the acts that put cards out of the hand.

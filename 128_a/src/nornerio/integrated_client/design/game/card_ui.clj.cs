@@ -8,24 +8,24 @@ public static class NamespaceInitializer
         // vars are interned in the right namespace and the gp, u, card-logic, card-advisor and
         // pre-out aliases resolve; reordering these calls would bind vars elsewhere or fail on
         // lookup.
-        a.integrated_client.design.game.card_expr_1.eval();
+        nornerio.integrated_client.design.game.card_expr_1.eval();
         // Each expression class binds one var in source order; later definitions and any caller
         // that derefs these vars expect the earlier ones to be bound already.
-        a.integrated_client.design.game.card.card_ui_expr_1.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_1.eval();
         // This expression has an empty body, so calling it has no effect, but keeping the call
         // keeps the numbering in step with the expression classes.
-        a.integrated_client.design.game.card.card_ui_expr_2.eval();
-        a.integrated_client.design.game.card.card_ui_expr_3.eval();
-        a.integrated_client.design.game.card.card_ui_expr_4.eval();
-        a.integrated_client.design.game.card.card_ui_expr_5.eval();
-        a.integrated_client.design.game.card.card_ui_expr_6.eval();
-        a.integrated_client.design.game.card.card_ui_expr_7.eval();
-        a.integrated_client.design.game.card.card_ui_expr_8.eval();
-        a.integrated_client.design.game.card.card_ui_expr_9.eval();
-        a.integrated_client.design.game.card.card_ui_expr_10.eval();
-        a.integrated_client.design.game.card.card_ui_expr_11.eval();
-        a.integrated_client.design.game.card.card_ui_expr_12.eval();
-        a.integrated_client.design.game.card.card_ui_expr_13.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_2.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_3.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_4.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_5.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_6.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_7.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_8.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_9.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_10.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_11.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_12.eval();
+        nornerio.integrated_client.design.game.card.card_ui_expr_13.eval();
         nornerio.integrated_client.design.game.card.card_ui_expr_14.eval();
         nornerio.integrated_client.design.game.card.card_ui_expr_15.eval();
     }
@@ -124,7 +124,7 @@ public class RegisterCardUiLib : clojure.lang.AFunction
     }
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     public static class card_expr_1
     {
@@ -146,7 +146,7 @@ namespace a.integrated_client.design.game
     }
 }
 
-namespace a.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
     public static class card_ui_expr_1
     {
