@@ -5,22 +5,22 @@ using RT = clojure.lang.RT;
 /// </summary>
 public static class EffectInitializer {
     public static void Initialize(){
-        global::a.prop.effect_expr_0.eval();
-        global::a.prop.effect.impl_expr_0.eval();
-        global::a.prop.effect.impl_expr_1.eval();
-        global::a.prop.effect.impl_expr_2.eval();
-        global::a.prop.effect.impl_expr_3.eval();
-        global::a.prop.effect.impl_expr_4.eval();
-        global::a.prop.effect.impl_expr_5.eval();
-        global::a.prop.effect.impl_expr_6.eval();
-        global::a.prop.effect.impl_expr_7.eval();
-        global::a.prop.effect.impl_expr_8.eval();
-        global::a.prop.effect.impl_expr_9.eval();
-        global::a.prop.effect.impl_expr_10.eval();
-        global::a.prop.effect.impl_expr_11.eval();
-        global::a.prop.effect.impl_expr_12.eval();
-        global::a.prop.effect.impl_expr_13.eval();
-        global::a.prop.effect.impl_expr_14.eval();
-        global::a.prop.effect.impl_expr_15.eval();
+        global::nornerio.prop.effect_expr_0.eval();
+        global::nornerio.prop.effect.impl_expr_0.eval();
+        global::nornerio.prop.effect.impl_expr_1.eval();
+        global::nornerio.prop.effect.impl_expr_2.eval();
+        global::nornerio.prop.effect.impl_expr_3.eval();
+        global::nornerio.prop.effect.impl_expr_4.eval();
+        global::nornerio.prop.effect.impl_expr_5.eval();
+        global::nornerio.prop.effect.impl_expr_6.eval();
+        global::nornerio.prop.effect.impl_expr_7.eval();
+        global::nornerio.prop.effect.impl_expr_8.eval();
+        global::nornerio.prop.effect.impl_expr_9.eval();
+        global::nornerio.prop.effect.impl_expr_10.eval();
+        global::nornerio.prop.effect.impl_expr_11.eval();
+        global::nornerio.prop.effect.impl_expr_12.eval();
+        global::nornerio.prop.effect.impl_expr_13.eval();
+        global::nornerio.prop.effect.impl_expr_14.eval();
+        global::nornerio.prop.effect.impl_expr_15.eval();
     }
 }

@@ -1,4 +1,4 @@
-namespace a.prop.effect {
+namespace nornerio.prop.effect {
 	using System.Reflection.Emit;
 
 	using RT = clojure.lang.RT;
@@ -11,13 +11,14 @@ namespace a.prop.effect {
 	using LispReader = clojure.lang.LispReader;
 
     /// <summary>
-    /// Registers the :entity/duration handler, which sets item expiry from the store's duration.
+    /// Registers the honour experience conversion under :user/honor-experience; it depends on
+    /// transform being defined beforehand.
     /// </summary>
-    public static class impl_expr_5 {
+    public static class impl_expr_2 {
         public static void eval(){
-            object multiFn = global::clojure.lang.RT.var("nornerio.prop.effect.impl", "aggregate-store").getRawRoot();
-            object dispatchValue = clojure.lang.Keyword.intern("entity", "duration");
-            object method = new global::DurationAggregate();
+            object multiFn = global::clojure.lang.RT.var("nornerio.prop.effect.impl", "transform").getRawRoot();
+            object dispatchValue = clojure.lang.Keyword.intern("user", "honor-experience");
+            object method = new global::HonorExperienceTransform();
 
             ((global::clojure.lang.MultiFn)multiFn).addMethod(dispatchValue, (clojure.lang.IFn)method);
         }

@@ -58,7 +58,7 @@ public class UserItemsTransform : AFunction {
 }
 
 
-namespace  a.prop.effect {
+namespace  nornerio.prop.effect {
     public static class impl_expr_9 {
 
         /// <summary>

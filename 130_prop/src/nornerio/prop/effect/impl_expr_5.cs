@@ -1,4 +1,4 @@
-namespace a.prop.effect {
+namespace nornerio.prop.effect {
 	using System.Reflection.Emit;
 
 	using RT = clojure.lang.RT;
@@ -11,13 +11,13 @@ namespace a.prop.effect {
 	using LispReader = clojure.lang.LispReader;
 
     /// <summary>
-    /// Registers the gem conversion under :user/gem; the transform multimethod must already exist.
+    /// Registers the :entity/duration handler, which sets item expiry from the store's duration.
     /// </summary>
-    public static class impl_expr_1 {
+    public static class impl_expr_5 {
         public static void eval(){
-            object multiFn = global::clojure.lang.RT.var("nornerio.prop.effect.impl", "transform").getRawRoot();
-            object dispatchValue = clojure.lang.Keyword.intern("user", "gem");
-            object method = new global::GemTransform();
+            object multiFn = global::clojure.lang.RT.var("nornerio.prop.effect.impl", "aggregate-store").getRawRoot();
+            object dispatchValue = clojure.lang.Keyword.intern("entity", "duration");
+            object method = new global::DurationAggregate();
 
             ((global::clojure.lang.MultiFn)multiFn).addMethod(dispatchValue, (clojure.lang.IFn)method);
         }

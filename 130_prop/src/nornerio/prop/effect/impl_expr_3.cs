@@ -1,4 +1,4 @@
-namespace a.prop.effect {
+namespace nornerio.prop.effect {
 	using System.Reflection.Emit;
 
 	using RT = clojure.lang.RT;
@@ -10,11 +10,15 @@ namespace a.prop.effect {
 	using PersistentArrayMap = clojure.lang.PersistentArrayMap;
 	using LispReader = clojure.lang.LispReader;
 
-    public static class impl_expr_6 {
+    /// <summary>
+    /// Registers the balance conversion under :user/balance; this must run after transform has been
+    /// created.
+    /// </summary>
+    public static class impl_expr_3 {
         public static void eval(){
-            object multiFn = global::clojure.lang.RT.var("nornerio.prop.effect.impl", "aggregate-store").getRawRoot();
-            object dispatchValue = clojure.lang.Keyword.intern((string)null, "default");
-            object method = new global::DefaultAggregate();
+            object multiFn = global::clojure.lang.RT.var("nornerio.prop.effect.impl", "transform").getRawRoot();
+            object dispatchValue = clojure.lang.Keyword.intern("user", "balance");
+            object method = new global::BalanceTransform();
 
             ((global::clojure.lang.MultiFn)multiFn).addMethod(dispatchValue, (clojure.lang.IFn)method);
         }

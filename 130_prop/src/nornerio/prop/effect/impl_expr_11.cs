@@ -41,7 +41,7 @@ public partial class DefaultTransform : AFunction {
 }
 
 
-namespace  a.prop.effect {
+namespace  nornerio.prop.effect {
     public static class impl_expr_11 {
 
         /// <summary>

@@ -1,4 +1,4 @@
-namespace a.prop.effect {
+namespace nornerio.prop.effect {
 	using System.Reflection.Emit;
 
 	using RT = clojure.lang.RT;
@@ -11,14 +11,13 @@ namespace a.prop.effect {
 	using LispReader = clojure.lang.LispReader;
 
     /// <summary>
-    /// Registers the balance conversion under :user/balance; this must run after transform has been
-    /// created.
+    /// Registers the gem conversion under :user/gem; the transform multimethod must already exist.
     /// </summary>
-    public static class impl_expr_3 {
+    public static class impl_expr_1 {
         public static void eval(){
             object multiFn = global::clojure.lang.RT.var("nornerio.prop.effect.impl", "transform").getRawRoot();
-            object dispatchValue = clojure.lang.Keyword.intern("user", "balance");
-            object method = new global::BalanceTransform();
+            object dispatchValue = clojure.lang.Keyword.intern("user", "gem");
+            object method = new global::GemTransform();
 
             ((global::clojure.lang.MultiFn)multiFn).addMethod(dispatchValue, (clojure.lang.IFn)method);
         }

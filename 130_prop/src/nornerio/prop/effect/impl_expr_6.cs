@@ -1,4 +1,4 @@
-namespace a.prop.effect {
+namespace nornerio.prop.effect {
 	using System.Reflection.Emit;
 
 	using RT = clojure.lang.RT;
@@ -10,15 +10,11 @@ namespace a.prop.effect {
 	using PersistentArrayMap = clojure.lang.PersistentArrayMap;
 	using LispReader = clojure.lang.LispReader;
 
-    /// <summary>
-    /// Registers the honour experience conversion under :user/honor-experience; it depends on
-    /// transform being defined beforehand.
-    /// </summary>
-    public static class impl_expr_2 {
+    public static class impl_expr_6 {
         public static void eval(){
-            object multiFn = global::clojure.lang.RT.var("nornerio.prop.effect.impl", "transform").getRawRoot();
-            object dispatchValue = clojure.lang.Keyword.intern("user", "honor-experience");
-            object method = new global::HonorExperienceTransform();
+            object multiFn = global::clojure.lang.RT.var("nornerio.prop.effect.impl", "aggregate-store").getRawRoot();
+            object dispatchValue = clojure.lang.Keyword.intern((string)null, "default");
+            object method = new global::DefaultAggregate();
 
             ((global::clojure.lang.MultiFn)multiFn).addMethod(dispatchValue, (clojure.lang.IFn)method);
         }

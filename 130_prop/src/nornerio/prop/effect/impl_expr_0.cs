@@ -1,4 +1,4 @@
-namespace a.prop.effect {
+namespace nornerio.prop.effect {
 	using System.Reflection.Emit;
 
 	using RT = clojure.lang.RT;

@@ -1,4 +1,4 @@
-namespace a.prop.effect {
+namespace nornerio.prop.effect {
 	using RT = clojure.lang.RT;
 	using Var = clojure.lang.Var;
 	using Keyword = clojure.lang.Keyword;

@@ -22,7 +22,7 @@ public class NullNameTransform : AFunction {
 }
 
 
-namespace  a.prop.effect {
+namespace  nornerio.prop.effect {
     public static class impl_expr_10 {
 
         /// <summary>
