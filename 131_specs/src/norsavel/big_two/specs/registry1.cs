@@ -1,4 +1,4 @@
-namespace a.big_two.specs {
+namespace norsavel.big_two.specs {
     /// <summary>
     /// The ? regex op matches zero or one boolean, so pass? accepts an empty sequence or one with a
     /// single true or false.

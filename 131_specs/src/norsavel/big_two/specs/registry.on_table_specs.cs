@@ -1,4 +1,4 @@
-namespace a.big_two.specs {
+namespace norsavel.big_two.specs {
     public static class registry_expr_19 {
         /// <summary>
         /// Aliases the registry combi spec by keyword. That spec is looked up when validation runs,

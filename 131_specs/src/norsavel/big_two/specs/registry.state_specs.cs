@@ -1,4 +1,4 @@
-namespace a.big_two.specs {
+namespace norsavel.big_two.specs {
     public static class registry_expr_25 {
         /// <summary>
         /// next-pos reuses the registry pos spec, so it has the same bounds as a player position.

@@ -1,4 +1,4 @@
-namespace a.big_two.specs {
+namespace norsavel.big_two.specs {
     /// <summary>
     /// Requires a real boolean. nil is rejected, so the flag must be set explicitly.
     /// </summary>

@@ -1,7 +1,7 @@
 using System.Collections;
 using clojure.lang;
 
-namespace a
+namespace norsavel
 {
     public static class big_two_expr_4
     {
@@ -18,7 +18,7 @@ namespace a
     }
 }
 
-namespace a.big_two.specs
+namespace norsavel.big_two.specs
 {
     /// <summary>The s/def forms of the registry: their quoted form and the spec object they register.</summary>
     internal static class RegistryDefs

@@ -117,7 +117,7 @@ public class GameStateCheck : AFunction
     }
 }
 
-namespace a.big_two.specs
+namespace norsavel.big_two.specs
 {
     public static class registry_expr_31
     {
@@ -228,7 +228,7 @@ public class PlayerRangeGenFactory : AFunction
     }
 }
 
-namespace a.big_two.specs
+namespace norsavel.big_two.specs
 {
     public static class registry_expr_33
     {
@@ -346,7 +346,7 @@ public class SetupKeysPredicate : AFunction
     }
 }
 
-namespace a.big_two.specs
+namespace norsavel.big_two.specs
 {
     public static class registry_expr_41
     {
@@ -696,7 +696,7 @@ public class ValidPosStateCheck : AFunction
     }
 }
 
-namespace a.big_two.specs
+namespace norsavel.big_two.specs
 {
     public static class registry_expr_45
     {
@@ -1020,7 +1020,7 @@ public class FinalScoreCollectionCheck : AFunction
     }
 }
 
-namespace a.big_two.specs
+namespace norsavel.big_two.specs
 {
     public static class registry_expr_50
     {

@@ -1,4 +1,4 @@
-namespace a.big_two.specs {
+namespace norsavel.big_two.specs {
     public static class registry_expr_3 {
         /// <summary>
         /// Suit is only required to be a keyword. Any keyword passes, so an unknown suit is not
