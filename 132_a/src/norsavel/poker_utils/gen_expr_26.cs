@@ -1,4 +1,4 @@
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
     using Magic;
     using System.Collections;

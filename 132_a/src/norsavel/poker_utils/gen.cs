@@ -52,7 +52,7 @@ public class NormTypeMapFn : clojure.lang.AFunction
     private static VarNS KeywordPredicateVar;
 }
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
     public static class gen_expr_8
     {
@@ -110,7 +110,7 @@ public class MapTypeFn : clojure.lang.AFunction
     private static VarNS KeywordPredicateVar;
 }
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
 
     public static class gen_expr_9
@@ -170,7 +170,7 @@ public class SuitNumEqFn : clojure.lang.AFunction
     private static VarNS EqVar;
 }
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
 
     public static class gen_expr_10 {
@@ -447,7 +447,7 @@ public class AssignCardsByStrFn : clojure.lang.AFunction
     private static VarNS RemoveVar;
 }
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
 
     public static class gen_expr_12
@@ -510,7 +510,7 @@ public class StrategyTypeDispatchFn : clojure.lang.AFunction
     private static VarNS MapTypeVar;
 }
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
 
     public static class gen_expr_14
@@ -705,7 +705,7 @@ public class CatStrategyFn : clojure.lang.AFunction
     private static VarNS SeqVar;
 }
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
 
     public static class gen_expr_15
@@ -854,7 +854,7 @@ public class RandStrategyFn : clojure.lang.AFunction
     private static VarNS SeqVar;
 }
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
 
     public static class gen_expr_16

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
     /// <summary>
     /// Registers RepeatFourOptions as the :repeat-4 strategy method.

@@ -5,40 +5,40 @@ public static class GeneratorLoader{
 public static void Initialize(){
 // The namespace has to be created and made current before any of the Vars below are interned or
 // bound in it. This call must therefore stay first.
-b.gd_expr_0.Register();
-a.poker_utils.gen_expr_0.Register();
-a.poker_utils.gen_expr_1.Register();
-a.poker_utils.gen_expr_2.Register();
-a.poker_utils.gen_expr_3.Register();
-a.poker_utils.gen_expr_4.Register();
-a.poker_utils.gen_expr_5.Register();
-a.poker_utils.gen_expr_6.Register();
-a.poker_utils.gen_expr_7.Register();
+nornerio.gd_expr_0.Register();
+norsavel.poker_utils.gen_expr_0.Register();
+norsavel.poker_utils.gen_expr_1.Register();
+norsavel.poker_utils.gen_expr_2.Register();
+norsavel.poker_utils.gen_expr_3.Register();
+norsavel.poker_utils.gen_expr_4.Register();
+norsavel.poker_utils.gen_expr_5.Register();
+norsavel.poker_utils.gen_expr_6.Register();
+norsavel.poker_utils.gen_expr_7.Register();
 // Registration of the helper functions is finished by this point. The remaining steps run after
 // every Var above has its root bound.
-a.poker_utils.gen_expr_8.eval();
-a.poker_utils.gen_expr_9.eval();
-a.poker_utils.gen_expr_10.eval();
-a.poker_utils.gen_expr_11.eval();
-a.poker_utils.gen_expr_12.eval();
-a.poker_utils.gen_expr_13.eval();
-a.poker_utils.gen_expr_14.eval();
-a.poker_utils.gen_expr_15.eval();
-a.poker_utils.gen_expr_16.eval();
-a.poker_utils.gen_expr_17.eval();
-a.poker_utils.gen_expr_18.eval();
-a.poker_utils.gen_expr_19.eval();
-a.poker_utils.gen_expr_20.eval();
-a.poker_utils.gen_expr_21.eval();
-a.poker_utils.gen_expr_22.eval();
-a.poker_utils.gen_expr_23.eval();
-a.poker_utils.gen_expr_24.eval();
-a.poker_utils.gen_expr_25.eval();
-a.poker_utils.gen_expr_26.eval();
-a.poker_utils.gen_expr_27.eval();
-a.poker_utils.gen_expr_28.eval();
-a.poker_utils.gen_expr_29.eval();
-a.poker_utils.gen_expr_30.eval();
+norsavel.poker_utils.gen_expr_8.eval();
+norsavel.poker_utils.gen_expr_9.eval();
+norsavel.poker_utils.gen_expr_10.eval();
+norsavel.poker_utils.gen_expr_11.eval();
+norsavel.poker_utils.gen_expr_12.eval();
+norsavel.poker_utils.gen_expr_13.eval();
+norsavel.poker_utils.gen_expr_14.eval();
+norsavel.poker_utils.gen_expr_15.eval();
+norsavel.poker_utils.gen_expr_16.eval();
+norsavel.poker_utils.gen_expr_17.eval();
+norsavel.poker_utils.gen_expr_18.eval();
+norsavel.poker_utils.gen_expr_19.eval();
+norsavel.poker_utils.gen_expr_20.eval();
+norsavel.poker_utils.gen_expr_21.eval();
+norsavel.poker_utils.gen_expr_22.eval();
+norsavel.poker_utils.gen_expr_23.eval();
+norsavel.poker_utils.gen_expr_24.eval();
+norsavel.poker_utils.gen_expr_25.eval();
+norsavel.poker_utils.gen_expr_26.eval();
+norsavel.poker_utils.gen_expr_27.eval();
+norsavel.poker_utils.gen_expr_28.eval();
+norsavel.poker_utils.gen_expr_29.eval();
+norsavel.poker_utils.gen_expr_30.eval();
 }
 }
 public class NamespaceImporter:AFunction{
@@ -99,7 +99,7 @@ return false;
 return true;
 }
 }
-namespace b{
+namespace nornerio{
 public static class gd_expr_0{
 public static void Register(){
 ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "norsavel.poker-utils.gen"));
@@ -151,7 +151,7 @@ public override int getRequiredArity(){
 return 1;
 }
 }
-namespace a.poker_utils{
+namespace norsavel.poker_utils{
 public static class gen_expr_0{
 public static void Register(){
 IObj meta;
@@ -276,7 +276,7 @@ return false;
 return true;
 }
 }
-namespace a.poker_utils{
+namespace norsavel.poker_utils{
 public static class gen_expr_1{
 public static void Register(){
 Var v;
@@ -425,7 +425,7 @@ return false;
 return true;
 }
 }
-namespace a.poker_utils{
+namespace norsavel.poker_utils{
 public static class gen_expr_3{
 public static void Register(){
 Var combVar;
@@ -521,7 +521,7 @@ return false;
 return true;
 }
 }
-namespace a.poker_utils{
+namespace norsavel.poker_utils{
 public static class gen_expr_5{
 public static void Register(){
 Var v;
@@ -621,7 +621,7 @@ return false;
 return true;
 }
 }
-namespace a.poker_utils{
+namespace norsavel.poker_utils{
 public static class gen_expr_6{
 public static void Register(){
 Var firstConnectedVar;

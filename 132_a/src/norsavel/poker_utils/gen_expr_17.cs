@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
     /// <summary>
     /// Binds the root of the dynamic var *num-&gt;rank*, the table from card symbol keywords to

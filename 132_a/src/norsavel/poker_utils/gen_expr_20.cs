@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
     /// <summary>
     /// Has no effect when evaluated; nothing is defined or registered here.

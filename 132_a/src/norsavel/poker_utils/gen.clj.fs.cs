@@ -208,7 +208,7 @@ public class GenDeck : AFunction {
 
 
 
-namespace a.poker_utils {
+namespace norsavel.poker_utils {
 	
 	
 	[global::System.Serializable]

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.poker_utils
+namespace norsavel.poker_utils
 {
     /// <summary>
     /// Registers ConnectRepeatAssigner as the :repeat-connect method of assign-cards-by-strategy.
