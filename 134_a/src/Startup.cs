@@ -6,9 +6,9 @@ public static class Startup
     /// </summary>
     public static void Initialize()
     {
-        b.integrated_client_expr_31.eval();
-        a.big_two_api_expr_1.eval();
-        a.big_two_api_expr_2.eval();
-        a.big_two_api_expr_3.eval();
+        nornerio.integrated_client_expr_31.eval();
+        norsavel.big_two_api_expr_1.eval();
+        norsavel.big_two_api_expr_2.eval();
+        norsavel.big_two_api_expr_3.eval();
     }
 }

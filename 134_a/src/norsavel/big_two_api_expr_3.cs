@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a
+namespace norsavel
 {
     public static class big_two_api_expr_3
     {

@@ -1,7 +1,7 @@
 using System.Collections;
 using clojure.lang;
 
-namespace b
+namespace nornerio
 {
     public static class integrated_client_expr_31
     {
@@ -18,7 +18,7 @@ namespace b
     }
 }
 
-namespace a
+namespace norsavel
 {
     /// <summary>(defrecord BTGame [state properties] game/Game ...): the factories of the record.</summary>
     public static class big_two_api_expr_1
