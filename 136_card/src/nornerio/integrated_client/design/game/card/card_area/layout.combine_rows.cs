@@ -182,7 +182,7 @@ public sealed class RowCombiner : AFunction
     internal readonly static Var MapcatVar;
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_15
     {
@@ -245,7 +245,7 @@ public sealed class RowCardCounter : AFunction
     internal readonly static Var PlusVar;
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_16
     {
@@ -684,7 +684,7 @@ public sealed class MinRowCombiner : AFunction
     internal readonly static Var MapIndexedVar;
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_17
     {
@@ -736,7 +736,7 @@ public sealed class CenterOffset : AFunction
     internal readonly static Var DecVar;
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_18
     {

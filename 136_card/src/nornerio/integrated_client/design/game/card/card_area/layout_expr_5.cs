@@ -108,7 +108,7 @@ public class HideLayoutFunction : AFunction
 	}
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
 	public static class layout_expr_5
 	{

@@ -55,7 +55,7 @@ public class CenterHorizonLayoutFunction : AFunction
 	}
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
 	public static class layout_expr_4
 	{

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     /// <summary>
     /// Builds gd-area-root, the default table with the :out and :pre-out entries replaced for the

@@ -416,7 +416,7 @@ public class AreaWithRowGroupLayout : AFunction
   }
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
   public static class layout_expr_19
   {

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     /// <summary>
     /// Defines score-expanded-cfg as a constant map; nothing here reads it.

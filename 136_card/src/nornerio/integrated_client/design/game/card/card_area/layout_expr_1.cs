@@ -2,7 +2,7 @@ using System.Dynamic;
 using clojure.lang;
 using Magic;
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
 	public static class layout_expr_1
 	{

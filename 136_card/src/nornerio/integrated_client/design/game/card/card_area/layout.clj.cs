@@ -106,7 +106,7 @@ public class GridLayout : AFunction
         return true;
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_6
     {
@@ -189,7 +189,7 @@ public class CardRowConfig : AFunction
         return true;
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_7
     {
@@ -324,7 +324,7 @@ public class WideRowConfig : AFunction
         return true;
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_9
     {
@@ -498,7 +498,7 @@ public class HandConfigSelector : AFunction
         return true;
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_11
     {

@@ -231,7 +231,7 @@ public class GridLayoutFunction : AFunction
     internal static Var MapIndexedVar;
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_32
     {
@@ -380,7 +380,7 @@ public class AreaCardsUpdater : AFunction, Magic.Function<IObj, object>
     internal static Var UpdateFn;
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_34
     {
@@ -608,7 +608,7 @@ public class ScoreLayoutSelector : AFunction
     internal static Var ScoreExpandedLayoutVar;
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_40
     {

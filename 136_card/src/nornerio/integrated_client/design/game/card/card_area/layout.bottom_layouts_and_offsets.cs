@@ -63,7 +63,7 @@ public class BottomExpandedLayout : AFunction
         return true;
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_42
     {
@@ -208,7 +208,7 @@ public class AreaWithBottomLayout : AFunction
         return true;
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_43
     {
@@ -250,7 +250,7 @@ namespace a.integrated_client.design.game.card.card_area
         }
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_44
     {
@@ -259,7 +259,7 @@ namespace a.integrated_client.design.game.card.card_area
         }
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_45
     {
@@ -454,7 +454,7 @@ public class AreaWithLayoutTransform : AFunction
         return true;
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_46
     {
@@ -500,7 +500,7 @@ namespace a.integrated_client.design.game.card.card_area
         }
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_47
     {
@@ -677,7 +677,7 @@ public class CardWithPostOffset : AFunction
         return true;
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_49
     {
@@ -829,7 +829,7 @@ public class AreaWithPostLayoutOffset : AFunction
         return true;
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_50
     {
@@ -878,7 +878,7 @@ namespace a.integrated_client.design.game.card.card_area
         }
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_51
     {
@@ -887,7 +887,7 @@ namespace a.integrated_client.design.game.card.card_area
         }
     }
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_52
     {

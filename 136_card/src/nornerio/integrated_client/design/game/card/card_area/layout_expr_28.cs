@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     /// <summary>
     /// Maps game type to its placement table. Only :gd has its own entry; any other game type falls

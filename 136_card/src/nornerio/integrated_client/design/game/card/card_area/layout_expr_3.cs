@@ -158,7 +158,7 @@ public class LinearLayoutFunction : AFunction
 	}
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
 	public static class layout_expr_3
 	{

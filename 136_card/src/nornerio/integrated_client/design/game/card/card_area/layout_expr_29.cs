@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     /// <summary>
     /// Publishes area-with-root. It should be loaded after layout_expr_28, though the function only

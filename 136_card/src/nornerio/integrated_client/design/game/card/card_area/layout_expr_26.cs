@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_26
     {

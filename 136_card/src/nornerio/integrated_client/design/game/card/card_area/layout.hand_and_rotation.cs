@@ -173,7 +173,7 @@ public class DefaultRotationLayoutFn : AFunction
     }
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
     public static class layout_expr_21
     {

@@ -3,7 +3,7 @@ using System.Dynamic;
 using clojure.lang;
 using Magic;
 
-namespace a.integrated_client.design.game.card
+namespace nornerio.integrated_client.design.game.card
 {
 	public static class card_area_expr_6
 	{

@@ -515,7 +515,7 @@ public class AreaWithGroupLayoutFn : clojure.lang.AFunction
 		return false;
 	}
 }
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
 	public static class layout_expr_12
 	{
