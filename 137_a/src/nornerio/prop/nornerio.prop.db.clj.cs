@@ -64,7 +64,7 @@ public class ActiveUserItems : AFunction {
         return true;
     }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_4 {
         public static void eval() {
             Var v = RT.var("nornerio.prop.db", "user-items");
@@ -101,7 +101,7 @@ public class EntityLookup : AFunction {
         return true;
     }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_5 {
         public static void eval() {
             Var v = RT.var("nornerio.prop.db", "entity");
@@ -172,7 +172,7 @@ public class CleanPropFields : AFunction {
         return true;
     }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_7 {
         public static void eval() {
             Var v = RT.var("nornerio.prop.db", "clean-prop-fields");
@@ -244,7 +244,7 @@ public class CleanExpiredItems : AFunction {
         return true;
     }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_8 {
         public static void eval() {
             Var v = RT.var("nornerio.prop.db", "clean-expired-items");
@@ -302,7 +302,7 @@ public class CompareAndSwap : AFunction {
         return true;
     }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_9 {
         public static void eval() {
             Var v = RT.var("nornerio.prop.db", "cas");
@@ -372,7 +372,7 @@ public class BuyProp : AFunction {
         return true;
     }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_10 {
         public static void eval() {
             Var v = RT.var("nornerio.prop.db", "buy");

@@ -7,34 +7,34 @@ public static class Bootstrap {
     public static void Initialize() {
         // Namespace setup and dependency loading come before any function var is bound, so the
         // vars created below land in nornerio.prop.db.
-        a.prop_expr_0.eval();
-        a.prop.db_expr_1.eval();
-        a.prop.db_expr_2.eval();
-        a.prop.db_expr_3.eval();
-        a.prop.db_expr_4.eval();
-        a.prop.db_expr_5.eval();
-        a.prop.db_expr_6.eval();
-        a.prop.db_expr_7.eval();
-        a.prop.db_expr_8.eval();
-        a.prop.db_expr_9.eval();
-        a.prop.db_expr_10.eval();
-        a.prop.db_expr_11.eval();
-        a.prop.db_expr_12.eval();
-        a.prop.db_expr_13.eval();
-        a.prop.db_expr_14.eval();
-        a.prop.db_expr_15.eval();
-        a.prop.db_expr_16.eval();
-        a.prop.db_expr_17.eval();
-        a.prop.db_expr_18.eval();
-        a.prop.db_expr_19.eval();
-        a.prop.db_expr_20.eval();
-        a.prop.db_expr_21.eval();
-        a.prop.db_expr_22.eval();
-        a.prop.db_expr_23.eval();
-        a.prop.db_expr_24.eval();
-        a.prop.db_expr_25.eval();
-        a.prop.db_expr_26.eval();
-        a.prop.db_expr_27.eval();
+        nornerio.prop_expr_0.eval();
+        nornerio.prop.db_expr_1.eval();
+        nornerio.prop.db_expr_2.eval();
+        nornerio.prop.db_expr_3.eval();
+        nornerio.prop.db_expr_4.eval();
+        nornerio.prop.db_expr_5.eval();
+        nornerio.prop.db_expr_6.eval();
+        nornerio.prop.db_expr_7.eval();
+        nornerio.prop.db_expr_8.eval();
+        nornerio.prop.db_expr_9.eval();
+        nornerio.prop.db_expr_10.eval();
+        nornerio.prop.db_expr_11.eval();
+        nornerio.prop.db_expr_12.eval();
+        nornerio.prop.db_expr_13.eval();
+        nornerio.prop.db_expr_14.eval();
+        nornerio.prop.db_expr_15.eval();
+        nornerio.prop.db_expr_16.eval();
+        nornerio.prop.db_expr_17.eval();
+        nornerio.prop.db_expr_18.eval();
+        nornerio.prop.db_expr_19.eval();
+        nornerio.prop.db_expr_20.eval();
+        nornerio.prop.db_expr_21.eval();
+        nornerio.prop.db_expr_22.eval();
+        nornerio.prop.db_expr_23.eval();
+        nornerio.prop.db_expr_24.eval();
+        nornerio.prop.db_expr_25.eval();
+        nornerio.prop.db_expr_26.eval();
+        nornerio.prop.db_expr_27.eval();
     }
 }
 /// <summary>
@@ -90,7 +90,7 @@ public class RegisterDbLibrary : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class prop_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)(object)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke((clojure.lang.Symbol)(object)((clojure.lang.IObj)(object)clojure.lang.Symbol.intern((string)null, "nornerio.prop.db")).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((string)null, "doc"), (object)"道具 db 模块"})));
@@ -141,7 +141,7 @@ public class SeedsForSale : clojure.lang.AFunction {
         return arity == 1;
     }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_1 {
         public static void eval() {
             clojure.lang.Var fnVar = clojure.lang.RT.var("nornerio.prop.db", "seeds-for-sale");
@@ -315,7 +315,7 @@ public class UseablePropsFunction : clojure.lang.AFunction {
         return arity == 3 || arity == 4;
     }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_2 {
         public static void eval() {
             clojure.lang.Var fnVar = clojure.lang.RT.var("nornerio.prop.db", "useable-props");
@@ -509,7 +509,7 @@ public class InEffectUsedProps : clojure.lang.AFunction {
         return arity == 4;
     }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_3 {
         public static void eval() {
             clojure.lang.Var fnVar = clojure.lang.RT.var("nornerio.prop.db", "in-effect-used-props");

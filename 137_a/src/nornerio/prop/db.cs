@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_18 {
         public static void eval () {
 ((clojure.lang.MultiFn)(global::clojure.lang.RT.var( "nornerio.prop.db", "transact").getRawRoot())).addMethod(global::clojure.lang.Keyword.intern(null, "clean-unuseable-prop"),new CleanExpiredProps());
@@ -56,7 +56,7 @@ return false;
 return true;
 }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_19 {
         public static void eval () {
 ((clojure.lang.MultiFn)(global::clojure.lang.RT.var( "nornerio.prop.db", "transact").getRawRoot())).addMethod(global::clojure.lang.Keyword.intern(null, "retract-entity"),new RetractEntity());
@@ -145,7 +145,7 @@ return false;
 return true;
 }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_20 {
         public static void eval () {
 ((clojure.lang.MultiFn)(global::clojure.lang.RT.var( "nornerio.prop.db", "transact").getRawRoot())).addMethod(global::clojure.lang.Keyword.intern(null, "function"),new FunctionDispatch());
@@ -187,7 +187,7 @@ return false;
 return true;
 }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_21 {
         public static void eval () {
 ((clojure.lang.MultiFn)(global::clojure.lang.RT.var( "nornerio.prop.db", "transact").getRawRoot())).addMethod(global::clojure.lang.Keyword.intern(null, "default"),new UnknownEntityHandler());
@@ -263,7 +263,7 @@ return false;
 return true;
 }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_22 {
         public static void eval () {
 clojure.lang.Var newDbVar;
@@ -394,7 +394,7 @@ return false;
 return true;
 }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_23 {
         public static void eval () {
 clojure.lang.Var systemVar;
@@ -460,7 +460,7 @@ return false;
 return true;
 }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_24 {
         public static void eval () {
 clojure.lang.Var mkContextVar;
@@ -513,7 +513,7 @@ return false;
 return true;
 }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_25 {
         public static void eval () {
 clojure.lang.Var contextVar;
@@ -624,7 +624,7 @@ return false;
 return true;
 }
 }
-namespace a.prop {
+namespace nornerio.prop {
     public static class db_expr_26 {
         public static void eval () {
 clojure.lang.Var effectVar;

@@ -1,4 +1,4 @@
-namespace a.prop
+namespace nornerio.prop
 {
     
     /// <summary>

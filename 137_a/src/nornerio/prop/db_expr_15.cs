@@ -1,7 +1,7 @@
 using clojure.lang;
 
 
-namespace a.prop
+namespace nornerio.prop
 {
     
     public static class db_expr_15
