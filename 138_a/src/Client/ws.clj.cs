@@ -7,17 +7,17 @@ public static class Bootstrap
         // Order matters: the namespace must exist and refer clojure.core before the definitions
         // that follow intern vars into it.
         Client.integrated_client_expr_30.eval();
-        a.data_sync.effect.connection.heartbeat.ws_expr_0.eval();
-        a.data_sync.effect.connection.heartbeat.ws_expr_1.eval();
-        a.data_sync.effect.connection.heartbeat.ws_expr_2.eval();
-        a.data_sync.effect.connection.heartbeat.ws_expr_3.eval();
-        a.data_sync.effect.connection.heartbeat.ws_expr_4.eval();
-        a.data_sync.effect.connection.heartbeat.ws_expr_5.eval();
-        a.data_sync.effect.connection.heartbeat.ws_expr_6.eval();
-        a.data_sync.effect.connection.heartbeat.ws_expr_7.eval();
-        a.data_sync.effect.connection.heartbeat.ws_expr_8.eval();
-        a.data_sync.effect.connection.heartbeat.ws_expr_9.eval();
-        a.data_sync.effect.connection.heartbeat.ws_expr_10.eval();
+        nornerio.data_sync.effect.connection.heartbeat.ws_expr_0.eval();
+        nornerio.data_sync.effect.connection.heartbeat.ws_expr_1.eval();
+        nornerio.data_sync.effect.connection.heartbeat.ws_expr_2.eval();
+        nornerio.data_sync.effect.connection.heartbeat.ws_expr_3.eval();
+        nornerio.data_sync.effect.connection.heartbeat.ws_expr_4.eval();
+        nornerio.data_sync.effect.connection.heartbeat.ws_expr_5.eval();
+        nornerio.data_sync.effect.connection.heartbeat.ws_expr_6.eval();
+        nornerio.data_sync.effect.connection.heartbeat.ws_expr_7.eval();
+        nornerio.data_sync.effect.connection.heartbeat.ws_expr_8.eval();
+        nornerio.data_sync.effect.connection.heartbeat.ws_expr_9.eval();
+        nornerio.data_sync.effect.connection.heartbeat.ws_expr_10.eval();
     }
 }
 public class CoreReferInit : clojure.lang.AFunction
@@ -130,7 +130,7 @@ public class DoubleDelayCapped : clojure.lang.AFunction
         return true;
     }
 }
-namespace a.data_sync.effect.connection.heartbeat
+namespace nornerio.data_sync.effect.connection.heartbeat
 {
     public static class ws_expr_0
     {
@@ -188,7 +188,7 @@ public class PingRequestBuilder : clojure.lang.AFunction
         return true;
     }
 }
-namespace a.data_sync.effect.connection.heartbeat
+namespace nornerio.data_sync.effect.connection.heartbeat
 {
     public static class ws_expr_1
     {
@@ -235,7 +235,7 @@ public class PongMatcher : clojure.lang.AFunction
         return true;
     }
 }
-namespace a.data_sync.effect.connection.heartbeat
+namespace nornerio.data_sync.effect.connection.heartbeat
 {
     public static class ws_expr_2
     {
@@ -304,7 +304,7 @@ public class ReconnectTimerBuilder : clojure.lang.AFunction
         return true;
     }
 }
-namespace a.data_sync.effect.connection.heartbeat
+namespace nornerio.data_sync.effect.connection.heartbeat
 {
     public static class ws_expr_3
     {
@@ -357,7 +357,7 @@ public class ReconnectEffectsBuilder : clojure.lang.AFunction
         return true;
     }
 }
-namespace a.data_sync.effect.connection.heartbeat
+namespace nornerio.data_sync.effect.connection.heartbeat
 {
     public static class ws_expr_4
     {

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.data_sync.effect.connection.heartbeat
+namespace nornerio.data_sync.effect.connection.heartbeat
 {
     
     public static class ws_expr_10
