@@ -9,22 +9,22 @@ public static class ExpressionLoader
     /// </summary>
     public static void Initialize()
     {
-        a.integrated_client.design_expr_6.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_0.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_1.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_2.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_3.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_4.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_5.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_6.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_7.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_8.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_9.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_10.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_11.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_12.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_13.eval();
-        a.integrated_client.design.game.game_perform.pos_fx_expr_14.eval();
+        nornerio.integrated_client.design_expr_6.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_0.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_1.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_2.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_3.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_4.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_5.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_6.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_7.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_8.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_9.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_10.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_11.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_12.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_13.eval();
+        nornerio.integrated_client.design.game.game_perform.pos_fx_expr_14.eval();
     }
 }
 
@@ -110,7 +110,7 @@ public class LoadedLibsRegistrar : AFunction
     }
 }
 
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
     public static class design_expr_6
     {
@@ -142,7 +142,7 @@ namespace a.integrated_client
     }
 }
 
-namespace a.integrated_client.design.game.game_perform
+namespace nornerio.integrated_client.design.game.game_perform
 {
     public static class pos_fx_expr_0
     {
@@ -215,7 +215,7 @@ namespace a.integrated_client.design.game.game_perform
     }
 }
 
-namespace a.integrated_client.design.game.game_perform
+namespace nornerio.integrated_client.design.game.game_perform
 {
     public static class pos_fx_expr_5
     {

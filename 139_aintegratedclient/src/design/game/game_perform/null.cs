@@ -63,7 +63,7 @@ public class OpenHyperlinkFx : AFunction
     }
 }
 
-namespace a.integrated_client.design.game.game_perform
+namespace nornerio.integrated_client.design.game.game_perform
 {
     [Serializable]
     public static class pos_fx_expr_14

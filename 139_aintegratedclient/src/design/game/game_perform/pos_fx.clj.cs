@@ -82,7 +82,7 @@ public class GetBySeatFunction : AFunction, Magic.Function<IObj, object>
     }
 }
 
-namespace a.integrated_client.design.game.game_perform
+namespace nornerio.integrated_client.design.game.game_perform
 {
     [Serializable]
     public static class pos_fx_expr_12

@@ -299,7 +299,7 @@ public class SeatPositionLookup : AFunction {
     }
 }
 
-namespace a.integrated_client.design.game.game_perform {
+namespace nornerio.integrated_client.design.game.game_perform {
     public static class pos_fx_expr_6 {
         public static void eval() {
             Var mkSeatFx = RT.var("nornerio.integrated-client.design.game.game-perform.pos-fx", "mk-seat-fx");
