@@ -1,5 +1,5 @@
 using clojure.lang;
-namespace a.integrated_client.design {
+namespace nornerio.integrated_client.design {
     public static class sync_basic_data_after_auth_expr_4 {
         public static void eval() {
             Var systemMap = RT.var("nornerio.integrated-client.design.sync-basic-data-after-auth", "system-map");

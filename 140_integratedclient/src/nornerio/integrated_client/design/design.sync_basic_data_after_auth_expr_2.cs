@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
     /// <summary>
     /// Binds init-basic-data, which turns the current game-field state and the force option into a

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
     public static class design_expr_15
     {

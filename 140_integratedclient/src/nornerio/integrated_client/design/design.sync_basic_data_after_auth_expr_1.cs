@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
     /// <summary>
     /// Binds field-pull, the pull pattern that BasicDataInitFunction attaches to its

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
     /// <summary>
     /// Binds on-auth-update, the handler called each time a token is updated.

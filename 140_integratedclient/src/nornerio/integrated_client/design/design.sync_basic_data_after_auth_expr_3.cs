@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design
+namespace nornerio.integrated_client.design
 {
     /// <summary>
     /// Binds update-basic-data-status, which turns a sync event into a status transaction or nil.
