@@ -10,22 +10,22 @@ public static class SpecInitializer
     /// </summary>
     public static void Initialize()
     {
-        a.big_two.specs.registry_expr_2.eval();
-        a.big_two.specs.generators_expr_1.eval();
-        a.big_two.specs.generators_expr_2.eval();
-        a.big_two.specs.generators_expr_3.eval();
-        a.big_two.specs.generators_expr_4.eval();
-        a.big_two.specs.generators_expr_5.eval();
-        a.big_two.specs.generators_expr_6.eval();
+        norsavel.big_two.specs.registry_expr_2.eval();
+        norsavel.big_two.specs.generators_expr_1.eval();
+        norsavel.big_two.specs.generators_expr_2.eval();
+        norsavel.big_two.specs.generators_expr_3.eval();
+        norsavel.big_two.specs.generators_expr_4.eval();
+        norsavel.big_two.specs.generators_expr_5.eval();
+        norsavel.big_two.specs.generators_expr_6.eval();
         norsavel.big_two.specs.generators_expr_7.eval();
         norsavel.big_two.specs.generators_expr_8.eval();
         norsavel.big_two.specs.generators_expr_9.eval();
         norsavel.big_two.specs.generators_expr_10.eval();
         norsavel.big_two.specs.generators_expr_11.eval();
-        a.big_two.specs.generators_expr_12.eval();
-        a.big_two.specs.generators_expr_13.eval();
-        a.big_two.specs.generators_expr_14.eval();
-        a.big_two.specs.generators_expr_15.eval();
+        norsavel.big_two.specs.generators_expr_12.eval();
+        norsavel.big_two.specs.generators_expr_13.eval();
+        norsavel.big_two.specs.generators_expr_14.eval();
+        norsavel.big_two.specs.generators_expr_15.eval();
     }
 }
 
@@ -432,7 +432,7 @@ public class MaxPosChooser : AFunction
     }
 }
 
-namespace a.big_two.specs
+namespace norsavel.big_two.specs
 {
     public static class registry_expr_2
     {

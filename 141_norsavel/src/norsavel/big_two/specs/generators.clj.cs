@@ -2,7 +2,7 @@ using System.Collections;
 using clojure.lang;
 using Magic;
 
-namespace a.big_two.specs
+namespace norsavel.big_two.specs
 {
   /// <summary>
   /// Load-time step that binds robot-move-cg and attaches its metadata. The arglists record two
@@ -112,7 +112,7 @@ public class StateToPosGenerator : AFunction
   public override bool HasArity(int n) => n == 1;
 }
 
-namespace a.big_two.specs
+namespace norsavel.big_two.specs
 {
   public static class generators_expr_13
   {
@@ -383,7 +383,7 @@ public class CardsSetupGenerator : AFunction
   public override bool HasArity(int n) => n == 1;
 }
 
-namespace a.big_two.specs
+namespace norsavel.big_two.specs
 {
   public static class generators_expr_15
   {
