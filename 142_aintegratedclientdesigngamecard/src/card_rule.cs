@@ -5,15 +5,15 @@ public static class CardAreaBootstrap {
     public static void Initialize() {
         // The namespace is set up and its dependencies are required before the other expressions
         // define and use its vars, so this call must stay first.
-        a.integrated_client.design.game.card.card_area_expr_3.eval();
-        a.integrated_client.design.game.card.card_area.card_rule_expr_0.eval();
-        a.integrated_client.design.game.card.card_area.card_rule_expr_1.eval();
-        a.integrated_client.design.game.card.card_area.card_rule_expr_2.eval();
-        a.integrated_client.design.game.card.card_area.card_rule_expr_3.eval();
-        a.integrated_client.design.game.card.card_area.card_rule_expr_4.eval();
-        a.integrated_client.design.game.card.card_area.card_rule_expr_5.eval();
-        a.integrated_client.design.game.card.card_area.card_rule_expr_6.eval();
-        a.integrated_client.design.game.card.card_area.card_rule_expr_7.eval();
+        nornerio.integrated_client.design.game.card.card_area_expr_3.eval();
+        nornerio.integrated_client.design.game.card.card_area.card_rule_expr_0.eval();
+        nornerio.integrated_client.design.game.card.card_area.card_rule_expr_1.eval();
+        nornerio.integrated_client.design.game.card.card_area.card_rule_expr_2.eval();
+        nornerio.integrated_client.design.game.card.card_area.card_rule_expr_3.eval();
+        nornerio.integrated_client.design.game.card.card_area.card_rule_expr_4.eval();
+        nornerio.integrated_client.design.game.card.card_area.card_rule_expr_5.eval();
+        nornerio.integrated_client.design.game.card.card_area.card_rule_expr_6.eval();
+        nornerio.integrated_client.design.game.card.card_area.card_rule_expr_7.eval();
     }
 }
 
@@ -50,7 +50,7 @@ public class CardRuleLibRegistrar : AFunction {
     }
 }
 
-namespace a.integrated_client.design.game.card {
+namespace nornerio.integrated_client.design.game.card {
 public static class card_area_expr_3 {
     public static void eval() {
         ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.integrated-client.design.game.card.card-area.card-rule"));

@@ -1,5 +1,5 @@
 using clojure.lang;
-namespace a.integrated_client.design.game.card.card_area {
+namespace nornerio.integrated_client.design.game.card.card_area {
     public static class card_rule_expr_0 {
         public static void eval() {
             Var v = RT.var("nornerio.integrated-client.design.game.card.card-area.card-rule", "need-rule");
