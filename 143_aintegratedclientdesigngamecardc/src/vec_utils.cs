@@ -6,11 +6,11 @@ public static class Bootstrap {
     {
         // The namespace must be entered and registered before the vec_utils definitions evaluate,
         // so they intern into the right namespace. Keep this order.
-        global::a.integrated_client.design.game.card.card_area.layout_expr_0.eval();
-        global::a.integrated_client.vec_utils_expr_0.eval();
-        global::a.integrated_client.vec_utils_expr_1.eval();
-        global::a.integrated_client.vec_utils_expr_2.eval();
-        global::a.integrated_client.vec_utils_expr_3.eval();
+        global::nornerio.integrated_client.design.game.card.card_area.layout_expr_0.eval();
+        global::nornerio.integrated_client.vec_utils_expr_0.eval();
+        global::nornerio.integrated_client.vec_utils_expr_1.eval();
+        global::nornerio.integrated_client.vec_utils_expr_2.eval();
+        global::nornerio.integrated_client.vec_utils_expr_3.eval();
     }
 }
 
@@ -86,7 +86,7 @@ public class VecUtilsRegistration:AFunction{
 
 }
 
-namespace a.integrated_client.design.game.card.card_area
+namespace nornerio.integrated_client.design.game.card.card_area
 {
 public static class layout_expr_0 {
 

@@ -1,6 +1,6 @@
 using System;
 using clojure.lang;
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
 static class VecUtilsMeta
 {
