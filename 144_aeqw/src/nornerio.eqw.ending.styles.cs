@@ -6,13 +6,13 @@ public static class StyleBootstrap {
 public static void Initialize() {
 // in-ns has to run before the other expressions so that they are placed in the
 // nornerio.eqw.ending.styles namespace.
-a.eqw.ending_expr_0.Run();
-a.eqw.ending.styles_expr_0.eval();
-a.eqw.ending.styles_expr_1.eval();
-a.eqw.ending.styles_expr_2.eval();
-a.eqw.ending.styles_expr_3.eval();
-a.eqw.ending.styles_expr_4.eval();
-a.eqw.ending.styles_expr_5.eval();}}
+nornerio.eqw.ending_expr_0.Run();
+nornerio.eqw.ending.styles_expr_0.eval();
+nornerio.eqw.ending.styles_expr_1.eval();
+nornerio.eqw.ending.styles_expr_2.eval();
+nornerio.eqw.ending.styles_expr_3.eval();
+nornerio.eqw.ending.styles_expr_4.eval();
+nornerio.eqw.ending.styles_expr_5.eval();}}
 
 public class ReferCoreFunction:clojure.lang.AFunction {
 internal static clojure.lang.Var ReferVar;
@@ -52,7 +52,7 @@ public override bool HasArity(int n){
 int arity = 0;
 if((n == arity)){return true;}
 return false;}}
-namespace a.eqw {
+namespace nornerio.eqw {
 public static class ending_expr_0 {
 public static void Run () {
 ((clojure.lang.IFn)(clojure.lang.RT.var("clojure.core","in-ns").getRawRoot())).invoke(clojure.lang.Symbol.intern(null, "nornerio.eqw.ending.styles"));
@@ -160,7 +160,7 @@ public override bool HasArity(int n){
 int arity = 2;
 if((n == arity)){return true;}
 return false;}}
-namespace a.eqw.ending {
+namespace nornerio.eqw.ending {
 /// <summary>
 /// Binds dig-bottom-styles.
 /// </summary>
@@ -228,7 +228,7 @@ public override bool HasArity(int n){
 int arity = 2;
 if((n == arity)){return true;}
 return false;}}
-namespace a.eqw.ending {
+namespace nornerio.eqw.ending {
 /// <summary>
 /// Binds game-results.
 /// </summary>
@@ -342,7 +342,7 @@ public override bool HasArity(int n){
 int arity = 2;
 if((n == arity)){return true;}
 return false;}}
-namespace a.eqw.ending {
+namespace nornerio.eqw.ending {
 /// <summary>
 /// Binds summary-styles, which the ending's summary merges in.
 /// </summary>
