@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.data_sync.sync_source{
+namespace nornerio.data_sync.sync_source{
 /// <summary>
 /// (def sync-source ..): the basic websocket. :op-id/register-server-events opens the connection
 /// (kept under [:sync-conn :basic-ws]) whose messages are the server's data; :op-id/subscribe-event

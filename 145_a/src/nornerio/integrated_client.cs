@@ -47,7 +47,7 @@ public class RegisterLoadedLib : AFunction {
     }
 }
 
-namespace a{
+namespace nornerio{
 public static class integrated_client_expr_12 {
 
 	public static void eval() {

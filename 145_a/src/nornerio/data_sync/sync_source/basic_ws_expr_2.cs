@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.data_sync.sync_source{
+namespace nornerio.data_sync.sync_source{
 public static class basic_ws_expr_2 {
 
     /// <summary>
