@@ -7,12 +7,12 @@ public static class TimelineInitializer
     {
         // The namespace must be entered and registered before the multimethod var is created
         // inside it.
-        a.integrated_client.design.game.game_perform.eqw_moves_expr_0.Run();
-        a.integrated_client.design.game.game_perform.move_timeline_expr_0.Run();
-        a.integrated_client.design.game.game_perform.move_timeline_expr_1.eval();
+        nornerio.integrated_client.design.game.game_perform.eqw_moves_expr_0.Run();
+        nornerio.integrated_client.design.game.game_perform.move_timeline_expr_0.Run();
+        nornerio.integrated_client.design.game.game_perform.move_timeline_expr_1.eval();
         // Runs after the multimethod exists, because it adds the default method to that
         // multimethod's root.
-        a.integrated_client.design.game.game_perform.move_timeline_expr_2.Run();
+        nornerio.integrated_client.design.game.game_perform.move_timeline_expr_2.Run();
     }
 }
 /// <summary>

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game.game_perform
+namespace nornerio.integrated_client.design.game.game_perform
 {
     public static class move_timeline_expr_2
     {
