@@ -44,7 +44,7 @@ public partial class TypedRoundSumAggregator {
     }
 }
 
-namespace a
+namespace norsavel
 {
     public static class big_two_expr_3
     {
@@ -61,7 +61,7 @@ namespace a
     }
 }
 
-namespace a.big_two
+namespace norsavel.big_two
 {
     internal static class ScoreDefs
     {

@@ -5,19 +5,19 @@ public static class ScoreBootstrap {
     /// cast or add to a stale root.
     /// </summary>
     public static void Initialize() {
-        a.big_two_expr_3.eval();
-        a.big_two.score_expr_0.eval();
-        a.big_two.score_expr_1.Register();
-        a.big_two.score_expr_2.Register();
-        a.big_two.score_expr_3.Register();
-        a.big_two.score_expr_4.eval();
-        a.big_two.score_expr_5.Register();
-        a.big_two.score_expr_6.Register();
-        a.big_two.score_expr_7.Register();
-        a.big_two.score_expr_8.eval();
-        a.big_two.score_expr_9.eval();
-        a.big_two.score_expr_10.eval();
-        a.big_two.score_expr_11.eval();
+        norsavel.big_two_expr_3.eval();
+        norsavel.big_two.score_expr_0.eval();
+        norsavel.big_two.score_expr_1.Register();
+        norsavel.big_two.score_expr_2.Register();
+        norsavel.big_two.score_expr_3.Register();
+        norsavel.big_two.score_expr_4.eval();
+        norsavel.big_two.score_expr_5.Register();
+        norsavel.big_two.score_expr_6.Register();
+        norsavel.big_two.score_expr_7.Register();
+        norsavel.big_two.score_expr_8.eval();
+        norsavel.big_two.score_expr_9.eval();
+        norsavel.big_two.score_expr_10.eval();
+        norsavel.big_two.score_expr_11.eval();
     }
 }
 public class CoreReferFn : clojure.lang.AFunction {
@@ -181,7 +181,7 @@ public class RemainCardsRule : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.big_two {
+namespace norsavel.big_two {
     public static class score_expr_1 {
         public static void Register() {
             ((clojure.lang.MultiFn)clojure.lang.RT.var("norsavel.big-two.score", "single-rule-points").getRawRoot()).addMethod(clojure.lang.Keyword.intern(null, "remain"), new RemainCardsRule());
@@ -227,7 +227,7 @@ public class PenaltyCardRule : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.big_two {
+namespace norsavel.big_two {
     public static class score_expr_2 {
         public static void Register() {
             ((clojure.lang.MultiFn)clojure.lang.RT.var("norsavel.big-two.score", "single-rule-points").getRawRoot()).addMethod(clojure.lang.Keyword.intern(null, "penalty-card"), new PenaltyCardRule());
@@ -295,7 +295,7 @@ public class PenaltySingleRule : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.big_two {
+namespace norsavel.big_two {
     public static class score_expr_3 {
         public static void Register() {
             ((clojure.lang.MultiFn)clojure.lang.RT.var("norsavel.big-two.score", "single-rule-points").getRawRoot()).addMethod(clojure.lang.Keyword.intern(null, "penalty-single"), new PenaltySingleRule());
@@ -403,7 +403,7 @@ public class BeatEachOtherPoints : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.big_two {
+namespace norsavel.big_two {
     public static class score_expr_5 {
         public static void Register() {
             ((clojure.lang.MultiFn)clojure.lang.RT.var("norsavel.big-two.score", "final-rule-points").getRawRoot()).addMethod(clojure.lang.Keyword.intern(null, "beat-each-other"), new BeatEachOtherPoints());
@@ -616,7 +616,7 @@ public class WinnerBeatOthersPoints : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.big_two {
+namespace norsavel.big_two {
     public static class score_expr_6 {
         public static void Register() {
             ((clojure.lang.MultiFn)clojure.lang.RT.var("norsavel.big-two.score", "final-rule-points").getRawRoot()).addMethod(clojure.lang.Keyword.intern(null, "winner-beat-others"), new WinnerBeatOthersPoints());
@@ -645,7 +645,7 @@ public class DefaultFinalPoints : clojure.lang.AFunction {
         return true;
     }
 }
-namespace a.big_two {
+namespace norsavel.big_two {
     public static class score_expr_7 {
         public static void Register() {
             ((clojure.lang.MultiFn)clojure.lang.RT.var("norsavel.big-two.score", "final-rule-points").getRawRoot()).addMethod(clojure.lang.Keyword.intern(null, "default"), new DefaultFinalPoints());
