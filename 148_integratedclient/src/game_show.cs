@@ -8,11 +8,11 @@ public static class ViewBootstrapper
 	/// </summary>
 	public static void Initialize()
 	{
-		a.integrated_client.design_expr_7.eval();
-		a.integrated_client.design.game.game_show_expr_1.eval();
-		a.integrated_client.design.game.game_show_expr_2.eval();
-		a.integrated_client.design.game.game_show_expr_3.Define();
-		a.integrated_client.design.game.game_show_expr_4.Define();
+		nornerio.integrated_client.design_expr_7.eval();
+		nornerio.integrated_client.design.game.game_show_expr_1.eval();
+		nornerio.integrated_client.design.game.game_show_expr_2.eval();
+		nornerio.integrated_client.design.game.game_show_expr_3.Define();
+		nornerio.integrated_client.design.game.game_show_expr_4.Define();
 	}
 }
 

@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
 public static class design_expr_7
 {

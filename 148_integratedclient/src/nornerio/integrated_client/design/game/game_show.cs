@@ -1,7 +1,7 @@
 using System;
 using clojure.lang;
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     public static class game_show_expr_1
     {

@@ -104,7 +104,7 @@ public class ReplayMoneyChangeFn : AFunction
     }
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     public static class game_show_expr_3
     {
@@ -667,7 +667,7 @@ public class MoneyChangeArgs : AFunction
     }
 }
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     public static class game_show_expr_4
     {
