@@ -1,48 +1,49 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     /// <summary>
-    /// Registers the scoring sound under audio-got-score, following the same link-map shape as the
-    /// other audio vars.
+    /// Defines one sound-effect var; Define must run before any code reads audio-out-cards-few, or
+    /// that reader sees an unbound var.
     /// </summary>
-    public static class game_audio_expr_21
+    public static class game_audio_expr_19
     {
         public static void Define()
         {
-            // Interning is idempotent: a second Define call reuses this var and rebinds its root.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-got-score");
-            // The hyperlink type keyword distinguishes this value as an audio link; the clip
-            // itself is found through the audio-id keyword.
+            // RT.var interns the var if absent, so running Define twice rebinds the same var
+            // instead of creating a duplicate.
+            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-out-cards-few");
+            // The value is a link map, not audio data: the namespaced type keyword marks it as an
+            // audio hyperlink and the audio-id keyword names the clip.
             var.bindRoot((APersistentMap)RT.mapUniqueKeys(new object[]
             {
                 Keyword.intern("hyperlink", "type"),
                 Keyword.intern("hyperlink.type", "audio"),
                 Keyword.intern(null, "audio-id"),
-                Keyword.intern("audio-id", "audio-got-score")
+                Keyword.intern("audio-id", "audio-out-cards-few")
             }));
-            // The span runs from line 207 column 2 to line 209 column 79; line and column
-            // duplicate its start.
+            // Metadata mirrors the source form: the span covers lines 199 to 201, so line and
+            // column repeat the span start.
             var.setMeta((APersistentMap)RT.mapUniqueKeys(new object[]
             {
                 Keyword.intern(null, "doc"),
-                "得分音效",
+                "打牌音效（少牌）",
                 Keyword.intern(null, "source-span"),
                 (APersistentMap)RT.mapUniqueKeys(new object[]
                 {
                     Keyword.intern(null, "start-line"),
-                    207,
+                    199,
                     Keyword.intern(null, "start-column"),
                     2,
                     Keyword.intern(null, "end-line"),
-                    209,
+                    201,
                     Keyword.intern(null, "end-column"),
-                    79
+                    83
                 }),
                 Keyword.intern(null, "column"),
                 2,
                 Keyword.intern(null, "line"),
-                207,
+                199,
                 Keyword.intern(null, "file"),
                 "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_audio.clj"
             }));

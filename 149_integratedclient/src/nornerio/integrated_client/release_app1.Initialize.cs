@@ -89,7 +89,7 @@ public class RegisterLoadedLibsFunction : clojure.lang.AFunction
 	}
 
 }
-namespace a.integrated_client
+namespace nornerio.integrated_client
 {
 	public static class design_expr_3
 	{

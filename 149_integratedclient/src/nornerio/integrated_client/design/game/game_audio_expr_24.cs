@@ -1,48 +1,48 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     /// <summary>
-    /// Registers the surrender music under audio-give-up-bgm, shaped like the other audio links.
+    /// Registers the level challenge sound under audio-chong-guan, using the same link-map shape.
     /// </summary>
-    public static class game_audio_expr_23
+    public static class game_audio_expr_24
     {
         public static void Define()
         {
-            // The var is interned in the shared game-audio namespace, so its name must stay unique
-            // among the audio vars.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-give-up-bgm");
-            // Only the type keyword and the audio-id are stored; playback details live wherever
-            // the audio id is resolved.
+            // The name is kept exactly as written; the audio-id keyword below must carry the same
+            // name.
+            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-chong-guan");
+            // The type keyword marks this map as an audio hyperlink, so consumers can tell it from
+            // links of other types.
             var.bindRoot((APersistentMap)RT.mapUniqueKeys(new object[]
             {
                 Keyword.intern("hyperlink", "type"),
                 Keyword.intern("hyperlink.type", "audio"),
                 Keyword.intern(null, "audio-id"),
-                Keyword.intern("audio-id", "audio-give-up-bgm")
+                Keyword.intern("audio-id", "audio-chong-guan")
             }));
-            // The span covers lines 215 to 217, ending at column 81; line and column repeat the
+            // The span covers lines 219 to 221, ending at column 80; line and column repeat its
             // start.
             var.setMeta((APersistentMap)RT.mapUniqueKeys(new object[]
             {
                 Keyword.intern(null, "doc"),
-                "投降 BGM",
+                "冲关音效",
                 Keyword.intern(null, "source-span"),
                 (APersistentMap)RT.mapUniqueKeys(new object[]
                 {
                     Keyword.intern(null, "start-line"),
-                    215,
+                    219,
                     Keyword.intern(null, "start-column"),
                     2,
                     Keyword.intern(null, "end-line"),
-                    217,
+                    221,
                     Keyword.intern(null, "end-column"),
-                    81
+                    80
                 }),
                 Keyword.intern(null, "column"),
                 2,
                 Keyword.intern(null, "line"),
-                215,
+                219,
                 Keyword.intern(null, "file"),
                 "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_audio.clj"
             }));

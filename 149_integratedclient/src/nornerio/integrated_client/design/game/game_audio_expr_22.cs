@@ -1,49 +1,48 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     /// <summary>
-    /// Defines one sound-effect var; Define must run before any code reads audio-out-cards-few, or
-    /// that reader sees an unbound var.
+    /// Registers the rank-up sound under audio-rank-up, in the same link-map shape as its siblings.
     /// </summary>
-    public static class game_audio_expr_19
+    public static class game_audio_expr_22
     {
         public static void Define()
         {
-            // RT.var interns the var if absent, so running Define twice rebinds the same var
-            // instead of creating a duplicate.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-out-cards-few");
-            // The value is a link map, not audio data: the namespaced type keyword marks it as an
-            // audio hyperlink and the audio-id keyword names the clip.
+            // The var name and the audio-id keyword name are the same string, keeping lookup by
+            // either name consistent.
+            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-rank-up");
+            // bindRoot sets the root value seen by every thread that has no dynamic binding of
+            // this var.
             var.bindRoot((APersistentMap)RT.mapUniqueKeys(new object[]
             {
                 Keyword.intern("hyperlink", "type"),
                 Keyword.intern("hyperlink.type", "audio"),
                 Keyword.intern(null, "audio-id"),
-                Keyword.intern("audio-id", "audio-out-cards-few")
+                Keyword.intern("audio-id", "audio-rank-up")
             }));
-            // Metadata mirrors the source form: the span covers lines 199 to 201, so line and
-            // column repeat the span start.
+            // Metadata replaces any earlier map; the span covers lines 211 to 213 and ends at
+            // column 77.
             var.setMeta((APersistentMap)RT.mapUniqueKeys(new object[]
             {
                 Keyword.intern(null, "doc"),
-                "打牌音效（少牌）",
+                "升档音效",
                 Keyword.intern(null, "source-span"),
                 (APersistentMap)RT.mapUniqueKeys(new object[]
                 {
                     Keyword.intern(null, "start-line"),
-                    199,
+                    211,
                     Keyword.intern(null, "start-column"),
                     2,
                     Keyword.intern(null, "end-line"),
-                    201,
+                    213,
                     Keyword.intern(null, "end-column"),
-                    83
+                    77
                 }),
                 Keyword.intern(null, "column"),
                 2,
                 Keyword.intern(null, "line"),
-                199,
+                211,
                 Keyword.intern(null, "file"),
                 "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_audio.clj"
             }));

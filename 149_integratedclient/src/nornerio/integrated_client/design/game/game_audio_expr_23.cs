@@ -1,49 +1,48 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     /// <summary>
-    /// Registers the dealing sound under audio-deal-cards; its shape must match the other audio
-    /// links so one consumer can resolve them all.
+    /// Registers the surrender music under audio-give-up-bgm, shaped like the other audio links.
     /// </summary>
-    public static class game_audio_expr_20
+    public static class game_audio_expr_23
     {
         public static void Define()
         {
-            // The namespace string must equal the one used by every other audio var here, or
-            // lookups by namespace will miss this entry.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-deal-cards");
-            // The audio-id keyword's name matches the var name, so renaming one without the other
-            // breaks the pairing.
+            // The var is interned in the shared game-audio namespace, so its name must stay unique
+            // among the audio vars.
+            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-give-up-bgm");
+            // Only the type keyword and the audio-id are stored; playback details live wherever
+            // the audio id is resolved.
             var.bindRoot((APersistentMap)RT.mapUniqueKeys(new object[]
             {
                 Keyword.intern("hyperlink", "type"),
                 Keyword.intern("hyperlink.type", "audio"),
                 Keyword.intern(null, "audio-id"),
-                Keyword.intern("audio-id", "audio-deal-cards")
+                Keyword.intern("audio-id", "audio-give-up-bgm")
             }));
-            // setMeta replaces the whole metadata map, so doc and source position must both be
-            // given here.
+            // The span covers lines 215 to 217, ending at column 81; line and column repeat the
+            // start.
             var.setMeta((APersistentMap)RT.mapUniqueKeys(new object[]
             {
                 Keyword.intern(null, "doc"),
-                "发牌音效",
+                "投降 BGM",
                 Keyword.intern(null, "source-span"),
                 (APersistentMap)RT.mapUniqueKeys(new object[]
                 {
                     Keyword.intern(null, "start-line"),
-                    203,
+                    215,
                     Keyword.intern(null, "start-column"),
                     2,
                     Keyword.intern(null, "end-line"),
-                    205,
+                    217,
                     Keyword.intern(null, "end-column"),
-                    80
+                    81
                 }),
                 Keyword.intern(null, "column"),
                 2,
                 Keyword.intern(null, "line"),
-                203,
+                215,
                 Keyword.intern(null, "file"),
                 "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_audio.clj"
             }));

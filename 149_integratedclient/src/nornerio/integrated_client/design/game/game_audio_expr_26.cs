@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     /// <summary>
     /// Builds the settings map that maps the design gender lookup key to the gender-&gt;audio-tag

@@ -117,7 +117,7 @@ public class CardComboFunction : clojure.lang.AFunction
 	}
 
 }
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
 	public static class game_audio_expr_3
 	{

@@ -1,4 +1,4 @@
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
 	public static class game_audio_expr_1
 	{

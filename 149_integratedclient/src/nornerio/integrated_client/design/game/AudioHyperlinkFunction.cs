@@ -38,7 +38,7 @@ public partial class AudioHyperlinkFunction : clojure.lang.AFunction
 	}
 
 }
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
 	public static class game_audio_expr_6
 	{

@@ -1,48 +1,49 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     /// <summary>
-    /// Registers the level challenge sound under audio-chong-guan, using the same link-map shape.
+    /// Registers the dealing sound under audio-deal-cards; its shape must match the other audio
+    /// links so one consumer can resolve them all.
     /// </summary>
-    public static class game_audio_expr_24
+    public static class game_audio_expr_20
     {
         public static void Define()
         {
-            // The name is kept exactly as written; the audio-id keyword below must carry the same
-            // name.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-chong-guan");
-            // The type keyword marks this map as an audio hyperlink, so consumers can tell it from
-            // links of other types.
+            // The namespace string must equal the one used by every other audio var here, or
+            // lookups by namespace will miss this entry.
+            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-deal-cards");
+            // The audio-id keyword's name matches the var name, so renaming one without the other
+            // breaks the pairing.
             var.bindRoot((APersistentMap)RT.mapUniqueKeys(new object[]
             {
                 Keyword.intern("hyperlink", "type"),
                 Keyword.intern("hyperlink.type", "audio"),
                 Keyword.intern(null, "audio-id"),
-                Keyword.intern("audio-id", "audio-chong-guan")
+                Keyword.intern("audio-id", "audio-deal-cards")
             }));
-            // The span covers lines 219 to 221, ending at column 80; line and column repeat its
-            // start.
+            // setMeta replaces the whole metadata map, so doc and source position must both be
+            // given here.
             var.setMeta((APersistentMap)RT.mapUniqueKeys(new object[]
             {
                 Keyword.intern(null, "doc"),
-                "冲关音效",
+                "发牌音效",
                 Keyword.intern(null, "source-span"),
                 (APersistentMap)RT.mapUniqueKeys(new object[]
                 {
                     Keyword.intern(null, "start-line"),
-                    219,
+                    203,
                     Keyword.intern(null, "start-column"),
                     2,
                     Keyword.intern(null, "end-line"),
-                    221,
+                    205,
                     Keyword.intern(null, "end-column"),
                     80
                 }),
                 Keyword.intern(null, "column"),
                 2,
                 Keyword.intern(null, "line"),
-                219,
+                203,
                 Keyword.intern(null, "file"),
                 "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_audio.clj"
             }));

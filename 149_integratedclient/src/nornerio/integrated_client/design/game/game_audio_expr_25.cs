@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
     /// <summary>
     /// Registers the trump-choosing button sound under audio-choose-host-click, shaped like the

@@ -237,7 +237,7 @@ public class CombinationDescriptionFunction : clojure.lang.AFunction
 	}
 
 }
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
 	public static class game_audio_expr_17
 	{

@@ -42,7 +42,7 @@ public class VoiceHyperlinkFunction : clojure.lang.AFunction
 	}
 
 }
-namespace a.integrated_client.design.game
+namespace nornerio.integrated_client.design.game
 {
 	public static class game_audio_expr_8
 	{
