@@ -179,7 +179,7 @@ return false;
 return true;
 }
 }
-namespace a {
+namespace nornerio {
     public static class prop_expr_1 {
         public static void eval () {
 clojure.lang.Var systemVar;
@@ -232,7 +232,7 @@ return false;
 return true;
 }
 }
-namespace a {
+namespace nornerio {
     public static class prop_expr_2 {
         public static void eval () {
 clojure.lang.Var requestVar;

@@ -4,9 +4,9 @@
 /// </summary>
 public static class Bootstrap {
     public static void Initialize() {
-        a.prop_expr_0.eval();
-        a.prop_expr_1.eval();
-        a.prop_expr_2.eval();
+        nornerio.prop_expr_0.eval();
+        nornerio.prop_expr_1.eval();
+        nornerio.prop_expr_2.eval();
     }
 }
 /// <summary>
@@ -57,7 +57,7 @@ public class RegisterPropLibrary : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class prop_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)(object)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke((clojure.lang.Symbol)(object)((clojure.lang.IObj)(object)clojure.lang.Symbol.intern((string)null, "nornerio.prop")).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((string)null, "doc"), (object)"Prop system entry: the system and its request handler"})));
