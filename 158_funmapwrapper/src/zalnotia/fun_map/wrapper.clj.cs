@@ -7,14 +7,14 @@ using clojure.lang;
 /// </summary>
 public static class WrapperBootstrap {
     public static void Initialize() {
-        b.fun_map.wrapper_expr_0.eval();
-        b.fun_map.wrapper_expr_1.eval();
-        b.fun_map.wrapper_expr_2.eval();
-        b.fun_map.wrapper_expr_3.eval();
-        b.fun_map.wrapper_expr_4.eval();
-        b.fun_map.wrapper_expr_5.eval();
-        b.fun_map.wrapper_expr_6.eval();
-        b.fun_map.wrapper_expr_7.eval();
+        zalnotia.fun_map.wrapper_expr_0.eval();
+        zalnotia.fun_map.wrapper_expr_1.eval();
+        zalnotia.fun_map.wrapper_expr_2.eval();
+        zalnotia.fun_map.wrapper_expr_3.eval();
+        zalnotia.fun_map.wrapper_expr_4.eval();
+        zalnotia.fun_map.wrapper_expr_5.eval();
+        zalnotia.fun_map.wrapper_expr_6.eval();
+        zalnotia.fun_map.wrapper_expr_7.eval();
     }
 }
 
@@ -208,7 +208,7 @@ public class CacheWrapperFn : AFunction {
     }
 }
 
-namespace b.fun_map
+namespace zalnotia.fun_map
 {
     public static class wrapper_expr_0 {
         public static void eval() {
