@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace a.gd
+namespace nornerio.gd
 {
     static class Rules
     {

@@ -4,11 +4,11 @@
 /// </summary>
 public static class RulesetsLoader {
     public static void Initialize() {
-        a.gd_api_expr_0.eval();
-        a.gd.rulesets_expr_0.eval();
-        a.gd.rulesets_expr_1.eval();
-        a.gd.rulesets_expr_2.eval();
-        a.gd.rulesets_expr_3.eval();
+        nornerio.gd_api_expr_0.eval();
+        nornerio.gd.rulesets_expr_0.eval();
+        nornerio.gd.rulesets_expr_1.eval();
+        nornerio.gd.rulesets_expr_2.eval();
+        nornerio.gd.rulesets_expr_3.eval();
     }
 }
 /// <summary>
@@ -73,7 +73,7 @@ public class ExtendRulesFn : clojure.lang.AFunction {
         return arity == 1;
     }
 }
-namespace a {
+namespace nornerio {
     public static class gd_api_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)(object)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "nornerio.gd.rulesets"));
