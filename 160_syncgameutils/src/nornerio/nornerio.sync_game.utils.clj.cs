@@ -4,8 +4,8 @@
 /// </summary>
 public static class UtilsBootstrap {
     public static void Initialize() {
-        a.sync_game.utils_expr_0.eval();
-        a.sync_game.utils_expr_1.eval();
+        nornerio.sync_game.utils_expr_0.eval();
+        nornerio.sync_game.utils_expr_1.eval();
     }
 }
 /// <summary>
@@ -91,7 +91,7 @@ public class DatafyRecord : clojure.lang.AFunction {
         return arity == 1;
     }
 }
-namespace a.sync_game {
+namespace nornerio.sync_game {
     public static class utils_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)(object)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "nornerio.sync-game.utils"));
