@@ -4,8 +4,8 @@
 /// </summary>
 public static class ReportSourceBootstrap {
     public static void Initialize() {
-        a.data_sync.sync_source.report_expr_0.eval();
-        a.data_sync.sync_source.report_expr_1.eval();
+        nornerio.data_sync.sync_source.report_expr_0.eval();
+        nornerio.data_sync.sync_source.report_expr_1.eval();
     }
 }
 /// <summary>
@@ -110,7 +110,7 @@ public class FirstReportServer : clojure.lang.AFunction {
         return arity == 2;
     }
 }
-namespace a.data_sync.sync_source {
+namespace nornerio.data_sync.sync_source {
     public static class report_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)(object)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "nornerio.data-sync.sync-source.report"));
