@@ -7,13 +7,13 @@ using clojure.lang;
 /// </summary>
 public static class Bootstrap {
     public static void Initialize() {
-        a.card_area.utils_expr_0.eval();
-        a.card_area.utils_expr_1.eval();
-        a.card_area.utils_expr_2.eval();
-        a.card_area.utils_expr_3.eval();
-        a.card_area.utils_expr_4.eval();
-        a.card_area.utils_expr_5.eval();
-        a.card_area.utils_expr_6.eval();
+        nornerio.card_area.utils_expr_0.eval();
+        nornerio.card_area.utils_expr_1.eval();
+        nornerio.card_area.utils_expr_2.eval();
+        nornerio.card_area.utils_expr_3.eval();
+        nornerio.card_area.utils_expr_4.eval();
+        nornerio.card_area.utils_expr_5.eval();
+        nornerio.card_area.utils_expr_6.eval();
     }
 }
 
@@ -112,7 +112,7 @@ public class IndexedCardsMapper : AFunction {
     }
 }
 
-namespace a.card_area {
+namespace nornerio.card_area {
     public static class utils_expr_0 {
         public static void eval() {
             ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.integrated-client.design.game.card.card-area.utils"));
