@@ -7,11 +7,11 @@ using clojure.lang;
 /// </summary>
 public static class Bootstrap {
     public static void Initialize() {
-        a.card_area.card_buff_expr_0.eval();
-        a.card_area.card_buff_expr_1.eval();
-        a.card_area.card_buff_expr_2.eval();
-        a.card_area.card_buff_expr_3.eval();
-        a.card_area.card_buff_expr_4.eval();
+        nornerio.card_area.card_buff_expr_0.eval();
+        nornerio.card_area.card_buff_expr_1.eval();
+        nornerio.card_area.card_buff_expr_2.eval();
+        nornerio.card_area.card_buff_expr_3.eval();
+        nornerio.card_area.card_buff_expr_4.eval();
     }
 }
 
@@ -211,7 +211,7 @@ public class DissocFlipped : AFunction {
     }
 }
 
-namespace a.card_area {
+namespace nornerio.card_area {
     public static class card_buff_expr_0 {
         public static void eval() {
             ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.integrated-client.design.game.card.card-area.card-buff"));
