@@ -3,9 +3,9 @@
 /// </summary>
 public static class UtilsBootstrap {
     public static void Initialize() {
-        a.utils_expr_0.eval();
-        a.utils_expr_1.eval();
-        a.utils_expr_2.eval();
+        nornerio.utils_expr_0.eval();
+        nornerio.utils_expr_1.eval();
+        nornerio.utils_expr_2.eval();
     }
 }
 /// <summary>
@@ -50,7 +50,7 @@ public class UtilsLibRegistrar : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class utils_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.utils"));
