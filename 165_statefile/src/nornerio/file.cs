@@ -3,10 +3,10 @@
 /// </summary>
 public static class FileBootstrap {
     public static void Initialize() {
-        a.file_expr_0.eval();
-        a.file_expr_1.eval();
-        a.file_expr_2.eval();
-        a.file_expr_3.eval();
+        nornerio.file_expr_0.eval();
+        nornerio.file_expr_1.eval();
+        nornerio.file_expr_2.eval();
+        nornerio.file_expr_3.eval();
     }
 }
 /// <summary>
@@ -52,7 +52,7 @@ public class FileLibRegistrar : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class file_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.state.file"));
