@@ -3,10 +3,10 @@
 /// </summary>
 public static class MemBootstrap {
     public static void Initialize() {
-        a.mem_expr_0.eval();
-        a.mem_expr_1.eval();
-        a.mem_expr_2.eval();
-        a.mem_expr_3.eval();
+        nornerio.mem_expr_0.eval();
+        nornerio.mem_expr_1.eval();
+        nornerio.mem_expr_2.eval();
+        nornerio.mem_expr_3.eval();
     }
 }
 /// <summary>
@@ -51,7 +51,7 @@ public class MemLibRegistrar : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class mem_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.state.mem"));
