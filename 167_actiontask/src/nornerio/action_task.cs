@@ -3,9 +3,9 @@
 /// </summary>
 public static class ActionTaskBootstrap {
     public static void Initialize() {
-        a.action_task_expr_0.eval();
-        a.action_task_expr_1.eval();
-        a.action_task_expr_2.eval();
+        nornerio.action_task_expr_0.eval();
+        nornerio.action_task_expr_1.eval();
+        nornerio.action_task_expr_2.eval();
     }
 }
 /// <summary>
@@ -51,7 +51,7 @@ public class ActionTaskLibRegistrar : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class action_task_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.processor.action-task"));
