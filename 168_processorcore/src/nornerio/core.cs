@@ -3,13 +3,13 @@
 /// </summary>
 public static class CoreBootstrap {
     public static void Initialize() {
-        a.core_expr_0.eval();
-        a.core_expr_1.eval();
-        a.core_expr_2.eval();
-        a.core_expr_3.eval();
-        a.core_expr_4.eval();
-        a.core_expr_5.eval();
-        a.core_expr_6.eval();
+        nornerio.core_expr_0.eval();
+        nornerio.core_expr_1.eval();
+        nornerio.core_expr_2.eval();
+        nornerio.core_expr_3.eval();
+        nornerio.core_expr_4.eval();
+        nornerio.core_expr_5.eval();
+        nornerio.core_expr_6.eval();
     }
 }
 /// <summary>
@@ -55,7 +55,7 @@ public class CoreLibRegistrar : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class core_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.processor.core"));
