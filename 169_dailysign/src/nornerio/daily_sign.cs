@@ -3,10 +3,10 @@
 /// </summary>
 public static class DailySignBootstrap {
     public static void Initialize() {
-        a.daily_sign_expr_0.eval();
-        a.daily_sign_expr_1.eval();
-        a.daily_sign_expr_2.eval();
-        a.daily_sign_expr_3.eval();
+        nornerio.daily_sign_expr_0.eval();
+        nornerio.daily_sign_expr_1.eval();
+        nornerio.daily_sign_expr_2.eval();
+        nornerio.daily_sign_expr_3.eval();
     }
 }
 /// <summary>
@@ -52,7 +52,7 @@ public class DailySignLibRegistrar : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class daily_sign_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.processor.daily-sign"));
