@@ -3,9 +3,9 @@
 /// </summary>
 public static class DuijuTaskBootstrap {
     public static void Initialize() {
-        a.duiju_task_expr_0.eval();
-        a.duiju_task_expr_1.eval();
-        a.duiju_task_expr_2.eval();
+        nornerio.duiju_task_expr_0.eval();
+        nornerio.duiju_task_expr_1.eval();
+        nornerio.duiju_task_expr_2.eval();
     }
 }
 /// <summary>
@@ -51,7 +51,7 @@ public class DuijuTaskLibRegistrar : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class duiju_task_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.processor.duiju-task"));
