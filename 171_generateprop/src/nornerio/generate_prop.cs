@@ -3,8 +3,8 @@
 /// </summary>
 public static class GeneratePropBootstrap {
     public static void Initialize() {
-        a.generate_prop_expr_0.eval();
-        a.generate_prop_expr_1.eval();
+        nornerio.generate_prop_expr_0.eval();
+        nornerio.generate_prop_expr_1.eval();
     }
 }
 /// <summary>
@@ -50,7 +50,7 @@ public class GeneratePropLibRegistrar : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class generate_prop_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.processor.generate-prop"));
