@@ -3,9 +3,9 @@
 /// </summary>
 public static class SseBootstrap {
     public static void Initialize() {
-        a.sse_expr_0.eval();
-        a.sse_expr_1.eval();
-        a.sse_expr_2.eval();
+        nornerio.sse_expr_0.eval();
+        nornerio.sse_expr_1.eval();
+        nornerio.sse_expr_2.eval();
     }
 }
 /// <summary>
@@ -51,7 +51,7 @@ public class SseLibRegistrar : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class sse_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.processor.sse"));
