@@ -3,10 +3,10 @@
 /// </summary>
 public static class TaskProgressStateBootstrap {
     public static void Initialize() {
-        a.task_progress_state_expr_0.eval();
-        a.task_progress_state_expr_1.eval();
-        a.task_progress_state_expr_2.eval();
-        a.task_progress_state_expr_3.eval();
+        nornerio.task_progress_state_expr_0.eval();
+        nornerio.task_progress_state_expr_1.eval();
+        nornerio.task_progress_state_expr_2.eval();
+        nornerio.task_progress_state_expr_3.eval();
     }
 }
 /// <summary>
@@ -52,7 +52,7 @@ public class TaskProgressStateLibRegistrar : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class task_progress_state_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.processor.task-progress-state"));
