@@ -3,8 +3,8 @@
 /// </summary>
 public static class TaskRewardBootstrap {
     public static void Initialize() {
-        a.task_reward_expr_0.eval();
-        a.task_reward_expr_1.eval();
+        nornerio.task_reward_expr_0.eval();
+        nornerio.task_reward_expr_1.eval();
     }
 }
 /// <summary>
@@ -50,7 +50,7 @@ public class TaskRewardLibRegistrar : clojure.lang.AFunction {
         return arity == 0;
     }
 }
-namespace a {
+namespace nornerio {
     public static class task_reward_expr_0 {
         public static void eval() {
             ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern(null, "nornerio.event.processor.task-reward"));
