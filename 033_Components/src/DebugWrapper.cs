@@ -89,7 +89,7 @@ public static class DebugWrapper
                 // collection throws here.
                 return string.Join("-", list.ConvertAll((item) => { return item.ToString(); }).ToArray());
             }
-            return o.ToString(); ;
+            return o.ToString();
         }));
     }
 
