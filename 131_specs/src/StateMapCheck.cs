@@ -1,5 +1,5 @@
 /// <summary>
-/// map? test used for player maps.
+/// map? test used for the game state map.
 /// </summary>
 public class StateMapCheck : clojure.lang.AFunction {
     internal static clojure.lang.Var IsMap;
