@@ -237,7 +237,7 @@ public class DdzWinFanParser : AFunction {
     ISeq afterName = (ISeq)((IFn)NextFn.getRawRoot()).invoke((object)fields);
     object unusedField = ((IFn)FirstFn.getRawRoot()).invoke((object)afterName);
     ISeq rawValues = (ISeq)((IFn)NextFn.getRawRoot()).invoke((object)afterName);
-    object values = ((IFn)MapFn.getRawRoot()).invoke((object)SafeParseLongFn.getRawRoot(), (object)rawValues);
+    object values = ((IFn)MapFn.getRawRoot()).invoke(SafeParseLongFn.getRawRoot(), (object)rawValues);
     ISeq valueSeq = (ISeq)((IFn)SeqFn.getRawRoot()).invoke(values);
     object dealerSeatId = ((IFn)FirstFn.getRawRoot()).invoke((object)valueSeq);
     ISeq afterDealerSeat = (ISeq)((IFn)NextFn.getRawRoot()).invoke((object)valueSeq);
@@ -252,7 +252,7 @@ public class DdzWinFanParser : AFunction {
     // The trailing values are read as seat, score, seat, score. For example the parsed values 0
     // 150 1 -75 give {0 150, 1 -75}. An odd count makes hash-map throw, and a repeated seat keeps
     // its last score.
-    object player_scores = ((IFn)ApplyFn.getRawRoot()).invoke((object)HashMapFn.getRawRoot(), (object)scoreValues);
+    object player_scores = ((IFn)ApplyFn.getRawRoot()).invoke(HashMapFn.getRawRoot(), (object)scoreValues);
     object dealer_win = ((IFn)BoolIntToBoolFn.getRawRoot()).invoke(dealerWinInt);
     // The winner is worked out from this client's own seat, not taken from the message, so the
     // result depends on the self seat id passed in through the dispatch arguments.
@@ -311,7 +311,7 @@ public class WinFanInfoParser : AFunction {
   /// given a nil default.
   /// </summary>
   public override APersistentMap invokeTyped(object data_string) {
-    object data_int_seq = ((IFn)MapFn.getRawRoot()).invoke((object)SafeParseLongFn.getRawRoot(), (object)((IFn)SplitFn.getRawRoot()).invoke(data_string, (object)(new Regex(";"))));
+    object data_int_seq = ((IFn)MapFn.getRawRoot()).invoke(SafeParseLongFn.getRawRoot(), (object)((IFn)SplitFn.getRawRoot()).invoke(data_string, (object)(new Regex(";"))));
     object seat_id = ((IFn)NthFn.getRawRoot()).invoke(data_int_seq, (object)0L, (object)null);
     object card_count = ((IFn)NthFn.getRawRoot()).invoke(data_int_seq, (object)1L, (object)null);
     object win_multiplier = ((IFn)NthFn.getRawRoot()).invoke(data_int_seq, (object)2L, (object)null);
@@ -499,7 +499,7 @@ public class WinMoneyChangeEffect : AFunction {
     ISeq rawChanges = (ISeq)((IFn)NextFn.getRawRoot()).invoke((object)afterName);
     // Lazy sequence of parsed longs. The order of the message fields is kept exactly in the stored
     // value.
-    object moneyChanges = ((IFn)MapFn.getRawRoot()).invoke((object)SafeParseLongFn.getRawRoot(), (object)rawChanges);
+    object moneyChanges = ((IFn)MapFn.getRawRoot()).invoke(SafeParseLongFn.getRawRoot(), (object)rawChanges);
     object entityId = ((IFn)dbKv).invoke((object)SyncingLegacyGameKey);
     return (APersistentMap)RT.mapUniqueKeys(DbTxKey, RT.vector(RT.mapUniqueKeys(EntityIdKey, entityId, WinMoneyChangeKey, moneyChanges)));
     }
