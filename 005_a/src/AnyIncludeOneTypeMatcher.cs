@@ -11,7 +11,7 @@ SomeFn = clojure.lang.RT.var("clojure.core", "some");
 public AnyIncludeOneTypeMatcher(){}
 
 public bool invokeTyped(object not_include_types, object combi_match){
-    clojure.lang.IFn someFn = (clojure.lang.IFn)(object)SomeFn.getRawRoot();
+    clojure.lang.IFn someFn = (clojure.lang.IFn)SomeFn.getRawRoot();
 IncludeOneTypeCallback includeOneType = new IncludeOneTypeCallback();includeOneType.Cards = combi_match;
 
 // `some` stops at the first truthy result; an empty or nil list yields nil, which casts to false.

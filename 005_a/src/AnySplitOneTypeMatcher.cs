@@ -11,7 +11,7 @@ SomeFn = clojure.lang.RT.var("clojure.core", "some");
 public AnySplitOneTypeMatcher(){}
 
 public bool invokeTyped(object not_split_combi_types, object combi_match, object hand_cards_stats){
-    clojure.lang.IFn someFn = (clojure.lang.IFn)(object)SomeFn.getRawRoot();
+    clojure.lang.IFn someFn = (clojure.lang.IFn)SomeFn.getRawRoot();
 SplitOneTypeCallback splitOneType = new SplitOneTypeCallback();splitOneType.Cards = combi_match;splitOneType.Stats = hand_cards_stats;
 
 // Evaluation stops at the first type that splits. An empty or nil type list gives false.

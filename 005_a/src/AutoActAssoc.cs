@@ -24,7 +24,7 @@ public class AutoActAssoc : clojure.lang.AFunction {
     }
     public override object invoke(object move)
     {
-        return ((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(move, (object)LabelKey, (object)AutoKey, (object)PosKey, pos, (object)ActKey, (object)PlayKey);
+        return ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(move, (object)LabelKey, (object)AutoKey, (object)PosKey, pos, (object)ActKey, (object)PlayKey);
     }
     public override bool HasArity(int arity)
     {

@@ -13,7 +13,7 @@ public class CanPlayFinishFn : clojure.lang.AFunction {
     }
     public override object invoke(object match)
     {
-        return ((clojure.lang.IFn)(object)CanPlayFinishVar.getRawRoot()).invoke(players, match);
+        return ((clojure.lang.IFn)CanPlayFinishVar.getRawRoot()).invoke(players, match);
     }
     public override bool HasArity(int arity)
     {

@@ -22,7 +22,7 @@ public class CardCountCheck : clojure.lang.AFunction {
         int cardCount = clojure.lang.RT.count(cards);
         object combiValue = combi;
         // A null combination counts as zero cards, so it never exceeds the hand.
-        int combiCardCount = clojure.lang.RT.count(clojure.lang.Util.identical(combiValue, (object)null) ? null : (object)((clojure.lang.IFn)(object)CardsMinusVar.getRawRoot()).invoke(combiValue));
+        int combiCardCount = clojure.lang.RT.count(clojure.lang.Util.identical(combiValue, (object)null) ? null : (object)((clojure.lang.IFn)CardsMinusVar.getRawRoot()).invoke(combiValue));
         object enabledValue = enabled;
         object enabledTest = enabledValue;
         object result;

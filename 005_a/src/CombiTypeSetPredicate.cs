@@ -17,7 +17,7 @@ public class CombiTypeSetPredicate : clojure.lang.AFunction {
     {
         // The set is rebuilt on every call; a combination with no :combi-type yields nil and is
         // dropped.
-        return ((clojure.lang.IFn)(object)((clojure.lang.IFn)(object)SetVar.getRawRoot()).invoke(combiTypes)).invoke((object)((clojure.lang.IFn)(object)CombiTypeKey).invoke(combi));
+        return ((clojure.lang.IFn)(object)((clojure.lang.IFn)SetVar.getRawRoot()).invoke(combiTypes)).invoke((object)((clojure.lang.IFn)(object)CombiTypeKey).invoke(combi));
     }
     public override bool HasArity(int arity)
     {

@@ -25,7 +25,7 @@ public class FinishPlayChecker : clojure.lang.AFunction {
     }
     public override object invoke(object matches, object players, object finishCheck)
     {
-        object first = ((clojure.lang.IFn)(object)FirstVar.getRawRoot()).invoke(matches);
+        object first = ((clojure.lang.IFn)FirstVar.getRawRoot()).invoke(matches);
         object firstTest = first;
         object result;
         // Empty or null matches give nil.
@@ -36,10 +36,10 @@ public class FinishPlayChecker : clojure.lang.AFunction {
         else
         {
             object match = first;
-            object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(match);
+            object isSeq = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(match);
             // A seq-shaped match of key/value pairs is turned into a hash map so that :combi-type
             // can be read from it.
-            object matchMap = (object)((isSeq is bool ? (bool)isSeq : isSeq != null) ? (object)clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)match)) : (object)match);
+            object matchMap = (object)((isSeq is bool ? (bool)isSeq : isSeq != null) ? (object)clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)match)) : (object)match);
             object combiMatch = matchMap;
             object combiType = clojure.lang.RT.get(matchMap, (object)CombiTypeKey);
             object check = finishCheck;
@@ -52,10 +52,10 @@ public class FinishPlayChecker : clojure.lang.AFunction {
             }
             else
             {
-                object canFinish = ((clojure.lang.IFn)(object)CanPlayFinishVar.getRawRoot()).invoke(players, combiMatch);
+                object canFinish = ((clojure.lang.IFn)CanPlayFinishVar.getRawRoot()).invoke(players, combiMatch);
                 object canFinishTest = canFinish;
                 // A finishing play passes only when it is a :single; every other type is rejected.
-                passed = (object)((canFinish is bool ? (bool)canFinishTest : canFinishTest != null) ? ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)SingleKey, combiType) : (object)canFinish);
+                passed = (object)((canFinish is bool ? (bool)canFinishTest : canFinishTest != null) ? ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)SingleKey, combiType) : (object)canFinish);
             }
             result = (object)((passed is bool ? (bool)passed : passed != null) ? (object)combiMatch : (object)null);
         }

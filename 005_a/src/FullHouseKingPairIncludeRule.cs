@@ -21,14 +21,14 @@ public FullHouseKingPairIncludeRule(){}
 public override object invoke(object not_include_type, object combi_match){
 // Frequencies are keyed by whole filter entries, so only entries equal to {:num :r} or {:num :b}
 // are counted; an entry with extra keys would not match.
-object cardFreqs = ((clojure.lang.IFn)(object)FrequenciesFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)FilterKey).invoke((object)((clojure.lang.IFn)(object)CardsCondKey).invoke(combi_match)));
-object isFullHouse = ((clojure.lang.IFn)(object)EqualsFn.getRawRoot()).invoke((object)FullHouseKey,(object)((clojure.lang.IFn)(object)CombiTypeKey).invoke(combi_match));
+object cardFreqs = ((clojure.lang.IFn)FrequenciesFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)FilterKey).invoke((object)((clojure.lang.IFn)(object)CardsCondKey).invoke(combi_match)));
+object isFullHouse = ((clojure.lang.IFn)EqualsFn.getRawRoot()).invoke((object)FullHouseKey,(object)((clojure.lang.IFn)(object)CombiTypeKey).invoke(combi_match));
 // A non-full-house returns the false result of the equality check itself, so no king counts are
 // read.
 if (!clojure.lang.RT.booleanCast(isFullHouse)) return isFullHouse;
 // A missing key counts as 0. Three cards of one kind give a count of 3 and do not match.
-object hasRedKingPair = ((clojure.lang.IFn)(object)EqualsFn.getRawRoot()).invoke((object)((long)2),(object)clojure.lang.RT.get(cardFreqs,(object)clojure.lang.RT.mapUniqueKeys(new object[] {NumKey, RKey}),(object)((long)0)));
-return clojure.lang.RT.booleanCast(hasRedKingPair) ? hasRedKingPair : ((clojure.lang.IFn)(object)EqualsFn.getRawRoot()).invoke((object)((long)2),(object)clojure.lang.RT.get(cardFreqs,(object)clojure.lang.RT.mapUniqueKeys(new object[] {NumKey, BKey}),(object)((long)0)));}
+object hasRedKingPair = ((clojure.lang.IFn)EqualsFn.getRawRoot()).invoke((object)((long)2),(object)clojure.lang.RT.get(cardFreqs,(object)clojure.lang.RT.mapUniqueKeys(new object[] {NumKey, RKey}),(object)((long)0)));
+return clojure.lang.RT.booleanCast(hasRedKingPair) ? hasRedKingPair : ((clojure.lang.IFn)EqualsFn.getRawRoot()).invoke((object)((long)2),(object)clojure.lang.RT.get(cardFreqs,(object)clojure.lang.RT.mapUniqueKeys(new object[] {NumKey, BKey}),(object)((long)0)));}
 /// <summary>
 /// Only the two-argument form is accepted, matching the multimethod signature.
 /// </summary>

@@ -15,7 +15,7 @@ public class HigherMatchCheck2 : clojure.lang.AFunction {
     }
     public override object invoke(object match)
     {
-        return ((clojure.lang.IFn)(object)MatchHigherVar.getRawRoot()).invoke(match, baseMatch, otherMatch);
+        return ((clojure.lang.IFn)MatchHigherVar.getRawRoot()).invoke(match, baseMatch, otherMatch);
     }
     public override bool HasArity(int arity)
     {

@@ -12,5 +12,5 @@ public IncludeOneTypeCallback(){}
 /// <summary>
 /// The var root is read on every call, so methods added later are seen.
 /// </summary>
-public override object invoke(object not_include_type){return ((clojure.lang.IFn)(object)IncludeOneTypeVar.getRawRoot()).invoke(not_include_type,Cards);}
+public override object invoke(object not_include_type){return ((clojure.lang.IFn)IncludeOneTypeVar.getRawRoot()).invoke(not_include_type,Cards);}
 public override bool HasArity(int arg1) {if (arg1 != 1) return false;return true;}}

@@ -24,26 +24,26 @@ NotEqualsFn = clojure.lang.RT.var("clojure.core", "not=");
 public KingBombSplitRule(){}
 
 public bool invokeTyped(object not_split_combi_type, object combi_match, object hand_cards_stats){
-object isSeq = ((clojure.lang.IFn)(object)IsSeqFn.getRawRoot()).invoke(hand_cards_stats);
+object isSeq = ((clojure.lang.IFn)IsSeqFn.getRawRoot()).invoke(hand_cards_stats);
 // A seq of key/value pairs, for example from keyword-argument destructuring, is turned into a map
 // first; maps pass through unchanged.
-object stats = clojure.lang.RT.booleanCast(isSeq) ? (object)clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)hand_cards_stats)) : hand_cards_stats;
+object stats = clojure.lang.RT.booleanCast(isSeq) ? (object)clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)hand_cards_stats)) : hand_cards_stats;
 object card_num_cnt = clojure.lang.RT.get(stats,(object)CardNumCountKey);
 object result;
 // Calling the keyword on a nil count map gives nil, which is never equal to 2, so the result is
 // false.
-object hasRedPair = ((clojure.lang.IFn)(object)EqualsFn.getRawRoot()).invoke((object)((long)2),(object)((clojure.lang.IFn)(object)RKey).invoke(card_num_cnt));
+object hasRedPair = ((clojure.lang.IFn)EqualsFn.getRawRoot()).invoke((object)((long)2),(object)((clojure.lang.IFn)(object)RKey).invoke(card_num_cnt));
 if (!clojure.lang.RT.booleanCast(hasRedPair)){
 result = hasRedPair;
 } else {
-object hasBlackPair = ((clojure.lang.IFn)(object)EqualsFn.getRawRoot()).invoke((object)((long)2),(object)((clojure.lang.IFn)(object)BKey).invoke(card_num_cnt));
+object hasBlackPair = ((clojure.lang.IFn)EqualsFn.getRawRoot()).invoke((object)((long)2),(object)((clojure.lang.IFn)(object)BKey).invoke(card_num_cnt));
 if (!clojure.lang.RT.booleanCast(hasBlackPair)){
 result = hasBlackPair;
-} else if (!clojure.lang.RT.booleanCast(((clojure.lang.IFn)(object)NotEqualsFn.getRawRoot()).invoke((object)KingBombKey,(object)((clojure.lang.IFn)(object)CombiTypeKey).invoke(combi_match)))){
+} else if (!clojure.lang.RT.booleanCast(((clojure.lang.IFn)NotEqualsFn.getRawRoot()).invoke((object)KingBombKey,(object)((clojure.lang.IFn)(object)CombiTypeKey).invoke(combi_match)))){
 result = (object)Magic.Constants.False;
 } else {
 // Only membership matters here, so duplicates are collapsed into a set.
-object combi_nums = ((clojure.lang.IFn)(object)SetFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)MapFn.getRawRoot()).invoke((object)NumKey,(object)((clojure.lang.IFn)(object)FilterKey).invoke((object)((clojure.lang.IFn)(object)CardsCondKey).invoke(combi_match))));
+object combi_nums = ((clojure.lang.IFn)SetFn.getRawRoot()).invoke((object)((clojure.lang.IFn)MapFn.getRawRoot()).invoke((object)NumKey,(object)((clojure.lang.IFn)(object)FilterKey).invoke((object)((clojure.lang.IFn)(object)CardsCondKey).invoke(combi_match))));
 object usesRed = clojure.lang.RT.get(combi_nums,(object)RKey);
 // Set lookup returns the keyword itself, which is truthy, or nil.
 result = clojure.lang.RT.booleanCast(usesRed) ? usesRed : clojure.lang.RT.get(combi_nums,(object)BKey);

@@ -52,7 +52,7 @@ public class LevelCardMatchFilter : clojure.lang.AFunction {
         clojure.lang.APersistentMap levelCard = (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[] {
             SuitKey, HandKey, NumKey, ((clojure.lang.IFn)(object)LevelCardNumKey).invoke(rules)
         });
-        clojure.lang.IFn filterFn = (clojure.lang.IFn)(object)FilterVar.getRawRoot();
+        clojure.lang.IFn filterFn = (clojure.lang.IFn)FilterVar.getRawRoot();
         AllCondsPredicate predicate = new AllCondsPredicate();
         predicate.conditions = levelCard;
         // The metadata only records source position and does not change which matches are kept.

@@ -23,12 +23,12 @@ public class MatchingCombiTypeFilter : clojure.lang.AFunction {
     }
     public override object invoke(object match, object cards, object rules, object combiTypes)
     {
-        clojure.lang.IFn filterFn = (clojure.lang.IFn)(object)FilterVar.getRawRoot();
+        clojure.lang.IFn filterFn = (clojure.lang.IFn)FilterVar.getRawRoot();
         CombiTypeSetPredicate predicate = new CombiTypeSetPredicate();
         predicate.combiTypes = combiTypes;
         // The nesting runs innermost first: find-match-cards, then cards->combis, then
         // combis->combi-types, then filter.
-        return filterFn.invoke((object)predicate, (object)((clojure.lang.IFn)(object)CombisToTypesVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)CardsToCombisVar.getRawRoot()).invoke(rules, (object)((clojure.lang.IFn)(object)FindMatchCardsVar.getRawRoot()).invoke(cards, match))));
+        return filterFn.invoke((object)predicate, (object)((clojure.lang.IFn)CombisToTypesVar.getRawRoot()).invoke((object)((clojure.lang.IFn)CardsToCombisVar.getRawRoot()).invoke(rules, (object)((clojure.lang.IFn)FindMatchCardsVar.getRawRoot()).invoke(cards, match))));
     }
     public override bool HasArity(int arity)
     {

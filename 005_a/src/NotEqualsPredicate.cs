@@ -13,7 +13,7 @@ public class NotEqualsPredicate : clojure.lang.AFunction, Magic.Function<bool, o
     }
     public bool invokeTyped(object value)
     {
-        object result = ((clojure.lang.IFn)(object)NotEqualsVar.getRawRoot()).invoke(expected, value);
+        object result = ((clojure.lang.IFn)NotEqualsVar.getRawRoot()).invoke(expected, value);
         // A non-boolean result counts as true unless it is null, following Clojure truthiness.
         return result is bool ? (bool)result : result != null;
     }

@@ -16,7 +16,7 @@ public class NotSubMapPredicate : clojure.lang.AFunction, Magic.Function<bool, o
     }
     public bool invokeTyped(object condition)
     {
-        object result = ((clojure.lang.IFn)(object)SubMapVar.getRawRoot()).invoke((object)pattern, condition);
+        object result = ((clojure.lang.IFn)SubMapVar.getRawRoot()).invoke((object)pattern, condition);
         // A null result counts as not matching, so the predicate returns true.
         return !(result is bool ? (bool)result : result != null);
     }

@@ -9,5 +9,5 @@ static NumEqualsPredicate(){
 EqualsFn = clojure.lang.RT.var("clojure.core", "=");
 }
 public NumEqualsPredicate(){}
-public override object invoke(object card_num){return ((clojure.lang.IFn)(object)EqualsFn.getRawRoot()).invoke(num,card_num);}
+public override object invoke(object card_num){return ((clojure.lang.IFn)EqualsFn.getRawRoot()).invoke(num,card_num);}
 public override bool HasArity(int arg1) {if (arg1 != 1) return false;return true;}}

@@ -20,7 +20,7 @@ public class PosActMerger : clojure.lang.AFunction {
     }
     public override object invoke(object move)
     {
-        return ((clojure.lang.IFn)(object)MergeVar.getRawRoot()).invoke((object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[] {
+        return ((clojure.lang.IFn)MergeVar.getRawRoot()).invoke((object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[] {
             PosKey, pos, ActKey, PlayKey
         }), move);
     }

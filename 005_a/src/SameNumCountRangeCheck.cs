@@ -19,11 +19,11 @@ public SameNumCountRangeCheck(){}
 /// Numbers absent from the hand count as 0. With a range of 2..2 and a hand count of 2, the check
 /// fails unless the count is in range.
 /// </summary>
-public override object invoke(object num){object target_cnt = clojure.lang.RT.get(CountMap,num,(object)((long)0));object inRange = ((clojure.lang.IFn)(object)LessOrEqualFn.getRawRoot()).invoke(MinCount,target_cnt,MaxCount);
+public override object invoke(object num){object target_cnt = clojure.lang.RT.get(CountMap,num,(object)((long)0));object inRange = ((clojure.lang.IFn)LessOrEqualFn.getRawRoot()).invoke(MinCount,target_cnt,MaxCount);
 // Returns false early when out of range, so no filtering is done.
 if (!clojure.lang.RT.booleanCast(inRange)) return inRange;
 NumEqualsPredicate numEquals = new NumEqualsPredicate();numEquals.num = num;
 // Example: hand has 3 fives, combination uses 2, so 3 > 2 and the set is split. Using all 3 keeps
 // it whole and returns false.
-return ((clojure.lang.IFn)(object)GreaterThanFn.getRawRoot()).invoke(target_cnt,(object)clojure.lang.RT.count(((clojure.lang.IFn)(object)FilterFn.getRawRoot()).invoke((object)numEquals,Cards)));}
+return ((clojure.lang.IFn)GreaterThanFn.getRawRoot()).invoke(target_cnt,(object)clojure.lang.RT.count(((clojure.lang.IFn)FilterFn.getRawRoot()).invoke((object)numEquals,Cards)));}
 public override bool HasArity(int arg1) {if (arg1 != 1) return false;return true;}}

@@ -30,8 +30,8 @@ public SameNumSplitMatcher(){}
 public bool invokeTyped(object combi_match, object card_num_cnt, object count_range){
 // count_range is read as [min max]; a missing entry becomes nil. Only :num values of the filter
 // are kept, in order, with duplicates kept so usage can be counted.
-object min_cnt = ((clojure.lang.IFn)(object)NthFn.getRawRoot()).invoke(count_range,(object)((long)0),(object)null);object max_cnt = ((clojure.lang.IFn)(object)NthFn.getRawRoot()).invoke(count_range,(object)((long)1),(object)null);object combi_num_cards = ((clojure.lang.IFn)(object)MapvFn.getRawRoot()).invoke((object)NumKey,(object)((clojure.lang.IFn)(object)FilterKey).invoke((object)((clojure.lang.IFn)(object)CardsCondKey).invoke(combi_match)));
-    clojure.lang.IFn someFn = (clojure.lang.IFn)(object)SomeFn.getRawRoot();
+object min_cnt = ((clojure.lang.IFn)NthFn.getRawRoot()).invoke(count_range,(object)((long)0),(object)null);object max_cnt = ((clojure.lang.IFn)NthFn.getRawRoot()).invoke(count_range,(object)((long)1),(object)null);object combi_num_cards = ((clojure.lang.IFn)MapvFn.getRawRoot()).invoke((object)NumKey,(object)((clojure.lang.IFn)(object)FilterKey).invoke((object)((clojure.lang.IFn)(object)CardsCondKey).invoke(combi_match)));
+    clojure.lang.IFn someFn = (clojure.lang.IFn)SomeFn.getRawRoot();
 // The closure shares the number vector it iterates over, so each number is counted against the
 // whole combination.
 SameNumCountRangeCheck rangeCheck = new SameNumCountRangeCheck();rangeCheck.CountMap = card_num_cnt;rangeCheck.MinCount = min_cnt;rangeCheck.MaxCount = max_cnt;rangeCheck.Cards = combi_num_cards;

@@ -13,5 +13,5 @@ public SplitOneTypeCallback(){}
 /// <summary>
 /// The var root is read on each call, so methods registered later still dispatch.
 /// </summary>
-public override object invoke(object not_split_type){return ((clojure.lang.IFn)(object)SplitOneTypeVar.getRawRoot()).invoke(not_split_type,Cards,Stats);}
+public override object invoke(object not_split_type){return ((clojure.lang.IFn)SplitOneTypeVar.getRawRoot()).invoke(not_split_type,Cards,Stats);}
 public override bool HasArity(int arg1) {if (arg1 != 1) return false;return true;}}

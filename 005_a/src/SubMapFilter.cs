@@ -14,7 +14,7 @@ public class SubMapFilter : clojure.lang.AFunction {
     }
     public override object invoke(object value)
     {
-        return ((clojure.lang.IFn)(object)SubMapVar.getRawRoot()).invoke(pattern, value);
+        return ((clojure.lang.IFn)SubMapVar.getRawRoot()).invoke(pattern, value);
     }
     public override bool HasArity(int arity)
     {
