@@ -34,8 +34,8 @@ public class NamespaceLoader : clojure.lang.AFunction {
     public NamespaceLoader() {
     }
     public override object invoke() {
-        ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
-        return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke((object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "clojure.core.protocols"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "p")}));
+        ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
+        return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke((object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "clojure.core.protocols"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "p")}));
     }
     public override bool HasArity(int n) {
         if (n == 0) {
@@ -66,7 +66,7 @@ public class LoadedLibsRegistrar : clojure.lang.AFunction {
     /// order and cannot conflict with other loaders.
     /// </summary>
     public override object invoke() {
-        return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), (object)clojure.lang.Symbol.intern((string)null, "nornerio.eqw.utils"));
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (object)clojure.lang.Symbol.intern((string)null, "nornerio.eqw.utils"));
     }
     public override bool HasArity(int n) {
         if (n == 0) {
@@ -123,7 +123,7 @@ public class ObjectDatafier : clojure.lang.AFunction {
     public ObjectDatafier() {
     }
     public override object invoke(object x) {
-        object data = ((clojure.lang.IFn)(object)DatafyVar.getRawRoot()).invoke(x);
+        object data = ((clojure.lang.IFn)DatafyVar.getRawRoot()).invoke(x);
         object result;
         // Identity, not equality, decides whether datafy changed anything; an equal but new value
         // still gets the metadata.
@@ -134,13 +134,13 @@ public class ObjectDatafier : clojure.lang.AFunction {
                 result = data;
             }
             else {
-                clojure.lang.IFn varyMeta = (clojure.lang.IFn)(object)VaryMetaVar.getRawRoot();
+                clojure.lang.IFn varyMeta = (clojure.lang.IFn)VaryMetaVar.getRawRoot();
                 object assoc = AssocVar.getRawRoot();
-                clojure.lang.IFn symbol = (clojure.lang.IFn)(object)SymbolVar.getRawRoot();
+                clojure.lang.IFn symbol = (clojure.lang.IFn)SymbolVar.getRawRoot();
                 if (FullNameSite == null) {
                     FullNameSite = new Magic.CallSiteZeroArityMember("FullName");
                 }
-                object className = FullNameSite.Invoke(((clojure.lang.IFn)(object)ClassVar.getRawRoot()).invoke(x));
+                object className = FullNameSite.Invoke(((clojure.lang.IFn)ClassVar.getRawRoot()).invoke(x));
                 // The class is recorded as a symbol of its full type name, so two objects of one
                 // type yield equal ::class values.
                 result = varyMeta.invoke(data, assoc, (object)ObjKey, x, (object)ClassKey, (object)(clojure.lang.Symbol)symbol.invoke(className));
@@ -172,7 +172,7 @@ public class ElementPrepender : clojure.lang.AFunction {
     public ElementPrepender() {
     }
     public override object invoke(object comb) {
-        return ((clojure.lang.IFn)(object)ConsVar.getRawRoot()).invoke(elem, comb);
+        return ((clojure.lang.IFn)ConsVar.getRawRoot()).invoke(elem, comb);
     }
     public override bool HasArity(int n) {
         if (n == 1) {
@@ -227,21 +227,21 @@ public class CombinationSeqBuilder : clojure.lang.AFunction {
     public override object invoke() {
         // An empty or nil coll gives nil, which ends this branch of the recursion; the base case
         // for Size reaching zero is handled by the combinations function that builds this body.
-        clojure.lang.ISeq items = (clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(coll);
+        clojure.lang.ISeq items = (clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(coll);
         object result = null;
         if ((object)items == null) {
             result = null;
         }
         else {
             clojure.lang.ISeq remaining = items;
-            object elem = ((clojure.lang.IFn)(object)FirstVar.getRawRoot()).invoke((object)remaining);
-            clojure.lang.IFn concat = (clojure.lang.IFn)(object)ConcatVar.getRawRoot();
-            clojure.lang.IFn map = (clojure.lang.IFn)(object)MapVar.getRawRoot();
+            object elem = ((clojure.lang.IFn)FirstVar.getRawRoot()).invoke((object)remaining);
+            clojure.lang.IFn concat = (clojure.lang.IFn)ConcatVar.getRawRoot();
+            clojure.lang.IFn map = (clojure.lang.IFn)MapVar.getRawRoot();
             ElementPrepender prepend = new ElementPrepender();
             prepend.elem = elem;
             // Order matters: combinations that include the first element come before those that
             // leave it out, so output follows the input order of elements.
-            result = concat.invoke((object)map.invoke((object)((clojure.lang.IObj)prepend).withMeta((clojure.lang.IPersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)34, ColumnKey, (object)17, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)34, StartColumnKey, (object)17, EndLineKey, (object)34, EndColumnKey, (object)44})})), (object)((clojure.lang.IFn)combinations).invoke((object)((clojure.lang.IFn)(object)DecVar.getRawRoot()).invoke(Size), (object)(clojure.lang.ISeq)((clojure.lang.IFn)(object)RestVar.getRawRoot()).invoke((object)remaining))), (object)((clojure.lang.IFn)combinations).invoke(Size, (object)(clojure.lang.ISeq)((clojure.lang.IFn)(object)RestVar.getRawRoot()).invoke((object)remaining)));
+            result = concat.invoke((object)map.invoke((object)((clojure.lang.IObj)prepend).withMeta((clojure.lang.IPersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)34, ColumnKey, (object)17, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)34, StartColumnKey, (object)17, EndLineKey, (object)34, EndColumnKey, (object)44})})), (object)((clojure.lang.IFn)combinations).invoke((object)((clojure.lang.IFn)DecVar.getRawRoot()).invoke(Size), (object)(clojure.lang.ISeq)((clojure.lang.IFn)RestVar.getRawRoot()).invoke((object)remaining))), (object)((clojure.lang.IFn)combinations).invoke(Size, (object)(clojure.lang.ISeq)((clojure.lang.IFn)RestVar.getRawRoot()).invoke((object)remaining)));
         }
         return result;
     }
@@ -297,7 +297,7 @@ public class SpanCombinationSeqBuilder : clojure.lang.AFunction {
         // Zero elements have one combination, the empty one; otherwise the lazy body conses the
         // first element onto the (n-1)-combinations of the rest, then takes the n-combinations of
         // the rest.
-        object zero = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(n, (object)0L);
+        object zero = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(n, (object)0L);
         if (zero is bool ? (bool)zero : zero != null) {
             return clojure.lang.PersistentList.create(new object[]{clojure.lang.PersistentList.EMPTY});
         }
@@ -355,12 +355,12 @@ public class CombiSpecChecker : clojure.lang.AFunction {
         // A cards-type vector is [:tractor level]: one pair is a :pair-flush, more pairs a
         // :tractor; keyword types (:single, :throw) keep their name. The count goes with every type.
         object combiType = cardsType;
-        object isVector = ((clojure.lang.IFn)(object)IsVectorVar.getRawRoot()).invoke(cardsType);
+        object isVector = ((clojure.lang.IFn)IsVectorVar.getRawRoot()).invoke(cardsType);
         if (isVector is bool ? (bool)isVector : isVector != null) {
-            object pair = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)2L, ((clojure.lang.IFn)(object)CountVar.getRawRoot()).invoke(cards));
+            object pair = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)2L, ((clojure.lang.IFn)CountVar.getRawRoot()).invoke(cards));
             combiType = (pair is bool ? (bool)pair : pair != null) ? PairFlushKey : TractorKey;
         }
-        return ((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke((object)clojure.lang.RT.mapUniqueKeys(new object[]{CombiTypeKey, combiType}), (object)CardsCountKey, ((clojure.lang.IFn)(object)CountVar.getRawRoot()).invoke(cards));
+        return ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke((object)clojure.lang.RT.mapUniqueKeys(new object[]{CombiTypeKey, combiType}), (object)CardsCountKey, ((clojure.lang.IFn)CountVar.getRawRoot()).invoke(cards));
     }
     public override bool HasArity(int n) {
         if (n == 2) {
@@ -411,7 +411,7 @@ public class PoolSpecBuilder : clojure.lang.AFunction {
     public clojure.lang.APersistentMap invokeTyped(object cards) {
         // The filter has one empty map per pool card, so each empty map matches any single card
         // and the filter accepts at most as many cards as the pool holds.
-        return (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{CardsTypeKey, MatchKey, CardsCondKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{TypeKey, FilterKey, PoolKey, cards, FilterKey, ((clojure.lang.IFn)(object)RepeatVar.getRawRoot()).invoke((object)clojure.lang.RT.count(cards), (object)clojure.lang.PersistentArrayMap.EMPTY)}), CardsCountKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{MinKey, (object)1L, MaxKey, (object)clojure.lang.RT.count(cards)})});
+        return (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{CardsTypeKey, MatchKey, CardsCondKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{TypeKey, FilterKey, PoolKey, cards, FilterKey, ((clojure.lang.IFn)RepeatVar.getRawRoot()).invoke((object)clojure.lang.RT.count(cards), (object)clojure.lang.PersistentArrayMap.EMPTY)}), CardsCountKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{MinKey, (object)1L, MaxKey, (object)clojure.lang.RT.count(cards)})});
     }
     public override object invoke(object cards) {
         return invokeTyped(cards);
@@ -456,7 +456,7 @@ public class CardsSpecBuilder : clojure.lang.AFunction {
     public clojure.lang.APersistentMap invokeTyped(object cards, object noneCards, object timesForNone) {
         // into keeps the collection type of cards, so a set pool drops duplicates already in cards
         // while a vector keeps them.
-        return (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{CardsTypeKey, MatchKey, CardsCondKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{TypeKey, FilterKey, PoolKey, ((clojure.lang.IFn)(object)IntoVar.getRawRoot()).invoke(cards, noneCards), FilterKey, ((clojure.lang.IFn)(object)ConcatVar.getRawRoot()).invoke(cards, (object)((clojure.lang.IFn)(object)RepeatVar.getRawRoot()).invoke(timesForNone, (object)clojure.lang.PersistentArrayMap.EMPTY))})});
+        return (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{CardsTypeKey, MatchKey, CardsCondKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{TypeKey, FilterKey, PoolKey, ((clojure.lang.IFn)IntoVar.getRawRoot()).invoke(cards, noneCards), FilterKey, ((clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(cards, (object)((clojure.lang.IFn)RepeatVar.getRawRoot()).invoke(timesForNone, (object)clojure.lang.PersistentArrayMap.EMPTY))})});
     }
     public override object invoke(object cards, object noneCards, object timesForNone) {
         return invokeTyped(cards, noneCards, timesForNone);
@@ -501,10 +501,10 @@ public class MoveResolver : clojure.lang.AFunction {
     }
     public override object invoke(object move) {
         object args = move;
-        object argsIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(args);
+        object argsIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(args);
         // A seq of key/value pairs from keyword arguments is turned into a hash map; an odd count
         // throws here. Maps pass through as they are.
-        object options = (argsIsSeq is bool ? (bool)argsIsSeq : argsIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)args)) : args;
+        object options = (argsIsSeq is bool ? (bool)argsIsSeq : argsIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)args)) : args;
         object moveMap = options;
         object cards = clojure.lang.RT.get(options, (object)CardsKey);
         object possible = clojure.lang.RT.get(options, (object)PossibleKey);
@@ -516,14 +516,14 @@ public class MoveResolver : clojure.lang.AFunction {
         }
         else {
             object possibleArgs = possible;
-            object possibleIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(possibleArgs);
-            object possibleMap = (possibleIsSeq is bool ? (bool)possibleIsSeq : possibleIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)possibleArgs)) : possibleArgs;
+            object possibleIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(possibleArgs);
+            object possibleMap = (possibleIsSeq is bool ? (bool)possibleIsSeq : possibleIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)possibleArgs)) : possibleArgs;
             object cardsPool = clojure.lang.RT.get(possibleMap, (object)CardsPoolKey);
             object selectCount = clojure.lang.RT.get(possibleMap, (object)SelectCountKey);
             // With no :select-count the move is a throw over the whole pool; otherwise it is a
             // follow, and the already played cards are passed as a set so their order and
             // duplicates are ignored.
-            result = !(selectCount is bool ? (bool)selectCount : selectCount != null) ? ((clojure.lang.IFn)(object)ThrowMoveVar.getRawRoot()).invoke(cardsPool) : ((clojure.lang.IFn)(object)FollowMoveVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)SetVar.getRawRoot()).invoke(cards), cardsPool, selectCount);
+            result = !(selectCount is bool ? (bool)selectCount : selectCount != null) ? ((clojure.lang.IFn)ThrowMoveVar.getRawRoot()).invoke(cardsPool) : ((clojure.lang.IFn)FollowMoveVar.getRawRoot()).invoke(((clojure.lang.IFn)SetVar.getRawRoot()).invoke(cards), cardsPool, selectCount);
         }
         return result;
     }
@@ -558,10 +558,10 @@ public class KeyMatchPredicate : clojure.lang.AFunction {
     public KeyMatchPredicate() {
     }
     public override object invoke(object prop) {
-        object contained = ((clojure.lang.IFn)(object)ContainsVar.getRawRoot()).invoke(Expected, prop);
+        object contained = ((clojure.lang.IFn)ContainsVar.getRawRoot()).invoke(Expected, prop);
         // contains? is checked first so that a key mapped to nil in Actual does not match an
         // absent key in Expected, where get would give nil on both sides.
-        return (contained is bool ? (bool)contained : contained != null) ? (object)((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)clojure.lang.RT.get(Actual, prop), (object)clojure.lang.RT.get(Expected, prop)) : contained;
+        return (contained is bool ? (bool)contained : contained != null) ? (object)((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)clojure.lang.RT.get(Actual, prop), (object)clojure.lang.RT.get(Expected, prop)) : contained;
     }
     public override bool HasArity(int n) {
         if (n == 1) {
@@ -590,13 +590,13 @@ public class MapSubsetPredicate : clojure.lang.AFunction, Magic.Function<bool, o
     public MapSubsetPredicate() {
     }
     public bool invokeTyped(object map1, object map2) {
-        clojure.lang.IFn every = (clojure.lang.IFn)(object)EveryVar.getRawRoot();
+        clojure.lang.IFn every = (clojure.lang.IFn)EveryVar.getRawRoot();
         KeyMatchPredicate matches = new KeyMatchPredicate();
         matches.Expected = map2;
         matches.Actual = map1;
         // keys of an empty map is nil, and every? over nil is true, so an empty map1 always
         // matches.
-        object allMatch = every.invoke((object)matches, (object)((clojure.lang.IFn)(object)KeysVar.getRawRoot()).invoke(map1));
+        object allMatch = every.invoke((object)matches, (object)((clojure.lang.IFn)KeysVar.getRawRoot()).invoke(map1));
         return allMatch is bool ? (bool)allMatch : allMatch != null;
     }
     public override object invoke(object map1, object map2) {
@@ -634,11 +634,11 @@ public class IndexRangeChecker : clojure.lang.AFunction {
     public override object invoke(object entry) {
         // nth with a nil default means a short or nil entry gives nil bounds, and <= then throws
         // on the nil instead of skipping the entry.
-        object range = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entry, (object)0L, (object)null);
-        object low = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(range, (object)0L, (object)null);
-        object high = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(range, (object)1L, (object)null);
-        object value = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entry, (object)1L, (object)null);
-        object inRange = ((clojure.lang.IFn)(object)LessOrEqualVar.getRawRoot()).invoke(low, number, high);
+        object range = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entry, (object)0L, (object)null);
+        object low = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(range, (object)0L, (object)null);
+        object high = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(range, (object)1L, (object)null);
+        object value = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entry, (object)1L, (object)null);
+        object inRange = ((clojure.lang.IFn)LessOrEqualVar.getRawRoot()).invoke(low, number, high);
         // A value that is itself nil or false is indistinguishable from no match once some sees
         // it.
         return (inRange is bool ? (bool)inRange : inRange != null) ? value : null;
@@ -683,7 +683,7 @@ public class SpanMatchFinder : clojure.lang.AFunction {
     public SpanMatchFinder() {
     }
     public override object invoke(object ranges, object number) {
-        clojure.lang.IFn some = (clojure.lang.IFn)(object)SomeVar.getRawRoot();
+        clojure.lang.IFn some = (clojure.lang.IFn)SomeVar.getRawRoot();
         IndexRangeChecker checker = new IndexRangeChecker();
         checker.number = number;
         // some stops at the first truthy result, so later ranges are never checked once one
