@@ -62,7 +62,7 @@ public class RegisterLoadedLib : AFunction {
     public override Object invoke() {
         // Conjoins the namespace symbol into the *loaded-libs* ref via commute; adding a symbol
         // that is already there leaves the set unchanged.
-        return (object)((IFn)CommuteVar.getRawRoot()).invoke((object)((IFn)DerefVar.getRawRoot()).invoke((object)((Var)RT.var("clojure.core", "*loaded-libs*"))), (object)ConjVar.getRawRoot(), (object)Symbol.intern(null, "nornerio.integrated-client.opener.report"));
+        return (object)((IFn)CommuteVar.getRawRoot()).invoke((object)((IFn)DerefVar.getRawRoot()).invoke((object)((Var)RT.var("clojure.core", "*loaded-libs*"))), ConjVar.getRawRoot(), (object)Symbol.intern(null, "nornerio.integrated-client.opener.report"));
     }
 
     public override bool HasArity(int arity) {
