@@ -22,8 +22,8 @@ public class LoadLibrariesFunction : clojure.lang.AFunction {
         // on this one require is called with no libraries after clojure.core is referred.
         clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)(object)clojure.lang.PersistentArrayMap.EMPTY);
         try {
-            ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
-            return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke();
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
+            return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke();
         } finally {
             clojure.lang.Var.popThreadBindings();
         }
@@ -50,7 +50,7 @@ public class RefUpdateFunction : clojure.lang.AFunction {
     public RefUpdateFunction() {
     }
     public override object invoke() {
-        return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "nornerio.prop.utils"));
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "nornerio.prop.utils"));
     }
     public override bool HasArity(int __x) {
         if (__x != 0) {
@@ -76,22 +76,22 @@ public class DayOfWeekIndex : clojure.lang.AFunction, Magic.Function<object, Sys
     /// than throwing.
     /// </summary>
     public object invokeTyped(System.DayOfWeek d) {
-        object isSunday = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Sunday);
+        object isSunday = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Sunday);
         object index;
         // Each test uses Clojure truthiness: only false and null count as false, so any other
         // returned object is treated as a match.
         if (!(isSunday is bool ? (bool)isSunday : isSunday != null)) {
-            object isMonday = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Monday);
+            object isMonday = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Monday);
             if (!(isMonday is bool ? (bool)isMonday : isMonday != null)) {
-                object isTuesday = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Tuesday);
+                object isTuesday = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Tuesday);
                 if (!(isTuesday is bool ? (bool)isTuesday : isTuesday != null)) {
-                    object isWednesday = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Wednesday);
+                    object isWednesday = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Wednesday);
                     if (!(isWednesday is bool ? (bool)isWednesday : isWednesday != null)) {
-                        object isThursday = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Thursday);
+                        object isThursday = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Thursday);
                         if (!(isThursday is bool ? (bool)isThursday : isThursday != null)) {
-                            object isFriday = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Friday);
+                            object isFriday = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Friday);
                             if (!(isFriday is bool ? (bool)isFriday : isFriday != null)) {
-                                object isSaturday = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Saturday);
+                                object isSaturday = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)d, (object)System.DayOfWeek.Saturday);
                                 index = (isSaturday is bool ? (bool)isSaturday : isSaturday != null) ? (object)5L : null;
                             } else {
                                 index = (object)4L;
@@ -139,8 +139,8 @@ public class ApplyStoredFunction : clojure.lang.AFunction {
     /// </summary>
     public override object invoke(object dt, object entry) {
         object entryVector = entry;
-        object key = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entryVector, (object)0L, (object)null);
-        object d = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entryVector, (object)1L, (object)null);
+        object key = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entryVector, (object)0L, (object)null);
+        object d = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entryVector, (object)1L, (object)null);
         return ((clojure.lang.IFn)d).invoke(dt);
     }
     public override bool HasArity(int __x) {
@@ -165,7 +165,7 @@ public class HeadNotEqualPredicate : clojure.lang.AFunction, Magic.Function<bool
     /// before use. With Expected null, an empty or null d counts as equal, so the result is false.
     /// </summary>
     public bool invokeTyped(object d) {
-        object result = ((clojure.lang.IFn)(object)NotEqualsVar.getRawRoot()).invoke(Expected, (object)((clojure.lang.IFn)(object)FirstVar.getRawRoot()).invoke(d));
+        object result = ((clojure.lang.IFn)NotEqualsVar.getRawRoot()).invoke(Expected, (object)((clojure.lang.IFn)FirstVar.getRawRoot()).invoke(d));
         return result is bool ? (bool)result : result != null;
     }
     public override object invoke(object d) {
@@ -200,7 +200,7 @@ public class StartOfYearFunction : clojure.lang.AFunction {
         object target = dt;
         // The root of the Var is read on each call, not cached in the static constructor, so a
         // redefinition of clojure.core/- is picked up.
-        clojure.lang.IFn minus = (clojure.lang.IFn)(object)MinusVar.getRawRoot();
+        clojure.lang.IFn minus = (clojure.lang.IFn)MinusVar.getRawRoot();
                                     object one = (object)1L;
         if ((object)DayOfYearSite == null) {
             DayOfYearSite = new Magic.CallSiteZeroArityMember("DayOfYear");
@@ -233,7 +233,7 @@ public class StartOfMonthFunction : clojure.lang.AFunction {
         }
         Magic.CallsiteInstanceMethod01 d = AddDaysSite;
         object target = dt;
-        clojure.lang.IFn minus = (clojure.lang.IFn)(object)MinusVar.getRawRoot();
+        clojure.lang.IFn minus = (clojure.lang.IFn)MinusVar.getRawRoot();
                                     object one = (object)1L;
         if ((object)DaySite == null) {
             DaySite = new Magic.CallSiteZeroArityMember("Day");
@@ -266,7 +266,7 @@ public class StartOfWeekFunction : clojure.lang.AFunction {
         }
         Magic.CallsiteInstanceMethod01 d = AddDaysSite;
         object target = dt;
-        clojure.lang.IFn minus = (clojure.lang.IFn)(object)MinusVar.getRawRoot();
+        clojure.lang.IFn minus = (clojure.lang.IFn)MinusVar.getRawRoot();
                                     clojure.lang.IFn dayIndex = (clojure.lang.IFn)(object)DayOfWeekMap;
         if ((object)DayOfWeekSite == null) {
             DayOfWeekSite = new Magic.CallSiteZeroArityMember("DayOfWeek");
@@ -300,7 +300,7 @@ public class TruncateToHourFunction : clojure.lang.AFunction {
         }
         Magic.CallsiteInstanceMethod01 d = AddHoursSite;
         object target = dt;
-        clojure.lang.IFn minus = (clojure.lang.IFn)(object)MinusVar.getRawRoot();
+        clojure.lang.IFn minus = (clojure.lang.IFn)MinusVar.getRawRoot();
         if ((object)HourSite == null) {
             HourSite = new Magic.CallSiteZeroArityMember("Hour");
         }
@@ -332,7 +332,7 @@ public class TruncateToMinuteFunction : clojure.lang.AFunction {
         }
         Magic.CallsiteInstanceMethod01 d = AddMinutesSite;
         object target = dt;
-        clojure.lang.IFn minus = (clojure.lang.IFn)(object)MinusVar.getRawRoot();
+        clojure.lang.IFn minus = (clojure.lang.IFn)MinusVar.getRawRoot();
         if ((object)MinuteSite == null) {
             MinuteSite = new Magic.CallSiteZeroArityMember("Minute");
         }
@@ -362,7 +362,7 @@ public class TruncateToSecondFunction : clojure.lang.AFunction {
         }
         Magic.CallsiteInstanceMethod01 d = AddSecondsSite;
         object target = dt;
-        clojure.lang.IFn minus = (clojure.lang.IFn)(object)MinusVar.getRawRoot();
+        clojure.lang.IFn minus = (clojure.lang.IFn)MinusVar.getRawRoot();
         if ((object)SecondSite == null) {
             SecondSite = new Magic.CallSiteZeroArityMember("Second");
         }
@@ -392,7 +392,7 @@ public class TruncateToMillisecondFunction : clojure.lang.AFunction {
         }
         Magic.CallsiteInstanceMethod01 d = AddMillisecondsSite;
         object target = dt;
-        clojure.lang.IFn minus = (clojure.lang.IFn)(object)MinusVar.getRawRoot();
+        clojure.lang.IFn minus = (clojure.lang.IFn)MinusVar.getRawRoot();
         if ((object)MillisecondSite == null) {
             MillisecondSite = new Magic.CallSiteZeroArityMember("Millisecond");
         }
