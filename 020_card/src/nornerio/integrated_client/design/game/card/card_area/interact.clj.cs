@@ -51,7 +51,7 @@ public class ShowingUserPosition : AFunction
 			// Reads :pos of entry 0 under :view-idx and compares it to the dealer position.
 			// Returns true or false when both values are present, nil otherwise. A dealer position
 			// of 2 and a :pos of 2 gives true.
-			result = (bothPresent is bool ? (bool)bothPresent : bothPresent != null) ? (object)((IFn)(object)EqualsVar.getRawRoot()).invoke(((IFn)showingPos).invoke(ViewIdxKeyword, 0L, PosKeyword), dealerPos) : null;
+			result = (bothPresent is bool ? (bool)bothPresent : bothPresent != null) ? (object)((IFn)EqualsVar.getRawRoot()).invoke(((IFn)showingPos).invoke(ViewIdxKeyword, 0L, PosKeyword), dealerPos) : null;
 		}
 		return result;
 	}
@@ -114,8 +114,8 @@ public class CardWithoutClickAndDragSelector : AFunction
 	public override object invoke(object card)
 	{
 		object id = ((IFn)IdKeyword).invoke(((IFn)CardKeyword).invoke(card));
-		object selected = ((IFn)(object)ContainsVar.getRawRoot()).invoke(Context, id);
-		return ((IFn)(object)AssocVar.getRawRoot()).invoke(((IFn)(object)CardWithoutClickAndDragVar.getRawRoot()).invoke(card), SelectedKeyword, selected, OnClickKeyword, RT.mapUniqueKeys(HyperlinkTypeKeyword, CardSelectorKeyword, CardIdKeyword, id), OnDragKeyword, RT.mapUniqueKeys(HyperlinkTypeKeyword, CardSwipeSelectorKeyword, CardIdKeyword, id), DraggingRaycastKeyword, true);
+		object selected = ((IFn)ContainsVar.getRawRoot()).invoke(Context, id);
+		return ((IFn)AssocVar.getRawRoot()).invoke(((IFn)CardWithoutClickAndDragVar.getRawRoot()).invoke(card), SelectedKeyword, selected, OnClickKeyword, RT.mapUniqueKeys(HyperlinkTypeKeyword, CardSelectorKeyword, CardIdKeyword, id), OnDragKeyword, RT.mapUniqueKeys(HyperlinkTypeKeyword, CardSwipeSelectorKeyword, CardIdKeyword, id), DraggingRaycastKeyword, true);
 	}
 	public override bool HasArity(int arity)
 	{
@@ -199,11 +199,11 @@ public class CardSelectionUpdater : AFunction
 	/// </summary>
 	public override object invoke(object ctxArg, object cards)
 	{
-		object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(ctxArg);
-		object ctx = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke(ctxArg)) : ctxArg;
+		object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(ctxArg);
+		object ctx = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(ctxArg)) : ctxArg;
 		CardWithoutClickAndDragSelector f = new CardWithoutClickAndDragSelector();
 		f.Context = RT.get(ctx, CardSelectedIdsKeyword);
-		return ((IFn)(object)MapVar.getRawRoot()).invoke(f, cards);
+		return ((IFn)MapVar.getRawRoot()).invoke(f, cards);
 	}
 	public override bool HasArity(int arity)
 	{
@@ -302,34 +302,34 @@ public class CardAreaClickHandler : AFunction
 	/// </summary>
 	public override object invoke(object ctx, object @event, object area)
 	{
-		object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(area);
+		object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(area);
 		// A seq of key/value pairs, such as keyword arguments, is turned into a map so the lookups
 		// below work. Map input is used unchanged.
-		object areaMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke(area)) : area;
+		object areaMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke(area)) : area;
 		object layout_info = (object)areaMap;
 		object target_area_id = clojure.lang.RT.get(areaMap, AreaIdKeyword);
 		object game_type = clojure.lang.RT.get(areaMap, GameTypeKeyword);
 		// Only the exact id [card-area-type/hand 0] counts as the hand. A hand id with any other
 		// index drops through to the other branches.
-		object isHandArea = ((IFn)(object)EqualsVar.getRawRoot()).invoke(RT.vector(HandAreaTypeKeyword, 0L), target_area_id);
+		object isHandArea = ((IFn)EqualsVar.getRawRoot()).invoke(RT.vector(HandAreaTypeKeyword, 0L), target_area_id);
 		object expr;
 		if (!(isHandArea is bool ? (bool)isHandArea : isHandArea != null))
 		{
 			// Score areas are matched on the type alone, taken as the first element of the id, so
 			// every score index gets the toggle.
-			object isScoreArea = ((IFn)(object)EqualsVar.getRawRoot()).invoke(ScoreAreaTypeKeyword, ((IFn)(object)FirstVar.getRawRoot()).invoke(target_area_id));
+			object isScoreArea = ((IFn)EqualsVar.getRawRoot()).invoke(ScoreAreaTypeKeyword, ((IFn)FirstVar.getRawRoot()).invoke(target_area_id));
 			if (!(isScoreArea is bool ? (bool)isScoreArea : isScoreArea != null))
 			{
-				object isBottomArea = ((IFn)(object)EqualsVar.getRawRoot()).invoke(RT.vector(BottomAreaTypeKeyword, 0L), target_area_id);
+				object isBottomArea = ((IFn)EqualsVar.getRawRoot()).invoke(RT.vector(BottomAreaTypeKeyword, 0L), target_area_id);
 				object bottomTest = isBottomArea;
 				// Only [bottom 0] combined with self-is-dealer? yields the toggle. A bottom area
 				// seen by a non-dealer falls to the plain-card branch.
-				object dealerBottom = (isBottomArea is bool ? (bool)bottomTest : bottomTest != null) ? ((IFn)(object)SelfIsDealerVar.getRawRoot()).invoke(ctx) : isBottomArea;
+				object dealerBottom = (isBottomArea is bool ? (bool)bottomTest : bottomTest != null) ? ((IFn)SelfIsDealerVar.getRawRoot()).invoke(ctx) : isBottomArea;
 				if (!(dealerBottom is bool ? (bool)dealerBottom : dealerBottom != null))
 				{
 					// Default branch: cards lose click and drag responses. This also covers
 					// unknown or nil area ids.
-					expr = ((IFn)(object)UpdateAreaCardsVar.getRawRoot()).invoke(layout_info, (object)CardWithoutClickAndDragVar.getRawRoot());
+					expr = ((IFn)UpdateAreaCardsVar.getRawRoot()).invoke(layout_info, CardWithoutClickAndDragVar.getRawRoot());
 				}
 				else
 				{
@@ -350,7 +350,7 @@ public class CardAreaClickHandler : AFunction
 					object expanded = bottomExpanded;
 					// partial binds the toggle config and the expanded flag first; update then
 					// appends the current :cards-entity as the last argument.
-					expr = ((IFn)(object)UpdateVar.getRawRoot()).invoke(layout_info, CardsEntityKeyword, ((IFn)(object)PartialVar.getRawRoot()).invoke(CardsWithAreaToggleClickVar.getRawRoot(), BottomAreaToggleCfgVar.getRawRoot(), expanded));
+					expr = ((IFn)UpdateVar.getRawRoot()).invoke(layout_info, CardsEntityKeyword, ((IFn)PartialVar.getRawRoot()).invoke(CardsWithAreaToggleClickVar.getRawRoot(), BottomAreaToggleCfgVar.getRawRoot(), expanded));
 				}
 			}
 			else
@@ -370,26 +370,26 @@ public class CardAreaClickHandler : AFunction
 					scoreExpanded = ((IFn)(object)ScoreExpandedKeyword).invoke(((IFn)kv).invoke(GameInfluenceMoveKeyword));
 				}
 				object expanded = scoreExpanded;
-				expr = ((IFn)(object)UpdateVar.getRawRoot()).invoke(layout_info, CardsEntityKeyword, ((IFn)(object)PartialVar.getRawRoot()).invoke(CardsWithAreaToggleClickVar.getRawRoot(), ScoreAreaToggleCfgVar.getRawRoot(), expanded));
+				expr = ((IFn)UpdateVar.getRawRoot()).invoke(layout_info, CardsEntityKeyword, ((IFn)PartialVar.getRawRoot()).invoke(CardsWithAreaToggleClickVar.getRawRoot(), ScoreAreaToggleCfgVar.getRawRoot(), expanded));
 			}
 		}
 		else
 		{
 			// The drag config is looked up by game type. A nil or false result means this game has
 			// no drag for hand cards, so swipe handling is used instead.
-			object dragCfgResult = ((IFn)(object)GameTypeDragCfgVar.getRawRoot()).invoke(game_type);
+			object dragCfgResult = ((IFn)GameTypeDragCfgVar.getRawRoot()).invoke(game_type);
 			object dragCfgTest = dragCfgResult;
 			if (!(dragCfgResult is bool ? (bool)dragCfgTest : dragCfgTest != null))
 			{
 				// The swipe handler gets the context before the cards. It does not see the event.
-				expr = ((IFn)(object)UpdateVar.getRawRoot()).invoke(layout_info, CardsEntityKeyword, ((IFn)(object)PartialVar.getRawRoot()).invoke(CardsWithClickAndSwipeVar.getRawRoot(), ctx));
+				expr = ((IFn)UpdateVar.getRawRoot()).invoke(layout_info, CardsEntityKeyword, ((IFn)PartialVar.getRawRoot()).invoke(CardsWithClickAndSwipeVar.getRawRoot(), ctx));
 			}
 			else
 			{
 				object drag_cfg = dragCfgResult;
 				// Argument order is drag config, context, event, then cards, which matches the
 				// partial application followed by update.
-				expr = ((IFn)(object)UpdateVar.getRawRoot()).invoke(layout_info, CardsEntityKeyword, ((IFn)(object)PartialVar.getRawRoot()).invoke(CardsWithClickAndDragVar.getRawRoot(), drag_cfg, ctx, @event));
+				expr = ((IFn)UpdateVar.getRawRoot()).invoke(layout_info, CardsEntityKeyword, ((IFn)PartialVar.getRawRoot()).invoke(CardsWithClickAndDragVar.getRawRoot(), drag_cfg, ctx, @event));
 			}
 		}
 		return expr;
@@ -456,7 +456,7 @@ public class CardDragOffsetApplier : AFunction
 			// Adds the offset to :position element by element with mapv +, so both must be
 			// sequences of numbers. A position [10 20] with offset [3 -5] becomes [13 15]. mapv
 			// stops at the shorter of the two, so extra elements are dropped.
-			result = ((IFn)(object)UpdateVar.getRawRoot()).invoke(card, PositionKeyword, ((IFn)(object)PartialVar.getRawRoot()).invoke(MapvVar.getRawRoot(), PlusVar.getRawRoot(), kv));
+			result = ((IFn)UpdateVar.getRawRoot()).invoke(card, PositionKeyword, ((IFn)PartialVar.getRawRoot()).invoke(MapvVar.getRawRoot(), PlusVar.getRawRoot(), kv));
 		}
 		return result;
 	}
@@ -502,15 +502,15 @@ public class HandCardDragUpdater : AFunction
 	}
 	public override object invoke(object ctx, object @event, object area)
 	{
-		object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(area);
+		object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(area);
 		// Seq-shaped area arguments are normalised to a map, the same way the click handler does
 		// it.
-		object layoutInfo = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke(area)) : area;
+		object layoutInfo = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke(area)) : area;
 		object areaId = clojure.lang.RT.get(layoutInfo, AreaIdKeyword);
 		// Only [card-area-type/hand 0] matches. The result is the normalised map even when no
 		// cards change.
-		object isHandArea = ((IFn)(object)EqualsVar.getRawRoot()).invoke(RT.vector(HandAreaTypeKeyword, 0L), areaId);
-		return (isHandArea is bool ? (bool)isHandArea : isHandArea != null) ? (object)((IFn)(object)UpdateAreaCardsVar.getRawRoot()).invoke(layoutInfo, CardWithDraggingOffsetVar.getRawRoot()) : layoutInfo;
+		object isHandArea = ((IFn)EqualsVar.getRawRoot()).invoke(RT.vector(HandAreaTypeKeyword, 0L), areaId);
+		return (isHandArea is bool ? (bool)isHandArea : isHandArea != null) ? (object)((IFn)UpdateAreaCardsVar.getRawRoot()).invoke(layoutInfo, CardWithDraggingOffsetVar.getRawRoot()) : layoutInfo;
 	}
 	public override bool HasArity(int arity)
 	{
