@@ -48,7 +48,7 @@ public class AppendRecord : clojure.lang.AFunction {
         // A nil records value starts as [[]], so the first append gives [[value]] rather than
         // failing on a nil index. Any other value passes through and must support index 0.
         object current = (records is bool ? (bool)records : records != null) ? records : RT.vector(PersistentVector.EMPTY);
-        return ((IFn)Update.getRawRoot()).invoke((object)current, (object)0L, (object)Conj.getRawRoot(), (object)AppendedValue);
+        return ((IFn)Update.getRawRoot()).invoke((object)current, (object)0L, Conj.getRawRoot(), (object)AppendedValue);
       }
 
     public override bool HasArity(int arity) {

@@ -361,7 +361,7 @@ public class SinglePlayerScoreFn : clojure.lang.AFunction
         object queue = ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(points, (object)pos, (object)cnt);
         // sum therefore equals cnt. It is kept as a separate value so the scorer can subtract the
         // total from every seat.
-        object sum = ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke((object)AddVar.getRawRoot(), (object)queue);
+        object sum = ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke(AddVar.getRawRoot(), (object)queue);
         // A zero count returns nil and builds no record. Callers must allow nil entries. cnt must
         // be a number, because Numbers.isZero is applied to it.
         return clojure.lang.Numbers.isZero((object)cnt) ? null : clojure.lang.RT.mapUniqueKeys(TypeKey, ChongGuanValue, PointsKey, ((clojure.lang.IFn)MapvVar.getRawRoot()).invoke((object)new PointFactorScorer { Factor = playersNum, sum = sum, Scale = pointFactor }.withMeta((clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys((object)LineKey, (object)(int)545, (object)ColumnKey, (object)(int)23, (object)SourceSpanKey, (object)clojure.lang.RT.mapUniqueKeys((object)StartLineKey, (object)(int)545, (object)StartColumnKey, (object)(int)23, (object)EndLineKey, (object)(int)545, (object)EndColumnKey, (object)(int)81))), (object)queue), DetailKey, clojure.lang.RT.mapUniqueKeys((object)PosKey, (object)pos, (object)CountKey, (object)cnt));

@@ -17,7 +17,7 @@ public class FirstItemFunction : AFunction
 
     public override object invoke(object rule, object context, object dispatch, object options)
     {
-        return ((IFn)(object)FirstVar.getRawRoot()).invoke(rule);
+        return ((IFn)FirstVar.getRawRoot()).invoke(rule);
     }
 
     public override bool HasArity(int n)
@@ -84,10 +84,10 @@ public class PairsSelector : AFunction
     public override object invoke(object player)
     {
         object player_1 = player;
-        object isSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(player_1);
-        object playerMap = (isSeq is bool ? (bool)isSeq : !(isSeq == null)) ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((object)((ISeq)player_1))) : player_1;
+        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(player_1);
+        object playerMap = (isSeq is bool ? (bool)isSeq : !(isSeq == null)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)((ISeq)player_1))) : player_1;
         object pairs = RT.get(playerMap, (object)PairsKey);
-        return ((IFn)(object)MapcatVar.getRawRoot()).invoke((object)SecondVar.getRawRoot(), pairs);
+        return ((IFn)MapcatVar.getRawRoot()).invoke(SecondVar.getRawRoot(), pairs);
     }
     
     public override bool HasArity(int n)
@@ -126,10 +126,10 @@ public class SinglesSelector : AFunction
     public override object invoke(object player)
     {
         object player_1 = player;
-        object isSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(player_1);
-        object playerMap = (isSeq is bool ? (bool)isSeq : !(isSeq == null)) ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((object)((ISeq)player_1))) : player_1;
+        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(player_1);
+        object playerMap = (isSeq is bool ? (bool)isSeq : !(isSeq == null)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)((ISeq)player_1))) : player_1;
         object singles = RT.get(playerMap, (object)SinglesKey);
-        return ((IFn)(object)MapcatVar.getRawRoot()).invoke((object)SecondVar.getRawRoot(), singles);
+        return ((IFn)MapcatVar.getRawRoot()).invoke(SecondVar.getRawRoot(), singles);
     }
     
     public override bool HasArity(int n)
@@ -210,21 +210,21 @@ public class CountRule : AFunction
     public override object invoke(object rule, object context, object dispatch, object options)
     {
         object ruleVec = rule;
-        object len = ((IFn)(object)NthVar.getRawRoot()).invoke(ruleVec, (object)0L, null);
-        object cards = ((IFn)(object)NthVar.getRawRoot()).invoke(ruleVec, (object)1L, null);
-        object player_pairs = ((IFn)(object)ValsVar.getRawRoot()).invoke(context);
-        object pair_starts = ((IFn)(object)MapcatVar.getRawRoot()).invoke((object)((IObj)(object)(new PairsSelector())).withMeta(((APersistentMap)(RT.mapUniqueKeys(LineKey, 96, ColumnKey, 24, SourceSpanKey, ((APersistentMap)(RT.mapUniqueKeys(StartLineKey, 96, StartColumnKey, 24, EndLineKey, 96, EndColumnKey, 67)
+        object len = ((IFn)NthVar.getRawRoot()).invoke(ruleVec, (object)0L, null);
+        object cards = ((IFn)NthVar.getRawRoot()).invoke(ruleVec, (object)1L, null);
+        object player_pairs = ((IFn)ValsVar.getRawRoot()).invoke(context);
+        object pair_starts = ((IFn)MapcatVar.getRawRoot()).invoke((object)((IObj)(object)(new PairsSelector())).withMeta(((APersistentMap)(RT.mapUniqueKeys(LineKey, 96, ColumnKey, 24, SourceSpanKey, ((APersistentMap)(RT.mapUniqueKeys(StartLineKey, 96, StartColumnKey, 24, EndLineKey, 96, EndColumnKey, 67)
         )))))), player_pairs);
         int pair_count = RT.count(pair_starts);
-        object single_starts = ((IFn)(object)MapcatVar.getRawRoot()).invoke((object)((IObj)(object)(new SinglesSelector())).withMeta(((APersistentMap)(RT.mapUniqueKeys(LineKey, 98, ColumnKey, 26, SourceSpanKey, ((APersistentMap)(RT.mapUniqueKeys(StartLineKey, 98, StartColumnKey, 26, EndLineKey, 98, EndColumnKey, 73)
+        object single_starts = ((IFn)MapcatVar.getRawRoot()).invoke((object)((IObj)(object)(new SinglesSelector())).withMeta(((APersistentMap)(RT.mapUniqueKeys(LineKey, 98, ColumnKey, 26, SourceSpanKey, ((APersistentMap)(RT.mapUniqueKeys(StartLineKey, 98, StartColumnKey, 26, EndLineKey, 98, EndColumnKey, 73)
         )))))), player_pairs);
         long type_count = 2L * pair_count + RT.count(single_starts);
         object count_result = ((IFn)cards).invoke((object)type_count, (object)0L);
-        object isMap = ((IFn)(object)IsMapVar.getRawRoot()).invoke(count_result);
+        object isMap = ((IFn)IsMapVar.getRawRoot()).invoke(count_result);
         object chong_guan_count = (isMap is bool ? (bool)isMap : !(isMap == null)) ? (object)RT.get(count_result, (object)pair_count, (object)((IFn)(object)DefaultKey).invoke(count_result)) : count_result;
         APersistentMap chongGuanInfo = (APersistentMap)(RT.mapUniqueKeys(CountKey, chong_guan_count, CardsKey, PersistentVector.EMPTY));
-        object x = ((IFn)(object)NotEqualVar.getRawRoot()).invoke((object)0L, chong_guan_count);
-        return (x is bool ? (bool)x : !(x == null)) ? (object)((IFn)(object)AssocVar.getRawRoot()).invoke((object)chongGuanInfo, (object)CardsKey, (object)((IFn)(object)ConcatVar.getRawRoot()).invoke((object)((IFn)(object)MapcatVar.getRawRoot()).invoke((object)IdentityVar.getRawRoot(), pair_starts), single_starts)) : chongGuanInfo;
+        object x = ((IFn)NotEqualVar.getRawRoot()).invoke((object)0L, chong_guan_count);
+        return (x is bool ? (bool)x : !(x == null)) ? (object)((IFn)AssocVar.getRawRoot()).invoke((object)chongGuanInfo, (object)CardsKey, (object)((IFn)ConcatVar.getRawRoot()).invoke((object)((IFn)MapcatVar.getRawRoot()).invoke(IdentityVar.getRawRoot(), pair_starts), single_starts)) : chongGuanInfo;
     }
     
     public override bool HasArity(int n)
@@ -303,8 +303,8 @@ public class TakeCardsReducer : AFunction
     public override object invoke(object result, object entry)
     {
         object entry_1 = entry;
-        object x = ((IFn)(object)NthVar.getRawRoot()).invoke(entry_1, (object)0L, null);
-        object cards = ((IFn)(object)NthVar.getRawRoot()).invoke(entry_1, (object)1L, null);
+        object x = ((IFn)NthVar.getRawRoot()).invoke(entry_1, (object)0L, null);
+        object cards = ((IFn)NthVar.getRawRoot()).invoke(entry_1, (object)1L, null);
         object cards_1 = RT.get(GroupMap, x);
         int len = RT.count(cards_1);
         object matched = ((IFn)cards).invoke((object)len);
@@ -315,11 +315,11 @@ public class TakeCardsReducer : AFunction
         else
         {
             object value = matched;
-            object isSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(value);
-            object valueMap = (isSeq is bool ? (bool)isSeq : !(isSeq == null)) ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((object)((ISeq)value))) : value;
+            object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(value);
+            object valueMap = (isSeq is bool ? (bool)isSeq : !(isSeq == null)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)((ISeq)value))) : value;
             object point = RT.get(valueMap, (object)PointKey);
             object pairsCards = RT.get(valueMap, (object)PairsCountKey, (object)RT.count(cards_1));
-            return ((IFn)(object)UpdateVar.getRawRoot()).invoke((object)((IFn)(object)UpdateVar.getRawRoot()).invoke(result, (object)CountKey, (object)AddVar.getRawRoot(), point), (object)CardsKey, (object)ConcatVar.getRawRoot(), (object)((IFn)(object)MapcatVar.getRawRoot()).invoke((object)IdentityVar.getRawRoot(), (object)((IFn)(object)TakeVar.getRawRoot()).invoke(pairsCards, cards_1)));
+            return ((IFn)UpdateVar.getRawRoot()).invoke((object)((IFn)UpdateVar.getRawRoot()).invoke(result, (object)CountKey, AddVar.getRawRoot(), point), (object)CardsKey, ConcatVar.getRawRoot(), (object)((IFn)MapcatVar.getRawRoot()).invoke(IdentityVar.getRawRoot(), (object)((IFn)TakeVar.getRawRoot()).invoke(pairsCards, cards_1)));
         }
     }
     
@@ -403,11 +403,11 @@ public class PairRule : AFunction
     public override object invoke(object rule, object context, object dispatch, object options)
     {
         object ruleVec = rule;
-        object len = ((IFn)(object)NthVar.getRawRoot()).invoke(ruleVec, (object)0L, null);
-        object cards = ((IFn)(object)NthVar.getRawRoot()).invoke(ruleVec, (object)1L, null);
-        object player_pairs = ((IFn)(object)ValsVar.getRawRoot()).invoke(context);
-        object all_pairs = ((IFn)(object)ApplyVar.getRawRoot()).invoke((object)MergeWithVar.getRawRoot(), (object)ConcatVar.getRawRoot(), (object)((IFn)(object)MapVar.getRawRoot()).invoke((object)PairsKey, player_pairs));
-        IFn reduce = (IFn)(object)ReduceVar.getRawRoot();
+        object len = ((IFn)NthVar.getRawRoot()).invoke(ruleVec, (object)0L, null);
+        object cards = ((IFn)NthVar.getRawRoot()).invoke(ruleVec, (object)1L, null);
+        object player_pairs = ((IFn)ValsVar.getRawRoot()).invoke(context);
+        object all_pairs = ((IFn)ApplyVar.getRawRoot()).invoke(MergeWithVar.getRawRoot(), ConcatVar.getRawRoot(), (object)((IFn)MapVar.getRawRoot()).invoke((object)PairsKey, player_pairs));
+        IFn reduce = (IFn)ReduceVar.getRawRoot();
         TakeCardsReducer reducer = new TakeCardsReducer();
         reducer.GroupMap = all_pairs;
         return reduce.invoke((object)((IObj)(object)reducer).withMeta(((APersistentMap)(RT.mapUniqueKeys(LineKey, 136, ColumnKey, 14, SourceSpanKey, ((APersistentMap)(RT.mapUniqueKeys(StartLineKey, 136, StartColumnKey, 14, EndLineKey, 143, EndColumnKey, 28)
@@ -484,16 +484,16 @@ public class IfRule : AFunction
     public override object invoke(object rule, object context, object dispatch, object options)
     {
         object ruleVec = rule;
-        object kind = ((IFn)(object)NthVar.getRawRoot()).invoke(ruleVec, (object)0L, null);
-        object condition = ((IFn)(object)NthVar.getRawRoot()).invoke(ruleVec, (object)1L, null);
-        object consequence = ((IFn)(object)NthVar.getRawRoot()).invoke(ruleVec, (object)2L, null);
-        object alternative = ((IFn)(object)NthVar.getRawRoot()).invoke(ruleVec, (object)3L, null);
-        object cmp_op = ((IFn)(object)NthVar.getRawRoot()).invoke(condition, (object)0L, null);
-        object sub_rule = ((IFn)(object)NthVar.getRawRoot()).invoke(condition, (object)1L, null);
-        object threshold = ((IFn)(object)NthVar.getRawRoot()).invoke(condition, (object)2L, null);
-        object cmp_fn = ((IFn)(object)CompareFnMapVar.getRawRoot()).invoke(cmp_op);
+        object kind = ((IFn)NthVar.getRawRoot()).invoke(ruleVec, (object)0L, null);
+        object condition = ((IFn)NthVar.getRawRoot()).invoke(ruleVec, (object)1L, null);
+        object consequence = ((IFn)NthVar.getRawRoot()).invoke(ruleVec, (object)2L, null);
+        object alternative = ((IFn)NthVar.getRawRoot()).invoke(ruleVec, (object)3L, null);
+        object cmp_op = ((IFn)NthVar.getRawRoot()).invoke(condition, (object)0L, null);
+        object sub_rule = ((IFn)NthVar.getRawRoot()).invoke(condition, (object)1L, null);
+        object threshold = ((IFn)NthVar.getRawRoot()).invoke(condition, (object)2L, null);
+        object cmp_fn = ((IFn)CompareFnMapVar.getRawRoot()).invoke(cmp_op);
         object result = ((IFn)cmp_fn).invoke((object)((IFn)(object)CountKey).invoke((object)((IFn)(object)CalcChongGuanVar.deref()).invoke(dispatch, sub_rule, options)), threshold);
-        return (result is bool ? (bool)result : !(result == null)) ? (object)((IFn)(object)ChongGuanInfoVar.getRawRoot()).invoke(consequence, context, dispatch, options) : (object)((IFn)(object)ChongGuanInfoVar.getRawRoot()).invoke(alternative, context, dispatch, options);
+        return (result is bool ? (bool)result : !(result == null)) ? (object)((IFn)ChongGuanInfoVar.getRawRoot()).invoke(consequence, context, dispatch, options) : (object)((IFn)ChongGuanInfoVar.getRawRoot()).invoke(alternative, context, dispatch, options);
     }
 
     public override bool HasArity(int n)
@@ -559,13 +559,13 @@ public class AppendChongGuanReducer : AFunction
 
     public override object invoke(object acc, object rule)
     {
-        object info = ((IFn)(object)ChongGuanInfoVar.getRawRoot()).invoke(rule, this.Context, this.Dispatch, this.Options);
-        object isSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(info);
-        object infoMap = (isSeq is bool ? (bool)isSeq : !(isSeq == null)) ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((object)((ISeq)info))) : info;
+        object info = ((IFn)ChongGuanInfoVar.getRawRoot()).invoke(rule, this.Context, this.Dispatch, this.Options);
+        object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(info);
+        object infoMap = (isSeq is bool ? (bool)isSeq : !(isSeq == null)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)((ISeq)info))) : info;
         object chongGuanInfo = infoMap;
         object count = RT.get(infoMap, (object)CountKey);
-        object x = ((IFn)(object)EqualsVar.getRawRoot()).invoke((object)0L, count);
-        return (x is bool ? (bool)x : !(x == null)) ? (object)((IFn)(object)ReducedVar.getRawRoot()).invoke(acc) : (object)((IFn)(object)AppendChongGuanVar.getRawRoot()).invoke(acc, chongGuanInfo);
+        object x = ((IFn)EqualsVar.getRawRoot()).invoke((object)0L, count);
+        return (x is bool ? (bool)x : !(x == null)) ? (object)((IFn)ReducedVar.getRawRoot()).invoke(acc) : (object)((IFn)AppendChongGuanVar.getRawRoot()).invoke(acc, chongGuanInfo);
     }
 
     public override bool HasArity(int n)
@@ -628,9 +628,9 @@ public class OrderRule : AFunction
     public override object invoke(object rule, object context, object dispatch, object options)
     {
         object ruleVec = rule;
-        object acc = ((IFn)(object)NthVar.getRawRoot()).invoke(ruleVec, (object)0L, null);
-        object rules = ((IFn)(object)NthVar.getRawRoot()).invoke(ruleVec, (object)1L, null);
-        IFn reduce = (IFn)(object)ReduceVar.getRawRoot();
+        object acc = ((IFn)NthVar.getRawRoot()).invoke(ruleVec, (object)0L, null);
+        object rules = ((IFn)NthVar.getRawRoot()).invoke(ruleVec, (object)1L, null);
+        IFn reduce = (IFn)ReduceVar.getRawRoot();
         AppendChongGuanReducer reducer = new AppendChongGuanReducer();
         reducer.Context = context;
         reducer.Dispatch = dispatch;

@@ -15,7 +15,7 @@ public class PossibleMovesFunction : clojure.lang.AFunction {
         // The multimethod is reached only for a truthy next-act, so a missing one yields nil
         // without dispatching; an unrecognised one falls to the :default handler, which also
         // yields nil.
-        return (nextAct is bool ? (bool)nextAct : nextAct != null) ? (object)((clojure.lang.IFn)(object)EndingPossibleMovesVar.getRawRoot()).invoke(state, pos) : null;
+        return (nextAct is bool ? (bool)nextAct : nextAct != null) ? (object)((clojure.lang.IFn)EndingPossibleMovesVar.getRawRoot()).invoke(state, pos) : null;
     }
     public override bool HasArity(int arity) {
         if (arity != 2) {
