@@ -54,16 +54,16 @@ public class OnClearRealTimeGameIdHandler : AFunction {
     /// </summary>
     public override object invoke(object designArg, object eventArg) {
         object design = designArg;
-        object designIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(design);
-        object designMap = (designIsSeq is bool ? (bool)designIsSeq : designIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)design)) : design;
+        object designIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(design);
+        object designMap = (designIsSeq is bool ? (bool)designIsSeq : designIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)design)) : design;
         object realTimeGameId = RT.get(designMap, (object)DesignRealTimeGameIdKey);
         object inGameId = RT.get(designMap, (object)DesignInGameIdKey);
         object evt = eventArg;
-        object eventIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(evt);
-        object eventMap = (eventIsSeq is bool ? (bool)eventIsSeq : eventIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)evt)) : evt;
+        object eventIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(evt);
+        object eventMap = (eventIsSeq is bool ? (bool)eventIsSeq : eventIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)evt)) : evt;
         object gameId = RT.get(eventMap, (object)GameIdKey);
-        IFn merge = (IFn)(object)MergeVar.getRawRoot();
-        object sameGame = ((IFn)(object)EqualsVar.getRawRoot()).invoke(realTimeGameId, gameId);
+        IFn merge = (IFn)MergeVar.getRawRoot();
+        object sameGame = ((IFn)EqualsVar.getRawRoot()).invoke(realTimeGameId, gameId);
         object sameGameTest = sameGame;
         // A matching id is valid. A missing live id is also valid, so a repeated clear passes.
         // Example: live 7 with clear 7 passes, live null with clear 7 passes, and live 7 with
@@ -72,7 +72,7 @@ public class OnClearRealTimeGameIdHandler : AFunction {
         if (!(validState is bool ? (bool)validState : validState != null)) {
             // The ex-info data carries both ids so the mismatch can be diagnosed. Nothing is
             // emitted when this throws.
-            throw (Exception)(object)((IFn)(object)ExInfoVar.getRawRoot()).invoke((object)"Invalid state", (object)RT.mapUniqueKeys(new object[]{RealTimeGameIdKey, realTimeGameId, ClearGameIdKey, gameId}));
+            throw (Exception)(object)((IFn)ExInfoVar.getRawRoot()).invoke((object)"Invalid state", (object)RT.mapUniqueKeys(new object[]{RealTimeGameIdKey, realTimeGameId, ClearGameIdKey, gameId}));
         }
         // The db-tx sets the game-flow real-time-game-id to null. It is merged into both outcomes,
         // so the id is always cleared when validation passes.
@@ -81,7 +81,7 @@ public class OnClearRealTimeGameIdHandler : AFunction {
         object inGameTest = inGame;
         // Compares the pre-clear live id with in-game-id. A null in-game-id short-circuits to
         // null, which leads to the check event.
-        object stillInGame = (inGame is bool ? (bool)inGameTest : inGameTest != null) ? (object)((IFn)(object)EqualsVar.getRawRoot()).invoke(realTimeGameId, inGameId) : inGame;
+        object stillInGame = (inGame is bool ? (bool)inGameTest : inGameTest != null) ? (object)((IFn)EqualsVar.getRawRoot()).invoke(realTimeGameId, inGameId) : inGame;
         // merge combines the maps, and their keys do not overlap. If the player is still in the
         // same game, only the in-games sync op is issued; otherwise the generic check-game-id
         // event decides what happens next.

@@ -26,8 +26,8 @@ public class OnNewGameShowFinishHandler : AFunction {
     /// </summary>
     public override APersistentMap invokeTyped(object design, object eventArg) {
         object evt = eventArg;
-        object eventIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(evt);
-        object eventMap = (eventIsSeq is bool ? (bool)eventIsSeq : eventIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)evt)) : evt;
+        object eventIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(evt);
+        object eventMap = (eventIsSeq is bool ? (bool)eventIsSeq : eventIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)evt)) : evt;
         // game-id may be null if the event lacks it. The clear handler accepts that only when no
         // live id is set.
         object gameId = RT.get(eventMap, (object)GameIdKey);

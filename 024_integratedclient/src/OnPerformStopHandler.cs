@@ -34,18 +34,18 @@ public class OnPerformStopHandler : AFunction {
     /// </summary>
     public override object invoke(object designArg, object performArg) {
         object design = designArg;
-        object designIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(design);
-        object designMap = (designIsSeq is bool ? (bool)designIsSeq : designIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)design)) : design;
+        object designIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(design);
+        object designMap = (designIsSeq is bool ? (bool)designIsSeq : designIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)design)) : design;
         // The id is read from design at the moment the perform stops. It may be null if no game is
         // live, and the event then carries a null game-id.
         object realTimeGameId = RT.get(designMap, (object)DesignRealTimeGameIdKey);
         object perform = performArg;
-        object performIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(perform);
-        object performMap = (performIsSeq is bool ? (bool)performIsSeq : performIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)perform)) : perform;
+        object performIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(perform);
+        object performMap = (performIsSeq is bool ? (bool)performIsSeq : performIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)perform)) : perform;
         object performId = RT.get(performMap, (object)PerformIdKey);
         // perform-id is compared against the namespaced keyword perform-id/new-game-finish, so a
         // plain :new-game-finish keyword would not match.
-        object isNewGameFinish = ((IFn)(object)EqualsVar.getRawRoot()).invoke((object)NewGameFinishKey, performId);
+        object isNewGameFinish = ((IFn)EqualsVar.getRawRoot()).invoke((object)NewGameFinishKey, performId);
         // Only an event is returned, with no db-tx. The live id stays in place so other listeners
         // to game-show-finish can still read it.
         return (isNewGameFinish is bool ? (bool)isNewGameFinish : isNewGameFinish != null) ? (APersistentMap)(object)RT.mapUniqueKeys(new object[]{EventsKey, (APersistentVector)(object)RT.vector(new object[]{(APersistentMap)(object)RT.mapUniqueKeys(new object[]{EventIdKey, GameShowFinishKey, GameIdKey, realTimeGameId})})}) : null;

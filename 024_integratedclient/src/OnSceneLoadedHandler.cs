@@ -43,22 +43,22 @@ public class OnSceneLoadedHandler : AFunction {
     /// </summary>
     public override object invoke(object designArg, object sceneArg) {
         object design = designArg;
-        object designIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(design);
+        object designIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(design);
         // A seq argument is turned into a hash map from its alternating key/value items so keyword
         // lookups still work. Any other value, including null, is used as is, and RT.get on null
         // yields null.
-        object designMap = (designIsSeq is bool ? (bool)designIsSeq : designIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)design)) : design;
+        object designMap = (designIsSeq is bool ? (bool)designIsSeq : designIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)design)) : design;
         object newGames = RT.get(designMap, (object)DesignNewGamesKey);
         object scene = sceneArg;
-        object sceneIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(scene);
-        object sceneMap = (sceneIsSeq is bool ? (bool)sceneIsSeq : sceneIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)scene)) : scene;
+        object sceneIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(scene);
+        object sceneMap = (sceneIsSeq is bool ? (bool)sceneIsSeq : sceneIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)scene)) : scene;
         object sceneName = RT.get(sceneMap, (object)SceneNameKey);
         object gameType = RT.get(sceneMap, (object)GameTypeKey);
-        object isRoomScene = ((IFn)(object)EqualsVar.getRawRoot()).invoke((object)RoomSceneName, sceneName);
+        object isRoomScene = ((IFn)EqualsVar.getRawRoot()).invoke((object)RoomSceneName, sceneName);
         object roomTest = isRoomScene;
         // contains? checks keys, not values, so new-games has to be keyed by game type. When the
         // scene is not RoomScene, the false from = carries through as the result.
-        object ready = (isRoomScene is bool ? (bool)roomTest : roomTest != null) ? (object)((IFn)(object)ContainsVar.getRawRoot()).invoke(newGames, gameType) : isRoomScene;
+        object ready = (isRoomScene is bool ? (bool)roomTest : roomTest != null) ? (object)((IFn)ContainsVar.getRawRoot()).invoke(newGames, gameType) : isRoomScene;
         // One db-tx assoc sets new-game-scene-ready to true, and in the same result the
         // game-joined-and-scene-ready event is emitted, so listeners see the flag already set.
         return (ready is bool ? (bool)ready : ready != null) ? (APersistentMap)(object)RT.mapUniqueKeys(new object[]{DbTxKey, (APersistentVector)(object)RT.vector(new object[]{(APersistentVector)(object)RT.vector(new object[]{DbAssocKey, NewGameSceneReadyKey, Magic.Constants.True})}), EventsKey, (APersistentVector)(object)RT.vector(new object[]{(APersistentMap)(object)RT.mapUniqueKeys(new object[]{EventIdKey, GameJoinedAndSceneReadyKey})})}) : null;

@@ -30,12 +30,12 @@ public class OnSceneUnloadedHandler : AFunction {
     /// </summary>
     public override object invoke(object design, object sceneArg) {
         object scene = sceneArg;
-        object sceneIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(scene);
+        object sceneIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(scene);
         // Seq arguments are rebuilt into a hash map, as in the load handler. Null or non-map input
         // gives a null scene name, which never equals RoomScene.
-        object sceneMap = (sceneIsSeq is bool ? (bool)sceneIsSeq : sceneIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)scene)) : scene;
+        object sceneMap = (sceneIsSeq is bool ? (bool)sceneIsSeq : sceneIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)scene)) : scene;
         object sceneName = RT.get(sceneMap, (object)SceneNameKey);
-        object isRoomScene = ((IFn)(object)EqualsVar.getRawRoot()).invoke((object)RoomSceneName, sceneName);
+        object isRoomScene = ((IFn)EqualsVar.getRawRoot()).invoke((object)RoomSceneName, sceneName);
         // The flag is cleared without checking game type, so it is reset after every RoomScene
         // unload, even one that never set it to true.
         return (isRoomScene is bool ? (bool)isRoomScene : isRoomScene != null) ? (APersistentMap)(object)RT.mapUniqueKeys(new object[]{DbTxKey, (APersistentVector)(object)RT.vector(new object[]{(APersistentVector)(object)RT.vector(new object[]{DbAssocKey, NewGameSceneReadyKey, Magic.Constants.False})})}) : null;
