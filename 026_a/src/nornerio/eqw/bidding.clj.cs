@@ -249,7 +249,7 @@ public class AdvanceDeclareStartBid : clojure.lang.AFunction
             // merge into :summary keeps any keys already there and only replaces :bid-multipliers.
             // If :summary is absent, merge with nil gives just the new map.
             object ret_pos = ((clojure.lang.IFn)UpdateFn.getRawRoot()).invoke(move_state, 
-                (object)Summary, (object)MergeFn.getRawRoot(), (object)(clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(
+                (object)Summary, MergeFn.getRawRoot(), (object)(clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(
                                                                           new object[]
                                                                           {
                                                                           BidMultipliers, next_pos
@@ -422,7 +422,7 @@ public class AdvanceDeclareDealer : clojure.lang.AFunction
         // as finished. :dealer-give-up? is always written as false here.
         return ((clojure.lang.IFn)UpdateFn.getRawRoot()).invoke(((clojure.lang.IFn)AssocFn.getRawRoot()).invoke(((clojure.lang.IFn)DissocFn.getRawRoot()).invoke(
                                                                                                        state, NextAct),
-                                                                                                   NextPos, dealer_pos), (object)Summary, (object)MergeFn.getRawRoot(), (object)(clojure.lang.APersistentMap)
+                                                                                                   NextPos, dealer_pos), (object)Summary, MergeFn.getRawRoot(), (object)(clojure.lang.APersistentMap)
                                                                                                                                                                   clojure.lang.RT.mapUniqueKeys(
                                                                                                                                                                       new object[]
                                                                                                                                                                       {
