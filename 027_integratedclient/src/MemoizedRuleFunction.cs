@@ -21,24 +21,24 @@ public class MemoizedRuleFunction: AFunction {
         // Clojure truthiness: only null and boolean false count as no state, so an empty
         // collection still takes the lookup path.
         if ((stateValue as bool? ?? stateValue != null) == false) {
-            ((IFn)(object)ResetVar.getRawRoot()).invoke(cache, PersistentArrayMap.EMPTY);
+            ((IFn)ResetVar.getRawRoot()).invoke(cache, PersistentArrayMap.EMPTY);
             result = null;
         }else {
             // The key pairs the state's game rule with the cards as a set, so card order and
             // duplicates share one entry.
-            var key = (APersistentVector)(object)RT.vector(((IFn)(object)GameRuleVar.getRawRoot()).invoke(state), ((IFn)(object)SetVar.getRawRoot()).invoke(cards));
+            var key = (APersistentVector)(object)RT.vector(((IFn)GameRuleVar.getRawRoot()).invoke(state), ((IFn)SetVar.getRawRoot()).invoke(cards));
             // Find returns the map entry rather than the value, so a cached null result still
             // counts as a hit.
-            var entry = ((IFn)(object)FindVar.getRawRoot()).invoke(((IFn)(object)DerefVar.getRawRoot()).invoke(cache), key);
+            var entry = ((IFn)FindVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(cache), key);
             var entryValue = entry;
             if ((entryValue as bool? ?? entryValue != null) == false) {
                 // A miss runs the loader outside the swap, so concurrent misses on one key may
                 // each compute and the later write wins.
                 var computed = ((IFn)loader).invoke(state, cards);
-                ((IFn)(object)SwapVar.getRawRoot()).invoke(cache, AssocVar.getRawRoot(), key, computed);
+                ((IFn)SwapVar.getRawRoot()).invoke(cache, AssocVar.getRawRoot(), key, computed);
                 result = computed;
             }else {
-                var value = ((IFn)(object)ValVar.getRawRoot()).invoke(entry);
+                var value = ((IFn)ValVar.getRawRoot()).invoke(entry);
                 result = value;
             }
         }
