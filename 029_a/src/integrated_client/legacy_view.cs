@@ -40,18 +40,18 @@ public class BigWinViewBuilder : AFunction {
     }
     public override APersistentMap invokeTyped(object deps, object options) {
         object depsArg = deps;
-        object depsIsSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(depsArg);
+        object depsIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(depsArg);
         // Clojure map destructuring: a seq of alternating keys and values, as from keyword-style
         // rest args, is folded into a hash map before lookup. A map passes through as is; with
         // nil, both lookups below yield nil.
-        object depsMap = (depsIsSeq is bool ? (bool)depsIsSeq : depsIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)depsArg)) : depsArg;
+        object depsMap = (depsIsSeq is bool ? (bool)depsIsSeq : depsIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)depsArg)) : depsArg;
         // These two deps are invoked unchecked below, so a missing or nil entry throws on cast or
         // invocation rather than producing a partial description.
         object bigWinModel = RT.@get(depsMap, (object)BigWinModelKey);
         object newSession = RT.@get(depsMap, (object)NewSessionKey);
         object optionsArg = options;
-        object optionsIsSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(optionsArg);
-        object optionsMap = (optionsIsSeq is bool ? (bool)optionsIsSeq : optionsIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)optionsArg)) : optionsArg;
+        object optionsIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(optionsArg);
+        object optionsMap = (optionsIsSeq is bool ? (bool)optionsIsSeq : optionsIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)optionsArg)) : optionsArg;
         object onFinish = RT.@get(optionsMap, (object)OnFinishKey);
         // The model is built first with only the finish callback, then a fresh session is created;
         // each call to this builder creates a new session. The view name and the canvas path here
@@ -129,15 +129,15 @@ public class GameBalanceViewBuilder : AFunction {
     }
     public override APersistentMap invokeTyped(object deps, object options) {
         object depsArg = deps;
-        object depsIsSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(depsArg);
+        object depsIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(depsArg);
         // This applies the same seq-to-map normalization as the big-win builder, so deps may
         // arrive as a map or as flat key/value pairs.
-        object depsMap = (depsIsSeq is bool ? (bool)depsIsSeq : depsIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)depsArg)) : depsArg;
+        object depsMap = (depsIsSeq is bool ? (bool)depsIsSeq : depsIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)depsArg)) : depsArg;
         object gameBalanceModel = RT.@get(depsMap, (object)GameBalanceModelKey);
         object newSession = RT.@get(depsMap, (object)NewSessionKey);
         object optionsArg = options;
-        object optionsIsSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(optionsArg);
-        object optionsMap = (optionsIsSeq is bool ? (bool)optionsIsSeq : optionsIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)optionsArg)) : optionsArg;
+        object optionsIsSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(optionsArg);
+        object optionsMap = (optionsIsSeq is bool ? (bool)optionsIsSeq : optionsIsSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)optionsArg)) : optionsArg;
         object onFinish = RT.@get(optionsMap, (object)OnFinishKey);
         // The three callbacks are passed positionally in the order finish, next game, exit. An
         // absent option is passed as nil, not dropped, so the model factory always receives three
