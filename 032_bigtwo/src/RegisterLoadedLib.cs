@@ -29,7 +29,7 @@ public class RegisterLoadedLib : clojure.lang.AFunction
     /// </summary>
     public override object invoke()
     {
-        return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "norsavel.big-two.utils"));
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(null, "norsavel.big-two.utils"));
     }
 
     public override bool HasArity(int t)
