@@ -29,13 +29,13 @@ public class AdvanceGameMethod : clojure.lang.AFunction {
         object source = delta;
         // A delta that is a seq of key/value pairs is turned into a hash map first, so both map
         // and keyword-args style deltas work.
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredicateVar.getRawRoot()).invoke(source);
-        object deltaMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)source)) : source;
+        object isSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(source);
+        object deltaMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)source)) : source;
         object operation = clojure.lang.RT.@get(deltaMap, (object)OperationKeyword);
         object countdown = clojure.lang.RT.@get(deltaMap, (object)CountdownKeyword);
         // The operation is applied before the countdown update, so update-countdown sees the game
         // after the operation.
-        return ((clojure.lang.IFn)(object)UpdateCountdownVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)UpdateGameOperationVar.getRawRoot()).invoke(game, (object)((clojure.lang.IFn)(object)OpToGameOperationVar.getRawRoot()).invoke(operation)), countdown);
+        return ((clojure.lang.IFn)UpdateCountdownVar.getRawRoot()).invoke((object)((clojure.lang.IFn)UpdateGameOperationVar.getRawRoot()).invoke(game, (object)((clojure.lang.IFn)OpToGameOperationVar.getRawRoot()).invoke(operation)), countdown);
     }
     /// <summary>
     /// Only the three-argument form (game, type, delta) is supported.

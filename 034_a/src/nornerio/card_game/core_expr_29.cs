@@ -126,8 +126,8 @@ public class GameLatestMethod : clojure.lang.AFunction {
     /// </summary>
     public override object invoke(object game, object _type, object delta) {
         object source = delta;
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredicateVar.getRawRoot()).invoke(source);
-        object deltaMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)source)) : source;
+        object isSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(source);
+        object deltaMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)source)) : source;
         object ready = clojure.lang.RT.@get(deltaMap, (object)ReadyKeyword);
         object managed = clojure.lang.RT.@get(deltaMap, (object)ManagedKeyword);
         object latestOp = clojure.lang.RT.@get(deltaMap, (object)LatestOpKeyword);
@@ -135,7 +135,7 @@ public class GameLatestMethod : clojure.lang.AFunction {
         // One timestamp stamps every state entry built here, so all parts of this snapshot compete
         // equally with older entries in merge-by-timestamp.
         object timestamp = clojure.lang.RT.@get(deltaMap, (object)TimestampKeyword);
-        clojure.lang.IFn updateReadyFn = (clojure.lang.IFn)(object)UpdateValsExVar.getRawRoot();
+        clojure.lang.IFn updateReadyFn = (clojure.lang.IFn)UpdateValsExVar.getRawRoot();
         object readyValues = ready;
         // Each value in the ready map is wrapped with the timestamp before merging, e.g. {p1 true}
         // becomes {p1 {:ready? true :timestamp t}}.
@@ -144,7 +144,7 @@ public class GameLatestMethod : clojure.lang.AFunction {
         // The attached metadata is only a source location; it does not change how the function
         // behaves.
         object readyUpdates = updateReadyFn.invoke(readyValues, (object)((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)readyFn).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)170, ColumnKeyword, (object)38, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)170, StartColumnKeyword, (object)38, EndLineKeyword, (object)170, EndColumnKeyword, (object)88})})));
-        clojure.lang.IFn updateManagedFn = (clojure.lang.IFn)(object)UpdateValsExVar.getRawRoot();
+        clojure.lang.IFn updateManagedFn = (clojure.lang.IFn)UpdateValsExVar.getRawRoot();
         object managedValues = managed;
         ManagedOperationFunction managedFn = new ManagedOperationFunction();
         managedFn.timestamp = timestamp;
@@ -153,7 +153,7 @@ public class GameLatestMethod : clojure.lang.AFunction {
         // Ready and managed merge the delta maps per key through merge-by-timestamp; offline and
         // timeout instead merge every existing entry with {:offline? false} or {:timeout? false}
         // at this timestamp, so entries not newer than the snapshot are cleared.
-        return ((clojure.lang.IFn)(object)UpdateCountdownVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)UpdateGameOperationVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)UpdateVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)UpdateVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)UpdateVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)UpdateVar.getRawRoot()).invoke(game, (object)ReadyKeyword, (object)((clojure.lang.IFn)(object)PartialVar.getRawRoot()).invoke((object)MergeWithVar.getRawRoot(), (object)MergeByTimestampVar.getRawRoot()), readyUpdates), (object)ManagedKeyword, (object)((clojure.lang.IFn)(object)PartialVar.getRawRoot()).invoke((object)MergeWithVar.getRawRoot(), (object)MergeByTimestampVar.getRawRoot()), managedUpdates), (object)OfflineKeyword, (object)UpdateValsExVar.getRawRoot(), (object)MergeByTimestampVar.getRawRoot(), (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{TimestampKeyword, timestamp, OfflinePredicateKeyword, Magic.Constants.False})), (object)TimeoutKeyword, (object)UpdateValsExVar.getRawRoot(), (object)MergeByTimestampVar.getRawRoot(), (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{TimestampKeyword, timestamp, TimeoutPredicateKeyword, Magic.Constants.False})), (object)((clojure.lang.IFn)(object)OpToGameOperationVar.getRawRoot()).invoke(latestOp)), countdown);
+        return ((clojure.lang.IFn)UpdateCountdownVar.getRawRoot()).invoke((object)((clojure.lang.IFn)UpdateGameOperationVar.getRawRoot()).invoke((object)((clojure.lang.IFn)UpdateVar.getRawRoot()).invoke((object)((clojure.lang.IFn)UpdateVar.getRawRoot()).invoke((object)((clojure.lang.IFn)UpdateVar.getRawRoot()).invoke((object)((clojure.lang.IFn)UpdateVar.getRawRoot()).invoke(game, (object)ReadyKeyword, (object)((clojure.lang.IFn)PartialVar.getRawRoot()).invoke(MergeWithVar.getRawRoot(), MergeByTimestampVar.getRawRoot()), readyUpdates), (object)ManagedKeyword, (object)((clojure.lang.IFn)PartialVar.getRawRoot()).invoke(MergeWithVar.getRawRoot(), MergeByTimestampVar.getRawRoot()), managedUpdates), (object)OfflineKeyword, UpdateValsExVar.getRawRoot(), MergeByTimestampVar.getRawRoot(), (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{TimestampKeyword, timestamp, OfflinePredicateKeyword, Magic.Constants.False})), (object)TimeoutKeyword, UpdateValsExVar.getRawRoot(), MergeByTimestampVar.getRawRoot(), (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{TimestampKeyword, timestamp, TimeoutPredicateKeyword, Magic.Constants.False})), (object)((clojure.lang.IFn)OpToGameOperationVar.getRawRoot()).invoke(latestOp)), countdown);
     }
     /// <summary>
     /// Arity 3 only, matching the multimethod's call shape.

@@ -18,7 +18,7 @@ public class GameOpsMethod : clojure.lang.AFunction {
     public override object invoke(object game, object _type, object delta) {
         // Reduce with the game as the initial value: an empty delta returns the game unchanged,
         // and each step sees the result of the one before it.
-        return ((clojure.lang.IFn)(object)ReduceVar.getRawRoot()).invoke((object)UpdateGameOperationVar.getRawRoot(), game, (object)((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)OpToGameOperationVar.getRawRoot(), delta));
+        return ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(UpdateGameOperationVar.getRawRoot(), game, (object)((clojure.lang.IFn)MapVar.getRawRoot()).invoke(OpToGameOperationVar.getRawRoot(), delta));
     }
     public override bool HasArity(int arity) {
         if (arity != 3) {

@@ -13,7 +13,7 @@ public class GameMoneyChangesMethod : clojure.lang.AFunction {
     public override object invoke(object game, object _type, object delta) {
         // With an empty delta the game is returned as is; later changes are applied on top of
         // earlier ones.
-        return ((clojure.lang.IFn)(object)ReduceVar.getRawRoot()).invoke((object)UpdateGameMoneyChangeVar.getRawRoot(), game, delta);
+        return ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(UpdateGameMoneyChangeVar.getRawRoot(), game, delta);
     }
     public override bool HasArity(int arity) {
         if (arity != 3) {

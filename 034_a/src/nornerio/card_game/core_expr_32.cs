@@ -12,7 +12,7 @@ public class InvalidQueueMethod : clojure.lang.AFunction {
     }
     public override object invoke(object game, object _type, object delta) {
         // assoc replaces any earlier :in-game value, so only the most recent delta is kept.
-        return ((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(game, (object)InGameKeyword, delta);
+        return ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(game, (object)InGameKeyword, delta);
     }
     public override bool HasArity(int arity) {
         if (arity != 3) {

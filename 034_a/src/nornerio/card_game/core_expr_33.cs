@@ -13,7 +13,7 @@ public class InvalidReadyMethod : clojure.lang.AFunction {
     public override object invoke(object game, object _type, object delta) {
         // Replaces any earlier :invalid-ready value; the game state itself is otherwise left as it
         // was.
-        return ((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(game, (object)InvalidReadyKeyword, delta);
+        return ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(game, (object)InvalidReadyKeyword, delta);
     }
     public override bool HasArity(int arity) {
         if (arity != 3) {

@@ -14,7 +14,7 @@ public class InvalidGameLatestMethod : clojure.lang.AFunction {
     public override object invoke(object game, object _type, object delta) {
         // Overwrites any previous :invalid-game-latest; ready, managed, offline and timeout stay
         // untouched.
-        return ((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(game, (object)InvalidGameLatestKeyword, delta);
+        return ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(game, (object)InvalidGameLatestKeyword, delta);
     }
     public override bool HasArity(int arity) {
         if (arity != 3) {

@@ -14,7 +14,7 @@ public class InvalidGameOpsMethod : clojure.lang.AFunction {
     public override object invoke(object game, object _type, object delta) {
         // The whole delta is kept as given and replaces any earlier value; no operation in it
         // reaches the game.
-        return ((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(game, (object)InvalidGameOpsKeyword, delta);
+        return ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(game, (object)InvalidGameOpsKeyword, delta);
     }
     public override bool HasArity(int arity) {
         if (arity != 3) {
