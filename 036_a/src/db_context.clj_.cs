@@ -71,7 +71,7 @@ public sealed class LoadedLibsRegistrar : AFunction
     {
         // commute inside the transaction started by the caller adds this namespace to
         // *loaded-libs*, so a later require does not load it again.
-        return ((IFn)CommuteVar.getRawRoot()).invoke((object)((IFn)DerefVar.getRawRoot()).invoke((object)RT.var("clojure.core", "*loaded-libs*")),(object)ConjVar.getRawRoot(),(object)Symbol.intern(null, "nornerio.client.db-context"));
+        return ((IFn)CommuteVar.getRawRoot()).invoke((object)((IFn)DerefVar.getRawRoot()).invoke((object)RT.var("clojure.core", "*loaded-libs*")),ConjVar.getRawRoot(),(object)Symbol.intern(null, "nornerio.client.db-context"));
     }
     public override bool HasArity(int arity)
     {
@@ -296,7 +296,7 @@ public sealed class EntityTxNormalizer : AFunction
         // Merges into any entity already stored under that key rather than replacing it, so a
         // partial map updates only the attributes it names. A nil existing entry is handed to
         // recursively-merge as the old value.
-        return ((IFn)UpdateVar.getRawRoot()).invoke((object)db,k,(object)RecursivelyMergeVar.getRawRoot(),newEntity);
+        return ((IFn)UpdateVar.getRawRoot()).invoke((object)db,k,RecursivelyMergeVar.getRawRoot(),newEntity);
     }
     public override bool HasArity(int arity)
     {
@@ -326,7 +326,7 @@ public sealed class TransactionRouter : AFunction
         // Any map is taken as an entity transaction and anything else (for example a vector op) as
         // a key-value transaction, so a kv op must never be given as a map or it lands in
         // :entities.
-        return RT.boolCast(((IFn)MapCheckVar.getRawRoot()).invoke(tx)) ? ((IFn)UpdateVar.getRawRoot()).invoke(db,(object)EntitiesKeyword,(object)ExecuteEntityTxVar.getRawRoot(),EntityTxFn,tx) : ((IFn)UpdateVar.getRawRoot()).invoke(db,(object)KvsKeyword,(object)ExecuteKvTxVar.getRawRoot(),tx);
+        return RT.boolCast(((IFn)MapCheckVar.getRawRoot()).invoke(tx)) ? ((IFn)UpdateVar.getRawRoot()).invoke(db,(object)EntitiesKeyword,ExecuteEntityTxVar.getRawRoot(),EntityTxFn,tx) : ((IFn)UpdateVar.getRawRoot()).invoke(db,(object)KvsKeyword,ExecuteKvTxVar.getRawRoot(),tx);
     }
     public override bool HasArity(int arity)
     {
@@ -412,7 +412,7 @@ public sealed class DbTxSubmitter : AFunction
         // The id generator is read from a snapshot taken before swap!, while the transactions run
         // inside it. If another thread swaps in between, the update uses the snapshot's generator
         // and not the current one.
-        return ((IFn)SwapVar.getRawRoot()).invoke(system,(object)UpdateVar.getRawRoot(),(object)DbKeyword,(object)ExecuteDbTxsVar.getRawRoot(),entityId,tx);
+        return ((IFn)SwapVar.getRawRoot()).invoke(system,UpdateVar.getRawRoot(),(object)DbKeyword,ExecuteDbTxsVar.getRawRoot(),entityId,tx);
     }
     public override bool HasArity(int arity)
     {
@@ -500,7 +500,7 @@ public sealed class Incrementer : AFunction
     {
         // Returns the value after the increment, and swap! keeps concurrent callers from seeing
         // the same number. The atom must hold a number, since inc fails on nil.
-        return ((IFn)SwapVar.getRawRoot()).invoke(CounterAtom,(object)IncVar.getRawRoot());
+        return ((IFn)SwapVar.getRawRoot()).invoke(CounterAtom,IncVar.getRawRoot());
     }
     public override bool HasArity(int arity)
     {
