@@ -20,9 +20,9 @@ public class ManagedStateUpdater : clojure.lang.AFunction {
 	public override object invoke(object m, object entry) {
 		// nth with a nil default, so a short or nil entry yields nil for the key or flag instead
 		// of throwing.
-		object key = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entry, 0L, null);
-		object managed = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entry, 1L, null);
-		return ((clojure.lang.IFn)(object)UpdateVar.getRawRoot()).invoke(m, key, UpdateWithTimestampVar.getRawRoot(), (APersistentMap) clojure.lang.RT.mapUniqueKeys(ManagedKey, managed, TimestampKey, timestamp));
+		object key = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entry, 0L, null);
+		object managed = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entry, 1L, null);
+		return ((clojure.lang.IFn)UpdateVar.getRawRoot()).invoke(m, key, UpdateWithTimestampVar.getRawRoot(), (APersistentMap) clojure.lang.RT.mapUniqueKeys(ManagedKey, managed, TimestampKey, timestamp));
 	}
 
 	public override bool HasArity(int n) {
@@ -55,9 +55,9 @@ public class GameLatestManagedMerge : clojure.lang.AFunction {
 	internal static clojure.lang.Var UpdateWithTimestampVar = clojure.lang.RT.var("nornerio.card-game", "update-with-timestamp");
 
 	public override object invoke(object f, object old, object delta) {
-		object managedMap = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(delta, 0L, null);
-		object timestamp = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(delta, 1L, null);
-		clojure.lang.IFn reduce = (clojure.lang.IFn)(object)ReduceVar.getRawRoot();
+		object managedMap = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(delta, 0L, null);
+		object timestamp = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(delta, 1L, null);
+		clojure.lang.IFn reduce = (clojure.lang.IFn)ReduceVar.getRawRoot();
 		// A new updater is made for each call, because it holds this delta's timestamp as state.
 		ManagedStateUpdater updater = new ManagedStateUpdater();
 		updater.timestamp = timestamp;
@@ -93,7 +93,7 @@ public class DeltaApplier : clojure.lang.AFunction {
 	internal static clojure.lang.Var DeltaToNewVar = clojure.lang.RT.var("nornerio.card-game", "old+delta->new");
 
 	public override object invoke(object current) {
-		return ((clojure.lang.IFn)(object)DeltaToNewVar.getRawRoot()).invoke(Old, current, Delta);
+		return ((clojure.lang.IFn)DeltaToNewVar.getRawRoot()).invoke(Old, current, Delta);
 	}
 
 	public override bool HasArity(int n) {
@@ -116,9 +116,9 @@ public class UpdateStoreKeyFn : clojure.lang.AFunction {
 	internal static clojure.lang.Var UpdateTypeToStoreKeyVar = clojure.lang.RT.var("nornerio.card-game", "update-type->store-key");
 
 	public override object invoke(object g, object entry) {
-		object delta = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entry, 0L, null);
-		object updateType = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entry, 1L, null);
-		return ((clojure.lang.IFn)(object)UpdateVar.getRawRoot()).invoke(g, ((clojure.lang.IFn)(object)UpdateTypeToStoreKeyVar.getRawRoot()).invoke(updateType), new DeltaApplier { Delta = delta, Old = updateType });
+		object delta = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entry, 0L, null);
+		object updateType = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entry, 1L, null);
+		return ((clojure.lang.IFn)UpdateVar.getRawRoot()).invoke(g, ((clojure.lang.IFn)UpdateTypeToStoreKeyVar.getRawRoot()).invoke(updateType), new DeltaApplier { Delta = delta, Old = updateType });
 	}
 
 	public override bool HasArity(int n) {
@@ -160,11 +160,11 @@ public class GameLatestMerge : clojure.lang.AFunction {
 	internal static clojure.lang.Var UpdateTypeToStoreKeyVar = clojure.lang.RT.var("nornerio.card-game", "update-type->store-key");
 
 	public override object invoke(object f, object g, object delta) {
-		object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(delta);
+		object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(delta);
 		// A seq delta (keyword/value pairs, as a keyword-args call passes them) is turned into a
 		// hash map so the lookups below work; a map or nil is used as is. Each lookup then yields
 		// nil for a missing key, and nil is passed on to the per-key merge.
-		object fields = (isSeq is bool ? (bool)isSeq : isSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)delta))):(delta);
+		object fields = (isSeq is bool ? (bool)isSeq : isSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)delta))):(delta);
 		object ready = clojure.lang.RT.get(fields, ReadyKey);
 		object managed = clojure.lang.RT.get(fields, ManagedKey);
 		object latestOp = clojure.lang.RT.get(fields, LatestOpKey);
@@ -174,7 +174,7 @@ public class GameLatestMerge : clojure.lang.AFunction {
 		// operation, countdown. Ready and managed each carry the same single timestamp from this
 		// delta, so both flags are stamped alike. The operation goes in wrapped as {:operation
 		// latest-op}, not bare.
-		return ((clojure.lang.IFn)(object)ReduceVar.getRawRoot()).invoke(((IObj)new UpdateStoreKeyFn()).withMeta((IPersistentMap) clojure.lang.RT.mapUniqueKeys(LineKey, 168, ColumnKey, 12, SourceSpanKey, (APersistentMap) clojure.lang.RT.mapUniqueKeys(StartLineKey, 168, StartColumnKey, 12, EndLineKey, 170, EndColumnKey, 65))), g, (APersistentVector) clojure.lang.RT.vector((APersistentVector) clojure.lang.RT.vector((APersistentVector) clojure.lang.RT.vector(ready, timestamp), GameLatestReadyKey), (APersistentVector) clojure.lang.RT.vector((APersistentVector) clojure.lang.RT.vector(managed, timestamp), GameLatestManagedKey), (APersistentVector) clojure.lang.RT.vector((APersistentMap) clojure.lang.RT.mapUniqueKeys(OperationKey, latestOp), GameOperationKey), (APersistentVector) clojure.lang.RT.vector(countdown, CountdownKey)));
+		return ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(((IObj)new UpdateStoreKeyFn()).withMeta((IPersistentMap) clojure.lang.RT.mapUniqueKeys(LineKey, 168, ColumnKey, 12, SourceSpanKey, (APersistentMap) clojure.lang.RT.mapUniqueKeys(StartLineKey, 168, StartColumnKey, 12, EndLineKey, 170, EndColumnKey, 65))), g, (APersistentVector) clojure.lang.RT.vector((APersistentVector) clojure.lang.RT.vector((APersistentVector) clojure.lang.RT.vector(ready, timestamp), GameLatestReadyKey), (APersistentVector) clojure.lang.RT.vector((APersistentVector) clojure.lang.RT.vector(managed, timestamp), GameLatestManagedKey), (APersistentVector) clojure.lang.RT.vector((APersistentMap) clojure.lang.RT.mapUniqueKeys(OperationKey, latestOp), GameOperationKey), (APersistentVector) clojure.lang.RT.vector(countdown, CountdownKey)));
 	}
 
 	public override bool HasArity(int n) {
@@ -205,7 +205,7 @@ public class DeltaClosure : clojure.lang.AFunction {
 	internal static clojure.lang.Var DeltaToNewVar = clojure.lang.RT.var("nornerio.card-game", "old+delta->new");
 
 	public override object invoke(object current) {
-		return ((clojure.lang.IFn)(object)DeltaToNewVar.getRawRoot()).invoke(Old, current, Delta);
+		return ((clojure.lang.IFn)DeltaToNewVar.getRawRoot()).invoke(Old, current, Delta);
 	}
 
 	public override bool HasArity(int n) {
@@ -227,9 +227,9 @@ public class UpdateStoreKeyByDeltaFn : clojure.lang.AFunction {
 	internal static clojure.lang.Var UpdateTypeToStoreKeyVar = clojure.lang.RT.var("nornerio.card-game", "update-type->store-key");
 
 	public override object invoke(object g, object entry) {
-		object delta = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entry, 0L, null);
-		object updateType = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entry, 1L, null);
-		return ((clojure.lang.IFn)(object)UpdateVar.getRawRoot()).invoke(g, ((clojure.lang.IFn)(object)UpdateTypeToStoreKeyVar.getRawRoot()).invoke(updateType), new DeltaClosure { Delta = delta, Old = updateType });
+		object delta = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entry, 0L, null);
+		object updateType = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entry, 1L, null);
+		return ((clojure.lang.IFn)UpdateVar.getRawRoot()).invoke(g, ((clojure.lang.IFn)UpdateTypeToStoreKeyVar.getRawRoot()).invoke(updateType), new DeltaClosure { Delta = delta, Old = updateType });
 	}
 
 	public override bool HasArity(int n) {
@@ -264,16 +264,16 @@ public class AdvanceGameMerge : clojure.lang.AFunction {
 	internal static clojure.lang.Var UpdateTypeToStoreKeyVar = clojure.lang.RT.var("nornerio.card-game", "update-type->store-key");
 
 	public override object invoke(object f, object g, object delta) {
-		object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(delta);
+		object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(delta);
 		// Same seq-to-map step as the game-latest merge; only :operation and :countdown are read,
 		// so any other field in the delta is ignored here.
-		object fields = (isSeq is bool ? (bool)isSeq : isSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)delta))):(delta);
+		object fields = (isSeq is bool ? (bool)isSeq : isSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)delta))):(delta);
 		object operation = clojure.lang.RT.get(fields, OperationKey);
 		object countdown = clojure.lang.RT.get(fields, CountdownKey);
 		// A subset of the game-latest fold: only the operation (wrapped as {:operation operation})
 		// and the countdown are merged, in that order, and the ready and managed entries of the
 		// store are left untouched.
-		return ((clojure.lang.IFn)(object)ReduceVar.getRawRoot()).invoke(((IObj)new UpdateStoreKeyByDeltaFn()).withMeta((IPersistentMap) clojure.lang.RT.mapUniqueKeys(LineKey, 179, ColumnKey, 12, SourceSpanKey, (APersistentMap) clojure.lang.RT.mapUniqueKeys(StartLineKey, 179, StartColumnKey, 12, EndLineKey, 181, EndColumnKey, 65))), g, (APersistentVector) clojure.lang.RT.vector((APersistentVector) clojure.lang.RT.vector((APersistentMap) clojure.lang.RT.mapUniqueKeys(OperationKey, operation), GameOperationKey), (APersistentVector) clojure.lang.RT.vector(countdown, CountdownKey)));
+		return ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(((IObj)new UpdateStoreKeyByDeltaFn()).withMeta((IPersistentMap) clojure.lang.RT.mapUniqueKeys(LineKey, 179, ColumnKey, 12, SourceSpanKey, (APersistentMap) clojure.lang.RT.mapUniqueKeys(StartLineKey, 179, StartColumnKey, 12, EndLineKey, 181, EndColumnKey, 65))), g, (APersistentVector) clojure.lang.RT.vector((APersistentVector) clojure.lang.RT.vector((APersistentMap) clojure.lang.RT.mapUniqueKeys(OperationKey, operation), GameOperationKey), (APersistentVector) clojure.lang.RT.vector(countdown, CountdownKey)));
 	}
 
 	public override bool HasArity(int n) {
@@ -305,17 +305,17 @@ public class GameEventsHandler : clojure.lang.AFunction {
 	internal static clojure.lang.Var SeqVar = clojure.lang.RT.var("clojure.core", "seq");
 
 	public override object invoke(object ctx, object syncEvent) {
-		object isEventSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(syncEvent);
+		object isEventSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(syncEvent);
 		// The event and then its :sync-data are each turned into a map if they arrive as a seq.
 		// The untouched syncData, not the converted one, is what gets passed to update-effect.
-		object eventFields = (isEventSeq is bool ? (bool)isEventSeq : isEventSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)syncEvent))):(syncEvent);
+		object eventFields = (isEventSeq is bool ? (bool)isEventSeq : isEventSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)syncEvent))):(syncEvent);
 		object syncData = clojure.lang.RT.get(eventFields, SyncDataKey);
-		object isDataSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(syncData);
-		object dataFields = (isDataSeq is bool ? (bool)isDataSeq : isDataSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)syncData))):(syncData);
+		object isDataSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(syncData);
+		object dataFields = (isDataSeq is bool ? (bool)isDataSeq : isDataSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)syncData))):(syncData);
 		object gameId = clojure.lang.RT.get(dataFields, GameIdKey);
 		// :event/type is namespaced, so a plain :type key in the sync data is not read here.
 		object eventType = clojure.lang.RT.get(dataFields, EventTypeKey);
-		return ((clojure.lang.IFn)(object)UpdateEffectVar.getRawRoot()).invoke(ctx, eventType, gameId, syncData);
+		return ((clojure.lang.IFn)UpdateEffectVar.getRawRoot()).invoke(ctx, eventType, gameId, syncData);
 	}
 
 	public override bool HasArity(int n) {
@@ -359,12 +359,12 @@ public class AdvanceGameHandler : clojure.lang.AFunction {
 	/// before their fields are read.
 	/// </summary>
 	public APersistentMap invokeTyped(object context, object gameEvent) {
-		object isContextSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(context);
-		object contextFields = (isContextSeq is bool ? (bool)isContextSeq : isContextSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)context))):(context);
+		object isContextSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(context);
+		object contextFields = (isContextSeq is bool ? (bool)isContextSeq : isContextSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)context))):(context);
 		object gameById = clojure.lang.RT.get(contextFields, GameByIdLookupKey);
 		object gameStartInfo = clojure.lang.RT.get(contextFields, GameStartInfoLookupKey);
-		object isEventSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(gameEvent);
-		object eventFields = (isEventSeq is bool ? (bool)isEventSeq : isEventSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)gameEvent))):(gameEvent);
+		object isEventSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(gameEvent);
+		object eventFields = (isEventSeq is bool ? (bool)isEventSeq : isEventSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)gameEvent))):(gameEvent);
 		object gameId = clojure.lang.RT.get(eventFields, GameIdKey);
 		object sn = clojure.lang.RT.get(eventFields, SnKey);
 		object move = clojure.lang.RT.get(eventFields, MoveKey);
@@ -375,7 +375,7 @@ public class AdvanceGameHandler : clojure.lang.AFunction {
 		// event, and the move map, applied last, overrides both. A move holding :op-id,
 		// :server-url, :game-id or :sn replaces the value set here; a nil move leaves the result
 		// unchanged.
-		object request = ((clojure.lang.IFn)(object)MergeVar.getRawRoot()).invoke(eventFields, (APersistentMap) clojure.lang.RT.mapUniqueKeys(OpIdKey, AdvanceGameOpKey, ServerUrlKey, ((clojure.lang.IFn)gameStartInfo).invoke(game, ServerUrlKey), GameIdKey, gameId, SnKey, sn), move);
+		object request = ((clojure.lang.IFn)MergeVar.getRawRoot()).invoke(eventFields, (APersistentMap) clojure.lang.RT.mapUniqueKeys(OpIdKey, AdvanceGameOpKey, ServerUrlKey, ((clojure.lang.IFn)gameStartInfo).invoke(game, ServerUrlKey), GameIdKey, gameId, SnKey, sn), move);
 		// The request is returned inside a one-element :data-sync vector.
 		return (APersistentMap) clojure.lang.RT.mapUniqueKeys(DataSyncKey, (APersistentVector) clojure.lang.RT.vector(request));
 	}
@@ -419,17 +419,17 @@ public class AdvanceGameEffectHandler : clojure.lang.AFunction {
 	internal static clojure.lang.Var SeqVar = clojure.lang.RT.var("clojure.core", "seq");
 
 	public override object invoke(object ctx, object effectEvent) {
-		object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(effectEvent);
-		object fields = (isSeq is bool ? (bool)isSeq : isSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)effectEvent))):(effectEvent);
+		object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(effectEvent);
+		object fields = (isSeq is bool ? (bool)isSeq : isSeq != null)?((APersistentMap) clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)effectEvent))):(effectEvent);
 		object syncData = clojure.lang.RT.get(fields, SyncDataKey);
 		object fromEffect = clojure.lang.RT.get(fields, FromEffectKey);
 		// The path's first step is the symbol &?, not a keyword, so it only matches a sync-data
 		// entry keyed by that same symbol; when there is no match the result is nil.
-		object advance = ((clojure.lang.IFn)(object)GetInVar.getRawRoot()).invoke(syncData, (APersistentVector) clojure.lang.RT.vector(clojure.lang.Symbol.intern((string)null, "&?"), AdvanceKey));
+		object advance = ((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(syncData, (APersistentVector) clojure.lang.RT.vector(clojure.lang.Symbol.intern((string)null, "&?"), AdvanceKey));
 		// The keyword is called as a function, so a nil or non-map from-effect gives a nil game id
 		// instead of throwing.
 		object gameId = ((clojure.lang.IFn)GameIdKey).invoke(fromEffect);
-		return ((clojure.lang.IFn)(object)UpdateGameEffectVar.getRawRoot()).invoke(ctx, AdvanceGameOpKey, gameId, advance);
+		return ((clojure.lang.IFn)UpdateGameEffectVar.getRawRoot()).invoke(ctx, AdvanceGameOpKey, gameId, advance);
 	}
 
 	public override bool HasArity(int n) {
