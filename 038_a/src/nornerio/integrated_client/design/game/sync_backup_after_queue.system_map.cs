@@ -46,13 +46,13 @@ public class CheckQueueStatusFunction : AFunction {
         object state = stateArg;
         // Keyword-argument style: if the state arrives as a seq of alternating keys and values, it
         // is turned into a map first. Any other value is used as given.
-        object isStateSeq = ((IFn)(object)CheckQueueStatusFunction.SeqPredicateVar.getRawRoot()).invoke(state);
-        object stateMap = (isStateSeq is bool ? (bool)isStateSeq : isStateSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)CheckQueueStatusFunction.SeqVar.getRawRoot()).invoke((object)(ISeq)state)) : state;
+        object isStateSeq = ((IFn)CheckQueueStatusFunction.SeqPredicateVar.getRawRoot()).invoke(state);
+        object stateMap = (isStateSeq is bool ? (bool)isStateSeq : isStateSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)CheckQueueStatusFunction.SeqVar.getRawRoot()).invoke((object)(ISeq)state)) : state;
         object inGameQueue = RT.get(stateMap, (object)CheckQueueStatusFunction.InGameQueueKey);
         object lastQueueOp = RT.get(stateMap, (object)CheckQueueStatusFunction.LastQueueOpKey);
         object result = resultArg;
-        object isResultSeq = ((IFn)(object)CheckQueueStatusFunction.SeqPredicateVar.getRawRoot()).invoke(result);
-        object resultMap = (isResultSeq is bool ? (bool)isResultSeq : isResultSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)CheckQueueStatusFunction.SeqVar.getRawRoot()).invoke((object)(ISeq)result)) : result;
+        object isResultSeq = ((IFn)CheckQueueStatusFunction.SeqPredicateVar.getRawRoot()).invoke(result);
+        object resultMap = (isResultSeq is bool ? (bool)isResultSeq : isResultSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)CheckQueueStatusFunction.SeqVar.getRawRoot()).invoke((object)(ISeq)result)) : result;
         object syncResult = RT.get(resultMap, (object)CheckQueueStatusFunction.SyncResultKey);
         object syncResultValue = syncResult;
         object syncResultTest = syncResultValue;
@@ -69,7 +69,7 @@ public class CheckQueueStatusFunction : AFunction {
             // :field/ids are empty. empty? on a missing ids value is true, so a queue with no ids
             // counts as empty. With no recorded op, its nil or false passes through and stops the
             // check.
-            shouldCheck = (lastOp is bool ? (bool)lastOpTest : lastOpTest != null) ? (object)((IFn)(object)CheckQueueStatusFunction.EmptyPredicateVar.getRawRoot()).invoke((object)((IFn)(object)CheckQueueStatusFunction.FieldIdsKey).invoke(inGameQueue)) : lastOp;
+            shouldCheck = (lastOp is bool ? (bool)lastOpTest : lastOpTest != null) ? (object)((IFn)CheckQueueStatusFunction.EmptyPredicateVar.getRawRoot()).invoke((object)((IFn)(object)CheckQueueStatusFunction.FieldIdsKey).invoke(inGameQueue)) : lastOp;
         }
         object effects;
         // Returning null means the caller runs no effects at all.
@@ -82,11 +82,11 @@ public class CheckQueueStatusFunction : AFunction {
             object stopEffects = CheckQueueStatusFunction.StopTimerEffectsVar.getRawRoot();
             // Compares the ids from the local request with the ids now reported. Any difference
             // adds an in-game status sync.
-            object idsChanged = ((IFn)(object)CheckQueueStatusFunction.NotEqualVar.getRawRoot()).invoke((object)((IFn)(object)CheckQueueStatusFunction.FieldIdsKey).invoke(lastQueueOp), (object)((IFn)(object)CheckQueueStatusFunction.FieldIdsKey).invoke(inGameQueue));
+            object idsChanged = ((IFn)CheckQueueStatusFunction.NotEqualVar.getRawRoot()).invoke((object)((IFn)(object)CheckQueueStatusFunction.FieldIdsKey).invoke(lastQueueOp), (object)((IFn)(object)CheckQueueStatusFunction.FieldIdsKey).invoke(inGameQueue));
             // Appends {:op-id :op-id/in-games} to the :data-sync entry of the stop effects. If
             // that entry is missing, conj on nil creates a one-item list. Any existing sync
             // requests are kept.
-            effects = (idsChanged is bool ? (bool)idsChanged : idsChanged != null) ? (object)((IFn)(object)CheckQueueStatusFunction.UpdateVar.getRawRoot()).invoke(stopEffects, (object)CheckQueueStatusFunction.DataSyncKey, (object)CheckQueueStatusFunction.ConjVar.getRawRoot(), (object)(APersistentMap)(object)RT.mapUniqueKeys(new object[2] { CheckQueueStatusFunction.OpIdKey, CheckQueueStatusFunction.InGamesOpIdKey })) : stopEffects;
+            effects = (idsChanged is bool ? (bool)idsChanged : idsChanged != null) ? (object)((IFn)CheckQueueStatusFunction.UpdateVar.getRawRoot()).invoke(stopEffects, (object)CheckQueueStatusFunction.DataSyncKey, CheckQueueStatusFunction.ConjVar.getRawRoot(), (object)(APersistentMap)(object)RT.mapUniqueKeys(new object[2] { CheckQueueStatusFunction.OpIdKey, CheckQueueStatusFunction.InGamesOpIdKey })) : stopEffects;
         }
         return effects;
     }
@@ -188,11 +188,11 @@ public class AuthUpdateFunction : AFunction {
     public override object invoke(object ignored, object authArg) {
         object auth = authArg;
         // Like the other handlers, a seq argument is turned into a map before its keys are read.
-        object isAuthSeq = ((IFn)(object)AuthUpdateFunction.SeqPredicateVar.getRawRoot()).invoke(auth);
-        object authMap = (isAuthSeq is bool ? (bool)isAuthSeq : isAuthSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)AuthUpdateFunction.SeqVar.getRawRoot()).invoke((object)(ISeq)auth)) : auth;
+        object isAuthSeq = ((IFn)AuthUpdateFunction.SeqPredicateVar.getRawRoot()).invoke(auth);
+        object authMap = (isAuthSeq is bool ? (bool)isAuthSeq : isAuthSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)AuthUpdateFunction.SeqVar.getRawRoot()).invoke((object)(ISeq)auth)) : auth;
         object oldUsername = RT.get(authMap, (object)AuthUpdateFunction.OldUsernameKey);
         object username = RT.get(authMap, (object)AuthUpdateFunction.UsernameKey);
-        object hasOldUsernameResult = ((IFn)(object)AuthUpdateFunction.SomePredicateVar.getRawRoot()).invoke(oldUsername);
+        object hasOldUsernameResult = ((IFn)AuthUpdateFunction.SomePredicateVar.getRawRoot()).invoke(oldUsername);
         bool hasOldUsername = hasOldUsernameResult is bool ? (bool)hasOldUsernameResult : hasOldUsernameResult != null;
         bool usernameChanged = false;
         // A nil old username, as on the first login, never counts as a change, so the timers keep
@@ -200,13 +200,13 @@ public class AuthUpdateFunction : AFunction {
         if (hasOldUsername == true) {
             // This compares with not=, so values of different types that are equal under Clojure
             // equality do not count as a change.
-            object notEqualResult = ((IFn)(object)AuthUpdateFunction.NotEqualVar.getRawRoot()).invoke(oldUsername, username);
+            object notEqualResult = ((IFn)AuthUpdateFunction.NotEqualVar.getRawRoot()).invoke(oldUsername, username);
             usernameChanged = notEqualResult is bool ? (bool)notEqualResult : notEqualResult != null;
         }
 
         // On a change, returns the shared stop-timer effects value as is. Otherwise it returns
         // null, meaning no effects.
-        return usernameChanged ? (object)AuthUpdateFunction.StopTimerEffectsVar.getRawRoot() : null;
+        return usernameChanged ? AuthUpdateFunction.StopTimerEffectsVar.getRawRoot() : null;
     }
 
     public override bool HasArity(int arity) {
@@ -317,8 +317,8 @@ public class DbKvDependencies : AFunction {
     /// </summary>
     public override APersistentVector invokeTyped(object dependenciesArg) {
         object dependencies = dependenciesArg;
-        object isSeq = ((IFn)(object)DbKvDependencies.SeqPredicateVar.getRawRoot()).invoke(dependencies);
-        object dependenciesMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)DbKvDependencies.SeqVar.getRawRoot()).invoke((object)(ISeq)dependencies)) : dependencies;
+        object isSeq = ((IFn)DbKvDependencies.SeqPredicateVar.getRawRoot()).invoke(dependencies);
+        object dependenciesMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)DbKvDependencies.SeqVar.getRawRoot()).invoke((object)(ISeq)dependencies)) : dependencies;
         object dbKv = RT.get(dependenciesMap, (object)DbKvDependencies.DbKvKey);
 
         return (APersistentVector)(object)RT.vector(new object[1] { dbKv });
