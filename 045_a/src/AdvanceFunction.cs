@@ -99,7 +99,7 @@ public class AdvanceFunction : AFunction
         {
             // An act listed in allow-acts takes the known-act path. Any other act, including a nil
             // act, goes to advance-new-version-move.
-            object allowed = RT.get((object)AdvanceFunction.AllowActsVar.getRawRoot(), (object)AdvanceFunction.ActKey.invoke((object)move));
+            object allowed = RT.get(AdvanceFunction.AllowActsVar.getRawRoot(), (object)AdvanceFunction.ActKey.invoke((object)move));
             result = RT.booleanCast(allowed) ? ((IFn)AdvanceFunction.AdvanceKnownActVar.getRawRoot()).invoke(compensated, move) : ((IFn)AdvanceFunction.AdvanceNewVersionMoveVar.getRawRoot()).invoke(compensated, move);
         }
         return result;

@@ -53,29 +53,29 @@ public class NextActs : clojure.lang.AFunction {
     public NextActs() {
     }
     public override object invoke(object arg) {
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(arg);
-        object state = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)arg)) : arg;
+        object isSeq = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(arg);
+        object state = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)arg)) : arg;
         object canRaise = clojure.lang.RT.@get(state, (object)CanRaiseKey);
         object boss = clojure.lang.RT.@get(state, (object)BossKey);
-        object pos = ((clojure.lang.IFn)(object)NextPosVar.getRawRoot()).invoke(state);
-        object act = ((clojure.lang.IFn)(object)NextActVar.getRawRoot()).invoke(state);
-        object canGiveUp = ((clojure.lang.IFn)(object)CanGiveUpVar.getRawRoot()).invoke(state);
+        object pos = ((clojure.lang.IFn)NextPosVar.getRawRoot()).invoke(state);
+        object act = ((clojure.lang.IFn)NextActVar.getRawRoot()).invoke(state);
+        object canGiveUp = ((clojure.lang.IFn)CanGiveUpVar.getRawRoot()).invoke(state);
         clojure.lang.APersistentVector acts = (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{act});
         // The :give-up action is added only when can-give-up? holds and the acting seat is the
         // boss.
-        object bossMayGiveUp = (canGiveUp is bool ? (bool)canGiveUp : canGiveUp != null) ? (object)((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(pos, boss) : canGiveUp;
-        object withGiveUp = (bossMayGiveUp is bool ? (bool)bossMayGiveUp : bossMayGiveUp != null) ? (object)((clojure.lang.IFn)(object)ConjVar.getRawRoot()).invoke((object)acts, (object)GiveUpKey) : acts;
+        object bossMayGiveUp = (canGiveUp is bool ? (bool)canGiveUp : canGiveUp != null) ? (object)((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(pos, boss) : canGiveUp;
+        object withGiveUp = (bossMayGiveUp is bool ? (bool)bossMayGiveUp : bossMayGiveUp != null) ? (object)((clojure.lang.IFn)ConjVar.getRawRoot()).invoke((object)acts, (object)GiveUpKey) : acts;
         // contains? works on keys, so can-raise? must be a set or a map of seats; for a vector it
         // would test indexes.
-        object posMayRaise = ((clojure.lang.IFn)(object)ContainsVar.getRawRoot()).invoke(canRaise, pos);
+        object posMayRaise = ((clojure.lang.IFn)ContainsVar.getRawRoot()).invoke(canRaise, pos);
         // :give-up is conjoined before :raise, so when both are allowed the order is [act :give-up
         // :raise].
-        object allActs = (posMayRaise is bool ? (bool)posMayRaise : posMayRaise != null) ? (object)((clojure.lang.IFn)(object)ConjVar.getRawRoot()).invoke(withGiveUp, (object)RaiseKey) : withGiveUp;
+        object allActs = (posMayRaise is bool ? (bool)posMayRaise : posMayRaise != null) ? (object)((clojure.lang.IFn)ConjVar.getRawRoot()).invoke(withGiveUp, (object)RaiseKey) : withGiveUp;
         clojure.lang.APersistentMap actsByPos = (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{pos, allActs});
         // The reduce runs over can-raise?, seeding it with the acting seat's entry so that entry
         // is kept unchanged. For example, with pos 1, boss 1 and can-raise? #{1 2}, the result is
         // {1 [act :give-up :raise], 2 [:raise]}.
-        return ((clojure.lang.IFn)(object)ReduceVar.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)new RaiseAction()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)1507, ColumnKey, (object)14, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)1507, StartColumnKey, (object)14, EndLineKey, (object)1510, EndColumnKey, (object)47})})), (object)actsByPos, canRaise);
+        return ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)new RaiseAction()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)1507, ColumnKey, (object)14, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)1507, StartColumnKey, (object)14, EndLineKey, (object)1510, EndColumnKey, (object)47})})), (object)actsByPos, canRaise);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -99,10 +99,10 @@ public class RaiseAction : clojure.lang.AFunction {
     public RaiseAction() {
     }
     public override object invoke(object actsByPos, object pos) {
-        object present = ((clojure.lang.IFn)(object)ContainsVar.getRawRoot()).invoke(actsByPos, pos);
+        object present = ((clojure.lang.IFn)ContainsVar.getRawRoot()).invoke(actsByPos, pos);
         // Existing entries are never overwritten, which keeps the acting seat's full action list
         // intact.
-        return (present is bool ? (bool)present : present != null) ? actsByPos : (object)((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(actsByPos, pos, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{RaiseKey}));
+        return (present is bool ? (bool)present : present != null) ? actsByPos : (object)((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(actsByPos, pos, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{RaiseKey}));
     }
     public override bool HasArity(int arity) {
         if (arity != 2) {

@@ -17,9 +17,9 @@ public class NextPos : clojure.lang.AFunction {
     public NextPos() {
     }
     public override object invoke(object arg) {
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(arg);
+        object isSeq = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(arg);
         // A seq argument becomes a map, matching Clojure's {:keys [...]} destructuring of a seq.
-        object state = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)arg)) : arg;
+        object state = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)arg)) : arg;
         return clojure.lang.RT.@get(state, (object)NextPosKey);
     }
     public override bool HasArity(int arity) {

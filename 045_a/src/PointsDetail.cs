@@ -29,19 +29,19 @@ public class ScoreOutcome : clojure.lang.AFunction {
     public ScoreOutcome() {
     }
     public override clojure.lang.Keyword invokeTyped(object entry) {
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(entry);
+        object isSeq = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(entry);
         // A seq argument is turned into a map first, as map destructuring does, so both a map and
         // a flat key/value seq are accepted.
-        object detail = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)entry)) : entry;
+        object detail = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)entry)) : entry;
         object point = clojure.lang.RT.@get(detail, (object)PointKey);
         // If :point is nil, the > comparison throws instead of giving :zero, so every entry needs
         // a numeric point.
-        object positive = ((clojure.lang.IFn)(object)GreaterThanVar.getRawRoot()).invoke(point, (object)0L);
+        object positive = ((clojure.lang.IFn)GreaterThanVar.getRawRoot()).invoke(point, (object)0L);
         clojure.lang.Keyword outcome;
         // The check for positive comes before the check for negative, so exactly 0 falls through
         // both and becomes :zero; for example points 5, -3 and 0 give :win, :lose and :zero.
         if (!(positive is bool ? (bool)positive : positive != null)) {
-            object negative = ((clojure.lang.IFn)(object)LessThanVar.getRawRoot()).invoke(point, (object)0L);
+            object negative = ((clojure.lang.IFn)LessThanVar.getRawRoot()).invoke(point, (object)0L);
             outcome = (negative is bool ? (bool)negative : negative != null) ? LoseKey : ZeroKey;
         } else {
             outcome = WinKey;
@@ -142,7 +142,7 @@ public class PointsDetail : clojure.lang.AFunction {
     public override object invoke(object points) {
         // Seat indexes come from positions in the points sequence, so the order of points has to
         // match seat order.
-        return ((clojure.lang.IFn)(object)GroupByVar.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)new ScoreOutcome()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)1471, ColumnKey, (object)19, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)1471, StartColumnKey, (object)19, EndLineKey, (object)1474, EndColumnKey, (object)39})})), (object)((clojure.lang.IFn)(object)MapIndexedVar.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)new PositionedPoint()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)1470, ColumnKey, (object)22, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)1470, StartColumnKey, (object)22, EndLineKey, (object)1470, EndColumnKey, (object)57})})), points));
+        return ((clojure.lang.IFn)GroupByVar.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)new ScoreOutcome()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)1471, ColumnKey, (object)19, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)1471, StartColumnKey, (object)19, EndLineKey, (object)1474, EndColumnKey, (object)39})})), (object)((clojure.lang.IFn)MapIndexedVar.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)new PositionedPoint()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)1470, ColumnKey, (object)22, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)1470, StartColumnKey, (object)22, EndLineKey, (object)1470, EndColumnKey, (object)57})})), points));
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {

@@ -19,7 +19,7 @@ public class ScoreCalculator : clojure.lang.AFunction {
     public ScoreCalculator() {
     }
     public override object invoke(object state) {
-        object ready = ((clojure.lang.IFn)(object)ScoreReadyVar.getRawRoot()).invoke(state);
+        object ready = ((clojure.lang.IFn)ScoreReadyVar.getRawRoot()).invoke(state);
         object score;
         // Clojure truthiness applies here, so nil and false both count as "not ready", and any
         // other value counts as ready.
@@ -29,8 +29,8 @@ public class ScoreCalculator : clojure.lang.AFunction {
             object strategy = ((clojure.lang.IFn)(object)ScoreStrategyKey).invoke(state);
             // mk-score receives the :score-strategy value and returns a scoring function, so a
             // state that has no strategy passes nil to mk-score.
-            object scoreFn = ((clojure.lang.IFn)(object)MkScoreVar.getRawRoot()).invoke(strategy);
-            score = ((clojure.lang.IFn)scoreFn).invoke((object)((clojure.lang.IFn)(object)SummaryVar.getRawRoot()).invoke(state));
+            object scoreFn = ((clojure.lang.IFn)MkScoreVar.getRawRoot()).invoke(strategy);
+            score = ((clojure.lang.IFn)scoreFn).invoke((object)((clojure.lang.IFn)SummaryVar.getRawRoot()).invoke(state));
         }
         return score;
     }

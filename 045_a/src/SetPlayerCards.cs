@@ -48,7 +48,7 @@ public class SetPlayerCards : AFunction
 
     public override Object invoke(object state, object pos)
     {
-        IFn update = (IFn)(object)UpdateVar.getRawRoot();
+        IFn update = (IFn)UpdateVar.getRawRoot();
         Object target = state;
         Keyword key = PlayerCardsKey;
 

@@ -47,8 +47,8 @@ public class UnknownCardsMapper : AFunction
 
     public override Object invoke(Object playerCards)
     {
-        IFn vec = (IFn)(object)VecVar.getRawRoot();
-        IFn mapIndexed = (IFn)(object)MapIndexedVar.getRawRoot();
+        IFn vec = (IFn)VecVar.getRawRoot();
+        IFn mapIndexed = (IFn)MapIndexedVar.getRawRoot();
         UnknownCardsAtPosition hideCards = new UnknownCardsAtPosition();
         // A fresh step object is built for each call, so concurrent calls with different seats do
         // not share pos.

@@ -73,13 +73,13 @@ public class PossibleMoves : AFunction {
 /// rather than an empty vector when nothing is possible.
 /// </summary>
 public override object invoke(object stateArg, object pos){
-object isSeqResult = ((IFn)(object)IsSeq.getRawRoot()).invoke(stateArg);
+object isSeqResult = ((IFn)IsSeq.getRawRoot()).invoke(stateArg);
 // A state given as a seq of key/value pairs is turned into a map first, so both forms are
 // accepted.
-object destructured = (isSeqResult is bool ? (bool)isSeqResult : isSeqResult != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)Seq.getRawRoot()).invoke((object)(ISeq)stateArg)) : stateArg;
+object destructured = (isSeqResult is bool ? (bool)isSeqResult : isSeqResult != null) ? PersistentHashMap.create((ISeq)(object)((IFn)Seq.getRawRoot()).invoke((object)(ISeq)stateArg)) : stateArg;
 object state = destructured;
 object canRaise = RT.get(destructured, (object)CanRaiseKey);
-object isNext = ((IFn)(object)EqualTo.getRawRoot()).invoke((object)((IFn)(object)NextPosKey).invoke(state), pos);
+object isNext = ((IFn)EqualTo.getRawRoot()).invoke((object)((IFn)(object)NextPosKey).invoke(state), pos);
 object act;
 object phaseFn;
 object moveFn;
@@ -94,10 +94,10 @@ turnMoves = null;
 }
 else
 {
-act = ((IFn)(object)NextAct.getRawRoot()).invoke(state);
+act = ((IFn)NextAct.getRawRoot()).invoke(state);
 // The current :phase selects the move function. A phase with no such function gives no phase
 // moves, and then no give-up move either.
-phaseFn = ((IFn)(object)PhaseFunction.getRawRoot()).invoke((object)PossibleMovesKey, (object)((IFn)(object)PhaseKey).invoke(state));
+phaseFn = ((IFn)PhaseFunction.getRawRoot()).invoke((object)PossibleMovesKey, (object)((IFn)(object)PhaseKey).invoke(state));
 object phaseFnValue = phaseFn;
 ISeq phaseMoveSeq;
 if(!(phaseFn is bool ? (bool)phaseFnValue : phaseFnValue != null))
@@ -108,7 +108,7 @@ else
 {
 moveFn = phaseFn;
 // seq makes an empty move list nil, so an empty phase result counts the same as no phase function.
-phaseMoveSeq = (ISeq)(object)((IFn)(object)Seq.getRawRoot()).invoke((object)((IFn)moveFn).invoke(state, pos));
+phaseMoveSeq = (ISeq)(object)((IFn)Seq.getRawRoot()).invoke((object)((IFn)moveFn).invoke(state, pos));
 }
 phaseMoves = phaseMoveSeq;
 object phaseMovesValue = phaseMoves;
@@ -121,21 +121,21 @@ else
 matchMoves = phaseMoves;
 // Each raw move is normalised with ->match-move, then merged with the current act and pos. Because
 // merge lets later maps win, any :act or :pos already in a move is overwritten.
-moves = ((IFn)(object)MapVec.getRawRoot()).invoke((object)((IFn)(object)Partial.getRawRoot()).invoke((object)Merge.getRawRoot(), (object)(APersistentMap)(object)RT.mapUniqueKeys(new object[]{ActKey, act, PosKey, pos})), (object)((IFn)(object)Map.getRawRoot()).invoke((object)MatchMove.getRawRoot(), matchMoves));
-canGiveUp = ((IFn)(object)CanGiveUp.getRawRoot()).invoke(state);
+moves = ((IFn)MapVec.getRawRoot()).invoke((object)((IFn)Partial.getRawRoot()).invoke(Merge.getRawRoot(), (object)(APersistentMap)(object)RT.mapUniqueKeys(new object[]{ActKey, act, PosKey, pos})), (object)((IFn)Map.getRawRoot()).invoke(MatchMove.getRawRoot(), matchMoves));
+canGiveUp = ((IFn)CanGiveUp.getRawRoot()).invoke(state);
 object canGiveUpValue = canGiveUp;
 // Give-up is offered only when can-give-up? holds and the player is the :boss.
-object mayGiveUp = (canGiveUp is bool ? (bool)canGiveUpValue : canGiveUpValue != null) ? (object)((IFn)(object)EqualTo.getRawRoot()).invoke(pos, (object)((IFn)(object)Boss).invoke(state)) : canGiveUp;
-turnMoves = (mayGiveUp is bool ? (bool)mayGiveUp : mayGiveUp != null) ? (object)((IFn)(object)Conj.getRawRoot()).invoke(moves, (object)(APersistentMap)(object)RT.mapUniqueKeys(new object[]{ActKey, GiveUpKey, PosKey, pos})) : moves;
+object mayGiveUp = (canGiveUp is bool ? (bool)canGiveUpValue : canGiveUpValue != null) ? (object)((IFn)EqualTo.getRawRoot()).invoke(pos, (object)((IFn)(object)Boss).invoke(state)) : canGiveUp;
+turnMoves = (mayGiveUp is bool ? (bool)mayGiveUp : mayGiveUp != null) ? (object)((IFn)Conj.getRawRoot()).invoke(moves, (object)(APersistentMap)(object)RT.mapUniqueKeys(new object[]{ActKey, GiveUpKey, PosKey, pos})) : moves;
 }
 }
 object phaseResult = turnMoves;
 // contains? tests membership by key. For a vector, that key is an index, so :can-raise? has to be
 // a set or a map keyed by position.
-object mayRaise = ((IFn)(object)Contains.getRawRoot()).invoke(canRaise, pos);
-object raiseMoves = (mayRaise is bool ? (bool)mayRaise : mayRaise != null) ? (object)((IFn)(object)RaiseMoves.getRawRoot()).invoke(state, pos) : null;
-IFn notEmpty = (IFn)(object)NotEmpty.getRawRoot();
-IFn into = (IFn)(object)Into.getRawRoot();
+object mayRaise = ((IFn)Contains.getRawRoot()).invoke(canRaise, pos);
+object raiseMoves = (mayRaise is bool ? (bool)mayRaise : mayRaise != null) ? (object)((IFn)RaiseMoves.getRawRoot()).invoke(state, pos) : null;
+IFn notEmpty = (IFn)NotEmpty.getRawRoot();
+IFn into = (IFn)Into.getRawRoot();
 object baseMoves = phaseResult;
 object baseMovesValue = baseMoves;
 // into needs a collection, so a nil turn result is replaced by an empty vector. not-empty then
@@ -163,7 +163,7 @@ public class SubMapFilter : AFunction {
 /// </summary>
 public override object invoke(object card){
 object pattern = this.Pattern;
-IFn subMap = (IFn)(object)SubMapPredicate.getRawRoot();
+IFn subMap = (IFn)SubMapPredicate.getRawRoot();
 object matches = subMap.invoke(pattern, card);
 object matchesValue = matches;
 return (matchesValue is bool ? (bool)matchesValue : matchesValue != null) ? card : null;
@@ -208,7 +208,7 @@ public class RemoveMatchingCard : AFunction {
 /// empty? check fail, so later patterns are never tried.
 /// </summary>
 public override object invoke(object remaining, object pattern){
-IFn some = (IFn)(object)Some.getRawRoot();
+IFn some = (IFn)Some.getRawRoot();
 SubMapFilter filter = new SubMapFilter();
 filter.Pattern = pattern;
 // some walks the set in its own order. When several cards satisfy the pattern, which one is
@@ -219,12 +219,12 @@ object foundValue = found;
 object result;
 if(!(found is bool ? (bool)foundValue : foundValue != null))
 {
-result = ((IFn)(object)Reduced.getRawRoot()).invoke(remaining);
+result = ((IFn)Reduced.getRawRoot()).invoke(remaining);
 }
 else
 {
 object card = found;
-result = ((IFn)(object)Disj.getRawRoot()).invoke(remaining, card);
+result = ((IFn)Disj.getRawRoot()).invoke(remaining, card);
 }
 return result;
 }
@@ -324,7 +324,7 @@ countFits = Magic.Constants.True;
 else
 {
 spec = countSpec;
-object isSeqResult = ((IFn)(object)IsSeq.getRawRoot()).invoke(spec);
+object isSeqResult = ((IFn)IsSeq.getRawRoot()).invoke(spec);
 bool specIsSeq;
 if(!(isSeqResult is bool))
 {
@@ -341,14 +341,14 @@ destructured = spec;
 }
 else
 {
-destructured = PersistentHashMap.create((ISeq)(object)((IFn)(object)Seq.getRawRoot()).invoke((object)(ISeq)spec));
+destructured = PersistentHashMap.create((ISeq)(object)((IFn)Seq.getRawRoot()).invoke((object)(ISeq)spec));
 }
 options = destructured;
 minCount = RT.get(options, (object)Min);
 maxCount = RT.get(options, (object)Max);
 // A nil :min or :max reaches <= unchanged, so both bounds must be present whenever a spec is
 // given. For example, {:min 2 :max 4} accepts 2, 3 or 4 cards.
-countFits = ((IFn)(object)LessOrEqual.getRawRoot()).invoke(minCount, (object)RT.count(cards), maxCount);
+countFits = ((IFn)LessOrEqual.getRawRoot()).invoke(minCount, (object)RT.count(cards), maxCount);
 }
 object fits = countFits;
 object fitsValue = fits;
@@ -369,8 +369,8 @@ result = fits;
 }
 else
 {
-IFn isEmpty = (IFn)(object)IsEmpty.getRawRoot();
-IFn reduce = (IFn)(object)Reduce.getRawRoot();
+IFn isEmpty = (IFn)IsEmpty.getRawRoot();
+IFn reduce = (IFn)Reduce.getRawRoot();
 IObj remover = (IObj)(object)new RemoveMatchingCard();
 object[] meta = new object[6];
 meta[0] = Line;
@@ -395,7 +395,7 @@ metaEntries[spanIndex] = (APersistentMap)(object)RT.mapUniqueKeys(span);
 // merge in the set, so the second copy is never demanded. For example, 3 cards and 5 patterns use
 // only the first 3 patterns. If any of them finds no card, the set is still non-empty and the
 // result is false.
-result = isEmpty.invoke((object)reduce.invoke((object)remover.withMeta((IPersistentMap)(object)(APersistentMap)(object)RT.mapUniqueKeys(meta)), (object)((IFn)(object)SetOf.getRawRoot()).invoke(cards), (object)((IFn)(object)Take.getRawRoot()).invoke((object)RT.count(cards), filter)));
+result = isEmpty.invoke((object)reduce.invoke((object)remover.withMeta((IPersistentMap)(object)(APersistentMap)(object)RT.mapUniqueKeys(meta)), (object)((IFn)SetOf.getRawRoot()).invoke(cards), (object)((IFn)Take.getRawRoot()).invoke((object)RT.count(cards), filter)));
 }
 return result;
 }
@@ -456,8 +456,8 @@ public class DisplayCardRank : AFunction {
 /// 5 gives [1 1 5].
 /// </summary>
 public override APersistentVector invokeTyped(object stateArg, object card){
-object isSeqResult = ((IFn)(object)IsSeq.getRawRoot()).invoke(stateArg);
-object destructured = (isSeqResult is bool ? (bool)isSeqResult : isSeqResult != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)Seq.getRawRoot()).invoke((object)(ISeq)stateArg)) : stateArg;
+object isSeqResult = ((IFn)IsSeq.getRawRoot()).invoke(stateArg);
+object destructured = (isSeqResult is bool ? (bool)isSeqResult : isSeqResult != null) ? PersistentHashMap.create((ISeq)(object)((IFn)Seq.getRawRoot()).invoke((object)(ISeq)stateArg)) : stateArg;
 object state = destructured;
 object configuredOrder = RT.get(destructured, (object)SuitOrder);
 object suitOrderValue = configuredOrder;
@@ -465,10 +465,10 @@ object suitOrderCheck = suitOrderValue;
 // A nil or false :suit-order falls back to the default order {:s 0 :h 1 :c 2 :d 3}. A configured
 // map is used as given. A suit missing from it yields nil, and compare puts nil before any number.
 object suitOrder = (suitOrderValue is bool ? (bool)suitOrderCheck : suitOrderCheck != null) ? suitOrderValue : (object)(APersistentMap)(object)RT.mapUniqueKeys(new object[]{SpadeKey, (object)0L, HeartKey, (object)1L, ClubKey, (object)2L, DiamondKey, (object)3L});
-object isMain = ((IFn)(object)IsMainCard.getRawRoot()).invoke(state, card);
+object isMain = ((IFn)IsMainCard.getRawRoot()).invoke(state, card);
 // Both branches call card-rank with the state, so the trump test and the rank always refer to the
 // same state.
-return (isMain is bool ? (bool)isMain : isMain != null) ? (APersistentVector)(object)RT.vector(new object[]{(object)0L, ((IFn)(object)CardRank.getRawRoot()).invoke(state, card)}) : (APersistentVector)(object)RT.vector(new object[]{(object)1L, ((IFn)(object)suitOrder).invoke((object)((IFn)(object)Suit).invoke(card)), ((IFn)(object)CardRank.getRawRoot()).invoke(state, card)});
+return (isMain is bool ? (bool)isMain : isMain != null) ? (APersistentVector)(object)RT.vector(new object[]{(object)0L, ((IFn)CardRank.getRawRoot()).invoke(state, card)}) : (APersistentVector)(object)RT.vector(new object[]{(object)1L, ((IFn)(object)suitOrder).invoke((object)((IFn)(object)Suit).invoke(card)), ((IFn)CardRank.getRawRoot()).invoke(state, card)});
 }
 public override object invoke(object stateArg, object card){
 return invokeTyped(stateArg, card);
@@ -512,7 +512,7 @@ public class SortCards : AFunction {
 /// vector, even for a list input.
 /// </summary>
 public override object invoke(object state, object cards){
-return ((IFn)(object)ToVector.getRawRoot()).invoke((object)((IFn)(object)SortBy.getRawRoot()).invoke((object)((IFn)(object)Partial.getRawRoot()).invoke((object)DisplayCardRank.getRawRoot(), state), cards));
+return ((IFn)ToVector.getRawRoot()).invoke((object)((IFn)SortBy.getRawRoot()).invoke((object)((IFn)Partial.getRawRoot()).invoke(DisplayCardRank.getRawRoot(), state), cards));
 }
 public override bool HasArity(int arity){
 if(arity != 2)
@@ -561,7 +561,7 @@ public class SortCardsInState : AFunction {
 /// </summary>
 public override object invoke(object player){
 object state = this.state;
-return ((IFn)(object)Update.getRawRoot()).invoke(player, (object)Cards, (object)((IFn)(object)Partial.getRawRoot()).invoke((object)SortCards.getRawRoot(), state));
+return ((IFn)Update.getRawRoot()).invoke(player, (object)Cards, (object)((IFn)Partial.getRawRoot()).invoke(SortCards.getRawRoot(), state));
 }
 public override bool HasArity(int arity){
 if(arity != 1)
@@ -591,10 +591,10 @@ public class CardsStrength : AFunction {
 public override object invoke(object entryArg){
 object entry = entryArg;
 object state = this.state;
-object isSeqResult = ((IFn)(object)IsSeq.getRawRoot()).invoke(entry);
-object destructured = (isSeqResult is bool ? (bool)isSeqResult : isSeqResult != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)Seq.getRawRoot()).invoke((object)(ISeq)entry)) : entry;
+object isSeqResult = ((IFn)IsSeq.getRawRoot()).invoke(entry);
+object destructured = (isSeqResult is bool ? (bool)isSeqResult : isSeqResult != null) ? PersistentHashMap.create((ISeq)(object)((IFn)Seq.getRawRoot()).invoke((object)(ISeq)entry)) : entry;
 object cards = RT.get(destructured, (object)Cards);
-return ((IFn)(object)CardsStrengthSimple.getRawRoot()).invoke(state, cards);
+return ((IFn)CardsStrengthSimple.getRawRoot()).invoke(state, cards);
 }
 public override bool HasArity(int arity){
 if(arity != 1)
