@@ -72,7 +72,7 @@ public class LoadedLibsRegistrar : AFunction
     {
         // Adds this namespace symbol to *loaded-libs*; conj on the set makes loading it again
         // harmless.
-        return ((IFn)(object)CommuteVar.getRawRoot()).invoke((object)((IFn)(object)DerefVar.getRawRoot()).invoke((object)RT.var((string)"clojure.core", (string)"*loaded-libs*")), (object)ConjVar.getRawRoot(), (object)Symbol.intern((string)null, (string)"nornerio.loop-frame.subscribe"));
+        return ((IFn)CommuteVar.getRawRoot()).invoke((object)((IFn)DerefVar.getRawRoot()).invoke((object)RT.var((string)"clojure.core", (string)"*loaded-libs*")), ConjVar.getRawRoot(), (object)Symbol.intern((string)null, (string)"nornerio.loop-frame.subscribe"));
     }
 
     public override bool HasArity(int arity)
@@ -116,8 +116,8 @@ namespace nornerio.loop_frame.subscribe
         {
             // Reads the source fresh on every deref; recomputing is decided by value equality with
             // the last seen source, not by identity.
-            Object current = ((IFn)(object)DerefVar.getRawRoot()).invoke((object)this.source);
-            Object unchanged = ((IFn)(object)EqualVar.getRawRoot()).invoke((object)current, (object)this.LastSource);
+            Object current = ((IFn)DerefVar.getRawRoot()).invoke((object)this.source);
+            Object unchanged = ((IFn)EqualVar.getRawRoot()).invoke((object)current, (object)this.LastSource);
             Object value;
             // Clojure truthiness: only null and Boolean false count as false, so a non-Boolean
             // result from = counts as true and the cached result is reused.
@@ -199,7 +199,7 @@ public class ReactionDefaultFactory : AFunction
         // The source passed to the reaction is the system itself and the last source starts as the
         // not-init keyword, so the first deref compares against that keyword and normally
         // computes.
-        return ((IFn)(object)ReactionConstructorVar.getRawRoot()).invoke((object)system, (object)queryFn, (object)NotInitKey, (object)null);
+        return ((IFn)ReactionConstructorVar.getRawRoot()).invoke((object)system, (object)queryFn, (object)NotInitKey, (object)null);
     }
 
     public override bool HasArity(int arity)
@@ -228,13 +228,13 @@ public class ReactionSpecBuilder : AFunction
     /// </summary>
     public override Object invoke(Object system, Object queryFns, Object queryId, Object context)
     {
-        Object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(context);
-        Object contextMap = (isSeq is Boolean ? (Boolean)isSeq : (isSeq != null)) ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)context)) : context;
+        Object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(context);
+        Object contextMap = (isSeq is Boolean ? (Boolean)isSeq : (isSeq != null)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)context)) : context;
         Object makeReaction = RT.@get(contextMap, (object)MakeReactionKey);
         Object queryFn = RT.@get(queryFns, queryId);
-        Object isFn = ((IFn)(object)IfnPredicateVar.getRawRoot()).invoke(queryFn);
+        Object isFn = ((IFn)IfnPredicateVar.getRawRoot()).invoke(queryFn);
         if (!(isFn is Boolean ? (Boolean)isFn : (isFn != null)))
-            throw (Exception)((IFn)(object)ExInfoVar.getRawRoot()).invoke("invalid query id", RT.mapUniqueKeys(ReasonKey, InvalidQueryIdKey, QueryIdKey, queryId));
+            throw (Exception)((IFn)ExInfoVar.getRawRoot()).invoke("invalid query id", RT.mapUniqueKeys(ReasonKey, InvalidQueryIdKey, QueryIdKey, queryId));
         Object factory = makeReaction != null && !(makeReaction is Boolean && !(Boolean)makeReaction) ? makeReaction : MakeReactionDefaultVar.getRawRoot();
         return ((IFn)factory).invoke(system, queryFn, queryId);
     }
@@ -286,11 +286,11 @@ public class ReactionLookup : AFunction
 {
     public override Object invoke(Object system, Object queryId)
     {
-        Object state = ((IFn)(object)DerefVar.getRawRoot()).invoke(system);
-        Object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(state);
+        Object state = ((IFn)DerefVar.getRawRoot()).invoke(system);
+        Object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(state);
         // A state that is a seq, such as key/value rest arguments, is turned into a hash map first
         // so the keyword lookups below work; any other state is used as it is.
-        Object stateMap = (isSeq is Boolean ? (Boolean)isSeq : (isSeq != null)) ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)state)) : state;
+        Object stateMap = (isSeq is Boolean ? (Boolean)isSeq : (isSeq != null)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)state)) : state;
         Object queryFns = RT. @get(stateMap, (object)QueryFnsKey);
         Object reactions = RT. @get(stateMap, (object)ReactionsKey);
         Object context = RT. @get(stateMap, (object)ContextKey);
@@ -302,7 +302,7 @@ public class ReactionLookup : AFunction
         // An existing entry stored as false or null is treated as absent and rebuilt; the rebuilt
         // value is returned but not stored here.
         if (!(existing is Boolean ? (Boolean)existingTest : (existingTest != null)))
-            result = ((IFn)(object)MakeNewReactionVar.getRawRoot()).invoke(system, queryFns, queryId, context);
+            result = ((IFn)MakeNewReactionVar.getRawRoot()).invoke(system, queryFns, queryId, context);
         else
         {
             Object found = (Object)existing;
@@ -355,11 +355,11 @@ public class ReactionChangedCheck : AFunction, Magic.Function<Boolean, Object>
         Object pair = entry;
         // nth with a null default returns null instead of throwing when the entry has fewer than
         // two items.
-        Object queryId = ((IFn)(object)NthVar.getRawRoot()).invoke((object)pair, (object)0L, (object)null);
-        Object reactionValue = ((IFn)(object)NthVar.getRawRoot()).invoke((object)pair, (object)1L, (object)null);
+        Object queryId = ((IFn)NthVar.getRawRoot()).invoke((object)pair, (object)0L, (object)null);
+        Object reactionValue = ((IFn)NthVar.getRawRoot()).invoke((object)pair, (object)1L, (object)null);
         // Lookup is compared by query id; an id missing from Lookup gives null, so any entry with
         // a non-null value counts as changed.
-        Object changed = ((IFn)(object)NotEqVar.getRawRoot()).invoke((object)reactionValue, (object)RT. @get(this.Lookup, (object)queryId));
+        Object changed = ((IFn)NotEqVar.getRawRoot()).invoke((object)reactionValue, (object)RT. @get(this.Lookup, (object)queryId));
         return changed is Boolean ? (Boolean)changed : (changed != null);
     }
 
@@ -395,7 +395,7 @@ public class NewReactionEntryFactory : AFunction
 {
     public APersistentVector invokeTyped(Object qid)
     {
-        return (APersistentVector)(Object) RT.vector((Object)qid, ((IFn)(object)MakeNewReactionVar.getRawRoot()).invoke(this.system, this.QueryFns, qid, this.context));
+        return (APersistentVector)(Object) RT.vector((Object)qid, ((IFn)MakeNewReactionVar.getRawRoot()).invoke(this.system, this.QueryFns, qid, this.context));
     }
 
     public override Object invoke(Object qid)
@@ -430,7 +430,7 @@ public class ReactionExistsCheck : AFunction
 {
     public override Object invoke(Object qid)
     {
-        return ((IFn)(object)ContainsVar.getRawRoot()).invoke(this.reactions, qid);
+        return ((IFn)ContainsVar.getRawRoot()).invoke(this.reactions, qid);
     }
 
     public override bool HasArity(int arity)
@@ -457,27 +457,27 @@ public class ReactionSubscriptionSpec : AFunction
     /// </summary>
     public override Object invoke(Object system, Object newQueryFns)
     {
-        Object state = ((IFn)(object)DerefVar.getRawRoot()).invoke(system);
-        Object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(state);
-        Object stateMap = (isSeq is Boolean ? (Boolean)isSeq : (isSeq != null)) ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)state)) : state;
+        Object state = ((IFn)DerefVar.getRawRoot()).invoke(system);
+        Object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(state);
+        Object stateMap = (isSeq is Boolean ? (Boolean)isSeq : (isSeq != null)) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)state)) : state;
         Object queryFns = RT.@get(stateMap, (object)QueryFnsKey);
         Object reactions = RT.@get(stateMap, (object)ReactionsKey);
         Object context = RT.@get(stateMap, (object)ContextKey);
         ReactionChangedCheck changedCheck = new ReactionChangedCheck();
         changedCheck.Lookup = queryFns;
-        Object changed = ((IFn)(object)NotEmptyVar.getRawRoot()).invoke(((IFn)(object)FilterVar.getRawRoot()).invoke(changedCheck, newQueryFns));
+        Object changed = ((IFn)NotEmptyVar.getRawRoot()).invoke(((IFn)FilterVar.getRawRoot()).invoke(changedCheck, newQueryFns));
         if (changed == null)
             return null;
-        Object mergedQueryFns = ((IFn)(object)MergeVar.getRawRoot()).invoke(queryFns, newQueryFns);
+        Object mergedQueryFns = ((IFn)MergeVar.getRawRoot()).invoke(queryFns, newQueryFns);
         ReactionExistsCheck existsCheck = new ReactionExistsCheck();
         existsCheck.reactions = reactions;
-        Object renewed = ((IFn)(object)FilterVar.getRawRoot()).invoke(existsCheck, ((IFn)(object)MapVar.getRawRoot()).invoke(FirstVar.getRawRoot(), changed));
+        Object renewed = ((IFn)FilterVar.getRawRoot()).invoke(existsCheck, ((IFn)MapVar.getRawRoot()).invoke(FirstVar.getRawRoot(), changed));
         NewReactionEntryFactory entryFactory = new NewReactionEntryFactory();
         entryFactory.system = system;
         entryFactory.QueryFns = mergedQueryFns;
         entryFactory.context = context;
-        Object newReactions = ((IFn)(object)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, ((IFn)(object)MapVar.getRawRoot()).invoke(entryFactory, renewed));
-        return ((IFn)(object)AssocVar.getRawRoot()).invoke(state, QueryFnsKey, mergedQueryFns, ReactionsKey, ((IFn)(object)MergeVar.getRawRoot()).invoke(reactions, newReactions));
+        Object newReactions = ((IFn)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, ((IFn)MapVar.getRawRoot()).invoke(entryFactory, renewed));
+        return ((IFn)AssocVar.getRawRoot()).invoke(state, QueryFnsKey, mergedQueryFns, ReactionsKey, ((IFn)MergeVar.getRawRoot()).invoke(reactions, newReactions));
     }
 
     public override bool HasArity(int arity)
