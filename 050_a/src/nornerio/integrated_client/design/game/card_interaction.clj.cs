@@ -10,11 +10,11 @@ SeqPredicateVar= RT.var("clojure.core","seq?");
 }
 public override APersistentVector invokeTyped(object p__11374 ){
 object @as = p__11374;
-object gk=((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(@as);
+object gk=((IFn)SeqPredicateVar.getRawRoot()).invoke(@as);
 // When the argument is a seq, its items are read as alternating keys and values and built into a
 // hash map; any other argument is used as the map directly, so a plain map and a keyword-argument
 // seq both work.
-object by=(gk is bool ? (bool)gk : gk!= null)?PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((ISeq)@as)):@as;
+object by=(gk is bool ? (bool)gk : gk!= null)?PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)@as)):@as;
 // A missing :db-kv key yields nil, which still ends up as the single element of the returned
 // vector.
 object @do=RT.get(by,DbKvKey);
