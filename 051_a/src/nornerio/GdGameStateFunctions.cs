@@ -231,7 +231,7 @@ public class NoCardsPredicate : AFunction
 	{
 		// A missing :cards key gives null, which empty? treats as empty, so such a target counts
 		// as having no cards.
-		return ((IFn)(object)emptyVar.getRawRoot()).invoke((object)((IFn)(object)cardsKeyword).invoke(target));
+		return ((IFn)emptyVar.getRawRoot()).invoke((object)((IFn)(object)cardsKeyword).invoke(target));
 	}
 
 	public override bool HasArity( int arglistCount )
@@ -266,7 +266,7 @@ public class IsPlayActPredicate : AFunction
 	public override object invoke( object target )
 	{
 		// = is called with :play first; any other or missing :act value gives false.
-		return ((IFn)(object)equalsVar.getRawRoot()).invoke((object)playKeyword, (object)((IFn)(object)actKeyword).invoke(target));
+		return ((IFn)equalsVar.getRawRoot()).invoke((object)playKeyword, (object)((IFn)(object)actKeyword).invoke(target));
 	}
 
 	public override bool HasArity( int arglistCount )
@@ -306,7 +306,7 @@ public class ConditionalNegate : AFunction
 		object flag = RT.get(flagMap, target);
 		// A truthy flag keeps trueValue; otherwise the result is (- trueValue), so trueValue must
 		// be numeric on that path.
-		return ((flag is bool) ? ((bool)flag) : (flag != null)) ? trueValue : ((IFn)(object)negateVar.getRawRoot()).invoke(trueValue);
+		return ((flag is bool) ? ((bool)flag) : (flag != null)) ? trueValue : ((IFn)negateVar.getRawRoot()).invoke(trueValue);
 	}
 
 	public override bool HasArity( int arglistCount )
@@ -356,7 +356,7 @@ public class RoundRoleMapBuilder : AFunction
 		object isFirst = ((IFn)roleTest).invoke(pos);
 		// finish-order is the pos-th element of orderedCards; a pos outside its range makes nth
 		// throw.
-		return (APersistentMap)(object)RT.mapUniqueKeys((object)roundRoleKeyword, (object)(((isWinner is bool) ? ((bool)isWinner) : (isWinner != null)) ? winnerKeyword : loserKeyword), (object)winOrderKeyword, (object)(((isFirst is bool) ? ((bool)isFirst) : (isFirst != null)) ? 0L : 1L), (object)finishOrderKeyword, ((IFn)(object)nthVar.getRawRoot()).invoke(orderedCards, pos));
+		return (APersistentMap)(object)RT.mapUniqueKeys((object)roundRoleKeyword, (object)(((isWinner is bool) ? ((bool)isWinner) : (isWinner != null)) ? winnerKeyword : loserKeyword), (object)winOrderKeyword, (object)(((isFirst is bool) ? ((bool)isFirst) : (isFirst != null)) ? 0L : 1L), (object)finishOrderKeyword, ((IFn)nthVar.getRawRoot()).invoke(orderedCards, pos));
 	}
 
 	public override object invoke( object pos )
@@ -450,7 +450,7 @@ public class CardOrUnknown : AFunction
 		// Cards found in knownCards are kept as they are; every other card is passed to
 		// unknown-card, so only the listed cards stay visible.
 		object known = RT.get(knownCards, card);
-		return ((known is bool) ? ((bool)known) : (known != null)) ? card : ((IFn)(object)unknownCardVar.getRawRoot()).invoke(card);
+		return ((known is bool) ? ((bool)known) : (known != null)) ? card : ((IFn)unknownCardVar.getRawRoot()).invoke(card);
 	}
 
 	public override bool HasArity( int arglistCount )
@@ -486,7 +486,7 @@ public class ShuffledMapper : AFunction
 	{
 		// The cards are shuffled before mapping, so neither their order nor their identity reveals
 		// the original hand; the count is kept.
-		return ((IFn)(object)mapVectorVar.getRawRoot()).invoke((object)targetVector, (object)((IFn)(object)shuffleVar.getRawRoot()).invoke(target));
+		return ((IFn)mapVectorVar.getRawRoot()).invoke((object)targetVector, (object)((IFn)shuffleVar.getRawRoot()).invoke(target));
 	}
 
 	public override bool HasArity( int arglistCount )
@@ -528,10 +528,10 @@ public class UpdatePlayerCards : AFunction
 
 	public override object invoke( object target, object player )
 	{
-		object samePos = ((IFn)(object)equalsVar.getRawRoot()).invoke(pos, target);
+		object samePos = ((IFn)equalsVar.getRawRoot()).invoke(pos, target);
 		// The player at pos keeps their own cards unchanged; every other player's cards are
 		// shuffled and mapped through cardMapMeta.
-		return ((samePos is bool) ? ((bool)samePos) : (samePos != null)) ? player : ((IFn)(object)updateVar.getRawRoot()).invoke(player, (object)cardsKeyword, (object)new ShuffledMapper { targetVector = cardMapMeta});
+		return ((samePos is bool) ? ((bool)samePos) : (samePos != null)) ? player : ((IFn)updateVar.getRawRoot()).invoke(player, (object)cardsKeyword, (object)new ShuffledMapper { targetVector = cardMapMeta});
 	}
 
 	public override bool HasArity( int arglistCount )
@@ -564,7 +564,7 @@ public class MapToUnknownCards : AFunction
 	public override object invoke( object target )
 	{
 		// Every card is replaced, so only the number of cards stays visible.
-		return ((IFn)(object)mapVectorVar.getRawRoot()).invoke((object)unknownCardVar.getRawRoot(), target);
+		return ((IFn)mapVectorVar.getRawRoot()).invoke(unknownCardVar.getRawRoot(), target);
 	}
 
 	public override bool HasArity( int arglistCount )
@@ -665,7 +665,7 @@ public class GameStateMapFactory : AFunction, Magic.Function<GdGameState, object
 		// Inputs that are not MapEquivalence are poured into an empty array map first, so
 		// GdGameState.create always receives an IPersistentMap; a map input is passed through as
 		// is.
-		IPersistentMap m = (IPersistentMap)((!(fieldMap is MapEquivalence)) ? ((IFn)(object)intoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, fieldMap) : fieldMap);
+		IPersistentMap m = (IPersistentMap)((!(fieldMap is MapEquivalence)) ? ((IFn)intoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, fieldMap) : fieldMap);
 		return GdGameState.create(m);
 	}
 
@@ -711,7 +711,7 @@ public class AssertExFunction : AFunction
 		if (!((met is bool) ? ((bool)met) : (met != null))) {
 			// The error carries exData so callers can tell business failures apart by their data;
 			// the two-argument form uses a fixed default message.
-			throw (Exception)((IFn)(object)exInfoVar.getRawRoot()).invoke(msg, exData);
+			throw (Exception)((IFn)exInfoVar.getRawRoot()).invoke(msg, exData);
 		}
 		// Returns null when the condition holds, so the call is used for its throw, not its value.
 		return null;
@@ -766,11 +766,11 @@ public class FlopCardSelector : AFunction
 		// Universal cards are dropped first, then jokers; only the first hand in handsCards is
 		// searched. universalCards is called as a predicate, so it must be callable on a card,
 		// e.g. a set.
-		object candidates = ((IFn)(object)filterVar.getRawRoot()).invoke((object)new NotJokerPredicate(), (object)((IFn)(object)filterVar.getRawRoot()).invoke((object)new NegatedPredicate { predicate = universalCards}, (object)((IFn)(object)firstVar.getRawRoot()).invoke(handsCards)));
+		object candidates = ((IFn)filterVar.getRawRoot()).invoke((object)new NotJokerPredicate(), (object)((IFn)filterVar.getRawRoot()).invoke((object)new NegatedPredicate { predicate = universalCards}, (object)((IFn)firstVar.getRawRoot()).invoke(handsCards)));
 		// Index is count/2 truncated to int: 5 candidates gives index 2, 4 gives index 2 (the
 		// upper middle). With no candidates nth on an empty sequence throws, so the first hand
 		// must hold at least one non-joker, non-universal card.
-		return ((IFn)(object)nthVar.getRawRoot()).invoke(candidates, (object)RT.uncheckedIntCast((object)((IFn)(object)divideVar.getRawRoot()).invoke((object)RT.count(candidates), (object)2L)));
+		return ((IFn)nthVar.getRawRoot()).invoke(candidates, (object)RT.uncheckedIntCast((object)((IFn)divideVar.getRawRoot()).invoke((object)RT.count(candidates), (object)2L)));
 	}
 
 	public override bool HasArity( int arglistCount )
@@ -805,7 +805,7 @@ public class NotJokerPredicate : AFunction, Magic.Function<bool, object>
 	public bool invokeTyped( object target )
 	{
 		// Cards whose :suit is :j count as jokers; a card with no :suit passes the filter.
-		object notJoker = ((IFn)(object)notEqualsVar.getRawRoot()).invoke((object)jokerSuitValue, (object)((IFn)(object)suitKeyword).invoke(target));
+		object notJoker = ((IFn)notEqualsVar.getRawRoot()).invoke((object)jokerSuitValue, (object)((IFn)(object)suitKeyword).invoke(target));
 		return (notJoker is bool) ? ((bool)notJoker) : (notJoker != null);
 	}
 
@@ -886,7 +886,7 @@ public class SingleCardStrength : AFunction
 		{
 			// Gives a [card point] pair: the card is rated as a one-card :single combination in
 			// comboContext, and only its :point is kept.
-			return (APersistentVector)(object)RT.vector(new object[]{card, ((IFn)(object)pointKeyword).invoke(((IFn)(object)cardsStrengthVar.getRawRoot()).invoke(singleKeyword, (object)RT.vector(new object[]{card}), comboContext))});
+			return (APersistentVector)(object)RT.vector(new object[]{card, ((IFn)(object)pointKeyword).invoke(((IFn)cardsStrengthVar.getRawRoot()).invoke(singleKeyword, (object)RT.vector(new object[]{card}), comboContext))});
 		}
 
 		public override object invoke( object card )

@@ -119,70 +119,70 @@ public class PlayMoveHandler : clojure.lang.AFunction {
 	public override object invoke(object stateArg, object moveArg)
 	{
 		object stateValue = stateArg;
-		object stateIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(stateValue);
+		object stateIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(stateValue);
 		// Follows map destructuring: a seq state is first turned into a hash map, and any other
 		// value is used unchanged.
-		object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateValue)) : stateValue;
+		object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateValue)) : stateValue;
 		object state = stateMap;
 		object rules = clojure.lang.RT.get(stateMap, (object)RulesKey);
 		object players = clojure.lang.RT.get(stateMap, (object)PlayersKey);
 		object onTurn = clojure.lang.RT.get(stateMap, (object)OnTurnKey);
 		object moveValue = moveArg;
-		object moveIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(moveValue);
-		object moveMap = (moveIsSeq is bool ? (bool)moveIsSeq : moveIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)moveValue)) : moveValue;
+		object moveIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(moveValue);
+		object moveMap = (moveIsSeq is bool ? (bool)moveIsSeq : moveIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)moveValue)) : moveValue;
 		object move = moveMap;
 		object pos = clojure.lang.RT.get(moveMap, (object)PosKey);
 		object combiType = clojure.lang.RT.get(moveMap, (object)CombiTypeKey);
 		object cards = clojure.lang.RT.get(moveMap, (object)CardsKey);
 		object replace = clojure.lang.RT.get(moveMap, (object)ReplaceKey);
-		((clojure.lang.IFn)(object)VerifyActVar.getRawRoot()).invoke(state, move);
+		((clojure.lang.IFn)VerifyActVar.getRawRoot()).invoke(state, move);
 		object rulesValue = rules;
-		object rulesIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(rulesValue);
-		object rulesMap = (rulesIsSeq is bool ? (bool)rulesIsSeq : rulesIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)rulesValue)) : rulesValue;
+		object rulesIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(rulesValue);
+		object rulesMap = (rulesIsSeq is bool ? (bool)rulesIsSeq : rulesIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)rulesValue)) : rulesValue;
 		object legalCombiTypes = clojure.lang.RT.get(rulesMap, (object)LegalCombiTypesKey);
 		// nth is given a nil default, so a :pos outside the players vector gives a nil player
 		// instead of throwing. The player's :cards are then nil as well.
-		object player = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(players, pos, (object)null);
+		object player = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(players, pos, (object)null);
 		object playerCards = ((clojure.lang.IFn)(object)CardsKey).invoke(player);
-		clojure.lang.IFn assertNoUnknownCard = (clojure.lang.IFn)(object)AssertExVar.getRawRoot();
-		object includesUnknownCard = ((clojure.lang.IFn)(object)IncludeUnknownCardVar.getRawRoot()).invoke(cards);
+		clojure.lang.IFn assertNoUnknownCard = (clojure.lang.IFn)AssertExVar.getRawRoot();
+		object includesUnknownCard = ((clojure.lang.IFn)IncludeUnknownCardVar.getRawRoot()).invoke(cards);
 		// Played cards that include an unknown card are rejected with
 		// :unknown-card-cannot-be-played. This check comes before the hand-ownership check.
 		assertNoUnknownCard.invoke(!(includesUnknownCard is bool ? (bool)includesUnknownCard : includesUnknownCard != null) ? (object)Magic.Constants.True : (object)Magic.Constants.False, (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{ReasonKey, UnknownCardKey}));
-		clojure.lang.IFn assertHasCards = (clojure.lang.IFn)(object)AssertExVar.getRawRoot();
-		object cardsEmpty = ((clojure.lang.IFn)(object)IsEmptyVar.getRawRoot()).invoke(playerCards);
+		clojure.lang.IFn assertHasCards = (clojure.lang.IFn)AssertExVar.getRawRoot();
+		object cardsEmpty = ((clojure.lang.IFn)IsEmptyVar.getRawRoot()).invoke(playerCards);
 		// The on-hand? result is used only when the player's card collection is non-empty. An
 		// empty or nil hand makes empty? return true, and that value goes to assert-ex directly.
-		assertHasCards.invoke((cardsEmpty is bool ? (bool)cardsEmpty : cardsEmpty != null) ? cardsEmpty : (object)((clojure.lang.IFn)(object)OnHandVar.getRawRoot()).invoke(cards, playerCards), (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{ReasonKey, NotHaveCardsKey}));
+		assertHasCards.invoke((cardsEmpty is bool ? (bool)cardsEmpty : cardsEmpty != null) ? cardsEmpty : (object)((clojure.lang.IFn)OnHandVar.getRawRoot()).invoke(cards, playerCards), (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{ReasonKey, NotHaveCardsKey}));
 		// Decides from the players and the :on-turn history whether this move opens a new round.
 		// That decides whether the beat check below runs.
-		object turnFirstPlay = ((clojure.lang.IFn)(object)TurnFirstPlayVar.getRawRoot()).invoke(players, onTurn);
+		object turnFirstPlay = ((clojure.lang.IFn)TurnFirstPlayVar.getRawRoot()).invoke(players, onTurn);
 		// The table combination is read from the state before this move changes anything.
-		object tableCombi = ((clojure.lang.IFn)(object)OnTableCombiVar.getRawRoot()).invoke(state);
-		clojure.lang.IFn first = (clojure.lang.IFn)(object)FirstVar.getRawRoot();
-		clojure.lang.IFn sortCombis = (clojure.lang.IFn)(object)SortCombisVar.getRawRoot();
-		clojure.lang.IFn filter = (clojure.lang.IFn)(object)FilterVar.getRawRoot();
+		object tableCombi = ((clojure.lang.IFn)OnTableCombiVar.getRawRoot()).invoke(state);
+		clojure.lang.IFn first = (clojure.lang.IFn)FirstVar.getRawRoot();
+		clojure.lang.IFn sortCombis = (clojure.lang.IFn)SortCombisVar.getRawRoot();
+		clojure.lang.IFn filter = (clojure.lang.IFn)FilterVar.getRawRoot();
 		TypeKeyFunction legalTypeFilter = new TypeKeyFunction();
 		legalTypeFilter.innerFn = legalCombiTypes;
 		// The cards are turned into every reading of the single requested combi-type, given the
 		// :replace choice. Readings whose type is not legal under the rules are dropped. The rest
 		// are sorted, and the first one becomes the played combination. An empty result makes
 		// combi nil.
-		object combi = first.invoke((object)sortCombis.invoke((object)filter.invoke((object)legalTypeFilter, (object)((clojure.lang.IFn)(object)CardsToCombisVar.getRawRoot()).invoke(rules, cards, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{combiType}), replace))));
-		((clojure.lang.IFn)(object)AssertExVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(combi), (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{ReasonKey, InvalidCombinationKey}));
+		object combi = first.invoke((object)sortCombis.invoke((object)filter.invoke((object)legalTypeFilter, (object)((clojure.lang.IFn)CardsToCombisVar.getRawRoot()).invoke(rules, cards, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{combiType}), replace))));
+		((clojure.lang.IFn)AssertExVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(combi), (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{ReasonKey, InvalidCombinationKey}));
 		// The first play of a round has nothing to beat, so the comparison with the table runs
 		// only when turnFirstPlay is falsy.
 		if (!(turnFirstPlay is bool ? (bool)turnFirstPlay : turnFirstPlay != null)) {
-			clojure.lang.IFn assertCanBeat = (clojure.lang.IFn)(object)AssertExVar.getRawRoot();
-			object isPass = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)PassKey, (object)((clojure.lang.IFn)(object)CombinationTypeVar.getRawRoot()).invoke(combi));
+			clojure.lang.IFn assertCanBeat = (clojure.lang.IFn)AssertExVar.getRawRoot();
+			object isPass = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)PassKey, (object)((clojure.lang.IFn)CombinationTypeVar.getRawRoot()).invoke(combi));
 			// A :pass combination is always accepted here without comparing against the table. Any
 			// other type must be -higher? than the table combination, or the move fails with
 			// :can-not-beat.
-			assertCanBeat.invoke((isPass is bool ? (bool)isPass : isPass != null) ? isPass : (object)((clojure.lang.IFn)(object)CombinationHigherVar.getRawRoot()).invoke(combi, tableCombi), (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{ReasonKey, CanNotBeatKey}));
+			assertCanBeat.invoke((isPass is bool ? (bool)isPass : isPass != null) ? isPass : (object)((clojure.lang.IFn)CombinationHigherVar.getRawRoot()).invoke(combi, tableCombi), (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{ReasonKey, CanNotBeatKey}));
 		}
 		// The original move is passed on rather than the chosen combination, together with the
 		// first-play flag.
-		return ((clojure.lang.IFn)(object)PlayUpdateVar.getRawRoot()).invoke(state, move, turnFirstPlay);
+		return ((clojure.lang.IFn)PlayUpdateVar.getRawRoot()).invoke(state, move, turnFirstPlay);
 	}
 
 	/// <summary>
@@ -246,16 +246,16 @@ public class DeclareAddBaseScoreHandler : clojure.lang.AFunction {
 	public override object invoke(object stateArg, object move)
 	{
 		object stateValue = stateArg;
-		object stateIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(stateValue);
-		object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateValue)) : stateValue;
+		object stateIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(stateValue);
+		object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateValue)) : stateValue;
 		object state = stateMap;
 		object onTurn = clojure.lang.RT.get(stateMap, (object)OnTurnKey);
-		((clojure.lang.IFn)(object)VerifyActVar.getRawRoot()).invoke(state, move);
+		((clojure.lang.IFn)VerifyActVar.getRawRoot()).invoke(state, move);
 		// The move is conj'ed onto [:extension :declare-add-base-score-moves]. When that path is
 		// absent, conj on nil starts a list. The merge then overwrites :next-acts and :on-turn,
 		// and both are computed from the state as it was before the update. :on-turn gains the
 		// move at the end for a vector, or at the front for a list.
-		return ((clojure.lang.IFn)(object)MergeVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)UpdateInVar.getRawRoot()).invoke(state, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{ExtensionKey, DeclareAddBaseScoreMovesKey}), (object)ConjVar.getRawRoot(), move), (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{NextActsKey, ((clojure.lang.IFn)(object)NextActsAfterDeclareAddBaseScoreVar.getRawRoot()).invoke(state, move), OnTurnKey, ((clojure.lang.IFn)(object)ConjVar.getRawRoot()).invoke(onTurn, move)}));
+		return ((clojure.lang.IFn)MergeVar.getRawRoot()).invoke((object)((clojure.lang.IFn)UpdateInVar.getRawRoot()).invoke(state, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{ExtensionKey, DeclareAddBaseScoreMovesKey}), ConjVar.getRawRoot(), move), (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{NextActsKey, ((clojure.lang.IFn)NextActsAfterDeclareAddBaseScoreVar.getRawRoot()).invoke(state, move), OnTurnKey, ((clojure.lang.IFn)ConjVar.getRawRoot()).invoke(onTurn, move)}));
 	}
 
 	public override bool HasArity(int arity)
@@ -305,19 +305,19 @@ public class DeclareTakeOverHandler : clojure.lang.AFunction {
 	public override object invoke(object stateArg, object moveArg)
 	{
 		object stateValue = stateArg;
-		object stateIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(stateValue);
-		object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateValue)) : stateValue;
+		object stateIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(stateValue);
+		object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateValue)) : stateValue;
 		object state = stateMap;
 		object onTurn = clojure.lang.RT.get(stateMap, (object)OnTurnKey);
 		object moveValue = moveArg;
-		object moveIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(moveValue);
-		object moveMap = (moveIsSeq is bool ? (bool)moveIsSeq : moveIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)moveValue)) : moveValue;
+		object moveIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(moveValue);
+		object moveMap = (moveIsSeq is bool ? (bool)moveIsSeq : moveIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)moveValue)) : moveValue;
 		object move = moveMap;
 		object turnPos = clojure.lang.RT.get(moveMap, (object)TurnPosKey);
-		((clojure.lang.IFn)(object)VerifyActVar.getRawRoot()).invoke(state, move);
+		((clojure.lang.IFn)VerifyActVar.getRawRoot()).invoke(state, move);
 		// :next-acts is replaced outright by a single-entry map {turn-pos [:play]}. Every other
 		// position loses its pending acts. A nil turn-pos becomes the nil key.
-		return ((clojure.lang.IFn)(object)MergeVar.getRawRoot()).invoke(state, (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{NextActsKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{turnPos, (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{PlayKey})}), OnTurnKey, ((clojure.lang.IFn)(object)ConjVar.getRawRoot()).invoke(onTurn, move)}));
+		return ((clojure.lang.IFn)MergeVar.getRawRoot()).invoke(state, (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{NextActsKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{turnPos, (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{PlayKey})}), OnTurnKey, ((clojure.lang.IFn)ConjVar.getRawRoot()).invoke(onTurn, move)}));
 	}
 
 	public override bool HasArity(int arity)
@@ -365,12 +365,12 @@ public class HintCardsCountHandler : clojure.lang.AFunction {
 	public override object invoke(object stateArg, object move)
 	{
 		object stateValue = stateArg;
-		object stateIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(stateValue);
-		object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateValue)) : stateValue;
+		object stateIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(stateValue);
+		object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateValue)) : stateValue;
 		object state = stateMap;
 		object onTurn = clojure.lang.RT.get(stateMap, (object)OnTurnKey);
-		((clojure.lang.IFn)(object)VerifyActVar.getRawRoot()).invoke(state, move);
-		return ((clojure.lang.IFn)(object)MergeVar.getRawRoot()).invoke(state, (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{NextActsKey, ((clojure.lang.IFn)(object)NextActsAfterHintCardsCountVar.getRawRoot()).invoke(state, move), OnTurnKey, ((clojure.lang.IFn)(object)ConjVar.getRawRoot()).invoke(onTurn, move)}));
+		((clojure.lang.IFn)VerifyActVar.getRawRoot()).invoke(state, move);
+		return ((clojure.lang.IFn)MergeVar.getRawRoot()).invoke(state, (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{NextActsKey, ((clojure.lang.IFn)NextActsAfterHintCardsCountVar.getRawRoot()).invoke(state, move), OnTurnKey, ((clojure.lang.IFn)ConjVar.getRawRoot()).invoke(onTurn, move)}));
 	}
 
 	public override bool HasArity(int arity)
@@ -410,10 +410,10 @@ public class HintOrderTargetPredicate : clojure.lang.AFunction {
 
 	public override object invoke(object pastMove)
 	{
-		object isHintFinishOrder = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)HintFinishOrderKey, (object)((clojure.lang.IFn)(object)ActKey).invoke(pastMove));
+		object isHintFinishOrder = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)HintFinishOrderKey, (object)((clojure.lang.IFn)(object)ActKey).invoke(pastMove));
 		// When the act is not :hint-finish-order, that comparison result (false) is returned
 		// without comparing target positions.
-		return (isHintFinishOrder is bool ? (bool)isHintFinishOrder : isHintFinishOrder != null) ? (object)((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(targetPos, (object)((clojure.lang.IFn)(object)TargetPosKey).invoke(pastMove)) : isHintFinishOrder;
+		return (isHintFinishOrder is bool ? (bool)isHintFinishOrder : isHintFinishOrder != null) ? (object)((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(targetPos, (object)((clojure.lang.IFn)(object)TargetPosKey).invoke(pastMove)) : isHintFinishOrder;
 	}
 
 	public override bool HasArity(int arity)
@@ -462,22 +462,22 @@ public class VerifyNotRepeatHintFinishOrderFunction : clojure.lang.AFunction {
 	public override object invoke(object stateArg, object moveArg)
 	{
 		object stateValue = stateArg;
-		object stateIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(stateValue);
-		object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateValue)) : stateValue;
+		object stateIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(stateValue);
+		object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateValue)) : stateValue;
 		object state = stateMap;
 		object onTurn = clojure.lang.RT.get(stateMap, (object)OnTurnKey);
 		object moveValue = moveArg;
-		object moveIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(moveValue);
-		object moveMap = (moveIsSeq is bool ? (bool)moveIsSeq : moveIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)moveValue)) : moveValue;
+		object moveIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(moveValue);
+		object moveMap = (moveIsSeq is bool ? (bool)moveIsSeq : moveIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)moveValue)) : moveValue;
 		object move = moveMap;
 		object targetPos = clojure.lang.RT.get(moveMap, (object)TargetPosKey);
-		clojure.lang.IFn some = (clojure.lang.IFn)(object)SomeVar.getRawRoot();
+		clojure.lang.IFn some = (clojure.lang.IFn)SomeVar.getRawRoot();
 		HintOrderTargetPredicate predicate = new HintOrderTargetPredicate();
 		predicate.targetPos = targetPos;
 		// some scans the whole :on-turn history and stops at the first match. A nil or empty
 		// history yields nil, which passes the check.
 		object repeated = some.invoke((object)predicate, onTurn);
-		clojure.lang.IFn assertEx = (clojure.lang.IFn)(object)AssertExVar.getRawRoot();
+		clojure.lang.IFn assertEx = (clojure.lang.IFn)AssertExVar.getRawRoot();
 		// The failure map carries the act and the repeated target-pos alongside the :repeat-act
 		// reason, so the caller can see which hint was duplicated.
 		return assertEx.invoke(!(repeated is bool ? (bool)repeated : repeated != null) ? (object)Magic.Constants.True : (object)Magic.Constants.False, (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{ReasonKey, RepeatActKey, ActKey, HintFinishOrderKey, TargetPosKey, targetPos}));
@@ -536,15 +536,15 @@ public class HintFinishOrderHandler : clojure.lang.AFunction {
 	public override object invoke(object stateArg, object move)
 	{
 		object stateValue = stateArg;
-		object stateIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(stateValue);
-		object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateValue)) : stateValue;
+		object stateIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(stateValue);
+		object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateValue)) : stateValue;
 		object state = stateMap;
 		object onTurn = clojure.lang.RT.get(stateMap, (object)OnTurnKey);
-		((clojure.lang.IFn)(object)VerifyActVar.getRawRoot()).invoke(state, move);
-		((clojure.lang.IFn)(object)VerifyNotRepeatHintFinishOrderVar.getRawRoot()).invoke(state, move);
+		((clojure.lang.IFn)VerifyActVar.getRawRoot()).invoke(state, move);
+		((clojure.lang.IFn)VerifyNotRepeatHintFinishOrderVar.getRawRoot()).invoke(state, move);
 		// next-acts-after-hint-finish-order receives the state from before this move, the same
 		// pattern as the other declare and hint handlers.
-		return ((clojure.lang.IFn)(object)MergeVar.getRawRoot()).invoke(state, (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{NextActsKey, ((clojure.lang.IFn)(object)NextActsAfterHintFinishOrderVar.getRawRoot()).invoke(state, move), OnTurnKey, ((clojure.lang.IFn)(object)ConjVar.getRawRoot()).invoke(onTurn, move)}));
+		return ((clojure.lang.IFn)MergeVar.getRawRoot()).invoke(state, (object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{NextActsKey, ((clojure.lang.IFn)NextActsAfterHintFinishOrderVar.getRawRoot()).invoke(state, move), OnTurnKey, ((clojure.lang.IFn)ConjVar.getRawRoot()).invoke(onTurn, move)}));
 	}
 
 	public override bool HasArity(int arity)
