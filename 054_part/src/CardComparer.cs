@@ -7,10 +7,10 @@ public class CardComparer : AFunction {
     internal static Var CompareCardsSuitVar;
     internal static Var CompareCardsNumVar;
     public override object invoke(object card1, object card2) {
-        object byNum = ((IFn)(object)CardComparer.CompareCardsNumVar.getRawRoot()).invoke(card1, card2);
+        object byNum = ((IFn)CardComparer.CompareCardsNumVar.getRawRoot()).invoke(card1, card2);
         // Suit is consulted only when the number comparison returns zero. Any nonzero result is
         // returned unchanged.
-        return Numbers.isZero(byNum) ? ((IFn)(object)CardComparer.CompareCardsSuitVar.getRawRoot()).invoke(card1, card2) : byNum;
+        return Numbers.isZero(byNum) ? ((IFn)CardComparer.CompareCardsSuitVar.getRawRoot()).invoke(card1, card2) : byNum;
     }
     public override bool HasArity(int arity) {
         switch (arity) {

@@ -14,7 +14,7 @@ public class CardNumComparer : AFunction {
         return ((IFn)(object)this).invoke(card1, card2, NumMapBestVar.getRawRoot());
     }
     public override object invoke(object card1, object card2, object _rankmap_opt) {
-        return ((IFn)(object)CardNumComparer.CompareNumVar.getRawRoot()).invoke(((IFn)(object)CardNumComparer.NumKeyword).invoke(card1), ((IFn)(object)CardNumComparer.NumKeyword).invoke(card2), _rankmap_opt);
+        return ((IFn)CardNumComparer.CompareNumVar.getRawRoot()).invoke(((IFn)(object)CardNumComparer.NumKeyword).invoke(card1), ((IFn)(object)CardNumComparer.NumKeyword).invoke(card2), _rankmap_opt);
     }
     public override bool HasArity(int arity) {
         switch (arity) {

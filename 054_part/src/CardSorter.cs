@@ -8,7 +8,7 @@ public class CardSorter : AFunction {
     public override object invoke(object cards) {
         // clojure.core sort returns a sequence. Given an empty collection, it returns an empty
         // sequence.
-        return ((IFn)(object)SortVar.getRawRoot()).invoke(CompareCardsVar.getRawRoot(), cards);
+        return ((IFn)SortVar.getRawRoot()).invoke(CompareCardsVar.getRawRoot(), cards);
     }
     public override bool HasArity(int arity) {
         switch (arity) {

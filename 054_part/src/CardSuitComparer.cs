@@ -12,7 +12,7 @@ public class CardSuitComparer : AFunction {
         return ((IFn)(object)this).invoke(card1, card2, SuitMapVar.getRawRoot());
     }
     public override object invoke(object card1, object card2, object _rankmap_opt) {
-        return ((IFn)(object)CardSuitComparer.CompareSuitVar.getRawRoot()).invoke(((IFn)(object)CardSuitComparer.SuitKeyword).invoke(card1), ((IFn)(object)CardSuitComparer.SuitKeyword).invoke(card2), _rankmap_opt);
+        return ((IFn)CardSuitComparer.CompareSuitVar.getRawRoot()).invoke(((IFn)(object)CardSuitComparer.SuitKeyword).invoke(card1), ((IFn)(object)CardSuitComparer.SuitKeyword).invoke(card2), _rankmap_opt);
     }
     public override bool HasArity(int arity) {
         switch (arity) {

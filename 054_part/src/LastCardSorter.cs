@@ -11,7 +11,7 @@ public class LastCardSorter : AFunction {
     internal static Var MapVar;
     public override object invoke(object cards) {
         // The inner map must run first. Without it, last would not be the top card of the group.
-        return ((IFn)(object)SortByVar.getRawRoot()).invoke(LastVar.getRawRoot(), CompareCardsVar.getRawRoot(), ((IFn)(object)MapVar.getRawRoot()).invoke(SortCardsVar.getRawRoot(), cards));
+        return ((IFn)SortByVar.getRawRoot()).invoke(LastVar.getRawRoot(), CompareCardsVar.getRawRoot(), ((IFn)MapVar.getRawRoot()).invoke(SortCardsVar.getRawRoot(), cards));
     }
     public override bool HasArity(int arity) {
         switch (arity) {

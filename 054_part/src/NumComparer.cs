@@ -7,7 +7,7 @@ public class NumComparer : AFunction {
     internal static Var CompareNumVar;
     internal object extraArg;
     public override object invoke(object num1, object num2) {
-        return ((IFn)(object)CompareNumVar.getRawRoot()).invoke(num1, num2, this.extraArg);
+        return ((IFn)CompareNumVar.getRawRoot()).invoke(num1, num2, this.extraArg);
     }
     public override bool HasArity(int arity) {
         switch (arity) {

@@ -7,13 +7,13 @@ public class RankComparer : AFunction {
     /// read on every call, rebinding that Var changes later results.
     /// </summary>
     public override object invoke(object num1, object num2) {
-        return ((IFn)(object)CompareVar.getRawRoot()).invoke(num1, num2, NumMapBestVar.getRawRoot());
+        return ((IFn)CompareVar.getRawRoot()).invoke(num1, num2, NumMapBestVar.getRawRoot());
     }
     /// <summary>
     /// The third argument replaces the default ordering map and is passed to compare unchanged.
     /// </summary>
     public override object invoke(object num1, object num2, object _rankmap_opt) {
-        return ((IFn)(object)RankComparer.CompareVar.getRawRoot()).invoke(num1, num2, _rankmap_opt);
+        return ((IFn)RankComparer.CompareVar.getRawRoot()).invoke(num1, num2, _rankmap_opt);
     }
     public override bool HasArity(int arity) {
         switch (arity) {

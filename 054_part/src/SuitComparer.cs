@@ -7,13 +7,13 @@ public class SuitComparer : AFunction {
     /// lowest.
     /// </summary>
     public override object invoke(object suit1, object suit2) {
-        return ((IFn)(object)CompareVar.getRawRoot()).invoke(suit1, suit2, SuitMapVar.getRawRoot());
+        return ((IFn)CompareVar.getRawRoot()).invoke(suit1, suit2, SuitMapVar.getRawRoot());
     }
     /// <summary>
     /// A caller-supplied map overrides the default suit order.
     /// </summary>
     public override object invoke(object suit1, object suit2, object _rankmap_opt) {
-        return ((IFn)(object)SuitComparer.CompareVar.getRawRoot()).invoke(suit1, suit2, _rankmap_opt);
+        return ((IFn)SuitComparer.CompareVar.getRawRoot()).invoke(suit1, suit2, _rankmap_opt);
     }
     public override bool HasArity(int arity) {
         switch (arity) {
