@@ -45,10 +45,10 @@ public class HyperlinkRequirer : clojure.lang.AFunction {
         // balanced.
         clojure.lang.Var.pushThreadBindings((clojure.lang.IPersistentMap)((clojure.lang.IPersistentMap)(object)clojure.lang.PersistentArrayMap.EMPTY));
         try {
-            ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
             // Loads nornerio.hyperlink under the alias hl; the return value of require is passed
             // back to the caller.
-            return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke((object)((clojure.lang.APersistentVector)(object)clojure.lang.RT.vector((object)clojure.lang.Symbol.intern((string)null, "nornerio.hyperlink"), (object)clojure.lang.Keyword.intern((string)null, "as"), (object)clojure.lang.Symbol.intern((string)null, "hl"))));
+            return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke((object)((clojure.lang.APersistentVector)(object)clojure.lang.RT.vector((object)clojure.lang.Symbol.intern((string)null, "nornerio.hyperlink"), (object)clojure.lang.Keyword.intern((string)null, "as"), (object)clojure.lang.Symbol.intern((string)null, "hl"))));
         }
         finally {
             clojure.lang.Var.popThreadBindings();
@@ -75,7 +75,7 @@ public class LoadedLibsRegistrar : clojure.lang.AFunction {
     public override object invoke() {
         // Derefs the *loaded-libs* var to get its ref, then commutes conj onto it, so a require of
         // this namespace after this point sees it as already loaded.
-        return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), (object)clojure.lang.Symbol.intern((string)null, "nornerio.client.db-context.opener"));
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke((object)((clojure.lang.IFn)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (object)clojure.lang.Symbol.intern((string)null, "nornerio.client.db-context.opener"));
     }
     public override bool HasArity(int arity) {
         if (arity != 0) {
@@ -103,7 +103,7 @@ public class AssocPairMapper : clojure.lang.AFunction {
         object entry;
         // nth is called with a default of null, so a pair shorter than two elements yields null in
         // the missing slots instead of throwing.
-        return (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector((object)DbAssocKeyword, (object)((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke((object)(entry = (object)pair), (object)0L, null), (object)((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke((object)entry, (object)1L, null));
+        return (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector((object)DbAssocKeyword, (object)((clojure.lang.IFn)NthVar.getRawRoot()).invoke((object)(entry = (object)pair), (object)0L, null), (object)((clojure.lang.IFn)NthVar.getRawRoot()).invoke((object)entry, (object)1L, null));
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
