@@ -51,9 +51,9 @@ public class CompressedRecordReader : clojure.lang.AFunction {
 
 	public override object invoke(object s) {
 		// Compressed text is uncompressed first; plain EDN text is read as it is.
-		object isCompressed = ((clojure.lang.IFn)(object)CompressedStringPredicateVar.getRawRoot()).invoke(s);
-		object text = (isCompressed is bool ? (bool)isCompressed : isCompressed != null) ? ((clojure.lang.IFn)(object)UncompressStrVar.getRawRoot()).invoke(s) : s;
-		return ((clojure.lang.IFn)(object)PostwalkVar.getRawRoot()).invoke((object)new RecordDataRestorer(), ((clojure.lang.IFn)(object)ReadStringVar.getRawRoot()).invoke(text));
+		object isCompressed = ((clojure.lang.IFn)CompressedStringPredicateVar.getRawRoot()).invoke(s);
+		object text = (isCompressed is bool ? (bool)isCompressed : isCompressed != null) ? ((clojure.lang.IFn)UncompressStrVar.getRawRoot()).invoke(s) : s;
+		return ((clojure.lang.IFn)PostwalkVar.getRawRoot()).invoke((object)new RecordDataRestorer(), ((clojure.lang.IFn)ReadStringVar.getRawRoot()).invoke(text));
 	}
 
 	public override bool HasArity(int x) {

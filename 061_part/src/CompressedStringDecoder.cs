@@ -18,8 +18,8 @@ public class CompressedStringDecoder : clojure.lang.AFunction {
 
 	public override object invoke(object x) {
 		// Only values that pass compressed-string? are decoded; ordinary strings stay as text.
-		object isCompressed = ((clojure.lang.IFn)(object)CompressedStringPredicateVar.getRawRoot()).invoke(x);
-		return (isCompressed is bool ? (bool)isCompressed : isCompressed != null) ? (object)((clojure.lang.IFn)(object)StrToObjectVar.getRawRoot()).invoke(x) : x;
+		object isCompressed = ((clojure.lang.IFn)CompressedStringPredicateVar.getRawRoot()).invoke(x);
+		return (isCompressed is bool ? (bool)isCompressed : isCompressed != null) ? (object)((clojure.lang.IFn)StrToObjectVar.getRawRoot()).invoke(x) : x;
 	}
 
 	public override bool HasArity(int x) {

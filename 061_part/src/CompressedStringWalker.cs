@@ -36,7 +36,7 @@ public class CompressedStringWalker : clojure.lang.AFunction {
 	}
 
 	public override object invoke(object form) {
-		return ((clojure.lang.IFn)(object)PrewalkVar.getRawRoot()).invoke((object)new CompressedStringDecoder(), form);
+		return ((clojure.lang.IFn)PrewalkVar.getRawRoot()).invoke((object)new CompressedStringDecoder(), form);
 	}
 
 	public override bool HasArity(int x) {

@@ -17,7 +17,7 @@ public class EdnStringReader : clojure.lang.AFunction {
 
 	public override object invoke(object obj_str) {
 		// str->edn runs first because edn->object expects read data, not text.
-		return ((clojure.lang.IFn)(object)EdnToObjectVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)StrToEdnVar.getRawRoot()).invoke(obj_str));
+		return ((clojure.lang.IFn)EdnToObjectVar.getRawRoot()).invoke(((clojure.lang.IFn)StrToEdnVar.getRawRoot()).invoke(obj_str));
 	}
 
 	public override bool HasArity(int x) {

@@ -25,7 +25,7 @@ public class EdnStringifier : clojure.lang.AFunction {
 	/// The object is made EDN before edn-&gt;str, which is handed only that EDN and the flag.
 	/// </summary>
 	public override object invoke(object obj, object x) {
-		return ((clojure.lang.IFn)(object)EdnToStrVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)ObjectToEdnVar.getRawRoot()).invoke(obj), x);
+		return ((clojure.lang.IFn)EdnToStrVar.getRawRoot()).invoke(((clojure.lang.IFn)ObjectToEdnVar.getRawRoot()).invoke(obj), x);
 	}
 
 	public override bool HasArity(int x) {

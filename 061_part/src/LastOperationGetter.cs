@@ -18,7 +18,7 @@ public class LastOperationGetter : clojure.lang.AFunction {
 	public override object invoke(object history) {
 		// last walks the whole sequence, so this is linear in the number of operations; empty or
 		// missing operations give nil.
-		return ((clojure.lang.IFn)(object)LastVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)OperationsKeyword).invoke(history));
+		return ((clojure.lang.IFn)LastVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)OperationsKeyword).invoke(history));
 	}
 
 	public override bool HasArity(int x) {

@@ -29,15 +29,15 @@ public class OperationSetSorter : clojure.lang.AFunction {
 
 	public override object invoke(object history, object sns) {
 		object source = history;
-		object isSeq = ((clojure.lang.IFn)(object)SeqPredicateVar.getRawRoot()).invoke(source);
+		object isSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(source);
 		// A seq of key-value pairs is made into a map, as in OperationSorter.
-		object map = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)source)) : source;
+		object map = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)source)) : source;
 		object operations = clojure.lang.RT.get(map,(object)OperationsKeyword);
 		// Turning sns into a set drops duplicates and makes each membership check a lookup, not a
 		// scan. Example: sns [3 1 3] becomes #{1 3}.
-		object snSet = ((clojure.lang.IFn)(object)SetVar.getRawRoot()).invoke(sns);
+		object snSet = ((clojure.lang.IFn)SetVar.getRawRoot()).invoke(sns);
 		// An empty or nil sns matches nothing and gives an empty vector.
-		return ((clojure.lang.IFn)(object)VecVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)SortByVar.getRawRoot()).invoke(SnKeyword, ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(new SnSelector() {
+		return ((clojure.lang.IFn)VecVar.getRawRoot()).invoke(((clojure.lang.IFn)SortByVar.getRawRoot()).invoke(SnKeyword, ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new SnSelector() {
 			Target = snSet
 		}, operations)));
 	}

@@ -29,12 +29,12 @@ public class OperationSorter : clojure.lang.AFunction {
 		object source = history;
 		// A history that arrives as a seq of key-value pairs is first made into a hash map so
 		// keyword lookup works.
-		object isSeq = ((clojure.lang.IFn)(object)SeqPredicateVar.getRawRoot()).invoke(source);
-		object map = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)source)) : source;
+		object isSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(source);
+		object map = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)source)) : source;
 		// A missing operations key gives nil, which filters to an empty vector.
 		object operations = clojure.lang.RT.get(map,(object)OperationsKeyword);
 		// Operations sharing an sn keep their input order, since sort-by is stable.
-		return ((clojure.lang.IFn)(object)VecVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)SortByVar.getRawRoot()).invoke(SnKeyword, ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(new SnThresholdPredicate() {
+		return ((clojure.lang.IFn)VecVar.getRawRoot()).invoke(((clojure.lang.IFn)SortByVar.getRawRoot()).invoke(SnKeyword, ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new SnThresholdPredicate() {
 			Threshold = sn
 		}, operations)));
 	}

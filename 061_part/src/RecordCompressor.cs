@@ -57,8 +57,8 @@ public class RecordCompressor : clojure.lang.AFunction {
 	}
 
 	public override object invoke(object edn, object compress) {
-		object text = ((clojure.lang.IFn)(object)StrVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)PostwalkVar.getRawRoot()).invoke((object)new RecordDataSelector(), edn));
-		return (compress is bool ? (bool)compress : compress != null) ? ((clojure.lang.IFn)(object)CompressStrVar.getRawRoot()).invoke(text) : text;
+		object text = ((clojure.lang.IFn)StrVar.getRawRoot()).invoke(((clojure.lang.IFn)PostwalkVar.getRawRoot()).invoke((object)new RecordDataSelector(), edn));
+		return (compress is bool ? (bool)compress : compress != null) ? ((clojure.lang.IFn)CompressStrVar.getRawRoot()).invoke(text) : text;
 	}
 
 

@@ -22,9 +22,9 @@ public class RecordDataRestorer : clojure.lang.AFunction {
 	public override object invoke(object x) {
 		// Only maps accepted by data-of-record? are rebuilt; every other value passes through
 		// unchanged.
-		object isDataOfRecord = ((clojure.lang.IFn)(object)DataOfRecordPredicateVar.getRawRoot()).invoke(x);
+		object isDataOfRecord = ((clojure.lang.IFn)DataOfRecordPredicateVar.getRawRoot()).invoke(x);
 		// A missing meta key gives nil metadata, so the data comes back with no metadata.
-		return (isDataOfRecord is bool ? (bool)isDataOfRecord : isDataOfRecord != null) ? (object)((clojure.lang.IFn)(object)WithMetaVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)DataKeyword).invoke(x), (object)((clojure.lang.IFn)(object)MetaKeyword).invoke(x)) : x;
+		return (isDataOfRecord is bool ? (bool)isDataOfRecord : isDataOfRecord != null) ? (object)((clojure.lang.IFn)WithMetaVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)DataKeyword).invoke(x), (object)((clojure.lang.IFn)(object)MetaKeyword).invoke(x)) : x;
 	}
 
 	public override bool HasArity(int x) {

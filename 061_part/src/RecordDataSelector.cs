@@ -29,11 +29,11 @@ public class RecordDataSelector : clojure.lang.AFunction {
 	}
 
 	public override object invoke(object x) {
-		object meta = ((clojure.lang.IFn)(object)MetaVar.getRawRoot()).invoke(x);
+		object meta = ((clojure.lang.IFn)MetaVar.getRawRoot()).invoke(x);
 		object recordClass = ((clojure.lang.IFn)(object)ClassKeyword).invoke(meta);
 		// A value whose metadata names a record class goes out as {:data x :meta {:ctor ..
 		// :clojure.datafy/class ..}}, since printing drops metadata.
-		return (recordClass is bool ? (bool)recordClass : recordClass != null) ? (object)clojure.lang.RT.mapUniqueKeys(DataKeyword, x, MetaKeyword, ((clojure.lang.IFn)(object)SelectKeysVar.getRawRoot()).invoke(meta, (object)clojure.lang.RT.vector(CtorKeyword, ClassKeyword))) : x;
+		return (recordClass is bool ? (bool)recordClass : recordClass != null) ? (object)clojure.lang.RT.mapUniqueKeys(DataKeyword, x, MetaKeyword, ((clojure.lang.IFn)SelectKeysVar.getRawRoot()).invoke(meta, (object)clojure.lang.RT.vector(CtorKeyword, ClassKeyword))) : x;
 	}
 
 	public override bool HasArity(int x) {

@@ -17,8 +17,8 @@ public class RecordDatafier : clojure.lang.AFunction {
 
 	public override object invoke(object x) {
 		// The result follows Clojure truthiness: only false and nil count as false.
-		object isRecord = ((clojure.lang.IFn)(object)RecordPredicateVar.getRawRoot()).invoke(x);
-		return (isRecord is bool ? (bool)isRecord : isRecord != null) ? (object)((clojure.lang.IFn)(object)DatafyVar.getRawRoot()).invoke(x) : x;
+		object isRecord = ((clojure.lang.IFn)RecordPredicateVar.getRawRoot()).invoke(x);
+		return (isRecord is bool ? (bool)isRecord : isRecord != null) ? (object)((clojure.lang.IFn)DatafyVar.getRawRoot()).invoke(x) : x;
 	}
 
 	public override bool HasArity(int x) {

@@ -35,7 +35,7 @@ public class RecordDatafyWalker : clojure.lang.AFunction {
 	}
 
 	public override object invoke(object obj) {
-		return ((clojure.lang.IFn)(object)PrewalkVar.getRawRoot()).invoke((object)new RecordDatafier(), obj);
+		return ((clojure.lang.IFn)PrewalkVar.getRawRoot()).invoke((object)new RecordDatafier(), obj);
 	}
 
 	public override bool HasArity(int x) {

@@ -39,7 +39,7 @@ public class RecordMetaWalker : clojure.lang.AFunction {
 
 	public override object invoke(object edn) {
 		// The outer record is built first; prewalk then goes on into its fields.
-		return ((clojure.lang.IFn)(object)PrewalkVar.getRawRoot()).invoke((object)new RecordRebuilder(), edn);
+		return ((clojure.lang.IFn)PrewalkVar.getRawRoot()).invoke((object)new RecordRebuilder(), edn);
 	}
 
 	public override bool HasArity(int x) {

@@ -19,11 +19,11 @@ public class RecordRebuilder : clojure.lang.AFunction {
 
 	public override object invoke(object x) {
 		// A value without metadata gives a nil class, so it is returned as is.
-		object meta = ((clojure.lang.IFn)(object)MetaVar.getRawRoot()).invoke(x);
+		object meta = ((clojure.lang.IFn)MetaVar.getRawRoot()).invoke(x);
 		object recordClass = ((clojure.lang.IFn)(object)ClassKeyword).invoke(meta);
 		// The metadata is passed along so data-and-meta->record can find the class and any
 		// constructor.
-		return (recordClass is bool ? (bool)recordClass : recordClass != null) ? (object)((clojure.lang.IFn)(object)DataAndMetaToRecordVar.getRawRoot()).invoke(x, meta) : x;
+		return (recordClass is bool ? (bool)recordClass : recordClass != null) ? (object)((clojure.lang.IFn)DataAndMetaToRecordVar.getRawRoot()).invoke(x, meta) : x;
 	}
 
 	public override bool HasArity(int x) {

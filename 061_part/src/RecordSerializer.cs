@@ -16,10 +16,10 @@ public class RecordSerializer : clojure.lang.AFunction {
 	}
 
 	public override object invoke(object x) {
-		object isRecord = ((clojure.lang.IFn)(object)RecordPredicateVar.getRawRoot()).invoke(x);
+		object isRecord = ((clojure.lang.IFn)RecordPredicateVar.getRawRoot()).invoke(x);
 		// Non-records, including nil, come back unchanged, so this can run on every node of a
 		// walk.
-		return (isRecord is bool ? (bool)isRecord : isRecord != null) ? (object)((clojure.lang.IFn)(object)ObjectToStrVar.getRawRoot()).invoke(x) : x;
+		return (isRecord is bool ? (bool)isRecord : isRecord != null) ? (object)((clojure.lang.IFn)ObjectToStrVar.getRawRoot()).invoke(x) : x;
 	}
 
 	public override bool HasArity(int x) {

@@ -36,7 +36,7 @@ public class RecordStringWalker : clojure.lang.AFunction {
 	}
 
 	public override object invoke(object form) {
-		return ((clojure.lang.IFn)(object)PrewalkVar.getRawRoot()).invoke((object)new RecordSerializer(), form);
+		return ((clojure.lang.IFn)PrewalkVar.getRawRoot()).invoke((object)new RecordSerializer(), form);
 	}
 
 	public override bool HasArity(int x) {
