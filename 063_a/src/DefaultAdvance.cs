@@ -40,41 +40,41 @@ public class DefaultAdvance : clojure.lang.AFunction {
     }
     public override object invoke(object stateArg, object moveArg) {
         object stateInput = stateArg;
-        object stateIsSeq = ((clojure.lang.IFn)(object)SeqPredicateVar.getRawRoot()).invoke(stateInput);
-        object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create(((clojure.lang.ISeq)(((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(((clojure.lang.ISeq)(stateInput)))))) : stateInput;
+        object stateIsSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(stateInput);
+        object stateMap = (stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq != null) ? clojure.lang.PersistentHashMap.create(((clojure.lang.ISeq)(((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(((clojure.lang.ISeq)(stateInput)))))) : stateInput;
         object state = stateMap;
         var playersNum = clojure.lang.RT.get(stateMap, PlayersNumKey);
         var currentRound = clojure.lang.RT.get(stateMap, CurrentRoundKey);
         var boss = clojure.lang.RT.get(stateMap, BossKey);
         object moveInput = moveArg;
-        object moveIsSeq = ((clojure.lang.IFn)(object)SeqPredicateVar.getRawRoot()).invoke(moveInput);
-        object moveMap = (moveIsSeq is bool ? (bool)moveIsSeq : moveIsSeq != null) ? clojure.lang.PersistentHashMap.create(((clojure.lang.ISeq)(((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(((clojure.lang.ISeq)(moveInput)))))) : moveInput;
+        object moveIsSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(moveInput);
+        object moveMap = (moveIsSeq is bool ? (bool)moveIsSeq : moveIsSeq != null) ? clojure.lang.PersistentHashMap.create(((clojure.lang.ISeq)(((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(((clojure.lang.ISeq)(moveInput)))))) : moveInput;
         object move = moveMap;
         object pos = clojure.lang.RT.get(moveMap, PosKey);
         object cards = clojure.lang.RT.get(moveMap, CardsKey);
         object currentState = state;
         // boss-played? is only ever set to true here, never cleared.
-        object bossPlays = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(pos, boss);
-        object nextState = (bossPlays is bool ? (bool)bossPlays : bossPlays != null) ? ((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(currentState, BossPlayedKey, Magic.Constants.True) : currentState;
+        object bossPlays = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(pos, boss);
+        object nextState = (bossPlays is bool ? (bool)bossPlays : bossPlays != null) ? ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(currentState, BossPlayedKey, Magic.Constants.True) : currentState;
         // Only the first play of a round can be a throw, so the throw checks are skipped for later
         // plays.
-        object firstInRound = ((clojure.lang.IFn)(object)FirstInRoundPredicateVar.getRawRoot()).invoke(currentRound, playersNum);
+        object firstInRound = ((clojure.lang.IFn)FirstInRoundPredicateVar.getRawRoot()).invoke(currentRound, playersNum);
         object firstInRoundValue = firstInRound;
         object isThrow;
         object smallerCards;
         if (!(firstInRound is bool ? (bool)firstInRoundValue : firstInRoundValue != null)) {
             smallerCards = firstInRound;
         } else {
-            isThrow = ((clojure.lang.IFn)(object)ThrowCardsPredicateVar.getRawRoot()).invoke(nextState, cards);
+            isThrow = ((clojure.lang.IFn)ThrowCardsPredicateVar.getRawRoot()).invoke(nextState, cards);
             object isThrowValue = isThrow;
             // smaller-cards-in-throw returns the cards that defeat the throw; a truthy result
             // means the throw has failed.
-            smallerCards = (isThrow is bool ? (bool)isThrowValue : isThrowValue != null) ? ((clojure.lang.IFn)(object)SmallerCardsInThrowVar.getRawRoot()).invoke(nextState, move) : isThrow;
+            smallerCards = (isThrow is bool ? (bool)isThrowValue : isThrowValue != null) ? ((clojure.lang.IFn)SmallerCardsInThrowVar.getRawRoot()).invoke(nextState, move) : isThrow;
         }
         object throwFailure = smallerCards;
         object throwFailureValue = throwFailure;
         // Both branches receive the state that already has the boss flag set.
-        return ((throwFailure is bool ? (bool)throwFailureValue : throwFailureValue != null) ? ((clojure.lang.IFn)(object)AdvanceThrowFailedVar.getRawRoot()).invoke(nextState, move, throwFailure) : ((clojure.lang.IFn)(object)AdvanceNormalPlayVar.getRawRoot()).invoke(nextState, move));
+        return ((throwFailure is bool ? (bool)throwFailureValue : throwFailureValue != null) ? ((clojure.lang.IFn)AdvanceThrowFailedVar.getRawRoot()).invoke(nextState, move, throwFailure) : ((clojure.lang.IFn)AdvanceNormalPlayVar.getRawRoot()).invoke(nextState, move));
     }
     public override bool HasArity(int i) {
         if (i != 2) {

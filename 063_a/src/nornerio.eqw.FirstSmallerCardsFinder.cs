@@ -23,28 +23,28 @@ public class FirstSmallerCardsFinder : clojure.lang.AFunction
     {
 	// Each partial fixes the state, or the rank function, so the helper functions can be called
 	// with the cards alone.
-	object cardsTypeOf=((clojure.lang.IFn)(object)PartialVar.getRawRoot()).invoke((object)CardsTypeVar.getRawRoot(), state);
-	object cardRankOf=((clojure.lang.IFn)(object)PartialVar.getRawRoot()).invoke((object)CardRankVar.getRawRoot(), state);
-	object findCardsOf=((clojure.lang.IFn)(object)PartialVar.getRawRoot()).invoke((object)FindCardsVar.getRawRoot(), cardRankOf);
-	object beatOf=((clojure.lang.IFn)(object)PartialVar.getRawRoot()).invoke((object)BeatVar.getRawRoot(), state, (object)CardsTypeVar.getRawRoot());
-	object groups=((clojure.lang.IFn)(object)GroupCardsTypeVar.getRawRoot()).invoke(state, cards);
-	object groupsIsSeq=((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(groups);
+	object cardsTypeOf=((clojure.lang.IFn)PartialVar.getRawRoot()).invoke(CardsTypeVar.getRawRoot(), state);
+	object cardRankOf=((clojure.lang.IFn)PartialVar.getRawRoot()).invoke(CardRankVar.getRawRoot(), state);
+	object findCardsOf=((clojure.lang.IFn)PartialVar.getRawRoot()).invoke(FindCardsVar.getRawRoot(), cardRankOf);
+	object beatOf=((clojure.lang.IFn)PartialVar.getRawRoot()).invoke(BeatVar.getRawRoot(), state, CardsTypeVar.getRawRoot());
+	object groups=((clojure.lang.IFn)GroupCardsTypeVar.getRawRoot()).invoke(state, cards);
+	object groupsIsSeq=((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(groups);
 	// A seq result is turned into a map before the keyed lookups. A missing key reads as nil.
-	object groupMap=((groupsIsSeq is bool ? (bool)groupsIsSeq : groupsIsSeq!=null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)groups)):groups);
+	object groupMap=((groupsIsSeq is bool ? (bool)groupsIsSeq : groupsIsSeq!=null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)groups)):groups);
 	object tractors=clojure.lang.RT.get(groupMap, TractorsKey);
 	object pairs=clojure.lang.RT.get(groupMap, PairsKey);
 	object singles=clojure.lang.RT.get(groupMap, SinglesKey);
 	// Built once and shared by both the tractor search and the pair search.
-	object smallerCardsOf=((clojure.lang.IFn)(object)PartialVar.getRawRoot()).invoke((object)SmallerCardsVar.getRawRoot(), cardsTypeOf, findCardsOf, beatOf);
-	object smallerTractor=((clojure.lang.IFn)(object)SmallerTractorVar.getRawRoot()).invoke(smallerCardsOf, tractors, othersHandCards);
+	object smallerCardsOf=((clojure.lang.IFn)PartialVar.getRawRoot()).invoke(SmallerCardsVar.getRawRoot(), cardsTypeOf, findCardsOf, beatOf);
+	object smallerTractor=((clojure.lang.IFn)SmallerTractorVar.getRawRoot()).invoke(smallerCardsOf, tractors, othersHandCards);
 	object tractorTest=smallerTractor;
 	object result;
 	if(!(tractorTest is bool ? (bool)tractorTest : tractorTest!=null))
 	{
-	    object smallerPair=((clojure.lang.IFn)(object)SmallerPairVar.getRawRoot()).invoke(smallerCardsOf, cardRankOf, pairs, othersHandCards);
+	    object smallerPair=((clojure.lang.IFn)SmallerPairVar.getRawRoot()).invoke(smallerCardsOf, cardRankOf, pairs, othersHandCards);
 	    object pairTest=smallerPair;
 	    // Singles are reached only when no tractor and no pair was found.
-	    result=((pairTest is bool ? (bool)pairTest : pairTest!=null)?smallerPair:((object)((clojure.lang.IFn)(object)SmallerSingleVar.getRawRoot()).invoke(cardRankOf, singles, othersHandCards)));
+	    result=((pairTest is bool ? (bool)pairTest : pairTest!=null)?smallerPair:((object)((clojure.lang.IFn)SmallerSingleVar.getRawRoot()).invoke(cardRankOf, singles, othersHandCards)));
 	}
 	else
 	{

@@ -18,9 +18,9 @@ public class FirstUnbeatableCardCheck : clojure.lang.AFunction
     {
 	object entry=rankedCard;
 	// nth with a nil default gives nil for a missing element instead of throwing.
-	object rank=((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entry, 0L, (object)null);
-	object card=((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entry, 1L, (object)null);
-	clojure.lang.IFn every=((clojure.lang.IFn)(object)EveryVar.getRawRoot());
+	object rank=((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entry, 0L, (object)null);
+	object card=((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entry, 1L, (object)null);
+	clojure.lang.IFn every=((clojure.lang.IFn)EveryVar.getRawRoot());
 	RankAtMostTest rankTest=new RankAtMostTest();
 	rankTest.rank=rank;
 	// every? is true on an empty Candidate, so with no other hands no card is ever reported. For

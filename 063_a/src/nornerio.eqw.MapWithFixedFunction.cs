@@ -10,7 +10,7 @@ public class MapWithFixedFunction : clojure.lang.AFunction
     {
 	// Items goes first because map takes the function before the collection. For example, Items =
 	// rank function and cards [a b] give (rank(a) rank(b)).
-	return ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(Items, cards);
+	return ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(Items, cards);
     }
     public override bool HasArity(int arity)
     {

@@ -8,7 +8,7 @@ public class PositionFilter : clojure.lang.AFunction
     internal object pos;
     public override object invoke(object index, object cards)
     {
-	object isOwnPosition=((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(pos, index);
+	object isOwnPosition=((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(pos, index);
 	return ((isOwnPosition is bool ? (bool)isOwnPosition : isOwnPosition!=null)?null:((object)cards));
     }
     public override bool HasArity(int arity)

@@ -20,24 +20,24 @@ public class SmallerSingleFinder : clojure.lang.AFunction
     internal static clojure.lang.Var EveryVar;
     public override object invoke(object fCardRank, object singles, object othersHandCards)
     {
-	clojure.lang.IFn outerMap=((clojure.lang.IFn)(object)MapVar.getRawRoot());
+	clojure.lang.IFn outerMap=((clojure.lang.IFn)MapVar.getRawRoot());
 	object first=FirstVar.getRawRoot();
-	clojure.lang.IFn middleMap=((clojure.lang.IFn)(object)MapVar.getRawRoot());
+	clojure.lang.IFn middleMap=((clojure.lang.IFn)MapVar.getRawRoot());
 	object sort=SortVar.getRawRoot();
-	clojure.lang.IFn innerMap=((clojure.lang.IFn)(object)MapVar.getRawRoot());
+	clojure.lang.IFn innerMap=((clojure.lang.IFn)MapVar.getRawRoot());
 	MapWithFixedFunction rankMapper=new MapWithFixedFunction();
 	rankMapper.Items=fCardRank;
 	// Computes each other player's lowest rank: map the rank function over the hand, sort, then
 	// take the first. For example, hands with ranks (7 2 9) and (5 8) give (2 5).
 	object lowestOtherRanks=outerMap.invoke(first, middleMap.invoke(sort, innerMap.invoke((object)((clojure.lang.IObj)rankMapper).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, 225, ColumnKey, 36, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, 225, StartColumnKey, 36, EndLineKey, 225, EndColumnKey, 81})})), othersHandCards)));
-	clojure.lang.IFn some=((clojure.lang.IFn)(object)SomeVar.getRawRoot());
+	clojure.lang.IFn some=((clojure.lang.IFn)SomeVar.getRawRoot());
 	FirstUnbeatableCardCheck check=new FirstUnbeatableCardCheck();
 	// Every single is checked against this same sequence of lowest ranks.
 	check.Candidate=lowestOtherRanks;
 	clojure.lang.IObj checkWithMeta=((clojure.lang.IObj)check).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, 230, ColumnKey, 17, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, 230, StartColumnKey, 17, EndLineKey, 232, EndColumnKey, 28})}));
-	clojure.lang.IFn sortBy=((clojure.lang.IFn)(object)SortByVar.getRawRoot());
+	clojure.lang.IFn sortBy=((clojure.lang.IFn)SortByVar.getRawRoot());
 	object firstKey=FirstVar.getRawRoot();
-	clojure.lang.IFn pairMap=((clojure.lang.IFn)(object)MapVar.getRawRoot());
+	clojure.lang.IFn pairMap=((clojure.lang.IFn)MapVar.getRawRoot());
 	KeyedCardPair keyedPair=new KeyedCardPair();
 	keyedPair.KeySelector=fCardRank;
 	// Sorting by rank first means the lowest-ranked failing single is the one returned.

@@ -31,23 +31,23 @@ public class SmallerThrowCardsFinder : clojure.lang.AFunction
     public override object invoke(object stateArg, object throwArg)
     {
 	object stateValue=stateArg;
-	object stateIsSeq=((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(stateValue);
+	object stateIsSeq=((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(stateValue);
 	// The state and throw arguments may be seqs or maps, so both are turned into maps before the
 	// keys are read.
-	object stateMap=((stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq!=null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)stateValue)):stateValue);
+	object stateMap=((stateIsSeq is bool ? (bool)stateIsSeq : stateIsSeq!=null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)stateValue)):stateValue);
 	object state=stateMap;
 	object mainSuit=clojure.lang.RT.get(stateMap, MainSuitKey);
 	object playerCards=clojure.lang.RT.get(stateMap, PlayerCardsKey);
 	object throwValue=throwArg;
-	object throwIsSeq=((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(throwValue);
-	object throwMap=((throwIsSeq is bool ? (bool)throwIsSeq : throwIsSeq!=null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)throwValue)):throwValue);
+	object throwIsSeq=((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(throwValue);
+	object throwMap=((throwIsSeq is bool ? (bool)throwIsSeq : throwIsSeq!=null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)throwValue)):throwValue);
 	object pos=clojure.lang.RT.get(throwMap, PosKey);
 	object cards=clojure.lang.RT.get(throwMap, CardsKey);
 	SuitCardCounter counter=new SuitCardCounter();
 	counter.state=state;
 	counter.Suit=mainSuit;
 	clojure.lang.IFn countSuitCards=counter;
-	clojure.lang.IFn keepIndexed=((clojure.lang.IFn)(object)KeepIndexedVar.getRawRoot());
+	clojure.lang.IFn keepIndexed=((clojure.lang.IFn)KeepIndexedVar.getRawRoot());
 	PositionFilter positionFilter=new PositionFilter();
 	positionFilter.pos=pos;
 	// keep-indexed removes the thrower's own hand, so later indices no longer match seat
@@ -55,15 +55,15 @@ public class SmallerThrowCardsFinder : clojure.lang.AFunction
 	object othersCards=keepIndexed.invoke((object)((clojure.lang.IObj)positionFilter).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, 276, ColumnKey, 37, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, 276, StartColumnKey, 37, EndLineKey, 276, EndColumnKey, 77})})), playerCards);
 	// Empty hands are filtered out before the unknown-card test. If any remaining hand has unknown
 	// cards, the result is nil.
-	object anyUnknown=((clojure.lang.IFn)(object)SomeVar.getRawRoot()).invoke((object)HasUnknownCardsVar.getRawRoot(), ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke((object)SeqVar.getRawRoot(), othersCards));
+	object anyUnknown=((clojure.lang.IFn)SomeVar.getRawRoot()).invoke(HasUnknownCardsVar.getRawRoot(), ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(SeqVar.getRawRoot(), othersCards));
 	object result;
 	if(!(anyUnknown is bool ? (bool)anyUnknown : anyUnknown!=null))
 	{
 	    // If every other hand has zero main-suit cards, the result is nil without checking the
 	    // groups. An empty list of other hands also gives nil, because not-every? is false on
 	    // empty input.
-	    object notAllEmpty=((clojure.lang.IFn)(object)NotEveryVar.getRawRoot()).invoke((object)ZeroVar.getRawRoot(), (object)((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)countSuitCards, othersCards));
-	    result=((notAllEmpty is bool ? (bool)notAllEmpty : notAllEmpty!=null)?((object)((clojure.lang.IFn)(object)FirstSmallerCardsVar.getRawRoot()).invoke(state, cards, othersCards)):null);
+	    object notAllEmpty=((clojure.lang.IFn)NotEveryVar.getRawRoot()).invoke(ZeroVar.getRawRoot(), (object)((clojure.lang.IFn)MapVar.getRawRoot()).invoke((object)countSuitCards, othersCards));
+	    result=((notAllEmpty is bool ? (bool)notAllEmpty : notAllEmpty!=null)?((object)((clojure.lang.IFn)FirstSmallerCardsVar.getRawRoot()).invoke(state, cards, othersCards)):null);
 	}
 	else
 	{

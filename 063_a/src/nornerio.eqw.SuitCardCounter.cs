@@ -10,7 +10,7 @@ public class SuitCardCounter : clojure.lang.AFunction, Magic.Function<int, objec
     internal object Suit;
     public int invokeTyped(object playerCards)
     {
-	return clojure.lang.RT.count((((clojure.lang.IFn)(object)SuitCardsVar.getRawRoot()).invoke(state, playerCards, Suit)));
+	return clojure.lang.RT.count((((clojure.lang.IFn)SuitCardsVar.getRawRoot()).invoke(state, playerCards, Suit)));
     }
     public override object invoke(object playerCards)
     {

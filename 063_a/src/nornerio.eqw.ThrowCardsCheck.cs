@@ -9,7 +9,7 @@ public class ThrowCardsCheck : clojure.lang.AFunction
     public override object invoke(object state, object cards)
     {
 	// Comparing with = to the keyword gives false for any other type, including nil.
-	return ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)CardsTypeVar.getRawRoot()).invoke(state, cards), ThrowKey);
+	return ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)((clojure.lang.IFn)CardsTypeVar.getRawRoot()).invoke(state, cards), ThrowKey);
     }
     public override bool HasArity(int arity)
     {

@@ -35,10 +35,10 @@ public class DeclareThrowFailedPossibleMove : AFunction
        object _pos)
   {
       object info = p__57751;
-      object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(info);
+      object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(info);
       // If the argument is a seq, it is turned into a hash map before the key lookup; a map is
       // used as given. This lets callers pass either form.
-      object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)info))) : info);
+      object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)info))) : info);
       object throw_failed_info = RT.get(infoMap, (object)(ThrowFailedInfo));
       return (APersistentVector)(object)RT.vector(
              ((APersistentMap)(object)RT.mapUniqueKeys(
@@ -116,8 +116,8 @@ public class ThrowFailedPossibleMove : AFunction
        object _pos)
   {
       object info = p__57766;
-      object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(info);
-      object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)info))) : info);
+      object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(info);
+      object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)info))) : info);
       object throw_failed_info = RT.get(infoMap, (object)(ThrowFailedInfo));
       return (APersistentVector)(object)RT.vector(
              ((APersistentMap)(object)RT.mapUniqueKeys(
@@ -207,12 +207,12 @@ public class HintMainCardsPossibleMove : AFunction
        object state,
        object pos)
   {
-      object card_infos = ((IFn)(object)PlayersMainCardInfoVar.getRawRoot()).invoke(state);
+      object card_infos = ((IFn)PlayersMainCardInfoVar.getRawRoot()).invoke(state);
       // nth has no default here, so a seat index outside the info list throws rather than
       // returning nil.
-      object pos_card_info = ((IFn)(object)NthVar.getRawRoot()).invoke(card_infos, pos);
-      object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(pos_card_info);
-      object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)pos_card_info))) : pos_card_info);
+      object pos_card_info = ((IFn)NthVar.getRawRoot()).invoke(card_infos, pos);
+      object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(pos_card_info);
+      object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)pos_card_info))) : pos_card_info);
       object main_count = RT.get(infoMap, (object)(MainCount));
       object main_pair_count = RT.get(infoMap, (object)(MainPairCount));
       return (APersistentVector)(object)RT.vector(
@@ -281,7 +281,7 @@ public class DeclareScorePossibleMove : AFunction
        object state,
        object pos)
   {
-      return ((IFn)(object)DeclareScorePossibleMovesVar.getRawRoot()).invoke(state, pos);
+      return ((IFn)DeclareScorePossibleMovesVar.getRawRoot()).invoke(state, pos);
   }
   #endregion
   #region Variadic
@@ -342,7 +342,7 @@ public class MainCardPredicate : AFunction
        object card)
   {{
         object i = card;
-        return ((IFn)(object)MainCardPredicateVar.getRawRoot()).invoke(this.state, i);
+        return ((IFn)MainCardPredicateVar.getRawRoot()).invoke(this.state, i);
       }}
   #endregion
   #region Variadic
@@ -381,7 +381,7 @@ public class CardsSetMap : AFunction
        object cards)
   {{
         return (APersistentMap)(object)RT.mapUniqueKeys(
-               (Object[])(new object[] { Cards, ((IFn)(object)SetVar.getRawRoot()).invoke(cards) }));
+               (Object[])(new object[] { Cards, ((IFn)SetVar.getRawRoot()).invoke(cards) }));
       }}
 
   
@@ -473,30 +473,30 @@ public class DefaultPossibleMoves : AFunction
        )
   {{
         object state = p__57804;
-        object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(state);
-        object destructured = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)state))) : state);
+        object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(state);
+        object destructured = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)state))) : state);
         object state_map = destructured;
         object current_round = RT.get(destructured, (object)(CurrentRound));
         object players_num = RT.get(destructured, (object)(PlayersNum));
-        object pos_cards = ((IFn)(object)GetInVar.getRawRoot()).invoke(state_map, (object)RT.vector((Object[])new object[] { PlayerCards, pos }));
+        object pos_cards = ((IFn)GetInVar.getRawRoot()).invoke(state_map, (object)RT.vector((Object[])new object[] { PlayerCards, pos }));
   // Only the opening play of a round may choose among every card group; every later seat is
   // limited to what possible-follow allows against the leader's cards.
-  if(RT.booleanCast(((IFn)(object)FirstInRoundPredicateVar.getRawRoot()).invoke(current_round, players_num))) {
+  if(RT.booleanCast(((IFn)FirstInRoundPredicateVar.getRawRoot()).invoke(current_round, players_num))) {
           // MainCardPredicate captures the whole state, because main-card? needs it as well as the
           // card.
-          object main_cards = ((IFn)(object)FilterVar.getRawRoot()).invoke(new MainCardPredicate(){state=(object)state_map}, pos_cards);
+          object main_cards = ((IFn)FilterVar.getRawRoot()).invoke(new MainCardPredicate(){state=(object)state_map}, pos_cards);
           // Each group from all-types-cards is a pair whose second element holds the cards. mapcat
           // flattens those into one list, order-by-strength sorts it, and each entry becomes a
           // move whose :cards is a set.
-          object moves = ((IFn)(object)MapVar.getRawRoot()).invoke((object)((IObj)(new CardsSetMap())).withMeta(((IPersistentMap)(((APersistentMap)(RT.mapUniqueKeys((Object[])new object[]{Line, (object)1559, Column, (object)39, SourceSpan, ((APersistentMap)(RT.mapUniqueKeys((Object[])new object[]{StartLine, (object)1559, StartColumn, (object)39, EndLine, (object)1559, EndColumn, (object)71})))})))))), ((IFn)(object)OrderByStrengthVar.getRawRoot()).invoke(state_map, ((IFn)(object)MapcatVar.getRawRoot()).invoke(SecondVar.getRawRoot(), ((IFn)(object)AllTypesCardsVar.getRawRoot()).invoke(state_map, pos_cards))));
+          object moves = ((IFn)MapVar.getRawRoot()).invoke((object)((IObj)(new CardsSetMap())).withMeta(((IPersistentMap)(((APersistentMap)(RT.mapUniqueKeys((Object[])new object[]{Line, (object)1559, Column, (object)39, SourceSpan, ((APersistentMap)(RT.mapUniqueKeys((Object[])new object[]{StartLine, (object)1559, StartColumn, (object)39, EndLine, (object)1559, EndColumn, (object)71})))})))))), ((IFn)OrderByStrengthVar.getRawRoot()).invoke(state_map, ((IFn)MapcatVar.getRawRoot()).invoke(SecondVar.getRawRoot(), ((IFn)AllTypesCardsVar.getRawRoot()).invoke(state_map, pos_cards))));
           // A pool entry is offered only when the seat holds at least two main cards. With one or
           // none, the list is just the single-group moves from the line above.
-          return (RT.count(main_cards) >= 2) ? ((IFn)(object)ConcatVar.getRawRoot()).invoke(moves, (object)RT.vector((Object[])new object[] { ((APersistentMap)(RT.mapUniqueKeys((Object[])new object[] { Possible, ((APersistentMap)(RT.mapUniqueKeys((Object[])new object[] { CardsPool, ((IFn)(object)SetVar.getRawRoot()).invoke(main_cards) }))) }))) })) : moves;
+          return (RT.count(main_cards) >= 2) ? ((IFn)ConcatVar.getRawRoot()).invoke(moves, (object)RT.vector((Object[])new object[] { ((APersistentMap)(RT.mapUniqueKeys((Object[])new object[] { Possible, ((APersistentMap)(RT.mapUniqueKeys((Object[])new object[] { CardsPool, ((IFn)SetVar.getRawRoot()).invoke(main_cards) }))) }))) })) : moves;
       }
 	else {
           // The leader's :cards come from the current round, so this branch depends on a leader
           // move already being recorded in it.
-          return ((IFn)(object)PossibleFollowVar.getRawRoot()).invoke(state_map, ((IFn)(object)(CardsKey)).invoke(((IFn)(object)LeaderMoveVar.getRawRoot()).invoke(current_round)), pos_cards);
+          return ((IFn)PossibleFollowVar.getRawRoot()).invoke(state_map, ((IFn)(object)(CardsKey)).invoke(((IFn)LeaderMoveVar.getRawRoot()).invoke(current_round)), pos_cards);
           }
       }}
 
@@ -645,11 +645,11 @@ public class DeclareThrowFailedRobotMove : AFunction
        )
   {{
         object info = p__57852;
-        object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(info);
-        object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)info))) : info);
+        object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(info);
+        object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)info))) : info);
         object admin_pos = RT.get(infoMap, (object)(AdminPos));
         object throw_failed_info = RT.get(infoMap, (object)(ThrowFailedInfo));
-        object isAdmin = ((IFn)(object)EqualsVar.getRawRoot()).invoke(pos, admin_pos);
+        object isAdmin = ((IFn)EqualsVar.getRawRoot()).invoke(pos, admin_pos);
         // The move reuses the same fields as DeclareThrowFailedPossibleMove and adds :act, the
         // admin as :pos, and :label :auto.
         return (RT.booleanCast(isAdmin) ? ((APersistentMap)(RT.mapUniqueKeys((Object[])new object[]{Act, DeclareThrowFailed, Pos, admin_pos, Label, Auto, Cards, ((IFn)(object)OriginalCards).invoke(throw_failed_info), ShouldCards, ((IFn)(object)SmallerCards).invoke(throw_failed_info), TargetPos, ((IFn)(object)Pos).invoke(throw_failed_info)}))) : null);}}
@@ -703,10 +703,10 @@ public class ThrowFailedPlayRobotMove : AFunction
        )
   {{
         object info = p__57872;
-        object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(info);
-        object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)info))) : info);
+        object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(info);
+        object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)info))) : info);
         object throw_failed_info = RT.get(infoMap, (object)(ThrowFailedInfo));
-        object isThrower = ((IFn)(object)EqualsVar.getRawRoot()).invoke(pos, ((IFn)(object)Pos).invoke(throw_failed_info));
+        object isThrower = ((IFn)EqualsVar.getRawRoot()).invoke(pos, ((IFn)(object)Pos).invoke(throw_failed_info));
         return (RT.booleanCast(isThrower) ? ((APersistentMap)(RT.mapUniqueKeys((Object[])new object[]{Act, ThrowFailedPlay, Pos, pos, Label, Auto, Cards, ((IFn)(object)SmallerCards).invoke(throw_failed_info)}))) : null);}}
 
   
@@ -773,9 +773,9 @@ public class HintMainCardsRobotMove : AFunction
        object pos)
   {
       // If possible-moves returns an empty list, first gives nil and both counts come out nil.
-      object info = ((IFn)(object)FirstVar.getRawRoot()).invoke((object)((IFn)(object)PossibleMovesVar.getRawRoot()).invoke(state, pos));
-      object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(info);
-      object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)info))) : info);
+      object info = ((IFn)FirstVar.getRawRoot()).invoke((object)((IFn)PossibleMovesVar.getRawRoot()).invoke(state, pos));
+      object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(info);
+      object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)info))) : info);
       object main_count = RT.get(infoMap, (object)(MainCount));
       object main_pair_count = RT.get(infoMap, (object)(MainPairCount));
       return (APersistentMap)(object)RT.mapUniqueKeys((Object[])new object[]{Act, HintMainCards, Label, Auto, Pos, pos, MainCount, main_count, MainPairCount, main_pair_count});
@@ -895,13 +895,13 @@ public class DeclareScoreRobotMove : AFunction
        )
   {{
         object info = p__57906;
-        object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(info);
-        object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)info))) : info);
+        object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(info);
+        object infoMap = (((bool)(isSeq)) ? ((IPersistentMap)(object)PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)info))) : info);
         object admin_pos = RT.get(infoMap, (object)(AdminPos));
-        object isAdmin = ((IFn)(object)EqualsVar.getRawRoot()).invoke(pos, admin_pos);
+        object isAdmin = ((IFn)EqualsVar.getRawRoot()).invoke(pos, admin_pos);
         // possible-moves is called with the map form of the state; it dispatches on that state's
         // :next-act.
-        return (RT.booleanCast(isAdmin) ? (object)((IFn)(object)AssocVar.getRawRoot()).invoke((object)((IFn)(object)FirstVar.getRawRoot()).invoke((object)((IFn)(object)PossibleMovesVar.getRawRoot()).invoke(infoMap, pos)), (object)Act, (object)DeclareScore, (object)Pos, admin_pos, (object)Label, (object)Auto) : null);}}
+        return (RT.booleanCast(isAdmin) ? (object)((IFn)AssocVar.getRawRoot()).invoke((object)((IFn)FirstVar.getRawRoot()).invoke((object)((IFn)PossibleMovesVar.getRawRoot()).invoke(infoMap, pos)), (object)Act, (object)DeclareScore, (object)Pos, admin_pos, (object)Label, (object)Auto) : null);}}
 
   
   public override bool HasArity(int i)
@@ -973,7 +973,7 @@ public class CardRankFunction : AFunction
        object card)
   {{
         object i = card;
-        return ((IFn)(object)CardRankVar.getRawRoot()).invoke(this.state, i);
+        return ((IFn)CardRankVar.getRawRoot()).invoke(this.state, i);
       }}
   #endregion
   #region Variadic
