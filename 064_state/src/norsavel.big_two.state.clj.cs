@@ -10,15 +10,15 @@ public class LastCardPredicate:clojure.lang.AFunction , Magic.Function<bool,obje
           object input=arg;
           // A seq argument is turned into a hash map from its key/value pairs, as Clojure map
           // destructuring does. Any other argument, including a map or record, is used unchanged.
-          object isSeq=((clojure.lang.IFn)(object)LastCardPredicate.SeqPredVar.getRawRoot()).invoke(input);
-          object p=(isSeq is bool ? (bool)isSeq : isSeq != null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)LastCardPredicate.SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)input)):input;
+          object isSeq=((clojure.lang.IFn)LastCardPredicate.SeqPredVar.getRawRoot()).invoke(input);
+          object p=(isSeq is bool ? (bool)isSeq : isSeq != null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)LastCardPredicate.SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)input)):input;
           object state=p;
           object newPos=clojure.lang.RT.get(p,(object)LastCardPredicate.NextPosKey);
           object players=clojure.lang.RT.get(p,(object)LastCardPredicate.PlayersKey);
           // The hand is looked up at update-next-pos of :next-pos and the player count, not at
           // :next-pos itself. The result is true only when that hand's :cards count is exactly 1,
           // so 0 or 2 cards both give false.
-          return 1L==clojure.lang.RT.count((object)((clojure.lang.IFn)(object)LastCardPredicate.CardsKey).invoke((object)((clojure.lang.IFn)(object)LastCardPredicate.HandOfVar.getRawRoot()).invoke(state,(object)((clojure.lang.IFn)(object)LastCardPredicate.UpdateNextPosVar.getRawRoot()).invoke(newPos,(object)clojure.lang.RT.count(players)))));
+          return 1L==clojure.lang.RT.count((object)((clojure.lang.IFn)(object)LastCardPredicate.CardsKey).invoke((object)((clojure.lang.IFn)LastCardPredicate.HandOfVar.getRawRoot()).invoke(state,(object)((clojure.lang.IFn)LastCardPredicate.UpdateNextPosVar.getRawRoot()).invoke(newPos,(object)clojure.lang.RT.count(players)))));
       }
       public override object invoke(object arg){
           // Boxes the typed result into the shared Magic true and false constants, so untyped
@@ -65,8 +65,8 @@ public class CanPlayFilter:clojure.lang.AFunction
       }
       public override object invoke(object cards,object stateArg){
           object p=stateArg;
-          object isSeq=((clojure.lang.IFn)(object)CanPlayFilter.SeqPredVar.getRawRoot()).invoke(p);
-          object destructured=(isSeq is bool ? (bool)isSeq : isSeq != null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)CanPlayFilter.SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)p)):p;
+          object isSeq=((clojure.lang.IFn)CanPlayFilter.SeqPredVar.getRawRoot()).invoke(p);
+          object destructured=(isSeq is bool ? (bool)isSeq : isSeq != null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)CanPlayFilter.SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)p)):p;
           object state=destructured;
           object newPos=clojure.lang.RT.get(destructured,(object)CanPlayFilter.NextPosKey);
           object players=clojure.lang.RT.get(destructured,(object)CanPlayFilter.PlayersKey);
@@ -74,14 +74,14 @@ public class CanPlayFilter:clojure.lang.AFunction
           // This looks up the hand at the updated position, while the possible-plays and
           // highest-single? checks below use the hand at the raw :next-pos. Keep the two positions
           // distinct when changing this.
-          object onTablePlayer=((clojure.lang.IFn)(object)CanPlayFilter.HandOfVar.getRawRoot()).invoke(state,(object)((clojure.lang.IFn)(object)CanPlayFilter.UpdateNextPosVar.getRawRoot()).invoke(newPos,(object)clojure.lang.RT.count(players)));
+          object onTablePlayer=((clojure.lang.IFn)CanPlayFilter.HandOfVar.getRawRoot()).invoke(state,(object)((clojure.lang.IFn)CanPlayFilter.UpdateNextPosVar.getRawRoot()).invoke(newPos,(object)clojure.lang.RT.count(players)));
           // Only the first element of :on-table is passed to possible-plays.
-          object lastCard=((clojure.lang.IFn)(object)CanPlayFilter.FirstVar.getRawRoot()).invoke(onTable);
+          object lastCard=((clojure.lang.IFn)CanPlayFilter.FirstVar.getRawRoot()).invoke(onTable);
           // The checks run in turn as an `and`, each only when the ones before it hold: the
           // following player's hand is a whole hand, not a combination, unless it is a single.
           // This is true only when the combination name of the updated-position hand equals
           // :single.
-          object singleAndTop=((clojure.lang.IFn)(object)CanPlayFilter.EqualsVar.getRawRoot()).invoke((object)CanPlayFilter.SingleKey,(object)((clojure.lang.IFn)(object)CanPlayFilter.CombiNameVar.getRawRoot()).invoke(onTablePlayer));
+          object singleAndTop=((clojure.lang.IFn)CanPlayFilter.EqualsVar.getRawRoot()).invoke((object)CanPlayFilter.SingleKey,(object)((clojure.lang.IFn)CanPlayFilter.CombiNameVar.getRawRoot()).invoke(onTablePlayer));
           object result;
           // When the combination is not :single, the falsy value from = is returned as is, which
           // is false.
@@ -89,14 +89,14 @@ public class CanPlayFilter:clojure.lang.AFunction
           {
             result=singleAndTop;
           }
-          else if(!clojure.lang.RT.booleanCast((object)(clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)CanPlayFilter.SeqVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)CanPlayFilter.PossiblePlaysVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)CanPlayFilter.HandOfVar.getRawRoot()).invoke(state,newPos),lastCard))))
+          else if(!clojure.lang.RT.booleanCast((object)(clojure.lang.ISeq)(object)((clojure.lang.IFn)CanPlayFilter.SeqVar.getRawRoot()).invoke((object)((clojure.lang.IFn)CanPlayFilter.PossiblePlaysVar.getRawRoot()).invoke((object)((clojure.lang.IFn)CanPlayFilter.HandOfVar.getRawRoot()).invoke(state,newPos),lastCard))))
           {
             // When the hand at :next-pos has no possible plays, the result is false.
             result=(object)Magic.Constants.False;
           }
           else
           {
-            object beatTable=((clojure.lang.IFn)(object)CanPlayFilter.CanBeatVar.getRawRoot()).invoke(onTablePlayer,cards);
+            object beatTable=((clojure.lang.IFn)CanPlayFilter.CanBeatVar.getRawRoot()).invoke(onTablePlayer,cards);
             if(!(beatTable is bool ? (bool)beatTable : beatTable != null))
             {
               // When can-beat? is falsy, that value is returned unchanged, so callers may see nil
@@ -106,7 +106,7 @@ public class CanPlayFilter:clojure.lang.AFunction
             else
             {
               // Otherwise the result is true only when highest-single? is falsy.
-              object greaterThanTable=((clojure.lang.IFn)(object)CanPlayFilter.HighestSingleVar.getRawRoot()).invoke(cards,(object)((clojure.lang.IFn)(object)CanPlayFilter.HandOfVar.getRawRoot()).invoke(state,newPos));
+              object greaterThanTable=((clojure.lang.IFn)CanPlayFilter.HighestSingleVar.getRawRoot()).invoke(cards,(object)((clojure.lang.IFn)CanPlayFilter.HandOfVar.getRawRoot()).invoke(state,newPos));
               result=!(greaterThanTable is bool ? (bool)greaterThanTable : greaterThanTable != null)?(object)Magic.Constants.True:(object)Magic.Constants.False;
             }
           }
@@ -167,7 +167,7 @@ public class ComboContainsCheck:clojure.lang.AFunction
       }
       public override object invoke(object player,object check,object combiName){
           object enabled=check;
-          return (enabled is bool ? (bool)enabled : enabled != null)?(object)((clojure.lang.IFn)(object)ComboContainsCheck.ContainsVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)ComboContainsCheck.CombiKey).invoke(player),(object)((clojure.lang.IFn)(object)ComboContainsCheck.BtCombinationVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)ComboContainsCheck.VectorVar.getRawRoot()).invoke(combiName))):enabled;
+          return (enabled is bool ? (bool)enabled : enabled != null)?(object)((clojure.lang.IFn)ComboContainsCheck.ContainsVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)ComboContainsCheck.CombiKey).invoke(player),(object)((clojure.lang.IFn)ComboContainsCheck.BtCombinationVar.getRawRoot()).invoke((object)((clojure.lang.IFn)ComboContainsCheck.VectorVar.getRawRoot()).invoke(combiName))):enabled;
       }
       public override bool HasArity(int i){
           if(i!=3){
@@ -197,7 +197,7 @@ public class IsNextPlayer:clojure.lang.AFunction
       public override object invoke(object state,object player){
           // :next-pos is read by invoking the keyword, so a state without that key passes nil as
           // the position.
-          return ((clojure.lang.IFn)(object)IsNextPlayer.EqualsVar.getRawRoot()).invoke(player,(object)((clojure.lang.IFn)(object)IsNextPlayer.HandOfVar.getRawRoot()).invoke(state,(object)((clojure.lang.IFn)(object)IsNextPlayer.NextPosKey).invoke(state)));
+          return ((clojure.lang.IFn)IsNextPlayer.EqualsVar.getRawRoot()).invoke(player,(object)((clojure.lang.IFn)IsNextPlayer.HandOfVar.getRawRoot()).invoke(state,(object)((clojure.lang.IFn)(object)IsNextPlayer.NextPosKey).invoke(state)));
       }
       public override bool HasArity(int i){
           if(i!=2){
@@ -225,7 +225,7 @@ public class PenaltyPlayerMapper:clojure.lang.AFunction
       public override object invoke(object player){
           // State and rules are instance fields that must be assigned before this is invoked. The
           // rules value supplies :penalty-card.
-          object hasPenaltyCard=((clojure.lang.IFn)(object)PenaltyPlayerMapper.PenaltyCardVar.getRawRoot()).invoke(player,State,(object)((clojure.lang.IFn)(object)PenaltyPlayerMapper.PenaltyCardKey).invoke(rules));
+          object hasPenaltyCard=((clojure.lang.IFn)PenaltyPlayerMapper.PenaltyCardVar.getRawRoot()).invoke(player,State,(object)((clojure.lang.IFn)(object)PenaltyPlayerMapper.PenaltyCardKey).invoke(rules));
           // The new BTPlayer keeps only :combi and :penalty-single? from the old player, and its
           // third field is always true.
           return (hasPenaltyCard is bool ? (bool)hasPenaltyCard : hasPenaltyCard != null)?new norsavel.big_two.state.BTPlayer((object)((clojure.lang.IFn)(object)PenaltyPlayerMapper.CombiKey).invoke(player),(object)((clojure.lang.IFn)(object)PenaltyPlayerMapper.PenaltySingleKey).invoke(player),(object)Magic.Constants.True):player;
@@ -268,20 +268,20 @@ public class PenaltySpanRenderer:clojure.lang.AFunction
       /// player still holding the rules' :penalty-card is flagged penalty-card?.
       /// </summary>
       public override object invoke(object stateArg,object move){
-          object isSeq=((clojure.lang.IFn)(object)PenaltySpanRenderer.SeqPredVar.getRawRoot()).invoke(stateArg);
-          object p=(isSeq is bool ? (bool)isSeq : isSeq != null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)PenaltySpanRenderer.SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateArg)):stateArg;
+          object isSeq=((clojure.lang.IFn)PenaltySpanRenderer.SeqPredVar.getRawRoot()).invoke(stateArg);
+          object p=(isSeq is bool ? (bool)isSeq : isSeq != null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)PenaltySpanRenderer.SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)stateArg)):stateArg;
           object state=p;
           object players=clojure.lang.RT.get(p,(object)PenaltySpanRenderer.PlayersKey);
           object nextPos=clojure.lang.RT.get(p,(object)PenaltySpanRenderer.NextPosKey);
           object rules=clojure.lang.RT.get(p,(object)PenaltySpanRenderer.RulesKey);
           object player=clojure.lang.RT.get(players,nextPos);
-          object hand=((clojure.lang.IFn)(object)PenaltySpanRenderer.HandOfVar.getRawRoot()).invoke(state,nextPos);
+          object hand=((clojure.lang.IFn)PenaltySpanRenderer.HandOfVar.getRawRoot()).invoke(state,nextPos);
           object penaltySingle=((clojure.lang.IFn)(object)PenaltySpanRenderer.PenaltySingleKey).invoke(player);
           if(!(penaltySingle is bool ? (bool)penaltySingle : penaltySingle != null)){
-              penaltySingle=((clojure.lang.IFn)(object)PenaltySpanRenderer.PenaltySingleVar.getRawRoot()).invoke(move,state);
+              penaltySingle=((clojure.lang.IFn)PenaltySpanRenderer.PenaltySingleVar.getRawRoot()).invoke(move,state);
           }
-          object updated=((clojure.lang.IFn)(object)PenaltySpanRenderer.AssocVar.getRawRoot()).invoke(players,nextPos,(object)new norsavel.big_two.state.BTPlayer((object)((clojure.lang.IFn)(object)PenaltySpanRenderer.MinusVar.getRawRoot()).invoke(hand,move),(object)(clojure.lang.RT.booleanCast(penaltySingle)?Magic.Constants.True:Magic.Constants.False),player is norsavel.big_two.state.BTPlayer ? ((norsavel.big_two.state.BTPlayer)player).PenaltyCard : null));
-          object lastMove=((clojure.lang.IFn)(object)PenaltySpanRenderer.LastMoveVar.getRawRoot()).invoke(state,move);
+          object updated=((clojure.lang.IFn)PenaltySpanRenderer.AssocVar.getRawRoot()).invoke(players,nextPos,(object)new norsavel.big_two.state.BTPlayer((object)((clojure.lang.IFn)PenaltySpanRenderer.MinusVar.getRawRoot()).invoke(hand,move),(object)(clojure.lang.RT.booleanCast(penaltySingle)?Magic.Constants.True:Magic.Constants.False),player is norsavel.big_two.state.BTPlayer ? ((norsavel.big_two.state.BTPlayer)player).PenaltyCard : null));
+          object lastMove=((clojure.lang.IFn)PenaltySpanRenderer.LastMoveVar.getRawRoot()).invoke(state,move);
           object penaltyCard=((clojure.lang.IFn)(object)PenaltySpanRenderer.PenaltyCardKey).invoke(rules);
           if(!(lastMove is bool ? (bool)lastMove : lastMove != null) || penaltyCard==null){
               return updated;
@@ -289,7 +289,7 @@ public class PenaltySpanRenderer:clojure.lang.AFunction
           PenaltyPlayerMapper mapper=new PenaltyPlayerMapper();
           mapper.State=lastMove;
           mapper.rules=rules;
-          return ((clojure.lang.IFn)(object)PenaltySpanRenderer.MapvVar.getRawRoot()).invoke((object)mapper,updated);
+          return ((clojure.lang.IFn)PenaltySpanRenderer.MapvVar.getRawRoot()).invoke((object)mapper,updated);
       }
       public override bool HasArity(int i){
           if(i!=2){
@@ -369,7 +369,7 @@ public class TypeDefContainsCheck:clojure.lang.AFunction , Magic.Function<bool,o
           // when both played and table are falsy.
           if(!(played is bool ? (bool)played : played != null)){
               // A truthy table value is returned itself and then coerced to true below.
-              result=(table is bool ? (bool)table : table != null)?table:(object)((clojure.lang.IFn)(object)TypeDefContainsCheck.ContainsVar.getRawRoot()).invoke(self,(object)((clojure.lang.IFn)(object)TypeDefContainsCheck.BtCombinationVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)TypeDefContainsCheck.TypeDefsKey).invoke(self),combiName));
+              result=(table is bool ? (bool)table : table != null)?table:(object)((clojure.lang.IFn)TypeDefContainsCheck.ContainsVar.getRawRoot()).invoke(self,(object)((clojure.lang.IFn)TypeDefContainsCheck.BtCombinationVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)TypeDefContainsCheck.TypeDefsKey).invoke(self),combiName));
           }else{
               result=played;
           }
