@@ -62,8 +62,8 @@ public class ReferCoreFn : clojure.lang.AFunction {
 		// bindings. The frame is always popped in finally, even if require throws.
 		clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)(object)clojure.lang.PersistentArrayMap.EMPTY);
 		try {
-			((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
-			return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke((object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[] {clojure.lang.Symbol.intern((string)null, "clojure.set"), clojure.lang.Keyword.intern((string)null, "refer"), (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[] {clojure.lang.Symbol.intern((string)null, "subset?"), clojure.lang.Symbol.intern((string)null, "intersection")})}));
+			((clojure.lang.IFn)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
+			return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke((object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[] {clojure.lang.Symbol.intern((string)null, "clojure.set"), clojure.lang.Keyword.intern((string)null, "refer"), (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[] {clojure.lang.Symbol.intern((string)null, "subset?"), clojure.lang.Symbol.intern((string)null, "intersection")})}));
 		} finally {
 			clojure.lang.Var.popThreadBindings();
 		}
@@ -94,7 +94,7 @@ public class RegisterLibsFn : clojure.lang.AFunction {
 		// commute inside the transaction started in gd_expr_1 adds this namespace symbol to
 		// *loaded-libs*. This marks the library as loaded, so a later require does not load it
 		// again.
-		return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), (object)(clojure.lang.Symbol)(object)((clojure.lang.IObj)(object)clojure.lang.Symbol.intern((string)null, "nornerio.gd.core")).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[] {clojure.lang.Keyword.intern((string)null, "doc"), "核心函数"})));
+		return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke((object)((clojure.lang.IFn)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (object)(clojure.lang.Symbol)(object)((clojure.lang.IObj)(object)clojure.lang.Symbol.intern((string)null, "nornerio.gd.core")).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[] {clojure.lang.Keyword.intern((string)null, "doc"), "核心函数"})));
 	}
 	
 	public override bool HasArity(int arity) {
@@ -137,7 +137,7 @@ public class UpPosFn : clojure.lang.AFunction {
 		// Adding playerCount before the decrement keeps the value non-negative, so the remainder
 		// never goes below zero. For example, with 4 players seat 0 gives (0+4-1) rem 4 = 3, and
 		// seat 2 gives 5 rem 4 = 1.
-		return clojure.lang.Numbers.remainder((object)((clojure.lang.IFn)(object)DecVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)AddVar.getRawRoot()).invoke(pos, playerCount)), playerCount);
+		return clojure.lang.Numbers.remainder((object)((clojure.lang.IFn)DecVar.getRawRoot()).invoke((object)((clojure.lang.IFn)AddVar.getRawRoot()).invoke(pos, playerCount)), playerCount);
 	}
 	
 	public override bool HasArity(int arity) {
@@ -177,7 +177,7 @@ public class DownPosFn : clojure.lang.AFunction {
 		// This mirrors up-pos going the other way. With 4 players seat 3 gives (3+4+1) rem 4 = 0,
 		// and seat 1 gives 6 rem 4 = 2. The added playerCount does not change the result here but
 		// keeps the formula shaped like up-pos.
-		return clojure.lang.Numbers.remainder((object)((clojure.lang.IFn)(object)IncVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)AddVar.getRawRoot()).invoke(pos, playerCount)), playerCount);
+		return clojure.lang.Numbers.remainder((object)((clojure.lang.IFn)IncVar.getRawRoot()).invoke((object)((clojure.lang.IFn)AddVar.getRawRoot()).invoke(pos, playerCount)), playerCount);
 	}
 	
 	public override bool HasArity(int arity) {
@@ -213,7 +213,7 @@ public class PartnerPosFn : clojure.lang.AFunction {
 	public override object invoke(object playerCount, object pos) {
 		// The partner sits two seats away. With 4 players seat 1 gives (1+4+2) rem 4 = 3, and seat
 		// 3 gives 9 rem 4 = 1. This only gives a true opposite seat when playerCount is 4.
-		return clojure.lang.Numbers.remainder((object)((clojure.lang.IFn)(object)AddVar.getRawRoot()).invoke(pos, playerCount, (object)2L), playerCount);
+		return clojure.lang.Numbers.remainder((object)((clojure.lang.IFn)AddVar.getRawRoot()).invoke(pos, playerCount, (object)2L), playerCount);
 	}
 	
 	public override bool HasArity(int arity) {
@@ -269,7 +269,7 @@ public class NextUnfinishedPosFn : clojure.lang.AFunction {
 			var nextPos = ((clojure.lang.IFn)(getPos)).invoke((object)count, pNextPos);
 			// nth is given nil as its default, so an out-of-range seat reads as a missing player.
 			// Its :finish? is then nil, and the loop stops on that seat.
-			var isPass = ((clojure.lang.IFn)(object)FinishedKeyword).invoke((object)((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(players, nextPos, (object)null));
+			var isPass = ((clojure.lang.IFn)(object)FinishedKeyword).invoke((object)((clojure.lang.IFn)NthVar.getRawRoot()).invoke(players, nextPos, (object)null));
 			// Follows Clojure truthiness, so only nil and false count as not finished.
 			if (!(isPass is bool ? (bool)isPass : isPass != null)) {
 				result = nextPos;
@@ -322,7 +322,7 @@ public class UpUnfinishedPosFn : clojure.lang.AFunction {
 	/// skipped, and if no seat is unfinished it loops forever.
 	/// </summary>
 	public override object invoke(object players, object pos) {
-		return ((clojure.lang.IFn)(object)NextUnfinishedPosVar.getRawRoot()).invoke(players, pos, (object)UpKeyword);
+		return ((clojure.lang.IFn)NextUnfinishedPosVar.getRawRoot()).invoke(players, pos, (object)UpKeyword);
 	}
 	
 	public override bool HasArity(int arity) {
@@ -361,7 +361,7 @@ public class DownUnfinishedPosFn : clojure.lang.AFunction {
 	/// skipped, and if no seat is unfinished it loops forever.
 	/// </summary>
 	public override object invoke(object players, object pos) {
-		return ((clojure.lang.IFn)(object)NextUnfinishedPosVar.getRawRoot()).invoke(players, pos, (object)DownKeyword);
+		return ((clojure.lang.IFn)NextUnfinishedPosVar.getRawRoot()).invoke(players, pos, (object)DownKeyword);
 	}
 	
 	public override bool HasArity(int arity) {
@@ -411,19 +411,19 @@ public class CanPlayFinishFn : clojure.lang.AFunction {
 	/// </summary>
 	public override object invoke(object players, object moveArg) {
 		var pmove = moveArg;
-		var nr = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(pmove);
+		var nr = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(pmove);
 		// When a move arrives as a seq of alternating keys and values, it is turned into a hash
 		// map first. This lets the :act, :pos and :cards lookups below work on both shapes,
 		// matching the map destructuring in the arglists.
-		var move = (nr is bool ? (bool)nr : nr != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)pmove)) : pmove;
+		var move = (nr is bool ? (bool)nr : nr != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)pmove)) : pmove;
 		var moveMap = move;
 		var act = clojure.lang.RT.@get(move, (object)ActKeyword);
 		var pos = clojure.lang.RT.@get(move, (object)PosKeyword);
 		var cards = clojure.lang.RT.@get(move, (object)CardsKeyword);
 		// This is the size of the hand held by the player at :pos, before the move is played. A
 		// missing player or missing :cards counts as 0.
-		var cardsLen = clojure.lang.RT.count((object)((clojure.lang.IFn)(object)CardsKeyword).invoke((object)((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(players, pos, (object)null)));
-		var np = ((clojure.lang.IFn)(object)EqualVar.getRawRoot()).invoke((object)PlayKeyword, act);
+		var cardsLen = clojure.lang.RT.count((object)((clojure.lang.IFn)(object)CardsKeyword).invoke((object)((clojure.lang.IFn)NthVar.getRawRoot()).invoke(players, pos, (object)null)));
+		var np = ((clojure.lang.IFn)EqualVar.getRawRoot()).invoke((object)PlayKeyword, act);
 		var nu = np;
 		object ny;
 		if (!(np is bool ? (bool)nu : nu != null)) ny = np; else {
@@ -431,7 +431,7 @@ public class CanPlayFinishFn : clojure.lang.AFunction {
 			// or :cards has the same count as the hand. For example, with 3 cards in hand and a
 			// 3-card filter, the result is true even if :cards is shorter. A hand of 0 with no
 			// filter also gives true.
-			var nq = cardsLen == clojure.lang.RT.count((object)((clojure.lang.IFn)(object)GetInVar.getRawRoot()).invoke(moveMap, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[] {CardsCondKeyword, FilterKeyword})));
+			var nq = cardsLen == clojure.lang.RT.count((object)((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(moveMap, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[] {CardsCondKeyword, FilterKeyword})));
 			ny = (nq ? nq : (cardsLen == clojure.lang.RT.count(cards))) ? (object)global::Magic.Constants.True : (object)global::Magic.Constants.False;
 		}
 		return ny;
@@ -483,8 +483,8 @@ public class PartnerFinishFn : clojure.lang.AFunction, global::Magic.Function<bo
 	public bool invokeTyped(object players, object pos) {
 		// The partner seat uses the current player count, so players must be indexed by seat. A
 		// seat past the end reads as nil, which gives false.
-		var npPos = ((clojure.lang.IFn)(object)PartnerPosVar.getRawRoot()).invoke((object)clojure.lang.RT.count(players), pos);
-		return clojure.lang.RT.booleanCast((object)((clojure.lang.IFn)(object)FinishedKeyword).invoke((object)((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(players, npPos, (object)null)));
+		var npPos = ((clojure.lang.IFn)PartnerPosVar.getRawRoot()).invoke((object)clojure.lang.RT.count(players), pos);
+		return clojure.lang.RT.booleanCast((object)((clojure.lang.IFn)(object)FinishedKeyword).invoke((object)((clojure.lang.IFn)NthVar.getRawRoot()).invoke(players, npPos, (object)null)));
 	}
 	
 	public override object invoke(object players, object pos) {
@@ -531,7 +531,7 @@ public class PlayerFinishedFn : clojure.lang.AFunction {
 	/// before any call. It returns the raw value, and every? then treats it by truthiness.
 	/// </summary>
 	public override object invoke(object playerFinish) {
-		return ((clojure.lang.IFn)(object)FinishedKeyword).invoke((object)((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(players, playerFinish, (object)null));
+		return ((clojure.lang.IFn)(object)FinishedKeyword).invoke((object)((clojure.lang.IFn)NthVar.getRawRoot()).invoke(players, playerFinish, (object)null));
 	}
 	
 	public override bool HasArity(int arity) {
@@ -566,7 +566,7 @@ public class CampFinishedFn : clojure.lang.AFunction, global::Magic.Function<boo
 		var wpred = new PlayerFinishedFn();
 		wpred.players = players;
 		var finishedPred = wpred;
-		var nr = ((clojure.lang.IFn)(object)EveryVar.getRawRoot()).invoke((object)finishedPred, camp);
+		var nr = ((clojure.lang.IFn)EveryVar.getRawRoot()).invoke((object)finishedPred, camp);
 		return nr is bool ? (bool)nr : nr != null;
 	}
 	
