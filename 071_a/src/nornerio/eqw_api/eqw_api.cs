@@ -72,7 +72,7 @@ namespace nornerio.eqw_api
 
         public object _on_turn_moves()
         {
-            return ((IFn)(object)EqwGame.OnTurnMovesVar.getRawRoot()).invoke(this.state);
+            return ((IFn)EqwGame.OnTurnMovesVar.getRawRoot()).invoke(this.state);
         }
 
         public bool Contains(object key)
@@ -112,7 +112,7 @@ namespace nornerio.eqw_api
 
         public object _score()
         {
-            return ((IFn)(object)EqwGame.CalcScoreVar.getRawRoot()).invoke(this.state);
+            return ((IFn)EqwGame.CalcScoreVar.getRawRoot()).invoke(this.state);
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace nornerio.eqw_api
             if (!(isState is bool ? (bool)isState : isState != null))
             {
                 object isProperties = ((IFn)identical).invoke((object)EqwGame.PropertiesKeyword, candidate);
-                result = (isProperties is bool ? (bool)isProperties : isProperties != null) ? new EqwGame(this.state, value, this.__meta, this.__extmap) : new EqwGame(this.state, this.properties, this.__meta, (object)((IFn)(object)EqwGame.AssocVar.getRawRoot()).invoke(this.__extmap, key, value));
+                result = (isProperties is bool ? (bool)isProperties : isProperties != null) ? new EqwGame(this.state, value, this.__meta, this.__extmap) : new EqwGame(this.state, this.properties, this.__meta, (object)((IFn)EqwGame.AssocVar.getRawRoot()).invoke(this.__extmap, key, value));
             }
             else
             {
@@ -145,7 +145,7 @@ namespace nornerio.eqw_api
         /// </summary>
         public object _combi_types(object arg, object extra)
         {
-            return ((IFn)(object)EqwGame.CombiTypesVar.getRawRoot()).invoke(this.state, arg);
+            return ((IFn)EqwGame.CombiTypesVar.getRawRoot()).invoke(this.state, arg);
         }
 
         public object valAt(object key)
@@ -155,7 +155,7 @@ namespace nornerio.eqw_api
 
         public object _sub_game_end_QMARK_()
         {
-            return ((IFn)(object)EqwGame.GameOverVar.getRawRoot()).invoke(this.state);
+            return ((IFn)EqwGame.GameOverVar.getRawRoot()).invoke(this.state);
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace nornerio.eqw_api
         /// </summary>
         public object _moves_from(object arg)
         {
-            return ((IFn)(object)EqwGame.MapvVar.getRawRoot()).invoke((object)new SelectCardsFunction(), (object)((IFn)(object)EqwGame.MovesFromVar.getRawRoot()).invoke(this.state, arg));
+            return ((IFn)EqwGame.MapvVar.getRawRoot()).invoke((object)new SelectCardsFunction(), (object)((IFn)EqwGame.MovesFromVar.getRawRoot()).invoke(this.state, arg));
         }
 
         IPersistentMap IPersistentMap.assoc(object key, object value)
@@ -175,7 +175,7 @@ namespace nornerio.eqw_api
             if (!(isState is bool ? (bool)isState : isState != null))
             {
                 object isProperties = ((IFn)identical).invoke((object)EqwGame.PropertiesKeyword, candidate);
-                result = (isProperties is bool ? (bool)isProperties : isProperties != null) ? new EqwGame(this.state, value, this.__meta, this.__extmap) : new EqwGame(this.state, this.properties, this.__meta, (object)((IFn)(object)EqwGame.AssocVar.getRawRoot()).invoke(this.__extmap, key, value));
+                result = (isProperties is bool ? (bool)isProperties : isProperties != null) ? new EqwGame(this.state, value, this.__meta, this.__extmap) : new EqwGame(this.state, this.properties, this.__meta, (object)((IFn)EqwGame.AssocVar.getRawRoot()).invoke(this.__extmap, key, value));
             }
             else
             {
@@ -187,7 +187,7 @@ namespace nornerio.eqw_api
 
         public object _cards(object arg)
         {
-            return ((IFn)(object)EqwGame.CardsVar.getRawRoot()).invoke(this.state, arg);
+            return ((IFn)EqwGame.CardsVar.getRawRoot()).invoke(this.state, arg);
         }
 
         /// <summary>
@@ -218,13 +218,13 @@ namespace nornerio.eqw_api
         {
             get
             {
-                return (System.Collections.ICollection)(object)((IFn)(object)EqwGame.SetVar.getRawRoot()).invoke((object)((IFn)(object)EqwGame.ValsVar.getRawRoot()).invoke((object)this));
+                return (System.Collections.ICollection)(object)((IFn)EqwGame.SetVar.getRawRoot()).invoke((object)((IFn)EqwGame.ValsVar.getRawRoot()).invoke((object)this));
             }
         }
 
         public object _possible_moves(object arg)
         {
-            return ((IFn)(object)EqwGame.PossibleMovesVar.getRawRoot()).invoke(this.state, arg);
+            return ((IFn)EqwGame.PossibleMovesVar.getRawRoot()).invoke(this.state, arg);
         }
 
         public object this[object key]
@@ -241,7 +241,7 @@ namespace nornerio.eqw_api
 
         public object _instantiate_moves(object arg, object extra)
         {
-            return ((IFn)(object)EqwGame.InstantiateMovesVar.getRawRoot()).invoke(this.state, arg, extra);
+            return ((IFn)EqwGame.InstantiateMovesVar.getRawRoot()).invoke(this.state, arg, extra);
         }
 
         /// <summary>
@@ -258,7 +258,7 @@ namespace nornerio.eqw_api
         /// </summary>
         public object _robot_move(object arg, object extra)
         {
-            return ((IFn)(object)EqwGame.RobotMoveVar.getRawRoot()).invoke(this.state, arg);
+            return ((IFn)EqwGame.RobotMoveVar.getRawRoot()).invoke(this.state, arg);
         }
 
         public int Count
@@ -271,7 +271,7 @@ namespace nornerio.eqw_api
 
         public object _combi_types(object arg)
         {
-            return ((IFn)(object)EqwGame.CombiTypesVar.getRawRoot()).invoke(this.state, arg);
+            return ((IFn)EqwGame.CombiTypesVar.getRawRoot()).invoke(this.state, arg);
         }
 
         public IPersistentMap meta()
@@ -281,7 +281,7 @@ namespace nornerio.eqw_api
 
         public object _order_by_strength(object arg)
         {
-            return ((IFn)(object)EqwGame.OrderByStrengthVar.getRawRoot()).invoke(this.state, arg);
+            return ((IFn)EqwGame.OrderByStrengthVar.getRawRoot()).invoke(this.state, arg);
         }
 
         /// <summary>
@@ -295,22 +295,22 @@ namespace nornerio.eqw_api
             object result;
             if (!same)
             {
-                if (!Util.identical(((IFn)(object)EqwGame.ClassVar.getRawRoot()).invoke((object)this), ((IFn)(object)EqwGame.ClassVar.getRawRoot()).invoke(other)))
+                if (!Util.identical(((IFn)EqwGame.ClassVar.getRawRoot()).invoke((object)this), ((IFn)EqwGame.ClassVar.getRawRoot()).invoke(other)))
                 {
                     result = null;
                 }
                 else
                 {
                     EqwGame that = (EqwGame)other;
-                    object stateEqual = ((IFn)(object)EqwGame.EqualsVar.getRawRoot()).invoke(this.state, that.state);
+                    object stateEqual = ((IFn)EqwGame.EqualsVar.getRawRoot()).invoke(this.state, that.state);
                     if (!(stateEqual is bool ? (bool)stateEqual : stateEqual != null))
                     {
                         result = stateEqual;
                     }
                     else
                     {
-                        object propertiesEqual = ((IFn)(object)EqwGame.EqualsVar.getRawRoot()).invoke(this.properties, that.properties);
-                        result = (propertiesEqual is bool ? (bool)propertiesEqual : propertiesEqual != null) ? (object)((IFn)(object)EqwGame.EqualsVar.getRawRoot()).invoke(this.__extmap, that.__extmap) : propertiesEqual;
+                        object propertiesEqual = ((IFn)EqwGame.EqualsVar.getRawRoot()).invoke(this.properties, that.properties);
+                        result = (propertiesEqual is bool ? (bool)propertiesEqual : propertiesEqual != null) ? (object)((IFn)EqwGame.EqualsVar.getRawRoot()).invoke(this.__extmap, that.__extmap) : propertiesEqual;
                     }
                 }
             }
@@ -331,8 +331,8 @@ namespace nornerio.eqw_api
         {
             object original = move;
             object cards = ((IFn)(object)EqwGame.CardsKeyword).invoke(move);
-            object normalized = ((cards is bool ? (bool)cards : cards != null) ? (object)((IFn)(object)EqwGame.UpdateVar.getRawRoot()).invoke(original, (object)EqwGame.CardsKeyword, (object)EqwGame.SetVar.getRawRoot()) : original);
-            object nextState = ((IFn)(object)EqwGame.AdvanceMoveWithCompatibleVar.getRawRoot()).invoke(this.state, normalized);
+            object normalized = ((cards is bool ? (bool)cards : cards != null) ? (object)((IFn)EqwGame.UpdateVar.getRawRoot()).invoke(original, (object)EqwGame.CardsKeyword, EqwGame.SetVar.getRawRoot()) : original);
+            object nextState = ((IFn)EqwGame.AdvanceMoveWithCompatibleVar.getRawRoot()).invoke(this.state, normalized);
             return new EqwGame(nextState, this.properties);
         }
 
@@ -367,7 +367,7 @@ namespace nornerio.eqw_api
         {
             get
             {
-                return (System.Collections.ICollection)(object)((IFn)(object)EqwGame.SetVar.getRawRoot()).invoke((object)((IFn)(object)EqwGame.KeysVar.getRawRoot()).invoke((object)this));
+                return (System.Collections.ICollection)(object)((IFn)EqwGame.SetVar.getRawRoot()).invoke((object)((IFn)EqwGame.KeysVar.getRawRoot()).invoke((object)this));
             }
         }
 
@@ -418,7 +418,7 @@ namespace nornerio.eqw_api
 
         public object _player_count()
         {
-            return ((IFn)(object)EqwGame.PlayerCountVar.getRawRoot()).invoke(this.state);
+            return ((IFn)EqwGame.PlayerCountVar.getRawRoot()).invoke(this.state);
         }
 
         /// <summary>
@@ -461,7 +461,7 @@ namespace nornerio.eqw_api
 
         public object _end_QMARK_()
         {
-            return ((IFn)(object)EqwGame.GameOverVar.getRawRoot()).invoke(this.state);
+            return ((IFn)EqwGame.GameOverVar.getRawRoot()).invoke(this.state);
         }
 
         /// <summary>
@@ -478,14 +478,14 @@ namespace nornerio.eqw_api
                 case 0:
                     if (candidate == (object)EqwGame.StateKeyword)
                     {
-                        return new EqwGame((object)((IFn)(object)EqwGame.HideBottomCardsVar.getRawRoot()).invoke((object)((IFn)(object)EqwGame.HideOthersHandCardsVar.getRawRoot()).invoke(this.state, player), player), this.properties);
+                        return new EqwGame((object)((IFn)EqwGame.HideBottomCardsVar.getRawRoot()).invoke((object)((IFn)EqwGame.HideOthersHandCardsVar.getRawRoot()).invoke(this.state, player), player), this.properties);
                     }
 
                     break;
                 case 1:
                     if (candidate == (object)EqwGame.MoveKeyword)
                     {
-                        return ((IFn)(object)EqwGame.HideTakeBottomMoveVar.getRawRoot()).invoke(this.state, player, (object)((IFn)(object)EqwGame.HideBuryMoveVar.getRawRoot()).invoke(this.state, player, value));
+                        return ((IFn)EqwGame.HideTakeBottomMoveVar.getRawRoot()).invoke(this.state, player, (object)((IFn)EqwGame.HideBuryMoveVar.getRawRoot()).invoke(this.state, player, value));
                     }
 
                     break;
@@ -501,12 +501,12 @@ namespace nornerio.eqw_api
 
         public IPersistentCollection empty()
         {
-            throw new System.InvalidOperationException((string)((IFn)(object)EqwGame.StrVar.getRawRoot()).invoke((object)"Can't create empty: ", (object)"nornerio.eqw_api.EqwGame"));
+            throw new System.InvalidOperationException((string)((IFn)EqwGame.StrVar.getRawRoot()).invoke((object)"Can't create empty: ", (object)"nornerio.eqw_api.EqwGame"));
         }
 
         public object _next_acts()
         {
-            return ((IFn)(object)EqwGame.NextActsVar.getRawRoot()).invoke(this.state);
+            return ((IFn)EqwGame.NextActsVar.getRawRoot()).invoke(this.state);
         }
 
         /// <summary>
@@ -539,7 +539,7 @@ namespace nornerio.eqw_api
         /// </summary>
         public ILookupThunk getLookupThunk(Keyword key)
         {
-            object gameClass = ((IFn)(object)EqwGame.ClassVar.getRawRoot()).invoke((object)this);
+            object gameClass = ((IFn)EqwGame.ClassVar.getRawRoot()).invoke((object)this);
             object candidate = key;
             switch (Util.hasheq(candidate) & 1)
             {
@@ -776,7 +776,7 @@ public sealed class PropertiesLookupThunk : IObj, ILookupThunk
 
     public object get(object target)
     {
-        return Util.identical((object)((IFn)(object)EqwGame.ClassVar.getRawRoot()).invoke(target), gclass) ? ((EqwGame)target).properties : (object)this;
+        return Util.identical((object)((IFn)EqwGame.ClassVar.getRawRoot()).invoke(target), gclass) ? ((EqwGame)target).properties : (object)this;
     }
 
     public IObj withMeta(IPersistentMap meta)
@@ -813,7 +813,7 @@ public sealed class StateLookupThunk : IObj, ILookupThunk
 
     public object get(object target)
     {
-        return Util.identical((object)((IFn)(object)EqwGame.ClassVar.getRawRoot()).invoke(target), gclass) ? ((EqwGame)target).state : (object)this;
+        return Util.identical((object)((IFn)EqwGame.ClassVar.getRawRoot()).invoke(target), gclass) ? ((EqwGame)target).state : (object)this;
     }
 
     public IObj withMeta(IPersistentMap meta)
