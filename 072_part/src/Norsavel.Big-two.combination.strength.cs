@@ -48,7 +48,7 @@ public class ReferCoreFn : AFunction{
 		// finally block pops it even if refer throws, which keeps push and pop balanced.
 		Var.pushThreadBindings(PersistentArrayMap.EMPTY);
 		try {
-			((IFn)(object)ReferVar.getRawRoot()).invoke((object)Symbol.intern((string)null, "clojure.core"));
+			((IFn)ReferVar.getRawRoot()).invoke((object)Symbol.intern((string)null, "clojure.core"));
 			return null;}
 		finally {
 			Var.popThreadBindings();
@@ -78,7 +78,7 @@ public class CoreVarHolder : AFunction{
 	}
 
 	public override object invoke() {
-		return ((IFn)(object)CommuteVar.getRawRoot()).invoke(((IFn)(object)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern((string)null, "norsavel.big-two.combination.strength"));
+		return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern((string)null, "norsavel.big-two.combination.strength"));
 	}
 
 	public override bool HasArity(int ___arity) {
@@ -104,7 +104,7 @@ public class AssocNameFn : AFunction{
 	public override object invoke(object acc, object t) {
 		// Reducer step that returns acc with t stored under t's :name, so a later element with the
 		// same name replaces the earlier one.
-		return (object)((IFn)(object)AssocVar.getRawRoot()).invoke((object)acc, (object)((IFn)(object)NameKeyword).invoke((object)t), (object)t);
+		return (object)((IFn)AssocVar.getRawRoot()).invoke((object)acc, (object)((IFn)(object)NameKeyword).invoke((object)t), (object)t);
 	}
 
 	public override bool HasArity(int ___arity) {
@@ -194,10 +194,10 @@ public class PercentileRangeFn : AFunction{
 	public override object invoke(object t) {
 		// The map is invoked with percentile-name-range as its argument, so t must be callable: a
 		// map or keyword that holds the kind's range entry.
-		object pnr = ((IFn)t).invoke((object)PercentileNameRangeVar.getRawRoot());
+		object pnr = ((IFn)t).invoke(PercentileNameRangeVar.getRawRoot());
 		// Width of the kind's slice as :max minus :min. For example, min 40 and max 55 give 15,
 		// which is the headroom a score inside that kind may use.
-		return (object)((IFn)(object)SubtractVar.getRawRoot()).invoke((object)((IFn)(object)MaxKeyword).invoke((object)pnr), (object)((IFn)(object)MinKeyword).invoke((object)pnr));
+		return (object)((IFn)SubtractVar.getRawRoot()).invoke((object)((IFn)(object)MaxKeyword).invoke((object)pnr), (object)((IFn)(object)MinKeyword).invoke((object)pnr));
 	}
 
 	public override bool HasArity(int ___arity) {
@@ -245,17 +245,17 @@ public class WeightedCardScoreFn : AFunction, Magic.Function<double, object, obj
 		object numStrength = ((IFn)t).invoke((object)NumKeyword.invoke(card));
 		object suitStrength = ((IFn)ss).invoke((object)SuitKeyword.invoke(card));
 		// Width of the slice for __r, used as the numerator of the scaling factor.
-		object possibleNums = (object)((IFn)(object)PercRangeVar.getRawRoot()).invoke((object)__r);
+		object possibleNums = (object)((IFn)PercRangeVar.getRawRoot()).invoke((object)__r);
 		object strongestNum = TwoKeyword.invoke(t);
 		// Divisor is the "2" entry of t when it is neither nil nor false, otherwise the "a" entry,
 		// plus the :s entry of ss. This picks the top rank's strength, so the highest card maps to
 		// the top of the slice.
-		object fastAndStrongerCardStrength = (object)((IFn)(object)AddVar.getRawRoot()).invoke((strongestNum is bool ? (bool)strongestNum : strongestNum != null) ? strongestNum : AceKeyword.invoke(t), (object)ScoreKeyword.invoke(ss));
+		object fastAndStrongerCardStrength = (object)((IFn)AddVar.getRawRoot()).invoke((strongestNum is bool ? (bool)strongestNum : strongestNum != null) ? strongestNum : AceKeyword.invoke(t), (object)ScoreKeyword.invoke(ss));
 		// Scales the card's rank plus suit strength into the slice width: range / (top rank + s) *
 		// (num + suit). For example, a width of 10 with a divisor of 20 and a card summing to 20
 		// yields 10, while one summing to 10 yields 5. If the divisor is zero, the Clojure
 		// division throws.
-		return (double)(RT.doubleCast((object)((IFn)(object)MultiplyVar.getRawRoot()).invoke((object)((IFn)(object)DivideVar.getRawRoot()).invoke((object)possibleNums, fastAndStrongerCardStrength), (object)((IFn)(object)AddVar.getRawRoot()).invoke((object)numStrength, suitStrength))));
+		return (double)(RT.doubleCast((object)((IFn)MultiplyVar.getRawRoot()).invoke((object)((IFn)DivideVar.getRawRoot()).invoke((object)possibleNums, fastAndStrongerCardStrength), (object)((IFn)AddVar.getRawRoot()).invoke((object)numStrength, suitStrength))));
 	}
 
 	public override object invoke(object t, object ss, object __r, object card) {
@@ -288,7 +288,7 @@ public class FlushStrengthFn : AFunction {
 	/// t must lie between 0 and the slice width.
 	/// </summary>
 	public override object invoke(object t) {
-		return (object)((IFn)(object)AddVar.getRawRoot()).invoke((object)((IFn)(object)PercMinVar.getRawRoot()).invoke((object)FlushKeyword), t);
+		return (object)((IFn)AddVar.getRawRoot()).invoke((object)((IFn)PercMinVar.getRawRoot()).invoke((object)FlushKeyword), t);
 	}
 
 	public override bool HasArity(int ___arity) {
@@ -318,7 +318,7 @@ public class FullHouseStrengthFn : AFunction {
 	/// slice sits lower.
 	/// </summary>
 	public override object invoke(object t) {
-		return (object)((IFn)(object)AddVar.getRawRoot()).invoke((object)((IFn)(object)PercMinVar.getRawRoot()).invoke((object)FullHouseKeyword), t);
+		return (object)((IFn)AddVar.getRawRoot()).invoke((object)((IFn)PercMinVar.getRawRoot()).invoke((object)FullHouseKeyword), t);
 	}
 
 	public override bool HasArity(int ___arity) {
@@ -348,7 +348,7 @@ public class FourOfAKindStrengthFn : AFunction {
 	/// result runs into the next slice.
 	/// </summary>
 	public override object invoke(object t) {
-		return (object)((IFn)(object)AddVar.getRawRoot()).invoke((object)((IFn)(object)PercMinVar.getRawRoot()).invoke((object)FourOfAKindKeyword), t);
+		return (object)((IFn)AddVar.getRawRoot()).invoke((object)((IFn)PercMinVar.getRawRoot()).invoke((object)FourOfAKindKeyword), t);
 	}
 
 	public override bool HasArity(int ___arity) {
@@ -378,7 +378,7 @@ public class StraightFlushStrengthFn : AFunction {
 	/// and the slice width.
 	/// </summary>
 	public override object invoke(object t) {
-		return (object)((IFn)(object)AddVar.getRawRoot()).invoke((object)((IFn)(object)PercMinVar.getRawRoot()).invoke((object)StraightFlushKeyword), t);
+		return (object)((IFn)AddVar.getRawRoot()).invoke((object)((IFn)PercMinVar.getRawRoot()).invoke((object)StraightFlushKeyword), t);
 	}
 
 	public override bool HasArity(int ___arity) {
