@@ -23,7 +23,7 @@ public class AddAllToEmpty : clojure.lang.AFunction
     public override object invoke(object nums)
     {
         // Using empty-of om keeps the kind and any extra settings of the source grouping.
-        return ((IFn)(object)ReduceVar.getRawRoot()).invoke((object)AddOnmapVar.getRawRoot(), (object)((IFn)(object)EmptyOfVar.getRawRoot()).invoke(om),nums);
+        return ((IFn)ReduceVar.getRawRoot()).invoke(AddOnmapVar.getRawRoot(), (object)((IFn)EmptyOfVar.getRawRoot()).invoke(om),nums);
     }
     public override bool HasArity(int arity)
     {

@@ -21,7 +21,7 @@ public class AddFirstToMajor : clojure.lang.AFunction
     public override object invoke(object split)
     {
         // first picks the taken half, so the remaining half of each split is dropped here.
-        return ((IFn)(object)PlusVar.getRawRoot()).invoke(major, (object)((IFn)(object)FirstVar.getRawRoot()).invoke(split));
+        return ((IFn)PlusVar.getRawRoot()).invoke(major, (object)((IFn)FirstVar.getRawRoot()).invoke(split));
     }
     public override bool HasArity(int arity)
     {

@@ -18,7 +18,7 @@ public class AddMajor : clojure.lang.AFunction
     }
     public override object invoke(object minor)
     {
-        return ((IFn)(object)PlusVar.getRawRoot()).invoke(major,minor);
+        return ((IFn)PlusVar.getRawRoot()).invoke(major,minor);
     }
     public override bool HasArity(int arity)
     {

@@ -23,7 +23,7 @@ public class AddOnmap : AFunction
     {
         // Counts add up, so merging 5 -> 1 with 5 -> 2 gives 5 -> 3; an empty om2 returns om1 as
         // it is.
-        return ((IFn)(object)ReduceVar.getRawRoot()).invoke((object)AddOnmapVar.getRawRoot(), om1, (object)((IFn)(object)ToVecVar.getRawRoot()).invoke(om2));
+        return ((IFn)ReduceVar.getRawRoot()).invoke(AddOnmapVar.getRawRoot(), om1, (object)((IFn)ToVecVar.getRawRoot()).invoke(om2));
     }
     public override bool HasArity(int arity)
     {

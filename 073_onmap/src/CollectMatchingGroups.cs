@@ -32,16 +32,16 @@ public class CollectMatchingGroups : clojure.lang.AFunction
     /// </summary>
     public override object invoke(object om, object n)
     {
-        IFn reduce = (IFn)(object)ReduceVar.getRawRoot();
-        object sorted = ((IFn)(object)PartialVar.getRawRoot()).invoke((object)SortedVar.getRawRoot(), om);
-        IFn mapcat = (IFn)(object)MapcatVar.getRawRoot();
+        IFn reduce = (IFn)ReduceVar.getRawRoot();
+        object sorted = ((IFn)PartialVar.getRawRoot()).invoke(SortedVar.getRawRoot(), om);
+        IFn mapcat = (IFn)MapcatVar.getRawRoot();
         NumsEqualsPredicate numsEqual = new NumsEqualsPredicate();
         numsEqual.om = om;
-        IFn filter = (IFn)(object)FilterVar.getRawRoot();
+        IFn filter = (IFn)FilterVar.getRawRoot();
         AtLeastPredicate atLeast = new AtLeastPredicate();
         atLeast.n = n;
         // Reduce starts from null, so with no number reaching n the result is null.
-        return reduce.invoke(sorted, (object)null, (object)mapcat.invoke((object)numsEqual, (object)filter.invoke((object)atLeast, (object)((IFn)(object)OccurrencesVar.getRawRoot()).invoke(om))));
+        return reduce.invoke(sorted, (object)null, (object)mapcat.invoke((object)numsEqual, (object)filter.invoke((object)atLeast, (object)((IFn)OccurrencesVar.getRawRoot()).invoke(om))));
     }
     public override bool HasArity(int arity)
     {

@@ -28,7 +28,7 @@ public class CreateDefaultOnmap : AFunction, Function<norsavel.poker_utils.combi
     {
         // sorted-map keeps numbers in ascending key order, which later sorting and highest-number
         // lookups can rely on.
-        return new norsavel.poker_utils.combination.onmap.OnmapDefault((object)((IFn)(object)PartialVar.getRawRoot()).invoke((object)SortedOnmapVar.getRawRoot(), om), (object)((IFn)(object)SortedMapVar.getRawRoot()).invoke(), PersistentArrayMap.EMPTY);
+        return new norsavel.poker_utils.combination.onmap.OnmapDefault((object)((IFn)PartialVar.getRawRoot()).invoke(SortedOnmapVar.getRawRoot(), om), (object)((IFn)SortedMapVar.getRawRoot()).invoke(), PersistentArrayMap.EMPTY);
     }
     public override object invoke(object om)
     {

@@ -34,7 +34,7 @@ public class IterateCombinations : clojure.lang.AFunction
     public override object invoke(object coll)
     {
         IFn step = new SeqTraversal();
-        IFn iterate = (IFn)(object)IterateVar.getRawRoot();
+        IFn iterate = (IFn)IterateVar.getRawRoot();
         MapcatStep mapcatStep = new MapcatStep();
         mapcatStep.step = step;
         // The first level holds one state, an empty choice with the whole collection left; each

@@ -28,7 +28,7 @@ public class LazyStepFn : clojure.lang.AFunction
     {
         // Yields first the branch that keeps head, as [chosen plus head, rest], then the branches
         // from the step applied to [chosen, rest] that skip head.
-        return ((IFn)(object)ConsVar.getRawRoot()).invoke((object)(clojure.lang.APersistentVector)(object)RT.vector(new object[]{((IFn)(object)ConjVar.getRawRoot()).invoke(chosen, head), rest}), (object)((IFn)step).invoke((object)(clojure.lang.APersistentVector)(object)RT.vector(new object[]{chosen, rest})));
+        return ((IFn)ConsVar.getRawRoot()).invoke((object)(clojure.lang.APersistentVector)(object)RT.vector(new object[]{((IFn)ConjVar.getRawRoot()).invoke(chosen, head), rest}), (object)((IFn)step).invoke((object)(clojure.lang.APersistentVector)(object)RT.vector(new object[]{chosen, rest})));
     }
     public override bool HasArity(int arity)
     {

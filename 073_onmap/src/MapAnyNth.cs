@@ -26,7 +26,7 @@ public class MapAnyNth : clojure.lang.AFunction
     {
         // An empty or nil v gives an empty vector at once and never reaches any-of; first takes
         // the chosen part of each state pair.
-        return (object)(clojure.lang.ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke(v) != null ? (object)((IFn)(object)MapVar.getRawRoot()).invoke((object)FirstVar.getRawRoot(),(object)((IFn)(object)NthVar.getRawRoot()).invoke((object)((IFn)(object)AnyOfVar.getRawRoot()).invoke(v), n)) : PersistentVector.EMPTY;
+        return (object)(clojure.lang.ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke(v) != null ? (object)((IFn)MapVar.getRawRoot()).invoke(FirstVar.getRawRoot(),(object)((IFn)NthVar.getRawRoot()).invoke((object)((IFn)AnyOfVar.getRawRoot()).invoke(v), n)) : PersistentVector.EMPTY;
     }
     public override bool HasArity(int arity)
     {

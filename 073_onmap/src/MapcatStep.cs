@@ -18,7 +18,7 @@ public class MapcatStep : clojure.lang.AFunction
     }
     public override object invoke(object coll)
     {
-        return ((IFn)(object)MapcatVar.getRawRoot()).invoke(step,coll);
+        return ((IFn)MapcatVar.getRawRoot()).invoke(step,coll);
     }
     public override bool HasArity(int arity)
     {

@@ -22,7 +22,7 @@ public class NumsEqualsPredicate : clojure.lang.AFunction
     }
     public override object invoke(object num)
     {
-        return ((IFn)(object)NumsEqualVar.getRawRoot()).invoke(om,num);
+        return ((IFn)NumsEqualVar.getRawRoot()).invoke(om,num);
     }
     public override bool HasArity(int arity)
     {

@@ -25,7 +25,7 @@ public class NumsToOnmap : AFunction
     /// </summary>
     public override object invoke(object nums)
     {
-        return ((IFn)(object)ReduceVar.getRawRoot()).invoke((object)AddOnmapVar.getRawRoot(), (object)((IFn)(object)EmptyOnmapVar.getRawRoot()).invoke(), nums);
+        return ((IFn)ReduceVar.getRawRoot()).invoke(AddOnmapVar.getRawRoot(), (object)((IFn)EmptyOnmapVar.getRawRoot()).invoke(), nums);
     }
     public override bool HasArity(int arity)
     {

@@ -28,12 +28,12 @@ public class OccurrenceSets : clojure.lang.AFunction
     }
     public override object invoke(object om, object n)
     {
-        IFn map = (IFn)(object)MapVar.getRawRoot();
+        IFn map = (IFn)MapVar.getRawRoot();
         AddAllToEmpty addAll = new AddAllToEmpty();
         addAll.om = om;
         // Passing the choices through set drops repeats, so with two equal cards either one chosen
         // counts as one way.
-        return map.invoke((object)addAll, (object)((IFn)(object)SetVar.getRawRoot()).invoke((object)((IFn)(object)VecAnyNVar.getRawRoot()).invoke((object)((IFn)(object)ToVecVar.getRawRoot()).invoke(om),n)));
+        return map.invoke((object)addAll, (object)((IFn)SetVar.getRawRoot()).invoke((object)((IFn)VecAnyNVar.getRawRoot()).invoke((object)((IFn)ToVecVar.getRawRoot()).invoke(om),n)));
     }
     public override bool HasArity(int arity)
     {

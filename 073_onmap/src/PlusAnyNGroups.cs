@@ -25,12 +25,12 @@ public class PlusAnyNGroups : clojure.lang.AFunction
     public override object invoke(object pair)
     {
         // A missing element reads as nil through the third argument of nth instead of throwing.
-        object major = ((IFn)(object)NthVar.getRawRoot()).invoke(pair, (object)0L, (object)null);
-        object minor = ((IFn)(object)NthVar.getRawRoot()).invoke(pair, (object)1L, (object)null);
-        IFn map = (IFn)(object)MapVar.getRawRoot();
+        object major = ((IFn)NthVar.getRawRoot()).invoke(pair, (object)0L, (object)null);
+        object minor = ((IFn)NthVar.getRawRoot()).invoke(pair, (object)1L, (object)null);
+        IFn map = (IFn)MapVar.getRawRoot();
         AddToMajor addMajor = new AddToMajor();
         addMajor.major = major;
-        return map.invoke((object)addMajor, (object)((IFn)(object)AnyNVar.getRawRoot()).invoke(minor,m));
+        return map.invoke((object)addMajor, (object)((IFn)AnyNVar.getRawRoot()).invoke(minor,m));
     }
     public override bool HasArity(int arity)
     {

@@ -23,7 +23,7 @@ public class RemoveOnmap : AFunction
     {
         // Flattening om2 to a vector means a number held twice is removed twice; om1 is left
         // unchanged and a new value is returned.
-        return ((IFn)(object)ReduceVar.getRawRoot()).invoke((object)RemoveOnmapVar.getRawRoot(), om1, (object)((IFn)(object)ToVecVar.getRawRoot()).invoke(om2));
+        return ((IFn)ReduceVar.getRawRoot()).invoke(RemoveOnmapVar.getRawRoot(), om1, (object)((IFn)ToVecVar.getRawRoot()).invoke(om2));
     }
     public override bool HasArity(int arity)
     {

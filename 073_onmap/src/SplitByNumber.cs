@@ -34,9 +34,9 @@ public class SplitByNumber : clojure.lang.AFunction, Magic.Function<clojure.lang
     {
         // repeat(n, num) adds num n times into an empty grouping of the same kind as om, so n = 2
         // and num = 7 give 7 -> 2.
-        object picked = ((IFn)(object)ReduceVar.getRawRoot()).invoke((object)AddOnmapVar.getRawRoot(), (object)((IFn)(object)EmptyOfVar.getRawRoot()).invoke(om), (object)((IFn)(object)RepeatVar.getRawRoot()).invoke(n, num));
+        object picked = ((IFn)ReduceVar.getRawRoot()).invoke(AddOnmapVar.getRawRoot(), (object)((IFn)EmptyOfVar.getRawRoot()).invoke(om), (object)((IFn)RepeatVar.getRawRoot()).invoke(n, num));
         // Returns [picked, om minus picked]; both halves together hold every card of om.
-        return (APersistentVector)(object)RT.vector(new object[]{picked, ((IFn)(object)MinusVar.getRawRoot()).invoke(om, picked)});
+        return (APersistentVector)(object)RT.vector(new object[]{picked, ((IFn)MinusVar.getRawRoot()).invoke(om, picked)});
     }
     public override object invoke(object num)
     {

@@ -27,12 +27,12 @@ public class SplitOnMapFn : clojure.lang.AFunction
     public override object invoke(object pair)
     {
         // A missing element reads as nil through the third argument of nth instead of throwing.
-        object major = ((IFn)(object)NthVar.getRawRoot()).invoke(pair, (object)0L, (object)null);
-        object minor = ((IFn)(object)NthVar.getRawRoot()).invoke(pair, (object)1L, (object)null);
-        IFn map = (IFn)(object)MapVar.getRawRoot();
+        object major = ((IFn)NthVar.getRawRoot()).invoke(pair, (object)0L, (object)null);
+        object minor = ((IFn)NthVar.getRawRoot()).invoke(pair, (object)1L, (object)null);
+        IFn map = (IFn)MapVar.getRawRoot();
         AddFirstToMajor addFirst = new AddFirstToMajor();
         addFirst.major = major;
-        return map.invoke((object)addFirst, (object)((IFn)(object)SplitOnVar.getRawRoot()).invoke(minor,m));
+        return map.invoke((object)addFirst, (object)((IFn)SplitOnVar.getRawRoot()).invoke(minor,m));
     }
     public override bool HasArity(int arity)
     {

@@ -27,11 +27,11 @@ public class SumOfValues : AFunction
     }
     public override object invoke(object om)
     {
-        IFn reduce = (IFn)(object)ReduceVar.getRawRoot();
+        IFn reduce = (IFn)ReduceVar.getRawRoot();
         object plus = PlusVar.getRawRoot();
         // Starting at 0 makes an empty grouping sum to 0 instead of failing on an empty reduce.
         object init = (object)0L;
-        IFn vals = (IFn)(object)ValsVar.getRawRoot();
+        IFn vals = (IFn)ValsVar.getRawRoot();
         if ((object)CallSiteRm == null)
         {
             CallSiteRm = new CallSiteZeroArityMember("CountByNum");
