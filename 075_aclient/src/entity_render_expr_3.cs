@@ -118,10 +118,10 @@ public class RenderFunction : AFunction
     public override APersistentMap invokeTyped(object context, object unused)
     {
         object contextArg = context;
-        object isSeq = ((IFn)(object)SeqPredVar.getRawRoot()).invoke(contextArg);
+        object isSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(contextArg);
         // A context given as a seq of key/value pairs is turned into a map first, so the keyword
         // lookups below work for either form.
-        object contextMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)contextArg)) : contextArg;
+        object contextMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)contextArg)) : contextArg;
         object render_entity = RT.get(contextMap, (object)RenderEntityKey);
         object render_tree = RT.get(contextMap, (object)RenderTreeKey);
         object renderer_map = RT.get(contextMap, (object)RendererMapKey);
@@ -129,28 +129,28 @@ public class RenderFunction : AFunction
         object rm_renderer = RT.get(contextMap, (object)RmRendererKey);
         // Lookups go to the renderer map that was read before this pass, so effects built during
         // the walk never see renderers made in the same pass.
-        object envt = ((IFn)(object)PartialVar.getRawRoot()).invoke((object)GetVar.getRawRoot(), renderer_map);
-        object effects_update_fn = ((IFn)(object)PartialVar.getRawRoot()).invoke(create_effect, envt);
+        object envt = ((IFn)PartialVar.getRawRoot()).invoke(GetVar.getRawRoot(), renderer_map);
+        object effects_update_fn = ((IFn)PartialVar.getRawRoot()).invoke(create_effect, envt);
         // The walk starts with nil in the second argument slot and must return a vector whose
         // slots are the new tree id, the render effects and the id effects, in that order.
-        object walkResult = ((IFn)(object)WalkRenderTreeVar.getRawRoot()).invoke(effects_update_fn, (object)null, render_tree, render_entity);
-        object return_id = ((IFn)(object)NthVar.getRawRoot()).invoke(walkResult, (object)0L, (object)null);
-        object effects = ((IFn)(object)NthVar.getRawRoot()).invoke(walkResult, (object)1L, (object)null);
-        object idEffects = ((IFn)(object)NthVar.getRawRoot()).invoke(walkResult, (object)2L, (object)null);
+        object walkResult = ((IFn)WalkRenderTreeVar.getRawRoot()).invoke(effects_update_fn, (object)null, render_tree, render_entity);
+        object return_id = ((IFn)NthVar.getRawRoot()).invoke(walkResult, (object)0L, (object)null);
+        object effects = ((IFn)NthVar.getRawRoot()).invoke(walkResult, (object)1L, (object)null);
+        object idEffects = ((IFn)NthVar.getRawRoot()).invoke(walkResult, (object)2L, (object)null);
         // Folds every id effect through combine-id-effect, starting from nil. With no id effects
         // the fold stays nil, and the nth calls below, which default to nil, then give nil for
         // both update and destroy.
-        object combined = ((IFn)(object)ReduceVar.getRawRoot()).invoke((object)CombineIdEffectVar.getRawRoot(), (object)null, idEffects);
-        object update = ((IFn)(object)NthVar.getRawRoot()).invoke(combined, (object)0L, (object)null);
-        object destroy = ((IFn)(object)NthVar.getRawRoot()).invoke(combined, (object)1L, (object)null);
+        object combined = ((IFn)ReduceVar.getRawRoot()).invoke(CombineIdEffectVar.getRawRoot(), (object)null, idEffects);
+        object update = ((IFn)NthVar.getRawRoot()).invoke(combined, (object)0L, (object)null);
+        object destroy = ((IFn)NthVar.getRawRoot()).invoke(combined, (object)1L, (object)null);
         // comp applies right to left. Each removed id is first looked up in the old renderer map
         // through envt, then second is taken of that entry, then the result goes to rm-renderer.
         // map is lazy, so rm-renderer runs only when the :render sequence is consumed.
-        object destroy_effects = ((IFn)(object)MapVar.getRawRoot()).invoke((object)((IFn)(object)CompVar.getRawRoot()).invoke(rm_renderer, (object)SecondVar.getRawRoot(), envt), destroy);
+        object destroy_effects = ((IFn)MapVar.getRawRoot()).invoke((object)((IFn)CompVar.getRawRoot()).invoke(rm_renderer, SecondVar.getRawRoot(), envt), destroy);
         // Removal happens before the merge, so an id that appears in both destroy and update ends
         // up holding its updated value.
-        object remainingRenderers = ((IFn)(object)ApplyVar.getRawRoot()).invoke((object)DissocVar.getRawRoot(), renderer_map, destroy);
-        object newRendererMap = ((IFn)(object)MergeVar.getRawRoot()).invoke(remainingRenderers, update);
+        object remainingRenderers = ((IFn)ApplyVar.getRawRoot()).invoke(DissocVar.getRawRoot(), renderer_map, destroy);
+        object newRendererMap = ((IFn)MergeVar.getRawRoot()).invoke(remainingRenderers, update);
         object[] result = new object[4];
         result[0] = DbTxKey;
         object[] resultSlots = result;
@@ -165,7 +165,7 @@ public class RenderFunction : AFunction
         // The renderer map is compared by reference, not by value. When there are no removals and
         // no updates, dissoc and merge hand back the same map object, so only the render-tree
         // assoc is emitted. Any change adds a second assoc that stores the new map.
-        resultSlots[txIndex] = !object.ReferenceEquals((object)renderer_map, (object)newRendererMap) ? (object)((IFn)(object)ConjVar.getRawRoot()).invoke((object)dbTx, (object)(APersistentVector)(object)RT.vector(new object[] {
+        resultSlots[txIndex] = !object.ReferenceEquals((object)renderer_map, (object)newRendererMap) ? (object)((IFn)ConjVar.getRawRoot()).invoke((object)dbTx, (object)(APersistentVector)(object)RT.vector(new object[] {
             DbAssocKey,
             EntityRendererMapKey,
             newRendererMap
@@ -173,7 +173,7 @@ public class RenderFunction : AFunction
         result[2] = RenderKey;
         // Create and update effects come first in the :render sequence and removal effects come
         // after them. The order is kept exactly as concat produces it.
-        result[3] = ((IFn)(object)ConcatVar.getRawRoot()).invoke(effects, destroy_effects);
+        result[3] = ((IFn)ConcatVar.getRawRoot()).invoke(effects, destroy_effects);
         return (APersistentMap)(object)RT.mapUniqueKeys(result);
     }
 

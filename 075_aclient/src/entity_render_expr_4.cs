@@ -108,8 +108,8 @@ public class RenderTreeDependencies : AFunction
     public override APersistentVector invokeTyped(object context)
     {
         object contextArg = context;
-        object isSeq = ((IFn)(object)SeqPredVar.getRawRoot()).invoke(contextArg);
-        object contextMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)contextArg)) : contextArg;
+        object isSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(contextArg);
+        object contextMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)contextArg)) : contextArg;
         object dbKv = RT.get(contextMap, (object)DbKvKey);
         return (APersistentVector)(object)RT.vector(new object[] {
             dbKv
@@ -191,8 +191,8 @@ public class RendererMapDependencies : AFunction
     public override APersistentVector invokeTyped(object context)
     {
         object contextArg = context;
-        object isSeq = ((IFn)(object)SeqPredVar.getRawRoot()).invoke(contextArg);
-        object contextMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)contextArg)) : contextArg;
+        object isSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(contextArg);
+        object contextMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)contextArg)) : contextArg;
         object dbKv = RT.get(contextMap, (object)DbKvKey);
         return (APersistentVector)(object)RT.vector(new object[] {
             dbKv
@@ -249,7 +249,7 @@ public class CreateEffectBinder : AFunction
         object rendererParent = RT.get(system, (object)RendererParentKey);
         // The order of these four arguments is the order in which create-effect takes its leading
         // parameters, so it must not be rearranged.
-        return ((IFn)(object)PartialVar.getRawRoot()).invoke((object)CreateEffectVar.getRawRoot(), mkRenderer, rmRenderer, reRenderer, rendererParent);
+        return ((IFn)PartialVar.getRawRoot()).invoke(CreateEffectVar.getRawRoot(), mkRenderer, rmRenderer, reRenderer, rendererParent);
     }
 
     public override bool HasArity(int arity)
@@ -291,8 +291,8 @@ public class CreateEffectDependencies : AFunction
     public override APersistentVector invokeTyped(object context)
     {
         object contextArg = context;
-        object isSeq = ((IFn)(object)SeqPredVar.getRawRoot()).invoke(contextArg);
-        object contextMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)contextArg)) : contextArg;
+        object isSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(contextArg);
+        object contextMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)contextArg)) : contextArg;
         object mkRenderer = RT.get(contextMap, (object)MkRendererKey);
         object rmRenderer = RT.get(contextMap, (object)RmRendererKey);
         object reRenderer = RT.get(contextMap, (object)ReRendererKey);
