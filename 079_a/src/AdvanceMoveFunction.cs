@@ -59,35 +59,35 @@ public class AdvanceMoveFunction : clojure.lang.AFunction {
     /// </summary>
     public override object invoke(object move) {
         object input = move;
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredicateVar.getRawRoot()).invoke(input);
-        object options = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((
+        object isSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(input);
+        object options = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((
                         clojure.lang.ISeq)input)) : input;
         object state = RT.get(options, StateKey);
         object pos = RT.get(options, PosKey);
         object cards = RT.get(options, CardsKey);
-        object winner = ((clojure.lang.IFn)(object)WinnerVar.getRawRoot()).invoke(state);
+        object winner = ((clojure.lang.IFn)WinnerVar.getRawRoot()).invoke(state);
         object result;
         // The game-over check comes first, so once -winner returns truthy, no move is validated or
         // applied, and the caller always gets the "Game ended" error with reason :game-ended.
         if (!(winner is bool ? (bool)winner : winner != null)) {
-            object combination = ((clojure.lang.IFn)(object)BtCombinationVar.getRawRoot()).invoke(cards);
-            object validError = ((clojure.lang.IFn)(object)ValidErrorVar.getRawRoot()).invoke(state, pos, combination);
+            object combination = ((clojure.lang.IFn)BtCombinationVar.getRawRoot()).invoke(cards);
+            object validError = ((clojure.lang.IFn)ValidErrorVar.getRawRoot()).invoke(state, pos, combination);
             object validErrorTest = validError;
             // Validity errors take precedence. -break-rules? is consulted only when -valid-error
             // returns nil or false, so a move that fails both reports only the validity error.
             // Either check's truthy return value becomes the ex-info data.
-            object error = (validError is bool ? (bool)validErrorTest : validErrorTest != null) ? validError : ((clojure.lang.IFn)(object)BreakRulesVar.getRawRoot()).invoke(state, combination);
+            object error = (validError is bool ? (bool)validErrorTest : validErrorTest != null) ? validError : ((clojure.lang.IFn)BreakRulesVar.getRawRoot()).invoke(state, combination);
             object errorTest = error;
             if (!(error is bool ? (bool)errorTest : errorTest != null)) {
                 // The state changes only after both checks return falsey, and combination is the
                 // value built from the cards, not the raw cards.
-                result = ((clojure.lang.IFn)(object)UpdateVar.getRawRoot()).invoke(state, combination);
+                result = ((clojure.lang.IFn)UpdateVar.getRawRoot()).invoke(state, combination);
             } else {
                 object reason = error;
-                throw (System.Exception)((clojure.lang.IFn)(object)ExInfoVar.getRawRoot()).invoke("Invalid move: ", reason);
+                throw (System.Exception)((clojure.lang.IFn)ExInfoVar.getRawRoot()).invoke("Invalid move: ", reason);
             }
         } else {
-            throw (System.Exception)((clojure.lang.IFn)(object)ExInfoVar.getRawRoot()).invoke("Game ended", RT.mapUniqueKeys(new object[] { ReasonKey, GameEndedKey }));
+            throw (System.Exception)((clojure.lang.IFn)ExInfoVar.getRawRoot()).invoke("Game ended", RT.mapUniqueKeys(new object[] { ReasonKey, GameEndedKey }));
         }
         return result;
     }
