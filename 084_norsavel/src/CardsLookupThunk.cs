@@ -24,7 +24,7 @@ public sealed class CardsLookupThunk : IObj, ILookupThunk
     {
         // Returning the thunk itself tells the call site that the target's class does not match
         // the cached one, so the lookup is resolved again.
-        return !Util.identical(((IFn)(object)norsavel.big_two.combination.BTCombination.ClassVar.getRawRoot()).invoke(target), this.gclass) ? (object)this : ((norsavel.big_two.combination.BTCombination)target).cards;
+        return !Util.identical(((IFn)norsavel.big_two.combination.BTCombination.ClassVar.getRawRoot()).invoke(target), this.gclass) ? (object)this : ((norsavel.big_two.combination.BTCombination)target).cards;
     }
 
     /// <summary>

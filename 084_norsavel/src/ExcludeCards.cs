@@ -76,7 +76,7 @@ public class ExcludeCards : AFunction
     {
         // Collecting the ids into a set makes each membership test a hash lookup. Cards are
         // matched by :id only, not by whole-value equality.
-        object ids = ((IFn)(object)SetVar.getRawRoot()).invoke((object)((IFn)(object)MapVar.getRawRoot()).invoke((object)IdKeyword, cards2));
+        object ids = ((IFn)SetVar.getRawRoot()).invoke((object)((IFn)MapVar.getRawRoot()).invoke((object)IdKeyword, cards2));
         LazyFilterFactory factory = new LazyFilterFactory();
         factory.Predicate = ids;
         IFn filterFn = (IFn)factory;

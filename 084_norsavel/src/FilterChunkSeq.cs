@@ -86,7 +86,7 @@ public class FilterChunkSeq : AFunction
         object result;
         while (true)
         {
-            ISeq seq = (ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke(remaining);
+            ISeq seq = (ISeq)((IFn)SeqVar.getRawRoot()).invoke(remaining);
             // An empty or exhausted input ends the filtered sequence with null.
             if ((object)seq == null)
             {
@@ -94,33 +94,33 @@ public class FilterChunkSeq : AFunction
                 break;
             }
 
-            object chunked = ((IFn)(object)ChunkedSeqPredVar.getRawRoot()).invoke((object)seq);
+            object chunked = ((IFn)ChunkedSeqPredVar.getRawRoot()).invoke((object)seq);
             // Clojure truthiness: any non-null value other than boolean false counts as true. The
             // same test is used for every predicate result below.
             if (!(!(chunked is bool) ? chunked != null : (bool)chunked))
             {
-                object item = ((IFn)(object)FirstVar.getRawRoot()).invoke((object)seq);
+                object item = ((IFn)FirstVar.getRawRoot()).invoke((object)seq);
                 object excluded = ((IFn)this.Predicate).invoke((object)((IFn)(object)IdKeyword).invoke(item));
                 if (!(excluded is bool) ? excluded != null : (bool)excluded)
                 {
                     // The excluded head is skipped and the loop runs again on the rest. A long run
                     // of excluded items therefore costs no recursion.
-                    remaining = (ISeq)((IFn)(object)RestVar.getRawRoot()).invoke((object)seq);
+                    remaining = (ISeq)((IFn)RestVar.getRawRoot()).invoke((object)seq);
                     continue;
                 }
 
                 // The first kept element is consed onto a lazy filter of the rest. This branch
                 // handles unchunked input one element at a time.
-                result = ((IFn)(object)ConsVar.getRawRoot()).invoke(item, (object)((IFn)this.IterFn).invoke((object)(ISeq)((IFn)(object)RestVar.getRawRoot()).invoke((object)seq)));
+                result = ((IFn)ConsVar.getRawRoot()).invoke(item, (object)((IFn)this.IterFn).invoke((object)(ISeq)((IFn)RestVar.getRawRoot()).invoke((object)seq)));
             }
             else
             {
                 // For chunked input the whole chunk is filtered eagerly into a buffer of the same
                 // capacity. A chunk whose elements are all excluded gives an empty chunk, not a
                 // skip.
-                IChunk chunk = (IChunk)((IFn)(object)ChunkFirstVar.getRawRoot()).invoke((object)seq);
+                IChunk chunk = (IChunk)((IFn)ChunkFirstVar.getRawRoot()).invoke((object)seq);
                 int size = RT.count((object)chunk);
-                ChunkBuffer buffer = (ChunkBuffer)((IFn)(object)ChunkBufferVar.getRawRoot()).invoke((object)size);
+                ChunkBuffer buffer = (ChunkBuffer)((IFn)ChunkBufferVar.getRawRoot()).invoke((object)size);
                 int i = 0;
                 int completed;
                 while (true)
@@ -139,13 +139,13 @@ public class FilterChunkSeq : AFunction
                         continue;
                     }
 
-                    ((IFn)(object)ChunkAppendVar.getRawRoot()).invoke((object)buffer, element);
+                    ((IFn)ChunkAppendVar.getRawRoot()).invoke((object)buffer, element);
                     i++;
                 }
 
                 // The filtered chunk is prepended to a lazy filter of chunk-rest, so chunk
                 // boundaries from the input are kept.
-                result = completed == 0 ? (object)((IFn)(object)ChunkConsVar.getRawRoot()).invoke((object)(IChunk)((IFn)(object)ChunkVar.getRawRoot()).invoke((object)buffer), (object)null) : (object)((IFn)(object)ChunkConsVar.getRawRoot()).invoke((object)(IChunk)((IFn)(object)ChunkVar.getRawRoot()).invoke((object)buffer), (object)((IFn)this.IterFn).invoke((object)(ISeq)((IFn)(object)ChunkRestVar.getRawRoot()).invoke((object)seq)));
+                result = completed == 0 ? (object)((IFn)ChunkConsVar.getRawRoot()).invoke((object)(IChunk)((IFn)ChunkVar.getRawRoot()).invoke((object)buffer), (object)null) : (object)((IFn)ChunkConsVar.getRawRoot()).invoke((object)(IChunk)((IFn)ChunkVar.getRawRoot()).invoke((object)buffer), (object)((IFn)this.IterFn).invoke((object)(ISeq)((IFn)ChunkRestVar.getRawRoot()).invoke((object)seq)));
             }
 
             break;

@@ -236,7 +236,7 @@ namespace norsavel.big_two.combination
             if (!(!(isTypesDef is bool) ? isTypesDef != null : (bool)isTypesDef))
             {
                 object isCards = ((IFn)identicalFn).invoke((object)CardsKey, key);
-                result = !(!(isCards is bool) ? isCards != null : (bool)isCards) ? new BTCombination(this.TypesDef, this.cards, this.__meta, (object)((IFn)(object)AssocVar.getRawRoot()).invoke(this.__extmap, k, v)) : new BTCombination(this.TypesDef, v, this.__meta, this.__extmap);
+                result = !(!(isCards is bool) ? isCards != null : (bool)isCards) ? new BTCombination(this.TypesDef, this.cards, this.__meta, (object)((IFn)AssocVar.getRawRoot()).invoke(this.__extmap, k, v)) : new BTCombination(this.TypesDef, v, this.__meta, this.__extmap);
             }
             else
             {
@@ -260,8 +260,8 @@ namespace norsavel.big_two.combination
         /// </summary>
         public object ComputeRank()
         {
-            object type = ((IFn)(object)TypeVar.getRawRoot()).invoke((object)this);
-            return ((IFn)(object)RankVar.getRawRoot()).invoke((object)this, type);
+            object type = ((IFn)TypeVar.getRawRoot()).invoke((object)this);
+            return ((IFn)RankVar.getRawRoot()).invoke((object)this, type);
         }
 
         public bool IsSynchronized => true;
@@ -276,7 +276,7 @@ namespace norsavel.big_two.combination
             object result;
             if (!same)
             {
-                if (!Util.identical(((IFn)(object)ClassVar.getRawRoot()).invoke((object)this), ((IFn)(object)ClassVar.getRawRoot()).invoke(that)))
+                if (!Util.identical(((IFn)ClassVar.getRawRoot()).invoke((object)this), ((IFn)ClassVar.getRawRoot()).invoke(that)))
                 {
                     // A null result means a class mismatch; booleanCast turns it into false.
                     result = null;
@@ -284,15 +284,15 @@ namespace norsavel.big_two.combination
                 else
                 {
                     BTCombination other = (BTCombination)that;
-                    object typesEqual = ((IFn)(object)EqualsVar.getRawRoot()).invoke(this.TypesDef, other.TypesDef);
+                    object typesEqual = ((IFn)EqualsVar.getRawRoot()).invoke(this.TypesDef, other.TypesDef);
                     if (!(!(typesEqual is bool) ? typesEqual != null : (bool)typesEqual))
                     {
                         result = typesEqual;
                     }
                     else
                     {
-                        object cardsEqual = ((IFn)(object)EqualsVar.getRawRoot()).invoke(this.cards, other.cards);
-                        result = !(!(cardsEqual is bool) ? cardsEqual != null : (bool)cardsEqual) ? cardsEqual : (object)((IFn)(object)EqualsVar.getRawRoot()).invoke(this.__extmap, other.__extmap);
+                        object cardsEqual = ((IFn)EqualsVar.getRawRoot()).invoke(this.cards, other.cards);
+                        result = !(!(cardsEqual is bool) ? cardsEqual != null : (bool)cardsEqual) ? cardsEqual : (object)((IFn)EqualsVar.getRawRoot()).invoke(this.__extmap, other.__extmap);
                     }
                 }
             }
@@ -323,7 +323,7 @@ namespace norsavel.big_two.combination
             return (IPersistentMap)result;
         }
 
-        public ICollection Keys => (ICollection)((IFn)(object)SetVar.getRawRoot()).invoke((object)((IFn)(object)KeysVar.getRawRoot()).invoke((object)this));
+        public ICollection Keys => (ICollection)((IFn)SetVar.getRawRoot()).invoke((object)((IFn)KeysVar.getRawRoot()).invoke((object)this));
 
         public void CopyTo(Array arr, int i) => throw new InvalidOperationException();
 
@@ -337,7 +337,7 @@ namespace norsavel.big_two.combination
         /// Entries come out as types-def, then cards, then extra keys. Basis entries are listed
         /// even when their value is null.
         /// </summary>
-        public ISeq seq() => (ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((object)((IFn)(object)ConcatVar.getRawRoot()).invoke((object)(APersistentVector)RT.vector((object)MapEntry.create((object)TypesDefKey, this.TypesDef), (object)MapEntry.create((object)CardsKey, this.cards)), this.__extmap));
+        public ISeq seq() => (ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)((IFn)ConcatVar.getRawRoot()).invoke((object)(APersistentVector)RT.vector((object)MapEntry.create((object)TypesDefKey, this.TypesDef), (object)MapEntry.create((object)CardsKey, this.cards)), this.__extmap));
 
         public object valAt(object k, object @else)
         {
@@ -376,7 +376,7 @@ namespace norsavel.big_two.combination
         public ILookupThunk getLookupThunk(Keyword k)
         {
             // The class is captured now so the thunk can check later targets against it.
-            object gclass = ((IFn)(object)ClassVar.getRawRoot()).invoke((object)this);
+            object gclass = ((IFn)ClassVar.getRawRoot()).invoke((object)this);
             object key = k;
             object thunk;
             switch (Util.hasheq(key) >> 3 & 1)
@@ -413,8 +413,8 @@ namespace norsavel.big_two.combination
         /// </summary>
         public object _strength()
         {
-            object type = ((IFn)(object)TypeVar.getRawRoot()).invoke((object)this);
-            return ((IFn)(object)StrengthVar.getRawRoot()).invoke((object)this, type);
+            object type = ((IFn)TypeVar.getRawRoot()).invoke((object)this);
+            return ((IFn)StrengthVar.getRawRoot()).invoke((object)this, type);
         }
 
         public bool IsReadOnly => true;
@@ -424,7 +424,7 @@ namespace norsavel.big_two.combination
         /// <summary>
         /// A record with fixed fields has no empty instance, so this always throws.
         /// </summary>
-        public IPersistentCollection empty() => throw new InvalidOperationException((string)((IFn)(object)StrVar.getRawRoot()).invoke((object)"Can't create empty: ", (object)"norsavel.big_two.combination.BTCombination"));
+        public IPersistentCollection empty() => throw new InvalidOperationException((string)((IFn)StrVar.getRawRoot()).invoke((object)"Can't create empty: ", (object)"norsavel.big_two.combination.BTCombination"));
 
         public bool Contains(object key) => ((Associative)this).containsKey(key);
 
@@ -444,7 +444,7 @@ namespace norsavel.big_two.combination
         /// True when the card ids of x form a sub-collection of this combination's card ids. Cards
         /// are compared only by :id.
         /// </summary>
-        public object _contains_QMARK_(object x) => ((IFn)(object)SubCollPredVar.getRawRoot()).invoke((object)((IFn)(object)MapVar.getRawRoot()).invoke((object)IdKey, (object)((IFn)(object)CardsKey).invoke(x)), (object)((IFn)(object)MapVar.getRawRoot()).invoke((object)IdKey, this.cards));
+        public object _contains_QMARK_(object x) => ((IFn)SubCollPredVar.getRawRoot()).invoke((object)((IFn)MapVar.getRawRoot()).invoke((object)IdKey, (object)((IFn)(object)CardsKey).invoke(x)), (object)((IFn)MapVar.getRawRoot()).invoke((object)IdKey, this.cards));
 
         int Counted.count() => checked (2 + RT.count((object)this.__extmap));
 
@@ -454,13 +454,13 @@ namespace norsavel.big_two.combination
         /// Builds the type table from types-def each time it is called. The result is not cached on
         /// the record.
         /// </summary>
-        public object _type_table() => ((IFn)(object)CreateTypesVar.getRawRoot()).invoke(this.TypesDef);
+        public object _type_table() => ((IFn)CreateTypesVar.getRawRoot()).invoke(this.TypesDef);
 
         public void Clear() => throw new NotSupportedException();
 
         IPersistentCollection IPersistentCollection.cons(object o) => ((IPersistentCollection)((IFn)(object)RT.var("clojure.core", "imap-cons")).invoke((object)this, o));
 
-        public ICollection Values => (ICollection)((IFn)(object)SetVar.getRawRoot()).invoke((object)((IFn)(object)ValsVar.getRawRoot()).invoke((object)this));
+        public ICollection Values => (ICollection)((IFn)SetVar.getRawRoot()).invoke((object)((IFn)ValsVar.getRawRoot()).invoke((object)this));
 
         public IPersistentMap meta() => (IPersistentMap)this.__meta;
 
@@ -475,7 +475,7 @@ namespace norsavel.big_two.combination
             if (!(!(isTypesDef is bool) ? isTypesDef != null : (bool)isTypesDef))
             {
                 object isCards = ((IFn)identicalFn).invoke((object)CardsKey, key);
-                result = !(!(isCards is bool) ? isCards != null : (bool)isCards) ? new BTCombination(this.TypesDef, this.cards, this.__meta, (object)((IFn)(object)AssocVar.getRawRoot()).invoke(this.__extmap, k, v)) : new BTCombination(this.TypesDef, v, this.__meta, this.__extmap);
+                result = !(!(isCards is bool) ? isCards != null : (bool)isCards) ? new BTCombination(this.TypesDef, this.cards, this.__meta, (object)((IFn)AssocVar.getRawRoot()).invoke(this.__extmap, k, v)) : new BTCombination(this.TypesDef, v, this.__meta, this.__extmap);
             }
             else
             {

@@ -128,7 +128,7 @@ public class CombinationBeatsFunction : Clojure.AFunction {
 
 
     public override object invoke(object @this, object other) {
-        return this.invoke(@this, ((Clojure.IFn)(object)CombinationBeatsFunction.TypeVar.getRawRoot()).invoke(@this), other, ((Clojure.IFn)(object)CombinationBeatsFunction.TypeVar.getRawRoot()).invoke(other));
+        return this.invoke(@this, ((Clojure.IFn)CombinationBeatsFunction.TypeVar.getRawRoot()).invoke(@this), other, ((Clojure.IFn)CombinationBeatsFunction.TypeVar.getRawRoot()).invoke(other));
     }
 
     public override object invoke(object @this, object combi, object other, object otherCombi) {
@@ -140,27 +140,27 @@ public class CombinationBeatsFunction : Clojure.AFunction {
         if (!noCount) {
             // Compares against the long 0; Clojure = on numbers of the same category treats an int
             // 0 count as equal too, so the boxed integer type of :cards-cnt does not matter here.
-            object otherEmpty = ((Clojure.IFn)(object)CombinationBeatsFunction.EqualsVar.getRawRoot()).invoke((object)0L, CombinationBeatsFunction.CardsCntKeyword.invoke(otherCombi));
+            object otherEmpty = ((Clojure.IFn)CombinationBeatsFunction.EqualsVar.getRawRoot()).invoke((object)0L, CombinationBeatsFunction.CardsCntKeyword.invoke(otherCombi));
             // Uses Clojure truthiness: only false and null are false, so any other non-bool result
             // counts as true.
             if (!(otherEmpty is bool ? (bool)otherEmpty : otherEmpty != null)) {
-                object sameCount = ((Clojure.IFn)(object)CombinationBeatsFunction.EqualsVar.getRawRoot()).invoke(CombinationBeatsFunction.CardsCntKeyword.invoke(combi), CombinationBeatsFunction.CardsCntKeyword.invoke(otherCombi));
+                object sameCount = ((Clojure.IFn)CombinationBeatsFunction.EqualsVar.getRawRoot()).invoke(CombinationBeatsFunction.CardsCntKeyword.invoke(combi), CombinationBeatsFunction.CardsCntKeyword.invoke(otherCombi));
                 // Combinations with different card counts never beat each other. The false result
                 // of = is returned as is, so the answer is the boxed false and not null.
                 if (!(sameCount is bool ? (bool)sameCount : sameCount != null)) {
                     beats = sameCount;
                 } else {
-                    object sameName = ((Clojure.IFn)(object)CombinationBeatsFunction.EqualsVar.getRawRoot()).invoke(CombinationBeatsFunction.NameKeyword.invoke(combi), CombinationBeatsFunction.NameKeyword.invoke(otherCombi));
+                    object sameName = ((Clojure.IFn)CombinationBeatsFunction.EqualsVar.getRawRoot()).invoke(CombinationBeatsFunction.NameKeyword.invoke(combi), CombinationBeatsFunction.NameKeyword.invoke(otherCombi));
                     // Different names with the same count fall back to comparing strength. For
                     // example, with equal counts, a combination of strength 5 beats one of
                     // strength 3 because 5 > 3.
                     if (!(sameName is bool ? (bool)sameName : sameName != null)) {
-                        beats = ((Clojure.IFn)(object)CombinationBeatsFunction.GreaterThanVar.getRawRoot()).invoke(((Clojure.IFn)(object)CombinationBeatsFunction.StrengthVar.getRawRoot()).invoke(@this, combi), ((Clojure.IFn)(object)CombinationBeatsFunction.StrengthVar.getRawRoot()).invoke(other, otherCombi));
+                        beats = ((Clojure.IFn)CombinationBeatsFunction.GreaterThanVar.getRawRoot()).invoke(((Clojure.IFn)CombinationBeatsFunction.StrengthVar.getRawRoot()).invoke(@this, combi), ((Clojure.IFn)CombinationBeatsFunction.StrengthVar.getRawRoot()).invoke(other, otherCombi));
                     } else {
                         // Same count and same name: only the rank decides. compare-cards must
                         // return a number; a positive value means combi ranks higher. Zero,
                         // meaning an equal rank, does not beat.
-                        object rankComparison = ((Clojure.IFn)(object)CombinationBeatsFunction.CompareCardsVar.getRawRoot()).invoke(((Clojure.IFn)(object)CombinationBeatsFunction.RankVar.getRawRoot()).invoke(@this, combi), ((Clojure.IFn)(object)CombinationBeatsFunction.RankVar.getRawRoot()).invoke(other, otherCombi));
+                        object rankComparison = ((Clojure.IFn)CombinationBeatsFunction.CompareCardsVar.getRawRoot()).invoke(((Clojure.IFn)CombinationBeatsFunction.RankVar.getRawRoot()).invoke(@this, combi), ((Clojure.IFn)CombinationBeatsFunction.RankVar.getRawRoot()).invoke(other, otherCombi));
                         // isPos throws on a non-numeric result, so compare-cards must return a
                         // number and never null.
                         beats = Clojure.Numbers.isPos(rankComparison) ? (object)Magic.Constants.True : (object)Magic.Constants.False;
@@ -206,7 +206,7 @@ public class CardsPresentPredicate : Clojure.AFunction, Magic.Function<bool, obj
     /// nil, and (not= 0 nil) is true.
     /// </summary>
     public virtual bool invokeTyped(object combi) {
-        var v = ((Clojure.IFn)(object)CardsPresentPredicate.NotEqualsVar.getRawRoot()).invoke((object)0L, CardsPresentPredicate.CardsCntKeyword.invoke(combi));
+        var v = ((Clojure.IFn)CardsPresentPredicate.NotEqualsVar.getRawRoot()).invoke((object)0L, CardsPresentPredicate.CardsCntKeyword.invoke(combi));
         return v is bool ? (bool)v : v != null;
     }
 
@@ -244,7 +244,7 @@ public class CardCountMatchesPredicate : Clojure.AFunction {
     /// matches only combinations with no :cards-cnt, because (= nil nil) is true.
     /// </summary>
     public override object invoke(object combi) {
-        return ((Clojure.IFn)(object)CardCountMatchesPredicate.EqualsVar.getRawRoot()).invoke(this.ExpectedCardCount, CardCountMatchesPredicate.CardsCntKeyword.invoke(combi));
+        return ((Clojure.IFn)CardCountMatchesPredicate.EqualsVar.getRawRoot()).invoke(this.ExpectedCardCount, CardCountMatchesPredicate.CardsCntKeyword.invoke(combi));
     }
 
     public override bool HasArity(int arity) {
@@ -277,11 +277,11 @@ public class CanBeatCombinationFunction : Clojure.AFunction {
     /// </summary>
     public override object invoke(object entry) {
         var v = entry;
-        var combination = ((Clojure.IFn)(object)CanBeatCombinationFunction.NthVar.getRawRoot()).invoke(v, (object)0L, (object)null);
-        var combi = ((Clojure.IFn)(object)CanBeatCombinationFunction.NthVar.getRawRoot()).invoke(v, (object)1L, (object)null);
+        var combination = ((Clojure.IFn)CanBeatCombinationFunction.NthVar.getRawRoot()).invoke(v, (object)0L, (object)null);
+        var combi = ((Clojure.IFn)CanBeatCombinationFunction.NthVar.getRawRoot()).invoke(v, (object)1L, (object)null);
         // other and BeatOptions are fields filled in before the call; every entry is tested
         // against the same other with the same options.
-        return ((Clojure.IFn)(object)CanBeatCombinationFunction.CanBeatVar.getRawRoot()).invoke(combination, combi, this.other, this.BeatOptions);
+        return ((Clojure.IFn)CanBeatCombinationFunction.CanBeatVar.getRawRoot()).invoke(combination, combi, this.other, this.BeatOptions);
     }
 
     public override bool HasArity(int arity) {
@@ -346,19 +346,19 @@ public class BeatableCombinationsFunction : Clojure.AFunction {
     /// table, every combination the hand holds.
     /// </summary>
     public override object invoke(object hand, object other) {
-        object otherType = ((Clojure.IFn)(object)BeatableCombinationsFunction.TypeVar.getRawRoot()).invoke(other);
-        object types = ((Clojure.IFn)(object)BeatableCombinationsFunction.TypeTableVar.getRawRoot()).invoke(hand);
+        object otherType = ((Clojure.IFn)BeatableCombinationsFunction.TypeVar.getRawRoot()).invoke(other);
+        object types = ((Clojure.IFn)BeatableCombinationsFunction.TypeTableVar.getRawRoot()).invoke(hand);
         object cnt = BeatableCombinationsFunction.CardsCntKeyword.invoke(otherType);
         if (cnt != null && !Clojure.Numbers.isZero(cnt)) {
             CardCountMatchesPredicate sameCount = new CardCountMatchesPredicate();
             sameCount.ExpectedCardCount = cnt;
-            types = ((Clojure.IFn)(object)BeatableCombinationsFunction.FilterVar.getRawRoot()).invoke(sameCount, types);
+            types = ((Clojure.IFn)BeatableCombinationsFunction.FilterVar.getRawRoot()).invoke(sameCount, types);
         }
         CanBeatCombinationFunction beats = new CanBeatCombinationFunction();
         beats.other = other;
         beats.BeatOptions = otherType;
-        object combis = ((Clojure.IFn)(object)BeatableCombinationsFunction.AllCombisVar.getRawRoot()).invoke(hand, types);
-        return ((Clojure.IFn)(object)BeatableCombinationsFunction.DistinctVar.getRawRoot()).invoke(((Clojure.IFn)(object)BeatableCombinationsFunction.MapVar.getRawRoot()).invoke(BeatableCombinationsFunction.FirstVar.getRawRoot(), ((Clojure.IFn)(object)BeatableCombinationsFunction.FilterVar.getRawRoot()).invoke(beats, combis)));
+        object combis = ((Clojure.IFn)BeatableCombinationsFunction.AllCombisVar.getRawRoot()).invoke(hand, types);
+        return ((Clojure.IFn)BeatableCombinationsFunction.DistinctVar.getRawRoot()).invoke(((Clojure.IFn)BeatableCombinationsFunction.MapVar.getRawRoot()).invoke(BeatableCombinationsFunction.FirstVar.getRawRoot(), ((Clojure.IFn)BeatableCombinationsFunction.FilterVar.getRawRoot()).invoke(beats, combis)));
     }
 
 
@@ -387,7 +387,7 @@ public class IsSingleFunction : Clojure.AFunction {
 
 
     public override object invoke(object combi) {
-        return ((Clojure.IFn)(object)IsSingleFunction.EqualsVar.getRawRoot()).invoke(IsSingleFunction.SingleKeyword, IsSingleFunction.NameKeyword.invoke(combi));
+        return ((Clojure.IFn)IsSingleFunction.EqualsVar.getRawRoot()).invoke(IsSingleFunction.SingleKeyword, IsSingleFunction.NameKeyword.invoke(combi));
     }
 
     public override bool HasArity(int arity) {
@@ -429,11 +429,11 @@ public class DistinctCombinationTypesFunction : Clojure.AFunction {
     public override object invoke(object combination) {
         // Keeps only the table entries whose :name is :single. The type table must therefore be a
         // sequence of maps that carry a :name key.
-        var singleTypes = ((Clojure.IFn)(object)DistinctCombinationTypesFunction.FilterVar.getRawRoot()).invoke(new IsSingleFunction(), ((Clojure.IFn)(object)DistinctCombinationTypesFunction.TypeTableVar.getRawRoot()).invoke(combination));
-        var combis = ((Clojure.IFn)(object)DistinctCombinationTypesFunction.AllCombisVar.getRawRoot()).invoke(combination, singleTypes);
+        var singleTypes = ((Clojure.IFn)DistinctCombinationTypesFunction.FilterVar.getRawRoot()).invoke(new IsSingleFunction(), ((Clojure.IFn)DistinctCombinationTypesFunction.TypeTableVar.getRawRoot()).invoke(combination));
+        var combis = ((Clojure.IFn)DistinctCombinationTypesFunction.AllCombisVar.getRawRoot()).invoke(combination, singleTypes);
         // Takes the first item of each generated combination and drops duplicates, keeping the
         // order in which each one first appears. An empty filter result gives an empty sequence.
-        return ((Clojure.IFn)(object)DistinctCombinationTypesFunction.DistinctVar.getRawRoot()).invoke(((Clojure.IFn)(object)DistinctCombinationTypesFunction.MapVar.getRawRoot()).invoke(DistinctCombinationTypesFunction.FirstVar.getRawRoot(), combis));
+        return ((Clojure.IFn)DistinctCombinationTypesFunction.DistinctVar.getRawRoot()).invoke(((Clojure.IFn)DistinctCombinationTypesFunction.MapVar.getRawRoot()).invoke(DistinctCombinationTypesFunction.FirstVar.getRawRoot(), combis));
     }
 
     public override bool HasArity(int arity) {
@@ -503,13 +503,13 @@ public class CombinationSeqState : Clojure.AFunction {
     /// One step of the lazy map: the first combination as {:combi :cnt :strength}, then the rest.
     /// </summary>
     public override object invoke() {
-        Clojure.ISeq s = (Clojure.ISeq)((Clojure.IFn)(object)CombinationSeqState.SeqVar.getRawRoot()).invoke(this.Source);
+        Clojure.ISeq s = (Clojure.ISeq)((Clojure.IFn)CombinationSeqState.SeqVar.getRawRoot()).invoke(this.Source);
         if (s == null) {
             return null;
         }
-        object combi = ((Clojure.IFn)(object)CombinationSeqState.FirstVar.getRawRoot()).invoke(s);
-        object entry = Clojure.RT.mapUniqueKeys(CombinationSeqState.CombiKeyword, combi, CombinationSeqState.CntKeyword, (long)Clojure.RT.count(CombinationSeqState.CardsKeyword.invoke(combi)), CombinationSeqState.StrengthKeyword, ((Clojure.IFn)(object)CombinationSeqState.StrengthVar.getRawRoot()).invoke(combi));
-        return ((Clojure.IFn)(object)CombinationSeqState.ConsVar.getRawRoot()).invoke(entry, ((Clojure.IFn)this.IteratorFunction).invoke(((Clojure.IFn)(object)CombinationSeqState.RestVar.getRawRoot()).invoke(s)));
+        object combi = ((Clojure.IFn)CombinationSeqState.FirstVar.getRawRoot()).invoke(s);
+        object entry = Clojure.RT.mapUniqueKeys(CombinationSeqState.CombiKeyword, combi, CombinationSeqState.CntKeyword, (long)Clojure.RT.count(CombinationSeqState.CardsKeyword.invoke(combi)), CombinationSeqState.StrengthKeyword, ((Clojure.IFn)CombinationSeqState.StrengthVar.getRawRoot()).invoke(combi));
+        return ((Clojure.IFn)CombinationSeqState.ConsVar.getRawRoot()).invoke(entry, ((Clojure.IFn)this.IteratorFunction).invoke(((Clojure.IFn)CombinationSeqState.RestVar.getRawRoot()).invoke(s)));
     }
 
 
@@ -695,13 +695,13 @@ public class SortCombinationsByStrength : Clojure.AFunction {
         var withStrength = ((Clojure.IFn)(object)iterate).invoke(combis);
         // juxt builds the key as a vector. Vectors compare by length first and then item by item,
         // so :cnt always takes priority over :strength.
-        var keyFn = ((Clojure.IFn)(object)SortCombinationsByStrength.JuxtVar.getRawRoot()).invoke(SortCombinationsByStrength.CntKeyword, SortCombinationsByStrength.StrengthKeyword);
+        var keyFn = ((Clojure.IFn)SortCombinationsByStrength.JuxtVar.getRawRoot()).invoke(SortCombinationsByStrength.CntKeyword, SortCombinationsByStrength.StrengthKeyword);
         // Uses the custom comparer instead of a key negation, so a missing :strength (nil) is
         // still compared by Util.compare rather than failing on arithmetic.
-        var sorted = ((Clojure.IFn)(object)SortCombinationsByStrength.SortByVar.getRawRoot()).invoke(keyFn, new StrengthComparer(), withStrength);
+        var sorted = ((Clojure.IFn)SortCombinationsByStrength.SortByVar.getRawRoot()).invoke(keyFn, new StrengthComparer(), withStrength);
         // Removes the sort keys and returns just the original combinations, taken from :combi, in
         // sorted order. The result is lazy.
-        return ((Clojure.IFn)(object)SortCombinationsByStrength.MapVar.getRawRoot()).invoke(SortCombinationsByStrength.CombiKeyword, sorted);
+        return ((Clojure.IFn)SortCombinationsByStrength.MapVar.getRawRoot()).invoke(SortCombinationsByStrength.CombiKeyword, sorted);
     }
 
     public override bool HasArity(int arity) {
