@@ -93,7 +93,7 @@ public static void eval() {
 // This must run after the multimethod exists. The raw root is cast to MultiFn, and that cast fails
 // if the Var is unbound or holds something else.
 clojure.lang.Var baseRulesVar = clojure.lang.RT.var("nornerio.eqw.rules", "->base-rules");
-((MultiFn)(object)baseRulesVar.getRawRoot()).addMethod((Object)clojure.lang.Keyword.intern((String)null, "default"), (clojure.lang.IFn)(object)new DefaultBaseRulesFn());
+((MultiFn)baseRulesVar.getRawRoot()).addMethod((Object)clojure.lang.Keyword.intern((String)null, "default"), (clojure.lang.IFn)(object)new DefaultBaseRulesFn());
 }
 }
 }
@@ -116,13 +116,13 @@ public class RulesFn : clojure.lang.AFunction{
 public override Object invoke(Object rules){
 // Clojure truthiness: only nil and false count as false, so a non-bool result is true whenever it
 // is non-null.
-Object isSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(rules);
+Object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(rules);
 bool ifTest = (bool)((isSeq is bool ? (bool)isSeq : isSeq != null));
 // Keyword-argument calls pass the options as a seq of alternating keys and values, so a seq is
 // turned into a map first. Any other value, including a map or nil, is used as it is. An
 // odd-length seq cannot be paired and fails here.
 Object ruleMap = (Object)(ifTest ?
-PersistentHashMap.create((clojure.lang.ISeq)(object)(((IFn)(object)SeqVar.getRawRoot()).invoke((Object)(clojure.lang.ISeq)rules))) : rules);
+PersistentHashMap.create((clojure.lang.ISeq)(object)(((IFn)SeqVar.getRawRoot()).invoke((Object)(clojure.lang.ISeq)rules))) : rules);
 // Both :rule and :rule-opts may be missing. The base rules then dispatch on nil, which reaches the
 // :default method.
 Object rule = clojure.lang.RT.get(ruleMap, (Object)RuleKey);
@@ -133,10 +133,10 @@ Object ruleOpts = clojure.lang.RT.get(ruleMap, (Object)RuleOptsKey);
 // the caller replaces one from the base rules. nil arguments add nothing, so an unknown type falls
 // back to the defaults alone.
 return 
-((IFn)(object)MergeVar.getRawRoot()).invoke((Object)DefaultRulesVar.getRawRoot(), 
-(Object)(((IFn)(object)BaseRulesVar.getRawRoot()).invoke(rule, 
+((IFn)MergeVar.getRawRoot()).invoke((Object)DefaultRulesVar.getRawRoot(), 
+(Object)(((IFn)BaseRulesVar.getRawRoot()).invoke(rule, 
 ruleOpts)), 
-(Object)(((IFn)(object)RaiseRulesVar.getRawRoot()).invoke((Object)(((IFn)(object)RaiseKey)).invoke(ruleOpts))), 
+(Object)(((IFn)RaiseRulesVar.getRawRoot()).invoke((Object)(((IFn)(object)RaiseKey)).invoke(ruleOpts))), 
 ruleMap);
 }
 public override bool HasArity(int n){
@@ -278,7 +278,7 @@ public static void eval() {
 // Adds the prisavio method to ->base-rules. This needs the multimethod to have been created
 // beforehand.
 var baseRulesVar = clojure.lang.RT.var("nornerio.eqw.rules", "->base-rules");
-((MultiFn)(object)baseRulesVar.getRawRoot()).addMethod((Object)clojure.lang.Keyword.intern((String)null, "prisavio"), (clojure.lang.IFn)(object)new PrisavioRulesFn());
+((MultiFn)baseRulesVar.getRawRoot()).addMethod((Object)clojure.lang.Keyword.intern((String)null, "prisavio"), (clojure.lang.IFn)(object)new PrisavioRulesFn());
 }
 }
 public static class rules_expr_23 {
