@@ -41,11 +41,11 @@ public class UniversalCountCheck : clojure.lang.AFunction, Magic.Function<bool, 
     {
         object typeExpr = typeExprArg;
 
-        object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(typeExpr);
+        object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(typeExpr);
         // A seq argument is turned into a hash map so that keyword lookups work on it. The seq is
         // read as alternating keys and values, so an odd-length seq fails in
         // PersistentHashMap.create. Any other value, such as a map, passes through unchanged.
-        object exprMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)typeExpr)) : typeExpr;
+        object exprMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)typeExpr)) : typeExpr;
         object filterConds = clojure.lang.RT.@get(exprMap, (object)FilterCondsKeyword);
         object replaceConds = clojure.lang.RT.@get(exprMap, (object)ReplaceCondsKeyword);
 
@@ -64,11 +64,11 @@ public class UniversalCountCheck : clojure.lang.AFunction, Magic.Function<bool, 
         else
         {
             long expectedCount = 1L;
-            clojure.lang.IFn setFn = (clojure.lang.IFn)(object)SetVar.getRawRoot();
-            clojure.lang.IFn mapFn = (clojure.lang.IFn)(object)MapVar.getRawRoot();
+            clojure.lang.IFn setFn = (clojure.lang.IFn)SetVar.getRawRoot();
+            clojure.lang.IFn mapFn = (clojure.lang.IFn)MapVar.getRawRoot();
             clojure.lang.Keyword numKey = NumKeyword;
-            clojure.lang.IFn concatFn = (clojure.lang.IFn)(object)ConcatVar.getRawRoot();
-            clojure.lang.IFn filterFn = (clojure.lang.IFn)(object)FilterVar.getRawRoot();
+            clojure.lang.IFn concatFn = (clojure.lang.IFn)ConcatVar.getRawRoot();
+            clojure.lang.IFn filterFn = (clojure.lang.IFn)FilterVar.getRawRoot();
             // Wildcard cards are dropped before their ranks are collected. Otherwise the
             // wildcard's own :num would be counted as an extra rank.
             NotEqualsItemPredicate predicate = new NotEqualsItemPredicate();
@@ -78,7 +78,7 @@ public class UniversalCountCheck : clojure.lang.AFunction, Magic.Function<bool, 
             // element of each replace condition. For example, filter nums [9 9 9 9 9] and replace
             // conds ending in 9 give the set #{9} of count 1, so the result is false. Two distinct
             // nums such as 9 and 4 give a count of 2, so the result is true.
-            result = !(expectedCount == clojure.lang.RT.count((object)setFn.invoke((object)mapFn.invoke((object)numKey, (object)concatFn.invoke((object)filterFn.invoke((object)predicate, filterConds), (object)((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)LastVar.getRawRoot(), replaceConds))))));
+            result = !(expectedCount == clojure.lang.RT.count((object)setFn.invoke((object)mapFn.invoke((object)numKey, (object)concatFn.invoke((object)filterFn.invoke((object)predicate, filterConds), (object)((clojure.lang.IFn)MapVar.getRawRoot()).invoke(LastVar.getRawRoot(), replaceConds))))));
         }
 
         return result;
@@ -132,7 +132,7 @@ public class ConditionPairMerger : clojure.lang.AFunction
         // list concatenated with the pair's filter list, triple first. Its :replace-conds is built
         // the same way from the :replace lists. A missing path yields nil, and concat treats nil
         // as empty. No rank or count check happens here; UniversalCountCheck does that later.
-        return (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{FilterCondsKeyword, ((clojure.lang.IFn)(object)ConcatVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)GetInVar.getRawRoot()).invoke(triple, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{CardsCondKeyword, FilterKeyword})), (object)((clojure.lang.IFn)(object)GetInVar.getRawRoot()).invoke(pair, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{CardsCondKeyword, FilterKeyword}))), ReplaceCondsKeyword, ((clojure.lang.IFn)(object)ConcatVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)GetInVar.getRawRoot()).invoke(triple, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{CardsCondKeyword, ReplaceKeyword})), (object)((clojure.lang.IFn)(object)GetInVar.getRawRoot()).invoke(pair, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{CardsCondKeyword, ReplaceKeyword})))});
+        return (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{FilterCondsKeyword, ((clojure.lang.IFn)ConcatVar.getRawRoot()).invoke((object)((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(triple, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{CardsCondKeyword, FilterKeyword})), (object)((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(pair, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{CardsCondKeyword, FilterKeyword}))), ReplaceCondsKeyword, ((clojure.lang.IFn)ConcatVar.getRawRoot()).invoke((object)((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(triple, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{CardsCondKeyword, ReplaceKeyword})), (object)((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(pair, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{CardsCondKeyword, ReplaceKeyword})))});
     }
 
     public override object invoke(object pair)
@@ -196,7 +196,7 @@ public class PairConditionMapper : clojure.lang.AFunction
     {
         // Returns a lazy sequence holding one merged candidate per pair for this triple. When
         // pairs is empty the sequence is empty.
-        return ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)new ConditionPairMerger{triple = triple
+        return ((clojure.lang.IFn)MapVar.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)new ConditionPairMerger{triple = triple
 		}).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)693, ColumnKeyword, (object)26, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)693, StartColumnKeyword, (object)26, EndLineKeyword, (object)695, EndColumnKeyword, (object)129})})), pairs);
     }
 
@@ -291,30 +291,30 @@ public class FullHouseTriplePairMatcher : clojure.lang.AFunction
     /// </summary>
     public override object invoke(object combiType, object typeExprArg, object universalCards)
     {
-        object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(typeExprArg);
+        object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(typeExprArg);
         // Seq arguments are normalized to a map in the same way as in UniversalCountCheck.
-        object typeExpr = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)typeExprArg)) : typeExprArg;
+        object typeExpr = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)typeExprArg)) : typeExprArg;
         object expr = typeExpr;
         // This value is the maximum number of replace conditions a candidate may carry. It is
         // passed on to UniversalCountCheck as Limit.
         object universalCount = clojure.lang.RT.@get(typeExpr, (object)UniversalCountKeyword);
-        object universalMatch = ((clojure.lang.IFn)(object)UniversalMatchVar.getRawRoot()).invoke(universalCards);
+        object universalMatch = ((clojure.lang.IFn)UniversalMatchVar.getRawRoot()).invoke(universalCards);
         // Full-house matching reuses the :triple and :pair methods of find-type-matches with the
         // same expr and wildcard cards. Those two methods must stay registered.
-        object triples = ((clojure.lang.IFn)(object)FindTypeMatchesVar.getRawRoot()).invoke((object)TripleKeyword, expr, universalCards);
-        object pairs = ((clojure.lang.IFn)(object)FindTypeMatchesVar.getRawRoot()).invoke((object)PairKeyword, expr, universalCards);
-        clojure.lang.IFn outerMap = (clojure.lang.IFn)(object)MapVar.getRawRoot();
+        object triples = ((clojure.lang.IFn)FindTypeMatchesVar.getRawRoot()).invoke((object)TripleKeyword, expr, universalCards);
+        object pairs = ((clojure.lang.IFn)FindTypeMatchesVar.getRawRoot()).invoke((object)PairKeyword, expr, universalCards);
+        clojure.lang.IFn outerMap = (clojure.lang.IFn)MapVar.getRawRoot();
         clojure.lang.IObj fullHouseMatcher = ((clojure.lang.IObj)(object)new FullHouseMatcher()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)709, ColumnKeyword, (object)16, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)709, StartColumnKeyword, (object)16, EndLineKeyword, (object)710, EndColumnKeyword, (object)68})}));
-        clojure.lang.IFn innerMap = (clojure.lang.IFn)(object)MapVar.getRawRoot();
+        clojure.lang.IFn innerMap = (clojure.lang.IFn)MapVar.getRawRoot();
         FilterConditionsUpdater updater = new FilterConditionsUpdater();
         updater.Expected = universalMatch;
-        clojure.lang.IFn deduplicate = (clojure.lang.IFn)(object)DeduplicateMatchCondsVar.getRawRoot();
-        clojure.lang.IFn filterFn = (clojure.lang.IFn)(object)FilterVar.getRawRoot();
+        clojure.lang.IFn deduplicate = (clojure.lang.IFn)DeduplicateMatchCondsVar.getRawRoot();
+        clojure.lang.IFn filterFn = (clojure.lang.IFn)FilterVar.getRawRoot();
         UniversalCountCheck countCheck = new UniversalCountCheck();
         countCheck.Limit = universalCount;
         countCheck.Cards = universalMatch;
         clojure.lang.IObj countCheckWithMeta = ((clojure.lang.IObj)(object)countCheck).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)698, ColumnKeyword, (object)19, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)698, StartColumnKeyword, (object)19, EndLineKeyword, (object)704, EndColumnKeyword, (object)49})}));
-        clojure.lang.IFn mapcat = (clojure.lang.IFn)(object)MapcatVar.getRawRoot();
+        clojure.lang.IFn mapcat = (clojure.lang.IFn)MapcatVar.getRawRoot();
         PairConditionMapper pairMapper = new PairConditionMapper();
         pairMapper.pairs = pairs;
         // The steps run in this order. First every triple×pair candidate is built. Candidates over
@@ -362,7 +362,7 @@ public class BoundTypeMatcher : clojure.lang.AFunction
 
     public override object invoke(object combiType)
     {
-        return ((clojure.lang.IFn)(object)FindTypeMatchesVar.getRawRoot()).invoke(combiType, Cards, Context);
+        return ((clojure.lang.IFn)FindTypeMatchesVar.getRawRoot()).invoke(combiType, Cards, Context);
     }
 
     public override bool HasArity(int arity)
@@ -395,10 +395,10 @@ public class TypesMatchFinder : clojure.lang.AFunction
     {
         // Only the match step sees the preprocessed cards. universalCards is still passed through
         // unchanged as the third argument to find-type-matches.
-        object processedCards = ((clojure.lang.IFn)(object)PreProcessCardsVar.getRawRoot()).invoke(cards, universalCards);
-        clojure.lang.IFn filterValidTypes = (clojure.lang.IFn)(object)FilterValidTypesVar.getRawRoot();
-        clojure.lang.IFn distinct = (clojure.lang.IFn)(object)DistinctVar.getRawRoot();
-        clojure.lang.IFn mapcat = (clojure.lang.IFn)(object)MapcatVar.getRawRoot();
+        object processedCards = ((clojure.lang.IFn)PreProcessCardsVar.getRawRoot()).invoke(cards, universalCards);
+        clojure.lang.IFn filterValidTypes = (clojure.lang.IFn)FilterValidTypesVar.getRawRoot();
+        clojure.lang.IFn distinct = (clojure.lang.IFn)DistinctVar.getRawRoot();
+        clojure.lang.IFn mapcat = (clojure.lang.IFn)MapcatVar.getRawRoot();
         BoundTypeMatcher matcher = new BoundTypeMatcher();
         matcher.Cards = processedCards;
         matcher.Context = universalCards;

@@ -47,7 +47,7 @@ public class ValidTypeFilterFn : AFunction
     /// </summary>
     public override object invoke(object types)
     {
-        var valid = ((IFn)FilterVar.getRawRoot()).invoke((object)IdentityVar.getRawRoot(), types);
+        var valid = ((IFn)FilterVar.getRawRoot()).invoke(IdentityVar.getRawRoot(), types);
         // seq forces only the first element to test for emptiness; the filtered lazy sequence
         // itself is returned.
         return (object)(ISeq)((IFn)SeqVar.getRawRoot()).invoke(valid) != null ? valid : null;

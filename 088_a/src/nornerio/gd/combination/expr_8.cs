@@ -75,21 +75,21 @@ public class NumsToPointsFn : AFunction
         {
             // Without an ace, or when the caller forbids ace-low, every num goes through
             // num->point unchanged.
-            points = ((IFn)MapVar.getRawRoot()).invoke((object)NumToPointVar.getRawRoot(), nums);
+            points = ((IFn)MapVar.getRawRoot()).invoke(NumToPointVar.getRawRoot(), nums);
         }
         else
         {
             // Points are worked out from the non-ace cards only, so the ace itself cannot decide
             // whether it plays low.
             object others = ((IFn)FilterVar.getRawRoot()).invoke((object)new NotAcePredicate(), nums);
-            object otherPoints = ((IFn)MapVar.getRawRoot()).invoke((object)NumToPointVar.getRawRoot(), others);
+            object otherPoints = ((IFn)MapVar.getRawRoot()).invoke(NumToPointVar.getRawRoot(), others);
             ISeq otherSeq = (ISeq)((IFn)SeqVar.getRawRoot()).invoke(otherPoints);
             // Only the first non-ace point is tested, in input order, not the smallest. A hand of
             // only aces has no other points, so the ace stays at its normal value.
             object aceLow = otherSeq != null ? (Numbers.lte(((IFn)FirstVar.getRawRoot()).invoke(otherPoints), 5L) ? (object)Magic.Constants.True : (object)Magic.Constants.False) : (object)otherSeq;
             // num->point is used here as a lookup map, since assoc needs one. The ace is given the
             // point of :2 minus one; for example, if 2 scored 2, the ace would score 1.
-            object toPoint = (aceLow is bool ? (bool)aceLow : aceLow != null) ? ((IFn)AssocVar.getRawRoot()).invoke((object)NumToPointVar.getRawRoot(), (object)AceKey, ((IFn)DecVar.getRawRoot()).invoke(((IFn)NumToPointVar.getRawRoot()).invoke((object)TwoKey))) : NumToPointVar.getRawRoot();
+            object toPoint = (aceLow is bool ? (bool)aceLow : aceLow != null) ? ((IFn)AssocVar.getRawRoot()).invoke(NumToPointVar.getRawRoot(), (object)AceKey, ((IFn)DecVar.getRawRoot()).invoke(((IFn)NumToPointVar.getRawRoot()).invoke((object)TwoKey))) : NumToPointVar.getRawRoot();
             // All cards are mapped, including the aces, using the lookup with the ace overridden.
             points = ((IFn)MapVar.getRawRoot()).invoke(toPoint, nums);
         }

@@ -29,8 +29,8 @@ public class PointIntervalCardsFunction : clojure.lang.AFunction {
     /// Returns a lazy sequence in which each element holds n consecutive point groups.
     /// </summary>
     public override object invoke(object pointsCards, object n) {
-        object acePoint = ((clojure.lang.IFn)(object)NumToPointVar.getRawRoot()).invoke((object)PointKey);
-        clojure.lang.IFn map = (clojure.lang.IFn)(object)MapVar.getRawRoot();
+        object acePoint = ((clojure.lang.IFn)NumToPointVar.getRawRoot()).invoke((object)PointKey);
+        clojure.lang.IFn map = (clojure.lang.IFn)MapVar.getRawRoot();
         // Each window is cut to its first n groups, so later windows stay the same length as the
         // first one.
         TakeFirst takeFirst = new TakeFirst();
@@ -39,7 +39,7 @@ public class PointIntervalCardsFunction : clojure.lang.AFunction {
         // + 1 - 5 windows, each starting one rank later because rest drops the first group per
         // iteration. A result of zero or less gives no windows, so the call returns an empty
         // sequence.
-        return map.invoke((object)takeFirst, (object)((clojure.lang.IFn)(object)TakeVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)MinusVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)IncVar.getRawRoot()).invoke(acePoint), n), (object)((clojure.lang.IFn)(object)IterateVar.getRawRoot()).invoke((object)RestVar.getRawRoot(), (object)((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)SecondVar.getRawRoot(), pointsCards))));
+        return map.invoke((object)takeFirst, (object)((clojure.lang.IFn)TakeVar.getRawRoot()).invoke((object)((clojure.lang.IFn)MinusVar.getRawRoot()).invoke((object)((clojure.lang.IFn)IncVar.getRawRoot()).invoke(acePoint), n), (object)((clojure.lang.IFn)IterateVar.getRawRoot()).invoke(RestVar.getRawRoot(), (object)((clojure.lang.IFn)MapVar.getRawRoot()).invoke(SecondVar.getRawRoot(), pointsCards))));
     }
     public override bool HasArity(int arity) {
         if (arity != 2) {
@@ -72,7 +72,7 @@ public class CountMatchesFunction : clojure.lang.AFunction {
     public CountMatchesFunction() {
     }
     public override object invoke(object cards) {
-        return ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)clojure.lang.RT.count(cards), ExpectedCount);
+        return ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)clojure.lang.RT.count(cards), ExpectedCount);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -94,7 +94,7 @@ public class ConcatAllFunction : clojure.lang.AFunction {
     public ConcatAllFunction() {
     }
     public override object invoke(object groups) {
-        return ((clojure.lang.IFn)(object)ApplyVar.getRawRoot()).invoke((object)ConcatVar.getRawRoot(), groups);
+        return ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke(ConcatVar.getRawRoot(), groups);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -117,7 +117,7 @@ public class CartesianProductOfFunction : clojure.lang.AFunction {
     public CartesianProductOfFunction() {
     }
     public override object invoke(object group) {
-        return ((clojure.lang.IFn)(object)ApplyVar.getRawRoot()).invoke((object)CartesianProductVar.getRawRoot(), group);
+        return ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke(CartesianProductVar.getRawRoot(), group);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -139,7 +139,7 @@ public class CombinationsOfSizeFunction : clojure.lang.AFunction {
     public CombinationsOfSizeFunction() {
     }
     public override object invoke(object cards) {
-        return ((clojure.lang.IFn)(object)CombinationsVar.getRawRoot()).invoke(cards, Size);
+        return ((clojure.lang.IFn)CombinationsVar.getRawRoot()).invoke(cards, Size);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -162,7 +162,7 @@ public class CombinationsPerGroupFunction : clojure.lang.AFunction {
     public CombinationsPerGroupFunction() {
     }
     public override object invoke(object group) {
-        clojure.lang.IFn map = (clojure.lang.IFn)(object)MapVar.getRawRoot();
+        clojure.lang.IFn map = (clojure.lang.IFn)MapVar.getRawRoot();
         CombinationsOfSizeFunction combinationsOfSize = new CombinationsOfSizeFunction();
         combinationsOfSize.Size = Source;
         return map.invoke((object)combinationsOfSize, group);
@@ -231,34 +231,34 @@ public class MultiConnectMaybeCardsFunction : clojure.lang.AFunction {
     }
     public override object invoke(object arg, object connectLen, object eachPointCnt) {
         object options = arg;
-        object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(options);
+        object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(options);
         // A seq of alternating keys and values, as passed to a keyword-args style call, is turned
         // into a hash map here so the points-cards lookup below works the same way for a map and
         // for a seq argument.
-        object optionsMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)options)) : options;
+        object optionsMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)options)) : options;
         // When points-cards is missing the lookup yields nil, and nil reaches point-interval-cards
         // as an empty collection, so no candidates come out.
         object pointsCards = clojure.lang.RT.@get(optionsMap, (object)PointsCardsKey);
         // totalCount is the exact size a finished candidate must have, for example 5 * 1 = 5 cards
         // for a straight, 3 * 2 = 6 for connected pairs and 2 * 3 = 6 for connected triples.
-        object totalCount = ((clojure.lang.IFn)(object)MultiplyVar.getRawRoot()).invoke(connectLen, eachPointCnt);
-        clojure.lang.IFn filter = (clojure.lang.IFn)(object)FilterVar.getRawRoot();
+        object totalCount = ((clojure.lang.IFn)MultiplyVar.getRawRoot()).invoke(connectLen, eachPointCnt);
+        clojure.lang.IFn filter = (clojure.lang.IFn)FilterVar.getRawRoot();
         CountMatchesFunction countMatches = new CountMatchesFunction();
         countMatches.ExpectedCount = totalCount;
-        clojure.lang.IFn distinct = (clojure.lang.IFn)(object)DistinctVar.getRawRoot();
-        clojure.lang.IFn mapToSets = (clojure.lang.IFn)(object)MapVar.getRawRoot();
+        clojure.lang.IFn distinct = (clojure.lang.IFn)DistinctVar.getRawRoot();
+        clojure.lang.IFn mapToSets = (clojure.lang.IFn)MapVar.getRawRoot();
         object toSet = SetVar.getRawRoot();
-        clojure.lang.IFn mapConcat = (clojure.lang.IFn)(object)MapVar.getRawRoot();
+        clojure.lang.IFn mapConcat = (clojure.lang.IFn)MapVar.getRawRoot();
         ConcatAllFunction concatAll = new ConcatAllFunction();
-        clojure.lang.IFn mapcat = (clojure.lang.IFn)(object)MapcatVar.getRawRoot();
+        clojure.lang.IFn mapcat = (clojure.lang.IFn)MapcatVar.getRawRoot();
         clojure.lang.IObj cartesianProduct = ((clojure.lang.IObj)(object)new CartesianProductOfFunction()).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)425, ColumnKey, (object)19, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)425, StartColumnKey, (object)19, EndLineKey, (object)425, EndColumnKey, (object)67})}));
-        clojure.lang.IFn mapCombinations = (clojure.lang.IFn)(object)MapVar.getRawRoot();
+        clojure.lang.IFn mapCombinations = (clojure.lang.IFn)MapVar.getRawRoot();
         CombinationsPerGroupFunction combinationsPerGroup = new CombinationsPerGroupFunction();
         combinationsPerGroup.Source = eachPointCnt;
         // The pipeline runs from the innermost call outward: windows of connect-len points, then
         // each point group cut to every choice of each-point-cnt cards, then the cartesian product
         // across the points, then flattening, conversion to sets, distinct, and a count filter.
-        return filter.invoke((object)countMatches, (object)distinct.invoke((object)mapToSets.invoke(toSet, (object)mapConcat.invoke((object)concatAll, (object)mapcat.invoke((object)cartesianProduct, (object)mapCombinations.invoke((object)((clojure.lang.IObj)(object)combinationsPerGroup).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)424, ColumnKey, (object)16, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)424, StartColumnKey, (object)16, EndLineKey, (object)424, EndColumnKey, (object)77})})), (object)((clojure.lang.IFn)(object)PointIntervalCardsVar.getRawRoot()).invoke(pointsCards, connectLen)))))));
+        return filter.invoke((object)countMatches, (object)distinct.invoke((object)mapToSets.invoke(toSet, (object)mapConcat.invoke((object)concatAll, (object)mapcat.invoke((object)cartesianProduct, (object)mapCombinations.invoke((object)((clojure.lang.IObj)(object)combinationsPerGroup).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)424, ColumnKey, (object)16, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)424, StartColumnKey, (object)16, EndLineKey, (object)424, EndColumnKey, (object)77})})), (object)((clojure.lang.IFn)PointIntervalCardsVar.getRawRoot()).invoke(pointsCards, connectLen)))))));
     }
     public override bool HasArity(int arity) {
         if (arity != 3) {
@@ -291,7 +291,7 @@ public class StraightCandidateVerifier : clojure.lang.AFunction {
     public StraightCandidateVerifier() {
     }
     public override object invoke(object cards) {
-        return ((clojure.lang.IFn)(object)VerifyCardsTypesVar.getRawRoot()).invoke((object)StraightKey, cards, Context);
+        return ((clojure.lang.IFn)VerifyCardsTypesVar.getRawRoot()).invoke((object)StraightKey, cards, Context);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -320,13 +320,13 @@ public class StraightFinder : clojure.lang.AFunction {
     public StraightFinder() {
     }
     public override object invoke(object cardType, object options, object context) {
-        clojure.lang.IFn distinct = (clojure.lang.IFn)(object)DistinctVar.getRawRoot();
-        clojure.lang.IFn mapcat = (clojure.lang.IFn)(object)MapcatVar.getRawRoot();
+        clojure.lang.IFn distinct = (clojure.lang.IFn)DistinctVar.getRawRoot();
+        clojure.lang.IFn mapcat = (clojure.lang.IFn)MapcatVar.getRawRoot();
         StraightCandidateVerifier verifier = new StraightCandidateVerifier();
         verifier.Context = context;
         // distinct is applied again after verification because separate candidate sets can check
         // out to the same result.
-        return distinct.invoke((object)mapcat.invoke((object)verifier, (object)((clojure.lang.IFn)(object)MultiConnectMaybeCardsVar.getRawRoot()).invoke(options, (object)5L, (object)1L)));
+        return distinct.invoke((object)mapcat.invoke((object)verifier, (object)((clojure.lang.IFn)MultiConnectMaybeCardsVar.getRawRoot()).invoke(options, (object)5L, (object)1L)));
     }
     public override bool HasArity(int arity) {
         if (arity != 3) {
@@ -354,7 +354,7 @@ public class StraightCandidates : clojure.lang.AFunction {
     public StraightCandidates() {
     }
     public override object invoke(object options) {
-        return ((clojure.lang.IFn)(object)MultiConnectMaybeCardsVar.getRawRoot()).invoke(options, (object)5L, (object)1L);
+        return ((clojure.lang.IFn)MultiConnectMaybeCardsVar.getRawRoot()).invoke(options, (object)5L, (object)1L);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -374,7 +374,7 @@ public class StraightFlushVerifier : clojure.lang.AFunction {
     public StraightFlushVerifier() {
     }
     public override object invoke(object cards) {
-        return ((clojure.lang.IFn)(object)VerifyCardsTypesVar.getRawRoot()).invoke((object)StraightFlushKey, cards, Context);
+        return ((clojure.lang.IFn)VerifyCardsTypesVar.getRawRoot()).invoke((object)StraightFlushKey, cards, Context);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -407,12 +407,12 @@ public class StraightFlushCandidates : clojure.lang.AFunction {
     public StraightFlushCandidates() {
     }
     public override object invoke(object cards) {
-        clojure.lang.IFn mapcat = (clojure.lang.IFn)(object)MapcatVar.getRawRoot();
+        clojure.lang.IFn mapcat = (clojure.lang.IFn)MapcatVar.getRawRoot();
         StraightFlushVerifier verifier = new StraightFlushVerifier();
         verifier.Context = Context;
         // Every candidate is checked as a straight flush, and candidates that fail add nothing to
         // the result.
-        return mapcat.invoke((object)verifier, (object)((clojure.lang.IFn)(object)PointsSource).invoke((object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{PointsCardsKey, ((clojure.lang.IFn)(object)PointsMaybeCardsVar.getRawRoot()).invoke(universal, cards)})));
+        return mapcat.invoke((object)verifier, (object)((clojure.lang.IFn)(object)PointsSource).invoke((object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{PointsCardsKey, ((clojure.lang.IFn)PointsMaybeCardsVar.getRawRoot()).invoke(universal, cards)})));
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -472,13 +472,13 @@ public class StraightFlushFinder : clojure.lang.AFunction {
     }
     public override object invoke(object cardType, object arg, object context) {
         object options = arg;
-        object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(options);
-        object optionsMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)options)) : options;
+        object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(options);
+        object optionsMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)options)) : options;
         object universal = clojure.lang.RT.@get(optionsMap, (object)UniversalKey);
         object normalCards = clojure.lang.RT.@get(optionsMap, (object)NormalWithoutKingKey);
         // Grouping by suit comes first so a candidate can only use normal cards of one suit. The
         // universal cards are given again to each suit's search.
-        object suitGroups = ((clojure.lang.IFn)(object)ValsVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)GroupByVar.getRawRoot()).invoke((object)SuitKey, normalCards));
+        object suitGroups = ((clojure.lang.IFn)ValsVar.getRawRoot()).invoke((object)((clojure.lang.IFn)GroupByVar.getRawRoot()).invoke((object)SuitKey, normalCards));
         clojure.lang.IFn straightCandidates = new StraightCandidates();
         StraightFlushCandidates suitCandidates = new StraightFlushCandidates();
         suitCandidates.Context = context;
@@ -487,7 +487,7 @@ public class StraightFlushFinder : clojure.lang.AFunction {
         clojure.lang.IObj suitCandidatesWithMeta = ((clojure.lang.IObj)(object)suitCandidates).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, (object)441, ColumnKey, (object)23, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, (object)441, StartColumnKey, (object)23, EndLineKey, (object)444, EndColumnKey, (object)95})}));
         // The candidates of all suits are joined. This step does no distinct of its own, unlike
         // the straight finder.
-        return ((clojure.lang.IFn)(object)MapcatVar.getRawRoot()).invoke((object)suitCandidatesWithMeta, suitGroups);
+        return ((clojure.lang.IFn)MapcatVar.getRawRoot()).invoke((object)suitCandidatesWithMeta, suitGroups);
     }
     public override bool HasArity(int arity) {
         if (arity != 3) {
@@ -514,7 +514,7 @@ public class ConnectedPairsVerifier : clojure.lang.AFunction {
     public ConnectedPairsVerifier() {
     }
     public override object invoke(object cards) {
-        return ((clojure.lang.IFn)(object)VerifyCardsTypesVar.getRawRoot()).invoke((object)ConnectedPairsKey, cards, Context);
+        return ((clojure.lang.IFn)VerifyCardsTypesVar.getRawRoot()).invoke((object)ConnectedPairsKey, cards, Context);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -542,11 +542,11 @@ public class ConnectedPairsFinder : clojure.lang.AFunction {
     public ConnectedPairsFinder() {
     }
     public override object invoke(object cardType, object options, object context) {
-        clojure.lang.IFn distinct = (clojure.lang.IFn)(object)DistinctVar.getRawRoot();
-        clojure.lang.IFn mapcat = (clojure.lang.IFn)(object)MapcatVar.getRawRoot();
+        clojure.lang.IFn distinct = (clojure.lang.IFn)DistinctVar.getRawRoot();
+        clojure.lang.IFn mapcat = (clojure.lang.IFn)MapcatVar.getRawRoot();
         ConnectedPairsVerifier verifier = new ConnectedPairsVerifier();
         verifier.Context = context;
-        return distinct.invoke((object)mapcat.invoke((object)verifier, (object)((clojure.lang.IFn)(object)MultiConnectMaybeCardsVar.getRawRoot()).invoke(options, (object)3L, (object)2L)));
+        return distinct.invoke((object)mapcat.invoke((object)verifier, (object)((clojure.lang.IFn)MultiConnectMaybeCardsVar.getRawRoot()).invoke(options, (object)3L, (object)2L)));
     }
     public override bool HasArity(int arity) {
         if (arity != 3) {
@@ -573,7 +573,7 @@ public class ConnectedTriplesVerifier : clojure.lang.AFunction {
     public ConnectedTriplesVerifier() {
     }
     public override object invoke(object cards) {
-        return ((clojure.lang.IFn)(object)VerifyCardsTypesVar.getRawRoot()).invoke((object)ConnectedTriplesKey, cards, Context);
+        return ((clojure.lang.IFn)VerifyCardsTypesVar.getRawRoot()).invoke((object)ConnectedTriplesKey, cards, Context);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -601,11 +601,11 @@ public class ConnectedTriplesFinder : clojure.lang.AFunction {
     public ConnectedTriplesFinder() {
     }
     public override object invoke(object cardType, object options, object context) {
-        clojure.lang.IFn distinct = (clojure.lang.IFn)(object)DistinctVar.getRawRoot();
-        clojure.lang.IFn mapcat = (clojure.lang.IFn)(object)MapcatVar.getRawRoot();
+        clojure.lang.IFn distinct = (clojure.lang.IFn)DistinctVar.getRawRoot();
+        clojure.lang.IFn mapcat = (clojure.lang.IFn)MapcatVar.getRawRoot();
         ConnectedTriplesVerifier verifier = new ConnectedTriplesVerifier();
         verifier.Context = context;
-        return distinct.invoke((object)mapcat.invoke((object)verifier, (object)((clojure.lang.IFn)(object)MultiConnectMaybeCardsVar.getRawRoot()).invoke(options, (object)2L, (object)3L)));
+        return distinct.invoke((object)mapcat.invoke((object)verifier, (object)((clojure.lang.IFn)MultiConnectMaybeCardsVar.getRawRoot()).invoke(options, (object)2L, (object)3L)));
     }
     public override bool HasArity(int arity) {
         if (arity != 3) {
@@ -635,7 +635,7 @@ public class FullHouseVerifier : clojure.lang.AFunction {
     public FullHouseVerifier() {
     }
     public override object invoke(object cards) {
-        return ((clojure.lang.IFn)(object)VerifyCardsTypesVar.getRawRoot()).invoke((object)FullHouseKey, cards, Context);
+        return ((clojure.lang.IFn)VerifyCardsTypesVar.getRawRoot()).invoke((object)FullHouseKey, cards, Context);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -658,7 +658,7 @@ public class SortByNumFunction : clojure.lang.AFunction {
     public SortByNumFunction() {
     }
     public override object invoke(object cards) {
-        return ((clojure.lang.IFn)(object)SortByVar.getRawRoot()).invoke((object)NumKey, cards);
+        return ((clojure.lang.IFn)SortByVar.getRawRoot()).invoke((object)NumKey, cards);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -706,7 +706,7 @@ public class ConcatSequencesFunction : clojure.lang.AFunction {
     public ConcatSequencesFunction() {
     }
     public override object invoke(object sequences) {
-        return ((clojure.lang.IFn)(object)ApplyVar.getRawRoot()).invoke((object)ConcatVar.getRawRoot(), sequences);
+        return ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke(ConcatVar.getRawRoot(), sequences);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {

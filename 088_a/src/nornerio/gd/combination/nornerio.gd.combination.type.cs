@@ -23,10 +23,10 @@ public DistinctSuitCounter(){
 /// The typed entry point and invoke compute the same count. Keep the two in step.
 /// </summary>
 public int invokeTyped(object combination){
-return clojure.lang.RT.count(((clojure.lang.IFn)(object)SetVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(SuitKeyword, ((clojure.lang.IFn)(object)AsCardsKeyword).invoke(combination))));
+return clojure.lang.RT.count(((clojure.lang.IFn)SetVar.getRawRoot()).invoke(((clojure.lang.IFn)MapVar.getRawRoot()).invoke(SuitKeyword, ((clojure.lang.IFn)(object)AsCardsKeyword).invoke(combination))));
 }
 public override object invoke(object combination){
-return clojure.lang.RT.count(((clojure.lang.IFn)(object)SetVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(SuitKeyword, ((clojure.lang.IFn)(object)AsCardsKeyword).invoke(combination))));
+return clojure.lang.RT.count(((clojure.lang.IFn)SetVar.getRawRoot()).invoke(((clojure.lang.IFn)MapVar.getRawRoot()).invoke(SuitKeyword, ((clojure.lang.IFn)(object)AsCardsKeyword).invoke(combination))));
 }
 public override bool HasArity(int arity){
 if (arity != 1){
@@ -55,7 +55,7 @@ public UnitCountMatcher(){
 public override object invoke(object combination){
 // The literal 1L is a long. Clojure's = compares numbers within the same category, so an int count
 // from Selector still matches.
-return ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(1L, ((clojure.lang.IFn)(object)Selector).invoke(combination));
+return ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(1L, ((clojure.lang.IFn)(object)Selector).invoke(combination));
 }
 public override bool HasArity(int arity){
 if (arity != 1){
@@ -83,12 +83,12 @@ NotEqualsVar = clojure.lang.RT.var("clojure.core", "not=");
 public NotSingleMatcher(){
 }
 public bool invokeTyped(object combination){
-object result = ((clojure.lang.IFn)(object)NotEqualsVar.getRawRoot()).invoke(1L, ((clojure.lang.IFn)(object)Selector).invoke(combination));
+object result = ((clojure.lang.IFn)NotEqualsVar.getRawRoot()).invoke(1L, ((clojure.lang.IFn)(object)Selector).invoke(combination));
 // A non-bool result counts as true unless it is null, following Clojure truthiness.
 return result is bool?(bool)result:result != null;
 }
 public override object invoke(object combination){
-object result = ((clojure.lang.IFn)(object)NotEqualsVar.getRawRoot()).invoke(1L, ((clojure.lang.IFn)(object)Selector).invoke(combination));
+object result = ((clojure.lang.IFn)NotEqualsVar.getRawRoot()).invoke(1L, ((clojure.lang.IFn)(object)Selector).invoke(combination));
 return (result is bool?(bool)result:result != null)?Magic.Constants.True:Magic.Constants.False;
 }
 public override bool HasArity(int arity){
@@ -122,7 +122,7 @@ GenReplaceCardsVar = clojure.lang.RT.var("nornerio.gd.combination.type", "gen-re
 public ReplaceCardBuilder(){
 }
 public override object invoke(object num){
-return ((clojure.lang.IFn)(object)GenReplaceCardsVar.getRawRoot()).invoke(clojure.lang.RT.mapUniqueKeys(new object[]{NumKey, num, SuitKey, Suit}), 1L, Kind);
+return ((clojure.lang.IFn)GenReplaceCardsVar.getRawRoot()).invoke(clojure.lang.RT.mapUniqueKeys(new object[]{NumKey, num, SuitKey, Suit}), 1L, Kind);
 }
 public override bool HasArity(int arity){
 if (arity != 1){
@@ -154,7 +154,7 @@ GenReplaceCardsVar = clojure.lang.RT.var("nornerio.gd.combination.type", "gen-re
 public GroupReplaceBuilder(){
 }
 public override object invoke(object num){
-return ((clojure.lang.IFn)(object)GenReplaceCardsVar.getRawRoot()).invoke(clojure.lang.RT.mapUniqueKeys(new object[]{NumKey, num, SuitKey, Suit}), 1L, Kind);
+return ((clojure.lang.IFn)GenReplaceCardsVar.getRawRoot()).invoke(clojure.lang.RT.mapUniqueKeys(new object[]{NumKey, num, SuitKey, Suit}), 1L, Kind);
 }
 public override bool HasArity(int arity){
 if (arity != 1){
@@ -236,41 +236,41 @@ ChunkRestVar = clojure.lang.RT.var("clojure.core", "chunk-rest");
 public TypedCardsSeq(){
 }
 public override object invoke(){
-clojure.lang.ISeq remaining = (clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(CardSeq);
+clojure.lang.ISeq remaining = (clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(CardSeq);
 if(remaining == null){
 return null;
 }
-object chunked = ((clojure.lang.IFn)(object)ChunkedSeqPredVar.getRawRoot()).invoke(remaining);
+object chunked = ((clojure.lang.IFn)ChunkedSeqPredVar.getRawRoot()).invoke(remaining);
 // Unchunked input is consumed one element at a time, producing a cons cell whose tail is built
 // lazily by IterFn.
 if(!(chunked is bool?(bool)chunked:chunked != null)){
-object lack = ((clojure.lang.IFn)(object)FirstVar.getRawRoot()).invoke(remaining);
-object isStraight = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(CombinationKind, StraightKey);
+object lack = ((clojure.lang.IFn)FirstVar.getRawRoot()).invoke(remaining);
+object isStraight = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(CombinationKind, StraightKey);
 GroupReplaceBuilder builder = new GroupReplaceBuilder();
 builder.Suit = Suit;
 // A straight fills its gaps with :diff replacements, and any other kind uses :same. The suit
 // filter applied later decides whether the result is a flush.
 builder.Kind = (isStraight is bool?(bool)isStraight:isStraight != null) ? DiffKey : SameKey;
-object replaceCards = ((clojure.lang.IFn)(object)MapCatVar.getRawRoot()).invoke(builder, lack);
-return ((clojure.lang.IFn)(object)ConsVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)GenTypeVar.getRawRoot()).invoke(CombinationKind, cards, universal, normal, replaceCards), ((clojure.lang.IFn)IterFn).invoke((clojure.lang.ISeq)((clojure.lang.IFn)(object)RestVar.getRawRoot()).invoke(remaining)));
+object replaceCards = ((clojure.lang.IFn)MapCatVar.getRawRoot()).invoke(builder, lack);
+return ((clojure.lang.IFn)ConsVar.getRawRoot()).invoke(((clojure.lang.IFn)GenTypeVar.getRawRoot()).invoke(CombinationKind, cards, universal, normal, replaceCards), ((clojure.lang.IFn)IterFn).invoke((clojure.lang.ISeq)((clojure.lang.IFn)RestVar.getRawRoot()).invoke(remaining)));
 }
 // Chunked input is realised one whole chunk at a time to preserve chunked-seq performance. Each
 // element goes through the same mapping as the unchunked branch.
-clojure.lang.IChunk chunk = (clojure.lang.IChunk)((clojure.lang.IFn)(object)ChunkFirstVar.getRawRoot()).invoke(remaining);
+clojure.lang.IChunk chunk = (clojure.lang.IChunk)((clojure.lang.IFn)ChunkFirstVar.getRawRoot()).invoke(remaining);
 int size = clojure.lang.RT.count(chunk);
-clojure.lang.ChunkBuffer buffer = (clojure.lang.ChunkBuffer)((clojure.lang.IFn)(object)ChunkBufferVar.getRawRoot()).invoke(size);
+clojure.lang.ChunkBuffer buffer = (clojure.lang.ChunkBuffer)((clojure.lang.IFn)ChunkBufferVar.getRawRoot()).invoke(size);
 for(int index = 0; index < size; index++){
 object lack = ((clojure.lang.Indexed)chunk).nth(index);
-object isStraight = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(CombinationKind, StraightKey);
+object isStraight = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(CombinationKind, StraightKey);
 ReplaceCardBuilder builder = new ReplaceCardBuilder();
 builder.Suit = Suit;
 builder.Kind = (isStraight is bool?(bool)isStraight:isStraight != null) ? DiffKey : SameKey;
-object replaceCards = ((clojure.lang.IFn)(object)MapCatVar.getRawRoot()).invoke(builder, lack);
-((clojure.lang.IFn)(object)ChunkAppendVar.getRawRoot()).invoke(buffer, ((clojure.lang.IFn)(object)GenTypeVar.getRawRoot()).invoke(CombinationKind, cards, universal, normal, replaceCards));
+object replaceCards = ((clojure.lang.IFn)MapCatVar.getRawRoot()).invoke(builder, lack);
+((clojure.lang.IFn)ChunkAppendVar.getRawRoot()).invoke(buffer, ((clojure.lang.IFn)GenTypeVar.getRawRoot()).invoke(CombinationKind, cards, universal, normal, replaceCards));
 }
 // The chunk's results are prepended, and the rest of the sequence is again deferred through
 // IterFn.
-return ((clojure.lang.IFn)(object)ChunkConsVar.getRawRoot()).invoke((clojure.lang.IChunk)((clojure.lang.IFn)(object)ChunkVar.getRawRoot()).invoke(buffer), ((clojure.lang.IFn)IterFn).invoke((clojure.lang.ISeq)((clojure.lang.IFn)(object)ChunkRestVar.getRawRoot()).invoke(remaining)));
+return ((clojure.lang.IFn)ChunkConsVar.getRawRoot()).invoke((clojure.lang.IChunk)((clojure.lang.IFn)ChunkVar.getRawRoot()).invoke(buffer), ((clojure.lang.IFn)IterFn).invoke((clojure.lang.ISeq)((clojure.lang.IFn)ChunkRestVar.getRawRoot()).invoke(remaining)));
 }
 public override bool HasArity(int arity){
 if (arity != 0){
@@ -482,9 +482,9 @@ public override object invoke(object combiType, object cards, object universalCa
 // The third argument, True, is passed on to cards-simple-info unchanged. The result may be a seq
 // of key/value pairs or a map. A seq is turned into a hash map so the lookups below work in both
 // cases.
-object info = ((clojure.lang.IFn)(object)CardsSimpleInfoVar.getRawRoot()).invoke(cards, universalCards, Magic.Constants.True);
-object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(info);
-object infoMap = (isSeq is bool?(bool)isSeq:isSeq != null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)info)):info;
+object info = ((clojure.lang.IFn)CardsSimpleInfoVar.getRawRoot()).invoke(cards, universalCards, Magic.Constants.True);
+object isSeq = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(info);
+object infoMap = (isSeq is bool?(bool)isSeq:isSeq != null)?clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)info)):info;
 object universal = clojure.lang.RT.get(infoMap, UniversalKey);
 object normal = clojure.lang.RT.get(infoMap, NormalKey);
 object normalGroup = clojure.lang.RT.get(infoMap, NormalGroupKey);
@@ -495,7 +495,7 @@ object haveKing = clojure.lang.RT.get(infoMap, HaveKingKey);
 int universalCount = clojure.lang.RT.count(universal);
 // The span is max-point minus min-point over the normal cards, for example 9-5=4. A span above 4
 // cannot fit a run of five.
-object pointSpan = ((clojure.lang.IFn)(object)MinusVar.getRawRoot()).invoke(maxPoint, minPoint);
+object pointSpan = ((clojure.lang.IFn)MinusVar.getRawRoot()).invoke(maxPoint, minPoint);
 bool fiveCards = clojure.lang.RT.count(cards) == 5L;
 object eligible;
 {
@@ -516,7 +516,7 @@ else
 // Eligibility needs exactly five cards, no king, distinct normal point groups plus wildcards
 // totalling five, and a point span of at most 4. Example: points 3,4,6,7 with one wildcard give
 // four groups plus one wildcard, five in all, and a span of 7-3=4, so the hand qualifies.
-object totalIsFive = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(5L, ((clojure.lang.IFn)(object)PlusVar.getRawRoot()).invoke(groupCount, universalCount));
+object totalIsFive = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(5L, ((clojure.lang.IFn)PlusVar.getRawRoot()).invoke(groupCount, universalCount));
 // When the total is not five, eligible keeps the raw result of = (false) and is never coerced.
 // Both paths are then read with the same truthiness test below.
 eligible = (totalIsFive is bool?(bool)totalIsFive:totalIsFive != null)?(clojure.lang.Numbers.lte(pointSpan, 4L)?(object)Magic.Constants.True:(object)Magic.Constants.False):totalIsFive;
@@ -532,10 +532,10 @@ else
 // straight-lack is given the distinct normal points (the keys of normal-group). Each element it
 // yields is one way to fill the gaps, and the lazy sequence below turns each one into a candidate
 // typed combination.
-object lacks = ((clojure.lang.IFn)(object)StraightLackVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)KeysVar.getRawRoot()).invoke(normalGroup));
+object lacks = ((clojure.lang.IFn)StraightLackVar.getRawRoot()).invoke(((clojure.lang.IFn)KeysVar.getRawRoot()).invoke(normalGroup));
 // This picks the alphabetically first suit among the normal cards. It becomes the suit of every
 // generated replacement card.
-object firstSuit = ((clojure.lang.IFn)(object)FirstVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)SortVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(SuitKey, normal)));
+object firstSuit = ((clojure.lang.IFn)FirstVar.getRawRoot()).invoke(((clojure.lang.IFn)SortVar.getRawRoot()).invoke(((clojure.lang.IFn)MapVar.getRawRoot()).invoke(SuitKey, normal)));
 clojure.lang.IFn suitCounter = new DistinctSuitCounter();
 clojure.lang.IFn suitFilter;
 // Keywords are interned, so reference equality (==) matches the keyword values here. Any other
@@ -557,10 +557,10 @@ suitFilter = matcher;
 else
 {
 // The message is built with str, for example "No matching clause: :pair".
-throw new System.ArgumentException((string)((clojure.lang.IFn)(object)StrVar.getRawRoot()).invoke("No matching clause: ", combiType));
+throw new System.ArgumentException((string)((clojure.lang.IFn)StrVar.getRawRoot()).invoke("No matching clause: ", combiType));
 }
-clojure.lang.IFn filterValidTypes = (clojure.lang.IFn)(object)FilterValidTypesVar.getRawRoot();
-clojure.lang.IFn filterV = (clojure.lang.IFn)(object)FilterVVar.getRawRoot();
+clojure.lang.IFn filterValidTypes = (clojure.lang.IFn)FilterValidTypesVar.getRawRoot();
+clojure.lang.IFn filterV = (clojure.lang.IFn)FilterVVar.getRawRoot();
 TypedCardsSeqFactory factory = new TypedCardsSeqFactory();
 factory.CombinationType = combiType;
 factory.SortedSuits = firstSuit;
@@ -617,7 +617,7 @@ public StraightTypeVerifier(){
 public override object invoke(object combiType, object cards, object universalCards){
 // The var's root is read on every call, so a rebinding of verify-straight takes effect without
 // re-registering.
-return ((clojure.lang.IFn)(object)VerifyStraightVar.getRawRoot()).invoke(StraightKey, cards, universalCards);
+return ((clojure.lang.IFn)VerifyStraightVar.getRawRoot()).invoke(StraightKey, cards, universalCards);
 }
 public override bool HasArity(int arity){
 if (arity != 3){
@@ -657,7 +657,7 @@ VerifyStraightVar = clojure.lang.RT.var("nornerio.gd.combination.type", "verify-
 public StraightFlushTypeVerifier(){
 }
 public override object invoke(object combiType, object cards, object universalCards){
-return ((clojure.lang.IFn)(object)VerifyStraightVar.getRawRoot()).invoke(StraightFlushKey, cards, universalCards);
+return ((clojure.lang.IFn)VerifyStraightVar.getRawRoot()).invoke(StraightFlushKey, cards, universalCards);
 }
 public override bool HasArity(int arity){
 if (arity != 3){
@@ -695,7 +695,7 @@ EqualsVar = clojure.lang.RT.var("clojure.core", "=");
 public JackSuitMatcher(){
 }
 public override object invoke(object card){
-return ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(JackKey, ((clojure.lang.IFn)(object)SuitKey).invoke(card));
+return ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(JackKey, ((clojure.lang.IFn)(object)SuitKey).invoke(card));
 }
 public override bool HasArity(int arity){
 if (arity != 1){
