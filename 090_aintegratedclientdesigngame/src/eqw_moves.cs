@@ -70,8 +70,8 @@ public class NamespaceRequirer : clojure.lang.AFunction {
     public override object invoke() {
         clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)(object)clojure.lang.PersistentArrayMap.EMPTY);
         try {
-            ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
-            return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke((object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
+            return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke((object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{
                 clojure.lang.Symbol.intern((string)null, "nornerio.integrated-client.design.game.game-audio"),
                 clojure.lang.Keyword.intern((string)null, "as"),
                 clojure.lang.Symbol.intern((string)null, "audio")
@@ -111,7 +111,7 @@ public class RegisterLoadedLibs : clojure.lang.AFunction {
     }
 
     public override object invoke() {
-        return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), (object)(clojure.lang.Symbol) (object)((clojure.lang.IObj)(object)clojure.lang.Symbol.intern((string)null, "nornerio.integrated-client.design.game.game-perform.eqw-moves")).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((string)null, "doc"), "二七王类游戏特有的move扩展"})));
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke((object)((clojure.lang.IFn)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (object)(clojure.lang.Symbol) (object)((clojure.lang.IObj)(object)clojure.lang.Symbol.intern((string)null, "nornerio.integrated-client.design.game.game-perform.eqw-moves")).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((string)null, "doc"), "二七王类游戏特有的move扩展"})));
     }
 
     public override bool HasArity(int arity) {
@@ -208,25 +208,25 @@ public class BidMoveHandler : clojure.lang.AFunction {
     /// </summary>
     public override clojure.lang.APersistentMap invokeTyped(object ctx, object moveInfo, object nextHyperlink) {
         object info = moveInfo;
-        object infoIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(info);
+        object infoIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(info);
         // Clojure map destructuring: if the move info arrives as a seq of alternating keys and
         // values (for example keyword arguments), it is first turned into a hash map, otherwise it
         // is used as given. The same pattern repeats for ctx and for the move.
-        object infoMap = (infoIsSeq is bool ? (bool)infoIsSeq : infoIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)info)) : info;
+        object infoMap = (infoIsSeq is bool ? (bool)infoIsSeq : infoIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)info)) : info;
         object move = clojure.lang.RT.get(infoMap, (object)MoveKey);
         object state = clojure.lang.RT.get(infoMap, (object)StateKey);
         object inHistory = clojure.lang.RT.get(infoMap, (object)InGameHistoryKey);
         object context = ctx;
-        object contextIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(context);
-        object contextMap = (contextIsSeq is bool ? (bool)contextIsSeq : contextIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)context)) : context;
+        object contextIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(context);
+        object contextMap = (contextIsSeq is bool ? (bool)contextIsSeq : contextIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)context)) : context;
         object subGameSummary = clojure.lang.RT.get(contextMap, (object)SubGameSummaryKey);
         // Looks up the sub-game summary function in the context, calls it with the current state,
         // and reads :bid-multipliers from the result. If the context has no summary function, the
         // IFn cast fails with a null reference.
         object bidMultipliers = ((clojure.lang.IFn)(object)BidMultipliersKey).invoke((object)((clojure.lang.IFn)subGameSummary).invoke(state));
         object moveValue = move;
-        object moveIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(moveValue);
-        object moveMap = (moveIsSeq is bool ? (bool)moveIsSeq : moveIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)moveValue)) : moveValue;
+        object moveIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(moveValue);
+        object moveMap = (moveIsSeq is bool ? (bool)moveIsSeq : moveIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)moveValue)) : moveValue;
         object pos = clojure.lang.RT.get(moveMap, (object)PosKey);
         object point = clojure.lang.RT.get(moveMap, (object)PointKey);
         // Map of seat position to the whole move, plus the bid multipliers. Because pos is used as
@@ -236,7 +236,7 @@ public class BidMoveHandler : clojure.lang.AFunction {
         object inHistoryValue = inHistory;
         // The voice line is built only for live moves. During in-game history replay voice stays
         // null, so no audio hyperlink is appended at line 232 and replayed bids are silent.
-        object voice = (inHistory is bool ? (bool)inHistoryValue : inHistoryValue != null) ? null : (object)((clojure.lang.IFn)(object)PlayerVoiceFromCtxVar.getRawRoot()).invoke(ctx, state, pos, (object)((clojure.lang.IFn)(object)BidDescriptionVar.getRawRoot()).invoke(point));
+        object voice = (inHistory is bool ? (bool)inHistoryValue : inHistoryValue != null) ? null : (object)((clojure.lang.IFn)PlayerVoiceFromCtxVar.getRawRoot()).invoke(ctx, state, pos, (object)((clojure.lang.IFn)BidDescriptionVar.getRawRoot()).invoke(point));
         object[] result = new object[4];
         result[0] = DurationKey;
         object[] resultSlots = result;
@@ -263,7 +263,7 @@ public class BidMoveHandler : clojure.lang.AFunction {
         object voiceValue = voice;
         // conj on a vector appends, so the voice hyperlink runs after nextHyperlink rather than
         // before it.
-        triggerTarget[hyperlinksIndex] = (voice is bool ? (bool)voiceValue : voiceValue != null) ? (object)((clojure.lang.IFn)(object)ConjVar.getRawRoot()).invoke((object)hyperlinks, voice) : hyperlinks;
+        triggerTarget[hyperlinksIndex] = (voice is bool ? (bool)voiceValue : voiceValue != null) ? (object)((clojure.lang.IFn)ConjVar.getRawRoot()).invoke((object)hyperlinks, voice) : hyperlinks;
         triggerSlots[triggerIndex] = (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(trigger);
         resultTarget[triggersIndex] = (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(triggers);
         return (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(result);
@@ -350,12 +350,12 @@ public class RaiseMoveHandler : clojure.lang.AFunction {
     /// </summary>
     public override clojure.lang.APersistentMap invokeTyped(object ctx, object moveInfo, object nextHyperlink) {
         object context = ctx;
-        object contextIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(context);
-        object contextMap = (contextIsSeq is bool ? (bool)contextIsSeq : contextIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)context)) : context;
+        object contextIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(context);
+        object contextMap = (contextIsSeq is bool ? (bool)contextIsSeq : contextIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)context)) : context;
         object subGameSummary = clojure.lang.RT.get(contextMap, (object)SubGameSummaryKey);
         object info = moveInfo;
-        object infoIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(info);
-        object infoMap = (infoIsSeq is bool ? (bool)infoIsSeq : infoIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)info)) : info;
+        object infoIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(info);
+        object infoMap = (infoIsSeq is bool ? (bool)infoIsSeq : infoIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)info)) : info;
         object state = clojure.lang.RT.get(infoMap, (object)StateKey);
         // Raise multipliers come from the sub-game summary for the current state, read from
         // :raise-muls. The same value is both written to the db and passed to the raise choice
@@ -450,8 +450,8 @@ public class DeclareDealerMoveHandler : clojure.lang.AFunction {
     /// </summary>
     public override clojure.lang.APersistentMap invokeTyped(object ctx, object moveInfo, object nextHyperlink) {
         object info = moveInfo;
-        object infoIsSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(info);
-        object infoMap = (infoIsSeq is bool ? (bool)infoIsSeq : infoIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)info)) : info;
+        object infoIsSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(info);
+        object infoMap = (infoIsSeq is bool ? (bool)infoIsSeq : infoIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)info)) : info;
         object move = clojure.lang.RT.get(infoMap, (object)MoveKey);
         object inHistory = clojure.lang.RT.get(infoMap, (object)InGameHistoryKey);
         object[] result = new object[4];
