@@ -44,7 +44,7 @@ public class EffectHandlerFactory : clojure.lang.AFunction, Magic.Function<cloju
 
 	public override clojure.lang.IObj invokeTyped(object options) {
 		object optionsData = options;
-		object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(optionsData);
+		object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(optionsData);
 		// A seq of key/value pairs, as from keyword arguments, is turned into a hash map; any
 		// other value is used as-is for key lookup.
 		object optionsMap = (((isSeq is bool) ? (bool)isSeq : isSeq != default(object)) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(optionsData)) : optionsData);
@@ -54,7 +54,7 @@ public class EffectHandlerFactory : clojure.lang.AFunction, Magic.Function<cloju
 		object contextFn = clojure.lang.RT.get(optionsMap, ContextFnKeyword);
 		// The processor is chosen once, at build time, from :app-type inside :config; later
 		// changes to config do not reach an existing handler.
-		object process = ((clojure.lang.IFn)(object)MkProcessVar.getRawRoot()).invoke(((clojure.lang.IFn)AppTypeKeyword).invoke(config));
+		object process = ((clojure.lang.IFn)MkProcessVar.getRawRoot()).invoke(((clojure.lang.IFn)AppTypeKeyword).invoke(config));
 		EffectInvoker invoker = new EffectInvoker();
 		invoker.app = app;
 		invoker.stateFn = contextFn;

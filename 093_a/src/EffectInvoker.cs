@@ -23,10 +23,10 @@ public class EffectInvoker : clojure.lang.AFunction {
 	public override object invoke(object topic, object @record) {
 		// A fresh context is built per call; keys from the context function override same-named
 		// keys in the app map.
-		object context = ((clojure.lang.IFn)(object)MergeVar.getRawRoot()).invoke(this.app, ((clojure.lang.IFn)this.stateFn).invoke());
+		object context = ((clojure.lang.IFn)MergeVar.getRawRoot()).invoke(this.app, ((clojure.lang.IFn)this.stateFn).invoke());
 		try {
 			object result = ((clojure.lang.IFn)this.process).invoke(context, topic, @record);
-			return clojure.lang.Util.identical(result, default(object)) ? default(object) : ((clojure.lang.IFn)(object)EffectVar.getRawRoot()).invoke(context, result);
+			return clojure.lang.Util.identical(result, default(object)) ? default(object) : ((clojure.lang.IFn)EffectVar.getRawRoot()).invoke(context, result);
 		} catch (System.Exception ex) {
 			object handler = this.errorHandler;
 			return (handler is bool) ? ((bool)handler ? (object)((clojure.lang.IFn)this.errorHandler).invoke(ex, @record) : default(object)) : (handler != default(object) ? (object)((clojure.lang.IFn)this.errorHandler).invoke(ex, @record) : default(object));

@@ -41,7 +41,7 @@ public class TopicHandlerFactory : clojure.lang.AFunction, Magic.Function<clojur
 		// Only the keys of topicMap count as subscriptions; its values are ignored. Keys taken
 		// once here, so later changes to the map are not seen. An empty or nil map gives an empty
 		// set, which passes nothing.
-		object topics = ((clojure.lang.IFn)(object)SetVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)KeysVar.getRawRoot()).invoke(topicMap));
+		object topics = ((clojure.lang.IFn)SetVar.getRawRoot()).invoke(((clojure.lang.IFn)KeysVar.getRawRoot()).invoke(topicMap));
 		TopicMatcher matcher = new TopicMatcher();
 		matcher.topics = topics;
 		matcher.handler = handler;

@@ -24,12 +24,12 @@ public class TopicMatcher : clojure.lang.AFunction {
 
 	public override object invoke(object message) {
 		object messageData = message;
-		object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(messageData);
+		object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(messageData);
 		object messageMap = (((isSeq is bool) ? (bool)isSeq : isSeq != default(object)) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(messageData)) : messageData);
 		object topic = clojure.lang.RT.get(messageMap, TopicKeyword);
 		object @record = clojure.lang.RT.get(messageMap, RecordKeyword);
 		// contains? checks set membership, so a nil topic matches only if nil is in the set.
-		object subscribed = ((clojure.lang.IFn)(object)ContainsVar.getRawRoot()).invoke(this.topics, topic);
+		object subscribed = ((clojure.lang.IFn)ContainsVar.getRawRoot()).invoke(this.topics, topic);
 		return ((subscribed is bool) ? ((bool)subscribed ? ((clojure.lang.IFn)this.handler).invoke(topic, @record) : default(object)) : (subscribed != default(object) ? (object)((clojure.lang.IFn)this.handler).invoke(topic, @record) : default(object)));
 	}
 

@@ -17,7 +17,7 @@ public class PathSplitter : clojure.lang.AFunction {
 	}
 
 	public override object invoke(object path) {
-		return ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(NotEmptyVar.getRawRoot(), ((clojure.lang.IFn)(object)SplitVar.getRawRoot()).invoke(path, new System.Text.RegularExpressions.Regex("/")));
+		return ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(NotEmptyVar.getRawRoot(), ((clojure.lang.IFn)SplitVar.getRawRoot()).invoke(path, new System.Text.RegularExpressions.Regex("/")));
 	}
 
 	public override bool HasArity(int arity) {
@@ -43,8 +43,8 @@ public class SegmentMatcher : clojure.lang.AFunction {
 	}
 
 	public override object invoke(object routeSegment, object uriSegment) {
-		object isPlaceholder = ((clojure.lang.IFn)(object)StartsWithVar.getRawRoot()).invoke(routeSegment, ":");
-		return ((isPlaceholder is bool) ? ((bool)isPlaceholder ? (object)Magic.Constants.True : ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(routeSegment, uriSegment)) : (isPlaceholder != default(object) ? (object)Magic.Constants.True : ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(routeSegment, uriSegment)));
+		object isPlaceholder = ((clojure.lang.IFn)StartsWithVar.getRawRoot()).invoke(routeSegment, ":");
+		return ((isPlaceholder is bool) ? ((bool)isPlaceholder ? (object)Magic.Constants.True : ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(routeSegment, uriSegment)) : (isPlaceholder != default(object) ? (object)Magic.Constants.True : ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(routeSegment, uriSegment)));
 	}
 
 	public override bool HasArity(int arity) {
@@ -75,9 +75,9 @@ public class PlaceholderReplacer : clojure.lang.AFunction {
 	/// </summary>
 	public override object invoke(object res, object entry) {
 		object entryData = entry;
-		object placeholder = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entryData, (long)0, default(object));
-		object value = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entryData, (long)1, default(object));
-		return ((clojure.lang.IFn)(object)ReplaceVar.getRawRoot()).invoke(res, placeholder, value);
+		object placeholder = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entryData, (long)0, default(object));
+		object value = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entryData, (long)1, default(object));
+		return ((clojure.lang.IFn)ReplaceVar.getRawRoot()).invoke(res, placeholder, value);
 	}
 
 	public override bool HasArity(int arity) {
@@ -104,8 +104,8 @@ public class IsPlaceholder : clojure.lang.AFunction {
 
 	public override object invoke(object entry) {
 		object entryData = entry;
-		object placeholder = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(entryData, (long)0, default(object));
-		return ((clojure.lang.IFn)(object)StartsWithVar.getRawRoot()).invoke(placeholder, ":");
+		object placeholder = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(entryData, (long)0, default(object));
+		return ((clojure.lang.IFn)StartsWithVar.getRawRoot()).invoke(placeholder, ":");
 	}
 
 	public override bool HasArity(int arity) {
@@ -176,7 +176,7 @@ public class RouteMatcher : clojure.lang.AFunction {
 
 	public override object invoke(object api, object uri) {
 		object apiData = api;
-		object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(apiData);
+		object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(apiData);
 		object apiMap = (((isSeq is bool) ? (bool)isSeq : isSeq != default(object)) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(apiData)) : apiData);
 		object route = clojure.lang.RT.get(apiMap, RouteKeyword);
 		object key = clojure.lang.RT.get(apiMap, KeyKeyword);
@@ -192,12 +192,12 @@ public class RouteMatcher : clojure.lang.AFunction {
 		} else {
 			// true? accepts only the boolean true, so every SegmentMatcher result must be exactly
 			// true.
-			object allMatch = ((clojure.lang.IFn)(object)EveryVar.getRawRoot()).invoke(IsTrueVar.getRawRoot(), ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(new SegmentMatcher(), routeSegments, uriSegments));
+			object allMatch = ((clojure.lang.IFn)EveryVar.getRawRoot()).invoke(IsTrueVar.getRawRoot(), ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(new SegmentMatcher(), routeSegments, uriSegments));
 			matches = allMatch is bool ? (bool)allMatch : allMatch != default(object);
 		}
 		// Example: route "/user/:id", key "api/:id", URI "/user/7" gives "api/7". zipmap keeps the
 		// last value for a repeated placeholder name.
-		return (matches ? ((clojure.lang.IFn)(object)ReduceVar.getRawRoot()).invoke((clojure.lang.IFn)(object)((clojure.lang.IObj)(object)(clojure.lang.IObj)new PlaceholderReplacer()).withMeta(clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)LineKeyword, (object)44, (clojure.lang.Keyword)(object)ColumnKeyword, (object)21, (clojure.lang.Keyword)(object)SourceSpanKeyword, clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)StartLineKeyword, (object)44, (clojure.lang.Keyword)(object)StartColumnKeyword, (object)21, (clojure.lang.Keyword)(object)EndLineKeyword, (object)44, (clojure.lang.Keyword)(object)EndColumnKeyword, (object)58))), key, ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke((clojure.lang.IFn)(object)((clojure.lang.IObj)(object)(clojure.lang.IObj)new IsPlaceholder()).withMeta(clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)LineKeyword, (object)43, (clojure.lang.Keyword)(object)ColumnKeyword, (object)21, (clojure.lang.Keyword)(object)SourceSpanKeyword, clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)StartLineKeyword, (object)43, (clojure.lang.Keyword)(object)StartColumnKeyword, (object)21, (clojure.lang.Keyword)(object)EndLineKeyword, (object)43, (clojure.lang.Keyword)(object)EndColumnKeyword, (object)57))), ((clojure.lang.IFn)(object)ZipmapVar.getRawRoot()).invoke(routeSegments, uriSegments))) : default(object));
+		return (matches ? ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke((clojure.lang.IFn)(object)((clojure.lang.IObj)(object)(clojure.lang.IObj)new PlaceholderReplacer()).withMeta(clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)LineKeyword, (object)44, (clojure.lang.Keyword)(object)ColumnKeyword, (object)21, (clojure.lang.Keyword)(object)SourceSpanKeyword, clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)StartLineKeyword, (object)44, (clojure.lang.Keyword)(object)StartColumnKeyword, (object)21, (clojure.lang.Keyword)(object)EndLineKeyword, (object)44, (clojure.lang.Keyword)(object)EndColumnKeyword, (object)58))), key, ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke((clojure.lang.IFn)(object)((clojure.lang.IObj)(object)(clojure.lang.IObj)new IsPlaceholder()).withMeta(clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)LineKeyword, (object)43, (clojure.lang.Keyword)(object)ColumnKeyword, (object)21, (clojure.lang.Keyword)(object)SourceSpanKeyword, clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)StartLineKeyword, (object)43, (clojure.lang.Keyword)(object)StartColumnKeyword, (object)21, (clojure.lang.Keyword)(object)EndLineKeyword, (object)43, (clojure.lang.Keyword)(object)EndColumnKeyword, (object)57))), ((clojure.lang.IFn)ZipmapVar.getRawRoot()).invoke(routeSegments, uriSegments))) : default(object));
 	}
 
 	public override bool HasArity(int arity) {
@@ -221,7 +221,7 @@ public class ParseRouteWithUri : clojure.lang.AFunction {
 	}
 
 	public override object invoke(object api) {
-		return ((clojure.lang.IFn)(object)ParseRouteVar.getRawRoot()).invoke(api, this.uri);
+		return ((clojure.lang.IFn)ParseRouteVar.getRawRoot()).invoke(api, this.uri);
 	}
 
 	public override bool HasArity(int arity) {
@@ -247,7 +247,7 @@ public class FindMatchingApi : clojure.lang.AFunction {
 	/// precedence; no match, or empty apis, gives null.
 	/// </summary>
 	public override object invoke(object apis, object uri) {
-		return ((clojure.lang.IFn)(object)SomeVar.getRawRoot()).invoke((clojure.lang.IFn)new ParseRouteWithUri(){uri = uri}, apis);
+		return ((clojure.lang.IFn)SomeVar.getRawRoot()).invoke((clojure.lang.IFn)new ParseRouteWithUri(){uri = uri}, apis);
 	}
 
 	public override bool HasArity(int arity) {

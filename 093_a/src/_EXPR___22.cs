@@ -29,10 +29,10 @@ public class RoutesForUri : clojure.lang.AFunction {
 
 	public override object invoke(object app) {
 		object appData = app;
-		object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(appData);
+		object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(appData);
 		object appMap = (((isSeq is bool) ? (bool)isSeq : isSeq != default(object)) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(appData)) : appData);
 		object getState = clojure.lang.RT.get(appMap, GetStateKeyword);
-		object key = ((clojure.lang.IFn)(object)ParseRoutesVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)GetInVar.getRawRoot()).invoke(appMap, clojure.lang.RT.vector(ConfigKeyword, QueryStateKeyword, ApisKeyword)), this.uri);
+		object key = ((clojure.lang.IFn)ParseRoutesVar.getRawRoot()).invoke(((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(appMap, clojure.lang.RT.vector(ConfigKeyword, QueryStateKeyword, ApisKeyword)), this.uri);
 		return ((key is bool) ? ((bool)key ? ((clojure.lang.IFn)getState).invoke(key) : default(object)) : (key != default(object) ? ((clojure.lang.IFn)getState).invoke(key) : default(object)));
 	}
 
@@ -87,7 +87,7 @@ public class FindRouteInApps : clojure.lang.AFunction {
 	/// matches.
 	/// </summary>
 	public override object invoke(object apps, object uri) {
-		return ((clojure.lang.IFn)(object)SomeVar.getRawRoot()).invoke((clojure.lang.IFn)(object)((clojure.lang.IObj)(object)(clojure.lang.IObj)new RoutesForUri(){uri = uri}).withMeta(clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)LineKeyword, (object)54, (clojure.lang.Keyword)(object)ColumnKeyword, (object)10, (clojure.lang.Keyword)(object)SourceSpanKeyword, clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)StartLineKeyword, (object)54, (clojure.lang.Keyword)(object)StartColumnKeyword, (object)10, (clojure.lang.Keyword)(object)EndLineKeyword, (object)57, (clojure.lang.Keyword)(object)EndColumnKeyword, (object)32))), apps);
+		return ((clojure.lang.IFn)SomeVar.getRawRoot()).invoke((clojure.lang.IFn)(object)((clojure.lang.IObj)(object)(clojure.lang.IObj)new RoutesForUri(){uri = uri}).withMeta(clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)LineKeyword, (object)54, (clojure.lang.Keyword)(object)ColumnKeyword, (object)10, (clojure.lang.Keyword)(object)SourceSpanKeyword, clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)StartLineKeyword, (object)54, (clojure.lang.Keyword)(object)StartColumnKeyword, (object)10, (clojure.lang.Keyword)(object)EndLineKeyword, (object)57, (clojure.lang.Keyword)(object)EndColumnKeyword, (object)32))), apps);
 	}
 
 	public override bool HasArity(int arity) {
@@ -122,12 +122,12 @@ public class AppKeyOf : clojure.lang.AFunction, Magic.Function<clojure.lang.Keyw
 
 	public override clojure.lang.Keyword invokeTyped(object app) {
 		object appData = app;
-		object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(appData);
+		object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(appData);
 		object appMap = (((isSeq is bool) ? (bool)isSeq : isSeq != default(object)) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(appData)) : appData);
 		object appType = clojure.lang.RT.get(appMap, AppTypeKeyword);
 		object appName = clojure.lang.RT.get(appMap, AppNameKeyword);
 		// The cast requires :app-name to be a string; name also fails on a nil :app-type.
-		return (clojure.lang.Keyword)((clojure.lang.IFn)(object)KeywordVar.getRawRoot()).invoke((string)((clojure.lang.IFn)(object)NameVar.getRawRoot()).invoke(appType), appName);
+		return (clojure.lang.Keyword)((clojure.lang.IFn)KeywordVar.getRawRoot()).invoke((string)((clojure.lang.IFn)NameVar.getRawRoot()).invoke(appType), appName);
 	}
 
 	public override object invoke(object app) {

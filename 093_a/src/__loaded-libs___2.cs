@@ -19,8 +19,8 @@ public class LibraryRequirer : clojure.lang.AFunction {
 	public override object invoke() {
 		clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)(object)clojure.lang.PersistentArrayMap.EMPTY);
 		try {
-			((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(default(string),"clojure.core"), ExcludeKeyword, clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"load")));
-			return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"clojure.string"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"str")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"clojure.spec.alpha"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"s")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"nornerio.event.effect"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"effect")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"nornerio.event.processor"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"processor")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"nornerio.event.state"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"state")));
+			((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern(default(string),"clojure.core"), ExcludeKeyword, clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"load")));
+			return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke(clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"clojure.string"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"str")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"clojure.spec.alpha"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"s")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"nornerio.event.effect"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"effect")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"nornerio.event.processor"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"processor")), clojure.lang.RT.vector(clojure.lang.Symbol.intern(default(string),"nornerio.event.state"), clojure.lang.Keyword.intern(default(string),"as"), clojure.lang.Symbol.intern(default(string),"state")));
 		} finally {
 			clojure.lang.Var.popThreadBindings();
 		}
@@ -51,7 +51,7 @@ public class LoadedLibsRegistrar : clojure.lang.AFunction {
 	/// LockingTransaction.runInTransaction.
 	/// </summary>
 	public override object invoke() {
-		return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(default(string),"nornerio.event").withMeta(clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)clojure.lang.Keyword.intern(default(string),"doc"), (object)"适用于客户端的单机版事件框架")));
+		return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern(default(string),"nornerio.event").withMeta(clojure.lang.RT.mapUniqueKeys((clojure.lang.Keyword)(object)clojure.lang.Keyword.intern(default(string),"doc"), (object)"适用于客户端的单机版事件框架")));
 	}
 
 	public override bool HasArity(int arity) {
