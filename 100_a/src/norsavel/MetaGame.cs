@@ -152,7 +152,7 @@ namespace norsavel
           return (IPersistentMap)((IFn)(object)RT.var("clojure.core", "imap-cons")).invoke(this,entry);}
         public object _on_turn_moves()
         {
-          return ((IFn)(object)OnTurnMovesVar.getRawRoot()).invoke(SubGame);}
+          return ((IFn)OnTurnMovesVar.getRawRoot()).invoke(SubGame);}
         public bool Contains(object key)
         {
           return ((Associative)this).containsKey(key);}
@@ -182,7 +182,7 @@ namespace norsavel
         /// </summary>
         public object _hide_others_hand_cards(object arg)
         {
-          object hidden = ((IFn)(object)HideOthersHandCardsVar.getRawRoot()).invoke(this.SubGame,arg);
+          object hidden = ((IFn)HideOthersHandCardsVar.getRawRoot()).invoke(this.SubGame,arg);
           return ((IFn)(object)MetaGameCtorVar.deref()).invoke(hidden, this.properties, this.history);}
         /// <summary>
         /// Returns position 0 once the round has ended, instead of asking a finished round for its
@@ -190,8 +190,8 @@ namespace norsavel
         /// </summary>
         public object _next_pos()
         {
-          object ended = ((IFn)(object)EndVar.getRawRoot()).invoke(SubGame);
-          return RT.booleanCast(ended) ? 0L : ((IFn)(object)NextPosVar.getRawRoot()).invoke(SubGame);}
+          object ended = ((IFn)EndVar.getRawRoot()).invoke(SubGame);
+          return RT.booleanCast(ended) ? 0L : ((IFn)NextPosVar.getRawRoot()).invoke(SubGame);}
         public object SyncRoot
         {
           get { return this; }}
@@ -204,7 +204,7 @@ namespace norsavel
           return ((IFn)(object)KeywordScore).invoke(history);}
         public object _combi_type(object arg)
         {
-          return ((IFn)(object)CombiTypeVar.getRawRoot()).invoke(this.SubGame,arg);}
+          return ((IFn)CombiTypeVar.getRawRoot()).invoke(this.SubGame,arg);}
         /// <summary>
         /// Assigning one of the three fixed keywords replaces that field. Any other key goes into
         /// the extension map. Either way, a new record is returned and meta is carried over.
@@ -225,14 +225,14 @@ namespace norsavel
           var isHistory = ((IFn)identical).invoke(KeywordHistory,field);
           if(RT.booleanCast(isHistory))
           {result = new MetaGame(this.SubGame,this.properties,val,this.__meta,this.__extmap);} else
-          {result = new MetaGame(this.SubGame,this.properties,this.history,this.__meta,((IFn)(object)AssocVar.getRawRoot()).invoke(this.__extmap,key,val));}}}
+          {result = new MetaGame(this.SubGame,this.properties,this.history,this.__meta,((IFn)AssocVar.getRawRoot()).invoke(this.__extmap,key,val));}}}
           return result;}
         public object _combi_types(object arg1, object arg2)
         {
-          return ((IFn)(object)CombiTypesVar.getRawRoot()).invoke(this.SubGame,arg1,arg2);}
+          return ((IFn)CombiTypesVar.getRawRoot()).invoke(this.SubGame,arg1,arg2);}
         public object _combi_types(object arg)
         {
-          return ((IFn)(object)CombiTypesVar.getRawRoot()).invoke(this.SubGame,arg);}
+          return ((IFn)CombiTypesVar.getRawRoot()).invoke(this.SubGame,arg);}
         public object valAt(object key)
         {
           return ((ILookup)this).valAt(key,null);}
@@ -242,19 +242,19 @@ namespace norsavel
         /// </summary>
         public object _sub_game_end_QMARK_()
         {
-          object ended = ((IFn)(object)EndVar.getRawRoot()).invoke(this);
+          object ended = ((IFn)EndVar.getRawRoot()).invoke(this);
           object endedCheck = ended;
-          return RT.booleanCast(endedCheck) ? ended : ((IFn)(object)EndVar.getRawRoot()).invoke(this.SubGame);}
+          return RT.booleanCast(endedCheck) ? ended : ((IFn)EndVar.getRawRoot()).invoke(this.SubGame);}
         /// <summary>
         /// The round and properties are datafied, the latter deeply through postwalk. History is
         /// included as it is. The ctor meta names the constructor so the data can be rebuilt.
         /// </summary>
         public object datafy()
         {
-          return ((IFn)(object)WithMetaVar.getRawRoot()).invoke(RT.mapUniqueKeys(KeywordSubGame,((IFn)(object)DatafyVar.getRawRoot()).invoke(SubGame),KeywordProperties,((IFn)(object)PostwalkVar.getRawRoot()).invoke(DatafyVar.getRawRoot(), properties),KeywordHistory,history), RT.mapUniqueKeys(KeywordCtor,Symbol.intern(null, "meta-game")));}
+          return ((IFn)WithMetaVar.getRawRoot()).invoke(RT.mapUniqueKeys(KeywordSubGame,((IFn)DatafyVar.getRawRoot()).invoke(SubGame),KeywordProperties,((IFn)PostwalkVar.getRawRoot()).invoke(DatafyVar.getRawRoot(), properties),KeywordHistory,history), RT.mapUniqueKeys(KeywordCtor,Symbol.intern(null, "meta-game")));}
         public object _moves_from(object arg)
         {
-          return ((IFn)(object)MovesFromVar.getRawRoot()).invoke(this.SubGame,arg);}
+          return ((IFn)MovesFromVar.getRawRoot()).invoke(this.SubGame,arg);}
         /// <summary>
         /// Same field dispatch as Associative.assoc; both must stay in step.
         /// </summary>
@@ -274,11 +274,11 @@ namespace norsavel
           var isHistory = ((IFn)identical).invoke(KeywordHistory,field);
           if(RT.booleanCast(isHistory))
           {result = new MetaGame(this.SubGame,this.properties,val,this.__meta,this.__extmap);} else
-          {result = new MetaGame(this.SubGame,this.properties,this.history,this.__meta,((IFn)(object)AssocVar.getRawRoot()).invoke(this.__extmap,key,val));}}}
+          {result = new MetaGame(this.SubGame,this.properties,this.history,this.__meta,((IFn)AssocVar.getRawRoot()).invoke(this.__extmap,key,val));}}}
           return result;}
         public object _cards(object arg)
         {
-          return ((IFn)(object)CardsVar.getRawRoot()).invoke(this.SubGame,arg);}
+          return ((IFn)CardsVar.getRawRoot()).invoke(this.SubGame,arg);}
         /// <summary>
         /// The cached hashes are kept because meta does not take part in hashing or equality.
         /// </summary>
@@ -289,7 +289,7 @@ namespace norsavel
         {return new clojure.lang.Runtime.ImmutableDictionaryEnumerator(this);}
         public object _plays_from(object arg)
         {
-          return ((IFn)(object)PlaysFromVar.getRawRoot()).invoke(this.SubGame,arg);}
+          return ((IFn)PlaysFromVar.getRawRoot()).invoke(this.SubGame,arg);}
         IPersistentCollection IPersistentCollection.cons(object entry)
         {
           return (IPersistentCollection)((IFn)(object)RT.var("clojure.core", "imap-cons")).invoke(this,entry);}
@@ -302,7 +302,7 @@ namespace norsavel
         /// </summary>
         public ICollection Values
         {
-          get { return (ICollection)((IFn)(object)SetVar.getRawRoot()).invoke(((IFn)(object)ValsVar.getRawRoot()).invoke(this)); }}
+          get { return (ICollection)((IFn)SetVar.getRawRoot()).invoke(((IFn)ValsVar.getRawRoot()).invoke(this)); }}
         /// <summary>
         /// Null once the match has ended. Between rounds, the only possible move is setup-next,
         /// made by the admin position (100 when properties has none). Inside a round, the choice
@@ -310,16 +310,16 @@ namespace norsavel
         /// </summary>
         public object _possible_moves(object arg)
         {
-          object ended = ((IFn)(object)EndVar.getRawRoot()).invoke(this);
+          object ended = ((IFn)EndVar.getRawRoot()).invoke(this);
           if(RT.booleanCast(ended))
           {return null;}
-          object subGameEnded = ((IFn)(object)EndVar.getRawRoot()).invoke(this.SubGame);
-          return RT.booleanCast(subGameEnded) ? (object)RT.vector(RT.mapUniqueKeys(KeywordPos,((IFn)(object)KeywordAdminPos).invoke(this.properties,100L),KeywordAct,KeywordSetupNext)) : ((IFn)(object)PossibleMovesVar.getRawRoot()).invoke(this.SubGame,arg);}
+          object subGameEnded = ((IFn)EndVar.getRawRoot()).invoke(this.SubGame);
+          return RT.booleanCast(subGameEnded) ? (object)RT.vector(RT.mapUniqueKeys(KeywordPos,((IFn)(object)KeywordAdminPos).invoke(this.properties,100L),KeywordAct,KeywordSetupNext)) : ((IFn)PossibleMovesVar.getRawRoot()).invoke(this.SubGame,arg);}
         IEnumerator IEnumerable.GetEnumerator()
         {return (IEnumerator)new RecordEnumerable(this, RT.vector(KeywordSubGame,KeywordProperties,KeywordHistory), RT.iter(__extmap)).GetEnumerator();}
         public object _instantiate_moves(object arg1, object arg2)
         {
-          return ((IFn)(object)InstantiateMovesVar.getRawRoot()).invoke(this.SubGame,arg1,arg2);}
+          return ((IFn)InstantiateMovesVar.getRawRoot()).invoke(this.SubGame,arg1,arg2);}
         public bool containsKey(object key)
         {
           // The record itself is the not-found sentinel, so a key that is present but mapped to
@@ -332,12 +332,12 @@ namespace norsavel
         /// </summary>
         public object _robot_move(object arg1, object arg2)
         {
-          object ended = ((IFn)(object)EndVar.getRawRoot()).invoke(this);
+          object ended = ((IFn)EndVar.getRawRoot()).invoke(this);
           object result;
           if(!RT.booleanCast(ended))
           {
-          var subGameEnded = ((IFn)(object)EndVar.getRawRoot()).invoke(this.SubGame);
-          result = RT.booleanCast(subGameEnded) ? RT.mapUniqueKeys(KeywordPos,((IFn)(object)KeywordAdminPos).invoke(this.properties,100L),KeywordAct,KeywordSetupNext) : ((IFn)(object)RobotMoveVar.getRawRoot()).invoke(this.SubGame,arg1,arg2);} else
+          var subGameEnded = ((IFn)EndVar.getRawRoot()).invoke(this.SubGame);
+          result = RT.booleanCast(subGameEnded) ? RT.mapUniqueKeys(KeywordPos,((IFn)(object)KeywordAdminPos).invoke(this.properties,100L),KeywordAct,KeywordSetupNext) : ((IFn)RobotMoveVar.getRawRoot()).invoke(this.SubGame,arg1,arg2);} else
           {result = RT.mapUniqueKeys(KeywordAct,KeywordNone);}
           return result;}
         public int Count
@@ -351,12 +351,12 @@ namespace norsavel
         /// </summary>
         public object _robot_play(object arg1, object arg2)
         {
-          object ended = ((IFn)(object)EndVar.getRawRoot()).invoke(this);
+          object ended = ((IFn)EndVar.getRawRoot()).invoke(this);
           object result;
           if(!RT.booleanCast(ended))
           {
-          var subGameEnded = ((IFn)(object)EndVar.getRawRoot()).invoke(this.SubGame);
-          result = RT.booleanCast(subGameEnded) ? KeywordSetupNext : ((IFn)(object)RobotPlayVar.getRawRoot()).invoke(this.SubGame,arg1,arg2);} else
+          var subGameEnded = ((IFn)EndVar.getRawRoot()).invoke(this.SubGame);
+          result = RT.booleanCast(subGameEnded) ? KeywordSetupNext : ((IFn)RobotPlayVar.getRawRoot()).invoke(this.SubGame,arg1,arg2);} else
           {result = KeywordNone;}
           return result;}
         public IPersistentMap meta()
@@ -371,8 +371,8 @@ namespace norsavel
         /// </summary>
         public object _order_by_strength(object arg)
         {
-          object subGameEnded = ((IFn)(object)EndVar.getRawRoot()).invoke(this.SubGame);
-          return RT.booleanCast(subGameEnded) ? null : ((IFn)(object)OrderByStrengthVar.getRawRoot()).invoke(this.SubGame,arg);}
+          object subGameEnded = ((IFn)EndVar.getRawRoot()).invoke(this.SubGame);
+          return RT.booleanCast(subGameEnded) ? null : ((IFn)OrderByStrengthVar.getRawRoot()).invoke(this.SubGame,arg);}
         /// <summary>
         /// Different classes give nil, which counts as false. Otherwise the fields are compared in
         /// order, with the extension map last. Meta is not part of equality.
@@ -382,19 +382,19 @@ namespace norsavel
           object result;
           if(Util.identical(this, other))
           {result = true;} else
-          if(!Util.identical(((IFn)(object)ClassVar.getRawRoot()).invoke(this), ((IFn)(object)ClassVar.getRawRoot()).invoke(other)))
+          if(!Util.identical(((IFn)ClassVar.getRawRoot()).invoke(this), ((IFn)ClassVar.getRawRoot()).invoke(other)))
           {result = null;} else
           {
           MetaGame otherGame = (MetaGame)other;
-          result = ((IFn)(object)EqualsVar.getRawRoot()).invoke(this.SubGame,otherGame.SubGame);
+          result = ((IFn)EqualsVar.getRawRoot()).invoke(this.SubGame,otherGame.SubGame);
           if(RT.booleanCast(result))
           {
-          result = ((IFn)(object)EqualsVar.getRawRoot()).invoke(this.properties,otherGame.properties);
+          result = ((IFn)EqualsVar.getRawRoot()).invoke(this.properties,otherGame.properties);
           if(RT.booleanCast(result))
           {
-          result = ((IFn)(object)EqualsVar.getRawRoot()).invoke(this.history,otherGame.history);
+          result = ((IFn)EqualsVar.getRawRoot()).invoke(this.history,otherGame.history);
           if(RT.booleanCast(result))
-          {result = ((IFn)(object)EqualsVar.getRawRoot()).invoke(this.__extmap,otherGame.__extmap);}}}}
+          {result = ((IFn)EqualsVar.getRawRoot()).invoke(this.__extmap,otherGame.__extmap);}}}}
           return RT.booleanCast(result);}
         /// <summary>
         /// Applies one move to the match. Order matters: the match-end check runs before anything
@@ -406,32 +406,32 @@ namespace norsavel
           // a hash map only to read the next strategy, while the original properties object is
           // passed on unchanged.
           object props = this.properties;
-          object propsIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(props);
-          object propsMap = RT.booleanCast(propsIsSeq) ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((ISeq)props)) : props;
+          object propsIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(props);
+          object propsMap = RT.booleanCast(propsIsSeq) ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)props)) : props;
           object nextStrategy = RT.get(propsMap, KeywordNextStrategy);
-          object ended = ((IFn)(object)EndVar.getRawRoot()).invoke(this);
+          object ended = ((IFn)EndVar.getRawRoot()).invoke(this);
           if(RT.booleanCast(ended))
-          {throw (Exception)((IFn)(object)ExInfoVar.getRawRoot()).invoke("Game ended", RT.mapUniqueKeys(KeywordReason,KeywordGameEnd));}
+          {throw (Exception)((IFn)ExInfoVar.getRawRoot()).invoke("Game ended", RT.mapUniqueKeys(KeywordReason,KeywordGameEnd));}
           object result;
           // A dissolve is checked before the round state, so a match can be dissolved both in the
           // middle of a round and between rounds.
-          object isDissolve = ((IFn)(object)EqualsVar.getRawRoot()).invoke(KeywordDissolve,((IFn)(object)KeywordAct).invoke(move));
+          object isDissolve = ((IFn)EqualsVar.getRawRoot()).invoke(KeywordDissolve,((IFn)(object)KeywordAct).invoke(move));
           if(!RT.booleanCast(isDissolve))
           {
-          object subGameEnded = ((IFn)(object)EndVar.getRawRoot()).invoke(this.SubGame);
+          object subGameEnded = ((IFn)EndVar.getRawRoot()).invoke(this.SubGame);
           // When the current round is over, any non-dissolve move sets up the next round:
           // mk-setup-next builds a function from the next strategy, and it is applied to the
           // finished round. History is kept unchanged here; only normal-advance handles moves
           // inside a live round.
-          result = RT.booleanCast(subGameEnded) ? ((IFn)(object)MetaGameCtorVar.deref()).invoke(((IFn)((IFn)(object)MkSetupNextVar.getRawRoot()).invoke(nextStrategy)).invoke(this.SubGame),this.properties,this.history) : ((IFn)(object)NormalAdvanceVar.deref()).invoke(this,move);} else
+          result = RT.booleanCast(subGameEnded) ? ((IFn)(object)MetaGameCtorVar.deref()).invoke(((IFn)((IFn)MkSetupNextVar.getRawRoot()).invoke(nextStrategy)).invoke(this.SubGame),this.properties,this.history) : ((IFn)(object)NormalAdvanceVar.deref()).invoke(this,move);} else
           {
           // Dissolving marks the history as dissolved, which end? then reports as truthy, so the
           // match counts as ended from that point.
-          object dissolvedHistory = ((IFn)(object)AssocVar.getRawRoot()).invoke(this.history,KeywordDissolved,true);
+          object dissolvedHistory = ((IFn)AssocVar.getRawRoot()).invoke(this.history,KeywordDissolved,true);
           // With score mode zero, the final score becomes one 0 per player, for example [0 0 0 0]
           // for four players. Any other or missing mode keeps the existing score.
-          object zeroScore = ((IFn)(object)EqualsVar.getRawRoot()).invoke(RT.get(move, KeywordScoreMode),KeywordZero);
-          object newHistory = RT.booleanCast(zeroScore) ? ((IFn)(object)AssocInVar.getRawRoot()).invoke(dissolvedHistory,RT.vector(KeywordScore,KeywordFinal),((IFn)(object)VecVar.getRawRoot()).invoke(((IFn)(object)RepeatVar.getRawRoot()).invoke(((IFn)(object)PlayerCountVar.getRawRoot()).invoke(this.SubGame),0L))) : dissolvedHistory;
+          object zeroScore = ((IFn)EqualsVar.getRawRoot()).invoke(RT.get(move, KeywordScoreMode),KeywordZero);
+          object newHistory = RT.booleanCast(zeroScore) ? ((IFn)AssocInVar.getRawRoot()).invoke(dissolvedHistory,RT.vector(KeywordScore,KeywordFinal),((IFn)VecVar.getRawRoot()).invoke(((IFn)RepeatVar.getRawRoot()).invoke(((IFn)PlayerCountVar.getRawRoot()).invoke(this.SubGame),0L))) : dissolvedHistory;
           // A dissolve keeps the round as it was; only the history changes.
           result = ((IFn)(object)MetaGameCtorVar.deref()).invoke(this.SubGame,this.properties,newHistory);}
           return result;}
@@ -447,7 +447,7 @@ namespace norsavel
           return 3 + RT.count(__extmap);}
         public object _on_turn()
         {
-          return ((IFn)(object)OnTurnVar.getRawRoot()).invoke(SubGame);}
+          return ((IFn)OnTurnVar.getRawRoot()).invoke(SubGame);}
         int Counted.count()
         {
           return 3 + RT.count(__extmap);}
@@ -456,10 +456,10 @@ namespace norsavel
           throw new System.NotSupportedException();}
         public ICollection Keys
         {
-          get { return (ICollection)((IFn)(object)SetVar.getRawRoot()).invoke(((IFn)(object)KeysVar.getRawRoot()).invoke(this)); }}
+          get { return (ICollection)((IFn)SetVar.getRawRoot()).invoke(((IFn)KeysVar.getRawRoot()).invoke(this)); }}
         public object _hand_of(object arg)
         {
-          return ((IFn)(object)HandOfVar.getRawRoot()).invoke(this.SubGame,arg);}
+          return ((IFn)HandOfVar.getRawRoot()).invoke(this.SubGame,arg);}
         int IPersistentMap.count()
         {
           return 3 + RT.count(__extmap);}
@@ -468,14 +468,14 @@ namespace norsavel
         /// </summary>
         public object _possible_plays(object arg)
         {
-          object subGameEnded = ((IFn)(object)EndVar.getRawRoot()).invoke(this.SubGame);
-          return RT.booleanCast(subGameEnded) ? null : ((IFn)(object)PossiblePlaysVar.getRawRoot()).invoke(this.SubGame,arg);}
+          object subGameEnded = ((IFn)EndVar.getRawRoot()).invoke(this.SubGame);
+          return RT.booleanCast(subGameEnded) ? null : ((IFn)PossiblePlaysVar.getRawRoot()).invoke(this.SubGame,arg);}
         /// <summary>
         /// The fixed fields come first, in basis order, then the extension entries.
         /// </summary>
         public ISeq seq()
         {
-          return (ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke(((IFn)(object)ConcatVar.getRawRoot()).invoke(RT.vector(MapEntry.create(KeywordSubGame, this.SubGame),MapEntry.create(KeywordProperties, this.properties),MapEntry.create(KeywordHistory, this.history)), this.__extmap));}
+          return (ISeq)((IFn)SeqVar.getRawRoot()).invoke(((IFn)ConcatVar.getRawRoot()).invoke(RT.vector(MapEntry.create(KeywordSubGame, this.SubGame),MapEntry.create(KeywordProperties, this.properties),MapEntry.create(KeywordHistory, this.history)), this.__extmap));}
         public override bool Equals(object other)
         {
           return APersistentMap.mapEquals(this,other);}
@@ -500,7 +500,7 @@ namespace norsavel
           return result;}
         public object _on_table()
         {
-          return ((IFn)(object)OnTableVar.getRawRoot()).invoke(SubGame);}
+          return ((IFn)OnTableVar.getRawRoot()).invoke(SubGame);}
         public void CopyTo(Array array, int index)
         {
           throw new InvalidOperationException();}
@@ -510,17 +510,17 @@ namespace norsavel
         /// </summary>
         public object _next_act()
         {
-          object ended = ((IFn)(object)EndVar.getRawRoot()).invoke(this);
+          object ended = ((IFn)EndVar.getRawRoot()).invoke(this);
           object result;
           if(!RT.booleanCast(ended))
           {
-          var subGameEnded = ((IFn)(object)EndVar.getRawRoot()).invoke(SubGame);
-          result = RT.booleanCast(subGameEnded) ? KeywordSetupNext : ((IFn)(object)NextActVar.getRawRoot()).invoke(SubGame);} else
+          var subGameEnded = ((IFn)EndVar.getRawRoot()).invoke(SubGame);
+          result = RT.booleanCast(subGameEnded) ? KeywordSetupNext : ((IFn)NextActVar.getRawRoot()).invoke(SubGame);} else
           {result = KeywordNone;}
           return result;}
         public object _player_count()
         {
-          return ((IFn)(object)PlayerCountVar.getRawRoot()).invoke(SubGame);}
+          return ((IFn)PlayerCountVar.getRawRoot()).invoke(SubGame);}
         /// <summary>
         /// Fast path for the three fixed fields: two bits of the keyword hash choose the one field
         /// to compare, and the comparison is by identity because keywords are interned. Any other
@@ -562,7 +562,7 @@ namespace norsavel
           object result;
           if(!RT.booleanCast(dissolvedCheck))
           {
-          var endCheck = ((IFn)(object)MkEndVar.getRawRoot()).invoke(((IFn)(object)KeywordEndStrategy).invoke(this.properties));
+          var endCheck = ((IFn)MkEndVar.getRawRoot()).invoke(((IFn)(object)KeywordEndStrategy).invoke(this.properties));
           result = ((IFn)endCheck).invoke(this,((IFn)(object)KeywordScore).invoke(this.history),((IFn)(object)KeywordSummary).invoke(this.history));} else
           {result = dissolved;}
           return result;}
@@ -573,8 +573,8 @@ namespace norsavel
         /// </summary>
         public object _hide_should_not_know(object arg, object kind, object data)
         {
-          var isState = ((IFn)(object)EqualsVar.getRawRoot()).invoke(KeywordState,kind);
-          return RT.booleanCast(isState) ? ((IFn)(object)MetaGameCtorVar.deref()).invoke(((IFn)(object)HideShouldNotKnowVar.getRawRoot()).invoke(this.SubGame,arg,kind,this.SubGame),this.properties,this.history) : ((IFn)(object)HideShouldNotKnowVar.getRawRoot()).invoke(this.SubGame,arg,kind,data);}
+          var isState = ((IFn)EqualsVar.getRawRoot()).invoke(KeywordState,kind);
+          return RT.booleanCast(isState) ? ((IFn)(object)MetaGameCtorVar.deref()).invoke(((IFn)HideShouldNotKnowVar.getRawRoot()).invoke(this.SubGame,arg,kind,this.SubGame),this.properties,this.history) : ((IFn)HideShouldNotKnowVar.getRawRoot()).invoke(this.SubGame,arg,kind,data);}
         public object _properties()
         {
           return properties;}
@@ -583,19 +583,19 @@ namespace norsavel
         /// </summary>
         public IPersistentCollection empty()
         {
-          throw new InvalidOperationException((string)((IFn)(object)StrVar.getRawRoot()).invoke("Can't create empty: ","norsavel.meta_game.core.MetaGame"));}
+          throw new InvalidOperationException((string)((IFn)StrVar.getRawRoot()).invoke("Can't create empty: ","norsavel.meta_game.core.MetaGame"));}
         /// <summary>
         /// Returns a map from position to allowed acts: empty after the match ends, only the admin
         /// position with setup-next between rounds, otherwise the round's map.
         /// </summary>
         public object _next_acts()
         {
-          object ended = ((IFn)(object)EndVar.getRawRoot()).invoke(this);
+          object ended = ((IFn)EndVar.getRawRoot()).invoke(this);
           object result;
           if(!RT.booleanCast(ended))
           {
-          var subGameEnded = ((IFn)(object)EndVar.getRawRoot()).invoke(SubGame);
-          result = RT.booleanCast(subGameEnded) ? (object)RT.mapUniqueKeys(((IFn)(object)KeywordAdminPos).invoke(this.properties,100L),RT.vector(KeywordSetupNext)) : ((IFn)(object)NextActsVar.getRawRoot()).invoke(SubGame);} else
+          var subGameEnded = ((IFn)EndVar.getRawRoot()).invoke(SubGame);
+          result = RT.booleanCast(subGameEnded) ? (object)RT.mapUniqueKeys(((IFn)(object)KeywordAdminPos).invoke(this.properties,100L),RT.vector(KeywordSetupNext)) : ((IFn)NextActsVar.getRawRoot()).invoke(SubGame);} else
           {result = PersistentArrayMap.EMPTY;}
           return result;}
         /// <summary>
@@ -618,7 +618,7 @@ namespace norsavel
         /// </summary>
         public ILookupThunk getLookupThunk(Keyword key)
         {
-          var cls = ((IFn)(object)ClassVar.getRawRoot()).invoke(this);
+          var cls = ((IFn)ClassVar.getRawRoot()).invoke(this);
           object field = key;
           switch(Util.hasheq(field) >> 1 & 3)
           {

@@ -91,7 +91,7 @@ public class UpdateSummaryFinal : clojure.lang.AFunction {
         object metaGame = metaGameArg;
         // A meta game passed as a seq of alternating keys and values is turned into a map first,
         // so the :properties and :history lookups work for both forms.
-        object isSeqResult = ((clojure.lang.IFn)(object)IsSeqFn.getRawRoot()).invoke(metaGame);
+        object isSeqResult = ((clojure.lang.IFn)IsSeqFn.getRawRoot()).invoke(metaGame);
         bool isSeq;
         // A non-boolean result counts as true when it is not null, which follows Clojure
         // truthiness.
@@ -104,17 +104,17 @@ public class UpdateSummaryFinal : clojure.lang.AFunction {
         if (!isSeq) {
             metaGameMap = metaGame;
         } else {
-            metaGameMap = clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)metaGame));
+            metaGameMap = clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)metaGame));
         }
         object gameMap = metaGameMap;
         object properties = clojure.lang.RT.get(gameMap, (object)PropertiesKey);
         object history = clojure.lang.RT.get(gameMap, (object)HistoryKey);
-        clojure.lang.IFn mergeFn = (clojure.lang.IFn)(object)MergeFn.getRawRoot();
+        clojure.lang.IFn mergeFn = (clojure.lang.IFn)MergeFn.getRawRoot();
         object mergeTarget = summaryRounds;
         // The end test runs against a MetaGame built from the new sub-game and a history that
         // already holds the new score and summary. Asking the old meta game would judge the match
         // on the state before this game.
-        object gameEnded = ((clojure.lang.IFn)(object)IsGameEndFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)MakeMetaGameFn.getRawRoot()).invoke(newSubGame, properties, (object)((clojure.lang.IFn)(object)AssocFn.getRawRoot()).invoke(history, (object)ScoreKey, newScore, (object)SummaryKey, summaryRounds)));
+        object gameEnded = ((clojure.lang.IFn)IsGameEndFn.getRawRoot()).invoke((object)((clojure.lang.IFn)MakeMetaGameFn.getRawRoot()).invoke(newSubGame, properties, (object)((clojure.lang.IFn)AssocFn.getRawRoot()).invoke(history, (object)ScoreKey, newScore, (object)SummaryKey, summaryRounds)));
         bool isEnded;
         if (gameEnded is bool) {
             isEnded = (bool)gameEnded;
@@ -135,22 +135,22 @@ public class UpdateSummaryFinal : clojure.lang.AFunction {
                 // Distinct runs after the sort, so equal final scores fall into a single slot of
                 // roundOrder. For example, if the comparer orders [3 5 3] as (5 3 3), roundOrder
                 // becomes [5 3].
-                object roundOrder = ((clojure.lang.IFn)(object)VecFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)DistinctFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)SortFn.getRawRoot()).invoke((object)new ValueComparer(), finalScores)));
+                object roundOrder = ((clojure.lang.IFn)VecFn.getRawRoot()).invoke((object)((clojure.lang.IFn)DistinctFn.getRawRoot()).invoke((object)((clojure.lang.IFn)SortFn.getRawRoot()).invoke((object)new ValueComparer(), finalScores)));
                 RoundResultBuilder builder = new RoundResultBuilder();
                 builder.roundOrder = roundOrder;
                 // This metadata holds only a source position and plays no part in the result.
                 clojure.lang.IPersistentMap builderMeta = (clojure.lang.IPersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[] { LineKey, (object)357, ColumnKey, (object)46, SourceSpanKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[] { StartLineKey, (object)357, StartColumnKey, (object)46, EndLineKey, (object)361, EndColumnKey, (object)85 }) });
                 // Each entry of :final in newScore is passed to the builder, so players keeps the
                 // same length and order as finalScores.
-                players = ((clojure.lang.IFn)(object)MapvFn.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)builder).withMeta(builderMeta), finalScores);
+                players = ((clojure.lang.IFn)MapvFn.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)builder).withMeta(builderMeta), finalScores);
             } else {
                 // With a single record, players is taken from the last record of summaryRounds,
                 // not from newScore. Each player is reduced through SelectRoundKeys.
-                players = ((clojure.lang.IFn)(object)MapvFn.getRawRoot()).invoke((object)new SelectRoundKeys(), (object)((clojure.lang.IFn)(object)PlayersKey).invoke((object)((clojure.lang.IFn)(object)LastFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)RecordsKey).invoke((object)((clojure.lang.IFn)(object)RoundsKey).invoke(summaryRounds)))));
+                players = ((clojure.lang.IFn)MapvFn.getRawRoot()).invoke((object)new SelectRoundKeys(), (object)((clojure.lang.IFn)(object)PlayersKey).invoke((object)((clojure.lang.IFn)LastFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)RecordsKey).invoke((object)((clojure.lang.IFn)(object)RoundsKey).invoke(summaryRounds)))));
             }
             // Styles and suggest-next are always read from summaryRounds' [:rounds :records],
             // whichever branch chose the players. Suggest-next comes from the last record only.
-            object[] finalEntries = new object[] { PlayersKey, players, StylesKey, ((clojure.lang.IFn)(object)MergeSummaryStylesFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)GetInFn.getRawRoot()).invoke(summaryRounds, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[] { RoundsKey, RecordsKey }))), SuggestNextKey, ((clojure.lang.IFn)(object)SuggestNextKey).invoke((object)((clojure.lang.IFn)(object)LastFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)RecordsKey).invoke((object)((clojure.lang.IFn)(object)RoundsKey).invoke(summaryRounds)))) };
+            object[] finalEntries = new object[] { PlayersKey, players, StylesKey, ((clojure.lang.IFn)MergeSummaryStylesFn.getRawRoot()).invoke((object)((clojure.lang.IFn)GetInFn.getRawRoot()).invoke(summaryRounds, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[] { RoundsKey, RecordsKey }))), SuggestNextKey, ((clojure.lang.IFn)(object)SuggestNextKey).invoke((object)((clojure.lang.IFn)LastFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)RecordsKey).invoke((object)((clojure.lang.IFn)(object)RoundsKey).invoke(summaryRounds)))) };
             object[] summaryEntries = new object[] { FinalKey, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(finalEntries) };
             finalData = (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(summaryEntries);
         }
@@ -225,25 +225,25 @@ public class UpdateScore : clojure.lang.AFunction
     public override object invoke(object metaGameArg, object newSubGame, object summaryRounds)
     {
         object metaGame = metaGameArg;
-        object isSeqResult = ((clojure.lang.IFn)(object)IsSeqFn.getRawRoot()).invoke(metaGame);
-        object metaGameMap = ((isSeqResult is bool ? (bool)isSeqResult : isSeqResult != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)metaGame)) : (object)metaGame);
+        object isSeqResult = ((clojure.lang.IFn)IsSeqFn.getRawRoot()).invoke(metaGame);
+        object metaGameMap = ((isSeqResult is bool ? (bool)isSeqResult : isSeqResult != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)metaGame)) : (object)metaGame);
         object properties = clojure.lang.RT.get(metaGameMap, (object)PropertiesKey);
         object history = clojure.lang.RT.get(metaGameMap, (object)HistoryKey);
         object propertiesValue = properties;
-        object propertiesIsSeq = ((clojure.lang.IFn)(object)IsSeqFn.getRawRoot()).invoke(propertiesValue);
+        object propertiesIsSeq = ((clojure.lang.IFn)IsSeqFn.getRawRoot()).invoke(propertiesValue);
         // Properties are normalised the same way as the meta game, because they too may arrive as
         // a seq of key-value pairs.
-        object propertiesMap = ((propertiesIsSeq is bool ? (bool)propertiesIsSeq : propertiesIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)propertiesValue)) : propertiesValue);
+        object propertiesMap = ((propertiesIsSeq is bool ? (bool)propertiesIsSeq : propertiesIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)propertiesValue)) : propertiesValue);
         object scoreStrategy = clojure.lang.RT.get(propertiesMap, (object)ScoreStrategyKey);
         // The end flag is for the sub-game alone, not the whole match. The strategy uses it to
         // tell a finished game from one still in progress.
-        object isEnd = ((clojure.lang.IFn)(object)IsGameEndFn.getRawRoot()).invoke(newSubGame);
+        object isEnd = ((clojure.lang.IFn)IsGameEndFn.getRawRoot()).invoke(newSubGame);
         object previousScore = ((clojure.lang.IFn)(object)ScoreKey).invoke(history);
-        object subGameScore = ((clojure.lang.IFn)(object)ScoreGetterFn.getRawRoot()).invoke(newSubGame);
+        object subGameScore = ((clojure.lang.IFn)ScoreGetterFn.getRawRoot()).invoke(newSubGame);
         // mk-score turns the :score-strategy value into a function. Its arguments are, in order:
         // the previous score from history, the sub-game's own score, the summary rounds and the
         // end flag.
-        object scoreFn = ((clojure.lang.IFn)(object)MakeScoreFn.getRawRoot()).invoke(scoreStrategy);
+        object scoreFn = ((clojure.lang.IFn)MakeScoreFn.getRawRoot()).invoke(scoreStrategy);
         return ((clojure.lang.IFn)scoreFn).invoke(previousScore, subGameScore, summaryRounds, isEnd);
     }
     public override bool HasArity(int arity)
@@ -293,7 +293,7 @@ public class AppendItem : clojure.lang.AFunction {
     /// prepend instead. A null input becomes [Item].
     /// </summary>
     public override object invoke(object items) {
-        return ((clojure.lang.IFn)(object)ConjFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)VecFn.getRawRoot()).invoke(items), Item);
+        return ((clojure.lang.IFn)ConjFn.getRawRoot()).invoke((object)((clojure.lang.IFn)VecFn.getRawRoot()).invoke(items), Item);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -318,7 +318,7 @@ public class IsWinner : clojure.lang.AFunction {
     /// last, so this tests the round role.
     /// </summary>
     public override object invoke(object entry) {
-        return ((clojure.lang.IFn)(object)EqualsFn.getRawRoot()).invoke((object)WinnerKey, (object)((clojure.lang.IFn)(object)LastFn.getRawRoot()).invoke(entry));
+        return ((clojure.lang.IFn)EqualsFn.getRawRoot()).invoke((object)WinnerKey, (object)((clojure.lang.IFn)LastFn.getRawRoot()).invoke(entry));
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {
@@ -350,9 +350,9 @@ public class RoundEntry : clojure.lang.AFunction
     public clojure.lang.APersistentVector invokeTyped(object pos, object entryArg)
     {
         object entry = entryArg;
-        object isSeqResult = ((clojure.lang.IFn)(object)IsSeqFn.getRawRoot()).invoke(entry);
+        object isSeqResult = ((clojure.lang.IFn)IsSeqFn.getRawRoot()).invoke(entry);
         // Entries given as a seq of key-value pairs are turned into a map before the lookups.
-        object entryMap = ((isSeqResult is bool ? (bool)isSeqResult : isSeqResult != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)entry)) : (object)entry);
+        object entryMap = ((isSeqResult is bool ? (bool)isSeqResult : isSeqResult != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)entry)) : (object)entry);
         object roundRole = clojure.lang.RT.get(entryMap, (object)RoundRoleKey);
         object winOrder = clojure.lang.RT.get(entryMap, (object)WinOrderKey);
         return (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]
@@ -466,20 +466,20 @@ public class UpdateWinner : clojure.lang.AFunction
     public override object invoke(object metaGameArg, object newSubGame, object newSummary, object newScore)
     {
         object metaGame = metaGameArg;
-        object isSeqResult = ((clojure.lang.IFn)(object)IsSeqFn.getRawRoot()).invoke(metaGame);
-        object metaGameMap = ((isSeqResult is bool ? (bool)isSeqResult : isSeqResult != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)metaGame)) : (object)metaGame);
+        object isSeqResult = ((clojure.lang.IFn)IsSeqFn.getRawRoot()).invoke(metaGame);
+        object metaGameMap = ((isSeqResult is bool ? (bool)isSeqResult : isSeqResult != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)metaGame)) : (object)metaGame);
         object properties = clojure.lang.RT.get(metaGameMap, (object)PropertiesKey);
         object history = clojure.lang.RT.get(metaGameMap, (object)HistoryKey);
         object historyValue = history;
-        object historyIsSeq = ((clojure.lang.IFn)(object)IsSeqFn.getRawRoot()).invoke(historyValue);
+        object historyIsSeq = ((clojure.lang.IFn)IsSeqFn.getRawRoot()).invoke(historyValue);
         // History may also come as a seq of key-value pairs, so it is normalised before :winner is
         // read.
-        object historyMap = ((historyIsSeq is bool ? (bool)historyIsSeq : historyIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)historyValue)) : historyValue);
+        object historyMap = ((historyIsSeq is bool ? (bool)historyIsSeq : historyIsSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqFn.getRawRoot()).invoke((object)(clojure.lang.ISeq)historyValue)) : historyValue);
         object winner = clojure.lang.RT.get(historyMap, (object)WinnerKey);
-        object isEnd = ((clojure.lang.IFn)(object)IsGameEndFn.getRawRoot()).invoke(newSubGame);
+        object isEnd = ((clojure.lang.IFn)IsGameEndFn.getRawRoot()).invoke(newSubGame);
         // -winner is called even when the sub-game has not ended, though its :final value is used
         // only in the ended branch.
-        object finalWinner = ((clojure.lang.IFn)(object)FinalKey).invoke((object)((clojure.lang.IFn)(object)WinnerGetterFn.getRawRoot()).invoke(newSubGame));
+        object finalWinner = ((clojure.lang.IFn)(object)FinalKey).invoke((object)((clojure.lang.IFn)WinnerGetterFn.getRawRoot()).invoke(newSubGame));
         object isEndValue = isEnd;
         object updatedWinner;
         // The round winner is appended to [:rounds :records] only after a finished sub-game.
@@ -490,7 +490,7 @@ public class UpdateWinner : clojure.lang.AFunction
         }
         else
         {
-            clojure.lang.IFn updateInFn = (clojure.lang.IFn)(object)UpdateInFn.getRawRoot();
+            clojure.lang.IFn updateInFn = (clojure.lang.IFn)UpdateInFn.getRawRoot();
             object updateTarget = winner;
             clojure.lang.APersistentVector recordsPath = (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]
             {
@@ -504,15 +504,15 @@ public class UpdateWinner : clojure.lang.AFunction
             updatedWinner = updateInFn.invoke(updateTarget, (object)recordsPath, (object)appendWinner);
         }
         object winnerData = updatedWinner;
-        clojure.lang.IFn mergeFn = (clojure.lang.IFn)(object)MergeFn.getRawRoot();
+        clojure.lang.IFn mergeFn = (clojure.lang.IFn)MergeFn.getRawRoot();
         object mergeTarget = winnerData;
         // As in update-summary-final, the match end is judged with the new score and summary
         // already placed into history.
-        object metaGameEnded = ((clojure.lang.IFn)(object)IsGameEndFn.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)MakeMetaGameFn.getRawRoot()).invoke(newSubGame, properties, (object)((clojure.lang.IFn)(object)AssocFn.getRawRoot()).invoke(history, (object)ScoreKey, newScore, (object)SummaryKey, newSummary)));
+        object metaGameEnded = ((clojure.lang.IFn)IsGameEndFn.getRawRoot()).invoke((object)((clojure.lang.IFn)MakeMetaGameFn.getRawRoot()).invoke(newSubGame, properties, (object)((clojure.lang.IFn)AssocFn.getRawRoot()).invoke(history, (object)ScoreKey, newScore, (object)SummaryKey, newSummary)));
         // :final lists the indices of the players whose round role is :winner, ordered by
         // win-order. For example, roles [:loser :winner :winner] with win-orders [nil 2 1] give [2
         // 1]. If the match has not ended, merging with null leaves the winner data unchanged.
-        return mergeFn.invoke(mergeTarget, (object)((metaGameEnded is bool ? (bool)metaGameEnded : metaGameEnded != null) ? (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[] { FinalKey, ((clojure.lang.IFn)(object)MapvFn.getRawRoot()).invoke((object)FirstFn.getRawRoot(), (object)((clojure.lang.IFn)(object)SortByFn.getRawRoot()).invoke((object)SecondFn.getRawRoot(), (object)CompareFn.getRawRoot(), (object)((clojure.lang.IFn)(object)FilterFn.getRawRoot()).invoke((object)new IsWinner(), (object)((clojure.lang.IFn)(object)MapIndexedFn.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)new RoundEntry()).withMeta((clojure.lang.IPersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]
+        return mergeFn.invoke(mergeTarget, (object)((metaGameEnded is bool ? (bool)metaGameEnded : metaGameEnded != null) ? (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[] { FinalKey, ((clojure.lang.IFn)MapvFn.getRawRoot()).invoke(FirstFn.getRawRoot(), (object)((clojure.lang.IFn)SortByFn.getRawRoot()).invoke(SecondFn.getRawRoot(), CompareFn.getRawRoot(), (object)((clojure.lang.IFn)FilterFn.getRawRoot()).invoke((object)new IsWinner(), (object)((clojure.lang.IFn)MapIndexedFn.getRawRoot()).invoke((object)((clojure.lang.IObj)(object)new RoundEntry()).withMeta((clojure.lang.IPersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]
         {
             LineKey,
             387,
@@ -520,7 +520,7 @@ public class UpdateWinner : clojure.lang.AFunction
             41,
             SourceSpanKey,
             (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[] { StartLineKey, (object)387, StartColumnKey, (object)41, EndLineKey, (object)387, EndColumnKey, (object)108 })
-        })), (object)((clojure.lang.IFn)(object)GetInFn.getRawRoot()).invoke(newSummary, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]
+        })), (object)((clojure.lang.IFn)GetInFn.getRawRoot()).invoke(newSummary, (object)(clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]
         {
             FinalKey,
             PlayersKey
