@@ -365,15 +365,15 @@ public class GameQueueViewBuilder : AFunction
         // bound first through partial. Entrances skip both steps, so history is never attached to
         // an entrance view.
         object fieldViews = ((IFn)MapVar.getRawRoot()).invoke(
-            (object)((IFn)PartialVar.getRawRoot()).invoke((object)AppendHistoryVar.getRawRoot(), History),
-            (object)((IFn)MapVar.getRawRoot()).invoke((object)FieldToFieldViewVar.getRawRoot(), (object)((IFn)RemoveVar.getRawRoot()).invoke((object)IsEntrancesVar.getRawRoot(), fields)));
+            (object)((IFn)PartialVar.getRawRoot()).invoke(AppendHistoryVar.getRawRoot(), History),
+            (object)((IFn)MapVar.getRawRoot()).invoke(FieldToFieldViewVar.getRawRoot(), (object)((IFn)RemoveVar.getRawRoot()).invoke(IsEntrancesVar.getRawRoot(), fields)));
         // Entrance views and field views are merged and then ordered by sort-index. sort-by is
         // stable, so entries with equal indices keep their concat order, with entrances ahead of
         // fields.
         object content = ((IFn)SortByVar.getRawRoot()).invoke(
             (object)SortIndexKey,
             (object)((IFn)ConcatVar.getRawRoot()).invoke(
-                (object)((IFn)MapVar.getRawRoot()).invoke((object)EntranceToFieldViewVar.getRawRoot(), (object)((IFn)FilterVar.getRawRoot()).invoke((object)IsEntrancesVar.getRawRoot(), fields)),
+                (object)((IFn)MapVar.getRawRoot()).invoke(EntranceToFieldViewVar.getRawRoot(), (object)((IFn)FilterVar.getRawRoot()).invoke(IsEntrancesVar.getRawRoot(), fields)),
                 fieldViews));
         object fieldIds = ((IFn)MapVar.getRawRoot()).invoke((object)FieldIdKey, fields);
         // Counts how many of this game's field ids satisfy Predicate. The ids go into a set first,
