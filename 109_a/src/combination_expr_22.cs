@@ -32,7 +32,7 @@ SubMapVar = RT.var("nornerio.gd.combination", "sub-map?");
 public SubMapOfFunction() {
 }
 public override object invoke(object candidate) {
-return ((IFn)(object)SubMapVar.getRawRoot()).invoke(TargetMap,candidate);
+return ((IFn)SubMapVar.getRawRoot()).invoke(TargetMap,candidate);
 }
 public override bool HasArity(int arity) {
 switch (arity) {
@@ -76,22 +76,22 @@ public RemoveCandidateFunction() {
 }
 public override object invoke(object stateArg, object card) {
 object stateValue = stateArg;
-object isSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(stateValue);
-object stateMap = ((bool)(isSeq is bool ? (bool)isSeq : isSeq != null))?PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((ISeq)stateValue)):stateValue;
+object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(stateValue);
+object stateMap = ((bool)(isSeq is bool ? (bool)isSeq : isSeq != null))?PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)stateValue)):stateValue;
 object state = stateMap;
 object candidates = RT.get(stateMap,CandidateKey);
 // filter is lazy and first stops at the first hit, so of several matching candidates only the
 // earliest in seq order is moved.
-object found = ((IFn)(object)FirstVar.getRawRoot()).invoke(((IFn)(object)FilterVar.getRawRoot()).invoke(new SubMapOfFunction { TargetMap = card },candidates));
+object found = ((IFn)FirstVar.getRawRoot()).invoke(((IFn)FilterVar.getRawRoot()).invoke(new SubMapOfFunction { TargetMap = card },candidates));
 object foundValue = found;
 object result;
 // Without a matching candidate, reduced ends the whole reduction at once and its result is nil,
 // discarding the state built so far.
-if (!((bool)(found is bool ? (bool)foundValue : foundValue != null))) result = ((IFn)(object)ReducedVar.getRawRoot()).invoke((object)null); else {
+if (!((bool)(found is bool ? (bool)foundValue : foundValue != null))) result = ((IFn)ReducedVar.getRawRoot()).invoke((object)null); else {
 object candidate = found;
 // valid-cards is updated before candidate. disj is used on candidate, so it must be a set; conj
 // onto a nil valid-cards gives a list.
-result = ((IFn)(object)UpdateVar.getRawRoot()).invoke(((IFn)(object)UpdateVar.getRawRoot()).invoke(state,ValidCardsKey,ConjVar.getRawRoot(),candidate),CandidateKey,DisjVar.getRawRoot(),candidate);
+result = ((IFn)UpdateVar.getRawRoot()).invoke(((IFn)UpdateVar.getRawRoot()).invoke(state,ValidCardsKey,ConjVar.getRawRoot(),candidate),CandidateKey,DisjVar.getRawRoot(),candidate);
 }
 return result;
 }

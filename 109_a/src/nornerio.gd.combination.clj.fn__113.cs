@@ -14,7 +14,7 @@ public class StrengthDispatcher : clojure.lang.AFunction {
         clojure.lang.IFn fn = cache.fnFor(clojure.lang.Util.classOf(combination));
         // A miss goes through -cache-protocol-fn, which caches the implementation found for that
         // class; TargetFn covers classes that implement Combination directly.
-        return (object)fn != null ? (object)((clojure.lang.IFn)(object)fn).invoke(combination) : (object)((clojure.lang.IFn)(object)((clojure.lang.IFn)(object)CacheProtocolFnVar.getRawRoot()).invoke((object)this, combination, (object)typeof(nornerio.gd.combination.Combination), (object)TargetFn)).invoke(combination);
+        return (object)fn != null ? (object)((clojure.lang.IFn)(object)fn).invoke(combination) : (object)((clojure.lang.IFn)(object)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke((object)this, combination, (object)typeof(nornerio.gd.combination.Combination), (object)TargetFn)).invoke(combination);
     }
     public override bool HasArity(int arity) {
         if (arity != 1) {

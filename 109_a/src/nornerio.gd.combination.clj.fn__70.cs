@@ -16,7 +16,7 @@ public class HigherThanDispatcher : clojure.lang.AFunction {
         // On a cache miss, -cache-protocol-fn finds the implementation for that class, stores it
         // in the cache and returns it. TargetFn is the fallback for classes that implement
         // Combination directly.
-        return (object)fn != null ? (object)((clojure.lang.IFn)(object)fn).invoke(combination, other) : (object)((clojure.lang.IFn)(object)((clojure.lang.IFn)(object)CacheProtocolFnVar.getRawRoot()).invoke((object)this, combination, (object)typeof(nornerio.gd.combination.Combination), (object)TargetFn)).invoke(combination, other);
+        return (object)fn != null ? (object)((clojure.lang.IFn)(object)fn).invoke(combination, other) : (object)((clojure.lang.IFn)(object)((clojure.lang.IFn)CacheProtocolFnVar.getRawRoot()).invoke((object)this, combination, (object)typeof(nornerio.gd.combination.Combination), (object)TargetFn)).invoke(combination, other);
     }
     public override bool HasArity(int arity) {
         if (arity != 2) {

@@ -31,10 +31,10 @@ public FindCombisFunction() {
 }
 public override object invoke(object rulesArg, object cards) {
 object rulesValue = rulesArg;
-object isSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(rulesValue);
+object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(rulesValue);
 // A seq of key/value pairs passed as rules is turned into a hash map first, so keyword lookups
 // still work when rules arrive as a list rather than a map.
-object rulesMap = ((bool)(isSeq is bool ? (bool)isSeq : isSeq != null))?PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((ISeq)rulesValue)):rulesValue;
+object rulesMap = ((bool)(isSeq is bool ? (bool)isSeq : isSeq != null))?PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)rulesValue)):rulesValue;
 object rules = rulesMap;
 object combiTypes = RT.get(rulesMap,LegalCombiTypesKey);
 // Calls itself through IFn so the 3-argument overload runs with the already normalised rules map.
@@ -42,19 +42,19 @@ return ((IFn)(object)this).invoke(rules,cards,combiTypes);
 }
 public override object invoke(object rulesArg, object cards, object combiTypes) {
 object rulesValue = rulesArg;
-object isSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(rulesValue);
-object rulesMap = ((bool)(isSeq is bool ? (bool)isSeq : isSeq != null))?PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((ISeq)rulesValue)):rulesValue;
+object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(rulesValue);
+object rulesMap = ((bool)(isSeq is bool ? (bool)isSeq : isSeq != null))?PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)rulesValue)):rulesValue;
 object rules = rulesMap;
 // The level card number is bound into every produced combination by GdCombinationBinder, so each
 // result knows which rank is the level rank.
 object levelCardNum = RT.get(rulesMap,LevelCardNumKey);
 // Universal cards are computed once from the full hand and shared by every type search.
-object universalCards = ((IFn)(object)FindUniversalCardsVar.getRawRoot()).invoke(rules,cards);
+object universalCards = ((IFn)FindUniversalCardsVar.getRawRoot()).invoke(rules,cards);
 // The map is lazy: find-types-cards results are only turned into combinations as the sequence is
 // consumed.
-return ((IFn)(object)MapVar.getRawRoot()).invoke((Object)
+return ((IFn)MapVar.getRawRoot()).invoke((Object)
 new GdCombinationBinder { LevelCardNum = levelCardNum },
-((IFn)(object)FindTypesCardsVar.getRawRoot()).invoke(cards,combiTypes,universalCards));
+((IFn)FindTypesCardsVar.getRawRoot()).invoke(cards,combiTypes,universalCards));
 }
 public override bool HasArity(int arity) {
 switch (arity) {

@@ -24,8 +24,8 @@ public FindCombiMatchesFunction() {
 }
 public override object invoke(object rulesArg, object cards) {
 object rulesValue = rulesArg;
-object isSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(rulesValue);
-object rulesMap = ((bool)(isSeq is bool ? (bool)isSeq : isSeq != null))?PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((ISeq)rulesValue)):rulesValue;
+object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(rulesValue);
+object rulesMap = ((bool)(isSeq is bool ? (bool)isSeq : isSeq != null))?PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)rulesValue)):rulesValue;
 object rules = rulesMap;
 // If rules has no legal-combi-types entry, combiTypes is nil and the call passes nil on to
 // find-types-matches.
@@ -37,8 +37,8 @@ return ((IFn)(object)this).invoke(rules,cards,combiTypes);
 /// given.
 /// </summary>
 public override object invoke(object rules, object cards, object combiTypes) {
-object universalCards = ((IFn)(object)FindUniversalCardsVar.getRawRoot()).invoke(rules,cards);
-return ((IFn)(object)FindTypesMatchesVar.getRawRoot()).invoke(cards,combiTypes,universalCards);
+object universalCards = ((IFn)FindUniversalCardsVar.getRawRoot()).invoke(rules,cards);
+return ((IFn)FindTypesMatchesVar.getRawRoot()).invoke(cards,combiTypes,universalCards);
 }
 public override bool HasArity(int arity) {
 switch (arity) {

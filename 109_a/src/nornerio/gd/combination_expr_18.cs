@@ -18,7 +18,7 @@ SelectKeysVar = RT.var("clojure.core", "select-keys");
 public SelectNumFunction() {
 }
 public override object invoke(object card) {
-return ((IFn)(object)SelectKeysVar.getRawRoot()).invoke(card,((APersistentVector)(object)RT.vector( NumKey )));
+return ((IFn)SelectKeysVar.getRawRoot()).invoke(card,((APersistentVector)(object)RT.vector( NumKey )));
 }
 public override bool HasArity(int arity) {
 switch (arity) {
@@ -41,7 +41,7 @@ NotEqualVar = RT.var("clojure.core", "not=");
 public NotEqualPredicate() {
 }
 public bool invokeTyped(object value) {
-object result = ((IFn)(object)NotEqualVar.getRawRoot()).invoke(Expected,value);
+object result = ((IFn)NotEqualVar.getRawRoot()).invoke(Expected,value);
 return result is bool ? (bool)result : result != null;
 }
 public override object invoke(object value) {
@@ -93,26 +93,26 @@ public MatchTypeToAsCardsNumsFunction() {
 }
 public override object invoke(object matchArg) {
 object matchValue = matchArg;
-object isMatchSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(matchValue);
-object matchMap = ((bool)(isMatchSeq is bool ? (bool)isMatchSeq : isMatchSeq != null))?PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((ISeq)matchValue)):matchValue;
+object isMatchSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(matchValue);
+object matchMap = ((bool)(isMatchSeq is bool ? (bool)isMatchSeq : isMatchSeq != null))?PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)matchValue)):matchValue;
 object match = matchMap;
 // The match is expected to carry cards-cond, which in turn holds filter cards and replace pairs. A
 // seq form is normalised to a map at each level.
 object cardsCond = RT.get(matchMap,CardsCondKey);
 object cardsCondValue = cardsCond;
-object isCondSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(cardsCondValue);
-object cond = ((bool)(isCondSeq is bool ? (bool)isCondSeq : isCondSeq != null))?PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((ISeq)cardsCondValue)):cardsCondValue;
+object isCondSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(cardsCondValue);
+object cond = ((bool)(isCondSeq is bool ? (bool)isCondSeq : isCondSeq != null))?PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)cardsCondValue)):cardsCondValue;
 object filterCards = RT.get(cond,FilterKey);
 object replacePairs = RT.get(cond,ReplaceKey);
 // ffirst takes the left side of the first replace pair. Only that one card is removed from the
 // filter cards, and any other replaced cards stay in the list.
-object replacedCard = ((IFn)(object)FfirstVar.getRawRoot()).invoke(replacePairs);
+object replacedCard = ((IFn)FfirstVar.getRawRoot()).invoke(replacePairs);
 // Result is the filter cards without the replaced one, followed by the right side of every replace
 // pair. For example, filter [a b c] with replace [[b x]] gives the nums of a, c, x. With no
 // replace pairs, ffirst is nil and only filter cards equal to nil are dropped.
-return ((IFn)(object)MapVar.getRawRoot()).invoke((Object)
+return ((IFn)MapVar.getRawRoot()).invoke((Object)
 new SelectNumFunction(),
-((IFn)(object)ConcatVar.getRawRoot()).invoke(((IFn)(object)FilterVar.getRawRoot()).invoke(new NotEqualPredicate { Expected = replacedCard },filterCards),((IFn)(object)MapVar.getRawRoot()).invoke(LastVar.getRawRoot(),replacePairs)));
+((IFn)ConcatVar.getRawRoot()).invoke(((IFn)FilterVar.getRawRoot()).invoke(new NotEqualPredicate { Expected = replacedCard },filterCards),((IFn)MapVar.getRawRoot()).invoke(LastVar.getRawRoot(),replacePairs)));
 }
 public override bool HasArity(int arity) {
 switch (arity) {

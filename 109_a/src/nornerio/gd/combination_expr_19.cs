@@ -28,14 +28,14 @@ public MatchStrengthFunction() {
 /// </summary>
 public override object invoke(object matchArg, object levelCardNum) {
 object matchValue = matchArg;
-object isSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(matchValue);
-object matchMap = ((bool)(isSeq is bool ? (bool)isSeq : isSeq != null))?PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((ISeq)matchValue)):matchValue;
+object isSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(matchValue);
+object matchMap = ((bool)(isSeq is bool ? (bool)isSeq : isSeq != null))?PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)matchValue)):matchValue;
 object match = matchMap;
 object combiType = RT.get(matchMap,CombiTypeKey);
 // The normalised map is passed on, so match-type->as-cards-nums does not have to convert a seq
 // again.
-object cardsNums = ((IFn)(object)MatchTypeToAsCardsNumsVar.getRawRoot()).invoke(match);
-return ((IFn)(object)CardsStrengthVar.getRawRoot()).invoke(combiType,cardsNums,levelCardNum);
+object cardsNums = ((IFn)MatchTypeToAsCardsNumsVar.getRawRoot()).invoke(match);
+return ((IFn)CardsStrengthVar.getRawRoot()).invoke(combiType,cardsNums,levelCardNum);
 }
 public override bool HasArity(int arity) {
 switch (arity) {

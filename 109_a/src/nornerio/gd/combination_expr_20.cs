@@ -19,10 +19,10 @@ StrengthNegateVar = RT.var("nornerio.gd.combination", "-strength");
 public MatchHigherFunction() {
 }
 public override object invoke(object match, object combi, object levelCardNum) {
-object matchStrength = ((IFn)(object)MatchStrengthVar.getRawRoot()).invoke(match,levelCardNum);
+object matchStrength = ((IFn)MatchStrengthVar.getRawRoot()).invoke(match,levelCardNum);
 // The match strength is the first argument to higher?, so a true result means the match is the
 // stronger of the two.
-return ((IFn)(object)HigherPredicateVar.getRawRoot()).invoke(matchStrength,((IFn)(object)StrengthNegateVar.getRawRoot()).invoke(combi));
+return ((IFn)HigherPredicateVar.getRawRoot()).invoke(matchStrength,((IFn)StrengthNegateVar.getRawRoot()).invoke(combi));
 }
 public override bool HasArity(int arity) {
 switch (arity) {

@@ -19,12 +19,12 @@ EqualsVar = RT.var("clojure.core", "=");
 public SubMapKeyCheck() {
 }
 public override object invoke(object key) {
-object contained = ((IFn)(object)ContainsVar.getRawRoot()).invoke(SecondMap,key);
+object contained = ((IFn)ContainsVar.getRawRoot()).invoke(SecondMap,key);
 object containedValue = contained;
 // When the key is missing, contains? returns its own false result, so every? stops at the first
 // missing key. Presence is tested separately because a nil value would otherwise equal a missing
 // key.
-return (contained is bool ? (bool)containedValue : containedValue != null)?((IFn)(object)EqualsVar.getRawRoot()).invoke(RT.get(FirstMap,key), RT.get(SecondMap,key)):contained;
+return (contained is bool ? (bool)containedValue : containedValue != null)?((IFn)EqualsVar.getRawRoot()).invoke(RT.get(FirstMap,key), RT.get(SecondMap,key)):contained;
 }
 public override bool HasArity(int arity) {
 switch (arity) {
@@ -54,7 +54,7 @@ public SubMapPredicate() {
 }
 public bool invokeTyped(object map1, object map2) {
 // Keys are walked from map1 only, so extra keys in map2 never affect the result.
-object result = ((IFn)(object)EveryVar.getRawRoot()).invoke(new SubMapKeyCheck { SecondMap = map2, FirstMap = map1 },((IFn)(object)KeysVar.getRawRoot()).invoke(map1));
+object result = ((IFn)EveryVar.getRawRoot()).invoke(new SubMapKeyCheck { SecondMap = map2, FirstMap = map1 },((IFn)KeysVar.getRawRoot()).invoke(map1));
 return result is bool ? (bool)result : result != null;
 }
 public override object invoke(object map1, object map2) {
