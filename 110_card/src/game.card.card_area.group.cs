@@ -66,25 +66,25 @@ public class CardGroupRegrouper : AFunction {
         object framedGroups;
         object cardInGroups;
         object reducedCardInGroups;
-        isDesignSeq = ((IFn)(object)VarSeqP.getRawRoot()).invoke(designArg);
+        isDesignSeq = ((IFn)VarSeqP.getRawRoot()).invoke(designArg);
         // A seq argument is turned into a hash map so keyword lookups work on keyword-argument
         // style input; a map passes through unchanged. An odd-length seq makes
         // PersistentHashMap.create throw.
         design =
         ((isDesignSeq is bool ? (bool)isDesignSeq : isDesignSeq != null))
-        ? PersistentHashMap.create((ISeq)((IFn)(object)VarSeq.getRawRoot()).invoke((ISeq)designArg))
+        ? PersistentHashMap.create((ISeq)((IFn)VarSeq.getRawRoot()).invoke((ISeq)designArg))
         : designArg;
         // The frame builder looks card combinations up in this design entry; if the key is missing
         // it receives null.
         cardCombis = RT.get(design, KeyFCardCombis);
-        isStateSeq = ((IFn)(object)VarSeqP.getRawRoot()).invoke(stateArg);
+        isStateSeq = ((IFn)VarSeqP.getRawRoot()).invoke(stateArg);
         stateMap =
         ((isStateSeq is bool ? (bool)isStateSeq : isStateSeq != null))
-        ? PersistentHashMap.create((ISeq)((IFn)(object)VarSeq.getRawRoot()).invoke((ISeq)stateArg))
+        ? PersistentHashMap.create((ISeq)((IFn)VarSeq.getRawRoot()).invoke((ISeq)stateArg))
         : stateArg;
         state = RT.get(stateMap, KeyState);
-        isAreaSeq = ((IFn)(object)VarSeqP.getRawRoot()).invoke(areaArg);
-        area = ((isAreaSeq is bool ? (bool)isAreaSeq : isAreaSeq != null)) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)VarSeq.getRawRoot()).invoke((ISeq)areaArg)) : areaArg;
+        isAreaSeq = ((IFn)VarSeqP.getRawRoot()).invoke(areaArg);
+        area = ((isAreaSeq is bool ? (bool)isAreaSeq : isAreaSeq != null)) ? PersistentHashMap.create((ISeq)(object)((IFn)VarSeq.getRawRoot()).invoke((ISeq)areaArg)) : areaArg;
         cardGroups = RT.get(area, KeyCardGroups);
         cardGroupsTest = cardGroups;
         // When the area has no card groups, every card entity is mapped through GroupFrameRemover
@@ -93,13 +93,13 @@ public class CardGroupRegrouper : AFunction {
             // The partial wraps map so update applies GroupFrameRemover to each element of the
             // cards-entity collection, replacing it with a lazy sequence.
             result =
-            ((IFn)(object)VarUpdate.getRawRoot()).invoke(
+            ((IFn)VarUpdate.getRawRoot()).invoke(
                 area, (object)KeyCardsEntity,
-                ((IFn)(object)VarPartial.getRawRoot()).invoke(
-                    (object)VarMap.getRawRoot(),
+                ((IFn)VarPartial.getRawRoot()).invoke(
+                    VarMap.getRawRoot(),
                     new GroupFrameRemover()));
         } else {
-            mapIndexed = (IFn)(object)VarMapIndexed.getRawRoot();
+            mapIndexed = (IFn)VarMapIndexed.getRawRoot();
             frameBuilder = new CombiFrameBuilder();
             frameBuilder.CardLookup = cardCombis;
             frameBuilder.state = state;
@@ -127,7 +127,7 @@ public class CardGroupRegrouper : AFunction {
             // group, so card-to-group links are rebuilt from the framed groups rather than the old
             // ones.
             reducedCardInGroups =
-            ((IFn)(object)VarReduce.getRawRoot()).invoke(
+            ((IFn)VarReduce.getRawRoot()).invoke(
                 ((IObj)(object)new GroupFrameReducer()).withMeta(
                                            (IPersistentMap)RT.mapUniqueKeys(
                                                                  new object[]
@@ -142,7 +142,7 @@ public class CardGroupRegrouper : AFunction {
             // Both keys are written in one assoc so card-groups and card-in-groups always come
             // from the same framed groups and cannot drift apart.
             result =
-            ((IFn)(object)VarAssoc.getRawRoot()).invoke(
+            ((IFn)VarAssoc.getRawRoot()).invoke(
                 area, (object)KeyCardGroups, framedGroups, (object)KeyCardInGroups, reducedCardInGroups);
         }
         return result;
@@ -212,8 +212,8 @@ public class CardsPairMapper : AFunction {
     public override APersistentMap invokeTyped(object pair) {
         // nth with a null default means a pair shorter than two elements yields null instead of
         // throwing.
-        object num = ((IFn)(object)VarNth.getRawRoot()).invoke(pair, 0L, null);
-        object cards = ((IFn)(object)VarNth.getRawRoot()).invoke(pair, 1L, null);
+        object num = ((IFn)VarNth.getRawRoot()).invoke(pair, 0L, null);
+        object cards = ((IFn)VarNth.getRawRoot()).invoke(pair, 1L, null);
         return (APersistentMap)(object)RT.mapUniqueKeys((object)KeyCards, cards);
     }
 
@@ -251,12 +251,12 @@ public class PairScoreCalculator : AFunction {
     }
 
     public override object invoke(object pair) {
-        object num = ((IFn)(object)VarNth.getRawRoot()).invoke(pair, 0L, null);
-        object cards = ((IFn)(object)VarNth.getRawRoot()).invoke(pair, 1L, null);
+        object num = ((IFn)VarNth.getRawRoot()).invoke(pair, 0L, null);
+        object cards = ((IFn)VarNth.getRawRoot()).invoke(pair, 1L, null);
         // Score is 0 - 100 * count - rank. Three cards of rank 5 give 0 - 300 - 5 = -305, two of
         // rank 12 give -212, so ascending sort puts the triple first. A number absent from
         // num-rank-a-biggest ranks as 0, and the checked multiply throws on overflow.
-        return ((IFn)(object)VarMinus.getRawRoot()).invoke(
+        return ((IFn)VarMinus.getRawRoot()).invoke(
             0L, checked(
                 100L
                 * RT.count(cards)), RT.get(VarNumRankABiggest.getRawRoot(), num, 0L));
@@ -300,10 +300,10 @@ public class CardNumReplacer : AFunction {
         object isSeq;
         object entry;
         object card;
-        isSeq = ((IFn)(object)VarSeqP.getRawRoot()).invoke(cardArg);
+        isSeq = ((IFn)VarSeqP.getRawRoot()).invoke(cardArg);
         entry =
         ((isSeq is bool ? (bool)isSeq : isSeq != null))
-        ? PersistentHashMap.create((ISeq)((IFn)(object)VarSeq.getRawRoot()).invoke((ISeq)cardArg))
+        ? PersistentHashMap.create((ISeq)((IFn)VarSeq.getRawRoot()).invoke((ISeq)cardArg))
         : cardArg;
         // A seq entry is converted to a map first, same as the area handlers.
         card = RT.get(entry, KeyCard);
@@ -382,9 +382,9 @@ public class FullHouseRegrouper : AFunction {
         }
         CardNumReplacer byNum = new CardNumReplacer();
         byNum.replace = ((IFn)(object)KeyReplace).invoke(combi);
-        object parts = ((IFn)(object)VarGroupBy.getRawRoot()).invoke(byNum, ((IFn)(object)KeyCards).invoke(groupArg));
-        object sorted = ((IFn)(object)VarSortBy.getRawRoot()).invoke(new PairScoreCalculator(), parts);
-        return ((IFn)(object)VarAssoc.getRawRoot()).invoke(groupArg, KeyRegroup, ((IFn)(object)VarMap.getRawRoot()).invoke(new CardsPairMapper(), sorted));
+        object parts = ((IFn)VarGroupBy.getRawRoot()).invoke(byNum, ((IFn)(object)KeyCards).invoke(groupArg));
+        object sorted = ((IFn)VarSortBy.getRawRoot()).invoke(new PairScoreCalculator(), parts);
+        return ((IFn)VarAssoc.getRawRoot()).invoke(groupArg, KeyRegroup, ((IFn)VarMap.getRawRoot()).invoke(new CardsPairMapper(), sorted));
     }
     public override bool HasArity(int arity) {
         switch (arity) {
@@ -450,19 +450,19 @@ public class GroupCombiRegroupHandler : AFunction {
         object areaMap;
         object area;
         object cardGroups;
-        isSeq = ((IFn)(object)VarSeqP.getRawRoot()).invoke(areaArg);
+        isSeq = ((IFn)VarSeqP.getRawRoot()).invoke(areaArg);
         areaMap =
         ((isSeq is bool ? (bool)isSeq : isSeq != null))
-        ? PersistentHashMap.create((ISeq)((IFn)(object)VarSeq.getRawRoot()).invoke((ISeq)areaArg))
+        ? PersistentHashMap.create((ISeq)((IFn)VarSeq.getRawRoot()).invoke((ISeq)areaArg))
         : areaArg;
         area = areaMap;
         cardGroups = RT.get(areaMap, KeyCardGroups);
         // With no card groups (null or false) the area is returned as given, so no empty
         // card-groups key is added.
         return ((bool)(cardGroups is bool ? (bool)cardGroups : cardGroups != null)
-                ? ((IFn)(object)VarAssoc.getRawRoot()).invoke(
+                ? ((IFn)VarAssoc.getRawRoot()).invoke(
                       area, (object)KeyCardGroups,
-                      ((IFn)(object)VarMap.getRawRoot()).invoke((object)VarGroupWithCombiRegroup.getRawRoot(), cardGroups))
+                      ((IFn)VarMap.getRawRoot()).invoke(VarGroupWithCombiRegroup.getRawRoot(), cardGroups))
                 : area);
     }
 
