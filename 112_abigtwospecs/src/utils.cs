@@ -53,8 +53,8 @@ public class NamespaceSetup : AFunction
     Var.pushThreadBindings(PersistentArrayMap.EMPTY);
     try
     {
-      ((IFn)(object)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
-      return ((IFn)(object)RequireVar.getRawRoot()).invoke((object)clojure.lang.RT.vector(clojure.lang.Symbol.intern((string)null, "clojure.set"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "set")));
+      ((IFn)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((string)null, "clojure.core"));
+      return ((IFn)RequireVar.getRawRoot()).invoke((object)clojure.lang.RT.vector(clojure.lang.Symbol.intern((string)null, "clojure.set"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "set")));
     }
     finally
     {
@@ -92,8 +92,8 @@ public class RegisterSpecsLib : AFunction
   {
     // The ref's value is read first. commute then conjoins this namespace's symbol into the set of
     // loaded libraries.
-    object loadedLibs = ((IFn)(object)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*"));
-    return ((IFn)(object)CommuteVar.getRawRoot()).invoke(loadedLibs, (object)ConjVar.getRawRoot(), (object)clojure.lang.Symbol.intern((string)null, "norsavel.big-two.specs.utils"));
+    object loadedLibs = ((IFn)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*"));
+    return ((IFn)CommuteVar.getRawRoot()).invoke(loadedLibs, ConjVar.getRawRoot(), (object)clojure.lang.Symbol.intern((string)null, "norsavel.big-two.specs.utils"));
   }
   public override bool HasArity(int arity)
   {
@@ -142,25 +142,25 @@ public class HandDealer : AFunction
   public override object invoke(object cards)
   {
     // range excludes its upper bound, so the player count is never max-player itself.
-    object playerRange = ((IFn)(object)RangeVar.getRawRoot()).invoke((object)MinPlayerVar.getRawRoot(), (object)MaxPlayerVar.getRawRoot());
-    object playerCount = ((IFn)(object)RandNthVar.getRawRoot()).invoke(playerRange);
+    object playerRange = ((IFn)RangeVar.getRawRoot()).invoke(MinPlayerVar.getRawRoot(), MaxPlayerVar.getRawRoot());
+    object playerCount = ((IFn)RandNthVar.getRawRoot()).invoke(playerRange);
     // Integer quotient. For example, 52 cards and 3 players give 17 cards per hand.
     object handSize = Numbers.quotient((long)clojure.lang.RT.count(cards), playerCount);
     // Any remainder becomes one extra, shorter group at the end. With 52 cards and 3 players this
     // gives groups of 17, 17, 17 and 1.
-    object hands = ((IFn)(object)PartitionAllVar.getRawRoot()).invoke(handSize, cards);
-    object hasLeftover = ((IFn)(object)GreaterVar.getRawRoot()).invoke((object)clojure.lang.RT.count(hands), playerCount);
+    object hands = ((IFn)PartitionAllVar.getRawRoot()).invoke(handSize, cards);
+    object hasLeftover = ((IFn)GreaterVar.getRawRoot()).invoke((object)clojure.lang.RT.count(hands), playerCount);
     // A leftover group exists when there are more groups than players. In that case only
     // playerCount + 1 groups are kept, so the last entry holds leftover cards.
     if (hasLeftover is bool ? (bool)hasLeftover : hasLeftover != null)
     {
-      object handCount = ((IFn)(object)IncVar.getRawRoot()).invoke(playerCount);
-      return ((IFn)(object)TakeVar.getRawRoot()).invoke(handCount, hands);
+      object handCount = ((IFn)IncVar.getRawRoot()).invoke(playerCount);
+      return ((IFn)TakeVar.getRawRoot()).invoke(handCount, hands);
     }
     // The deal came out even, for example 52 cards and 4 players. A nil is appended so the result
     // still has playerCount + 1 entries, with nil in the leftover slot.
-    object handVector = ((IFn)(object)VecVar.getRawRoot()).invoke(hands);
-    return ((IFn)(object)ConjVar.getRawRoot()).invoke(handVector, (object)null);
+    object handVector = ((IFn)VecVar.getRawRoot()).invoke(hands);
+    return ((IFn)ConjVar.getRawRoot()).invoke(handVector, (object)null);
   }
   public override bool HasArity(int arity)
   {
@@ -219,7 +219,7 @@ public class SubsetChecker : AFunction, Magic.Function<bool, object, object>
   {
     // Both arguments are turned into sets, so order and duplicate cards are ignored. For example,
     // [A A] counts as contained in [A B].
-    object result = ((IFn)(object)SubsetVar.getRawRoot()).invoke((object)((IFn)(object)SetVar.getRawRoot()).invoke(c1), (object)((IFn)(object)SetVar.getRawRoot()).invoke(c2));
+    object result = ((IFn)SubsetVar.getRawRoot()).invoke((object)((IFn)SetVar.getRawRoot()).invoke(c1), (object)((IFn)SetVar.getRawRoot()).invoke(c2));
     // Clojure truthiness applies: anything other than false or nil counts as true.
     return result is bool ? (bool)result : result != null;
   }
