@@ -14,7 +14,7 @@ public class KeyPresenceCheck : clojure.lang.AFunction, Magic.Function<bool, Obj
   public bool invokeTyped(Object key) {
     // A key that is absent and a key that maps to nil both count as missing, while false counts as
     // present.
-    Object s = ((clojure.lang.IFn)(object)SomePredicateVar.getRawRoot()).invoke((object)clojure.lang.RT.get(data, key));
+    Object s = ((clojure.lang.IFn)SomePredicateVar.getRawRoot()).invoke((object)clojure.lang.RT.get(data, key));
     return s is bool ? (bool) s : s != null;
   }
   /// <summary>

@@ -71,20 +71,20 @@ public class SubmitHyperlinkFunction : clojure.lang.AFunction {
   /// no value, the hyperlink goes to the legacy opener instead.
   /// </summary>
   public override Object invoke(Object context, Object @event) {
-    Object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(context);
-    Object ctx = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(context)) : context;
+    Object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(context);
+    Object ctx = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(context)) : context;
     Object dbKv = clojure.lang.RT.get(ctx, DbKvKeyword);
     Object fToken = clojure.lang.RT.get(ctx, FTokenKeyword);
     Object hyperlink = clojure.lang.RT.get(@event, HyperlinkKeyword);
     Object dataPath = clojure.lang.RT.get(hyperlink, DataPathKeyword);
-    Object data = ((clojure.lang.IFn)(object)ApplyVar.getRawRoot()).invoke(dbKv, ((clojure.lang.IFn)(object)FirstVar.getRawRoot()).invoke(dataPath), ((clojure.lang.IFn)(object)RestVar.getRawRoot()).invoke(dataPath));
-    Object kvs = ((clojure.lang.IFn)(object)NotEmptyVar.getRawRoot()).invoke(clojure.lang.RT.get(hyperlink, KvsKeyword));
+    Object data = ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke(dbKv, ((clojure.lang.IFn)FirstVar.getRawRoot()).invoke(dataPath), ((clojure.lang.IFn)RestVar.getRawRoot()).invoke(dataPath));
+    Object kvs = ((clojure.lang.IFn)NotEmptyVar.getRawRoot()).invoke(clojure.lang.RT.get(hyperlink, KvsKeyword));
     if (kvs != null) {
-      data = ((clojure.lang.IFn)(object)ApplyVar.getRawRoot()).invoke(AssocVar.getRawRoot(), data, kvs);
+      data = ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke(AssocVar.getRawRoot(), data, kvs);
     }
     KeyPresenceCheck present = new KeyPresenceCheck();
     present.data = data;
-    Object complete = ((clojure.lang.IFn)(object)EveryVar.getRawRoot()).invoke(present, clojure.lang.RT.get(hyperlink, RequiredKeysKeyword));
+    Object complete = ((clojure.lang.IFn)EveryVar.getRawRoot()).invoke(present, clojure.lang.RT.get(hyperlink, RequiredKeysKeyword));
     if (!(complete is bool ? (bool)complete : complete != null)) {
       return clojure.lang.RT.mapUniqueKeys(OpenLegacyHyperlinkKeyword, hyperlink);
     }

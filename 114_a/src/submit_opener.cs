@@ -15,9 +15,9 @@ public class ReferRequireLoader : clojure.lang.AFunction {
   public override Object invoke() {
     clojure.lang.Var.pushThreadBindings(clojure.lang.PersistentArrayMap.EMPTY);
     try {
-      ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((String) null, "clojure.core"));
+      ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke((object)clojure.lang.Symbol.intern((String) null, "clojure.core"));
       // Loads nornerio.hyperlink under the alias hl, whose open-hyperlink gets the submit method.
-      return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke((object)clojure.lang.RT.vector(clojure.lang.Symbol.intern((String) null, "nornerio.hyperlink"), clojure.lang.Keyword.intern((String) null, "as"), clojure.lang.Symbol.intern((String) null, "hl")));
+      return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke((object)clojure.lang.RT.vector(clojure.lang.Symbol.intern((String) null, "nornerio.hyperlink"), clojure.lang.Keyword.intern((String) null, "as"), clojure.lang.Symbol.intern((String) null, "hl")));
     }
     finally {
       clojure.lang.Var.popThreadBindings();
@@ -51,7 +51,7 @@ public class LoadedLibsRegistrar : clojure.lang.AFunction {
   public override Object invoke() {
     {
       // Commute applies conj to the ref's value, so a symbol already present is not added twice.
-      return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke((object)((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), (object)clojure.lang.Symbol.intern((String) null, "nornerio.dynamic-ui.submit-opener"));
+      return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke((object)((clojure.lang.IFn)DerefVar.getRawRoot()).invoke((object)clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (object)clojure.lang.Symbol.intern((String) null, "nornerio.dynamic-ui.submit-opener"));
     }
   }
   public override bool HasArity(int arity) {
