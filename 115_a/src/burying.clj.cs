@@ -106,7 +106,7 @@ public class SortCardsFunction : clojure.lang.AFunction {
         return sort_by.invoke((object)((clojure.lang.IObj)(object)((clojure.lang.IObj)(object)rank_key).withMeta(
                     (clojure.lang.IPersistentMap)(clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(
             new object[] { LineKeyword, (object)103, ColumnKeyword, (object)13, SourceSpanKeyword, (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(
-            new object[] { StartLineKeyword, (object)103, StartColumnKeyword, (object)13, EndLineKeyword, (object)106, EndColumnKeyword, (object)36}) }))), (object)GreaterThanVar.getRawRoot(), cards);
+            new object[] { StartLineKeyword, (object)103, StartColumnKeyword, (object)13, EndLineKeyword, (object)106, EndColumnKeyword, (object)36}) }))), GreaterThanVar.getRawRoot(), cards);
     }
 
     public override bool HasArity(int arity) {
@@ -407,11 +407,11 @@ public class KoBaseCards : clojure.lang.AFunction {
         // Pairs and tractors are groups of cards. mapcat identity flattens them into single cards
         // before sorting by rank, highest first. Because of this, the cards of one pair may end up
         // apart in the result if other pairs' cards rank between them.
-        object sorted_pairs = sort_pairs.invoke((object)pair_rank, (object)GreaterThanVar.getRawRoot(), (object)((clojure.lang.IFn)MapcatVar.getRawRoot()).invoke((object)IdentityVar.getRawRoot(), pairs));
+        object sorted_pairs = sort_pairs.invoke((object)pair_rank, GreaterThanVar.getRawRoot(), (object)((clojure.lang.IFn)MapcatVar.getRawRoot()).invoke(IdentityVar.getRawRoot(), pairs));
         clojure.lang.IFn sort_tractors = (clojure.lang.IFn)SortByVar.getRawRoot();
         CardRankOrder tractor_rank = new CardRankOrder();
         tractor_rank.state = state;
-        object sorted_tractors = sort_tractors.invoke((object)tractor_rank, (object)GreaterThanVar.getRawRoot(), (object)((clojure.lang.IFn)MapcatVar.getRawRoot()).invoke((object)IdentityVar.getRawRoot(), tractors));
+        object sorted_tractors = sort_tractors.invoke((object)tractor_rank, GreaterThanVar.getRawRoot(), (object)((clojure.lang.IFn)MapcatVar.getRawRoot()).invoke(IdentityVar.getRawRoot(), tractors));
         // Assembles the burial order and keeps the first bottom-cards-num cards. The order is:
         // short side suits' singles, then every other single re-sorted by sort-cards, then pair
         // cards, then tractor cards. take and concat are lazy, so later groups are only realized
