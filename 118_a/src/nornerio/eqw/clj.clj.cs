@@ -39,7 +39,7 @@ public class PairTreeFunction : AFunction{
 	public override clojure.lang.APersistentMap invokeTyped(object cards){
 		// The pair count decides the shape of the result; PairsVar is resolved at call time, so
 		// rebinding nornerio.eqw.core/pairs takes effect without rebuilding this object.
-		object pairs = ((IFn)(object)PairsVar.getRawRoot()).invoke(cards);
+		object pairs = ((IFn)PairsVar.getRawRoot()).invoke(cards);
 		clojure.lang.APersistentMap children;
 		switch(clojure.lang.RT.count(pairs))
 		{
@@ -74,8 +74,8 @@ public class PairTreeFunction : AFunction{
 			
 			// With a single pair it is the only legal answer, so its cards become required; `set`
 			// makes the node's cards a set like the other branches expect.
-			object cardType = ((IFn)(object)FirstVar.getRawRoot()).invoke(pairs);
-			object typedCards = ((IFn)(object)SetVar.getRawRoot()).invoke(cardType);
+			object cardType = ((IFn)FirstVar.getRawRoot()).invoke(pairs);
+			object typedCards = ((IFn)SetVar.getRawRoot()).invoke(cardType);
 			children = (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(
 			(new object[]
 			{
@@ -89,7 +89,7 @@ public class PairTreeFunction : AFunction{
 			children = (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(
 			(new object[]
 			{
-				ChildrenKey,((IFn)(object)MapVar.getRawRoot()).invoke(new PairCardSet(), pairs)
+				ChildrenKey,((IFn)MapVar.getRawRoot()).invoke(new PairCardSet(), pairs)
 			}
 			));
 			break;
@@ -163,7 +163,7 @@ public class CardsTypeTreeFunction : AFunction{
 		object cardRank = CardRankVar.getRawRoot();
 		// The type's shape, not its value, picks the branch; append-tractor builds vector types
 		// such as [:tractor n].
-		object isVector = ((IFn)(object)VectorPredVar.getRawRoot()).invoke(c);
+		object isVector = ((IFn)VectorPredVar.getRawRoot()).invoke(c);
 		Object result;
 		// Clojure truthiness: only nil and false count as false, so a Boolean result is unboxed
 		// and anything else is tested for null.
@@ -193,7 +193,7 @@ public class CardsTypeTreeFunction : AFunction{
 		} else {
 			// card-rank is partially applied to state so wide-tractor-tree can rank cards without
 			// getting state on each call.
-			result = ((IFn)(object)WideTractorTreeVar.getRawRoot()).invoke(state,((IFn)(object)PartialVar.getRawRoot()).invoke(cardRank,state),c,cards);
+			result = ((IFn)WideTractorTreeVar.getRawRoot()).invoke(state,((IFn)PartialVar.getRawRoot()).invoke(cardRank,state),c,cards);
 		}
 		
 		return result;
@@ -247,7 +247,7 @@ public class PairPossibleUpdater : AFunction{
 	public override object invoke(Object possible){
 		// update applies + to the old select count and PairCount*2; a missing select count is nil
 		// and + then fails.
-		return ((IFn)(object)UpdateVar.getRawRoot()).invoke(possible,SelectCountKey,PlusVar.getRawRoot(),((IFn)(object)MultiplyVar.getRawRoot()).invoke(PairCount,2L));
+		return ((IFn)UpdateVar.getRawRoot()).invoke(possible,SelectCountKey,PlusVar.getRawRoot(),((IFn)MultiplyVar.getRawRoot()).invoke(PairCount,2L));
 	}
 	
 			#region Metadata
@@ -285,13 +285,13 @@ public class CardsFilterFunction : AFunction{
 	}
 
 	public override object invoke(Object node){
-		object seqPred = ((IFn)(object)SeqPredVar.getRawRoot()).invoke(node);
+		object seqPred = ((IFn)SeqPredVar.getRawRoot()).invoke(node);
 		object nodeMap;
 		// A node given as a seq of entries is turned into a map so :cards can be read; maps pass
 		// through unchanged.
 		if(seqPred is bool ? (bool)seqPred : seqPred != null)
 		{
-			nodeMap = clojure.lang.PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke(node));
+			nodeMap = clojure.lang.PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(node));
 		} else {
 			nodeMap = node;
 		}
@@ -299,7 +299,7 @@ public class CardsFilterFunction : AFunction{
 		object cards = RT.get(nodeMap,(Object)(CardsKey));
 		// The result is a set again, since remove returns a lazy seq and the recursion calls set
 		// on :cards.
-		object remaining = ((IFn)(object)SetVar.getRawRoot()).invoke(((IFn)(object)RemoveVar.getRawRoot()).invoke(((IFn)(object)SetVar.getRawRoot()).invoke(cards),Excluded));
+		object remaining = ((IFn)SetVar.getRawRoot()).invoke(((IFn)RemoveVar.getRawRoot()).invoke(((IFn)SetVar.getRawRoot()).invoke(cards),Excluded));
 		// Argument order matches append-tractor's (state, tree, cards-pool, tractor-level).
 		return ((IFn)Transform).invoke(state,nodeMap,remaining,Context);
 	}
@@ -356,7 +356,7 @@ public class ChildrenFilterMapper : AFunction{
 
 	public override object invoke(Object children){
 		// The metadata only records a source position; it does not affect the result.
-		return ((IFn)(object)MapVar.getRawRoot()).invoke(((Object)((IObj)(object)new CardsFilterFunction(){
+		return ((IFn)MapVar.getRawRoot()).invoke(((Object)((IObj)(object)new CardsFilterFunction(){
 			Transform = ((Object)Transform),
 			state = ((Object)state),
 			Excluded = ((Object)Excluded),
@@ -436,13 +436,13 @@ public class AppendTractorFunction : AFunction{
 		// nil or false tree means nothing was built yet, so the whole pool goes to the tractor
 		// tree.
 		if(!(tree is bool ? (bool)tree : tree != null)){
-			bry = ((IFn)(object)CardsTypeTreeVar.getRawRoot()).invoke(state,RT.vector(TractorKey,e),c);
+			bry = ((IFn)CardsTypeTreeVar.getRawRoot()).invoke(state,RT.vector(TractorKey,e),c);
 		} else {
-			object seqPred = ((IFn)(object)SeqPredVar.getRawRoot()).invoke(tree);
+			object seqPred = ((IFn)SeqPredVar.getRawRoot()).invoke(tree);
 			object node;
 			if(seqPred is bool ? (bool)seqPred : seqPred != null)
 			{
-				node = clojure.lang.PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke(tree));
+				node = clojure.lang.PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(tree));
 			} else {
 				node = tree;
 			}
@@ -452,14 +452,14 @@ public class AppendTractorFunction : AFunction{
 			object possible = RT.get(node,(Object)(PossibleKey));
 			// The node's own cards are removed from the pool so a tractor is not built from cards
 			// already committed; the result is a lazy seq.
-			object possibleCards = ((IFn)(object)RemoveVar.getRawRoot()).invoke(((IFn)(object)SetVar.getRawRoot()).invoke(cards),c);
-			object childrenEmpty = ((IFn)(object)EmptyPredVar.getRawRoot()).invoke(children);
+			object possibleCards = ((IFn)RemoveVar.getRawRoot()).invoke(((IFn)SetVar.getRawRoot()).invoke(cards),c);
+			object childrenEmpty = ((IFn)EmptyPredVar.getRawRoot()).invoke(children);
 			// Non-empty children: recurse. Each child receives this same function as Transform,
 			// with the remaining cards as pool and the tractor level as context.
 			if(!(childrenEmpty is bool ? (bool)childrenEmpty : childrenEmpty != null)){
 				// update replaces :children with a lazy map, so the recursion runs only when the
 				// children are read.
-				bry = ((IFn)(object)UpdateVar.getRawRoot()).invoke(tree,ChildrenKey,((IObj)(object)new ChildrenFilterMapper(){
+				bry = ((IFn)UpdateVar.getRawRoot()).invoke(tree,ChildrenKey,((IObj)(object)new ChildrenFilterMapper(){
 					Transform = this,
 					state = state,
 					Excluded = possibleCards,
@@ -469,11 +469,11 @@ public class AppendTractorFunction : AFunction{
 				// A leaf without :possible has fixed cards only, so the tractor follow becomes its
 				// sole child, built from the remaining pool.
 				if(!(possible is bool ? (bool)possible : possible != null)){
-					bry = ((IFn)(object)AssocVar.getRawRoot()).invoke(tree,ChildrenKey,RT.vector(((IFn)(object)CardsTypeTreeVar.getRawRoot()).invoke(state,RT.vector(TractorKey,e),possibleCards)));
+					bry = ((IFn)AssocVar.getRawRoot()).invoke(tree,ChildrenKey,RT.vector(((IFn)CardsTypeTreeVar.getRawRoot()).invoke(state,RT.vector(TractorKey,e),possibleCards)));
 				} else {
 					// A leaf with a pool absorbs the tractor as more cards to select, two per
 					// pair, rather than a new child.
-					bry = ((IFn)(object)UpdateVar.getRawRoot()).invoke(tree,PossibleKey,((IObj)(object)new PairPossibleUpdater(){
+					bry = ((IFn)UpdateVar.getRawRoot()).invoke(tree,PossibleKey,((IObj)(object)new PairPossibleUpdater(){
 						PairCount = ((Object)e),
 					}).withMeta(RT.mapUniqueKeys(LineKey,1453,ColumnKey,20,SourceSpanKey,RT.mapUniqueKeys(StartLineKey,1453,StartColumnKey,20,EndLineKey,1454,EndColumnKey,75))));
 				}
@@ -529,7 +529,7 @@ public class PairPossibleRefresher : AFunction{
 	}
 
 	public override object invoke(Object possible){
-		return ((IFn)(object)UpdateVar.getRawRoot()).invoke(possible,SelectCountKey,PlusVar.getRawRoot(),((IFn)(object)MultiplyVar.getRawRoot()).invoke(PairCount,2L));
+		return ((IFn)UpdateVar.getRawRoot()).invoke(possible,SelectCountKey,PlusVar.getRawRoot(),((IFn)MultiplyVar.getRawRoot()).invoke(PairCount,2L));
 	}
 	
 			#region Metadata
@@ -566,11 +566,11 @@ public class CardsRemovalFilter : AFunction{
 	}
 
 	public override object invoke(Object node){
-		object seqPred = ((IFn)(object)SeqPredVar.getRawRoot()).invoke(node);
+		object seqPred = ((IFn)SeqPredVar.getRawRoot()).invoke(node);
 		object nodeMap;
 		if(seqPred is bool ? (bool)seqPred : seqPred != null)
 		{
-			nodeMap = clojure.lang.PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke(node));
+			nodeMap = clojure.lang.PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(node));
 		} else {
 			nodeMap = node;
 		}
@@ -578,7 +578,7 @@ public class CardsRemovalFilter : AFunction{
 		object cards = RT.get(nodeMap,(Object)(CardsKey));
 		// Excluded cards are removed from the node's cards as a set, so duplicates collapse before
 		// Transform runs.
-		object remaining = ((IFn)(object)SetVar.getRawRoot()).invoke(((IFn)(object)RemoveVar.getRawRoot()).invoke(((IFn)(object)SetVar.getRawRoot()).invoke(cards),Excluded));
+		object remaining = ((IFn)SetVar.getRawRoot()).invoke(((IFn)RemoveVar.getRawRoot()).invoke(((IFn)SetVar.getRawRoot()).invoke(cards),Excluded));
 		return ((IFn)Transform).invoke(nodeMap,remaining,Context);
 	}
 	
@@ -632,7 +632,7 @@ public class ChildrenRemovalMapper : AFunction{
 	}
 
 	public override object invoke(Object children){
-		return ((IFn)(object)MapVar.getRawRoot()).invoke(((Object)((IObj)(object)new CardsRemovalFilter(){
+		return ((IFn)MapVar.getRawRoot()).invoke(((Object)((IObj)(object)new CardsRemovalFilter(){
 			Transform = ((Object)Transform),
 			Excluded = ((Object)Excluded),
 			Context = ((Object)Context),
