@@ -36,19 +36,19 @@ public class SubmatchConditionCheck : AFunction {
     /// when the cards lie in its pool and each takes a condition of its own; else nil.
     /// </summary>
     public override object invoke(object move, object cards) {
-        object conditions = ((clojure.lang.IFn)(object)MoveCardConditionsVar.getRawRoot()).invoke(move);
-        object f = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(conditions, 0L, null);
-        object conds = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(conditions, 1L, null);
-        object pool = ((clojure.lang.IFn)(object)GetInVar.getRawRoot()).invoke(move, RT.vector(CardsCondKey, PoolKey));
+        object conditions = ((clojure.lang.IFn)MoveCardConditionsVar.getRawRoot()).invoke(move);
+        object f = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(conditions, 0L, null);
+        object conds = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(conditions, 1L, null);
+        object pool = ((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(move, RT.vector(CardsCondKey, PoolKey));
         if (f == null) {
             return null;
         }
-        object r = pool == null ? (object)true : ((clojure.lang.IFn)(object)EveryVar.getRawRoot()).invoke(pool, cards);
+        object r = pool == null ? (object)true : ((clojure.lang.IFn)EveryVar.getRawRoot()).invoke(pool, cards);
         if (!(r is bool ? (bool)r : r != null)) {
             return null;
         }
-        object remain = ((clojure.lang.IFn)(object)CardsSubmatchConditionsVar.getRawRoot()).invoke(cards, conds, f);
-        return remain == null ? null : ((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(move, SubmatchRemainKey, remain);
+        object remain = ((clojure.lang.IFn)CardsSubmatchConditionsVar.getRawRoot()).invoke(cards, conds, f);
+        return remain == null ? null : ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(move, SubmatchRemainKey, remain);
     }
 
     public override bool HasArity(int c) {
@@ -115,12 +115,12 @@ public class NegatedCardMatchFilter : AFunction, Magic.Function<bool, object> {
     /// </summary>
     public bool invokeTyped(object entry) {
         object c = entry;
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredicateVar.getRawRoot()).invoke(c);
+        object isSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(c);
         // A seq argument is rebuilt into a hash map from its alternating key/value items, so a map
         // or a keyword-argument seq destructure the same way; any other value is read as is.
-        object map = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)c)) : c;
+        object map = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)c)) : c;
         object card = RT.get(map, (object)CardKey);
-        object matches = ((clojure.lang.IFn)(object)CardMatchFilterCondVar.getRawRoot()).invoke(cond, card);
+        object matches = ((clojure.lang.IFn)CardMatchFilterCondVar.getRawRoot()).invoke(cond, card);
         // Any non-nil, non-false result counts as a match, so this returns true only when
         // card-match-filter-cond? yields nil or false for the entry's card.
         return !(matches is bool ? (bool)matches : matches != null);
@@ -195,15 +195,15 @@ public class CardSplitMatcher : AFunction {
     /// cond and adds it to the picked ones; [pool picked] in and out, nil when no entry meets it.
     /// </summary>
     public override object invoke(object acc, object cond) {
-        object pool = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(acc, 0L, null);
-        object picked = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(acc, 1L, null);
-        object parts = ((clojure.lang.IFn)(object)SplitWithVar.getRawRoot()).invoke(new NegatedCardMatchFilter() { cond = cond }, pool);
-        object before = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(parts, 0L, null);
-        object after = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(parts, 1L, null);
-        if (((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(after) == null) {
-            return ((clojure.lang.IFn)(object)ReducedVar.getRawRoot()).invoke(null);
+        object pool = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(acc, 0L, null);
+        object picked = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(acc, 1L, null);
+        object parts = ((clojure.lang.IFn)SplitWithVar.getRawRoot()).invoke(new NegatedCardMatchFilter() { cond = cond }, pool);
+        object before = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(parts, 0L, null);
+        object after = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(parts, 1L, null);
+        if (((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(after) == null) {
+            return ((clojure.lang.IFn)ReducedVar.getRawRoot()).invoke(null);
         }
-        return RT.vector(((clojure.lang.IFn)(object)ConcatVar.getRawRoot()).invoke(before, ((clojure.lang.IFn)(object)NextVar.getRawRoot()).invoke(after)), ((clojure.lang.IFn)(object)ConjVar.getRawRoot()).invoke(picked, ((clojure.lang.IFn)(object)FirstVar.getRawRoot()).invoke(after)));
+        return RT.vector(((clojure.lang.IFn)ConcatVar.getRawRoot()).invoke(before, ((clojure.lang.IFn)NextVar.getRawRoot()).invoke(after)), ((clojure.lang.IFn)ConjVar.getRawRoot()).invoke(picked, ((clojure.lang.IFn)FirstVar.getRawRoot()).invoke(after)));
     }
 
     public override bool HasArity(int c) {
@@ -286,10 +286,10 @@ public class CardReduceFilter : AFunction {
     /// only from entries whose card lies in the move's pool; nil when they cannot all be filled.
     /// </summary>
     public override object invoke(object move, object pool) {
-        object movePool = ((clojure.lang.IFn)(object)GetInVar.getRawRoot()).invoke(move, RT.vector(CardsCondKey, PoolKey));
-        object candidates = movePool == null ? pool : ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(new CardOfFunction() { InnerFunction = movePool }, pool);
-        object acc = ((clojure.lang.IFn)(object)ReduceVar.getRawRoot()).invoke(new CardSplitMatcher(), RT.vector(candidates, PersistentVector.EMPTY), ((clojure.lang.IFn)(object)SubmatchRemainKey).invoke(move));
-        return acc == null ? null : ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(acc, 1L, null);
+        object movePool = ((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(move, RT.vector(CardsCondKey, PoolKey));
+        object candidates = movePool == null ? pool : ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new CardOfFunction() { InnerFunction = movePool }, pool);
+        object acc = ((clojure.lang.IFn)ReduceVar.getRawRoot()).invoke(new CardSplitMatcher(), RT.vector(candidates, PersistentVector.EMPTY), ((clojure.lang.IFn)(object)SubmatchRemainKey).invoke(move));
+        return acc == null ? null : ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(acc, 1L, null);
     }
 
     public override bool HasArity(int c) {
@@ -319,7 +319,7 @@ public class PositionSecond : AFunction {
     public override object invoke(object c) {
         // Reads index 2 of :position, not the second element; nth with no default throws when the
         // position has fewer than three items, and nil :position gives nil.
-        return ((clojure.lang.IFn)(object)NthVar.getRawRoot())
+        return ((clojure.lang.IFn)NthVar.getRawRoot())
             .invoke(((clojure.lang.IFn)(object)PositionKey).invoke(c), 2L);
     }
 
@@ -415,7 +415,7 @@ public class SortedCardMatcher : AFunction {
     /// ones and in layout order.
     /// </summary>
     public override object invoke(object move, object pool) {
-        object sorted = ((clojure.lang.IFn)(object)SortByVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)JuxtVar.getRawRoot()).invoke(RareCardKey, new PositionSecond()), pool);
+        object sorted = ((clojure.lang.IFn)SortByVar.getRawRoot()).invoke(((clojure.lang.IFn)JuxtVar.getRawRoot()).invoke(RareCardKey, new PositionSecond()), pool);
         return new CardReduceFilter().invoke(move, sorted);
     }
 
@@ -452,20 +452,20 @@ public class SuitNumMatch : AFunction {
     /// </summary>
     public override object invoke(object condition) {
         object c = condition;
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredicateVar.getRawRoot()).invoke(c);
+        object isSeq = ((clojure.lang.IFn)SeqPredicateVar.getRawRoot()).invoke(c);
         // Same seq-to-map step as in NegatedCardMatchFilter, so a condition given as a seq of
         // key/value pairs destructures into :suit and :num like a map does.
-        object map = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)c)) : c;
+        object map = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)c)) : c;
         object suit = RT.get(map, (object)SuitKey);
         object num = RT.get(map, (object)NumKey);
         // Compares the condition's :suit with the captured card's :suit using Clojure =, so nil on
         // both sides counts as equal.
-        object suitEquals = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(suit, (object)((clojure.lang.IFn)(object)SuitKey).invoke(card));
+        object suitEquals = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(suit, (object)((clojure.lang.IFn)(object)SuitKey).invoke(card));
         object suitResult = suitEquals;
         // Short-circuits like Clojure's and: when the suits differ, the suit comparison result
         // (false) is returned and :num is never compared; otherwise the result is the :num
         // equality.
-        return (suitEquals is bool ? (bool)suitResult : suitResult != null) ? (object)((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(num, (object)((clojure.lang.IFn)(object)NumKey).invoke(card)) : suitEquals;
+        return (suitEquals is bool ? (bool)suitResult : suitResult != null) ? (object)((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(num, (object)((clojure.lang.IFn)(object)NumKey).invoke(card)) : suitEquals;
     }
 
     public override bool HasArity(int c) {
@@ -549,7 +549,7 @@ public class AnySuitNumMatch : AFunction {
     /// True when some condition of conds names the card's suit and num.
     /// </summary>
     public override object invoke(object card) {
-        return ((clojure.lang.IFn)(object)SomeVar.getRawRoot()).invoke(new SuitNumMatch() { card = card }, conds);
+        return ((clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new SuitNumMatch() { card = card }, conds);
     }
 
     public override bool HasArity(int c) {
@@ -616,9 +616,9 @@ public class MoveConditionMatch : AFunction {
     public override object invoke(object move, object rareCards) {
         object conds = ((clojure.lang.IFn)(object)SubmatchRemainKey).invoke(move);
         if (conds == null) {
-            conds = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)MoveCardConditionsVar.getRawRoot()).invoke(move), 1L, null);
+            conds = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(((clojure.lang.IFn)MoveCardConditionsVar.getRawRoot()).invoke(move), 1L, null);
         }
-        return ((clojure.lang.IFn)(object)SomeVar.getRawRoot()).invoke(new AnySuitNumMatch() { conds = conds }, rareCards);
+        return ((clojure.lang.IFn)SomeVar.getRawRoot()).invoke(new AnySuitNumMatch() { conds = conds }, rareCards);
     }
 
     public override bool HasArity(int c) {
@@ -651,7 +651,7 @@ public class SubmatchRemainEmpty : AFunction, Magic.Function<bool, object> {
     public bool invokeTyped(object c) {
         // every? over an empty or nil :submatch-remain is true, so an item without remaining
         // sub-conditions counts as fully matched.
-        object allEmpty = ((clojure.lang.IFn)(object)EveryVar.getRawRoot()).invoke((object)EmptyPredicateVar.getRawRoot(), (object)((clojure.lang.IFn)(object)SubmatchRemainKey).invoke(c));
+        object allEmpty = ((clojure.lang.IFn)EveryVar.getRawRoot()).invoke(EmptyPredicateVar.getRawRoot(), (object)((clojure.lang.IFn)(object)SubmatchRemainKey).invoke(c));
         return allEmpty is bool ? (bool)allEmpty : allEmpty != null;
     }
 
@@ -685,7 +685,7 @@ public class MoveSubmatchInfo : AFunction {
     /// Applies move-with-submatch-info to each move with the same captured SubmatchInfo.
     /// </summary>
     public override object invoke(object move) {
-        return ((clojure.lang.IFn)(object)MoveWithSubmatchInfoVar.getRawRoot())
+        return ((clojure.lang.IFn)MoveWithSubmatchInfoVar.getRawRoot())
             .invoke(move, SubmatchInfo);
     }
 
@@ -715,8 +715,8 @@ public class PairSecond : AFunction {
         object c = pair;
         // The first element is read but unused; both reads pass nil as default, so a short or nil
         // pair gives nil instead of throwing.
-        object first = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(c, 0L, (object)null);
-        object second = ((clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke(c, 1L, (object)null);
+        object first = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(c, 0L, (object)null);
+        object second = ((clojure.lang.IFn)NthVar.getRawRoot()).invoke(c, 1L, (object)null);
         return second;
     }
 
@@ -747,8 +747,8 @@ public class KeyGreaterThan : AFunction {
     /// and one keyed 2 does not.
     /// </summary>
     public override object invoke(object c) {
-        return ((clojure.lang.IFn)(object)GreaterThanVar.getRawRoot())
-            .invoke(((clojure.lang.IFn)(object)KeyVar.getRawRoot()).invoke(c), Threshold);
+        return ((clojure.lang.IFn)GreaterThanVar.getRawRoot())
+            .invoke(((clojure.lang.IFn)KeyVar.getRawRoot()).invoke(c), Threshold);
     }
 
     public override bool HasArity(int c) {
@@ -784,8 +784,8 @@ public class CollectIds : AFunction {
     public override object invoke(object c) {
         // Duplicate ids collapse in the set; with a nil or empty :submatch-remain, apply hash-set
         // gets no arguments and yields an empty set.
-        return ((clojure.lang.IFn)(object)ApplyVar.getRawRoot())
-            .invoke((object)HashSetVar.getRawRoot(), (object)((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke((object)IdKey, (object)((clojure.lang.IFn)(object)SubmatchRemainKey).invoke(c)));
+        return ((clojure.lang.IFn)ApplyVar.getRawRoot())
+            .invoke(HashSetVar.getRawRoot(), (object)((clojure.lang.IFn)MapVar.getRawRoot()).invoke((object)IdKey, (object)((clojure.lang.IFn)(object)SubmatchRemainKey).invoke(c)));
     }
 
     public override bool HasArity(int c) {
@@ -819,7 +819,7 @@ public class CardIdContained : AFunction {
     public override object invoke(object c) {
         // contains? tests keys, so Collection should be a set or map of ids; on a vector it would
         // test indexes instead.
-        return ((clojure.lang.IFn)(object)ContainsVar.getRawRoot())
+        return ((clojure.lang.IFn)ContainsVar.getRawRoot())
             .invoke(Collection, ((clojure.lang.IFn)(object)IdKey).invoke(((clojure.lang.IFn)(object)CardKey).invoke(c)));
     }
 
@@ -927,24 +927,24 @@ public class MoveGroupingPipeline : AFunction {
     /// every one of them still needs, by card id: [matches must-add], nil when none matches.
     /// </summary>
     public override object invoke(object pool, object avoidRare, object picked, object moves) {
-        object pickedCards = ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(CardKey, picked);
-        object larger = ((clojure.lang.IFn)(object)MapcatVar.getRawRoot()).invoke(new PairSecond(), ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(new KeyGreaterThan() { Threshold = RT.count(picked) }, ((clojure.lang.IFn)(object)GroupByVar.getRawRoot()).invoke(MoveCardCountVar.getRawRoot(), moves)));
-        object matches = ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(SomeNotNullVar.getRawRoot(), ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(new MoveSubmatchInfo() { SubmatchInfo = pickedCards }, larger));
-        if (((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(matches) == null) {
+        object pickedCards = ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(CardKey, picked);
+        object larger = ((clojure.lang.IFn)MapcatVar.getRawRoot()).invoke(new PairSecond(), ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new KeyGreaterThan() { Threshold = RT.count(picked) }, ((clojure.lang.IFn)GroupByVar.getRawRoot()).invoke(MoveCardCountVar.getRawRoot(), moves)));
+        object matches = ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(SomeNotNullVar.getRawRoot(), ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(new MoveSubmatchInfo() { SubmatchInfo = pickedCards }, larger));
+        if (((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(matches) == null) {
             return null;
         }
-        object pickedIds = ((clojure.lang.IFn)(object)ApplyVar.getRawRoot()).invoke(HashSetVar.getRawRoot(), ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)CompVar.getRawRoot()).invoke(IdKey, CardKey), picked));
-        object rest = ((clojure.lang.IFn)(object)RemoveVar.getRawRoot()).invoke(new CardIdContained() { Collection = pickedIds }, pool);
-        object rareCards = ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(CardKey, ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(RareCardKey, rest));
-        object byRare = ((clojure.lang.IFn)(object)GroupByVar.getRawRoot()).invoke(new TargetFunctionCall() { TargetFunction = MoveContainsRareVar.getRawRoot(), card = rareCards }, matches);
+        object pickedIds = ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke(HashSetVar.getRawRoot(), ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(((clojure.lang.IFn)CompVar.getRawRoot()).invoke(IdKey, CardKey), picked));
+        object rest = ((clojure.lang.IFn)RemoveVar.getRawRoot()).invoke(new CardIdContained() { Collection = pickedIds }, pool);
+        object rareCards = ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(CardKey, ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(RareCardKey, rest));
+        object byRare = ((clojure.lang.IFn)GroupByVar.getRawRoot()).invoke(new TargetFunctionCall() { TargetFunction = MoveContainsRareVar.getRawRoot(), card = rareCards }, matches);
         object common = RT.get(byRare, null);
         object r = avoidRare;
-        object used = (r is bool ? (bool)r : r != null) && ((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(common) != null ? common : matches;
-        object adds = ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(SomeNotNullVar.getRawRoot(), ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(new TargetFunctionCall() { TargetFunction = MustAddVar.getRawRoot(), card = rest }, used));
+        object used = (r is bool ? (bool)r : r != null) && ((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(common) != null ? common : matches;
+        object adds = ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(SomeNotNullVar.getRawRoot(), ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(new TargetFunctionCall() { TargetFunction = MustAddVar.getRawRoot(), card = rest }, used));
         object mustAdd = PersistentVector.EMPTY;
-        if (((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke(adds) != null) {
-            object ids = ((clojure.lang.IFn)(object)ApplyVar.getRawRoot()).invoke(IntersectionVar.getRawRoot(), ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(new EntryIdSet(), adds));
-            mustAdd = ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)CompVar.getRawRoot()).invoke(IdKey, CardKey), ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke(new CardIdContained() { Collection = ids }, rest));
+        if (((clojure.lang.IFn)SeqVar.getRawRoot()).invoke(adds) != null) {
+            object ids = ((clojure.lang.IFn)ApplyVar.getRawRoot()).invoke(IntersectionVar.getRawRoot(), ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(new EntryIdSet(), adds));
+            mustAdd = ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(((clojure.lang.IFn)CompVar.getRawRoot()).invoke(IdKey, CardKey), ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke(new CardIdContained() { Collection = ids }, rest));
         }
         return RT.vector(used, mustAdd);
     }
@@ -983,8 +983,8 @@ public class EntryIdSet : AFunction {
     /// Set of the card ids of hand entries ({:card {:id ...}}).
     /// </summary>
     public override object invoke(object entries) {
-        return ((clojure.lang.IFn)(object)ApplyVar.getRawRoot())
-            .invoke((object)HashSetVar.getRawRoot(), ((clojure.lang.IFn)(object)MapVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)CompVar.getRawRoot()).invoke(IdKey, CardKey), entries));
+        return ((clojure.lang.IFn)ApplyVar.getRawRoot())
+            .invoke(HashSetVar.getRawRoot(), ((clojure.lang.IFn)MapVar.getRawRoot()).invoke(((clojure.lang.IFn)CompVar.getRawRoot()).invoke(IdKey, CardKey), entries));
     }
 
     public override bool HasArity(int c) {
