@@ -72,8 +72,8 @@ public class HandCardAreaUpdater : AFunction {
 		object m = areaArg;
 		// A seq argument, such as a keyword-argument list, is turned into a hash map first so that
 		// the RT.get lookups below work on it; map arguments are used as they are.
-		object mIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(m);
-		object areaMap = ((mIsSeq is bool ? (bool)mIsSeq : mIsSeq != null) ? (object)PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((object)((ISeq)(object)m)))
+		object mIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(m);
+		object areaMap = ((mIsSeq is bool ? (bool)mIsSeq : mIsSeq != null) ? (object)PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)((ISeq)(object)m)))
 		 : (object)m);
 		object areaValue = areaMap;
 		object areaId = RT.get(areaMap, AreaIdKey);
@@ -81,9 +81,9 @@ public class HandCardAreaUpdater : AFunction {
 		object areaIdVec = areaId;
 		// nth is called with a null default, so an area-id missing either element yields null
 		// instead of throwing; a null type then fails the hand check.
-		object areaType = ((IFn)(object)NthVar.getRawRoot()).invoke(areaIdVec, 0L, null);
-		object areaIndex = ((IFn)(object)NthVar.getRawRoot()).invoke(areaIdVec, 1L, null);
-		object isHandArea = ((IFn)(object)EqualsVar.getRawRoot()).invoke((object)HandAreaType, areaType);
+		object areaType = ((IFn)NthVar.getRawRoot()).invoke(areaIdVec, 0L, null);
+		object areaIndex = ((IFn)NthVar.getRawRoot()).invoke(areaIdVec, 1L, null);
+		object isHandArea = ((IFn)EqualsVar.getRawRoot()).invoke((object)HandAreaType, areaType);
 		object dbKv;
 		object influenceMove;
 		object showHandCards;
@@ -105,23 +105,23 @@ public class HandCardAreaUpdater : AFunction {
 			influenceMove = ((IFn)dbKv).invoke((object)GameInfluenceMoveKey);
 			// The lookup path is [:show-hand-cards pos], so show data is keyed by seat position,
 			// not by area index.
-			showHandCards = ((IFn)(object)GetInVar.getRawRoot()).invoke(influenceMove, (object)((IPersistentVector)(object)RT.vector((object)ShowHandCardsKey, (object)pos)));
+			showHandCards = ((IFn)GetInVar.getRawRoot()).invoke(influenceMove, (object)((IPersistentVector)(object)RT.vector((object)ShowHandCardsKey, (object)pos)));
 			object showHandCardsTest = showHandCards;
 			object showResult;
 			if (!(showHandCardsTest is bool ? (bool)showHandCardsTest : showHandCardsTest != null)) {
 				showResult = null;
 			} else {
 				showInfo = showHandCards;
-				object showInfoIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(showInfo);
+				object showInfoIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(showInfo);
 				// Show info gets the same seq-to-map normalization as the area argument before
 				// :cards is read from it.
-				showInfoMap = ((showInfoIsSeq is bool ? (bool)showInfoIsSeq : showInfoIsSeq != null) ? (object)PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke((object)((ISeq)(object)showInfo)))
+				showInfoMap = ((showInfoIsSeq is bool ? (bool)showInfoIsSeq : showInfoIsSeq != null) ? (object)PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((object)((ISeq)(object)showInfo)))
 				 : (object)showInfo);
 				cards = RT.get(showInfoMap, CardsKey);
 				// Order matters: cards-entity is replaced with the shown cards first, then area-id
 				// is rewritten to [:card-area-type/hand-for-show index], keeping the original
 				// index so the area still lines up with its slot.
-				showResult = ((IFn)(object)AssocVar.getRawRoot()).invoke((object)((IFn)(object)UpdateVar.getRawRoot()).invoke(areaValue, (object)CardsEntityKey, (object)ReplaceCardsInCardsEntityVar.getRawRoot(), cards), (object)AreaIdKey, (object)((IPersistentVector)(object)RT.vector((object)HandForShowAreaType, (object)areaIndex)));
+				showResult = ((IFn)AssocVar.getRawRoot()).invoke((object)((IFn)UpdateVar.getRawRoot()).invoke(areaValue, (object)CardsEntityKey, ReplaceCardsInCardsEntityVar.getRawRoot(), cards), (object)AreaIdKey, (object)((IPersistentVector)(object)RT.vector((object)HandForShowAreaType, (object)areaIndex)));
 			}
 			
 			showArea = showResult;
@@ -130,7 +130,7 @@ public class HandCardAreaUpdater : AFunction {
 			// show-hand-cards branch produced nothing, so a seat with both show and look-partner
 			// entries always appears as hand-for-show.
 			if (!(showAreaTest is bool ? (bool)showAreaTest : showAreaTest != null)) {
-				lookPartnerCards = ((IFn)(object)GetInVar.getRawRoot()).invoke(influenceMove, (object)((IPersistentVector)(object)RT.vector((object)LookPartnerCardsKey, (object)pos)));
+				lookPartnerCards = ((IFn)GetInVar.getRawRoot()).invoke(influenceMove, (object)((IPersistentVector)(object)RT.vector((object)LookPartnerCardsKey, (object)pos)));
 				object lookPartnerTest = lookPartnerCards;
 				object shareResult;
 				if (!(lookPartnerTest is bool ? (bool)lookPartnerTest : lookPartnerTest != null)) {
@@ -140,8 +140,8 @@ public class HandCardAreaUpdater : AFunction {
 					// The area becomes a shared hand only when the viewing user's first-person
 					// position equals the :pos stored in the look-partner-cards entry; any other
 					// seat gets null here and falls through to the open-hand check.
-					object isFirstPerson = ((IFn)(object)EqualsVar.getRawRoot()).invoke((object)((IFn)(object)((IFn)(object)ShowingGameUserPosKey).invoke(ctx)).invoke((object)FirstPersonPosKey), (object)((IFn)(object)PosKey).invoke(partnerInfo));
-					shareResult = ((isFirstPerson is bool ? (bool)isFirstPerson : isFirstPerson != null) ? (object)((IFn)(object)AssocVar.getRawRoot()).invoke(areaValue, (object)AreaIdKey, (object)((IPersistentVector)(object)RT.vector((object)HandForShareAreaType, (object)areaIndex))) : (object)null);
+					object isFirstPerson = ((IFn)EqualsVar.getRawRoot()).invoke((object)((IFn)(object)((IFn)(object)ShowingGameUserPosKey).invoke(ctx)).invoke((object)FirstPersonPosKey), (object)((IFn)(object)PosKey).invoke(partnerInfo));
+					shareResult = ((isFirstPerson is bool ? (bool)isFirstPerson : isFirstPerson != null) ? (object)((IFn)AssocVar.getRawRoot()).invoke(areaValue, (object)AreaIdKey, (object)((IPersistentVector)(object)RT.vector((object)HandForShareAreaType, (object)areaIndex))) : (object)null);
 				}
 				
 				shareArea = shareResult;
@@ -160,11 +160,11 @@ public class HandCardAreaUpdater : AFunction {
 						// Index 0 is never opened, even in an open-hand replay. For example,
 						// [:card-area-type/hand 0] stays a plain hand while [:card-area-type/hand
 						// 2] becomes [:card-area-type/hand-for-open 2].
-						object notFirstIndex = ((IFn)(object)NotEqualsVar.getRawRoot()).invoke((object)0L, areaIndex);
+						object notFirstIndex = ((IFn)NotEqualsVar.getRawRoot()).invoke((object)0L, areaIndex);
 						canOpen = (notFirstIndex is bool ? (bool)notFirstIndex : notFirstIndex != null) ? (object)Magic.Constants.True : (object)Magic.Constants.False;
 					}
 					
-					updated = (canOpen is bool ? (bool)canOpen : canOpen != null) ? (object)((IFn)(object)AssocVar.getRawRoot()).invoke(areaValue, (object)AreaIdKey, (object)((IPersistentVector)(object)RT.vector((object)HandForOpenAreaType, (object)areaIndex))) : (object)null;
+					updated = (canOpen is bool ? (bool)canOpen : canOpen != null) ? (object)((IFn)AssocVar.getRawRoot()).invoke(areaValue, (object)AreaIdKey, (object)((IPersistentVector)(object)RT.vector((object)HandForOpenAreaType, (object)areaIndex))) : (object)null;
 				} else {
 					updated = shareArea;
 				}
@@ -353,7 +353,7 @@ public class DragRenderTreeSelector : AFunction {
 			dragging = ((!(stopped is bool ? (bool)stopped : stopped != null)) ? (object)Magic.Constants.True : (object)Magic.Constants.False);
 		}
 		
-		return ((dragging is bool ? (bool)dragging : dragging != null) ? (object)AreaToRenderTreeInDraggingVar.getRawRoot() : (object)AreaToRenderTreeVar.getRawRoot());
+		return ((dragging is bool ? (bool)dragging : dragging != null) ? AreaToRenderTreeInDraggingVar.getRawRoot() : AreaToRenderTreeVar.getRawRoot());
 	}
 	
 	public override bool HasArity(int arity) {
@@ -387,7 +387,7 @@ public class CardIdAssociator : AFunction {
 	/// result.
 	/// </summary>
 	public override object invoke(object cardsById, object cardEntry) {
-		return ((IFn)(object)AssocBangVar.getRawRoot()).invoke(cardsById, (object)((IFn)(object)IdKey).invoke((object)((IFn)(object)CardKey).invoke(cardEntry)), cardEntry);
+		return ((IFn)AssocBangVar.getRawRoot()).invoke(cardsById, (object)((IFn)(object)IdKey).invoke((object)((IFn)(object)CardKey).invoke(cardEntry)), cardEntry);
 	}
 	
 	public override bool HasArity(int arity) {
