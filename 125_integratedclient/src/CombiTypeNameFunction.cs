@@ -54,10 +54,10 @@ public class CombiTypeNameFunction : clojure.lang.AFunction
                 // "六炸". A count missing from cnt->str falls back to the number itself, so 9 cards
                 // gives "9炸". Bombs of 4 or fewer cards fall through to simple-audio-name.
                 bombName = cardCount > 4L ?
-                    (string)((global::clojure.lang.IFn)(object)StrVar.getRawRoot()).invoke((object)clojure.lang.RT.get((object)
+                    (string)((global::clojure.lang.IFn)StrVar.getRawRoot()).invoke((object)clojure.lang.RT.get((object)
                     CntToStrVar.getRawRoot(), cardCount, cardCount), "炸") : null;
             }
-            result = bombName != null ? (object)bombName : clojure.lang.RT.get((object)SimpleAudioNameVar.getRawRoot(), (object)combiType);
+            result = bombName != null ? (object)bombName : clojure.lang.RT.get(SimpleAudioNameVar.getRawRoot(), (object)combiType);
         }
         else
         {

@@ -109,12 +109,12 @@ public class DealTimelineFunction : clojure.lang.AFunction
     /// seq still resolve.
     /// </summary>
     public override object invoke(object ctx, object args, object stateLink) {
-        object ctxIsSeq = ((global::clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(ctx);
+        object ctxIsSeq = ((global::clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(ctx);
         object ctxMap = (ctxIsSeq is bool ? (bool)ctxIsSeq : ctxIsSeq != null) ?
-            ((global::clojure.lang.IPersistentMap)clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)((global::clojure.lang.ISeq)ctx)))) : ctx;
+            ((global::clojure.lang.IPersistentMap)clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)((global::clojure.lang.ISeq)ctx)))) : ctx;
         object playerCountFn = clojure.lang.RT.get((object)ctxMap, GamePlayerCountKey);
-        object argsIsSeq = ((global::clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(args);
-        object argsMap = (argsIsSeq is bool ? (bool)argsIsSeq : argsIsSeq != null) ? ((global::clojure.lang.IPersistentMap)clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)((global::clojure.lang.ISeq)args)))) : args;
+        object argsIsSeq = ((global::clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(args);
+        object argsMap = (argsIsSeq is bool ? (bool)argsIsSeq : argsIsSeq != null) ? ((global::clojure.lang.IPersistentMap)clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)((global::clojure.lang.ISeq)args)))) : args;
         object inGameHistory = clojure.lang.RT.get((object)argsMap, InGameHistoryKey);
         object timeline;
         // When replaying from in-game history, the animation is skipped and the pure state
@@ -134,20 +134,20 @@ public class DealTimelineFunction : clojure.lang.AFunction
             object playerCount = ((global::clojure.lang.IFn)playerCountFn).invoke((object)((global::clojure.lang.IFn)(object)StateKey).invoke((object)stateLink));
             // Reduces the player indices into a map of hand areas, starting from nil. The attached
             // metadata records a source position and has no effect on behaviour.
-            object handAreas = ((global::clojure.lang.IFn)(object)ReduceVar.getRawRoot()).invoke((object)
-                ((clojure.lang.IObj)(object)new HandAreaAssocFunction()).withMeta((clojure.lang.IPersistentMap)(clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, 76, ColumnKey, 35, SourceSpanKey, (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, 76, StartColumnKey, 35, EndLineKey, 78, EndColumnKey, 87})})), null, ((global::clojure.lang.IFn)(object)RangeVar.getRawRoot()).invoke((object)playerCount));
+            object handAreas = ((global::clojure.lang.IFn)ReduceVar.getRawRoot()).invoke((object)
+                ((clojure.lang.IObj)(object)new HandAreaAssocFunction()).withMeta((clojure.lang.IPersistentMap)(clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{LineKey, 76, ColumnKey, 35, SourceSpanKey, (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKey, 76, StartColumnKey, 35, EndLineKey, 78, EndColumnKey, 87})})), null, ((global::clojure.lang.IFn)RangeVar.getRawRoot()).invoke((object)playerCount));
             // Triggers fire at 1800 (init-deck animation plus deal sound), 2300 (all hand areas),
             // 3300 (hand areas without player 0's hand) and 3400 (the plain state link). The total
             // duration of 4400 runs past the last trigger.
             timeline = ((clojure.lang.IPersistentMap)clojure.lang.RT.mapUniqueKeys(checked(new object[]{DurationKey, (object)(dealStart + (dealDuration + global::System.Math.Max(arrangeDuration, minTail))), TriggersKey, (clojure.lang.IPersistentVector)clojure.lang.RT.vector(new object[]{
-            (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{StartOffsetKey, (object)(dealStart - 500L), HyperlinksKey, (clojure.lang.IPersistentVector)clojure.lang.RT.vector(new object[]{((global::clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(stateLink, CardAnimKey, InitDeckAnimKey), (object)AudioDealCardsVar.getRawRoot()})}),
-            (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{StartOffsetKey, (object)dealStart, HyperlinksKey, (clojure.lang.IPersistentVector)clojure.lang.RT.vector(new object[]{((global::clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(stateLink, CardAnimKey, UpdateCardAreaAnimKey, UpdateCardAreaKey, handAreas)})}),
-            (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{StartOffsetKey, (object)(dealStart + dealDuration), HyperlinksKey, (clojure.lang.IPersistentVector)clojure.lang.RT.vector(new object[]{((global::clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(stateLink, CardAnimKey, UpdateCardAreaAnimKey, UpdateCardAreaKey, ((global::clojure.lang.IFn)(object)DissocVar.getRawRoot()).invoke((object)handAreas, (object)clojure.lang.RT.vector(new object[]{HandCardAreaTypeKey, 0L})))})}),
+            (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{StartOffsetKey, (object)(dealStart - 500L), HyperlinksKey, (clojure.lang.IPersistentVector)clojure.lang.RT.vector(new object[]{((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(stateLink, CardAnimKey, InitDeckAnimKey), AudioDealCardsVar.getRawRoot()})}),
+            (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{StartOffsetKey, (object)dealStart, HyperlinksKey, (clojure.lang.IPersistentVector)clojure.lang.RT.vector(new object[]{((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(stateLink, CardAnimKey, UpdateCardAreaAnimKey, UpdateCardAreaKey, handAreas)})}),
+            (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{StartOffsetKey, (object)(dealStart + dealDuration), HyperlinksKey, (clojure.lang.IPersistentVector)clojure.lang.RT.vector(new object[]{((global::clojure.lang.IFn)AssocVar.getRawRoot()).invoke(stateLink, CardAnimKey, UpdateCardAreaAnimKey, UpdateCardAreaKey, ((global::clojure.lang.IFn)DissocVar.getRawRoot()).invoke((object)handAreas, (object)clojure.lang.RT.vector(new object[]{HandCardAreaTypeKey, 0L})))})}),
                         (clojure.lang.APersistentMap)clojure.lang.RT.mapUniqueKeys(new object[]{StartOffsetKey, (object)(dealStart + (dealDuration + arrangeDuration)), HyperlinksKey, (clojure.lang.IPersistentVector)clojure.lang.RT.vector(new object[]{(object)stateLink})})})})));
         }
         else
         {
-            timeline = ((global::clojure.lang.IFn)(object)PureStateTimelineVar.getRawRoot()).invoke((object)stateLink);
+            timeline = ((global::clojure.lang.IFn)PureStateTimelineVar.getRawRoot()).invoke((object)stateLink);
         }
         return timeline;
     }

@@ -45,9 +45,9 @@ public class DeclareLevelTimelineFunction : clojure.lang.AFunction
     /// args may be a seq and is turned into a map before :move is read.
     /// </summary>
     public override clojure.lang.APersistentMap invokeTyped(object ctx, object args, object stateLink) {
-        object argsIsSeq = ((global::clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(args);
+        object argsIsSeq = ((global::clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(args);
         object argsMap = (argsIsSeq is bool ? (bool)argsIsSeq : argsIsSeq != null) ?
-            ((global::clojure.lang.IPersistentMap)clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)((global::clojure.lang.ISeq)args))))
+            ((global::clojure.lang.IPersistentMap)clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)((global::clojure.lang.ISeq)args))))
              :
             args;
         object move = clojure.lang.RT.get((object)argsMap, MoveKey);

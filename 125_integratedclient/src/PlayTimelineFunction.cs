@@ -183,17 +183,17 @@ public class PlayTimelineFunction : clojure.lang.AFunction
     /// ctx and args may arrive as seqs; both are turned into maps before their keys are read.
     /// </summary>
     public override object invoke(object ctxArg, object argsArg, object stateLink) {
-        object ctxIsSeq = ((global::clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(ctxArg);
+        object ctxIsSeq = ((global::clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(ctxArg);
         object ctx = (ctxIsSeq is bool ? (bool)ctxIsSeq : ctxIsSeq != null) ?
-            ((global::clojure.lang.IPersistentMap)clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)((global::clojure.lang.ISeq)ctxArg))))
+            ((global::clojure.lang.IPersistentMap)clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)((global::clojure.lang.ISeq)ctxArg))))
              :
             ctxArg;
         object showingUserPos = clojure.lang.RT.get((object)ctx, ShowingUserPosKey);
         object subGameTypeFn = clojure.lang.RT.get((object)ctx, SubGameTypeKey);
         object userOutCardEffect = clojure.lang.RT.get((object)ctx, UserOutCardEffectKey);
-        object argsIsSeq = ((global::clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(argsArg);
+        object argsIsSeq = ((global::clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(argsArg);
         object args = (argsIsSeq is bool ? (bool)argsIsSeq : argsIsSeq != null) ?
-            ((global::clojure.lang.IPersistentMap)clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)((global::clojure.lang.ISeq)argsArg))))
+            ((global::clojure.lang.IPersistentMap)clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)((global::clojure.lang.ISeq)argsArg))))
              :
             argsArg;
         object move = clojure.lang.RT.get((object)args, MoveKey);
@@ -203,27 +203,27 @@ public class PlayTimelineFunction : clojure.lang.AFunction
         // The showing-user-pos function is called with :first-person-pos. The mover counts as
         // first person when its :pos equals that result.
         object firstPersonPos = ((global::clojure.lang.IFn)showingUserPos).invoke((object)FirstPersonPosKey);
-        object isFirstPerson = ((global::clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)pos, firstPersonPos);
+        object isFirstPerson = ((global::clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)pos, firstPersonPos);
         object timeline;
         if (!(inGameHistory is bool ? (bool)inGameHistory : inGameHistory != null))
         {
-            object moveIsSeq = ((global::clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(move);
+            object moveIsSeq = ((global::clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(move);
             object moveMap = (moveIsSeq is bool ? (bool)moveIsSeq : moveIsSeq != null) ?
-                ((global::clojure.lang.IPersistentMap)clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)((global::clojure.lang.ISeq)move))))
+                ((global::clojure.lang.IPersistentMap)clojure.lang.PersistentHashMap.create((global::clojure.lang.ISeq)((global::clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)((global::clojure.lang.ISeq)move))))
                  :
                 move;
             object cards = clojure.lang.RT.get((object)moveMap, CardsKey);
             object combi = clojure.lang.RT.get((object)moveMap, CombiTypeKey);
             // Looks up the :user at the mover's position, which is passed to the out-card effect.
             object user = ((global::clojure.lang.IFn)showingUserPos).invoke((object)PosKey, pos, UserKey);
-            object isEqwGame = ((global::clojure.lang.IFn)(object)EqwGameTypesVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)subGameTypeFn).invoke((object)state));
+            object isEqwGame = ((global::clojure.lang.IFn)EqwGameTypesVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)subGameTypeFn).invoke((object)state));
             // Game types in eqw-game-types use the context and state-aware audio tag; every other
             // type uses the tag built from the cards and combination alone.
-            object audioTag = (isEqwGame is bool ? (bool)isEqwGame : isEqwGame != null) ? ((global::clojure.lang.IFn)(object)CombiAudioTagVar.getRawRoot()).invoke((object)cards, combi, ctx, state) : ((global::clojure.lang.IFn)(object)CardsCombiAudioTagVar.getRawRoot()).invoke((object)cards, combi);
+            object audioTag = (isEqwGame is bool ? (bool)isEqwGame : isEqwGame != null) ? ((global::clojure.lang.IFn)CombiAudioTagVar.getRawRoot()).invoke((object)cards, combi, ctx, state) : ((global::clojure.lang.IFn)CardsCombiAudioTagVar.getRawRoot()).invoke((object)cards, combi);
             object combiType = ((global::clojure.lang.IFn)(object)CombiTypeKey).invoke((object)combi);
             // The pre-out miss check only runs for the first-person player. For anyone else,
             // preOutMiss keeps isFirstPerson's falsy value.
-            object preOutMiss = (isFirstPerson is bool ? (bool)isFirstPerson : isFirstPerson != null) ? ((global::clojure.lang.IFn)(object)PreOutMissVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)((global::clojure.lang.IFn)(object)DbKvKey).invoke((object)ctx)).invoke((object)PreOutCardsKey), args, cards) : isFirstPerson;
+            object preOutMiss = (isFirstPerson is bool ? (bool)isFirstPerson : isFirstPerson != null) ? ((global::clojure.lang.IFn)PreOutMissVar.getRawRoot()).invoke((object)((global::clojure.lang.IFn)(object)((global::clojure.lang.IFn)(object)DbKvKey).invoke((object)ctx)).invoke((object)PreOutCardsKey), args, cards) : isFirstPerson;
             object closeTimer;
             // The timer and UI are closed only for the first-person player and only when the
             // pre-out did not miss. On a miss, the timer-closer trigger closes it instead.
@@ -235,48 +235,48 @@ public class PlayTimelineFunction : clojure.lang.AFunction
             {
                 closeTimer = !(preOutMiss is bool ? (bool)preOutMiss : preOutMiss != null) ? global::Magic.Constants.True : global::Magic.Constants.False;
             }
-            object isPass = ((global::clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)PassKey, (object)combiType);
+            object isPass = ((global::clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)PassKey, (object)combiType);
             // A pass plays no card sound. Fewer than 5 cards uses the few-cards sound; 5 or more
             // uses the normal out-cards sound.
             object outCardsAudio = (isPass is bool ? (bool)isPass : isPass != null) ? null : clojure.lang.RT.count((object)cards) < 5L ? AudioOutCardsFewVar.getRawRoot() : AudioOutCardsVar.getRawRoot();
-            global::clojure.lang.IFn filter = (global::clojure.lang.IFn)(object)FilterVar.getRawRoot();
+            global::clojure.lang.IFn filter = (global::clojure.lang.IFn)FilterVar.getRawRoot();
             object isSome = SomeVar.getRawRoot();
-            global::clojure.lang.IFn concat = (global::clojure.lang.IFn)(object)ConcatVar.getRawRoot();
+            global::clojure.lang.IFn concat = (global::clojure.lang.IFn)ConcatVar.getRawRoot();
             object closeLinks = (closeTimer is bool ? (bool)closeTimer : closeTimer != null) ? CloseTimerAndUiVar.getRawRoot() : null;
             object[] links = new object[4];
-            links[0] = ((global::clojure.lang.IFn)(object)PlayerVoiceFromCtxVar.getRawRoot()).invoke((object)ctx, state, (object)pos, (object)audioTag);
+            links[0] = ((global::clojure.lang.IFn)PlayerVoiceFromCtxVar.getRawRoot()).invoke((object)ctx, state, (object)pos, (object)audioTag);
             links[1] = outCardsAudio;
             links[2] = (isFirstPerson is bool ? (bool)isFirstPerson : isFirstPerson != null) ? clojure.lang.RT.mapUniqueKeys(new object[] {HyperlinkTypeKey, CardSelectionHyperlinkTypeKey, CardSelectionKey, clojure.lang.PersistentVector.EMPTY}) : null;
-            object isPassBubble = ((global::clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke((object)PassKey, (object)combiType);
+            object isPassBubble = ((global::clojure.lang.IFn)EqualsVar.getRawRoot()).invoke((object)PassKey, (object)combiType);
             // Shows the "不要" bubble at the mover's position only for a pass.
             links[3] = (isPassBubble is bool ? (bool)isPassBubble : isPassBubble != null) ? clojure.lang.RT.mapUniqueKeys(new
             object[] {HyperlinkTypeKey, BridgeViewHyperlinkTypeKey, BridgeViewIdKey, GameBubbleViewIdKey, PosKey, pos, TextKey, "不要"}) : null;
             // Nil entries (no sound, no selection reset, no bubble) are filtered out. The
             // close-timer link, when present, comes first.
             object performLinks = filter.invoke(isSome, concat.invoke((object)closeLinks, (object)clojure.lang.RT.vector(links)));
-            object actionScene = clojure.lang.RT.get((object)CombiKeyGameActionSceneVar.getRawRoot(), (object)combiType);
+            object actionScene = clojure.lang.RT.get(CombiKeyGameActionSceneVar.getRawRoot(), (object)combiType);
             // The user's out-card effect is built only when the combination type maps to an action
             // scene.
             object cardEffect = (actionScene is bool ? (bool)actionScene : actionScene != null) ? (object)((global::clojure.lang.IFn)userOutCardEffect).invoke(user, actionScene) : null;
-            object effectResult = ((global::clojure.lang.IFn)(object)PlayCardEffectVar.getRawRoot()).invoke((object)actionScene, cardEffect, ctx, (object)stateLink);
+            object effectResult = ((global::clojure.lang.IFn)PlayCardEffectVar.getRawRoot()).invoke((object)actionScene, cardEffect, ctx, (object)stateLink);
             // If play-card-effect returns nil, a fallback of [[stateLink] 500] is used, so the
             // state still gets applied and the duration is 500.
             object effectTimeline = (effectResult is bool ? (bool)effectResult : effectResult != null) ? effectResult : clojure.lang.RT.vector(new object[] {clojure.lang.RT.vector(new object[]{stateLink}),
             500L});
-            object effectLinks = ((global::clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke((object)effectTimeline, 0L, null);
-            object effectDuration = ((global::clojure.lang.IFn)(object)NthVar.getRawRoot()).invoke((object)effectTimeline, 1L, null);
-            object allLinks = ((global::clojure.lang.IFn)(object)ConcatVar.getRawRoot()).invoke((object)performLinks, (object)effectLinks);
+            object effectLinks = ((global::clojure.lang.IFn)NthVar.getRawRoot()).invoke((object)effectTimeline, 0L, null);
+            object effectDuration = ((global::clojure.lang.IFn)NthVar.getRawRoot()).invoke((object)effectTimeline, 1L, null);
+            object allLinks = ((global::clojure.lang.IFn)ConcatVar.getRawRoot()).invoke((object)performLinks, (object)effectLinks);
             object[] entries = new object[4];
             entries[0] = DurationKey;
             // A pre-out miss delays everything by 900, so the duration is the effect duration plus
             // 900. With the fallback effect this gives 500 + 900 = 1400.
-            entries[1] = (preOutMiss is bool ? (bool)preOutMiss : preOutMiss != null) ? ((global::clojure.lang.IFn)(object)AddVar.getRawRoot()).invoke((object)effectDuration, 900L) : effectDuration;
+            entries[1] = (preOutMiss is bool ? (bool)preOutMiss : preOutMiss != null) ? ((global::clojure.lang.IFn)AddVar.getRawRoot()).invoke((object)effectDuration, 900L) : effectDuration;
             entries[2] = TriggersKey;
             // Miss sequence: at 0 the pre-out timer closes and the miss tip shows for 2000; at 400
             // the pre-out updater gets :miss; at 900 the normal play links run.
             entries[3] = (preOutMiss is bool ? (bool)preOutMiss : preOutMiss != null) ? clojure.lang.RT.vector(new object[] {clojure.lang.RT.mapUniqueKeys(new
             object[] {HyperlinksKey, clojure.lang.RT.vector(new object[] {clojure.lang.RT.mapUniqueKeys(new object[]{HyperlinkTypeKey,
-            TimerCloserHyperlinkTypeKey, TimerIdKey, PreOutTimerKey}), ((global::clojure.lang.IFn)(object)TipsPreOutVar.getRawRoot()).invoke((object)2000L, TextMissVar.getRawRoot())})}), clojure.lang.RT.mapUniqueKeys(new object[]{StartOffsetKey, 400L, HyperlinksKey,
+            TimerCloserHyperlinkTypeKey, TimerIdKey, PreOutTimerKey}), ((global::clojure.lang.IFn)TipsPreOutVar.getRawRoot()).invoke((object)2000L, TextMissVar.getRawRoot())})}), clojure.lang.RT.mapUniqueKeys(new object[]{StartOffsetKey, 400L, HyperlinksKey,
             clojure.lang.RT.vector(new object[] {clojure.lang.RT.mapUniqueKeys(new object[] {HyperlinkTypeKey, PreOutUpdaterHyperlinkTypeKey, UpdateTypeKey,
             MissKey})})}),clojure.lang.RT.mapUniqueKeys(new object[] {StartOffsetKey, 900L, HyperlinksKey, allLinks}) }) : clojure.lang.RT.vector(new object[] {clojure.lang.RT.mapUniqueKeys(new object[]{HyperlinksKey, allLinks})});
             timeline = clojure.lang.RT.mapUniqueKeys(entries);
@@ -286,7 +286,7 @@ public class PlayTimelineFunction : clojure.lang.AFunction
             // Replaying from history: the first-person player gets a zero-length timeline that
             // closes the timer and UI and applies the state. Other players get the pure state
             // timeline.
-            timeline = (isFirstPerson is bool ? (bool)isFirstPerson : isFirstPerson != null) ? clojure.lang.RT.mapUniqueKeys(new object[] {DurationKey, 0L, TriggersKey, clojure.lang.RT.vector(new object[] {clojure.lang.RT.mapUniqueKeys(new object[]{HyperlinksKey, ((global::clojure.lang.IFn)(object)ConjVar.getRawRoot()).invoke((object)CloseTimerAndUiVar.getRawRoot(), (object)stateLink)})}) }) : ((global::clojure.lang.IFn)(object)PureStateTimelineVar.getRawRoot()).invoke((object)stateLink);
+            timeline = (isFirstPerson is bool ? (bool)isFirstPerson : isFirstPerson != null) ? clojure.lang.RT.mapUniqueKeys(new object[] {DurationKey, 0L, TriggersKey, clojure.lang.RT.vector(new object[] {clojure.lang.RT.mapUniqueKeys(new object[]{HyperlinksKey, ((global::clojure.lang.IFn)ConjVar.getRawRoot()).invoke(CloseTimerAndUiVar.getRawRoot(), (object)stateLink)})}) }) : ((global::clojure.lang.IFn)PureStateTimelineVar.getRawRoot()).invoke((object)stateLink);
         }
         return timeline;
     }
