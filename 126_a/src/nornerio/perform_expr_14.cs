@@ -22,7 +22,7 @@ public class TimelineDbKvSelector : clojure.lang.AFunction {
         object r = p__27939;
         // seq? is true only for seqs, so vectors and maps skip the conversion below.
         object @do =
-            ((clojure.lang.IFn)(object)isSeqVar.getRawRoot()).invoke((object)r);
+            ((clojure.lang.IFn)isSeqVar.getRawRoot()).invoke((object)r);
 
         // A seq argument (for example a list of alternating keys and values) is first turned into
         // a hash map so that :db-kv can be looked up, while a map is used as it is; an odd-length
