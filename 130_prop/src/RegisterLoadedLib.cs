@@ -30,7 +30,7 @@ public class RegisterLoadedLib : clojure.lang.AFunction {
     /// Commute rather than alter, because conj onto a set gives the same result in any order, so
     /// concurrent loads do not retry.
     /// </summary>
-    public override object invoke() { return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), (object)Symbol.intern((string)null, "nornerio.prop.effect.impl")); }
+    public override object invoke() { return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (object)Symbol.intern((string)null, "nornerio.prop.effect.impl")); }
 
     public override bool HasArity(int k) {
         if(k != 0)
