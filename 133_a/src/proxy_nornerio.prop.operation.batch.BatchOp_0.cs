@@ -66,12 +66,12 @@ SourceSpanAnnotator : clojure.lang.AFunction, Magic.Function<clojure.lang.IObj, 
         object f = p__67026;
         // The result is tested for both a boolean and a non-null value, so only false and null
         // count as "not a seq".
-        object isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(f);
+        object isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(f);
         // A seq argument is keyword-argument form: its items alternate key and value, so
         // (:context-fn f :x 1) becomes {:context-fn f, :x 1}. Anything else, including nil or a
         // map, is passed through unchanged as the option map.
         object m = (isSeq is bool ? (bool)isSeq : isSeq != null)
-          ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)f))
+          ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((object)(clojure.lang.ISeq)f))
           : f;
         object opts = m;
         // A missing :context-fn key yields null, and the handler is still built with it.
