@@ -33,22 +33,22 @@ public class LinearLayoutStep : AFunction
         var startX = checked(1L - cardCount);
         // The y term is row index times max-count-in-line. For example, row 2 with 5 per line
         // gives 10. Row 0 always gives 0.
-        var rowY = ((clojure.lang.IFn)(object)MultiplyFn.getRawRoot()).invoke(rowIndex, MaxCountInLine);
+        var rowY = ((clojure.lang.IFn)MultiplyFn.getRawRoot()).invoke(rowIndex, MaxCountInLine);
         // Clojure's - with one argument negates. The z term is therefore -(row * row-z-offset),
         // which pushes each later row toward -z. For example, row 2 with offset 0.5 gives -1.0.
         // The raw slot vector is scaled by (first unit-offset, 1, 1) and then by card-size. Only
         // the x part of unit-offset affects the origin.
         var rowOrigin =
-            ((clojure.lang.IFn)(object)Vec3MulFn.getRawRoot()).invoke(
-                ((clojure.lang.IFn)(object)Vec3MulFn.getRawRoot()).invoke(
-                    ((clojure.lang.IFn)(object)Vec3Fn.getRawRoot()).invoke(startX, rowY,
-                        ((clojure.lang.IFn)(object)SubtractFn.getRawRoot()).invoke(
-                            ((clojure.lang.IFn)(object)MultiplyFn.getRawRoot()).invoke(rowIndex, RowZOffset))),
-                    ((clojure.lang.IFn)(object)Vec3Fn.getRawRoot()).invoke(((clojure.lang.IFn)(object)FirstFn.getRawRoot()).invoke(UnitOffset), 1L, 1L)), CardSize.getRawRoot());
+            ((clojure.lang.IFn)Vec3MulFn.getRawRoot()).invoke(
+                ((clojure.lang.IFn)Vec3MulFn.getRawRoot()).invoke(
+                    ((clojure.lang.IFn)Vec3Fn.getRawRoot()).invoke(startX, rowY,
+                        ((clojure.lang.IFn)SubtractFn.getRawRoot()).invoke(
+                            ((clojure.lang.IFn)MultiplyFn.getRawRoot()).invoke(rowIndex, RowZOffset))),
+                    ((clojure.lang.IFn)Vec3Fn.getRawRoot()).invoke(((clojure.lang.IFn)FirstFn.getRawRoot()).invoke(UnitOffset), 1L, 1L)), CardSize.getRawRoot());
         // The whole unit-offset, not only its first element, goes to the linear layout as the step
         // between cards. v000 and v111 are passed in that order, so swapping them changes the
         // meaning of the call.
-        return ((clojure.lang.IFn)(object)CardsLinearLayoutVar.getRawRoot()).invoke(UnitOffset, LayoutV000.getRawRoot(), LayoutV111.getRawRoot(), rowOrigin, rowCards);
+        return ((clojure.lang.IFn)CardsLinearLayoutVar.getRawRoot()).invoke(UnitOffset, LayoutV000.getRawRoot(), LayoutV111.getRawRoot(), rowOrigin, rowCards);
     }
 
     public override bool HasArity(int arity)
@@ -134,9 +134,9 @@ public class GridLayoutFunction : AFunction
         // The config is accepted either as a map or as a seq of alternating keys and values, as
         // keyword-style arguments arrive. A seq is turned into a hash map first, so RT.get works
         // the same on both.
-        var isSeq = ((clojure.lang.IFn)(object)IsSeqVar.getRawRoot()).invoke(config);
+        var isSeq = ((clojure.lang.IFn)IsSeqVar.getRawRoot()).invoke(config);
         var configMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ?
-            PersistentHashMap.create((ISeq)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((ISeq)config)) :
+            PersistentHashMap.create((ISeq)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((ISeq)config)) :
             config;
         // A missing key gives nil. Nothing here supplies defaults, so every caller must pass all
         // three keys.
@@ -146,10 +146,10 @@ public class GridLayoutFunction : AFunction
         // partition-all leaves the final row short instead of dropping cards. For example, 7 cards
         // at 3 per line give rows of 3, 3 and 1. With no cards there are no rows, and the result
         // is an empty sequence.
-        var rows = ((clojure.lang.IFn)(object)PartitionAllVar.getRawRoot()).invoke(maxCountInLine, cards);
-        var apply = (clojure.lang.IFn)(object)ApplyVar.getRawRoot();
+        var rows = ((clojure.lang.IFn)PartitionAllVar.getRawRoot()).invoke(maxCountInLine, cards);
+        var apply = (clojure.lang.IFn)ApplyVar.getRawRoot();
         var concat = ConcatVar.getRawRoot();
-        var mapIndexed = (clojure.lang.IFn)(object)MapIndexedVar.getRawRoot();
+        var mapIndexed = (clojure.lang.IFn)MapIndexedVar.getRawRoot();
         // A fresh step is built per call so that it closes over this call's config values.
         var step = new LinearLayoutStep {
             MaxCountInLine = maxCountInLine,
@@ -287,7 +287,7 @@ public class CardsEntityUpdater : AFunction
     /// </summary>
     public override object invoke(object ctx, object @event, object cardArea)
     {
-        return ((clojure.lang.IFn)(object)UpdateVar.getRawRoot()).invoke(cardArea, CardsEntityKey, NewCards);
+        return ((clojure.lang.IFn)UpdateVar.getRawRoot()).invoke(cardArea, CardsEntityKey, NewCards);
     }
 
     public override bool HasArity(int arity)
@@ -583,8 +583,8 @@ public class ScoreLayoutSelector : AFunction
         // Clojure truthiness applies here. Only nil and false choose stacked, and any other value,
         // such as 0, chooses expanded.
         return (isExpanded is bool ? (bool)test : test != null)
-            ? ((clojure.lang.IFn)(object)ScoreExpandedLayoutVar.getRawRoot()).invoke(ctx, @event, cardArea)
-            : ((clojure.lang.IFn)(object)ScoreStackedLayoutVar.getRawRoot()).invoke(ctx, @event, cardArea);
+            ? ((clojure.lang.IFn)ScoreExpandedLayoutVar.getRawRoot()).invoke(ctx, @event, cardArea)
+            : ((clojure.lang.IFn)ScoreStackedLayoutVar.getRawRoot()).invoke(ctx, @event, cardArea);
     }
 
     public override bool HasArity(int arity)
@@ -675,7 +675,7 @@ public class RotationDefaulter : AFunction
     /// </summary>
     public override object invoke(object card)
     {
-        return ((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(card, RotationKey, DefaultRotVar.getRawRoot());
+        return ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(card, RotationKey, DefaultRotVar.getRawRoot());
     }
 
     public override bool HasArity(int arity)

@@ -30,17 +30,17 @@ public class HandLayoutFn : AFunction
     public override object invoke(object ctx, object @event, object areaArg)
     {
         object raw = areaArg;
-        var isSeq = ((IFn)(object)SeqPVar.getRawRoot()).invoke(raw);
+        var isSeq = ((IFn)SeqPVar.getRawRoot()).invoke(raw);
         // A seq argument is assumed to hold alternating keys and values, the shape keyword
         // arguments take, and is turned into a hash map so the :game-type lookup works; a map or
         // any non-seq value passes through unchanged. An odd-length seq makes
         // PersistentHashMap.create throw.
         var areaMap = (isSeq is bool ? (bool)isSeq : isSeq != null)
-            ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)raw))
+            ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)raw))
             : raw;
         var area = areaMap;
         var gameType = RT.get(areaMap, (object)GameTypeKey);
-        var isEqwType = ((IFn)(object)EqwGameTypesVar.getRawRoot()).invoke(gameType);
+        var isEqwType = ((IFn)EqwGameTypesVar.getRawRoot()).invoke(gameType);
         object result;
         // Truthiness follows Clojure rules: only false and nil count as false. Every other result,
         // including zero or an empty collection, selects the eqw row layout.
@@ -48,15 +48,15 @@ public class HandLayoutFn : AFunction
         {
             // Every game type not in eqw-game-types, nil included when the area has no :game-type,
             // takes this column layout, and its config is computed per call from ctx and the area.
-            result = ((IFn)(object)AreaWithGroupLayoutVar.getRawRoot()).invoke((object)((IFn)(object)GdHandCfgForVar.getRawRoot()).invoke(ctx, area), ctx, @event, area);
+            result = ((IFn)AreaWithGroupLayoutVar.getRawRoot()).invoke((object)((IFn)GdHandCfgForVar.getRawRoot()).invoke(ctx, area), ctx, @event, area);
         }
         else
         {
             // A game type listed in eqw-game-types but missing from game-type->eqw-hand-cfg falls
             // back to the shared eqw-hand-cfg rather than yielding nil, so a new eqw game type
             // lays out without its own entry.
-            var handCfg = RT.get((object)GameTypeToEqwHandCfgVar.getRawRoot(), gameType, (object)EqwHandCfgVar.getRawRoot());
-            result = ((IFn)(object)AreaWithRowGroupLayoutVar.getRawRoot()).invoke(handCfg, ctx, @event, area);
+            var handCfg = RT.get(GameTypeToEqwHandCfgVar.getRawRoot(), gameType, EqwHandCfgVar.getRawRoot());
+            result = ((IFn)AreaWithRowGroupLayoutVar.getRawRoot()).invoke(handCfg, ctx, @event, area);
         }
         return result;
     }
@@ -100,7 +100,7 @@ public class RotationSetterFn : AFunction
 
     public override object invoke(object card)
     {
-        return ((IFn)(object)AssocVar.getRawRoot()).invoke(card, (object)RotationKey, this.rot);
+        return ((IFn)AssocVar.getRawRoot()).invoke(card, (object)RotationKey, this.rot);
     }
 
     public override bool HasArity(int p0)
@@ -141,9 +141,9 @@ public class DefaultRotationLayoutFn : AFunction
     public override object invoke(object ctx, object @event, object cardAreaArg)
     {
         object raw = cardAreaArg;
-        var isSeq = ((IFn)(object)SeqPVar.getRawRoot()).invoke(raw);
+        var isSeq = ((IFn)SeqPVar.getRawRoot()).invoke(raw);
         var cardAreaMap = (isSeq is bool ? (bool)isSeq : isSeq != null)
-            ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((object)(ISeq)raw))
+            ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((object)(ISeq)raw))
             : raw;
         var cardArea = cardAreaMap;
         var areaId = RT.get(cardAreaMap, (object)AreaIdKey);
@@ -151,8 +151,8 @@ public class DefaultRotationLayoutFn : AFunction
         // vector of a namespaced keyword and an integer to match. Anything else, nil included,
         // gets default-rot, [0 0 0]. For example, [:card-area-type/deal-hand 2] maps to
         // covered-rot, [0 0 180].
-        var rotation = RT.get((object)AreaIdRotationVar.getRawRoot(), areaId, (object)DefaultRotVar.getRawRoot());
-        var updateAreaCards = (IFn)(object)UpdateAreaCardsVar.getRawRoot();
+        var rotation = RT.get(AreaIdRotationVar.getRawRoot(), areaId, DefaultRotVar.getRawRoot());
+        var updateAreaCards = (IFn)UpdateAreaCardsVar.getRawRoot();
         object target = cardArea;
         // A new setter is made per call because the rotation is held in an instance field, and a
         // shared instance would carry one area's rotation into another. The field must be set
