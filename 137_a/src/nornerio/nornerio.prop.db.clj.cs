@@ -56,8 +56,8 @@ public class RequireDependencies : clojure.lang.AFunction {
         // balanced.
         clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)(object)clojure.lang.PersistentArrayMap.EMPTY);
         try {
-            ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
-            return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke((clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "clojure.edn"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "edn")}), (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "clojure.walk"), clojure.lang.Keyword.intern((string)null, "refer"), (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "prewalk")})}), (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "nornerio.prop.utils"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "utils")}));
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
+            return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke((clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "clojure.edn"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "edn")}), (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "clojure.walk"), clojure.lang.Keyword.intern((string)null, "refer"), (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "prewalk")})}), (clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "nornerio.prop.utils"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "utils")}));
         } finally {
             clojure.lang.Var.popThreadBindings();
         }
@@ -84,7 +84,7 @@ public class RegisterDbLibrary : clojure.lang.AFunction {
     public override object invoke() {
         // commute is only legal inside a transaction, so this function must be run through
         // LockingTransaction.runInTransaction and never invoked directly.
-        return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), (clojure.lang.Symbol)(object)((clojure.lang.IObj)(object)clojure.lang.Symbol.intern((string)null, "nornerio.prop.db")).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((string)null, "doc"), (object)"道具 db 模块"})));
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (clojure.lang.Symbol)(object)((clojure.lang.IObj)(object)clojure.lang.Symbol.intern((string)null, "nornerio.prop.db")).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{clojure.lang.Keyword.intern((string)null, "doc"), (object)"道具 db 模块"})));
     }
     public override bool HasArity(int arity) {
         return arity == 0;
@@ -130,12 +130,12 @@ public class SeedsForSale : clojure.lang.AFunction {
         // Map destructuring. When the argument is a seq, it is read as alternating keys and values
         // and turned into a hash map first, so both a map and a keyword-argument list are
         // accepted.
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(db);
-        object dbMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)db)) : db;
+        object isSeq = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(db);
+        object dbMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)db)) : db;
         object seeds = clojure.lang.RT.get(dbMap, (object)SeedKeyword);
         // The :seed/sale? keyword itself is the predicate. A seed with no such key, or with false
         // or nil, is dropped.
-        return ((clojure.lang.IFn)(object)FilterVar.getRawRoot()).invoke((object)SeedSaleKeyword, (object)((clojure.lang.IFn)(object)ValsVar.getRawRoot()).invoke(seeds));
+        return ((clojure.lang.IFn)FilterVar.getRawRoot()).invoke((object)SeedSaleKeyword, (object)((clojure.lang.IFn)ValsVar.getRawRoot()).invoke(seeds));
     }
     public override bool HasArity(int arity) {
         return arity == 1;
@@ -181,12 +181,12 @@ public class UsablePropFilter : clojure.lang.AFunction {
     }
     public override object invoke(object arg) {
         object prop = arg;
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(prop);
-        object propMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)prop)) : prop;
+        object isSeq = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(prop);
+        object propMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)prop)) : prop;
         object owner = clojure.lang.RT.get(propMap, (object)OwnerKeyword);
         object usedAt = clojure.lang.RT.get(propMap, (object)UsedAtKeyword);
         object validTo = clojure.lang.RT.get(propMap, (object)ValidToKeyword);
-        object ownerMatches = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(owner, username);
+        object ownerMatches = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(owner, username);
         object ownerTest = ownerMatches;
         object result;
         // An owner mismatch returns the false result of = as is, and the remaining checks are
@@ -205,7 +205,7 @@ public class UsablePropFilter : clojure.lang.AFunction {
                 // A nil or false valid-to is returned as a falsy value, so props without an expiry
                 // are excluded rather than kept. The comparison is strict: with valid-to 100 and
                 // now 100, the prop is excluded.
-                result = (validToValue is bool ? (bool)validToTest : validToTest != null) ? (object)((clojure.lang.IFn)(object)GreaterVar.getRawRoot()).invoke(validTo, now) : validToValue;
+                result = (validToValue is bool ? (bool)validToTest : validToTest != null) ? (object)((clojure.lang.IFn)GreaterVar.getRawRoot()).invoke(validTo, now) : validToValue;
             }
         }
         return result;
@@ -233,7 +233,7 @@ public class CategoryMatcher : clojure.lang.AFunction {
     public override object invoke(object prop) {
         // If :prop/category or its :category/id is missing, the lookup yields nil. Such a prop
         // then matches only when CategoryId itself is nil.
-        return ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(CategoryId, (object)((clojure.lang.IFn)(object)CategoryIdKeyword).invoke((object)((clojure.lang.IFn)(object)CategoryKeyword).invoke(prop)));
+        return ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(CategoryId, (object)((clojure.lang.IFn)(object)CategoryIdKeyword).invoke((object)((clojure.lang.IFn)(object)CategoryKeyword).invoke(prop)));
     }
     public override bool HasArity(int arity) {
         return arity == 1;
@@ -288,11 +288,11 @@ public class UseablePropsFunction : clojure.lang.AFunction {
     }
     public override object invoke(object arg, object now, object username) {
         object db = arg;
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(db);
+        object isSeq = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(db);
         // Same seq-to-map destructuring as in the predicates, applied to the db argument.
-        object dbMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)db)) : db;
+        object dbMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)db)) : db;
         object props = clojure.lang.RT.get(dbMap, (object)PropKeyword);
-        clojure.lang.IFn filter = (clojure.lang.IFn)(object)FilterVar.getRawRoot();
+        clojure.lang.IFn filter = (clojure.lang.IFn)FilterVar.getRawRoot();
         // A fresh predicate is built on every call, so the captured username and now never leak
         // between calls.
         UsablePropFilter predicate = new UsablePropFilter();
@@ -300,10 +300,10 @@ public class UseablePropsFunction : clojure.lang.AFunction {
         predicate.now = now;
         // The metadata attached to the predicate records only its source position. It does not
         // change the filtering. The result is lazy over the values of the :prop map.
-        return filter.invoke((object)((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)predicate).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)16, ColumnKeyword, (object)18, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)16, StartColumnKeyword, (object)18, EndLineKeyword, (object)20, EndColumnKeyword, (object)42})})), (object)((clojure.lang.IFn)(object)ValsVar.getRawRoot()).invoke(props));
+        return filter.invoke((object)((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)predicate).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)16, ColumnKeyword, (object)18, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)16, StartColumnKeyword, (object)18, EndLineKeyword, (object)20, EndColumnKeyword, (object)42})})), (object)((clojure.lang.IFn)ValsVar.getRawRoot()).invoke(props));
     }
     public override object invoke(object db, object now, object username, object categoryId) {
-        clojure.lang.IFn filter = (clojure.lang.IFn)(object)FilterVar.getRawRoot();
+        clojure.lang.IFn filter = (clojure.lang.IFn)FilterVar.getRawRoot();
         CategoryMatcher matcher = new CategoryMatcher();
         matcher.CategoryId = categoryId;
         // Reuses the 3-argument form through this, so the ownership and expiry rules apply first
@@ -354,14 +354,14 @@ public class PeriodNotElapsed : clojure.lang.AFunction {
     }
     public override object invoke(object arg) {
         object prop = arg;
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(prop);
-        object propMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)prop)) : prop;
+        object isSeq = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(prop);
+        object propMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)prop)) : prop;
         object usedAt = clojure.lang.RT.get(propMap, (object)UsedAtKeyword);
         object category = clojure.lang.RT.get(propMap, (object)CategoryKeyword);
         // The addition expects used-at and effective-period to be numbers. This holds because the
         // predicate only receives props that OwnedCategoryFilter already passed, and that filter
         // rejects a nil used-at and returns the period only when it is truthy.
-        return ((clojure.lang.IFn)(object)LessThanVar.getRawRoot()).invoke(now, (object)((clojure.lang.IFn)(object)PlusVar.getRawRoot()).invoke(usedAt, (object)((clojure.lang.IFn)(object)EffectivePeriodKeyword).invoke(category)));
+        return ((clojure.lang.IFn)LessThanVar.getRawRoot()).invoke(now, (object)((clojure.lang.IFn)PlusVar.getRawRoot()).invoke(usedAt, (object)((clojure.lang.IFn)(object)EffectivePeriodKeyword).invoke(category)));
     }
     public override bool HasArity(int arity) {
         return arity == 1;
@@ -400,14 +400,14 @@ public class OwnedCategoryFilter : clojure.lang.AFunction {
     }
     public override object invoke(object arg) {
         object prop = arg;
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(prop);
-        object propMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)prop)) : prop;
+        object isSeq = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(prop);
+        object propMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)prop)) : prop;
         object whole = propMap;
         object category = clojure.lang.RT.get(propMap, (object)CategoryKeyword);
         object usedAt = clojure.lang.RT.get(propMap, (object)UsedAtKeyword);
         // The owner is read through the keyword from the whole destructured map. This gives the
         // same value as a direct lookup of :prop/owner.
-        object ownerMatches = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(owner, (object)((clojure.lang.IFn)(object)OwnerKeyword).invoke(whole));
+        object ownerMatches = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(owner, (object)((clojure.lang.IFn)(object)OwnerKeyword).invoke(whole));
         object ownerTest = ownerMatches;
         object result;
         if (!(ownerMatches is bool ? (bool)ownerTest : ownerTest != null)) {
@@ -420,7 +420,7 @@ public class OwnedCategoryFilter : clojure.lang.AFunction {
             if (!(usedAtValue is bool ? (bool)usedAtTest : usedAtTest != null)) {
                 result = usedAtValue;
             } else {
-                object categoryMatches = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(CategoryId, (object)((clojure.lang.IFn)(object)CategoryIdKeyword).invoke(category));
+                object categoryMatches = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(CategoryId, (object)((clojure.lang.IFn)(object)CategoryIdKeyword).invoke(category));
                 object categoryTest = categoryMatches;
                 // The returned value is the effective period itself, which filter treats as
                 // truthy. A category with no period, or a nil period, drops the prop, and that
@@ -485,15 +485,15 @@ public class InEffectUsedProps : clojure.lang.AFunction {
     }
     public override object invoke(object arg, object now, object owner, object categoryId) {
         object db = arg;
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(db);
-        object dbMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)db)) : db;
+        object isSeq = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(db);
+        object dbMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)db)) : db;
         object props = clojure.lang.RT.get(dbMap, (object)PropKeyword);
-        clojure.lang.IFn outerFilter = (clojure.lang.IFn)(object)FilterVar.getRawRoot();
+        clojure.lang.IFn outerFilter = (clojure.lang.IFn)FilterVar.getRawRoot();
         PeriodNotElapsed periodFilter = new PeriodNotElapsed();
         periodFilter.now = now;
         // Metadata records only the source position of the period predicate.
         clojure.lang.IObj periodPredicate = ((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)periodFilter).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)37, ColumnKeyword, (object)17, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)37, StartColumnKeyword, (object)17, EndLineKeyword, (object)38, EndColumnKeyword, (object)76})}));
-        clojure.lang.IFn innerFilter = (clojure.lang.IFn)(object)FilterVar.getRawRoot();
+        clojure.lang.IFn innerFilter = (clojure.lang.IFn)FilterVar.getRawRoot();
         OwnedCategoryFilter ownedFilter = new OwnedCategoryFilter();
         ownedFilter.owner = owner;
         ownedFilter.CategoryId = categoryId;
@@ -501,7 +501,7 @@ public class InEffectUsedProps : clojure.lang.AFunction {
         // the period filter wraps its output. Reversing the order would make the period arithmetic
         // run on props with nil used-at or period. Both stages are lazy, so the work happens only
         // when the result is consumed.
-        return outerFilter.invoke((object)periodPredicate, (object)innerFilter.invoke((object)((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)ownedFilter).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)31, ColumnKeyword, (object)17, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)31, StartColumnKeyword, (object)17, EndLineKeyword, (object)36, EndColumnKeyword, (object)59})})), (object)((clojure.lang.IFn)(object)ValsVar.getRawRoot()).invoke(props)));
+        return outerFilter.invoke((object)periodPredicate, (object)innerFilter.invoke((object)((clojure.lang.IObj)(object)(clojure.lang.IObj)(object)ownedFilter).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{LineKeyword, (object)31, ColumnKeyword, (object)17, SourceSpanKeyword, (clojure.lang.APersistentMap)(object)clojure.lang.RT.mapUniqueKeys(new object[]{StartLineKeyword, (object)31, StartColumnKeyword, (object)17, EndLineKeyword, (object)36, EndColumnKeyword, (object)59})})), (object)((clojure.lang.IFn)ValsVar.getRawRoot()).invoke(props)));
     }
     public override bool HasArity(int arity) {
         // This function has no 3-argument form. All four arguments, including category-id, are
@@ -544,11 +544,11 @@ public class OwnedUnexpiredItem : clojure.lang.AFunction {
     }
     public override object invoke(object arg) {
         object item = arg;
-        object isSeq = ((clojure.lang.IFn)(object)SeqPredVar.getRawRoot()).invoke(item);
-        object itemMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)(object)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)item)) : item;
+        object isSeq = ((clojure.lang.IFn)SeqPredVar.getRawRoot()).invoke(item);
+        object itemMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? clojure.lang.PersistentHashMap.create((clojure.lang.ISeq)(object)((clojure.lang.IFn)SeqVar.getRawRoot()).invoke((clojure.lang.ISeq)item)) : item;
         object owner = clojure.lang.RT.get(itemMap, (object)ItemOwnerKeyword);
         object expiredAt = clojure.lang.RT.get(itemMap, (object)ItemExpiredAtKeyword);
-        object ownerMatches = ((clojure.lang.IFn)(object)EqualsVar.getRawRoot()).invoke(owner, username);
+        object ownerMatches = ((clojure.lang.IFn)EqualsVar.getRawRoot()).invoke(owner, username);
         object ownerTest = ownerMatches;
         // The comparison is inclusive: with expired-at 500 and now 500, the item is kept, and at
         // now 501 it is dropped. An owner mismatch returns the false result of = without
