@@ -37,7 +37,7 @@ public class CoreReferInit : clojure.lang.AFunction
         Var.pushThreadBindings((clojure.lang.Associative)(object)PersistentArrayMap.EMPTY);
         try
         {
-            ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke((object)Symbol.intern((string)null, "clojure.core"));
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke((object)Symbol.intern((string)null, "clojure.core"));
             return null;
         }
         finally
@@ -73,7 +73,7 @@ public class RegisterLoadedLib : clojure.lang.AFunction
     {
         // Adds the namespace symbol, with its doc metadata, to *loaded-libs*, so a later require
         // treats it as already loaded.
-        return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke((object)RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (object)((Symbol)(object)((IObj)(object)Symbol.intern((string)null, "nornerio.data-sync.effect.connection.heartbeat.ws")).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)RT.mapUniqueKeys((object)Keyword.intern((string)null, "doc"), (object)"WebSocket协议心跳处理模块。以pullable方式实现。"))));
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke((object)RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (object)((Symbol)(object)((IObj)(object)Symbol.intern((string)null, "nornerio.data-sync.effect.connection.heartbeat.ws")).withMeta((clojure.lang.IPersistentMap)(object)(clojure.lang.APersistentMap)(object)RT.mapUniqueKeys((object)Keyword.intern((string)null, "doc"), (object)"WebSocket协议心跳处理模块。以pullable方式实现。"))));
     }
     public override bool HasArity(int arity)
     {
@@ -118,7 +118,7 @@ public class DoubleDelayCapped : clojure.lang.AFunction
         // Each call doubles the delay and caps it at 25600 ms. Starting from the default of 400
         // the sequence is 800, 1600, 3200, 6400, 12800, 25600, then stays at 25600. The cap is
         // applied after multiplying, so an input already above 25600 also comes back as 25600.
-        return Numbers.min((object)((IFn)(object)MultiplyVar.getRawRoot()).invoke(delay, (object)2L), 25600L);
+        return Numbers.min((object)((IFn)MultiplyVar.getRawRoot()).invoke(delay, (object)2L), 25600L);
     }
     public override bool HasArity(int arity)
     {
@@ -173,7 +173,7 @@ public class PingRequestBuilder : clojure.lang.AFunction
         // id}]) and whose value is the symbol ?, rendered with str. For id 7 the body reads
         // {(:ping :with [{:id 7}]) ?}. The reply is matched on [:data :ping :id], so the server
         // must echo the same id under that path.
-        return (clojure.lang.APersistentMap)(object)RT.mapUniqueKeys((object)BodyKeyword, (object)((object)((IFn)(object)StrVar.getRawRoot()).invoke((object)(clojure.lang.APersistentMap)(object)RT.mapUniqueKeys((object)((IFn)(object)ListVar.getRawRoot()).invoke(PingKeyword, (object)WithKeyword, (object)(clojure.lang.APersistentVector)(object)RT.vector((object)(clojure.lang.APersistentMap)(object)RT.mapUniqueKeys((object)IdKeyword, (object)id))), (object)Symbol.intern((string)null, "?")))));
+        return (clojure.lang.APersistentMap)(object)RT.mapUniqueKeys((object)BodyKeyword, (object)((object)((IFn)StrVar.getRawRoot()).invoke((object)(clojure.lang.APersistentMap)(object)RT.mapUniqueKeys((object)((IFn)ListVar.getRawRoot()).invoke(PingKeyword, (object)WithKeyword, (object)(clojure.lang.APersistentVector)(object)RT.vector((object)(clojure.lang.APersistentMap)(object)RT.mapUniqueKeys((object)IdKeyword, (object)id))), (object)Symbol.intern((string)null, "?")))));
     }
     public override object invoke(object id)
     {
@@ -223,7 +223,7 @@ public class PongMatcher : clojure.lang.AFunction
         // Uses Clojure equality, so a numeric id matches across integer widths, but a string "7"
         // never equals a number 7. If the path [:data :ping :id] is missing, get-in yields nil,
         // which matches only a nil ping_id.
-        return ((clojure.lang.IFn)(object)EqualVar.getRawRoot()).invoke(ping_id, (object)((IFn)(object)GetInVar.getRawRoot()).invoke(data, (object)(clojure.lang.APersistentVector)(object)RT.vector((object)DataKey, (object)PingKey, (object)IdKey)));
+        return ((clojure.lang.IFn)EqualVar.getRawRoot()).invoke(ping_id, (object)((IFn)GetInVar.getRawRoot()).invoke(data, (object)(clojure.lang.APersistentVector)(object)RT.vector((object)DataKey, (object)PingKey, (object)IdKey)));
     }
     public override bool HasArity(int arity)
     {
@@ -288,7 +288,7 @@ public class ReconnectTimerBuilder : clojure.lang.AFunction
         // The event map is built by assoc onto id, so id must be a map or nil. With nil the event
         // is just {:event-id :event-id/ws-heartbeat-reconnect}. Any :event-id already in id is
         // overwritten. The timer id is fixed, so every call names the same timer.
-        return (clojure.lang.APersistentMap)(object)RT.mapUniqueKeys((object)HyperlinkKey, (object)(clojure.lang.APersistentMap)(object)RT.mapUniqueKeys((object)HyperlinkTypeKey, (object)TimerTypeValue, (object)TimerIdKey, (object)ReconnectTimerId, (object)TimeKey, (object)time, (object)TimeTypeKey, (object)RealTimeValue, (object)EventsKey, (object)(clojure.lang.APersistentVector)(object)RT.vector((object)((IFn)(object)AssocVar.getRawRoot()).invoke(id, (object)EventIdKey, (object)ReconnectEventId))));
+        return (clojure.lang.APersistentMap)(object)RT.mapUniqueKeys((object)HyperlinkKey, (object)(clojure.lang.APersistentMap)(object)RT.mapUniqueKeys((object)HyperlinkTypeKey, (object)TimerTypeValue, (object)TimerIdKey, (object)ReconnectTimerId, (object)TimeKey, (object)time, (object)TimeTypeKey, (object)RealTimeValue, (object)EventsKey, (object)(clojure.lang.APersistentVector)(object)RT.vector((object)((IFn)AssocVar.getRawRoot()).invoke(id, (object)EventIdKey, (object)ReconnectEventId))));
     }
     public override object invoke(object time, object id)
     {
