@@ -334,7 +334,7 @@ public class LookPartnerCardsFn : AFunction
         object found = some.invoke((object)predicate, lookPartnerCards);
         // Returns one of the two shared descriptor maps held in the vars, not a new map, so
         // callers get the same instance each time.
-        return (found is bool ? (bool)found : found != null) ? (object)ShowLookPartnerUiVar.getRawRoot() : (object)HideLookPartnerUiVar.getRawRoot();
+        return (found is bool ? (bool)found : found != null) ? ShowLookPartnerUiVar.getRawRoot() : HideLookPartnerUiVar.getRawRoot();
     }
 
     public override bool HasArity(int @as)
@@ -423,7 +423,7 @@ public class BombEffectFn : AFunction
         object cardsCount = RT.get(moveMap, (object)CardsCountKeyword);
         // Looks up the seat record whose :pos equals the move's pos through a call of the form (f
         // :pos pos identity); the shape of the result depends on showingGameUserPos.
-        object userPos = ((IFn)showingGameUserPos).invoke((object)PosKeyword, pos, (object)IdentityFn.getRawRoot());
+        object userPos = ((IFn)showingGameUserPos).invoke((object)PosKeyword, pos, IdentityFn.getRawRoot());
         object userPosIsSeq = ((IFn)SeqPredicateFn.getRawRoot()).invoke(userPos);
         object userPosMap = (userPosIsSeq is bool ? (bool)userPosIsSeq : userPosIsSeq != null) ? PersistentHashMap.create((ISeq)((IFn)SeqFn.getRawRoot()).invoke((ISeq)userPos)) : userPos;
         object viewIdx = RT.get(userPosMap, (object)ViewIdxKeyword);

@@ -42,13 +42,13 @@ public class SeatEffectEntry : AFunction {
         object pair = entry;
         // entry is one [seat-key seat-map] pair, as produced when a map is mapped over. nth with a
         // nil default yields nil instead of throwing when an element is absent.
-        object type = ((IFn)(object)NthVar.getRawRoot()).invoke(pair,0L,null);
-        object entity = ((IFn)(object)NthVar.getRawRoot()).invoke(pair,1L,null);
+        object type = ((IFn)NthVar.getRawRoot()).invoke(pair,0L,null);
+        object entity = ((IFn)NthVar.getRawRoot()).invoke(pair,1L,null);
         // The seat's own map is merged last, so a :entity-type, :entity-id or :scale it holds
         // replaces these defaults. :duration sits outside the merged map and cannot be overridden
         // per seat. Example: prefix "bomb-rocket-" and seat :left give :entity-id
         // :bomb-rocket-left.
-        return (APersistentVector)RT.vector(type,RT.mapUniqueKeys(HyperlinkTypeKey, EntityLinkKey, DurationKey, duration, EntityKey, ((IFn)(object)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(EntityTypeKey, EntityType, EntityIdKey, ((IFn)(object)KeywordVar.getRawRoot()).invoke(((IFn)(object)StrVar.getRawRoot()).invoke(IdPrefix,((IFn)(object)NameVar.getRawRoot()).invoke(type))), ScaleKey, scale), entity)));
+        return (APersistentVector)RT.vector(type,RT.mapUniqueKeys(HyperlinkTypeKey, EntityLinkKey, DurationKey, duration, EntityKey, ((IFn)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(EntityTypeKey, EntityType, EntityIdKey, ((IFn)KeywordVar.getRawRoot()).invoke(((IFn)StrVar.getRawRoot()).invoke(IdPrefix,((IFn)NameVar.getRawRoot()).invoke(type))), ScaleKey, scale), entity)));
     }
     
     public override object invoke(object entry){
@@ -131,7 +131,7 @@ public class MkSeatFx : AFunction {
         // before this runs, or there is nothing to map over. Mapping over a map gives its entries,
         // and into {} puts them back into a map keyed by seat. Because the keys come from a map
         // they are unique, so no seat is dropped.
-        return ((IFn)(object)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, ((IFn)(object)MapVar.getRawRoot()).invoke(((IObj)entryFn).withMeta(RT.mapUniqueKeys(LineKey, 44, ColumnKey, 14, SourceSpanKey, RT.mapUniqueKeys(StartLineKey, 44, StartColumnKey, 14, EndLineKey, 50, EndColumnKey, 47))),BombRotationVar.getRawRoot()));
+        return ((IFn)IntoVar.getRawRoot()).invoke(PersistentArrayMap.EMPTY, ((IFn)MapVar.getRawRoot()).invoke(((IObj)entryFn).withMeta(RT.mapUniqueKeys(LineKey, 44, ColumnKey, 14, SourceSpanKey, RT.mapUniqueKeys(StartLineKey, 44, StartColumnKey, 14, EndLineKey, 50, EndColumnKey, 47))),BombRotationVar.getRawRoot()));
     }
     public override Boolean HasArity(int n){
         if (n == 4) {
@@ -177,11 +177,11 @@ public class LightningEffectEntry : AFunction {
     public LightningEffectEntry() {}
     public override APersistentVector invokeTyped(object entry) {
         object pair = entry;
-        object type = ((IFn)(object)NthVar.getRawRoot()).invoke(pair,0L,null);
-        object entity = ((IFn)(object)NthVar.getRawRoot()).invoke(pair,1L,null);
+        object type = ((IFn)NthVar.getRawRoot()).invoke(pair,0L,null);
+        object entity = ((IFn)NthVar.getRawRoot()).invoke(pair,1L,null);
         // Lightning uses a fixed duration of 2000 and a fixed scale of 0.2, not the values stored
         // by MkSeatFx.
-        return (APersistentVector)RT.vector(type,RT.mapUniqueKeys(HyperlinkTypeKey, EntityLinkKey, DurationKey, 2000L, EntityKey, ((IFn)(object)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(EntityTypeKey, EffectLightningKey, EntityIdKey, ((IFn)(object)KeywordVar.getRawRoot()).invoke(((IFn)(object)StrVar.getRawRoot()).invoke("lightning-",((IFn)(object)NameVar.getRawRoot()).invoke(type))), ScaleKey, 0.2), entity)));
+        return (APersistentVector)RT.vector(type,RT.mapUniqueKeys(HyperlinkTypeKey, EntityLinkKey, DurationKey, 2000L, EntityKey, ((IFn)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(EntityTypeKey, EffectLightningKey, EntityIdKey, ((IFn)KeywordVar.getRawRoot()).invoke(((IFn)StrVar.getRawRoot()).invoke("lightning-",((IFn)NameVar.getRawRoot()).invoke(type))), ScaleKey, 0.2), entity)));
     }
     
     public override object invoke(object entry){
@@ -232,11 +232,11 @@ public class ThrowCardTrackEntry : AFunction {
     public ThrowCardTrackEntry() {}
     public override APersistentVector invokeTyped(object entry) {
         object pair = entry;
-        object type = ((IFn)(object)NthVar.getRawRoot()).invoke(pair,0L,null);
-        object entity = ((IFn)(object)NthVar.getRawRoot()).invoke(pair,1L,null);
+        object type = ((IFn)NthVar.getRawRoot()).invoke(pair,0L,null);
+        object entity = ((IFn)NthVar.getRawRoot()).invoke(pair,1L,null);
         // Fixed duration of 1500 and scale of 0.02. Example: seat :top gives :entity-id
         // :throw-card-track-top.
-        return (APersistentVector)RT.vector(type,RT.mapUniqueKeys(HyperlinkTypeKey, EntityLinkKey, DurationKey, 1500L, EntityKey, ((IFn)(object)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(EntityTypeKey, EffectThrowTrackKey, EntityIdKey, ((IFn)(object)KeywordVar.getRawRoot()).invoke(((IFn)(object)StrVar.getRawRoot()).invoke("throw-card-track-",((IFn)(object)NameVar.getRawRoot()).invoke(type))), ScaleKey, 0.02), entity)));
+        return (APersistentVector)RT.vector(type,RT.mapUniqueKeys(HyperlinkTypeKey, EntityLinkKey, DurationKey, 1500L, EntityKey, ((IFn)MergeVar.getRawRoot()).invoke(RT.mapUniqueKeys(EntityTypeKey, EffectThrowTrackKey, EntityIdKey, ((IFn)KeywordVar.getRawRoot()).invoke(((IFn)StrVar.getRawRoot()).invoke("throw-card-track-",((IFn)NameVar.getRawRoot()).invoke(type))), ScaleKey, 0.02), entity)));
     }
     
     public override object invoke(object entry){
@@ -271,17 +271,17 @@ public class SeatPositionLookup : AFunction {
     }
     public SeatPositionLookup() {}
     public override object invoke(object design, object entity) {
-        object designIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(design);
+        object designIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(design);
         // Clojure truthiness: only false and nil count as false.
         bool designTruthy = designIsSeq is bool ? (bool)designIsSeq : designIsSeq != null;
         // If the argument is a seq, as with keyword-style arguments, it is turned into a map. A
         // seq with an odd number of items makes PersistentHashMap.create throw. Maps and nil pass
         // through unchanged.
-        object designMap = designTruthy ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke(design)) : design;
+        object designMap = designTruthy ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(design)) : design;
         object showingGameUserPos = RT.get(designMap, ShowingGameUserPosKey);
-        object entityIsSeq = ((IFn)(object)IsSeqVar.getRawRoot()).invoke(entity);
+        object entityIsSeq = ((IFn)IsSeqVar.getRawRoot()).invoke(entity);
         bool entityTruthy = entityIsSeq is bool ? (bool)entityIsSeq : entityIsSeq != null;
-        object entityMap = entityTruthy ? PersistentHashMap.create((ISeq)((IFn)(object)SeqVar.getRawRoot()).invoke(entity)) : entity;
+        object entityMap = entityTruthy ? PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke(entity)) : entity;
         object pos = RT.get(entityMap, PosKey);
         // The value under :design/showing-game-user-pos must be callable with three arguments. If
         // it is nil, the cast succeeds but the call throws. If it is any other non-function, the
