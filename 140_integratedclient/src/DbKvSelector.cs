@@ -16,9 +16,9 @@ public class DbKvSelector : AFunction {
     /// </summary>
     public override APersistentVector invokeTyped(object arg) {
         object args = arg;
-        object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(args);
+        object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(args);
         // Seq input like (:db-kv x) becomes {:db-kv x}; other input is treated as the map itself.
-        object argMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((ISeq)args)) : args;
+        object argMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((ISeq)args)) : args;
         object dbKv = RT.get(argMap, DbKvKey);
         // A one-element vector of the dependency; an absent key yields [nil].
         return (APersistentVector)(object)RT.vector(dbKv);

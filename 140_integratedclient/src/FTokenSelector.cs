@@ -16,8 +16,8 @@ public class FTokenSelector : AFunction {
     /// </summary>
     public override APersistentVector invokeTyped(object arg) {
         object args = arg;
-        object isSeq = ((IFn)(object)SeqPredicateVar.getRawRoot()).invoke(args);
-        object argMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)(object)SeqVar.getRawRoot()).invoke((ISeq)args)) : args;
+        object isSeq = ((IFn)SeqPredicateVar.getRawRoot()).invoke(args);
+        object argMap = (isSeq is bool ? (bool)isSeq : isSeq != null) ? PersistentHashMap.create((ISeq)(object)((IFn)SeqVar.getRawRoot()).invoke((ISeq)args)) : args;
         object fToken = RT.get(argMap, FTokenKey);
         // Only the token goes into the vector, so other map entries never affect the cached
         // result.
