@@ -24,7 +24,7 @@ public class RequireRulesetsDependencies : clojure.lang.AFunction {
     public override object invoke() {
         clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)(object)clojure.lang.PersistentArrayMap.EMPTY);
         try {
-            return ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
+            return ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
         } finally {
             clojure.lang.Var.popThreadBindings();
         }
@@ -48,7 +48,7 @@ public class RegisterRulesetsLibrary : clojure.lang.AFunction {
     public RegisterRulesetsLibrary() {
     }
     public override object invoke() {
-        return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "nornerio.gd.rulesets"));
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "nornerio.gd.rulesets"));
     }
     public override bool HasArity(int arity) {
         return arity == 0;
@@ -67,7 +67,7 @@ public class ExtendRulesFn : clojure.lang.AFunction {
     public ExtendRulesFn() {
     }
     public override object invoke(object custom_rules) {
-        return ((clojure.lang.IFn)(object)MergeVar.getRawRoot()).invoke(DefaultRulesVar.getRawRoot(), custom_rules);
+        return ((clojure.lang.IFn)MergeVar.getRawRoot()).invoke(DefaultRulesVar.getRawRoot(), custom_rules);
     }
     public override bool HasArity(int arity) {
         return arity == 1;
