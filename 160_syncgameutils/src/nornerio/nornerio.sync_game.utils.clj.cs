@@ -24,8 +24,8 @@ public class RequireUtilsDependencies : clojure.lang.AFunction {
     public override object invoke() {
         clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)(object)clojure.lang.PersistentArrayMap.EMPTY);
         try {
-            ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
-            return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke((clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "clojure.core.protocols"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "p")}));
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
+            return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke((clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "clojure.core.protocols"), clojure.lang.Keyword.intern((string)null, "as"), clojure.lang.Symbol.intern((string)null, "p")}));
         } finally {
             clojure.lang.Var.popThreadBindings();
         }
@@ -50,7 +50,7 @@ public class RegisterUtilsLibrary : clojure.lang.AFunction {
     public RegisterUtilsLibrary() {
     }
     public override object invoke() {
-        return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "nornerio.sync-game.utils"));
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "nornerio.sync-game.utils"));
     }
     public override bool HasArity(int arity) {
         return arity == 0;
@@ -81,11 +81,11 @@ public class DatafyRecord : clojure.lang.AFunction {
     public DatafyRecord() {
     }
     public override object invoke(object x) {
-        object v = ((clojure.lang.IFn)(object)DatafyVar.getRawRoot()).invoke(x);
+        object v = ((clojure.lang.IFn)DatafyVar.getRawRoot()).invoke(x);
         // A record without a datafy of its own gives itself back: its fields go into a plain map.
-        object data = v == x ? ((clojure.lang.IFn)(object)IntoVar.getRawRoot()).invoke((object)clojure.lang.PersistentArrayMap.EMPTY, x) : v;
-        object cls = ((clojure.lang.IFn)(object)SymbolVar.getRawRoot()).invoke((object)x.GetType().FullName);
-        return ((clojure.lang.IFn)(object)WithMetaVar.getRawRoot()).invoke(data, ((clojure.lang.IFn)(object)AssocVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)MetaVar.getRawRoot()).invoke(x), (object)ClassKeyword, cls));
+        object data = v == x ? ((clojure.lang.IFn)IntoVar.getRawRoot()).invoke((object)clojure.lang.PersistentArrayMap.EMPTY, x) : v;
+        object cls = ((clojure.lang.IFn)SymbolVar.getRawRoot()).invoke((object)x.GetType().FullName);
+        return ((clojure.lang.IFn)WithMetaVar.getRawRoot()).invoke(data, ((clojure.lang.IFn)AssocVar.getRawRoot()).invoke(((clojure.lang.IFn)MetaVar.getRawRoot()).invoke(x), (object)ClassKeyword, cls));
     }
     public override bool HasArity(int arity) {
         return arity == 1;
