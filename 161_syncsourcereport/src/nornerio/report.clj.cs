@@ -21,8 +21,8 @@ public class RequireReportDependencies : clojure.lang.AFunction {
     public override object invoke() {
         clojure.lang.Var.pushThreadBindings((clojure.lang.Associative)(object)clojure.lang.PersistentArrayMap.EMPTY);
         try {
-            ((clojure.lang.IFn)(object)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
-            return ((clojure.lang.IFn)(object)RequireVar.getRawRoot()).invoke((clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "zalnotia.fun-map"), clojure.lang.Keyword.intern((string)null, "refer"), clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "fnk")})}));
+            ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
+            return ((clojure.lang.IFn)RequireVar.getRawRoot()).invoke((clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "zalnotia.fun-map"), clojure.lang.Keyword.intern((string)null, "refer"), clojure.lang.RT.vector(new object[]{clojure.lang.Symbol.intern((string)null, "fnk")})}));
         } finally {
             clojure.lang.Var.popThreadBindings();
         }
@@ -44,7 +44,7 @@ public class RegisterReportLibrary : clojure.lang.AFunction {
         DerefVar = clojure.lang.RT.var("clojure.core", "deref");
     }
     public override object invoke() {
-        return ((clojure.lang.IFn)(object)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)(object)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), (object)ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "nornerio.data-sync.sync-source.report"));
+        return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "nornerio.data-sync.sync-source.report"));
     }
     public override bool HasArity(int arity) {
         return arity == 0;
