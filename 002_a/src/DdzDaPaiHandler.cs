@@ -49,16 +49,16 @@ public class DdzDaPaiHandler : clojure.lang.AFunction
 
 	static DdzDaPaiHandler()
 	{
-		BombExplodedKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "bomb-exploded?");
-		ComboKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "combo");
-		CardsKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "cards");
-		CardsStrToCardsVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.legacy-game", "cards-str->cards");
-		ComboIdToComboKeywordVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.legacy-game", "combo-id->combo-keyword");
-		NthVar = (clojure.lang.Var)RT.var("clojure.core", "nth");
-		BoolStrToBoolVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.legacy-game", "bool-str->bool");
-		MapVar = (clojure.lang.Var)RT.var("clojure.core", "map");
-		SafeParseLongVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.utils", "safe-parse-long");
-		CardIndexToPokerCardVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.legacy-game", "card-index->PokerCard");
+		BombExplodedKey = clojure.lang.Keyword.intern(null, "bomb-exploded?");
+		ComboKey = clojure.lang.Keyword.intern(null, "combo");
+		CardsKey = clojure.lang.Keyword.intern(null, "cards");
+		CardsStrToCardsVar = RT.var("nornerio.integrated-client.legacy-game", "cards-str->cards");
+		ComboIdToComboKeywordVar = RT.var("nornerio.integrated-client.legacy-game", "combo-id->combo-keyword");
+		NthVar = RT.var("clojure.core", "nth");
+		BoolStrToBoolVar = RT.var("nornerio.integrated-client.legacy-game", "bool-str->bool");
+		MapVar = RT.var("clojure.core", "map");
+		SafeParseLongVar = RT.var("nornerio.integrated-client.utils", "safe-parse-long");
+		CardIndexToPokerCardVar = RT.var("nornerio.integrated-client.legacy-game", "card-index->PokerCard");
 	}
 
 	public override clojure.lang.APersistentMap invokeTyped(object gameType, object state, object fields)

@@ -89,25 +89,25 @@ public partial class JiaoZhuValidator : clojure.lang.AFunction
 	/// </summary>
 	static JiaoZhuValidator()
 	{
-		JiaoZhuActionTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern("action-type", "jiao-zhu");
-		EqwKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "eqw");
-		EventIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "event-id");
-		HostTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "host-type");
-		SyncingLegacyGameKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "syncing-legacy-game");
-		EventsKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "events");
-		GameActionTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "game-action-type");
-		SdhKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "sdh");
-		GameTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "game-type");
-		LegacyGameActionEventIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern("event-id", "legacy-game-action");
-		SeatIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "seat-id");
-		PrisavioKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "prisavio");
-		EdhKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "edh");
-		ContainsVar = (clojure.lang.Var)RT.var("clojure.core", "contains?");
-		HostTypeIdToKeywordVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.legacy-game", "host-type-id->host-type-keyword");
-		NthVar = (clojure.lang.Var)RT.var("clojure.core", "nth");
-		IsSeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq?");
-		SafeParseLongVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.utils", "safe-parse-long");
-		SeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq");
+		JiaoZhuActionTypeKey = clojure.lang.Keyword.intern("action-type", "jiao-zhu");
+		EqwKey = clojure.lang.Keyword.intern(null, "eqw");
+		EventIdKey = clojure.lang.Keyword.intern(null, "event-id");
+		HostTypeKey = clojure.lang.Keyword.intern(null, "host-type");
+		SyncingLegacyGameKey = clojure.lang.Keyword.intern(null, "syncing-legacy-game");
+		EventsKey = clojure.lang.Keyword.intern(null, "events");
+		GameActionTypeKey = clojure.lang.Keyword.intern(null, "game-action-type");
+		SdhKey = clojure.lang.Keyword.intern(null, "sdh");
+		GameTypeKey = clojure.lang.Keyword.intern(null, "game-type");
+		LegacyGameActionEventIdKey = clojure.lang.Keyword.intern("event-id", "legacy-game-action");
+		SeatIdKey = clojure.lang.Keyword.intern(null, "seat-id");
+		PrisavioKey = clojure.lang.Keyword.intern(null, "prisavio");
+		EdhKey = clojure.lang.Keyword.intern(null, "edh");
+		ContainsVar = RT.var("clojure.core", "contains?");
+		HostTypeIdToKeywordVar = RT.var("nornerio.integrated-client.legacy-game", "host-type-id->host-type-keyword");
+		NthVar = RT.var("clojure.core", "nth");
+		IsSeqVar = RT.var("clojure.core", "seq?");
+		SafeParseLongVar = RT.var("nornerio.integrated-client.utils", "safe-parse-long");
+		SeqVar = RT.var("clojure.core", "seq");
 	}
 
 	/// <summary>

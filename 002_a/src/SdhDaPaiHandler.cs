@@ -57,18 +57,18 @@ public class SdhDaPaiHandler : clojure.lang.AFunction
 
 	static SdhDaPaiHandler()
 	{
-		VoiceDescriptionKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "voice-description");
-		SdhDaPaiVoiceDescriptionKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "sdh-da-pai-voice-description");
-		RoundKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "round");
-		CurrentWinnerSeatIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "current-winner-seat-id");
-		CardsKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "cards");
-		CardsStrToCardsVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.legacy-game", "cards-str->cards");
-		NthVar = (clojure.lang.Var)RT.var("clojure.core", "nth");
-		IsSeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq?");
-		MapVar = (clojure.lang.Var)RT.var("clojure.core", "map");
-		SafeParseLongVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.utils", "safe-parse-long");
-		CardIndexToPokerCardVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.legacy-game", "card-index->PokerCard");
-		SeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq");
+		VoiceDescriptionKey = clojure.lang.Keyword.intern(null, "voice-description");
+		SdhDaPaiVoiceDescriptionKey = clojure.lang.Keyword.intern(null, "sdh-da-pai-voice-description");
+		RoundKey = clojure.lang.Keyword.intern(null, "round");
+		CurrentWinnerSeatIdKey = clojure.lang.Keyword.intern(null, "current-winner-seat-id");
+		CardsKey = clojure.lang.Keyword.intern(null, "cards");
+		CardsStrToCardsVar = RT.var("nornerio.integrated-client.legacy-game", "cards-str->cards");
+		NthVar = RT.var("clojure.core", "nth");
+		IsSeqVar = RT.var("clojure.core", "seq?");
+		MapVar = RT.var("clojure.core", "map");
+		SafeParseLongVar = RT.var("nornerio.integrated-client.utils", "safe-parse-long");
+		CardIndexToPokerCardVar = RT.var("nornerio.integrated-client.legacy-game", "card-index->PokerCard");
+		SeqVar = RT.var("clojure.core", "seq");
 	}
 
 	public override clojure.lang.APersistentMap invokeTyped(object gameType, object state, object fields)

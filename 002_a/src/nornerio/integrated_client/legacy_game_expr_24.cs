@@ -49,15 +49,15 @@ public class PaiJuMoneyEffect : clojure.lang.AFunction
 	/// </summary>
 	static PaiJuMoneyEffect()
 	{
-		DbKvKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "db-kv");
-		SyncingLegacyGameKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "syncing-legacy-game");
-		EntityIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "entity-id");
-		TaxKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "tax");
-		DbTxKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "db-tx");
-		NthVar = (clojure.lang.Var)RT.var("clojure.core", "nth");
-		IsSeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq?");
-		SafeParseLongVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.utils", "safe-parse-long");
-		SeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq");
+		DbKvKey = clojure.lang.Keyword.intern(null, "db-kv");
+		SyncingLegacyGameKey = clojure.lang.Keyword.intern(null, "syncing-legacy-game");
+		EntityIdKey = clojure.lang.Keyword.intern(null, "entity-id");
+		TaxKey = clojure.lang.Keyword.intern(null, "tax");
+		DbTxKey = clojure.lang.Keyword.intern(null, "db-tx");
+		NthVar = RT.var("clojure.core", "nth");
+		IsSeqVar = RT.var("clojure.core", "seq?");
+		SafeParseLongVar = RT.var("nornerio.integrated-client.utils", "safe-parse-long");
+		SeqVar = RT.var("clojure.core", "seq");
 	}
 
 	public override clojure.lang.APersistentMap invokeTyped(object state, object message)

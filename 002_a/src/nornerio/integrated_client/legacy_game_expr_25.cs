@@ -66,19 +66,19 @@ public class WinBalanceEffect : clojure.lang.AFunction
 	/// </summary>
 	static WinBalanceEffect()
 	{
-		DbKvKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "db-kv");
-		EventIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "event-id");
-		SyncingLegacyGameKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "syncing-legacy-game");
-		WinBalanceDoneKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "win-balance-done?");
-		EventsKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "events");
-		EntityIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "entity-id");
-		GameActionTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "game-action-type");
-		LegacyGameActionEventIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern("event-id", "legacy-game-action");
-		WinBalanceActionTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern("action-type", "win-balance");
-		DbTxKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "db-tx");
-		NthVar = (clojure.lang.Var)RT.var("clojure.core", "nth");
-		IsSeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq?");
-		SeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq");
+		DbKvKey = clojure.lang.Keyword.intern(null, "db-kv");
+		EventIdKey = clojure.lang.Keyword.intern(null, "event-id");
+		SyncingLegacyGameKey = clojure.lang.Keyword.intern(null, "syncing-legacy-game");
+		WinBalanceDoneKey = clojure.lang.Keyword.intern(null, "win-balance-done?");
+		EventsKey = clojure.lang.Keyword.intern(null, "events");
+		EntityIdKey = clojure.lang.Keyword.intern(null, "entity-id");
+		GameActionTypeKey = clojure.lang.Keyword.intern(null, "game-action-type");
+		LegacyGameActionEventIdKey = clojure.lang.Keyword.intern("event-id", "legacy-game-action");
+		WinBalanceActionTypeKey = clojure.lang.Keyword.intern("action-type", "win-balance");
+		DbTxKey = clojure.lang.Keyword.intern(null, "db-tx");
+		NthVar = RT.var("clojure.core", "nth");
+		IsSeqVar = RT.var("clojure.core", "seq?");
+		SeqVar = RT.var("clojure.core", "seq");
 	}
 
 	public override clojure.lang.APersistentMap invokeTyped(object state, object message)

@@ -37,13 +37,13 @@ public class DaPaiKeyLookup : clojure.lang.AFunction
 
 	static DaPaiKeyLookup()
 	{
-		EqwKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "eqw");
-		SdhKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "sdh");
-		PdkKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "pdk");
-		PrisavioKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "prisavio");
-		Pdk15Key = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "pdk15");
-		DdzKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "ddz");
-		EdhKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "edh");
+		EqwKey = clojure.lang.Keyword.intern(null, "eqw");
+		SdhKey = clojure.lang.Keyword.intern(null, "sdh");
+		PdkKey = clojure.lang.Keyword.intern(null, "pdk");
+		PrisavioKey = clojure.lang.Keyword.intern(null, "prisavio");
+		Pdk15Key = clojure.lang.Keyword.intern(null, "pdk15");
+		DdzKey = clojure.lang.Keyword.intern(null, "ddz");
+		EdhKey = clojure.lang.Keyword.intern(null, "edh");
 	}
 
 	/// <summary>

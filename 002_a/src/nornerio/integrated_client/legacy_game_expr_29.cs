@@ -10,7 +10,7 @@ namespace nornerio.integrated_client
 		public static void eval()
 		{
 			((clojure.lang.MultiFn)RT.var("nornerio.integrated-client.legacy-game", "parse-da-pai").getRawRoot()).addMethod(
-				(clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "sdh"),
+				clojure.lang.Keyword.intern(null, "sdh"),
 				(clojure.lang.IFn)new SdhDaPaiHandler());
 		}
 	}

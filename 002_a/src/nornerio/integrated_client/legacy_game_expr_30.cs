@@ -69,21 +69,21 @@ public class DaPaiEffect : clojure.lang.AFunction
 
 	static DaPaiEffect()
 	{
-		EventIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "event-id");
-		SyncingLegacyGameKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "syncing-legacy-game");
-		EventsKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "events");
-		GameActionTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "game-action-type");
-		GameTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "game-type");
-		LegacyGameActionEventIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern("event-id", "legacy-game-action");
-		SeatIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "seat-id");
-		DaPaiActionTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern("action-type", "da-pai");
-		ParseDaPaiVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.legacy-game", "parse-da-pai");
-		NextVar = (clojure.lang.Var)RT.var("clojure.core", "next");
-		IsSeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq?");
-		SafeParseLongVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.utils", "safe-parse-long");
-		FirstVar = (clojure.lang.Var)RT.var("clojure.core", "first");
-		SeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq");
-		MergeVar = (clojure.lang.Var)RT.var("clojure.core", "merge");
+		EventIdKey = clojure.lang.Keyword.intern(null, "event-id");
+		SyncingLegacyGameKey = clojure.lang.Keyword.intern(null, "syncing-legacy-game");
+		EventsKey = clojure.lang.Keyword.intern(null, "events");
+		GameActionTypeKey = clojure.lang.Keyword.intern(null, "game-action-type");
+		GameTypeKey = clojure.lang.Keyword.intern(null, "game-type");
+		LegacyGameActionEventIdKey = clojure.lang.Keyword.intern("event-id", "legacy-game-action");
+		SeatIdKey = clojure.lang.Keyword.intern(null, "seat-id");
+		DaPaiActionTypeKey = clojure.lang.Keyword.intern("action-type", "da-pai");
+		ParseDaPaiVar = RT.var("nornerio.integrated-client.legacy-game", "parse-da-pai");
+		NextVar = RT.var("clojure.core", "next");
+		IsSeqVar = RT.var("clojure.core", "seq?");
+		SafeParseLongVar = RT.var("nornerio.integrated-client.utils", "safe-parse-long");
+		FirstVar = RT.var("clojure.core", "first");
+		SeqVar = RT.var("clojure.core", "seq");
+		MergeVar = RT.var("clojure.core", "merge");
 	}
 
 	/// <summary>

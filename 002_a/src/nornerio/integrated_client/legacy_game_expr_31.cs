@@ -89,25 +89,25 @@ public partial class JiaoFenValidator : clojure.lang.AFunction
 	/// </summary>
 	static JiaoFenValidator()
 	{
-		EqwKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "eqw");
-		EventIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "event-id");
-		JiaoFenActionTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern("action-type", "jiao-fen");
-		SyncingLegacyGameKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "syncing-legacy-game");
-		EventsKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "events");
-		GameActionTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "game-action-type");
-		SdhKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "sdh");
-		GameTypeKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "game-type");
-		LegacyGameActionEventIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern("event-id", "legacy-game-action");
-		SeatIdKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "seat-id");
-		ScoreKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "score");
-		PrisavioKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "prisavio");
-		DdzKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "ddz");
-		EdhKey = (clojure.lang.Keyword)clojure.lang.Keyword.intern(null, "edh");
-		ContainsVar = (clojure.lang.Var)RT.var("clojure.core", "contains?");
-		NthVar = (clojure.lang.Var)RT.var("clojure.core", "nth");
-		IsSeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq?");
-		SafeParseLongVar = (clojure.lang.Var)RT.var("nornerio.integrated-client.utils", "safe-parse-long");
-		SeqVar = (clojure.lang.Var)RT.var("clojure.core", "seq");
+		EqwKey = clojure.lang.Keyword.intern(null, "eqw");
+		EventIdKey = clojure.lang.Keyword.intern(null, "event-id");
+		JiaoFenActionTypeKey = clojure.lang.Keyword.intern("action-type", "jiao-fen");
+		SyncingLegacyGameKey = clojure.lang.Keyword.intern(null, "syncing-legacy-game");
+		EventsKey = clojure.lang.Keyword.intern(null, "events");
+		GameActionTypeKey = clojure.lang.Keyword.intern(null, "game-action-type");
+		SdhKey = clojure.lang.Keyword.intern(null, "sdh");
+		GameTypeKey = clojure.lang.Keyword.intern(null, "game-type");
+		LegacyGameActionEventIdKey = clojure.lang.Keyword.intern("event-id", "legacy-game-action");
+		SeatIdKey = clojure.lang.Keyword.intern(null, "seat-id");
+		ScoreKey = clojure.lang.Keyword.intern(null, "score");
+		PrisavioKey = clojure.lang.Keyword.intern(null, "prisavio");
+		DdzKey = clojure.lang.Keyword.intern(null, "ddz");
+		EdhKey = clojure.lang.Keyword.intern(null, "edh");
+		ContainsVar = RT.var("clojure.core", "contains?");
+		NthVar = RT.var("clojure.core", "nth");
+		IsSeqVar = RT.var("clojure.core", "seq?");
+		SafeParseLongVar = RT.var("nornerio.integrated-client.utils", "safe-parse-long");
+		SeqVar = RT.var("clojure.core", "seq");
 	}
 
 	/// <summary>
