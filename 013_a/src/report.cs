@@ -27,8 +27,8 @@ public partial class NamespaceLoader : AFunction {
     internal static Var RequireVar;
 
     static NamespaceLoader() {
-        ReferVar = ((Var)RT.var("clojure.core", "refer"));
-        RequireVar = ((Var)RT.var("clojure.core", "require"));
+        ReferVar = (RT.var("clojure.core", "refer"));
+        RequireVar = (RT.var("clojure.core", "require"));
     }
 
     public NamespaceLoader() {
@@ -51,9 +51,9 @@ public class RegisterLoadedLib : AFunction {
     internal static Var ConjVar;
     internal static Var DerefVar;
     static RegisterLoadedLib() {
-        CommuteVar = ((Var)RT.var("clojure.core", "commute"));
-        ConjVar = ((Var)RT.var("clojure.core", "conj"));
-        DerefVar = ((Var)RT.var("clojure.core", "deref"));
+        CommuteVar = (RT.var("clojure.core", "commute"));
+        ConjVar = (RT.var("clojure.core", "conj"));
+        DerefVar = (RT.var("clojure.core", "deref"));
     }
 
     public RegisterLoadedLib() {
@@ -62,7 +62,7 @@ public class RegisterLoadedLib : AFunction {
     public override Object invoke() {
         // Conjoins the namespace symbol into the *loaded-libs* ref via commute; adding a symbol
         // that is already there leaves the set unchanged.
-        return (object)((IFn)CommuteVar.getRawRoot()).invoke((object)((IFn)DerefVar.getRawRoot()).invoke((object)((Var)RT.var("clojure.core", "*loaded-libs*"))), ConjVar.getRawRoot(), (object)Symbol.intern(null, "nornerio.integrated-client.opener.report"));
+        return (object)((IFn)CommuteVar.getRawRoot()).invoke((object)((IFn)DerefVar.getRawRoot()).invoke((object)(RT.var("clojure.core", "*loaded-libs*"))), ConjVar.getRawRoot(), (object)Symbol.intern(null, "nornerio.integrated-client.opener.report"));
     }
 
     public override bool HasArity(int arity) {
@@ -99,26 +99,26 @@ public partial class ReportHyperlinkHandler : AFunction {
     /// Keywords and vars are looked up once per type, so each call reuses the same instances.
     /// </summary>
     static ReportHyperlinkHandler() {
-        ReportOpIdKeyword = ((Keyword)Keyword.intern("op-id", "report"));
-        UserSceneServerNameKey = ((Keyword)Keyword.intern(null, "f-user-scene-server-name"));
-        TokenKey = ((Keyword)Keyword.intern(null, "f-token"));
-        UserSceneGameTypeKey = ((Keyword)Keyword.intern(null, "f-user-scene-game-type"));
-        ServerNameKey = ((Keyword)Keyword.intern("server", "name"));
-        ActionReportKey = ((Keyword)Keyword.intern("action", "report"));
-        UsernameKey = ((Keyword)Keyword.intern(null, "username"));
-        TypeKey = ((Keyword)Keyword.intern(null, "type"));
-        GameTypeKey = ((Keyword)Keyword.intern("game", "type"));
-        EventContentKey = ((Keyword)Keyword.intern("event", "content"));
-        UserNameKey = ((Keyword)Keyword.intern("user", "name"));
-        DataSyncKey = ((Keyword)Keyword.intern(null, "data-sync"));
-        ContextKey = ((Keyword)Keyword.intern(null, "context"));
-        HyperlinkKey = ((Keyword)Keyword.intern(null, "hyperlink"));
-        OpIdKey = ((Keyword)Keyword.intern(null, "op-id"));
-        ContextPathKey = ((Keyword)Keyword.intern(null, "context-path"));
-        SeqPredicateVar = ((Var)RT.var("clojure.core", "seq?"));
-        GetInVar = ((Var)RT.var("clojure.core", "get-in"));
-        SeqVar = ((Var)RT.var("clojure.core", "seq"));
-        MergeVar = ((Var)RT.var("clojure.core", "merge"));
+        ReportOpIdKeyword = (Keyword.intern("op-id", "report"));
+        UserSceneServerNameKey = (Keyword.intern(null, "f-user-scene-server-name"));
+        TokenKey = (Keyword.intern(null, "f-token"));
+        UserSceneGameTypeKey = (Keyword.intern(null, "f-user-scene-game-type"));
+        ServerNameKey = (Keyword.intern("server", "name"));
+        ActionReportKey = (Keyword.intern("action", "report"));
+        UsernameKey = (Keyword.intern(null, "username"));
+        TypeKey = (Keyword.intern(null, "type"));
+        GameTypeKey = (Keyword.intern("game", "type"));
+        EventContentKey = (Keyword.intern("event", "content"));
+        UserNameKey = (Keyword.intern("user", "name"));
+        DataSyncKey = (Keyword.intern(null, "data-sync"));
+        ContextKey = (Keyword.intern(null, "context"));
+        HyperlinkKey = (Keyword.intern(null, "hyperlink"));
+        OpIdKey = (Keyword.intern(null, "op-id"));
+        ContextPathKey = (Keyword.intern(null, "context-path"));
+        SeqPredicateVar = (RT.var("clojure.core", "seq?"));
+        GetInVar = (RT.var("clojure.core", "get-in"));
+        SeqVar = (RT.var("clojure.core", "seq"));
+        MergeVar = (RT.var("clojure.core", "merge"));
     }
 
     public ReportHyperlinkHandler() {
@@ -142,7 +142,7 @@ public partial class ReportHyperlinkHandler : AFunction {
 namespace nornerio {
     public static class integrated_client_expr_24 {
         public static void eval() {
-            ((IFn)((Var)RT.var("clojure.core", "in-ns")).getRawRoot()).invoke((object)((Symbol)Symbol.intern(null, "nornerio.integrated-client.opener.report")));
+            ((IFn)(RT.var("clojure.core", "in-ns")).getRawRoot()).invoke((object)(Symbol.intern(null, "nornerio.integrated-client.opener.report")));
             ((IFn)new NamespaceLoader()).invoke();
             // Every namespace but clojure.core adds itself to *loaded-libs*, so a later require of
             // this namespace is treated as already loaded and does not reload it.
