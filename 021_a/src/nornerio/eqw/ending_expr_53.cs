@@ -53,16 +53,16 @@ internal static Var AssocInVar;
         DeclareChongGuanKey = (Keyword)RT.keyword(null, "declare-chong-guan");
         ChongGuanKey = (Keyword)RT.keyword(null, "chong-guan");
         PlayersNumKey = (Keyword)RT.keyword(null, "players-num");
-        MergeVar = (Var)RT.var("clojure.core", "merge");
-        ComputeSummaryVar = (Var)RT.var("nornerio.eqw.ending", "compute-summary");
-        UpdateVar = (Var)RT.var("clojure.core", "update");
-        AssocVar = (Var)RT.var("clojure.core", "assoc");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        SeqPredicateVar = (Var)RT.var("clojure.core", "seq?");
-        VecVar = (Var)RT.var("clojure.core", "vec");
-        ChongGuanQueueVar = (Var)RT.var("nornerio.eqw.ending", "chong-guan-queue");
-        WithPlayersChongGuanVar = (Var)RT.var("nornerio.eqw.ending", "with-players-chong-guan");
-        AssocInVar = (Var)RT.var("clojure.core", "assoc-in");
+        MergeVar = RT.var("clojure.core", "merge");
+        ComputeSummaryVar = RT.var("nornerio.eqw.ending", "compute-summary");
+        UpdateVar = RT.var("clojure.core", "update");
+        AssocVar = RT.var("clojure.core", "assoc");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
+        VecVar = RT.var("clojure.core", "vec");
+        ChongGuanQueueVar = RT.var("nornerio.eqw.ending", "chong-guan-queue");
+        WithPlayersChongGuanVar = RT.var("nornerio.eqw.ending", "with-players-chong-guan");
+        AssocInVar = RT.var("clojure.core", "assoc-in");
     }
 
     public DeclareResultAdvance()

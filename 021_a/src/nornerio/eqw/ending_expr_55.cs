@@ -17,7 +17,7 @@ public class DeclareScoreAdvance : AFunction
 
     static DeclareScoreAdvance()
     {
-        DeclareScoreAdvanceVar = (Var)RT.var("nornerio.eqw.core", "declare-score-advance");
+        DeclareScoreAdvanceVar = RT.var("nornerio.eqw.core", "declare-score-advance");
     }
 
     public DeclareScoreAdvance()

@@ -19,7 +19,7 @@ internal static Var DissocVar;
     static DeclareEndAdvance()
     {
         NextActKey = (Keyword)RT.keyword(null, "next-act");
-        DissocVar = (Var)RT.var("clojure.core", "dissoc");
+        DissocVar = RT.var("clojure.core", "dissoc");
     }
 
     public DeclareEndAdvance()

@@ -17,7 +17,7 @@ public class EndingAdvance : AFunction
 
     static EndingAdvance()
     {
-        EndingAdvanceVar = (Var)RT.var("nornerio.eqw.ending", "ending-advance");
+        EndingAdvanceVar = RT.var("nornerio.eqw.ending", "ending-advance");
     }
 
     public EndingAdvance()

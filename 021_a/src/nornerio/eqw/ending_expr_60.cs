@@ -29,9 +29,9 @@ internal static Var SeqPredicateVar;
         BossBidKey = (Keyword)RT.keyword(null, "boss-bid");
         ChallengerScoreKey = (Keyword)RT.keyword(null, "challenger-score");
         CardsScoreKey = (Keyword)RT.keyword(null, "cards-score");
-        ScoreVar = (Var)RT.var("nornerio.eqw.core", "score");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        SeqPredicateVar = (Var)RT.var("clojure.core", "seq?");
+        ScoreVar = RT.var("nornerio.eqw.core", "score");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
     }
 
     public DeclareEarlyEndMoves()

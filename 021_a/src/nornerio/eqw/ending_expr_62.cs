@@ -28,8 +28,8 @@ internal static Var SeqPredicateVar;
         CardsKey = (Keyword)RT.keyword(null, "cards");
         IgnorePossKey = (Keyword)RT.keyword(null, "ignore-poss");
         DealtBottomCardsKey = (Keyword)RT.keyword(null, "dealt-bottom-cards");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        SeqPredicateVar = (Var)RT.var("clojure.core", "seq?");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
     }
 
     public DeclareTakeBottomMoves()

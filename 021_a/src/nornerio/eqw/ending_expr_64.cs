@@ -22,8 +22,8 @@ internal static Var SeqPredicateVar;
     {
         BottomCardsKey = (Keyword)RT.keyword(null, "bottom-cards");
         CardsKey = (Keyword)RT.keyword(null, "cards");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        SeqPredicateVar = (Var)RT.var("clojure.core", "seq?");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
     }
 
     public DeclareBottomMoves()

@@ -34,14 +34,14 @@ internal static Var SeqPredicateVar;
         BottomCardsKey = (Keyword)RT.keyword(null, "bottom-cards");
         DigMultiplierKey = (Keyword)RT.keyword(null, "dig-multiplier");
         CardsScoreKey = (Keyword)RT.keyword(null, "cards-score");
-        SetVar = (Var)RT.var("clojure.core", "set");
-        SelectKeysVar = (Var)RT.var("clojure.core", "select-keys");
-        MergeVar = (Var)RT.var("clojure.core", "merge");
-        ScoreCardsVar = (Var)RT.var("nornerio.eqw.core", "score-cards");
-        ScoreVar = (Var)RT.var("nornerio.eqw.core", "score");
-        DigBottomInfoVar = (Var)RT.var("nornerio.eqw.core", "dig-bottom-info");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        SeqPredicateVar = (Var)RT.var("clojure.core", "seq?");
+        SetVar = RT.var("clojure.core", "set");
+        SelectKeysVar = RT.var("clojure.core", "select-keys");
+        MergeVar = RT.var("clojure.core", "merge");
+        ScoreCardsVar = RT.var("nornerio.eqw.core", "score-cards");
+        ScoreVar = RT.var("nornerio.eqw.core", "score");
+        DigBottomInfoVar = RT.var("nornerio.eqw.core", "dig-bottom-info");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
     }
 
     public DeclareDigMoves()

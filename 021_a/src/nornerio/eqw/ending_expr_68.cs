@@ -30,10 +30,10 @@ internal static Var SeqPredicateVar;
         PlayersChongGuanKey = (Keyword)RT.keyword(null, "players-chong-guan");
         CountKey = (Keyword)RT.keyword(null, "count");
         CardsKey = (Keyword)RT.keyword(null, "cards");
-        NthVar = (Var)RT.var("clojure.core", "nth");
-        FirstVar = (Var)RT.var("clojure.core", "first");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        SeqPredicateVar = (Var)RT.var("clojure.core", "seq?");
+        NthVar = RT.var("clojure.core", "nth");
+        FirstVar = RT.var("clojure.core", "first");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
     }
 
     public DeclareChongGuanMoves()

@@ -17,7 +17,7 @@ public class DeclareScorePossibleMoves : AFunction
 
     static DeclareScorePossibleMoves()
     {
-        DeclareScorePossibleMovesVar = (Var)RT.var("nornerio.eqw.core", "declare-score-possible-moves");
+        DeclareScorePossibleMovesVar = RT.var("nornerio.eqw.core", "declare-score-possible-moves");
     }
 
     public DeclareScorePossibleMoves()
