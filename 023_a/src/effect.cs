@@ -20,7 +20,7 @@ public class CoreReferFunction : AFunction
     static internal Var ReferVar;
     static CoreReferFunction()
     {
-        ReferVar = (Var)RT.var("clojure.core","refer");
+        ReferVar = RT.var("clojure.core","refer");
     }
     public CoreReferFunction() {}
     public override Object invoke()
@@ -56,9 +56,9 @@ public class RegisterLoadedLibFunction : AFunction
     static internal Var ConjVar;
     static RegisterLoadedLibFunction()
     {
-        DerefVar = (Var)RT.var("clojure.core","deref");
-        CommuteVar = (Var)RT.var("clojure.core","commute");
-        ConjVar = (Var)RT.var("clojure.core","conj");
+        DerefVar = RT.var("clojure.core","deref");
+        CommuteVar = RT.var("clojure.core","commute");
+        ConjVar = RT.var("clojure.core","conj");
     }
     public RegisterLoadedLibFunction() {}
     public override Object invoke()
@@ -116,18 +116,18 @@ public class ForEachHandler : AFunction
     static internal Var LessThanVar;
     static ForEachHandler()
     {
-        NthVar = (Var)RT.var("clojure.core","nth");
-        ChunkRestVar = (Var)RT.var("clojure.core","chunk-rest");
-        ChunkFirstVar = (Var)RT.var("clojure.core","chunk-first");
-        FirstVar = (Var)RT.var("clojure.core","first");
-        ChunkedSeqPVar = (Var)RT.var("clojure.core","chunked-seq?");
-        IntVar = (Var)RT.var("clojure.core","int");
-        ApplyVar = (Var)RT.var("clojure.core","apply");
-        NextVar = (Var)RT.var("clojure.core","next");
-        UncheckedIncVar = (Var)RT.var("clojure.core","unchecked-inc");
-        SeqVar = (Var)RT.var("clojure.core","seq");
-        CountVar = (Var)RT.var("clojure.core","count");
-        LessThanVar = (Var)RT.var("clojure.core","<");
+        NthVar = RT.var("clojure.core","nth");
+        ChunkRestVar = RT.var("clojure.core","chunk-rest");
+        ChunkFirstVar = RT.var("clojure.core","chunk-first");
+        FirstVar = RT.var("clojure.core","first");
+        ChunkedSeqPVar = RT.var("clojure.core","chunked-seq?");
+        IntVar = RT.var("clojure.core","int");
+        ApplyVar = RT.var("clojure.core","apply");
+        NextVar = RT.var("clojure.core","next");
+        UncheckedIncVar = RT.var("clojure.core","unchecked-inc");
+        SeqVar = RT.var("clojure.core","seq");
+        CountVar = RT.var("clojure.core","count");
+        LessThanVar = RT.var("clojure.core","<");
     }
     public ForEachHandler() {}
     /// <summary>
@@ -299,18 +299,18 @@ public class PublishRecordHandler : AFunction
     static PublishRecordHandler()
     {
         PublishRecordKey = (Keyword)RT.keyword(null, "publish-record");
-        NthVar = (Var)RT.var("clojure.core","nth");
-        ChunkRestVar = (Var)RT.var("clojure.core","chunk-rest");
-        ChunkFirstVar = (Var)RT.var("clojure.core","chunk-first");
-        FirstVar = (Var)RT.var("clojure.core","first");
-        ChunkedSeqPVar = (Var)RT.var("clojure.core","chunked-seq?");
-        IntVar = (Var)RT.var("clojure.core","int");
-        NextVar = (Var)RT.var("clojure.core","next");
-        UncheckedIncVar = (Var)RT.var("clojure.core","unchecked-inc");
-        SeqVar = (Var)RT.var("clojure.core","seq");
-        CountVar = (Var)RT.var("clojure.core","count");
-        SeqPVar = (Var)RT.var("clojure.core","seq?");
-        LessThanVar = (Var)RT.var("clojure.core","<");
+        NthVar = RT.var("clojure.core","nth");
+        ChunkRestVar = RT.var("clojure.core","chunk-rest");
+        ChunkFirstVar = RT.var("clojure.core","chunk-first");
+        FirstVar = RT.var("clojure.core","first");
+        ChunkedSeqPVar = RT.var("clojure.core","chunked-seq?");
+        IntVar = RT.var("clojure.core","int");
+        NextVar = RT.var("clojure.core","next");
+        UncheckedIncVar = RT.var("clojure.core","unchecked-inc");
+        SeqVar = RT.var("clojure.core","seq");
+        CountVar = RT.var("clojure.core","count");
+        SeqPVar = RT.var("clojure.core","seq?");
+        LessThanVar = RT.var("clojure.core","<");
     }
     public PublishRecordHandler() {}
     /// <summary>
@@ -478,17 +478,17 @@ public class ServiceNotifier : AFunction
         ServiceKey = (Keyword)RT.keyword(null, "service");
         NotifyHandlerKey = (Keyword)RT.keyword(null, "notify-handler");
         BodyKey = (Keyword)RT.keyword(null, "body");
-        ChunkRestVar = (Var)RT.var("clojure.core","chunk-rest");
-        ChunkFirstVar = (Var)RT.var("clojure.core","chunk-first");
-        FirstVar = (Var)RT.var("clojure.core","first");
-        ChunkedSeqPVar = (Var)RT.var("clojure.core","chunked-seq?");
-        IntVar = (Var)RT.var("clojure.core","int");
-        NextVar = (Var)RT.var("clojure.core","next");
-        UncheckedIncVar = (Var)RT.var("clojure.core","unchecked-inc");
-        SeqVar = (Var)RT.var("clojure.core","seq");
-        CountVar = (Var)RT.var("clojure.core","count");
-        SeqPVar = (Var)RT.var("clojure.core","seq?");
-        LessThanVar = (Var)RT.var("clojure.core","<");
+        ChunkRestVar = RT.var("clojure.core","chunk-rest");
+        ChunkFirstVar = RT.var("clojure.core","chunk-first");
+        FirstVar = RT.var("clojure.core","first");
+        ChunkedSeqPVar = RT.var("clojure.core","chunked-seq?");
+        IntVar = RT.var("clojure.core","int");
+        NextVar = RT.var("clojure.core","next");
+        UncheckedIncVar = RT.var("clojure.core","unchecked-inc");
+        SeqVar = RT.var("clojure.core","seq");
+        CountVar = RT.var("clojure.core","count");
+        SeqPVar = RT.var("clojure.core","seq?");
+        LessThanVar = RT.var("clojure.core","<");
     }
     public ServiceNotifier() {}
     /// <summary>
@@ -577,9 +577,9 @@ public class EffectRunner : AFunction
         CallKey = (Keyword)RT.keyword(null, "call");
         PublishKey = (Keyword)RT.keyword(null, "publish");
         NotifyKey = (Keyword)RT.keyword(null, "notify");
-        CallApisVar = (Var)RT.var("nornerio.event.effect","call-apis");
-        PublishRecordsVar = (Var)RT.var("nornerio.event.effect","publish-records");
-        NotifyVar = (Var)RT.var("nornerio.event.effect","notify");
+        CallApisVar = RT.var("nornerio.event.effect","call-apis");
+        PublishRecordsVar = RT.var("nornerio.event.effect","publish-records");
+        NotifyVar = RT.var("nornerio.event.effect","notify");
     }
     public EffectRunner() {}
     public override Object invoke(Object context, Object result)
