@@ -23,11 +23,11 @@ public class BidStepInvalidFn : clojure.lang.AFunction
         BidStepInvalidKey = Keyword.intern(null, "bid-step-invalid");
         PointKey = Keyword.intern(null, "point");
         BidStepKey = Keyword.intern(null, "bid-step");
-        ModVar = (Var)RT.var("clojure.core", "mod");
-        MinusVar = (Var)RT.var("clojure.core", "-");
-        NotVar = (Var)RT.var("clojure.core", "not");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        SeqPredVar = (Var)RT.var("clojure.core", "seq?");
+        ModVar = RT.var("clojure.core", "mod");
+        MinusVar = RT.var("clojure.core", "-");
+        NotVar = RT.var("clojure.core", "not");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredVar = RT.var("clojure.core", "seq?");
     }
 
     public BidStepInvalidFn()

@@ -22,12 +22,12 @@ public class ConstantMainCardsNumFn : clojure.lang.AFunction, Magic.Function<int
         NumKey = Keyword.intern(null, "num");
         PlayerCardsKey = Keyword.intern(null, "player-cards");
         ConstantMainOrderKey = Keyword.intern(null, "constant-main-order");
-        SetVar = (Var)RT.var("clojure.core", "set");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        MapVar = (Var)RT.var("clojure.core", "map");
-        FilterVar = (Var)RT.var("clojure.core", "filter");
-        CountVar = (Var)RT.var("clojure.core", "count");
-        SeqPredVar = (Var)RT.var("clojure.core", "seq?");
+        SetVar = RT.var("clojure.core", "set");
+        SeqVar = RT.var("clojure.core", "seq");
+        MapVar = RT.var("clojure.core", "map");
+        FilterVar = RT.var("clojure.core", "filter");
+        CountVar = RT.var("clojure.core", "count");
+        SeqPredVar = RT.var("clojure.core", "seq?");
     }
 
     public ConstantMainCardsNumFn()

@@ -24,11 +24,11 @@ public class FirstPassHighNumMainFn : clojure.lang.AFunction
         PosKey = Keyword.intern(null, "pos");
         BidRecordsKey = Keyword.intern(null, "bid-records");
         FirstPassButHighNumMainKey = Keyword.intern(null, "first-pass-but-high-num-main");
-        ConstantMainCardsNumVar = (Var)RT.var("nornerio.eqw.bidding", "constant-main-cards-num");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        SeqPredVar = (Var)RT.var("clojure.core", "seq?");
-        EmptyVar = (Var)RT.var("clojure.core", "empty?");
-        LatestBidPointVar = (Var)RT.var("nornerio.eqw.bidding", "latest-bid-point");
+        ConstantMainCardsNumVar = RT.var("nornerio.eqw.bidding", "constant-main-cards-num");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredVar = RT.var("clojure.core", "seq?");
+        EmptyVar = RT.var("clojure.core", "empty?");
+        LatestBidPointVar = RT.var("nornerio.eqw.bidding", "latest-bid-point");
     }
 
     public FirstPassHighNumMainFn()

@@ -27,11 +27,11 @@ public class OtherBidHigherSpecialMaxFn : clojure.lang.AFunction
         BidRecordsKey = Keyword.intern(null, "bid-records");
         HighNumMainMaxBidKey = Keyword.intern(null, "high-num-main-max-bid");
         PassButOtherBidHigherMaxKey = Keyword.intern(null, "pass-but-other-bid-higher-max");
-        ConstantMainCardsNumVar = (Var)RT.var("nornerio.eqw.bidding", "constant-main-cards-num");
-        GreaterVar = (Var)RT.var("clojure.core", ">");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        SeqPredVar = (Var)RT.var("clojure.core", "seq?");
-        LatestBidPointVar = (Var)RT.var("nornerio.eqw.bidding", "latest-bid-point");
+        ConstantMainCardsNumVar = RT.var("nornerio.eqw.bidding", "constant-main-cards-num");
+        GreaterVar = RT.var("clojure.core", ">");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredVar = RT.var("clojure.core", "seq?");
+        LatestBidPointVar = RT.var("nornerio.eqw.bidding", "latest-bid-point");
     }
 
     public OtherBidHigherSpecialMaxFn()

@@ -20,12 +20,12 @@ public class PassedPositionsCheckFn : clojure.lang.AFunction
         PassedPositionsKey = Keyword.intern(null, "passed-positions");
         PosKey = Keyword.intern(null, "pos");
         BidRecordsKey = Keyword.intern(null, "bid-records");
-        ContainsVar = (Var)RT.var("clojure.core", "contains?");
+        ContainsVar = RT.var("clojure.core", "contains?");
         // This is resolved through the var at call time, so a later rebinding of passed-positions
         // takes effect here.
-        PassedPositionsVar = (Var)RT.var("nornerio.eqw.bidding", "passed-positions");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        SeqPredVar = (Var)RT.var("clojure.core", "seq?");
+        PassedPositionsVar = RT.var("nornerio.eqw.bidding", "passed-positions");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredVar = RT.var("clojure.core", "seq?");
     }
 
     public PassedPositionsCheckFn()

@@ -15,11 +15,11 @@ public class PassedPositionsFn : clojure.lang.AFunction
 
     static PassedPositionsFn()
     {
-        SetVar = (Var)RT.var("clojure.core", "set");
-        FirstVar = (Var)RT.var("clojure.core", "first");
-        SecondVar = (Var)RT.var("clojure.core", "second");
-        MapVar = (Var)RT.var("clojure.core", "map");
-        FilterVar = (Var)RT.var("clojure.core", "filter");
+        SetVar = RT.var("clojure.core", "set");
+        FirstVar = RT.var("clojure.core", "first");
+        SecondVar = RT.var("clojure.core", "second");
+        MapVar = RT.var("clojure.core", "map");
+        FilterVar = RT.var("clojure.core", "filter");
     }
 
     public PassedPositionsFn()

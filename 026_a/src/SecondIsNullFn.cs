@@ -12,7 +12,7 @@ public class SecondIsNullFn : clojure.lang.AFunction, Magic.Function<bool, objec
 
     static SecondIsNullFn()
     {
-        SecondVar = (Var)RT.var("clojure.core", "second");
+        SecondVar = RT.var("clojure.core", "second");
     }
 
     public SecondIsNullFn()

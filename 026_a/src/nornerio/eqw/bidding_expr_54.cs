@@ -8,7 +8,7 @@ namespace nornerio.eqw {
         public static void eval() {
             // Binds the order-by-strength var once at load; every later caller reads its root
             // through the var, so rebinding here replaces the sorter everywhere.
-            Var v = (Var)RT.var("nornerio.eqw.bidding", "order-by-strength"); v.setMeta((clojure.lang.IPersistentMap)OrderByStrengthMeta.INSTANCE); v.bindRoot((object)new OrderByStrength());
+            Var v = RT.var("nornerio.eqw.bidding", "order-by-strength"); v.setMeta((clojure.lang.IPersistentMap)OrderByStrengthMeta.INSTANCE); v.bindRoot((object)new OrderByStrength());
         }
     }
 }

@@ -8,7 +8,7 @@ namespace nornerio.eqw {
         public static void eval() {
             // Registers the dealer declaration builder under a private var that possible-moves
             // calls through.
-            Var v = (Var)clojure.lang.RT.var("nornerio.eqw.bidding", "possible-declare-dealer"); v.setMeta((clojure.lang.IPersistentMap)PossibleDeclareDealerMeta.INSTANCE); v.bindRoot((object)new PossibleDeclareDealer());
+            Var v = clojure.lang.RT.var("nornerio.eqw.bidding", "possible-declare-dealer"); v.setMeta((clojure.lang.IPersistentMap)PossibleDeclareDealerMeta.INSTANCE); v.bindRoot((object)new PossibleDeclareDealer());
         }
     }
 }

@@ -7,7 +7,7 @@ namespace nornerio.eqw {
     public static class bidding_expr_57 {
         public static void eval() {
             // Registers possible-bids, which possible-moves calls through its var.
-            Var v = (Var)RT.var("nornerio.eqw.bidding", "possible-bids"); v.setMeta((clojure.lang.IPersistentMap)PossibleBidsMeta.INSTANCE); v.bindRoot((object)new PossibleBids());
+            Var v = RT.var("nornerio.eqw.bidding", "possible-bids"); v.setMeta((clojure.lang.IPersistentMap)PossibleBidsMeta.INSTANCE); v.bindRoot((object)new PossibleBids());
         }
     }
 }

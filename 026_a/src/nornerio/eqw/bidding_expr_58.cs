@@ -6,7 +6,7 @@ using IFn = clojure.lang.IFn;
 namespace nornerio.eqw {
     public static class bidding_expr_58 {
         public static void eval() {
-            Var v = (Var)RT.var("nornerio.eqw.bidding", "possible-moves"); v.setMeta((clojure.lang.IPersistentMap)PossibleMovesMeta.INSTANCE); v.bindRoot((object)new PossibleMoves());
+            Var v = RT.var("nornerio.eqw.bidding", "possible-moves"); v.setMeta((clojure.lang.IPersistentMap)PossibleMovesMeta.INSTANCE); v.bindRoot((object)new PossibleMoves());
         }
     }
     public static class bidding_expr_59 {

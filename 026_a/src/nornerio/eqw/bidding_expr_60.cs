@@ -6,7 +6,7 @@ namespace nornerio.eqw {
     public static class bidding_expr_60 {
         public static void eval() {
             // Registers robot-move, which picks automatic moves in the bidding stage.
-            Var v = (Var)RT.var("nornerio.eqw.bidding", "robot-move"); v.setMeta((clojure.lang.IPersistentMap)RobotMoveMeta.INSTANCE); v.bindRoot((object)new RobotMove());
+            Var v = RT.var("nornerio.eqw.bidding", "robot-move"); v.setMeta((clojure.lang.IPersistentMap)RobotMoveMeta.INSTANCE); v.bindRoot((object)new RobotMove());
         }
     }
     public static class bidding_expr_61 {
