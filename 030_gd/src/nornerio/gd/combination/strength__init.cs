@@ -10,7 +10,7 @@ namespace nornerio.gd.combination{
 /// </summary>
 public static class strength_expr_0{
 public static void Define() {
-((IFn)RT.var("clojure.spec.alpha", "def-impl").getRawRoot()).invoke((Keyword)Keyword.intern("strength", "type"), (APersistentSet)RT.set(new object[] { Keyword.intern(null, "full-house"), Keyword.intern(null, "single"), Keyword.intern(null, "pair"), Keyword.intern(null, "straight-flush"), Keyword.intern(null, "straight"), Keyword.intern(null, "unplayable"), Keyword.intern(null, "connected-triples"), Keyword.intern(null, "triple"), Keyword.intern(null, "connected-pairs"), Keyword.intern(null, "pass"), Keyword.intern(null, "bomb")} ), (APersistentSet)RT.set(new object[] { Keyword.intern(null, "full-house"), Keyword.intern(null, "single"), Keyword.intern(null, "pair"), Keyword.intern(null, "straight-flush"), Keyword.intern(null, "straight"), Keyword.intern(null, "unplayable"), Keyword.intern(null, "connected-triples"), Keyword.intern(null, "triple"), Keyword.intern(null, "connected-pairs"), Keyword.intern(null, "pass"), Keyword.intern(null, "bomb")} ));
+((IFn)RT.var("clojure.spec.alpha", "def-impl").getRawRoot()).invoke(Keyword.intern("strength", "type"), (APersistentSet)RT.set(new object[] { Keyword.intern(null, "full-house"), Keyword.intern(null, "single"), Keyword.intern(null, "pair"), Keyword.intern(null, "straight-flush"), Keyword.intern(null, "straight"), Keyword.intern(null, "unplayable"), Keyword.intern(null, "connected-triples"), Keyword.intern(null, "triple"), Keyword.intern(null, "connected-pairs"), Keyword.intern(null, "pass"), Keyword.intern(null, "bomb")} ), (APersistentSet)RT.set(new object[] { Keyword.intern(null, "full-house"), Keyword.intern(null, "single"), Keyword.intern(null, "pair"), Keyword.intern(null, "straight-flush"), Keyword.intern(null, "straight"), Keyword.intern(null, "unplayable"), Keyword.intern(null, "connected-triples"), Keyword.intern(null, "triple"), Keyword.intern(null, "connected-pairs"), Keyword.intern(null, "pass"), Keyword.intern(null, "bomb")} ));
 }
 }
 /// <summary>
@@ -19,7 +19,7 @@ public static void Define() {
 /// </summary>
 public static class strength_expr_1{
 public static void Define() {
-((IFn)RT.var("clojure.spec.alpha", "def-impl").getRawRoot()).invoke((Keyword)Keyword.intern("strength", "level"), Symbol.intern("clojure.core", "number?"), RT.var("clojure.core", "number?").getRawRoot());
+((IFn)RT.var("clojure.spec.alpha", "def-impl").getRawRoot()).invoke(Keyword.intern("strength", "level"), Symbol.intern("clojure.core", "number?"), RT.var("clojure.core", "number?").getRawRoot());
 }
 }
 /// <summary>
@@ -27,7 +27,7 @@ public static void Define() {
 /// </summary>
 public static class strength_expr_2{
 public static void Define() {
-((IFn)RT.var("clojure.spec.alpha", "def-impl").getRawRoot()).invoke((Keyword)Keyword.intern("strength", "point"), Symbol.intern("clojure.core", "int?"), RT.var("clojure.core", "int?").getRawRoot());
+((IFn)RT.var("clojure.spec.alpha", "def-impl").getRawRoot()).invoke(Keyword.intern("strength", "point"), Symbol.intern("clojure.core", "int?"), RT.var("clojure.core", "int?").getRawRoot());
 }
 }
 public static class strength_expr_6{
