@@ -94,7 +94,7 @@ public class AssocNameFn : AFunction{
 	internal static Var AssocVar;
 
 	static AssocNameFn() {
-		NameKeyword = (Keyword)Keyword.intern((string)null, "name");
+		NameKeyword = Keyword.intern((string)null, "name");
 		AssocVar = RT.var("clojure.core", "assoc");
 	}
 
@@ -121,7 +121,7 @@ public class MinPercentileFn : AFunction, Magic.Function<double, object> {
 	internal static Var DoubleVar;
 
 	static MinPercentileFn() {
-		MinKeyword = (Keyword)Keyword.intern((string)null, "min");
+		MinKeyword = Keyword.intern((string)null, "min");
 		PercentileNameRangeVar = RT.var("norsavel.big-two.combination.strength", "percentile-name-range");
 		DoubleVar = RT.var("clojure.core", "double");
 	}
@@ -151,7 +151,7 @@ public class MaxPercentileFn : AFunction, Magic.Function<double, object> {
 	internal static Var DoubleVar;
 
 	static MaxPercentileFn() {
-		MaxKeyword = (Keyword)Keyword.intern((string)null, "max");
+		MaxKeyword = Keyword.intern((string)null, "max");
 		PercentileNameRangeVar = RT.var("norsavel.big-two.combination.strength", "percentile-name-range");
 		DoubleVar = RT.var("clojure.core", "double");
 	}
@@ -182,8 +182,8 @@ public class PercentileRangeFn : AFunction{
 	internal static Var SubtractVar;
 
 	static PercentileRangeFn() {
-		MinKeyword = (Keyword)Keyword.intern((string)null, "min");
-		MaxKeyword = (Keyword)Keyword.intern((string)null, "max");
+		MinKeyword = Keyword.intern((string)null, "min");
+		MaxKeyword = Keyword.intern((string)null, "max");
 		PercentileNameRangeVar = RT.var("norsavel.big-two.combination.strength", "percentile-name-range");
 		SubtractVar = RT.var("clojure.core", "-");
 	}
@@ -221,11 +221,11 @@ public class WeightedCardScoreFn : AFunction, Magic.Function<double, object, obj
 	internal static Var MultiplyVar;
 
 	static WeightedCardScoreFn() {
-		SuitKeyword = (Keyword)Keyword.intern((string)null, "suit");
-		NumKeyword = (Keyword)Keyword.intern((string)null, "num");
-		ScoreKeyword = (Keyword)Keyword.intern((string)null, "s");
-		TwoKeyword = (Keyword)Keyword.intern((string)null, "2");
-		AceKeyword = (Keyword)Keyword.intern((string)null, "a");
+		SuitKeyword = Keyword.intern((string)null, "suit");
+		NumKeyword = Keyword.intern((string)null, "num");
+		ScoreKeyword = Keyword.intern((string)null, "s");
+		TwoKeyword = Keyword.intern((string)null, "2");
+		AceKeyword = Keyword.intern((string)null, "a");
 		PercRangeVar = RT.var("norsavel.big-two.combination.strength", "perc-range");
 		DivideVar = RT.var("clojure.core", "/");
 		DoubleVar = RT.var("clojure.core", "double");
@@ -275,7 +275,7 @@ public class FlushStrengthFn : AFunction {
 	internal static Var AddVar;
 
 	static FlushStrengthFn() {
-		FlushKeyword = (Keyword)Keyword.intern((string)null, "flush");
+		FlushKeyword = Keyword.intern((string)null, "flush");
 		PercMinVar = RT.var("norsavel.big-two.combination.strength", "perc-min");
 		AddVar = RT.var("clojure.core", "+");
 	}
@@ -305,7 +305,7 @@ public class FullHouseStrengthFn : AFunction {
 	internal static Var AddVar;
 
 	static FullHouseStrengthFn() {
-		FullHouseKeyword = (Keyword)Keyword.intern((string)null, "full-house");
+		FullHouseKeyword = Keyword.intern((string)null, "full-house");
 		PercMinVar = RT.var("norsavel.big-two.combination.strength", "perc-min");
 		AddVar = RT.var("clojure.core", "+");
 	}
@@ -335,7 +335,7 @@ public class FourOfAKindStrengthFn : AFunction {
 	internal static Var AddVar;
 
 	static FourOfAKindStrengthFn() {
-		FourOfAKindKeyword = (Keyword)Keyword.intern((string)null, "four-of-a-kind");
+		FourOfAKindKeyword = Keyword.intern((string)null, "four-of-a-kind");
 		PercMinVar = RT.var("norsavel.big-two.combination.strength", "perc-min");
 		AddVar = RT.var("clojure.core", "+");
 	}
@@ -365,7 +365,7 @@ public class StraightFlushStrengthFn : AFunction {
 	internal static Var AddVar;
 
 	static StraightFlushStrengthFn() {
-		StraightFlushKeyword = (Keyword)Keyword.intern((string)null, "straight-flush");
+		StraightFlushKeyword = Keyword.intern((string)null, "straight-flush");
 		PercMinVar = RT.var("norsavel.big-two.combination.strength", "perc-min");
 		AddVar = RT.var("clojure.core", "+");
 	}
