@@ -119,7 +119,7 @@ namespace nornerio.eqw
     {
         public static void RegisterMkScoreRound()
         {
-            clojure.lang.Var v = (clojure.lang.Var)clojure.lang.RT.var("nornerio.eqw.score",
+            clojure.lang.Var v = clojure.lang.RT.var("nornerio.eqw.score",
                 "mk-score-round");
             // bindRoot replaces whatever was bound before. Scorers that were already built keep
             // using their own objects, but new lookups through the var get this one.
@@ -281,7 +281,7 @@ namespace nornerio.eqw
     {
         public static void RegisterMkScore()
         {
-            clojure.lang.Var v = (clojure.lang.Var)clojure.lang.RT.var("nornerio.eqw.score",
+            clojure.lang.Var v = clojure.lang.RT.var("nornerio.eqw.score",
             "mk-score");
             // Callers of mk-score go through the var's root. Registering again swaps the
             // implementation without touching the scorers already built.
