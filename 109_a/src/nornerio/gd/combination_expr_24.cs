@@ -40,8 +40,8 @@ public class StrengthOrderPoint : AFunction
     /// </summary>
     static StrengthOrderPoint()
     {
-        StrengthOrderPointVar = (Var)RT.var("nornerio.gd.combination", "strength-order-point");
-        NegativeStrengthVar = (Var)RT.var("nornerio.gd.combination", "-strength");
+        StrengthOrderPointVar = RT.var("nornerio.gd.combination", "strength-order-point");
+        NegativeStrengthVar = RT.var("nornerio.gd.combination", "-strength");
     }
 
     public StrengthOrderPoint()
@@ -93,17 +93,17 @@ public class SortCombis : AFunction
 
     static SortCombis()
     {
-        StartLineKey = (Keyword)Keyword.intern(null, "start-line");
-        SourceSpanKey = (Keyword)Keyword.intern(null, "source-span");
-        EndColumnKey = (Keyword)Keyword.intern(null, "end-column");
-        ColumnKey = (Keyword)Keyword.intern(null, "column");
-        LineKey = (Keyword)Keyword.intern(null, "line");
-        EndLineKey = (Keyword)Keyword.intern(null, "end-line");
-        StartColumnKey = (Keyword)Keyword.intern(null, "start-column");
-        SortByVar = (Var)RT.var("clojure.core", "sort-by");
-        StrengthOrderPointFn = (Var)RT.var("nornerio.gd.combination", "strength-order-point");
-        NegativeStrengthFn = (Var)RT.var("nornerio.gd.combination", "-strength");
-        ReverseVar = (Var)RT.var("clojure.core", "reverse");
+        StartLineKey = Keyword.intern(null, "start-line");
+        SourceSpanKey = Keyword.intern(null, "source-span");
+        EndColumnKey = Keyword.intern(null, "end-column");
+        ColumnKey = Keyword.intern(null, "column");
+        LineKey = Keyword.intern(null, "line");
+        EndLineKey = Keyword.intern(null, "end-line");
+        StartColumnKey = Keyword.intern(null, "start-column");
+        SortByVar = RT.var("clojure.core", "sort-by");
+        StrengthOrderPointFn = RT.var("nornerio.gd.combination", "strength-order-point");
+        NegativeStrengthFn = RT.var("nornerio.gd.combination", "-strength");
+        ReverseVar = RT.var("clojure.core", "reverse");
     }
 
     public SortCombis()
@@ -179,16 +179,16 @@ public class CombiTypeMapper : AFunction
 
     static CombiTypeMapper()
     {
-        ReplaceKey = (Keyword)Keyword.intern(null, "replace");
-        TypeKey = (Keyword)Keyword.intern(null, "type");
-        CardsCountKey = (Keyword)Keyword.intern(null, "cards-count");
-        ConnectedTriplesKey = (Keyword)Keyword.intern(null, "connected-triples");
-        CombiTypeKey = (Keyword)Keyword.intern(null, "combi-type");
-        CardsKey = (Keyword)Keyword.intern(null, "cards");
-        ConnectedPairsKey = (Keyword)Keyword.intern(null, "connected-pairs");
-        IsSeqVar = (Var)RT.var("clojure.core", "seq?");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        MergeVar = (Var)RT.var("clojure.core", "merge");
+        ReplaceKey = Keyword.intern(null, "replace");
+        TypeKey = Keyword.intern(null, "type");
+        CardsCountKey = Keyword.intern(null, "cards-count");
+        ConnectedTriplesKey = Keyword.intern(null, "connected-triples");
+        CombiTypeKey = Keyword.intern(null, "combi-type");
+        CardsKey = Keyword.intern(null, "cards");
+        ConnectedPairsKey = Keyword.intern(null, "connected-pairs");
+        IsSeqVar = RT.var("clojure.core", "seq?");
+        SeqVar = RT.var("clojure.core", "seq");
+        MergeVar = RT.var("clojure.core", "merge");
     }
 
     public CombiTypeMapper()
@@ -261,25 +261,25 @@ public class CombisToCombiTypes : AFunction
 
     static CombisToCombiTypes()
     {
-        StartLineKey = (Keyword)Keyword.intern(null, "start-line");
-        SourceSpanKey = (Keyword)Keyword.intern(null, "source-span");
-        ReplaceKey = (Keyword)Keyword.intern(null, "replace");
-        EndColumnKey = (Keyword)Keyword.intern(null, "end-column");
-        TypeKey = (Keyword)Keyword.intern(null, "type");
-        ColumnKey = (Keyword)Keyword.intern(null, "column");
-        CardsCountKey = (Keyword)Keyword.intern(null, "cards-count");
-        LineKey = (Keyword)Keyword.intern(null, "line");
-        ConnectedTriplesKey = (Keyword)Keyword.intern(null, "connected-triples");
-        CombiTypeKey = (Keyword)Keyword.intern(null, "combi-type");
-        CardsKey = (Keyword)Keyword.intern(null, "cards");
-        EndLineKey = (Keyword)Keyword.intern(null, "end-line");
-        StartColumnKey = (Keyword)Keyword.intern(null, "start-column");
-        ConnectedPairsKey = (Keyword)Keyword.intern(null, "connected-pairs");
-        MapvVar = (Var)RT.var("clojure.core", "mapv");
-        SortCombisVar = (Var)RT.var("nornerio.gd.combination", "sort-combis");
-        IsSeqVar = (Var)RT.var("clojure.core", "seq?");
-        SeqVar = (Var)RT.var("clojure.core", "seq");
-        MergeVar = (Var)RT.var("clojure.core", "merge");
+        StartLineKey = Keyword.intern(null, "start-line");
+        SourceSpanKey = Keyword.intern(null, "source-span");
+        ReplaceKey = Keyword.intern(null, "replace");
+        EndColumnKey = Keyword.intern(null, "end-column");
+        TypeKey = Keyword.intern(null, "type");
+        ColumnKey = Keyword.intern(null, "column");
+        CardsCountKey = Keyword.intern(null, "cards-count");
+        LineKey = Keyword.intern(null, "line");
+        ConnectedTriplesKey = Keyword.intern(null, "connected-triples");
+        CombiTypeKey = Keyword.intern(null, "combi-type");
+        CardsKey = Keyword.intern(null, "cards");
+        EndLineKey = Keyword.intern(null, "end-line");
+        StartColumnKey = Keyword.intern(null, "start-column");
+        ConnectedPairsKey = Keyword.intern(null, "connected-pairs");
+        MapvVar = RT.var("clojure.core", "mapv");
+        SortCombisVar = RT.var("nornerio.gd.combination", "sort-combis");
+        IsSeqVar = RT.var("clojure.core", "seq?");
+        SeqVar = RT.var("clojure.core", "seq");
+        MergeVar = RT.var("clojure.core", "merge");
     }
 
     public CombisToCombiTypes()
