@@ -96,7 +96,7 @@ public class RegisterBuryingLib : AFunction
         // commute only works inside a running transaction, which is why this function is passed to
         // runInTransaction instead of being called directly. It adds the namespace symbol, with
         // its doc metadata, to the set of loaded libs.
-        return ((IFn)(CommuteVar.getRawRoot())).invoke(((IFn)(DerefVar.getRawRoot())).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (Symbol)((Symbol)Symbol.intern(null, "nornerio.eqw.burying")).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "埋底模块")));
+        return ((IFn)(CommuteVar.getRawRoot())).invoke(((IFn)(DerefVar.getRawRoot())).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (Symbol)(Symbol.intern(null, "nornerio.eqw.burying")).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "埋底模块")));
     }
     public override bool HasArity(int arity)
     {
@@ -111,15 +111,15 @@ namespace nornerio
     {
         public static void eval()
         {
-            ((IFn)(RT.var("clojure.core", "in-ns").getRawRoot())).invoke((Symbol)((Symbol)Symbol.intern(null, "nornerio.eqw.burying")).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "埋底模块")));
+            ((IFn)(RT.var("clojure.core", "in-ns").getRawRoot())).invoke((Symbol)(Symbol.intern(null, "nornerio.eqw.burying")).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "埋底模块")));
 
-            ((AReference)Namespace.find((Symbol)((Symbol)Symbol.intern(null, "nornerio.eqw.burying")).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "埋底模块")))).resetMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "埋底模块"));
+            ((AReference)Namespace.find((Symbol)(Symbol.intern(null, "nornerio.eqw.burying")).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "埋底模块")))).resetMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "埋底模块"));
 
             ((IFn)(new LoadCoreFunction())).invoke();
 
             // The namespace symbol is compared with clojure.core, so registration is skipped only
             // when the namespace being set up is clojure.core itself.
-            if (!((Symbol)((Symbol)Symbol.intern(null, "nornerio.eqw.burying")).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "埋底模块"))).Equals(Symbol.intern(null, "clojure.core")))
+            if (!((Symbol)(Symbol.intern(null, "nornerio.eqw.burying")).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "埋底模块"))).Equals(Symbol.intern(null, "clojure.core")))
             {
                 LockingTransaction.runInTransaction(new RegisterBuryingLib());
             }
