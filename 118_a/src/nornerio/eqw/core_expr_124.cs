@@ -3,7 +3,7 @@ using clojure.lang;
 namespace nornerio.eqw {
     public static class core_expr_124 {
         public static void eval() {
-            Var c5 = (Var) RT.var("nornerio.eqw.core", "compute-raise-muls");
+            Var c5 = RT.var("nornerio.eqw.core", "compute-raise-muls");
             c5.bindRoot((object) new ComputeRaiseMuls());
             (c5).setMeta((IPersistentMap) (APersistentMap) RT.mapUniqueKeys((object) Keyword.intern((string) null, "arglists"), (object) PersistentList.create(new object[] {
             (APersistentVector) RT.vector(new object[] {

@@ -3,7 +3,7 @@ using clojure.lang;
 namespace nornerio.eqw {
     public static class core_expr_126 {
         public static void eval() {
-            Var c10 = (Var) RT.var("nornerio.eqw.core", "camp-positions");
+            Var c10 = RT.var("nornerio.eqw.core", "camp-positions");
             c10.bindRoot((object) new CampPositions());
             (c10).setMeta((IPersistentMap) (APersistentMap) RT.mapUniqueKeys((object) Keyword.intern((string) null, "private"), (object) true, (object) Keyword.intern((string) null, "arglists"), (object) PersistentList.create(new object[] {
                 (APersistentVector) RT.vector(new object[] {
