@@ -27,11 +27,11 @@ public class CombiTypeNameFunction : clojure.lang.AFunction
         CombiTypeKey = clojure.lang.Keyword.intern(null, "combi-type");
         CardsKey = clojure.lang.Keyword.intern(null, "cards");
         BombKey = clojure.lang.Keyword.intern(null, "bomb");
-        StrVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", "str");
-        SimpleAudioNameVar = (global::clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "simple-audio-name");
-        GreaterThanVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", ">");
-        CntToStrVar = (global::clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-perform", "cnt->str");
-        CountVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", "count");
+        StrVar = clojure.lang.RT.var("clojure.core", "str");
+        SimpleAudioNameVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "simple-audio-name");
+        GreaterThanVar = clojure.lang.RT.var("clojure.core", ">");
+        CntToStrVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.game-perform", "cnt->str");
+        CountVar = clojure.lang.RT.var("clojure.core", "count");
     }
 
     public CombiTypeNameFunction() {

@@ -88,16 +88,16 @@ public class DealTimelineFunction : clojure.lang.AFunction
         HyperlinksKey = clojure.lang.Keyword.intern(null, "hyperlinks");
         DealHandCardAreaTypeKey = clojure.lang.Keyword.intern("card-area-type", "deal-hand");
         UpdateCardAreaAnimKey = clojure.lang.Keyword.intern("card-anim", "update-card-area");
-        PureStateTimelineVar = (global::clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-perform", "pure-state-timeline");
-        SubtractVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", "-");
-        ReduceVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", "reduce");
-        AssocVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", "assoc");
-        SeqVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", "seq");
-        DissocVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", "dissoc");
-        AddVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", "+");
-        IsSeqVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", "seq?");
-        RangeVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", "range");
-        AudioDealCardsVar = (global::clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "audio-deal-cards");
+        PureStateTimelineVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.game-perform", "pure-state-timeline");
+        SubtractVar = clojure.lang.RT.var("clojure.core", "-");
+        ReduceVar = clojure.lang.RT.var("clojure.core", "reduce");
+        AssocVar = clojure.lang.RT.var("clojure.core", "assoc");
+        SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+        DissocVar = clojure.lang.RT.var("clojure.core", "dissoc");
+        AddVar = clojure.lang.RT.var("clojure.core", "+");
+        IsSeqVar = clojure.lang.RT.var("clojure.core", "seq?");
+        RangeVar = clojure.lang.RT.var("clojure.core", "range");
+        AudioDealCardsVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "audio-deal-cards");
     }
 
     public DealTimelineFunction() {

@@ -33,8 +33,8 @@ public class DeclareLevelTimelineFunction : clojure.lang.AFunction
         DurationKey = clojure.lang.Keyword.intern(null, "duration");
         TriggersKey = clojure.lang.Keyword.intern(null, "triggers");
         HyperlinksKey = clojure.lang.Keyword.intern(null, "hyperlinks");
-        SeqVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", "seq");
-        IsSeqVar = (global::clojure.lang.Var)clojure.lang.RT.var("clojure.core", "seq?");
+        SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+        IsSeqVar = clojure.lang.RT.var("clojure.core", "seq?");
     }
 
     public DeclareLevelTimelineFunction() {
