@@ -11,7 +11,7 @@ public class AggregateStoreClosure : global::clojure.lang.AFunction
     internal object store;
 
     static AggregateStoreClosure() {
-        AggregateStoreVar = (Var)clojure.lang.RT.var("nornerio.prop.effect.impl", "aggregate-store");
+        AggregateStoreVar = clojure.lang.RT.var("nornerio.prop.effect.impl", "aggregate-store");
     }
 
     public AggregateStoreClosure() {}

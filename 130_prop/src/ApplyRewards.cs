@@ -52,15 +52,15 @@ public class ApplyRewards : global::clojure.lang.AFunction
         EndLineKey = global::clojure.lang.Keyword.intern((string)null, "end-line");
         StartColumnKey = global::clojure.lang.Keyword.intern((string)null, "start-column");
         ExpiredAtKey = global::clojure.lang.Keyword.intern("item", "expired-at");
-        SelectKeysVar = (Var)clojure.lang.RT.var("clojure.core", "select-keys");
-        InitItemVar = (Var)clojure.lang.RT.var("nornerio.prop.effect.impl", "init-item");
-        ValsVar = (Var)clojure.lang.RT.var("clojure.core", "vals");
-        ReduceVar = (Var)clojure.lang.RT.var("clojure.core", "reduce");
-        AssocVar = (Var)clojure.lang.RT.var("clojure.core", "assoc");
-        SeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq");
-        IsSeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq?");
-        AggregateStoreVar = (Var)clojure.lang.RT.var("nornerio.prop.effect.impl", "aggregate-store");
-        KeysVar = (Var)clojure.lang.RT.var("clojure.core", "keys");
+        SelectKeysVar = clojure.lang.RT.var("clojure.core", "select-keys");
+        InitItemVar = clojure.lang.RT.var("nornerio.prop.effect.impl", "init-item");
+        ValsVar = clojure.lang.RT.var("clojure.core", "vals");
+        ReduceVar = clojure.lang.RT.var("clojure.core", "reduce");
+        AssocVar = clojure.lang.RT.var("clojure.core", "assoc");
+        SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+        IsSeqVar = clojure.lang.RT.var("clojure.core", "seq?");
+        AggregateStoreVar = clojure.lang.RT.var("nornerio.prop.effect.impl", "aggregate-store");
+        KeysVar = clojure.lang.RT.var("clojure.core", "keys");
     }
 
     public ApplyRewards() {}

@@ -15,8 +15,8 @@ public partial class BalanceTransform : global::clojure.lang.AFunction
         BalanceKey = global::clojure.lang.Keyword.intern("user", "balance");
         NameKey = global::clojure.lang.Keyword.intern("user", "name");
         UpdateStoreKey = global::clojure.lang.Keyword.intern("user.fn", "update-accumulated-store");
-        SeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq");
-        IsSeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq?");
+        SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+        IsSeqVar = clojure.lang.RT.var("clojure.core", "seq?");
     }
 
     public BalanceTransform() {}

@@ -42,11 +42,11 @@ public class DurationAggregate : global::clojure.lang.AFunction
         WithSecondKey = global::clojure.lang.Keyword.intern("time.type", "with-second");
         ExpiredAtKey = global::clojure.lang.Keyword.intern("item", "expired-at");
         WithMonthKey = global::clojure.lang.Keyword.intern("time.type", "with-month");
-        AssocVar = (Var)clojure.lang.RT.var("clojure.core", "assoc");
-        SeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq");
-        BeginOfVar = (Var)clojure.lang.RT.var("nornerio.prop.utils", "begin-of");
-        PlusVar = (Var)clojure.lang.RT.var("clojure.core", "+");
-        IsSeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq?");
+        AssocVar = clojure.lang.RT.var("clojure.core", "assoc");
+        SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+        BeginOfVar = clojure.lang.RT.var("nornerio.prop.utils", "begin-of");
+        PlusVar = clojure.lang.RT.var("clojure.core", "+");
+        IsSeqVar = clojure.lang.RT.var("clojure.core", "seq?");
     }
 
     public DurationAggregate() {}

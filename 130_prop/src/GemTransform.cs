@@ -15,8 +15,8 @@ public partial class GemTransform : global::clojure.lang.AFunction
         DbKey = global::clojure.lang.Keyword.intern((string)null, "db");
         NameKey = global::clojure.lang.Keyword.intern("user", "name");
         UpdateStoreKey = global::clojure.lang.Keyword.intern("user.fn", "update-accumulated-store");
-        SeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq");
-        IsSeqVar = (Var)clojure.lang.RT.var("clojure.core", "seq?");
+        SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+        IsSeqVar = clojure.lang.RT.var("clojure.core", "seq?");
     }
 
     public GemTransform() {}

@@ -19,9 +19,9 @@ public class RegisterLoadedLib : clojure.lang.AFunction {
     internal static readonly Var ConjVar;
 
     static RegisterLoadedLib() {
-        DerefVar = (Var)RT.var("clojure.core", "deref");
-        CommuteVar = (Var)RT.var("clojure.core", "commute");
-        ConjVar = (Var)RT.var("clojure.core", "conj");
+        DerefVar = RT.var("clojure.core", "deref");
+        CommuteVar = RT.var("clojure.core", "commute");
+        ConjVar = RT.var("clojure.core", "conj");
     }
 
     public RegisterLoadedLib() {}

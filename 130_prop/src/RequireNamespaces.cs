@@ -17,8 +17,8 @@ public class RequireNamespaces : clojure.lang.AFunction {
     internal static readonly Var RequireVar;
 
     static RequireNamespaces() {
-        ReferVar = (Var)RT.var("clojure.core", "refer");
-        RequireVar = (Var)RT.var("clojure.core", "require");
+        ReferVar = RT.var("clojure.core", "refer");
+        RequireVar = RT.var("clojure.core", "require");
     }
 
     public RequireNamespaces() {}

@@ -15,7 +15,7 @@ public class StoreIdentityAssoc : global::clojure.lang.AFunction
     static StoreIdentityAssoc() {
         StoreIdentityKey = global::clojure.lang.Keyword.intern("store", "identity");
         RewardStoreKey = global::clojure.lang.Keyword.intern("reward", "store");
-        AssocVar = (Var)clojure.lang.RT.var("clojure.core", "assoc");
+        AssocVar = clojure.lang.RT.var("clojure.core", "assoc");
     }
 
     public StoreIdentityAssoc() {}
