@@ -8,7 +8,7 @@ namespace nornerio.prop
 		/// </summary>
 		public static void Evaluate()
 		{
-			((clojure.lang.MultiFn) ((clojure.lang.Var) clojure.lang.RT.var("nornerio.prop.operations", "assert-price")).getRawRoot()).addMethod(((object) clojure.lang.Keyword.intern("price.type", "gem")), ((clojure.lang.IFn) new GemPriceRule()));
+			((clojure.lang.MultiFn) (clojure.lang.RT.var("nornerio.prop.operations", "assert-price")).getRawRoot()).addMethod(((object) clojure.lang.Keyword.intern("price.type", "gem")), ((clojure.lang.IFn) new GemPriceRule()));
 		}
 	}
 }

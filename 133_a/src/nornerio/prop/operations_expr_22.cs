@@ -7,7 +7,7 @@ namespace nornerio.prop
 		/// </summary>
 		public static void Evaluate()
 		{
-			((clojure.lang.MultiFn) ((clojure.lang.Var) clojure.lang.RT.var("nornerio.prop.operations", "assert-price")).getRawRoot()).addMethod(((object) clojure.lang.Keyword.intern("price.type", "none")), ((clojure.lang.IFn) new NonePriceRule()));
+			((clojure.lang.MultiFn) (clojure.lang.RT.var("nornerio.prop.operations", "assert-price")).getRawRoot()).addMethod(((object) clojure.lang.Keyword.intern("price.type", "none")), ((clojure.lang.IFn) new NonePriceRule()));
 		}
 	}
 }

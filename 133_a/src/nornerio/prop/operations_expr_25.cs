@@ -7,7 +7,7 @@ namespace nornerio.prop
 	{
 		public static void Evaluate()
 		{
-			((clojure.lang.MultiFn) ((clojure.lang.Var) clojure.lang.RT.var("nornerio.prop.operations", "cond-satisfy?")).getRawRoot()).addMethod(((object) clojure.lang.Keyword.intern((string) null, "enum")), ((clojure.lang.IFn) new SetContainsCheck()));
+			((clojure.lang.MultiFn) (clojure.lang.RT.var("nornerio.prop.operations", "cond-satisfy?")).getRawRoot()).addMethod(((object) clojure.lang.Keyword.intern((string) null, "enum")), ((clojure.lang.IFn) new SetContainsCheck()));
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace nornerio.prop
 		/// </summary>
 		public static void Evaluate()
 		{
-			((clojure.lang.MultiFn) ((clojure.lang.Var) clojure.lang.RT.var("nornerio.prop.operations", "cond-satisfy?")).getRawRoot()).addMethod(((object) clojure.lang.Keyword.intern((string) null, "range")), ((clojure.lang.IFn) new RangeSatisfy()));
+			((clojure.lang.MultiFn) (clojure.lang.RT.var("nornerio.prop.operations", "cond-satisfy?")).getRawRoot()).addMethod(((object) clojure.lang.Keyword.intern((string) null, "range")), ((clojure.lang.IFn) new RangeSatisfy()));
 		}
 	}
 }
