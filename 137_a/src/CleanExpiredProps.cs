@@ -45,17 +45,17 @@ public class CleanExpiredProps
         CleanExpiredProps.EndLineKey = Keyword.intern((System.String) null, "end-line");
         CleanExpiredProps.StartColumnKey = Keyword.intern((System.String) null, "start-column");
         CleanExpiredProps.ValidToKey = Keyword.intern("prop", "valid-to");
-        CleanExpiredProps.NthVar = (Var) RT.var("clojure.core", "nth");
-        CleanExpiredProps.FilterVar = (Var) RT.var("clojure.core", "filter");
-        CleanExpiredProps.LessThanVar = (Var) RT.var("clojure.core", "<");
-        CleanExpiredProps.ValsVar = (Var) RT.var("clojure.core", "vals");
-        CleanExpiredProps.IsSeqVar = (Var) RT.var("clojure.core", "seq?");
-        CleanExpiredProps.UpdateVar = (Var) RT.var("clojure.core", "update");
-        CleanExpiredProps.DissocVar = (Var) RT.var("clojure.core", "dissoc");
-        CleanExpiredProps.MapVar = (Var) RT.var("clojure.core", "map");
-        CleanExpiredProps.ApplyVar = (Var) RT.var("clojure.core", "apply");
-        CleanExpiredProps.PlusVar = (Var) RT.var("clojure.core", "+");
-        CleanExpiredProps.SeqVar = (Var) RT.var("clojure.core", "seq");
+        CleanExpiredProps.NthVar = RT.var("clojure.core", "nth");
+        CleanExpiredProps.FilterVar = RT.var("clojure.core", "filter");
+        CleanExpiredProps.LessThanVar = RT.var("clojure.core", "<");
+        CleanExpiredProps.ValsVar = RT.var("clojure.core", "vals");
+        CleanExpiredProps.IsSeqVar = RT.var("clojure.core", "seq?");
+        CleanExpiredProps.UpdateVar = RT.var("clojure.core", "update");
+        CleanExpiredProps.DissocVar = RT.var("clojure.core", "dissoc");
+        CleanExpiredProps.MapVar = RT.var("clojure.core", "map");
+        CleanExpiredProps.ApplyVar = RT.var("clojure.core", "apply");
+        CleanExpiredProps.PlusVar = RT.var("clojure.core", "+");
+        CleanExpiredProps.SeqVar = RT.var("clojure.core", "seq");
     }
 
     public CleanExpiredProps()

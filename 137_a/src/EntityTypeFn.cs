@@ -37,9 +37,9 @@ public class EntityTypeFn
         EntityTypeFn.UserNameKey = Keyword.intern("user", "name");
         EntityTypeFn.PropKey = Keyword.intern((System.String) null, "prop");
         EntityTypeFn.UserKey = Keyword.intern((System.String) null, "user");
-        EntityTypeFn.EqualsVar = (Var) RT.var("clojure.core", "=");
-        EntityTypeFn.FirstVar = (Var) RT.var("clojure.core", "first");
-        EntityTypeFn.QualifiedIdentVar = (Var) RT.var("clojure.core", "qualified-ident?");
+        EntityTypeFn.EqualsVar = RT.var("clojure.core", "=");
+        EntityTypeFn.FirstVar = RT.var("clojure.core", "first");
+        EntityTypeFn.QualifiedIdentVar = RT.var("clojure.core", "qualified-ident?");
     }
 
     public EntityTypeFn()

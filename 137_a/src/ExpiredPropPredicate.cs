@@ -22,9 +22,9 @@ public class ExpiredPropPredicate
         ExpiredPropPredicate.UsedAtKey = Keyword.intern("prop", "used-at");
         ExpiredPropPredicate.OwnerKey = Keyword.intern("prop", "owner");
         ExpiredPropPredicate.ValidToKey = Keyword.intern("prop", "valid-to");
-        ExpiredPropPredicate.LessThanVar = (Var) RT.var("clojure.core", "<");
-        ExpiredPropPredicate.IsSeqVar = (Var) RT.var("clojure.core", "seq?");
-        ExpiredPropPredicate.SeqVar = (Var) RT.var("clojure.core", "seq");
+        ExpiredPropPredicate.LessThanVar = RT.var("clojure.core", "<");
+        ExpiredPropPredicate.IsSeqVar = RT.var("clojure.core", "seq?");
+        ExpiredPropPredicate.SeqVar = RT.var("clojure.core", "seq");
     }
 
     public ExpiredPropPredicate()

@@ -24,15 +24,15 @@ public class ItemTransact
         ItemTransact.ItemIdKey = Keyword.intern("item", "id");
         ItemTransact.ItemKey = Keyword.intern((System.String) null, "item");
         ItemTransact.CreatedAtKey = Keyword.intern("entity", "created-at");
-        ItemTransact.EntityVar = (Var) RT.var("nornerio.prop.db", "entity");
-        ItemTransact.NotVar = (Var) RT.var("clojure.core", "not");
-        ItemTransact.IsSeqVar = (Var) RT.var("clojure.core", "seq?");
-        ItemTransact.UpdateVar = (Var) RT.var("clojure.core", "update");
-        ItemTransact.CleanExpiredItemsFn = (Var) RT.var("nornerio.prop.db", "clean-expired-items");
-        ItemTransact.AssocVar = (Var) RT.var("clojure.core", "assoc");
-        ItemTransact.SeqVar = (Var) RT.var("clojure.core", "seq");
-        ItemTransact.UpdateInVar = (Var) RT.var("clojure.core", "update-in");
-        ItemTransact.MergeVar = (Var) RT.var("clojure.core", "merge");
+        ItemTransact.EntityVar = RT.var("nornerio.prop.db", "entity");
+        ItemTransact.NotVar = RT.var("clojure.core", "not");
+        ItemTransact.IsSeqVar = RT.var("clojure.core", "seq?");
+        ItemTransact.UpdateVar = RT.var("clojure.core", "update");
+        ItemTransact.CleanExpiredItemsFn = RT.var("nornerio.prop.db", "clean-expired-items");
+        ItemTransact.AssocVar = RT.var("clojure.core", "assoc");
+        ItemTransact.SeqVar = RT.var("clojure.core", "seq");
+        ItemTransact.UpdateInVar = RT.var("clojure.core", "update-in");
+        ItemTransact.MergeVar = RT.var("clojure.core", "merge");
     }
 
     public ItemTransact()

@@ -23,14 +23,14 @@ public class PropTransact
         PropTransact.NowKey = Keyword.intern((System.String) null, "now");
         PropTransact.CreatedAtKey = Keyword.intern("entity", "created-at");
         PropTransact.PropKey = Keyword.intern((System.String) null, "prop");
-        PropTransact.EntityVar = (Var) RT.var("nornerio.prop.db", "entity");
-        PropTransact.NotVar = (Var) RT.var("clojure.core", "not");
-        PropTransact.CleanPropFieldsVar = (Var) RT.var("nornerio.prop.db", "clean-prop-fields");
-        PropTransact.IsSeqVar = (Var) RT.var("clojure.core", "seq?");
-        PropTransact.AssocVar = (Var) RT.var("clojure.core", "assoc");
-        PropTransact.SeqVar = (Var) RT.var("clojure.core", "seq");
-        PropTransact.UpdateInVar = (Var) RT.var("clojure.core", "update-in");
-        PropTransact.MergeVar = (Var) RT.var("clojure.core", "merge");
+        PropTransact.EntityVar = RT.var("nornerio.prop.db", "entity");
+        PropTransact.NotVar = RT.var("clojure.core", "not");
+        PropTransact.CleanPropFieldsVar = RT.var("nornerio.prop.db", "clean-prop-fields");
+        PropTransact.IsSeqVar = RT.var("clojure.core", "seq?");
+        PropTransact.AssocVar = RT.var("clojure.core", "assoc");
+        PropTransact.SeqVar = RT.var("clojure.core", "seq");
+        PropTransact.UpdateInVar = RT.var("clojure.core", "update-in");
+        PropTransact.MergeVar = RT.var("clojure.core", "merge");
     }
 
     public PropTransact()

@@ -22,13 +22,13 @@ public class SeedTransact
         SeedTransact.SeedKey = Keyword.intern((System.String) null, "seed");
         SeedTransact.SeedIdKey = Keyword.intern("seed", "id");
         SeedTransact.CreatedAtKey = Keyword.intern("entity", "created-at");
-        SeedTransact.EntityVar = (Var) RT.var("nornerio.prop.db", "entity");
-        SeedTransact.NotVar = (Var) RT.var("clojure.core", "not");
-        SeedTransact.IsSeqVar = (Var) RT.var("clojure.core", "seq?");
-        SeedTransact.AssocVar = (Var) RT.var("clojure.core", "assoc");
-        SeedTransact.SeqVar = (Var) RT.var("clojure.core", "seq");
-        SeedTransact.UpdateInVar = (Var) RT.var("clojure.core", "update-in");
-        SeedTransact.MergeVar = (Var) RT.var("clojure.core", "merge");
+        SeedTransact.EntityVar = RT.var("nornerio.prop.db", "entity");
+        SeedTransact.NotVar = RT.var("clojure.core", "not");
+        SeedTransact.IsSeqVar = RT.var("clojure.core", "seq?");
+        SeedTransact.AssocVar = RT.var("clojure.core", "assoc");
+        SeedTransact.SeqVar = RT.var("clojure.core", "seq");
+        SeedTransact.UpdateInVar = RT.var("clojure.core", "update-in");
+        SeedTransact.MergeVar = RT.var("clojure.core", "merge");
     }
 
     public SeedTransact()

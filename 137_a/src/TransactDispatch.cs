@@ -9,7 +9,7 @@ public class TransactDispatch
     internal static Var EntityTypeVar;
     static TransactDispatch()
     {
-        TransactDispatch.EntityTypeVar = (Var) RT.var("nornerio.prop.db", "entity-type");
+        TransactDispatch.EntityTypeVar = RT.var("nornerio.prop.db", "entity-type");
     }
 
     public TransactDispatch()

@@ -22,13 +22,13 @@ public class UserTransact
         UserTransact.CreatedAtKey = Keyword.intern("entity", "created-at");
         UserTransact.UserNameKey = Keyword.intern("user", "name");
         UserTransact.UserKey = Keyword.intern((System.String) null, "user");
-        UserTransact.EntityVar = (Var) RT.var("nornerio.prop.db", "entity");
-        UserTransact.NotVar = (Var) RT.var("clojure.core", "not");
-        UserTransact.IsSeqVar = (Var) RT.var("clojure.core", "seq?");
-        UserTransact.AssocVar = (Var) RT.var("clojure.core", "assoc");
-        UserTransact.SeqVar = (Var) RT.var("clojure.core", "seq");
-        UserTransact.UpdateInVar = (Var) RT.var("clojure.core", "update-in");
-        UserTransact.MergeVar = (Var) RT.var("clojure.core", "merge");
+        UserTransact.EntityVar = RT.var("nornerio.prop.db", "entity");
+        UserTransact.NotVar = RT.var("clojure.core", "not");
+        UserTransact.IsSeqVar = RT.var("clojure.core", "seq?");
+        UserTransact.AssocVar = RT.var("clojure.core", "assoc");
+        UserTransact.SeqVar = RT.var("clojure.core", "seq");
+        UserTransact.UpdateInVar = RT.var("clojure.core", "update-in");
+        UserTransact.MergeVar = RT.var("clojure.core", "merge");
     }
 
     public UserTransact()

@@ -14,7 +14,7 @@ namespace nornerio.prop
         public static void eval()
         {
             
-            clojure.lang.Var var1 = (clojure.lang.Var) clojure.lang.RT.var("nornerio.prop.db", "update-accumulated-store");
+            clojure.lang.Var var1 = clojure.lang.RT.var("nornerio.prop.db", "update-accumulated-store");
             var1.bindRoot(new IncrementUserField());
             // The arglists entry advertises four arguments (db, username, field, value) for
             // tooling only; it does not constrain what the bound function accepts.

@@ -9,7 +9,7 @@ namespace nornerio.prop
         public static void eval()
         {
             
-            ((MultiFn) ((Var) RT.var("nornerio.prop.db", "transact")).getRawRoot()).addMethod((object) Keyword.intern((System.String) null, "item"), (IFn) new ItemTransact());
+            ((MultiFn) (RT.var("nornerio.prop.db", "transact")).getRawRoot()).addMethod((object) Keyword.intern((System.String) null, "item"), (IFn) new ItemTransact());
         }
     }
 }
