@@ -9,7 +9,7 @@ public class DefaultMoveDispatch : AFunction
 {
     internal static Var PureStateTimelineVar;
     static DefaultMoveDispatch()
-    { PureStateTimelineVar = (Var)RT.var("nornerio.integrated-client.design.game.game-perform.move-timeline", "pure-state-timeline"); }
+    { PureStateTimelineVar = RT.var("nornerio.integrated-client.design.game.game-perform.move-timeline", "pure-state-timeline"); }
 
     public override Object invoke(Object context, Object e, Object card_state_hyperlink)
     {

@@ -22,7 +22,7 @@ public class CoreReferFunction : AFunction
 {
     internal static Var ReferVar;
     static CoreReferFunction()
-    { ReferVar = (Var)RT.var("clojure.core", "refer"); }
+    { ReferVar = RT.var("clojure.core", "refer"); }
 
     public override Object invoke()
     {
@@ -55,14 +55,14 @@ public class RegisterLoadedLib : AFunction
     internal static Var ConjVar;
     static RegisterLoadedLib()
     {
-        DerefVar = (Var)RT.var("clojure.core", "deref");
-        CommuteVar = (Var)RT.var("clojure.core", "commute");
-        ConjVar = (Var)RT.var("clojure.core", "conj");
+        DerefVar = RT.var("clojure.core", "deref");
+        CommuteVar = RT.var("clojure.core", "commute");
+        ConjVar = RT.var("clojure.core", "conj");
     }
 
     public override Object invoke()
     {
-        return ((IFn)(((Var)CommuteVar).getRawRoot())).invoke(((IFn)(((Var)DerefVar).getRawRoot())).invoke(RT.var("clojure.core", "*loaded-libs*")), ((Var)ConjVar).getRawRoot(), (Symbol)((Symbol)Symbol.intern(null, "nornerio.integrated-client.design.game.game-perform.move-timeline")).withMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "move-timeline multimethod 定义")));
+        return ((IFn)(((Var)CommuteVar).getRawRoot())).invoke(((IFn)(((Var)DerefVar).getRawRoot())).invoke(RT.var("clojure.core", "*loaded-libs*")), ((Var)ConjVar).getRawRoot(), (Symbol)(Symbol.intern(null, "nornerio.integrated-client.design.game.game-perform.move-timeline")).withMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "move-timeline multimethod 定义")));
     }
     public override bool HasArity(int n)
     {
@@ -77,8 +77,8 @@ public class MoveActDispatch : AFunction
     internal static Keyword ActKeyword;
     static MoveActDispatch()
     {
-        MoveKeyword = (Keyword)Keyword.intern(null, "move");
-        ActKeyword = (Keyword)Keyword.intern(null, "act");
+        MoveKeyword = Keyword.intern(null, "move");
+        ActKeyword = Keyword.intern(null, "act");
     }
 
     /// <summary>
