@@ -6,8 +6,8 @@ public class BidPointDescriptionFunction : clojure.lang.AFunction
 
 	static BidPointDescriptionFunction()
 	{
-		StrVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "str");
-		BidSkipDescriptionVar = (clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "bid-skip-description");
+		StrVar = clojure.lang.RT.var("clojure.core", "str");
+		BidSkipDescriptionVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "bid-skip-description");
 	}
 
 	public BidPointDescriptionFunction()

@@ -27,9 +27,9 @@ public class PlayerVoiceFunction : clojure.lang.AFunction
 		ShowingGameUserPosKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern("design", "showing-game-user-pos")));
 		UserKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "user")));
 		FGenderAudioTagKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern("design", "f-gender->audio-tag")));
-		PlayerVoiceVar = (clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "player-voice");
-		SeqVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "seq");
-		SeqPredVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "seq?");
+		PlayerVoiceVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "player-voice");
+		SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+		SeqPredVar = clojure.lang.RT.var("clojure.core", "seq?");
 	}
 
 	public PlayerVoiceFunction()

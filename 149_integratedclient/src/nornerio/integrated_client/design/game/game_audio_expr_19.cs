@@ -12,7 +12,7 @@ namespace nornerio.integrated_client.design.game
         {
             // RT.var interns the var if absent, so running Define twice rebinds the same var
             // instead of creating a duplicate.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-out-cards-few");
+            Var var = RT.var("nornerio.integrated-client.design.game.game-audio", "audio-out-cards-few");
             // The value is a link map, not audio data: the namespaced type keyword marks it as an
             // audio hyperlink and the audio-id keyword names the clip.
             var.bindRoot((APersistentMap)RT.mapUniqueKeys(new object[]

@@ -12,7 +12,7 @@ namespace nornerio.integrated_client.design.game
         {
             // The namespace string must equal the one used by every other audio var here, or
             // lookups by namespace will miss this entry.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-deal-cards");
+            Var var = RT.var("nornerio.integrated-client.design.game.game-audio", "audio-deal-cards");
             // The audio-id keyword's name matches the var name, so renaming one without the other
             // breaks the pairing.
             var.bindRoot((APersistentMap)RT.mapUniqueKeys(new object[]

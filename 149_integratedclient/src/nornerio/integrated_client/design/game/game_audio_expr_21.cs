@@ -11,7 +11,7 @@ namespace nornerio.integrated_client.design.game
         public static void Define()
         {
             // Interning is idempotent: a second Define call reuses this var and rebinds its root.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-got-score");
+            Var var = RT.var("nornerio.integrated-client.design.game.game-audio", "audio-got-score");
             // The hyperlink type keyword distinguishes this value as an audio link; the clip
             // itself is found through the audio-id keyword.
             var.bindRoot((APersistentMap)RT.mapUniqueKeys(new object[]

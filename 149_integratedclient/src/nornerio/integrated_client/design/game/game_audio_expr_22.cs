@@ -11,7 +11,7 @@ namespace nornerio.integrated_client.design.game
         {
             // The var name and the audio-id keyword name are the same string, keeping lookup by
             // either name consistent.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-rank-up");
+            Var var = RT.var("nornerio.integrated-client.design.game.game-audio", "audio-rank-up");
             // bindRoot sets the root value seen by every thread that has no dynamic binding of
             // this var.
             var.bindRoot((APersistentMap)RT.mapUniqueKeys(new object[]

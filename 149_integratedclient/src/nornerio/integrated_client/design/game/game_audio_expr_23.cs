@@ -11,7 +11,7 @@ namespace nornerio.integrated_client.design.game
         {
             // The var is interned in the shared game-audio namespace, so its name must stay unique
             // among the audio vars.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-give-up-bgm");
+            Var var = RT.var("nornerio.integrated-client.design.game.game-audio", "audio-give-up-bgm");
             // Only the type keyword and the audio-id are stored; playback details live wherever
             // the audio id is resolved.
             var.bindRoot((APersistentMap)RT.mapUniqueKeys(new object[]

@@ -11,7 +11,7 @@ namespace nornerio.integrated_client.design.game
         {
             // The name is kept exactly as written; the audio-id keyword below must carry the same
             // name.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-chong-guan");
+            Var var = RT.var("nornerio.integrated-client.design.game.game-audio", "audio-chong-guan");
             // The type keyword marks this map as an audio hyperlink, so consumers can tell it from
             // links of other types.
             var.bindRoot((APersistentMap)RT.mapUniqueKeys(new object[]

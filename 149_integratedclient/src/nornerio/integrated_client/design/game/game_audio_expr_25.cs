@@ -11,7 +11,7 @@ namespace nornerio.integrated_client.design.game
         public static void Define()
         {
             // Interning here creates or reuses the var in the shared game-audio namespace.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "audio-choose-host-click");
+            Var var = RT.var("nornerio.integrated-client.design.game.game-audio", "audio-choose-host-click");
             // The audio-id keyword name equals the var name, so a rename must change both strings
             // together.
             var.bindRoot((APersistentMap)RT.mapUniqueKeys(new object[]

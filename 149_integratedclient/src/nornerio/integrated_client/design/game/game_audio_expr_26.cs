@@ -11,7 +11,7 @@ namespace nornerio.integrated_client.design.game
         public static void Define()
         {
             // system-map is interned in the same namespace as the audio vars it sits beside.
-            Var var = (Var)RT.var("nornerio.integrated-client.design.game.game-audio", "system-map");
+            Var var = RT.var("nornerio.integrated-client.design.game.game-audio", "system-map");
             // getRawRoot copies the current root value, so a later rebinding of gender->audio-tag
             // will not reach this map; that var must be bound before Define runs.
             var.bindRoot(

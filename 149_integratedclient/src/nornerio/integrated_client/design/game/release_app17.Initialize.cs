@@ -19,9 +19,9 @@ public class SingleCardMatchFunction : clojure.lang.AFunction
 		SevenKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "7")));
 		BKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "b")));
 		TwoKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "2")));
-		SeqVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "seq");
-		EqualsVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "=");
-		SeqPredVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "seq?");
+		SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+		EqualsVar = clojure.lang.RT.var("clojure.core", "=");
+		SeqPredVar = clojure.lang.RT.var("clojure.core", "seq?");
 	}
 
 	public SingleCardMatchFunction()
@@ -87,7 +87,7 @@ public class TrumpCardPredicate : clojure.lang.AFunction
 
 	static TrumpCardPredicate()
 	{
-		EqwTrumpCardPredVar = (clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "eqw-trump-card?");
+		EqwTrumpCardPredVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "eqw-trump-card?");
 	}
 
 	public TrumpCardPredicate()
@@ -144,14 +144,14 @@ public class CombinationDescriptionFunction : clojure.lang.AFunction
 		ThrowKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "throw")));
 		TractorKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "tractor")));
 		PairFlushKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "pair-flush")));
-		FirstVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "first");
-		EqwSuitAudioTagVar = (clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "eqw-suit->audio-tag");
-		EqwTrumpCardPredVar = (clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "eqw-trump-card?");
-		SeqVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "seq");
-		CountVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "count");
-		EveryPredVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "every?");
-		EqualsVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "=");
-		SeqPredVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "seq?");
+		FirstVar = clojure.lang.RT.var("clojure.core", "first");
+		EqwSuitAudioTagVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "eqw-suit->audio-tag");
+		EqwTrumpCardPredVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "eqw-trump-card?");
+		SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+		CountVar = clojure.lang.RT.var("clojure.core", "count");
+		EveryPredVar = clojure.lang.RT.var("clojure.core", "every?");
+		EqualsVar = clojure.lang.RT.var("clojure.core", "=");
+		SeqPredVar = clojure.lang.RT.var("clojure.core", "seq?");
 	}
 
 	public CombinationDescriptionFunction()
@@ -253,8 +253,8 @@ namespace nornerio.integrated_client.design.game
 			
 		public static void Define()
 		{
-			 ((clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "audio-out-cards")).bindRoot( ((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(((clojure.lang.Keyword)(clojure.lang.Keyword.intern("hyperlink", "type"))), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern("hyperlink.type", "audio"))), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "audio-id"))), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern("audio-id", "audio-out-cards")))))) );
-			 ((clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "audio-out-cards")).setMeta( ((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "doc"))), ((string)"打牌音效（多牌）"), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "source-span"))), ((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "start-line"))), ((int?)(195L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "start-column"))), ((int?)(2L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "end-line"))), ((int?)(197L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "end-column"))), ((int?)(79L))))), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "column"))), ((int?)(2L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "line"))), ((int?)(195L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "file"))), ((string)"/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_audio.clj")))) );
+			 (clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "audio-out-cards")).bindRoot( ((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(((clojure.lang.Keyword)(clojure.lang.Keyword.intern("hyperlink", "type"))), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern("hyperlink.type", "audio"))), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "audio-id"))), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern("audio-id", "audio-out-cards")))))) );
+			 (clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "audio-out-cards")).setMeta( ((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "doc"))), ((string)"打牌音效（多牌）"), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "source-span"))), ((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "start-line"))), ((int?)(195L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "start-column"))), ((int?)(2L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "end-line"))), ((int?)(197L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "end-column"))), ((int?)(79L))))), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "column"))), ((int?)(2L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "line"))), ((int?)(195L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "file"))), ((string)"/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_audio.clj")))) );
 		}
 
 	}

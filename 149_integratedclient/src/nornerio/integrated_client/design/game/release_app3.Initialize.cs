@@ -39,14 +39,14 @@ public class CardComboFunction : clojure.lang.AFunction
 		CombiTypeKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "combi-type")));
 		BKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "b")));
 		ConnectedPairsKey = ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "connected-pairs")));
-		FirstVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "first");
-		ContainsVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "contains?");
-		StrVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "str");
-		SimpleAudioNameVar = (clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "simple-audio-name");
-		SeqVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "seq");
-		EqualsVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "=");
-		SeqPredVar = (clojure.lang.Var)clojure.lang.RT.var("clojure.core", "seq?");
-		NumAudioNameVar = (clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "num->audio-name");
+		FirstVar = clojure.lang.RT.var("clojure.core", "first");
+		ContainsVar = clojure.lang.RT.var("clojure.core", "contains?");
+		StrVar = clojure.lang.RT.var("clojure.core", "str");
+		SimpleAudioNameVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "simple-audio-name");
+		SeqVar = clojure.lang.RT.var("clojure.core", "seq");
+		EqualsVar = clojure.lang.RT.var("clojure.core", "=");
+		SeqPredVar = clojure.lang.RT.var("clojure.core", "seq?");
+		NumAudioNameVar = clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "num->audio-name");
 	}
 
 	public CardComboFunction()
@@ -124,8 +124,8 @@ namespace nornerio.integrated_client.design.game
 			
 		public static void Define()
 		{
-			 ((clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "gender->audio-tag")).bindRoot(((clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "name"))).getRawRoot());
-			 ((clojure.lang.Var)clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "gender->audio-tag")).setMeta( ((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "source-span"))), ((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "start-line"))), ((int?)(34L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "start-column"))), ((int?)(2L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "end-line"))), ((int?)(34L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "end-column"))), ((int?)(29L))))), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "column"))), ((int?)(2L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "line"))), ((int?)(34L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "file"))), ((string)"/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_audio.clj")))) );
+			 (clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "gender->audio-tag")).bindRoot(((clojure.lang.Var)(clojure.lang.RT.var("clojure.core", "name"))).getRawRoot());
+			 (clojure.lang.RT.var("nornerio.integrated-client.design.game.game-audio", "gender->audio-tag")).setMeta( ((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "source-span"))), ((clojure.lang.APersistentMap)(clojure.lang.RT.mapUniqueKeys(((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "start-line"))), ((int?)(34L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "start-column"))), ((int?)(2L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "end-line"))), ((int?)(34L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "end-column"))), ((int?)(29L))))), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "column"))), ((int?)(2L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "line"))), ((int?)(34L)), ((clojure.lang.Keyword)(clojure.lang.Keyword.intern(null, "file"))), ((string)"/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/design/game/game_audio.clj")))) );
 		}
 
 	}
