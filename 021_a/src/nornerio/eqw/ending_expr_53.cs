@@ -40,19 +40,19 @@ internal static Var AssocInVar;
 
     static DeclareResultAdvance()
     {
-        BossKey = (Keyword)RT.keyword(null, "boss");
-        IndependenceKey = (Keyword)RT.keyword(null, "independence");
-        ChongGuanQueueKey = (Keyword)RT.keyword(null, "chong-guan-queue");
-        NextPosKey = (Keyword)RT.keyword(null, "next-pos");
-        AdminPosKey = (Keyword)RT.keyword(null, "admin-pos");
-        PlayersChongGuanKey = (Keyword)RT.keyword(null, "players-chong-guan");
-        RecordsKey = (Keyword)RT.keyword(null, "records");
-        SummaryKey = (Keyword)RT.keyword(null, "summary");
-        DeclareEndKey = (Keyword)RT.keyword(null, "declare-end");
-        NextActKey = (Keyword)RT.keyword(null, "next-act");
-        DeclareChongGuanKey = (Keyword)RT.keyword(null, "declare-chong-guan");
-        ChongGuanKey = (Keyword)RT.keyword(null, "chong-guan");
-        PlayersNumKey = (Keyword)RT.keyword(null, "players-num");
+        BossKey = RT.keyword(null, "boss");
+        IndependenceKey = RT.keyword(null, "independence");
+        ChongGuanQueueKey = RT.keyword(null, "chong-guan-queue");
+        NextPosKey = RT.keyword(null, "next-pos");
+        AdminPosKey = RT.keyword(null, "admin-pos");
+        PlayersChongGuanKey = RT.keyword(null, "players-chong-guan");
+        RecordsKey = RT.keyword(null, "records");
+        SummaryKey = RT.keyword(null, "summary");
+        DeclareEndKey = RT.keyword(null, "declare-end");
+        NextActKey = RT.keyword(null, "next-act");
+        DeclareChongGuanKey = RT.keyword(null, "declare-chong-guan");
+        ChongGuanKey = RT.keyword(null, "chong-guan");
+        PlayersNumKey = RT.keyword(null, "players-num");
         MergeVar = RT.var("clojure.core", "merge");
         ComputeSummaryVar = RT.var("nornerio.eqw.ending", "compute-summary");
         UpdateVar = RT.var("clojure.core", "update");

@@ -18,7 +18,7 @@ internal static Var DissocVar;
 
     static DeclareEndAdvance()
     {
-        NextActKey = (Keyword)RT.keyword(null, "next-act");
+        NextActKey = RT.keyword(null, "next-act");
         DissocVar = RT.var("clojure.core", "dissoc");
     }
 

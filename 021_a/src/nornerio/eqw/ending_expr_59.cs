@@ -17,7 +17,7 @@ public class NextActDispatch : AFunction
 
     static NextActDispatch()
     {
-        NextActKey = (Keyword)RT.keyword(null, "next-act");
+        NextActKey = RT.keyword(null, "next-act");
     }
 
     public NextActDispatch()

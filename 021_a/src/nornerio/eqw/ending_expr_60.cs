@@ -24,11 +24,11 @@ internal static Var SeqPredicateVar;
 
     static DeclareEarlyEndMoves()
     {
-        ChallengerScorecardsKey = (Keyword)RT.keyword(null, "challenger-scorecards");
-        DealerBidKey = (Keyword)RT.keyword(null, "dealer-bid");
-        BossBidKey = (Keyword)RT.keyword(null, "boss-bid");
-        ChallengerScoreKey = (Keyword)RT.keyword(null, "challenger-score");
-        CardsScoreKey = (Keyword)RT.keyword(null, "cards-score");
+        ChallengerScorecardsKey = RT.keyword(null, "challenger-scorecards");
+        DealerBidKey = RT.keyword(null, "dealer-bid");
+        BossBidKey = RT.keyword(null, "boss-bid");
+        ChallengerScoreKey = RT.keyword(null, "challenger-score");
+        CardsScoreKey = RT.keyword(null, "cards-score");
         ScoreVar = RT.var("nornerio.eqw.core", "score");
         SeqVar = RT.var("clojure.core", "seq");
         SeqPredicateVar = RT.var("clojure.core", "seq?");

@@ -23,11 +23,11 @@ internal static Var SeqPredicateVar;
 
     static DeclareTakeBottomMoves()
     {
-        TargetPosKey = (Keyword)RT.keyword(null, "target-pos");
-        BossKey = (Keyword)RT.keyword(null, "boss");
-        CardsKey = (Keyword)RT.keyword(null, "cards");
-        IgnorePossKey = (Keyword)RT.keyword(null, "ignore-poss");
-        DealtBottomCardsKey = (Keyword)RT.keyword(null, "dealt-bottom-cards");
+        TargetPosKey = RT.keyword(null, "target-pos");
+        BossKey = RT.keyword(null, "boss");
+        CardsKey = RT.keyword(null, "cards");
+        IgnorePossKey = RT.keyword(null, "ignore-poss");
+        DealtBottomCardsKey = RT.keyword(null, "dealt-bottom-cards");
         SeqVar = RT.var("clojure.core", "seq");
         SeqPredicateVar = RT.var("clojure.core", "seq?");
     }

@@ -20,8 +20,8 @@ internal static Var SeqPredicateVar;
 
     static DeclareBottomMoves()
     {
-        BottomCardsKey = (Keyword)RT.keyword(null, "bottom-cards");
-        CardsKey = (Keyword)RT.keyword(null, "cards");
+        BottomCardsKey = RT.keyword(null, "bottom-cards");
+        CardsKey = RT.keyword(null, "cards");
         SeqVar = RT.var("clojure.core", "seq");
         SeqPredicateVar = RT.var("clojure.core", "seq?");
     }

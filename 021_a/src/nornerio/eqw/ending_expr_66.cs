@@ -29,11 +29,11 @@ internal static Var SeqPredicateVar;
 
     static DeclareDigMoves()
     {
-        BottomScoreCardsKey = (Keyword)RT.keyword(null, "bottom-score-cards");
-        BottomScoreKey = (Keyword)RT.keyword(null, "bottom-score");
-        BottomCardsKey = (Keyword)RT.keyword(null, "bottom-cards");
-        DigMultiplierKey = (Keyword)RT.keyword(null, "dig-multiplier");
-        CardsScoreKey = (Keyword)RT.keyword(null, "cards-score");
+        BottomScoreCardsKey = RT.keyword(null, "bottom-score-cards");
+        BottomScoreKey = RT.keyword(null, "bottom-score");
+        BottomCardsKey = RT.keyword(null, "bottom-cards");
+        DigMultiplierKey = RT.keyword(null, "dig-multiplier");
+        CardsScoreKey = RT.keyword(null, "cards-score");
         SetVar = RT.var("clojure.core", "set");
         SelectKeysVar = RT.var("clojure.core", "select-keys");
         MergeVar = RT.var("clojure.core", "merge");

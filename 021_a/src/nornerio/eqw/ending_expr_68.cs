@@ -25,11 +25,11 @@ internal static Var SeqPredicateVar;
 
     static DeclareChongGuanMoves()
     {
-        TargetPosKey = (Keyword)RT.keyword(null, "target-pos");
-        ChongGuanQueueKey = (Keyword)RT.keyword(null, "chong-guan-queue");
-        PlayersChongGuanKey = (Keyword)RT.keyword(null, "players-chong-guan");
-        CountKey = (Keyword)RT.keyword(null, "count");
-        CardsKey = (Keyword)RT.keyword(null, "cards");
+        TargetPosKey = RT.keyword(null, "target-pos");
+        ChongGuanQueueKey = RT.keyword(null, "chong-guan-queue");
+        PlayersChongGuanKey = RT.keyword(null, "players-chong-guan");
+        CountKey = RT.keyword(null, "count");
+        CardsKey = RT.keyword(null, "cards");
         NthVar = RT.var("clojure.core", "nth");
         FirstVar = RT.var("clojure.core", "first");
         SeqVar = RT.var("clojure.core", "seq");
