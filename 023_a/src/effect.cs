@@ -298,7 +298,7 @@ public class PublishRecordHandler : AFunction
     static internal Var LessThanVar;
     static PublishRecordHandler()
     {
-        PublishRecordKey = (Keyword)RT.keyword(null, "publish-record");
+        PublishRecordKey = RT.keyword(null, "publish-record");
         NthVar = RT.var("clojure.core","nth");
         ChunkRestVar = RT.var("clojure.core","chunk-rest");
         ChunkFirstVar = RT.var("clojure.core","chunk-first");
@@ -475,9 +475,9 @@ public class ServiceNotifier : AFunction
     static internal Var LessThanVar;
     static ServiceNotifier()
     {
-        ServiceKey = (Keyword)RT.keyword(null, "service");
-        NotifyHandlerKey = (Keyword)RT.keyword(null, "notify-handler");
-        BodyKey = (Keyword)RT.keyword(null, "body");
+        ServiceKey = RT.keyword(null, "service");
+        NotifyHandlerKey = RT.keyword(null, "notify-handler");
+        BodyKey = RT.keyword(null, "body");
         ChunkRestVar = RT.var("clojure.core","chunk-rest");
         ChunkFirstVar = RT.var("clojure.core","chunk-first");
         FirstVar = RT.var("clojure.core","first");
@@ -574,9 +574,9 @@ public class EffectRunner : AFunction
     static internal Var NotifyVar;
     static EffectRunner()
     {
-        CallKey = (Keyword)RT.keyword(null, "call");
-        PublishKey = (Keyword)RT.keyword(null, "publish");
-        NotifyKey = (Keyword)RT.keyword(null, "notify");
+        CallKey = RT.keyword(null, "call");
+        PublishKey = RT.keyword(null, "publish");
+        NotifyKey = RT.keyword(null, "notify");
         CallApisVar = RT.var("nornerio.event.effect","call-apis");
         PublishRecordsVar = RT.var("nornerio.event.effect","publish-records");
         NotifyVar = RT.var("nornerio.event.effect","notify");
