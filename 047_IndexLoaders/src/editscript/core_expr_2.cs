@@ -1,4 +1,4 @@
-namespace IndexLoaders {
+namespace editscript {
 
 	/// <summary>
 	/// Loader for the editscript.util.index namespace. It must run before any index_expr step,

@@ -60,7 +60,7 @@ public class IndexFn : AFunction {
 
 }
 
-namespace IndexLoaders.util {
+namespace editscript.util {
 
 	/// <summary>
 	/// The methods of the INode protocol, with the factory that builds each one's dispatcher.
