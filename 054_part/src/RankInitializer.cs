@@ -6,18 +6,18 @@ public static class RankInitializer {
     /// calls follows the expression numbering.
     /// </summary>
     public static void Initialize() {
-        Norsavel.big_two.combination_expr_2.eval();
-        Norsavel.big_two.combination.rank_expr_0.eval();
-        Norsavel.big_two.combination.rank_expr_1.eval();
-        Norsavel.big_two.combination.rank_expr_2.eval();
-        Norsavel.big_two.combination.rank_expr_3.eval();
-        Norsavel.big_two.combination.rank_expr_4.eval();
-        Norsavel.big_two.combination.rank_expr_5.eval();
-        Norsavel.big_two.combination.rank_expr_6.eval();
-        Norsavel.big_two.combination.rank_expr_7.eval();
-        Norsavel.big_two.combination.rank_expr_8.eval();
-        Norsavel.big_two.combination.rank_expr_9.eval();
-        Norsavel.big_two.combination.rank_expr_10.eval();
-        Norsavel.big_two.combination.rank_expr_11.eval();
+        norsavel.big_two.combination_expr_2.eval();
+        norsavel.big_two.combination.rank_expr_0.eval();
+        norsavel.big_two.combination.rank_expr_1.eval();
+        norsavel.big_two.combination.rank_expr_2.eval();
+        norsavel.big_two.combination.rank_expr_3.eval();
+        norsavel.big_two.combination.rank_expr_4.eval();
+        norsavel.big_two.combination.rank_expr_5.eval();
+        norsavel.big_two.combination.rank_expr_6.eval();
+        norsavel.big_two.combination.rank_expr_7.eval();
+        norsavel.big_two.combination.rank_expr_8.eval();
+        norsavel.big_two.combination.rank_expr_9.eval();
+        norsavel.big_two.combination.rank_expr_10.eval();
+        norsavel.big_two.combination.rank_expr_11.eval();
     }
 }

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace Norsavel.big_two
+namespace norsavel.big_two
 {
     /// <summary>
     /// (ns norsavel.big-two.combination.rank (:require [norsavel.poker-utils.combination.rank :as
@@ -18,7 +18,7 @@ namespace Norsavel.big_two
     }
 }
 
-namespace Norsavel.big_two.combination
+namespace norsavel.big_two.combination
 {
     /// <summary>
     /// (def suit-map-dchs {:d 1 :c 2 :h 3 :s 4}): diamonds lowest, then clubs, hearts, spades.
