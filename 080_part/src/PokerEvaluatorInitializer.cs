@@ -5,12 +5,12 @@ public static class PokerEvaluatorInitializer
 	/// </summary>
 	public static void Initialize()
 	{
-Poker.poker_utils.combination_expr_1.eval();
-Poker.poker_utils.combination.rank_expr_0.eval();
-Poker.poker_utils.combination.rank_expr_1.eval();
-Poker.poker_utils.combination.rank_expr_2.eval();
-Poker.poker_utils.combination.rank_expr_3.eval();
-Poker.poker_utils.combination.rank_expr_4.eval();
+norsavel.poker_utils.combination_expr_1.eval();
+norsavel.poker_utils.combination.rank_expr_0.eval();
+norsavel.poker_utils.combination.rank_expr_1.eval();
+norsavel.poker_utils.combination.rank_expr_2.eval();
+norsavel.poker_utils.combination.rank_expr_3.eval();
+norsavel.poker_utils.combination.rank_expr_4.eval();
 
 	}
 }

@@ -1,6 +1,6 @@
 using clojure.lang;
 
-namespace Poker.poker_utils
+namespace norsavel.poker_utils
 {
     /// <summary>
     /// (ns norsavel.poker-utils.combination.rank (:refer-clojure :exclude [compare])): first required
@@ -17,7 +17,7 @@ namespace Poker.poker_utils
     }
 }
 
-namespace Poker.poker_utils.combination
+namespace norsavel.poker_utils.combination
 {
     /// <summary>
     /// (def num-map-poker {...}): a num's rank in poker, 2 lowest and ace highest.
@@ -77,7 +77,7 @@ namespace Poker.poker_utils.combination
     }
 }
 
-namespace Poker.poker_utils.combination
+namespace norsavel.poker_utils.combination
 {
     /// <summary>
     /// The namespace's last top-level form. No var of this namespace is left for it and no caller
