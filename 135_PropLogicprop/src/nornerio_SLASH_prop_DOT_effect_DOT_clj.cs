@@ -8,17 +8,17 @@ public static class EffectBootstrap {
 /// anything else.
 /// </summary>
 public static void Initialize() {
-PropLogic.prop.operations_expr_1.eval();
-PropLogic.prop.effect_expr_1.eval();
-PropLogic.prop.effect_expr_2.eval();
-PropLogic.prop.effect_expr_3.eval();
-PropLogic.prop.effect_expr_4.eval();
-PropLogic.prop.effect_expr_5.eval();
-PropLogic.prop.effect_expr_6.eval();
-PropLogic.prop.effect_expr_7.eval();
-PropLogic.prop.effect_expr_8.eval();
-PropLogic.prop.effect_expr_9.eval();
-PropLogic.prop.effect_expr_10.eval();
+nornerio.prop.operations_expr_1.eval();
+nornerio.prop.effect_expr_1.eval();
+nornerio.prop.effect_expr_2.eval();
+nornerio.prop.effect_expr_3.eval();
+nornerio.prop.effect_expr_4.eval();
+nornerio.prop.effect_expr_5.eval();
+nornerio.prop.effect_expr_6.eval();
+nornerio.prop.effect_expr_7.eval();
+nornerio.prop.effect_expr_8.eval();
+nornerio.prop.effect_expr_9.eval();
+nornerio.prop.effect_expr_10.eval();
 }
 }
 public class CoreRequirer : AFunction {
@@ -60,7 +60,7 @@ return ((IFn)CommuteFn.getRawRoot()).invoke(((IFn)DerefFn.getRawRoot()).invoke(R
 public override bool HasArity(int arity) {
 if (arity == 0) { return true; } else { return false; }
 }}
-namespace PropLogic.prop {
+namespace nornerio.prop {
 public static class operations_expr_1 {
 public static void eval() {
 ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke((Symbol)((IObj)Symbol.intern(null, "nornerio.prop.effect")).withMeta((APersistentMap)new PersistentArrayMap(new Object[] {Keyword.intern(null, "doc"), "道具核心逻辑奖励效果模块"})));
@@ -97,7 +97,7 @@ if (arity >= 1) { return true; } else { return false; }
 }
 public override int getRequiredArity() { return 1; }
 }
-namespace PropLogic.prop {
+namespace nornerio.prop {
 public static class effect_expr_1 {
 public static void eval() {
 Var rewardEffect;
@@ -155,7 +155,7 @@ return ((IFn)UpdateUserVar.getRawRoot()).invoke(context, RT.vector(new Object[] 
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
 }}
-namespace PropLogic.prop {
+namespace nornerio.prop {
 public static class effect_expr_2 {
 public static void eval() {
 ((MultiFn)RT.var("nornerio.prop.effect", "reward-effect").getRawRoot()).addMethod(Keyword.intern("reward.type", "wuxing"), (IFn)(new WuxingRewardHandler()));
@@ -199,7 +199,7 @@ return ((IFn)UpdateUserVar.getRawRoot()).invoke(context, RT.vector(new Object[] 
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
 }}
-namespace PropLogic.prop {
+namespace nornerio.prop {
 public static class effect_expr_3 {
 public static void eval() {
 ((MultiFn)RT.var("nornerio.prop.effect", "reward-effect").getRawRoot()).addMethod(Keyword.intern("reward.type", "gem"), (IFn)(new GemRewardHandler()));
@@ -255,7 +255,7 @@ return new PersistentArrayMap(new Object[] {DbKey, RT.vector(new Object[] {((IFn
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
 }}
-namespace PropLogic.prop {
+namespace nornerio.prop {
 public static class effect_expr_4 {
 public static void eval() {
 ((MultiFn)RT.var("nornerio.prop.effect", "reward-effect").getRawRoot()).addMethod(Keyword.intern("reward.type", "seed"), (IFn)(new SeedRewardHandler()));
@@ -274,7 +274,7 @@ return null;
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
 }}
-namespace PropLogic.prop {
+namespace nornerio.prop {
 public static class effect_expr_5 {
 public static void eval() {
 ((MultiFn)RT.var("nornerio.prop.effect", "reward-effect").getRawRoot()).addMethod(Keyword.intern("reward.type", "task"), (IFn)(new TaskRewardHandler()));
@@ -345,7 +345,7 @@ return ((IFn)ReduceKvVar.getRawRoot()).invoke(((IObj)(new UserKeyFilter())).with
 public override bool HasArity(int arity) {
 if (arity == 2) { return true; } else { return false; }
 }}
-namespace PropLogic.prop {
+namespace nornerio.prop {
 public static class effect_expr_6 {
 public static void eval() {
 Var userWithStore = RT.var("nornerio.prop.effect", "user-with-store");
@@ -385,7 +385,7 @@ return ((IFn)UpdateUserVar.getRawRoot()).invoke(context, RT.vector(new Object[] 
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
 }}
-namespace PropLogic.prop {
+namespace nornerio.prop {
 public static class effect_expr_7 {
 public static void eval() {
 ((MultiFn)RT.var("nornerio.prop.effect", "reward-effect").getRawRoot()).addMethod(Keyword.intern("reward.type", "store"), (IFn)(new StoreRewardHandler()));
@@ -423,7 +423,7 @@ return ((IFn)UpdateUserVar.getRawRoot()).invoke(context, RT.vector(new Object[] 
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
 }}
-namespace PropLogic.prop {
+namespace nornerio.prop {
 public static class effect_expr_8 {
 public static void eval() {
 ((MultiFn)RT.var("nornerio.prop.effect", "reward-effect").getRawRoot()).addMethod(Keyword.intern("reward.type", "accumulated-store"), (IFn)(new AccumulatedStoreRewardHandler()));
@@ -617,7 +617,7 @@ return ((IFn)ReduceVar.getRawRoot()).invoke(((IObj)reducer).withMeta((APersisten
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
 }}
-namespace PropLogic.prop {
+namespace nornerio.prop {
 public static class effect_expr_9 {
 public static void eval() {
 ((MultiFn)RT.var("nornerio.prop.effect", "reward-effect").getRawRoot()).addMethod(Keyword.intern("reward.type", "lottery"), (IFn)(new LotteryRewardHandler()));
@@ -743,7 +743,7 @@ return ((IFn)ApplyVar.getRawRoot()).invoke(MergeWithVar.getRawRoot(), ConcatVar.
 public override bool HasArity(int arity) {
 if (arity == 4) { return true; } else { return false; }
 }}
-namespace PropLogic.prop {
+namespace nornerio.prop {
 public static class effect_expr_10 {
 public static void eval() {
 ((MultiFn)RT.var("nornerio.prop.effect", "reward-effect").getRawRoot()).addMethod(Keyword.intern("reward.type", "select"), (IFn)(new SelectOptionRewardHandler()));
