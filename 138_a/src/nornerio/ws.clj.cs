@@ -6,7 +6,7 @@ public static class Bootstrap
     {
         // Order matters: the namespace must exist and refer clojure.core before the definitions
         // that follow intern vars into it.
-        Client.integrated_client_expr_30.eval();
+        nornerio.integrated_client_expr_30.eval();
         nornerio.data_sync.effect.connection.heartbeat.ws_expr_0.eval();
         nornerio.data_sync.effect.connection.heartbeat.ws_expr_1.eval();
         nornerio.data_sync.effect.connection.heartbeat.ws_expr_2.eval();
@@ -84,7 +84,7 @@ public class RegisterLoadedLib : clojure.lang.AFunction
         return true;
     }
 }
-namespace Client
+namespace nornerio
 {
     public static class integrated_client_expr_30
     {
