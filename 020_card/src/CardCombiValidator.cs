@@ -61,10 +61,9 @@ public class CardCombiValidator : global::clojure.lang.AFunction {
 			result = at_most_eight ? Magic.Constants.True : Magic.Constants.False;
 		}
 		else {
-			object is_offset_empty = ((global::clojure.lang.IFn)EmptyPredVar.getRawRoot()).invoke(drag_offset);
-			object offset_empty = is_offset_empty;
+			object offset_empty = ((global::clojure.lang.IFn)EmptyPredVar.getRawRoot()).invoke(drag_offset);
 			
-			if (!(is_offset_empty is bool ? (bool)offset_empty : offset_empty != null)) {
+			if (!(offset_empty is bool ? (bool)offset_empty : offset_empty != null)) {
 				// Only the first combination returned is consulted. Its combi-type is compared
 				// against :unplayable.
 				object card_combi_types = ((global::clojure.lang.IFn)CombiTypeKeyword).invoke(((global::clojure.lang.IFn)FirstVar.getRawRoot()).invoke(((global::clojure.lang.IFn)f_card_combis).invoke(state, ((global::clojure.lang.IFn)MapVar.getRawRoot()).invoke(CardKeyword, cards_combine))));
@@ -74,7 +73,7 @@ public class CardCombiValidator : global::clojure.lang.AFunction {
 			else {
 				// An empty drag offset returns the empty? result itself, which is true, without
 				// calling f-card-combis.
-				result = is_offset_empty;
+				result = offset_empty;
 			}
 		}
 		return result;
