@@ -27,10 +27,9 @@ public class GroupRankStepChecker : global::clojure.lang.AFunction {
 		// A zero step or zero line always fails this check. Example: step 1 and line -2 gives -2,
 		// which passes.
 		object negative_product = ((global::clojure.lang.IFn)LessVar.getRawRoot()).invoke(((global::clojure.lang.IFn)MultiplyVar.getRawRoot()).invoke(GroupRankStep, src_line), 0L);
-		object step_check = negative_product;
 		object result;
 		
-		if (!(negative_product is bool ? (bool)step_check : step_check != null)) {
+		if (!(negative_product is bool ? (bool)negative_product : negative_product != null)) {
 			// negative_product is false or nil here, and that falsy value is returned unchanged instead of
 			// being converted to False.
 			result = negative_product;
