@@ -23,14 +23,12 @@ public class CardCountCheck : clojure.lang.AFunction {
         object combiValue = combi;
         // A null combination counts as zero cards, so it never exceeds the hand.
         int combiCardCount = clojure.lang.RT.count(clojure.lang.Util.identical(combiValue, (object)null) ? null : (object)((clojure.lang.IFn)CardsMinusVar.getRawRoot()).invoke(combiValue));
-        object enabledValue = enabled;
-        object enabledTest = enabledValue;
         object result;
         // When disabled, the enabled value itself is returned unchanged (false or nil), not a fresh
         // boolean.
-        if (!(enabledValue is bool ? (bool)enabledTest : enabledTest != null))
+        if (!(enabled is bool ? (bool)enabled : enabled != null))
         {
-            result = enabledValue;
+            result = enabled;
         }
         else
         {
