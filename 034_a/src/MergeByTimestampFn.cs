@@ -22,23 +22,19 @@ public class MergeByTimestampFn : AFunction {
         object oldTimestamp = ((IFn)TimestampKey).invoke(old);
         object newTimestamp = ((IFn)TimestampKey).invoke(_new);
         object oldIsNumber = ((IFn)NumberPredVar.getRawRoot()).invoke(oldTimestamp);
-        object oldIsNumberTest = oldIsNumber;
         object keepOld;
         // A missing or non-numeric old timestamp short-circuits to keeping new.
-        if (!(oldIsNumberTest is bool ? (bool)oldIsNumberTest : oldIsNumberTest != null)) {
+        if (!(oldIsNumber is bool ? (bool)oldIsNumber : oldIsNumber != null)) {
             keepOld = oldIsNumber;
         }
         else {
             object newIsNumber = ((IFn)NumberPredVar.getRawRoot()).invoke(newTimestamp);
-            object newIsNumberTest = newIsNumber;
             // Equal timestamps fail the strict less-than, so new wins. Example: old 5, new 3 keeps
             // old; old 5, new 5 keeps new.
-            keepOld = !(newIsNumberTest is bool ? (bool)newIsNumberTest : newIsNumberTest != null) ? newIsNumber : ((IFn)LessThanVar.getRawRoot()).invoke(newTimestamp, oldTimestamp);
+            keepOld = !(newIsNumber is bool ? (bool)newIsNumber : newIsNumber != null) ? newIsNumber : ((IFn)LessThanVar.getRawRoot()).invoke(newTimestamp, oldTimestamp);
         }
 
-        object keepOldResult = keepOld;
-        object keepOldTest = keepOldResult;
-        return !(keepOldResult is bool ? (bool)keepOldTest : keepOldTest != null) ? _new : old;
+        return !(keepOld is bool ? (bool)keepOld : keepOld != null) ? _new : old;
     }
 
     public override bool HasArity(int f) {
