@@ -22,13 +22,11 @@ public class UpdateStatusFn : AFunction {
     }
 
     public override object invoke(object type, object game, object delta) {
-        object deltaArg = delta;
-        object isSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(deltaArg);
-        object isSeqTest = isSeq;
+        object isSeq = ((IFn)SeqPredVar.getRawRoot()).invoke(delta);
         // A seq delta, such as keyword-arg pairs, is turned into a map just to read :pos; the
         // original delta is what gets merged.
-        object deltaMap = !(isSeqTest is bool ? (bool)isSeqTest : isSeqTest != null) ? deltaArg :
-            (object)PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)deltaArg));
+        object deltaMap = !(isSeq is bool ? (bool)isSeq : isSeq != null) ? delta :
+            (object)PersistentHashMap.create((ISeq)((IFn)SeqVar.getRawRoot()).invoke((ISeq)delta));
         object pos = RT.get(deltaMap, PosKey);
         // A missing :pos stores under a nil key. A nil existing entry has no numeric timestamp, so
         // delta is stored.
