@@ -104,12 +104,11 @@ public static class legacy_game_expr_17 {
   public static void eval() {
     Var parseWinFanVar = RT.var("nornerio.integrated-client.legacy-game", "parse-win-fan-message");
     parseWinFanVar.setMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/integrated-client-master/src/nornerio/integrated_client/legacy_game.clj"));
-    Var existingVar = parseWinFanVar;
-    bool hasRoot = existingVar.hasRoot();
+    bool hasRoot = parseWinFanVar.hasRoot();
     Var multiVar;
     // The multimethod is created only when the var does not already hold a MultiFn. Rebinding it
     // on a reload would drop the methods registered for :default, :ddz and :pdk.
-    if (!(hasRoot ? ((IDeref)existingVar).deref() is MultiFn : hasRoot))
+    if (!(hasRoot ? ((IDeref)parseWinFanVar).deref() is MultiFn : hasRoot))
       {
       multiVar = RT.var("nornerio.integrated-client.legacy-game", "parse-win-fan-message");
       multiVar.bindRoot(new MultiFn("parse-win-fan-message", ((IFn)((IObj)(new PdkLookupFunction())).withMeta((IPersistentMap)(APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "line"), 166, Keyword.intern(null, "column"), 34, Keyword.intern(null, "source-span"), RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 166, Keyword.intern(null, "start-column"), 34, Keyword.intern(null, "end-line"), 168, Keyword.intern(null, "end-column"), 69)))), Keyword.intern(null, "default"), ((IRef)(RT.var("clojure.core", "global-hierarchy")))));
