@@ -134,19 +134,16 @@ namespace clojure.test.check.generators
 				{
 					clojure.test.check.generators.Generator other = (clojure.test.check.generators.Generator) (object) c;
 					object gensEqual = ((IFn) EqualsVar.getRawRoot()).invoke(this.gen, (object) other.gen);
-					object gensEqualValue = gensEqual;
 					// Clojure truthiness: only false and null count as false, so the extension
 					// maps are compared only when gen matched.
-					bool gensMatch = gensEqualValue is bool ? (bool) gensEqualValue : gensEqualValue != null;
+					bool gensMatch = gensEqual is bool ? (bool) gensEqual : gensEqual != null;
 					fieldsEqual = (object) (!gensMatch ? gensEqual : ((IFn) EqualsVar.getRawRoot()).invoke((object) this.__extmap, (object) other.__extmap));
 				}
-				object sameClassResult = fieldsEqual;
-				result = sameClassResult;
+				result = fieldsEqual;
 			}
 			else
 			{
-				bool isIdentical = identical;
-				result = isIdentical ? (object) true : (object) false;
+				result = identical ? (object) true : (object) false;
 			}
 			return RT.booleanCast(result);
 		}
@@ -206,14 +203,13 @@ namespace clojure.test.check.generators
 
 		public object valAt(object key, object defaultValue)
 		{
-			object k = key;
 			object result;
 			// The hash switch is a fast path; the identity check still guards against another key
 			// sharing the hash of :gen.
-			switch (Util.hasheq(k))
+			switch (Util.hasheq(key))
 			{
 				case 142575302:
-					if (k == (object) GenKey)
+					if (key == (object) GenKey)
 					{
 						result = this.gen;
 						break;
