@@ -215,10 +215,8 @@ public partial class BTGame : IRecord, IHashEq, IKeywordLookup, ILookup, IPersis
     /// </summary>
     IPersistentMap IPersistentMap.assoc(object k, object v)
     {
-        object key = k;
         object identicalFn = IdenticalFn.getRawRoot();
-        object stateKey = StateKeyword;
-        return (!RT.booleanCast(((IFn)identicalFn).invoke(stateKey, key))) ? (RT.booleanCast(((IFn)identicalFn).invoke(PropertiesKeyword, key)) ? new BTGame(state, v, __meta, __extmap) : new BTGame(state, properties, __meta, ((IFn)AssocFn.getRawRoot()).invoke(__extmap, k, v))) : new BTGame(v, properties, __meta, __extmap);
+        return (!RT.booleanCast(((IFn)identicalFn).invoke(StateKeyword, k))) ? (RT.booleanCast(((IFn)identicalFn).invoke(PropertiesKeyword, k)) ? new BTGame(state, v, __meta, __extmap) : new BTGame(state, properties, __meta, ((IFn)AssocFn.getRawRoot()).invoke(__extmap, k, v))) : new BTGame(v, properties, __meta, __extmap);
     }
 
     public int hasheq()
@@ -605,10 +603,8 @@ public partial class BTGame : IRecord, IHashEq, IKeywordLookup, ILookup, IPersis
 
     Associative Associative.assoc(object k, object v)
     {
-        object key = k;
         object identicalFn = IdenticalFn.getRawRoot();
-        object stateKey = StateKeyword;
-        BTGame result = (!RT.booleanCast(((IFn)identicalFn).invoke(stateKey, key))) ? (RT.booleanCast(((IFn)identicalFn).invoke(PropertiesKeyword, key)) ? new BTGame(state, v, __meta, __extmap) : new BTGame(state, properties, __meta, ((IFn)AssocFn.getRawRoot()).invoke(__extmap, k, v))) : new BTGame(v, properties, __meta, __extmap);
+        BTGame result = (!RT.booleanCast(((IFn)identicalFn).invoke(StateKeyword, k))) ? (RT.booleanCast(((IFn)identicalFn).invoke(PropertiesKeyword, k)) ? new BTGame(state, v, __meta, __extmap) : new BTGame(state, properties, __meta, ((IFn)AssocFn.getRawRoot()).invoke(__extmap, k, v))) : new BTGame(v, properties, __meta, __extmap);
         return (Associative)result;
     }
 
