@@ -41,20 +41,17 @@ public class GameSetupFunction : AFunction
     /// </summary>
     public override object invoke(object options)
     {
-        object arg = options;
-        object rawOptions = arg;
         object isSeqFn = SeqPredicateVar.getRawRoot();
         object seqFn = SeqVar.getRawRoot();
         object setupFn = SetupVar.getRawRoot();
         object btGameFn = BtGameVar.getRawRoot();
-        object optionsMap = RT.booleanCast(((IFn)isSeqFn).invoke(rawOptions)) ? PersistentHashMap.create((ISeq)((IFn)seqFn).invoke(rawOptions)) : rawOptions;
-        object properties = optionsMap;
+        object optionsMap = RT.booleanCast(((IFn)isSeqFn).invoke(options)) ? PersistentHashMap.create((ISeq)((IFn)seqFn).invoke(options)) : options;
         object rulesKey = RulesKeyword;
         // A missing :rules entry gives null, which is passed on to setup unchanged.
         object rules = RT.get(optionsMap, rulesKey);
         object state = ((IFn)setupFn).invoke(rules);
         // The normalised options map, not the raw argument, becomes the record's properties.
-        return ((IFn)btGameFn).invoke(state, properties);
+        return ((IFn)btGameFn).invoke(state, optionsMap);
     }
 
     public override bool HasArity(int num)
