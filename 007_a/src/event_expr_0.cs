@@ -37,7 +37,7 @@ public class CoreReferFunction : clojure.lang.AFunction
     {
       // Refers every public var of clojure.core into the current namespace, which in-ns has just
       // set to nornerio.loop-frame.event.
-      return ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke((clojure.lang.Symbol.intern((string)null, "clojure.core")));
+      return ((clojure.lang.IFn)ReferVar.getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "clojure.core"));
     }
     finally
     {
@@ -77,7 +77,7 @@ public class MarkEventLoadedFunction : clojure.lang.AFunction
   {
     // Adds the namespace symbol to *loaded-libs* so later require calls treat it as already
     // loaded. Commute must run inside a transaction, which the caller supplies.
-    return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (clojure.lang.Symbol.intern((string)null, "nornerio.loop-frame.event")));
+    return ((clojure.lang.IFn)CommuteVar.getRawRoot()).invoke(((clojure.lang.IFn)DerefVar.getRawRoot()).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), clojure.lang.Symbol.intern((string)null, "nornerio.loop-frame.event"));
   }
 
   [System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -97,7 +97,7 @@ namespace nornerio
   
     public static void eval()
     {
-      ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke((clojure.lang.Symbol.intern((string)null, "nornerio.loop-frame.event")));
+      ((clojure.lang.IFn)clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()).invoke(clojure.lang.Symbol.intern((string)null, "nornerio.loop-frame.event"));
       ((clojure.lang.IFn)new CoreReferFunction()).invoke();
       object _;
       // The two symbols always differ, so the loaded-libs update always runs; the check only skips
