@@ -27,8 +27,8 @@ public partial class NamespaceLoader : AFunction {
     internal static Var RequireVar;
 
     static NamespaceLoader() {
-        ReferVar = (RT.var("clojure.core", "refer"));
-        RequireVar = (RT.var("clojure.core", "require"));
+        ReferVar = RT.var("clojure.core", "refer");
+        RequireVar = RT.var("clojure.core", "require");
     }
 
     public NamespaceLoader() {
@@ -51,9 +51,9 @@ public class RegisterLoadedLib : AFunction {
     internal static Var ConjVar;
     internal static Var DerefVar;
     static RegisterLoadedLib() {
-        CommuteVar = (RT.var("clojure.core", "commute"));
-        ConjVar = (RT.var("clojure.core", "conj"));
-        DerefVar = (RT.var("clojure.core", "deref"));
+        CommuteVar = RT.var("clojure.core", "commute");
+        ConjVar = RT.var("clojure.core", "conj");
+        DerefVar = RT.var("clojure.core", "deref");
     }
 
     public RegisterLoadedLib() {
@@ -99,26 +99,26 @@ public partial class ReportHyperlinkHandler : AFunction {
     /// Keywords and vars are looked up once per type, so each call reuses the same instances.
     /// </summary>
     static ReportHyperlinkHandler() {
-        ReportOpIdKeyword = (Keyword.intern("op-id", "report"));
-        UserSceneServerNameKey = (Keyword.intern(null, "f-user-scene-server-name"));
-        TokenKey = (Keyword.intern(null, "f-token"));
-        UserSceneGameTypeKey = (Keyword.intern(null, "f-user-scene-game-type"));
-        ServerNameKey = (Keyword.intern("server", "name"));
-        ActionReportKey = (Keyword.intern("action", "report"));
-        UsernameKey = (Keyword.intern(null, "username"));
-        TypeKey = (Keyword.intern(null, "type"));
-        GameTypeKey = (Keyword.intern("game", "type"));
-        EventContentKey = (Keyword.intern("event", "content"));
-        UserNameKey = (Keyword.intern("user", "name"));
-        DataSyncKey = (Keyword.intern(null, "data-sync"));
-        ContextKey = (Keyword.intern(null, "context"));
-        HyperlinkKey = (Keyword.intern(null, "hyperlink"));
-        OpIdKey = (Keyword.intern(null, "op-id"));
-        ContextPathKey = (Keyword.intern(null, "context-path"));
-        SeqPredicateVar = (RT.var("clojure.core", "seq?"));
-        GetInVar = (RT.var("clojure.core", "get-in"));
-        SeqVar = (RT.var("clojure.core", "seq"));
-        MergeVar = (RT.var("clojure.core", "merge"));
+        ReportOpIdKeyword = Keyword.intern("op-id", "report");
+        UserSceneServerNameKey = Keyword.intern(null, "f-user-scene-server-name");
+        TokenKey = Keyword.intern(null, "f-token");
+        UserSceneGameTypeKey = Keyword.intern(null, "f-user-scene-game-type");
+        ServerNameKey = Keyword.intern("server", "name");
+        ActionReportKey = Keyword.intern("action", "report");
+        UsernameKey = Keyword.intern(null, "username");
+        TypeKey = Keyword.intern(null, "type");
+        GameTypeKey = Keyword.intern("game", "type");
+        EventContentKey = Keyword.intern("event", "content");
+        UserNameKey = Keyword.intern("user", "name");
+        DataSyncKey = Keyword.intern(null, "data-sync");
+        ContextKey = Keyword.intern(null, "context");
+        HyperlinkKey = Keyword.intern(null, "hyperlink");
+        OpIdKey = Keyword.intern(null, "op-id");
+        ContextPathKey = Keyword.intern(null, "context-path");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
+        GetInVar = RT.var("clojure.core", "get-in");
+        SeqVar = RT.var("clojure.core", "seq");
+        MergeVar = RT.var("clojure.core", "merge");
     }
 
     public ReportHyperlinkHandler() {
