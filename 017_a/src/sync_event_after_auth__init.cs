@@ -10,10 +10,10 @@ public class UsernameChangeHandler : AFunction {
 	internal static Keyword RegisterServerEventsKey = ((Keyword)(Keyword.intern("op-id", "register-server-events")));
 	internal static Keyword OpIdKey = ((Keyword)(Keyword.intern(null, "op-id")));
 	internal static Keyword StopDataSyncKey = ((Keyword)(Keyword.intern(null, "stop-data-sync")));
-	internal static Var SomeFn = (RT.var("clojure.core", "some?"));
-	internal static Var SeqFn = (RT.var("clojure.core", "seq"));
-	internal static Var SeqPredicateFn = (RT.var("clojure.core", "seq?"));
-	internal static Var NotEqualsFn = (RT.var("clojure.core", "not="));
+	internal static Var SomeFn = RT.var("clojure.core", "some?");
+	internal static Var SeqFn = RT.var("clojure.core", "seq");
+	internal static Var SeqPredicateFn = RT.var("clojure.core", "seq?");
+	internal static Var NotEqualsFn = RT.var("clojure.core", "not=");
 	/// <summary>
 	/// When the user changes, the old user's server events stop.
 	/// </summary>
@@ -54,9 +54,9 @@ public class ConfigChangeHandler : AFunction {
 	internal static Keyword DataSyncKey = ((Keyword)(Keyword.intern(null, "data-sync")));
 	internal static Keyword RegisterServerEventsKey = ((Keyword)(Keyword.intern("op-id", "register-server-events")));
 	internal static Keyword OpIdKey = ((Keyword)(Keyword.intern(null, "op-id")));
-	internal static Var SeqFn = (RT.var("clojure.core", "seq"));
-	internal static Var SeqPredicateFn = (RT.var("clojure.core", "seq?"));
-	internal static Var NotEqualsFn = (RT.var("clojure.core", "not="));
+	internal static Var SeqFn = RT.var("clojure.core", "seq");
+	internal static Var SeqPredicateFn = RT.var("clojure.core", "seq?");
+	internal static Var NotEqualsFn = RT.var("clojure.core", "not=");
 	/// <summary>
 	/// When the user changes and websockets are enabled, registers the user's server events over
 	/// the websocket configured under the dynamic config's [:comm :ws].
@@ -95,7 +95,7 @@ public class ConfigChangeHandler : AFunction {
 /// whether error contains text.
 /// </summary>
 public class ErrorMessageMatcher : AFunction {
-	internal static Var IncludesFn = (RT.var("clojure.string", "includes?"));
+	internal static Var IncludesFn = RT.var("clojure.string", "includes?");
 	internal string error;
 	public override object invoke(object text) {
 		return ((IFn)IncludesFn.getRawRoot()).invoke(error, text);
@@ -130,11 +130,11 @@ public class StatisticsEventFilter : AFunction {
 	internal static Keyword LibKey = ((Keyword)(Keyword.intern(null, "lib")));
 	internal static Keyword OpIdKey = ((Keyword)(Keyword.intern(null, "op-id")));
 	internal static Keyword SwallowErrorsKey = ((Keyword)(Keyword.intern(null, "swallow-errors")));
-	internal static Var StrFn = (RT.var("clojure.core", "str"));
-	internal static Var SomeFn = (RT.var("clojure.core", "some"));
-	internal static Var SeqFn = (RT.var("clojure.core", "seq"));
-	internal static Var IncludesFn = (RT.var("clojure.string", "includes?"));
-	internal static Var SeqPredicateFn = (RT.var("clojure.core", "seq?"));
+	internal static Var StrFn = RT.var("clojure.core", "str");
+	internal static Var SomeFn = RT.var("clojure.core", "some");
+	internal static Var SeqFn = RT.var("clojure.core", "seq");
+	internal static Var IncludesFn = RT.var("clojure.string", "includes?");
+	internal static Var SeqPredicateFn = RT.var("clojure.core", "seq?");
 	/// <summary>
 	/// Reports error as a statistics event of the websocket library in use, unless it contains one
 	/// of the errors the ws config swallows.
@@ -171,9 +171,9 @@ public class StatisticsEventFilter : AFunction {
 public class ExceptionMessageFormatter : AFunction, Magic.Function<string, object> {
 	internal static Keyword ExClassKey = ((Keyword)(Keyword.intern(null, "ex-class")));
 	internal static Keyword ExMessageKey = ((Keyword)(Keyword.intern(null, "ex-message")));
-	internal static Var StrFn = (RT.var("clojure.core", "str"));
-	internal static Var SeqFn = (RT.var("clojure.core", "seq"));
-	internal static Var SeqPredicateFn = (RT.var("clojure.core", "seq?"));
+	internal static Var StrFn = RT.var("clojure.core", "str");
+	internal static Var SeqFn = RT.var("clojure.core", "seq");
+	internal static Var SeqPredicateFn = RT.var("clojure.core", "seq?");
 	public virtual string invokeTyped(object errorInfo) {
 		object infoArg = errorInfo;
 		object isSeq = ((IFn)SeqPredicateFn.getRawRoot()).invoke(infoArg);
@@ -212,11 +212,11 @@ public class ExceptionMessageFormatter : AFunction, Magic.Function<string, objec
 public class SyncDataErrorReporter : AFunction {
 	internal static Keyword SyncDataKey = ((Keyword)(Keyword.intern(null, "sync-data")));
 	internal static Keyword SyncResultKey = ((Keyword)(Keyword.intern(null, "sync-result")));
-	internal static Var SyncDataToErrMsgFn = (RT.var("nornerio.integrated-client.design.sync-event-after-auth", "sync-data->err-msg"));
-	internal static Var SeqFn = (RT.var("clojure.core", "seq"));
-	internal static Var ReportSyncErrorFn = (RT.var("nornerio.integrated-client.design.sync-event-after-auth", "report-sync-error"));
-	internal static Var SeqPredicateFn = (RT.var("clojure.core", "seq?"));
-	internal static Var FormatFn = (RT.var("clojure.core", "format"));
+	internal static Var SyncDataToErrMsgFn = RT.var("nornerio.integrated-client.design.sync-event-after-auth", "sync-data->err-msg");
+	internal static Var SeqFn = RT.var("clojure.core", "seq");
+	internal static Var ReportSyncErrorFn = RT.var("nornerio.integrated-client.design.sync-event-after-auth", "report-sync-error");
+	internal static Var SeqPredicateFn = RT.var("clojure.core", "seq?");
+	internal static Var FormatFn = RT.var("clojure.core", "format");
 	public override object invoke(object sys, object syncEvent) {
 		object eventArg = syncEvent;
 		object isSeq = ((IFn)SeqPredicateFn.getRawRoot()).invoke(eventArg);
@@ -244,11 +244,11 @@ public class SyncDataErrorReporter : AFunction {
 public class SubscriptionErrorReporter : AFunction {
 	internal static Keyword SyncDataKey = ((Keyword)(Keyword.intern(null, "sync-data")));
 	internal static Keyword SyncResultKey = ((Keyword)(Keyword.intern(null, "sync-result")));
-	internal static Var SyncDataToErrMsgFn = (RT.var("nornerio.integrated-client.design.sync-event-after-auth", "sync-data->err-msg"));
-	internal static Var SeqFn = (RT.var("clojure.core", "seq"));
-	internal static Var ReportSubErrorFn = (RT.var("nornerio.integrated-client.design.sync-event-after-auth", "report-sync-error"));
-	internal static Var SeqPredicateFn = (RT.var("clojure.core", "seq?"));
-	internal static Var FormatFn = (RT.var("clojure.core", "format"));
+	internal static Var SyncDataToErrMsgFn = RT.var("nornerio.integrated-client.design.sync-event-after-auth", "sync-data->err-msg");
+	internal static Var SeqFn = RT.var("clojure.core", "seq");
+	internal static Var ReportSubErrorFn = RT.var("nornerio.integrated-client.design.sync-event-after-auth", "report-sync-error");
+	internal static Var SeqPredicateFn = RT.var("clojure.core", "seq?");
+	internal static Var FormatFn = RT.var("clojure.core", "format");
 	public override object invoke(object sys, object syncEvent) {
 		object eventArg = syncEvent;
 		object isSeq = ((IFn)SeqPredicateFn.getRawRoot()).invoke(eventArg);
@@ -279,13 +279,13 @@ public class HeartbeatConfigUpdater : AFunction {
 	internal static Keyword IntervalKey = ((Keyword)(Keyword.intern(null, "interval")));
 	internal static Keyword TimeoutKey = ((Keyword)(Keyword.intern(null, "timeout")));
 	internal static Keyword ReconnectDelayKey = ((Keyword)(Keyword.intern(null, "reconnect-delay")));
-	internal static Var SelectKeysFn = (RT.var("clojure.core", "select-keys"));
-	internal static Var MergeFn = (RT.var("clojure.core", "merge"));
-	internal static Var PartialFn = (RT.var("clojure.core", "partial"));
-	internal static Var SeqFn = (RT.var("clojure.core", "seq"));
-	internal static Var SeqPredicateFn = (RT.var("clojure.core", "seq?"));
-	internal static Var UpdateValsFn = (RT.var("nornerio.integrated-client.utils", "update-vals"));
-	internal static Var MultiplyFn = (RT.var("clojure.core", "*"));
+	internal static Var SelectKeysFn = RT.var("clojure.core", "select-keys");
+	internal static Var MergeFn = RT.var("clojure.core", "merge");
+	internal static Var PartialFn = RT.var("clojure.core", "partial");
+	internal static Var SeqFn = RT.var("clojure.core", "seq");
+	internal static Var SeqPredicateFn = RT.var("clojure.core", "seq?");
+	internal static Var UpdateValsFn = RT.var("nornerio.integrated-client.utils", "update-vals");
+	internal static Var MultiplyFn = RT.var("clojure.core", "*");
 	/// <summary>
 	/// The ws config with its heartbeat's interval, timeout and reconnect delay turned from seconds
 	/// into milliseconds.
@@ -313,8 +313,8 @@ public class HeartbeatConfigUpdater : AFunction {
 /// come from the same editscript library, or edits-&gt;script rejects them.
 /// </summary>
 public class EditScriptPatcher : AFunction {
-	internal static Var PatchFn = (RT.var("editscript.core", "patch"));
-	internal static Var EditsToScriptFn = (RT.var("editscript.core", "edits->script"));
+	internal static Var PatchFn = RT.var("editscript.core", "patch");
+	internal static Var EditsToScriptFn = RT.var("editscript.core", "edits->script");
 	public override object invoke(object old, object edits) {
 		return ((IFn)PatchFn.getRawRoot()).invoke(old, ((IFn)EditsToScriptFn.getRawRoot()).invoke(edits));
 	}

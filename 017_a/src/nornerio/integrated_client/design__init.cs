@@ -6,8 +6,8 @@ using clojure.lang;
 /// arguments.
 /// </summary>
 public class NamespaceLoader : AFunction {
-	internal static Var ReferFn = (RT.var("clojure.core", "refer"));
-	internal static Var RequireFn = (RT.var("clojure.core", "require"));
+	internal static Var ReferFn = RT.var("clojure.core", "refer");
+	internal static Var RequireFn = RT.var("clojure.core", "require");
 	/// <summary>
 	/// The ns form's requires: clojure.core referred, clojure.string as str, editscript.core as e and
 	/// nornerio.integrated-client.utils as utils.
@@ -32,9 +32,9 @@ public class NamespaceLoader : AFunction {
 }
 
 public class LibraryRegistrar : AFunction {
-	internal static Var DerefFn = (RT.var("clojure.core", "deref"));
-	internal static Var CommuteFn = (RT.var("clojure.core", "commute"));
-	internal static Var ConjFn = (RT.var("clojure.core", "conj"));
+	internal static Var DerefFn = RT.var("clojure.core", "deref");
+	internal static Var CommuteFn = RT.var("clojure.core", "commute");
+	internal static Var ConjFn = RT.var("clojure.core", "conj");
 	public override object invoke() {
 		// commute must run inside a transaction, which is why this is invoked through
 		// LockingTransaction.runInTransaction.
