@@ -57,7 +57,7 @@ public class MarkLibLoaded : AFunction {
     public override Object invoke() {
         // Adds the namespace symbol, carrying its doc metadata, to the loaded-libs set, so a later
         // require sees it as loaded.
-        return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (Symbol.intern(null, "nornerio.data-sync.sync-source.server-event")).withMeta(RT.mapUniqueKeys(Keyword.intern(null, "doc"), "直送事件数据处理。来源可能是sse或websocket，部分逻辑（如数据同步）还在c域处理，Clojure域部分桥接。")));
+        return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "nornerio.data-sync.sync-source.server-event").withMeta(RT.mapUniqueKeys(Keyword.intern(null, "doc"), "直送事件数据处理。来源可能是sse或websocket，部分逻辑（如数据同步）还在c域处理，Clojure域部分桥接。")));
     }
     public override bool HasArity(int arity) {
         if (arity != 0)
