@@ -120,8 +120,8 @@ public class NamespaceLoader : clojure.lang.AFunction {
         internal static readonly clojure.lang.Var RequireVar;
         
         static NamespaceLoader() {
-            ReferVar = ((clojure.lang.RT.var("clojure.core", "refer")));
-            RequireVar = ((clojure.lang.RT.var("clojure.core", "require")));
+            ReferVar = clojure.lang.RT.var("clojure.core", "refer");
+            RequireVar = clojure.lang.RT.var("clojure.core", "require");
         }
         
         public NamespaceLoader() {
@@ -172,9 +172,9 @@ public class LoadedLibsRegistrar : clojure.lang.AFunction {
         internal static readonly clojure.lang.Var ConjVar;
         
         static LoadedLibsRegistrar() {
-            DerefVar = ((clojure.lang.RT.var("clojure.core", "deref")));
-            CommuteVar = ((clojure.lang.RT.var("clojure.core", "commute")));
-            ConjVar = ((clojure.lang.RT.var("clojure.core", "conj")));
+            DerefVar = clojure.lang.RT.var("clojure.core", "deref");
+            CommuteVar = clojure.lang.RT.var("clojure.core", "commute");
+            ConjVar = clojure.lang.RT.var("clojure.core", "conj");
         }
         
         public LoadedLibsRegistrar() {
@@ -266,7 +266,7 @@ public class SummaryDispatch : clojure.lang.AFunction {
         internal clojure.lang.IFn ImplFn;
         
         static SummaryDispatch() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public SummaryDispatch() {
@@ -298,7 +298,7 @@ public class SummaryCacheFactory : clojure.lang.AFunction {
         internal static readonly clojure.lang.Var CacheProtocolFnVar;
         
         static SummaryCacheFactory() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public SummaryCacheFactory() {
@@ -358,7 +358,7 @@ public class PossibleMovesDispatch : clojure.lang.AFunction {
         internal clojure.lang.IFn ImplFn;
         
         static PossibleMovesDispatch() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public PossibleMovesDispatch() {
@@ -389,7 +389,7 @@ public class PossibleMovesCacheFactory : clojure.lang.AFunction {
         internal static readonly clojure.lang.Var CacheProtocolFnVar;
         
         static PossibleMovesCacheFactory() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public PossibleMovesCacheFactory() {
@@ -444,7 +444,7 @@ public class OrderByStrengthDispatch : clojure.lang.AFunction {
         internal clojure.lang.IFn ImplFn;
         
         static OrderByStrengthDispatch() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public OrderByStrengthDispatch() {
@@ -474,7 +474,7 @@ public class OrderByStrengthCacheFactory : clojure.lang.AFunction {
         internal static readonly clojure.lang.Var CacheProtocolFnVar;
         
         static OrderByStrengthCacheFactory() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public OrderByStrengthCacheFactory() {
@@ -529,7 +529,7 @@ public class AdvanceDispatch : clojure.lang.AFunction {
         internal clojure.lang.IFn ImplFn;
         
         static AdvanceDispatch() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public AdvanceDispatch() {
@@ -559,7 +559,7 @@ public class AdvanceCacheFactory : clojure.lang.AFunction {
         internal static readonly clojure.lang.Var CacheProtocolFnVar;
         
         static AdvanceCacheFactory() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public AdvanceCacheFactory() {
@@ -612,7 +612,7 @@ public class OnTurnMovesDispatch : clojure.lang.AFunction {
         internal clojure.lang.IFn ImplFn;
         
         static OnTurnMovesDispatch() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public OnTurnMovesDispatch() {
@@ -642,7 +642,7 @@ public class OnTurnMovesCacheFactory : clojure.lang.AFunction {
         internal static readonly clojure.lang.Var CacheProtocolFnVar;
         
         static OnTurnMovesCacheFactory() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public OnTurnMovesCacheFactory() {
@@ -696,7 +696,7 @@ public class RobotMoveDispatch : clojure.lang.AFunction {
         internal clojure.lang.IFn ImplFn;
         
         static RobotMoveDispatch() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public RobotMoveDispatch() {
@@ -726,7 +726,7 @@ public class RobotMoveCacheFactory : clojure.lang.AFunction {
         internal static readonly clojure.lang.Var CacheProtocolFnVar;
         
         static RobotMoveCacheFactory() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public RobotMoveCacheFactory() {
@@ -781,7 +781,7 @@ public class MovesFromDispatch : clojure.lang.AFunction {
         internal clojure.lang.IFn ImplFn;
         
         static MovesFromDispatch() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public MovesFromDispatch() {
@@ -811,7 +811,7 @@ public class MovesFromCacheFactory : clojure.lang.AFunction {
         internal static readonly clojure.lang.Var CacheProtocolFnVar;
         
         static MovesFromCacheFactory() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public MovesFromCacheFactory() {
@@ -864,7 +864,7 @@ public class HideMoveDispatch : clojure.lang.AFunction {
         internal clojure.lang.IFn ImplFn;
         
         static HideMoveDispatch() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public HideMoveDispatch() {
@@ -894,7 +894,7 @@ public class HideMoveCacheFactory : clojure.lang.AFunction {
         internal static readonly clojure.lang.Var CacheProtocolFnVar;
         
         static HideMoveCacheFactory() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public HideMoveCacheFactory() {
@@ -947,7 +947,7 @@ public class PlayersDispatch : clojure.lang.AFunction {
         internal clojure.lang.IFn ImplFn;
         
         static PlayersDispatch() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public PlayersDispatch() {
@@ -977,7 +977,7 @@ public class PlayersCacheFactory : clojure.lang.AFunction {
         internal static readonly clojure.lang.Var CacheProtocolFnVar;
         
         static PlayersCacheFactory() {
-            CacheProtocolFnVar = ((clojure.lang.RT.var("clojure.core", "-cache-protocol-fn")));
+            CacheProtocolFnVar = clojure.lang.RT.var("clojure.core", "-cache-protocol-fn");
         }
         
         public PlayersCacheFactory() {

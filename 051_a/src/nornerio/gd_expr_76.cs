@@ -68,18 +68,18 @@ public class NextActsAfterHintFinishOrder : clojure.lang.AFunction {
         PlayersKey = global::clojure.lang.Keyword.intern(((string)(null)), "players");
         FinisherLookPartnerKey = global::clojure.lang.Keyword.intern(((string)(null)), "finisher-look-partner?");
         LookPartnerCardsKey = global::clojure.lang.Keyword.intern(((string)(null)), "look-partner-cards");
-        NextPlayActsVar = ((RT.var("nornerio.gd", "next-play-acts")));
-        MapvVar = ((RT.var("clojure.core", "mapv")));
-        NotVar = ((RT.var("clojure.core", "not")));
-        HaveCampFinishVar = ((RT.var("nornerio.gd.core", "have-camp-finish?")));
-        LastVar = ((RT.var("clojure.core", "last")));
-        SeqVar = ((RT.var("clojure.core", "seq")));
-        EqualVar = ((RT.var("clojure.core", "=")));
-        SeqPredicateVar = ((RT.var("clojure.core", "seq?")));
-        NotEqualVar = ((RT.var("clojure.core", "not=")));
-        WinCampVar = ((RT.var("nornerio.gd.core", "win-camp")));
-        DoubleDownVar = ((RT.var("nornerio.gd.core", "double-down?")));
-        DownUnfinishedPosVar = ((RT.var("nornerio.gd.core", "down-unfinished-pos")));
+        NextPlayActsVar = RT.var("nornerio.gd", "next-play-acts");
+        MapvVar = RT.var("clojure.core", "mapv");
+        NotVar = RT.var("clojure.core", "not");
+        HaveCampFinishVar = RT.var("nornerio.gd.core", "have-camp-finish?");
+        LastVar = RT.var("clojure.core", "last");
+        SeqVar = RT.var("clojure.core", "seq");
+        EqualVar = RT.var("clojure.core", "=");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
+        NotEqualVar = RT.var("clojure.core", "not=");
+        WinCampVar = RT.var("nornerio.gd.core", "win-camp");
+        DoubleDownVar = RT.var("nornerio.gd.core", "double-down?");
+        DownUnfinishedPosVar = RT.var("nornerio.gd.core", "down-unfinished-pos");
     }
     
     public NextActsAfterHintFinishOrder() {
@@ -154,7 +154,7 @@ namespace nornerio {
   public static class gd_expr_76 {
     
     public static void eval() {
-      ((RT.var("nornerio.gd", "next-acts-after-hint-finish-order"))).setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "arglists"), clojure.lang.PersistentList.create((global::System.Collections.IList)new Object[] {(global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {(global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "keys"), (global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {global::clojure.lang.Symbol.intern(((string)(null)), "rules"), global::clojure.lang.Symbol.intern(((string)(null)), "players"), global::clojure.lang.Symbol.intern(((string)(null)), "on-turn")}), clojure.lang.Keyword.intern(((string)(null)), "as"), global::clojure.lang.Symbol.intern(((string)(null)), "_before-state")}), (global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "keys"), (global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {global::clojure.lang.Symbol.intern(((string)(null)), "target-pos")})})})}), clojure.lang.Keyword.intern(((string)(null)), "doc"), "报游次后的下一步动作\n  如果上一步是报游次，则当前是报末游游次（双下时不用报三四游），下一步让剩下的玩家（末游）亮手牌\n  如果上一步不是报游次（可以是出牌或宣布加底分），最后一个出牌动作不是一方都出完的情况，则根据规则开关选择继续出牌或者上一步出牌者看对家牌\n  如果上一步不是报游次（可以是出牌或宣布加底分），最后一个出牌动作有一方都出完了：\n    如果是双下，剩下的玩家亮手牌\n    如果不是双下，剩下的玩家报游次（末游）", clojure.lang.Keyword.intern(((string)(null)), "source-span"), ((global::clojure.lang.APersistentMap)(global::clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "start-line"), 957, clojure.lang.Keyword.intern(((string)(null)), "start-column"), 2, clojure.lang.Keyword.intern(((string)(null)), "end-line"), 982, clojure.lang.Keyword.intern(((string)(null)), "end-column"), 76}))), clojure.lang.Keyword.intern(((string)(null)), "column"), 2, clojure.lang.Keyword.intern(((string)(null)), "line"), 957, clojure.lang.Keyword.intern(((string)(null)), "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/s" +
+      RT.var("nornerio.gd", "next-acts-after-hint-finish-order").setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "arglists"), clojure.lang.PersistentList.create((global::System.Collections.IList)new Object[] {(global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {(global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "keys"), (global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {global::clojure.lang.Symbol.intern(((string)(null)), "rules"), global::clojure.lang.Symbol.intern(((string)(null)), "players"), global::clojure.lang.Symbol.intern(((string)(null)), "on-turn")}), clojure.lang.Keyword.intern(((string)(null)), "as"), global::clojure.lang.Symbol.intern(((string)(null)), "_before-state")}), (global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "keys"), (global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {global::clojure.lang.Symbol.intern(((string)(null)), "target-pos")})})})}), clojure.lang.Keyword.intern(((string)(null)), "doc"), "报游次后的下一步动作\n  如果上一步是报游次，则当前是报末游游次（双下时不用报三四游），下一步让剩下的玩家（末游）亮手牌\n  如果上一步不是报游次（可以是出牌或宣布加底分），最后一个出牌动作不是一方都出完的情况，则根据规则开关选择继续出牌或者上一步出牌者看对家牌\n  如果上一步不是报游次（可以是出牌或宣布加底分），最后一个出牌动作有一方都出完了：\n    如果是双下，剩下的玩家亮手牌\n    如果不是双下，剩下的玩家报游次（末游）", clojure.lang.Keyword.intern(((string)(null)), "source-span"), ((global::clojure.lang.APersistentMap)(global::clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "start-line"), 957, clojure.lang.Keyword.intern(((string)(null)), "start-column"), 2, clojure.lang.Keyword.intern(((string)(null)), "end-line"), 982, clojure.lang.Keyword.intern(((string)(null)), "end-column"), 76}))), clojure.lang.Keyword.intern(((string)(null)), "column"), 2, clojure.lang.Keyword.intern(((string)(null)), "line"), 957, clojure.lang.Keyword.intern(((string)(null)), "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/s" +
                   "rc/nornerio/gd.cljc"}));
       global::clojure.lang.RT.var("nornerio.gd", "next-acts-after-hint-finish-order").bindRoot(new NextActsAfterHintFinishOrder());
     }

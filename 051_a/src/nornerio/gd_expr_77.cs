@@ -41,12 +41,12 @@ public class NextActsAfterShowHandCards : clojure.lang.AFunction {
         DeclareEndKey = global::clojure.lang.Keyword.intern(((string)(null)), "declare-end");
         FinishedFlagKey = global::clojure.lang.Keyword.intern(((string)(null)), "finish?");
         PlayersKey = global::clojure.lang.Keyword.intern(((string)(null)), "players");
-        SeqVar = ((RT.var("clojure.core", "seq")));
-        EveryVar = ((RT.var("clojure.core", "every?")));
-        SeqPredicateVar = ((RT.var("clojure.core", "seq?")));
-        VecVar = ((RT.var("clojure.core", "vec")));
-        AssocInVar = ((RT.var("clojure.core", "assoc-in")));
-        DownUnfinishedPosVar = ((RT.var("nornerio.gd.core", "down-unfinished-pos")));
+        SeqVar = RT.var("clojure.core", "seq");
+        EveryVar = RT.var("clojure.core", "every?");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
+        VecVar = RT.var("clojure.core", "vec");
+        AssocInVar = RT.var("clojure.core", "assoc-in");
+        DownUnfinishedPosVar = RT.var("nornerio.gd.core", "down-unfinished-pos");
     }
     
     public NextActsAfterShowHandCards() {
@@ -92,7 +92,7 @@ namespace nornerio {
   public static class gd_expr_77 {
     
     public static void eval() {
-      ((RT.var("nornerio.gd", "next-acts-after-show-hand-cards"))).setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "arglists"), clojure.lang.PersistentList.create((global::System.Collections.IList)new Object[] {(global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {(global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "keys"), (global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {global::clojure.lang.Symbol.intern(((string)(null)), "rules"), global::clojure.lang.Symbol.intern(((string)(null)), "players")})}), (global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "keys"), (global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {global::clojure.lang.Symbol.intern(((string)(null)), "pos")})})})}), clojure.lang.Keyword.intern(((string)(null)), "doc"), "亮手牌后的下一步动作，如果还有没出完牌的人没亮过手牌，换下一位亮牌；都亮完了下一个动作是宣告牌局结束\n  亮牌执行时也会在:players相应座位标记:finish?为true，因此检查:finish?即可", clojure.lang.Keyword.intern(((string)(null)), "source-span"), ((global::clojure.lang.APersistentMap)(global::clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "start-line"), 984, clojure.lang.Keyword.intern(((string)(null)), "start-column"), 2, clojure.lang.Keyword.intern(((string)(null)), "end-line"), 991, clojure.lang.Keyword.intern(((string)(null)), "end-column"), 73}))), clojure.lang.Keyword.intern(((string)(null)), "column"), 2, clojure.lang.Keyword.intern(((string)(null)), "line"), 984, clojure.lang.Keyword.intern(((string)(null)), "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/s" +
+      RT.var("nornerio.gd", "next-acts-after-show-hand-cards").setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "arglists"), clojure.lang.PersistentList.create((global::System.Collections.IList)new Object[] {(global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {(global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "keys"), (global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {global::clojure.lang.Symbol.intern(((string)(null)), "rules"), global::clojure.lang.Symbol.intern(((string)(null)), "players")})}), (global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "keys"), (global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {global::clojure.lang.Symbol.intern(((string)(null)), "pos")})})})}), clojure.lang.Keyword.intern(((string)(null)), "doc"), "亮手牌后的下一步动作，如果还有没出完牌的人没亮过手牌，换下一位亮牌；都亮完了下一个动作是宣告牌局结束\n  亮牌执行时也会在:players相应座位标记:finish?为true，因此检查:finish?即可", clojure.lang.Keyword.intern(((string)(null)), "source-span"), ((global::clojure.lang.APersistentMap)(global::clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "start-line"), 984, clojure.lang.Keyword.intern(((string)(null)), "start-column"), 2, clojure.lang.Keyword.intern(((string)(null)), "end-line"), 991, clojure.lang.Keyword.intern(((string)(null)), "end-column"), 73}))), clojure.lang.Keyword.intern(((string)(null)), "column"), 2, clojure.lang.Keyword.intern(((string)(null)), "line"), 984, clojure.lang.Keyword.intern(((string)(null)), "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/s" +
                   "rc/nornerio/gd.cljc"}));
       global::clojure.lang.RT.var("nornerio.gd", "next-acts-after-show-hand-cards").bindRoot(new NextActsAfterShowHandCards());
     }

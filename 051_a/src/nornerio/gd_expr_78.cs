@@ -14,7 +14,7 @@ public class ExcludedIdFilter : clojure.lang.AFunction, global::Magic.Function<b
     
     static ExcludedIdFilter() {
         IdKey = global::clojure.lang.Keyword.intern(((string)(null)), "id");
-        NotVar = ((RT.var("clojure.core", "not")));
+        NotVar = RT.var("clojure.core", "not");
     }
     
     public ExcludedIdFilter() {
@@ -55,9 +55,9 @@ public class BaseScoreIncrementer : clojure.lang.AFunction {
     internal int BaseScoreCount;
     
     static BaseScoreIncrementer() {
-        MergeVar = ((RT.var("clojure.core", "merge")));
-        IncVar = ((RT.var("clojure.core", "inc")));
-        GreaterVar = ((RT.var("clojure.core", ">")));
+        MergeVar = RT.var("clojure.core", "merge");
+        IncVar = RT.var("clojure.core", "inc");
+        GreaterVar = RT.var("clojure.core", ">");
     }
     
     public BaseScoreIncrementer() {
@@ -158,26 +158,26 @@ public class PlayUpdate : clojure.lang.AFunction {
         CardsKey = global::clojure.lang.Keyword.intern(((string)(null)), "cards");
         FinishedFlagKey = global::clojure.lang.Keyword.intern(((string)(null)), "finish?");
         PlayersKey = global::clojure.lang.Keyword.intern(((string)(null)), "players");
-        NthVar = ((RT.var("clojure.core", "nth")));
-        SetVar = ((RT.var("clojure.core", "set")));
-        MergeVar = ((RT.var("clojure.core", "merge")));
-        IncVar = ((RT.var("clojure.core", "inc")));
-        NextActsAfterPlayVar = ((RT.var("nornerio.gd", "next-acts-after-play")));
-        NotVar = ((RT.var("clojure.core", "not")));
-        UpdateVar = ((RT.var("clojure.core", "update")));
-        NextFinishOrderVar = ((RT.var("nornerio.gd.core", "next-finish-order")));
-        GreaterVar = ((RT.var("clojure.core", ">")));
-        AssocVar = ((RT.var("clojure.core", "assoc")));
-        SeqVar = ((RT.var("clojure.core", "seq")));
-        MapVar = ((RT.var("clojure.core", "map")));
-        CountVar = ((RT.var("clojure.core", "count")));
-        CanAddBaseScoreVar = ((RT.var("nornerio.gd", "can-add-base-score")));
-        FilterVVar = ((RT.var("clojure.core", "filterv")));
-        SeqPredicateVar = ((RT.var("clojure.core", "seq?")));
-        ConjVar = ((RT.var("clojure.core", "conj")));
-        VecVar = ((RT.var("clojure.core", "vec")));
-        EmptyPredicateVar = ((RT.var("clojure.core", "empty?")));
-        MapcatVar = ((RT.var("clojure.core", "mapcat")));
+        NthVar = RT.var("clojure.core", "nth");
+        SetVar = RT.var("clojure.core", "set");
+        MergeVar = RT.var("clojure.core", "merge");
+        IncVar = RT.var("clojure.core", "inc");
+        NextActsAfterPlayVar = RT.var("nornerio.gd", "next-acts-after-play");
+        NotVar = RT.var("clojure.core", "not");
+        UpdateVar = RT.var("clojure.core", "update");
+        NextFinishOrderVar = RT.var("nornerio.gd.core", "next-finish-order");
+        GreaterVar = RT.var("clojure.core", ">");
+        AssocVar = RT.var("clojure.core", "assoc");
+        SeqVar = RT.var("clojure.core", "seq");
+        MapVar = RT.var("clojure.core", "map");
+        CountVar = RT.var("clojure.core", "count");
+        CanAddBaseScoreVar = RT.var("nornerio.gd", "can-add-base-score");
+        FilterVVar = RT.var("clojure.core", "filterv");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
+        ConjVar = RT.var("clojure.core", "conj");
+        VecVar = RT.var("clojure.core", "vec");
+        EmptyPredicateVar = RT.var("clojure.core", "empty?");
+        MapcatVar = RT.var("clojure.core", "mapcat");
     }
     
     public PlayUpdate() {
@@ -246,7 +246,7 @@ namespace nornerio {
     /// nornerio.gd.
     /// </summary>
     public static void eval() {
-      ((RT.var("nornerio.gd", "play-update"))).setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "arglists"), clojure.lang.PersistentList.create((global::System.Collections.IList)new Object[] {(global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {(global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "keys"), (global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {global::clojure.lang.Symbol.intern(((string)(null)), "rules"), global::clojure.lang.Symbol.intern(((string)(null)), "players"), global::clojure.lang.Symbol.intern(((string)(null)), "on-turn")}), clojure.lang.Keyword.intern(((string)(null)), "as"), global::clojure.lang.Symbol.intern(((string)(null)), "state")}), (global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "keys"), (global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {global::clojure.lang.Symbol.intern(((string)(null)), "pos"), global::clojure.lang.Symbol.intern(((string)(null)), "cards")}), clojure.lang.Keyword.intern(((string)(null)), "as"), global::clojure.lang.Symbol.intern(((string)(null)), "move")}), global::clojure.lang.Symbol.intern(((string)(null)), "first-play?")})}), clojure.lang.Keyword.intern(((string)(null)), "doc"), "出牌的状态变更，不包括是否可出牌的判断", clojure.lang.Keyword.intern(((string)(null)), "source-span"), ((global::clojure.lang.APersistentMap)(global::clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "start-line"), 993, clojure.lang.Keyword.intern(((string)(null)), "start-column"), 2, clojure.lang.Keyword.intern(((string)(null)), "end-line"), 1012, clojure.lang.Keyword.intern(((string)(null)), "end-column"), 45}))), clojure.lang.Keyword.intern(((string)(null)), "column"), 2, clojure.lang.Keyword.intern(((string)(null)), "line"), 993, clojure.lang.Keyword.intern(((string)(null)), "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/s" +
+      RT.var("nornerio.gd", "play-update").setMeta((global::clojure.lang.IPersistentMap)(global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "arglists"), clojure.lang.PersistentList.create((global::System.Collections.IList)new Object[] {(global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {(global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "keys"), (global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {global::clojure.lang.Symbol.intern(((string)(null)), "rules"), global::clojure.lang.Symbol.intern(((string)(null)), "players"), global::clojure.lang.Symbol.intern(((string)(null)), "on-turn")}), clojure.lang.Keyword.intern(((string)(null)), "as"), global::clojure.lang.Symbol.intern(((string)(null)), "state")}), (global::clojure.lang.APersistentMap)(object)clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "keys"), (global::clojure.lang.APersistentVector)(object)clojure.lang.RT.vector(new Object[] {global::clojure.lang.Symbol.intern(((string)(null)), "pos"), global::clojure.lang.Symbol.intern(((string)(null)), "cards")}), clojure.lang.Keyword.intern(((string)(null)), "as"), global::clojure.lang.Symbol.intern(((string)(null)), "move")}), global::clojure.lang.Symbol.intern(((string)(null)), "first-play?")})}), clojure.lang.Keyword.intern(((string)(null)), "doc"), "出牌的状态变更，不包括是否可出牌的判断", clojure.lang.Keyword.intern(((string)(null)), "source-span"), ((global::clojure.lang.APersistentMap)(global::clojure.lang.RT.map(new Object[] {clojure.lang.Keyword.intern(((string)(null)), "start-line"), 993, clojure.lang.Keyword.intern(((string)(null)), "start-column"), 2, clojure.lang.Keyword.intern(((string)(null)), "end-line"), 1012, clojure.lang.Keyword.intern(((string)(null)), "end-column"), 45}))), clojure.lang.Keyword.intern(((string)(null)), "column"), 2, clojure.lang.Keyword.intern(((string)(null)), "line"), 993, clojure.lang.Keyword.intern(((string)(null)), "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/s" +
                   "rc/nornerio/gd.cljc"}));
       global::clojure.lang.RT.var("nornerio.gd", "play-update").bindRoot((((global::clojure.lang.IFn)(new PlayUpdate()))));
     }

@@ -13,12 +13,12 @@ public class DeclareLevelAdvance : clojure.lang.AFunction {
 	internal static Keyword NextActsKey = Keyword.intern(null, "next-acts");
 	internal static Keyword InvalidLevelKey = Keyword.intern(null, "invalid-level");
 	internal static Keyword LevelCardNumKey = Keyword.intern(null, "level-card-num");
-	internal static clojure.lang.Var MergeVar = ((RT.var("clojure.core", "merge")));
-	internal static clojure.lang.Var AssertExVar = ((RT.var("nornerio.gd", "assert-ex")));
-	internal static clojure.lang.Var SeqVar = ((RT.var("clojure.core", "seq")));
-	internal static clojure.lang.Var EqualsVar = ((RT.var("clojure.core", "=")));
-	internal static clojure.lang.Var IsSeqVar = ((RT.var("clojure.core", "seq?")));
-	internal static clojure.lang.Var VerifyActVar = ((RT.var("nornerio.gd", "verify-act")));
+	internal static clojure.lang.Var MergeVar = RT.var("clojure.core", "merge");
+	internal static clojure.lang.Var AssertExVar = RT.var("nornerio.gd", "assert-ex");
+	internal static clojure.lang.Var SeqVar = RT.var("clojure.core", "seq");
+	internal static clojure.lang.Var EqualsVar = RT.var("clojure.core", "=");
+	internal static clojure.lang.Var IsSeqVar = RT.var("clojure.core", "seq?");
+	internal static clojure.lang.Var VerifyActVar = RT.var("nornerio.gd", "verify-act");
 	public override object invoke(object state, object actArg) {
 		object arg = actArg;
 		object argIsSeq = (((clojure.lang.IFn)(IsSeqVar.getRawRoot())).invoke(arg));
@@ -40,7 +40,7 @@ public class DeclareLevelAdvance : clojure.lang.AFunction {
 namespace nornerio {
 	public static class gd_expr_58 {
 		public static void eval() {
-			((clojure.lang.MultiFn)(((RT.var("nornerio.gd", "advance"))).getRawRoot())).addMethod(Keyword.intern(null, "declare-level"), (new DeclareLevelAdvance()));
+			((clojure.lang.MultiFn)(RT.var("nornerio.gd", "advance").getRawRoot())).addMethod(Keyword.intern(null, "declare-level"), (new DeclareLevelAdvance()));
 		}
 	}
 }
@@ -59,14 +59,14 @@ public class DealAdvance : clojure.lang.AFunction {
 	internal static Keyword PlayKey = Keyword.intern(null, "play");
 	internal static Keyword ProgressKey = Keyword.intern(null, "progress");
 	internal static Keyword StartPosKey = Keyword.intern(null, "start-pos");
-	internal static clojure.lang.Var NthVar = ((RT.var("clojure.core", "nth")));
-	internal static clojure.lang.Var MergeVar = ((RT.var("clojure.core", "merge")));
-	internal static clojure.lang.Var NextTributeActsVar = ((RT.var("nornerio.gd", "next-tribute-acts")));
-	internal static clojure.lang.Var AssertExVar = ((RT.var("nornerio.gd", "assert-ex")));
-	internal static clojure.lang.Var SeqVar = ((RT.var("clojure.core", "seq")));
-	internal static clojure.lang.Var EqualsVar = ((RT.var("clojure.core", "=")));
-	internal static clojure.lang.Var IsSeqVar = ((RT.var("clojure.core", "seq?")));
-	internal static clojure.lang.Var VerifyActVar = ((RT.var("nornerio.gd", "verify-act")));
+	internal static clojure.lang.Var NthVar = RT.var("clojure.core", "nth");
+	internal static clojure.lang.Var MergeVar = RT.var("clojure.core", "merge");
+	internal static clojure.lang.Var NextTributeActsVar = RT.var("nornerio.gd", "next-tribute-acts");
+	internal static clojure.lang.Var AssertExVar = RT.var("nornerio.gd", "assert-ex");
+	internal static clojure.lang.Var SeqVar = RT.var("clojure.core", "seq");
+	internal static clojure.lang.Var EqualsVar = RT.var("clojure.core", "=");
+	internal static clojure.lang.Var IsSeqVar = RT.var("clojure.core", "seq?");
+	internal static clojure.lang.Var VerifyActVar = RT.var("nornerio.gd", "verify-act");
 	public override object invoke(object stateArg, object actArg) {
 		object stateIn = stateArg;
 		object stateIsSeq = (((clojure.lang.IFn)(IsSeqVar.getRawRoot())).invoke(stateIn));
@@ -97,7 +97,7 @@ public class DealAdvance : clojure.lang.AFunction {
 namespace nornerio {
 	public static class gd_expr_59 {
 		public static void eval() {
-			((clojure.lang.MultiFn)(((RT.var("nornerio.gd", "advance"))).getRawRoot())).addMethod(Keyword.intern(null, "deal"), (new DealAdvance()));
+			((clojure.lang.MultiFn)(RT.var("nornerio.gd", "advance").getRawRoot())).addMethod(Keyword.intern(null, "deal"), (new DealAdvance()));
 		}
 	}
 }
@@ -108,9 +108,9 @@ namespace nornerio {
 public class AddCardToPlayer : clojure.lang.AFunction {
 	internal static Keyword CardsKey = Keyword.intern(null, "cards");
 	internal static Keyword FromPosKey = Keyword.intern(null, "from-pos");
-	internal static clojure.lang.Var UpdateVar = ((RT.var("clojure.core", "update")));
-	internal static clojure.lang.Var AssocVar = ((RT.var("clojure.core", "assoc")));
-	internal static clojure.lang.Var ConjVar = ((RT.var("clojure.core", "conj")));
+	internal static clojure.lang.Var UpdateVar = RT.var("clojure.core", "update");
+	internal static clojure.lang.Var AssocVar = RT.var("clojure.core", "assoc");
+	internal static clojure.lang.Var ConjVar = RT.var("clojure.core", "conj");
 	internal object card; internal object FromPos;
 	public override object invoke(object player) {
 		// The card is conj'ed onto :cards, so where it lands depends on the collection type (the
@@ -126,7 +126,7 @@ public class AddCardToPlayer : clojure.lang.AFunction {
 /// runtime's True and False constants.
 /// </summary>
 public class CardNotEqualsPredicate : clojure.lang.AFunction, Magic.Function<bool, object> {
-	internal static clojure.lang.Var NotEqualsVar = ((RT.var("clojure.core", "not=")));
+	internal static clojure.lang.Var NotEqualsVar = RT.var("clojure.core", "not=");
 	internal object card;
 	public bool invokeTyped(object i) {
 		object result = (((clojure.lang.IFn)(NotEqualsVar.getRawRoot())).invoke(i, card));
@@ -140,8 +140,8 @@ public class CardNotEqualsPredicate : clojure.lang.AFunction, Magic.Function<boo
 	}
 }
 public class FilterOutCardFn : clojure.lang.AFunction {
-	internal static clojure.lang.Var FilterVar = ((RT.var("clojure.core", "filter")));
-	internal static clojure.lang.Var NotEqualsVar = ((RT.var("clojure.core", "not=")));
+	internal static clojure.lang.Var FilterVar = RT.var("clojure.core", "filter");
+	internal static clojure.lang.Var NotEqualsVar = RT.var("clojure.core", "not=");
 	internal object card;
 	public override object invoke(object cards) {
 		// This drops every card equal to the tribute card, not just one copy. If a hand holds two
@@ -167,10 +167,10 @@ public class RemoveCardFromPlayer : clojure.lang.AFunction {
 	internal static Keyword CardsKey = Keyword.intern(null, "cards");
 	internal static Keyword EndLineKey = Keyword.intern(null, "end-line");
 	internal static Keyword StartColumnKey = Keyword.intern(null, "start-column");
-	internal static clojure.lang.Var UpdateVar = ((RT.var("clojure.core", "update")));
-	internal static clojure.lang.Var AssocVar = ((RT.var("clojure.core", "assoc")));
-	internal static clojure.lang.Var FilterVar = ((RT.var("clojure.core", "filter")));
-	internal static clojure.lang.Var NotEqualsVar = ((RT.var("clojure.core", "not=")));
+	internal static clojure.lang.Var UpdateVar = RT.var("clojure.core", "update");
+	internal static clojure.lang.Var AssocVar = RT.var("clojure.core", "assoc");
+	internal static clojure.lang.Var FilterVar = RT.var("clojure.core", "filter");
+	internal static clojure.lang.Var NotEqualsVar = RT.var("clojure.core", "not=");
 	internal object card; internal object ToPos;
 	public override object invoke(object player) {
 		object filterFn = ((clojure.lang.IObj)(new FilterOutCardFn() { card = card })).withMeta(RT.mapUniqueKeys(LineKey, 770, ColumnKey, 53, SourceSpanKey, RT.mapUniqueKeys(StartLineKey, 770, StartColumnKey, 53, EndLineKey, 770, EndColumnKey, 94)));
@@ -197,13 +197,13 @@ public class TransferCardsFn : clojure.lang.AFunction {
 	internal static Keyword EndLineKey = Keyword.intern(null, "end-line");
 	internal static Keyword StartColumnKey = Keyword.intern(null, "start-column");
 	internal static Keyword FromPosKey = Keyword.intern(null, "from-pos");
-	internal static clojure.lang.Var UpdateVar = ((RT.var("clojure.core", "update")));
-	internal static clojure.lang.Var AssocVar = ((RT.var("clojure.core", "assoc")));
-	internal static clojure.lang.Var SeqVar = ((RT.var("clojure.core", "seq")));
-	internal static clojure.lang.Var FilterVar = ((RT.var("clojure.core", "filter")));
-	internal static clojure.lang.Var IsSeqVar = ((RT.var("clojure.core", "seq?")));
-	internal static clojure.lang.Var ConjVar = ((RT.var("clojure.core", "conj")));
-	internal static clojure.lang.Var NotEqualsVar = ((RT.var("clojure.core", "not=")));
+	internal static clojure.lang.Var UpdateVar = RT.var("clojure.core", "update");
+	internal static clojure.lang.Var AssocVar = RT.var("clojure.core", "assoc");
+	internal static clojure.lang.Var SeqVar = RT.var("clojure.core", "seq");
+	internal static clojure.lang.Var FilterVar = RT.var("clojure.core", "filter");
+	internal static clojure.lang.Var IsSeqVar = RT.var("clojure.core", "seq?");
+	internal static clojure.lang.Var ConjVar = RT.var("clojure.core", "conj");
+	internal static clojure.lang.Var NotEqualsVar = RT.var("clojure.core", "not=");
 	public override object invoke(object players, object transferArg) {
 		object arg = transferArg;
 		object argIsSeq = (((clojure.lang.IFn)(IsSeqVar.getRawRoot())).invoke(arg));
@@ -230,7 +230,7 @@ namespace nornerio {
 		public static void eval() {
 			// The arglists below document the destructured keys, and the argument map must carry
 			// :to-pos, :from-pos and :card.
-			clojure.lang.Var i = (RT.var("nornerio.gd", "transfer-cards"));
+			clojure.lang.Var i = RT.var("nornerio.gd", "transfer-cards");
 			(i).bindRoot(new TransferCardsFn());
 			(i).setMeta(RT.mapUniqueKeys(
 				Keyword.intern(null, "arglists"), PersistentList.create((IList)(new object[] { RT.vector(Symbol.intern(null, "players"), RT.mapUniqueKeys(Keyword.intern(null, "keys"), RT.vector(Symbol.intern(null, "to-pos"), Symbol.intern(null, "from-pos"), Symbol.intern(null, "card")))) })),
@@ -247,7 +247,7 @@ namespace nornerio {
 /// picked up.
 /// </summary>
 public class TransferCardsStep : clojure.lang.AFunction {
-	internal static clojure.lang.Var TransferCardsVar = ((RT.var("nornerio.gd", "transfer-cards")));
+	internal static clojure.lang.Var TransferCardsVar = RT.var("nornerio.gd", "transfer-cards");
 	public override object invoke(object player, object direct) {
 		return (((clojure.lang.IFn)(TransferCardsVar.getRawRoot())).invoke(player, direct));
 	}
@@ -267,8 +267,8 @@ public class AcceptTributeFn : clojure.lang.AFunction {
 	internal static Keyword LineKey = Keyword.intern(null, "line");
 	internal static Keyword EndLineKey = Keyword.intern(null, "end-line");
 	internal static Keyword StartColumnKey = Keyword.intern(null, "start-column");
-	internal static clojure.lang.Var TransferCardsVar = ((RT.var("nornerio.gd", "transfer-cards")));
-	internal static clojure.lang.Var ReduceVar = ((RT.var("clojure.core", "reduce")));
+	internal static clojure.lang.Var TransferCardsVar = RT.var("nornerio.gd", "transfer-cards");
+	internal static clojure.lang.Var ReduceVar = RT.var("clojure.core", "reduce");
 	public override object invoke(object players, object directs) {
 		object stepFn = ((clojure.lang.IObj)(new TransferCardsStep())).withMeta(RT.mapUniqueKeys(LineKey, 777, ColumnKey, 12, SourceSpanKey, RT.mapUniqueKeys(StartLineKey, 777, StartColumnKey, 12, EndLineKey, 778, EndColumnKey, 44)));
 		// The directs are applied in order. A later direct sees the hands left by the earlier
@@ -284,7 +284,7 @@ namespace nornerio {
 		public static void eval() {
 			// Exposed as accept-tribute and used both for winners receiving tribute and for losers
 			// receiving the returned cards.
-			clojure.lang.Var i = (RT.var("nornerio.gd", "accept-tribute"));
+			clojure.lang.Var i = RT.var("nornerio.gd", "accept-tribute");
 			(i).bindRoot(new AcceptTributeFn());
 			(i).setMeta(RT.mapUniqueKeys(
 				Keyword.intern(null, "arglists"), PersistentList.create((IList)(new object[] { RT.vector(Symbol.intern(null, "players"), Symbol.intern(null, "directs")) })),
