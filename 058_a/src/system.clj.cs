@@ -88,7 +88,7 @@ public class RegisterSystemNamespace : clojure.lang.AFunction {
 namespace nornerio {
     public static class loop_frame_expr_0 {
         public static void eval() {
-            ((clojure.lang.IFn)((clojure.lang.RT.var("clojure.core", "in-ns")).getRawRoot())).invoke(clojure.lang.Symbol.intern(null, "nornerio.loop-frame.system"));
+            ((clojure.lang.IFn)(clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot())).invoke(clojure.lang.Symbol.intern(null, "nornerio.loop-frame.system"));
             ((IFn)(new RequireSetLibrary())).invoke();
             if (!(clojure.lang.Symbol.intern(null, "nornerio.loop-frame.system").Equals(clojure.lang.Symbol.intern(null, "clojure.core")))) {
                 // The registration runs inside a LockingTransaction because commute is only legal
