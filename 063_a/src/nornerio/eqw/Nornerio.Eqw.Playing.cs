@@ -17,9 +17,9 @@ public class DeclareThrowFailedPossibleMove : AFunction
   internal static readonly Keyword ThrowFailedInfo = RT.keyword(null, "throw-failed-info");
   
   // var: #'clojure.core/seq
-  internal static readonly Var SeqVar = ((RT.var("clojure.core", "seq")));
+  internal static readonly Var SeqVar = RT.var("clojure.core", "seq");
   // var: #'clojure.core/seq?
-  internal static readonly Var SeqPredicateVar = ((RT.var("clojure.core", "seq?")));
+  internal static readonly Var SeqPredicateVar = RT.var("clojure.core", "seq?");
 
   #endregion
 
@@ -100,9 +100,9 @@ public class ThrowFailedPossibleMove : AFunction
   internal static readonly Keyword ThrowFailedInfo = RT.keyword(null, "throw-failed-info");
   
   // var: #'clojure.core/seq
-  internal static readonly Var SeqVar = ((RT.var("clojure.core", "seq")));
+  internal static readonly Var SeqVar = RT.var("clojure.core", "seq");
   // var: #'clojure.core/seq?
-  internal static readonly Var SeqPredicateVar = ((RT.var("clojure.core", "seq?")));
+  internal static readonly Var SeqPredicateVar = RT.var("clojure.core", "seq?");
 
   #endregion
 
@@ -191,13 +191,13 @@ public class HintMainCardsPossibleMove : AFunction
   internal static readonly Keyword MainCount = RT.keyword(null, "main-count");
   
   // var: #'clojure.core/nth
-  internal static readonly Var NthVar = ((RT.var("clojure.core", "nth")));
+  internal static readonly Var NthVar = RT.var("clojure.core", "nth");
   // var: #'nornerio.eqw.core/players-main-card-info
-  internal static readonly Var PlayersMainCardInfoVar = ((RT.var("nornerio.eqw.core", "players-main-card-info")));
+  internal static readonly Var PlayersMainCardInfoVar = RT.var("nornerio.eqw.core", "players-main-card-info");
   // var: #'clojure.core/seq
-  internal static readonly Var SeqVar = ((RT.var("clojure.core", "seq")));
+  internal static readonly Var SeqVar = RT.var("clojure.core", "seq");
   // var: #'clojure.core/seq?
-  internal static readonly Var SeqPredicateVar = ((RT.var("clojure.core", "seq?")));
+  internal static readonly Var SeqPredicateVar = RT.var("clojure.core", "seq?");
 
   #endregion
 
@@ -271,7 +271,7 @@ public class DeclareScorePossibleMove : AFunction
 
   
   // var: #'nornerio.eqw.core/declare-score-possible-moves
-  internal static readonly Var DeclareScorePossibleMovesVar = ((RT.var("nornerio.eqw.core", "declare-score-possible-moves")));
+  internal static readonly Var DeclareScorePossibleMovesVar = RT.var("nornerio.eqw.core", "declare-score-possible-moves");
 
   #endregion
 
@@ -325,7 +325,7 @@ public class MainCardPredicate : AFunction
 
   
   // var: #'nornerio.eqw.core/main-card?
-  internal static readonly Var MainCardPredicateVar = ((RT.var("nornerio.eqw.core", "main-card?")));
+  internal static readonly Var MainCardPredicateVar = RT.var("nornerio.eqw.core", "main-card?");
 
 
   #endregion
@@ -371,7 +371,7 @@ public class CardsSetMap : AFunction
 
   internal static readonly Keyword Cards = RT.keyword(null, "cards");
   // var: #'clojure.core/set
-  internal static readonly Var SetVar = ((RT.var("clojure.core", "set")));
+  internal static readonly Var SetVar = RT.var("clojure.core", "set");
 
   #endregion
 
@@ -431,37 +431,37 @@ public class DefaultPossibleMoves : AFunction
   internal static readonly Keyword Possible = RT.keyword(null, "possible");
   
   // var: #'clojure.core/set
-  internal static readonly Var SetVar = ((RT.var("clojure.core", "set")));
+  internal static readonly Var SetVar = RT.var("clojure.core", "set");
   // var: #'nornerio.eqw.playing/leader-move
-  internal static readonly Var LeaderMoveVar = ((RT.var("nornerio.eqw.playing", "leader-move")));
+  internal static readonly Var LeaderMoveVar = RT.var("nornerio.eqw.playing", "leader-move");
   // var: #'nornerio.eqw.playing/order-by-strength
-  internal static readonly Var OrderByStrengthVar = ((RT.var("nornerio.eqw.playing", "order-by-strength")));
+  internal static readonly Var OrderByStrengthVar = RT.var("nornerio.eqw.playing", "order-by-strength");
   // var: #'nornerio.eqw.core/all-types-cards
-  internal static readonly Var AllTypesCardsVar = ((RT.var("nornerio.eqw.core", "all-types-cards")));
+  internal static readonly Var AllTypesCardsVar = RT.var("nornerio.eqw.core", "all-types-cards");
   // var: #'clojure.core/second
-  internal static readonly Var SecondVar = ((RT.var("clojure.core", "second")));
+  internal static readonly Var SecondVar = RT.var("clojure.core", "second");
   // var: #'nornerio.eqw.core/main-card?
-  internal static readonly Var MainCardPredicateVar = ((RT.var("nornerio.eqw.core", "main-card?")));
+  internal static readonly Var MainCardPredicateVar = RT.var("nornerio.eqw.core", "main-card?");
   // var: #'clojure.core/concat
-  internal static readonly Var ConcatVar = ((RT.var("clojure.core", "concat")));
+  internal static readonly Var ConcatVar = RT.var("clojure.core", "concat");
   // var: #'clojure.core/seq
-  internal static readonly Var SeqVar = ((RT.var("clojure.core", "seq")));
+  internal static readonly Var SeqVar = RT.var("clojure.core", "seq");
   // var: #'clojure.core/map
-  internal static readonly Var MapVar = ((RT.var("clojure.core", "map")));
+  internal static readonly Var MapVar = RT.var("clojure.core", "map");
   // var: #'nornerio.eqw.playing/first-in-round?
-  internal static readonly Var FirstInRoundPredicateVar = ((RT.var("nornerio.eqw.playing", "first-in-round?")));
+  internal static readonly Var FirstInRoundPredicateVar = RT.var("nornerio.eqw.playing", "first-in-round?");
   // var: #'clojure.core/filter
-  internal static readonly Var FilterVar = ((RT.var("clojure.core", "filter")));
+  internal static readonly Var FilterVar = RT.var("clojure.core", "filter");
   // var: #'clojure.core/count
-  internal static readonly Var CountVar = ((RT.var("clojure.core", "count")));
+  internal static readonly Var CountVar = RT.var("clojure.core", "count");
   // var: #'clojure.core/get-in
-  internal static readonly Var GetInVar = ((RT.var("clojure.core", "get-in")));
+  internal static readonly Var GetInVar = RT.var("clojure.core", "get-in");
   // var: #'clojure.core/seq?
-  internal static readonly Var SeqPredicateVar = ((RT.var("clojure.core", "seq?")));
+  internal static readonly Var SeqPredicateVar = RT.var("clojure.core", "seq?");
   // var: #'nornerio.eqw.core/possible-follow
-  internal static readonly Var PossibleFollowVar = ((RT.var("nornerio.eqw.core", "possible-follow")));
+  internal static readonly Var PossibleFollowVar = RT.var("nornerio.eqw.core", "possible-follow");
   // var: #'clojure.core/mapcat
-  internal static readonly Var MapcatVar = ((RT.var("clojure.core", "mapcat")));
+  internal static readonly Var MapcatVar = RT.var("clojure.core", "mapcat");
 
   #endregion
 
@@ -629,11 +629,11 @@ public class DeclareThrowFailedRobotMove : AFunction
   internal static readonly Keyword ThrowFailedInfo = RT.keyword(null, "throw-failed-info");
   
   // var: #'clojure.core/seq
-  internal static readonly Var SeqVar = ((RT.var("clojure.core", "seq")));
+  internal static readonly Var SeqVar = RT.var("clojure.core", "seq");
   // var: #'clojure.core/=
-  internal static readonly Var EqualsVar = ((RT.var("clojure.core", "=")));
+  internal static readonly Var EqualsVar = RT.var("clojure.core", "=");
   // var: #'clojure.core/seq?
-  internal static readonly Var SeqPredicateVar = ((RT.var("clojure.core", "seq?")));
+  internal static readonly Var SeqPredicateVar = RT.var("clojure.core", "seq?");
 
   #endregion
 
@@ -687,11 +687,11 @@ public class ThrowFailedPlayRobotMove : AFunction
   internal static readonly Keyword ThrowFailedInfo = RT.keyword(null, "throw-failed-info");
   
   // var: #'clojure.core/seq
-  internal static readonly Var SeqVar = ((RT.var("clojure.core", "seq")));
+  internal static readonly Var SeqVar = RT.var("clojure.core", "seq");
   // var: #'clojure.core/=
-  internal static readonly Var EqualsVar = ((RT.var("clojure.core", "=")));
+  internal static readonly Var EqualsVar = RT.var("clojure.core", "=");
   // var: #'clojure.core/seq?
-  internal static readonly Var SeqPredicateVar = ((RT.var("clojure.core", "seq?")));
+  internal static readonly Var SeqPredicateVar = RT.var("clojure.core", "seq?");
 
   #endregion
 
@@ -756,13 +756,13 @@ public class HintMainCardsRobotMove : AFunction
   internal static readonly Keyword Auto = RT.keyword(null, "auto");
   
   // var: #'clojure.core/first
-  internal static readonly Var FirstVar = ((RT.var("clojure.core", "first")));
+  internal static readonly Var FirstVar = RT.var("clojure.core", "first");
   // var: #'nornerio.eqw.playing/possible-moves
-  internal static readonly Var PossibleMovesVar = ((RT.var("nornerio.eqw.playing", "possible-moves")));
+  internal static readonly Var PossibleMovesVar = RT.var("nornerio.eqw.playing", "possible-moves");
   // var: #'clojure.core/seq
-  internal static readonly Var SeqVar = ((RT.var("clojure.core", "seq")));
+  internal static readonly Var SeqVar = RT.var("clojure.core", "seq");
   // var: #'clojure.core/seq?
-  internal static readonly Var SeqPredicateVar = ((RT.var("clojure.core", "seq?")));
+  internal static readonly Var SeqPredicateVar = RT.var("clojure.core", "seq?");
 
   #endregion
 
@@ -873,17 +873,17 @@ public class DeclareScoreRobotMove : AFunction
   internal static readonly Keyword Auto = RT.keyword(null, "auto");
   
   // var: #'clojure.core/first
-  internal static readonly Var FirstVar = ((RT.var("clojure.core", "first")));
+  internal static readonly Var FirstVar = RT.var("clojure.core", "first");
   // var: #'nornerio.eqw.playing/possible-moves
-  internal static readonly Var PossibleMovesVar = ((RT.var("nornerio.eqw.playing", "possible-moves")));
+  internal static readonly Var PossibleMovesVar = RT.var("nornerio.eqw.playing", "possible-moves");
   // var: #'clojure.core/assoc
-  internal static readonly Var AssocVar = ((RT.var("clojure.core", "assoc")));
+  internal static readonly Var AssocVar = RT.var("clojure.core", "assoc");
   // var: #'clojure.core/seq
-  internal static readonly Var SeqVar = ((RT.var("clojure.core", "seq")));
+  internal static readonly Var SeqVar = RT.var("clojure.core", "seq");
   // var: #'clojure.core/=
-  internal static readonly Var EqualsVar = ((RT.var("clojure.core", "=")));
+  internal static readonly Var EqualsVar = RT.var("clojure.core", "=");
   // var: #'clojure.core/seq?
-  internal static readonly Var SeqPredicateVar = ((RT.var("clojure.core", "seq?")));
+  internal static readonly Var SeqPredicateVar = RT.var("clojure.core", "seq?");
 
   #endregion
 
@@ -956,7 +956,7 @@ public class CardRankFunction : AFunction
 
   
   // var: #'nornerio.eqw.core/card-rank
-  internal static readonly Var CardRankVar = ((RT.var("nornerio.eqw.core", "card-rank")));
+  internal static readonly Var CardRankVar = RT.var("nornerio.eqw.core", "card-rank");
 
 
   #endregion
