@@ -586,7 +586,7 @@ internal static readonly Var CompareNumVar;
 
 static NumComparer()
 {
-    CompareNumVar = (RT.var("norsavel.big-two.combination.rank", "compare-num"));
+    CompareNumVar = RT.var("norsavel.big-two.combination.rank", "compare-num");
 }
 
 public NumComparer() {}
