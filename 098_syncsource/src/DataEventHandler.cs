@@ -31,15 +31,15 @@ public class DataEventHandler : AFunction
 
 
 #pragma warning disable 436
-    internal readonly static Keyword EventIdKey = (Keyword.intern(null, "event-id"));
-    internal readonly static Keyword EventsKey = (Keyword.intern(null, "events"));
-    internal readonly static Keyword NewServerEventKey = (Keyword.intern(null, "new-server-event"));
-    internal readonly static Keyword RawEventKey = (Keyword.intern(null, "raw-event"));
-    internal readonly static Keyword DataKey = (Keyword.intern(null, "data"));
-    internal readonly static Var MergeVar = (RT.var("clojure.core", "merge"));
-    internal readonly static Var ServerEventToSubEffectVar = (RT.var("nornerio.data-sync.sync-source.basic-ws.handle-event", "server-event->sub-effect"));
-    internal readonly static Var SeqVar = (RT.var("clojure.core", "seq"));
-    internal readonly static Var IsSeqVar = (RT.var("clojure.core", "seq?"));
+    internal readonly static Keyword EventIdKey = Keyword.intern(null, "event-id");
+    internal readonly static Keyword EventsKey = Keyword.intern(null, "events");
+    internal readonly static Keyword NewServerEventKey = Keyword.intern(null, "new-server-event");
+    internal readonly static Keyword RawEventKey = Keyword.intern(null, "raw-event");
+    internal readonly static Keyword DataKey = Keyword.intern(null, "data");
+    internal readonly static Var MergeVar = RT.var("clojure.core", "merge");
+    internal readonly static Var ServerEventToSubEffectVar = RT.var("nornerio.data-sync.sync-source.basic-ws.handle-event", "server-event->sub-effect");
+    internal readonly static Var SeqVar = RT.var("clojure.core", "seq");
+    internal readonly static Var IsSeqVar = RT.var("clojure.core", "seq?");
 #pragma warning restore 436
 
     public override Object invoke(object ctx, object serverEvent) {

@@ -30,9 +30,9 @@ public class EventTypeSelector : AFunction
 
 
 #pragma warning disable 436
-    internal readonly static Keyword TypeKey = (Keyword.intern(null, "type"));
-    internal readonly static Var SeqVar = (RT.var("clojure.core", "seq"));
-    internal readonly static Var IsSeqVar = (RT.var("clojure.core", "seq?"));
+    internal readonly static Keyword TypeKey = Keyword.intern(null, "type");
+    internal readonly static Var SeqVar = RT.var("clojure.core", "seq");
+    internal readonly static Var IsSeqVar = RT.var("clojure.core", "seq?");
 #pragma warning restore 436
 
     public override Object invoke(object ctx, object serverEvent) {

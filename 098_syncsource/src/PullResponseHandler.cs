@@ -29,8 +29,8 @@ public class PullResponseHandler : AFunction
 
 
 #pragma warning disable 436
-    internal readonly static Var NthVar = (RT.var("clojure.core", "nth"));
-    internal readonly static Var HandlePullResponseVar = (RT.var("nornerio.data-sync.sync-source.basic-ws.pull-response", "handle-pull-response"));
+    internal readonly static Var NthVar = RT.var("clojure.core", "nth");
+    internal readonly static Var HandlePullResponseVar = RT.var("nornerio.data-sync.sync-source.basic-ws.pull-response", "handle-pull-response");
 #pragma warning restore 436
 
     internal object ctx;

@@ -31,22 +31,22 @@ public class PullResponseMerger : AFunction
 
 
 #pragma warning disable 436
-    internal readonly static Keyword StartLineKey = (Keyword.intern(null, "start-line"));
-    internal readonly static Keyword SourceSpanKey = (Keyword.intern(null, "source-span"));
-    internal readonly static Keyword EndColumnKey = (Keyword.intern(null, "end-column"));
-    internal readonly static Keyword ColumnKey = (Keyword.intern(null, "column"));
-    internal readonly static Keyword LineKey = (Keyword.intern(null, "line"));
-    internal readonly static Keyword EndLineKey = (Keyword.intern(null, "end-line"));
-    internal readonly static Keyword StartColumnKey = (Keyword.intern(null, "start-column"));
-    internal readonly static Keyword DataKey = (Keyword.intern(null, "data"));
-    internal readonly static Var NthVar = (RT.var("clojure.core", "nth"));
-    internal readonly static Var ApplyVar = (RT.var("clojure.core", "apply"));
-    internal readonly static Var ConcatVar = (RT.var("clojure.core", "concat"));
-    internal readonly static Var SeqVar = (RT.var("clojure.core", "seq"));
-    internal readonly static Var MapVar = (RT.var("clojure.core", "map"));
-    internal readonly static Var IsSeqVar = (RT.var("clojure.core", "seq?"));
-    internal readonly static Var HandlePullResponseVar = (RT.var("nornerio.data-sync.sync-source.basic-ws.pull-response", "handle-pull-response"));
-    internal readonly static Var MergeWithVar = (RT.var("clojure.core", "merge-with"));
+    internal readonly static Keyword StartLineKey = Keyword.intern(null, "start-line");
+    internal readonly static Keyword SourceSpanKey = Keyword.intern(null, "source-span");
+    internal readonly static Keyword EndColumnKey = Keyword.intern(null, "end-column");
+    internal readonly static Keyword ColumnKey = Keyword.intern(null, "column");
+    internal readonly static Keyword LineKey = Keyword.intern(null, "line");
+    internal readonly static Keyword EndLineKey = Keyword.intern(null, "end-line");
+    internal readonly static Keyword StartColumnKey = Keyword.intern(null, "start-column");
+    internal readonly static Keyword DataKey = Keyword.intern(null, "data");
+    internal readonly static Var NthVar = RT.var("clojure.core", "nth");
+    internal readonly static Var ApplyVar = RT.var("clojure.core", "apply");
+    internal readonly static Var ConcatVar = RT.var("clojure.core", "concat");
+    internal readonly static Var SeqVar = RT.var("clojure.core", "seq");
+    internal readonly static Var MapVar = RT.var("clojure.core", "map");
+    internal readonly static Var IsSeqVar = RT.var("clojure.core", "seq?");
+    internal readonly static Var HandlePullResponseVar = RT.var("nornerio.data-sync.sync-source.basic-ws.pull-response", "handle-pull-response");
+    internal readonly static Var MergeWithVar = RT.var("clojure.core", "merge-with");
 #pragma warning restore 436
 
     public override Object invoke(Object ctx, Object serverEvent) {

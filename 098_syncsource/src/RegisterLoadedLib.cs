@@ -26,9 +26,9 @@ public class RegisterLoadedLib : AFunction
 
 
 #pragma warning disable 436
-    internal readonly static Var DerefVar = (RT.var("clojure.core", "deref"));
-    internal readonly static Var CommuteVar = (RT.var("clojure.core", "commute"));
-    internal readonly static Var ConjVar = (RT.var("clojure.core", "conj"));
+    internal readonly static Var DerefVar = RT.var("clojure.core", "deref");
+    internal readonly static Var CommuteVar = RT.var("clojure.core", "commute");
+    internal readonly static Var ConjVar = RT.var("clojure.core", "conj");
 #pragma warning restore 436
 
     public RegisterLoadedLib() {

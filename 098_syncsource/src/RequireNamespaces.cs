@@ -31,8 +31,8 @@ public class RequireNamespaces : AFunction
 
 
 #pragma warning disable 436
-    internal readonly static Var ReferVar = (RT.var("clojure.core", "refer"));
-    internal readonly static Var RequireVar = (RT.var("clojure.core", "require"));
+    internal readonly static Var ReferVar = RT.var("clojure.core", "refer");
+    internal readonly static Var RequireVar = RT.var("clojure.core", "require");
 #pragma warning restore 436
 
     public RequireNamespaces() {

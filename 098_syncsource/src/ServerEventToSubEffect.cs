@@ -31,12 +31,12 @@ public class ServerEventToSubEffect : AFunction
 
 
 #pragma warning disable 436
-    internal readonly static Keyword EventSubIdQualifiedKey = (Keyword.intern("event", "sub-id"));
-    internal readonly static Keyword SubIdKey = (Keyword.intern(null, "sub-id"));
-    internal readonly static Keyword SubscribeKey = (Keyword.intern(null, "subscribe"));
-    internal readonly static Var SeqVar = (RT.var("clojure.core", "seq"));
-    internal readonly static Var BuildSubscribeEffectVar = (RT.var("nornerio.data-sync.sync-source.basic-ws.subscription", "build-subscribe-effect"));
-    internal readonly static Var IsSeqVar = (RT.var("clojure.core", "seq?"));
+    internal readonly static Keyword EventSubIdQualifiedKey = Keyword.intern("event", "sub-id");
+    internal readonly static Keyword SubIdKey = Keyword.intern(null, "sub-id");
+    internal readonly static Keyword SubscribeKey = Keyword.intern(null, "subscribe");
+    internal readonly static Var SeqVar = RT.var("clojure.core", "seq");
+    internal readonly static Var BuildSubscribeEffectVar = RT.var("nornerio.data-sync.sync-source.basic-ws.subscription", "build-subscribe-effect");
+    internal readonly static Var IsSeqVar = RT.var("clojure.core", "seq?");
 #pragma warning restore 436
 
     public override Object invoke(Object ctx, Object serverEvent) {

@@ -31,20 +31,20 @@ public class SubscribeHandler : AFunction
 
 
 #pragma warning disable 436
-    internal readonly static Keyword DbKvKey = (Keyword.intern(null, "db-kv"));
-    internal readonly static Keyword EventIdKey = (Keyword.intern(null, "event-id"));
-    internal readonly static Keyword EventsKey = (Keyword.intern(null, "events"));
-    internal readonly static Keyword NewServerEventKey = (Keyword.intern(null, "new-server-event"));
-    internal readonly static Keyword DbAssocInKey = (Keyword.intern("db", "assoc-in"));
-    internal readonly static Keyword RawEventKey = (Keyword.intern(null, "raw-event"));
-    internal readonly static Keyword WsSubscriptionKey = (Keyword.intern(null, "ws-subscription"));
-    internal readonly static Keyword DbTxKey = (Keyword.intern(null, "db-tx"));
-    internal readonly static Keyword SubscribeKey = (Keyword.intern(null, "subscribe"));
-    internal readonly static Keyword FSubPatchKey = (Keyword.intern(null, "f-sub-patch"));
-    internal readonly static Keyword DataKey = (Keyword.intern(null, "data"));
-    internal readonly static Var ApplyVar = (RT.var("clojure.core", "apply"));
-    internal readonly static Var SeqVar = (RT.var("clojure.core", "seq"));
-    internal readonly static Var IsSeqVar = (RT.var("clojure.core", "seq?"));
+    internal readonly static Keyword DbKvKey = Keyword.intern(null, "db-kv");
+    internal readonly static Keyword EventIdKey = Keyword.intern(null, "event-id");
+    internal readonly static Keyword EventsKey = Keyword.intern(null, "events");
+    internal readonly static Keyword NewServerEventKey = Keyword.intern(null, "new-server-event");
+    internal readonly static Keyword DbAssocInKey = Keyword.intern("db", "assoc-in");
+    internal readonly static Keyword RawEventKey = Keyword.intern(null, "raw-event");
+    internal readonly static Keyword WsSubscriptionKey = Keyword.intern(null, "ws-subscription");
+    internal readonly static Keyword DbTxKey = Keyword.intern(null, "db-tx");
+    internal readonly static Keyword SubscribeKey = Keyword.intern(null, "subscribe");
+    internal readonly static Keyword FSubPatchKey = Keyword.intern(null, "f-sub-patch");
+    internal readonly static Keyword DataKey = Keyword.intern(null, "data");
+    internal readonly static Var ApplyVar = RT.var("clojure.core", "apply");
+    internal readonly static Var SeqVar = RT.var("clojure.core", "seq");
+    internal readonly static Var IsSeqVar = RT.var("clojure.core", "seq?");
 #pragma warning restore 436
 
     public APersistentMap invokeTyped(Object ctx, Object serverEvent) {
