@@ -38,16 +38,16 @@ public class MultiTractorsTree : clojure.lang.AFunction
 	internal static clojure.lang.Var LessThanFn;
 	static MultiTractorsTree()
 	{
-		ChildrenKey = (clojure.lang.Keyword.intern((string)null, "children"));
-		StartLineKey = (clojure.lang.Keyword.intern((string)null, "start-line"));
-		SourceSpanKey = (clojure.lang.Keyword.intern((string)null, "source-span"));
-		ElseKey = (clojure.lang.Keyword.intern((string)null, "else"));
-		EndColumnKey = (clojure.lang.Keyword.intern((string)null, "end-column"));
-		ColumnKey = (clojure.lang.Keyword.intern((string)null, "column"));
-		LineKey = (clojure.lang.Keyword.intern((string)null, "line"));
-		CardsKey = (clojure.lang.Keyword.intern((string)null, "cards"));
-		EndLineKey = (clojure.lang.Keyword.intern((string)null, "end-line"));
-		StartColumnKey = (clojure.lang.Keyword.intern((string)null, "start-column"));
+		ChildrenKey = clojure.lang.Keyword.intern((string)null, "children");
+		StartLineKey = clojure.lang.Keyword.intern((string)null, "start-line");
+		SourceSpanKey = clojure.lang.Keyword.intern((string)null, "source-span");
+		ElseKey = clojure.lang.Keyword.intern((string)null, "else");
+		EndColumnKey = clojure.lang.Keyword.intern((string)null, "end-column");
+		ColumnKey = clojure.lang.Keyword.intern((string)null, "column");
+		LineKey = clojure.lang.Keyword.intern((string)null, "line");
+		CardsKey = clojure.lang.Keyword.intern((string)null, "cards");
+		EndLineKey = clojure.lang.Keyword.intern((string)null, "end-line");
+		StartColumnKey = clojure.lang.Keyword.intern((string)null, "start-column");
 		NthFn = clojure.lang.RT.var("clojure.core", "nth");
 		IntoFn = clojure.lang.RT.var("clojure.core", "into");
 		SortByFn = clojure.lang.RT.var("clojure.core", "sort-by");

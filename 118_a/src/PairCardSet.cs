@@ -9,7 +9,7 @@ public class PairCardSet : clojure.lang.AFunction
 	internal static clojure.lang.Var SetFn;
 	static PairCardSet()
 	{
-		CardsKey = (clojure.lang.Keyword.intern((string)null, "cards"));
+		CardsKey = clojure.lang.Keyword.intern((string)null, "cards");
 		SetFn = clojure.lang.RT.var("clojure.core", "set");
 	}
 

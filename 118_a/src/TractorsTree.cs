@@ -24,8 +24,8 @@ public class TractorsTree : clojure.lang.AFunction
 	internal static clojure.lang.Var LessThanFn;
 	static TractorsTree()
 	{
-		TractorChildrenKey = (clojure.lang.Keyword.intern((string)null, "children"));
-		TractorCardsKey = (clojure.lang.Keyword.intern((string)null, "cards"));
+		TractorChildrenKey = clojure.lang.Keyword.intern((string)null, "children");
+		TractorCardsKey = clojure.lang.Keyword.intern((string)null, "cards");
 		MultiTractorsTreeVar = clojure.lang.RT.var("nornerio.eqw.core", "multi-tractors-tree");
 		NthFn = clojure.lang.RT.var("clojure.core", "nth");
 		SelectPairsVar = clojure.lang.RT.var("nornerio.eqw.core", "select-pairs");

@@ -29,10 +29,10 @@ public class WideTractorTree : clojure.lang.AFunction
 	internal static clojure.lang.Var TractorsTreeVar;
 	static WideTractorTree()
 	{
-		TractorsKey = (clojure.lang.Keyword.intern((string)null, "tractors"));
-		ElseKey = (clojure.lang.Keyword.intern((string)null, "else"));
-		SinglesKey = (clojure.lang.Keyword.intern((string)null, "singles"));
-		PairsKey = (clojure.lang.Keyword.intern((string)null, "pairs"));
+		TractorsKey = clojure.lang.Keyword.intern((string)null, "tractors");
+		ElseKey = clojure.lang.Keyword.intern((string)null, "else");
+		SinglesKey = clojure.lang.Keyword.intern((string)null, "singles");
+		PairsKey = clojure.lang.Keyword.intern((string)null, "pairs");
 		NthFn = clojure.lang.RT.var("clojure.core", "nth");
 		PairsVar = clojure.lang.RT.var("nornerio.eqw.core", "pairs");
 		SelectPairsVar = clojure.lang.RT.var("nornerio.eqw.core", "select-pairs");

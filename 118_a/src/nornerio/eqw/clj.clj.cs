@@ -19,11 +19,11 @@ public class PairTreeFunction : AFunction{
 	internal static Var CountVar;
 	internal static Var EqualsVar;
 	static PairTreeFunction(){
-		ChildrenKey = (RT.keyword((String)null,"children"));
-		CardsKey = (RT.keyword((String)null,"cards"));
-		CardsPoolKey = (RT.keyword((String)null,"cards-pool"));
-		PossibleKey = (RT.keyword((String)null,"possible"));
-		SelectCountKey = (RT.keyword((String)null,"select-count"));
+		ChildrenKey = RT.keyword((String)null,"children");
+		CardsKey = RT.keyword((String)null,"cards");
+		CardsPoolKey = RT.keyword((String)null,"cards-pool");
+		PossibleKey = RT.keyword((String)null,"possible");
+		SelectCountKey = RT.keyword((String)null,"select-count");
 		PairsVar = RT.var("nornerio.eqw.core","pairs");
 		SetVar = RT.var("clojure.core","set");
 		FirstVar = RT.var("clojure.core","first");
@@ -147,10 +147,10 @@ public class CardsTypeTreeFunction : AFunction{
 	internal static Var CountVar;
 	internal static Var EqualsVar;
 	static CardsTypeTreeFunction(){
-		CardsKey = (RT.keyword((String)null,"cards"));
-		CardsPoolKey = (RT.keyword((String)null,"cards-pool"));
-		PossibleKey = (RT.keyword((String)null,"possible"));
-		SelectCountKey = (RT.keyword((String)null,"select-count"));
+		CardsKey = RT.keyword((String)null,"cards");
+		CardsPoolKey = RT.keyword((String)null,"cards-pool");
+		PossibleKey = RT.keyword((String)null,"possible");
+		SelectCountKey = RT.keyword((String)null,"select-count");
 		CardRankVar = RT.var("nornerio.eqw.core","card-rank");
 		WideTractorTreeVar = RT.var("nornerio.eqw.core","wide-tractor-tree");
 		VectorPredVar = RT.var("clojure.core","vector?");
@@ -238,7 +238,7 @@ public class PairPossibleUpdater : AFunction{
 	internal static Var MultiplyVar;
 	internal Object PairCount;
 	static PairPossibleUpdater(){
-		SelectCountKey = (RT.keyword((String)null,"select-count"));
+		SelectCountKey = RT.keyword((String)null,"select-count");
 		UpdateVar = RT.var("clojure.core","update");
 		PlusVar = RT.var("clojure.core","+");
 		MultiplyVar = RT.var("clojure.core","*");
@@ -277,7 +277,7 @@ public class CardsFilterFunction : AFunction{
 	internal Object Excluded;
 	internal Object Context;
 	static CardsFilterFunction(){
-		CardsKey = (RT.keyword((String)null,"cards"));
+		CardsKey = RT.keyword((String)null,"cards");
 		SetVar = RT.var("clojure.core","set");
 		RemoveVar = RT.var("clojure.core","remove");
 		SeqVar = RT.var("clojure.core","seq");
@@ -339,14 +339,14 @@ public class ChildrenFilterMapper : AFunction{
 	internal Object Excluded;
 	internal Object Context;
 	static ChildrenFilterMapper(){
-		StartLineKey = (RT.keyword((String)null,"start-line"));
-		SourceSpanKey = (RT.keyword((String)null,"source-span"));
-		EndColumnKey = (RT.keyword((String)null,"end-column"));
-		ColumnKey = (RT.keyword((String)null,"column"));
-		LineKey = (RT.keyword((String)null,"line"));
-		CardsKey = (RT.keyword((String)null,"cards"));
-		EndLineKey = (RT.keyword((String)null,"end-line"));
-		StartColumnKey = (RT.keyword((String)null,"start-column"));
+		StartLineKey = RT.keyword((String)null,"start-line");
+		SourceSpanKey = RT.keyword((String)null,"source-span");
+		EndColumnKey = RT.keyword((String)null,"end-column");
+		ColumnKey = RT.keyword((String)null,"column");
+		LineKey = RT.keyword((String)null,"line");
+		CardsKey = RT.keyword((String)null,"cards");
+		EndLineKey = RT.keyword((String)null,"end-line");
+		StartColumnKey = RT.keyword((String)null,"start-column");
 		SetVar = RT.var("clojure.core","set");
 		RemoveVar = RT.var("clojure.core","remove");
 		SeqVar = RT.var("clojure.core","seq");
@@ -406,18 +406,18 @@ public class AppendTractorFunction : AFunction{
 	internal static Var MultiplyVar;
 	internal static Var EmptyPredVar;
 	static AppendTractorFunction(){
-		ChildrenKey = (RT.keyword((String)null,"children"));
-		StartLineKey = (RT.keyword((String)null,"start-line"));
-		SourceSpanKey = (RT.keyword((String)null,"source-span"));
-		EndColumnKey = (RT.keyword((String)null,"end-column"));
-		ColumnKey = (RT.keyword((String)null,"column"));
-		LineKey = (RT.keyword((String)null,"line"));
-		CardsKey = (RT.keyword((String)null,"cards"));
-		EndLineKey = (RT.keyword((String)null,"end-line"));
-		StartColumnKey = (RT.keyword((String)null,"start-column"));
-		TractorKey = (RT.keyword((String)null,"tractor"));
-		PossibleKey = (RT.keyword((String)null,"possible"));
-		SelectCountKey = (RT.keyword((String)null,"select-count"));
+		ChildrenKey = RT.keyword((String)null,"children");
+		StartLineKey = RT.keyword((String)null,"start-line");
+		SourceSpanKey = RT.keyword((String)null,"source-span");
+		EndColumnKey = RT.keyword((String)null,"end-column");
+		ColumnKey = RT.keyword((String)null,"column");
+		LineKey = RT.keyword((String)null,"line");
+		CardsKey = RT.keyword((String)null,"cards");
+		EndLineKey = RT.keyword((String)null,"end-line");
+		StartColumnKey = RT.keyword((String)null,"start-column");
+		TractorKey = RT.keyword((String)null,"tractor");
+		PossibleKey = RT.keyword((String)null,"possible");
+		SelectCountKey = RT.keyword((String)null,"select-count");
 		SetVar = RT.var("clojure.core","set");
 		UpdateVar = RT.var("clojure.core","update");
 		CardsTypeTreeVar = RT.var("nornerio.eqw.core","cards-type-tree");
@@ -522,7 +522,7 @@ public class PairPossibleRefresher : AFunction{
 	internal static Var MultiplyVar;
 	internal Object PairCount;
 	static PairPossibleRefresher(){
-		SelectCountKey = (RT.keyword((String)null,"select-count"));
+		SelectCountKey = RT.keyword((String)null,"select-count");
 		UpdateVar = RT.var("clojure.core","update");
 		PlusVar = RT.var("clojure.core","+");
 		MultiplyVar = RT.var("clojure.core","*");
@@ -558,7 +558,7 @@ public class CardsRemovalFilter : AFunction{
 	internal Object Excluded;
 	internal Object Context;
 	static CardsRemovalFilter(){
-		CardsKey = (RT.keyword((String)null,"cards"));
+		CardsKey = RT.keyword((String)null,"cards");
 		SetVar = RT.var("clojure.core","set");
 		RemoveVar = RT.var("clojure.core","remove");
 		SeqVar = RT.var("clojure.core","seq");
@@ -616,14 +616,14 @@ public class ChildrenRemovalMapper : AFunction{
 	internal Object Excluded;
 	internal Object Context;
 	static ChildrenRemovalMapper(){
-		StartLineKey = (RT.keyword((String)null,"start-line"));
-		SourceSpanKey = (RT.keyword((String)null,"source-span"));
-		EndColumnKey = (RT.keyword((String)null,"end-column"));
-		ColumnKey = (RT.keyword((String)null,"column"));
-		LineKey = (RT.keyword((String)null,"line"));
-		CardsKey = (RT.keyword((String)null,"cards"));
-		EndLineKey = (RT.keyword((String)null,"end-line"));
-		StartColumnKey = (RT.keyword((String)null,"start-column"));
+		StartLineKey = RT.keyword((String)null,"start-line");
+		SourceSpanKey = RT.keyword((String)null,"source-span");
+		EndColumnKey = RT.keyword((String)null,"end-column");
+		ColumnKey = RT.keyword((String)null,"column");
+		LineKey = RT.keyword((String)null,"line");
+		CardsKey = RT.keyword((String)null,"cards");
+		EndLineKey = RT.keyword((String)null,"end-line");
+		StartColumnKey = RT.keyword((String)null,"start-column");
 		SetVar = RT.var("clojure.core","set");
 		RemoveVar = RT.var("clojure.core","remove");
 		SeqVar = RT.var("clojure.core","seq");
