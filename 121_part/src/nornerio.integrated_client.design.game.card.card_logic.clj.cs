@@ -20,12 +20,12 @@ public class SubmatchConditionCheck : AFunction {
         PoolKey = Keyword.intern(null, "pool");
         SubmatchRemainKey = Keyword.intern(null, "submatch-remain");
         CardsCondKey = Keyword.intern(null, "cards-cond");
-        NthVar = (RT.var("clojure.core", "nth"));
-        MoveCardConditionsVar = (RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-card-conditions"));
-        AssocVar = (RT.var("clojure.core", "assoc"));
-        CardsSubmatchConditionsVar = (RT.var("nornerio.integrated-client.design.game.card.card-logic", "cards-submatch-conditions?"));
-        EveryVar = (RT.var("clojure.core", "every?"));
-        GetInVar = (RT.var("clojure.core", "get-in"));
+        NthVar = RT.var("clojure.core", "nth");
+        MoveCardConditionsVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-card-conditions");
+        AssocVar = RT.var("clojure.core", "assoc");
+        CardsSubmatchConditionsVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "cards-submatch-conditions?");
+        EveryVar = RT.var("clojure.core", "every?");
+        GetInVar = RT.var("clojure.core", "get-in");
     }
 
     public SubmatchConditionCheck() {
@@ -100,10 +100,10 @@ public class NegatedCardMatchFilter : AFunction, Magic.Function<bool, object> {
 
     static NegatedCardMatchFilter() {
         CardKey = Keyword.intern(null, "card");
-        CardMatchFilterCondVar = (RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-filter-cond?"));
-        NotVar = (RT.var("clojure.core", "not"));
-        SeqVar = (RT.var("clojure.core", "seq"));
-        SeqPredicateVar = (RT.var("clojure.core", "seq?"));
+        CardMatchFilterCondVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-filter-cond?");
+        NotVar = RT.var("clojure.core", "not");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
     }
 
     public NegatedCardMatchFilter() {
@@ -173,19 +173,19 @@ public class CardSplitMatcher : AFunction {
         LineKey = Keyword.intern(null, "line");
         EndLineKey = Keyword.intern(null, "end-line");
         StartColumnKey = Keyword.intern(null, "start-column");
-        NthVar = (RT.var("clojure.core", "nth"));
-        CardMatchFilterCondVar = (RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-filter-cond?"));
-        FirstVar = (RT.var("clojure.core", "first"));
-        NextVar = (RT.var("clojure.core", "next"));
-        SplitWithVar = (RT.var("clojure.core", "split-with"));
-        NotVar = (RT.var("clojure.core", "not"));
-        ConcatVar = (RT.var("clojure.core", "concat"));
-        SeqVar = (RT.var("clojure.core", "seq"));
-        SeqPredicateVar = (RT.var("clojure.core", "seq?"));
-        ConjVar = (RT.var("clojure.core", "conj"));
+        NthVar = RT.var("clojure.core", "nth");
+        CardMatchFilterCondVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-filter-cond?");
+        FirstVar = RT.var("clojure.core", "first");
+        NextVar = RT.var("clojure.core", "next");
+        SplitWithVar = RT.var("clojure.core", "split-with");
+        NotVar = RT.var("clojure.core", "not");
+        ConcatVar = RT.var("clojure.core", "concat");
+        SeqVar = RT.var("clojure.core", "seq");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
+        ConjVar = RT.var("clojure.core", "conj");
     }
 
-    internal static global::clojure.lang.Var ReducedVar = (RT.var("clojure.core", "reduced"));
+    internal static global::clojure.lang.Var ReducedVar = RT.var("clojure.core", "reduced");
 
     public CardSplitMatcher() {
     }
@@ -260,22 +260,22 @@ public class CardReduceFilter : AFunction {
         EndLineKey = Keyword.intern(null, "end-line");
         StartColumnKey = Keyword.intern(null, "start-column");
         CardsCondKey = Keyword.intern(null, "cards-cond");
-        NthVar = (RT.var("clojure.core", "nth"));
-        CardMatchFilterCondVar = (RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-filter-cond?"));
-        FirstVar = (RT.var("clojure.core", "first"));
-        NextVar = (RT.var("clojure.core", "next"));
-        SplitWithVar = (RT.var("clojure.core", "split-with"));
-        NotVar = (RT.var("clojure.core", "not"));
-        ReduceVar = (RT.var("clojure.core", "reduce"));
-        ConcatVar = (RT.var("clojure.core", "concat"));
-        RemoveVar = (RT.var("clojure.core", "remove"));
-        SeqVar = (RT.var("clojure.core", "seq"));
-        FilterVar = (RT.var("clojure.core", "filter"));
-        GetInVar = (RT.var("clojure.core", "get-in"));
-        SeqPredicateVar = (RT.var("clojure.core", "seq?"));
-        ConjVar = (RT.var("clojure.core", "conj"));
-        ReducedVar = (RT.var("clojure.core", "reduced"));
-        EmptyPredicateVar = (RT.var("clojure.core", "empty?"));
+        NthVar = RT.var("clojure.core", "nth");
+        CardMatchFilterCondVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-filter-cond?");
+        FirstVar = RT.var("clojure.core", "first");
+        NextVar = RT.var("clojure.core", "next");
+        SplitWithVar = RT.var("clojure.core", "split-with");
+        NotVar = RT.var("clojure.core", "not");
+        ReduceVar = RT.var("clojure.core", "reduce");
+        ConcatVar = RT.var("clojure.core", "concat");
+        RemoveVar = RT.var("clojure.core", "remove");
+        SeqVar = RT.var("clojure.core", "seq");
+        FilterVar = RT.var("clojure.core", "filter");
+        GetInVar = RT.var("clojure.core", "get-in");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
+        ConjVar = RT.var("clojure.core", "conj");
+        ReducedVar = RT.var("clojure.core", "reduced");
+        EmptyPredicateVar = RT.var("clojure.core", "empty?");
     }
 
     public CardReduceFilter() {
@@ -307,7 +307,7 @@ public class PositionSecond : AFunction {
 
     static PositionSecond() {
         PositionKey = Keyword.intern(null, "position");
-        NthVar = (RT.var("clojure.core", "nth"));
+        NthVar = RT.var("clojure.core", "nth");
     }
 
     public PositionSecond() {
@@ -386,25 +386,25 @@ public class SortedCardMatcher : AFunction {
         StartColumnKey = Keyword.intern(null, "start-column");
         PositionKey = Keyword.intern(null, "position");
         CardsCondKey = Keyword.intern(null, "cards-cond");
-        NthVar = (RT.var("clojure.core", "nth"));
-        SortByVar = (RT.var("clojure.core", "sort-by"));
-        CardMatchFilterCondVar = (RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-filter-cond?"));
-        FirstVar = (RT.var("clojure.core", "first"));
-        JuxtVar = (RT.var("clojure.core", "juxt"));
-        NextVar = (RT.var("clojure.core", "next"));
-        SplitWithVar = (RT.var("clojure.core", "split-with"));
-        NotVar = (RT.var("clojure.core", "not"));
-        ReduceVar = (RT.var("clojure.core", "reduce"));
-        ConcatVar = (RT.var("clojure.core", "concat"));
-        RemoveVar = (RT.var("clojure.core", "remove"));
-        CompVar = (RT.var("clojure.core", "comp"));
-        SeqVar = (RT.var("clojure.core", "seq"));
-        FilterVar = (RT.var("clojure.core", "filter"));
-        GetInVar = (RT.var("clojure.core", "get-in"));
-        SeqPredicateVar = (RT.var("clojure.core", "seq?"));
-        ConjVar = (RT.var("clojure.core", "conj"));
-        ReducedVar = (RT.var("clojure.core", "reduced"));
-        EmptyPredicateVar = (RT.var("clojure.core", "empty?"));
+        NthVar = RT.var("clojure.core", "nth");
+        SortByVar = RT.var("clojure.core", "sort-by");
+        CardMatchFilterCondVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "card-match-filter-cond?");
+        FirstVar = RT.var("clojure.core", "first");
+        JuxtVar = RT.var("clojure.core", "juxt");
+        NextVar = RT.var("clojure.core", "next");
+        SplitWithVar = RT.var("clojure.core", "split-with");
+        NotVar = RT.var("clojure.core", "not");
+        ReduceVar = RT.var("clojure.core", "reduce");
+        ConcatVar = RT.var("clojure.core", "concat");
+        RemoveVar = RT.var("clojure.core", "remove");
+        CompVar = RT.var("clojure.core", "comp");
+        SeqVar = RT.var("clojure.core", "seq");
+        FilterVar = RT.var("clojure.core", "filter");
+        GetInVar = RT.var("clojure.core", "get-in");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
+        ConjVar = RT.var("clojure.core", "conj");
+        ReducedVar = RT.var("clojure.core", "reduced");
+        EmptyPredicateVar = RT.var("clojure.core", "empty?");
     }
 
     public SortedCardMatcher() {
@@ -439,9 +439,9 @@ public class SuitNumMatch : AFunction {
     static SuitNumMatch() {
         SuitKey = Keyword.intern(null, "suit");
         NumKey = Keyword.intern(null, "num");
-        SeqVar = (RT.var("clojure.core", "seq"));
-        EqualsVar = (RT.var("clojure.core", "="));
-        SeqPredicateVar = (RT.var("clojure.core", "seq?"));
+        SeqVar = RT.var("clojure.core", "seq");
+        EqualsVar = RT.var("clojure.core", "=");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
     }
 
     public SuitNumMatch() {
@@ -536,10 +536,10 @@ public class AnySuitNumMatch : AFunction {
         EndLineKey = Keyword.intern(null, "end-line");
         StartColumnKey = Keyword.intern(null, "start-column");
         MatchKey = Keyword.intern(null, "match");
-        SomeVar = (RT.var("clojure.core", "some"));
-        SeqVar = (RT.var("clojure.core", "seq"));
-        EqualsVar = (RT.var("clojure.core", "="));
-        SeqPredicateVar = (RT.var("clojure.core", "seq?"));
+        SomeVar = RT.var("clojure.core", "some");
+        SeqVar = RT.var("clojure.core", "seq");
+        EqualsVar = RT.var("clojure.core", "=");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
     }
 
     public AnySuitNumMatch() {
@@ -598,12 +598,12 @@ public class MoveConditionMatch : AFunction {
         EndLineKey = Keyword.intern(null, "end-line");
         StartColumnKey = Keyword.intern(null, "start-column");
         MatchKey = Keyword.intern(null, "match");
-        NthVar = (RT.var("clojure.core", "nth"));
-        MoveCardConditionsVar = (RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-card-conditions"));
-        SomeVar = (RT.var("clojure.core", "some"));
-        SeqVar = (RT.var("clojure.core", "seq"));
-        EqualsVar = (RT.var("clojure.core", "="));
-        SeqPredicateVar = (RT.var("clojure.core", "seq?"));
+        NthVar = RT.var("clojure.core", "nth");
+        MoveCardConditionsVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-card-conditions");
+        SomeVar = RT.var("clojure.core", "some");
+        SeqVar = RT.var("clojure.core", "seq");
+        EqualsVar = RT.var("clojure.core", "=");
+        SeqPredicateVar = RT.var("clojure.core", "seq?");
     }
 
     public MoveConditionMatch() {
@@ -637,8 +637,8 @@ public class SubmatchRemainEmpty : AFunction, Magic.Function<bool, object> {
 
     static SubmatchRemainEmpty() {
         SubmatchRemainKey = Keyword.intern(null, "submatch-remain");
-        EveryVar = (RT.var("clojure.core", "every?"));
-        EmptyPredicateVar = (RT.var("clojure.core", "empty?"));
+        EveryVar = RT.var("clojure.core", "every?");
+        EmptyPredicateVar = RT.var("clojure.core", "empty?");
     }
 
     public SubmatchRemainEmpty() {
@@ -675,7 +675,7 @@ public class MoveSubmatchInfo : AFunction {
     internal object SubmatchInfo;
 
     static MoveSubmatchInfo() {
-        MoveWithSubmatchInfoVar = (RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-with-submatch-info"));
+        MoveWithSubmatchInfoVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-with-submatch-info");
     }
 
     public MoveSubmatchInfo() {
@@ -702,7 +702,7 @@ public class PairSecond : AFunction {
     internal static global::clojure.lang.Var NthVar;
 
     static PairSecond() {
-        NthVar = (RT.var("clojure.core", "nth"));
+        NthVar = RT.var("clojure.core", "nth");
     }
 
     public PairSecond() {
@@ -735,8 +735,8 @@ public class KeyGreaterThan : AFunction {
     internal int Threshold;
 
     static KeyGreaterThan() {
-        KeyVar = (RT.var("clojure.core", "key"));
-        GreaterThanVar = (RT.var("clojure.core", ">"));
+        KeyVar = RT.var("clojure.core", "key");
+        GreaterThanVar = RT.var("clojure.core", ">");
     }
 
     public KeyGreaterThan() {
@@ -770,9 +770,9 @@ public class CollectIds : AFunction {
     static CollectIds() {
         IdKey = Keyword.intern(null, "id");
         SubmatchRemainKey = Keyword.intern(null, "submatch-remain");
-        ApplyVar = (RT.var("clojure.core", "apply"));
-        MapVar = (RT.var("clojure.core", "map"));
-        HashSetVar = (RT.var("clojure.core", "hash-set"));
+        ApplyVar = RT.var("clojure.core", "apply");
+        MapVar = RT.var("clojure.core", "map");
+        HashSetVar = RT.var("clojure.core", "hash-set");
     }
 
     public CollectIds() {
@@ -806,7 +806,7 @@ public class CardIdContained : AFunction {
     static CardIdContained() {
         CardKey = Keyword.intern(null, "card");
         IdKey = Keyword.intern(null, "id");
-        ContainsVar = (RT.var("clojure.core", "contains?"));
+        ContainsVar = RT.var("clojure.core", "contains?");
     }
 
     public CardIdContained() {
@@ -889,31 +889,31 @@ public class MoveGroupingPipeline : AFunction {
         EndLineKey = Keyword.intern(null, "end-line");
         StartColumnKey = Keyword.intern(null, "start-column");
         MatchKey = Keyword.intern(null, "match");
-        KeyVar = (RT.var("clojure.core", "key"));
-        GroupByVar = (RT.var("clojure.core", "group-by"));
-        NthVar = (RT.var("clojure.core", "nth"));
-        SortByVar = (RT.var("clojure.core", "sort-by"));
-        IntersectionVar = (RT.var("clojure.set", "intersection"));
-        ContainsVar = (RT.var("clojure.core", "contains?"));
-        MustAddVar = (RT.var("nornerio.integrated-client.design.game.card.card-logic", "must-add-in-match-moves"));
-        NotEmptyVar = (RT.var("clojure.core", "not-empty"));
-        MoveContainsRareVar = (RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-contains-rare-card?"));
-        ApplyVar = (RT.var("clojure.core", "apply"));
-        GreaterThanVar = (RT.var("clojure.core", ">"));
-        PartialVar = (RT.var("clojure.core", "partial"));
-        MoveWithSubmatchVar = (RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-with-submatch-info"));
-        SomeNotNullVar = (RT.var("clojure.core", "some?"));
-        RemoveVar = (RT.var("clojure.core", "remove"));
-        CompVar = (RT.var("clojure.core", "comp"));
-        SeqVar = (RT.var("clojure.core", "seq"));
-        MapVar = (RT.var("clojure.core", "map"));
-        FilterVar = (RT.var("clojure.core", "filter"));
-        CountVar = (RT.var("clojure.core", "count"));
-        EveryVar = (RT.var("clojure.core", "every?"));
-        EmptyVar = (RT.var("clojure.core", "empty?"));
-        MapcatVar = (RT.var("clojure.core", "mapcat"));
-        HashSetVar = (RT.var("clojure.core", "hash-set"));
-        MoveCardCountVar = (RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-card-count"));
+        KeyVar = RT.var("clojure.core", "key");
+        GroupByVar = RT.var("clojure.core", "group-by");
+        NthVar = RT.var("clojure.core", "nth");
+        SortByVar = RT.var("clojure.core", "sort-by");
+        IntersectionVar = RT.var("clojure.set", "intersection");
+        ContainsVar = RT.var("clojure.core", "contains?");
+        MustAddVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "must-add-in-match-moves");
+        NotEmptyVar = RT.var("clojure.core", "not-empty");
+        MoveContainsRareVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-contains-rare-card?");
+        ApplyVar = RT.var("clojure.core", "apply");
+        GreaterThanVar = RT.var("clojure.core", ">");
+        PartialVar = RT.var("clojure.core", "partial");
+        MoveWithSubmatchVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-with-submatch-info");
+        SomeNotNullVar = RT.var("clojure.core", "some?");
+        RemoveVar = RT.var("clojure.core", "remove");
+        CompVar = RT.var("clojure.core", "comp");
+        SeqVar = RT.var("clojure.core", "seq");
+        MapVar = RT.var("clojure.core", "map");
+        FilterVar = RT.var("clojure.core", "filter");
+        CountVar = RT.var("clojure.core", "count");
+        EveryVar = RT.var("clojure.core", "every?");
+        EmptyVar = RT.var("clojure.core", "empty?");
+        MapcatVar = RT.var("clojure.core", "mapcat");
+        HashSetVar = RT.var("clojure.core", "hash-set");
+        MoveCardCountVar = RT.var("nornerio.integrated-client.design.game.card.card-logic", "move-card-count");
     }
 
     internal static global::clojure.lang.Var MoveCardCountVar;
@@ -970,10 +970,10 @@ public class EntryIdSet : AFunction {
     static EntryIdSet() {
         CardKey = Keyword.intern(null, "card");
         IdKey = Keyword.intern(null, "id");
-        ApplyVar = (RT.var("clojure.core", "apply"));
-        MapVar = (RT.var("clojure.core", "map"));
-        CompVar = (RT.var("clojure.core", "comp"));
-        HashSetVar = (RT.var("clojure.core", "hash-set"));
+        ApplyVar = RT.var("clojure.core", "apply");
+        MapVar = RT.var("clojure.core", "map");
+        CompVar = RT.var("clojure.core", "comp");
+        HashSetVar = RT.var("clojure.core", "hash-set");
     }
 
     public EntryIdSet() {
