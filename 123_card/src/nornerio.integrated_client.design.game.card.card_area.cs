@@ -40,8 +40,8 @@ public class CardAreaRequirer : AFunction {
   /// Vars are looked up once per type; the invoke methods read their root value at call time.
   /// </summary>
   static CardAreaRequirer() {
-  	ReferVar = (RT.var("clojure.core", "refer"));
-  	RequireVar = (RT.var("clojure.core", "require"));
+  	ReferVar = RT.var("clojure.core", "refer");
+  	RequireVar = RT.var("clojure.core", "require");
   }
   public CardAreaRequirer() {
   }
@@ -86,9 +86,9 @@ public class StateVarRefs : AFunction {
   internal static Var CommuteVar;
   internal static Var ConjVar;
   static StateVarRefs() {
-  	DerefVar = (RT.var("clojure.core", "deref"));
-  	CommuteVar = (RT.var("clojure.core", "commute"));
-  	ConjVar = (RT.var("clojure.core", "conj"));
+  	DerefVar = RT.var("clojure.core", "deref");
+  	CommuteVar = RT.var("clojure.core", "commute");
+  	ConjVar = RT.var("clojure.core", "conj");
   }
   public StateVarRefs() {
   }
@@ -120,7 +120,7 @@ public partial class InitDeckCardsMapper : AFunction {
   	AreaIdKey = Keyword.intern(null, "area-id");
   	InitDeckKey = Keyword.intern("card-area-type", "init-deck");
   	CardsEntityKey = Keyword.intern(null, "cards-entity");
-  	MapcatVar = (RT.var("clojure.core", "mapcat"));
+  	MapcatVar = RT.var("clojure.core", "mapcat");
   }
   public InitDeckCardsMapper() {
   }
@@ -156,7 +156,7 @@ public class CardIdMatcher : AFunction {
   static CardIdMatcher() {
   	CardKey = Keyword.intern(null, "card");
   	IdKey = Keyword.intern(null, "id");
-  	EqualsVar = (RT.var("clojure.core", "="));
+  	EqualsVar = RT.var("clojure.core", "=");
   }
   public CardIdMatcher() {
   }
@@ -200,11 +200,11 @@ public partial class FlipDeckGrouper : AFunction {
   	FlipKey = Keyword.intern("card-area-type", "flip");
   	CardsEntityKey = Keyword.intern(null, "cards-entity");
   	FlipCardIdKey = Keyword.intern(null, "flip-card-id");
-  	GroupByVar = (RT.var("clojure.core", "group-by"));
-  	SeqVar = (RT.var("clojure.core", "seq"));
-  	EqualsVar = (RT.var("clojure.core", "="));
-  	SeqPredicateVar = (RT.var("clojure.core", "seq?"));
-  	MapcatVar = (RT.var("clojure.core", "mapcat"));
+  	GroupByVar = RT.var("clojure.core", "group-by");
+  	SeqVar = RT.var("clojure.core", "seq");
+  	EqualsVar = RT.var("clojure.core", "=");
+  	SeqPredicateVar = RT.var("clojure.core", "seq?");
+  	MapcatVar = RT.var("clojure.core", "mapcat");
   }
   public FlipDeckGrouper() {
   }
@@ -251,9 +251,9 @@ public class AreaIdMerger : AFunction {
   internal Object AreaLookup;
   static AreaIdMerger() {
   	AreaIdKey = Keyword.intern(null, "area-id");
-  	MergeVar = (RT.var("clojure.core", "merge"));
-  	SeqVar = (RT.var("clojure.core", "seq"));
-  	SeqPredicateVar = (RT.var("clojure.core", "seq?"));
+  	MergeVar = RT.var("clojure.core", "merge");
+  	SeqVar = RT.var("clojure.core", "seq");
+  	SeqPredicateVar = RT.var("clojure.core", "seq?");
   }
   public AreaIdMerger() {
   }
@@ -304,10 +304,10 @@ public class SourceSpanNormalizer : AFunction {
   	LineKey = Keyword.intern(null, "line");
   	EndLineKey = Keyword.intern(null, "end-line");
   	StartColumnKey = Keyword.intern(null, "start-column");
-  	MergeVar = (RT.var("clojure.core", "merge"));
-  	SeqVar = (RT.var("clojure.core", "seq"));
-  	MapVar = (RT.var("clojure.core", "map"));
-  	SeqPredicateVar = (RT.var("clojure.core", "seq?"));
+  	MergeVar = RT.var("clojure.core", "merge");
+  	SeqVar = RT.var("clojure.core", "seq");
+  	MapVar = RT.var("clojure.core", "map");
+  	SeqPredicateVar = RT.var("clojure.core", "seq?");
   }
   public SourceSpanNormalizer() {
   }
@@ -343,9 +343,9 @@ public class CardMoveUpdater : AFunction {
   static CardMoveUpdater() {
   	PosKey = Keyword.intern(null, "pos");
   	AreaIdKey = Keyword.intern(null, "area-id");
-  	FirstVar = (RT.var("clojure.core", "first"));
-  	EqualsVar = (RT.var("clojure.core", "="));
-  	AssocInVar = (RT.var("clojure.core", "assoc-in"));
+  	FirstVar = RT.var("clojure.core", "first");
+  	EqualsVar = RT.var("clojure.core", "=");
+  	AssocInVar = RT.var("clojure.core", "assoc-in");
   }
   public CardMoveUpdater() {
   }
@@ -405,12 +405,12 @@ public class CardMoveSpanMapper : AFunction {
   	EndLineKey = Keyword.intern(null, "end-line");
   	StartColumnKey = Keyword.intern(null, "start-column");
   	ToKey = Keyword.intern(null, "to");
-  	FirstVar = (RT.var("clojure.core", "first"));
-  	SeqVar = (RT.var("clojure.core", "seq"));
-  	MapVar = (RT.var("clojure.core", "map"));
-  	EqualsVar = (RT.var("clojure.core", "="));
-  	SeqPredicateVar = (RT.var("clojure.core", "seq?"));
-  	AssocInVar = (RT.var("clojure.core", "assoc-in"));
+  	FirstVar = RT.var("clojure.core", "first");
+  	SeqVar = RT.var("clojure.core", "seq");
+  	MapVar = RT.var("clojure.core", "map");
+  	EqualsVar = RT.var("clojure.core", "=");
+  	SeqPredicateVar = RT.var("clojure.core", "seq?");
+  	AssocInVar = RT.var("clojure.core", "assoc-in");
   }
   public CardMoveSpanMapper() {
   }
@@ -443,7 +443,7 @@ public class CardIdAssigner : AFunction {
   static CardIdAssigner() {
   	CardKey = Keyword.intern(null, "card");
   	IdKey = Keyword.intern(null, "id");
-  	AssocVar = (RT.var("clojure.core", "assoc"));
+  	AssocVar = RT.var("clojure.core", "assoc");
   }
   public CardIdAssigner() {
   }
@@ -489,9 +489,9 @@ public class SpanCardZipper : AFunction {
   	IdKey = Keyword.intern(null, "id");
   	EndLineKey = Keyword.intern(null, "end-line");
   	StartColumnKey = Keyword.intern(null, "start-column");
-  	ZipmapVar = (RT.var("clojure.core", "zipmap"));
-  	AssocVar = (RT.var("clojure.core", "assoc"));
-  	MapVar = (RT.var("clojure.core", "map"));
+  	ZipmapVar = RT.var("clojure.core", "zipmap");
+  	AssocVar = RT.var("clojure.core", "assoc");
+  	MapVar = RT.var("clojure.core", "map");
   }
   public SpanCardZipper() {
   }
@@ -524,7 +524,7 @@ public class CardHighlightMarker : AFunction {
   	CardKey = Keyword.intern(null, "card");
   	IdKey = Keyword.intern(null, "id");
   	HighlightKey = Keyword.intern(null, "highlight?");
-  	AssocVar = (RT.var("clojure.core", "assoc"));
+  	AssocVar = RT.var("clojure.core", "assoc");
   }
   public CardHighlightMarker() {
   }
@@ -594,14 +594,14 @@ public class HighlightAreaUpdater : AFunction {
   	HighlightKey = Keyword.intern(null, "highlight?");
   	StartColumnKey = Keyword.intern(null, "start-column");
   	CardsEntityKey = Keyword.intern(null, "cards-entity");
-  	FirstVar = (RT.var("clojure.core", "first"));
-  	UpdateVar = (RT.var("clojure.core", "update"));
-  	PartialVar = (RT.var("clojure.core", "partial"));
-  	AssocVar = (RT.var("clojure.core", "assoc"));
-  	SeqVar = (RT.var("clojure.core", "seq"));
-  	MapVar = (RT.var("clojure.core", "map"));
-  	SeqPredicateVar = (RT.var("clojure.core", "seq?"));
-  	HighlightAreaTypesVar = (RT.var("nornerio.integrated-client.design.game.card.card-area", "highlight-area-types"));
+  	FirstVar = RT.var("clojure.core", "first");
+  	UpdateVar = RT.var("clojure.core", "update");
+  	PartialVar = RT.var("clojure.core", "partial");
+  	AssocVar = RT.var("clojure.core", "assoc");
+  	SeqVar = RT.var("clojure.core", "seq");
+  	MapVar = RT.var("clojure.core", "map");
+  	SeqPredicateVar = RT.var("clojure.core", "seq?");
+  	HighlightAreaTypesVar = RT.var("nornerio.integrated-client.design.game.card.card-area", "highlight-area-types");
   }
   public HighlightAreaUpdater() {
   }
@@ -665,15 +665,15 @@ public class RoundScoreHighlighter : AFunction {
   	HighlightKey = Keyword.intern(null, "highlight?");
   	StartColumnKey = Keyword.intern(null, "start-column");
   	CardsEntityKey = Keyword.intern(null, "cards-entity");
-  	SetVar = (RT.var("clojure.core", "set"));
-  	FirstVar = (RT.var("clojure.core", "first"));
-  	UpdateVar = (RT.var("clojure.core", "update"));
-  	PartialVar = (RT.var("clojure.core", "partial"));
-  	AssocVar = (RT.var("clojure.core", "assoc"));
-  	SeqVar = (RT.var("clojure.core", "seq"));
-  	MapVar = (RT.var("clojure.core", "map"));
-  	SeqPredicateVar = (RT.var("clojure.core", "seq?"));
-  	HighlightAreaTypesVar = (RT.var("nornerio.integrated-client.design.game.card.card-area", "highlight-area-types"));
+  	SetVar = RT.var("clojure.core", "set");
+  	FirstVar = RT.var("clojure.core", "first");
+  	UpdateVar = RT.var("clojure.core", "update");
+  	PartialVar = RT.var("clojure.core", "partial");
+  	AssocVar = RT.var("clojure.core", "assoc");
+  	SeqVar = RT.var("clojure.core", "seq");
+  	MapVar = RT.var("clojure.core", "map");
+  	SeqPredicateVar = RT.var("clojure.core", "seq?");
+  	HighlightAreaTypesVar = RT.var("nornerio.integrated-client.design.game.card.card-area", "highlight-area-types");
   }
   public RoundScoreHighlighter() {
   }
@@ -701,7 +701,7 @@ public class HighlightClearer : AFunction {
   internal static Var DissocVar;
   static HighlightClearer() {
   	HighlightKey = Keyword.intern(null, "highlight?");
-  	DissocVar = (RT.var("clojure.core", "dissoc"));
+  	DissocVar = RT.var("clojure.core", "dissoc");
   }
   public HighlightClearer() {
   }
@@ -732,10 +732,10 @@ public class CardsEntityHighlightClearer : AFunction {
   static CardsEntityHighlightClearer() {
   	HighlightKey = Keyword.intern(null, "highlight?");
   	CardsEntityKey = Keyword.intern(null, "cards-entity");
-  	UpdateVar = (RT.var("clojure.core", "update"));
-  	PartialVar = (RT.var("clojure.core", "partial"));
-  	DissocVar = (RT.var("clojure.core", "dissoc"));
-  	MapVar = (RT.var("clojure.core", "map"));
+  	UpdateVar = RT.var("clojure.core", "update");
+  	PartialVar = RT.var("clojure.core", "partial");
+  	DissocVar = RT.var("clojure.core", "dissoc");
+  	MapVar = RT.var("clojure.core", "map");
   }
   public CardsEntityHighlightClearer() {
   }
@@ -782,10 +782,10 @@ public class HighlightSpanStripper : AFunction {
   	HighlightKey = Keyword.intern(null, "highlight?");
   	StartColumnKey = Keyword.intern(null, "start-column");
   	CardsEntityKey = Keyword.intern(null, "cards-entity");
-  	UpdateVar = (RT.var("clojure.core", "update"));
-  	PartialVar = (RT.var("clojure.core", "partial"));
-  	DissocVar = (RT.var("clojure.core", "dissoc"));
-  	MapVar = (RT.var("clojure.core", "map"));
+  	UpdateVar = RT.var("clojure.core", "update");
+  	PartialVar = RT.var("clojure.core", "partial");
+  	DissocVar = RT.var("clojure.core", "dissoc");
+  	MapVar = RT.var("clojure.core", "map");
   }
   public HighlightSpanStripper() {
   }
@@ -828,14 +828,14 @@ public class CardAnimDispatcher : AFunction {
   	InitDeckKey = Keyword.intern("card-anim", "init-deck");
   	CardAnimKey = Keyword.intern(null, "card-anim");
   	UpdateCardAreaKey = Keyword.intern("card-anim", "update-card-area");
-  	DeckWithFlipVar = (RT.var("nornerio.integrated-client.design.game.card.card-area", "deck-with-flip"));
-  	AsInitAreaVar = (RT.var("nornerio.integrated-client.design.game.card.card-area", "as-init-area"));
-  	MoveAreaVar = (RT.var("nornerio.integrated-client.design.game.card.card-area", "move-area"));
-  	HighlightScoreCardsVar = (RT.var("nornerio.integrated-client.design.game.card.card-area", "highlight-score-cards"));
-  	SeqVar = (RT.var("clojure.core", "seq"));
-  	SeqPredicateVar = (RT.var("clojure.core", "seq?"));
-  	UpdateCardAreaVar = (RT.var("nornerio.integrated-client.design.game.card.card-area", "update-card-area"));
-  	ClearHighlightVar = (RT.var("nornerio.integrated-client.design.game.card.card-area", "clear-highlight"));
+  	DeckWithFlipVar = RT.var("nornerio.integrated-client.design.game.card.card-area", "deck-with-flip");
+  	AsInitAreaVar = RT.var("nornerio.integrated-client.design.game.card.card-area", "as-init-area");
+  	MoveAreaVar = RT.var("nornerio.integrated-client.design.game.card.card-area", "move-area");
+  	HighlightScoreCardsVar = RT.var("nornerio.integrated-client.design.game.card.card-area", "highlight-score-cards");
+  	SeqVar = RT.var("clojure.core", "seq");
+  	SeqPredicateVar = RT.var("clojure.core", "seq?");
+  	UpdateCardAreaVar = RT.var("nornerio.integrated-client.design.game.card.card-area", "update-card-area");
+  	ClearHighlightVar = RT.var("nornerio.integrated-client.design.game.card.card-area", "clear-highlight");
   }
   public CardAnimDispatcher() {
   }
