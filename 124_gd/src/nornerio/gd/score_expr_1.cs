@@ -9,7 +9,7 @@ namespace nornerio.gd
         /// already be defined when this runs.
         /// </summary>
         public static void Register() {
-            ((MultiFn)(RT.var("nornerio.gd.score", "single-rule-points")).getRawRoot()).addMethod((RT.keyword(null, "camp-finish-order")), new CampFinishOrderRule());
+            ((MultiFn)(RT.var("nornerio.gd.score", "single-rule-points")).getRawRoot()).addMethod(RT.keyword(null, "camp-finish-order"), new CampFinishOrderRule());
         }
     }
 }
