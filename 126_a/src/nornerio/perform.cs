@@ -52,13 +52,13 @@ public class LoadDependencies : AFunction
             Var.pushThreadBindings(((Associative)(PersistentArrayMap.EMPTY)));
             try
             {
-                ((IFn)(ReferVar.getRawRoot())).invoke((Symbol.intern(null, "clojure.core")));
+                ((IFn)(ReferVar.getRawRoot())).invoke(Symbol.intern(null, "clojure.core"));
                 return ((IFn)(RequireVar.getRawRoot())).invoke(
                     ((APersistentVector)RT.vector(
-                        (Symbol.intern(null, "nornerio.hyperlink")),
-                        (Keyword.intern(null, "as")),
-                        (Symbol.intern(null, "hl")))),
-                    ((APersistentVector)RT.vector((Symbol.intern(null, "zalnotia.fun-map")), (Keyword.intern(null, "refer")), ((APersistentVector)RT.vector((Symbol.intern(null, "fnk")))))));
+                        Symbol.intern(null, "nornerio.hyperlink"),
+                        Keyword.intern(null, "as"),
+                        Symbol.intern(null, "hl"))),
+                    ((APersistentVector)RT.vector(Symbol.intern(null, "zalnotia.fun-map"), Keyword.intern(null, "refer"), ((APersistentVector)RT.vector(Symbol.intern(null, "fnk"))))));
             }
             finally
             {
@@ -91,7 +91,7 @@ public class RegisterPerformLib : AFunction
     {
         // commute only works inside a transaction, which is why this runs through
         // runInTransaction.
-        return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (Symbol.intern(null, "nornerio.perform")));
+        return ((IFn)CommuteVar.getRawRoot()).invoke(((IFn)DerefVar.getRawRoot()).invoke(RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), Symbol.intern(null, "nornerio.perform"));
     }
     public override bool HasArity(int arity) { return arity == 0; }
 }
@@ -103,7 +103,7 @@ namespace nornerio
   {
     public static void eval()
     {
-      ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke((Symbol.intern(null, "nornerio.perform")));
+      ((IFn)RT.var("clojure.core", "in-ns").getRawRoot()).invoke(Symbol.intern(null, "nornerio.perform"));
       ((IFn)(new LoadDependencies())).invoke();
       var currentNs = Symbol.intern(null, "nornerio.perform");
       var coreNs = Symbol.intern(null, "clojure.core");
@@ -229,9 +229,9 @@ namespace nornerio
                         ((APersistentVector)RT.vector(
                                                       ((APersistentMap)(RT.mapUniqueKeys(
                                                                       Keyword.intern(null, "keys"),
-                                                          ((APersistentVector)RT.vector((Symbol.intern(null, "timelines")))),
+                                                          ((APersistentVector)RT.vector(Symbol.intern(null, "timelines"))),
                                                                       Keyword.intern(null, "as"),
-                                                                      (Symbol.intern(null, "perform"))))))) 
+                                                                      Symbol.intern(null, "perform")))))) 
                                                                                                                }), 
                      Keyword.intern(null, "source-span"), 
                      ((APersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "start-line"), 33, Keyword.intern(null, "start-column"), 2, Keyword.intern(null, "end-line"), 37, Keyword.intern(null, "end-column"), 73)), Keyword.intern(null, "column"), 2, Keyword.intern(null, "line"), 33, Keyword.intern(null, "file"), "/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/perform-master/src/nornerio/perform.clj"))));
