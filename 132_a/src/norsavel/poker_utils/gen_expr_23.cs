@@ -11,7 +11,7 @@ namespace norsavel.poker_utils
             // Binds the private step var that returns surplus preset cards to the remaining pile.
             // The function object must be bound before assign-cards runs, because that caller
             // reads the var root when it is invoked.
-            Var fnVar = (RT.var("norsavel.poker-utils.gen","assign-cards-step-withdraw"));
+            Var fnVar = RT.var("norsavel.poker-utils.gen","assign-cards-step-withdraw");
             fnVar.bindRoot(new WithdrawExtraCardsFn());
             // The metadata marks the var private and records the three-argument arglist, so only
             // the three-argument call matches HasArity on the bound function.

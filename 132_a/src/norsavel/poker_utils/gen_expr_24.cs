@@ -10,7 +10,7 @@ namespace norsavel.poker_utils
         {
             // Binds the private fill step. Like the withdraw step, it takes context, player
             // positions and the per-player card count. Assign-cards calls it last, after withdraw.
-            Var fnVar = (RT.var("norsavel.poker-utils.gen","assign-cards-step-fill"));
+            Var fnVar = RT.var("norsavel.poker-utils.gen","assign-cards-step-fill");
             fnVar.bindRoot(new FillRemainingCardsFn());
             // The private flag and the single arglist here match FillRemainingCardsFn, which
             // accepts exactly three arguments.

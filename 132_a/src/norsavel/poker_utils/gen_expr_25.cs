@@ -11,7 +11,7 @@ namespace norsavel.poker_utils
             // Public entry point that runs the four arranging steps in order. The doc string
             // states that text presets override strategy presets for the same seat, and that
             // position -1 is the community slot.
-            Var fnVar = (RT.var("norsavel.poker-utils.gen","assign-cards"));
+            Var fnVar = RT.var("norsavel.poker-utils.gen","assign-cards");
             fnVar.bindRoot(new AssignCardsFn());
             // The arglist lists six parameters, and AssignCardsFn.HasArity accepts only six.
             // Adding a parameter here means changing that check too.

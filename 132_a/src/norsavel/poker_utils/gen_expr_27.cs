@@ -10,7 +10,7 @@ namespace norsavel.poker_utils
         {
             // Public deck builder taking a single opts argument, given either as a map or as a
             // keyword/value sequence.
-            Var fnVar = (RT.var("norsavel.poker-utils.gen","full-deck"));
+            Var fnVar = RT.var("norsavel.poker-utils.gen","full-deck");
             fnVar.bindRoot(new FullDeckFn());
             // The doc string compares this to card/full-deck but with more options. FullDeckFn
             // reads nb-decks, with-joker?, custom-str-cards, remove-str-cards and uuid.
