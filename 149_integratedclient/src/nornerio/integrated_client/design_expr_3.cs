@@ -25,7 +25,7 @@ public class CoreReferFunction : clojure.lang.AFunction
 		clojure.lang.Var.pushThreadBindings(((clojure.lang.Associative)((clojure.lang.PersistentArrayMap.EMPTY))));
 		try
 		{
-			(((clojure.lang.IFn)(ReferCoreVar.getRawRoot()))).invoke((clojure.lang.Symbol.intern(null, "clojure.core")));
+			(((clojure.lang.IFn)(ReferCoreVar.getRawRoot()))).invoke(clojure.lang.Symbol.intern(null, "clojure.core"));
 			return (object)null;
 		}
 		finally
@@ -75,7 +75,7 @@ public class RegisterLoadedLibsFunction : clojure.lang.AFunction
 	{
 		// commute only works inside a transaction, so this function must run through
 		// LockingTransaction.runInTransaction.
-		return (((clojure.lang.IFn)(CommuteVar.getRawRoot()))).invoke((((clojure.lang.IFn)(DerefVar.getRawRoot()))).invoke((clojure.lang.RT.var("clojure.core", "*loaded-libs*"))), ConjVar.getRawRoot(), (object)(clojure.lang.Symbol.intern(null, "nornerio.integrated-client.design.game.game-audio")));
+		return (((clojure.lang.IFn)(CommuteVar.getRawRoot()))).invoke((((clojure.lang.IFn)(DerefVar.getRawRoot()))).invoke(clojure.lang.RT.var("clojure.core", "*loaded-libs*")), ConjVar.getRawRoot(), (object)(clojure.lang.Symbol.intern(null, "nornerio.integrated-client.design.game.game-audio")));
 
 	}
 
@@ -96,7 +96,7 @@ namespace nornerio.integrated_client
 			
 		public static void Define()
 		{
-			(((clojure.lang.IFn)(clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()))).invoke((clojure.lang.Symbol.intern(null, "nornerio.integrated-client.design.game.game-audio")));
+			(((clojure.lang.IFn)(clojure.lang.RT.var("clojure.core", "in-ns").getRawRoot()))).invoke(clojure.lang.Symbol.intern(null, "nornerio.integrated-client.design.game.game-audio"));
 			new CoreReferFunction().invoke();
 			// clojure.core itself is never registered as a loaded lib; for this namespace the
 			// check is always true.
