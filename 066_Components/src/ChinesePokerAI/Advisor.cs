@@ -37,7 +37,7 @@ namespace ChinesePokerAI
         public static Advisor GetTimidAdvisor(CardsBundle[] legalCards)
         {
             // The returned advisor sorts the caller's selected cards in place before filtering, so
-            // the caller's candidates order changes.
+            // the order of the caller's cards array changes.
             return delegate(TCardNo[] cards, TCardNo movedCard)
             {
                 // With no legal plays known, nothing is suggested.
