@@ -17,11 +17,10 @@ namespace nornerio
         {
             var movesVar = RT.var("nornerio.gd", "act-available-moves");
             movesVar.setMeta((IPersistentMap)RT.mapUniqueKeys(Keyword.intern(null, "doc"), "指定动作、指定位置的可用move", Keyword.intern(null, "file"), @"/Users/gitlab/builds/F8FxUM-B/0/client/integrated/deps/gitlab/nornerio/gd-master/src/nornerio/gd.cljc"));
-            var existing = movesVar;
-            var hasRoot = existing.hasRoot();
+            var hasRoot = movesVar.hasRoot();
             // Only creates the MultiFn when the var lacks one, so evaluating this form again keeps
             // the methods that were already added rather than wiping them.
-            if (!(hasRoot && existing.deref() is MultiFn))
+            if (!(hasRoot && movesVar.deref() is MultiFn))
             {
                 var boundVar = RT.var("nornerio.gd", "act-available-moves");
                 // The dispatch function is ActAvailableMovesDefaultFn, which returns its act
