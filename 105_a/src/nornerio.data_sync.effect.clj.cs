@@ -146,10 +146,9 @@ public class ServerLookup : global::clojure.lang.AFunction {
             if (!(getServer is bool ? (bool)getServer : getServer != null)) {
                 result = (object)null;
             } else {
-                object f = getServer;
                 // The chosen function receives the source's :servers collection and the whole
                 // effect, in that order, and whatever it returns is used as the server.
-                result = ((global::clojure.lang.IFn)f).invoke((object)((global::clojure.lang.IFn)(object)global::ServerLookup.ServersKey).invoke(source), effect);
+                result = ((global::clojure.lang.IFn)getServer).invoke((object)((global::clojure.lang.IFn)(object)global::ServerLookup.ServersKey).invoke(source), effect);
             }
         } else {
             result = server;
