@@ -43,7 +43,7 @@ public class UserMatchFilter : AFunction
     }
 }
 /// <summary>
-/// Only the two-argument arity is declared; no invoke body is defined here.
+/// index-of: the index of the first item of coll equal to x (the first of keep-indexed), or nil.
 /// </summary>
 public class IndexOfFn : AFunction
 {
