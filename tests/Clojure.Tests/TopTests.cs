@@ -24,8 +24,9 @@ namespace Clojure.Tests
             Assert.Null(Gp("-possible-moves", null, 0L));
             Assert.Null(Gp("-instantiate-moves", null, null, null));
             // A map game holds each answer under its method's key.
-            object game = Read("{:next-acts [{:act :play :pos 1}] :possible-moves {1 [{:act :pass}]} :advance {{:act :pass} {:next-acts []}} :properties {:game-type :gd}}");
+            object game = Read("{:next-acts [{:act :play :pos 1}] :possible-moves {1 [{:act :pass}]} :advance {{:act :pass} {:next-acts []}} :properties {:game-type :gd} :hand-of {1 [:s3]} :cards {1 [:h4]}}");
             Assert.True(Util.equiv(Read("[{:act :play :pos 1}]"), Gp("-next-acts", game)));
+            Assert.True(Util.equiv(Read("[:s3]"), Gp("-hand-of", game, 1L)));
             Assert.True(Util.equiv(Read("[{:act :pass}]"), Gp("-possible-moves", game, 1L)));
             Assert.True(Util.equiv(Read("{:next-acts []}"), Gp("-advance", game, Read("{:act :pass}"))));
             Assert.Equal(K("gd"), Fn(Protocol, "game-type").invoke(game));

@@ -363,9 +363,7 @@ public class SelectedCardsAccessor : clojure.lang.AFunction, Magic.Function<obje
 {
     public object invokeTyped(clojure.lang.IPersistentMap game, object selected)
     {
-        // Reads through the same :cards key as CardsAccessor, so both return the same value for
-        // the same key.
-        return ((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(game, (clojure.lang.APersistentVector)clojure.lang.RT.vector(new object[]{CardsKey, selected}));
+        return ((clojure.lang.IFn)GetInVar.getRawRoot()).invoke(game, (clojure.lang.APersistentVector)clojure.lang.RT.vector(new object[]{HandOfKey, selected}));
     }
     public override object invoke(object game, object selected)
     {
@@ -381,10 +379,10 @@ public class SelectedCardsAccessor : clojure.lang.AFunction, Magic.Function<obje
     }
     static SelectedCardsAccessor()
     {
-        CardsKey = clojure.lang.Keyword.intern(null, "cards");
+        HandOfKey = clojure.lang.Keyword.intern(null, "hand-of");
         GetInVar = clojure.lang.RT.var("clojure.core", "get-in");
     }
-    internal static clojure.lang.Keyword CardsKey;
+    internal static clojure.lang.Keyword HandOfKey;
     internal static clojure.lang.Var GetInVar;
 }
 public class PropertiesAccessor : clojure.lang.AFunction, Magic.Function<object, clojure.lang.IPersistentMap>
