@@ -205,6 +205,22 @@ namespace Support.Tests
             Assert.Equal(SignUpStatus.Opened, data.GetSignUpStatus(0));
         }
 
+        [Fact]
+        public void TurningToTheLastMatchPageShowsOnlyTheBackArrow()
+        {
+            // Three covers, two a page: the back side draws no covers here, only the arrows are looked at.
+            var page = new MatchCoverPage();
+            Components.UI.FlagView Arrow() { var f = new GameObject("arrow").AddComponent<Components.UI.FlagView>(); f.goActive = new GameObject(); return f; }
+            var (next, last) = (Arrow(), Arrow());
+            UnityTestHost.Set(page, "frontRoots", new Transform[2]);
+            UnityTestHost.Set(page, "backRoots", new Transform[0]);
+            UnityTestHost.Set(page, "vNext", next);
+            UnityTestHost.Set(page, "vLast", last);
+            UnityTestHost.Set(page, "_data", Enumerable.Range(0, 3).Select(_ => new Match3DCoverView.Model { onClickCover = _ => { } }).ToArray());
+            page.ChangePage(true);
+            Assert.Equal((false, true), (next.goActive.activeSelf, last.goActive.activeSelf));
+        }
+
         static string Message(string key, int? last, int? rank, int level = 0, ServerEventType type = ServerEventType.RankChange) =>
             RankBoardUtil.GetCommonRankEventMessage(new RankEventViewModel
                 { type = type, rankKey = key, userName = "me", lastRank = last, rank = rank, score = 70, effectLevel = level, message = "srv" });

@@ -87,8 +87,8 @@ namespace Components.RankBoard {
             var newIndex = GetNewIndex(isNext);
             // The new page is drawn on the side facing away, then the sides swap.
             var isFront = !_isFrontShow;
-            RefreshPage(_data, newIndex, isFront);
             _indexStart = newIndex;
+            RefreshPage(_data, newIndex, isFront);
             _isFrontShow = isFront;
             
             // Changing page also acts as clicking the first cover of the new page.
