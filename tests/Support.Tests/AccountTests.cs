@@ -357,6 +357,11 @@ namespace Support.Tests
             Assert.Null(chosen);
             Next("abc123", "abc123");
             Assert.Equal("abc123", chosen);
+            // A failed reset pushes the form again with the server's error: the typed fields are cleared and the error stays.
+            typed.text = "abc";
+            view.UpdateModel(new ResetPasswordNewPassword.Model { isShow = true, ErrorTip = "验证码错误", UserName = "dan", OnNext = p => chosen = p, OnClose = () => { } });
+            var tip = (FlagView)Field(view, "txtErrorTip");
+            Assert.Equal(("", true), (typed.text, tip.goActive.activeSelf));
             UnityEngine.Object.DestroyImmediate(view.gameObject);
 
             // A server answer with a message is a failure; only a missing message is success.

@@ -29,8 +29,6 @@ namespace Components.ResetPassword
             gameObject.SetActive(model.isShow);
             if (!model.isShow) return;
 
-            ShowErrorTip(model.ErrorTip);
-
             btnNext.SetSingleListener(() =>
             {
                 OnConfirm(model);
@@ -46,11 +44,12 @@ namespace Components.ResetPassword
             inputNewPassword.text = string.Empty;
             inputConfirmPassword.text = string.Empty;
             // The listeners are rebound each time, so clearing the text above fires only the
-            // previous handler, and that one only clears the tip.
+            // previous handler, and that one only clears the tip: the tip is shown after it.
             inputNewPassword.onValueChanged.RemoveAllListeners();
             inputNewPassword.onValueChanged.AddListener(_ => ShowErrorTip(null));
             inputConfirmPassword.onValueChanged.RemoveAllListeners();
             inputConfirmPassword.onValueChanged.AddListener(_ => ShowErrorTip(null));
+            ShowErrorTip(model.ErrorTip);
         }
 
         /// <summary>
