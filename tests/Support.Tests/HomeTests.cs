@@ -196,6 +196,25 @@ namespace Support.Tests
         }
 
         [Fact]
+        public void AToolBarButtonsTipShowsItsBackgroundAndHidesItWhenStopped()
+        {
+            var button = new GameObject("toolbar-button");
+            button.SetActive(false);
+            var tip = button.AddComponent<Home.ToolBar.ToolBarButtonEvent>();
+            var background = Child(button, "background");
+            background.SetActive(false);
+            Set(tip, "m_Background", background);
+            Set(tip, "m_Button", button.AddComponent<UnityEngine.UI.Button>());
+            button.SetActive(true);
+            Engine.Step();
+
+            tip.PlayTipsAni();
+            Assert.True(background.activeSelf);
+            tip.StopTipsAni();
+            Assert.False(background.activeSelf);
+        }
+
+        [Fact]
         public async Task TheHomesModelsShowItsGroupsAndTopBarEntriesAndLeaveUnsetFlagsAlone()
         {
             // The groups Home3DShowHideView switches when the home pushes inHome3D, and the top bar's customer service entry.

@@ -50,8 +50,10 @@ namespace Home.ToolBar
 				return;
 			}
 
-			OnPointerExit(null);
+			// The flag is cleared first, since OnPointerExit returns early while a tip animation is
+			// playing.
 			m_PlayingTipsAni = false;
+			OnPointerExit(null);
 			m_TipsAni.SetTrigger("PointerExit");
 		}
 
