@@ -135,7 +135,6 @@ namespace Mahjong
         void PlayLaidTile(Tile tile, TileHand hand)
         {
             PrettyLog.Log("play laid: {0}", tile);
-            // If hand is null, OnAnimComplete does not turn input back on.
             TileInputManager.Instance.canInteract = false;
             if (hand != null)
                 hand.IgnoreTileInArrange(tile);
@@ -322,13 +321,13 @@ namespace Mahjong
 
         void OnAnimComplete(TileHand hand, IEnumerable<Tile> animatedTiles)
         {
-            // With no hand there is nothing to rearrange and input stays blocked.
+            // With no hand there is nothing to rearrange, but input still comes back.
             if (hand != null)
             {
                 hand.StopIgnoreTilesInArrange(animatedTiles);
                 hand.ArrangeTiles(true);
-                TileInputManager.Instance.canInteract = true;
             }
+            TileInputManager.Instance.canInteract = true;
 
 
         }
