@@ -20,7 +20,7 @@ namespace ZZMJ.View
 			{
 				selfHand.IsReadyToWin = model.isListen;
 				if(model.playSound) {
-					App.AudioManager.PlayLoop(model.isListen ? AudioTag.VO_Listen : AudioTag.VO_CancelListen, AudioSourceType.Sound);
+					App.AudioManager.PlayOneShot(model.isListen ? AudioTag.VO_Listen : AudioTag.VO_CancelListen, AudioSourceType.Sound);
 				}
 			}
         }
