@@ -195,6 +195,15 @@ namespace Support.Tests
         }
 
         [Fact]
+        public void CsmjBirdViewCallsTheNewOnFinishWhenThereAreNoBirds()
+        {
+            var view = new GameObject("birds").AddComponent<CSMJ.Room.ZhaNiaoView>();
+            var finished = 0;
+            view.UpdateModel(new CSMJ.Messages.ZhaNiaoModel { Birds = new List<CSMJ.Messages.ZhaNiaoModel.SingleModel>(), onFinish = () => finished++ });
+            Assert.Equal(1, finished);
+        }
+
+        [Fact]
         public void HzzzmjOffersPungAndKongAndItsBalanceItemizesTheWinnerUnderTheBirdRulesBigWinBar()
         {
             Common.AppController.SetGameSignForTest("3DHZZZMJ");

@@ -17,10 +17,8 @@ namespace CSMJ.Room
 		private System.Action onFinish;
 		protected override void UpdateModel(ZhaNiaoModel model, ref float timeTaken)
 		{
-			// onFinish is stored after the coroutine starts; it is read only after the first
-			// yield, so it is set in time.
-			timeTaken = recvBirdPai(model);
 			this.onFinish = model.onFinish;
+			timeTaken = recvBirdPai(model);
 		}
 
 		public float recvBirdPai(ZhaNiaoModel msg)
