@@ -295,6 +295,34 @@ namespace Support.Tests
             }
         }
 
+        // A ring item raised by its selection goes back down on cancel even when its view was updated while raised.
+        [Fact]
+        public void ARingItemUpdatedWhileRaisedStillLowersOnCancel()
+        {
+            var go = new GameObject("ring item");
+            var item = go.AddComponent<Components.Audio.Gramophones.Scripts.RingScroll3DItem>();
+            var disc = new GameObject("disc").transform;
+            Set(item, "clickArea", go.AddComponent<FlagView>());
+            Set(item, "moveTransform", disc);
+            Set(item, "selectMoveDistance", Vector3.up);
+            try
+            {
+                item.UpdateView(new Components.Audio.Gramophones.Scripts.RingScroll3DItem.Model { visible = true });
+                item.OnSelect();
+                Engine.Run(3);
+                Assert.Equal(Vector3.up, disc.localPosition);
+                item.UpdateView(new Components.Audio.Gramophones.Scripts.RingScroll3DItem.Model { visible = true });
+                item.OnCancelSelect();
+                Engine.Run(3);
+                Assert.Equal(Vector3.zero, disc.localPosition);
+            }
+            finally
+            {
+                Object.DestroyImmediate(go);
+                Object.DestroyImmediate(disc.gameObject);
+            }
+        }
+
         [Fact]
         public void ANotifyingTextTellsItsListenersOfEachNewTextOnce()
         {

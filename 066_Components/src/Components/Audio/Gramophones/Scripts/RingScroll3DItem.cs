@@ -35,7 +35,7 @@ namespace Components.Audio.Gramophones.Scripts
         private Vector3 _propInitLocation;
 
         /// <summary>
-        /// Callbacks bind only on first update; later updates just re-read the rest position and
+        /// Callbacks and the rest position bind only on first update; later updates just set the
         /// visibility.
         /// </summary>
         public override Task UpdateView(Model model)
@@ -45,12 +45,11 @@ namespace Components.Audio.Gramophones.Scripts
                 _model = model; 
                 _initialized = true;
                 clickArea.SetSingleListener(() => model.OnClick?.Invoke(this));
+                // Read before any select move, so it is the lowered position OnCancelSelect returns
+                // to.
+                _propInitLocation = moveTransform.localPosition;
             }
 
-            // Read before any select move, so it is the lowered position OnCancelSelect returns
-            // to.
-            _propInitLocation = moveTransform.localPosition;
-            
             gameObject.SetActive(model.visible);
             return Task.CompletedTask;
         }
