@@ -126,6 +126,27 @@ namespace Support.Tests
                 levels.Select(d => Assert.Single(Receive(controller, d).GetQueueTasks(d).Result).PipeId));
         }
 
+        /// <summary>Holds every publish until the test lets it go.</summary>
+        class HeldView : ISubscriber
+        {
+            public readonly TaskCompletionSource<bool> Gate = new();
+            public Task HandleTopic(object topic) => Gate.Task;
+            public IEnumerable<Type> GetSupportTopics() => new[] { typeof(object) };
+        }
+
+        [Fact]
+        public void ClearingAPipeCompletesTheModelsItDropsUnsent()
+        {
+            var (pubsub, view) = (new PubSub(), new HeldView());
+            pubsub.Subscribe(view);
+            var pipe = new Components.GlobalScene.ModelPipe(pubsub);
+            pipe.SeqPushAsTask(new object());
+            var queued = pipe.SeqPushAsTask(new object());
+            pipe.ClearAll();
+            Assert.True(queued.IsCompleted);
+            view.Gate.SetResult(true);
+        }
+
         [Fact]
         public void EventOperationsAreReportedUnderTheEventsStatisticId()
         {

@@ -119,7 +119,8 @@ namespace Components.GlobalScene
         private bool IsPipeEmpty() { return _pendingList.Count == 0; }
 
         /// <summary>
-        /// The task completes after the model's publish finishes, whether or not it threw.
+        /// The task completes after the model's publish finishes, whether or not it threw, or when
+        /// ClearAll drops the model unsent.
         /// </summary>
         public Task SeqPushAsTask(object model)
         {
@@ -130,11 +131,13 @@ namespace Components.GlobalScene
 
         /// <summary>
         /// Clearing during an in-flight publish leaves that publish running; its later Remove finds
-        /// nothing.
+        /// nothing. The items dropped unsent are completed here, as they will never be published.
         /// </summary>
         public void ClearAll()
         {
+            var dropped = _pendingList.Where(pd => !pd.Pushed).ToList();
             _pendingList.Clear();
+            dropped.ForEach(pd => pd.PData.OnComplete?.Invoke());
         }
 
         private class PendingData
