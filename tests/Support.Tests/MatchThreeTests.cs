@@ -13,6 +13,7 @@ using Components.Game.MatchThree.Effect;
 using Components.Game.MatchThree.Events;
 using Components.Game.MatchThree.LevelData;
 using Components.Game.MatchThree.LevelData.Rule;
+using Components.Game.MatchThree.View;
 using Components.Game.MatchThree.View.Config;
 using Components.Game.MatchThree.View.UserInput;
 using Components.MatchThreeHome.View;
@@ -163,6 +164,28 @@ namespace Support.Tests
                 Assert.Single(log.Of<GameStart>());
             }
             finally { App.viewModelPubsub.UnSubscribe(log); }
+        }
+
+        [Fact]
+        public void BlockViewKeepsAnUnchangedPieceAndClearsItForNone()
+        {
+            var config = ScriptableObject.CreateInstance<PiecePrefabConfig>();
+            const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(PrefabConfig<PieceType, PieceView>).GetField("RawPrefabs", field).SetValue(config, new[] { new GameObject("Pearl_White").AddComponent<PieceView>() });
+            var view = new GameObject("Block").AddComponent<BlockView>();
+            var root = new GameObject("Root").transform;
+            typeof(BlockView).GetField("PieceRoot", field).SetValue(view, root);
+            view.Config = config;
+
+            view.UpdateData(new Block(Vector2Int.zero, PieceType.Pearl_White));
+            Engine.Step();
+            var shown = root.GetChild(0);
+            view.UpdateData(new Block(Vector2Int.right, PieceType.Pearl_White));
+            Engine.Step();
+            Assert.Same(shown, root.GetChild(0));
+            view.UpdateData(new Block(Vector2Int.right, PieceType.None));
+            Engine.Step();
+            Assert.Equal(0, root.childCount);
         }
 
         [Fact]

@@ -15,9 +15,8 @@ namespace Components.Game.MatchThree.View
         {
             Block = block;
             
-            // _pieceType is never assigned here, so this check compares against its default value
-            // only.
             if (_pieceType == block.PieceType) return;
+            _pieceType = block.PieceType;
 
             if (_pieceView)
             {
@@ -26,7 +25,7 @@ namespace Components.Game.MatchThree.View
             
             // The old piece is destroyed before the new one is made under PieceRoot.
             var prefab = Config.GetPrefab(block.PieceType);
-            _pieceView = Instantiate(prefab, PieceRoot, false);
+            _pieceView = prefab ? Instantiate(prefab, PieceRoot, false) : null;
         }
 
         [SerializeField] private Transform PieceRoot = default;
