@@ -221,6 +221,26 @@ namespace Support.Tests
                 Tree(root));
         }
 
+        [Fact]
+        public void AForcedTabSelectionClicksTheTabOnce()
+        {
+            // As TabGroupView pages: BeforeMove turns every tab off, then the focused one is forced on.
+            var tab = new GameObject("Tab").AddComponent<Prop.SeedShowcase.TabView>();
+            const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+            void Set(string name, object value) => typeof(Prop.SeedShowcase.TabView).GetField(name, field).SetValue(tab, value);
+            Set("toggle", tab.gameObject.AddComponent<Toggle>());
+            Set("textName", new GameObject("Name").AddComponent<Text>());
+            Set("fxPrefab", new GameObject("Fx"));
+            Set("fxParent", new GameObject("FxParent"));
+            var clicks = 0;
+            tab.UpdateView("Game", () => clicks++, true, null);
+            tab.SetToggle(false, true);
+            tab.SetToggle(true, true);
+            Assert.Equal(1, clicks);
+            tab.SetToggle(true, true);
+            Assert.Equal(2, clicks);
+        }
+
         /// <summary>The prop config's table of addressable bodies (an AddressablePropApprConfigDelegate in the app).</summary>
         class AddressableBodies : MonoBehaviour, IApprProviderSet
         {

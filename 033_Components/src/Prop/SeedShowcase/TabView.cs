@@ -34,9 +34,10 @@ namespace Prop.SeedShowcase
 
         public void SetToggle(bool isOn, bool forceExcuteCallback = false)
         {
-            // The handler runs when the value does not change or when forced, because assigning an
-            // unchanged isOn raises no Toggle event; a real change runs it through the listener.
-            if (toggle.isOn == isOn | forceExcuteCallback)
+            // A forced call runs the handler here only when the value does not change, because
+            // assigning an unchanged isOn raises no Toggle event; a real change runs it through the
+            // listener.
+            if (toggle.isOn == isOn & forceExcuteCallback)
             {
                 OnToggleValueChanged(isOn);
             }
