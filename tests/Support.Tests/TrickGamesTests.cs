@@ -108,10 +108,11 @@ namespace Support.Tests
                 C(crClub_6, crClub_8, crClub_6, crClub_8), C(crClub_K, crClub_A, crClub_A, crClub_K), C(crClub_5, crClub_5, crClub_8, crClub_8),
                 C(crClub_9, crClub_9, crSpade_T, crSpade_T), C(crClub_K, crClub_K, crClub_A, crClub_A, crClub_2, crClub_2) }.Select(Macth.GetLeaderValidator(host)));
 
-            // Trump order: off-suit 2, trump-suit 2, off-suit 7, trump-suit 7, small joker, big joker.
-            Assert.Equal(new[] { true, true, true, false, false }, new[] {
+            // Trump order: trump-suit A, off-suit 2, trump-suit 2, off-suit 7, trump-suit 7, small joker, big joker.
+            Assert.Equal(new[] { true, true, true, false, false, true, false }, new[] {
                 C(crHeart_2, crClub_7, crHeart_2, crClub_7), C(crSpade_7, crSpade_7, crHeart_7, crHeart_7), C(crBlackJoker, crRedJoker, crBlackJoker, crRedJoker),
-                C(crClub_7, crClub_7, crSpade_7, crSpade_7), C(crClub_2, crClub_2, crSpade_7, crSpade_7) }.Select(cards => Macth.isTractor(cards, host)));
+                C(crClub_7, crClub_7, crSpade_7, crSpade_7), C(crClub_2, crClub_2, crSpade_7, crSpade_7),
+                C(crHeart_A, crHeart_A, crClub_2, crClub_2), C(crClub_A, crClub_A, crSpade_2, crSpade_2) }.Select(cards => Macth.isTractor(cards, host)));
         }
 
         // SDH: cards the prompt says must go, and its legal groups, bind the play; the advisor raises what is still needed.

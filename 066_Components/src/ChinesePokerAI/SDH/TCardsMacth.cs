@@ -70,20 +70,20 @@ namespace ChinesePokerAI.SDH
                 return value >= min && value <= max;
             });
 
-            // Values 1..11 must all share one colour; values 11..17 only need each pair to match
-            // its own colour.
+            // Values 1..11 must all share one colour; an all-trump run only needs each pair to
+            // match its own colour.
             if (allInRange(1, 11)) {
                 if (!IsSameColor(cards)) {
                     return false;
                 }
-            } else if (allInRange(11, 17)) {
+            } else if (IsAllHost(cards, hostInfo)) {
                 for (int i = 0; i < cards.Length; i += 2) {
                     if (!IsSameColor(cards[i], cards[i + 1])) {
                         return false;
                     }
                 }
             } else {
-                // Runs that cross both ranges are rejected.
+                // Runs that mix trumps with other cards are rejected.
                 return false;
             }
             return true;
