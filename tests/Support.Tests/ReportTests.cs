@@ -262,6 +262,7 @@ namespace Support.Tests
             var config = ScriptableObject.CreateInstance<AudioDatabaseClipsConfig>();
             config.audioItems.Add(new AudioItem { tags = new[] { "default", "sound-effect-win" }, audioClip = new AssetReference("audio/win"), length = 2 });
             config.audioItems.Add(new AudioItem { tags = new[] { "default", "bgm" }, audioClip = new AssetReference("audio/bgm"), length = 60 });
+            config.audioItems.Add(new AudioItem { tags = new[] { "default", "vo-listen" }, audioClip = new AssetReference("audio/win"), length = 2 });
             var database = Awoken<AudioDatabase>("AudioDatabase", "config", config);
             // A scene's sources, one per type, each on its group.
             var holder = Awoken<AudioSourceCreator>("Audio", "audioSourceTypes", new[] {
@@ -273,6 +274,11 @@ namespace Support.Tests
                 Assert.Same(holder.transform, sound.transform.parent);
                 Assert.Equal(2f, App.AudioManager.PlayOneShot(AudioTag.SoundEffectWin));
                 Assert.Equal((true, false), (sound.isPlaying, music.isPlaying));
+                // A ready hand's voice line plays once, not as a loop.
+                sound.Stop();
+                var listen = Awoken<ZZMJ.View.ListenStateView>("listen", "selfHand", new GameObject("hand").AddComponent<Mahjong.TileHand>());
+                Call(listen.GetComponent<ZZMJ.View.ListenStateView>(), "UpdateModel", new Mahjong.ListenStateModel { seat = TSeatType.stBottom, isListen = true, playSound = true }, 0f);
+                Assert.Equal((true, false), (sound.isPlaying, sound.loop));
                 // With its group off a sound is not played; a loop is set up but waits for the group, and mute-all.
                 sound.Stop();
                 App.audioPlayer.SetAudioGroupOn(AudioGroupType.Sound, false);

@@ -205,6 +205,10 @@ namespace Components.ResourceDatabase
                         return "sound-button-score";
                 case AudioTag.SoundKuaZhuang:
                         return "sound-kua-zhuang";
+                case AudioTag.VO_Listen:
+                    return "vo-listen";
+                case AudioTag.VO_CancelListen:
+                    return "vo-cancel-listen";
                 case AudioTag.Default:
                     return "default";
                 default:
