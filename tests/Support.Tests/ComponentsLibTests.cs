@@ -226,12 +226,8 @@ namespace Support.Tests
         {
             // As TabGroupView pages: BeforeMove turns every tab off, then the focused one is forced on.
             var tab = new GameObject("Tab").AddComponent<Prop.SeedShowcase.TabView>();
-            const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
-            void Set(string name, object value) => typeof(Prop.SeedShowcase.TabView).GetField(name, field).SetValue(tab, value);
-            Set("toggle", tab.gameObject.AddComponent<Toggle>());
-            Set("textName", new GameObject("Name").AddComponent<Text>());
-            Set("fxPrefab", new GameObject("Fx"));
-            Set("fxParent", new GameObject("FxParent"));
+            Set(tab, ("toggle", tab.gameObject.AddComponent<Toggle>()), ("textName", new GameObject("Name").AddComponent<Text>()),
+                ("fxPrefab", new GameObject("Fx")), ("fxParent", new GameObject("FxParent")));
             var clicks = 0;
             tab.UpdateView("Game", () => clicks++, true, null);
             tab.SetToggle(false, true);
