@@ -186,6 +186,16 @@ namespace Support.Tests
         }
 
         [Fact]
+        public void ARetractRemovesTheEntityItNamesAndOneWithAnUnqualifiedIdentChangesNothing()
+        {
+            Req(@"{:op/name :db/transact :tx-data [{:user/name ""kim"" :user/balance 4} {:user/name ""lou"" :user/balance 6}]}");
+            Req(@"{:op/name :db/transact :tx-data [[:db/retractEntity [:user/name ""kim""]]]}");
+            Assert.Null(Get(Req(@"{:op/name :user/info :target/user ""kim""}"), "user", "balance"));
+            Req(@"{:op/name :db/transact :tx-data [[:db/retractEntity [:name ""lou""]]]}");
+            Assert.Equal(6L, Get(Req(@"{:op/name :user/info :target/user ""lou""}"), "user", "balance"));
+        }
+
+        [Fact]
         public void ABatchAnswersItsOpsInOrderAndEachSeesTheOnesBefore()
         {
             Req(@"{:op/name :db/transact :tx-data [{:user/name ""fay"" :user/balance 9} {:seed/id ""bat-1"" :seed/sale? true :seed/price 4 :seed/valid-stop 60000}]}");

@@ -41,10 +41,10 @@ object t = ((clojure.lang.IFn)(object)(NthFn.getRawRoot())).invoke(tx, 1L, null)
 object ns1 = ((clojure.lang.IFn)(object)(NthFn.getRawRoot())).invoke(t, 0L, null);
 object which = ((clojure.lang.IFn)(object)(NthFn.getRawRoot())).invoke(t, 1L, null);
 // The namespace call requires ident to be a keyword or symbol. When ident has no namespace, nsKey
-// stays null and the method returns null instead of db.
+// stays null and db is returned unchanged.
 string nsName = (string)((clojure.lang.IFn)(object)(NamespaceFn.getRawRoot())).invoke(ns1);
 object nsKey = clojure.lang.Util.identical(nsName, null)?null:(clojure.lang.Keyword)((clojure.lang.IFn)(object)(KeywordFn.getRawRoot())).invoke(nsName);
-{object result = (((nsKey is bool) ? (bool)nsKey : nsKey != null))?((clojure.lang.IFn)(object)(UpdateFn.getRawRoot())).invoke(db, (object)(nsKey), (object)(DissocFn.getRawRoot()), (object)(which)):null;
+{object result = (((nsKey is bool) ? (bool)nsKey : nsKey != null))?((clojure.lang.IFn)(object)(UpdateFn.getRawRoot())).invoke(db, (object)(nsKey), (object)(DissocFn.getRawRoot()), (object)(which)):db;
 return result;}}
 
 /// <summary>
