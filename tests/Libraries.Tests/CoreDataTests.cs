@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using LitJson;
 using Nornerio.CoreData.Events;
@@ -46,6 +47,18 @@ namespace Libraries.Tests
             Assert.NotEqual<IHyperlink>(new TextHyperlink { text = "hello opened" }, new UrlHyperlink());
             Assert.False(hub.IsSupport(new UrlHyperlink()));
             Assert.Null(hub.OpenAsync(new UrlHyperlink()));
+        }
+
+        [Fact]
+        public void AuthenticationLinksAreEqualOnlyWithTheSameFollowUpsSoEqualOnesHashAlike()
+        {
+            var then = new IHyperlink[] { new TextHyperlink { text = "done" } };
+            System.Action done = () => { };
+            AuthenticationHyperlink Link(IHyperlink[] open, System.Action action) =>
+                new AuthenticationHyperlink { Message = "verify", ButtonMessage = "ok", CompleteOpen = open, CompleteAction = action };
+            Assert.Contains(Link(then, done), new HashSet<IHyperlink> { Link(then, done) });
+            Assert.NotEqual(Link(then, done), Link(new IHyperlink[] { new TextHyperlink { text = "done" } }, done));
+            Assert.NotEqual(Link(then, done), Link(then, () => { }));
         }
     }
 }

@@ -61,9 +61,9 @@ namespace Nornerio.CoreData.Hyperlink.Extends.Types
 
         protected bool Equals(AuthenticationHyperlink other)
         {
-            // CompleteOpen and CompleteAction are not compared here, yet GetHashCode mixes them
-            // in.
-            return Message == other.Message && ButtonMessage == other.ButtonMessage && CanCancelAuth == other.CanCancelAuth && MsgWhenClickCancel == other.MsgWhenClickCancel;
+            // CompleteOpen is compared by reference and CompleteAction as a delegate, as
+            // GetHashCode mixes them in.
+            return Message == other.Message && ButtonMessage == other.ButtonMessage && CompleteOpen == other.CompleteOpen && CanCancelAuth == other.CanCancelAuth && MsgWhenClickCancel == other.MsgWhenClickCancel && CompleteAction == other.CompleteAction;
         }
 
         public override int GetHashCode()
