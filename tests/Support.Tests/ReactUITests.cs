@@ -13,6 +13,8 @@ using Nornerio.UI.Unity;
 using Nornerio.UI.Unity.Addressable;
 using Nornerio.UI.Unity.Anim;
 using Nornerio.UI.Unity.BasicViews;
+using Nornerio.UI.Unity.Components;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -229,6 +231,18 @@ namespace Support.Tests
             ReactionLazy self = null;
             self = new ReactionLazy(Clj.Fn(() => self.deref()), null);
             Assert.Contains("Can't watch self", Assert.ThrowsAny<Exception>(() => self.deref()).Message);
+        }
+
+        [Fact]
+        public void AnUnfilledTextUpdateKeepsTheOutlineWidthItsDataLeavesOut()
+        {
+            var text = new GameObject("Text").AddComponent<TextMeshProUGUI>();
+            text.font = ScriptableObject.CreateInstance<TMP_FontAsset>();
+            text.fontSharedMaterial = new Material(Shader.Find("text"));
+            text.outlineWidth = 0.2f;
+            text.UpdateText(Clj.Map(K("outline"), Clj.Map(K("color"), "#FF0000")), false);
+            Assert.Equal((new Color32(255, 0, 0, 255), 0.2f), (text.outlineColor, text.outlineWidth));
+            UnityEngine.Object.DestroyImmediate(text.gameObject);
         }
 
         [Fact]

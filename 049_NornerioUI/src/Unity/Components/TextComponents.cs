@@ -93,7 +93,7 @@ namespace Nornerio.UI.Unity.Components
             var outline = data.Get(UIField.Outline);
             // With no outline entry, fill resets to black and width 0, giving no visible outline.
             text.outlineColor = (Color32)(outline?.Get(UIField.Color)).CastString().ToColor(fill ? Color.black : (Color)text.outlineColor);
-            text.outlineWidth = (float)(outline?.Get(UIField.Width).CastFloat(0) ?? (fill ? 0 : text.outlineWidth));
+            text.outlineWidth = (float)(outline?.Get(UIField.Width)?.CastFloat(0) ?? (fill ? 0 : text.outlineWidth));
 
             // fontMaterial gives this element its own material instance, so shader changes below
             // affect only it.
