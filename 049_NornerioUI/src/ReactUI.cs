@@ -157,6 +157,8 @@ namespace Nornerio.UI
                 var reaction = (IDeref)wip.Props;
                 var data = reaction.deref();
                 wip.State = data;
+                // wip's reaction takes over, so the old one leaves its sources.
+                ((ReactionLazy)cur.Props).Dispose();
                 if (cur.State == data)
                 {
                     // Unchanged data means the old subtree is reused as is and only refreshed.
@@ -242,6 +244,7 @@ namespace Nornerio.UI
 
             if (isRemoved)
             {
+                DisposeReactions( cur );
                 var newCur = cur;
                 // Components own no view, so removal walks down to the first host fiber, the one
                 // whose view must be destroyed.
@@ -284,6 +287,19 @@ namespace Nornerio.UI
             }
 
             return wip;
+        }
+
+        /// <summary>
+        /// Disposes the reactions of a dropped fiber and of every fiber below it, so they leave
+        /// their sources.
+        /// </summary>
+        private static void DisposeReactions( Fiber fiber )
+        {
+            for (var child = fiber.Child; child != null; child = child.Sibling)
+            {
+                DisposeReactions( child );
+            }
+            ( fiber.Props as ReactionLazy )?.Dispose();
         }
 
         private void ExecuteEffect( Fiber fiber, Fiber fiberOld = null )

@@ -234,6 +234,43 @@ namespace Support.Tests
         }
 
         [Fact]
+        public async Task AReplacedOrRemovedComponentsReactionIsNoLongerToldOfItsSourcesChanges()
+        {
+            Prefab("panel"); Prefab("box");
+            var ui = await BuildUI();
+            var ids = new ReactAtom(Clj.Vector(1));
+            var shown = new ReactAtom(0);
+            IFn box = Clj.Fn(n => El("box", (int)n + (int)Watch(shown)));
+            ui.Render(Clj.Vector(Clj.Fn(() => Watch(ids) is IPersistentVector v
+                ? El("panel", 0, KChildren, Clj.Vector(v.CastEnumerable().Select(n => Clj.Vector(box, n)).ToArray()))
+                : null)));
+            var dirty = 0;
+            ReactContext.Logger = s => dirty += s.StartsWith("ReactionLazy, SetDirty") ? 1 : 0;
+            try
+            {
+                ids.reset(Clj.Vector(2)); // the box's component gets a new reaction
+                ui.Refresh();
+                ids.reset(Clj.Vector(3));
+                ui.Refresh();
+                dirty = 0;
+                shown.reset(1);
+                Assert.Equal(1, dirty); // only the shown box's reaction
+                ui.Refresh();
+                Assert.Equal(new object[] { 4 }, Ids(_root.transform.GetChild(0)));
+                ids.reset(null); // the panel goes, with the box inside it
+                ui.Refresh();
+                dirty = 0;
+                shown.reset(2);
+                Assert.Equal(0, dirty);
+            }
+            finally
+            {
+                ReactContext.Logger = null;
+            }
+            Assert.Empty(_errors);
+        }
+
+        [Fact]
         public void AnUnfilledTextUpdateKeepsTheOutlineWidthItsDataLeavesOut()
         {
             var text = new GameObject("Text").AddComponent<TextMeshProUGUI>();

@@ -34,6 +34,8 @@ namespace Nornerio.UI.React {
             return _watchers.Add(reactWatcher);
         }
 
+        void IReactWatchable.RemoveWatcher(IReactWatcher reactWatcher) => _watchers?.Remove(reactWatcher);
+
         public object reset(object newval) {
             // The comparison is by reference, so an equal but new value still notifies watchers.
             if (_state != newval) {

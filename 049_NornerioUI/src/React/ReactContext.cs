@@ -19,6 +19,8 @@ namespace Nornerio.UI.React {
             if (DerefStack.Count > 0) {
                 var reactionLazy = DerefStack.Peek();
                 if (current.AddWatcher(reactionLazy)) {
+                    // A lazy reaction keeps what it watches, so Dispose can leave it again.
+                    (reactionLazy as ReactionLazy)?.AddSource(current);
                     Logger?.Invoke($"ReactContext, add watcher, {current} add a watcher of {reactionLazy}");
                     return true;
                 }

@@ -5,6 +5,7 @@ namespace Nornerio.UI.React {
 
     public interface IReactWatchable {
         bool AddWatcher(IReactWatcher reactWatcher);
+        void RemoveWatcher(IReactWatcher reactWatcher);
     }
 
     public interface IReactWatcher {

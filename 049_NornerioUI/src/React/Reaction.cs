@@ -15,6 +15,7 @@ namespace Nornerio.UI.React {
         private object _curResult;
 
         private HashSet<IReactWatcher> _watchers;
+        private HashSet<IReactWatchable> _sources;
 
         /// <summary>
         /// Starts dirty, so the first deref always computes.
@@ -52,6 +53,29 @@ namespace Nornerio.UI.React {
             }
 
             return _watchers.Add(reactWatcher);
+        }
+
+        void IReactWatchable.RemoveWatcher(IReactWatcher reactWatcher) => _watchers?.Remove(reactWatcher);
+
+        internal void AddSource(IReactWatchable source) {
+            if (_sources == null) {
+                _sources = new HashSet<IReactWatchable>();
+            }
+
+            _sources.Add(source);
+        }
+
+        /// <summary>
+        /// Leaves every source this reaction watches, so a dropped reaction is no longer notified
+        /// or kept alive by them.
+        /// </summary>
+        public void Dispose() {
+            if (_sources == null) return;
+            foreach (var source in _sources) {
+                source.RemoveWatcher(this);
+            }
+
+            _sources = null;
         }
 
         /// <summary>
@@ -109,6 +133,8 @@ namespace Nornerio.UI.React {
 
             return _watchers.Add(reactWatcher);
         }
+
+        void IReactWatchable.RemoveWatcher(IReactWatcher reactWatcher) => _watchers?.Remove(reactWatcher);
 
         /// <summary>
         /// Recomputes eagerly and notifies watchers only when the result differs by Clojure
