@@ -237,6 +237,26 @@ namespace Support.Tests
             Assert.Equal(2, clicks);
         }
 
+        [Fact]
+        public void ShownTabsStartWithTheirTogglesInTheStateTheyShowAndNoClick()
+        {
+            // As TabGroupView.ShowGroup creates them: one toggle group, only the front tab on.
+            var group = new GameObject("Group").AddComponent<ToggleGroup>();
+            var clicks = 0;
+            (bool, bool) Tab(bool prefabOn, bool on)
+            {
+                var tab = new GameObject("Tab").AddComponent<Prop.SeedShowcase.TabView>();
+                var (toggle, fx) = (tab.gameObject.AddComponent<Toggle>(), new GameObject("FxParent"));
+                toggle.isOn = prefabOn;
+                Set(tab, ("toggle", toggle), ("textName", new GameObject("Name").AddComponent<Text>()), ("fxPrefab", new GameObject("Fx")), ("fxParent", fx));
+                tab.UpdateView("Tab", () => clicks++, on, group);
+                return (toggle.isOn, fx.activeSelf);
+            }
+            Assert.Equal((false, false), Tab(true, false));
+            Assert.Equal((true, true), Tab(false, true));
+            Assert.Equal(0, clicks);
+        }
+
         /// <summary>The prop config's table of addressable bodies (an AddressablePropApprConfigDelegate in the app).</summary>
         class AddressableBodies : MonoBehaviour, IApprProviderSet
         {

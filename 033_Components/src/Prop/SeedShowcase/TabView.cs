@@ -23,8 +23,10 @@ namespace Prop.SeedShowcase
         {
             _toggleGroup = toggleGroup;
             Instantiate(fxPrefab, fxParent.transform);
-            // Runs the handler directly so the initial state shows its effect, and triggers the
-            // click action when it starts on.
+            // The toggle takes the initial state without raising its event, and the handler runs
+            // directly so that state shows its effect; _onClick is not set yet, so starting on
+            // triggers no click action.
+            toggle.SetIsOnWithoutNotify(isToggleOn);
             OnToggleValueChanged(isToggleOn);
             toggle.onValueChanged.AddListener(OnToggleValueChanged);
             textName.text = tabName;
