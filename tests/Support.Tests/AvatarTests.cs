@@ -168,6 +168,28 @@ namespace Support.Tests
         }
 
         [Fact]
+        public void ADestroyedPortraitDestroysTheCameraAndRenderTextureItMade()
+        {
+            StartEngine();
+            var prefab = Player();
+            prefab.OnSpawnComplete = new AvatarPlayerEvent();
+            var portrait = new GameObject("portrait").AddComponent<Components.Portrait.AvatarPortrait>();
+            Set(portrait, "avatarWithLightPrefab", prefab);
+            Set(portrait, "renderTextureView", portrait.gameObject.AddComponent<Components.Portrait.RenderTextureViewHandler>());
+            Set(portrait, "cameraSettings", new UI3DRenderer.CameraSettings());
+            portrait.Show(FromServer(@"{""user/name"":""eli""}"));
+            var made = (Components.Portrait.CameraWithRenderTexture)typeof(Components.Portrait.AvatarPortrait)
+                .GetField("_camera", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(portrait);
+            var (camera, texture) = (made.RenderCamera, made.RenderTexture);
+            Assert.True(camera != null && texture != null);
+            // A panel closed while its scene stays: what the portrait made goes with it.
+            UnityEngine.Object.DestroyImmediate(portrait.gameObject);
+            Engine.Step();
+            Assert.True(camera == null && texture == null);
+            UnityEngine.Object.DestroyImmediate(prefab.gameObject);
+        }
+
+        [Fact]
         public void APlayersInfoModelIsMadeFromTheUserDataTheServerSent()
         {
             var info = FromServer(@"{""user/name"":""dot"",""user/nick-name"":""Dotty"",""user/balance"":50,""user/gem"":3,

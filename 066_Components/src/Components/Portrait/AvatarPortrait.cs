@@ -87,6 +87,13 @@ namespace Components.Portrait {
             if (_avatarWithLight != null) {
                 Destroy(_avatarWithLight.gameObject);
             }
+            // The camera and its render texture were made here, so they go with the portrait.
+            if (_camera.RenderCamera != null) {
+                Destroy(_camera.RenderCamera.gameObject);
+            }
+            if (_camera.RenderTexture != null) {
+                Destroy(_camera.RenderTexture);
+            }
         }
 
         #region 测试
