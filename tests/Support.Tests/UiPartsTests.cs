@@ -324,6 +324,34 @@ namespace Support.Tests
         }
 
         [Fact]
+        public void AUrlImageSetAgainDestroysTheImageItMadeBeforeButNotItsPlaceholder()
+        {
+            var placeholder = Sprite.Create(new Texture2D(1, 1), default, default);
+            var image = new GameObject("url image").AddComponent<Image>();
+            var urlImage = image.gameObject.AddComponent<UrlImage>();
+            Set(urlImage, "posTokenImg", placeholder);
+            Set(urlImage, "cacheImg", true);
+            const string url = "http://img.example/a.png";
+            var cached = GameBase.CacheHelper.GetFullPath(GameBase.CacheHelper.url2CacheName(url));
+            GameBase.CacheHelper.WriteCache(new Texture2D(2, 2).EncodeToPNG(), GameBase.CacheHelper.url2CacheName(url));
+            try
+            {
+                // As a reused list item shows its image again from the cache.
+                urlImage.SetUrl(url);
+                var (sprite, texture) = (image.sprite, image.sprite.texture);
+                urlImage.SetUrl(url);
+                Engine.Step();
+                Assert.True(sprite == null && texture == null);
+                Assert.True(image.sprite != null && placeholder != null && placeholder.texture != null);
+            }
+            finally
+            {
+                Object.DestroyImmediate(image.gameObject);
+                System.IO.File.Delete(cached);
+            }
+        }
+
+        [Fact]
         public void ANotifyingTextTellsItsListenersOfEachNewTextOnce()
         {
             var text = new GameObject("notify").AddComponent<TextWithNotification>();

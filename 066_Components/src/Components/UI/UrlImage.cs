@@ -37,6 +37,10 @@ namespace Components.UI
             }
         }
 
+        // The sprite SetWithBytes made last, destroyed with its texture when the next one replaces
+        // it; posTokenImg is an asset and is never destroyed here.
+        private Sprite _loadedSprite;
+
         public event Action<Image> onImageSet;
 
         /// <summary>
@@ -106,6 +110,12 @@ namespace Components.UI
             // Pivot at the centre and 100 pixels per unit.
             var spr = Sprite.Create(posTokenTexture,
                 new Rect(0, 0, posTokenTexture.width, posTokenTexture.height), Vector2.one * 0.5f, 100.0f);
+            if (_loadedSprite != null)
+            {
+                Destroy(_loadedSprite.texture);
+                Destroy(_loadedSprite);
+            }
+            _loadedSprite = spr;
             m_imgComponent.sprite = spr;
             // Listeners hear about every set image, whether it came from the cache or a download.
             if (onImageSet != null)
