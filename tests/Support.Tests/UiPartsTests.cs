@@ -352,6 +352,47 @@ namespace Support.Tests
         }
 
         [Fact]
+        public void AUrlImagesEarlierDownloadAnsweringLateDoesNotReplaceTheNewerImage()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            var root = $"http://127.0.0.1:{((System.Net.IPEndPoint)probe.LocalEndpoint).Port}/";
+            probe.Stop();
+            using var server = new System.Net.HttpListener();
+            server.Prefixes.Add(root);
+            server.Start();
+            void Answer(System.Net.HttpListenerContext c)
+            {
+                var png = new Texture2D(2, 2).EncodeToPNG();
+                try { c.Response.OutputStream.Write(png, 0, png.Length); c.Response.Close(); }
+                catch (System.Net.HttpListenerException) { }
+            }
+            var image = new GameObject("url image").AddComponent<Image>();
+            var urlImage = image.gameObject.AddComponent<UrlImage>();
+            try
+            {
+                // A reused list item asks for its first image, then for its next one, which comes first.
+                var first = server.GetContextAsync();
+                urlImage.SetUrl(root + "a.png");
+                Assert.True(first.Wait(5000));
+                var next = server.GetContextAsync();
+                urlImage.SetUrl(root + "b.png");
+                Assert.True(next.Wait(5000));
+                Answer(next.Result);
+                for (var i = 0; i < 300 && image.sprite == null; i++) { Engine.Step(); System.Threading.Thread.Sleep(10); }
+                var shown = image.sprite;
+                Assert.NotNull(shown);
+                Answer(first.Result);
+                for (var i = 0; i < 50; i++) { Engine.Step(); System.Threading.Thread.Sleep(10); }
+                Assert.Same(shown, image.sprite);
+            }
+            finally
+            {
+                Object.DestroyImmediate(image.gameObject);
+            }
+        }
+
+        [Fact]
         public void ANotifyingTextTellsItsListenersOfEachNewTextOnce()
         {
             var text = new GameObject("notify").AddComponent<TextWithNotification>();

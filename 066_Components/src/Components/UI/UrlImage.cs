@@ -41,6 +41,8 @@ namespace Components.UI
         // it; posTokenImg is an asset and is never destroyed here.
         private Sprite _loadedSprite;
 
+        private IDisposable _download;
+
         public event Action<Image> onImageSet;
 
         /// <summary>
@@ -52,6 +54,7 @@ namespace Components.UI
             if (url == null)
                 return;
             m_imgComponent.sprite = posTokenImg;
+            _download?.Dispose();
 
             // With caching on, a cache hit sets the image synchronously and skips the download.
             if (cacheImg && UseCache(url))
@@ -64,9 +67,9 @@ namespace Components.UI
 
         private void DownloadImg(string picUrl)
         {
-            // Each call starts its own request; an earlier request that finishes later can
-            // overwrite a newer image.
-            GameBase.Http.ObservableHttp.CreateHttp(picUrl, HTTPMethods.Get)
+            // Each call starts its own request; SetUrl drops the one before, so a late answer to an
+            // earlier url cannot replace a newer image.
+            _download = GameBase.Http.ObservableHttp.CreateHttp(picUrl, HTTPMethods.Get)
                 .Select((r) => r.Data)
                 .Subscribe((data) =>
                 {
