@@ -151,8 +151,8 @@ namespace Components.User
                             if (wuxing != 0)
                             {
                                 var m = new MoneyChangeAnimModel();
-                                // The single change slot is created but never filled in.
-                                m.changes = new MoneyChangeModel.Change[1];
+                                // The one change carries the gain, added to the shown money.
+                                m.changes = new[] { new MoneyChangeModel.Change(0, wuxing) };
                                 PushToView(m);
                             }
 
