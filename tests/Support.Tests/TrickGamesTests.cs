@@ -232,6 +232,17 @@ namespace Support.Tests
             Assert.Equal(new[] { crClub_9, crDiamond_9 }, last(C(), crBack).needAdd);
         }
 
+        // DDZ: the bundle validator types a group of one point by its size, so four of a point fill a four-card slot and not a triple's.
+        [Fact]
+        public void DdzBundleValidatorTellsFourOfAPointFromATriple()
+        {
+            var triple = DDZAI.GetNewValidator(Parse<DdzResp.DaPaiSelect>("<sg_Da_Pai_Select> r1 0 0 D").ValidCards);
+            var four = DDZAI.GetNewValidator(Parse<DdzResp.DaPaiSelect>("<sg_Da_Pai_Select> r1 0 0 E").ValidCards);
+            Assert.Equal(new[] { true, false, false, true }, new[] {
+                triple(C(crClub_5, crDiamond_5, crHeart_5)), triple(C(crClub_5, crDiamond_5, crHeart_5, crSpade_5)),
+                four(C(crClub_5, crDiamond_5, crHeart_5)), four(C(crClub_5, crDiamond_5, crHeart_5, crSpade_5)) });
+        }
+
         // DDZ: a bomb that opens a round is shown as no combo; one that beats a play keeps its type until the round ends.
         [Fact]
         public void DdzBombShowsItsComboOnlyWhenItBeatsAPlay()

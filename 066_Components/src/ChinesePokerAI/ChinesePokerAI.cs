@@ -156,8 +156,8 @@ namespace ChinesePokerAI
         ucZ,
         ucSingle,
         ucButt,
-        ucButt3,            // 3带1
-        ucButt4,            // 3带2
+        ucButt3,            // 3张同点
+        ucButt4,            // 4张同点
         ucSeriate,          // 顺子(单3)　
         ucSize
     }

@@ -198,10 +198,8 @@ namespace DDZ
                         case 3:
                             relation.type = TPDKUCardNo.ucButt3;
                             break;
-                        // A group of four is typed ucButt3, the same as a group of three; groups
-                        // larger than four keep the enum default type.
                         case 4:
-                            relation.type = TPDKUCardNo.ucButt3;
+                            relation.type = TPDKUCardNo.ucButt4;
                             break;
                     }
                     cardRelations.Add(relation);
