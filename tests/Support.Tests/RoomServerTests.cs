@@ -251,6 +251,22 @@ namespace Support.Tests
         }
 
         [Fact]
+        public void TheHallsUserNamesRefreshKeepsEachNameOnce()
+        {
+            var dispatcher = new DispatchMessage();
+            var hall = new CustomHallComm();
+            hall.initComm(null, dispatcher, false);
+            hall.initCustomInfosWithEntranceDataBase(TLoginInfo.BuildWithPwdMD5("me", ""), new TGameServerBase());
+            for (var i = 0; i < 2; i++)
+            {
+                dispatcher.pushMessage(new List<string> { HallServerMsgType.shRefreshUserNames, "ann", "bob" }, DateTime.Now.Ticks);
+                while (dispatcher.dispatchMessage(false, out _)) { }
+            }
+            var users = hall.refDataBase.m_UserList;
+            Assert.Equal(new[] { "ann", "bob" }, Enumerable.Range(0, users.count).Select(i => users[i].m_Name));
+        }
+
+        [Fact]
         public void TheBalanceIsPushedAndHoldsTheLinesAfterItUntilTheRoomRestarts()
         {
             var dispatcher = new DispatchMessage();

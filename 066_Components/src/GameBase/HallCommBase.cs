@@ -65,6 +65,7 @@ namespace GameBase
                 if (chr == null)
                 {
                     chr = m_CommDataBase.createUser();
+                    chr.m_Name = strList[index];
                     m_CommDataBase.m_UserList.add(chr);
                 }
             }
