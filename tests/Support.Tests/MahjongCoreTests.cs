@@ -226,6 +226,27 @@ namespace Support.Tests
             TOnlineGameInfos.instance().minPlayerCount = 4;
         }
 
+        // A hand's group ids are their places in its list: removing a group renumbers the ones after it and their tiles.
+        [Fact]
+        public void RemovingAGroupRenumbersTheLaterGroupsAndTheirTiles()
+        {
+            var hand = new UnityEngine.GameObject("hand").AddComponent<TileHand>();
+            foreach (var code in new[] { 1, 1, 1, 2, 2, 2, 3, 3, 3, 4 })
+            {
+                var go = new UnityEngine.GameObject(code.ToString());
+                go.AddComponent<UnityEngine.BoxCollider>();
+                var tile = go.AddComponent<Tile>();
+                tile.Code = code;
+                hand.AddTile(tile);
+            }
+            var first = hand.AddGroup(new[] { 1, 1, 1 }, GroupType.Peng);
+            hand.AddGroup(new[] { 2, 2, 2 }, GroupType.Peng);
+            var last = hand.AddGroup(new[] { 3, 3, 3 }, GroupType.Peng);
+            hand.RemoveGroup(hand.GetGroupById(first[0].GroupId));
+            Assert.Equal(new[] { 0, 0, 0, 1, 1, 1, 2, 2, 2, 0 }, hand.tiles.Select(t => t.GroupId));
+            Assert.Equal(last, hand.GetGroupById(last[0].GroupId).tiles);
+        }
+
         static bool Wins(MahjongRule rule, params int[] codes) => new MahjongCombo(rule, codes).winHands.Length > 0;
 
         [Fact]

@@ -545,9 +545,8 @@ namespace Mahjong {
         }
 
         private void DoAddGroup(IEnumerable<Tile> tiles, GroupType type) {
-            // Group ids are the list position plus one. RemoveGroup shifts the positions, so it
-            // can leave ids that no longer match GetGroupById or the lookups in
-            // CalcTileTransforms.
+            // Group ids are the list position plus one; RemoveGroup renumbers the groups after
+            // the one it removes to keep it so.
             int groupId = _groups.Count + 1;
             var group = TileGroup.CreateGroup(tiles.ToArray(), type, this, groupId);
             _groups.Add(group);
@@ -587,6 +586,11 @@ namespace Mahjong {
         public void RemoveGroup(TileGroup group) {
             if (_groups.Remove(group)) {
                 Array.ForEach(group.tiles, (t) => t.GroupId = 0);
+                // The later groups move down a slot, so they and their tiles take the new position.
+                for (int i = group.GroupId - 1; i < _groups.Count; i++) {
+                    _groups[i].GroupId = i + 1;
+                    Array.ForEach(_groups[i].tiles, (t) => t.GroupId = i + 1);
+                }
             }
         }
 
@@ -704,8 +708,7 @@ namespace Mahjong {
                 }
                 if (tile.GroupId > 0) { // Group
                     // GroupId is one-based, so the group for a tile sits at GroupId - 1 in
-                    // _groups. This holds only while _groups keeps the ids it was given in
-                    // DoAddGroup.
+                    // _groups.
                     TileGroup group = _groups[tile.GroupId - 1];
                     if (isGroupOnRight) {
                         offsetX += XGap;
