@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using Components;
 using Components.Cam;
@@ -286,6 +288,58 @@ namespace Support.Tests
             Assert.Empty(got);
             topics.Publish(new LoginSuccessTopic("ann", "bob"));
             Assert.NotNull(Assert.Single(got).HideGuide);
+        }
+
+        /// <summary>A listener on a free port of 127.0.0.1 that opens an event stream on each request and sends only a blank line on it.</summary>
+        static HttpListener SilentStreams(out string url, List<HttpListenerResponse> opened)
+        {
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            var listener = new HttpListener();
+            listener.Prefixes.Add(url);
+            listener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var response = listener.GetContext().Response;
+                        response.ContentType = "text/event-stream";
+                        response.SendChunked = true;
+                        response.OutputStream.Write(new[] { (byte)'\n' });
+                        response.OutputStream.Flush();
+                        lock (opened) opened.Add(response);
+                    }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            return listener;
+        }
+
+        [Fact]
+        public void AStreamWithoutHeartbeatsIsReopenedFromTheMainThread()
+        {
+            UnityTestHost.StartEngine();
+            var opened = new List<HttpListenerResponse>();
+            using var listener = SilentStreams(out var url, opened);
+            var reconnectingOn = new List<int>();
+            using var client = new SseClient(new SseRequest
+            {
+                Url = url, HeartbeatTimeout = TimeSpan.FromMilliseconds(200), ReconnectDelayInit = 0,
+                RequestHeadersBuilder = () => Task.FromResult(new KeyValuePair<string, string>[0])
+            }).SetConnectionStateChangeWatcher((_, state) =>
+            {
+                if (state == SseConnectionState.Reconnecting) lock (reconnectingOn) reconnectingOn.Add(Environment.CurrentManagedThreadId);
+            });
+            int Opened() { lock (opened) return opened.Count; }
+            for (var i = 0; i < 300 && Opened() < 2; i++) { UnityEngine.Engine.Step(); Thread.Sleep(10); }
+
+            // The silent stream times out on the frame loop's thread, which closes it and opens a new one.
+            Assert.Equal(2, Opened());
+            lock (reconnectingOn) Assert.Equal(Environment.CurrentManagedThreadId, Assert.Single(reconnectingOn));
         }
     }
 }

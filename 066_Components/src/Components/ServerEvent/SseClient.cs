@@ -278,10 +278,11 @@ namespace Components.ServerEvent
             {
                 Action<DateTime> onNext = _ => { };
                 // Each open starts a new Timeout subscription, and every comment or message resets
-                // it. If nothing arrives within the timeout, a reconnect runs on a thread-pool
-                // thread.
+                // it. If nothing arrives within the timeout, the timeout is handed to the main
+                // thread, which starts the reconnect.
                 dispose = subject
                     .Timeout(request.HeartbeatTimeout.Value, Scheduler.ThreadPool)
+                    .ObserveOnMainThread()
                     .Subscribe(onNext, _ =>
                     {
                         // Skipped when play mode has stopped, so no reconnect starts during
