@@ -295,9 +295,10 @@ namespace Components.ServerEvent
             };
             es.OnStateChanged += (_, _, newState) =>
             {
-                // The watch stops while the source is closing, so a deliberate close or reconnect
-                // does not trigger a second heartbeat timeout.
-                if (States.Closing == newState)
+                // The watch stops when the source closes, with or without passing Closing (a failed
+                // connection may go straight to Closed), so no stale timeout reconnects a later
+                // connection.
+                if (States.Closing == newState || States.Closed == newState)
                     dispose.Dispose();
             };
             es.OnComment += (_, _) => { subject.OnNext(DateTime.UtcNow); };
