@@ -8,7 +8,9 @@ using System.Threading.Tasks;
 using Components;
 using Components.Cam;
 using Components.ServerEvent;
+using Components.ServerEvent.View;
 using Components.Topic;
+using Components.WorldInput;
 using GameBase;
 using Nornerio.Bamboo.PubSub;
 using Nornerio.Bamboo.UniReport;
@@ -340,6 +342,24 @@ namespace Support.Tests
             // The silent stream times out on the frame loop's thread, which closes it and opens a new one.
             Assert.Equal(2, Opened());
             lock (reconnectingOn) Assert.Equal(Environment.CurrentManagedThreadId, Assert.Single(reconnectingOn));
+        }
+
+        [Fact]
+        public void ADisabledDraggerNoLongerTakesWorldDrags()
+        {
+            UnityTestHost.StartEngine();
+            var drags = (System.Collections.IDictionary)typeof(WorldInputManager)
+                .GetField("_dragListeners", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(App.WorldInputManager);
+            int Held(object listener) => drags.Values.Cast<List<IDragListener>>().Sum(l => l.Count(d => d == listener));
+            var dragger = new UnityEngine.GameObject("dragger").AddComponent<ColliderDragger>();
+            Assert.Equal(1, Held(dragger));
+
+            dragger.Refresh(false);
+            Assert.Equal(0, Held(dragger));
+            dragger.Refresh(true);
+            Assert.Equal(1, Held(dragger));
+            UnityEngine.Object.DestroyImmediate(dragger.gameObject);
+            Assert.Equal(0, Held(dragger));
         }
     }
 }

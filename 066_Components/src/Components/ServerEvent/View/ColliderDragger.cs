@@ -38,7 +38,7 @@ namespace Components.ServerEvent.View
 
         protected void OnDisable()
         {
-            App.WorldInputManager.RegisterLayer(LayerMask.LayerToName(gameObject.layer), this);
+            App.WorldInputManager.UnregisterLayer(LayerMask.LayerToName(gameObject.layer), this);
         }
 
         public void Refresh(bool enable, System.Action onStartDrag = null, System.Action<Vector3> onDraggingWithWorldDelta = null, System.Action<Vector3> onStopDragWithWorldDelta = null, System.Action onPreStartDrag = null, System.Action onClick = null)
