@@ -352,14 +352,17 @@ namespace Support.Tests
                 .GetField("_dragListeners", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(App.WorldInputManager);
             int Held(object listener) => drags.Values.Cast<List<IDragListener>>().Sum(l => l.Count(d => d == listener));
             var dragger = new UnityEngine.GameObject("dragger").AddComponent<ColliderDragger>();
-            Assert.Equal(1, Held(dragger));
+            var raw = new UnityEngine.GameObject("raw").AddComponent<ColliderRawDragger>();
+            Assert.Equal((1, 1), (Held(dragger), Held(raw)));
 
             dragger.Refresh(false);
-            Assert.Equal(0, Held(dragger));
-            dragger.Refresh(true);
-            Assert.Equal(1, Held(dragger));
+            raw.Refresh(null);
+            Assert.Equal((0, 0), (Held(dragger), Held(raw)));
+            raw.Refresh(_ => { });
+            Assert.Equal(1, Held(raw));
             UnityEngine.Object.DestroyImmediate(dragger.gameObject);
-            Assert.Equal(0, Held(dragger));
+            UnityEngine.Object.DestroyImmediate(raw.gameObject);
+            Assert.Equal((0, 0), (Held(dragger), Held(raw)));
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Components.ServerEvent.View
 
         protected void OnDisable()
         {
-            App.WorldInputManager.RegisterLayer(LayerMask.LayerToName(gameObject.layer), this);
+            App.WorldInputManager.UnregisterLayer(LayerMask.LayerToName(gameObject.layer), this);
         }
         
         public void Refresh(Action<Vector3> onDragWithMouseDelta)
